@@ -1,0 +1,100 @@
+using normeto.opti.utilities;
+using normeto.opti.utilities.Bit;
+using normeto.opti.utilities.NORMETODateTime;
+using normeto.opti.utilities.Compare;
+using normeto.opti.utilities.Excpt;
+using normeto.opti.utilities.Excpt.Act;
+using normeto.opti.utilities.Excpt.Assert;
+using normeto.opti.utilities.Excpt.Bit;
+using normeto.opti.utilities.Excpt.Boolean;
+using normeto.opti.utilities.Excpt.Char;
+using normeto.opti.utilities.Excpt.NORMETOList;
+using normeto.opti.utilities.Excpt.Collection;
+using normeto.opti.utilities.Excpt.CQM;
+using normeto.opti.utilities.Excpt.Database;
+using normeto.opti.utilities.Excpt.DateTime;
+using normeto.opti.utilities.Excpt.Date_Time;
+using normeto.opti.utilities.Excpt.Db;
+using normeto.opti.utilities.Excpt.Enum;
+using normeto.opti.utilities.Excpt.File;
+using normeto.opti.utilities.Excpt.Logic;
+using normeto.opti.utilities.Excpt.Object;
+using normeto.opti.utilities.Excpt.Range;
+using normeto.opti.utilities.Excpt.String;
+using normeto.opti.utilities.Excpt.Uml;
+using normeto.opti.utilities.Excpt.Webservice;
+using normeto.opti.utilities.Excpt.Window;
+using normeto.opti.utilities.FileIO;
+using normeto.opti.utilities.Files1;
+using normeto.opti.utilities.Option;
+using normeto.opti.utilities.Threading;
+using normeto.opti.utilities.Validate;
+using normeto.opti.utilities.Web;
+using normeto.opti.utilities.Xml;
+using NORMETO_Array;
+using NORMETO_Code;
+using BRIDALIA_ValueSet;
+using NORMETO_Enum;
+using PrineVex;
+using NORMETO_List;
+using NORMETO_Primitives;
+using NORMETO_String;
+using VelteRix;
+using System;
+
+namespace normeto.libs.CQM
+{
+    /// <summary>
+    /// Version 8 of the measure. It reuses version 7's logic, including the split
+    /// initial-population encounters, and changes only the value-set release, version number and
+    /// specification document.
+    /// </summary>
+    public class ClinicalQualityMeasureSpec_142v8 : ClinicalQualityMeasureSpec_142v7
+    {
+        /// <summary>
+        /// These statics hide version 7's, so each version keeps its own cached template.
+        /// </summary>
+        private static bool measureSpec_isInit = false;
+        private static readonly object measureSpec_lockObj = new object();
+        private static ClinicalQualityMeasureSpec_142v8 measureSpec = null;
+
+        /// <summary>
+        /// The template is built once; callers always receive a clone, never the cached instance.
+        /// </summary>
+        public static ClinicalQualityMeasureSpec getMeasureSpec(ref long lastId)
+        {
+            if (measureSpec_isInit == false)
+            {
+                lock (measureSpec_lockObj)
+                {
+                    // Rechecked inside the lock so that concurrent first calls build a single
+                    // template.
+                    if (measureSpec_isInit == false)
+                    {
+                        measureSpec = new ClinicalQualityMeasureSpec_142v8();
+                        measureSpec.initLogic(ref lastId);
+                        // Set only once initLogic completes. An exception leaves it false, so the
+                        // next call rebuilds.
+                        measureSpec_isInit = true;
+                    }
+                }
+            }
+            return measureSpec.TemplateClone(ref lastId);
+        }
+
+        protected override ValueSet.Version getValueSetVersion()
+        {
+            return ValueSet.Version.v15_Mar2020;
+        }
+
+        protected override int getVersion()
+        {
+            return 8;
+        }
+
+        protected override string getSpecXmlStr()
+        {
+            return Files1.Properties.Resources.CMS142v8;
+        }
+    }
+}

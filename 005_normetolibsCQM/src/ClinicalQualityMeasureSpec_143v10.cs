@@ -1,0 +1,57 @@
+using System;
+
+using normeto.libs;
+using normeto.opti.utilities;
+
+namespace normeto.libs.CQM {
+    /// <summary>
+    /// Version 10 of measure 143. All rules come from version 7; only the value set version, the
+    /// version number and the spec resource differ.
+    /// </summary>
+    public class ClinicalQualityMeasureSpec_143v10 : ClinicalQualityMeasureSpec_143v9 {
+        // singleton
+        private static bool measureSpec_isInit = false;
+        private static readonly object measureSpec_lockObj = new object();
+        // measure for returned spec
+        private static ClinicalQualityMeasureSpec_143v10 measureSpec = null;
+
+        /// <summary>
+        /// Same locked one-time build as version 7, but with this class's own static fields, so the
+        /// version 10 template is cached separately and always handed out as a clone.
+        /// </summary>
+        public static new ClinicalQualityMeasureSpec getMeasureSpec(ref long lastId) {
+            if ( ! measureSpec_isInit) {
+                lock (measureSpec_lockObj) {
+                 	if ( ! measureSpec_isInit) {
+                        // init measureSpec
+                        measureSpec = new ClinicalQualityMeasureSpec_143v10();
+
+                        // init logic
+                        ( (ClinicalQualityMeasureSpec) measureSpec ).initLogic(ref lastId);
+
+                        // set init flag
+                        measureSpec_isInit = true;
+                    }
+                }
+            }
+
+            // clone template
+            ClinicalQualityMeasureSpec retMeasureSpec = measureSpec.TemplateClone(ref lastId);
+
+            // return
+            return retMeasureSpec;
+        }
+
+        protected override ValueSet.Version getValueSetVersion() {
+            return ValueSet.Version.v6;
+        }
+
+        protected override int getVersion() {
+            return 10;
+        }
+
+        protected override System.String getSpecXmlStr() {
+            return Files1.Properties.Resources.CMS143v10;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+
+using normeto.libs;
+using normeto.opti.utilities;
+
+namespace normeto.libs.CQM {
+    /// <summary>
+    /// Version 9 of measure 50. It keeps the version 7 encounter rules and sets its own value set
+    /// version, version number and spec resource.
+    /// </summary>
+    public class ClinicalQualityMeasureSpec_50v9 : ClinicalQualityMeasureSpec_50v8 {
+        // singleton
+        private static bool measureSpec_isInit = false;
+        private static readonly object measureSpec_lockObj = new object();
+        // measure for returned spec
+        private static ClinicalQualityMeasureSpec_50v9 measureSpec = null;
+
+        /// <summary>
+        /// Same locked one-time build as version 5, but with this class's own static fields, so the
+        /// version 9 template is cached separately and always handed out as a clone.
+        /// </summary>
+        public static new ClinicalQualityMeasureSpec getMeasureSpec(ref long lastId) {
+            if ( ! measureSpec_isInit) {
+                lock (measureSpec_lockObj) {
+                 	if ( ! measureSpec_isInit) {
+                        // init measureSpec
+                        measureSpec = new ClinicalQualityMeasureSpec_50v9();
+
+                        // init logic
+                        ( (ClinicalQualityMeasureSpec) measureSpec ).initLogic(ref lastId);
+
+                        // set init flag
+                        measureSpec_isInit = true;
+                    }
+                }
+            }
+
+            // clone template
+            ClinicalQualityMeasureSpec retMeasureSpec = measureSpec.TemplateClone(ref lastId);
+
+            // return
+            return retMeasureSpec;
+        }
+
+        protected override ValueSet.Version getValueSetVersion() {
+            return ValueSet.Version.v5;
+        }
+
+        protected override int getVersion() {
+            return 9;
+        }
+
+        protected override System.String getSpecXmlStr() {
+            return Files1.Properties.Resources.CMS50v9;
+        }
+
+        /// <summary>
+        /// Delegates entirely to the base build. Version 9 therefore gets the version 5 initial
+        /// population with the version 7 encounter value sets.
+        /// </summary>
+        protected override DataCondition initLogic_initialPopulation(ref long lastId,
+         ref DataCondition initialPopulationReferralType) {
+            // base
+            DataCondition retDataCond = base.initLogic_initialPopulation(ref lastId, ref initialPopulationReferralType);
+
+            return retDataCond;
+        }
+    }
+}

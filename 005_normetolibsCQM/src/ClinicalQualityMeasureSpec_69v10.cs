@@ -1,0 +1,64 @@
+using normeto.libs.CQM.Data;
+using normeto.libs.CQM.XMLData;
+using CQM_ValueSet.Lib;
+using System;
+using Itenso.TimePeriod;
+using System.Xml.XPath;
+using normeto.libs.CQM.Logic.class_Operators;
+using normeto.libs.CQM.Logic.functions;
+using normeto.libs.CQM.Code_Systems;
+using normeto.libs.CQM.Utilities;
+using normeto.libs.CQM.Effective_Times;
+using normeto.libs.CQM.Data_Types;
+using normeto.libs.utility;
+using normeto.libs.utility.path;
+using static normeto.libs.CQM.CQMStatics;
+using static normeto.libs.CQM.DataCriteriaSection;
+using normeto.libs.CQM._interfaces;
+using Files1;
+using normeto.libs.utility.activity;
+
+namespace normeto.libs.CQM
+{
+    public class ClinicalQualityMeasureSpec_69v10 : ClinicalQualityMeasureSpec_69v9
+    {
+        private static Boolean measureSpec_isInit = false;
+        private static readonly Object measureSpec_lockObj = new Object();
+        private static ClinicalQualityMeasureSpec_69v10 measureSpec = null;
+
+        public static ClinicalQualityMeasureSpec getMeasureSpec(ref Int64 lastId)
+        {
+            if (!measureSpec_isInit)
+            {
+                lock (measureSpec_lockObj)
+                {
+                    // Checked again under the lock so a thread that waited while another built the
+                    // spec does not build a second one.
+                    if (!measureSpec_isInit)
+                    {
+                        measureSpec = new ClinicalQualityMeasureSpec_69v10();
+                        measureSpec.initLogic(ref lastId);
+                        // Set only after initLogic returns, so if it throws the flag stays false
+                        // and the next call rebuilds from scratch.
+                        measureSpec_isInit = true;
+                    }
+                }
+            }
+            // Callers always get a clone, never the shared instance itself.
+            return measureSpec.TemplateClone(ref lastId);
+        }
+
+        protected override ValueSet.Version getValueSetVersion()
+        {
+            return CQM_ValueSet.Lib.ValueSet.Version.V6;
+        }
+        protected override Int32 getVersion()
+        {
+            return 10;
+        }
+        protected override String getSpecXmlStr()
+        {
+            return Files1.Properties.Resources.CMS69v10;
+        }
+    }
+}

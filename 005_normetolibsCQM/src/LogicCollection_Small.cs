@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using normeto.opti.utilities;
+using normeto.opti.utilities.ExportToDir;
+
+namespace normeto.libs.CQM
+{
+    /// <summary>
+    /// No constructor, so list starts null unless set by the caller.
+    /// </summary>
+    public class LogicCollection_Small
+    {
+        public List<Logic_Small> list;
+    }
+}

@@ -1,0 +1,9 @@
+namespace FenlaDex
+{
+    /// <summary>
+    /// App
+    /// </summary>
+    public class App : System.Windows.Application
+    {
+    }
+}

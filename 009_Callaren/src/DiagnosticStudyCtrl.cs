@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Reflection;
+using normeto.libs;
+using DORSAREN;
+using ElteVel;
+
+namespace Callaren
+{
+    public class DiagnosticStudyCtrl : UserControl, IGridFieldContainerControl
+    {
+        public FieldWrapper fieldWrap;
+        public bool editMode;
+
+        private Label titleLbl;
+        private DiagnosticStudyGridField diagnosticStudyGF;
+        private ControlSizeBarUserCtrl controlSizeBarUserCtrl1;
+
+        public bool ReadOnly
+        {
+            set
+            {
+                List<Control> controls = null;
+                // If the sub-controls cannot be collected, nothing is changed.
+                if (!CNIControl.getAllSubControls(this, out controls))
+                    return;
+
+                CNIControl.setReadOnly(value, controls);
+
+                // Grids are also disabled while read-only and enabled again when it is cleared.
+                var forTypes = new List<Type>();
+                forTypes.Add(typeof(DataGridView));
+
+                CNIControl.enable(!value, forTypes, controls);
+            }
+        }
+
+        public DiagnosticStudyGridField DiagnosticStudyGF
+        {
+            get { return diagnosticStudyGF; }
+            set { diagnosticStudyGF = value; }
+        }
+
+        public override string Text
+        {
+            get
+            {
+                return diagnosticStudyGF.Text;
+            }
+            set
+            {
+                diagnosticStudyGF.Text = value;
+            }
+        }
+        
+        private IContainer components = null;
+
+        public DiagnosticStudyCtrl()
+        {
+            InitializeComponent();
+        }
+
+        public DiagnosticStudyCtrl(bool initializeComponent)
+        {
+            if (initializeComponent) InitializeComponent();
+        }
+
+        /// <summary>
+        /// The grid must exist before Acctid is set, so this overload needs initializeComponent
+        /// true. The title keeps its designer "Title:" when the field text is missing or empty.
+        /// </summary>
+        public DiagnosticStudyCtrl(FieldWrapper fieldWrap, int acctid, bool initializeComponent = true) : this(initializeComponent)
+        {
+            this.fieldWrap = fieldWrap;
+            diagnosticStudyGF.Acctid = acctid;
+            if (fieldWrap != null && fieldWrap.field != null && !String.IsNullOrEmpty(fieldWrap.field.text))
+                titleLbl.Text = fieldWrap.field.text;
+        }
+
+        /// <summary>
+        /// Builds the components for instances created with initializeComponent false.
+        /// </summary>
+        public void init()
+        {
+            InitializeComponent();
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            // Outside edit mode, returning false lets the key go on to normal handling.
+            if (!editMode)
+                return false;
+
+            // Raises this control's own protected OnKeyDown with the key while editing. Returning
+            // true marks the key as handled, so it gets no further command-key processing.
+            MethodInfo mi = GetType().GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
+            mi.Invoke(this, new object[] { new KeyEventArgs(keyData) });
+
+            return true;
+        }
+
+        public void setData(string val)
+        {
+            diagnosticStudyGF.setData(val);
+        }
+
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        
+        private void InitializeComponent()
+        {
+            System.Windows.Forms.DataGridViewCellStyle SecondaryHeaderCellFormatDataGridViewCellStyle = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle PrimaryCellFormatDataGridViewCellStyle = new System.Windows.Forms.DataGridViewCellStyle();
+
+            this.components = new System.ComponentModel.Container();
+            this.titleLbl = new System.Windows.Forms.Label();
+            this.diagnosticStudyGF = new DiagnosticStudyGridField();
+            this.controlSizeBarUserCtrl1 = new DORSAREN.ControlSizeBarUserCtrl();
+            ((System.ComponentModel.ISupportInitialize)(this.diagnosticStudyGF)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // titleLbl
+            // 
+            this.titleLbl.AutoSize = true;
+            this.titleLbl.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.titleLbl.ForeColor = System.Drawing.Color.Navy;
+            this.titleLbl.Location = new System.Drawing.Point(3, 3);
+            this.titleLbl.Name = "titleLbl";
+            this.titleLbl.Size = new System.Drawing.Size(40, 16);
+            this.titleLbl.TabIndex = 1;
+            this.titleLbl.Text = "Title:";
+            // 
+            // interventionGF
+            // 
+            this.diagnosticStudyGF.Acctid = 0;
+            this.diagnosticStudyGF.AllowUserToOrderColumns = true;
+            this.diagnosticStudyGF.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+            | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.diagnosticStudyGF.AutoGenerateColumns = false;
+            this.diagnosticStudyGF.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.DisplayedCells;
+            this.diagnosticStudyGF.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
+            SecondaryHeaderCellFormatDataGridViewCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+            SecondaryHeaderCellFormatDataGridViewCellStyle.BackColor = System.Drawing.SystemColors.Control;
+            SecondaryHeaderCellFormatDataGridViewCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            SecondaryHeaderCellFormatDataGridViewCellStyle.ForeColor = System.Drawing.SystemColors.WindowText;
+            SecondaryHeaderCellFormatDataGridViewCellStyle.SelectionBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(192)))));
+            SecondaryHeaderCellFormatDataGridViewCellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            SecondaryHeaderCellFormatDataGridViewCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.diagnosticStudyGF.ColumnHeadersDefaultCellStyle = SecondaryHeaderCellFormatDataGridViewCellStyle;
+            this.diagnosticStudyGF.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            PrimaryCellFormatDataGridViewCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
+            PrimaryCellFormatDataGridViewCellStyle.BackColor = System.Drawing.SystemColors.Window;
+            PrimaryCellFormatDataGridViewCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            PrimaryCellFormatDataGridViewCellStyle.ForeColor = System.Drawing.SystemColors.ControlText;
+            PrimaryCellFormatDataGridViewCellStyle.SelectionBackColor = System.Drawing.SystemColors.Highlight;
+            PrimaryCellFormatDataGridViewCellStyle.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            PrimaryCellFormatDataGridViewCellStyle.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.diagnosticStudyGF.DefaultCellStyle = PrimaryCellFormatDataGridViewCellStyle;
+            this.diagnosticStudyGF.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.diagnosticStudyGF.GridColor = System.Drawing.Color.Navy;
+            this.diagnosticStudyGF.Location = new System.Drawing.Point(3, 22);
+            this.diagnosticStudyGF.MultiSelect = false;
+            this.diagnosticStudyGF.Name = "interventionGF";
+            this.diagnosticStudyGF.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
+            this.diagnosticStudyGF.RowHeadersVisible = false;
+            this.diagnosticStudyGF.Size = new System.Drawing.Size(815, 116);
+            this.diagnosticStudyGF.TabIndex = 2;
+            // 
+            // controlSizeBarUserCtrl1
+            // 
+            this.controlSizeBarUserCtrl1.Location = new System.Drawing.Point(663, 0);
+            this.controlSizeBarUserCtrl1.Name = "controlSizeBarUserCtrl1";
+            this.controlSizeBarUserCtrl1.Size = new System.Drawing.Size(156, 19);
+            this.controlSizeBarUserCtrl1.TabIndex = 5;
+            // 
+            // InterventionCtrl
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.controlSizeBarUserCtrl1);
+            this.Controls.Add(this.diagnosticStudyGF);
+            this.Controls.Add(this.titleLbl);
+            this.Name = "InterventionCtrl";
+            this.Size = new System.Drawing.Size(823, 143);
+            ((System.ComponentModel.ISupportInitialize)(this.diagnosticStudyGF)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+    }
+}

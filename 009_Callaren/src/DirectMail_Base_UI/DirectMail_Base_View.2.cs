@@ -1,0 +1,471 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms;
+using normeto.libs;
+using normeto.libs.DirectMail;
+using normeto.libs.DirectMail_Base;
+using normeto.libs.Kno2;
+using normeto.opti.eDr;
+using normeto.opti.utilities;
+using normeto.libs.DirectMail_Base.sorter;
+using cni.sye.easyappt.libs;
+using CNI.Controls.AppyWithComLogin;
+using WeltaNor;
+using VelteRix;
+using CNIComponentsDesigner.design.Universal.types;
+
+namespace Callaren.DirectMail_Base_UI
+{
+    public partial class DirectMail_Base_View : Form, CNI_Interface.IDirectMail_Base_View
+    {
+        void setupUi()
+        {
+            if (readOnly)
+            {
+                saveAsDraft_btn.Visible = delete2_btn.Visible = send_btn.Visible = new_btn.Visible = removeAttachment_btn.Visible = importAttachment_btn.Visible = addAttachment_btn.Visible
+                    = refresh_releaseTypes_btn.Visible = addressBook_btn.Visible = delete_btn.Visible = false;
+            }
+
+            // The rolodex button needs all of these: not read-only, KNO2 mode, an admin and
+            // current employee present, and the employee's rolodex setting on.
+            rolodex_btn.Visible = !readOnly && mode.Equals(DirectMail_Base_Message.Mode.KNO2) && CNIAdmin.Admin != null && CNIAdmin.Admin.currentEmp != null && CNIAdmin.Admin.currentEmp.kno2_includeRolodexContacts;
+
+            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) Text = "Direct Mail";
+            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) Text = "Kno2";
+
+            isUrgent_cb.Visible = checkDelivieryStatus_cb.Visible = mode.Equals(DirectMail_Base_Message.Mode.KNO2);
+            // This line alone sets the visibility of this button, after the read-only block above.
+            refresh_releaseTypes_btn.Visible = mode.Equals(DirectMail_Base_Message.Mode.KNO2) && !readOnly;
+
+            if (!mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                // The priority column is removed from the list, not hidden, so it cannot be shown
+                // again later in this mode.
+                priorityCol.ListView.Columns.Remove(priorityCol);
+                attachments_dgv_documentType_col.Visible = attachments_dgv_confidentiality_col.Visible = attachments_dgv_date_col.Visible = false;
+            }
+            
+            
+            messages_lv.AutoResizeColumns(ColumnHeaderAutoResizeStyle.None);
+            messages_lv.AllowSortByColumn = true;
+            // The delivery status columns are removed at setup, so the list starts without them.
+            messages_lv.Columns.Remove(deliveryStatusPendingCol);
+            messages_lv.Columns.Remove(deliveryStatusDeliveredCol);
+            messages_lv.Columns.Remove(deliveryStatusFailureCol);
+            
+            // The default range is the last week. The start is now minus 7 days and the end is
+            // now.
+            DateTime now = CNIClock.getNow();
+            startDate_dtp.Value = now.AddDays(-7);
+            endDate_dtp.Value = now;
+            
+            // The sender address is the first valid one in this order: IMAP username, IMAP from
+            // address, SMTP username, SMTP from address. If none is valid, the from box stays
+            // empty.
+            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+                String email = null;
+                Email imapEmail = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(true);
+                if (imapEmail != null) {
+                    if (CNIEmail.testEmailAddressIsValid(imapEmail.username)) email = imapEmail.username;
+                    else if (CNIEmail.testEmailAddressIsValid(imapEmail.fromEmail)) email = imapEmail.fromEmail;
+                }
+                if (String.IsNullOrEmpty(email)) {
+                    Email smtpEmail = DirectMail_DataHandler_AbeoLibs.MainDataHandler.SmtpSettings(true);
+                    if (smtpEmail != null) {
+                        if (CNIEmail.testEmailAddressIsValid(smtpEmail.username)) email = smtpEmail.username;
+                        else if (CNIEmail.testEmailAddressIsValid(smtpEmail.fromEmail)) email = smtpEmail.fromEmail;
+                    }
+                }
+                if (!String.IsNullOrEmpty(email)) { from_cmbBx.Items.Add(email); from_cmbBx.SelectedItem = email; }
+            }
+            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                // The KNO2 sender list is bound only when a current employee exists and the list
+                // has entries.
+                if (CNIAdmin.Admin.currentEmp != null && CNIAdmin.Admin.currentEmp.kno2Integration_addressList.NotNullOrEmpty()) {
+                    from_cmbBx.DataSource = CNIAdmin.Admin.currentEmp.kno2Integration_addressList;
+                    from_cmbBx.DisplayMember = "Address";
+                    from_cmbBx.ValueMember = "Address";
+                }
+            }
+            // The subject combo shows Name and returns Kno2_Id. Its data source is set later in
+            // setup_UiDataSources.
+            subject_cmbBx.DisplayMember = "Name";
+            subject_cmbBx.ValueMember = "Kno2_Id";
+            
+            
+            // Automatic column generation is off, so only the designer columns appear. The
+            // CellValueChanged handlers attached here are briefly removed in setup_UiDataSources.
+            from_existingMsg_dgv.AutoGenerateColumns = false;
+            from_existingMsg_dgv.CurrentCellDirtyStateChanged += addressDgv_CurrentCellDirtyStateChanged;
+            from_existingMsg_dgv.CellValueChanged += addressDgv_CellValueChanged;
+            from_existingMsg_dgv.CellClick += addressDgv_CellClick;
+            from_existingMsg_dgv.CellBeginEdit += addressDgv_CellBeginEdit;
+            
+            to_existingMsg_dgv.AutoGenerateColumns = false;
+            to_existingMsg_dgv.CurrentCellDirtyStateChanged += addressDgv_CurrentCellDirtyStateChanged;
+            to_existingMsg_dgv.CellValueChanged += addressDgv_CellValueChanged;
+            to_existingMsg_dgv.CellClick += addressDgv_CellClick;
+            to_existingMsg_dgv.CellBeginEdit += addressDgv_CellBeginEdit;
+
+            
+            attachments_dgv.AutoGenerateColumns = false;
+            attachments_dgv.CellValueChanged += attachments_dgv_CellValueChanged;
+            attachments_dgv.CurrentCellDirtyStateChanged += attachments_dgv_CurrentCellDirtyStateChanged;
+            attachments_dgv.CellBeginEdit += attachments_dgv_CellBeginEdit;
+        }
+    
+        void setup_UiDataSources()
+        {
+            // Runs once per window. Both load paths end in load_3, and a second run would attach
+            // the table row handlers below a second time.
+            if (setup_UiDataSources_complete) return;
+
+            // Value-change handlers come off while the tables and data sources are bound, so
+            // binding does not run addressDgv_CellValueChanged. They are attached again once
+            // binding is done.
+            from_existingMsg_dgv.CellValueChanged -= addressDgv_CellValueChanged;
+            to_existingMsg_dgv.CellValueChanged -= addressDgv_CellValueChanged;
+            {
+                if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+                {
+                    // In both modes the from grid and the to grid get the same table object. The
+                    // row handlers attached to to_dgv_dt therefore also fire for rows in the from
+                    // grid.
+                    from_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
+                    to_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
+                }
+                else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+                {
+                    from_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
+                    to_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
+                }
+  
+                to_dgv_dt.TableNewRow += to_dgv_dt_TableNewRow;
+                to_dgv_dt.RowChanging += to_dgv_dt_RowChanging;
+                to_dgv_dt.RowChanged += to_dgv_dt_RowChanged;
+                
+                refresh_addressDgv_contactList();
+
+                // Data sources are bound on the UI thread because this runs from a task completion
+                // callback.
+                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                {
+                    from_existingMsg_dgv.DataSource = from_dgv_dt;
+                    to_existingMsg_dgv.DataSource = to_dgv_dt;
+                    subject_cmbBx.DataSource = releaseTypeList;
+                });
+            }
+            from_existingMsg_dgv.CellValueChanged += addressDgv_CellValueChanged;
+            to_existingMsg_dgv.CellValueChanged += addressDgv_CellValueChanged;
+            
+            setup_UiDataSources_complete = true;
+        }
+
+        void refresh_addressDgv_contactList()
+        {
+            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+                // load hands this same lock object to the contact retrieval task. Reading under it
+                // keeps this read from overlapping that task's use of the list.
+                lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj) {
+                    contactList = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont.getNewList().CastToType<normeto.libs.DirectMail.DirectMail_Contact, DirectMail_Base_Contact>();
+                }
+                // A default-constructed contact is added at its place in id order, so the list
+                // stays sorted by id.
+                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new normeto.libs.DirectMail.DirectMail_Contact(), CNIObject.CompareId<DirectMail_Base_Contact>());
+            }
+            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj) {
+                    contactList = Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList.getNewList().CastToType<Kno2_Contact, DirectMail_Base_Contact>();
+                }
+                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new Kno2_Contact(), CNIObject.CompareId<DirectMail_Base_Contact>());
+            }
+        }
+
+
+
+        //main
+        public void displayView(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.NONE, DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.NONE, DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.NONE)
+        {
+            // NONE returns without touching the UI.
+            if (viewType.Equals(DirectMail_Base_Message.ViewType.NONE)) return;
+
+            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+            {
+                if (viewType.Equals(DirectMail_Base_Message.ViewType.MESSAGES))
+                {
+                    tabCtrl.SelectedTab = messagesTp;
+                    if (!subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.NONE)) {
+                        // Category handlers come off so that setting Checked here does not run
+                        // category_radBtn_CheckedChanged. setCategoryUi is then called once
+                        // directly, and the handlers are attached again at the end.
+                        inbox_radBtn.CheckedChanged -= category_radBtn_CheckedChanged;
+                        draft_radBtn.CheckedChanged -= category_radBtn_CheckedChanged;
+                        sent_radBtn.CheckedChanged -= category_radBtn_CheckedChanged;
+                        trash_radBtn.CheckedChanged -= category_radBtn_CheckedChanged;
+
+                        if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.INBOX)) inbox_radBtn.Checked = true;
+                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.DRAFT)) draft_radBtn.Checked = true;
+                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.SENT)) sent_radBtn.Checked = true;
+                        else if (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.TRASH)) trash_radBtn.Checked = true;
+                        setCategoryUi();
+
+                        // The unread filter is applied only for the inbox or trash and only when
+                        // an unread type is given. Otherwise the existing filter checkboxes are
+                        // left alone.
+                        if (!unreadType.Equals(DirectMail_Base_Message.UnreadType.NONE) && (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.INBOX) || subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.TRASH))) {
+                            // Filter handlers come off so that unchecking both date bounds and
+                            // setting the unread flags does not run their handlers. If the unread
+                            // type is neither DIRECT nor EMP, the dates are still cleared but both
+                            // flags stay as they were.
+                            directAddress_only_cb.CheckedChanged -= unreadOnly_cb_CheckedChanged;
+                            emp_only_cb.CheckedChanged -= unreadOnly_cb_CheckedChanged;
+                            startDate_cb.CheckedChanged -= startDate_cb_CheckedChanged;
+                            endDate_cb.CheckedChanged -= endDate_cb_CheckedChanged;
+                            startDate_cb.Checked = false;
+                            endDate_cb.Checked = false;
+
+                            if (unreadType.Equals(DirectMail_Base_Message.UnreadType.DIRECT))
+                            {
+                                directAddress_only_cb.Checked = true;
+                                emp_only_cb.Checked = false;
+                            }
+                            else if (unreadType.Equals(DirectMail_Base_Message.UnreadType.EMP))
+                            {
+                                emp_only_cb.Checked = true;
+                                directAddress_only_cb.Checked = false;
+                            }
+
+                            directAddress_only_cb.CheckedChanged += unreadOnly_cb_CheckedChanged;
+                            emp_only_cb.CheckedChanged += unreadOnly_cb_CheckedChanged;
+                            startDate_cb.CheckedChanged += startDate_cb_CheckedChanged;
+                            endDate_cb.CheckedChanged += endDate_cb_CheckedChanged;
+                        }
+
+                        inbox_radBtn.CheckedChanged += category_radBtn_CheckedChanged;
+                        draft_radBtn.CheckedChanged += category_radBtn_CheckedChanged;
+                        sent_radBtn.CheckedChanged += category_radBtn_CheckedChanged;
+                        trash_radBtn.CheckedChanged += category_radBtn_CheckedChanged;
+                    }
+                }
+                else if (viewType.Equals(DirectMail_Base_Message.ViewType.COMPOSE)) tabCtrl.SelectedTab = composeTp;
+            });
+        }
+
+        /// <summary>
+        /// Only COMPOSE does anything. The compose tab is reset first. Attachments are added only
+        /// when an account id above zero is given and the patient was set successfully. The
+        /// referral flag affects only the care summary attachment.
+        /// </summary>
+        public void displayView2(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.NONE, int acctid = 0, bool attachSocCcd = false, bool attachSocCcd_referral = false, bool attachLastMedrec = false) {
+            if (viewType.Equals(DirectMail_Base_Message.ViewType.COMPOSE)) {
+                loadMessage(null, false);
+                if (acctid > 0) {
+                    if (composeTp_setPatient(acctid))
+                    {
+                        if (attachSocCcd) addAttachment_summaryOfCareCcd(attachSocCcd_referral);
+                        if (attachLastMedrec) addAttachment_pdfOfMedrec();
+                    }
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Load chain. DIRECTMAIL fetches contacts, then load_3. KNO2 fetches contacts, then load_2
+        /// fetches release types, then load_3. The loading overlay travels in ctrlList so the last
+        /// step can remove it.
+        /// </summary>
+        public void load() {
+            LoadingProgressCtrl loadingCtrl = new LoadingProgressCtrl();
+            loadingCtrl.Dock = DockStyle.Fill;
+            Controls.Add(loadingCtrl);
+            loadingCtrl.BringToFront();
+
+            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+            {
+                DirectMail_Task directMail_Task = new DirectMail_Task(true);
+
+                DirectMail_Task.TaskData taskData =
+                    new DirectMail_Task.TaskData(DirectMail_Task.retrieveContacts, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RETRIEVE_DM_CONTACTS, true
+                        , DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list
+                        , load_3, new List<object>(new object[] { loadingCtrl }));
+
+                directMail_Task.runTask(taskData);
+
+
+            }
+            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            {
+                //loadContacts
+                Kno2_Task kno2_Task = new Kno2_Task(true);
+
+                Kno2_Task.TaskData taskData =
+                    new Kno2_Task.TaskData(Kno2_Task.retrieveContacts, Kno2_Task.taskCompleted, Kno2_Task.Task.RETRIEVE_K2_CONTACTS, true
+                        , Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList, Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList, Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list, Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list
+                        , load_2, new List<object>(new object[] { loadingCtrl }));
+
+                kno2_Task.runTask(taskData);
+            }
+        }
+        void load_2(CNITaskData data)
+        {
+            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+            // If the overlay is not in the task data, a new one is created on the UI thread so the
+            // rest of the chain still has one.
+            if (loadingCtrl == null) {
+                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                {
+                    loadingCtrl = new LoadingProgressCtrl();
+                    loadingCtrl.Dock = DockStyle.Fill;
+                    Controls.Add(loadingCtrl);
+                    loadingCtrl.BringToFront();
+                });
+            }
+
+            if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            {
+                //loadReleaseTypes
+                Kno2_Task kno2_Task = new Kno2_Task(true);
+
+                Kno2_Task.TaskData taskData =
+                    new Kno2_Task.TaskData(Kno2_Task.retrieveReleaseTypes, Kno2_Task.taskCompleted, Kno2_Task.Task.RETRIEVE_K2_RELEASE_TYPES, false, false
+                    , load_3, new List<object>(new object[] { loadingCtrl }));
+
+                kno2_Task.runTask(taskData);
+            }
+        }
+        void load_3(CNITaskData data) {
+            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+
+            if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            {
+                // This cast holds only in KNO2 mode, where the data came from the release-type
+                // Kno2 task.
+                Kno2_Task.TaskData kno2_Task_data = (Kno2_Task.TaskData)data;
+                releaseTypeList = kno2_Task_data.ReleaseTypeList;
+            }
+            // releaseTypeList must be set before this call, because setup_UiDataSources binds it
+            // to the subject combo.
+            setup_UiDataSources();
+
+            loadMessages(data);
+
+            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+            {
+                // The overlay is removed only if it is still on the form and visible, so a second
+                // removal does nothing.
+                if (loadingCtrl != null && Controls.Contains(loadingCtrl) && loadingCtrl.Visible) {
+                    Controls.Remove(loadingCtrl);
+                    BasicUtilities.Dispose(loadingCtrl);
+                }
+            });
+
+            if (!initial_loadMessage_complete) loadMessage(null, false);
+        }
+
+
+        //refresh
+        void retrieveMessages_btn_Click(Object sender, EventArgs e)
+        {
+            LoadingProgressCtrl loadingCtrl = new LoadingProgressCtrl();
+            loadingCtrl.Dock = DockStyle.Fill;
+            Controls.Add(loadingCtrl);
+            loadingCtrl.BringToFront();
+
+            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+            {
+                DirectMail_Task directMail_Task = new DirectMail_Task(true);
+
+                DirectMail_Task.TaskData taskData =
+                    new DirectMail_Task.TaskData(DirectMail_Task.retrieveNewMessages_manual, DirectMail_Task.taskCompleted, DirectMail_Task.Task.RETRIEVE_DM_MESSAGES_MANUAL, true
+                    , retrieveMessages_complete, new List<object>(new object[] { loadingCtrl }));
+
+                directMail_Task.runTask(taskData);
+            }
+            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            {
+                //retrieveMessages
+                Kno2_Task kno2_Task = new Kno2_Task(true);
+
+                Kno2_Task.TaskData taskData =
+                    new Kno2_Task.TaskData(Kno2_Task.retrieveNewMessages_manual, Kno2_Task.taskCompleted, Kno2_Task.Task.RETRIEVE_NEW_MESSAGES_MANUAL, true
+                    , retrieveMessages_complete, new List<object>(new object[] { loadingCtrl }));
+
+                kno2_Task.runTask(taskData);
+            }
+        }
+        /// <summary>
+        /// On cancel or fatal error the overlay is removed here. The error box is shown only when
+        /// the user did not cancel. On success the overlay stays in the task data passed to the
+        /// next step.
+        /// </summary>
+        void retrieveMessages_complete(CNITaskData data) {
+            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+
+            bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
+            bool error = CNIErrorTracker.containsFatalError(data.errorTracker);
+
+            if (cancelledByUser || error)
+            {
+                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                {
+                    Controls.Remove(loadingCtrl);
+                    BasicUtilities.Dispose(loadingCtrl);
+
+                    if (!cancelledByUser && error) CustomMessageBox.ShowBox("Error", data.errorTracker.ErrorMsg, true);
+                });
+            }
+            else
+            {
+                bool checkDeliveryStatus = false;
+                // The checkbox is read through a synchronous UI-thread invoke, so the value is set
+                // before the mode check below uses it.
+                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                {
+                    checkDeliveryStatus = checkDelivieryStatus_cb.Checked;
+                });
+
+                // The delivery status check runs only in KNO2 mode with the checkbox ticked.
+                // Messages then load after that check finishes; otherwise they load at once.
+                if (mode.Equals(DirectMail_Base_Message.Mode.KNO2) & checkDeliveryStatus)
+                {
+                    //Retrieve Past Sent Messages Delivery Status
+                    Kno2_Task kno2_Task = new Kno2_Task(true);
+
+                    Kno2_Task.TaskData taskData =
+                        new Kno2_Task.TaskData(Kno2_Task.checkPastSentMessagesDeliveryStatus, Kno2_Task.taskCompleted, Kno2_Task.Task.CHECK_PAST_SENT_MESSAGES_DELIVERY_STATUS, true
+                        , checkDelivieryStatus_complete, new List<object>(new object[] { loadingCtrl }));
+
+                    kno2_Task.runTask(taskData);
+                }
+                else loadMessages(data);
+            }
+        }
+
+        /// <summary>
+        /// This follows the same cancel and error handling as retrieveMessages_complete.
+        /// </summary>
+        void checkDelivieryStatus_complete(CNITaskData data)
+        {
+            LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
+
+            bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
+            bool error = CNIErrorTracker.containsFatalError(data.errorTracker);
+
+            if (cancelledByUser || error)
+            {
+                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                {
+                    Controls.Remove(loadingCtrl);
+                    BasicUtilities.Dispose(loadingCtrl);
+
+                    if (!cancelledByUser && error) CustomMessageBox.ShowBox("Error", data.errorTracker.ErrorMsg, true);
+                });
+            }
+            else loadMessages(data);
+        }
+        
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+
+namespace normeto.libs
+{
+	
+	/// <summary>
+	/// The constructor does not set acctid, empid or invoiceDt, so they keep 0 and
+	/// DateTime.MinValue.
+	/// </summary>
+	public class Payment : CNIcomponent
+	{
+		public int acctid;
+		public DateTime day;
+		public int empid;
+		public long ins_bal;
+		public DateTime invoiceDt;
+		public int invoiceid;
+		public long pat_bal;
+		public int payid;
+		public string xml;
+		
+		public Payment(int payid, DateTime day, int invoiceid, long pat_bal, long ins_bal, string xml)
+		{
+			this.payid = payid;
+			this.day = day;
+			this.invoiceid = invoiceid;
+			this.pat_bal = pat_bal;
+			this.ins_bal = ins_bal;
+			this.xml = xml;
+		}
+	}
+}

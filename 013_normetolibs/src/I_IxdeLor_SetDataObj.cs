@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+using System.Runtime.Serialization.Formatters.Binary;
+
+using normeto.libs.ui.wfu;
+
+namespace normeto.libs
+{
+  /// <summary>
+  /// Takes no arguments and returns nothing, so implementers must find their own data.
+  /// </summary>
+  public interface I_IxdeLor_SetDataObj { void setDataObj(); }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Xml.Serialization;
+using normeto.libs.Sync;
+
+/// <summary>
+/// Class meant to abstract the syncing operations to other machines
+/// </summary>
+namespace normeto.libs.Analytics
+{
+    #region Class MachineAnalyticsSyncObject
+    /// <summary>
+    /// This class's main purpose is to hold syncing data for when updating machine analytics so it can be serialized and stored in an INI.
+    /// </summary>
+    [Serializable()]
+    [XmlRoot("MachineAnalyticsData")]
+    [XmlType("MachineAnalyticsData")]
+    public class MachineAnalyticsSyncObject : SyncObject
+    {
+        /// <summary>
+        /// The parameterless constructor is needed for XML deserialization. Renaming the
+        /// MachineAnalyticsData root would stop previously stored state from reading back.
+        /// </summary>
+        public MachineAnalyticsSyncObject() { }
+    }//
+    #endregion Class MachineAnalyticsSyncObject
+}

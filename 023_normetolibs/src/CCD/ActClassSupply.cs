@@ -1,0 +1,14 @@
+namespace CCD {
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:hl7-org:v3")]
+public enum ActClassSupply {
+    
+    /// <remarks/>
+    SPLY,
+    
+    /// <remarks/>
+    DIET,
+}
+}

@@ -1,0 +1,16 @@
+namespace CCD {
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:hl7-org:v3")]
+public enum IntegrityCheckAlgorithm {
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("SHA-1")]
+    SHA1,
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlEnumAttribute("SHA-256")]
+    SHA256,
+}
+}

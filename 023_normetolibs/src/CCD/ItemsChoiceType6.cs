@@ -1,0 +1,20 @@
+namespace CCD {
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:hl7-org:v3", IncludeInSchema=false)]
+public enum ItemsChoiceType6 {
+    
+    /// <remarks/>
+    center,
+    
+    /// <remarks/>
+    high,
+    
+    /// <remarks/>
+    low,
+    
+    /// <remarks/>
+    width,
+}
+}

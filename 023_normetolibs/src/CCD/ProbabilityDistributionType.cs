@@ -1,0 +1,35 @@
+namespace CCD {
+/// <remarks/>
+[System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+[System.SerializableAttribute()]
+[System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:hl7-org:v3")]
+public enum ProbabilityDistributionType {
+    
+    /// <remarks/>
+    B,
+    
+    /// <remarks/>
+    E,
+    
+    /// <remarks/>
+    F,
+    
+    /// <remarks/>
+    G,
+    
+    /// <remarks/>
+    LN,
+    
+    /// <remarks/>
+    N,
+    
+    /// <remarks/>
+    T,
+    
+    /// <remarks/>
+    U,
+    
+    /// <remarks/>
+    X2,
+}
+}

@@ -1,0 +1,43 @@
+namespace normeto.libs.HL7v3.Vocabulary
+{
+    using System.Xml.Serialization;
+
+    
+    /// <remarks/>
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:hl7-org:v3")]
+    [System.SerializableAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
+    public enum x_ClinicalStatementProcedureMood {
+        
+        /// <remarks/>
+        APT,
+        
+        /// <remarks/>
+        ARQ,
+        
+        /// <remarks/>
+        CRT,
+        
+        /// <remarks/>
+        DEF,
+        
+        /// <remarks/>
+        EVN,
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("EVN.CRT")]
+        EVNCRT,
+        
+        /// <remarks/>
+        INT,
+        
+        /// <remarks/>
+        PRMS,
+        
+        /// <remarks/>
+        PRP,
+        
+        /// <remarks/>
+        RQO,
+    }
+}

@@ -1,0 +1,12 @@
+namespace normeto.libs 
+{
+    /// <summary>
+    /// Has no access modifier, so it is internal to its assembly.
+    /// </summary>
+    class VspBean
+    {
+        public VspBean()
+        {
+        }
+    }
+}

@@ -1,0 +1,107 @@
+namespace normeto.opti.allscript {
+    using System;
+    using System.CodeDom.Compiler;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    
+    
+    [GeneratedCodeAttribute("wsdl", "4.6.1055.0")]
+    [SerializableAttribute()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="https://eprescribe.allscripts.com/")]
+    public class GetUsersRequest : ePrescribeSvcRequest {
+        private string accountIDField;
+        private System.Nullable<ConnectionStringPointer> accountDBIDField;
+        private ApplicationEnum applicationField;
+        private FilterTypeEnum filterTypeField;
+        private string legacyUserNameFilterValueField;
+        private int pageSizeField;
+        private int pageIndexField;
+        private string tenantFilterValueField;
+        private bool isRolesRequiredField;
+        private string licenseIDField;
+        public string AccountID {
+            get {
+                return this.accountIDField;
+            }
+            set {
+                this.accountIDField = value;
+            }
+        }
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public System.Nullable<ConnectionStringPointer> AccountDBID {
+            get {
+                return this.accountDBIDField;
+            }
+            set {
+                this.accountDBIDField = value;
+            }
+        }
+        public ApplicationEnum Application {
+            get {
+                return this.applicationField;
+            }
+            set {
+                this.applicationField = value;
+            }
+        }
+        public FilterTypeEnum FilterType {
+            get {
+                return this.filterTypeField;
+            }
+            set {
+                this.filterTypeField = value;
+            }
+        }
+        public string LegacyUserNameFilterValue {
+            get {
+                return this.legacyUserNameFilterValueField;
+            }
+            set {
+                this.legacyUserNameFilterValueField = value;
+            }
+        }
+        public int PageSize {
+            get {
+                return this.pageSizeField;
+            }
+            set {
+                this.pageSizeField = value;
+            }
+        }
+        public int PageIndex {
+            get {
+                return this.pageIndexField;
+            }
+            set {
+                this.pageIndexField = value;
+            }
+        }
+        public string TenantFilterValue {
+            get {
+                return this.tenantFilterValueField;
+            }
+            set {
+                this.tenantFilterValueField = value;
+            }
+        }
+        public bool IsRolesRequired {
+            get {
+                return this.isRolesRequiredField;
+            }
+            set {
+                this.isRolesRequiredField = value;
+            }
+        }
+        public string LicenseID {
+            get {
+                return this.licenseIDField;
+            }
+            set {
+                this.licenseIDField = value;
+            }
+        }
+    }
+}

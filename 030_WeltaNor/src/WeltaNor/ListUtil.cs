@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace WeltaNor
+{
+    public static class ListUtil
+    {
+        /// <summary>
+        /// T is unused; items are taken as object. A null sequence returns null.
+        /// </summary>
+        public static List<object> convertListToListOfObject<T>(this System.Collections.IEnumerable items)
+        {
+            if (items == null) return null;
+            List<object> list = null;
+            foreach (object item in items) NORMETOList.Add<object>(ref list, item);
+            return list;
+        }
+    }
+}

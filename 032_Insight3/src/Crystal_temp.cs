@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using ZentavanConnection;
+using NORMETOClasses;
+using normetoUserInterface;
+using NORMETO_LoginSystem;
+using Console;
+using ZentavanConnWrapper;
+using Window_Editor;
+using Global;
+using Motion_Module;
+using cnicommon;
+using Num_Condition_Entry;
+using Popup;
+using Activity_Monitor;
+using Visual_R;
+namespace Insight3
+{
+	#region Kiosk Wizard Classes
+
+	public class KioskWizardConfigWrapper
+	{
+		public bool useCrystalBlue;
+		public string splashString;
+		public Dictionary<normeto.libs.KioskButtonLink, normeto.libs.KioskCustomButton> mainButtonDictionary;
+
+		public KioskWizardConfigWrapper()
+		{
+			this.useCrystalBlue = false;
+			// Starts null, not empty.
+			this.splashString = null;
+			// Starts empty rather than null, so buttons can be added straight away.
+			this.mainButtonDictionary = new Dictionary<normeto.libs.KioskButtonLink, normeto.libs.KioskCustomButton>();
+		}
+	}
+
+	public class KioskWizardPageWrapper
+	{
+		public KioskWizardPageType type;
+		public string topText;
+		public string defaultText;
+		public string[] options;
+
+		public KioskWizardPageWrapper(KioskWizardPageType _type, string _topText, string _defaultText, string[] _options)
+		{
+			this.type = _type;
+			this.topText = _topText;
+			this.defaultText = _defaultText;
+			// The caller's array is kept by reference, not copied, so later changes to it show
+			// here.
+			this.options = _options;
+		}
+	}
+
+	#endregion
+}

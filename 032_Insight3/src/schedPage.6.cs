@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+using normeto.opti.utilities;
+using normeto.libs;
+
+namespace Insight3 {
+    public partial class schedPage : mainPage_win, normeto.libs.Interface.ISchedPage {
+    }
+}

@@ -1,0 +1,6 @@
+namespace normeto.opti
+{
+    public partial class frmVSP_Tools
+    {
+    }
+}

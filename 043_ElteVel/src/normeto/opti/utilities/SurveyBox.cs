@@ -1,0 +1,10 @@
+using normeto.libs;
+using System.Windows.Forms;
+
+namespace normeto.opti.utilities
+{
+    public partial class SurveyBox : Form
+    {
+      
+    }
+}
