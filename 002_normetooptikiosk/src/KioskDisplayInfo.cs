@@ -10,7 +10,6 @@ using normeto.opti.utilities;
 using normeto.opti.twain;
 using System.IO;
 using System.Reflection;
-using tablet;
 
 namespace normeto.opti.kiosk
 {

@@ -10,7 +10,6 @@ using normeto.opti.utilities;
 using KeyboardClassLibrary;
 using System.Timers;
 using System.Linq;
-using normeto.opti.utilities.Pagination;
 using normeto.opti.twain;
 
 namespace normeto.opti.kiosk

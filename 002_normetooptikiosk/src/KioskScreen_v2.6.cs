@@ -5,12 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using normeto.libs;
-using normeto.client.libs;
-using normeto.elements;
-using NORMETO_SelectableItem;
-using NORMETO_String;
 
-using NORMETO_List;
 
 using GARMEMEX;
 

@@ -10,14 +10,10 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Web;
 using System.Windows.Forms;
-using normeto.controls;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.tablet;
 using KeyboardClassLibrary;
 using Microsoft.Win32;
-using NLogLibrary;
-using TWAINWorkingGroup;
 
 
 namespace normeto.opti.kiosk

@@ -134,32 +134,32 @@ namespace Insight3
             Employee[] allEmps = NORMETOAdmin.Admin.getAllEmps(true);
             this.empList = U.NORMETOArray.ToList<Employee>(allEmps, false);
             // The emergency employee is added so the user filter can select it.
-            U.NORMETOList.Add<Employee>(ref empList, Employee.getEmergencyEmployee());
-            U.NORMETOList.Sort<Employee>(ref empList, Employee.CompareLastName());
+            U.ValneVo.Add<Employee>(ref empList, Employee.getEmergencyEmployee());
+            U.ValneVo.Sort<Employee>(ref empList, Employee.CompareLastName());
             // A second copy sorted by empid serves lookups. The name-sorted list feeds the user
             // combo.
-            this.empListEmpidSorted = U.NORMETOList.getNewList<Employee>(empList);
-            U.NORMETOList.Sort<Employee>(ref empListEmpidSorted, Employee.CompareEmpid());
+            this.empListEmpidSorted = U.ValneVo.getNewList<Employee>(empList);
+            U.ValneVo.Sort<Employee>(ref empListEmpidSorted, Employee.CompareEmpid());
             this.empDT = Employee.getDT(empList, true, "None");
             this.filterUserCmbBx.DataSource = empDT;
             this.filterUserCmbBx.DisplayMember = "EmpName";
             this.filterUserCmbBx.ValueMember = "Empid";
 
-            this.filterActionTypeDT = U.NORMETOEnum.enumToDataTable(typeof(DataActionType), false);
+            this.filterActionTypeDT = U.MeldeVo.enumToDataTable(typeof(DataActionType), false);
             this.filterActionTypeCmbBx.DataSource = filterActionTypeDT;
             this.filterActionTypeCmbBx.DisplayMember = "EnumDesc";
             this.filterActionTypeCmbBx.ValueMember = "EnumObj";
 
-            this.filterDataTypeDT = U.NORMETOEnum.enumToDataTable(typeof(DataType), false);
+            this.filterDataTypeDT = U.MeldeVo.enumToDataTable(typeof(DataType), false);
             // The sorted table comes back through ref and replaces the unsorted one before
             // binding.
-            U.NORMETODataTable.sort(filterDataTypeDT, "EnumDesc", ref filterDataTypeDT);
+            U.EvvoNixTable.sort(filterDataTypeDT, "EnumDesc", ref filterDataTypeDT);
             this.filterDataTypeCmbBx.DataSource = this.filterDataTypeDT;
             this.filterDataTypeCmbBx.DisplayMember = "EnumDesc";
             this.filterDataTypeCmbBx.ValueMember = "EnumObj";
 
-            this.filterSubDataTypeDT = U.NORMETOEnum.enumToDataTable(typeof(SubDataType), false);
-            U.NORMETODataTable.sort(filterSubDataTypeDT, "EnumDesc", ref filterSubDataTypeDT);
+            this.filterSubDataTypeDT = U.MeldeVo.enumToDataTable(typeof(SubDataType), false);
+            U.EvvoNixTable.sort(filterSubDataTypeDT, "EnumDesc", ref filterSubDataTypeDT);
             this.filterSubDataTypeCmbBx.DataSource = this.filterSubDataTypeDT;
             this.filterSubDataTypeCmbBx.DisplayMember = "EnumDesc";
             this.filterSubDataTypeCmbBx.ValueMember = "EnumObj";
@@ -176,14 +176,14 @@ namespace Insight3
             // afterwards.
             lock (subFormListLockObj)
             {
-                if (U.NORMETOList.NotNullOrEmpty<Form>(subFormList))
+                if (U.ValneVo.NotNullOrEmpty<Form>(subFormList))
                 {
                     for (int i = subFormList.Count - 1; i >= 0; i--)
                     {
                         Form f = subFormList[i];
                         f.Visible = false;
                         f.Close();
-                        U.NORMETOList.RemoveAt<Form>(subFormList, i);
+                        U.ValneVo.RemoveAt<Form>(subFormList, i);
                     }
                 }
             }
@@ -206,7 +206,7 @@ namespace Insight3
             // The viewer is handed to the task in its argument list, and load2 is supplied as the
             // completion callback.
             AuditLog_Base.Task.TaskData data = new AuditLog_Base.Task.TaskData(AuditLog_Base.Task.select, null, false, false, false, AuditLog_Base.Task.TaskType.SELECT, null, getFilter(), new List<object>() { this });
-            data.auditLogViewer_load2 = SolvatorLibsExtend.AuditLog.Process.auditLogViewer_load2;
+            data.auditLogViewer_load2 = AbeoLibsExtend.AuditLog.Process.auditLogViewer_load2;
             task.runTask(data, true);
         }
 
@@ -220,7 +220,7 @@ namespace Insight3
             this.auditLogList = this.auditLogListCont.getNewList();
             // The failed-only pruning applies only to integrity-check results. A plain SELECT
             // always shows every entry returned.
-            if (U.NORMETOList.NotNullOrEmpty<AuditLog_Base>(auditLogList) &&
+            if (U.ValneVo.NotNullOrEmpty<AuditLog_Base>(auditLogList) &&
                 procWrap.task.Equals(AuditLog_Base.Task.TaskType.CHECKINTEGRITY) &&
                 dataIntegrityShowFailedOnlyCB.Checked)
             {
@@ -232,7 +232,7 @@ namespace Insight3
                     AuditLog_Base logBase = auditLogList[i];
                     if (logBase.passedIntegrityCheck != null && !logBase.passedIntegrityCheck.Value)
                         continue;
-                    U.NORMETOList.RemoveAt<AuditLog_Base>(auditLogList, i);
+                    U.ValneVo.RemoveAt<AuditLog_Base>(auditLogList, i);
                 }
             }
             populateLV(true);
@@ -263,7 +263,7 @@ namespace Insight3
                 return;
             lock (subFormListLockObj)
             {
-                U.NORMETOList.Add<Form>(ref this.subFormList, form);
+                U.ValneVo.Add<Form>(ref this.subFormList, form);
             }
         }
 
@@ -292,28 +292,28 @@ namespace Insight3
                 // in the Empid column.
                 DataRowView selectedView = (DataRowView)filterUserCmbBx.SelectedItem;
                 DataRow drSelected = selectedView.Row;
-                empidOrNull = (int)U.NORMETODataRow.getValueForColumn(drSelected, "Empid");
+                empidOrNull = (int)U.EvvoNixRow.getValueForColumn(drSelected, "Empid");
             }
             DataActionType? dataActionTypeOrNull = null;
             if (filterActionTypeCB.Checked)
             {
                 DataRowView selectedView = (DataRowView)filterActionTypeCmbBx.SelectedItem;
                 DataRow drSelected = selectedView.Row;
-                dataActionTypeOrNull = (DataActionType)U.NORMETODataRow.getValueForColumn(drSelected, "EnumObj");
+                dataActionTypeOrNull = (DataActionType)U.EvvoNixRow.getValueForColumn(drSelected, "EnumObj");
             }
             DataType? dataTypeOrNull = null;
             if (filterDataTypeCB.Checked)
             {
                 DataRowView selectedView = (DataRowView)filterDataTypeCmbBx.SelectedItem;
                 DataRow drSelected = selectedView.Row;
-                dataTypeOrNull = (DataType)U.NORMETODataRow.getValueForColumn(drSelected, "EnumObj");
+                dataTypeOrNull = (DataType)U.EvvoNixRow.getValueForColumn(drSelected, "EnumObj");
             }
             SubDataType? subDataTypeOrNull = null;
             if (filterSubDataTypeCB.Checked)
             {
                 DataRowView selectedView = (DataRowView)filterSubDataTypeCmbBx.SelectedItem;
                 DataRow drSelected = selectedView.Row;
-                subDataTypeOrNull = (SubDataType)U.NORMETODataRow.getValueForColumn(drSelected, "EnumObj");
+                subDataTypeOrNull = (SubDataType)U.EvvoNixRow.getValueForColumn(drSelected, "EnumObj");
             }
             // An unchecked box sends null, meaning no filter on privilege changes, not false.
             bool? bypassOrNull = null;
@@ -328,7 +328,7 @@ namespace Insight3
             if (auditLogList_displayedStartIndex == 0)
                 return; // nothing to do
 
-            int auditLogList_count = U.NORMETOList.getCount<AuditLog_Base>(this.auditLogList);
+            int auditLogList_count = U.ValneVo.getCount<AuditLog_Base>(this.auditLogList);
             // Steps back a full page but never below 0. The end is then recomputed from the new
             // start, e.g. start 200 of 250 gives 100-199.
             if (auditLogList_displayedStartIndex - maxAuditLogDisplayCount >= 0)
@@ -344,7 +344,7 @@ namespace Insight3
 
         void forwardBtn_Click(object sender, EventArgs e)
         {
-            int auditLogList_count = U.NORMETOList.getCount<AuditLog_Base>(this.auditLogList);
+            int auditLogList_count = U.ValneVo.getCount<AuditLog_Base>(this.auditLogList);
             // The last page is already shown when the end index reaches count - 1.
             if (auditLogList_displayedEndIndex >= auditLogList_count - 1)
                 return; // nothing to do
@@ -362,7 +362,7 @@ namespace Insight3
         void refreshDisplayRangeUi()
         {
             StringBuilder sb = new StringBuilder();
-            int auditLogList_count = U.NORMETOList.getCount<AuditLog_Base>(this.auditLogList);
+            int auditLogList_count = U.ValneVo.getCount<AuditLog_Base>(this.auditLogList);
             // Shows the range one-based plus the total, e.g. "1-100, 250".
             if (auditLogList_count == 0)
                 sb.Append("No messages matching filter");
@@ -386,7 +386,7 @@ namespace Insight3
             if (resetDisplayRange)
             {
                 auditLogList_displayedStartIndex = 0;
-                int auditLogList_count = U.NORMETOList.getCount<AuditLog_Base>(this.auditLogList);
+                int auditLogList_count = U.ValneVo.getCount<AuditLog_Base>(this.auditLogList);
                 // Opens on the first page, e.g. 250 entries show 0-99 and 37 entries show 0-36.
                 if (auditLogList_count >= maxAuditLogDisplayCount)
                     auditLogList_displayedEndIndex = maxAuditLogDisplayCount - 1;
@@ -396,9 +396,9 @@ namespace Insight3
             List<AuditLog_RecordAction.AddWrapper> addWrapList = null;
             // The indices are inclusive, so the length is end - start + 1. An empty list leaves
             // end at -1 and start at 0, giving a length of 0.
-            List<AuditLog_Base> auditLogListSubList = U.NORMETOList.GetRange<AuditLog_Base>(auditLogList, auditLogList_displayedStartIndex, auditLogList_displayedEndIndex - auditLogList_displayedStartIndex + 1);
+            List<AuditLog_Base> auditLogListSubList = U.ValneVo.GetRange<AuditLog_Base>(auditLogList, auditLogList_displayedStartIndex, auditLogList_displayedEndIndex - auditLogList_displayedStartIndex + 1);
             List<ListViewItem> lviList = null;
-            if (U.NORMETOList.NotNullOrEmpty<AuditLog_Base>(auditLogListSubList))
+            if (U.ValneVo.NotNullOrEmpty<AuditLog_Base>(auditLogListSubList))
             {
                 foreach (AuditLog_Base log in auditLogListSubList)
                 {
@@ -415,7 +415,7 @@ namespace Insight3
                     if (log.date != null)
                         strArr[1] = log.date.Value.ToString("yyyy/MM/dd h:mm:ss tt");
                     //SourceType
-                    strArr[2] = U.NORMETOEnum.GetEnumDescription(log.sourceType);
+                    strArr[2] = U.MeldeVo.GetEnumDescription(log.sourceType);
                     //User
                     if (log.emp != null)
                         strArr[3] = log.emp.getProName();
@@ -427,9 +427,9 @@ namespace Insight3
                     if (log is AuditLog_Status)
                     {
                         //action type
-                        strArr[6] = U.NORMETOEnum.GetEnumDescription(DataActionType.CREATE);
+                        strArr[6] = U.MeldeVo.GetEnumDescription(DataActionType.CREATE);
                         //data type
-                        strArr[8] = U.NORMETOEnum.GetEnumDescription(DataType.SIMULATION);
+                        strArr[8] = U.MeldeVo.GetEnumDescription(DataType.SIMULATION);
                         //status
                         AuditLog_Status log_status = (AuditLog_Status)log;
                         strArr[11] = (!log_status.disabled) ? "Enabled" : "Disabled";
@@ -438,12 +438,12 @@ namespace Insight3
                     {
                         AuditLog_RecordAction log_rec = (AuditLog_RecordAction)log;
                         //acctid
-                        List<int> acctidSubList = U.NORMETOList.getNewList<int>(log_rec.acctidList);
+                        List<int> acctidSubList = U.ValneVo.getNewList<int>(log_rec.acctidList);
                         // The entry's own acctid, when positive, is merged into the sorted copy of
                         // its acctid list before names are looked up.
                         if (log_rec.acctid > 0)
-                            U.NORMETOList.InsertIntoSortedList<int>(ref acctidSubList, log_rec.acctid, U.NORMETOInt.CompareNormal());
-                        if (U.NORMETOList.NotNullOrEmpty<int>(acctidSubList))
+                            U.ValneVo.InsertIntoSortedList<int>(ref acctidSubList, log_rec.acctid, U.NORMETOInt.CompareNormal());
+                        if (U.ValneVo.NotNullOrEmpty<int>(acctidSubList))
                         {
                             StringBuilder sb = new StringBuilder();
                             for (int i = 0; i < acctidSubList.Count; i++)
@@ -452,13 +452,13 @@ namespace Insight3
                                 // patList caches patients by acctid across rows. A miss is fetched
                                 // and inserted in acctid order, and an acctid that resolves to no
                                 // patient is skipped.
-                                Patient pat = U.NORMETOList.SearchList_GetFirstMatching<Patient>(searchPat, patList, Patient.CompareAcctid());
+                                Patient pat = U.ValneVo.SearchList_GetFirstMatching<Patient>(searchPat, patList, Patient.CompareAcctid());
                                 if (pat == null)
                                 {
                                     NORMETOAdmin.Admin.patientSelectName(ref pat, acctidSubList[i], false, ref addWrapList);
                                     if (pat == null)
                                         continue;
-                                    U.NORMETOList.InsertIntoSortedList<Patient>(ref patList, pat, Patient.CompareAcctid());
+                                    U.ValneVo.InsertIntoSortedList<Patient>(ref patList, pat, Patient.CompareAcctid());
                                 }
                                 AuditLog_RecordAction.AddWrapper addWrap = null;
                                 string it = pat.getName(ref addWrap) + " (" + pat.acctid.ToString() + ")";
@@ -478,29 +478,29 @@ namespace Insight3
                         else if (log_rec.allPatients)
                             strArr[5] = "All";
                         //action type
-                        strArr[6] = U.NORMETOEnum.GetEnumDescription(log_rec.actionType);
+                        strArr[6] = U.MeldeVo.GetEnumDescription(log_rec.actionType);
                         //data type
-                        strArr[7] = U.NORMETOEnum.GetEnumDescription(log_rec.dataViewType);
+                        strArr[7] = U.MeldeVo.GetEnumDescription(log_rec.dataViewType);
                         //data types
                         List<DataType> dataTypeList = null;
                         // NA is not listed as a data type. The other types are shown as
                         // descriptions sorted alphabetically.
                         if (!log_rec.dataType.Equals(DataType.NA))
-                            U.NORMETOList.AddValue<DataType>(ref dataTypeList, log_rec.dataType);
-                        U.NORMETOList.AddValuesFromOther<DataType>(ref dataTypeList, log_rec.dataTypeList);
+                            U.ValneVo.AddValue<DataType>(ref dataTypeList, log_rec.dataType);
+                        U.ValneVo.AddValuesFromOther<DataType>(ref dataTypeList, log_rec.dataTypeList);
                         List<string> dataTypeStrList = null;
-                        if (U.NORMETOList.NotNullOrEmpty<DataType>(dataTypeList))
+                        if (U.ValneVo.NotNullOrEmpty<DataType>(dataTypeList))
                         {
                             foreach (DataType data in dataTypeList)
-                                U.NORMETOList.InsertIntoSortedList<string>(ref dataTypeStrList, U.NORMETOEnum.GetEnumDescription(data), U.NORMETOString.CompareNormal());
+                                U.ValneVo.InsertIntoSortedList<string>(ref dataTypeStrList, U.MeldeVo.GetEnumDescription(data), U.NORMETOString.CompareNormal());
                         }
                         strArr[8] = U.NORMETOString.getStrFromList<string>(dataTypeStrList, ", ", false, false, null);
                         //sub data types
-                        if (U.NORMETOList.NotNullOrEmpty<SubDataType>(log_rec.subDataTypeList))
+                        if (U.ValneVo.NotNullOrEmpty<SubDataType>(log_rec.subDataTypeList))
                         {
                             List<string> subDataTypeStrList = null;
                             foreach (SubDataType subData in log_rec.subDataTypeList)
-                                U.NORMETOList.InsertIntoSortedList<string>(ref subDataTypeStrList, U.NORMETOEnum.GetEnumDescription(subData), U.NORMETOString.CompareNormal());
+                                U.ValneVo.InsertIntoSortedList<string>(ref subDataTypeStrList, U.MeldeVo.GetEnumDescription(subData), U.NORMETOString.CompareNormal());
                             strArr[9] = U.NORMETOString.getStrFromList<string>(subDataTypeStrList, ", ", false, false, null);
                         }
                         //changes to user priv
@@ -516,10 +516,10 @@ namespace Insight3
                     lvi = new ListViewItem(strArr);
                     // The tag holds the entry for double-click and for checking selected entries.
                     lvi.Tag = log;
-                    U.NORMETOList.Add<ListViewItem>(ref lviList, lvi);
+                    U.ValneVo.Add<ListViewItem>(ref lviList, lvi);
                 }
             }
-            if (U.NORMETOList.NotNullOrEmpty<ListViewItem>(lviList))
+            if (U.ValneVo.NotNullOrEmpty<ListViewItem>(lviList))
             {
                 U.UIHelper.UIThreadInvokeSync(this, new MethodInvoker(() => { this.resultLV.Items.AddRange(lviList.ToArray()); }));
             }
@@ -528,16 +528,16 @@ namespace Insight3
 
         void updateEmpList(List<AuditLog_Base> auditLogList)
         {
-            if (!U.NORMETOList.NotNullOrEmpty<AuditLog_Base>(auditLogList))
+            if (!U.ValneVo.NotNullOrEmpty<AuditLog_Base>(auditLogList))
                 return;
             AuditLog_Base.ListContainer ltr = new AuditLog_Base.ListContainer(); ltr.set(auditLogList);
             List<int> emplidUnique = NORMETOObjectListContainer_Base<AuditLog_Base>.getUniqueEmpids(ltr);
-            if (!U.NORMETOList.NotNullOrEmpty<int>(emplidUnique))
+            if (!U.ValneVo.NotNullOrEmpty<int>(emplidUnique))
                 return;
             foreach (int empid in emplidUnique)
             {
                 Employee searchEmp = new Employee(); searchEmp.empid = empid;
-                Employee emp = U.NORMETOList.SearchList_GetFirstMatching<Employee>(searchEmp, this.empListEmpidSorted, Employee.CompareEmpid());
+                Employee emp = U.ValneVo.SearchList_GetFirstMatching<Employee>(searchEmp, this.empListEmpidSorted, Employee.CompareEmpid());
                 if (emp == null)
                 {
                     emp = NORMETOAdmin.Admin.getEmployee(empid);
@@ -545,10 +545,10 @@ namespace Insight3
                         continue;
                     // Employees fetched on demand are inserted in empid order, matching the
                     // comparer every lookup here uses.
-                    U.NORMETOList.InsertIntoSortedList<Employee>(ref this.empListEmpidSorted, emp, Employee.CompareEmpid());
+                    U.ValneVo.InsertIntoSortedList<Employee>(ref this.empListEmpidSorted, emp, Employee.CompareEmpid());
                 }
             }
-            if (U.NORMETOList.NotNullOrEmpty<Employee>(empListEmpidSorted))
+            if (U.ValneVo.NotNullOrEmpty<Employee>(empListEmpidSorted))
             {
                 foreach (var logBase in auditLogList)
                 {
@@ -556,7 +556,7 @@ namespace Insight3
                     if (logBase.empid < 1 || logBase.emp != null)
                         continue;
                     Employee searchEmp = new Employee(); searchEmp.empid = logBase.empid;
-                    logBase.emp = U.NORMETOList.SearchList_GetFirstMatching<Employee>(searchEmp, this.empListEmpidSorted, Employee.CompareEmpid());
+                    logBase.emp = U.ValneVo.SearchList_GetFirstMatching<Employee>(searchEmp, this.empListEmpidSorted, Employee.CompareEmpid());
                 }
             }
         }
@@ -597,11 +597,11 @@ namespace Insight3
                          log.postDataStr == null && !U.NORMETOArray.NotNullOrEmpty(log.postDataDiffItemArr))
                     {
                         SqlColumnCollection fullSelectColList = new SqlColumnCollection();
-                        U.NORMETOList.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data", SqlColumn.DataType.NVARCHAR, true));
-                        U.NORMETOList.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data_diff", SqlColumn.DataType.TEXT));
-                        U.NORMETOList.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data", SqlColumn.DataType.NVARCHAR, true));
-                        U.NORMETOList.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data_diff", SqlColumn.DataType.TEXT));
-                        U.NORMETOList.Sort<SqlColumn>(ref fullSelectColList.colList, SqlColumn.CompareName());
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data", SqlColumn.DataType.NVARCHAR, true));
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("pre_data_diff", SqlColumn.DataType.TEXT));
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data", SqlColumn.DataType.NVARCHAR, true));
+                        U.ValneVo.Add<SqlColumn>(ref fullSelectColList.colList, new SqlColumn("post_data_diff", SqlColumn.DataType.TEXT));
+                        U.ValneVo.Sort<SqlColumn>(ref fullSelectColList.colList, SqlColumn.CompareName());
                         log.sqlSelect<AuditLog_RecordAction>(fullSelectColList);
                     }
 
@@ -610,7 +610,7 @@ namespace Insight3
                     // opened.
                     lock (subFormListLockObj)
                     {
-                        U.NORMETOList.Add<System.Windows.Forms.Form>(ref subFormList, form);
+                        U.ValneVo.Add<System.Windows.Forms.Form>(ref subFormList, form);
                     }
                     form.Show();
                 }
@@ -674,9 +674,9 @@ namespace Insight3
                     // shown as for an empty selection.
                     if (lvi.Tag == null || !(lvi.Tag is AuditLog_Base))
                         continue;
-                    U.NORMETOList.Add<AuditLog_Base>(ref logList, (AuditLog_Base)lvi.Tag);
+                    U.ValneVo.Add<AuditLog_Base>(ref logList, (AuditLog_Base)lvi.Tag);
                 }
-                if (!U.NORMETOList.NotNullOrEmpty<AuditLog_Base>(logList))
+                if (!U.ValneVo.NotNullOrEmpty<AuditLog_Base>(logList))
                 {
                     U.CustomMessageBox.ShowBox("Warning", "No Audit Logs have been selected.");
                     return;
@@ -687,7 +687,7 @@ namespace Insight3
 
         void checkIntegrityDisplayedBtn_Click(object sender, EventArgs e)
         {
-            if (!U.NORMETOList.NotNullOrEmpty<AuditLog_Base>(auditLogList))
+            if (!U.ValneVo.NotNullOrEmpty<AuditLog_Base>(auditLogList))
             {
                 U.CustomMessageBox.ShowBox("Warning", "No Audit Logs are displayed.");
             }
@@ -716,8 +716,8 @@ namespace Insight3
             // checks by filter, and the other buttons check given entries.
             ltr.set(auditLogList);
             AuditLog_Base.Task.TaskData data = new AuditLog_Base.Task.TaskData(AuditLog_Base.Task.checkIntegrity, null, false, false, false, AuditLog_Base.Task.TaskType.CHECKINTEGRITY, ltr, filter, new List<object>() { this });
-            data.auditLogViewer_addSubForm = SolvatorLibsExtend.AuditLog.Process.auditLogViewer_addSubForm;
-            data.auditLogViewer_load2 = SolvatorLibsExtend.AuditLog.Process.auditLogViewer_load2;
+            data.auditLogViewer_addSubForm = AbeoLibsExtend.AuditLog.Process.auditLogViewer_addSubForm;
+            data.auditLogViewer_load2 = AbeoLibsExtend.AuditLog.Process.auditLogViewer_load2;
             this.task.runTask(data, true);
         }
                

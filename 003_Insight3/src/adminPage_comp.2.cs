@@ -363,8 +363,8 @@ namespace Insight3
 				// strings before the new selection is loaded; without this step switching rows
 				// would discard them. Only locids above 1 are stored here; location 1 uses the
 				// company-wide fields. "*" marks a location that charges no tax.
-				this.staxxml = normeto.libs.Company.setLocVal(staxxml, last_loc_index, (!chkNoTax.Checked) ? normeto.libs.CNIAdmin.getNumberValue(locSalesTax.Text).ToString() : "*");
-				this.stax2xml = normeto.libs.Company.setLocVal(stax2xml, last_loc_index, (!chkNoTax2.Checked) ? normeto.libs.CNIAdmin.getNumberValue(locSalesTax2.Text).ToString() : "*");
+				this.staxxml = normeto.libs.Company.setLocVal(staxxml, last_loc_index, (!chkNoTax.Checked) ? normeto.libs.NORMETOAdmin.getNumberValue(locSalesTax.Text).ToString() : "*");
+				this.stax2xml = normeto.libs.Company.setLocVal(stax2xml, last_loc_index, (!chkNoTax2.Checked) ? normeto.libs.NORMETOAdmin.getNumberValue(locSalesTax2.Text).ToString() : "*");
 				string taxPrefix = "";
 				if (locTaxIDssn.Checked)
 				{
@@ -411,7 +411,7 @@ namespace Insight3
 					save = true;
 				}
 				if (save)
-					normeto.libs.CNIAdmin.Admin.updateLocation(selectedLocation);
+					normeto.libs.NORMETOAdmin.Admin.updateLocation(selectedLocation);
 			}
 			// Reset before reading the new selection, so a call with nothing selected leaves no
 			// location active and the next call writes nothing back.
@@ -420,8 +420,8 @@ namespace Insight3
 			if (listView4.SelectedIndices.Count > 0)
 			{
 				int.TryParse(listView4.SelectedItems[0].SubItems[0].Text, out last_loc_index);
-				if (listView4.SelectedItems[0].Tag is normeto.libs.CNILocation)
-					selectedLocation = listView4.SelectedItems[0].Tag as normeto.libs.CNILocation;
+				if (listView4.SelectedItems[0].Tag is normeto.libs.NORMETOLocation)
+					selectedLocation = listView4.SelectedItems[0].Tag as normeto.libs.NORMETOLocation;
 			}
 			// Billing settings and button9 are available only for locations other than the
 			// primary.
@@ -741,7 +741,7 @@ namespace Insight3
 			listView4.Items.Clear();
 			// Both lists get the same rows with the location object as Tag, and the handlers read
 			// the ID from column 0.
-			normeto.libs.CNILocation[] locs = admin.getLocs(true, true);
+			normeto.libs.NORMETOLocation[] locs = admin.getLocs(true, true);
 
 			for (int i = 0; i < locs.Length; i++)
 			{
@@ -826,10 +826,10 @@ namespace Insight3
 				txtMedGroup.Text,
 				textBox7.Text,
 				Decimal.ToInt32(overDisc.Value),
-				(int)normeto.libs.CNIAdmin.getNumberValue(salesTax.Text),
+				(int)normeto.libs.NORMETOAdmin.getNumberValue(salesTax.Text),
 				regEmp, limitedEmp, mastEmp,
 				auto_tax, multi_disp, MRauto, checkPayPlan.Checked, checkBox10.Checked,
-				normeto.libs.CNIAdmin.convertDTtoSQL(dateTimePicker1.Value),
+				normeto.libs.NORMETOAdmin.convertDTtoSQL(dateTimePicker1.Value),
 				Decimal.ToInt32(numericUpDown3.Value),
 				txtTitleInfo.Text, txtBarInfo.Text, chkPromptInventory.Checked,
 				!this.chkDeleteLocal.Checked, this.chkSetMedRecDocToZero.Checked, this.chkSetNewRSlip.Checked,
@@ -855,7 +855,7 @@ namespace Insight3
 				this.chkCLIntStatus.Checked)
 				{
 					disableCreditTransferPrompt = this.chkBox_DisableCreditTransferPrompt.Checked,
-					stax2XML = normeto.libs.Company.setLocVal(stax2xml, 1, normeto.libs.CNIAdmin.getNumberValue(salesTax2.Text).ToString()),
+					stax2XML = normeto.libs.Company.setLocVal(stax2xml, 1, normeto.libs.NORMETOAdmin.getNumberValue(salesTax2.Text).ToString()),
 					hLinkEnabled = checkhLink.Checked,
 					ohipEnabled = checkOHIP.Checked,
 					mhsalEnabled = checkMhsal.Checked,

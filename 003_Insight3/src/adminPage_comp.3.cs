@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using normeto.opti.utilities;
 using normeto.libs;
 using Insight3.Properties;
-using cni.claims.sendClaims;
 
 namespace Insight3
 {
@@ -55,7 +54,7 @@ namespace Insight3
             admin_pu frm = (admin_pu)((Control)sender).Parent;
             string newName = frm.textBox1.Text;
             frm.Close();
-            admin.updateLocation(new CNILocation(edit_locid, newName));
+            admin.updateLocation(new NORMETOLocation(edit_locid, newName));
             reloadLocs();
         }
 
@@ -122,7 +121,7 @@ namespace Insight3
         {
             bool secure = false;
             if (success == null )
-                secure = CNIAdmin.userConWrap.password.Equals(CNIAdmin.RALNEDORPassword);
+                secure = NORMETOAdmin.userConWrap.password.Equals(NORMETOAdmin.RALNEDORPassword);
             else secure = (bool) success;
             if (secure)
             {
@@ -224,14 +223,14 @@ namespace Insight3
         }
         private void checkCAD_CheckedChanged(object sender, EventArgs e)
         {
-            CNIAdmin.CadType type = CNIAdmin.CadType.EDI;
+            NORMETOAdmin.CadType type = NORMETOAdmin.CadType.EDI;
             CheckBox cb = (CheckBox)sender;
             if (cb.Name == "checkhLink")
-                type = CNIAdmin.CadType.hLink;
+                type = NORMETOAdmin.CadType.hLink;
             else if (cb.Name == "checkOHIP")
-                type = CNIAdmin.CadType.OHIP;
+                type = NORMETOAdmin.CadType.OHIP;
             else if (cb.Name == "checkMhsal")
-                type = CNIAdmin.CadType.Mhsal;
+                type = NORMETOAdmin.CadType.Mhsal;
 
             if (cb.Checked)
                 admin.CreateCadType(type, true);
@@ -273,7 +272,7 @@ namespace Insight3
 
         private void ocUserListCtrl_Edited(object sender, EventArgs e)
         {
-            otherCompaniesListCont.list = normeto.opti.utilities.CNIList.CastListToDerived<IUserListItem, OtherCompany>(ocUserListCtrl.ItemList);
+            otherCompaniesListCont.list = normeto.opti.utilities.ValneVo.CastListToDerived<IUserListItem, OtherCompany>(ocUserListCtrl.ItemList);
             otherCompaniesReloadData();
         }
 
@@ -282,14 +281,14 @@ namespace Insight3
             if (otherCompaniesListCont == null)
                 otherCompaniesListCont = new OtherCompany.ListContainer();
 
-            DateTime dtStart = CNIClock.getNow();
+            DateTime dtStart = NORMETOClock.getNow();
 
             var ocListCont = new OtherCompany.ListContainer();
             ocListCont.select(null, otherCompaniesListCont.LastRefreshDateTime);
-            var ua = new CNIObjectRefresh<OtherCompany>(ocListCont.list, false);
+            var ua = new NORMETOObjectRefresh<OtherCompany>(ocListCont.list, false);
             otherCompaniesListCont.refreshFromUtdList(ua, dtStart);
 
-            ocUserListCtrl.loadItemList(normeto.opti.utilities.CNIList.CastListToBase<OtherCompany, IUserListItem>(otherCompaniesListCont.list));
+            ocUserListCtrl.loadItemList(normeto.opti.utilities.ValneVo.CastListToBase<OtherCompany, IUserListItem>(otherCompaniesListCont.list));
         }
 
         public void loadAuditLogStatus(AuditLog_Status.Task.TaskData procWrap)
@@ -328,14 +327,14 @@ namespace Insight3
             timeSyncVersionCmbBx.Items.AddRange(new object[] { "NTPv3", "NTPv4" });
             timeSyncVersionCmbBx.SelectedIndex = 1;
             timeSyncServerCmbBx.Items.Clear();
-            timeSyncServerCmbBx.Items.AddRange(CNIList.ToArray<string>(CNIClockNTP.GetDefaultNTPServerList()));
+            timeSyncServerCmbBx.Items.AddRange(ValneVo.ToArray<string>(NORMETOClockNTP.GetDefaultNTPServerList()));
             timeSyncServerCmbBx.SelectedIndex = 0;
             timeSyncPortCmbBx.Items.Clear();
-            timeSyncPortCmbBx.Items.AddRange(CNIList.ToArray<object>(CNIList.convertListToListOfObject(CNIClockNTP.GetDefaultNTPPortList())));
+            timeSyncPortCmbBx.Items.AddRange(ValneVo.ToArray<object>(ValneVo.convertListToListOfObject(NORMETOClockNTP.GetDefaultNTPPortList())));
             timeSyncPortCmbBx.SelectedIndex = 0;
 
             // Get Saved Settings
-            this.clockSettings = CNIClockNTP.getSettings(true);
+            this.clockSettings = NORMETOClockNTP.getSettings(true);
             
             // Set Text to Saved Settings
             timeSyncEnabledCB.Checked = clockSettings.enabled;
@@ -345,7 +344,7 @@ namespace Insight3
             timeSyncUpdateIntervalNUD.Value = clockSettings.updateIntervalInSeconds / 60 / 60;
 
             // Refresh Clocks and Labels
-            CNIClockNTP cl = CNIClockNTP.getClock(this.clockSettings);
+            NORMETOClockNTP cl = NORMETOClockNTP.getClock(this.clockSettings);
             cl.getNTPDateTimeAsync(refreshTimeLabels);
         }
 
@@ -354,16 +353,16 @@ namespace Insight3
             string format = "MM/dd/yyyy h:mm:ss tt";
             string timeSyncNtpStr = null;
             string timeSyncWindowsTimeStr = DateTime.Now.ToString(format);
-            string timeSyncCurrentAppTimeStatusStr = CNIClock.getNow().ToString(format);
+            string timeSyncCurrentAppTimeStatusStr = NORMETOClock.getNow().ToString(format);
             
-            if (sender != null && sender is CNIClockNTP.NTPSyncTime)
+            if (sender != null && sender is NORMETOClockNTP.NTPSyncTime)
             {
-                CNIClockNTP.NTPSyncTime ntpSyncTime = (CNIClockNTP.NTPSyncTime)sender;
+                NORMETOClockNTP.NTPSyncTime ntpSyncTime = (NORMETOClockNTP.NTPSyncTime)sender;
                 timeSyncNtpStr = ntpSyncTime.getNow().ToString(format);
             }
             else
             {
-                DateTime? dt = CNIClockNTP.getNTPDateTime();
+                DateTime? dt = NORMETOClockNTP.getNTPDateTime();
                 if (dt != null)
                     timeSyncNtpStr = ((DateTime)dt).ToString(format);
                 else timeSyncNtpStr = "None";
@@ -380,9 +379,9 @@ namespace Insight3
             }
         }
 
-        CNIClockNTP.NTPSettings getTimeSyncSettings(ref CNIErrorTracker errorTracker)
+        NORMETOClockNTP.NTPSettings getTimeSyncSettings(ref NORMETOErrorTracker errorTracker)
         {
-            if (errorTracker == null) errorTracker = new CNIErrorTracker();
+            if (errorTracker == null) errorTracker = new NORMETOErrorTracker();
 
             int port = 0;
 
@@ -404,7 +403,7 @@ namespace Insight3
                     versionNumber = DaveyM69.Components.SNTP.VersionNumber.Version3;
 
             return
-                new CNIClockNTP.NTPSettings(timeSyncEnabledCB.Checked, (int)timeSyncUpdateIntervalNUD.Value * 60 * 60,
+                new NORMETOClockNTP.NTPSettings(timeSyncEnabledCB.Checked, (int)timeSyncUpdateIntervalNUD.Value * 60 * 60,
                 versionNumber, 1000, timeSyncServerCmbBx.Text, port, true
                 );
         }
@@ -430,7 +429,7 @@ namespace Insight3
       
         private void updateRalnedorTypeBtn_Click(object sender, EventArgs e)
         {
-            admin.writeINIData(CNIAdmin.INI_FID_Types.CrystalType, cmbRALNEDORType.SelectedIndex.ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.CrystalType, cmbRALNEDORType.SelectedIndex.ToString());
             CrystalGUI.currentVersion = (CrystalGUI.Version)cmbRALNEDORType.SelectedIndex;
         }
 
@@ -509,7 +508,7 @@ namespace Insight3
                 else
                 {
                     locGroups.Add(group);
-                    admin.writeINIData(CNIAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(CNIAdmin.INI_FID_Types.Locations), "groups", normeto.libs.CNIAdmin.Serialize(locGroups)));
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                     reload();
                     comboBoxGroups.SelectedIndex = comboBoxGroups.Items.Count - 1;
                 }
@@ -525,7 +524,7 @@ namespace Insight3
             else
             {
                 locGroups.RemoveAt(comboBoxGroups.SelectedIndex);
-                admin.writeINIData(CNIAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(CNIAdmin.INI_FID_Types.Locations), "groups", normeto.libs.CNIAdmin.Serialize(locGroups)));
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                 reload();
                 comboBoxGroups.SelectedIndex = comboBoxGroups.Items.Count - 1;
             }
@@ -545,13 +544,13 @@ namespace Insight3
             {
                 foreach (ListViewItem item in listView4.SelectedItems)
                 {
-                    if (!locGroups[comboBoxGroups.SelectedIndex].ids.Contains(((CNILocation)item.Tag).locid))
+                    if (!locGroups[comboBoxGroups.SelectedIndex].ids.Contains(((NORMETOLocation)item.Tag).locid))
                     {
-                        locGroups[comboBoxGroups.SelectedIndex].ids.Add(((CNILocation)item.Tag).locid);
+                        locGroups[comboBoxGroups.SelectedIndex].ids.Add(((NORMETOLocation)item.Tag).locid);
                     }
 
                 }
-                admin.writeINIData(CNIAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(CNIAdmin.INI_FID_Types.Locations), "groups", normeto.libs.CNIAdmin.Serialize(locGroups)));
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                 int pos =comboBoxGroups.SelectedIndex;
                 reload();
                 if(pos<comboBoxGroups.Items.Count)
@@ -563,7 +562,7 @@ namespace Insight3
         {
             comboBoxGroups.Items.Clear();
             listViewGroups.Items.Clear();
-            locGroups = CNIGroupItem.getAllGroups(admin.getINIData(CNIAdmin.INI_FID_Types.Locations));
+            locGroups = CNIGroupItem.getAllGroups(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations));
             if (locGroups != null)
             {
                 comboBoxGroups.Items.AddRange(locGroups.ToArray());
@@ -597,7 +596,7 @@ namespace Insight3
                 {
                     locGroups[comboBoxGroups.SelectedIndex].ids.RemoveAt(listViewGroups.SelectedIndices[i]);
                 }
-                admin.writeINIData(CNIAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(CNIAdmin.INI_FID_Types.Locations), "groups", normeto.libs.CNIAdmin.Serialize(locGroups)));
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.Locations, CNIcomponent.updateXML(admin.getINIData(NORMETOAdmin.INI_FID_Types.Locations), "groups", normeto.libs.NORMETOAdmin.Serialize(locGroups)));
                 int pos = comboBoxGroups.SelectedIndex;
                 reload();
                 if (pos < comboBoxGroups.Items.Count)
@@ -618,7 +617,7 @@ namespace Insight3
                 listViewGroups.Clear();
                 for (int i = 0; i < locGroups[comboBoxGroups.SelectedIndex].ids.Count; i++)
                 {
-                    CNILocation loc = getLoc(locGroups[comboBoxGroups.SelectedIndex].ids[i]);
+                    NORMETOLocation loc = getLoc(locGroups[comboBoxGroups.SelectedIndex].ids[i]);
                     if (loc != null)
                     {
                         listViewGroups.Items.Add(loc.ToString());
@@ -627,17 +626,17 @@ namespace Insight3
             }
         }
 
-        CNILocation getLoc(int locid)
+        NORMETOLocation getLoc(int locid)
         {
             for (int i = 0; i < listView4.Items.Count; i++)
-                if (listView4.Items[i].Tag is CNILocation && ((CNILocation)listView4.Items[i].Tag).locid == locid)
-                    return (CNILocation)listView4.Items[i].Tag;
+                if (listView4.Items[i].Tag is NORMETOLocation && ((NORMETOLocation)listView4.Items[i].Tag).locid == locid)
+                    return (NORMETOLocation)listView4.Items[i].Tag;
             return null;
         }
 
         private void timeSyncSaveBtn_Click(object sender, EventArgs e)
         {            
-            CNIErrorTracker errorTracker = null;
+            NORMETOErrorTracker errorTracker = null;
             var newSettings = getTimeSyncSettings(ref errorTracker);
 
             if (newSettings == null)
@@ -647,9 +646,9 @@ namespace Insight3
             }
             else
             {
-                CNIAdmin.Admin.updateINIFile((int)CNIAdmin.INI_FID_Types.TimeSync, 0, CNIAdmin.XmlSerializeToString(newSettings), false);
-                if(!CNIClockNTP.NTPSettings.Equals(clockSettings, newSettings))
-                    CNIClockNTP.getClock(newSettings);
+                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.TimeSync, 0, NORMETOAdmin.XmlSerializeToString(newSettings), false);
+                if(!NORMETOClockNTP.NTPSettings.Equals(clockSettings, newSettings))
+                    NORMETOClockNTP.getClock(newSettings);
             }
         }
 

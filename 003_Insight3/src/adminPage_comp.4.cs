@@ -1,6 +1,5 @@
 using normeto.libs;
 using normeto.libs.Services.HIEs;
-using normeto.opti.abb.Class.Epic;
 using normeto.opti.utilities;
 using Callaren;
 using System;
@@ -15,7 +14,7 @@ namespace Insight3
         ///[ MIPS Settings ]
         private void mipsSave()
         {
-            CNIErrorTracker cet = new CNIErrorTracker();
+            NORMETOErrorTracker cet = new NORMETOErrorTracker();
             HL7Service hl7Service = new HL7Service();
             hl7Service.hieType = HIESystem.HIE.OtherMips;
             List<HL7Service> temp = null;
@@ -50,8 +49,8 @@ namespace Insight3
                 }
             }
 
-            DateTime now = CNIClock.getNow();
-            String hostname = CNIAdmin.getHostName();
+            DateTime now = NORMETOClock.getNow();
+            String hostname = NORMETOAdmin.getHostName();
             int? currentEmpid = admin.getCurrentEmpid();
 
             // An employee id below 1 is stored as null rather than kept.
@@ -98,11 +97,11 @@ namespace Insight3
         }
         private void mips_tp_mips_cqm_data_completion_cqmDoc_lbl_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CNIAdmin.cqmDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.cqmDocFilePath);
         }
         private void mips_tp_mips_cqm_data_completion_muMeasuresDoc_lbl_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CNIAdmin.muMeasuresDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.muMeasuresDocFilePath);
         }
     }
 }

@@ -24,9 +24,9 @@ namespace Insight3
         /// <summary>
         ///  Constructor for Admin Page
         /// </summary>
-        public adminPage_comp(CNIAdmin _admin)
+        public adminPage_comp(NORMETOAdmin _admin)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             
             this.last_loc_index = -1;
             
@@ -492,7 +492,7 @@ namespace Insight3
             this.checkMhsal.CheckedChanged += new EventHandler(checkCAD_CheckedChanged);
             this.chkCLIntStatus.Checked = comp.chkCLOrderStatusDoNotUpdate;
             setToolTips();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -501,7 +501,7 @@ namespace Insight3
         /// reaches base.Dispose.
         /// </summary>
         protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (tt1 != null) {
                 try { tt1.Dispose(); tt1 = null; } catch (Exception) { }
@@ -515,7 +515,7 @@ namespace Insight3
             }
             base.Dispose( disposing );
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>

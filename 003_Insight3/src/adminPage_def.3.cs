@@ -61,7 +61,7 @@ namespace Insight3{
         }
 
         private void f9formularyListView_DoubleClick(object sender, EventArgs e){
-            var lv = (CNIListView) sender;
+            var lv = (NORMETOListView) sender;
             var lvsic = lv.SelectedItems;
             MedicationOrder O = null;
             // With nothing selected, the index throws and the editor is opened with null.
@@ -76,7 +76,7 @@ namespace Insight3{
         }
 
         private void f9MedSigListView_DoubleClick(object sender, EventArgs e){
-            var lv = (CNIListView) sender;
+            var lv = (NORMETOListView) sender;
             var lvsic = lv.SelectedItems;
             sigList SI = null;
             // With nothing selected, the editor gets a null sig.
@@ -91,7 +91,7 @@ namespace Insight3{
         }
 
         private void f9SysMedListView_DoubleClick(object sender, EventArgs e){
-            var lv = (CNIListView) sender;
+            var lv = (NORMETOListView) sender;
             var lvsic = lv.SelectedItems;
             Medication M = null;
             // With nothing selected, the wrapper gets a null medication.

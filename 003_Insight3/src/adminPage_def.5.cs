@@ -4,9 +4,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.cooldoc;
 using normeto.opti.eyecarrot;
-using normeto.opti.e_dr;
 using Callaren;
-using normeto.opti.abb;
 using System.Text;
 
 namespace Insight3
@@ -15,7 +13,7 @@ namespace Insight3
     {
         public virtual void redraw(bool savefirst)
         {
-            if (CNIAdmin.DebugMode) Logger.MessageBoxShow("starting redraw()");
+            if (NORMETOAdmin.DebugMode) Logger.MessageBoxShow("starting redraw()");
             if (savefirst)
             {
                 // This must run before current_combo and current_tp change below. saveData stores
@@ -417,7 +415,7 @@ namespace Insight3
                     }
 
                 }
-                if (CNIAdmin.DebugMode) Logger.MessageBoxShow("finished redraw()");
+                if (NORMETOAdmin.DebugMode) Logger.MessageBoxShow("finished redraw()");
             }
             // The button states below are recomputed on every call, even when the list was kept.
             restoreBtn.Visible = current_combo == cboPages.CBO_MARKETING && current_tp == 1;
@@ -492,7 +490,7 @@ namespace Insight3
                 // The page 3 data is replaced from the refreshed list. Setting current_tp to -1
                 // forces a refill, and redraw(false) keeps saveData from writing the old list back
                 // over the new data.
-                data[3] = CNIAdmin.refreshExternalContactsList(admin);
+                data[3] = NORMETOAdmin.refreshExternalContactsList(admin);
                 current_tp = -1;
                 redraw(false);
             }

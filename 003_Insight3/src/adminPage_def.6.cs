@@ -8,13 +8,10 @@ using System.Drawing;
 using System.Data.SqlClient;
 using System.IO;
 using normeto.libs;
-using cni.dataobject;
 using normeto.opti.utilities;
 using normeto.opti.codesafe;
 using System.Runtime.Serialization.Formatters.Binary;
 using Callaren;
-using normeto.opti.solidarlab;
-using normeto.opti.lens;
 using NORMETO.VSP;
 
 namespace Insight3
@@ -353,7 +350,7 @@ namespace Insight3
             bw.ReportProgress(0, "");
             // The version is written only after every file has been imported. If an import throws,
             // the old version stays, so the next check offers the update again.
-            admin.writeINIData(CNIAdmin.INI_FID_Types.FrameBillCatVersion, nversion.ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.FrameBillCatVersion, nversion.ToString());
         }
 
         private void importBillCodes(String filename, BackgroundWorker bw)
@@ -460,7 +457,7 @@ namespace Insight3
             // This local 'data' hides the field, so the form's table has to be reached through
             // this.data.
             String data = File.ReadAllText(filename);
-            String[][] fd = CNIAdmin.Deserialize<String[][]>(data, true);
+            String[][] fd = NORMETOAdmin.Deserialize<String[][]>(data, true);
             // Rows 1 to 9 of the file are merged into rows 1 to 9 of data[1], so the file must
             // hold at least 10 rows. Existing entries keep their order, and only values not
             // already present are appended, so repeats in the file are added once.
@@ -480,7 +477,7 @@ namespace Insight3
 
         private void loadDBLensList()
         {
-            lensListFromDB = admin.getVSP_ListGeneric<VSP_Lens>(CNIWebRequest.DownloadListType.Lens, String.Empty);
+            lensListFromDB = admin.getVSP_ListGeneric<VSP_Lens>(NORMETOWebRequest.DownloadListType.Lens, String.Empty);
         }
 
         private void panelShowVSPSupportButtons_DoubleClick(object sender, EventArgs e)

@@ -8,10 +8,6 @@ using System.Text.RegularExpressions;
 using System.Runtime.Remoting;
 using System.Windows.Forms;
 
-using Crystal;
-using NORMETO.Printing;
-using NORMETO.Eyecare;
-using Insight3.Code;
 using Callaren;
 using normeto.libs;
 

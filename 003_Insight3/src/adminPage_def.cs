@@ -54,7 +54,7 @@ namespace Insight3
 		private ComboBox comboLensStyle;
 		private int editindex;
 		private Employee[] emps;
-		private CNIAdmin admin;
+		private NORMETOAdmin admin;
 		private static int pop_up;
 		private RecallType[] recallTypes;
 		private List<string> stylesToRemove;
@@ -69,18 +69,18 @@ namespace Insight3
 		private int nversion;
 		private string copy = "";
 		private RichTextBox D;
-		private CNIListView f9formularyListView;
-		private CNIListView f9MedSigListView;
-		private CNIListView f9SysMedListView;
+		private NORMETOListView f9formularyListView;
+		private NORMETOListView f9MedSigListView;
+		private NORMETOListView f9SysMedListView;
 		private GroupBox groupBox1;
 		private Button helpLink;
-		private CNIListView interactionsListView;
+		private NORMETOListView interactionsListView;
 		private Label label1;
 		private Label label2;
 		private Label label3;
 		private Label label4;
 		private ListBox defaultsListBox;
-		private CNIListView listView1;
+		private NORMETOListView listView1;
 		private Panel panelDrugFormulary;
 		private Panel panelDrugInteractions;
 		private Panel panelDrugSig;
@@ -118,9 +118,9 @@ namespace Insight3
 		private Panel panelShowVSPSupportButtons;
 		private IContainer components = null;
 		public static string[][] page_values;
-		public adminPage_def(CNIAdmin _admin)
+		public adminPage_def(NORMETOAdmin _admin)
 		{
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			this.vspActive = false;
 			this.vspPromptForBackups = true;
 			this.admin = _admin;
@@ -143,15 +143,15 @@ namespace Insight3
 			if (CrystalGUI.currentVersion == CrystalGUI.Version.KIOSK)
 				adminPage_def.page_values[0][7] = "Marketing Referral";
 			this.Show();
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 		protected override void Dispose(bool disposing)
 		{
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (disposing && this.components != null)
 				this.components.Dispose();
 			base.Dispose(disposing);
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 		private void addBillCode(Billing b)
 		{
@@ -367,7 +367,7 @@ namespace Insight3
 				try
 				{
 					string input = File.ReadAllText(openFileDialog.FileName);
-					string[][] x = CNIAdmin.Deserialize<string[][]>(input, true);
+					string[][] x = NORMETOAdmin.Deserialize<string[][]>(input, true);
 					if (DialogResult.Yes != MessageBox.Show("This will replace all of your current Settings.\r\n Are You Sure?", "Replace Defaults", MessageBoxButtons.YesNoCancel))
 						return;
 					if (this.current_combo == adminPage_def.cboPages.CBO_FRAMES_PAGE)

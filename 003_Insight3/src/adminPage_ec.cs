@@ -9,20 +9,14 @@ using System.Web;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using normeto.libs;
-using normeto.opti.abb;
-using normeto.opti.apex;
 using normeto.opti.cooldoc;
-using normeto.opti.e_dr;
 using normeto.opti.eyecarrot;
-using normeto.opti.divopt;
 using normeto.opti.gateway;
 using normeto.opti.medlineplus;
 using normeto.opti.printing;
 using normeto.opti.utilities;
-using normeto.opti.wisvis;
 using Callaren;
 using VelteRix;
-using normeto.opti.clx;
 
 namespace Insight3
 {
@@ -76,14 +70,14 @@ namespace Insight3
 		private Label label4;
 		private Label label5;
 		private Label label53;
-		private CNIListView listView1;
-		private CNIListView listView2;
-		private CNIListView listView3;
-		private CNIListView listView4;
+		private NORMETOListView listView1;
+		private NORMETOListView listView2;
+		private NORMETOListView listView3;
+		private NORMETOListView listView4;
 		public List<normeto.libs.HCFA_data> lv2;
 		public System.Collections.ArrayList lv4;
 		
-		public normeto.libs.CNIAdmin admin;
+		public normeto.libs.NORMETOAdmin admin;
 		private Panel panel1;
 		private RadioButton radioABB;
 		public normeto.libs.CLRequest[] reqs;
@@ -97,13 +91,13 @@ namespace Insight3
 		private RadioButton loadInv;
 		private Button buttonZirmed;
 		private Button button14;
-		private CNITextBox clearingHouseNameTB;
+		private NORMETOTextBox clearingHouseNameTB;
 		private Label clearingHouseNameLbl;
 		private Button btnTrizetto;
 		private RadioButton radioEdr;
 		private LinkLabel linkLabel1;
 		private Button button15;
-		private CNITextBox clearingHourURL;
+		private NORMETOTextBox clearingHourURL;
 		private Panel panel2;
 		private Label label6;
 		private ColumnHeader columnHeader20;
@@ -123,9 +117,9 @@ namespace Insight3
         private ColumnHeader columnHeader25;
         private Label label8;
 
-        public adminPage_ec(normeto.libs.CNIAdmin _admin)
+        public adminPage_ec(normeto.libs.NORMETOAdmin _admin)
 		{
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(),"start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(),"start"));
 			savable = true;
 			abbColumns = new string[]{ "Date", "Ship To", "Patient", "Items" };
 			admin = _admin;
@@ -157,7 +151,7 @@ namespace Insight3
 
 			// A saved clearing house name hides the entry panel. The URL is kept in
 			// linkLabel1.Tag, which the link click opens.
-			string iniData = admin.getINIData(normeto.libs.CNIAdmin.INI_FID_Types.Formatted);
+			string iniData = admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.Formatted);
 			if (!string.IsNullOrEmpty(iniData))
 			{
 				string chname = normeto.libs.CNIcomponent.getStrFromXML(iniData, "clearinghousename");
@@ -193,18 +187,18 @@ namespace Insight3
 				button11.Visible = false;
 				button12.Visible = false;
 			}
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
 		/// <summary>
@@ -257,7 +251,7 @@ namespace Insight3
         
 		private void batchABBOrders()
 		{
-            CNIErrorTracker errors = new CNIErrorTracker();
+            NORMETOErrorTracker errors = new NORMETOErrorTracker();
 
 			List<ABBPORTAL> abbreqs = new List<ABBPORTAL>();
             List<List<int>> allreqids = new List<List<int>>();
@@ -270,7 +264,7 @@ namespace Insight3
                 // displayed.
                 int reqindex = int.Parse(listView4.Items[i].SubItems[4].Text);
 
-                ABBPORTAL abbreq = CNIAdmin.Deserialize<ABBPORTAL>(reqs[reqindex].xml);
+                ABBPORTAL abbreq = NORMETOAdmin.Deserialize<ABBPORTAL>(reqs[reqindex].xml);
                 if (abbreq == null)
                 {
                     errors.addStr("Failed to deserialize ABBPORTAL data (ListView 4 - Item " + i + ")", true);
@@ -286,7 +280,7 @@ namespace Insight3
                 PURCHASE purchase = (PURCHASE)abbreq.Item;
 
                 if (abbset == null)
-                    abbset = new CLOrderSettings(admin.getINIData(CNIAdmin.INI_FID_Types.abbNetSettings), getLocationID());
+                    abbset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.abbNetSettings), getLocationID());
 
 				//POPULATES SETTINGS FROM REQUEST**************************
 				purchase.CustomerID = abbset.customerid;
@@ -360,7 +354,7 @@ namespace Insight3
 
                 try
                 {
-                    string xml = CNIAdmin.Serialize(abbreqs[i]);
+                    string xml = NORMETOAdmin.Serialize(abbreqs[i]);
 
 					admin.createCLOrderLog(MedComp.CatalogTypes.ABB, "Req:" + xml);
 
@@ -370,7 +364,7 @@ namespace Insight3
 
                     admin.createCLOrderLog(MedComp.CatalogTypes.ABB, "Resp:" + resp);
 
-                    ABBPORTAL response = CNIAdmin.Deserialize<ABBPORTAL>(resp);
+                    ABBPORTAL response = NORMETOAdmin.Deserialize<ABBPORTAL>(resp);
                     RESPONSE response2 = (RESPONSE)response.Item;
                     if (response2.DATASET != null)
                     {
@@ -379,7 +373,7 @@ namespace Insight3
                         ORDER order = (ORDER)((object[]) response2.DATASET.Items)[0];
 
                         // STORE RESPONSES
-                        completedreqs.Append(CNIAdmin.XmlSerializeToString(order));
+                        completedreqs.Append(NORMETOAdmin.XmlSerializeToString(order));
 
                         string invNumber = ""; //invoiceNum is optional so make sure its not null!
                         if (order.INVOICES != null && order.INVOICES.Length != 0)
@@ -472,7 +466,7 @@ namespace Insight3
                         MessageBox.Show("CREATED " + resp.MESSAGE);
                         for (int i = 0; i < allreqids[j].Count; i++)
                         {
-                            admin.createCLresp(allreqids[j][i], req.ordernum, resp.OOGP_ORDER_ID, "SUCCESS", normeto.libs.CNIAdmin.XmlSerializeToString(resp), getLocationID(), CLProduct.ProductType.OOGP);
+                            admin.createCLresp(allreqids[j][i], req.ordernum, resp.OOGP_ORDER_ID, "SUCCESS", normeto.libs.NORMETOAdmin.XmlSerializeToString(resp), getLocationID(), CLProduct.ProductType.OOGP);
 							// Every request id in the group is stored with the merged message of
 							// the group, then removed from the batch.
 							admin.updateCLBatch(allreqids[j][i], req.xml, CLProduct.ProductType.OOGP);
@@ -484,7 +478,7 @@ namespace Insight3
 
                         admin.createCLOrderLog(MedComp.CatalogTypes.OOGP, "FAILED " + resp.MESSAGE);
                         MessageBox.Show("FAILED " + resp.MESSAGE);
-                        new treeview(new string[][] { new string[] { req.xml, "MESSAGE" }, new string[] { normeto.libs.CNIAdmin.XmlSerializeToString(resp), "RESPONSE" } });
+                        new treeview(new string[][] { new string[] { req.xml, "MESSAGE" }, new string[] { normeto.libs.NORMETOAdmin.XmlSerializeToString(resp), "RESPONSE" } });
                     }
                 }
                 catch (Exception e)
@@ -605,7 +599,7 @@ namespace Insight3
 					normeto.libs.CLRequest req = listreqs[j];
 					admin.createCLOrderLog(MedComp.CatalogTypes.WIS, listreqs[j].xml);
 
-					string address = CNIAdmin.currentSecurity == CNIAdmin.securityProtcol.Encrypted
+					string address = NORMETOAdmin.currentSecurity == NORMETOAdmin.securityProtcol.Encrypted
 						? "https://ws2.wisvis.com/aws/crystal/order.php"
 						: "https://12.11.215.33/aws/crystal/order.php";
 
@@ -616,7 +610,7 @@ namespace Insight3
 					Logger.Write("resp:" + resp);
 					admin.createCLOrderLog(MedComp.CatalogTypes.WIS, resp);
 
-					Response responses = CNIAdmin.Deserialize<Response>(resp);
+					Response responses = NORMETOAdmin.Deserialize<Response>(resp);
 					// Anything other than a type of exactly "Error" counts as success, including a
 					// null type.
 					if (!string.Equals(responses.type, "Error"))
@@ -667,7 +661,7 @@ namespace Insight3
             {
                 try
                 {
-                    normeto.libs.edrBatch edr = CNIAdmin.Deserialize<normeto.libs.edrBatch>(listreqs[i].xml);
+                    normeto.libs.edrBatch edr = NORMETOAdmin.Deserialize<normeto.libs.edrBatch>(listreqs[i].xml);
                     normeto.libs.EDRBatch ebatch = new EDRBatch();
                     ebatch.Items = new[] { edr };
                     // "0" is sent as the PO number when no EDr settings are loaded. Patient names
@@ -1017,9 +1011,9 @@ namespace Insight3
         /// </summary>
         private bool OGPcheckAddressAndAddItemsIfFound(normeto.libs.CLRequest listr,List<int> reqids, normeto.libs.CLRequest req)
         {
-            normeto.libs.OGPMESSAGE listomsg = CNIAdmin.Deserialize<normeto.libs.OGPMESSAGE>(req.xml);
+            normeto.libs.OGPMESSAGE listomsg = NORMETOAdmin.Deserialize<normeto.libs.OGPMESSAGE>(req.xml);
             int reqid = req.reqid;
-            normeto.libs.OGPMESSAGE temp = CNIAdmin.Deserialize<normeto.libs.OGPMESSAGE>(listr.xml);
+            normeto.libs.OGPMESSAGE temp = NORMETOAdmin.Deserialize<normeto.libs.OGPMESSAGE>(listr.xml);
             //check same ship informatino exactly
             if (CheckAddr(temp.ORDER.SHIPPING, listomsg.ORDER.SHIPPING ))
             {
@@ -1044,7 +1038,7 @@ namespace Insight3
                 temp.ORDER.LINE_ITEMS = litems.ToArray();
                 // The group's xml is reserialized after each merge so the next comparison and the
                 // final send see all combined lines.
-                listr.xml = CNIAdmin.Serialize<normeto.libs.OGPMESSAGE>(temp);
+                listr.xml = NORMETOAdmin.Serialize<normeto.libs.OGPMESSAGE>(temp);
                 reqids.Add(reqid);
                 return true;
             }
@@ -1056,9 +1050,9 @@ namespace Insight3
 		/// </summary>
 		private bool WIScheckAddressAndAddItemsIfFound(normeto.libs.CLRequest listr,List<int> reqids, normeto.libs.CLRequest req)
 		{
-			Request wis = CNIAdmin.Deserialize<Request>(req.xml);
+			Request wis = NORMETOAdmin.Deserialize<Request>(req.xml);
 			int reqid = req.reqid;
-			Request temp = CNIAdmin.Deserialize<Request>(listr.xml);
+			Request temp = NORMETOAdmin.Deserialize<Request>(listr.xml);
 			//check same ship informatino exactly
 			if (CheckAddr(temp.Order[0].Shipping.Address, wis.Order[0].Shipping.Address) && temp.Order[0].Shipping.Method == wis.Order[0].Shipping.Method)
 			{
@@ -1071,7 +1065,7 @@ namespace Insight3
 					litems.AddRange(wis.Order[0].Items);
 
 				temp.Order[0].Items = litems.ToArray();
-				listr.xml = CNIAdmin.Serialize<Request>(temp);
+				listr.xml = NORMETOAdmin.Serialize<Request>(temp);
 				reqids.Add(reqid);
 				return true;
 			}
@@ -1084,9 +1078,9 @@ namespace Insight3
         /// </summary>
         private bool DIVcheckAddressAndAddItemsIfFound(normeto.libs.CLRequest listr, List<int> reqids, normeto.libs.CLRequest req)
         {
-			CreateOrderRequest divdodt = CNIAdmin.Deserialize<CreateOrderRequest>(req.xml);
+			CreateOrderRequest divdodt = NORMETOAdmin.Deserialize<CreateOrderRequest>(req.xml);
 			int reqid = req.reqid;
-			CreateOrderRequest temp = CNIAdmin.Deserialize<CreateOrderRequest>(listr.xml);
+			CreateOrderRequest temp = NORMETOAdmin.Deserialize<CreateOrderRequest>(listr.xml);
 			if (CheckAddr(temp.SoftLensOrder.ShipTo, divdodt.SoftLensOrder.ShipTo) && temp.SoftLensOrder.ShippingMethod == divdodt.SoftLensOrder.ShippingMethod)
 			{
 				// combine orders!
@@ -1098,7 +1092,7 @@ namespace Insight3
 					litems.AddRange(divdodt.SoftLensOrder.SoftLensOrderItems);
 
 				temp.SoftLensOrder.SoftLensOrderItems = litems.ToArray();
-				listr.xml = CNIAdmin.Serialize<CreateOrderRequest>(temp);
+				listr.xml = NORMETOAdmin.Serialize<CreateOrderRequest>(temp);
 				reqids.Add(reqid);
 				return true;
 			}
@@ -1221,27 +1215,27 @@ namespace Insight3
 			if (radioABB.Checked)
 			{
 				if (abbset == null || !(abbset.locid == locid))
-					abbset = new CLOrderSettings(admin.getINIData(CNIAdmin.INI_FID_Types.abbNetSettings), locid);
+					abbset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.abbNetSettings), locid);
 			}
             else if (radioOGP.Checked)
             {
                 if (ogpset == null || !(ogpset.locid == locid))
-                    ogpset = new CLOrderSettings(admin.getINIData(CNIAdmin.INI_FID_Types.ogpNetSettings), locid);
+                    ogpset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.ogpNetSettings), locid);
             }
             else if (useWIS.Checked)
             {
                 if (wisset == null || !(wisset.locid == locid))
-                    wisset = new CLOrderSettings(admin.getINIData(CNIAdmin.INI_FID_Types.wisvisNetSettings), locid);
+                    wisset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.wisvisNetSettings), locid);
             }
             else if (radioEdr.Checked)
             {
                 if (edrset == null || !(edrset.locid == locid))
-                    edrset = new CLOrderSettings(admin.getINIData(CNIAdmin.INI_FID_Types.eDrSetings), locid);
+                    edrset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.eDrSetings), locid);
             }
             else if (radioCLX.Checked)
             {
                 if (clxset == null || !(clxset.locid == locid))
-                    clxset = new CLOrderSettings(admin.getINIData(CNIAdmin.INI_FID_Types.clxSettings), locid);
+                    clxset = new CLOrderSettings(admin.getINIData(NORMETOAdmin.INI_FID_Types.clxSettings), locid);
             }
 
 			RefreshCL(null, null);
@@ -1263,14 +1257,14 @@ namespace Insight3
 		/// </summary>
 		private ListViewItem getCLListViewItem(int i)
 		{
-			string[] items = new[] {CNIAdmin.displayDate(reqs[i].day), reqs[i].getShipToString(),"","",i.ToString()};
+			string[] items = new[] {NORMETOAdmin.displayDate(reqs[i].day), reqs[i].getShipToString(),"","",i.ToString()};
 
 			// An acctid of 1 or less is shown as STOCK instead of a patient name.
 			if (reqs[i].acctid > 1)
 			{
 				AuditLog_RecordAction.AddWrapper refTempWrapper = null;
 				items[2] = admin.getPatientName(reqs[i].acctid, ref refTempWrapper);
-				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, CNIAdmin.DataActionType.Read, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
 			}
 			else items[2] = "STOCK";
 
@@ -1303,7 +1297,7 @@ namespace Insight3
 			{
 				return 1;
 			}
-			return ((CNILocation) cmbLocation.SelectedItem).locid;
+			return ((NORMETOLocation) cmbLocation.SelectedItem).locid;
 		}
 
 		private void InitializeComponent()
@@ -1341,17 +1335,17 @@ namespace Insight3
 			this.loadCMS = new System.Windows.Forms.RadioButton();
 			this.loadInv = new System.Windows.Forms.RadioButton();
 			this.buttonZirmed = new System.Windows.Forms.Button();
-			this.listView4 = new normeto.libs.CNIListView();
+			this.listView4 = new normeto.libs.NORMETOListView();
 			this.columnHeader13 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader14 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader15 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader16 = new System.Windows.Forms.ColumnHeader();
-			this.listView3 = new normeto.libs.CNIListView();
+			this.listView3 = new normeto.libs.NORMETOListView();
 			this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader12 = new System.Windows.Forms.ColumnHeader();
-			this.listView2 = new normeto.libs.CNIListView();
+			this.listView2 = new normeto.libs.NORMETOListView();
 			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
@@ -1360,7 +1354,7 @@ namespace Insight3
 			this.columnHeader24 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader25 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader20 = new System.Windows.Forms.ColumnHeader();
-			this.listView1 = new normeto.libs.CNIListView();
+			this.listView1 = new normeto.libs.NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -1371,12 +1365,12 @@ namespace Insight3
 			this.columnHeader19 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader21 = new System.Windows.Forms.ColumnHeader();
 			this.button14 = new System.Windows.Forms.Button();
-			this.clearingHouseNameTB = new normeto.libs.CNITextBox();
+			this.clearingHouseNameTB = new normeto.libs.NORMETOTextBox();
 			this.clearingHouseNameLbl = new System.Windows.Forms.Label();
 			this.btnTrizetto = new System.Windows.Forms.Button();
 			this.linkLabel1 = new System.Windows.Forms.LinkLabel();
 			this.button15 = new System.Windows.Forms.Button();
-			this.clearingHourURL = new normeto.libs.CNITextBox();
+			this.clearingHourURL = new normeto.libs.NORMETOTextBox();
 			this.panel2 = new System.Windows.Forms.Panel();
 			this.label6 = new System.Windows.Forms.Label();
 			this.checkBox1 = new System.Windows.Forms.CheckBox();
@@ -2437,7 +2431,7 @@ namespace Insight3
 				// getting all CL Order batched
 				AuditLog_RecordAction.AddWrapper wrap = null;
 				reqs = admin.getBatchCLOrders(getLocationID(), type, ref wrap);
-				AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Read, "Displaying list of Batch Contact Lens Orders");
+				AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Read, "Displaying list of Batch Contact Lens Orders");
 
 				for (int i = 0; i < reqs.Length; i++)
 				{
@@ -2462,13 +2456,13 @@ namespace Insight3
 				string[] items = new string[10];
 				items[0] = getInsName(batches[i].insid);
 				items[1] = batches[i].invoiceid.ToString();
-				items[2] = CNIAdmin.displayDate(batches[i].day);
+				items[2] = NORMETOAdmin.displayDate(batches[i].day);
 				AuditLog_RecordAction.AddWrapper refTempWrapper = null;
 				items[3] = admin.getPatientName(batches[i].acctid, ref refTempWrapper);
-				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, CNIAdmin.DataActionType.Read, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(refTempWrapper, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
 				items[4] = loc.ToString();
 				items[5] = batches[i].getDayOfService();
-				items[6] = CNIAdmin.displayMoney(batches[i].getTotalCharges());
+				items[6] = NORMETOAdmin.displayMoney(batches[i].getTotalCharges());
 				items[7] = batches[i].getClaimNotes();
 				items[8] = batches[i].getReady().ToString();
 				items[9] = i.ToString();
@@ -2513,7 +2507,7 @@ namespace Insight3
 				// getting all HCFA data batched
 				AuditLog_RecordAction.AddWrapper wrap = null;
 				normeto.libs.HCFA_data[] batches = admin.getBatchHCFA(ref wrap);
-				AuditLog_RecordAction.convertAndAdd2(wrap, normeto.libs.CNIAdmin.DataActionType.Read, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(wrap, normeto.libs.NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
 				refreshHCFA(batches);
 
 				int locid = 1;
@@ -2526,19 +2520,19 @@ namespace Insight3
 				}
 
 				if (abbset == null)
-					abbset = new CLOrderSettings(admin.readINIString(CNIAdmin.INI_FID_Types.abbNetSettings), locid);
+					abbset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.abbNetSettings), locid);
 
 				if (ogpset == null)
-					ogpset = new CLOrderSettings(admin.readINIString(CNIAdmin.INI_FID_Types.ogpNetSettings), locid);
+					ogpset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.ogpNetSettings), locid);
 
 				if (wisset == null)
-					wisset = new CLOrderSettings(admin.readINIString(CNIAdmin.INI_FID_Types.wisvisNetSettings), locid);
+					wisset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.wisvisNetSettings), locid);
 
                 if (edrset == null)
-                    edrset = new CLOrderSettings(admin.readINIString(CNIAdmin.INI_FID_Types.eDrSetings), locid);
+                    edrset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.eDrSetings), locid);
 
                 if (clxset == null)
-                    clxset = new CLOrderSettings(admin.readINIString(CNIAdmin.INI_FID_Types.clxSettings), locid);
+                    clxset = new CLOrderSettings(admin.readINIString(NORMETOAdmin.INI_FID_Types.clxSettings), locid);
 
 				radioABB.Visible = abbset.active;
 				radioOGP.Visible = ogpset.active;
@@ -2686,7 +2680,7 @@ namespace Insight3
 			DateTime now = DateTime.Now;
 
 			currentType = runtypes.saveBatchToLoc;
-			filename = CNIAdmin.rootDir + "/temp/apexFile" + now.ToString("MM_dd_yy_hh_mm_ss") + ".txt";
+			filename = NORMETOAdmin.rootDir + "/temp/apexFile" + now.ToString("MM_dd_yy_hh_mm_ss") + ".txt";
 			run();
 
 			var client = new WebClient();
@@ -2729,7 +2723,7 @@ namespace Insight3
 			currentType = runtypes.saveBatchToLoc;
 
 			DateTime now = DateTime.Now;
-            filename = CNIAdmin.rootDir + @"\temp\ZirMedUploads\" + now.ToString("MM_dd_yy") + "batch" + now.ToString("hh_mm_ss") + ".CLP";
+            filename = NORMETOAdmin.rootDir + @"\temp\ZirMedUploads\" + now.ToString("MM_dd_yy") + "batch" + now.ToString("hh_mm_ss") + ".CLP";
 			
             // Cleared so that only claims written during this run can be marked as uploaded.
             wroteToBatch = null;
@@ -2831,7 +2825,7 @@ namespace Insight3
 			string result = CNIcomponent.makexml(clearingHouseNameTB.Text, "clearinghousename") + CNIcomponent.makexml(linkLabel1.Tag, "ch_url");
 			if (!string.IsNullOrEmpty(result))
 			{
-				if (!admin.writeINIData(normeto.libs.CNIAdmin.INI_FID_Types.Formatted, result))
+				if (!admin.writeINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.Formatted, result))
 					return false;
 			}
 			return true;
@@ -2846,7 +2840,7 @@ namespace Insight3
 			currentType = runtypes.saveBatchToLoc;
 
 			DateTime dt = DateTime.Now;
-			filename = CNIAdmin.rootDir + @"\temp\Triz\" + dt.ToString("MM_dd_yy") + "batch" + dt.ToString("hh_mm_ss") + ".txt";
+			filename = NORMETOAdmin.rootDir + @"\temp\Triz\" + dt.ToString("MM_dd_yy") + "batch" + dt.ToString("hh_mm_ss") + ".txt";
 			wroteToBatch = null;
 			run();
 
@@ -3048,11 +3042,11 @@ namespace Insight3
             for (int i = 0; i < clxIndexs.Count; i++)
             {
                 int reqindex = clxIndexs[i];
-                CLXRequest clxreq = CNIAdmin.Deserialize<CLXRequest>(reqs[reqindex].xml);
+                CLXRequest clxreq = NORMETOAdmin.Deserialize<CLXRequest>(reqs[reqindex].xml);
 
                 ((System.ComponentModel.BackgroundWorker)sender).ReportProgress(0,"Sending " + (i + 1) + " out of " + clxIndexs.Count + " " + clxreq.PatientOrder.Patient.Person.First + " " + clxreq.PatientOrder.Patient.Person.Last);
                 string resp = CLXOrders.sendOrder(clxreq);
-                CLXResponse cresp = CNIAdmin.Deserialize<CLXResponse>(resp);
+                CLXResponse cresp = NORMETOAdmin.Deserialize<CLXResponse>(resp);
                 // A reply with Errors leaves the request batched. Error texts are joined with line
                 // breaks and successful order ids with ", ", for example "A1, B2".
                 if (cresp.Errors != null)

@@ -6,30 +6,21 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms;
-using MyPhoneCode;
-using cni.hardware;
 using normeto.opti.utilities;
 using normeto.libs;
 using normeto.opti.codesafe;
 using normeto.opti.cooldoc;
 using normeto.opti.billflash;
 using normeto.opti.eyecarrot;
-using normeto.opti.lensferry;
 using normeto.opti.allscript;
-using cni.abapis.api;
-using normeto.opti.e_dr;
-using normeto.opti.qr;
 using normeto.opti.renlato;
-using normeto.libs.network;
 using Google.Authenticator;
 using normeto.opti.medlineplus;
-using cni.net;
 using normeto.opti.kiosk;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using InvoiceHelper;
 
 namespace Insight3
 {
@@ -65,7 +56,7 @@ namespace Insight3
         int getCSLocationID(){
             if (!admin.multiLocation || comboBox2.SelectedIndex == -1) { return 1; }
             else
-                return ((normeto.libs.CNILocation)comboBox2.SelectedItem).locid;
+                return ((normeto.libs.NORMETOLocation)comboBox2.SelectedItem).locid;
         }
 
 
@@ -348,7 +339,7 @@ namespace Insight3
             // instance, even when it is empty or fails to parse.
             if (_glimpse_loaded) return;
             _glimpse_loaded = true;
-            string xml = admin.getINIData(normeto.libs.CNIAdmin.INI_FID_Types.GLIMPSE);
+            string xml = admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.GLIMPSE);
             if (String.IsNullOrEmpty(xml)) return;
             try
             {
@@ -409,7 +400,7 @@ namespace Insight3
         private void button40_Click(object sender, EventArgs e)
         {
             // Stored under keys a to d: user, password, hide flag and biller id.
-            admin.writeINIData(CNIAdmin.INI_FID_Types.BILLFLASH_SETTINGS,
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.BILLFLASH_SETTINGS,
                 normeto.libs.CNIcomponent.makexml(txtbillFlash_User.Text, "a") + 
                 normeto.libs.CNIcomponent.makexml(txtBillFlash_pass.Text, "b") +
                 normeto.libs.CNIcomponent.makexml(checkHideBlillFlash.Checked, "c") +
@@ -443,7 +434,7 @@ namespace Insight3
         {
             // Saves the fields first so the display opens with the current values.
             saveEyeCarrot();
-            new displayEyeCarrot(admin.getThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.EYECARROT, currentEmpEC),null);
+            new displayEyeCarrot(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EYECARROT, currentEmpEC),null);
         }
 
         private void eyecarrotEmp_SelectedIndexChanged(object sender, EventArgs e)
@@ -455,7 +446,7 @@ namespace Insight3
                 return;
 
             currentEmpEC = id;
-            EmpProfile ep = new EmpProfile(admin.getThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.EYECARROT, id));
+            EmpProfile ep = new EmpProfile(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EYECARROT, id));
             displayEyeCarrot(ep);
         }
 
@@ -472,7 +463,7 @@ namespace Insight3
             {
                 string un = eyecarrotUser.Text;
                 string pw = eyeCarrotPass.Text;
-                admin.saveThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.EYECARROT, currentEmpEC, new EmpProfile(un, pw).ToString());
+                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EYECARROT, currentEmpEC, new EmpProfile(un, pw).ToString());
             }
         }
 
@@ -512,7 +503,7 @@ namespace Insight3
             if (locid < 1)
                 return;
             currentLocIDM2M = locid;
-            string xml = admin.getThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.MASS2MASS, locid);
+            string xml = admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.MASS2MASS, locid);
             displayM2M(xml);
         }
 
@@ -585,7 +576,7 @@ namespace Insight3
             {
                 string un = M2Muser.Text;
                 string pw = M2MPass.Text;
-                admin.saveThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.MASS2MASS, currentLocIDM2M, 
+                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.MASS2MASS, currentLocIDM2M, 
                     normeto.libs.CNIcomponent.makexml(un, "a") +
                     normeto.libs.CNIcomponent.makexml(pw, "b"));
             }
@@ -605,7 +596,7 @@ namespace Insight3
                 List<string> benefitsTyps = checkedListBox2.CheckedItems.Cast<string>().ToList();
                 
 
-                admin.saveThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.SIMPLYRFID, currentLocIDSRFID,
+                admin.saveThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.SIMPLYRFID, currentLocIDSRFID,
                     normeto.libs.CNIcomponent.makexml(un, "a") +
                     normeto.libs.CNIcomponent.makexml(pw, "b") +
                     normeto.libs.CNIcomponent.makexml(z, "c") +
@@ -621,18 +612,18 @@ namespace Insight3
         }
         int getLocIDM2M()
         {
-            if (M2MLoc.SelectedItem is CNILocation)
+            if (M2MLoc.SelectedItem is NORMETOLocation)
             {
-                return ((CNILocation)M2MLoc.SelectedItem).locid;
+                return ((NORMETOLocation)M2MLoc.SelectedItem).locid;
             }
             else
                 return 1;
         }
         int getLocIDSRFID()
         {
-            if (SRFID_CMBLoc.SelectedItem is CNILocation)
+            if (SRFID_CMBLoc.SelectedItem is NORMETOLocation)
             {
-                return ((CNILocation)SRFID_CMBLoc.SelectedItem).locid;
+                return ((NORMETOLocation)SRFID_CMBLoc.SelectedItem).locid;
             }
             else
                 return 1;
@@ -656,13 +647,13 @@ namespace Insight3
             string newJson = normeto.opti.utilities.Utilities.obj2json(kiosk2);
             // A null serialization leaves the stored settings as they were.
             if(newJson!=null)
-                admin.writeINIData(CNIAdmin.INI_FID_Types.KIOSK_v2SETTINGS, newJson);
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.KIOSK_v2SETTINGS, newJson);
             
         }
         void loadKiosk_v2()
         {
             //1. get text from database
-            string json = admin.getINIData(CNIAdmin.INI_FID_Types.KIOSK_v2SETTINGS);
+            string json = admin.getINIData(NORMETOAdmin.INI_FID_Types.KIOSK_v2SETTINGS);
             // kioskjson keeps the raw text even when parsing fails and kiosk2 ends up null.
             kioskjson = json;
             if(!String.IsNullOrEmpty(json))
@@ -770,14 +761,14 @@ namespace Insight3
             saveFileDialog.OverwritePrompt = true;
             saveFileDialog.SupportMultiDottedExtensions = false;
             // The default name carries a day, month, year, hour, minute and second stamp.
-            saveFileDialog.FileName = "kioskFile_" + CNIAdmin.displayDate(DateTime.Now, "ddMMyyyyHHmmss") + ".RALNEDORKiosk";
+            saveFileDialog.FileName = "kioskFile_" + NORMETOAdmin.displayDate(DateTime.Now, "ddMMyyyyHHmmss") + ".RALNEDORKiosk";
             saveFileDialog.Filter = "RALNEDOR Kiosks (*.RALNEDORKiosk)|*.RALNEDORKiosk";
             saveFileDialog.AddExtension = true;
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
                 // The export is logged before the file is written, so a failed write still leaves
                 // a log entry.
-                admin.addUserLog((int)CNIAdmin.UserLogDataID.KIOSK_DATA, (int)CNIAdmin.KioskUpdateTypeDetails.EXPORT, null, (short)CNIAdmin.UserLogScreens.INTEGRATIONS);
+                admin.addUserLog((int)NORMETOAdmin.UserLogDataID.KIOSK_DATA, (int)NORMETOAdmin.KioskUpdateTypeDetails.EXPORT, null, (short)NORMETOAdmin.UserLogScreens.INTEGRATIONS);
                 string result = kiosk2.obj2json();
                 using (StreamWriter outputFile = new StreamWriter(saveFileDialog.FileName))
                 {
@@ -811,7 +802,7 @@ namespace Insight3
                             saveKiosk_v2();
                             MessageBox.Show("Kiosk File Loaded Successfully!");
                             // The import is logged only after the new kiosk has been stored.
-                            admin.addUserLog((int)CNIAdmin.UserLogDataID.KIOSK_DATA, (int)CNIAdmin.KioskUpdateTypeDetails.IMPORT, null, (short)CNIAdmin.UserLogScreens.INTEGRATIONS);
+                            admin.addUserLog((int)NORMETOAdmin.UserLogDataID.KIOSK_DATA, (int)NORMETOAdmin.KioskUpdateTypeDetails.IMPORT, null, (short)NORMETOAdmin.UserLogScreens.INTEGRATIONS);
                         }
                     }
                 }
@@ -915,7 +906,7 @@ namespace Insight3
         {
             // Each stored row becomes a list item with name, URL and serialized fields as its
             // columns.
-            claimsJSON = admin.getINIData(CNIAdmin.INI_FID_Types.CLAIMSPORTAL);
+            claimsJSON = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLAIMSPORTAL);
             string[][] res = normeto.opti.utilities.Utilities.json2obj<string[][]>(claimsJSON);
             if (res != null)
             {
@@ -954,7 +945,7 @@ namespace Insight3
             }
             string ser = normeto.opti.utilities.Utilities.obj2json(dat.ToArray());
             
-            admin.writeINIData(CNIAdmin.INI_FID_Types.CLAIMSPORTAL, ser);
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.CLAIMSPORTAL, ser);
             return ser;
 
             }

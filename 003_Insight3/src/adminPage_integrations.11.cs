@@ -8,7 +8,6 @@ using System.Drawing;
 using Microsoft.Win32;
 
 using normeto.libs;
-using CNI_10Arrow_CS;
 using Callaren;
 using System.Reflection;
 using normeto.opti.utilities;
@@ -86,7 +85,7 @@ namespace Insight3
             // The save runs before the metadata is read from the INI store.
             saveClientPortal();
             cni.claims.sendClaims.sendInfo2020source resendFormSource = new cni.claims.sendClaims.sendInfo2020source();
-            var test = normeto.opti.utilities.Utilities.json2obj<string[][]>(admin.getINIData(CNIAdmin.INI_FID_Types.SLug_metaData));
+            var test = normeto.opti.utilities.Utilities.json2obj<string[][]>(admin.getINIData(NORMETOAdmin.INI_FID_Types.SLug_metaData));
             resendFormSource.setButtons(test);
             resendFormSource.setEventHandler(getFields);
             resendFormSource.Show();
@@ -270,7 +269,7 @@ namespace Insight3
         {
             Company mycomp = admin.getComp();
             // parseAddr's result is used as: 0 and 1 address lines, 2 city, 3 state, 4 zip.
-            string[] defaultAddress = CNIAdmin.parseAddr(mycomp.address.Split('\n'));
+            string[] defaultAddress = NORMETOAdmin.parseAddr(mycomp.address.Split('\n'));
             clxName.Text = mycomp.name;
             clxAddress1.Text = defaultAddress[0];
             clxAddress2.Text = defaultAddress[1];
@@ -292,7 +291,7 @@ namespace Insight3
         private void button37_Click_1(object sender, EventArgs e)
         {
             Company mycomp = admin.getComp();
-            string[] defaultAddress = CNIAdmin.parseAddr(mycomp.address.Split('\n'));
+            string[] defaultAddress = NORMETOAdmin.parseAddr(mycomp.address.Split('\n'));
             // The two address lines are joined and trimmed, so an empty second line leaves no
             // trailing space. For example "12 Main St" and "" give "12 Main St".
             cdAddress.Text = (defaultAddress[0] + " " + defaultAddress[1]).Trim();
@@ -434,12 +433,12 @@ namespace Insight3
                 }
 
             string url = "http://www.glimpselive.com/info/ajax/sign-up.php";
-            CNILocation[] locs = admin.getLocs(false, false);
+            NORMETOLocation[] locs = admin.getLocs(false, false);
             // With no locations a single "Primary" entry is used. This keeps the array non-empty,
             // so trimming the last character below always removes a trailing comma and not the
             // opening bracket.
             if (locs.Length == 0)
-                locs = new CNILocation[] { new CNILocation(1, "Primary") };
+                locs = new NORMETOLocation[] { new NORMETOLocation(1, "Primary") };
             StringBuilder locString = new StringBuilder();
             locString.Append('[');
             for (int i = 0; i < locs.Length; i++)
@@ -482,7 +481,7 @@ namespace Insight3
             }
             // The request and raw response are stored whether or not the call worked. The response
             // part is "" when parsing failed or the array was empty.
-            admin.writeINIData(CNIAdmin.INI_FID_Types.Glimpse_Login, normeto.libs.CNIcomponent.makexml(data, "a") + normeto.libs.CNIcomponent.makexml(glimpseResponse, "b"));
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.Glimpse_Login, normeto.libs.CNIcomponent.makexml(data, "a") + normeto.libs.CNIcomponent.makexml(glimpseResponse, "b"));
         }
 
         private void label29_Click(object sender, EventArgs e)
@@ -580,7 +579,7 @@ namespace Insight3
             if (LocID < 1)
                 return;
             currentLocIDSRFID = LocID;
-            string info = admin.getThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.Simplyrfid, LocID);
+            string info = admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.Simplyrfid, LocID);
             displaySRFID(info);
         }
 
@@ -725,7 +724,7 @@ namespace Insight3
             if (qbLoaded)
                 return;
             //check if RALNEDOR has Authorization
-            var token = CNIAdmin.Admin.QB_GetClientToken(CNIAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid);
+            var token = NORMETOAdmin.Admin.QB_GetClientToken(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid);
             if (token != null && !string.IsNullOrEmpty(token.realmId))
             {
                 lbl_Qb_AuthStatus.Text = "Granted";
@@ -775,7 +774,7 @@ namespace Insight3
         /// UI work here goes through UIThreadInvokeSync on the main page control. Data of any other
         /// type, or null, is ignored.
         /// </summary>
-        private void Qb_SetupAndRun_Complete(CNITaskData data)
+        private void Qb_SetupAndRun_Complete(NORMETOTaskData data)
         {
             if (data == null || !(data is QuickBooks.QuickBooks_Task.TaskData))
                 return;
@@ -794,7 +793,7 @@ namespace Insight3
             }
             if (loadingProgressForm != null)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() =>
                 {
                     try
                     {
@@ -814,16 +813,16 @@ namespace Insight3
 
             // Fatal errors get the failure prefix. Other messages show as a plain warning, and a
             // run with no message shows nothing.
-            if (CNIErrorTracker.containsFatalError(qb_data.errorTracker))
+            if (NORMETOErrorTracker.containsFatalError(qb_data.errorTracker))
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() =>
                 {
                     CustomMessageBox.ShowBox("Error", "Error: failed to setup and run QuickBooksOnline application" + Environment.NewLine + qb_data.errorTracker.ErrorMsg, true);
                 }));
             }
             else if (qb_data.errorTracker != null && !String.IsNullOrEmpty(qb_data.errorTracker.ErrorMsg))
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() =>
                 {
                     CustomMessageBox.ShowBox("Warning", qb_data.errorTracker.ErrorMsg, true);
                 }));

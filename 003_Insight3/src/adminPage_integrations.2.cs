@@ -23,11 +23,11 @@ namespace Insight3 {
         /// detection on save.
         /// </summary>
         public void displayZeissForumSettings() {
-            string strData = admin.getINIData(CNIAdmin.INI_FID_Types.ZEISS_FORUM_DATA);
+            string strData = admin.getINIData(NORMETOAdmin.INI_FID_Types.ZEISS_FORUM_DATA);
             if (string.IsNullOrEmpty(strData)) {
                 zfEnabled = false;
             } else {
-                ZeissForumData zfd = CNIAdmin.XmlDeserializeFromString<ZeissForumData>(strData);
+                ZeissForumData zfd = NORMETOAdmin.XmlDeserializeFromString<ZeissForumData>(strData);
                 zfEnabled = zfd.enabled;
 
                 // Detach the handler while the stored flag is applied, so loading a checked value
@@ -63,7 +63,7 @@ namespace Insight3 {
             bool usersPulled = false;
             admin.forumUserSelect(null, null, null, null, true, ref userList);
             usersPulled = true;
-            if (!CNIList.NotNullOrEmpty<ZeissForumUser>(userList)) usersPulled = false;
+            if (!ValneVo.NotNullOrEmpty<ZeissForumUser>(userList)) usersPulled = false;
             if (usersPulled) {
                 forumUserList = userList;
                 forumUserOldList = BasicUtilities.cloneList<ZeissForumUser>(forumUserList, true, false, true, null);
@@ -77,8 +77,8 @@ namespace Insight3 {
                 if (usersPulled) {
                     // Both lists are ordered by empid, the same comparer the per-employee lookups
                     // below use.
-                    CNIList.Sort<ZeissForumUser>(ref forumUserList, ZeissForumUser.CompareEmpid());
-                    CNIList.Sort<ZeissForumUser>(ref forumUserOldList, ZeissForumUser.CompareEmpid());
+                    ValneVo.Sort<ZeissForumUser>(ref forumUserList, ZeissForumUser.CompareEmpid());
+                    ValneVo.Sort<ZeissForumUser>(ref forumUserOldList, ZeissForumUser.CompareEmpid());
                 }
                 forumUserWrapList = new List<ZeissForumUserWrapper>();
                 ZeissForumUserWrapper wrap;
@@ -93,13 +93,13 @@ namespace Insight3 {
                     #region New User
 
                     if (usersPulled) {
-                        ZeissForumUser user = CNIList.SearchList_GetFirstMatching<ZeissForumUser>(new ZeissForumUser(emp.empid), forumUserList, ZeissForumUser.CompareEmpid(), false);
+                        ZeissForumUser user = ValneVo.SearchList_GetFirstMatching<ZeissForumUser>(new ZeissForumUser(emp.empid), forumUserList, ZeissForumUser.CompareEmpid(), false);
                         if (user != null) wrap.forumUser = user;
                         else wrap.forumUser = new ZeissForumUser();
 
                         // The old copy is the baseline for the dirty check on save. When it stays
                         // null, saving treats the user as new and inserts it.
-                        ZeissForumUser oldUser = CNIList.SearchList_GetFirstMatching<ZeissForumUser>(new ZeissForumUser(emp.empid), forumUserOldList, ZeissForumUser.CompareEmpid(), false);
+                        ZeissForumUser oldUser = ValneVo.SearchList_GetFirstMatching<ZeissForumUser>(new ZeissForumUser(emp.empid), forumUserOldList, ZeissForumUser.CompareEmpid(), false);
                         if (oldUser != null) wrap.forumUserOld = oldUser;
                     }
 
@@ -115,7 +115,7 @@ namespace Insight3 {
                 }
                 zfEmpCmbBx.Items.AddRange(forumUserWrapList.ToArray());
 
-                if (selForumUserWrap == null && CNIList.NotNullOrEmpty<ZeissForumUserWrapper>(forumUserWrapList)) selForumUserWrap = forumUserWrapList[0];
+                if (selForumUserWrap == null && ValneVo.NotNullOrEmpty<ZeissForumUserWrapper>(forumUserWrapList)) selForumUserWrap = forumUserWrapList[0];
 
                 // Detach the handler while the selection is set, then call it directly once, so
                 // the text boxes are filled exactly once for the chosen employee.
@@ -174,8 +174,8 @@ namespace Insight3 {
             // The enable flag is written only when it differs from the value read at load.
             if (zfEnabled != zfEnableCB.Checked) {
                 ZeissForumData zfd = new ZeissForumData(zfEnableCB.Checked);
-                string str = CNIAdmin.XmlSerializeToString(zfd);
-                admin.writeINIData(CNIAdmin.INI_FID_Types.ZEISS_FORUM_DATA, str);
+                string str = NORMETOAdmin.XmlSerializeToString(zfd);
+                admin.writeINIData(NORMETOAdmin.INI_FID_Types.ZEISS_FORUM_DATA, str);
             }
 
             #endregion
@@ -302,7 +302,7 @@ namespace Insight3 {
             if (!forumSettings.useOneAccount) {
                 #region forumUser
 
-                if (!CNIList.NotNullOrEmpty<ZeissForumUserWrapper>(forumUserWrapList)) {
+                if (!ValneVo.NotNullOrEmpty<ZeissForumUserWrapper>(forumUserWrapList)) {
                     if (verFailure) verFailureStr.Append(Environment.NewLine);
                     verFailureStr.Append("No Zeiss FORUM users have been entered.");
                     verFailure = true;
@@ -600,15 +600,15 @@ namespace Insight3 {
             string iniData = null;
             // Connection settings and retrieval settings are stored as separate entries, each
             // wrapped in its own XML element.
-            iniData = normeto.libs.CNIAdmin.Admin.getINIData(normeto.libs.CNIAdmin.INI_FID_Types.KNO2_GLOBAL);
+            iniData = normeto.libs.NORMETOAdmin.Admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.KNO2_GLOBAL);
             string intString = CNIcomponent.getStrFromXML(iniData, "settings");
             
-            iniData = normeto.libs.CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.KNO2_MSG_RETRIEVAL);
+            iniData = normeto.libs.NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.KNO2_MSG_RETRIEVAL);
             string intMrString = CNIcomponent.getStrFromXML(iniData, "settingsMr");
 
             Kno2_Settings intSetting = null;
             if (!string.IsNullOrEmpty(intString)) {
-                intSetting = CNIAdmin.XmlDeserializeFromString<Kno2_Settings>(intString);
+                intSetting = NORMETOAdmin.XmlDeserializeFromString<Kno2_Settings>(intString);
                 if (intSetting != null) {                    
                     if (intSetting.BaseUri != null)      kno2_baseUri_tb.Text = intSetting.BaseUri;
 					if (intSetting.ClientId != null)     kno2_clientId_tb.Text = intSetting.ClientId;
@@ -619,7 +619,7 @@ namespace Insight3 {
 
             Kno2_MessageRetrieval_Settings intMrSetting = null;
             if (!string.IsNullOrEmpty(intMrString)) {
-                intMrSetting = CNIAdmin.XmlDeserializeFromString<Kno2_MessageRetrieval_Settings>(intMrString);
+                intMrSetting = NORMETOAdmin.XmlDeserializeFromString<Kno2_MessageRetrieval_Settings>(intMrString);
                 if(intMrSetting != null) {
                     kno2_manual_radBtn.Checked = intMrSetting.MessageRetrievalModeProp.Equals(Kno2_MessageRetrieval_Settings.MessageRetrievalMode.Manual);
                     kno2_automatic_radBtn.Checked = intMrSetting.MessageRetrievalModeProp.Equals(Kno2_MessageRetrieval_Settings.MessageRetrievalMode.Automatic);
@@ -633,26 +633,26 @@ namespace Insight3 {
             // The enabled flag is restored only when the stored connection settings pass ready().
             // Otherwise the box stays unchecked whatever the stored flag says.
             valid = intSetting != null && intSetting.ready();
-            if(valid) kno2_enable_cb.Checked = normeto.libs.CNIcomponent.getBoolFromXML(normeto.libs.CNIAdmin.Admin.getINIData(normeto.libs.CNIAdmin.INI_FID_Types.KNO2_ENABLED), "enabled");
+            if(valid) kno2_enable_cb.Checked = normeto.libs.CNIcomponent.getBoolFromXML(normeto.libs.NORMETOAdmin.Admin.getINIData(normeto.libs.NORMETOAdmin.INI_FID_Types.KNO2_ENABLED), "enabled");
 
             kno2_save_btn.Click += new EventHandler(kno2_saveBtn_Click);
         }
         void kno2_Save() {
             StringBuilder sb = null;
-            normeto.opti.utilities.CNIErrorTracker et = null;
+            normeto.opti.utilities.NORMETOErrorTracker et = null;
 
             //verify settings
             if (kno2_enable_cb.Checked) {
                 // Required fields are checked only when the integration is being enabled, so a
                 // disabled configuration can be saved with blanks.
-                if (kno2_baseUri_tb.Text.Equals(string.Empty))       CNIErrorTracker.addStr(ref et, "Base URI is empty", true);
-                if (kno2_clientId_tb.Text.Equals(string.Empty))      CNIErrorTracker.addStr(ref et, "Client ID is empty", true);
-                if (kno2_clientSecret_tb.Text.Equals(string.Empty))  CNIErrorTracker.addStr(ref et, "Client Secret is empty", true);
-                if (kno2_appId_tb.Text.Equals(string.Empty))         CNIErrorTracker.addStr(ref et, "App ID is empty", true);
+                if (kno2_baseUri_tb.Text.Equals(string.Empty))       NORMETOErrorTracker.addStr(ref et, "Base URI is empty", true);
+                if (kno2_clientId_tb.Text.Equals(string.Empty))      NORMETOErrorTracker.addStr(ref et, "Client ID is empty", true);
+                if (kno2_clientSecret_tb.Text.Equals(string.Empty))  NORMETOErrorTracker.addStr(ref et, "Client Secret is empty", true);
+                if (kno2_appId_tb.Text.Equals(string.Empty))         NORMETOErrorTracker.addStr(ref et, "App ID is empty", true);
             }
 
             // On any missing field the method returns before anything is written.
-            if(CNIErrorTracker.containsFatalError(et)) {
+            if(NORMETOErrorTracker.containsFatalError(et)) {
                 sb = new StringBuilder("The settings provided are invalid.").Append(Environment.NewLine).Append(Environment.NewLine);
                 sb.Append(et.ErrorMsg);
 
@@ -670,23 +670,23 @@ namespace Insight3 {
             mrSetting.MessageRetrievalModeProp = kno2_automatic_radBtn.Checked ? Kno2_MessageRetrieval_Settings.MessageRetrievalMode.Automatic : Kno2_MessageRetrieval_Settings.MessageRetrievalMode.Manual;
             mrSetting.AutomaticMessageRetrievalIntervalInMinutes = (int)kno2_interval_nud.Value;
 
-            string intStr   = CNIAdmin.XmlSerializeToString(intSettings);
-            string mrStr    = CNIAdmin.XmlSerializeToString(mrSetting);
+            string intStr   = NORMETOAdmin.XmlSerializeToString(intSettings);
+            string mrStr    = NORMETOAdmin.XmlSerializeToString(mrSetting);
             
             //enable flag
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.KNO2_ENABLED, CNIcomponent.updateXML(null, "enabled", kno2_enable_cb.Checked));
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.KNO2_ENABLED, CNIcomponent.updateXML(null, "enabled", kno2_enable_cb.Checked));
             //serialize connection settings
             string strToSave = null;
             strToSave = CNIcomponent.updateXML(strToSave, "settings", intStr);
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.KNO2_GLOBAL, strToSave);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.KNO2_GLOBAL, strToSave);
             //serialize message retrieval settings
             strToSave = CNIcomponent.updateXML(strToSave, "settingsMr", mrStr);
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.KNO2_MSG_RETRIEVAL, strToSave);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.KNO2_MSG_RETRIEVAL, strToSave);
 
             // Re-initializes the data handler so the new settings take effect. The UI update
             // callback is passed only when the main page control is a MainPage.
             MainPage mp = null;
-            if (CNIAdmin.mainPageCntrl != null && CNIAdmin.mainPageCntrl is MainPage) mp = (MainPage)CNIAdmin.mainPageCntrl;
+            if (NORMETOAdmin.mainPageCntrl != null && NORMETOAdmin.mainPageCntrl is MainPage) mp = (MainPage)NORMETOAdmin.mainPageCntrl;
             if (mp != null) normeto.libs.Kno2.Kno2_DataHandler_AbeoLibs.MainDataHandler.init(mp.kno2Integration_updateUi);
             else normeto.libs.Kno2.Kno2_DataHandler_AbeoLibs.MainDataHandler.init(null);
         }
@@ -707,14 +707,14 @@ namespace Insight3 {
 
         void eclLoad() {
             //grab db data
-            string iniData = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.ECL_GLOBAL);
+            string iniData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ECL_GLOBAL);
             bool valid = false;
 
             string intString = CNIcomponent.getStrFromXML(iniData, "settings");
 
             EyecareLeadersSystem.Settings intSetting = null;
             if (!string.IsNullOrEmpty(intString)) {
-                intSetting = CNIAdmin.XmlDeserializeFromString<EyecareLeadersSystem.Settings>(intString);
+                intSetting = NORMETOAdmin.XmlDeserializeFromString<EyecareLeadersSystem.Settings>(intString);
                 if (intSetting != null) {
                     if (intSetting.RemoteListenerIp != null) eclImw_remoteListenerIp_Tb.Text = intSetting.RemoteListenerIp;
                     if (intSetting.RemoteListenerPort.HasValue) eclImw_remoteListenerPort_Nud.Value = intSetting.RemoteListenerPort.Value;
@@ -729,23 +729,23 @@ namespace Insight3 {
             // Same rule as KNO2: the enabled flag is restored only when the stored listener
             // settings pass ready().
             valid = intSetting != null && intSetting.ready();
-            if (valid) eclEnableCb.Checked = CNIcomponent.getBoolFromXML(CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.ECL_ENABLED), "enabled");
+            if (valid) eclEnableCb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ECL_ENABLED), "enabled");
 
             eclSaveBtn.Click += new EventHandler(eclSaveBtn_Click);
         }
         void eclSave() {
             StringBuilder sb = null;
-            normeto.opti.utilities.CNIErrorTracker et = null;
+            normeto.opti.utilities.NORMETOErrorTracker et = null;
 
             //verify settings
             if (eclEnableCb.Checked) {
                 // Only the two addresses are required. The ports always come from the numeric
                 // controls.
-                if (eclImw_remoteListenerIp_Tb.Text.Equals(string.Empty)) CNIErrorTracker.addStr(ref et, "MI7 Remote IP Address is empty", true);
-                if (eclImw_localListenerIp_Tb.Text.Equals(string.Empty)) CNIErrorTracker.addStr(ref et, "Local IP Address is empty", true);
+                if (eclImw_remoteListenerIp_Tb.Text.Equals(string.Empty)) NORMETOErrorTracker.addStr(ref et, "MI7 Remote IP Address is empty", true);
+                if (eclImw_localListenerIp_Tb.Text.Equals(string.Empty)) NORMETOErrorTracker.addStr(ref et, "Local IP Address is empty", true);
             }
 
-            if (CNIErrorTracker.containsFatalError(et)) {
+            if (NORMETOErrorTracker.containsFatalError(et)) {
                 sb = new StringBuilder("The settings provided are invalid.").Append(Environment.NewLine).Append(Environment.NewLine);
                 sb.Append(et.ErrorMsg);
 
@@ -759,29 +759,29 @@ namespace Insight3 {
             intSettings.LocalListenerIp = eclImw_localListenerIp_Tb.Text;
             intSettings.LocalListenerPort = (int)eclImw_localListenerPort_Nud.Value;
             
-            string intStr = CNIAdmin.XmlSerializeToString(intSettings);
+            string intStr = NORMETOAdmin.XmlSerializeToString(intSettings);
 
             //enable flag
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.ECL_ENABLED, CNIcomponent.updateXML(null, "enabled", eclEnableCb.Checked));
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.ECL_ENABLED, CNIcomponent.updateXML(null, "enabled", eclEnableCb.Checked));
             //serialize connection settings
             string strToSave = null;
             strToSave = CNIcomponent.updateXML(strToSave, "settings", intStr);
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.ECL_GLOBAL, strToSave);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.ECL_GLOBAL, strToSave);
 
             // The table changes run only when the link is saved as enabled, and they run again on
             // every such save.
             if (eclEnableCb.Checked) {
                 #region patients
-                CNIAdmin.Admin.alterTables_patients(true, false);
+                NORMETOAdmin.Admin.alterTables_patients(true, false);
                 #endregion
                 #region appts
-                CNIAdmin.Admin.alterTables_appts("appts", true, false);
+                NORMETOAdmin.Admin.alterTables_appts("appts", true, false);
                 #endregion
                 #region insurance
-                CNIAdmin.Admin.alterTables_insurance(true, false);
+                NORMETOAdmin.Admin.alterTables_insurance(true, false);
                 #endregion
                 #region hl7_record
-                CNIAdmin.Admin.alterTables_hl7_record(true);
+                NORMETOAdmin.Admin.alterTables_hl7_record(true);
                 #endregion
             }
         }

@@ -15,12 +15,12 @@ namespace Insight3 {
         /// button.
         /// </summary>
         private void mi7Load() {
-            string str = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.MI7SystemSettings);
+            string str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MI7SystemSettings);
             bool flag = false;
             string strFromXML = normeto.libs.CNIcomponent.getStrFromXML(str, "settings");
             MI7System.Settings settings = null;
             if (!string.IsNullOrEmpty(strFromXML)) {
-                settings = CNIAdmin.XmlDeserializeFromString<MI7System.Settings>(strFromXML);
+                settings = NORMETOAdmin.XmlDeserializeFromString<MI7System.Settings>(strFromXML);
                 if (settings != null) {
                     if (settings.RemoteListenerIp != null) this.eCwMi7_remoteListenerIp_Tb.Text = settings.RemoteListenerIp;
                     // Assigning a stored port outside the control's Minimum/Maximum throws,
@@ -34,7 +34,7 @@ namespace Insight3 {
             // The enabled flag is read only when stored settings exist and report ready. Otherwise
             // the checkbox keeps its designer default.
             flag = settings != null && settings.ready();
-            if (flag) this.eCwMi7_enable_Cb.Checked = CNIcomponent.getBoolFromXML(CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.MI7Integration_Enabled), "enabled");
+            if (flag) this.eCwMi7_enable_Cb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MI7Integration_Enabled), "enabled");
             // Each call adds another Click handler, so a second call would make one click save
             // twice.
             this.eCwMi7_save_Btn.Click += new System.EventHandler(this.eCwMi7_save_Btn_Click);
@@ -45,15 +45,15 @@ namespace Insight3 {
         /// </summary>
         private void mi7Save() {
             StringBuilder sb = null;
-            CNIErrorTracker errorTracker = null;
+            NORMETOErrorTracker errorTracker = null;
             if (this.eCwMi7_enable_Cb.Checked) {
                 // IPs are required only when enabling. The check is for exact emptiness, so a
                 // blank of spaces passes. Ports are not checked here because the NumericUpDown
                 // range bounds them.
-                if (this.eCwMi7_remoteListenerIp_Tb.Text.Equals(String.Empty)) CNIErrorTracker.addStr(ref errorTracker, "MI7 Remote IP Address is empty", fatal: true);
-                if (this.eCwMi7_localListenerIp_Tb.Text.Equals(String.Empty)) CNIErrorTracker.addStr(ref errorTracker, "Local IP Address is empty", fatal: true);
+                if (this.eCwMi7_remoteListenerIp_Tb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "MI7 Remote IP Address is empty", fatal: true);
+                if (this.eCwMi7_localListenerIp_Tb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "Local IP Address is empty", fatal: true);
             }
-            if (CNIErrorTracker.containsFatalError(errorTracker)) {
+            if (NORMETOErrorTracker.containsFatalError(errorTracker)) {
                 sb = new StringBuilder("The settings provided are invalid.").Append(Environment.NewLine).Append(Environment.NewLine);
                 sb.Append(errorTracker.ErrorMsg);
                 CustomMessageBox.ShowBox("Warning", sb.ToString(), true);
@@ -65,27 +65,27 @@ namespace Insight3 {
                 mi7settings.LocalListenerIp = this.eCwMi7_localListenerIp_Tb.Text;
                 mi7settings.LocalListenerPort = (int) this.eCwMi7_localListenerPort_Nud.Value;
                 mi7settings.ExportOnMedRecComplete = this.eCwMi7_enable_exportOnMedRecComplete_Cb.Checked;
-                string mi7settingsSerial = CNIAdmin.XmlSerializeToString(mi7settings);
+                string mi7settingsSerial = NORMETOAdmin.XmlSerializeToString(mi7settings);
 
                 // Starting from a null string builds a fresh XML value, so whatever else was
                 // stored under these keys is replaced, not merged.
-                CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.MI7Integration_Enabled, CNIcomponent.updateXML((string) null, "enabled", this.eCwMi7_enable_Cb.Checked));
+                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7Integration_Enabled, CNIcomponent.updateXML((string) null, "enabled", this.eCwMi7_enable_Cb.Checked));
                 string iniData_mi7_system_settings = (string) null;
                 iniData_mi7_system_settings = normeto.libs.CNIcomponent.updateXML(iniData_mi7_system_settings, "settings", mi7settingsSerial);
-                CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.MI7SystemSettings, iniData_mi7_system_settings);
+                NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7SystemSettings, iniData_mi7_system_settings);
                 // Table changes run only when the integration is enabled. Disabling leaves them as
                 // they are.
                 if (this.eCwMi7_enable_Cb.Checked) {
-                    CNIAdmin.Admin.alterTables_locations(true);
-                    CNIAdmin.Admin.alterTables_employees(true);
-                    CNIAdmin.Admin.alterTables_patients(perscriptionColumns: false, patientColumns: true);
-                    CNIAdmin.Admin.alterTables_appts();
-                    CNIAdmin.Admin.alterTables_insurance();
-                    CNIAdmin.Admin.alterTables_hl7_record(true);
+                    NORMETOAdmin.Admin.alterTables_locations(true);
+                    NORMETOAdmin.Admin.alterTables_employees(true);
+                    NORMETOAdmin.Admin.alterTables_patients(perscriptionColumns: false, patientColumns: true);
+                    NORMETOAdmin.Admin.alterTables_appts();
+                    NORMETOAdmin.Admin.alterTables_insurance();
+                    NORMETOAdmin.Admin.alterTables_hl7_record(true);
                 }
                 MainPage mainPageHandle = null;
 
-                if (CNIAdmin.mainPageCntrl != null && CNIAdmin.mainPageCntrl is MainPage) mainPageHandle = (MainPage) CNIAdmin.mainPageCntrl;
+                if (NORMETOAdmin.mainPageCntrl != null && NORMETOAdmin.mainPageCntrl is MainPage) mainPageHandle = (MainPage) NORMETOAdmin.mainPageCntrl;
                 // The data handler is re-initialised on every successful save. It gets a UI update
                 // delegate only when the main page control is a MainPage, and null otherwise.
                 if (mainPageHandle != null) MI7System.DataHandler.CheckDataHandler.init(new MI7System.DataHandler.UpdateUiDel(mainPageHandle.mi7Integration_updateUi)); else MI7System.DataHandler.CheckDataHandler.init(null);
@@ -131,18 +131,18 @@ namespace Insight3 {
             Company_Web.ObjSqlHandler objSqlAction = null;
             if (gartelixFhirServer_enable_cb.Checked) {
                 // Get company info from Patient Portal db.companies and verify org id
-                int cpmid = CNIAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid;
+                int cpmid = NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid;
                 SqlColumnCollection columnsToGet = new SqlColumnCollection();
-                columnsToGet.setColumn(CNIList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_enabled_remote"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                columnsToGet.setColumn(CNIList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_organization_id"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                columnsToGet.setColumn(CNIList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_tenant_id"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                columnsToGet.setColumn(CNIList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_api_user_username"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                columnsToGet.setColumn(CNIList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_api_user_password"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_enabled_remote"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_organization_id"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_tenant_id"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_api_user_username"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                columnsToGet.setColumn(ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_api_user_password"), normeto.libs.Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
                 normeto.libs.Company_Web.ListContainer companyListCont = new normeto.libs.Company_Web.ListContainer();
                 string gartelixStopReason = null;
                 if (!companyListCont.select(columnsToGet, cpmid, mySelDel: null)) {
                     gartelixStopReason = "Failed to enable FHIR Server Integration because company from Patient Portal -> companies table cannot be retrieved based on CPMID.";
-                    CNILog.printToLog(gartelixStopReason, Color.DarkRed);
+                    NORMETOLog.printToLog(gartelixStopReason, Color.DarkRed);
                     // Leaves the checkbox ticked and saves nothing, so what is shown can differ
                     // from what is stored until the next load.
                     return;
@@ -155,12 +155,12 @@ namespace Insight3 {
                     // Revert
                     this.gartelixFhirServer_enable_cb.Checked = false;
                     if (objSqlAction == null) objSqlAction = new Company_Web.ObjSqlHandler();
-                    objSqlAction.update_fhir_server_enabled_local(CNIAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid, false);
+                    objSqlAction.update_fhir_server_enabled_local(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid, false);
 
                     services = null;
                     HL7Service newHl7Service = null;
                     this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
-                    if (CNIList.NotNullOrEmpty(services)) {
+                    if (ValneVo.NotNullOrEmpty(services)) {
                         newHl7Service = services[0];
                         // Changes the row returned by the lookup in place before writing it back
                         // as inactive.
@@ -176,7 +176,7 @@ namespace Insight3 {
                     if (string.IsNullOrEmpty(companyPortal.fhirServerApiUserUsername)) sb.Append(Environment.NewLine).Append("\t").Append("fhirServerApiUserUsername is null or empty");
                     if (string.IsNullOrEmpty(companyPortal.fhirServerApiUserPassword)) sb.Append(Environment.NewLine).Append("\t").Append("fhirServerApiUserPassword is null or empty");
 
-                    CNILog.printToLog(sb.ToString(), Color.DarkRed);
+                    NORMETOLog.printToLog(sb.ToString(), Color.DarkRed);
                     CustomMessageBox.ShowBox("Warning", sb.ToString());
                     return;
                 } else {
@@ -189,7 +189,7 @@ namespace Insight3 {
             admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
             HL7Service existingService = null;
             bool existingServiceFound = false;
-            if (CNIList.NotNullOrEmpty(services)) {
+            if (ValneVo.NotNullOrEmpty(services)) {
                 existingService = services[0];
                 // Works on a copy of the stored row, so the Equals check below can compare the
                 // edited copy against the row as read.
@@ -208,8 +208,8 @@ namespace Insight3 {
                 }
             }
 
-            DateTime currTime = CNIClock.getNow();
-            string hostName = CNIAdmin.getHostName();
+            DateTime currTime = NORMETOClock.getNow();
+            string hostName = NORMETOAdmin.getHostName();
             int? currEmpid = admin.getCurrentEmpid();
             // An employee id below 1 is stored as no employee (null).
             if (currEmpid.HasValue) if (currEmpid.Value < 1) currEmpid = null;
@@ -238,7 +238,7 @@ namespace Insight3 {
             if (objSqlAction == null) objSqlAction = new Company_Web.ObjSqlHandler();
             // The portal's local-enabled flag follows the saved active value. A null active counts
             // as false.
-            objSqlAction.update_fhir_server_enabled_local(CNIAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid, (this.fhirServerHl7Service.active.HasValue && this.fhirServerHl7Service.active.Value));
+            objSqlAction.update_fhir_server_enabled_local(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(mustLoadData: true).gartelixid, (this.fhirServerHl7Service.active.HasValue && this.fhirServerHl7Service.active.Value));
         }
         private void fhirServerSaveBtn_Click(object sender, EventArgs e) {
             fhirServerSave();
@@ -261,10 +261,10 @@ namespace Insight3 {
             HL7Service hl7Service = new HL7Service();
             hl7Service.name = KhieMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> services = null;
-            Company comp = CNIAdmin.Admin.getComp();
+            Company comp = NORMETOAdmin.Admin.getComp();
             // The NPI comes from the company's group NPI for the current location, not from the
             // service XML.
-            string npi = comp.getGroupNPI(CNIAdmin.Admin.locid);
+            string npi = comp.getGroupNPI(NORMETOAdmin.Admin.locid);
             if (!string.IsNullOrEmpty(npi)) this.khieNpiTB.Text = npi;
             else this.khieNpiTB.Text = string.Empty;
 
@@ -344,7 +344,7 @@ namespace Insight3 {
             this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
             HL7Service existingService = null;
             bool existingServiceFound = false;
-            if (CNIList.NotNullOrEmpty(services)) {
+            if (ValneVo.NotNullOrEmpty(services)) {
                 existingService = services[0];
                 this.khieHl7Service = new HL7Service(existingService, false);
             } else existingServiceFound = true;
@@ -371,8 +371,8 @@ namespace Insight3 {
                 }
             }
 
-            DateTime currTime = CNIClock.getNow();
-            string hostName = CNIAdmin.getHostName();
+            DateTime currTime = NORMETOClock.getNow();
+            string hostName = NORMETOAdmin.getHostName();
             int? currEmpid = admin.getCurrentEmpid();
             // An employee id below 1 is stored as no employee.
             if (currEmpid.HasValue) if (currEmpid.Value < 1) currEmpid = null;
@@ -409,7 +409,7 @@ namespace Insight3 {
             HL7Service hl7Service = new HL7Service();
             hl7Service.name = MyHealthMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> services = null;
-            Company comp = CNIAdmin.Admin.getComp();
+            Company comp = NORMETOAdmin.Admin.getComp();
             // If no row is found, the checkbox keeps its current state and the cached service
             // stays as it was.
             if (this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services)) {
@@ -428,7 +428,7 @@ namespace Insight3 {
             this.admin.hl7ServiceSelect(RensaFen.DatabaseLocation.LocalDatabase, true, new System.Nullable<bool>(true), new System.Nullable<int>(1), hl7Service, out services);
             HL7Service existingService = null;
             bool existingServiceFound = false;
-            if (CNIList.NotNullOrEmpty(services)) {
+            if (ValneVo.NotNullOrEmpty(services)) {
                 existingService = services[0];
                 // Copy of the stored row, so the Equals check below compares the edited copy
                 // against the row as read.
@@ -443,8 +443,8 @@ namespace Insight3 {
                 }
             }
 
-            DateTime currTime = CNIClock.getNow();
-            string hostName = CNIAdmin.getHostName();
+            DateTime currTime = NORMETOClock.getNow();
+            string hostName = NORMETOAdmin.getHostName();
             int? currEmpid = admin.getCurrentEmpid();
             // An employee id below 1 is stored as no employee.
             if (currEmpid.HasValue) if (currEmpid.Value < 1) currEmpid = null;

@@ -13,9 +13,6 @@ using normeto.opti.utilities;
 using normeto.libs;
 using normeto.opti.codesafe;
 using normeto.opti.cooldoc;
-using cni.reports.kno2;
-using cni.claims.sendClaims;
-using InvoiceHelper;
 
 namespace Insight3
 {
@@ -30,7 +27,7 @@ namespace Insight3
             private void myHealthDoc_lnkLbl_Click(object sender, EventArgs e)
             {
                 // Process.Start opens the path with the program associated with its file type.
-                System.Diagnostics.Process.Start(CNIAdmin.myHealthDocFilePath);
+                System.Diagnostics.Process.Start(NORMETOAdmin.myHealthDocFilePath);
             }
 
             private void aoaMoreSaveBtn_Click(object sender, EventArgs e)
@@ -56,16 +53,16 @@ namespace Insight3
                 tmp.name = OneHealthPortMessageSystem.SystemProp.ServiceName;
                 List<HL7Service> importedSrv = null;
 
-                Company company = CNIAdmin.Admin.getComp();
+                Company company = NORMETOAdmin.Admin.getComp();
 
                 // A null or empty company name, NPI or TIN shows as an empty box. NPI and TIN are
                 // read for the current location, not the company as a whole.
                 oneHealthPortCompanyNameTB.Text = (!string.IsNullOrEmpty(company.name) ? company.name : string.Empty);
 
-                var npi = company.getGroupNPI(CNIAdmin.Admin.locid);
+                var npi = company.getGroupNPI(NORMETOAdmin.Admin.locid);
                 oneHealthPortNpiTB.Text = !string.IsNullOrEmpty(npi) ? npi : string.Empty;
 
-                var tin = company.getTaxID(CNIAdmin.Admin.locid);
+                var tin = company.getTaxID(NORMETOAdmin.Admin.locid);
                 oneHealthPortTinTB.Text = !string.IsNullOrEmpty(tin) ? tin : string.Empty;
 
                 // The name and transmission-mode filter must match the ones in oneHealthPortSave
@@ -135,8 +132,8 @@ namespace Insight3
                     }
                 }
 
-                DateTime now = CNIClock.getNow();
-                string currHostname = CNIAdmin.getHostName();
+                DateTime now = NORMETOClock.getNow();
+                string currHostname = NORMETOAdmin.getHostName();
                 int? currEmpid = admin.getCurrentEmpid();
                 // Ids below 1 are stored as null, so the audit columns never hold 0 or a negative
                 // id.
@@ -189,13 +186,13 @@ namespace Insight3
         #region HealthCare Registries
             private void healthCareRegistriesLoad()
             {
-                healthCareRegistries_enable_cb.Checked = CNIcomponent.getBoolFromXML(CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.HealthCareRegistriesSystem_Enabled), "enabled");
+                healthCareRegistries_enable_cb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Enabled), "enabled");
 
                 // The grid uses its own columns, bound by name. FieldType, FieldTypeString and
                 // MappedFID must match those columns and the names read back in
                 // healthCareRegistriesSave.
                 healthCareRegistries_fieldMapping_dgv.AutoGenerateColumns = false;
-                healthCareRegistries_fieldMapping_dgv.CurrentCellDirtyStateChanged += CNIDataGridView.dgv_CurrentCellDirtyStateChanged;
+                healthCareRegistries_fieldMapping_dgv.CurrentCellDirtyStateChanged += NORMETODataGridView.dgv_CurrentCellDirtyStateChanged;
 
                 DataTable dt = new DataTable("HeathCareRegistries_MedRecFieldMapping");
                 System.Data.DataColumn dcFldType = new DataColumn("FieldType", typeof(int));
@@ -208,17 +205,17 @@ namespace Insight3
 
                 // One row is added per enum value, so every field appears even with nothing
                 // stored. Stored entries for values outside the enum get no row.
-                List<HealthcareRegistriesSystem.MedRecField> medRecFieldEnums = CNIEnum.GetValues<HealthcareRegistriesSystem.MedRecField>();
+                List<HealthcareRegistriesSystem.MedRecField> medRecFieldEnums = MeldeVo.GetValues<HealthcareRegistriesSystem.MedRecField>();
 
-                string xml = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings);
-                HealthcareRegistriesSystem.Settings settings = CNIAdmin.Deserialize<HealthcareRegistriesSystem.Settings>(xml, true);
+                string xml = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings);
+                HealthcareRegistriesSystem.Settings settings = NORMETOAdmin.Deserialize<HealthcareRegistriesSystem.Settings>(xml, true);
 
                 List<HealthcareRegistriesSystem.MedRecFieldSettings> medRecSettingsList = null;
                 if (settings != null)
                 {
                     medRecSettingsList = settings.MedRecFieldSettingsList;
                     // This list is sorted with the same comparer that the lookup below uses.
-                    CNIList.Sort(ref medRecSettingsList, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
+                    ValneVo.Sort(ref medRecSettingsList, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
                 }
 
                 if (medRecFieldEnums.NotNullOrEmpty())
@@ -232,7 +229,7 @@ namespace Insight3
                         {
                             HealthcareRegistriesSystem.MedRecFieldSettings mredRecFieldSettingTemplate = new HealthcareRegistriesSystem.MedRecFieldSettings();
                             mredRecFieldSettingTemplate.FieldType = enm;
-                            HealthcareRegistriesSystem.MedRecFieldSettings mredRecFieldSetting = CNIList.SearchList_GetFirstMatching(mredRecFieldSettingTemplate, medRecSettingsList, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
+                            HealthcareRegistriesSystem.MedRecFieldSettings mredRecFieldSetting = ValneVo.SearchList_GetFirstMatching(mredRecFieldSettingTemplate, medRecSettingsList, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
                             if (mredRecFieldSetting != null)
                             {
                                 // A null mapping leaves the cell empty, which reads back as no
@@ -249,20 +246,20 @@ namespace Insight3
             }
             private void healthCareRegistriesSave()
             {
-                CNIErrorTracker errorList = new CNIErrorTracker();
+                NORMETOErrorTracker errorList = new NORMETOErrorTracker();
 
                 // The enabled flag is written first under its own key, so it is stored even if the
                 // mapping part below fails.
                 string iniData = CNIcomponent.makexml(healthCareRegistries_enable_cb.Checked, "enabled");
-                CNIAdmin.Admin.updateINIFile((int)CNIAdmin.INI_FID_Types.HealthCareRegistriesSystem_Enabled, 0, iniData);
+                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Enabled, 0, iniData);
 
-                iniData = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings);
-                HealthcareRegistriesSystem.Settings settings = CNIAdmin.Deserialize<HealthcareRegistriesSystem.Settings>(iniData, true);
+                iniData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings);
+                HealthcareRegistriesSystem.Settings settings = NORMETOAdmin.Deserialize<HealthcareRegistriesSystem.Settings>(iniData, true);
                 // With no stored settings, the mapping list starts from a new Settings object.
                 if (settings == null) settings = new HealthcareRegistriesSystem.Settings();
 
                 List<HealthcareRegistriesSystem.MedRecFieldSettings> medRecSettingsList = settings.MedRecFieldSettingsList;
-                CNIList.Sort(ref medRecSettingsList, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
+                ValneVo.Sort(ref medRecSettingsList, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
 
                 DataTable dt = (DataTable)healthCareRegistries_fieldMapping_dgv.DataSource;
                 if (dt.NotNullOrEmpty())
@@ -286,11 +283,11 @@ namespace Insight3
 
                         // Entries are matched on field type with the same comparer used for
                         // sorting.
-                        CNIList.ReplaceMatching(ref medRecSettingsList, mrfS, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
+                        ValneVo.ReplaceMatching(ref medRecSettingsList, mrfS, HealthcareRegistriesSystem.MedRecFieldSettings.CompareFieldType());
                     }
                 }
                 settings.MedRecFieldSettingsList = medRecSettingsList;
-                CNIAdmin.Admin.updateINIFile((int)CNIAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings, 0, CNIAdmin.Serialize<HealthcareRegistriesSystem.Settings>(settings));
+                NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.HealthCareRegistriesSystem_Settings, 0, NORMETOAdmin.Serialize<HealthcareRegistriesSystem.Settings>(settings));
             }
             private void healthCareRegistries_save_btn_Click(object sender, EventArgs e)
             {
@@ -313,20 +310,20 @@ namespace Insight3
 
         public adminPage_integrations()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             SuspendLayout();
             InitializeComponent();
             this.updateGUIcolors();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         /// <summary>
         /// this() runs InitializeComponent first, so the controls exist before the sizes below are
         /// set.
         /// </summary>
-        public adminPage_integrations(CNIAdmin _admin) : this ()
+        public adminPage_integrations(NORMETOAdmin _admin) : this ()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.savable = true;
             this.admin = _admin;
 
@@ -375,18 +372,18 @@ namespace Insight3
             // The QuickBooks tab is removed on every build, not only the non-vision one.
             this.tabControl5.TabPages.Remove(  this.tp_QuickBooks);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 
@@ -422,7 +419,7 @@ namespace Insight3
                 serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.TextBox, 400, "Name", "3rd Party Company", null, false, false));
                 serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CheckBox, 190, "Read", "Allow Read-Access", null, false, false));
                 serSettings.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.CheckBox, 200, "Write", "Allow Write-Access", null));
-                string strItem = CNIAdmin.XmlSerializeToString(serSettings.ToArray());
+                string strItem = NORMETOAdmin.XmlSerializeToString(serSettings.ToArray());
                 this.gridField1.setData(strItem);
             }
             catch (Exception ex)
@@ -432,7 +429,7 @@ namespace Insight3
             this.gridField1.dontdisplaycolor = true;
             // Without internet access the grid keeps its columns but gets no rows, and Tag is left
             // unset.
-            if (CNIAdmin.HasInternetAccess)
+            if (NORMETOAdmin.HasInternetAccess)
             {
                 string[] finalpcodes = admin.getValidPasscodes();
                 List<string> pcodes = new List<string>();
@@ -474,7 +471,7 @@ namespace Insight3
 
         private void LensFerryLoad()
         {
-            string xml = this.admin.getINIData(CNIAdmin.INI_FID_Types.LENSFERRYENABLED);
+            string xml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.LENSFERRYENABLED);
             // This only ever checks the radio button; a false or missing flag leaves the designer
             // state.
             if (normeto.libs.CNIcomponent.getBoolFromXML(xml, "a")) this.radioEnableLensferry.Checked = true;
@@ -484,7 +481,7 @@ namespace Insight3
 
         private void OptikamLoad()
         {
-            string xml = this.admin.getINIData(CNIAdmin.INI_FID_Types.OPTIKAM);
+            string xml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.OPTIKAM);
             if (normeto.libs.CNIcomponent.getBoolFromXML(xml, "a")) this.radioEnableOptikam.Checked = true;
             this.optikamUser.Text = normeto.libs.CNIcomponent.getStrFromXML(xml, "b");
             int days = normeto.libs.CNIcomponent.getIntFromXML(xml, "c");
@@ -507,7 +504,7 @@ namespace Insight3
 
         private void BillFlashLoad()
         {
-            var data = admin.readINIString(CNIAdmin.INI_FID_Types.BillFlashCredentials);
+            var data = admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlashCredentials);
             // With no stored credentials the fields stay empty.
             if (string.IsNullOrEmpty(data))
                 return;
@@ -532,7 +529,7 @@ namespace Insight3
                 this.csControls = new Control[]{csFirstName, csLastName, csEmail, csDrFirstName, csDrLastName, csDrEmail, csDrDegree, csDrSpecialty
                                                , csOfficeName, csOfficeAddress, csOfficeCity, csOfficeState, csOfficeZip, csOfficeZip4, csOfficePhone, csOfficeFax
                                                , csUsername, csPassword, csRegistryName, useCodeSafeActive, csNPI };
-                this.csxml = this.admin.getINIData(CNIAdmin.INI_FID_Types.CODESAFE);
+                this.csxml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.CODESAFE);
                 this.loadCodeSafeVars();
                 this.label65.Text = "We at GarteLix are very excited about our newest integration Partner, CodeSAFE®.  CodeSAFE is the leading provider of cloud-based, real-time CPT and ICD information that is specific for your practices zip code.  Enhancing your workflow is critical to you being able to compete in a turbulent fast paced health care environment.  With CodeSAFE integrated into your workflow your practice will be safe and profitable.  With healthcare reform and outcome based care looming in the future, here are some of the exciting highlighted features coming your way in the near future."
                     + "\r\n\r\n1.      Zip code specific CPT code rules and regulations, including requirements for Medical Necessity, Recording Requirements and Utilization Guidelines."
@@ -589,7 +586,7 @@ namespace Insight3
                 // settings.
                 if (!initialLoad)
                 {
-                    admin.writeINIData(CNIAdmin.INI_FID_Types.CLORDER_ABB, getABBSettings().ToString());
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.CLORDER_ABB, getABBSettings().ToString());
 
                     if (abbActive.Checked)
                     {

@@ -4,7 +4,6 @@ using normeto.libs;
 using System.Windows.Forms;
 using System.IO;
 using Callaren;
-using tablet;
 
 namespace Insight3
 {
@@ -93,7 +92,7 @@ namespace Insight3
             // chkAbbVS is checked. Keep the two in step.
             if (chkAbbVS.Checked) type_Of_Lab = 1;
             string nVersion = cbean.checkForCatUpdate(CLProduct.ProductType.ABB_OPTICAL, type_Of_Lab);
-            string cVersion = admin.readINIString(CNIAdmin.INI_FID_Types.abbversion);
+            string cVersion = admin.readINIString(NORMETOAdmin.INI_FID_Types.abbversion);
             // A right-click treats the installed version as "0". The versions then differ, so a
             // download is offered even when already current.
             if (e != null && e.Button.Equals(MouseButtons.Right))
@@ -128,7 +127,7 @@ namespace Insight3
             Company cBean = admin.getComp();
             // parseAddr's result is read as address1, address2, city, state and zip, in slots 0 to
             // 4.
-            string[] a = CNIAdmin.parseAddr(cBean.address.Split('\n'));
+            string[] a = NORMETOAdmin.parseAddr(cBean.address.Split('\n'));
             abb_Name.Text = cBean.name;
             abb_address1.Text = a[0];
             abb_address2.Text = a[1];
@@ -140,7 +139,7 @@ namespace Insight3
 
         private void button14_Click(object sender, EventArgs e)
         {
-            admin.writeINIData(CNIAdmin.INI_FID_Types.abb, getABBSettings());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.abb, getABBSettings());
         }
 
         private void button15_Click(object sender, EventArgs e)
@@ -247,7 +246,7 @@ namespace Insight3
         }
         private void button5_Click(object sender, EventArgs e)
         {
-            MedRecTemplate recTemp = admin.getTemplate(CNIAdmin.MedRecDataType.examrefraction);
+            MedRecTemplate recTemp = admin.getTemplate(NORMETOAdmin.MedRecDataType.examrefraction);
             RecTabPage[] tabs = recTemp.RecTabPageArray;
             Field[] fields = recTemp.FieldArray;
             FieldPage[] fieldP = recTemp.FieldPageArray;
@@ -286,8 +285,8 @@ namespace Insight3
             {
                 // Each copy fails if the target file already exists. An error stops the copy, and
                 // the second file is skipped when the first fails.
-                System.IO.File.Copy(CNIAdmin.rootDir + "\\4PCconvert.exe", "C:\\Program Files\\JambaTalk\\4PCconvert.exe");
-                System.IO.File.Copy(CNIAdmin.rootDir + "\\MySql.Data.dll", "C:\\Program Files\\JambaTalk\\MySql.Data.dll");
+                System.IO.File.Copy(NORMETOAdmin.rootDir + "\\4PCconvert.exe", "C:\\Program Files\\JambaTalk\\4PCconvert.exe");
+                System.IO.File.Copy(NORMETOAdmin.rootDir + "\\MySql.Data.dll", "C:\\Program Files\\JambaTalk\\MySql.Data.dll");
             }
             catch (Exception ioe)
             {
@@ -379,7 +378,7 @@ namespace Insight3
                 // update the old version stays, and the next check offers the download again.
                 if (cbean.updateCLCatalog(runCversion, runNversion, catName, bWork))
                 {
-                    admin.writeINIData(CNIAdmin.INI_FID_Types.abbversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.abbversion, runNversion);
                 }
                 // The link is re-read whether or not the update succeeded.
                 abblink = admin.getCLLink(CLProduct.ProductType.ABB_OPTICAL);
@@ -399,7 +398,7 @@ namespace Insight3
                 // runCatalog 2 gives "ogpcat2".
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "ogpcat" + (runCatalog == 0 ? "" : runCatalog.ToString()), bWork))
                 {
-                    admin.writeINIData(CNIAdmin.INI_FID_Types.ogpversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.ogpversion, runNversion);
                 }
             }
             else if (runtype == 7)
@@ -407,7 +406,7 @@ namespace Insight3
                 admin.stopAutoLogOff();
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "wiscat" + (runCatalog == 0 ? "" : runCatalog.ToString()), bWork))
                 {
-                    admin.writeINIData(CNIAdmin.INI_FID_Types.wisversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.wisversion, runNversion);
                 }
             }
             else if (runtype == 8)
@@ -415,7 +414,7 @@ namespace Insight3
                 admin.stopAutoLogOff();
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "divcat", bWork))
                 {
-                    admin.writeINIData(CNIAdmin.INI_FID_Types.divversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.divversion, runNversion);
                 }
             }
             else if (runtype == 9)
@@ -423,7 +422,7 @@ namespace Insight3
                 admin.stopAutoLogOff();
                 if (admin.getCbean(false).updateCLCatalog(runCversion, runNversion, "edrcat" + (runCatalog == 0 ? "" : runCatalog.ToString()), bWork))
                 {
-                    admin.writeINIData(CNIAdmin.INI_FID_Types.edrversion, runNversion);
+                    admin.writeINIData(NORMETOAdmin.INI_FID_Types.edrversion, runNversion);
                 }
                 
             }
@@ -450,7 +449,7 @@ namespace Insight3
             {
                 return 1;
             }
-            return ((CNILocation)abbLoc.SelectedItem).locid;
+            return ((NORMETOLocation)abbLoc.SelectedItem).locid;
         }
 
         private int getEDrLocID()
@@ -459,7 +458,7 @@ namespace Insight3
             {
                 return 1;
             }
-            return ((CNILocation)edrLoc.SelectedItem).locid;
+            return ((NORMETOLocation)edrLoc.SelectedItem).locid;
         }
 
         private int getWISLocID()
@@ -468,7 +467,7 @@ namespace Insight3
             {
                 return 1;
             }
-            return ((CNILocation)wisLoc.SelectedItem).locid;
+            return ((NORMETOLocation)wisLoc.SelectedItem).locid;
         }
 
         private int getCLXLocID()
@@ -477,7 +476,7 @@ namespace Insight3
             {
                 return 1;
             }
-            return ((CNILocation)clxLoc.SelectedItem).locid;
+            return ((NORMETOLocation)clxLoc.SelectedItem).locid;
         }
 
         public virtual string getABBSettings()
@@ -507,7 +506,7 @@ namespace Insight3
             // With no recorded status change, the order date at 12:00 is returned.
             if (dt == null)
             {
-                return CNIAdmin.displayDate(fpd.orderDt) + " 12:00";
+                return NORMETOAdmin.displayDate(fpd.orderDt) + " 12:00";
             }
             return dt;
         }
@@ -518,7 +517,7 @@ namespace Insight3
             // With no recorded status change, the frame's day at 12:00 is returned.
             if (dt == null)
             {
-                return CNIAdmin.displayDate(fpd.day) + " 12:00";
+                return NORMETOAdmin.displayDate(fpd.day) + " 12:00";
             }
             return dt;
         }
@@ -562,7 +561,7 @@ namespace Insight3
             {
                 return 1;
             }
-            return ((CNILocation)ogpLoc.SelectedItem).locid;
+            return ((NORMETOLocation)ogpLoc.SelectedItem).locid;
         }
         public virtual string getOGPSettings()
         {

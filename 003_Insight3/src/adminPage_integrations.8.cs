@@ -8,23 +8,14 @@ using System.Text;
 using normeto.libs;
 using normeto.opti.utilities;
 using System.ComponentModel;
-using normeto.opti.abb;
 using normeto.opti.aims;
 using normeto.opti.allscript;
 using normeto.opti.printing;
-using normeto.opti.apex;
 using normeto.opti.cooldoc;
-using normeto.opti.e_dr;
 using normeto.opti.eyecarrot;
-using normeto.opti.lensferry_api;
 using normeto.opti.medlineplus;
-using normeto.opti.optikam;
-using normeto.opti.opticvideo;
 using normeto.opti.remidio;
-using normeto.opti.solidarlab;
 using normeto.opti.renlato;
-using EppointmentWindow;
-using RevenueLabSuppliers;
 using normeto.opti.kiosk;
 
 namespace Insight3 {
@@ -390,10 +381,10 @@ namespace Insight3 {
           trs[i].type,
           trs[i].legal,
           trs[i].desc,
-          CNIAdmin.displayYesNo(trs[i].sig_on_file).ToUpper(),
-          CNIAdmin.displayYesNo(trs[i].sig_on_file_hipaa).ToUpper(),
-          CNIAdmin.displayYesNo(trs[i].sig_on_file_primary).ToUpper(),
-          CNIAdmin.displayYesNo(trs[i].save_file).ToUpper()
+          NORMETOAdmin.displayYesNo(trs[i].sig_on_file).ToUpper(),
+          NORMETOAdmin.displayYesNo(trs[i].sig_on_file_hipaa).ToUpper(),
+          NORMETOAdmin.displayYesNo(trs[i].sig_on_file_primary).ToUpper(),
+          NORMETOAdmin.displayYesNo(trs[i].save_file).ToUpper()
         };
           ListViewItem lvi = new ListViewItem(vals);
           lvi.Tag = trs[i];
@@ -551,7 +542,7 @@ namespace Insight3 {
         textBox4.Text = path;
       }
 
-      abbdata = admin.getINIData(CNIAdmin.INI_FID_Types.CLOrderSettings_ABBOTT_29);
+      abbdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_ABBOTT_29);
       // Every vendor starts at location 1, which matches the location setLocs selects.
       abbLocID = 1;
       CLOrderSettings abbs = new CLOrderSettings(abbdata, abbLocID);
@@ -569,7 +560,7 @@ namespace Insight3 {
       abbInactive.Checked = !abbs.active;
       chkAbbVS.Checked = abbs.useCatalog2;
 
-      ogpdata = admin.getINIData(CNIAdmin.INI_FID_Types.CLOrderSettings_OGP);
+      ogpdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_OGP);
       ogpLocID = 1;
       CLOrderSettings ogps = new CLOrderSettings(ogpdata, ogpLocID);
       ogpCustomer.Text = ogps.customerid;
@@ -587,7 +578,7 @@ namespace Insight3 {
 
       chkOGPVS.Checked = ogps.useCatalog2;
 
-      wisdata = admin.getINIData(CNIAdmin.INI_FID_Types.CLOrderSettings_WIS);
+      wisdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_WIS);
       wisLocID = 1;
       abbs = new CLOrderSettings(wisdata, wisLocID);
       wisAcct.Text = abbs.customerid;
@@ -605,7 +596,7 @@ namespace Insight3 {
 
       chkWisVS.Checked = abbs.useCatalog2;
 
-      edrdata = admin.getINIData(CNIAdmin.INI_FID_Types.CLOrderSettings_EDR);
+      edrdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_EDR);
       edrLocID = 1;
       CLOrderSettings edrs = new CLOrderSettings(edrdata, edrLocID);
       edr_customerid.Text = edrs.customerid;
@@ -622,7 +613,7 @@ namespace Insight3 {
 
       chkEdrVS.Checked = edrs.useCatalog2;
 
-      clxdata = admin.getINIData(CNIAdmin.INI_FID_Types.CLOrderSettings_GBLSCB);
+      clxdata = admin.getINIData(NORMETOAdmin.INI_FID_Types.CLOrderSettings_GBLSCB);
       clxLocID = 1;
       CLOrderSettings clxs = new CLOrderSettings(clxdata, clxLocID);
       clxAcct.Text = clxs.customerid;
@@ -682,7 +673,7 @@ namespace Insight3 {
 
 
             //Tabs 
-            string ts_ = admin.getINIData(CNIAdmin.INI_FID_Types.TabletSettings);
+            string ts_ = admin.getINIData(NORMETOAdmin.INI_FID_Types.TabletSettings);
             addTabletSettings("Sig On File", ts_, 0);
             addTabletSettings("HIPAA Sig On File", ts_, 1);
             addTabletSettings("Primary Sig On File", ts_, 2);

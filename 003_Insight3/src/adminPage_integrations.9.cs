@@ -16,12 +16,7 @@ using normeto.opti.cooldoc;
 using normeto.opti.eyecarrot;
 using normeto.opti.remidio;
 using normeto.opti.renlato;
-using normeto.opti.e_dr;
-using normeto.opti.optikam;
-using normeto.opti.solidarlab;
-using normeto.opti.abb;
 using normeto.opti.allscript;
-using WpfControls.Editors;
 
 namespace Insight3
 {

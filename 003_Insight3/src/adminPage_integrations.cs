@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using cml = normeto.libs;
 using normeto.libs;
-using CNI_Reflection;
 using Google.Authenticator;
 using Callaren;
 using DrawingImage = System.Drawing.Image;
@@ -16,8 +15,6 @@ using Point = System.Drawing.Point;
 using SizeF = System.Drawing.SizeF;
 using ST = System.Drawing.Text.TextRenderingHint;
 
-using normeto.opti.e_dr;
-using normeto.opti.apex;
 
 namespace Insight3
 {
@@ -272,7 +269,7 @@ namespace Insight3
         /// check both the outer array and each row before indexing.
         /// </summary>
         private string[][] dvifile;
-        public CNIAdmin admin;
+        public NORMETOAdmin admin;
         /// <summary>
         /// Null until assigned, like the lists above.
         /// </summary>
@@ -286,14 +283,14 @@ namespace Insight3
         private CNIGroupBox zfGB;
         private Label zfEmpLbl;
         private ComboBox zfEmpCmbBx;
-        private CNITextBox zfPasswordTB;
-        private CNITextBox zfUsernameTB;
+        private NORMETOTextBox zfPasswordTB;
+        private NORMETOTextBox zfUsernameTB;
         private Label zfPassLbl;
         private Label zfUserLbl;
-        private CNITextBox zfApiPathTB;
+        private NORMETOTextBox zfApiPathTB;
         private Label label74;
-        private CNICheckBox zfEnableCB;
-        private CNITextBox zfEmrPathTB;
+        private NORMETOCheckBox zfEnableCB;
+        private NORMETOTextBox zfEmrPathTB;
         private Label label76;
         private Button zfHelpEmrPathBtn;
         private Button zfHelpApiPathBtn;
@@ -304,7 +301,7 @@ namespace Insight3
         private Button zfDefaultApiPathBtn;
         private GroupBox zfMachineSettingsGB;
         private GroupBox zfUserSettingsGB;
-        private CNICheckBox zfUseMultipleAcctsCB;
+        private NORMETOCheckBox zfUseMultipleAcctsCB;
         private Button button17;
         /// <summary>
         /// The same container rule decides whether this yes/no pair excludes each other.
@@ -314,12 +311,12 @@ namespace Insight3
         private Label satisfiedLbl;
         private ComboBox thirdPartyCmbBx;
         private Label thirdPartyLbl;
-        private CNIPanel satisfiedPanel;
-        public cml.CNILocation[] locations;
+        private NORMETOPanel satisfiedPanel;
+        public cml.NORMETOLocation[] locations;
         public string edrdata;
         private GroupBox zfOtherSettingsGB;
-        private CNINumericUpDown zfPatIdMinNumofDigitsNUD;
-        private CNICheckBox zfPatIdMinNumofDigitsCB;
+        private NORMETONumericUpDown zfPatIdMinNumofDigitsNUD;
+        private NORMETOCheckBox zfPatIdMinNumofDigitsCB;
         private Button zfHelpPatIdMinNumofDigitsBtn;
         private TabPage hieTP;
         public cml.CLLink[] edrlink;
@@ -330,7 +327,7 @@ namespace Insight3
         private CNILabel cniLabel3;
         private CNILabel khiePartLocIdLbl;
         private CNILabel khieBusinessNameLbl;
-        private CNICheckBox khieEnableCB;
+        private NORMETOCheckBox khieEnableCB;
         private PictureBox khieLogoPB;
         private Button khieSaveBtn;
         private Button khieHelpBtn;
@@ -381,7 +378,7 @@ namespace Insight3
         public cml.Billing[] bs;
         private TabControl tabControl1;
         private Button button7;
-        private CNIListView listView1;
+        private NORMETOListView listView1;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader2;
         private TextBox textBox5;
@@ -397,7 +394,7 @@ namespace Insight3
         private Label label3;
         private Label label2;
         private ComboBox comboBox1;
-        private CNICheckBox khieTestingCB;
+        private NORMETOCheckBox khieTestingCB;
         private CNILabel cniLabel1;
         private Button zfSaveBtn;
         private TabPage other2Tp;
@@ -407,14 +404,14 @@ namespace Insight3
         private Button ellkayProgenitySaveBtn;
         private TextBox ellkayProgenityAcctNumTB;
         private CNILabel ellkayProgenityAcctNumLbl;
-        private CNICheckBox ellkayProgenityEnableCB;
+        private NORMETOCheckBox ellkayProgenityEnableCB;
         private CNILabel ellkayProgenityHelpLbl;
         private CNILabel ellkayProgenityIntervalLbl;
-        private CNINumericUpDown ellkayProgenityIntervalNud;
+        private NORMETONumericUpDown ellkayProgenityIntervalNud;
         private CNILabel ellkayProgenityInterval2Lbl;
         private CNILabel ellkayProgenityInterval3Lbl;
         private Button myHealthHelpBtn;
-        private CNICheckBox myHealthEnableCB;
+        private NORMETOCheckBox myHealthEnableCB;
         private PictureBox myHealthLogoPB;
         private Button myHealthSaveBtn;
         private CNIGroupBox myHealthGB;
@@ -492,7 +489,7 @@ namespace Insight3
         private Label label64;
         private Label label65;
         private CNILabel khieUseChiefComplaintTbsLbl;
-        private CNICheckBox khieUseChiefComplaintTbsCB;
+        private NORMETOCheckBox khieUseChiefComplaintTbsCB;
         private CheckBox chkWisVS;
         private CNIGroupBox aoaMoreGB;
         private TextBox aoaMoreTinTB;
@@ -501,7 +498,7 @@ namespace Insight3
         private Button aoaMoreHelpBtn;
         private TextBox aoaMoreNpiTB;
         private CNILabel aoaMoreNpiLbl;
-        private CNICheckBox aoaMoreEnableCB;
+        private NORMETOCheckBox aoaMoreEnableCB;
         private PictureBox aoaMoreLogoPB;
         private TextBox aoaMoreCompanyNameTB;
         private CNILabel aoaMoreCompanyNameLbl;
@@ -514,7 +511,7 @@ namespace Insight3
         private Button oneHealthPortHelpBtn;
         private TextBox oneHealthPortNpiTB;
         private CNILabel oneHealthPortNpiLbl;
-        private CNICheckBox oneHealthPortEnableCB;
+        private NORMETOCheckBox oneHealthPortEnableCB;
         private PictureBox oneHealthPortLogoPB;
         private TextBox csRegistryName;
         private Label label102;
@@ -580,8 +577,8 @@ namespace Insight3
         private Button button42;
         private Label label112;
         private Label label105;
-        private CNITextBox eyecarrotUser;
-        private CNITextBox eyeCarrotPass;
+        private NORMETOTextBox eyecarrotUser;
+        private NORMETOTextBox eyeCarrotPass;
         private ComboBox eyecarrotEmp;
         private Label label111;
         private PictureBox pictureBox18;
@@ -594,7 +591,7 @@ namespace Insight3
         private RadioButton radioEnableOptikam;
         private PictureBox pictureBox20;
         private Label label118;
-        private CNITextBox optikamUser;
+        private NORMETOTextBox optikamUser;
         private Label label113;
         /// <summary>
         /// Value is a decimal limited by Minimum and Maximum; a stored day count must be converted
@@ -602,8 +599,8 @@ namespace Insight3
         /// </summary>
         private NumericUpDown optikamDays;
         private CNIGroupBox cniGroupBox4;
-        private CNITextBox M2Muser;
-        private CNITextBox M2MPass;
+        private NORMETOTextBox M2Muser;
+        private NORMETOTextBox M2MPass;
         private ComboBox M2MLoc;
         private Button button43;
         private Label label119;
@@ -656,7 +653,7 @@ namespace Insight3
         private CNIGroupBox eclGb;
         private PictureBox eclIMedicWareLogo;
         private Button eclSaveBtn;
-        private CNICheckBox eclEnableCb;
+        private NORMETOCheckBox eclEnableCb;
         private PictureBox eclLogo;
         private RadioButton useCodeSafeActive;
         private GroupBox groupBoxKiosk;
@@ -673,13 +670,13 @@ namespace Insight3
         private CNILabel eCwMi7_remoteListenerIp_Lbl;
         private PictureBox eCwMi7_mi7Logo_Pb;
         private Button eCwMi7_save_Btn;
-        private CNICheckBox eCwMi7_enable_Cb;
+        private NORMETOCheckBox eCwMi7_enable_Cb;
         private PictureBox eCwMi7_eCwLogo_Pb;
         private CNILabel scrollLbl;
         private TabPage secureMessaging_tp;
         private CNIGroupBox kno2_gb;
         private Button kno2_save_btn;
-        private CNICheckBox kno2_enable_cb;
+        private NORMETOCheckBox kno2_enable_cb;
         private PictureBox kno2_logo_pb;
         private TextBox kno2_appId_tb;
         private CNILabel kno2_appId_lbl;
@@ -790,17 +787,17 @@ namespace Insight3
         private TabPage tabPage9;
         private TabPage tabPage13;
         private Button button59;
-        private CNITextBox SRFID_Pass;
+        private NORMETOTextBox SRFID_Pass;
         private Label label28;
         private Label label30;
         private Label label32;
-        private CNITextBox SRFID_User;
+        private NORMETOTextBox SRFID_User;
         private PictureBox pictureBox24;
         private ComboBox SRFID_CMBLoc;
-        private CNITextBox SRFID_Zone;
+        private NORMETOTextBox SRFID_Zone;
         private Label label33;
-        private CNITextBox SRFID_PPass;
-        private CNITextBox SRFID_PUser;
+        private NORMETOTextBox SRFID_PPass;
+        private NORMETOTextBox SRFID_PUser;
         private Label label34;
         private Label label139;
         private Label SRLastSync;
@@ -808,13 +805,13 @@ namespace Insight3
         private CNIGroupBox healthCareRegistries_gb;
         private Button healthCareRegistries_save_btn;
         private Button healthCareRegistries_help_btn;
-        private CNICheckBox healthCareRegistries_enable_cb;
+        private NORMETOCheckBox healthCareRegistries_enable_cb;
         private PictureBox healthCareRegistries_pb;
         private TabControl hie_tabCtrl;
         private TabPage hie_page1_tp;
         private TabPage hie_page2_tp;
         private CNILabel healthCareRegistries_fieldMapping_lbl;
-        private CNIDataGridView healthCareRegistries_fieldMapping_dgv;
+        private NORMETODataGridView healthCareRegistries_fieldMapping_dgv;
         private DataGridViewTextBoxColumn FieldType;
         private DataGridViewTextBoxColumn FieldTypeString;
         private DataGridViewTextBoxColumn MappedFID;
@@ -827,17 +824,17 @@ namespace Insight3
         private CheckedListBox checkedListBox1;
         private Label label142;
         private Label label141;
-        private CNICheckBox eCwMi7_enable_exportOnMedRecComplete_Cb;
+        private NORMETOCheckBox eCwMi7_enable_exportOnMedRecComplete_Cb;
         private string claimsJSON;
         private TabPage other3Tp;
         private CNIGroupBox gartelixFhirServer_gb;
         private CNILabel gartelixFhirServer_description_lbl;
         private Button gartelixFhirServer_save_btn;
-        private CNICheckBox gartelixFhirServer_enable_cb;
+        private NORMETOCheckBox gartelixFhirServer_enable_cb;
         private PictureBox gartelixFhirServer_pb;
         private CNILabel cniLabel2;
         private Button gartelixFhirServer_help_btn;
-        private CNICheckBox chkInvFrameOrder;
+        private NORMETOCheckBox chkInvFrameOrder;
         private CheckBox chkOnlyPrice;
         private TextBox gartelixFhirServer_fhirServerUrl_tb;
         private CNILabel gartelixFhirServer_fhirServerUrl_lbl;

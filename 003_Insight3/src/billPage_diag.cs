@@ -21,20 +21,20 @@ namespace Insight3
         private ColumnHeader columnHeader6;
         private ColumnHeader columnHeader7;
         private ColumnHeader columnHeader8;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
 
         public DiagCode[] dcs;
 
         public EventHandler eh;
-        private CNIListView listView3;
-        private CNIListView listView4;
+        private NORMETOListView listView3;
+        private NORMETOListView listView4;
 
         public ListView lv;
         private Button button4;
         private WaterMarkTextBox waterMarkTextBox1;
         private Label label2;
         private Button button8;
-        private CNIListView cniListView1;
+        private NORMETOListView cniListView1;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader2;
         private Button button3;
@@ -50,9 +50,9 @@ namespace Insight3
         /// Modeless editor for the invoice's diagnosis list passed in as lv. Changes are written
         /// back to lv only when the form is disposed, and then eh is raised.
         /// </summary>
-        public billPage_diag(CNIAdmin _admin, ListView lv, EventHandler _eh)
+        public billPage_diag(NORMETOAdmin _admin, ListView lv, EventHandler _eh)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             this.lv = lv;
 
@@ -73,7 +73,7 @@ namespace Insight3
             // Fills the quick list before the form is shown, so it never appears empty.
             run();
             Show();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 
@@ -153,7 +153,7 @@ namespace Insight3
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             Exception innerEx = null;
             Exception outerEx = null;
 
@@ -217,7 +217,7 @@ namespace Insight3
                 if (outerEx != null)
                     throw (outerEx);
             }
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 
@@ -262,10 +262,10 @@ namespace Insight3
             button7 = new Button();
             button6 = new Button();
             button5 = new Button();
-            listView4 = new CNIListView();
+            listView4 = new NORMETOListView();
             columnHeader7 = new ColumnHeader();
             columnHeader8 = new ColumnHeader();
-            listView3 = new CNIListView();
+            listView3 = new NORMETOListView();
             columnHeader5 = new ColumnHeader();
             columnHeader6 = new ColumnHeader();
             button1 = new Button();
@@ -274,7 +274,7 @@ namespace Insight3
             waterMarkTextBox1 = new WaterMarkTextBox();
             label2 = new Label();
             button8 = new Button();
-            cniListView1 = new CNIListView();
+            cniListView1 = new NORMETOListView();
             columnHeader1 = new ColumnHeader();
             columnHeader2 = new ColumnHeader();
             SuspendLayout();
@@ -535,7 +535,7 @@ namespace Insight3
                 Callaren.mainPage_win.current.uiSettings.diagCodeList != null)
                 dcs = Callaren.mainPage_win.current.uiSettings.diagCodeList.ToArray();
             else
-                dcs = admin.getAllDiagCodes(DiagCode.diagType.ICD10, CNIAdmin.diagsearch.all, false, null);
+                dcs = admin.getAllDiagCodes(DiagCode.diagType.ICD10, NORMETOAdmin.diagsearch.all, false, null);
 
             foreach (var diagCode in dcs)
             {
@@ -609,10 +609,10 @@ namespace Insight3
             var foundDiags = new List<DiagCode>();
 
             // Exact code
-            foundDiags.AddRange(CNIAdmin.Admin.convertDiagCode10(new DiagCode(waterMarkTextBox1.Text, "")));
+            foundDiags.AddRange(NORMETOAdmin.Admin.convertDiagCode10(new DiagCode(waterMarkTextBox1.Text, "")));
             // Exact-code matches are listed before word-search matches.
-            foundDiags.AddRange(CNIAdmin.Admin.getDiagCodesSearchText(waterMarkTextBox1.Text,
-            CNIAdmin.diagsearchtype.words, false, null));
+            foundDiags.AddRange(NORMETOAdmin.Admin.getDiagCodesSearchText(waterMarkTextBox1.Text,
+            NORMETOAdmin.diagsearchtype.words, false, null));
 
             if (foundDiags.Count == 0)
                 cniListView1.Items.Add(new ListViewItem(new[] {

@@ -30,7 +30,7 @@ namespace Insight3
 
         public billPage_disc(int discount)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             //
             // Required for Windows Form Designer support
@@ -40,7 +40,7 @@ namespace Insight3
             // The discount on file is shown as the starting value, and the user may change it
             // before applying.
             numericUpDown1.Text = discount.ToString();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 
@@ -49,7 +49,7 @@ namespace Insight3
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing)
             {
                 if (components != null)
@@ -58,7 +58,7 @@ namespace Insight3
                 }
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 

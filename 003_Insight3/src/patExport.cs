@@ -55,7 +55,7 @@ namespace Insight3
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label4;
 
-        public CNIAdmin admin;
+        public NORMETOAdmin admin;
         public System.Collections.Generic.List<int> patIndices;
         public System.Windows.Forms.Cursor prevCursor;
         private System.Windows.Forms.ProgressBar progressBar1;
@@ -82,18 +82,18 @@ namespace Insight3
         private Label lblCcdStart;
         private DateTimePicker dateTimeCcdEnd;
         private DateTimePicker dateTimeCcdBegin;
-        private normeto.opti.CNIListView lvCcdOpts;
+        private normeto.opti.NORMETOListView lvCcdOpts;
         private ColumnHeader chkCcdOpt;
         private ColumnHeader CcdCategory;
         private Button btnScheduleManager;
-        private CNIMenuButton btnCcdSchedDay;
+        private NORMETOMenuButton btnCcdSchedDay;
         private ContextMenuStrip MenuStrip_Day;
         private ToolStripMenuItem MenuItem_Single_Day;
         private ToolStripMenuItem MenuItem_Daily;
         private ToolStripMenuItem MenuItem_Weekly;
         private ToolStripMenuItem MenuItem_Monthly;
         private ToolStripMenuItem MenuItem_Yearly;
-        private CNIMenuButton btnCcdSchedInterval;
+        private NORMETOMenuButton btnCcdSchedInterval;
         private ContextMenuStrip MenuStrip_Interval;
 
         #endregion
@@ -135,11 +135,11 @@ namespace Insight3
         #region Constructors (4) 
 
         //============================
-        public patExport(normeto.libs.CNIAdmin _admin, bool isExporting)
+        public patExport(normeto.libs.NORMETOAdmin _admin, bool isExporting)
         {
             // Import constructor. It must be called with isExporting false, and it opens and runs
             // the dialog itself.
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this._isExporting = true;
             this.sfd = new SaveFileDialog();
             this.patIndices = new System.Collections.Generic.List<int>();
@@ -155,7 +155,7 @@ namespace Insight3
             {
                 MessageBox.Show("Trying to run export on import constructor!", "Dev Error");
                 this.Close();
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
                 return;
             }
 
@@ -182,7 +182,7 @@ namespace Insight3
             if (zipFile == null)
             {
                 this.Close();
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
                 return;
             }
             
@@ -316,7 +316,7 @@ namespace Insight3
                 MessageBox.Show("Invalid format.", "Invalid file format");
                 this.Close();
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         //============================
@@ -325,11 +325,11 @@ namespace Insight3
         // </summary>
         // <param name="_admin"></param>
         // <param name="_acctid"></param>
-        public patExport(normeto.libs.CNIAdmin _admin, int _acctid)
+        public patExport(normeto.libs.NORMETOAdmin _admin, int _acctid)
         {
             // Export constructor. It shows the patient tab for package export and the CCD tab for
             // clinical summary documents, and it blocks in ShowDialog until closed.
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this._isExporting = true;
             this.sfd = new SaveFileDialog();
             this.sfd.Filter = "Patient files (*.pat)|*.pat";
@@ -371,9 +371,9 @@ namespace Insight3
             this.bw.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.workCompleted);
             this.bw.WorkerReportsProgress = true;
             this.bw.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.progChange);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "this.ShowDialog();"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "this.ShowDialog();"));
             this.ShowDialog();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         #endregion Constructors
 
@@ -382,13 +382,13 @@ namespace Insight3
         //============================
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         //============================
@@ -403,7 +403,7 @@ namespace Insight3
                 if (acctid != 0)
                 {
                     normeto.libs.AuditLog_RecordAction.AddWrapper addYP = null;
-                    normeto.libs.Patient p = CNIAdmin.Admin.getPatient(acctid, out addYP);
+                    normeto.libs.Patient p = NORMETOAdmin.Admin.getPatient(acctid, out addYP);
 
                     if (p != null)
                     {
@@ -416,7 +416,7 @@ namespace Insight3
                             }
                           
                         }
-                        CNIList.Add(ref alAddWrapListPatList, addYP);
+                        ValneVo.Add(ref alAddWrapListPatList, addYP);
                         this._patList.Add(p);
 
                         this.UpdateList();
@@ -441,7 +441,7 @@ namespace Insight3
                     for (int i = 0; i < patIdsByDate.Count; i++)
                     {
                         normeto.libs.AuditLog_RecordAction.AddWrapper addYP = null;
-                        normeto.libs.Patient p = CNIAdmin.Admin.getPatient(patIdsByDate[i], out addYP);
+                        normeto.libs.Patient p = NORMETOAdmin.Admin.getPatient(patIdsByDate[i], out addYP);
 
                         bool alreadyExist = false;
                         // Patients already in the list by account ID are not added twice.
@@ -456,7 +456,7 @@ namespace Insight3
 
                         if (!alreadyExist)
                         {
-                            CNIList.Add(ref alAddWrapListPatList, addYP);
+                            ValneVo.Add(ref alAddWrapListPatList, addYP);
                             this._patList.Add(p);
 
                         }
@@ -666,7 +666,7 @@ namespace Insight3
         {
             // Runs on the worker thread. The result is reported here, and workCompleted then
             // closes the dialog.
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             BackgroundWorker w = (BackgroundWorker)sender;
 
             if (this._isExporting)
@@ -745,15 +745,15 @@ namespace Insight3
                                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         //============================
         public void setLocID()
         {
             // This stays null unless assignment is turned on and a location is selected.
-            if (checkBox17.Checked && cmbLocation.SelectedItem is CNILocation)
-                _locid = ((CNILocation)cmbLocation.SelectedItem).locid;
+            if (checkBox17.Checked && cmbLocation.SelectedItem is NORMETOLocation)
+                _locid = ((NORMETOLocation)cmbLocation.SelectedItem).locid;
             else
                 _locid = null;
         }
@@ -910,7 +910,7 @@ namespace Insight3
             for (int i = 0; i < lvArray.Length; i++)
             {
                 ListViewItem lv = new ListViewItem(
-                    CNIEnum.GetEnumDescription((normeto.libs.MU.DataExport.DataExport.SectionType)i));
+                    MeldeVo.GetEnumDescription((normeto.libs.MU.DataExport.DataExport.SectionType)i));
                 lv.Tag = ((normeto.libs.MU.DataExport.DataExport.SectionType)i);
                 lv.Checked = true;
                 lvArray[i] = lv;
@@ -994,16 +994,16 @@ namespace Insight3
             this.btnCreateSched_CCD = new System.Windows.Forms.Button();
             this.dateTime_CcdSchedTime = new System.Windows.Forms.DateTimePicker();
             this.btnScheduleManager = new System.Windows.Forms.Button();
-            this.btnCcdSchedDay = new DORSAREN.CNIMenuButton();
+            this.btnCcdSchedDay = new DORSAREN.NORMETOMenuButton();
             this.MenuStrip_Day = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.btnCcdSchedInterval = new DORSAREN.CNIMenuButton();
+            this.btnCcdSchedInterval = new DORSAREN.NORMETOMenuButton();
             this.MenuStrip_Interval = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.MenuItem_Single_Day = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Daily = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Weekly = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Monthly = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Yearly = new System.Windows.Forms.ToolStripMenuItem();
-            this.lvCcdOpts = new normeto.opti.CNIListView();
+            this.lvCcdOpts = new normeto.opti.NORMETOListView();
             this.CcdCategory = new System.Windows.Forms.ColumnHeader();
             this.chkBoxCcd_DtEncOnly = new System.Windows.Forms.CheckBox();
             this.lblCcdEnd = new System.Windows.Forms.Label();
@@ -1864,7 +1864,7 @@ namespace Insight3
 
                 AuditLog_RecordAction.AddWrapper al = null;
                 this.clbPatients.Items.Add(this._patList[i].getName(ref al));
-                AuditLog_RecordAction.convertAndAdd2(al, CNIAdmin.DataActionType.Viewed, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.Viewed, "Displaying", "in list");
                 // Checking the row here raises ItemCheck, so every patient in the list is marked
                 // active each time the list is rebuilt.
                 this.clbPatients.SetItemChecked(i, true);
@@ -1874,11 +1874,11 @@ namespace Insight3
         //============================
         public virtual void workCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.ReturnUIState();
             // The dialog closes whether the export or import succeeded or failed.
             this.Close();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         //============================
@@ -1933,9 +1933,9 @@ namespace Insight3
                 int day = DateTime.Now.Day;
                 if (DateTime.DaysInMonth(DateTime.Now.Year, month) < day)
                     day = DateTime.DaysInMonth(DateTime.Now.Year, month);
-                CNIAdmin.setDateTimePickerSafely(ref this.dateTimeCcdBegin, new DateTime(DateTime.Now.Year, month , day, 0, 0, 0));
+                NORMETOAdmin.setDateTimePickerSafely(ref this.dateTimeCcdBegin, new DateTime(DateTime.Now.Year, month , day, 0, 0, 0));
 
-                CNIAdmin.setDateTimePickerSafely(ref this.dateTimeCcdEnd, new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 23, 59, 59));
+                NORMETOAdmin.setDateTimePickerSafely(ref this.dateTimeCcdEnd, new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 23, 59, 59));
             }
         }
 
@@ -2060,7 +2060,7 @@ namespace Insight3
                         // Text is set to the enum description because btnCreateSched_CCD_Click
                         // converts the button caption back to a Day. MenuItem_Click_Day copies
                         // only the Text, never the Tag.
-                        tsmi.Text = tsmi.Name = CNIEnum.GetEnumDescription(d);
+                        tsmi.Text = tsmi.Name = MeldeVo.GetEnumDescription(d);
                         tsmi.Tag = d;
                         MenuStrip_Day.Items.Add(tsmi);
                     }
@@ -2106,7 +2106,7 @@ namespace Insight3
                 // The interval and day are parsed back from the menu buttons' captions. Each
                 // caption must therefore equal an enum description. The default captions, or any
                 // text that matches none, end with a warning and no task.
-                ccdSched.interval = CNIEnum // enum converter, returns the enum value from its description
+                ccdSched.interval = MeldeVo // enum converter, returns the enum value from its description
                 .GetValueFromDescription<normeto.libs.MU.DataExport.DataExportTask.Interval>(btnCcdSchedInterval.Text);
             }
             catch (Exception)
@@ -2116,7 +2116,7 @@ namespace Insight3
             }
             try
             {
-                ccdSched.day = CNIEnum
+                ccdSched.day = MeldeVo
                 .GetValueFromDescription<normeto.libs.MU.DataExport.DataExportTask.Day >(btnCcdSchedDay.Text);
             }
             catch (Exception)
@@ -2148,17 +2148,17 @@ namespace Insight3
             int rowIndex = dataGridExportScheds.Rows.Count;
             if (!sched.useDtRange)
                 dataGridExportScheds.Rows.Add(new object[]
-                { "All Encounters", "", CNIEnum.GetEnumDescription(sched.interval) });
+                { "All Encounters", "", MeldeVo.GetEnumDescription(sched.interval) });
             else
             {
                 // Intervals with a numeric value above 1 show only the times of the range. Lower
                 // values show the full start and end values.
                 if ((int)sched.interval > 1)
                     dataGridExportScheds.Rows.Add(new object[]
-                    { "First Day: " +sched.data_startDate.ToShortTimeString(), "Last Day: " +sched.data_endDate.ToShortTimeString(), CNIEnum.GetEnumDescription(sched.interval) });
+                    { "First Day: " +sched.data_startDate.ToShortTimeString(), "Last Day: " +sched.data_endDate.ToShortTimeString(), MeldeVo.GetEnumDescription(sched.interval) });
                 else
                     dataGridExportScheds.Rows.Add(new object[]
-                    { sched.data_startDate , sched.data_endDate , CNIEnum.GetEnumDescription(sched.interval) });
+                    { sched.data_startDate , sched.data_endDate , MeldeVo.GetEnumDescription(sched.interval) });
             }
             // Column indexes 3 to 7 are Scheduled, Sections, Patients, Output path and Delete, in
             // the designer's column order. Reordering the columns breaks every cast below.
@@ -2173,11 +2173,11 @@ namespace Insight3
                 else
                     txt_day.Value = sched.taskTime.ToShortTimeString();
             else
-                txt_day.Value = CNIEnum.GetEnumDescription(sched.day) + " - " + sched.taskTime.ToShortTimeString();
+                txt_day.Value = MeldeVo.GetEnumDescription(sched.day) + " - " + sched.taskTime.ToShortTimeString();
             DataGridViewComboBoxCell cbx_sections = dataGridExportScheds[4, rowIndex] as DataGridViewComboBoxCell;
             List<string> sections = new List<string>();
             foreach (normeto.libs.MU.DataExport.DataExport.SectionType s in sched.sectionList)
-                sections.Add(CNIEnum.GetEnumDescription(s));
+                sections.Add(MeldeVo.GetEnumDescription(s));
             cbx_sections.DataSource = sections;
             // "Sections" is not in the cell's DataSource. The grid raises DataError for it, and
             // dataGridExportScheds_DataError adds it to the column items so it can be shown as the
@@ -2188,8 +2188,8 @@ namespace Insight3
             {
                 // Reading each patient's name adds an audit entry to alAddWrapListPatList.
                 AuditLog_RecordAction.AddWrapper _ad = null;
-                string name = CNIAdmin.Admin.getPatientName(acctid, ref _ad);
-                CNIList.Add(ref alAddWrapListPatList, _ad);
+                string name = NORMETOAdmin.Admin.getPatientName(acctid, ref _ad);
+                ValneVo.Add(ref alAddWrapListPatList, _ad);
                 ptNames.Add(name);
 
             }
@@ -2270,7 +2270,7 @@ namespace Insight3
             // The first one is preselected.
             if (comboBoxEmp.Items.Count == 0)
             {
-                Employee[] emps = CNIAdmin.Admin.getAllEmps();
+                Employee[] emps = NORMETOAdmin.Admin.getAllEmps();
                 foreach (Employee emp in emps)
                     if (emp.schedAppts && emp.active)
                         comboBoxEmp.Items.Add(emp);
@@ -2284,7 +2284,7 @@ namespace Insight3
             cmbLocation.Visible = checkBox17.Checked;
             // Locations are loaded the first time only.
             if (cmbLocation.Items.Count == 0)
-                CNIAdmin.Admin.setLocs(cmbLocation, false, false, 1, false);
+                NORMETOAdmin.Admin.setLocs(cmbLocation, false, false, 1, false);
         }
         #endregion Methods
     }

@@ -80,8 +80,8 @@ namespace Insight3 {
         public int lastclindex2;
         private Label lblPatient;
         private Label lblTo;
-        private CNIListView listView1;
-        private CNIAdmin admin;
+        private NORMETOListView listView1;
+        private NORMETOAdmin admin;
         public string neweditCLxml;
         private Panel panel1;
         private Panel panel2;
@@ -149,7 +149,7 @@ namespace Insight3 {
         private AddWrapper alAddWrapContLog;
         private Button ImportCLRX1;
         private Button button12;
-        private CNIListView listView7;
+        private NORMETOListView listView7;
         private ColumnHeader columnHeader36;
         private ColumnHeader columnHeader51;
         private ColumnHeader columnHeader52;
@@ -168,8 +168,8 @@ namespace Insight3 {
         /// <summary>
         /// The constructor shows the form itself, so callers do not call Show.
         /// </summary>
-        public printCLorder(CNIAdmin _admin, int acctid, string neweditCLxml, bool createnew, bool printOnly, int index, int _empid, DateTime? _medrecdate, AddWrapper alAddWrapMcrx) {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+        public printCLorder(NORMETOAdmin _admin, int acctid, string neweditCLxml, bool createnew, bool printOnly, int index, int _empid, DateTime? _medrecdate, AddWrapper alAddWrapMcrx) {
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.FormClosing += new FormClosingEventHandler(this_FormClosing);
             this.medrecdate = _medrecdate;
             this.empid = _empid;
@@ -188,14 +188,14 @@ namespace Insight3 {
             }
             this.Width = 1000;
             // The form opens read-only. Only the two display toggles are re-enabled.
-            CNIAdmin.set_enableAll(this, false);
+            NORMETOAdmin.set_enableAll(this, false);
             checkBox3.Enabled = true;
             printInvoiceHeader.Enabled = true;
             getDefs();
             printPatInfo();
             AddWrapper alAddWrapCos = null;
             cos = admin.getContOrders(acctid, ref alAddWrapCos);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapCos, CNIAdmin.DataActionType.Displaying, "Displaying", "in ComboBox");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapCos, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in ComboBox");
             // The placeholder string is not a ContactOrder. Code that saves later removes it
             // before inserting a real order.
             if (cos.Length == 0) {
@@ -261,7 +261,7 @@ namespace Insight3 {
                 checkCLSettings();
                 Show();
             }
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void this_FormClosing(Object sender, FormClosingEventArgs e) {
@@ -271,13 +271,13 @@ namespace Insight3 {
         }
 
         protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             editing = false;
             if (disposing && (this.components != null)) {
                 this.components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void btnSearchInven_Click(object sender, EventArgs e) {
@@ -348,7 +348,7 @@ namespace Insight3 {
                 this.chkDispAppt.Checked = false;
                 this.chkProgAppt.Checked = false;
                 this.chkNoAppt.Checked = false;
-                CNIAdmin.set_enableAll(this, true);
+                NORMETOAdmin.set_enableAll(this, true);
                 checkCLSettings();
                 this.textBox19.ReadOnly = true;
                 this.textBox20.ReadOnly = true;
@@ -361,7 +361,7 @@ namespace Insight3 {
                 }
                 // Clears the fields after defaults were set on the date pickers and checkboxes.
                 // newOrder then fills the per-order defaults.
-                CNIAdmin.clear(this);
+                NORMETOAdmin.clear(this);
                 this.button8.Enabled = false;
                 this.shipOffice.Checked = true;
                 newOrder();
@@ -399,7 +399,7 @@ namespace Insight3 {
                                 "", 
                                 comboBox3.Text, 
                                 "", 
-                                erppricetot.HasValue ? CNIAdmin.displayMoney(erppricetot.Value, false) : ""
+                                erppricetot.HasValue ? NORMETOAdmin.displayMoney(erppricetot.Value, false) : ""
                             });
                         }
                     }
@@ -416,7 +416,7 @@ namespace Insight3 {
                                 "", 
                                 comboBox4.Text, 
                                 "", 
-                                erppricetot.HasValue ? CNIAdmin.displayMoney(erppricetot.Value, false) : "" 
+                                erppricetot.HasValue ? NORMETOAdmin.displayMoney(erppricetot.Value, false) : "" 
                             });
                         }
                     }
@@ -468,7 +468,7 @@ namespace Insight3 {
                     // New orders go to the top, and selecting them redisplays the saved copy.
                     comboBox2.Items.Insert(0, co);
                     comboBox2.SelectedIndex = 0;
-                    CNIAdmin.set_enableAll(this, false);
+                    NORMETOAdmin.set_enableAll(this, false);
                     checkBox3.Enabled = true;
                     printInvoiceHeader.Enabled = true;
                     comboBox2.Enabled = true;
@@ -487,17 +487,17 @@ namespace Insight3 {
                 if (acctid > 1) {
                     admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.billing, acctid));
                 }
-            } catch (CNIException) {
+            } catch (NORMETOException) {
             }
         }
 
         private void button17_Click(object sender, EventArgs e) {
             long blahOwed = admin.getPatBalance(acctid, ref this.alAddWrapPatBalance);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
             long insowed = admin.getInsBalance(acctid, ref this.alAddWrapPatInsBalance);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, CNIAdmin.DataActionType.Displaying, "Displaying", null);
-            this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + CNIAdmin.displayMoney(blahOwed, false);
-            this.textBox19.Text = VelteRix.BasicUtilities.currency_symbol + CNIAdmin.displayMoney(insowed, false);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
+            this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(blahOwed, false);
+            this.textBox19.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(insowed, false);
             this.balances = true;
         }
 
@@ -590,12 +590,12 @@ namespace Insight3 {
                 }
                 // Print audit entries are written only once a printer has been chosen. The contact
                 // log entry is included only while the log list is shown.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                if (this.listView1.Visible) AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapMcrx, CNIAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                if (this.listView1.Visible) AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapMcrx, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
                 pd.PrinterSettings = settings;
                 pd.DefaultPageSettings = settings.DefaultPageSettings;
                 if (this.admin.getPrintPreview()) {
@@ -664,7 +664,7 @@ namespace Insight3 {
                     this.getDefs();
                 }
                 this.button3.Text = "Save";
-                CNIAdmin.set_enableAll(this, true);
+                NORMETOAdmin.set_enableAll(this, true);
                 btnSearchInven.Enabled = true;
                 ImportCLRX1.Enabled = true;
                 this.textBox19.ReadOnly = true;
@@ -681,15 +681,15 @@ namespace Insight3 {
                 ContactOrder oldCO = (ContactOrder)this.comboBox2.SelectedItem;
                 int fpid = this.acctid;
                 int inpk = oldCO.fpid;
-                DateTime? odate = CNIAdmin.convertDTtoSQL(this.dateTimePicker1.Value);
-                DateTime? ddate = CNIAdmin.convertDTtoSQL(this.dateTimePicker2.Value);
+                DateTime? odate = NORMETOAdmin.convertDTtoSQL(this.dateTimePicker1.Value);
+                DateTime? ddate = NORMETOAdmin.convertDTtoSQL(this.dateTimePicker2.Value);
                 string xml = this.getXML();
                 // Edits keep the original creation date and key. Only the fields on screen are
                 // replaced.
                 DateTime? createDt = oldCO.createDT;
                 string status = this.status.Text;
                 int locid = this.getLocationID();
-                DateTime? reorderDt = chkReOrder.Checked ? CNIAdmin.convertDTtoSQL(dateTimePicker3.Value) : null;
+                DateTime? reorderDt = chkReOrder.Checked ? NORMETOAdmin.convertDTtoSQL(dateTimePicker3.Value) : null;
                 ContactOrder co = new ContactOrder(fpid, inpk, odate, ddate, xml, createDt, status, locid, reorderDt);
 
 
@@ -712,7 +712,7 @@ namespace Insight3 {
                 if (admin.updateContOrder(co)) {
                     this.saveDiff(oldCO, co);
                     this.comboBox2.Items[this.comboBox2.SelectedIndex] = co;
-                    CNIAdmin.set_enableAll(this, false);
+                    NORMETOAdmin.set_enableAll(this, false);
                     checkBox3.Enabled = true;
                     printInvoiceHeader.Enabled = true;
                     comboBox2.Enabled = true;
@@ -761,13 +761,13 @@ namespace Insight3 {
                 ContactOrder oldCO = (ContactOrder)this.comboBox2.SelectedItem;
                 int fpid = this.acctid;
                 int inpk = oldCO.fpid;
-                DateTime? odate = CNIAdmin.convertDTtoSQL(this.dateTimePicker1.Value);
-                DateTime? ddate = CNIAdmin.convertDTtoSQL(this.dateTimePicker2.Value);
+                DateTime? odate = NORMETOAdmin.convertDTtoSQL(this.dateTimePicker1.Value);
+                DateTime? ddate = NORMETOAdmin.convertDTtoSQL(this.dateTimePicker2.Value);
                 string xml = this.getXML();
                 DateTime? createDt = oldCO.createDT;
                 string status = this.status.Text;
                 int locid = this.getLocationID();
-                DateTime? reorderDt = chkReOrder.Checked ? CNIAdmin.convertDTtoSQL(dateTimePicker3.Value) : null;
+                DateTime? reorderDt = chkReOrder.Checked ? NORMETOAdmin.convertDTtoSQL(dateTimePicker3.Value) : null;
                 ContactOrder co = new ContactOrder(fpid, inpk, odate, ddate, xml, createDt, status, locid, reorderDt);
 
                 saveDiff(oldCO, co);
@@ -823,7 +823,7 @@ namespace Insight3 {
                 this.button3_Click(null, null);
             }
             this.status.Text = "Dispensed";
-            this.textBox7.Text = CNIAdmin.displayDate(new DateTime?(DateTime.Today));
+            this.textBox7.Text = NORMETOAdmin.displayDate(new DateTime?(DateTime.Today));
         }
 
         private void button8_Click(object sender, EventArgs e) {
@@ -841,7 +841,7 @@ namespace Insight3 {
                         this.emps = this.admin.getAllEmps();
                     }
                     Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, ref this.alAddWrapContLog);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, CNIAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
                     for (int i = 0; i < logs.Length; i++) {
                         string emp = this.admin.getEmpName(logs[i].empid, this.emps);
 
@@ -850,7 +850,7 @@ namespace Insight3 {
                             msg = msg + ": " + logs[i].notes;
                         }
                         
-                        var cellText = new[] { CNIAdmin.displayDate(logs[i].day), CNIAdmin.displayTime(logs[i].dtime), msg, emp, };
+                        var cellText = new[] { NORMETOAdmin.displayDate(logs[i].day), NORMETOAdmin.displayTime(logs[i].dtime), msg, emp, };
                         // Inserting at 0 shows the entries in reverse of the order returned.
                         this.listView1.Items.Insert(0, new ListViewItem(cellText));
                     }
@@ -900,12 +900,12 @@ namespace Insight3 {
                     insowed = this.pat.ins_balance;
                 } else {
                     blahOwed = admin.getPatBalance(acctid, ref this.alAddWrapPatBalance);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
                     insowed = admin.getInsBalance(acctid, ref this.alAddWrapPatInsBalance);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
                 }
-                this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + CNIAdmin.displayMoney(blahOwed, false);
-                this.textBox19.Text = VelteRix.BasicUtilities.currency_symbol + CNIAdmin.displayMoney(insowed, false);
+                this.textBox20.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(blahOwed, false);
+                this.textBox19.Text = VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(insowed, false);
                 this.balances = true;
             }
             panel3.Visible = checkBox3.Checked;
@@ -968,7 +968,7 @@ namespace Insight3 {
                     }
                     Frame_Log[] logs = this.admin.getContactLog(frame.fpid, this.acctid, ref this.alAddWrapContLog);
 
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, CNIAdmin.DataActionType.Displaying, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
                     for (int i = 0; i < logs.Length; i++) {
                         string emp = this.admin.getEmpName(logs[i].empid, this.emps);
                         string msg = framesPage.getType(logs[i].type);
@@ -976,7 +976,7 @@ namespace Insight3 {
                             msg = msg + ": " + logs[i].notes;
                         }
                         
-                        var cellText = new[] { CNIAdmin.displayDate(logs[i].day), CNIAdmin.displayTime(logs[i].dtime), msg, emp, };
+                        var cellText = new[] { NORMETOAdmin.displayDate(logs[i].day), NORMETOAdmin.displayTime(logs[i].dtime), msg, emp, };
                         this.listView1.Items.Insert(0, new ListViewItem(cellText));
 
                     }
@@ -993,7 +993,7 @@ namespace Insight3 {
                 // Read once per process. Missing INI data means false.
                 if (!printCLorder._lensferry.HasValue)
                 {
-                    string xmlData = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.lensFerry);
+                    string xmlData = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.lensFerry);
                     printCLorder._lensferry = new bool?(xmlData != null && CNIcomponent.getBoolFromXML(xmlData, "a"));
                 }
                 return printCLorder._lensferry.Value;
@@ -1092,9 +1092,9 @@ namespace Insight3 {
             int acctid = co.acctid;
             bool flagName = false;
             long? inpk = new long?((long)co.fpid);
-            AuditLog_RecordAction AuditLog_RecordAction = new AuditLog_RecordAction(acctid, null, flagName, inpk, null, "contorders", (long)0, CNIAdmin.DataType.ContactsOrder);
+            AuditLog_RecordAction AuditLog_RecordAction = new AuditLog_RecordAction(acctid, null, flagName, inpk, null, "contorders", (long)0, NORMETOAdmin.DataType.ContactsOrder);
             this.alAddWrapContOrder = new AddWrapper(AuditLog_RecordAction);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
             this.tcCL.Visible = false;
             this.setLocationID(co.locid);
             string xml = co.xml;
@@ -1368,7 +1368,7 @@ namespace Insight3 {
             string xml = CNIcomponent.getStrFromXML(this.editCLxml, "CL" + key);
             for (int j = gbCLrx.Controls.Count - 1; j >= 0; j--) {
                 Control c = gbCLrx.Controls[j];
-                if (c is normeto.libs.CNITextBox) {
+                if (c is normeto.libs.NORMETOTextBox) {
                     try {
                         // Control names carry a three-character prefix before the number, so
                         // "cl_12" is stored under key "12". Names that do not parse are skipped.
@@ -1427,7 +1427,7 @@ namespace Insight3 {
             if (!this.admin.multiLocation || this.cmbLocation.SelectedIndex == -1) {
                 return 1;
             }
-            return ((CNILocation)this.cmbLocation.SelectedItem).locid;
+            return ((NORMETOLocation)this.cmbLocation.SelectedItem).locid;
         }
 
         /// <summary>
@@ -1438,7 +1438,7 @@ namespace Insight3 {
                 this.pat = this.admin.getPatient(this.acctid, out alAddWrap);
             } else {
                 if (AuditLog_Status.auditLogIsEnabled()) {
-                    AuditLog_RecordAction au = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, CNIAdmin.DataType.Patients, CNIAdmin.DataViewType.DemographicsDetail, CNIAdmin.DataActionType.Viewing);
+                    AuditLog_RecordAction au = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataViewType.DemographicsDetail, NORMETOAdmin.DataActionType.Viewing);
                     alAddWrap = new AddWrapper(au);
                 } else alAddWrap = null;
             }
@@ -1631,7 +1631,7 @@ namespace Insight3 {
             this.chkNoAppt = new System.Windows.Forms.CheckBox();
             this.button11 = new System.Windows.Forms.Button();
             this.label17 = new System.Windows.Forms.Label();
-            this.listView1 = new CNIListView();
+            this.listView1 = new NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -1639,7 +1639,7 @@ namespace Insight3 {
             this.button21 = new System.Windows.Forms.Button();
             this.ImportCLRX1 = new System.Windows.Forms.Button();
             this.button12 = new System.Windows.Forms.Button();
-            this.listView7 = new CNIListView();
+            this.listView7 = new NORMETOListView();
             this.columnHeader36 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader51 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader52 = new System.Windows.Forms.ColumnHeader();
@@ -3079,8 +3079,8 @@ namespace Insight3 {
 
             // Dates are compared as display strings, so only the calendar day matters.
             if (medrecdate.HasValue)
-                if (CNIAdmin.displayDate(medrecdate) != CNIAdmin.displayDate(new DateTime?(DateTime.Today)))
-                    CustomMessageBox.ShowBox("Warning: Rx is Not From Today", "The Rx you selected to use is from " + CNIAdmin.displayDate(medrecdate) + ".");
+                if (NORMETOAdmin.displayDate(medrecdate) != NORMETOAdmin.displayDate(new DateTime?(DateTime.Today)))
+                    CustomMessageBox.ShowBox("Warning: Rx is Not From Today", "The Rx you selected to use is from " + NORMETOAdmin.displayDate(medrecdate) + ".");
         }
 
         private Boolean redrawing = false;
@@ -3124,7 +3124,7 @@ namespace Insight3 {
             string xml = "";
             for (int j = gbCLrx.Controls.Count - 1; j >= 0; j--) {
                 Control c = gbCLrx.Controls[j];
-                if (c is normeto.libs.CNITextBox) {
+                if (c is normeto.libs.NORMETOTextBox) {
                     try {
                         int n = int.Parse(c.Name.Substring(3));
                         xml = CNIcomponent.updateXML(xml, n.ToString(), c.Text);
@@ -3162,18 +3162,18 @@ namespace Insight3 {
                 this.admin.addContactLog(old.fpid, old.acctid, 3, old.status + " » " + change.status);
             }
             if (!old.dueDt.HasValue && change.dueDt.HasValue) {
-                this.admin.addContactLog(old.fpid, old.acctid, 8, CNIAdmin.displayDate(change.dueDt));
+                this.admin.addContactLog(old.fpid, old.acctid, 8, NORMETOAdmin.displayDate(change.dueDt));
             } else if (old.dueDt.HasValue && !change.dueDt.HasValue) {
                 this.admin.addContactLog(old.fpid, old.acctid, 8, null);
             } else if (old.dueDt.HasValue && !old.dueDt.Equals(change.dueDt)) {
-                this.admin.addContactLog(old.fpid, old.acctid, 8, CNIAdmin.displayDate(change.dueDt));
+                this.admin.addContactLog(old.fpid, old.acctid, 8, NORMETOAdmin.displayDate(change.dueDt));
             }
             if (!old.orderDt.HasValue && !change.orderDt.HasValue) {
-                this.admin.addContactLog(old.fpid, old.acctid, 9, CNIAdmin.displayDate(change.orderDt));
+                this.admin.addContactLog(old.fpid, old.acctid, 9, NORMETOAdmin.displayDate(change.orderDt));
             } else if (old.orderDt.HasValue && !change.orderDt.HasValue) {
                 this.admin.addContactLog(old.fpid, old.acctid, 9, null);
             } else if (old.orderDt.HasValue && !old.orderDt.Equals(change.orderDt)) {
-                this.admin.addContactLog(old.fpid, old.acctid, 9, CNIAdmin.displayDate(change.orderDt));
+                this.admin.addContactLog(old.fpid, old.acctid, 9, NORMETOAdmin.displayDate(change.orderDt));
             }
             if (!old.locid.Equals(change.locid)) {
                 this.admin.addContactLog(old.fpid, old.acctid, 10, old.locid + " » " + change.locid);
@@ -3210,7 +3210,7 @@ namespace Insight3 {
                 , this.useABBConcise.Checked || useWis.Checked || useOGP.Checked || useDiv.Checked || useEdr.Checked || this.useCLX.Checked, true);
             // Each save replaces alAddWrapMcrx, so the wrapper passed to the constructor is kept
             // only until the first save.
-            AuditLog_RecordAction au = new AuditLog_RecordAction(acctid, null, false, null, null, "mcrx", 0, CNIAdmin.DataType.MedComp);
+            AuditLog_RecordAction au = new AuditLog_RecordAction(acctid, null, false, null, null, "mcrx", 0, NORMETOAdmin.DataType.MedComp);
             au.description = "MedComp RX->Contact Lens RX";
             this.alAddWrapMcrx = new AddWrapper(au);
         }
@@ -3371,10 +3371,10 @@ namespace Insight3 {
         private void setLocationID(int locid) {
             // Runs only when the wanted location differs from the one selected. An id not in the
             // list falls back to the first entry.
-            if (this.admin.multiLocation && (!(this.cmbLocation.SelectedItem is CNILocation) || ((CNILocation)this.cmbLocation.SelectedItem).locid != locid)) {
+            if (this.admin.multiLocation && (!(this.cmbLocation.SelectedItem is NORMETOLocation) || ((NORMETOLocation)this.cmbLocation.SelectedItem).locid != locid)) {
                 this.cmbLocation.SelectedIndex = -1;
                 for (int i = 0; i < cmbLocation.Items.Count; i++) {
-                    if ((this.cmbLocation.Items[i] is CNILocation) && ((CNILocation)this.cmbLocation.Items[i]).locid == locid) {
+                    if ((this.cmbLocation.Items[i] is NORMETOLocation) && ((NORMETOLocation)this.cmbLocation.Items[i]).locid == locid) {
                         this.cmbLocation.SelectedIndex = i;
                         break;
                     }
@@ -3463,7 +3463,7 @@ namespace Insight3 {
                 AddWrapper awf = null;
                 string type = pat.getPrefType(false);
                 this.patTB.Text = pat.getPatientInfo(false, this.admin.hideNickname, ref awf) + "\r\n" + (type == "" ? pat.getPrefInfo(true, true) : pat.getPrefInfo(false, true));
-                AuditLog_RecordAction.convertAndAdd2(awf, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+                AuditLog_RecordAction.convertAndAdd2(awf, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
             }
         }
 
@@ -3475,7 +3475,7 @@ namespace Insight3 {
                 AddWrapper awf = null;
                 string type = pat.getPrefType(false);
                 this.patTB.Text = p.getBillingInfo(ref awf) + "\r\n" + (type == "" ? p.getPrefInfo(true, true) : p.getPrefInfo(false, true));
-                AuditLog_RecordAction.convertAndAdd2(awf, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+                AuditLog_RecordAction.convertAndAdd2(awf, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
             }
         }
 
@@ -3549,7 +3549,7 @@ namespace Insight3 {
                     this.getDefs();
                 }
                 this.button11.Text = "Save";
-                CNIAdmin.set_enableAll(this, true);
+                NORMETOAdmin.set_enableAll(this, true);
                 this.dateTimePicker1.Value = DateTime.Today;
                 this.dateTimePicker2.Value = DateTime.Today.AddDays(7.0);
                 this.dateTimePicker3.Value = DateTime.Today.AddMonths(1);
@@ -3593,7 +3593,7 @@ namespace Insight3 {
                                 "", 
                                 comboBox3.Text, 
                                 "", 
-                                erppricetot.HasValue ? CNIAdmin.displayMoney(erppricetot.Value, false) : ""
+                                erppricetot.HasValue ? NORMETOAdmin.displayMoney(erppricetot.Value, false) : ""
                             });
                         }
                     }
@@ -3610,7 +3610,7 @@ namespace Insight3 {
                                 "", 
                                 comboBox4.Text, 
                                 "", 
-                                erppricetot.HasValue ? CNIAdmin.displayMoney(erppricetot.Value, false) : "" 
+                                erppricetot.HasValue ? NORMETOAdmin.displayMoney(erppricetot.Value, false) : "" 
                             });
                         }
                     }
@@ -3655,7 +3655,7 @@ namespace Insight3 {
                     }
                     comboBox2.Items.Insert(0, co);
                     comboBox2.SelectedIndex = 0;
-                    CNIAdmin.set_enableAll(this, false);
+                    NORMETOAdmin.set_enableAll(this, false);
                     checkBox3.Enabled = true;
                     printInvoiceHeader.Enabled = true;
                     comboBox2.Enabled = true;
@@ -3676,7 +3676,7 @@ namespace Insight3 {
             Patient pat = getPat(out alAddWrapPat);
             if (pat == null) return;
             AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient Demographics");
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
             StringBuilder sb = new StringBuilder();
             string[][] defs = admin.readCLOrderDefaults();
             bool show_demo_info = true;
@@ -3723,11 +3723,11 @@ namespace Insight3 {
                 button3_Click(null, null);
             }
             status.Text = "Received";
-            if (!string.IsNullOrEmpty(CNIAdmin.displayDate(new DateTime?(DateTime.Today)))) {
+            if (!string.IsNullOrEmpty(NORMETOAdmin.displayDate(new DateTime?(DateTime.Today)))) {
                 try {
-                    this.dateTimePicker2.Text = CNIAdmin.displayDate(new DateTime?(DateTime.Today));
+                    this.dateTimePicker2.Text = NORMETOAdmin.displayDate(new DateTime?(DateTime.Today));
                 } catch (Exception exception) {
-                    CNILog.printToLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(true) + "Exception: " + VelteRix.CNI_System_Exception.printMessage(exception, false));
+                    NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Exception: " + VelteRix.NORMETO_System_Exception.printMessage(exception, false));
                 }
             }
         }

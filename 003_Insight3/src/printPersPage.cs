@@ -560,10 +560,10 @@ namespace Insight3 {
                             this.Controls[j].Location = new System.Drawing.Point(this.Controls[j].Location.X + 16, this.Controls[j].Location.Y);
                         }
                     }
-                    Callaren.NORMETOPrinter printer = new Callaren.NORMETOPrinter(this, admin.getCompLogo(admin.locid), 0.8F, admin.getInvoiceView(admin.locid), false);
+                    Callaren.CNIPrinter printer = new Callaren.CNIPrinter(this, admin.getCompLogo(admin.locid), 0.8F, admin.getInvoiceView(admin.locid), false);
                     p.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(printer.print_PrintPage);
                 }
-                Callaren.NORMETOPrinter.FixFPU();
+                Callaren.CNIPrinter.FixFPU();
                 //HISTORY
                 normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, normeto.libs.NORMETOAdmin.DataActionType.PRINT, "Printing Patient Demographics to page", new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.HIPPA }));
                 if (!isPDF)
@@ -1001,9 +1001,9 @@ namespace Insight3 {
                 System.Collections.Generic.List<normeto.libs.AuditLog_RecordAction.AddWrapper> alAddWrap2 = null;
                 // The audit wrappers are cloned so the label descriptions do not overwrite the
                 // ones used for page prints.
-                normeto.opti.utilities.NORMETOList.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapP, true, true));
+                normeto.opti.utilities.ValneVo.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapP, true, true));
                 normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrap2[alAddWrap2.Count - 1], "Printing Patient Demographics to label");
-                normeto.opti.utilities.NORMETOList.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapMcrx, true, true));
+                normeto.opti.utilities.ValneVo.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapMcrx, true, true));
                 normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrap2[alAddWrap2.Count - 1], "Printing MedComp RX->Spectacle RX to label");
                 patPage.printRxLabel(patName, table, RX_info, normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.PATIENT_LASERPRINT, null, null), admin.getPrintPreview(), null, false, cardsize, sig, alAddWrap2);
             } else {//default
@@ -1017,9 +1017,9 @@ namespace Insight3 {
                 }
 
                 System.Collections.Generic.List<normeto.libs.AuditLog_RecordAction.AddWrapper> alAddWrap2 = null;
-                normeto.opti.utilities.NORMETOList.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapP, true, true));
+                normeto.opti.utilities.ValneVo.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapP, true, true));
                 normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrap2[alAddWrap2.Count - 1], "Printing Patient Demographics to label");
-                normeto.opti.utilities.NORMETOList.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapMcrx, true, true));
+                normeto.opti.utilities.ValneVo.Add(ref alAddWrap2, VelteRix.BasicUtilities.clone(alAddWrapMcrx, true, true));
                 normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrap2[alAddWrap2.Count - 1], "Printing MedComp RX->Spectacle RX to label");
                 patPage.printRxLabel(patName, table, RX_info, normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.PATIENT_LASERPRINT, null, null), admin.getPrintPreview(), font, normeto.libs.CNIcomponent.getBoolFromXML(xml, "land"), cardsize, sig, alAddWrap2);
 

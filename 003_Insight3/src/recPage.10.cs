@@ -28,7 +28,7 @@ namespace Insight3 {
 			// loaded whenever the audit calls below run, because those need !readOnly.
 			normeto.libs.DataBean.MedRecSettings ms = null;
 			if (!readOnly || (readOnly && readOnlyNum != 0))
-				ms = normeto.libs.CNIAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
+				ms = normeto.libs.NORMETOAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
 
 			// Starts empty rather than null so the Union below has a seed, and so an empty result
 			// skips the field collection.
@@ -61,7 +61,7 @@ namespace Insight3 {
 				foreach (int i in ia.OrderBy(n => n)) {
 					newFci.fid = i;//select all of the fcs for one fid
 					List<FieldContainer> thisFciList = ((MedCompExpando)mcExpando).container.search_getAllMatching(newFci, FieldContainer.CompareFid());
-					if (CNIArray.NotNullOrEmpty(ignoreFieldTypes) && CNIList.NotNullOrEmpty(thisFciList)) {
+					if (CNIArray.NotNullOrEmpty(ignoreFieldTypes) && ValneVo.NotNullOrEmpty(thisFciList)) {
 						// Walks backwards so RemoveAt does not shift entries that have not been
 						// checked yet.
 						for (int c = thisFciList.Count - 1; c >= 0; c--) {
@@ -71,11 +71,11 @@ namespace Insight3 {
 							thisFciList.RemoveAt(c);
 						}
 					}
-					CNIList.AddRange(ref newFciList, thisFciList);
+					ValneVo.AddRange(ref newFciList, thisFciList);
 				}
 			}
 
-			if (CNIList.NotNullOrEmpty(newFciList)) {
+			if (ValneVo.NotNullOrEmpty(newFciList)) {
 				#region for each
 				foreach (FieldContainer fc in newFciList) {
 					try {
@@ -130,21 +130,21 @@ namespace Insight3 {
 										c.Text = image_id.ToString();
 									}
 								}
-							} else if (c is CNITextBox) {
+							} else if (c is NORMETOTextBox) {
 								if (field.type.Equals(normeto.libs.Field.FieldType.Allergy)) {
 									// Allergy and medication orders are read from the fixed key
 									// "drugf0", not the fid. The plain fid value is used only when
 									// that key is absent.
 									string medStr = mc.xml.getStrFromXML("drugf0");
 									if (medStr != null) {
-										((CNITextBox)c).setDataObject(medicationOrderWrappper.Deserialize<MedicationOrder>(medStr));
+										((NORMETOTextBox)c).setDataObject(medicationOrderWrappper.Deserialize<MedicationOrder>(medStr));
 									} else {
 										c.Text = mc.getValue(field.fid);
 									}
 								} else if (field.type.Equals(normeto.libs.Field.FieldType.Medication)) {
 										string otcStr = mc.xml.getStrFromXML("drugf0");
 										if (otcStr != null) {
-											((CNITextBox)c).setDataObject(medicationOrderWrappper.Deserialize<MedicationOrder>(otcStr));
+											((NORMETOTextBox)c).setDataObject(medicationOrderWrappper.Deserialize<MedicationOrder>(otcStr));
 										} else {
 											c.Text = mc.getValue(field.fid);
 										}
@@ -258,14 +258,14 @@ namespace Insight3 {
 			int[] ia = MedComp.getIntsFromXML(xml);
 			if (!readOnly) {
 				//LOG ADD
-				normeto.libs.DataBean.MedRecSettings ms = normeto.libs.CNIAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
+				normeto.libs.DataBean.MedRecSettings ms = normeto.libs.NORMETOAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
 				List<Field> mcg_fields = MedComp.getFieldsForFids(ia.ToList(false), ms.fieldListFidSorted);
 				// One Display audit entry covers all fields of this component.
-				normeto.libs.AuditLog_RecordAction arac_all = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, normeto.libs.CNIAdmin.DataType.MedComp);
+				normeto.libs.AuditLog_RecordAction arac_all = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, normeto.libs.NORMETOAdmin.DataType.MedComp);
 				arac_all.subDataTypeList = MedComp.getSubDataTypeListForFids(!readOnly, mcg_fields, null, ref arac_all.dataTypeList);
 
 				var arg_wrapper_all = new normeto.libs.AuditLog_RecordAction.AddWrapper(arac_all);
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(arg_wrapper_all, normeto.libs.CNIAdmin.DataActionType.Display, "Displaying", null);
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(arg_wrapper_all, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", null);
 			}
 
 			bool auditLogIsEnabled = AuditLog_Status.auditLogIsEnabled();
@@ -322,10 +322,10 @@ namespace Insight3 {
 							}
 						} catch (Exception) { }
 					}
-				} else if (c is CNINumericUpDown) {
+				} else if (c is NORMETONumericUpDown) {
 					c.Text = xml.getStrFromXML(fid.ToString());
 					if (highlitepast) {
-						CNINumericUpDown nud = (CNINumericUpDown)c;
+						NORMETONumericUpDown nud = (NORMETONumericUpDown)c;
 						// The colour is reset to black when the value matches, so a previously red
 						// control does not stay red.
 						if (nud.Tag != null && nud.Tag is MedCompControlHelp && ((MedCompControlHelp)nud.Tag).f8val != null
@@ -381,8 +381,8 @@ namespace Insight3 {
 							normeto.libs.AuditLog_RecordAction.AddWrapper wrapper = null;
 							//ADD AUDIT LOG ENTRY
 							if (auditLogIsEnabled) {
-								normeto.libs.AuditLog_RecordAction arac = new normeto.libs.AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0, null, normeto.libs.CNIAdmin.DataType.MedComp, normeto.libs.CNIAdmin.DataViewType.Chart, normeto.libs.CNIAdmin.DataActionType.None, false, null, null, null);
-								arac.subDataTypeList = new List<CNIAdmin.SubDataType>(new[] { normeto.libs.CNIAdmin.SubDataType.FamilyHistory });
+								normeto.libs.AuditLog_RecordAction arac = new normeto.libs.AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0, null, normeto.libs.NORMETOAdmin.DataType.MedComp, normeto.libs.NORMETOAdmin.DataViewType.Chart, normeto.libs.NORMETOAdmin.DataActionType.None, false, null, null, null);
+								arac.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { normeto.libs.NORMETOAdmin.SubDataType.FamilyHistory });
 								wrapper = new AuditLog_RecordAction.AddWrapper(arac);
 							}
 							if (famHistStr != null) {
@@ -414,7 +414,7 @@ namespace Insight3 {
 					// Each fid looks up the control named chars, underscore, fid; for chars "rx"
 					// and fid 7 that is "rx_7". It then appends the date, a space and the stored
 					// value.
-					CNIListTextBox txt = (CNIListTextBox)MedComp.findItem(chars + '_' + old_ff[j].ToString(), c);
+					NORMETOListTextBox txt = (NORMETOListTextBox)MedComp.findItem(chars + '_' + old_ff[j].ToString(), c);
 					if (txt != null) {
 						txt.old_data.Add(date + ' ' + xml.getStrFromXML(old_ff[j].ToString()));
 					}

@@ -157,11 +157,11 @@ namespace Insight3
 					for (int j = 0; j < tp.Controls.Count; j++)
 					{
 						Control c = tp.Controls[j];
-                        if (c is CNITextBox)
+                        if (c is NORMETOTextBox)
                         {
                             if (reorder)
                             {
-                                ((CNITextBox)c).ReadOnly = true;
+                                ((NORMETOTextBox)c).ReadOnly = true;
                                 c.MouseDown += new MouseEventHandler(OnMouseDown);
                                 c.MouseDoubleClick += new MouseEventHandler(OnDoubleClick);
                                 c.GotFocus += new EventHandler(OnGotFocus);
@@ -170,7 +170,7 @@ namespace Insight3
                             }
                             else
                             {
-                                ((CNITextBox)c).ReadOnly = false;
+                                ((NORMETOTextBox)c).ReadOnly = false;
                                 c.MouseDown -= new MouseEventHandler(OnMouseDown);
                                 c.MouseDoubleClick -= new MouseEventHandler(OnDoubleClick);
                                 c.GotFocus -= new EventHandler(OnGotFocus);
@@ -285,29 +285,29 @@ namespace Insight3
 						F9s f2 = f9s[j];
 						f2.fid = -f2.fid;
 					}
-					admin.writeF9sFile(f9s, CNIAdmin.MedRecDataType.NoNegFID_ForArra);
+					admin.writeF9sFile(f9s, NORMETOAdmin.MedRecDataType.NoNegFID_ForArra);
 					Field[] f8 = rpe.f;
 					for (int k = 0; k < f8.Length; k++)
 					{
 						Field f6 = f8[k];
 						f6.fid = -f6.fid;
 					}
-					admin.writeFieldsFile(rpe.f, CNIAdmin.MedRecDataType.NoNegFID_ForArra);
+					admin.writeFieldsFile(rpe.f, NORMETOAdmin.MedRecDataType.NoNegFID_ForArra);
 					FieldPage[] fieldPages = getFieldPages();
 					for (int l = 0; l < fieldPages.Length; l++)
 					{
 						FieldPage fp = fieldPages[l];
 						fp.fid = -fp.fid;
 					}
-					admin.writePageFiles(null, fieldPages, CNIAdmin.MedRecDataType.NoNegFID_ForArra);
+					admin.writePageFiles(null, fieldPages, NORMETOAdmin.MedRecDataType.NoNegFID_ForArra);
 				}
 				else
 				{
 					MedRecTemplate template = new MedRecTemplate();
 					// Only entries with a positive fid are kept in the saved template.
-					template.F9sXML = CNIAdmin.convert2XML(removeNegative(rpe.f9s));
-					template.FieldXML = CNIAdmin.convert2XML(removeNegative(rpe.f));
-					template.PageXML = CNIAdmin.convert2XML(names, getFieldPages());
+					template.F9sXML = NORMETOAdmin.convert2XML(removeNegative(rpe.f9s));
+					template.FieldXML = NORMETOAdmin.convert2XML(removeNegative(rpe.f));
+					template.PageXML = NORMETOAdmin.convert2XML(names, getFieldPages());
 					// On a failed save the method returns before any RecForProc is saved, the
 					// editor is closed or the share prompt appears.
 					if (!admin.saveTemplate(template))
@@ -342,7 +342,7 @@ namespace Insight3
                     }
                     else admin.closeMP();
                 }
-                catch (CNIException ex)
+                catch (NORMETOException ex)
                 {
                     Logger.WriteError(ex);
                 }
@@ -392,11 +392,11 @@ namespace Insight3
 					{
                        // The copy and the display are both audit-logged before the prescription is
                        // shown.
-                       AuditLog_RecordAction wrap = new AuditLog_RecordAction(acctid,null,false,null,compsRX[i].startDateTime, "mcrx", 0, CNIAdmin.DataType.MedRec);
+                       AuditLog_RecordAction wrap = new AuditLog_RecordAction(acctid,null,false,null,compsRX[i].startDateTime, "mcrx", 0, NORMETOAdmin.DataType.MedRec);
                        wrap.description="MedComp RX->Contact Lens RX";
                        AuditLog_RecordAction.AddWrapper awrap = new AuditLog_RecordAction.AddWrapper(wrap);
-                       AuditLog_RecordAction.convertAndAdd2(awrap, CNIAdmin.DataActionType.Copied, "Copying", "old Contact Lens RX to current MedComp");
-                       AuditLog_RecordAction.convertAndAdd2(awrap, CNIAdmin.DataActionType.Displayed, "Displaying", null);
+                       AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Copied, "Copying", "old Contact Lens RX to current MedComp");
+                       AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Displayed, "Displaying", null);
                        lastclindex1 = -1;
                        lastclindex2 = -1;
                        displayCL(xmlstr, false);
@@ -519,12 +519,12 @@ namespace Insight3
 								listView2.Items[cnt].ForeColor = Color.Green;
 								for (int i = 0; i < search.Count; i++)
 								{
-									if (search[i] is CNITextBox)
+									if (search[i] is NORMETOTextBox)
 									{
-										CNITextBox t = (CNITextBox)search[i];
-										if (t != null && string.Equals(t.Text, "") && t.status != CNITextBox.statuses.done)
+										NORMETOTextBox t = (NORMETOTextBox)search[i];
+										if (t != null && string.Equals(t.Text, "") && t.status != NORMETOTextBox.statuses.done)
 										{
-											t.setStatus(CNITextBox.statuses.done);
+											t.setStatus(NORMETOTextBox.statuses.done);
 										}
 									}
 								}
@@ -692,13 +692,13 @@ namespace Insight3
 
 		private void checkDrugAllergyInter(object sender, System.EventArgs e)
 		{
-			CNITextBox cnitb = (CNITextBox)sender;
+			NORMETOTextBox cnitb = (NORMETOTextBox)sender;
 			if (cnitb.getMed() != null)
 			{
                 AuditLog_RecordAction.AddWrapper awrap = null;
 				List<drugallergyWrapper> alarms = drugallergyWrapper.checkMedication(cnitb.getMed(), Utilities.current_acctid, admin,out awrap);
                 // The display is logged once before any allergy warning is shown.
-                AuditLog_RecordAction.convertAndAdd2(awrap, CNIAdmin.DataActionType.Displayed, "in Allergy Warning Message Box");
+                AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.Displayed, "in Allergy Warning Message Box");
                 for (int i = 0; i < alarms.Count; i++)
 				{
 					drugallergyWrapper wrap = alarms[i];
@@ -709,7 +709,7 @@ namespace Insight3
 
 		private void checkDrugDrugInter(object sender, System.EventArgs e)
 		{
-			CNITextBox cnitb = (CNITextBox)sender;
+			NORMETOTextBox cnitb = (NORMETOTextBox)sender;
 			Callaren.CNIMedList list = (Callaren.CNIMedList)findControl(-5, 0, null, getDrugTab(),null);
 			Medication m;
 			List<drugInteractionWrapper> activepatientinteractions;
@@ -734,7 +734,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -745,7 +745,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -758,7 +758,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -767,7 +767,7 @@ namespace Insight3
                             if (!hasCountedDisplay)
                             {
                                 hasCountedDisplay = true;
-                                AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                             }
                             showDrugWarning(cnitb, inter);
                         }
@@ -793,7 +793,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -802,7 +802,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -814,7 +814,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -823,7 +823,7 @@ namespace Insight3
                                 if (!hasCountedDisplay)
                                 {
                                     hasCountedDisplay = true;
-                                    AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                                    AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
                                 }
                                 showDrugWarning(cnitb, inter);
                             }
@@ -836,7 +836,7 @@ namespace Insight3
             if (!hasCountedDisplay)
             {
                 hasCountedDisplay = true;
-                AuditLog_RecordAction.convertAndAdd(awraps, CNIAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
+                AuditLog_RecordAction.convertAndAdd(awraps, NORMETOAdmin.DataActionType.Displayed, "Medication(s) in Drug Interaction Warning Message Box", null);
             }
             // Conflicts with the patient's active medications are shown after the per-field
             // warnings.

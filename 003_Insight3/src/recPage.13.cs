@@ -7,54 +7,28 @@ using System.Linq;
 using System.Windows.Forms;
 using System;
 
-using CNI_Controls;
 using Callaren;
 using ZendeNo;
-using CNI.UI;
 using CNI_Interface;
-using Insight3.controls.professional.main_pages;
-using Insight3.controls.professional.main_pages.mrHtml;
 
 using normeto.libs;
-using normeto.libs.pqrs;
-using normeto.libs.pqrs.mu_davinci;
-using CNI.opti.utilities.v4.codeComment;
-using Insight3.controls.professional.main_pages.mrHtml.commands;
 using Utilities = normeto.opti.utilities.Utilities;
 
 using normeto.opti.utilities;
 
 using normeto.opti.eyecarrot;
-using normeto.opti.utilities.v4;
-using CNI.UI.Input;
-using normeto.libs.AutoTask;
-using normeto.opti.abb;
 
 
-using ExportToWord;
-using normeto.opti.utilities.v4.format;
-using ZendeNo.DoctorReportCardProcessing;
-using normeto.opti.eyecarrot.processing;
+using static normeto.word.ExportToWord;
 using Point = System.Drawing.Point;
-using CNI.opti.utilities.v4.external_programs;
 using VelteRix;
 
-using cni.claims;
 
 using System.Windows.Controls.Primitives;
 using normeto.opti.allscript;
-using CNI.opti.utilities.v4.linking;
-using normeto.opti.eyecarrot.mu_davinci;
-using normeto.opti.optikam;
 using normeto.opti.cooldoc;
 using normeto.opti.cooldoc.processing;
-using CNI.UI.Dialogs;
-using CNI.UI.Input.Custom;
-using CNI.UI.Input.v3;
-using CNI_Controls.v3;
 using CNI_WPF_UI_Library;
-using normeto.opti.e_dr;
-using CNI_WPF.Ocular_Video;
 
 
 namespace Insight3 {
@@ -64,7 +38,7 @@ namespace Insight3 {
 		private void displaySpecRXOld(string xml) {
 			// Old values are cleared first so fields missing from this xml do not keep earlier
 			// values.
-			normeto.libs.CNIAdmin.clear(oldgbSP, true);
+			normeto.libs.NORMETOAdmin.clear(oldgbSP, true);
 			int[] ids = MedComp.getIntsFromXML(xml);
 			for(int i = 0; i < ids.Length; i++)
 				MedComp.setOSPValue(ids[i], CNIcomponent.getStrFromXML(xml, ids[i] + "" ), oldgbSP);
@@ -118,10 +92,10 @@ namespace Insight3 {
 			AuditLog_RecordAction.AddWrapper aiwr = null;
 			top_name.Text = admin.getPatientName(acctid, ref aiwr);
 			if(!readOnly)
-				AuditLog_RecordAction.convertAndAdd2(aiwr, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+				AuditLog_RecordAction.convertAndAdd2(aiwr, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
 
 			if(!editDate.HasValue) editDate = DateTime.Now;
-			mrStartDateTimeTB.Text = CNIAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
+			mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
 
 
 
@@ -171,7 +145,7 @@ namespace Insight3 {
 				compsRX = admin.getMedCompRX(acctid, ref aiwr); // I am pulling the current MedrecRX
 
 			if(AuditLog_Status.auditLogIsEnabled() && !readOnly)
-				AuditLog_RecordAction.convertAndAdd(aiwr, CNIAdmin.DataActionType.Displaying,
+				AuditLog_RecordAction.convertAndAdd(aiwr, NORMETOAdmin.DataActionType.Displaying,
 							       "Displaying MedCompRX Spectacle and Contact Lens prescription", null, null);
 
 			bool found = false;
@@ -368,7 +342,7 @@ namespace Insight3 {
 				if((!normeto.opti.utilities.Utilities.recPage_edit_mode && company.reqButtNewMedRec && !fromWeb) || (admin.currentEmp != null && admin.currentEmp.empid == 99999)) {
 					disabled = true;
 
-					normeto.libs.CNIAdmin.set_enableAll(tabControl1, false);
+					normeto.libs.NORMETOAdmin.set_enableAll(tabControl1, false);
 					btnCreateMedRec.Visible = true;
 
 					if(admin.currentEmp != null && admin.currentEmp.empid == 99999) btnCreateMedRec.Visible = false;
@@ -448,9 +422,9 @@ namespace Insight3 {
 							if(rxauditlog) {
 								AuditLog_RecordAction tempAudAction =
 									new AuditLog_RecordAction(acctid, null, false, null, compsRX[x].startDateTime,
-												      "mcrx", 0, null, CNIAdmin.DataType.MedCompRX,
-												      CNIAdmin.DataViewType.Display,
-												      CNIAdmin.DataActionType.Edited, false, null, null, null);
+												      "mcrx", 0, null, NORMETOAdmin.DataType.MedCompRX,
+												      NORMETOAdmin.DataViewType.Display,
+												      NORMETOAdmin.DataActionType.Edited, false, null, null, null);
 								this.alAddWrapMcrx = new AuditLog_RecordAction.AddWrapper(tempAudAction);
 							}
 							//tabname verything
@@ -475,7 +449,7 @@ namespace Insight3 {
 							// Older RXs show their first spectacle set (SP0) as read-only text and
 							// add an entry to the prescription tab's menu.
 							this.addTextValuesToRXNewPage(this.gbSPrx, CNIcomponent.getStrFromXML(compsRX[x].xml, "SP0"),
-											  CNIAdmin.displayDate(compsRX[x].startDateTime), "sp");
+											  NORMETOAdmin.displayDate(compsRX[x].startDateTime), "sp");
 
 #pragma warning disable CS0618 // Type or member is obsolete
 							MenuItem mitem = new MenuItem((compsRX[x].ToString() + " " + getEmpInitials(compsRX[x].empid)),
@@ -565,7 +539,7 @@ namespace Insight3 {
 				// day.
 				if(d.list[i].HasValue && d.list[i].Value.Date == DateTime.Today) continue;
 
-				string titleString = CNIAdmin.displayDate(d.list[i], "MM/dd/yyyy");
+				string titleString = NORMETOAdmin.displayDate(d.list[i], "MM/dd/yyyy");
 
 				if(livemrlist.Count > 0) {
 					// If the patient had an appointment on that day, its type is added to the
@@ -661,7 +635,7 @@ namespace Insight3 {
 					if(sdefs == null) sdefs = admin.readSchedPageDefs();
 					_rdxfolder = CNIcomponent.getStrFromXML(sdefs, "RDX5");
 					// An empty setting falls back to an rdx folder under the root directory.
-					if(string.IsNullOrEmpty(_rdxfolder)) _rdxfolder = CNIAdmin.rootDir + "/rdx/";
+					if(string.IsNullOrEmpty(_rdxfolder)) _rdxfolder = NORMETOAdmin.rootDir + "/rdx/";
 
 					if(!Directory.Exists(_rdxfolder)) Directory.CreateDirectory(_rdxfolder);
 					// The folder is created before the separator is added, and the returned path
@@ -680,7 +654,7 @@ namespace Insight3 {
 
 			//3/14/13 we have to change the edit date to today or it sets the time field back to the start of a segment.
 			editDate = mc.startDateTime; // edit old med rec
-			mrStartDateTimeTB.Text = CNIAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
+			mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
 
 			if(!getComp().hideMedRecComplete) {
 				initalComplete = mc.complete;

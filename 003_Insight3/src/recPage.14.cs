@@ -1,11 +1,7 @@
 namespace Insight3
 {
 	using NORMETO;
-	using NORMETO.Security;
-	using NORMETO.Utilities;
-	using DORSAREN.UserControls.NORMETOFilteredPictureBoxControl;
 	using VelteRix;
-	using ExportExcel;
 	using Callaren;
 	using Kno2.ApiTestClient.Core;
 	using System;
@@ -26,13 +22,10 @@ namespace Insight3
 	using normeto.opti.utilities;
 	using System.Xml.Linq;
 	using normeto.opti.allscript;
-	using normeto.claims.clx;
-	using normeto.opti.opticvideo;
 	using ZenviBex;
 	using normeto.opti.cooldoc;
 	using normeto.audio.himsa;
 	using System.Linq.Expressions;
-	using normeto.opti.solidarlab;
 
 	using C = normeto.libs.Ctlr;
 
@@ -214,7 +207,7 @@ namespace Insight3
 
 			try
 			{
-				if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(this.fieldWrapFidSortedList))
+				if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(this.fieldWrapFidSortedList))
 				{
 					foreach (normeto.libs.FieldWrapper e in this.fieldWrapFidSortedList)
 					{

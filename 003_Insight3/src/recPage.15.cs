@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using abeo.CNI;
-using abeo;
 using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.printing;
@@ -112,9 +110,9 @@ namespace Insight3
                     bool different = false;
                     if (highlitepast)
                     {
-                        if (sender is CNIListTextBox)
+                        if (sender is NORMETOListTextBox)
                         {
-                            CNIListTextBox a = (CNIListTextBox)sender;
+                            NORMETOListTextBox a = (NORMETOListTextBox)sender;
                             // f9s[0][0] holds the prior visit's value. Red means the current text
                             // differs from it; black means it matches. Empty or multiline text and
                             // a missing prior value leave the colour as it is.
@@ -141,12 +139,12 @@ namespace Insight3
                                 Color.Red :
                                 Color.Black;
                         }
-                        else if (sender is CNINumericUpDown)
+                        else if (sender is NORMETONumericUpDown)
                         {
                             // For numeric fields, the prior value is f8val on the
                             // MedCompControlHelp tag. Any other tag, or a null value, resets the
                             // colour to black.
-                            CNINumericUpDown c = (CNINumericUpDown)sender;
+                            NORMETONumericUpDown c = (NORMETONumericUpDown)sender;
                             if (c.Tag != null && c.Tag is MedCompControlHelp &&
                                 ((MedCompControlHelp)c.Tag).f8val != null &&
                                 !String.Equals(((MedCompControlHelp)c.Tag).f8val.ToString(),

@@ -9,12 +9,9 @@ namespace Insight3
 	using normeto.libs;
 	using normeto.opti.utilities;
 	using Callaren;
-	using Callaren.PDev;
 	using System.Collections.Generic;
 	using System.Linq;
-	using normeto.opti.e_dr;
 	using CNI_Interface;
-	using CNI_WinForm_WPF_Controls;
 
     public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
 	{
@@ -209,7 +206,7 @@ namespace Insight3
 							int p = fields[i].default_page;													
 							// Fields without a default page are not on any tab and are skipped.
 							if (p == -1) continue;
-							CNITextBox c = (CNITextBox)findControl(fields[i].fid, p, null, null, null);
+							NORMETOTextBox c = (NORMETOTextBox)findControl(fields[i].fid, p, null, null, null);
 							string val = c.Text;
 							if (!string.IsNullOrEmpty(c.Text))
 							{
@@ -248,7 +245,7 @@ namespace Insight3
                 List<BillingWrapper> bll;
                 if (bgc.getBillWrapList(out bll))
                 {
-                    if (CNIList.NotNullOrEmpty(bll))
+                    if (ValneVo.NotNullOrEmpty(bll))
                     {
                         foreach (BillingWrapper bw in bll)
                             bills.Add(bw.bill);
@@ -280,7 +277,7 @@ namespace Insight3
 						{
 							int p = fields[i].default_page;
 							if(p == -1) continue;
-							CNITextBox c = (CNITextBox)findControl(fields[i].fid, p, null, null, null);
+							NORMETOTextBox c = (NORMETOTextBox)findControl(fields[i].fid, p, null, null, null);
 							string val = "";
 							if(c != null)
 								val = c.Text;
@@ -322,7 +319,7 @@ namespace Insight3
                 {
                     BillingGridControl bg = (BillingGridControl)fw.ctrl;
                     List<BillingWrapper> bw;
-                    if (bg.getBillWrapList(out bw)) if (CNIList.NotNullOrEmpty(bw))
+                    if (bg.getBillWrapList(out bw)) if (ValneVo.NotNullOrEmpty(bw))
                     {
                         foreach (BillingWrapper w in bw)
                             bills = Rslip.addToList(admin, bills, w.bill.billid, w.bill.description, w.modReady() ? w.mod.modifier : String.Empty);
@@ -340,7 +337,7 @@ namespace Insight3
 		private string getBillCPTFromCode(string code)
 		{
 			// needed for ROUTING SLIP
-            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = CNIList.ToArray(uiSettings.billCodeList); else
+            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
             if ((!readOnly || (readOnly && readOnlyNum != 0)) && billing == null) billing = admin.getBills(false);
 			// An empty array keeps the loop valid when neither source filled the catalog.
 			if(billing == null) billing = new Billing[0];
@@ -362,7 +359,7 @@ namespace Insight3
 				{
 					int p = fields[i].default_page;
 					if(p == -1) continue;
-					CNITextBox c = (CNITextBox)findControl(fields[i].fid, p, null, null, null);
+					NORMETOTextBox c = (NORMETOTextBox)findControl(fields[i].fid, p, null, null, null);
 					return c != null ? c.Text : null;
 				}
 			}
@@ -374,7 +371,7 @@ namespace Insight3
 			// needed for ROUTING SLIP
 			// or anytime the only thing we have is the bill code and need 
 			// to know the description
-            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = CNIList.ToArray(uiSettings.billCodeList); else
+            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
             if ((!readOnly || (readOnly && readOnlyNum != 0)) && billing == null) billing = admin.getBills(false);
 			for(int i = 0;i < billing.Length;i++)
 			{
@@ -396,7 +393,7 @@ namespace Insight3
                     // A modifier field that is not on a tab, or whose box is not found, is passed
                     // over and the search continues.
                     if (p == -1) continue;
-                    CNITextBox c = (CNITextBox)findControl(f.fid, p, null, null, null);
+                    NORMETOTextBox c = (NORMETOTextBox)findControl(f.fid, p, null, null, null);
                     if (c != null) return c.Text;
                 }
             }
@@ -416,7 +413,7 @@ namespace Insight3
 
 		private string[][] getBillingF9s()
 		{
-            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = CNIList.ToArray(uiSettings.billCodeList); else
+            if (readOnly && uiSettings != null && !CNIArray.NotNullOrEmpty(billing)) billing = ValneVo.ToArray(uiSettings.billCodeList); else
             if ((!readOnly || (readOnly && readOnlyNum != 0)) && billing == null) billing = admin.getBills(false);
 			string[][] bill = new string[3][];
 			// Each column has one extra slot so the lists start with a blank choice at index 0.
@@ -490,7 +487,7 @@ namespace Insight3
 			for(int i = gbCLrx.Controls.Count - 1; i>=0; i--)
 			{
 				Control c = gbCLrx.Controls[i];
-				if(c is CNITextBox)
+				if(c is NORMETOTextBox)
 				{
 					try
 					{                        
@@ -765,7 +762,7 @@ namespace Insight3
 							int p = fields[i].default_page;					
 							// Pages past the last tab have no control and are skipped.
 							if(p == -1||p>=tabControl1.TabCount) continue;
-                            CNITextBox c = (CNITextBox)findControl(fields[i].fid, p, null, null, null);
+                            NORMETOTextBox c = (NORMETOTextBox)findControl(fields[i].fid, p, null, null, null);
 							if(c == null) continue;
 							string val = c.Text;
 							if(!val.Equals(""))
@@ -821,7 +818,7 @@ namespace Insight3
 						{
 							int p = fields[i].default_page;					
 							if(p == -1||p>=tabControl1.TabCount) continue;
-							CNITextBox c = (CNITextBox)findControl(fields[i].fid, p, null, null, null);				
+							NORMETOTextBox c = (NORMETOTextBox)findControl(fields[i].fid, p, null, null, null);				
 							if(c!=null)
 							{
 								string val = c.Text;
@@ -867,7 +864,7 @@ namespace Insight3
 				{
 					int p = fields[i].default_page;
 					if(p == -1) continue;
-					CNITextBox c = (CNITextBox)findControl(fields[i].fid, p, null, null, null);
+					NORMETOTextBox c = (NORMETOTextBox)findControl(fields[i].fid, p, null, null, null);
 					return c.Text;
 				}
 			}

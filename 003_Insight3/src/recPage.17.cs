@@ -8,7 +8,6 @@ using System.Net.Mail;
 using normeto.libs;
 using normeto.opti.utilities;
 using Callaren;
-using normeto.opti.UI;
 
 namespace Insight3 {
     public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage {

@@ -7,12 +7,8 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using abeServices;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Grid;
-using CNI.Printing;
-using SnomedLoincSearcherWindow;
 
 namespace Insight3
 {
@@ -119,7 +115,7 @@ namespace Insight3
             {
                 lock (((MedCompExpando) mcExpando).container.LockObj)
                 {
-                    if (CNIList.NotNullOrEmpty(((MedCompExpando) mcExpando).container.List))
+                    if (ValneVo.NotNullOrEmpty(((MedCompExpando) mcExpando).container.List))
                     {
                         FormFieldContainers = ((MedCompExpando) mcExpando).container.List.Where(f => f != null
                             && f.field != null
@@ -176,7 +172,7 @@ namespace Insight3
                         {
                             strB.Append(CNIcomponent.makexml(((CNIPictureBox) control).getImg_id(), container.field.fid.ToString()));
                         }
-                        else if (control is CNINumericUpDown controlCNINumericUpDown)
+                        else if (control is NORMETONumericUpDown controlCNINumericUpDown)
                         {
                             // A spinner is saved only after its tag marks it edited. An untouched
                             // spinner leaves the field out instead of saving its displayed value.
@@ -306,7 +302,7 @@ namespace Insight3
             var p = getPat(out alAddWrap);
             // The nickname is cleared on the cached pat object, so it stays blank for later calls
             // on this page.
-            if (CNIAdmin.Admin.hideNickname)
+            if (NORMETOAdmin.Admin.hideNickname)
             {
                 alAddWrap = null;
                 p.patient_nickname = "";
@@ -320,7 +316,7 @@ namespace Insight3
             // The patient is loaded once and cached. alAddWrap is non-null only on the call that
             // loads it.
             if (pat == null)
-                pat = CNIAdmin.Admin.getPatient(acctid, out alAddWrap);
+                pat = NORMETOAdmin.Admin.getPatient(acctid, out alAddWrap);
 
             return pat;
         }
@@ -372,8 +368,8 @@ namespace Insight3
             alAddWrapList = null;
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             var p = getPat(out alAddWrap);
-            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<CNIAdmin.SubDataType>() { CNIAdmin.SubDataType.Patient_Demographics });
-            CNIList.Add(ref alAddWrapList, alAddWrap);
+            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Patient_Demographics });
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
 
             var defaults = admin.readPatientDefaults();
             // Insurance slots 0 through 5 are read in order.
@@ -389,7 +385,7 @@ namespace Insight3
             var proRefInfo = LinkedFields.getProRefInfo(p.acctid, p.getReferral(), defaults, true, out alAddWrap);
             var toInfo = LinkedFields.getProRefInfo(p.acctid, p.getValue(Patient.pfields.referral_to), defaults, false, out alAddWrap);
             var values = LinkedFields.getPatValues(p, e, null, i1, i2, i3, proRefInfo, admin, i4, i5, i6, toInfo, getportal, out alAddWrap);
-            CNIList.Add(ref alAddWrapList, alAddWrap);
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
 
             var valueList = new List<string>();
             for (var i = 0; i < values.Length; i++)
@@ -401,7 +397,7 @@ namespace Insight3
             var tdt = onTop ? getMedRecDate() : DateTimeHelpers.Parse(mrStartDateTimeTB.Text, "MM/dd/yyyy h:mm tt");
             // The visit date and the employee are appended after the patient values, so field
             // values start at index values.Length + 2.
-            valueList.Add(CNIAdmin.displayDate(tdt, "MM/dd/yyyy"));
+            valueList.Add(NORMETOAdmin.displayDate(tdt, "MM/dd/yyyy"));
             if (e != null)
             {
                 valueList.Add(e.ToString(false, true, true));
@@ -560,7 +556,7 @@ namespace Insight3
                 var task = new normeto.libs.File.Task();
                 var taskData = new normeto.libs.File.Task.TaskData(false, acctid, tmpPatName, tmpStartDate, tmpEndDate);
                 task.runTask(taskData);
-                if (CNIList.NotNullOrEmpty(taskData.FileMigrationWrapList))
+                if (ValneVo.NotNullOrEmpty(taskData.FileMigrationWrapList))
                 {
                     var fromCore = new Callaren.recPage_ehrFile_migration(acctid, null, editDate, null, taskData.FileMigrationWrapList);
                     fromCore.ShowDialog();
@@ -624,7 +620,7 @@ namespace Insight3
                 }
                 if (mc == null)
                 {
-                    CustomMessageBox.ShowBox("Possible Issue", "No Medical Record Found for " + CNIAdmin.displayDate(oldDate) + ".  No Medical Record Found to remove Addendum");
+                    CustomMessageBox.ShowBox("Possible Issue", "No Medical Record Found for " + NORMETOAdmin.displayDate(oldDate) + ".  No Medical Record Found to remove Addendum");
                     return;
                 }
 

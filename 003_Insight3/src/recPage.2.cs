@@ -7,29 +7,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Linq.Expressions;
-using Abeo;
 using normeto.libs;
-using normeto.opti.a_defs;
 using normeto.opti.utilities;
-using normeto.opti.abb;
-using cni.ui.history;
-using cni.printing;
 using sharpPDF;
 using Callaren;
-using Insight3.recpage_fields;
 using Medi.Code.Claims;
 using Medi.Code.CodeHelpers;
-using OptiRanay;
-using normeto.opti.e_dr;
 using normeto.opti.eyecarrot;
 using Kno2.ApiTestClient.Core;
 using normeto.opti.cooldoc;
-using normeto.opti.inventory;
-using Insight3.Popups_and_windows;
-using normeto.opti.abb.claimhistoryviewer;
-using cni.claims.Generic.Helpers;
 using normeto.opti.medlineplus;
-using cni.ref_data.standards.cvx;
 using Medi.Code.reports.templates;
 
 namespace Insight3
@@ -112,7 +99,7 @@ namespace Insight3
                         // so createField runs on that copy after the lock is released.
                         lock (((recPage.MedCompExpando)mcExpando).container.LockObj)
                         {
-                            if (CNIList.NotNullOrEmpty<recPage.FieldContainer>(((recPage.MedCompExpando)mcExpando).container.List))
+                            if (ValneVo.NotNullOrEmpty<recPage.FieldContainer>(((recPage.MedCompExpando)mcExpando).container.List))
                             {
                                 // Keeps containers that have a page on this tab and no controls
                                 // yet, so repeat calls do not build a container twice.
@@ -120,14 +107,14 @@ namespace Insight3
                             }
                         }
                         // Drops containers that also sit on a tab already in prevTabLoaded.
-                        if (CNIList.NotNullOrEmpty<recPage.FieldContainer>(list))
+                        if (ValneVo.NotNullOrEmpty<recPage.FieldContainer>(list))
                             list.RemoveAll((Predicate<recPage.FieldContainer>)(c => Enumerable.Any<FieldPage>((IEnumerable<FieldPage>)c.pages, (Func<FieldPage, bool>)(fp => this.prevTabLoaded.Contains(fp.page)))));
                     }
                     else
                     {
                         list = ((recPage.MedCompExpando)mcExpando).container.ToList();
                     }
-                    if (CNIList.NotNullOrEmpty<recPage.FieldContainer>(list))
+                    if (ValneVo.NotNullOrEmpty<recPage.FieldContainer>(list))
                     {
                         foreach (recPage.FieldContainer c in list)
                             this.createField(c, tabPage, editMode, this.allemps, stringBuilder);

@@ -7,7 +7,6 @@ using normeto.libs;
 using Callaren;
 using AxSHDocVw;
 using mshtml;
-using abeMessage;
 using System.Dynamic;
 using normeto.opti.utilities;
 
@@ -79,16 +78,16 @@ namespace Insight3
                                 continue;
                             }
 
-                            if (control is CNIListTextBox)
+                            if (control is NORMETOListTextBox)
                             {
-                                CNIListTextBox cniltb = (CNIListTextBox)control;
+                                NORMETOListTextBox cniltb = (NORMETOListTextBox)control;
 
                                 // List text boxes are only filled when empty; the f10click call
                                 // must come before fieldLinkData so linked fields see the new
                                 // value.
                                 if (cniltb.Text.Equals(""))
                                 {
-                                    CNIListTextBox.f10click(cniltb);
+                                    NORMETOListTextBox.f10click(cniltb);
                                     fieldLinkData(cniltb, null);
                                 }
                             }
@@ -166,7 +165,7 @@ namespace Insight3
         {
             if (onTop)
             {
-                Control c = CNITextBox.current_focus;
+                Control c = NORMETOTextBox.current_focus;
 
                 // With no focused control, cur stays -1, so every control on the selected tab
                 // passes the TabIndex >= start_index test; otherwise only controls from the
@@ -193,7 +192,7 @@ namespace Insight3
         {
             if (onTop)
             {
-                Control c = CNITextBox.current_focus;
+                Control c = NORMETOTextBox.current_focus;
 
                 int cur = -1;
 
@@ -256,9 +255,9 @@ namespace Insight3
                                 if (tempInt == -1)
                                     continue;
 
-                                if (control is CNITextBox)
+                                if (control is NORMETOTextBox)
                                 {
-                                    CNITextBox cntb = (CNITextBox)control;
+                                    NORMETOTextBox cntb = (NORMETOTextBox)control;
 
                                     // Text boxes are only filled when empty, while checkboxes are
                                     // always overwritten.

@@ -381,7 +381,7 @@ namespace Insight3
 						F9insideMI.Text = "F9 Button Inside Box";
 						F9insideMI.Click += new EventHandler(F9insideMI_Click);
 						F9insideMI.Checked = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.f9Inside);
-						CNIListTextBox.alwaysInside = F9insideMI.Checked;
+						NORMETOListTextBox.alwaysInside = F9insideMI.Checked;
 						pageOptionMI.MenuItems.Add(F9insideMI);
 					}
 					if (mh != null && mh is Control && !(mh as Control).IsDisposed && !(mh as Control).Disposing)
@@ -445,8 +445,8 @@ namespace Insight3
 		{
 			var mi = (MenuItem)sender;
 			mi.Checked = !mi.Checked;
-			CNIListTextBox.alwaysInside = mi.Checked;
-			normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.f9Inside, CNIListTextBox.alwaysInside);
+			NORMETOListTextBox.alwaysInside = mi.Checked;
+			normeto.libs.IniSettings.SetIniValue(normeto.libs.IniSettings.Settings.f9Inside, NORMETOListTextBox.alwaysInside);
 		}
 		void displayEditField(object sender, EventArgs e)
 		{
@@ -457,7 +457,7 @@ namespace Insight3
 		}
 		void displayCodeEH(object sender, EventArgs e)
 		{
-			var current = CNITextBox.current_focus;
+			var current = NORMETOTextBox.current_focus;
 			if (current != null && current.Focused)
 			{
 				string[] ss = normeto.opti.utilities.SelectableItem.getCodeArrayText(current);
@@ -489,9 +489,9 @@ namespace Insight3
 			for (int j = 0; j < tabControl1.TabPages.Count; j++)
 			{
 				for (int i = 0; i < tabControl1.TabPages[j].Controls.Count; i++)
-					if (tabControl1.TabPages[j].Controls[i] is CNIListTextBox)
+					if (tabControl1.TabPages[j].Controls[i] is NORMETOListTextBox)
 					{
-						CNIListTextBox cnit = (CNIListTextBox)tabControl1.TabPages[j].Controls[i];
+						NORMETOListTextBox cnit = (NORMETOListTextBox)tabControl1.TabPages[j].Controls[i];
 						if (highlitepast && !string.IsNullOrEmpty(cnit.Text) && !cnit.Multiline
 							&& ((object[][])cnit.f9s) != null && ((object[][])cnit.f9s).Length > 0
 							&& ((object[][])cnit.f9s)[0].Length > 0
@@ -499,13 +499,13 @@ namespace Insight3
 							cnit.ForeColor = Color.Red;
 						else cnit.ForeColor = Color.Black;
 					}
-					else if (tabControl1.TabPages[j].Controls[i] is CNICheckBox)
+					else if (tabControl1.TabPages[j].Controls[i] is NORMETOCheckBox)
 					{
 						if (highlitepast && ((CheckBox)tabControl1.TabPages[j].Controls[i]).Checked)
 							tabControl1.TabPages[j].Controls[i].ForeColor = Color.Red;
 						else tabControl1.TabPages[j].Controls[i].ForeColor = Color.Black;
 					}
-					else if (tabControl1.TabPages[j].Controls[i] is CNINumericUpDown)
+					else if (tabControl1.TabPages[j].Controls[i] is NORMETONumericUpDown)
 					{
 						if (highlitepast && tabControl1.TabPages[j].Controls[i].Tag is MedCompControlHelp
 							&& ((MedCompControlHelp)tabControl1.TabPages[j].Controls[i].Tag).f8val != null

@@ -10,10 +10,8 @@ using VelteRix;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.utilities;
-using Components;
-using ExportToWord;
+using static normeto.word.ExportToWord;
 using Callaren;
-using Callaren.recPage_rxHis;
 using Microsoft.Win32;
 
 namespace Insight3
@@ -62,14 +60,14 @@ namespace Insight3
                 {
                     int page = check.default_page;
                     var checkIsTrue = (CheckBox)findControl(fid, page, null, null, null);
-                    return CNIAdmin.compare(checkIsTrue, oper, desired);
+                    return NORMETOAdmin.compare(checkIsTrue, oper, desired);
                 }
                 else
                 {
                     string cur = getFieldVal(check);
                     // Stored rule values encode blanks and line breaks as <space> and <enter>.
                     // They are expanded here before comparison, and only for non-checkbox fields.
-                    return CNIAdmin.compare(cur, oper, desired.Replace("<space>", " ").Replace("<enter>", "\r\n"));
+                    return NORMETOAdmin.compare(cur, oper, desired.Replace("<space>", " ").Replace("<enter>", "\r\n"));
                 }
             }
             catch (Exception ex)
@@ -365,7 +363,7 @@ namespace Insight3
                 ascend = !ascend;
             }
             pop_up = e.Column;
-            ((CNIListView)sender).ListViewItemSorter = new ListViewItemComparer(pop_up, ascend);
+            ((NORMETOListView)sender).ListViewItemSorter = new ListViewItemComparer(pop_up, ascend);
         }
 
         string listViewToString(ListView lv)
@@ -411,7 +409,7 @@ namespace Insight3
                     {
                         contacts = admin.getAllContacts();
                     }
-                    string[] tmpCon = CNIAdmin.getUnique(contacts, "a", null);
+                    string[] tmpCon = NORMETOAdmin.getUnique(contacts, "a", null);
                     for (int i = 0; i < tmpCon.Length; i++)
                         if (tmpCon[i] != null && !tmpCon[i].Equals(""))
                             manufacturers.Add(tmpCon[i]);
@@ -545,8 +543,8 @@ namespace Insight3
                 sb.Append("fields is null").Append(Environment.NewLine);
             if (sb.Length > 0)
             {
-                var meth = CNIStackTrace.getTypeAndMethodStr(true);
-                CNILog.printToLog(meth + sb);
+                var meth = NORMETOStackTrace.getTypeAndMethodStr(true);
+                NORMETOLog.printToLog(meth + sb);
                 CustomMessageBox.ShowBox("Error", meth + sb, true);
                 return;
             }
@@ -575,7 +573,7 @@ namespace Insight3
                             if (System.IO.File.Exists(val))
                             {
                                 DateTime? dt = DateTime.Now;
-                                var file = new File(0, 0, acctid, 0, CNIAdmin.displayDate(dt) + " - Imported From Machine", "", dt, string.Empty, 0, null);
+                                var file = new File(0, 0, acctid, 0, NORMETOAdmin.displayDate(dt) + " - Imported From Machine", "", dt, string.Empty, 0, null);
                                 file.filename = val;
                                 admin.createMedRecImage(file);
                                 int num = fields[i].default_page;
@@ -589,7 +587,7 @@ namespace Insight3
                                     p.Image = Utilities.resizeImage(getImage(file.fid, out addw), p.Size);
                                     // Showing the image is recorded in the audit log as a report
                                     // action.
-                                    AuditLog_RecordAction.convertAndAdd2(addw, CNIAdmin.DataActionType.Report, "Displaying", null);
+                                    AuditLog_RecordAction.convertAndAdd2(addw, NORMETOAdmin.DataActionType.Report, "Displaying", null);
                                     p.Text = file.fid.ToString();
                                 }
                             }
@@ -685,7 +683,7 @@ namespace Insight3
                             || loadonlyFilledFields)
                         {
 
-                            MedRecTemplate mrt = admin.getTemplate(CNIAdmin.MedRecDataType.Spec_Rx, mc.templateid);
+                            MedRecTemplate mrt = admin.getTemplate(NORMETOAdmin.MedRecDataType.Spec_Rx, mc.templateid);
 
                             addOldFields(mrt, tabControl2, mc, oldRecTabPages);
                         }
@@ -697,14 +695,14 @@ namespace Insight3
                             List<string> tabsInComp = null;
                             //need to sort the tabs to get better paging
                             for (int j = 0; j < count; j++)
-                                CNIList.InsertIntoSortedList<string>(ref tabsInComp, CNIcomponent.getStrFromXML(sts, "st" + j), CNIString.CompareNormal());
+                                ValneVo.InsertIntoSortedList<string>(ref tabsInComp, CNIcomponent.getStrFromXML(sts, "st" + j), NORMETOString.CompareNormal());
 
                             //now for every tab that is being stored, enable and add the fields
                             for (int j = 0; j < names.Length; j++)
                             {
                                 // Summary tabs are always shown. Other tabs are shown only if the
                                 // comp stored them under that name.
-                                if (!names[j].summaryTab && CNIList.SearchList_GetFirstMatching<string>(names[j].name, tabsInComp, CNIString.CompareNormal()) == null) continue;
+                                if (!names[j].summaryTab && ValneVo.SearchList_GetFirstMatching<string>(names[j].name, tabsInComp, NORMETOString.CompareNormal()) == null) continue;
 
                                 RecTabPage rtp = new RecTabPage(false, false, false, names[j].drug, names[j].sc_name, names[j].name, names[j].backColor, false);
                                 rtp.save = true;
@@ -720,7 +718,7 @@ namespace Insight3
                                     null,
                                     null);
 
-                                displayOldTabPage(tabControl1.TabPages[j], CNIAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy"), names[j].sc_name, mc);
+                                displayOldTabPage(tabControl1.TabPages[j], NORMETOAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy"), names[j].sc_name, mc);
                             }
                         }
 
@@ -741,7 +739,7 @@ namespace Insight3
                         ocomplete = mc.complete;
 
                         oEndDateTime = mc.endDateTime;
-                        mrStartDateTimeTB.Text = CNIAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy h:mm tt");
+                        mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy h:mm tt");
 
                         if (!getComp().hideMedRecComplete)
                         {
@@ -802,16 +800,16 @@ namespace Insight3
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
                             var oldmcrx = new AuditLog_RecordAction(acctid, null, false, null, mcrx.startDateTime,
-                                                                    "mcrx", 0, null, CNIAdmin.DataType.Rx,
-                                                                    CNIAdmin.DataViewType.Record,
-                                                                    CNIAdmin.DataActionType.Load, false, null, null, null);
+                                                                    "mcrx", 0, null, NORMETOAdmin.DataType.Rx,
+                                                                    NORMETOAdmin.DataViewType.Record,
+                                                                    NORMETOAdmin.DataActionType.Load, false, null, null, null);
                             alAddWrapMcrxOld = new AuditLog_RecordAction.AddWrapper(oldmcrx);
                         }
 
                         oldeditCLxml = CNIcomponent.getStrFromXML(mcrx.xml, "CL");
                         oldeditSPxml = CNIcomponent.getStrFromXML(mcrx.xml, "SP");
 
-                        tabPage1.Tag = CNIAdmin.displayDate(mcrx.startDateTime);
+                        tabPage1.Tag = NORMETOAdmin.displayDate(mcrx.startDateTime);
                         tabPage1.Text = names[index].sc_name;
 
                         for (int j = 0; j < oldtc_SP.TabPages.Count; j++)
@@ -849,7 +847,7 @@ namespace Insight3
                         ocomplete = mcrx.complete;
 
                         oEndDateTime = mcrx.endDateTime;
-                        mrStartDateTimeTB.Text = CNIAdmin.displayDate(mcrx.startDateTime, "MM/dd/yyyy h:mm tt");
+                        mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(mcrx.startDateTime, "MM/dd/yyyy h:mm tt");
                     }
                     else
                         currMcrx = null;
@@ -877,13 +875,13 @@ namespace Insight3
 
         void medLV_DoubleClick(object sender, EventArgs e)
         {
-            CNIListView listview;
+            NORMETOListView listview;
             if (sender is Button)
-                listview = (CNIListView)((Button)sender).Tag;
-            else if (sender is CNIListView)
-                listview = (CNIListView)sender;
+                listview = (NORMETOListView)((Button)sender).Tag;
+            else if (sender is NORMETOListView)
+                listview = (NORMETOListView)sender;
             else
-                listview = new CNIListView();
+                listview = new NORMETOListView();
             ListView.SelectedListViewItemCollection lv = listview.SelectedItems;
 
             orderWrapper curr = null;
@@ -922,13 +920,13 @@ namespace Insight3
 
         void problemLV_DoubleClick(object sender, EventArgs e)
         {
-            CNIListView listview;
+            NORMETOListView listview;
             if (sender is Button)
-                listview = (CNIListView)((Button)sender).Tag;
-            else if (sender is CNIListView)
-                listview = (CNIListView)sender;
+                listview = (NORMETOListView)((Button)sender).Tag;
+            else if (sender is NORMETOListView)
+                listview = (NORMETOListView)sender;
             else
-                listview = new CNIListView();
+                listview = new NORMETOListView();
             ListView.SelectedListViewItemCollection lv = listview.SelectedItems;
 
             problemWrapper curr = null;

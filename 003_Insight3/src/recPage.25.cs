@@ -6,15 +6,11 @@ using System.Xml.Linq;
 using System.Linq;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.opti.abb;
 using normeto.opti.cooldoc;
 using normeto.opti.aims;
-using abeolibs.objects;
-using abeolibs;
 using Insight3;
 using normeto.opti.allscript;
 using Callaren;
-using Insight3.opticsLibrary;
 using System.Dynamic;
 using Microsoft.CSharp.RuntimeBinder;
 

@@ -25,7 +25,7 @@ namespace Insight3
     {
         private void pasteFields(object sender, EventArgs e)
         {
-            if (!NORMETOList.NotNullOrEmpty(copyFieldsList))
+            if (!ValneVo.NotNullOrEmpty(copyFieldsList))
             {
                 MessageBox.Show("No fields set to copy");
                 return;
@@ -183,7 +183,7 @@ namespace Insight3
         /// </summary>
         private void pasteFields2(object sender, EventArgs e)
         {
-            if (!NORMETOList.NotNullOrEmpty(copyFieldsList))
+            if (!ValneVo.NotNullOrEmpty(copyFieldsList))
             {
                 MessageBox.Show("No fields set to copy");
                 return;
@@ -369,7 +369,7 @@ namespace Insight3
             }
             else
             {
-                if (NORMETOList.NotNullOrEmpty(template.names))
+                if (ValneVo.NotNullOrEmpty(template.names))
                 {
                     for (int i = recTabPageList.Count - 1; i >= 0; i--)
                     {
@@ -383,14 +383,14 @@ namespace Insight3
                                 // index is set on the caller's RecTabPage to its position in
                                 // template.names.
                                 tmpRTP.index = ii;
-                                NORMETOList.Add(ref pagesToLog, tmpRTP);
+                                ValneVo.Add(ref pagesToLog, tmpRTP);
                                 break;
                             }
                         }
                     }
                 }
             }
-            if (recTabPageList == null && NORMETOList.NotNullOrEmpty(template.names)) //if passed a list (recTabPageList!=null), presumes that you only want to track what is being displayed
+            if (recTabPageList == null && ValneVo.NotNullOrEmpty(template.names)) //if passed a list (recTabPageList!=null), presumes that you only want to track what is being displayed
             {
                 RecTabPage tmpRTP = null;
                 for (int ii = 0; ii < template.names.Count; ii++)
@@ -410,9 +410,9 @@ namespace Insight3
                 // pages.
                 if (tmpRTP == null || (!tmpRTP.pres && currMc == null) || (tmpRTP.pres && currMcrx == null)) return;
 
-                NORMETOList.Add(ref pagesToLog, tmpRTP);
+                ValneVo.Add(ref pagesToLog, tmpRTP);
             }
-            if (!NORMETOList.NotNullOrEmpty(pagesToLog)) return;
+            if (!ValneVo.NotNullOrEmpty(pagesToLog)) return;
 
             List<DataType> dataTypeList = null;
             List<SubDataType> subDataTypeList = null;
@@ -429,30 +429,30 @@ namespace Insight3
                     List<FieldPage> allInTemplateFieldPages = NORMETOArray.ToList(template.FieldPageArray, false);
                     // The list is sorted with the same comparer the search uses, so all entries
                     // for the page can be found.
-                    NORMETOList.Sort(ref allInTemplateFieldPages, FieldPage.ComparePage());
+                    ValneVo.Sort(ref allInTemplateFieldPages, FieldPage.ComparePage());
                     FieldPage fieldPageSearch = new FieldPage();
                     fieldPageSearch.page = rtp.index;
-                    List<FieldPage> tabsFieldPages = NORMETOList.SearchList_GetAllMatching(fieldPageSearch, allInTemplateFieldPages, FieldPage.ComparePage());
+                    List<FieldPage> tabsFieldPages = ValneVo.SearchList_GetAllMatching(fieldPageSearch, allInTemplateFieldPages, FieldPage.ComparePage());
                     // If any matched page has no field entries in the template, the method returns
                     // here with no log entries at all, even for pages already processed.
-                    if (!NORMETOList.NotNullOrEmpty(tabsFieldPages)) return;
+                    if (!ValneVo.NotNullOrEmpty(tabsFieldPages)) return;
 
                     List<Field> allInTemplateFields = NORMETOArray.ToList(template.FieldArray, false);
-                    NORMETOList.Sort(ref allInTemplateFields, Field.CompareFid());
+                    ValneVo.Sort(ref allInTemplateFields, Field.CompareFid());
                     List<Field> tabsFields = null;
 
                     foreach (FieldPage fp in tabsFieldPages)
                     {
                         Field searchField = new Field();
                         searchField.fid = fp.fid;
-                        Field tabsField = NORMETOList.SearchList_GetFirstMatching(searchField, allInTemplateFields, Field.CompareFid());
+                        Field tabsField = ValneVo.SearchList_GetFirstMatching(searchField, allInTemplateFields, Field.CompareFid());
                         // tabsFields is kept sorted by fid as it is built.
-                        NORMETOList.InsertIntoSortedList(ref tabsFields, tabsField, Field.CompareFid());
+                        ValneVo.InsertIntoSortedList(ref tabsFields, tabsField, Field.CompareFid());
                     }
                     List<DataType> dataTypeListLookup = null;
                     List<SubDataType> subDataTypeListLookup = MedComp.getSubDataTypeListForFids(true, tabsFields, null, ref dataTypeListLookup);
-                    NORMETOList.AddValuesFromOther(ref dataTypeList, dataTypeListLookup);
-                    NORMETOList.AddValuesFromOther(ref subDataTypeList, subDataTypeListLookup);
+                    ValneVo.AddValuesFromOther(ref dataTypeList, dataTypeListLookup);
+                    ValneVo.AddValuesFromOther(ref subDataTypeList, subDataTypeListLookup);
                 }
                 else if (rtp.pres) hadMedCompRX = true;
             }
@@ -465,21 +465,21 @@ namespace Insight3
             {
                 AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMc.startDateTime, "mcs", 0, null, DataType.mcVisit, DataViewType.nameAndTab, DataActionType.none, false, null, null, null);
                 al.subDataTypeList = subDataTypeList;
-                if (NORMETOList.NotNullOrEmpty(dataTypeList))
+                if (ValneVo.NotNullOrEmpty(dataTypeList))
                 {
                     // The entry's own data type goes first, followed by the types looked up from
                     // the page fields.
-                    NORMETOList.AddValue(ref al.dataTypeList, al.dataType);
-                    NORMETOList.AddValuesFromOther(ref al.dataTypeList, dataTypeList);
+                    ValneVo.AddValue(ref al.dataTypeList, al.dataType);
+                    ValneVo.AddValuesFromOther(ref al.dataTypeList, dataTypeList);
                 }
                 al.description = "MedComp data";
-                NORMETOList.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(al));
+                ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(al));
             }
             if (auditLogEnabled && hadMedCompRX && currMcrx != null && currMcrx.startDateTime.HasValue)
             {
                 AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, currMcrx.startDateTime, "mcrx", 0, null, DataType.mcVisitRX, DataViewType.nameAndTab, DataActionType.none, false, null, null, null);
                 al.description = "MedComp RX->Spectacle and Contact Lens RX data";
-                NORMETOList.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(al));
+                ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(al));
             }
 
         }

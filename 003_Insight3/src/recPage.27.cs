@@ -30,7 +30,7 @@ namespace Insight3
                 {
                     StringBuilder error = new StringBuilder("Failed to retrieve previous medical record's date.");
                     normeto.opti.utilities.PopupNotifier.Popup(null, "Error", error.ToString(), null, null, null, 5000);
-                    normeto.opti.utilities.CNILog.printToLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(true) + error.ToString());
+                    normeto.opti.utilities.NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + error.ToString());
                     return;
                 }
             }
@@ -71,8 +71,8 @@ namespace Insight3
                 // passed.
                 if (normeto.libs.AuditLog_Status.auditLogIsEnabled())
                 {
-                    normeto.libs.AuditLog_RecordAction r = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, editDate, "mcs", 0L, null, normeto.libs.CNIAdmin.DataType.MedicalChartStart, normeto.libs.CNIAdmin.DataViewType.Prescription);
-                    r.subDataTypeList = new List<normeto.libs.CNIAdmin.SubDataType>(new normeto.libs.CNIAdmin.SubDataType[] { normeto.libs.CNIAdmin.SubDataType.Rx });
+                    normeto.libs.AuditLog_RecordAction r = new normeto.libs.AuditLog_RecordAction(acctid, null, false, null, editDate, "mcs", 0L, null, normeto.libs.NORMETOAdmin.DataType.MedicalChartStart, normeto.libs.NORMETOAdmin.DataViewType.Prescription);
+                    r.subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Rx });
                     r.description = "Prescription";
                     temp = new normeto.libs.AuditLog_RecordAction.AddWrapper(r);
                 }
@@ -189,12 +189,12 @@ namespace Insight3
                 // during export are swallowed.
                 normeto.opti.utilities.Utilities.recPage_displayFocusF9 = false;
 
-                if (normeto.libs.CNIListTextBox.lb != null)
+                if (normeto.libs.NORMETOListTextBox.lb != null)
                 {
                     // The shared list dropdown is cleared and hidden so it does not appear in the
                     // export.
-                    normeto.libs.CNIListTextBox.lb.Items.Clear();
-                    normeto.libs.CNIListTextBox.lb.Visible = false;
+                    normeto.libs.NORMETOListTextBox.lb.Items.Clear();
+                    normeto.libs.NORMETOListTextBox.lb.Visible = false;
                 }
                 if (onTop)
                 {
@@ -243,7 +243,7 @@ namespace Insight3
                 for (int i = 0; i < names.Length; i++) if (names[i].save) { document_to_save = true; break; }
                 // The current record is written only if at least one tab is marked to save. Past
                 // records are exported to the same folder either way.
-                if (document_to_save) printToPDF(tabControl1, names, folder + "//medrec_" + acctid + "_" + normeto.libs.CNIAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf", false, hideblanks);
+                if (document_to_save) printToPDF(tabControl1, names, folder + "//medrec_" + acctid + "_" + normeto.libs.NORMETOAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf", false, hideblanks);
                 printAllMedRecsToPDF(folder);
             }
             catch { }
@@ -257,7 +257,7 @@ namespace Insight3
 
         private void uploadAllToPDF(object sender, EventArgs e)
         {
-            String folder = normeto.libs.CNIAdmin.rootDir + "//temp";
+            String folder = normeto.libs.NORMETOAdmin.rootDir + "//temp";
 
             bool temp = normeto.opti.utilities.Utilities.recPage_displayFocusF9;
             bool hideblanks = sender == printToPDFHideBlanksMI;
@@ -271,12 +271,12 @@ namespace Insight3
                 for (int i = 0; i < names.Length; i++) if (names[i].save) { document_to_save = true; break; }
                 if (document_to_save)
                 {
-                    String fileStr = folder + "//medrec_" + acctid + "_" + normeto.libs.CNIAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf";
+                    String fileStr = folder + "//medrec_" + acctid + "_" + normeto.libs.NORMETOAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf";
                     printToPDF(tabControl1, names, fileStr, false, hideblanks);
 
                     UploadInfo info = new UploadInfo();
                     info.fileLocation = fileStr;
-                    info.description = "Electronic Health Record for " + normeto.libs.CNIAdmin.displayDate(DateTime.Today);
+                    info.description = "Electronic Health Record for " + normeto.libs.NORMETOAdmin.displayDate(DateTime.Today);
                     info.empid = getDoctorID();
                     info.locid = admin.locid;
                     infos.Add(info);
@@ -445,7 +445,7 @@ namespace Insight3
 
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap = null;
             String patName = getPatName(out alAddWrap);
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, normeto.libs.CNIAdmin.DataActionType.Print, "Printing", "to PDF");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to PDF");
             String npiStr = providerCmbBx.Text;
 
             string date = mrStartDateTimeTB.Text;
@@ -455,8 +455,8 @@ namespace Insight3
             string bday = "";
             if (tmpDate.HasValue)
             {
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, normeto.libs.CNIAdmin.DataActionType.Print, "Printing", "to PDF");
-                bday = normeto.libs.CNIAdmin.displayDate(tmpDate);
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to PDF");
+                bday = normeto.libs.NORMETOAdmin.displayDate(tmpDate);
             }
 
             sharpPDF.pdfDocument d = new sharpPDF.pdfDocument(patName + " Records", npiStr); // doc name, author
@@ -496,7 +496,7 @@ namespace Insight3
 
                     // Only tabs actually exported are collected, so the audit entries added before
                     // saving cover just those tabs.
-                    normeto.opti.utilities.CNIList.Add(ref pdfLogPages, tabs[i]);
+                    normeto.opti.utilities.ValneVo.Add(ref pdfLogPages, tabs[i]);
                     // The tab is selected before its fields are read into print pages.
                     tc.SelectedIndex = i;
                     string name = tabs[i].name;
@@ -556,7 +556,7 @@ namespace Insight3
                 }
                 catch (Exception ex) { normeto.opti.utilities.Logger.WriteError(ex); }
 
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddList, normeto.libs.CNIAdmin.DataActionType.Print, "Printing", "to PDF");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddList, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to PDF");
 
                 d.createPDF(filename);
                 d.Dispose();

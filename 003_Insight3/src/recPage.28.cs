@@ -9,13 +9,10 @@ using System.Xml.Serialization;
 using normeto.opti.utilities;
 using normeto.opti.eyecarrot;
 using normeto.libs;
-using CNI_Code;
 using GARMEMEX;
 using MedicalDevices;
 using CNI_Interface;
 using Callaren;
-using RectangleSelection;
-using AdministratorControls;
 using System.Linq;
 using mshtml;
 using normeto.audio.himsa;
@@ -780,12 +777,12 @@ namespace Insight3
 						parent1.Controls.Remove(label1);
 						label1.Dispose();
 					}
-					else if (sender is CNITextBox)
+					else if (sender is NORMETOTextBox)
 					{
 						changeNeeded = true;
 						string temp1 = sender.Text;
 						num = int.Parse(temp1.Substring(temp1.IndexOf('(') + 1, temp1.IndexOf(')') - temp1.IndexOf('(') - 1));
-						CNITextBox cnitb1 = (CNITextBox) sender;
+						NORMETOTextBox cnitb1 = (NORMETOTextBox) sender;
 						string findLabel = "lb" + cnitb1.Name.Substring(2);
 						Control parent1 = cnitb1.Parent;
 						if (parent1 == null)

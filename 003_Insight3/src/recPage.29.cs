@@ -20,37 +20,30 @@ using Callaren;
 using Microsoft.Win32;
 using normeto.libs;
 using normeto.opti.cooldoc;
-using normeto.opti.opticvideo;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Interface;
-using normeto.opti.utilities.wpf;
-using normeto.opti.wpf.Controls;
-using normeto.opti.wpf.Extensions;
-using normeto.opti.wpf.Interface;
 using CNI_Interface;
 using VelteRix;
 using AMSNote = normeto.opti.apex.note;
-using CNIAdmin = normeto.libs.CNIAdmin;
+using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 using CNIcomponent = normeto.libs.CNIcomponent;
-using DataActionType = normeto.libs.CNIAdmin.DataActionType;
+using DataActionType = normeto.libs.NORMETOAdmin.DataActionType;
 using File = normeto.libs.File;
-using HelpShortcut = normeto.libs.CNIAdmin.HelpShortcut;
+using HelpShortcut = normeto.libs.NORMETOAdmin.HelpShortcut;
 using Image = System.Drawing.Image;
 using Insight_AutoRef = CNI_Code.Insight_AutoRef;
 using IRecPage = CNI_Interface.IRecPage;
 using Lens = CNI_Code.Lens;
 using MenuItem = System.Windows.Controls.MenuItem;
 using orderMod = System.Linq.Expressions.UnaryExpression;
-using PatScore = normeto.libs.CNIAdmin.PatScore;
+using PatScore = normeto.libs.NORMETOAdmin.PatScore;
 using Path = System.IO.Path;
 using Patient = normeto.libs.Patient;
 using VSPBillFileCreator = NORMETO.VSP.VSPUtils.VSPBillFileCreator;
 using iD2.Extensions.Dictionary;
-using AccessType = normeto.libs.CNIAdmin.AccessType;
+using AccessType = normeto.libs.NORMETOAdmin.AccessType;
 using AccessTypeEx = normeto.opti.cooldoc.AccessTypeEx;
 using iD2.Extensions;
-using IxdaVo.Interfaces;
-using fldSubType = normeto.libs.CNIAdmin.fldSubType;
+using fldSubType = normeto.libs.NORMETOAdmin.fldSubType;
 using Label = System.Windows.Controls.Label;
 using NoahInterface = normeto.opti.utilities.Interface.NoahInterface;
 using BasicUtilities = VelteRix.BasicUtilities;
@@ -61,9 +54,7 @@ using CNI_WPF_UI;
 using IxdaVo;
 using Kno2.ApiTestClient.Core.Entities.MessageModel;
 using iD2.Extensions.Process;
-using normeto.opti.kno2;
 using Constants = Kno2.ApiTestClient.Core.Constants;
-using Insight_Peripherals;
 using dialog_result=System.Windows.Forms.DialogResult;
 using Kno2.ApiTestClient.Core;
 
@@ -178,10 +169,10 @@ namespace Insight3 {
 				File f;
 
 				d = DateTime.Now;
-				f = new File(0, 0, acctid, 0, CNIAdmin.displayDate(d) + " - Imported From Photo", "", d, String.Empty);
+				f = new File(0, 0, acctid, 0, NORMETOAdmin.displayDate(d) + " - Imported From Photo", "", d, String.Empty);
 
 				string path;
-				path = CNIAdmin.rootDir + "/temp/pat" + acctid.ToString() + ".jpg";
+				path = NORMETOAdmin.rootDir + "/temp/pat" + acctid.ToString() + ".jpg";
 				im.Save(path);
 
 				f.filename = path;
@@ -232,7 +223,7 @@ namespace Insight3 {
 				int _fid = 0;
 				if(!int.TryParse(fid, out _fid))
 					return;
-				MedRecDataPointer[] selected = normeto.libs.CNISimpleSelect.showDialog<MedRecDataPointer>(mrCmbBx.Items.OfType<MedRecDataPointer>().ToArray(), "Select Date To Pull", true);
+				MedRecDataPointer[] selected = normeto.libs.NORMETOSimpleSelect.showDialog<MedRecDataPointer>(mrCmbBx.Items.OfType<MedRecDataPointer>().ToArray(), "Select Date To Pull", true);
 				if(selected == null || selected.Length != 1)
 					customDatePullFrom = DateTime.MinValue;
 				else
@@ -282,8 +273,8 @@ namespace Insight3 {
 							for(int row = 0; row < clgf.MyTable.Rows.Count; row++) {
 								bool rowExists = true;
 								for(int col = 0; col < clgf.MyTable.Columns.Count; col++) {
-									object val1 = CNIDataRow.getValueForColumn(clgf.MyTable.Rows[row], clgf.MyTable.Columns[col].ColumnName);
-									object val2 = CNIDataRow.getValueForColumn(dr, clgf.MyTable.Columns[col].ColumnName);
+									object val1 = EvvoNixRow.getValueForColumn(clgf.MyTable.Rows[row], clgf.MyTable.Columns[col].ColumnName);
+									object val2 = EvvoNixRow.getValueForColumn(dr, clgf.MyTable.Columns[col].ColumnName);
 									if(!object.Equals(val1, val2)) {
 										rowExists = false;
 										break;
@@ -550,14 +541,14 @@ namespace Insight3 {
 				for(int i = 0; i < files.Length; i++) {
 					if(files[i].ToLower().EndsWith(".jpg")) {
 						DateTime? d = DateTime.Now;
-						File f = new File(0, 0, acctid, 0, CNIAdmin.displayDate(d) + " - Imported From Machine", "", d, String.Empty);
+						File f = new File(0, 0, acctid, 0, NORMETOAdmin.displayDate(d) + " - Imported From Machine", "", d, String.Empty);
 						f.filename = files[i];
 
 						admin.createMedRecImage(f);
 						imagesCount++;
 					} else if(files[i].ToLower().EndsWith(".pdf")) {
 						DateTime? d = DateTime.Now;
-						var f = new File(0, 0, acctid, 0, CNIAdmin.displayDate(d) + " - Imported From Machine", "", d, string.Empty) { filePath = files[i], filename = new FileInfo(files[i]).Name };
+						var f = new File(0, 0, acctid, 0, NORMETOAdmin.displayDate(d) + " - Imported From Machine", "", d, string.Empty) { filePath = files[i], filename = new FileInfo(files[i]).Name };
 						admin.createOtherFile(f, false);
 						filesCount++;
 					} else if(files[i].ToLower().EndsWith(".xml")) {
@@ -594,7 +585,7 @@ namespace Insight3 {
 						}
 					}
 					try {
-						System.IO.File.Move(files[i], CNIAdmin.rootDir + "/temp/" + Path.GetFileName(files[i]));
+						System.IO.File.Move(files[i], NORMETOAdmin.rootDir + "/temp/" + Path.GetFileName(files[i]));
 					} catch(Exception) {
 					}
 				}
@@ -624,11 +615,11 @@ namespace Insight3 {
 				sb.Insert(0, "Failed to load file data." + Environment.NewLine);
 				CustomMessageBox.ShowBox("Error", sb.ToString(), true);
 			}
-			string filename = CNIAdmin.rootDir + "/temp/" + Path.GetFileName(fd.filename);
+			string filename = NORMETOAdmin.rootDir + "/temp/" + Path.GetFileName(fd.filename);
 			Logger.Write("Saving file " + filename);
 			filename = File.saveFile(filename, fd.data);
 			Logger.Write("Running file " + filename);
-			CNIAdmin.runThread(filename, null);
+			NORMETOAdmin.runThread(filename, null);
 			Logger.Write("Prompt Add file " + filename);
 			if(fd.data != null && fd.data.Length < 8388608)
 				new add_file_pu(admin, acctid, 0, filename, "EyeCareLive", true, true, false, false, false, null);

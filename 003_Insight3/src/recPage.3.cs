@@ -4,18 +4,13 @@ using System.Linq;
 using System.Text;
 using Callaren;
 using fin=Insight.Fin;
-using SA.Internal.Presentation;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
-using CNI_Reflection;
-using ZenviBex.Kno2Api.Configuration;
 using Kno2.Client.Api;
 using normeto.opti.codesafe;
 using Kno2.Client.Message;
 using normeto.opti.cooldoc;
-using OrderEntry;
-using normeto.opti.abb;
 
 namespace Insight3 {
     public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage {
@@ -129,13 +124,13 @@ namespace Insight3 {
 	                            // The pick list is replaced even when read-only, while the Leave
 	                            // and KeyDown handlers are attached only when the record can be
 	                            // edited. The cast assumes every text-field-type control is a
-	                            // CNIListTextBox.
+	                            // NORMETOListTextBox.
 	                            if (field.hasTextFieldType()) {
 	                                if (!readOnly) {
 	                                    c.Leave += leaveRXEH;
 	                                    c.KeyDown += keyDownRXEH;
 	                                }
-	                                ((CNIListTextBox)c).f9s = MedComp.getTextFieldTypeF9s((object[][])((CNIListTextBox)c).f9s, field.getTextFieldType(), emps);
+	                                ((NORMETOListTextBox)c).f9s = MedComp.getTextFieldTypeF9s((object[][])((NORMETOListTextBox)c).f9s, field.getTextFieldType(), emps);
 	                            }
 	                            // The else-if chain is exclusive, so order decides which branch a
 	                            // control takes. CLGridField is cast to GridField, so its branch
@@ -193,7 +188,7 @@ namespace Insight3 {
 	                                // settings' bill code list, not from admin.
 	                                if (readOnly && uiSettings != null) {
 	                                    if (billing == null)
-	                                        billing = CNIList.ToArray<normeto.libs.Billing>(uiSettings.billCodeList);
+	                                        billing = ValneVo.ToArray<normeto.libs.Billing>(uiSettings.billCodeList);
 	                                } else {
 	                                    if (billing == null)
 	                                        billing = admin.getBills();
@@ -376,7 +371,7 @@ namespace Insight3 {
 	                                    c.DoubleClick += new EventHandler(familyLV_DoubleClick);
 	                            }
 	                            else if (field.type == Field.FieldType.PICTUREPANEL) {
-	                                ((CNIPicPanel)c).Init(acctid);
+	                                ((NORMETOPicPanel)c).Init(acctid);
 	                            }
 	                        }
 	                        // These handlers sit outside the layout-edit block, so they are
@@ -420,9 +415,9 @@ namespace Insight3 {
 	                            else if (field.fid == -168) tb.TextChanged += new EventHandler(processEthnicityGranular);
 	                            // This check is separate from the fid chain above, so a defaults
 	                            // list is added on top of any handler already attached. The cast
-	                            // assumes the control is a CNIListTextBox.
+	                            // assumes the control is a NORMETOListTextBox.
 	                            if (field.hasDefaultsF9()) {
-	                                ((CNIListTextBox)tb).f9s = getDefaultsF9(field.getDefaultF9Type());
+	                                ((NORMETOListTextBox)tb).f9s = getDefaultsF9(field.getDefaultF9Type());
 	                                // The Leave link is attached only when an external contacts
 	                                // supplier is configured.
 	                                if (admin.getExternalContactsSupplier() != null)
@@ -466,7 +461,7 @@ namespace Insight3 {
 	                                // later field.
 	                                if (billmods == null)
 	                                    billmods = admin.getBillMods();
-	                                ((CNIListTextBox)tb).f9s = normeto.libs.Billing_Mod.getF9s(billmods, field.link_row == 3 ? normeto.libs.Billing_Mod.modType.EYE : normeto.libs.Billing_Mod.modType.SERVIVE);
+	                                ((NORMETOListTextBox)tb).f9s = normeto.libs.Billing_Mod.getF9s(billmods, field.link_row == 3 ? normeto.libs.Billing_Mod.modType.EYE : normeto.libs.Billing_Mod.modType.SERVIVE);
 	                            }
 	                        }
 	                        // Add to Controls
@@ -489,7 +484,7 @@ namespace Insight3 {
 	                                    // text>", then an empty line.
 	                                    dupSB.Append("Field: " + field.fid.ToString());
 	                                    dupSB.AppendLine();
-	                                    dupSB.Append("Field Type: " + CNIEnum.GetEnumDescription(field.type));
+	                                    dupSB.Append("Field Type: " + MeldeVo.GetEnumDescription(field.type));
 	                                    dupSB.AppendLine();
 	                                    dupSB.Append("Page: " + tabControl1.TabPages[fp.page].Text);
 	                                    dupSB.AppendLine();

@@ -217,12 +217,12 @@ namespace Insight3
 
         private void createImageSetFid(Image im, int fid, bool debug = false)
         {
-            if (!Directory.Exists(CNIAdmin.rootDir + "/temp")) Directory.CreateDirectory(CNIAdmin.rootDir + "/temp");
-            string filename = CNIAdmin.rootDir + "/temp/noah" + acctid.ToString() + "imp" + imagecount.ToString() + ".jpg";
+            if (!Directory.Exists(NORMETOAdmin.rootDir + "/temp")) Directory.CreateDirectory(NORMETOAdmin.rootDir + "/temp");
+            string filename = NORMETOAdmin.rootDir + "/temp/noah" + acctid.ToString() + "imp" + imagecount.ToString() + ".jpg";
             if (debug) MessageBox.Show("creating image.. " + filename + " to " + fid.ToString());
             // The record is built with fid 0. file.fid is read after createMedRecImage, so that
             // call must assign it.
-            normeto.libs.File file = new normeto.libs.File(0, 0, acctid, 0, CNIAdmin.displayDate(DateTime.Now) + " - Imported From NOAH", "", DateTime.Now, string.Empty, 0, null);
+            normeto.libs.File file = new normeto.libs.File(0, 0, acctid, 0, NORMETOAdmin.displayDate(DateTime.Now) + " - Imported From NOAH", "", DateTime.Now, string.Empty, 0, null);
             im.Save(filename);
             file.filename = filename;
             admin.createMedRecImage(file);
@@ -319,17 +319,17 @@ namespace Insight3
             if (pattern.Contains("sphere") || pattern.Contains("cylinder") || pattern.Contains("add") || pattern.Contains("prism"))
             {
                 if (string.IsNullOrEmpty(val)) return "+00.00";
-                long amount = CNIAdmin.getMoneyValue(val);
+                long amount = NORMETOAdmin.getMoneyValue(val);
                 // Powers always carry a sign. Magnitudes under 1000 get a leading 0 to keep the
                 // two-digit whole part that the empty default "+00.00" shows.
-                return (amount < 0 ? "-" : "+") + (amount > -1000 && amount < 1000 ? "0" : "") + CNIAdmin.displayMoney(Math.Abs(amount), false);
+                return (amount < 0 ? "-" : "+") + (amount > -1000 && amount < 1000 ? "0" : "") + NORMETOAdmin.displayMoney(Math.Abs(amount), false);
             }
             if (pattern.Contains("decimal"))
             {
                 if (string.IsNullOrEmpty(val)) return "0.00";
-                long amount = CNIAdmin.getMoneyValue(val);
+                long amount = NORMETOAdmin.getMoneyValue(val);
                 // Same padding as powers, but positive values get no "+".
-                return (amount < 0 ? "-" : "") + (amount > -1000 && amount < 1000 ? "0" : "") + CNIAdmin.displayMoney(Math.Abs(amount), false);
+                return (amount < 0 ? "-" : "") + (amount > -1000 && amount < 1000 ? "0" : "") + NORMETOAdmin.displayMoney(Math.Abs(amount), false);
             }
             if (pattern.Contains("pd") && string.IsNullOrEmpty(val)) return "0";
             if (pattern.Contains("base"))
@@ -415,7 +415,7 @@ namespace Insight3
                     int page = fields[i].default_page;
                     if (page != -1 && page < tabControl1.TabCount)
                     {
-                        CNITextBox textBox = (CNITextBox)findControl(fields[i].fid, page, null, null, null);
+                        NORMETOTextBox textBox = (NORMETOTextBox)findControl(fields[i].fid, page, null, null, null);
                         if (textBox != null && ((Control)textBox).Text.Equals(parentText))
                         {
                             setDaigCode(code, fields[i].link);
@@ -569,7 +569,7 @@ namespace Insight3
                         if (oldRecTabPages == null || oldRecTabPages.Count == 0) continue; //optical tab
                         List<AuditLog_RecordAction.AddWrapper> list = null;
                         string[] vals = getPatRecVals(false, altonly, verifyportal, out list);
-                        CNIList.AddRange(ref wrapperlist, list);
+                        ValneVo.AddRange(ref wrapperlist, list);
                         all.Add(vals);
                     }
                     catch (Exception err)
@@ -587,14 +587,14 @@ namespace Insight3
             if (docname.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || docname.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase))
             {
                 //log it.
-                AuditLog_RecordAction.convertAndAdd(wrapperlist, CNIAdmin.DataActionType.MailMerge, "Copying to OpenOffice via Mail Merge");
-                new ExportToOpenOffice().sendToWord_mailMerge(docname, fieldnames.ToArray(), values, CNIAdmin.rootDir);
+                AuditLog_RecordAction.convertAndAdd(wrapperlist, NORMETOAdmin.DataActionType.MailMerge, "Copying to OpenOffice via Mail Merge");
+                new ExportToOpenOffice().sendToWord_mailMerge(docname, fieldnames.ToArray(), values, NORMETOAdmin.rootDir);
             }
             else
             {
                 //log it.
-                AuditLog_RecordAction.convertAndAdd(wrapperlist, CNIAdmin.DataActionType.MailMerge, "Copying to Word via Mail Merge");
-                new ExportToWord().sendToWord_mailMerge(docname, fieldnames.ToArray(), values, CNIAdmin.rootDir);
+                AuditLog_RecordAction.convertAndAdd(wrapperlist, NORMETOAdmin.DataActionType.MailMerge, "Copying to Word via Mail Merge");
+                new ExportToWord().sendToWord_mailMerge(docname, fieldnames.ToArray(), values, NORMETOAdmin.rootDir);
             }
             
             admin.addUserLog(33, 11, docname + (alltabs ? " - Multi" : ""), 2, acctid);
@@ -615,14 +615,14 @@ namespace Insight3
                 return;
             }
 
-                ASWebServices allscript = new ASWebServices(CNIAdmin.rootDir,
+                ASWebServices allscript = new ASWebServices(NORMETOAdmin.rootDir,
                                                     allscriptsSettings[1],
                                                     allscriptsSettings[2],
                                                     allscriptsSettings[0],
                                                     allscriptsSettings[3],
-                                                    CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[0]),
-                                                    CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[1]),
-                                                    CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[2]));
+                                                    NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[0]),
+                                                    NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[1]),
+                                                    NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[2]));
 
 
                 PatientID pid = new PatientID();

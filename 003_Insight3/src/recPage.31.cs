@@ -1,22 +1,13 @@
 using AgaUtils;
-using CNI_Application_Installer;
-using crystal;
 using Google.Authenticator;
 using ICanHIS.Reminders_Desktop_Application;
 using ICanHIS.Reminders_Desktop_Application.Functions;
 using Callaren;
-using Insight3.recForms;
-using Insight3.UserControls;
-using Insight3.utils;
 using normeto.libs;
-using normeto.opti.analytics;
-using normeto.opti.apex;
 using normeto.opti.cooldoc;
-using normeto.opti.e_dr;
 using normeto.opti.utilities;
 using normeto.opti.renlato;
 using MedicalAckInfo;
-using CNI_Titling;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -26,17 +17,11 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
-using HL7;
-using CNIFieldLinking;
 using normeto.opti.printing;
 using normeto.opti.allscript;
 using Kno2.Emr.Rcopia;
-using normeto.opti.studypatient;
 using normeto.opti.medlineplus;
-using ZenviBex.recForms;
-using cni.abb;
 using Kno2.Providers.RpmsCventMo;
-using ZenviBex.recForms._AB_EXP;
 using ICanHIS.Reminders_Desktop_Application.CNI_Code.api;
 
 namespace Insight3
@@ -102,7 +87,7 @@ namespace Insight3
                     EmailAttachment = null;
                     
 
-                    AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Attachments__Email__Fax, "Copying Patient email address to email", new List<CNIAdmin.SubDataType>() { CNIAdmin.SubDataType.Email }, null);
+                    AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Attachments__Email__Fax, "Copying Patient email address to email", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Email }, null);
                     normeto.libs.admin_pu.find_admin_pu(admin, "Send Email to what address?", "Send Email", false, sendEmail, false, true, p.getEmailAddress());
 
                     if (emailsent)
@@ -166,8 +151,8 @@ namespace Insight3
                     {
                         CustomMessageBox.ShowBox("Requires Access Libraries",
                             "Downloading and Installing Libraries this may take a few minutes.");
-                        fileDownload.downloadFiles(new string[] { "AccessDatabaseEngine_x64.exe" }, true, false, false, CNIAdmin.rootDir + "/temp", "Downloads");
-                        CNIAdmin.runThread(CNIAdmin.rootDir + "/temp/AccessDatabaseEngine_x64.exe");
+                        fileDownload.downloadFiles(new string[] { "AccessDatabaseEngine_x64.exe" }, true, false, false, NORMETOAdmin.rootDir + "/temp", "Downloads");
+                        NORMETOAdmin.runThread(NORMETOAdmin.rootDir + "/temp/AccessDatabaseEngine_x64.exe");
                     }
                 }
                 _selectConnection = selectConnection;
@@ -556,7 +541,7 @@ namespace Insight3
                 if (mc != null && autoSaved && closing && !awedatNow)
                 {
                     // Changes saved earlier by a non-closing save are synced and uploaded on close.
-                    normeto.libs.CNIAdmin.hl7SyncPatient(acctid, normeto.libs.HL7Action.ActionType.saveMN);
+                    normeto.libs.NORMETOAdmin.hl7SyncPatient(acctid, normeto.libs.HL7Action.ActionType.saveMN);
 
                     tryUploadSocCcd(lastSavedMc);
                     if (bothOnRecCompleteAndMI7)
@@ -575,8 +560,8 @@ namespace Insight3
 
         private void mi7Integration_attempt_submitFiles(int acctid, int docEmpid, int locid, DateTime? medRecDate)
         {
-            new normeto.opti.utilities.CNITask().runTask(new normeto.opti.utilities.CNITaskData(
-                new normeto.opti.utilities.CNITaskData.TaskAction(() =>
+            new normeto.opti.utilities.NORMETOTask().runTask(new normeto.opti.utilities.NORMETOTaskData(
+                new normeto.opti.utilities.NORMETOTaskData.TaskAction(() =>
                 {
                     HL7.Mi7_ADT_Integration_Task task = new HL7.Mi7_ADT_Integration_Task();
                     Provider.RpmsCvent.CvCodeOverride_LaunchPad parsedCode =
@@ -588,8 +573,8 @@ namespace Insight3
 
         private void tryUploadSocCcd(MedComp mc)
         {
-            Employee emp = CNIAdmin.Admin != null && CNIAdmin.Admin.currentEmp != null ?
-                CNIAdmin.Admin.currentEmp : null;
+            Employee emp = NORMETOAdmin.Admin != null && NORMETOAdmin.Admin.currentEmp != null ?
+                NORMETOAdmin.Admin.currentEmp : null;
 
             if (emp == null) return;
 
@@ -598,14 +583,14 @@ namespace Insight3
             // 10:00 two days later is 49 hours, so no upload happens.
             bool eligibleForUpload =
                 mc != null && mc.startDateTime != null &&
-                CNIAdmin.Admin != null &&
+                NORMETOAdmin.Admin != null &&
                 !emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.DISABLED) &&
                 (
                     (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.PROMPT) &&
                         !emp.socCcdUploadOption_onlyWhenRecComplete) ||
                     (emp.socCcdUploadOption_onlyWhenRecComplete && mc.complete)
                 ) &&
-                (CNIAdmin.Admin.getCurrentDate() - mc.startDateTime.Value).TotalHours <=
+                (NORMETOAdmin.Admin.getCurrentDate() - mc.startDateTime.Value).TotalHours <=
                     48 /*hours*/;
 
             if (eligibleForUpload)
@@ -639,11 +624,11 @@ namespace Insight3
                     (emp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.PROMPT) &&
                         res == 1))
                 {
-                    Invoice_View view = CNIAdmin.Admin.getInvoiceView(mc.locid);
-                    Company comp = CNIAdmin.Admin.AppDataCont.getCompany(false);
+                    Invoice_View view = NORMETOAdmin.Admin.getInvoiceView(mc.locid);
+                    Company comp = NORMETOAdmin.Admin.AppDataCont.getCompany(false);
 
                     new Ccd_Task(false).runTask(
-                        new Ccd_Task.TaskData(new normeto.opti.utilities.CNITaskData.TaskAction(
+                        new Ccd_Task.TaskData(new normeto.opti.utilities.NORMETOTaskData.TaskAction(
                             Ccd_Task.uploadSummaryOfCareCcdToPatientPortal), null, Ccd_Task.TaskTypeEnum.UploadSummaryOfCare, true, null,
                             mc.locid, emp.empid, emp, mc.empid, acctid, view, comp));
                 }
@@ -683,7 +668,7 @@ namespace Insight3
                 {
                     linkingBasicValues.Add(eg_linking);
 
-                    SelectableItem match = CNIList.
+                    SelectableItem match = ValneVo.
                         SearchList_GetFirstMatching(
                             new SelectableItem(eg_linking, null),
                             SelectableItem.getEthnicityCodeSortedList(),
@@ -803,11 +788,11 @@ namespace Insight3
                 || useDiv.Checked || useEdr.Checked || useCLX.Checked), ignoreAbbCheckBox );
 
             // Restore (update) the ID values if applicable
-            if (!CNIList.NotNullOrEmpty(clRxs))
+            if (!ValneVo.NotNullOrEmpty(clRxs))
                 clRxs = new List<RX.ContactLensRX>();
 
             List<RX.ContactLensRX> newCLs = MedComp.getContactLensRxList(editCLxml, medRecDt);
-            if (CNIList.NotNullOrEmpty(newCLs))
+            if (ValneVo.NotNullOrEmpty(newCLs))
             {
                 // Ids are reassigned by position: the n-th new entry takes the id of the n-th old
                 // entry. With 2 old and 3 new entries, the first two keep the old ids and the
@@ -879,10 +864,10 @@ namespace Insight3
             }
 
             // Restore (update) the ID values if applicable
-            if (CNIList.NotNullOrEmpty(specRxs))
+            if (ValneVo.NotNullOrEmpty(specRxs))
             {
                 List<RX.SpectacleRX> newSPs = MedComp.getSpectacleRxListFromXml(editSPxml, medRecDt);
-                if (CNIList.NotNullOrEmpty(newSPs))
+                if (ValneVo.NotNullOrEmpty(newSPs))
                 {
                     for (int i = 0; i < specRxs.Count && i < newSPs.Count; i++)
                     {

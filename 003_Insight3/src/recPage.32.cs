@@ -79,11 +79,11 @@ namespace Insight3
                             if (height == 1)
                             {
                                 string[][] f9 = null;
-                                if (cur is CNIListTextBox)
+                                if (cur is NORMETOListTextBox)
                                 {
                                     // Options are used only when f9s is a jagged string array, and
                                     // only its first row becomes the option list.
-                                    if (((CNIListTextBox)cur).f9s is string[][]) f9 = (string[][])((CNIListTextBox)cur).f9s;
+                                    if (((NORMETOListTextBox)cur).f9s is string[][]) f9 = (string[][])((NORMETOListTextBox)cur).f9s;
                                 }
 
                                 if ((f9 != null) && (f9.Length != 0) && (f9[0].Length != 0))
@@ -193,9 +193,9 @@ namespace Insight3
                             if (height == 1)
                             {
                                 string[][] f9 = null;
-                                if (cur is CNIListTextBox)
+                                if (cur is NORMETOListTextBox)
                                 {
-                                    if (((CNIListTextBox)cur).f9s is string[][]) f9 = (string[][])((CNIListTextBox)cur).f9s;
+                                    if (((NORMETOListTextBox)cur).f9s is string[][]) f9 = (string[][])((NORMETOListTextBox)cur).f9s;
                                 }
 
                                 // Falls back to a plain text input when there is no list, an empty
@@ -326,7 +326,7 @@ namespace Insight3
                 return;
             }
             disabled = true;
-            normeto.libs.CNIAdmin.set_enableAll(this.tabControl1, onOff);
+            normeto.libs.NORMETOAdmin.set_enableAll(this.tabControl1, onOff);
         }
 
         /// <summary>

@@ -6,12 +6,9 @@ using normeto.libs;
 using normeto.opti.utilities;
 using System.Drawing.Imaging;
 using System.Text;
-using normeto.libs.AuditLog_RecordAction;
+using static normeto.libs.AuditLog_RecordAction;
 using System.Linq;
 using CNI_Interface;
-using RemidioControl;
-using InterventionHelper;
-using AxIDCMViewerLib;
 
 namespace Insight3
 {
@@ -46,7 +43,7 @@ namespace Insight3
                         {
                             System.Net.WebClient Client = new System.Net.WebClient();
                             string ext = System.IO.Path.GetFileName(data.Substring(data.LastIndexOf('.')));
-                            string filename = CNIAdmin.rootDir + "/temp/image_" + acctid + ext;
+                            string filename = NORMETOAdmin.rootDir + "/temp/image_" + acctid + ext;
                             Client.DownloadFile(data, filename);
                             data = filename;
                         }
@@ -58,7 +55,7 @@ namespace Insight3
                         }
                     }
                     DateTime? time = DateTime.Now;
-                    normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, "", normeto.libs.CNIAdmin.displayDate(time) + " - Imported From Machine", time, String.Empty, 0);
+                    normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, "", normeto.libs.NORMETOAdmin.displayDate(time) + " - Imported From Machine", time, String.Empty, 0);
                     if (data.Contains("/") || data.Contains("\\"))
                     {
                         f.filePath = data;
@@ -97,7 +94,7 @@ namespace Insight3
 
                                     if (!data.Contains(":"))
                                     {
-                                        string folder = CNIAdmin.rootDir + "\\temp";
+                                        string folder = NORMETOAdmin.rootDir + "\\temp";
                                         string iniFolder = IniSettings.GetIniValue<string>(IniSettings.Settings.TEMP_FILE_FOLDER);
                                         if (iniFolder != null)
                                         {
@@ -111,7 +108,7 @@ namespace Insight3
                                         {
                                             System.Net.WebClient Client = new System.Net.WebClient();
                                             string ext = System.IO.Path.GetFileName(data.Substring(data.LastIndexOf('/') + 1));
-                                            string filename = CNIAdmin.rootDir + "/temp/image_" + acctid + "_" + ext;
+                                            string filename = NORMETOAdmin.rootDir + "/temp/image_" + acctid + "_" + ext;
                                             Client.DownloadFile(data, filename);
                                             data = filename;
                                         }
@@ -127,7 +124,7 @@ namespace Insight3
                                     if (System.IO.File.Exists(data))
                                     {
                                         DateTime? dt = DateTime.Now;
-                                        normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, CNIAdmin.displayDate(dt) + " - Imported From Machine", "", dt, String.Empty, 0);
+                                        normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0, NORMETOAdmin.displayDate(dt) + " - Imported From Machine", "", dt, String.Empty, 0);
                                         f.filename = data;
                                         admin.createMedRecImage(f);
                                         CNIPictureBox picturebox = (CNIPictureBox)c;
@@ -136,7 +133,7 @@ namespace Insight3
                                         picturebox.SizeMode = PictureBoxSizeMode.StretchImage;
                                         picturebox.BackgroundImage = null;
                                         picturebox.Image = normeto.opti.utilities.Utilities.resizeImage(getImage(f.fid, out addwrapper), picturebox.Size);
-                                        normeto.libs.AuditLog_RecordAction.convertAndAdd2(addwrapper, normeto.libs.CNIAdmin.DataActionType.DISPLAY, "Displaying", null);
+                                        normeto.libs.AuditLog_RecordAction.convertAndAdd2(addwrapper, normeto.libs.NORMETOAdmin.DataActionType.DISPLAY, "Displaying", null);
                                         picturebox.Text = f.fid.ToString();
                                         ((CNIPictureBox)c).Image = System.Drawing.Image.FromFile(data);
                                     }
@@ -159,14 +156,14 @@ namespace Insight3
                                 {
                                     if (link_row == -1)
                                         link_row = 0;
-                                    object[][] selectable = ((CNIListTextBox)control).f9s;
+                                    object[][] selectable = ((NORMETOListTextBox)control).f9s;
                                     if (selectable == null)
                                         return;
                                     if (selectable.Length <= link_row)
                                         return;
-                                    if (((CNIListTextBox)control).MultiSelect)
+                                    if (((NORMETOListTextBox)control).MultiSelect)
                                     {
-                                        bool selectableitem = ((CNIListTextBox)control).isSelectableItem();
+                                        bool selectableitem = ((NORMETOListTextBox)control).isSelectableItem();
                                         string[] datas = null;
                                         if (selectableitem)
                                             datas = data.Split(new string[] { " | " }, StringSplitOptions.RemoveEmptyEntries);
@@ -214,7 +211,7 @@ namespace Insight3
                                         control.Text = ret;
                                     }
                                 }
-                                else if (control is CNITextBox)
+                                else if (control is NORMETOTextBox)
                                 {
                                     string cText = control.Text;
                                     if (link_row == -1)
@@ -240,7 +237,7 @@ namespace Insight3
                                         { }
                                         else
                                         {
-                                            CNITextBox cb = ((CNITextBox)control);
+                                            NORMETOTextBox cb = ((NORMETOTextBox)control);
                                             string[] lines = cb.Lines;
                                             if (lines.Length < link_row + 1)
                                             {
@@ -320,17 +317,17 @@ namespace Insight3
                     Control c = findControl(p.fid, p.tab, null, null, null);
                     if (c != null)
                     {
-                        if (c is CNITextBox)
+                        if (c is NORMETOTextBox)
                         {
-                            ((CNITextBox)c).setStatus(status);
+                            ((NORMETOTextBox)c).setStatus(status);
                         }
-                        else if (c is CNINumericUpDown)
+                        else if (c is NORMETONumericUpDown)
                         {
-                            ((CNINumericUpDown)c).status = status;
+                            ((NORMETONumericUpDown)c).status = status;
                         }
-                        else if (c is CNICheckBox)
+                        else if (c is NORMETOCheckBox)
                         {
-                            ((CNICheckBox)c).status = status;
+                            ((NORMETOCheckBox)c).status = status;
                         }
                         return MedComp.setStatus(c, status);
                     }
@@ -434,7 +431,7 @@ namespace Insight3
                 {
                     for (int i = 0; i < clod.Count; i++)
                     {
-                        ((CNIListTextBox)clod[i]).old_data.Clear();
+                        ((NORMETOListTextBox)clod[i]).old_data.Clear();
                     }
                     string str = null;
                     bool first = false;
@@ -442,7 +439,7 @@ namespace Insight3
                     {
                         if (compsRX[i].startDateTime != DateTime.Today)
                         {
-                            String displaydate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+                            String displaydate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
                             string xml = CNIcomponent.getStrFromXML(compsRX[i].xml, "CL");
                             if (xml != null && !Equals(xml, ""))
                             {
@@ -459,7 +456,7 @@ namespace Insight3
                                             {
                                                 for (int k = 0; k < clod.Count; k++)
                                                 {
-                                                    ((CNIListTextBox)clod[k]).old_data.Add(str);
+                                                    ((NORMETOListTextBox)clod[k]).old_data.Add(str);
                                                 }
                                             }
                                             else
@@ -489,7 +486,7 @@ namespace Insight3
                 {
                     for (int i = 0; i < clos.Count; i++)
                     {
-                        ((CNIListTextBox)clos[i]).old_data.Clear();
+                        ((NORMETOListTextBox)clos[i]).old_data.Clear();
                     }
                     string str = null;
                     bool first = false;
@@ -501,7 +498,7 @@ namespace Insight3
                             if (xml != null && !Equals(xml, ""))
                             {
                                 string v = null;
-                                string displaydate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+                                string displaydate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
                                 for (int j = 0; j < 4; j++)
                                 {
                                     v = CNIcomponent.getStrFromXML(xml, "CL" + j);
@@ -514,7 +511,7 @@ namespace Insight3
                                             {
                                                 for (int k = 0; k < clos.Count; k++)
                                                 {
-                                                    ((CNIListTextBox)clos[k]).old_data.Add(str);
+                                                    ((NORMETOListTextBox)clos[k]).old_data.Add(str);
                                                 }
                                             }
                                             else
@@ -544,7 +541,7 @@ namespace Insight3
                 {
                     for (int i = 0; i < spod.Count; i++)
                     {
-                        ((CNIListTextBox)spod[i]).old_data.Clear();
+                        ((NORMETOListTextBox)spod[i]).old_data.Clear();
                     }
                     string str = null;
                     bool first = false;
@@ -556,7 +553,7 @@ namespace Insight3
                             if (xml != null && !Equals(xml, ""))
                             {
                                 string v = null;
-                                string displaydate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+                                string displaydate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
                                 for (int j = 0; j < 4; j++)
                                 {
                                     v = CNIcomponent.getStrFromXML(xml, "SP" + j);
@@ -569,7 +566,7 @@ namespace Insight3
                                             {
                                                 if (first)
                                                 {
-                                                    ((CNIListTextBox)spod[k]).old_data.Add(str);
+                                                    ((NORMETOListTextBox)spod[k]).old_data.Add(str);
                                                 }
                                                 else
                                                 {
@@ -597,7 +594,7 @@ namespace Insight3
                 {
                     for (int i = 0; i < spos.Count; i++)
                     {
-                        ((CNIListTextBox)spos[i]).old_data.Clear();
+                        ((NORMETOListTextBox)spos[i]).old_data.Clear();
                     }
                     string str = null;
                     bool first = false;
@@ -610,7 +607,7 @@ namespace Insight3
                             if (xml != null && !Equals(xml, ""))
                             {
                                 string v = null;
-                                string displaydate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+                                string displaydate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
                                 for (int j = 0; j < 4; j++)
                                 {
                                     v = CNIcomponent.getStrFromXML(xml, "SP" + j);
@@ -623,7 +620,7 @@ namespace Insight3
                                             {
                                                 if (first)
                                                 {
-                                                    ((CNIListTextBox)spos[k]).old_data.Add(str);
+                                                    ((NORMETOListTextBox)spos[k]).old_data.Add(str);
                                                 }
                                                 else
                                                 {
@@ -787,7 +784,7 @@ namespace Insight3
                 clinicalD_TextChanged(c, null, cds2);
         }
 
-        void showAllergyWarning(CNITextBox text, Medication conflict, string severity)
+        void showAllergyWarning(NORMETOTextBox text, Medication conflict, string severity)
         {
             SelectableItem[] severities = SelectableItem.problemseverity;
             int mild = SelectableObject.getIndexFromData(severities, "Mild");
@@ -814,7 +811,7 @@ namespace Insight3
         {
             try
             {
-                CNITextBox text = (CNITextBox)o;
+                NORMETOTextBox text = (NORMETOTextBox)o;
                 int medfid = int.Parse(text.Name.Substring(3));
                 Control dea = findControl(medfid + 3, 0, null, text.Parent, null);
                 if (String.Equals(text.Text, ""))
@@ -836,12 +833,12 @@ namespace Insight3
             }
         }
 
-        void showDrugWarning(CNITextBox text, drugInteractionWrapper conflict)
+        void showDrugWarning(NORMETOTextBox text, drugInteractionWrapper conflict)
         {
             DrugInteraction interaction = conflict.interaction;
             showDrugWarning(text, SelectableObject.getIndex(SelectableItem.problemseverity, interaction.Severity), ((object)interaction.DrugA).ToString(), ((object)interaction.DrugB).ToString());
         }
-        void showDrugWarning(CNITextBox text, int patientseverity, string drugA, string drugB)
+        void showDrugWarning(NORMETOTextBox text, int patientseverity, string drugA, string drugB)
         {
 
 

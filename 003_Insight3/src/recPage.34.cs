@@ -6,7 +6,6 @@ using CNI_Interface;
 using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.codesafe;
-using normeto.opti.e_dr;
 
 
 namespace Insight3
@@ -459,7 +458,7 @@ namespace Insight3
                     saveEditCLRX(false);
 
                 MedComp mc2 = new MedComp(acctid, getMedRecDate(), empid, null);
-                ((CNIObject)mc2).xml = CNIcomponent.makexml(editCLxml, "CL") + CNIcomponent.makexml(editSPxml, "SP");
+                ((NORMETOObject)mc2).xml = CNIcomponent.makexml(editCLxml, "CL") + CNIcomponent.makexml(editSPxml, "SP");
 
                 //codesafe
                 if (useCodeSafe)
@@ -663,7 +662,7 @@ namespace Insight3
                 allergies = drugallergyWrapper.getAllAllergyCodes(acctid, ref alAddWrap);
             if (meds == null)
             {
-                string[] mdb = orderWrapper.getRxNorm(acctid, CNIAdmin.Admin, ref alAddWrap);
+                string[] mdb = orderWrapper.getRxNorm(acctid, NORMETOAdmin.Admin, ref alAddWrap);
                 string[] mrx = mc.getRxNorms(ref alAddWrap);
                 List<string> mrxlist1 = new List<string>();
                 mrxlist1.AddRange(mdb);
@@ -671,7 +670,7 @@ namespace Insight3
                 meds = mrxlist1.ToArray();//112617 added rxnorms
             }
             if (probs == null)
-                probs = problemWrapper.getProblemSnomed(acctid, CNIAdmin.Admin, ref alAddWrap);
+                probs = problemWrapper.getProblemSnomed(acctid, NORMETOAdmin.Admin, ref alAddWrap);
 
             string[] diagcodes = mc.getDiagCodes(fields, true, ref alAddWrap);
             string[] billcodes = mc.getBillCodes(fields);
@@ -681,7 +680,7 @@ namespace Insight3
 
             int fid = 0;
             MedComp mc2 = new MedComp(acctid, getMedRecDate(), empid, null);
-            ((CNIObject)mc2).xml = CNIcomponent.makexml(editCLxml, "CL") + CNIcomponent.makexml(editSPxml, "SP");
+            ((NORMETOObject)mc2).xml = CNIcomponent.makexml(editCLxml, "CL") + CNIcomponent.makexml(editSPxml, "SP");
 
             Patient p = getPat(out alAddWrap);
 
@@ -794,11 +793,11 @@ namespace Insight3
                         {
                             if (String.Equals(dc.code.ToLower().Trim(), vals[i].ToLower().Trim()))
                             {
-                                if (normeto.libs.CNITextBox.current_focus != null)
+                                if (normeto.libs.NORMETOTextBox.current_focus != null)
                                 {
                                     if (promptDiagList_tt == null)
                                         promptDiagList_tt = new ToolTip();
-                                    promptDiagList_tt.Show("Found Diagnosis Code: " + dc.code, normeto.libs.CNITextBox.current_focus, 3000);
+                                    promptDiagList_tt.Show("Found Diagnosis Code: " + dc.code, normeto.libs.NORMETOTextBox.current_focus, 3000);
                                 }
                                 return;
                             }

@@ -2,74 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using InvoiceHelper;
 using System.Linq;
 using DORSAREN;
-using CNIControls;
-using CSWins2;
-using VWCOM;
-using Missing;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.opti.apex.Messaging;
 using normeto.opti.cooldoc;
 using normeto.opti.eyecarrot;
-using normeto.opti.erxv1.tables;
-using normeto.opti.erxv1;
-using normeto.opti.e_dr;
 using normeto.opti.allscript;
-using normeto.opti.abb;
 using normeto.opti.aims;
 using System.Windows.Media;
-using cni.erx.scope;
 using Google.Authenticator;
-using normeto.opti.eyecarrot.Messaging;
 using Eyefinity.Lenses;
 using normeto.opti.remidio;
-using normeto.opti.himsa;
 using normeto.opti.renlato;
-using cni.claims.eClaims3;
-using CNI_Symbology;
 using cm = CSWins2.CSWins2Windows;
-using normeto.opti.interop.QUDU;
 using Eyefinity.Frames;
-using normeto.opti.solidarlab;
-using normeto.opti.optikam;
-using ExportExcel;
-using normeto.opti.labcorp;
-using normeto.opti.physio;
 using cm2 = DORSAREN.CNI_WindowsforCSWins2;
-using normeto.opti.interop.Location_Finder;
-using Insight3.Helpers;
-using Insight3.Helpers.Extensions;
-using Insight3.Helpers.Options_Lists;
-using normeto.opti.rcm;
-using cni.Kno2.Client;
-using Insight3.Helpers.Other;
-using normeto.opti.interop.EHR;
-using Insight3.Helpers.ROGACs;
-using Insight3.Helpers.Specialty;
-using Insight3.Helpers.Ortho_K;
 using WF= normeto.opti.wayfinder;
-using Insight3.Helpers.Optical;
-using normeto.opti.interop.Data.FromCSI;
-using normeto.opti.interop.Data;
-using normeto.opti.rcmImages;
-using normeto.opti.videovisit;
-using normeto.opti.VideoConference;
-using Insight3.Helpers.ESign_Elements;
-using Insight3.Helpers.Grids;
-using normeto.opti.orbisImages;
-using Insight3.Helpers.PageView;
-using Insight3.Helpers.PageView.RightPanes;
-using Insight3.Helpers.Events;
-using normeto.opti.online_signup.Models;
-using Insight3.Helpers.Text;
-using normeto.opti.online_signup;
-using normeto.libs.data;
-using Insight3.Helpers.PatientIntake;
-using Insight3.WPFPages.PatientLocator;
-using CNI_Reflection;
 
 namespace Insight3
 {
@@ -154,10 +103,10 @@ namespace Insight3
                     // Every list text box bound to the field gets the new choices, on whichever
                     // tab it sits.
                     foreach (Control ctrl in controls)
-                        if (ctrl is CNIListTextBox)
+                        if (ctrl is NORMETOListTextBox)
                         {
-                            CNIListTextBox currText =
-                                (CNIListTextBox)ctrl;
+                            NORMETOListTextBox currText =
+                                (NORMETOListTextBox)ctrl;
                             currText.f9s = new_f9s;
                         }
                 }
@@ -249,10 +198,10 @@ namespace Insight3
         private void SSO()
         {
             string[] info = admin.readAllScriptPaid();
-            ASWebServices ws = new ASWebServices(CNIAdmin.rootDir, info[1], info[2], info[0], info[3],
-                CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[0]),
-                CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[1]),
-                                 CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[2]));
+            ASWebServices ws = new ASWebServices(NORMETOAdmin.rootDir, info[1], info[2], info[0], info[3],
+                NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[0]),
+                NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[1]),
+                                 NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[2]));
 
             userguiid = getUserguid();
 
@@ -767,7 +716,7 @@ namespace Insight3
             // of the previous tab's values.
             for (int i = 0; i < this.gbSPrx.Controls.Count; i++)
             {
-                CNIListTextBox tb = this.gbSPrx.Controls[i] as CNIListTextBox;
+                NORMETOListTextBox tb = this.gbSPrx.Controls[i] as NORMETOListTextBox;
                 // 315
                 if (tb != null)
                 {
@@ -783,7 +732,7 @@ namespace Insight3
                 {
                     // 315
                     addTextValuesToRXNewPage(this.gbSPrx, rxObj,
-                            normeto.libs.CNIAdmin.displayDate(this.compsRX[i].startDateTime), "sp");
+                            normeto.libs.NORMETOAdmin.displayDate(this.compsRX[i].startDateTime), "sp");
                 }
             }
             //443
@@ -858,7 +807,7 @@ namespace Insight3
         {
             if (IsDisposed || Disposing) return;
 
-            CNITextBox.current_focus = null;
+            NORMETOTextBox.current_focus = null;
 
             if (!Utilities.recPage_edit_mode)
             {
@@ -873,7 +822,7 @@ namespace Insight3
                 mcsCompleteCB.Checked = complete;
                 mrEndDateTimeCB.Enabled = !readOnly;
                 mrEndDateTimePicker.Enabled = !readOnly;
-                mrStartDateTimeTB.Text = CNIAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
+                mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
                 // The handlers are detached while the values are set from the record, so loading
                 // does not run change logic. They are attached again right after.
                 mrEndDateTimeCB.CheckedChanged -= mrEndDateTimeCB_CheckedChanged;

@@ -8,9 +8,8 @@ using System.IO;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.utilities;
-using normeto.libs.CNILists;
 using Callaren;
-using AbeoLibsExtend;
+using static Callaren.AbeoLibsExtend;
 
 namespace Insight3
 {
@@ -28,12 +27,12 @@ namespace Insight3
 
                 // The audit entry is written before the file, so it is recorded even if writing
                 // fails.
-                AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.Print, "Copying Patient Demographics to Eye Quip file");
+                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print, "Copying Patient Demographics to Eye Quip file");
 
                 eyeQ.AppendLine("[Patient data]");
                 eyeQ.Append("Surname=").Append(pat.patient_last_name).AppendLine();
                 eyeQ.Append("Name=").Append(pat.patient_first_name).AppendLine();
-                eyeQ.Append("DOB=").Append(CNIAdmin.displayDate(pat.birthday)).AppendLine();
+                eyeQ.Append("DOB=").Append(NORMETOAdmin.displayDate(pat.birthday)).AppendLine();
                 eyeQ.Append("Sex=").Append(pat.patient_sex).AppendLine();
                 eyeQ.Append("Address=").Append(pat.patient_address1).AppendLine();
                 eyeQ.Append("Phone 1=").Append(pat.patient_home_phone).AppendLine();
@@ -68,7 +67,7 @@ namespace Insight3
                 // Only the audit wrapper is kept from this call.
                 getPat(out alAddWrap);
 
-                AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.Print, "Copying Patient Demographics to Image Net file", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Patient }));
+                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print, "Copying Patient Demographics to Image Net file", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Patient }));
 
                 StringBuilder ageFile = new StringBuilder();
                 // Types 0, 2 and 4 write @GRAB, type 6 writes @PATIENTINFO, and every other type
@@ -85,7 +84,7 @@ namespace Insight3
                 // three fixed lines. Types 2 and 3 stop after the names.
                 if (type < 2)
                 {
-                    ageFile.AppendLine(CNIAdmin.displayDate(pat.birthday));
+                    ageFile.AppendLine(NORMETOAdmin.displayDate(pat.birthday));
                     if (mach != null) ageFile.AppendLine(mach);
                     else ageFile.AppendLine("ICG");
                     ageFile.AppendLine("0");
@@ -265,7 +264,7 @@ namespace Insight3
             }
             else
             {
-                CNIList.Sort<Control>(ref editRecsSelectedFields, new ControlSort());
+                ValneVo.Sort<Control>(ref editRecsSelectedFields, new ControlSort());
                 // The gap between the first two sorted items sets the spacing. With the first at
                 // Y=10 and height 20 and the second at Y=40, the space is 10, and the third goes
                 // to the second's Y plus its height plus 10.
@@ -288,7 +287,7 @@ namespace Insight3
             }
             else
             {
-                CNIList.Sort<Control>(ref editRecsSelectedFields, new ControlSort());
+                ValneVo.Sort<Control>(ref editRecsSelectedFields, new ControlSort());
 
                 int space = editRecsSelectedFields[1].Location.X - (editRecsSelectedFields[0].Location.X + editRecsSelectedFields[0].Width);
                 for (int i = 2; i < editRecsSelectedFields.Count; i++)
@@ -357,7 +356,7 @@ namespace Insight3
                     // Only TextBoxes are numbered. Other controls keep their tab order.
                     if (ctrl is TextBox) tb_pairs.Add(ctrl);
                 }
-                CNIList.Sort<Control>(ref tb_pairs, new ControlSort());
+                ValneVo.Sort<Control>(ref tb_pairs, new ControlSort());
 
                 // changing stays true for the whole loop while Text is overwritten, and is cleared
                 // afterwards.
@@ -392,14 +391,14 @@ namespace Insight3
 
         private void familyLV_DoubleClick(object sender, EventArgs e)
         {
-            CNIListView lv;
+            NORMETOListView lv;
             if (sender is Button)
             {
-                lv = ((CNIListView)(((Button)sender).Tag));
+                lv = ((NORMETOListView)(((Button)sender).Tag));
             }
             else
             {
-                lv = (CNIListView)sender;
+                lv = (NORMETOListView)sender;
             }
             showFamilyHistory();
         }
@@ -420,9 +419,9 @@ namespace Insight3
             if (lv != null && lv.Tag != null)
             {
                 if (lv.Tag is FamilyHistory) fh = (FamilyHistory)lv.Tag;
-                else if (lv.Tag is CNIControl.ControlTag)
+                else if (lv.Tag is NORMETOControl.ControlTag)
                 {
-                    CNIControl.ControlTag ct = (CNIControl.ControlTag)lv.Tag;
+                    NORMETOControl.ControlTag ct = (NORMETOControl.ControlTag)lv.Tag;
                     if (ct.origTagObj != null && ct.origTagObj is FamilyHistory) fh = (FamilyHistory)(object)ct.origTagObj;
                 }
             }
@@ -657,7 +656,7 @@ namespace Insight3
         {
             if (sender is NumericUpDown)
             {
-                CNINumericUpDown nud = (CNINumericUpDown)sender;
+                NORMETONumericUpDown nud = (NORMETONumericUpDown)sender;
                 if (nud.ContextMenu == null) nud.ContextMenu = new ContextMenu();
                 // The text at focus time is kept in the context menu's Tag so LostFocus can tell
                 // whether it changed.
@@ -668,7 +667,7 @@ namespace Insight3
         {
             if (sender is NumericUpDown)
             {
-                CNINumericUpDown nud = (CNINumericUpDown)sender;
+                NORMETONumericUpDown nud = (NORMETONumericUpDown)sender;
                 // The check runs only when the value differs from the one seen at focus.
                 if (nud.ContextMenu.Tag != null && !nud.Text.Equals(nud.ContextMenu.Tag.ToString()))
                 {
@@ -682,8 +681,8 @@ namespace Insight3
             // Decision support can be turned off per employee, which skips this warning.
             if (!admin.getEmployee(empid).disableCDS)
             {
-                CNINumericUpDown partAsystDEC = (CNINumericUpDown)(object)findControl(-19, 0, null, null, null);
-                CNINumericUpDown partAdiastDEC = (CNINumericUpDown)(object)findControl(-20, 0, null, null, null);
+                NORMETONumericUpDown partAsystDEC = (NORMETONumericUpDown)(object)findControl(-19, 0, null, null, null);
+                NORMETONumericUpDown partAdiastDEC = (NORMETONumericUpDown)(object)findControl(-20, 0, null, null, null);
                 // Both limits must be exceeded. 185 and 115 warns, while 185 and 105 does not.
                 if (partAsystDEC.Value > 180 && partAdiastDEC.Value > 110)
                     MessageBox.Show("This is a critically high blood pressure, notify provider immediately!");
@@ -750,7 +749,7 @@ namespace Insight3
                 BillingWrapper bw = new BillingWrapper();
                 bw.bill = (Billing)cr.startCode.originalCode;
                 toAdd.Add(bw);
-                if (CNIList.NotNullOrEmpty(cr.miscObjList))
+                if (ValneVo.NotNullOrEmpty(cr.miscObjList))
                 {
                     foreach (object o in cr.miscObjList)
                     {
@@ -771,7 +770,7 @@ namespace Insight3
                 }
             }
             // With nothing to add, the grid is not changed and no change is raised.
-            if (!CNIList.NotNullOrEmpty(toAdd)) return;
+            if (!ValneVo.NotNullOrEmpty(toAdd)) return;
             bgc.addBillWrapList(toAdd);
             // The change is raised so the added bills are treated like an edit.
             fieldTextChanged(bgc, new EventArgs());

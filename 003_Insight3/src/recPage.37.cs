@@ -9,7 +9,6 @@ using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.eyecarrot;
 using normeto.opti.codesafe;
-using normeto.libs.kno2;
 
 namespace Insight3
 {
@@ -33,7 +32,7 @@ namespace Insight3
                 {
                     controlByFid = true;
                     fieldWrapSearchFid = new FieldWrapper(new normeto.libs.Field(fid.Value));
-                    fieldWrap = CNIList.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                    fieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                     if (fieldWrap == null && this.mcExpando != null && ((MedCompExpando)this.mcExpando).container != null)
                     {
                         FieldContainer fieldContainer = null;
@@ -41,10 +40,10 @@ namespace Insight3
                         // after it is released.
                         lock (((MedCompExpando)this.mcExpando).container.LockObj)
                         {
-                            if (CNIList.NotNullOrEmpty(((MedCompExpando)this.mcExpando).container.List))
+                            if (ValneVo.NotNullOrEmpty(((MedCompExpando)this.mcExpando).container.List))
                                 fieldContainer = ((MedCompExpando)this.mcExpando).container.List.Where(c => c.fid == fid).FirstOrDefault();
                         }
-                        if (fieldContainer != null && CNIList.NotNullOrEmpty(fieldContainer.pages))
+                        if (fieldContainer != null && ValneVo.NotNullOrEmpty(fieldContainer.pages))
                         {
                             foreach (FieldPage fieldPage in fieldContainer.pages)
                             {
@@ -59,7 +58,7 @@ namespace Insight3
                                 // listed page yields a control, the last valid page stays
                                 // selected.
                                 this.tabControl1.SelectedIndex = fieldPage.page;
-                                FieldWrapper pageFieldWrap = CNIList.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                                FieldWrapper pageFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                                 if (pageFieldWrap == null || pageFieldWrap.ctrl == null)
                                     continue;
                                 fieldWrap = pageFieldWrap;
@@ -78,8 +77,8 @@ namespace Insight3
                     {
                         if (this.tabControl1.TabPages == null || tabControl1.TabPages.Count < 1)
                             return;
-                        normeto.libs.DataBean.MedRecSettings medRecSettings = normeto.libs.CNIAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
-                        if(medRecSettings == null || medRecSettings.medRecTemplate == null || !CNIList.NotNullOrEmpty(medRecSettings.medRecTemplate.names))
+                        normeto.libs.DataBean.MedRecSettings medRecSettings = normeto.libs.NORMETOAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
+                        if(medRecSettings == null || medRecSettings.medRecTemplate == null || !ValneVo.NotNullOrEmpty(medRecSettings.medRecTemplate.names))
                             return;
                         TabPage pageControl = null;
                         for (int p = 0; p < medRecSettings.medRecTemplate.names.Count; p++)
@@ -109,7 +108,7 @@ namespace Insight3
                     {
                         controlByFid = true;
                         bool useChiefComplTBs = false;
-                        if (CNIList.NotNullOrEmpty(prompt.serviceWrapList))
+                        if (ValneVo.NotNullOrEmpty(prompt.serviceWrapList))
                         {
                             foreach (HL7PromptServiceWrapper serviceWrap in prompt.serviceWrapList)
                             {
@@ -127,7 +126,7 @@ namespace Insight3
                             }
                         }
 
-                        normeto.libs.DataBean.MedRecSettings medRecSettings = normeto.libs.CNIAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
+                        normeto.libs.DataBean.MedRecSettings medRecSettings = normeto.libs.NORMETOAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
                         normeto.libs.Field fieldSearch = new normeto.libs.Field();
                         // Matches on text and on description are merged by FID, then kept only if
                         // their type is a text-box type. The result is ordered by FID, or stays
@@ -138,56 +137,56 @@ namespace Insight3
                             foreach (string searched in searchedStrList)
                             {
                                 fieldSearch.text = searched;
-                                CNIList.InsertListIntoSortedList(ref fields, CNIList.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, medRecSettings.fieldListTextSorted, normeto.libs.Field.CompareText()), normeto.libs.Field.CompareFid());
+                                ValneVo.InsertListIntoSortedList(ref fields, ValneVo.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, medRecSettings.fieldListTextSorted, normeto.libs.Field.CompareText()), normeto.libs.Field.CompareFid());
                             }
                             foreach (string searched in searchedStrList)
                             {
                                 fieldSearch.desc = searched;
-                                CNIList.InsertListIntoSortedList(ref fields, CNIList.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, medRecSettings.fieldListDescSorted, normeto.libs.Field.CompareDesc()), normeto.libs.Field.CompareFid());
+                                ValneVo.InsertListIntoSortedList(ref fields, ValneVo.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, medRecSettings.fieldListDescSorted, normeto.libs.Field.CompareDesc()), normeto.libs.Field.CompareFid());
                             }
                             // The type search below is given this list with CompareType.
                             // Re-sorting by type matches the ordering used for
                             // fieldListTypeSorted, since the merges above leave it ordered by FID.
-                            CNIList.Sort(ref fields, normeto.libs.Field.CompareType());
+                            ValneVo.Sort(ref fields, normeto.libs.Field.CompareType());
                             List<normeto.libs.Field> combinedFields = null;
                             List<normeto.libs.Field.FieldType> fieldTypeValidList = normeto.libs.Field.getFieldTypeTextBoxList();
                             foreach (normeto.libs.Field.FieldType fieldType in fieldTypeValidList)
                             {
                                 fieldSearch.type = fieldType;
-                                CNIList.InsertListIntoSortedList(ref combinedFields, CNIList.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, fields, normeto.libs.Field.CompareType()), normeto.libs.Field.CompareFid());
+                                ValneVo.InsertListIntoSortedList(ref combinedFields, ValneVo.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, fields, normeto.libs.Field.CompareType()), normeto.libs.Field.CompareFid());
                             }
                             fields = combinedFields;
                         }
                         // Also reached when the text-box setting is off, because fields is still
                         // null then. Any field whose type is in the chief-complaint type list is
                         // then a candidate.
-                        if (!CNIList.NotNullOrEmpty(fields))
+                        if (!ValneVo.NotNullOrEmpty(fields))
                         {
                             List<normeto.libs.Field.FieldType> fieldTypeValidList = normeto.libs.Field.getFieldTypeChiefComplaintList();
                             foreach (normeto.libs.Field.FieldType fieldType in fieldTypeValidList)
                             {
                                 fieldSearch.type = fieldType;
-                                CNIList.InsertListIntoSortedList(ref fields, CNIList.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, medRecSettings.fieldListTypeSorted, normeto.libs.Field.CompareType()), normeto.libs.Field.CompareFid());
+                                ValneVo.InsertListIntoSortedList(ref fields, ValneVo.SearchList_GetAllMatching<normeto.libs.Field>(fieldSearch, medRecSettings.fieldListTypeSorted, normeto.libs.Field.CompareType()), normeto.libs.Field.CompareFid());
                             }
                         }
                     }
-                    if (CNIList.NotNullOrEmpty(fields))
+                    if (ValneVo.NotNullOrEmpty(fields))
                     {
                         // Candidates are tried in FID order, and the first one with a control
                         // stops the loop.
                         foreach (normeto.libs.Field fieldVar in fields)
                         {
                             fieldWrapSearchFid = new FieldWrapper(new normeto.libs.Field(fieldVar.fid));
-                            fieldWrap = CNIList.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                            fieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                             if (fieldWrap == null && this.mcExpando != null && ((MedCompExpando)this.mcExpando).container != null)
                             {
                                 FieldContainer fieldContainer = null;
                                 lock (((MedCompExpando)this.mcExpando).container.LockObj)
                                 {
-                                    if (CNIList.NotNullOrEmpty(((MedCompExpando)this.mcExpando).container.List))
+                                    if (ValneVo.NotNullOrEmpty(((MedCompExpando)this.mcExpando).container.List))
                                         fieldContainer = ((MedCompExpando)this.mcExpando).container.List.Where(c => c.fid == fieldVar.fid).FirstOrDefault();
                                 }
-                                if (fieldContainer != null && CNIList.NotNullOrEmpty(fieldContainer.pages))
+                                if (fieldContainer != null && ValneVo.NotNullOrEmpty(fieldContainer.pages))
                                 {
                                     foreach (FieldPage fieldPage in fieldContainer.pages)
                                     {
@@ -196,7 +195,7 @@ namespace Insight3
                                         // Same page-by-page selection and re-search as for a
                                         // prompt with a fixed FID.
                                         this.tabControl1.SelectedIndex = fieldPage.page;
-                                        FieldWrapper pageFieldWrap = CNIList.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                                        FieldWrapper pageFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fieldWrapSearchFid, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                                         if (pageFieldWrap == null || pageFieldWrap.ctrl == null)
                                             continue;
                                         fieldWrap = pageFieldWrap;
@@ -212,7 +211,7 @@ namespace Insight3
                 // For prompts that are neither FID-based nor chief complaint, a missing control is
                 // ignored without any message.
                 if (fieldWrap != null)
-                    normeto.libs.CNIControl.focusOnControl(fieldWrap.ctrl);
+                    normeto.libs.NORMETOControl.focusOnControl(fieldWrap.ctrl);
                 else if (controlByFid)
                 {
                     StringBuilder sb = new StringBuilder();
@@ -224,7 +223,7 @@ namespace Insight3
                     // Omitted on the chief-complaint path, where fid is always null.
                     if (fid != null)
                         sb.Append("FID: ").Append(fid.Value.ToString()).Append(System.Environment.NewLine);
-                    sb.Append("Field Type: ").Append(normeto.opti.utilities.CNIEnum.GetEnumDescription(prompt.field)).Append(System.Environment.NewLine);
+                    sb.Append("Field Type: ").Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(prompt.field)).Append(System.Environment.NewLine);
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Warning", sb.ToString());
                 }
             }

@@ -50,11 +50,11 @@ namespace Insight3
 
         public void correctControlsPostProc()
         {
-            this.mcsCompleteCB.Tag = new CNIControl.ControlTag("Record Completed");
-            providerCmbBx.Tag = new CNIControl.ControlTag("Provider");
-            mrStartDateTimeTB.Tag = new CNIControl.ControlTag("Start DateTime");
-            mrEndDateTimeCB.Tag = new CNIControl.ControlTag("End DateTime Set");
-            mrEndDateTimePicker.Tag = new CNIControl.ControlTag("End DateTime");
+            this.mcsCompleteCB.Tag = new NORMETOControl.ControlTag("Record Completed");
+            providerCmbBx.Tag = new NORMETOControl.ControlTag("Provider");
+            mrStartDateTimeTB.Tag = new NORMETOControl.ControlTag("Start DateTime");
+            mrEndDateTimeCB.Tag = new NORMETOControl.ControlTag("End DateTime Set");
+            mrEndDateTimePicker.Tag = new NORMETOControl.ControlTag("End DateTime");
 
             // Each field's best description becomes the audit label on every one of its controls.
             // Fields with no description are skipped, so their controls keep whatever tag they
@@ -64,7 +64,7 @@ namespace Insight3
                 for (int i = 0; i < fields.Length; i++)
                 {
                     Field field = fields[i];
-                    if (CNIList.NotNullOrEmpty(field.ctrlList))
+                    if (ValneVo.NotNullOrEmpty(field.ctrlList))
                     {
                         string desc = field.getBestDesc();
                         if (string.IsNullOrEmpty(desc))
@@ -73,24 +73,24 @@ namespace Insight3
                         for (int j = 0; j < field.ctrlList.Count; j++)
                         {
                             Control tempCtrl = field.ctrlList[j];
-                            CNIControl.ControlTag cTag = null;
+                            NORMETOControl.ControlTag cTag = null;
                             object origTag = null;
                             // A foreign tag object is not lost. It moves into origTagObj of the
                             // new ControlTag. An existing ControlTag is reused and only its
                             // description is replaced.
-                            if (tempCtrl.Tag != null && !(tempCtrl.Tag is CNIControl.ControlTag))
+                            if (tempCtrl.Tag != null && !(tempCtrl.Tag is NORMETOControl.ControlTag))
                             {
                                 origTag = tempCtrl.Tag;
                             }
-                            else if (tempCtrl.Tag != null && tempCtrl.Tag is CNIControl.ControlTag)
+                            else if (tempCtrl.Tag != null && tempCtrl.Tag is NORMETOControl.ControlTag)
                             {
-                                cTag = (CNIControl.ControlTag)tempCtrl.Tag;
+                                cTag = (NORMETOControl.ControlTag)tempCtrl.Tag;
                             }
 
                             if (cTag != null)
                                 cTag.description = desc;
                             else
-                                cTag = new CNIControl.ControlTag(desc);
+                                cTag = new NORMETOControl.ControlTag(desc);
 
                             if (origTag != null)
                                 cTag.origTagObj = origTag;
@@ -104,7 +104,7 @@ namespace Insight3
             // The lookup key has the same shape as button commands: an empty first entry, the "CP"
             // group, then the button caption.
             F9s f9s = new F9s(0, new string[][] { new string[] { "", "CP", "Family History" } });
-            F9s matchingF9s = CNIList.SearchList_GetFirstMatching(f9s, ((UISettings)ctrlWrap.parentColl.uiSettings).f9sListValsSorted, F9s.CompareVals());
+            F9s matchingF9s = ValneVo.SearchList_GetFirstMatching(f9s, ((UISettings)ctrlWrap.parentColl.uiSettings).f9sListValsSorted, F9s.CompareVals());
             if(matchingF9s != null)
             {
                 recPage fieldParent = (recPage)ctrlWrap.originalCtrl;
@@ -118,7 +118,7 @@ namespace Insight3
                     {
                         Button buttonCtrl = (Button)fieldWrap.ctrl;
                         buttonCtrl.Enabled = true;
-                        buttonCtrl.Tag = new CNIControl.ControlTag("Family History");
+                        buttonCtrl.Tag = new NORMETOControl.ControlTag("Family History");
                     }
                 }
             }
@@ -129,15 +129,15 @@ namespace Insight3
             // The record is saved first so the summary of care sent to the portal is built from
             // the current data.
             saveAuto(null, null);
-            normeto.libs.CNIAdmin cniAdmin = normeto.libs.CNIAdmin.Admin;
+            normeto.libs.NORMETOAdmin cniAdmin = normeto.libs.NORMETOAdmin.Admin;
             Invoice_View invoiceView = cniAdmin.getInvoiceView(cniAdmin.locid);
             normeto.libs.Company company = cniAdmin.AppDataCont.getCompany(false, false);
 
             Ccd_Task myCCD_Task = new Ccd_Task(false);
             Ccd_Task.TaskData ccdTaskData = new Ccd_Task.TaskData(Ccd_Task.uploadSummaryOfCareCcdToPatientPortal
-                                                                  , null, Ccd_Task.TaskTypeEnum.NONE, true, null, normeto.libs.CNIAdmin.Admin.locid
-                                                                  , normeto.libs.CNIAdmin.Admin.getCurrentEmpid(), normeto.libs.CNIAdmin.Admin.currentEmp
-                                                                  , normeto.libs.CNIAdmin.Admin.getCurrentEmpid(), acctid
+                                                                  , null, Ccd_Task.TaskTypeEnum.NONE, true, null, normeto.libs.NORMETOAdmin.Admin.locid
+                                                                  , normeto.libs.NORMETOAdmin.Admin.getCurrentEmpid(), normeto.libs.NORMETOAdmin.Admin.currentEmp
+                                                                  , normeto.libs.NORMETOAdmin.Admin.getCurrentEmpid(), acctid
                                                                   , invoiceView, company
                                                                   );
             myCCD_Task.runTask(ccdTaskData);
@@ -281,7 +281,7 @@ namespace Insight3
         {
             // Without the fid-sorted wrapper list or the tab control there is nothing to search,
             // so the call does nothing.
-            if (!CNIList.NotNullOrEmpty(fieldWrapFidSortedList)
+            if (!ValneVo.NotNullOrEmpty(fieldWrapFidSortedList)
                 || tabControl1 == null
                 || tabControl1.TabPages == null && tabControl1.TabPages.Count < 1)
                 return;
@@ -292,7 +292,7 @@ namespace Insight3
                 highlightCtrl.Parent.Controls.Remove(highlightCtrl);
 
             FieldWrapper fieldWrap = new FieldWrapper(new Field(fid));
-            FieldWrapper matchingFieldWrap = CNIList.SearchList_GetFirstMatching(fieldWrap, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+            FieldWrapper matchingFieldWrap = ValneVo.SearchList_GetFirstMatching(fieldWrap, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
 
             // If the fid has no wrapper yet, each page the field is placed on is selected in turn.
             // The wrapper search is repeated after each switch. It stops at the first page where
@@ -302,20 +302,20 @@ namespace Insight3
                 FieldContainer fieldContainer = null;
                 lock (((MedCompExpando)mcExpando).container.LockObj)
                 {
-                    if (CNIList.NotNullOrEmpty(((MedCompExpando)mcExpando).container.List))
+                    if (ValneVo.NotNullOrEmpty(((MedCompExpando)mcExpando).container.List))
                     {
                         fieldContainer = ((MedCompExpando)mcExpando).container.List.Where<FieldContainer>((FieldContainer c) => c.fid == fid).FirstOrDefault<FieldContainer>();
                     }
                 }
 
-                if (fieldContainer != null && CNIList.NotNullOrEmpty(fieldContainer.pages))
+                if (fieldContainer != null && ValneVo.NotNullOrEmpty(fieldContainer.pages))
                 {
                     foreach (FieldPage fieldPage in fieldContainer.pages)
                     {
                         if (fieldPage.page >= 0 && fieldPage.page < this.tabControl1.TabPages.Count)
                         {
                             this.tabControl1.SelectedIndex = fieldPage.page;
-                            FieldWrapper fieldWrapper = CNIList.SearchList_GetFirstMatching<FieldWrapper>(fieldWrap, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                            FieldWrapper fieldWrapper = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fieldWrap, this.fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                             if (fieldWrapper != null && fieldWrapper.ctrl != null)
                             {
                                 matchingFieldWrap = fieldWrapper;
@@ -330,12 +330,12 @@ namespace Insight3
             {
                 Control control = matchingFieldWrap.ctrl;
                 if (focus)
-                    CNIControl.focusOnControl(control);
+                    NORMETOControl.focusOnControl(control);
                 if (highlight)
-                    CNIControl.highlightControl(control, ref highlightCtrl);
+                    NORMETOControl.highlightControl(control, ref highlightCtrl);
                 if (scrollTo)
                 {
-                    TabPage firstParentControlOfType = CNIControl.getFirstParentControlOfType<TabPage>(control);
+                    TabPage firstParentControlOfType = NORMETOControl.getFirstParentControlOfType<TabPage>(control);
                     if (firstParentControlOfType != null)
                         firstParentControlOfType.ScrollControlIntoView(control);
                 }
@@ -461,13 +461,13 @@ namespace Insight3
                             DateTime date = item.Item1;
                             string txt = item.Item2;
 
-                            if (control is CNIListTextBox)
+                            if (control is NORMETOListTextBox)
                             {
-                                ((normeto.libs.CNIListTextBox)control).addOldData(new System.Text.StringBuilder().Append(normeto.libs.CNIAdmin.displayDate(date, "MM/dd/yyyy")).Append(' ').Append(txt).ToString());
+                                ((normeto.libs.NORMETOListTextBox)control).addOldData(new System.Text.StringBuilder().Append(normeto.libs.NORMETOAdmin.displayDate(date, "MM/dd/yyyy")).Append(' ').Append(txt).ToString());
                             }
-                            else if (control is normeto.libs.CNINumericUpDown)
+                            else if (control is normeto.libs.NORMETONumericUpDown)
                             {
-                                ((normeto.libs.CNINumericUpDown)control).addOldData(new System.Text.StringBuilder().Append(normeto.libs.CNIAdmin.displayDate(date, "MM/dd/yyyy")).Append(' ').Append(txt).ToString());
+                                ((normeto.libs.NORMETONumericUpDown)control).addOldData(new System.Text.StringBuilder().Append(normeto.libs.NORMETOAdmin.displayDate(date, "MM/dd/yyyy")).Append(' ').Append(txt).ToString());
                             }
                             else if (control is normeto.libs.DatedGridField)
                             {
@@ -483,7 +483,7 @@ namespace Insight3
                 BasicUtilities.Dispose(field);
                 field = null;
 
-                if (CNIList.NotNullOrEmpty(pages))
+                if (ValneVo.NotNullOrEmpty(pages))
                 {
                     foreach (FieldPage page in pages)
                     {
@@ -589,7 +589,7 @@ namespace Insight3
                     // it.
                     lock (container.LockObj)
                     {
-                        if (CNIList.NotNullOrEmpty(container.List))
+                        if (ValneVo.NotNullOrEmpty(container.List))
                         {
                             foreach (FieldContainer fieldContainer in container.List)
                             {
@@ -667,7 +667,7 @@ namespace Insight3
                 }
                 ParallelOptions parallelOptions = new ParallelOptions();
                 // With no configured limit, ParallelOptions keeps its default of no limit.
-                int? maxDegreeOfParallelism = CNIAdmin.Admin.MaxDegreeOfParallelism;
+                int? maxDegreeOfParallelism = NORMETOAdmin.Admin.MaxDegreeOfParallelism;
                 if (maxDegreeOfParallelism != null)
                 {
                     parallelOptions.MaxDegreeOfParallelism = maxDegreeOfParallelism.Value;

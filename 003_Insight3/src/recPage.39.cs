@@ -11,14 +11,10 @@ using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.ReportSource;
 using Microsoft.Win32;
 using normeto.libs;
-using normeto.libs.reports;
 using ZenviBex;
-using ZenviBex.Communication;
 using NORMETO.VSP;
 using Kno2.ApiTestClient.Core.EDI.ClinicalExchange.Messages.Clinical;
 using Google.Authenticator;
-using normeto.opti.mi7patientapi;
-using normeto.opti.mi7patientapi.Definitions;
 using normeto.opti.utilities;
 using VelteRix;
 
@@ -45,7 +41,7 @@ namespace Insight3
             }
         }
 
-        public class RecPage_ControlTag : normeto.libs.CNIControl.ControlTag
+        public class RecPage_ControlTag : normeto.libs.NORMETOControl.ControlTag
         {
             public Field field;
 
@@ -61,9 +57,9 @@ namespace Insight3
         /// </summary>
         private void makePatPagePDF_RecPagePDF_andSendToClinic(int acctid, DateTime? medRecDate, int docEmpid, int locid )
         {
-            CNITaskData.TaskAction mi7sys_SubmitPatientFiles = new CNITaskData.TaskAction((data) =>
+            NORMETOTaskData.TaskAction mi7sys_SubmitPatientFiles = new NORMETOTaskData.TaskAction((data) =>
             {
-                CNIErrorTracker errorTracker = null;
+                NORMETOErrorTracker errorTracker = null;
 
                 MI7System.Task task = new MI7System.Task(false);
 
@@ -74,9 +70,9 @@ namespace Insight3
                 // Non-fatal failures end silently; only fatal errors reach the user.
                 if (!taskData.Success)
                 {
-                    if (CNIErrorTracker.containsFatalError(taskData.errorTracker))
+                    if (NORMETOErrorTracker.containsFatalError(taskData.errorTracker))
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl,
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl,
                                 new MethodInvoker(() =>
                                 {
                                     CustomMessageBox.ShowBox("Error", taskData.errorTracker.ErrorMsg);
@@ -87,11 +83,11 @@ namespace Insight3
                 }
 
                 string base_tempPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, MI7System.temp_directory_name);
-                if (!CNIFile.createDirectory(base_tempPath, true, 60000, ref errorTracker))
+                if (!RennoZa.createDirectory(base_tempPath, true, 60000, ref errorTracker))
                 {
-                    if (CNIErrorTracker.containsFatalError(errorTracker))
+                    if (NORMETOErrorTracker.containsFatalError(errorTracker))
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl,
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl,
                                 new MethodInvoker(() =>
                                 {
                                     CustomMessageBox.ShowBox("Error", errorTracker.ErrorMsg);
@@ -117,7 +113,7 @@ namespace Insight3
 
                         try
                         {
-                            patPage printer = new patPage(null, CNIAdmin.Admin, acctid);
+                            patPage printer = new patPage(null, NORMETOAdmin.Admin, acctid);
                             printer.printAllToPDF(patPage_print_filePath, false);
                         }
                         catch (Exception exception)
@@ -127,9 +123,9 @@ namespace Insight3
                             logSb = new StringBuilder();
                             logSb.Append("Failed to print current Patient Page to PDF to send to eClinicalWorks." + Environment.NewLine + exception.printMessage(false));
 
-                            CNILog.printToLog(logSb.ToString());
+                            NORMETOLog.printToLog(logSb.ToString());
 
-                            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl,
+                            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl,
                                     new MethodInvoker(() =>
                                     {
                                         CustomMessageBox.ShowBox("Error",
@@ -151,7 +147,7 @@ namespace Insight3
 
                             try
                             {
-                                recPage printer = new recPage(null, null, CNIAdmin.Admin, acctid, medRecDate, true, 1);
+                                recPage printer = new recPage(null, null, NORMETOAdmin.Admin, acctid, medRecDate, true, 1);
                                 printer.printAllToPDF(recPage_print_filePath, true);
                             }
                             catch (Exception exception)
@@ -161,7 +157,7 @@ namespace Insight3
                                 logSb = new StringBuilder();
                                 logSb.Append("Failed to print Records Page to PDF to send to eClinicalWorks." + Environment.NewLine + exception.printMessage(false));
 
-                                CNILog.printToLog(logSb.ToString());
+                                NORMETOLog.printToLog(logSb.ToString());
 
                                 return;
                             }
@@ -171,7 +167,7 @@ namespace Insight3
                     {
                         // Set runs on every exit, including the early returns in both catch
                         // blocks; without it the WaitOne below would block this task forever.
-                        CNIWaitHandle.Set(waitHandle);
+                        NORMETOWaitHandle.Set(waitHandle);
                     }
                 }));
 
@@ -182,13 +178,13 @@ namespace Insight3
                 thrd.Start();
                 // Blocks until rendering ends, so ex, logSb and both file paths written by the
                 // render thread are complete before they are read.
-                CNIWaitHandle.WaitOne(waitHandle);
+                NORMETOWaitHandle.WaitOne(waitHandle);
 
                 // Any rendering failure stops here, so nothing is submitted when either PDF is
                 // missing.
                 if (ex != null)
                 {
-                    UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl,
+                    UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl,
                             new MethodInvoker(() =>
                             {
                                 CustomMessageBox.ShowBox("Error",
@@ -205,7 +201,7 @@ namespace Insight3
 
                 // Fatal errors are checked before Success, so a non-fatal failure ends with
                 // neither an error box nor the success popup.
-                if (CNIErrorTracker.containsFatalError(taskData2.errorTracker))
+                if (NORMETOErrorTracker.containsFatalError(taskData2.errorTracker))
                 {
                     CustomMessageBox.ShowBox("Error", taskData2.errorTracker.ErrorMsg, true);
                     return;
@@ -216,7 +212,7 @@ namespace Insight3
                     PopupNotifier.Popup(null, "Success",
                         unHaltableMsg.ToString(), null, null, null, 5000, true);
 
-                    CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr(true) + unHaltableMsg.ToString());
+                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + unHaltableMsg.ToString());
                 }
             });
 

@@ -58,7 +58,7 @@ private void addFields(Field[] fs, F9s[] f9s, FieldPage[] p, int curTab,
             controlsToAdd[curTab].Clear();
             if ((clod != null && l != clod.Count) || (clos != null && clos.Count != e)) setOldCLsSPs();
             // The first tab stays enabled even when the page is disabled.
-            if (curTab > 0 && disabled) CNIAdmin.set_enableAll(tb, false);
+            if (curTab > 0 && disabled) NORMETOAdmin.set_enableAll(tb, false);
             prevTabLoaded.Add(curTab);
             tb.ResumeLayout();
         }

@@ -19,12 +19,12 @@ namespace Insight3
 		/// list must already hold an entry for every page used. BringToFront runs only on the
 		/// direct-add path.
 		/// </summary>
-		public static Control addField(CNIAdmin admin, Field f, FieldPage fp, TabPage tp, bool show_old, string[][] f9, int tabOrder, bool readOnly, bool editmode, BorderStyle bs, EventHandler pictureBoxClick, EventHandler btnClick, string[][] diagc, EventHandler diag_changed, string[][] billing, EventHandler bill_changed, object[][] drugF9s, string[][] allergyF9s, EventHandler checkbox_link, EventHandler diag_leave, EventHandler bill_leave, EventHandler problemListEH, EventHandler<normeto.libs.BillingGridControlEventArgs> billGridCtrlEH, EventHandler diagEnter, EventHandler diagLeave, EventHandler billEnter, bool readOnly2, ref List<FieldWrapper> fieldWrapFidSortedList, ref List<FieldWrapper> fieldWrapTypeSortedList, FieldContainer fc = null, int tabindex = 0, bool addControlToTp = true, List<List<Control>> controlsToAdd = null) {
+		public static Control addField(NORMETOAdmin admin, Field f, FieldPage fp, TabPage tp, bool show_old, string[][] f9, int tabOrder, bool readOnly, bool editmode, BorderStyle bs, EventHandler pictureBoxClick, EventHandler btnClick, string[][] diagc, EventHandler diag_changed, string[][] billing, EventHandler bill_changed, object[][] drugF9s, string[][] allergyF9s, EventHandler checkbox_link, EventHandler diag_leave, EventHandler bill_leave, EventHandler problemListEH, EventHandler<normeto.libs.BillingGridControlEventArgs> billGridCtrlEH, EventHandler diagEnter, EventHandler diagLeave, EventHandler billEnter, bool readOnly2, ref List<FieldWrapper> fieldWrapFidSortedList, ref List<FieldWrapper> fieldWrapTypeSortedList, FieldContainer fc = null, int tabindex = 0, bool addControlToTp = true, List<List<Control>> controlsToAdd = null) {
 			FieldWrapper fw = new FieldWrapper(f);
 			// The wrapper goes into both sorted lists before f is checked and before any early
 			// return. A field that produces no control still gets a wrapper there.
-			CNIList.InsertIntoSortedList(ref fieldWrapFidSortedList, fw, FieldWrapper.GetFidComparer(), true);
-			CNIList.InsertIntoSortedList(ref fieldWrapTypeSortedList, fw, FieldWrapper.GetTypeComparer(), true);
+			ValneVo.InsertIntoSortedList(ref fieldWrapFidSortedList, fw, FieldWrapper.GetFidComparer(), true);
+			ValneVo.InsertIntoSortedList(ref fieldWrapTypeSortedList, fw, FieldWrapper.GetTypeComparer(), true);
 
 			// Make sure label is always within page height and width.
 			if (fp.loc_y < 0)
@@ -77,7 +77,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, groupBox);
+                    ValneVo.Add(ref f.ctrlList, groupBox);
 
 				if (addControlToTp) {
 					if (controlsToAdd != null)
@@ -99,7 +99,7 @@ namespace Insight3
 			}
 
 			if (f.type.Equals(Field.FieldType.CHECKBOX)) { // 5
-                CNICheckBox cbox = new CNICheckBox();
+                NORMETOCheckBox cbox = new NORMETOCheckBox();
 				cbox.Name = "mc_" + f.fid;
 				if (!readOnly2 && Utilities.recPage_edit_mode) {
 					// The caption shows the fid while editing, so fields can be told apart.
@@ -124,7 +124,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, cbox);
+                    ValneVo.Add(ref f.ctrlList, cbox);
 
 				cbox.Font = fp.LabelFont;
 				cbox.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y) ;
@@ -161,7 +161,7 @@ namespace Insight3
 
 			if (f.type.Equals(Field.FieldType.LISTVIEW)) {  // 23
 
-				CNIListView lv = new CNIListView();
+				NORMETOListView lv = new NORMETOListView();
 				lv.ColumnClick += listview_ColumnClick;
 				lv.Name = "lv_" + f.fid;
 
@@ -203,7 +203,7 @@ namespace Insight3
 				lv.Location = new Point(fp.loc_x, fp.loc_y);
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, lv);
+                    ValneVo.Add(ref f.ctrlList, lv);
 
 				// A zero height falls back to 100 pixels. A zero width is passed through
 				// unchanged.
@@ -239,7 +239,7 @@ namespace Insight3
 			}
 
 			if (f.type.Equals(Field.FieldType.MEDS_MAIN)) {  //12
-                CNIListView lv = new CNIListView();
+                NORMETOListView lv = new NORMETOListView();
 
 				if (readOnly2)
 					return null;
@@ -261,7 +261,7 @@ namespace Insight3
 				lv.Location = new Point(fp.loc_x, fp.loc_y);
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, lv);
+                    ValneVo.Add(ref f.ctrlList, lv);
 
 				int height = fp.height;
 				if (height == 0) {
@@ -294,7 +294,7 @@ namespace Insight3
 			}
 
 			if (f.type.Equals(Field.FieldType.PROBLEM_LIST)) {  //20
-				ListView lvpl = new CNIListView();
+				ListView lvpl = new NORMETOListView();
 				lvpl.Name = "lv_" + f.fid;
 
 				lvpl.ColumnClick += listview_ColumnClick;
@@ -312,7 +312,7 @@ namespace Insight3
 				lvpl.Location = new Point(fp.loc_x, fp.loc_y);
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, lvpl);
+                    ValneVo.Add(ref f.ctrlList, lvpl);
 
 				int height = fp.height == 0 ? 100 : fp.height;
                 lvpl.Size = new Size(fp.width, height);
@@ -357,7 +357,7 @@ namespace Insight3
 				}
 				else {
 					if (readOnly2)
-                        CNIList.Add(ref f.ctrlList, lv);
+                        ValneVo.Add(ref f.ctrlList, lv);
 					lv.Location = new Point(fp.loc_x, fp.loc_y);
 					lv.TabIndex = tabOrder;
 					lv.TabStop = true;
@@ -392,7 +392,7 @@ namespace Insight3
 				if (readOnly2)
 					return null;
 
-                CNIListView lv = new CNIListView();
+                NORMETOListView lv = new NORMETOListView();
 				lv.Name = "lv_" + f.fid;
 				lv.ColumnClick += listview_ColumnClick;
 
@@ -509,7 +509,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-					CNIList.Add(ref f.ctrlList, pb);
+					ValneVo.Add(ref f.ctrlList, pb);
 
 				pb.TabStop = true;
 
@@ -623,7 +623,7 @@ namespace Insight3
 			if (f.type.Equals(Field.FieldType.UPDOWN)) {     // 10
 
 				if (!Utilities.recPage_edit_mode) {
-                    CNINumericUpDown numupdown = new CNINumericUpDown(readOnly2);
+                    NORMETONumericUpDown numupdown = new NORMETONumericUpDown(readOnly2);
 					numupdown.Name = "mc_" + f.fid;
 
 					//set min/max/increment/data values
@@ -649,7 +649,7 @@ namespace Insight3
 					}
 
 					if (readOnly2)
-                        CNIList.Add(ref f.ctrlList, numupdown);
+                        ValneVo.Add(ref f.ctrlList, numupdown);
 
 					numupdown.Width = fp.width;
 					numupdown.Location = new System.Drawing.Point(fp.tb_loc_x, fp.tb_loc_y);
@@ -744,7 +744,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, gf);
+                    ValneVo.Add(ref f.ctrlList, gf);
 				gf.Width = fp.width;
 				gf.Font = fp.LabelFont;
 				gf.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y);
@@ -812,7 +812,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, pgf);
+                    ValneVo.Add(ref f.ctrlList, pgf);
 
 				// setData is called after init.
 				pgf.init();
@@ -864,7 +864,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, bgc);
+                    ValneVo.Add(ref f.ctrlList, bgc);
 
 				bgc.setData(f.data);
 
@@ -915,7 +915,7 @@ namespace Insight3
 
 				if (!readOnly2)
 					cuc.allowEdit(true);
-                else CNIList.Add(ref f.ctrlList, cuc);
+                else ValneVo.Add(ref f.ctrlList, cuc);
 
 				// This control is always 200 by 50, whatever the layout size.
 				cuc.Width = 200;
@@ -961,7 +961,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, pac);
+                    ValneVo.Add(ref f.ctrlList, pac);
 
 				pac.setData(f.data);
 
@@ -1007,7 +1007,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, cc);
+                    ValneVo.Add(ref f.ctrlList, cc);
 
 				cc.setData(f.data);
 
@@ -1197,7 +1197,7 @@ namespace Insight3
 				vsCtrl.setData(f.data);
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, vsCtrl);
+                    ValneVo.Add(ref f.ctrlList, vsCtrl);
 				
                 vsCtrl.Width = 800;
 				vsCtrl.Height = 140;
@@ -1381,7 +1381,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, ccgf);
+                    ValneVo.Add(ref f.ctrlList, ccgf);
 
 				ccgf.setData(f.data);
 
@@ -1432,7 +1432,7 @@ namespace Insight3
 				cp1.ReadOnly = readOnly2;
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, cp1);
+                    ValneVo.Add(ref f.ctrlList, cp1);
 
 				cp1.setData(f.data);
 
@@ -1466,7 +1466,7 @@ namespace Insight3
 			}
 
 			if (f.type.Equals(Field.FieldType.PANELPIC)) {
-                CNIPicPanel panel = new CNIPicPanel(0);
+                NORMETOPicPanel panel = new NORMETOPicPanel(0);
 				panel.Name = "gb_" + f.fid;
 
 				if (!readOnly2 && Utilities.recPage_edit_mode) {
@@ -1482,7 +1482,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, panel);
+                    ValneVo.Add(ref f.ctrlList, panel);
 
 				panel.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y);
 
@@ -1588,7 +1588,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 				if (!readOnly2) {
 					// For the fids listed, Tag holds the sorted choice array the box offers.
 					// Several fids share one array. Any fid not listed leaves Tag unset.
@@ -1738,7 +1738,7 @@ namespace Insight3
 					tb = new CNILinkableTextBox(Utilities.recPage_edit_mode, fp.width, height, tp, f9, bs);
 				}
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
 				tb.ScrollBars = ScrollBars.Vertical;
 			}
@@ -1759,7 +1759,7 @@ namespace Insight3
 					tb = new CNILinkableTextBox(Utilities.recPage_edit_mode, fp.width, height, tp, f9, bs);
 				}
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
 				tb.ScrollBars = ScrollBars.Vertical;
 			}
@@ -1782,7 +1782,7 @@ namespace Insight3
 				}
 
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 				
 				// don't allow multiselect!
 				((CNILinkableTextBox)tb).MultiSelect = false;
@@ -1826,7 +1826,7 @@ namespace Insight3
 				}
 				
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
 				// don't allow multiselect!
 				((CNILinkableTextBox)tb).MultiSelect = false;
@@ -1863,7 +1863,7 @@ namespace Insight3
 				}
 				
 				if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
 				((CNILinkableTextBox)tb).isDrugField = true;
 			}

@@ -9,7 +9,6 @@ using normeto.opti.utilities;
 using System.Linq;
 using CNI_Interface;
 using System.Security.Cryptography;
-using Callaren.Abbreviate.Business;
 using Google.Authenticator;
 
 namespace Insight3
@@ -30,10 +29,10 @@ namespace Insight3
                 // is released, so the UI work never runs under the container lock.
                 lock(((MedCompExpando)mcExpando).container.LockObj)
                 {
-                    if (CNIList.NotNullOrEmpty(((MedCompExpando)mcExpando).container.List))
+                    if (ValneVo.NotNullOrEmpty(((MedCompExpando)mcExpando).container.List))
                         fieldContainers = ((MedCompExpando)mcExpando).container.List.Where(c => c.fieldControls.Count > 0).ToList();
                 }
-                if (CNIList.NotNullOrEmpty(fieldContainers))
+                if (ValneVo.NotNullOrEmpty(fieldContainers))
                 {
                     foreach (FieldContainer fc in fieldContainers)
                     {
@@ -185,7 +184,7 @@ namespace Insight3
             {
                 lock (((MedCompExpando)mcExpando).container.LockObj)
                 {
-                    if (CNIList.NotNullOrEmpty(((MedCompExpando)mcExpando).container.List))
+                    if (ValneVo.NotNullOrEmpty(((MedCompExpando)mcExpando).container.List))
                         fieldContainerList = ((MedCompExpando)mcExpando).container.List.Where(fc => (!ignoreFieldTypes.Contains(fc.field.type) && fc.pages.Any(p => p.page == pageIndex))).ToList();
                 }
             }
@@ -195,7 +194,7 @@ namespace Insight3
                 return controls.ToArray();
             }
 
-            if (CNIList.NotNullOrEmpty(fieldContainerList))
+            if (ValneVo.NotNullOrEmpty(fieldContainerList))
             {
                 foreach (FieldContainer fc in fieldContainerList)
                     controls.Add(this.findControl(fc.fid, pageIndex, fc: fc));
@@ -219,7 +218,7 @@ namespace Insight3
             // Only direct children of that one tab page are released; controls nested inside them
             // are not searched.
             List<IControl_Handle> destroyControls = curTab.Controls.Cast<Control>().ToList().Where(c => c is IControl_Handle).Cast<IControl_Handle>().ToList();
-            if (CNIList.NotNullOrEmpty(destroyControls))
+            if (ValneVo.NotNullOrEmpty(destroyControls))
             {
                 foreach (IControl_Handle c in destroyControls)
                     c.DestroyHandle();
@@ -321,7 +320,7 @@ namespace Insight3
                 // false.
                 if (_lensferry == null)
                 {
-                    string mydata = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.OD_color);
+                    string mydata = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.OD_color);
                     _lensferry = mydata != null && CNIcomponent.getBoolFromXML(mydata, "a");
                 }
                 return (bool)_lensferry;
@@ -339,11 +338,11 @@ namespace Insight3
                 // readOnlyNum is 0, the result is an empty array.
                 if (readOnly && uiSettings != null && _dc == null)
                 {
-                    _dc = CNIList.ToArray<normeto.libs.DiagCode>(uiSettings.diagCodeList);
+                    _dc = ValneVo.ToArray<normeto.libs.DiagCode>(uiSettings.diagCodeList);
                 }
                 else if ((!readOnly || (readOnly && readOnlyNum != 0)) && _dc == null)
                 {
-                    _dc = admin.getAllDiagCodes(normeto.libs.CNIAdmin.codeType, normeto.libs.CNIAdmin.diagsearch.any, true);
+                    _dc = admin.getAllDiagCodes(normeto.libs.NORMETOAdmin.codeType, normeto.libs.NORMETOAdmin.diagsearch.any, true);
                 }
                 // An empty array is cached as well, so the lookup is not repeated when no codes
                 // are found.

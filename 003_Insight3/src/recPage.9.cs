@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using ExportToWord;
+using static normeto.word.ExportToWord;
 using Google.Authenticator;
 using normeto.libs;
 using normeto.opti.utilities;
@@ -24,7 +24,7 @@ namespace Insight3 {
             RecTabPage rtpNew = null;
             for (int n = 0; n < numTabs; n++) {
                 // original template tab name
-                CNIList.InsertIntoSortedList(ref oldTabNames, CNIcomponent.getStrFromXML(strTabs, "st" + n), CNIString.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref oldTabNames, CNIcomponent.getStrFromXML(strTabs, "st" + n), NORMETOString.CompareNormal());
             }
             string[][] diagCodeF9s = getDiagCodesF9s();
             string[][] billingF9s = getBillingF9s();
@@ -38,10 +38,10 @@ namespace Insight3 {
             List<string> newTabNames = null;
             for (int j = 0; j < rtpArray.Length; j++) {
                 // come up with list of fields to show on this tab, and see if tab exists
-                string oldTabName = CNIList.SearchList_GetFirstMatching(rtpArray[j].name, oldTabNames, CNIString.CompareNormal());
+                string oldTabName = ValneVo.SearchList_GetFirstMatching(rtpArray[j].name, oldTabNames, NORMETOString.CompareNormal());
                 // Every template tab's match is recorded, skipped tabs included, so the warning at
                 // the end reports only visit tabs that no template tab matched.
-                CNIList.InsertIntoSortedList(ref newTabNames, oldTabName, CNIString.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref newTabNames, oldTabName, NORMETOString.CompareNormal());
                 // Tabs flagged pres are skipped. A non-summary tab is also skipped when the visit
                 // had no tab of that name, while summary tabs are shown even then.
                 if (rtpArray[j].pres || (!rtpArray[j].summaryTab && string.IsNullOrEmpty(oldTabName))) {
@@ -52,7 +52,7 @@ namespace Insight3 {
                 lrtp.Add(rtpNew);
                 tabTemp = new TabPage(rtpArray[j].sc_name);
                 // The tab's Tag carries the visit start date as MM/dd/yyyy.
-                tabTemp.Tag = CNIAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy");
+                tabTemp.Tag = NORMETOAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy");
                 tabTemp.AutoScroll = true;
                 int tabIndex = 0;
                 if (rtpNew.drug && company.useNewDrugRX) {
@@ -165,9 +165,9 @@ namespace Insight3 {
             }
             // Visit tabs left unmatched are only logged as warnings, so their fields are not
             // shown.
-            if (CNIList.NotNullOrEmpty(oldTabNames)) {
+            if (ValneVo.NotNullOrEmpty(oldTabNames)) {
                 foreach (string otn in oldTabNames) {
-                    if (CNIList.SearchList_GetFirstMatching(otn, newTabNames, CNIString.CompareNormal()) == null) {
+                    if (ValneVo.SearchList_GetFirstMatching(otn, newTabNames, NORMETOString.CompareNormal()) == null) {
                         Logger.Write(LoggingLevel.warn, "Old tab " + otn + " not found in old template " + template.templateid, true, false);
                     }
                 }
@@ -302,7 +302,7 @@ namespace Insight3 {
         #endregion
 
         #region Event Handlers: MedComp, UpdateFields
-        /// <summary>loads the values of <paramref name="mcFiColl"/> into the <see cref="cni.libs.CNIListTextBox"/> and <see cref="cni.libs.CNINumericUpDown"/> controls by matching their <see cref="cni.libs.MedComp_FieldInfo.fid"/> field</summary>
+        /// <summary>loads the values of <paramref name="mcFiColl"/> into the <see cref="cni.libs.NORMETOListTextBox"/> and <see cref="cni.libs.NORMETONumericUpDown"/> controls by matching their <see cref="cni.libs.MedComp_FieldInfo.fid"/> field</summary>
         /// <param name="mcFiColl">a <see cref="cni.libs.MedComp_FieldInfo_Collection"/> object to gather fid legal values</param>
         private void setMedCompFieldInfoToControls(MedComp_FieldInfo_Collection mcFiColl) {
             // With no field info nothing changes.
@@ -311,66 +311,66 @@ namespace Insight3 {
             FieldWrapper myFieldWrapper = null; // to hold temporary fieldWrapper
             List<FieldWrapper> fieldWrapResultList = null;
             List<FieldWrapper> fieldWrapTempList = null;
-            // get all the fieldWrappers with CNIList
+            // get all the fieldWrappers with ValneVo
             myField = new Field();
-            myField.type = Field.FieldType.CNIList;
+            myField.type = Field.FieldType.ValneVo;
             myFieldWrapper = new FieldWrapper(myField);
             // Wrappers of each listed type are looked up in the type-sorted list and merged into
             // one fid-sorted list.
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with CNIListSort
             myField = new Field();
             myField.type = Field.FieldType.CNIListSort;
             myFieldWrapper = new FieldWrapper(myField);
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with CNINumeric
             myField = new Field();
             myField.type = Field.FieldType.CNINumeric;
             myFieldWrapper = new FieldWrapper(myField);
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with nav
             myField = new Field();
             myField.type = Field.FieldType.nav;
             myFieldWrapper = new FieldWrapper(myField);
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with DXF
             myField = new Field();
             myField.type = Field.FieldType.DXF;
             myFieldWrapper = new FieldWrapper(myField);
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with cpc
             myField = new Field();
             myField.type = Field.FieldType.cpc;
             myFieldWrapper = new FieldWrapper(myField);
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with device
             myField = new Field();
             myField.type = Field.FieldType.device;
             myFieldWrapper = new FieldWrapper(myField);
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
             // get all the fieldWrappers with header
             myField = new Field();
             myField.type = Field.FieldType.header;
             myFieldWrapper = new FieldWrapper(myField);
-            fieldWrapTempList = CNIList.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-            CNIList.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
-            // Only CNIListTextBox and CNINumericUpDown controls take the field info, and other
+            fieldWrapTempList = ValneVo.SearchList_GetAllMatching(myFieldWrapper, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+            ValneVo.InsertListIntoSortedList(ref fieldWrapResultList, fieldWrapTempList, FieldWrapper.GetFidComparer(), true);
+            // Only NORMETOListTextBox and NORMETONumericUpDown controls take the field info, and other
             // controls gathered above are passed over. Wrappers with no control are skipped.
-            if (CNIList.NotNullOrEmpty(fieldWrapResultList)) {
+            if (ValneVo.NotNullOrEmpty(fieldWrapResultList)) {
                 foreach (FieldWrapper fw in fieldWrapResultList) {
                     if (fw.ctrl == null) continue;
-                    if (fw.ctrl is CNIListTextBox) {
-                        CNIListTextBox clt = (CNIListTextBox) fw.ctrl;
+                    if (fw.ctrl is NORMETOListTextBox) {
+                        NORMETOListTextBox clt = (NORMETOListTextBox) fw.ctrl;
                         clt.setMcFi(MedComp_FieldInfo_Collection.getMcFiForFid(mcFiColl, fw.field.fid));
-                    } else if (fw.ctrl is CNINumericUpDown) {
-                        CNINumericUpDown nud = (CNINumericUpDown) fw.ctrl;
+                    } else if (fw.ctrl is NORMETONumericUpDown) {
+                        NORMETONumericUpDown nud = (NORMETONumericUpDown) fw.ctrl;
                         nud.setMcFi(MedComp_FieldInfo_Collection.getMcFiForFid(mcFiColl, fw.field.fid));
                     }
                 }
@@ -386,13 +386,13 @@ namespace Insight3 {
         public void addTextNewAuditLog(MedComp mc, int[] numArray, normeto.libs.DataBean.MedRecSettings medRecSettings) {
             List<Field> w = MedComp.getFieldsForFids(CNIArray.ToList(numArray, false), medRecSettings.fieldListFidSorted);
             // The entry is keyed on the visit start time with data type mcs.
-            AuditLog_RecordAction ualog = new AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, CNIAdmin.DataType.mcs);
+            AuditLog_RecordAction ualog = new AuditLog_RecordAction(acctid, null, false, null, mc.startDateTime, "mcs", 0, NORMETOAdmin.DataType.mcs);
             // The subtypes come from the displayed fields, with the edit state passed as
             // !readOnly.
             ualog.subDataTypeList = MedComp.getSubDataTypeListForFids(!readOnly, w, null, ref ualog.dataTypeList);
             AuditLog_RecordAction.AddWrapper addWrapper = new AuditLog_RecordAction.AddWrapper(ualog);
             // Recorded as a display action, not an edit.
-            AuditLog_RecordAction.convertAndAdd2(addWrapper, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
         }
         #endregion
     }

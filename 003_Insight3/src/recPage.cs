@@ -8,30 +8,22 @@ using System.Collections.Generic;
 using normeto.libs;
 using System.Data.OleDb;
 using normeto.opti.utilities;
-using cni.claims.sendClaims;
 using System.Net.Mail;
 using Callaren;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using System.Threading;
 using CNI_Interface;
-using InvoiceHelper;
-using CNI_Code;
-using normeto.libs.wis;
 using DORSAREN;
 using MailBrowserControl;
 using ZendeNo;
 using IxdaVo;
 using CNI_WPF_UI;
-using normeto.opti.optikam;
-using COHelper;
 using ElteVel;
 using System.Web;
 using normeto.opti.cooldoc;
 using System.Collections.Concurrent;
 using normeto.opti.aims;
-using normeto.opti.opticvideo;
-using Multi_Machines;
 
 #endregion usings
 
@@ -115,7 +107,7 @@ namespace Insight3
         private int lastStartX;
         private int lastStartY;
 
-        private CNICheckBox mcsCompleteCB;
+        private NORMETOCheckBox mcsCompleteCB;
         private Panel quickKeyPanel;
         private Button btnQKAlerts;
         private Button btnQKRX;

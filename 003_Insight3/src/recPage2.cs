@@ -11,7 +11,6 @@ using normeto.opti.utilities;
 using CNI_Interface;
 using Insight3;
 using Callaren;
-using ABBOTT;
 using System.Linq;
 
 namespace Insight3
@@ -68,7 +67,7 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
             List<problemWrapper> pwList = problemWrapper.retrieveProblemsFromDatabase(acctid, ref auditWrapper);
             AuditLog_RecordAction.convertAndAdd(auditWrapper,
-                CNIAdmin.DataActionType.SelectOrLoadEntries
+                NORMETOAdmin.DataActionType.SelectOrLoadEntries
                 , "Displaying Problems in Problem Grids"
                 , null);
 
@@ -121,7 +120,7 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
             List<orderWrapper> owlistRX = orderWrapper.retrieveMedicationsFromDatabase(acctid, ref auditWrapper);
             AuditLog_RecordAction.convertAndAdd2(auditWrapper,
-                    CNIAdmin.DataActionType.SelectOrLoadEntries
+                    NORMETOAdmin.DataActionType.SelectOrLoadEntries
                     , "Displaying"
                     , "in list");
 
@@ -130,7 +129,7 @@ namespace Insight3
             // next get external prescriptions
             List<orderWrapper> owlistExternal = admin.getMedicationsExternal(acctid, ref auditWrapper);
             AuditLog_RecordAction.convertAndAdd2(auditWrapper,
-                    CNIAdmin.DataActionType.SelectOrLoadEntries
+                    NORMETOAdmin.DataActionType.SelectOrLoadEntries
                     , "Displaying"
                     , "in list");
 
@@ -245,9 +244,9 @@ namespace Insight3
                 {
                     drug_med_xml = CNIcomponent.updateXML(drug_med_xml, "drugf" + drugnum, null);
 
-                    ((CNITextBox)findControl(43 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
-                    ((CNITextBox)findControl(44 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
-                    ((CNITextBox)findControl(45 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
+                    ((NORMETOTextBox)findControl(43 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
+                    ((NORMETOTextBox)findControl(44 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
+                    ((NORMETOTextBox)findControl(45 + 5 * drugnum, 0, null, tp_drug)).setDataObject(string.Empty);
 
                     setDrugReadOnly(drugnum, true);
                 }
@@ -255,22 +254,22 @@ namespace Insight3
                 {
                     Medication drug = m.Drug;
 
-                    drug_med_xml = CNIcomponent.updateXML(drug_med_xml, "drugf" + drugnum, CNIAdmin.XmlSerializeToString(m));
+                    drug_med_xml = CNIcomponent.updateXML(drug_med_xml, "drugf" + drugnum, NORMETOAdmin.XmlSerializeToString(m));
 
                     Control t1 = findControl(43 + 5 * drugnum, 0, null, tp_drug);
                     // The allergy check is unhooked while the text is set, so it does not run
                     // before the other two fields are filled. It is then called on its own below.
                     t1.TextChanged -= checkDrugAllergyInterHandler;
-                    ((CNITextBox)t1).setDataObject(m);
+                    ((NORMETOTextBox)t1).setDataObject(m);
                     t1.Text = drug.ToString();
                     t1.TextChanged += checkDrugAllergyInterHandler;
 
                     Control t2 = findControl(44 + 5 * drugnum, 0, null, tp_drug);
-                    ((CNITextBox)t2).setDataObject(m);
+                    ((NORMETOTextBox)t2).setDataObject(m);
                     t2.Text = medicationWrapper.directionString(m);
 
                     Control t3 = findControl(45 + 5 * drugnum, 0, null, tp_drug);
-                    ((CNITextBox)t3).setDataObject(m);
+                    ((NORMETOTextBox)t3).setDataObject(m);
                     t3.Text = medicationWrapper.fillString(m);
 
                     setDrugReadOnly(drugnum, true);
@@ -350,7 +349,7 @@ namespace Insight3
             if (patientId > 0)
             {
                 secondPatientID = patientId;
-                secondPatientName = CNIAdmin.Admin.getPatientName(secondPatientID.Value,
+                secondPatientName = NORMETOAdmin.Admin.getPatientName(secondPatientID.Value,
                     ref auditWrapper);
             }
 
@@ -361,7 +360,7 @@ namespace Insight3
             t.runTask(tTaskData);
 
             // The popup shows only when the task found files tied to the old patient or date.
-            if (CNIList.NotNullOrEmpty(tTaskData.FileMigrationWrapList))
+            if (ValneVo.NotNullOrEmpty(tTaskData.FileMigrationWrapList))
             {
                 // *1)  tell them the patients files that are about to be imported/moved
 
@@ -378,7 +377,7 @@ namespace Insight3
             {
                 admin.closeMP();
             }
-            catch (CNIException ex)
+            catch (NORMETOException ex)
             {
                 Logger.WriteError(ex);
             }
@@ -396,7 +395,7 @@ namespace Insight3
         /// <summary>  
         ///  Public method for upload EHR files outside this class
         /// </summary>  
-        public static void uploadEHR(normeto.libs.CNIAdmin admin, int acctid, bool noprompts, DateTime? date, bool asyncUpload = true)
+        public static void uploadEHR(normeto.libs.NORMETOAdmin admin, int acctid, bool noprompts, DateTime? date, bool asyncUpload = true)
         {
             // The page is built only to produce and send the record and is disposed right
             // afterwards.
@@ -512,14 +511,14 @@ namespace Insight3
             ccdWrapper ccdw = ccdWrapper_R21.Load(this.acctid, emp, ref auditWrapper);
 
             // Both files use fixed names in the temp folder, so each run overwrites the last.
-            string xmlLocation = CNIAdmin.rootDir + "\\temp\\ContinuityOfCare.xml";
-            if (!Directory.Exists(CNIAdmin.rootDir + "\\temp"))
-                Directory.CreateDirectory(CNIAdmin.rootDir + "\\temp");
+            string xmlLocation = NORMETOAdmin.rootDir + "\\temp\\ContinuityOfCare.xml";
+            if (!Directory.Exists(NORMETOAdmin.rootDir + "\\temp"))
+                Directory.CreateDirectory(NORMETOAdmin.rootDir + "\\temp");
             AuditLog_RecordAction.AddWrapper auditWrapper2 = null;
-            CNIAdmin.Serialize2(ccdw.getCCDClinicalSummary(ref auditWrapper2), xmlLocation);
+            NORMETOAdmin.Serialize2(ccdw.getCCDClinicalSummary(ref auditWrapper2), xmlLocation);
 
             // The summary is built a second time to get the XML as a string for the stylesheet.
-            string xmlData = CNIAdmin.Serialize2<CCD_SDTC.POCD_MT000040ClinicalDocument>(ccdw.getCCDClinicalSummary(ref auditWrapper2));
+            string xmlData = NORMETOAdmin.Serialize2<CCD_SDTC.POCD_MT000040ClinicalDocument>(ccdw.getCCDClinicalSummary(ref auditWrapper2));
             
             XmlTextReader xml = new XmlTextReader(new StringReader(EHR_Import_Export.Properties.Resources.cda));
             var myStyleSheet = new System.Xml.Xsl.XslCompiledTransform();
@@ -534,7 +533,7 @@ namespace Insight3
             testReader.Close();
             swrittenoutput.Close();
 
-            string htmlLocation = CNIAdmin.rootDir + "\\temp\\ContinuityOfCare.html";
+            string htmlLocation = NORMETOAdmin.rootDir + "\\temp\\ContinuityOfCare.html";
             File.WriteAllText(htmlLocation, swrittenoutput.ToString());
 
             admin.addUserLog((int)SelectedTabsAndFieldIDs.MedicalRecords, (int)MedicalRecordsMenuItems.UploadtoPatientChart
@@ -565,7 +564,7 @@ namespace Insight3
 
             // This audit entry is written after the upload starts, which may still be running.
             normeto.libs.AuditLog_RecordAction.convertAndAdd2(auditWrapper
-                        , CNIAdmin.DataActionType.ExportFile
+                        , NORMETOAdmin.DataActionType.ExportFile
                         , "Copying"
                         , "in CCD to file");
         }
@@ -650,7 +649,7 @@ namespace Insight3
                 AuditLog_RecordAction.AddWrapper auditWrapper;
                 getPat(out auditWrapper);
                 AuditLog_RecordAction.convertAndAdd(auditWrapper,
-                    CNIAdmin.DataActionType.ExportFile
+                    NORMETOAdmin.DataActionType.ExportFile
                     , "Copying Patient Demographics to EyeCor file");
 
                 StringBuilder ini = new StringBuilder();
@@ -660,7 +659,7 @@ namespace Insight3
                 ini.Append("FName=").Append(pat.patient_first_name).AppendLine();
                 // The exam date is the current day, not the record's date.
                 ini.Append("ExamDate=").Append(DateTime.Now.ToString("MM/dd/yyyy")).AppendLine();
-                ini.Append("DOB=").Append(CNIAdmin.displayDate(pat.birthday)).AppendLine();
+                ini.Append("DOB=").Append(NORMETOAdmin.displayDate(pat.birthday)).AppendLine();
                 ini.Append("Sex=").Append(pat.patient_sex).AppendLine();
                 ini.Append("Address=").Append(pat.patient_address1).AppendLine();
                 ini.Append("Address2=").Append(pat.patient_address2).AppendLine();

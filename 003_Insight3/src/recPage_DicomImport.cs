@@ -9,7 +9,7 @@ namespace Insight3
 {
     public partial class recPage_DicomImport : Form
     {
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         string importFolder;
         int cacctid;
 
@@ -18,7 +18,7 @@ namespace Insight3
         /// <summary>
         /// Defaults to DICOM import.
         /// </summary>
-        public recPage_DicomImport(CNIAdmin _admin, string folder, int currentPat) : this(_admin, folder, currentPat, Mode.Dicom) { }
+        public recPage_DicomImport(NORMETOAdmin _admin, string folder, int currentPat) : this(_admin, folder, currentPat, Mode.Dicom) { }
 
         public enum Mode
         {
@@ -31,9 +31,9 @@ namespace Insight3
         /// Shows itself modally at the end of the constructor, so it returns only after the user
         /// closes the dialog. Callers just construct it and never call Show.
         /// </summary>
-        public recPage_DicomImport(CNIAdmin _admin, string folder, int currentPat, Mode mode)
+        public recPage_DicomImport(NORMETOAdmin _admin, string folder, int currentPat, Mode mode)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.admin = _admin;
             this.cacctid = currentPat;
             this.importFolder = folder;
@@ -48,9 +48,9 @@ namespace Insight3
                 btnDelete.Text = "Delete Files";
             }
             reload();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "this.ShowDialog();"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "this.ShowDialog();"));
             this.ShowDialog();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -58,13 +58,13 @@ namespace Insight3
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -147,7 +147,7 @@ namespace Insight3
                                 // This replaces text across the whole document, values included,
                                 // not only in element names.
                                 str = str.Replace(":EMR_XML", string.Empty);
-                                forumXMLStorage = CNIAdmin.Deserialize<EMR_XML_Storage>(str, true);
+                                forumXMLStorage = NORMETOAdmin.Deserialize<EMR_XML_Storage>(str, true);
                             }
                             catch (Exception)
                             {
@@ -192,22 +192,22 @@ namespace Insight3
                 fileInfoContList.Add(fic);
             }
 
-            if (CNIList.NotNullOrEmpty(fileInfoContList))
+            if (ValneVo.NotNullOrEmpty(fileInfoContList))
             {
                 if (mode.Equals(Mode.ZeissFORUM))
                 {
                     // collect all ZeissForum XML files
                     FileInfoContainer fic_xml_test = new FileInfoContainer();
                     fic_xml_test.fileExtension = ".xml";
-                    CNIList.Sort(ref fileInfoContList, FileInfoContainer.CompareFileExtension());
+                    ValneVo.Sort(ref fileInfoContList, FileInfoContainer.CompareFileExtension());
                     // The probe only needs fileExtension set, because CompareFileExtension reads
                     // nothing else. Each search here comes right after a sort on the same
                     // comparer; keep that pairing if a comparer changes.
-                    List <FileInfoContainer> foundXMLFileInfoContainers = CNIList.SearchList_GetAllMatching(fic_xml_test, fileInfoContList, FileInfoContainer.CompareFileExtension());
-                    if(CNIList.NotNullOrEmpty(foundXMLFileInfoContainers))
+                    List <FileInfoContainer> foundXMLFileInfoContainers = ValneVo.SearchList_GetAllMatching(fic_xml_test, fileInfoContList, FileInfoContainer.CompareFileExtension());
+                    if(ValneVo.NotNullOrEmpty(foundXMLFileInfoContainers))
                     {
                         // update all other related files (by the image file_reference name in the xml report) with the acctid, dob, first and last name in the XML report.
-                        CNIList.Sort(ref fileInfoContList, FileInfoContainer.CompareFileName());
+                        ValneVo.Sort(ref fileInfoContList, FileInfoContainer.CompareFileName());
                         foreach(FileInfoContainer fic_xml in foundXMLFileInfoContainers)
                         {
                             if (null == fic_xml.obj) continue;
@@ -226,7 +226,7 @@ namespace Insight3
                             fic_file_to_update_test.FileName = fileReferenceName;
                             // Only the first file with that name is updated, so each report
                             // updates at most one listed file.
-                            FileInfoContainer fic_file_to_update = CNIList.SearchList_GetFirstMatching(fic_file_to_update_test, fileInfoContList, FileInfoContainer.CompareFileName());
+                            FileInfoContainer fic_file_to_update = ValneVo.SearchList_GetFirstMatching(fic_file_to_update_test, fileInfoContList, FileInfoContainer.CompareFileName());
                             if (null == fic_file_to_update) continue;
                             // found the referenced file
                             fic_file_to_update.acctid = fic_xml.acctid;
@@ -242,7 +242,7 @@ namespace Insight3
                 {
                     // Values must stay in the designer's column order: Date, File Name, First,
                     // Last, DOB, Notes, Acct ID.
-                    ListViewItem item1 = new ListViewItem( new string[] { CNIAdmin.displayDate(f.FileInfo.LastWriteTime, "MM/dd/yyyy hh:mm tt"), f.FileInfo.Name, f.firstName, f.lastName, f.dob, f.notes, f.AcctidStr });
+                    ListViewItem item1 = new ListViewItem( new string[] { NORMETOAdmin.displayDate(f.FileInfo.LastWriteTime, "MM/dd/yyyy hh:mm tt"), f.FileInfo.Name, f.firstName, f.lastName, f.dob, f.notes, f.AcctidStr });
                     item1.Tag = f;
                     fileLV.Items.Add(item1);
                     // Rows whose account matches the current patient start checked. AcctidStr

@@ -16,34 +16,23 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Linq;
 using Aga.Controls.Tree;
-using NorroZo.libs.Impl;
 using DORSAREN;
-using DORSAREN.Utilities;
 using Google.Authenticator;
 using Insight3;
-using Insight3.libs;
-using InvoiceHelper;
 using Kno2.ApiTestClient.Core;
 using Kno2.ApiTestClient.Core.Model;
 using Kno2.ApiTestClient.Core.Service.Dto.Request;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.Win32;
-using VSPTools;
 using normeto.audio.himsa;
 using CNI_Interface;
 using normeto.libs;
-using normeto.opti.abb;
 using normeto.opti.allscript;
-using normeto.opti.apex;
 using normeto.opti.cooldoc;
-using normeto.opti.e_dr;
-using normeto.opti.eyecarrot.Forms;
 using normeto.opti.kiosk;
 using normeto.opti.medlineplus;
-using normeto.opti.opticvideo;
 using normeto.opti.printing;
 using normeto.opti.remidio;
-using normeto.opti.remidio.Forms;
 using normeto.opti.utilities;
 using normeto.opti.renlato;
 using DicomImageViewer;
@@ -168,12 +157,12 @@ namespace Insight3
                         if (page != -1)
                         {
                             object floc = findControl(fid, page);
-                            if (floc is CNIListTextBox)
+                            if (floc is NORMETOListTextBox)
                             {
-                                CNIListTextBox fpl = (CNIListTextBox)floc;
+                                NORMETOListTextBox fpl = (NORMETOListTextBox)floc;
                                 if (fpl != null)
                                 {
-                                    CNIListTextBox.f8click(fpl);
+                                    NORMETOListTextBox.f8click(fpl);
 
                                 }
                             }
@@ -206,7 +195,7 @@ namespace Insight3
                                     curr = curr.Trim() + ", ";
                             }
 
-                            if (CNITextBox.current_focus != null && CNITextBox.current_focus.Name == "mc_" + fid)
+                            if (NORMETOTextBox.current_focus != null && NORMETOTextBox.current_focus.Name == "mc_" + fid)
                                 clearField(fid); //If current field has focus then append wont work, clear field instead
                         }
                         else
@@ -248,7 +237,7 @@ namespace Insight3
                     {
                         if (!customDatePullFrom.HasValue)
                         {
-                            MedRecDataPointer[] d = CNISimpleSelect.showDialog(mrCmbBx.Items.OfType<MedRecDataPointer>().ToArray(), "Select Date To Pull", true);
+                            MedRecDataPointer[] d = NORMETOSimpleSelect.showDialog(mrCmbBx.Items.OfType<MedRecDataPointer>().ToArray(), "Select Date To Pull", true);
                             if (d != null && d.Length == 1)
                                 customDatePullFrom = d[0].dateTime;
                             else
@@ -267,37 +256,37 @@ namespace Insight3
                             Control floc = findControl(fid, page);
                             if (floc != null)
                             {
-                                if (floc is CNIListTextBox)
+                                if (floc is NORMETOListTextBox)
                                 {
-                                    CNIListTextBox fpl = (CNIListTextBox)floc;
+                                    NORMETOListTextBox fpl = (NORMETOListTextBox)floc;
                                     if (!resultType.StartsWith("PV") && dt != null)
                                     {
-                                        CNIListTextBox.setToDatePreviousVal(fpl, dt);
+                                        NORMETOListTextBox.setToDatePreviousVal(fpl, dt);
                                     }
                                     else
                                     {
-                                        CNIListTextBox.f10click(fpl);
+                                        NORMETOListTextBox.f10click(fpl);
                                     }
                                     fieldLinkData(fpl);
                                 }
-                                else if (floc is CNINumericUpDown)
+                                else if (floc is NORMETONumericUpDown)
                                 {
-                                    CNINumericUpDown num = (CNINumericUpDown)floc;
+                                    NORMETONumericUpDown num = (NORMETONumericUpDown)floc;
                                     if (!resultType.StartsWith("PV") && dt != null)
                                     {
-                                        CNINumericUpDown.setToDatePreviousVal(num, dt);
+                                        NORMETONumericUpDown.setToDatePreviousVal(num, dt);
                                     }
                                     else
                                     {
-                                        CNINumericUpDown.f10click(num);
+                                        NORMETONumericUpDown.f10click(num);
                                     }
                                     fieldLinkData(num);
                                 }
-                                else if (floc is CNICheckBox)
+                                else if (floc is NORMETOCheckBox)
                                 {
-                                    CNICheckBox cb = (CNICheckBox)floc;
+                                    NORMETOCheckBox cb = (NORMETOCheckBox)floc;
 
-                                    if (CNIList.NotNullOrEmpty(mcExpandos))
+                                    if (ValneVo.NotNullOrEmpty(mcExpandos))
                                     {
                                         bool? v = null;
 
@@ -406,7 +395,7 @@ namespace Insight3
                             LinkedFields.getProRefInfo(pat3.acctid, pat3.getValue(Patient.pfields.patient_ReferPCP), pdefaults, false, out addComp2), true, null, ref addComp2);
 
                     setField(fid, 0, isAppend, str);
-                    AuditLog_RecordAction.convertAndAdd2(addComp2, CNIAdmin.DataActionType.display, "Displaying", (string)null);
+                    AuditLog_RecordAction.convertAndAdd2(addComp2, NORMETOAdmin.DataActionType.display, "Displaying", (string)null);
                 }
                 else if (resultType.Equals("PRX") || resultType.Equals("*PRX"))
                 {
@@ -636,7 +625,7 @@ namespace Insight3
                 else if (resultType.Equals("SPD"))
                 {
                     if (comps.Length != 0)
-                        setFieldVal(fid, CNIAdmin.displayDate(comps[0].startDateTime));
+                        setFieldVal(fid, NORMETOAdmin.displayDate(comps[0].startDateTime));
                 }
                 else if (resultType.Equals("CAX"))
                 {
@@ -705,7 +694,7 @@ namespace Insight3
                     {
                         //Picture Panel Page
                         Form startForm = new Form();
-                        CNIPicPanel ss = new CNIPicPanel(0);
+                        NORMETOPicPanel ss = new NORMETOPicPanel(0);
                         ss.Init(acctid);
                         startForm.Text = "GarteLix Picture List";
                         startForm.Icon = FindForm().Icon;
@@ -766,12 +755,12 @@ namespace Insight3
                     else if (result.Equals("EyeCor"))
                     {
                         string eyeCorLocal = getEyeCorLocal();
-                        if (CNIAdmin.DebugMode)
+                        if (NORMETOAdmin.DebugMode)
                         {
                             MessageBox.Show("EyeCorLocal=" + eyeCorLocal);
                         }
                         string eyeCorDir = getEyeCorDir();
-                        if (CNIAdmin.DebugMode)
+                        if (NORMETOAdmin.DebugMode)
                         {
                             MessageBox.Show("EyeCorPath=" + eyeCorDir);
                         }
@@ -779,14 +768,14 @@ namespace Insight3
                         writeEyeCorFile(eyeCorDir);
                         if (!normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.noEyeCorLocal, null, null))
                         {
-                            if (CNIAdmin.DebugMode)
+                            if (NORMETOAdmin.DebugMode)
                             {
                                 MessageBox.Show(eyeCorLocal + "\\" + eyeCorExec);
                             }
                             Process.Start(eyeCorLocal + "\\" + eyeCorExec);
 
                         }
-                        System.IO.Directory.SetCurrentDirectory(CNIAdmin.rootDir);
+                        System.IO.Directory.SetCurrentDirectory(NORMETOAdmin.rootDir);
                     }
                     else if (result.Equals("EyeCor - Import IR"))
                     {
@@ -802,7 +791,7 @@ namespace Insight3
                             //Get Patient Demographics
                             AuditLog_RecordAction.AddWrapper addWrapPat = null;
                             Patient pat2 = getPat(out addWrapPat);
-                            AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to EyeCor import file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to EyeCor import file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                             string[][] patInfo = recPage_eyeCorIR.getResults(fileLoc, pat2);
 
@@ -920,8 +909,8 @@ namespace Insight3
                         string[] at = new string[] { "first_name", "last_name", "gender", "birthdate", "emr_id", "file_number", "ic_id" };
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat2 = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Imacam utility input file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
-                        string[] li = new string[] { pat2.patient_first_name, pat2.patient_last_name, pat2.patient_sex == 'M' ? "1" : pat2.patient_sex == 'F' ? "2" : "0", CNIAdmin.displayDate(pat2.birthday), pat2.acctid.ToString(), "", "" };
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Imacam utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
+                        string[] li = new string[] { pat2.patient_first_name, pat2.patient_last_name, pat2.patient_sex == 'M' ? "1" : pat2.patient_sex == 'F' ? "2" : "0", NORMETOAdmin.displayDate(pat2.birthday), pat2.acctid.ToString(), "", "" };
                         for (int i = 0; i < at.Length; i++)
                         {
                             XmlAttribute xa = doc.CreateAttribute(at[i]);
@@ -931,21 +920,21 @@ namespace Insight3
 
                         doc.Save(sharedFolder + "A.XML");
 
-                        IntPtr hWnd = CNIAdmin.FindWindow(null, "Imacam");
+                        IntPtr hWnd = NORMETOAdmin.FindWindow(null, "Imacam");
                         if (hWnd.ToInt32() == 0)
                         {
                             MessageBox.Show("Can not find the Imacam software, please start Imacam");
                             return;
                         }
 
-                        uint wParam = CNIAdmin.RegisterWindowMessage("EMRTOIMACAM");
-                        CNIAdmin.SendMessage(hWnd.ToInt32(), (int)wParam, 0,
+                        uint wParam = NORMETOAdmin.RegisterWindowMessage("EMRTOIMACAM");
+                        NORMETOAdmin.SendMessage(hWnd.ToInt32(), (int)wParam, 0,
                             51513);
 
                     }
                     else if (result.Equals("ImageNet Capture"))
                     {
-                        string path = CNIAdmin.rootDir + "\\imagenetcap.pat";
+                        string path = NORMETOAdmin.rootDir + "\\imagenetcap.pat";
                         string programLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.imgView, null, null);
                         if (programLoc == null || programLoc.Equals(""))
                         {
@@ -961,7 +950,7 @@ namespace Insight3
                     }
                     else if (result.Equals("ImageNet Lite Capture"))
                     {
-                        string path = CNIAdmin.rootDir + "\\imagelitcap.pat";
+                        string path = NORMETOAdmin.rootDir + "\\imagelitcap.pat";
                         string programLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.imgLitView, null, null);
                         if (programLoc == null || programLoc.Equals(""))
                         {
@@ -977,7 +966,7 @@ namespace Insight3
                     }
                     else if (result.Equals("ImageNet Lite Capture 2"))
                     {
-                        string path = CNIAdmin.rootDir + "\\imagelitcap.pat";
+                        string path = NORMETOAdmin.rootDir + "\\imagelitcap.pat";
                         string programLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.imgLitView, null, null);
                         if (programLoc == null || programLoc.Equals(""))
                         {
@@ -999,13 +988,13 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to EyeScape utility input file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to EyeScape utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         content.Append("[PatInfo]\r\n");
                         content.Append("LastName=").Append(pat.patient_last_name).Append("\r\n");
                         content.Append("FirstName=").Append(pat.patient_first_name).Append("\r\n");
                         content.Append("ID=").Append(pat.acctid).Append("\r\n");
-                        content.Append("DOB=").Append(CNIAdmin.displayDate(pat.birthday)).Append("\r\n");
+                        content.Append("DOB=").Append(NORMETOAdmin.displayDate(pat.birthday)).Append("\r\n");
                         content.Append("SEX=").Append(pat.patient_sex);
 
                         System.IO.File.WriteAllText(dir + @"\PATINFO.TXT", content.ToString());
@@ -1027,7 +1016,7 @@ namespace Insight3
                     }
                     else if (result.Equals("ImageNet View"))
                     {
-                        string path = CNIAdmin.rootDir + "\\imagenetview.pat";
+                        string path = NORMETOAdmin.rootDir + "\\imagenetview.pat";
                         string programLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.imgView, null, null);
                         if (programLoc == null || programLoc.Equals(""))
                         {
@@ -1043,7 +1032,7 @@ namespace Insight3
                     }
                     else if (result.Equals("ImageNet Lite View"))
                     {
-                        string path = CNIAdmin.rootDir + "\\imagelitview.pat";
+                        string path = NORMETOAdmin.rootDir + "\\imagelitview.pat";
                         string programLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.imgLitView, null, null);
                         if (programLoc == null || programLoc.Equals(""))
                         {
@@ -1059,7 +1048,7 @@ namespace Insight3
                     }
                     else if (result.Equals("ImageNet Lite View 2"))
                     {
-                        string path = CNIAdmin.rootDir + "\\imagelitview.pat";
+                        string path = NORMETOAdmin.rootDir + "\\imagelitview.pat";
                         string programLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.imgLitView, null, null);
                         if (programLoc == null || programLoc.Equals(""))
                         {
@@ -1083,7 +1072,7 @@ namespace Insight3
                         if (!string.IsNullOrEmpty(p)) imgGetLoc = p;
 
                         if (string.IsNullOrEmpty(path))
-                            path = CNIAdmin.rootDir + "\\imagenetcap.pat";
+                            path = NORMETOAdmin.rootDir + "\\imagenetcap.pat";
 
                         if (string.IsNullOrEmpty(programLoc)) programLoc = "C:\\Program Files (x86)\\Topcon\\Imagenet6link\\imagenet6link.exe";
 
@@ -1104,7 +1093,7 @@ namespace Insight3
                         string last = normeto.libs.File.getLatestFile(path, "*");
 
                         Logger.Write("Running file " + last);
-                        CNIAdmin.runThread(last, null);
+                        NORMETOAdmin.runThread(last, null);
 
                         Logger.Write("Prompt Add file " + last);
                         new Callaren.add_file_pu(admin, acctid, 0, last, "ImageNet", true, true, true);
@@ -1139,7 +1128,7 @@ namespace Insight3
                         if (!string.IsNullOrWhiteSpace(last))
                         {
                             Logger.Write("Running file " + last);
-                            CNIAdmin.runThread(last, null);
+                            NORMETOAdmin.runThread(last, null);
 
                             Logger.Write("Prompt Add file " + last);
                             new Callaren.add_file_pu(admin, acctid, 0, last, "ImageNet5 - Import", true, true, true);
@@ -1149,7 +1138,7 @@ namespace Insight3
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Nidek utility command", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Nidek utility command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
 
                         bool ex = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.debugNavis, null, null);
@@ -1176,7 +1165,7 @@ namespace Insight3
                                 MessageBox.Show("NavisDate=" + dateConf);
                             }
 
-                            string sex = CNIAdmin.displayDate(pat.birthday);
+                            string sex = NORMETOAdmin.displayDate(pat.birthday);
                             if (!(dateConf == null || string.Equals("", dateConf)))
                             {
                                 if (pat.birthday.HasValue)
@@ -1300,9 +1289,9 @@ namespace Insight3
                         string[] fs = admin.readAllScriptPaid();
                         //Get Patient if there
 
-                        normeto.opti.allscript.ASWebServices ws = new normeto.opti.allscript.ASWebServices(CNIAdmin.rootDir, fs[1], fs[2], fs[0], fs[3],
-                            CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[0]), CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[1]),
-                            CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[2]));
+                        normeto.opti.allscript.ASWebServices ws = new normeto.opti.allscript.ASWebServices(NORMETOAdmin.rootDir, fs[1], fs[2], fs[0], fs[3],
+                            NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[0]), NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[1]),
+                            NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[2]));
 
 
                         PatientID pID = new PatientID();
@@ -1350,7 +1339,7 @@ namespace Insight3
                         }
                         else
                         {
-                            AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to CCD for EPrescribe", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to CCD for EPrescribe", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
                             normeto.opti.allscript.results tOutput = ws.getCCD(pID);
 
                             if (!tOutput.pass)
@@ -1521,10 +1510,10 @@ namespace Insight3
                             sb.AppendLine("<Model>" + normeto.libs.CNIcomponent.getStrFromXML(action, "1") + "</Model>");
                             sb.AppendLine("<SourceName>GARTELIX</SourceName>");
                             sb.AppendLine("<SourceID>" + normeto.libs.CNIcomponent.getStrFromXML(action, "2") + "</SourceID>");
-                            sb.AppendLine("<SourceDate>" + CNIAdmin.displayDate(DateTime.Today) + "</SourceDate>");
+                            sb.AppendLine("<SourceDate>" + NORMETOAdmin.displayDate(DateTime.Today) + "</SourceDate>");
                             sb.AppendLine("<SourceTime>" + DateTime.Now.ToString("hh:MM:ss") + "</SourceTime>");
                             sb.AppendLine("<PatientName>" + pat.getName(ref addWrapPat) + "</PatientName>");
-                            AuditLog_RecordAction.convertAndAdd2(addWrapPat, CNIAdmin.DataActionType.import, "Copying", "to Reichert data file");
+                            AuditLog_RecordAction.convertAndAdd2(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying", "to Reichert data file");
                             sb.AppendLine("<PatientID>" + acctid + "</PatientID>");
                             sb.AppendLine("</Header>");
                             sb.AppendLine("<DataSet>");
@@ -1699,7 +1688,7 @@ namespace Insight3
                         sb.AppendLine("<TabNumber>1</TabNumber>").AppendLine();
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient RALNEDOR internal acctid to Marco export file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient RALNEDOR internal acctid to Marco export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
                         sb.AppendLine("<DataSet><PatientData><PatientID>" + pat.acctid + "</PatientID> </PatientData>");
                         sb.AppendLine("<ARData>");
 
@@ -1763,7 +1752,7 @@ namespace Insight3
                             if (nrow == null)
                                 nrow = gf.getNewRow();
 
-                            nrow["Date"] = CNIAdmin.displayDate(comp.startDateTime);
+                            nrow["Date"] = NORMETOAdmin.displayDate(comp.startDateTime);
                             bool add = false;
                             for (int i = 0; i < gf.Rows.Count; i++)
                             {
@@ -1823,7 +1812,7 @@ namespace Insight3
                                 }
                             }
                         }
-                        AuditLog_RecordAction.convertAndAdd2(al, CNIAdmin.DataActionType.display, "Displaying", "in grid");
+                        AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.display, "Displaying", "in grid");
                     }
                     else if (result.Equals("Load Custom Grid"))
                     {
@@ -1895,7 +1884,7 @@ namespace Insight3
                             if (nrow == null)
                                 nrow = gf.getNewRow();
 
-                            nrow[loadDateMap] = CNIAdmin.displayDate(comp.startDateTime);
+                            nrow[loadDateMap] = NORMETOAdmin.displayDate(comp.startDateTime);
                             bool add = false;
                             if (!notDateUnique)
                             {
@@ -1988,7 +1977,7 @@ namespace Insight3
                             xmlDoc.WriteStartDocument();
                             AuditLog_RecordAction.AddWrapper addWrapPat = null;
                             Patient pat = getPat(out addWrapPat);
-                            AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Nu Squared export file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                            AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Nu Squared export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                             xmlDoc.WriteStartElement("patients");
                             xmlDoc.WriteStartElement("patient");
@@ -1997,7 +1986,7 @@ namespace Insight3
                             xmlDoc.WriteElementString("middleName", pat.patient_middle_name);
                             xmlDoc.WriteElementString("lastName", pat.patient_last_name);
                             xmlDoc.WriteElementString("gender", pat.patient_sex.ToString());
-                            xmlDoc.WriteElementString("dateOfBirth", CNIAdmin.displayDate(pat.birthday));
+                            xmlDoc.WriteElementString("dateOfBirth", NORMETOAdmin.displayDate(pat.birthday));
                             xmlDoc.WriteStartElement("address");
                             xmlDoc.WriteElementString("line1", pat.patient_address1);
                             xmlDoc.WriteElementString("line2", pat.patient_address2);
@@ -2043,7 +2032,7 @@ namespace Insight3
                         string ssoUserKey = loggedInEmployee.hiepass;
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to HHIE utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to HHIE utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
                         string ssoToken = string.Format("ssoMode={0}|sTime={1}|uLogin={2}|uKey={3}|fName={4}|Name={5}|pFName={6}|pLName={7}|pGender={8}|pDOB={9}|pSSN={10}|pMRN={11}", new object[]
 					{
 						"IA",
@@ -2055,7 +2044,7 @@ namespace Insight3
 						pat.patient_first_name,
 						pat.patient_last_name,
 						pat.patient_sex,
-						CNIAdmin.displayDate(pat.birthday),
+						NORMETOAdmin.displayDate(pat.birthday),
 						pat.ssn.Replace("-",""),
                         pat.acctid //MRN is the acctid
 					});
@@ -2066,7 +2055,7 @@ namespace Insight3
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Leading Reach web service call", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Leading Reach web service call", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", "Crystal_temp.exe", 8888, RegistryValueKind.DWord);
                         Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Internet Explorer\MAIN\FeatureControl\FEATURE_BROWSER_EMULATION", "Crystal.exe", 8888, RegistryValueKind.DWord);
@@ -2077,19 +2066,19 @@ namespace Insight3
                             new string[]{ "field_lead_email", pat.getEmailAddress() },
                             new string[]{ "field_lead_first_name", pat.patient_first_name },
                             new string[]{ "field_lead_last_name", pat.patient_last_name },
-                            new string[]{ "field_lead_appointment_date", CNIAdmin.displayDate(DateTime.Today.AddYears(1)) },
+                            new string[]{ "field_lead_appointment_date", NORMETOAdmin.displayDate(DateTime.Today.AddYears(1)) },
                         }, null, true);
                     }
                     else if (result.Equals("Zeiss Forum"))
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Zeiss Forum utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Zeiss Forum utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
                         bool enabled = false;
-                        string setting = admin.readINIString(CNIAdmin.INI_FID_Types.ZeissForum);
+                        string setting = admin.readINIString(NORMETOAdmin.INI_FID_Types.ZeissForum);
                         if (!string.IsNullOrEmpty(setting))
                         {
-                            ZeissForumData zfd = CNIAdmin.XmlDeserializeFromString<ZeissForumData>(setting);
+                            ZeissForumData zfd = NORMETOAdmin.XmlDeserializeFromString<ZeissForumData>(setting);
                             if (zfd != null)
                                 enabled = zfd.enabled;
                         }
@@ -2129,7 +2118,7 @@ namespace Insight3
                             string s = normeto.libs.CNIcomponent.getStrFromXML(action, "a");
                             s = s.Replace("<acctid>", pat.acctid.ToString());
                             s = s.Replace("<examDate>", this.getMedRecDate().Value.ToString("yyyy-MM-dd"));
-                            CNIAdmin.runThread(s.Substring(1, s.IndexOf('"', 1) - 1), s.Substring(s.IndexOf('"', 1) + 1));//If input file has the label, add arguements
+                            NORMETOAdmin.runThread(s.Substring(1, s.IndexOf('"', 1) - 1), s.Substring(s.IndexOf('"', 1) + 1));//If input file has the label, add arguements
                         }
                     }
                     else if (result.Equals("Send Fields to Patient Instr"))
@@ -2226,7 +2215,7 @@ namespace Insight3
                         AuditLog_RecordAction.AddWrapper addWrap = null;
                         string[] rxNorms = com.getRxNorms(ref addWrap);
 
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.display, "Displaying", "RxNorm Code in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "RxNorm Code in list");
 
                         string[] snoCodes = null;
                         string[] Icd10 = null;
@@ -2237,11 +2226,11 @@ namespace Insight3
                             snoCodes = com.getDiagCodes(fields, true, ref addWrap);
 
 
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "in list");
 
                         string[] allergyRx = drugallergyWrapper.getAllAllergyCodes(acctid, ref addWrap);
 
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.display, "Displaying", "RxNorm Code in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "RxNorm Code in list");
 
                         List<string> ar = new List<string>();
                         ar.AddRange(rxNorms);
@@ -2252,13 +2241,13 @@ namespace Insight3
 
                         //Lets Load Snomed Problems
                         string[] snomedProbs = this.getProblemsSnomed(out addWrap);
-                        AuditLog_RecordAction.convertAndAdd(addWrap, CNIAdmin.DataActionType.display, "Displaying SNOMED Problems in list", (List<CNIAdmin.SubDataType>)null, (List<CNIAdmin.DataType>)null);
+                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.display, "Displaying SNOMED Problems in list", (List<NORMETOAdmin.SubDataType>)null, (List<NORMETOAdmin.DataType>)null);
 
                         LOINC_Code[] loincCodes = LabResult.GetLoincCodes(this.acctid, admin, true, true, ref addWrap).ToArray();
-                        AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.display, "Displaying", "in list");
+                        AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.display, "Displaying", "in list");
 
                         Patient pat2 = getPat(out addWrap);
-                        AuditLog_RecordAction.convertAndAdd(addWrap, CNIAdmin.DataActionType.display, "Displaying Patient Demographics to MedLinePlus search window", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.display, "Displaying Patient Demographics to MedLinePlus search window", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         var infoWindow = new searchWindow(snoCodes, Icd10, getStrFromLionc(loincCodes), snomedProbs,
                             (MedLinePlus.language)normeto.libs.IniSettings.GetIniValue<int>(normeto.libs.IniSettings.Settings.MedLineIVlanguage, null, null),
@@ -2290,7 +2279,7 @@ namespace Insight3
                         sb.AppendLine("  <PatientID>" + acctid + "</PatientID>");
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient first and last name to VMax file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient first and last name to VMax file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
                         sb.AppendLine("  <PatientLastName>" + pat.patient_last_name + "</PatientLastName>");
                         sb.AppendLine("  <PatientFirstName>" + pat.patient_first_name + "</PatientFirstName>");
                         sb.AppendLine("  <PD>");
@@ -2471,11 +2460,11 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Optos command line utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Optos command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         string saveLoc = normeto.libs.IniSettings.GetIniValue<string>(normeto.libs.IniSettings.Settings.dicomsaveloc, null, null);
                         if (String.IsNullOrEmpty(saveLoc))
-                            saveLoc = CNIAdmin.rootDir + "\\compressed";
+                            saveLoc = NORMETOAdmin.rootDir + "\\compressed";
 
                         string comm = "-sp \"" + pat.getAcctid() + "^" + (pat.patient_last_name ?? "").Replace("\"", "") + "^" + (pat.patient_first_name ?? "").Replace("\"", "") + "^" + (pat.patient_middle_name ?? "").Replace("\"", "") + "^" + (pat.patient_sex == ' ' ? 'O' : pat.patient_sex) + "^" + (pat.birthday.HasValue ? pat.birthday.Value.ToString("yyyyMMdd") : "") + "^" + getDoctor() + "\" -spath \"" + saveLoc + "\"";
 
@@ -2483,7 +2472,7 @@ namespace Insight3
                             MessageBox.Show("Running: " + fileLoc + " " + comm);
 
                         Clipboard.SetData(DataFormats.Text, fileLoc + " " + comm);
-                        CNIAdmin.runThread(fileLoc, comm);
+                        NORMETOAdmin.runThread(fileLoc, comm);
 
 
                         watchForDicom = new FileSystemWatcher(saveLoc);
@@ -2501,7 +2490,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient's RALNEDOR internal acctid to Optos (review) command line utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient's RALNEDOR internal acctid to Optos (review) command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         string comm = "-sp " + pat.acctid;
 
@@ -2509,7 +2498,7 @@ namespace Insight3
                             MessageBox.Show("Running: " + fileLoc + " " + comm);
 
                         Clipboard.SetData(DataFormats.Text, fileLoc + " " + comm);
-                        CNIAdmin.runThread(fileLoc, comm);
+                        NORMETOAdmin.runThread(fileLoc, comm);
                     }
                     else if (result.Equals("Load Optos (Web Name)"))
                     {
@@ -2635,7 +2624,7 @@ namespace Insight3
                             return;
                         }
 
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Oculus file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Oculus file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         StringBuilder sb = new StringBuilder();
                         sb.Append(pat.patient_last_name).AppendLine();
@@ -2677,7 +2666,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to Eye Photo Systems web request", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         StringBuilder content = new StringBuilder();
                         content.Append("patientid,firstname,lastname,dob,gender,scheduled").AppendLine();
@@ -2715,7 +2704,7 @@ namespace Insight3
 
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying Patient Demographics to make Eye Photo Systems web request", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying Patient Demographics to make Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
 
                         string[][] myPostData = new string[][] {
@@ -2860,7 +2849,7 @@ namespace Insight3
                             return;
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
-                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, AuditLog_Base.classType.mcs.ToString(), 0, null, CNIAdmin.DataType.medcomp, CNIAdmin.DataViewType.display, CNIAdmin.DataActionType.import);
+                            AuditLog_RecordAction ral = new AuditLog_RecordAction(medComp.acctid, null, false, null, medComp.startDateTime, AuditLog_Base.classType.mcs.ToString(), 0, null, NORMETOAdmin.DataType.medcomp, NORMETOAdmin.DataViewType.display, NORMETOAdmin.DataActionType.import);
                             ral.description = "Copying last MedComp's Billing Grid to currently viewed MedComp";
                             AuditLog_RecordAction.add(ral);
                         }
@@ -2873,7 +2862,7 @@ namespace Insight3
                         string text = normeto.libs.CNIcomponent.getStrFromXML(action, "a");
                         int whichCD = normeto.libs.CNIcomponent.getIntFromXML(action, "b");
                         // extract dropdown values from predefined search
-                        DiagCode[] DropdownVals = admin.getDiagCodesSearchText(text, CNIAdmin.diagsearchtype.all);
+                        DiagCode[] DropdownVals = admin.getDiagCodesSearchText(text, NORMETOAdmin.diagsearchtype.all);
 
                         // create and populate menu
                         ContextMenuStrip cMenu = new ContextMenuStrip();
@@ -2917,8 +2906,8 @@ namespace Insight3
 
                         List<AuditLog_RecordAction.AddWrapper> addListCus = null;
 
-                        AuditLog_RecordAction.convertAndAdd(addListCus, CNIAdmin.DataActionType.import, "Copying Patient Photo", (List<CNIAdmin.SubDataType>)null);
-                        AuditLog_RecordAction.convertAndAdd(addListCus, CNIAdmin.DataActionType.display, "Viewing Patient Photo", (List<CNIAdmin.SubDataType>)null);
+                        AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.import, "Copying Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
+                        AuditLog_RecordAction.convertAndAdd(addListCus, NORMETOAdmin.DataActionType.display, "Viewing Patient Photo", (List<NORMETOAdmin.SubDataType>)null);
 
                         Image im = admin.getPatPhoto(this.acctid, ref addListCus);
                         setImageFid(im, i);
@@ -2927,7 +2916,7 @@ namespace Insight3
                     {
                         AuditLog_RecordAction.AddWrapper addWrapPat = null;
                         Patient pat = getPat(out addWrapPat);
-                        AuditLog_RecordAction.convertAndAdd(addWrapPat, CNIAdmin.DataActionType.import, "Copying patient name to DigiVersal command", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.custom }, null);
+                        AuditLog_RecordAction.convertAndAdd(addWrapPat, NORMETOAdmin.DataActionType.import, "Copying patient name to DigiVersal command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.custom }, null);
 
                         string fileLoc = normeto.libs.CNIcomponent.getStrFromXML(action, "a");
 
@@ -2946,12 +2935,12 @@ namespace Insight3
                     {
                         string fileLoc = normeto.libs.CNIcomponent.getStrFromXML(action, "a");
                         Directory.SetCurrentDirectory(new System.IO.FileInfo(fileLoc).Directory.FullName);
-                        string commands = createArgsWithQuotes(new string[] { acctid.ToString(), pat.patient_last_name, pat.patient_first_name, pat.patient_middle_name, pat.patient_sex.ToString(), !pat.birthday.HasValue ? "01/01/1900" : CNIAdmin.displayDate(pat.birthday), "", CNIAdmin.displayDate(getMedRecDate()), "1" }, "n/a");
+                        string commands = createArgsWithQuotes(new string[] { acctid.ToString(), pat.patient_last_name, pat.patient_first_name, pat.patient_middle_name, pat.patient_sex.ToString(), !pat.birthday.HasValue ? "01/01/1900" : NORMETOAdmin.displayDate(pat.birthday), "", NORMETOAdmin.displayDate(getMedRecDate()), "1" }, "n/a");
                         if (result.Equals("EyeSuite"))
-                            commands = createArgsWithQuotes(new string[] { "-f", acctid.ToString(), pat.patient_last_name, pat.patient_first_name, !pat.birthday.HasValue ? "01/01/1977" : CNIAdmin.displayDate(pat.birthday), (pat.patient_sex == 'F' ? "female" : "male"), "PERIMETRY_STATIC" }, "n/a");
+                            commands = createArgsWithQuotes(new string[] { "-f", acctid.ToString(), pat.patient_last_name, pat.patient_first_name, !pat.birthday.HasValue ? "01/01/1977" : NORMETOAdmin.displayDate(pat.birthday), (pat.patient_sex == 'F' ? "female" : "male"), "PERIMETRY_STATIC" }, "n/a");
 
                         Process.Start(fileLoc, commands);
-                        Directory.SetCurrentDirectory(CNIAdmin.rootDir);
+                        Directory.SetCurrentDirectory(NORMETOAdmin.rootDir);
                     }
                     else if (result.Equals("View Notes"))
                     {
@@ -3074,7 +3063,7 @@ namespace Insight3
                         p.sex = pat.patient_sex == 'M' ? 1 : (pat.patient_sex == 'F' ? 2 : 0);
                         p.visible = true;
 
-                        displayEyeCarrot dec = new displayEyeCarrot(admin.getThirdPartyEmployee(CNIAdmin.ThirdPartyEmpTable.EyeCarrot, admin.getCurrentEmpid()), p);
+                        displayEyeCarrot dec = new displayEyeCarrot(admin.getThirdPartyEmployee(NORMETOAdmin.ThirdPartyEmpTable.EyeCarrot, admin.getCurrentEmpid()), p);
                     }
 
                     else if (result.Equals("Import ESSILOR"))

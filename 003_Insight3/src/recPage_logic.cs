@@ -11,19 +11,10 @@ using normeto.opti.aims;
 using normeto.libs;
 using Callaren;
 using normeto.opti;
-using normeto.opti.abb;
 using normeto.opti.cooldoc;
-using normeto.opti.e_dr;
 using normeto.opti.renlato;
-using normeto.opti.opticvideo;
-using normeto.opti.solidarlab;
-using InvoiceHelper;
 using normeto.opti.allscript;
-using Callaren.Insurance;
 using normeto.opti.utilities;
-using CrystalCode;
-using CrystalCode.Video;
-using CNI_WinForm_WPF_Controls;
 using CNI_Interface;
 namespace Insight3
 {
@@ -34,12 +25,12 @@ namespace Insight3
 		/// field with a stored Medication is compared by Equals. A field not yet stored is matched
 		/// by name against its typed text. Returns true on the first match.
 		/// </summary>
-		bool hasDrugInOldDrugFields(Medication med, CNITextBox text, drugInteractionWrapper wrap)
+		bool hasDrugInOldDrugFields(Medication med, NORMETOTextBox text, drugInteractionWrapper wrap)
         {
             var oldnums = new string[] { "43", "48", "53", "58" };
             foreach (string num in oldnums)
             {
-                var med_text = (CNITextBox)findControl(int.Parse(num), 0, null, text.Parent);
+                var med_text = (NORMETOTextBox)findControl(int.Parse(num), 0, null, text.Parent);
                 if (med_text==text) continue; //don't check myself
                 if (med_text.getMed() != null)
                 {
@@ -65,7 +56,7 @@ namespace Insight3
                 {
                     if (names[i].status == tstatus.required)
                     {
-                        CNITextBox cntb = getRequiredField(i);
+                        NORMETOTextBox cntb = getRequiredField(i);
                         if(cntb!=null)
                         {
                             // The tab is selected first so the blank field is visible when it
@@ -88,7 +79,7 @@ namespace Insight3
         /// </summary>
         private void clManu_TextChanged(object sender, EventArgs e)
         {
-            CNITextBox tb = (CNITextBox)sender;
+            NORMETOTextBox tb = (NORMETOTextBox)sender;
             // Read-only or empty boxes are skipped, so clearing a manufacturer leaves the series
             // list as it was.
             if (!tb.ReadOnly && !tb.Text.Equals(""))
@@ -102,7 +93,7 @@ namespace Insight3
 
                 if (series > 0)
                 {
-                    CNIListTextBox lc = (CNIListTextBox)findControl(series, 0, null, tb.Parent);
+                    NORMETOListTextBox lc = (NORMETOListTextBox)findControl(series, 0, null, tb.Parent);
 
                     if (lc != null)
                     {
@@ -129,14 +120,14 @@ namespace Insight3
         }
         private void close_NoSave(object sender, EventArgs e)
         {
-            // noSave is set before closing so the close does not save. Only CNIException is caught
+            // noSave is set before closing so the close does not save. Only NORMETOException is caught
             // here.
             noSave = true;
             try
             {
                 admin.closeMP();
             }
-            catch (CNIException cni)
+            catch (NORMETOException cni)
             {
                 Logger.WriteError(cni);
             }
@@ -165,7 +156,7 @@ namespace Insight3
         {
             // With nothing selected the previous copyFieldsList is kept. Otherwise it is rebuilt
             // on each call.
-            if (!CNIList.NotNullOrEmpty(editRecsSelectedFields))
+            if (!ValneVo.NotNullOrEmpty(editRecsSelectedFields))
             {
                 MessageBox.Show("No fields selected");
                 return;
@@ -199,10 +190,10 @@ namespace Insight3
             // so the name is a valid file name. A second export the same day for the same account
             // replaces the earlier file.
             string med_rec_pdf = "medrec_" + acctid.ToString() + "_" +
-                CNIAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf";
+                NORMETOAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf";
             try
             {
-                string temprootdir = CNIAdmin.rootDir + "\\temp";
+                string temprootdir = NORMETOAdmin.rootDir + "\\temp";
                 // A file named "temp" would block creating the directory, so it is deleted first.
                 if (System.IO.File.Exists(temprootdir)) System.IO.File.Delete(temprootdir);
                 if (!System.IO.Directory.Exists(temprootdir)) System.IO.Directory.CreateDirectory(temprootdir);
@@ -229,7 +220,7 @@ namespace Insight3
         /// so a derived type must come before its base. Unknown types become a Label with the same
         /// text.
         /// </summary>
-        private static void createOldTabFromNewTab(CNIAdmin admin,TabPage src, TabPage dest,Point offset)
+        private static void createOldTabFromNewTab(NORMETOAdmin admin,TabPage src, TabPage dest,Point offset)
         {
             int bottom = 0;
             for (int i = 0; i < src.Controls.Count; i++)
@@ -237,9 +228,9 @@ namespace Insight3
                 Control add;
                 Control c = src.Controls[i];
 
-                if (c is CNITextBox)
+                if (c is NORMETOTextBox)
                 {
-                    CNIScrollTextBox newctb = new CNIScrollTextBox(false);
+                    NORMETOScrollTextBox newctb = new NORMETOScrollTextBox(false);
                     newctb.ReadOnly = true;
                     newctb.Multiline = ((TextBox)c).Multiline;
                     if (newctb.Multiline) newctb.ScrollBars = ScrollBars.Vertical;
@@ -268,9 +259,9 @@ namespace Insight3
                     add.Text = c.Text;
                     add.Enabled = false;
                 }
-                else if (c is CNINumericUpDown)
+                else if (c is NORMETONumericUpDown)
                 {
-                    add = ((CNINumericUpDown)c).Clone();
+                    add = ((NORMETONumericUpDown)c).Clone();
                     add.Text = c.Text;
                     add.Enabled = false;
                 }
@@ -280,9 +271,9 @@ namespace Insight3
                     add.Name=c.Name;
                     ((CNIMedList)add).ReadOnly = true;
                 }
-                else if (c is CNIListView)
+                else if (c is NORMETOListView)
                 {
-                    add = ((CNIListView)c).Clone();
+                    add = ((NORMETOListView)c).Clone();
                 }
                 else if (c is GroupBox)
                 {
@@ -445,7 +436,7 @@ namespace Insight3
             l.Location = new Point(10,bottom);
             dest.Controls.Add(l);
 
-            CNIScrollTextBox ctb = new CNIScrollTextBox(false);
+            NORMETOScrollTextBox ctb = new NORMETOScrollTextBox(false);
             ctb.Multiline = true;
             ctb.ReadOnly = true;
             ctb.Size = new Size(900, 100);
@@ -472,7 +463,7 @@ namespace Insight3
             {
                 admin.closeMP();
             }
-            catch (CNIException cni)
+            catch (NORMETOException cni)
             {
                 Logger.WriteError(cni);
             }
@@ -497,7 +488,7 @@ namespace Insight3
                 fieldTextChanged(sender, e);
                 return;
             }
-            CNITextBox cntb = (CNITextBox)sender;
+            NORMETOTextBox cntb = (NORMETOTextBox)sender;
             // While settingDiag is set the lookup is skipped, so text written by setDaigCode is
             // not matched again.
             if (!settingDiag)
@@ -820,9 +811,9 @@ namespace Insight3
                                     else
                                     {
                                         Control temp = findControl(fields[i].fid, defaultpage, null, null);
-                                        if (temp is CNITextBox)
+                                        if (temp is NORMETOTextBox)
                                         {                                      
-                                            CNITextBox tempsCNITextBox = temp as CNITextBox;
+                                            NORMETOTextBox tempsCNITextBox = temp as NORMETOTextBox;
                                             string sfid = fields[i].fid.ToString();
                                             bool foundField = false;
                                             for (int k = 0; k < checkVals.Count; k++)

@@ -23,26 +23,26 @@ namespace Insight3
         public recPage_rslip_env()
         {
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.InitializeComponent();
             this.display();
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "this.ShowDialog();"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "this.ShowDialog();"));
             // ShowDialog is modal, so the constructor only returns after the form closes; the
             // "end" log marks that point.
             this.ShowDialog();
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>

@@ -40,7 +40,7 @@ namespace Insight3
         public recPage_tablet(Control c, string factoid)
         {
             
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.components = null;
             this.control = c;
             this.InitializeComponent();
@@ -58,18 +58,18 @@ namespace Insight3
             // Show is modeless, so the constructor returns at once and the caller does not wait
             // for the text.
             base.Show();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void button10_Click(object sender, EventArgs e)

@@ -1,8 +1,6 @@
 using normeto.libs;
-using normeto.opti.abb;
 using normeto.opti.utilities;
 using Callaren;
-using Callaren.Admin.Docs;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -8,7 +8,6 @@ using VelteRix;
 using normeto.opti.utilities;
 using normeto.libs;
 using Callaren;
-using CNI_Winforms_WPF_Controls;
 using CNI_WPF_UI.Objects;
 using Settings = normeto.libs.IniSettings.Settings;
 
@@ -57,7 +56,7 @@ namespace Insight3
         private Reminder[] rems;
         public bool saveColWidths = false;
         private TextBox text;
-        private CNIListTextBox cltb;
+        private NORMETOListTextBox cltb;
         private WPF_UI_ComboBox type;
         private WPF_UI_Button btnCheckForWebMessages;
         private Label lblConnecting;
@@ -85,23 +84,23 @@ namespace Insight3
         /// Builds the page. startingup stays true while the combos are filled so their change
         /// handlers skip displayDate, which then runs once after the optional columns exist.
         /// </summary>
-        public remPage(CNIAdmin admin, MenuHolder _mh)
+        public remPage(NORMETOAdmin admin, MenuHolder _mh)
             : base(admin, _mh)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             startingup = true;
             pageType = Utilities.mwtype.TASK;
             this.components = null;
 
             SuspendLayout();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "InitializeComponent() starting"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "InitializeComponent() starting"));
             InitializeComponent();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "InitializeComponent() ended"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "InitializeComponent() ended"));
 
             CrystalGUI.updateGUIcolors(this);
             savable = true;
             // Doctors first (descending puts true before false), then by last and first name.
-            emps = CNIAdmin.Admin.AppDataCont.getEmployees(false, false).OrderByDescending(x => x.doctor).ThenBy(x => x.last).ThenBy(x => x.first).ToArray();
+            emps = NORMETOAdmin.Admin.AppDataCont.getEmployees(false, false).OrderByDescending(x => x.doctor).ThenBy(x => x.last).ThenBy(x => x.first).ToArray();
             empGroups = EmployeeGroup.getAllGroups().OrderBy(x => x.ToString()).ToList();
 
             listViewMain.DoubleClick += listView1_DoublClick;
@@ -144,7 +143,7 @@ namespace Insight3
                 String[] strarr = Utilities.Deserialize<String[]>(tbdef, true);
                 if (strarr.Length > 0)
                 {
-                    cltb = CNIListTextBox.replaceTB(text, new String[][] { strarr }, BorderStyle.FixedSingle);
+                    cltb = NORMETOListTextBox.replaceTB(text, new String[][] { strarr }, BorderStyle.FixedSingle);
                     cltb.ScrollBars = ScrollBars.Vertical;
                     cltb.TextChanged += cltb_TextChanged;
                     text.ForeColorChanged += text_ForeColorChanged;
@@ -359,7 +358,7 @@ namespace Insight3
             {
                 AuditLog_RecordAction.AddWrapper wr = null;
                 currentPatient.Text = "Assign to " + admin.getPatientName(Utilities.current_acctid, ref wr);
-                AuditLog_RecordAction.convertAndAdd2(wr, CNIAdmin.DataActionType.displaying, "Displaying");
+                AuditLog_RecordAction.convertAndAdd2(wr, NORMETOAdmin.DataActionType.displaying, "Displaying");
                 currentPatient.Tag = Utilities.current_acctid.ToString();
                 currentPatient.Visible = true;
             }
@@ -368,12 +367,12 @@ namespace Insight3
             // & binds tighter than ||, so the automatic check runs when the user is not a support
             // user and the "h" flag is set, or when the second condition holds. The disable
             // setting can still stop it in both cases.
-            if (!CNIAdmin.supportUser & replacetb || (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(CNIAdmin.INI_FID_Types.PatientSortBy) == "TesterWasHere"))
+            if (!NORMETOAdmin.supportUser & replacetb || (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.PatientSortBy) == "TesterWasHere"))
                 if (!IniSettings.GetIniValue<bool>(Settings.TaskTab_DisableAutoCheckOnlineMessages))
                     button3_Click(null, null);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "this.Show();"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "this.Show();"));
             Show();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         System.ComponentModel.BackgroundWorker checkForWebMessages_bw = null;
@@ -410,7 +409,7 @@ namespace Insight3
         /// </summary>
         void cltb_TextChanged(object sender, EventArgs e)
         {
-            text.Text = ((CNIListTextBox)sender).Text;
+            text.Text = ((NORMETOListTextBox)sender).Text;
         }
 
         /// <summary>
@@ -441,7 +440,7 @@ namespace Insight3
                 {
                     AuditLog_RecordAction.AddWrapper al = null;
                     string szPatientName = admin.getPatientName(acctid, true, ref al);
-                    AuditLog_RecordAction.convertAndAdd(al, CNIAdmin.DataActionType.displaying, "Displaying Patient name");
+                    AuditLog_RecordAction.convertAndAdd(al, NORMETOAdmin.DataActionType.displaying, "Displaying Patient name");
 
                     PatientName.Tag = acctid.ToString();
                     PatientName.Text = szPatientName;
@@ -512,7 +511,7 @@ namespace Insight3
         {
             if (_calendarDroppedDown) return;
 
-            currentDate = CNIAdmin.convertDTtoSQL(dateTimePicker1.Value);
+            currentDate = NORMETOAdmin.convertDTtoSQL(dateTimePicker1.Value);
             displayDate();
         }
 
@@ -625,7 +624,7 @@ namespace Insight3
                         // Only positive account ids go to the audit list; a task with no patient
                         // (0) is not logged as patient data.
                         if (rems[i].acctid > 0)
-                            CNIList.Add(ref lacctids, rems[i].acctid);
+                            ValneVo.Add(ref lacctids, rems[i].acctid);
                     }
                 }
             }
@@ -635,18 +634,18 @@ namespace Insight3
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(lacctids);
                 if (!dispaidpatname)
                 {
-                    alra.dataType = CNIAdmin.DataType.patdata;
-                    alra.dataTypeList = new List<CNIAdmin.DataType> { CNIAdmin.DataType.patdata, CNIAdmin.DataType.tasks };
-                    alra.subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.name };
+                    alra.dataType = NORMETOAdmin.DataType.patdata;
+                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.tasks };
+                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.name };
                     alra.description = "Patient name and Task details";
                 }
                 else
                 {
-                    alra.dataType = CNIAdmin.DataType.tasks;
+                    alra.dataType = NORMETOAdmin.DataType.tasks;
                     alra.description = "Task details";
                 }
                 alAddWrapListView1Reminder = new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, CNIAdmin.DataActionType.displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.displaying, "Displaying", "in list");
             }
 
             // Each source gets its own audit entry, so the id list is reset before contact orders
@@ -681,7 +680,7 @@ namespace Insight3
 
                     la.Add(lvi);
                     if (cos[i].acctid > 0)
-                        CNIList.Add(ref lacctids, cos[i].acctid);
+                        ValneVo.Add(ref lacctids, cos[i].acctid);
                 }
             }
 
@@ -690,18 +689,18 @@ namespace Insight3
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(lacctids);
                 if (!dispaidpatname)
                 {
-                    alra.dataType = CNIAdmin.DataType.patdata;
-                    alra.dataTypeList = new List<CNIAdmin.DataType> { CNIAdmin.DataType.patdata, CNIAdmin.DataType.contlens };
-                    alra.subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.name };
+                    alra.dataType = NORMETOAdmin.DataType.patdata;
+                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.contlens };
+                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.name };
                     alra.description = "Patient name and Contact Lens Order details";
                 }
                 else
                 {
-                    alra.dataType = CNIAdmin.DataType.contlens;
+                    alra.dataType = NORMETOAdmin.DataType.contlens;
                     alra.description = "Contact Lens Order details";
                 }
                 alAddWrapListView1ContactOrder = new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, CNIAdmin.DataActionType.displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.displaying, "Displaying", "in list");
             }
 
             lacctids = null;
@@ -730,7 +729,7 @@ namespace Insight3
 
                     la.Add(lvi);
                     if (fos[i].acctid > 0)
-                        CNIList.Add(ref lacctids, fos[i].acctid);
+                        ValneVo.Add(ref lacctids, fos[i].acctid);
                 }
             }
 
@@ -739,18 +738,18 @@ namespace Insight3
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(lacctids);
                 if (!dispaidpatname)
                 {
-                    alra.dataType = CNIAdmin.DataType.patdata;
-                    alra.dataTypeList = new List<CNIAdmin.DataType> { CNIAdmin.DataType.patdata, CNIAdmin.DataType.framepagedata };
-                    alra.subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.name };
+                    alra.dataType = NORMETOAdmin.DataType.patdata;
+                    alra.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.patdata, NORMETOAdmin.DataType.framepagedata };
+                    alra.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.name };
                     alra.description = "Patient name and Frame Page Data details";
                 }
                 else
                 {
-                    alra.dataType = CNIAdmin.DataType.framepagedata;
+                    alra.dataType = NORMETOAdmin.DataType.framepagedata;
                     alra.description = "Frame Page Data details";
                 }
                 alAddWrapListView1FramePageData = new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, CNIAdmin.DataActionType.displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.displaying, "Displaying", "in list");
             }
 
             if (la == null || la.Count == 0)
@@ -835,7 +834,7 @@ namespace Insight3
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // The worker only gets a cancel request here; bw_RunWorkerCompleted checks for
             // disposal before touching controls.
             if (checkForWebMessages_bw != null)
@@ -916,7 +915,7 @@ namespace Insight3
             catch (Exception) { }
             try { System.GC.Collect(); }
             catch (Exception) { }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -929,7 +928,7 @@ namespace Insight3
             {
                 return 1;
             }
-            else return ((CNILocation)comboLocation.SelectedItem).locid;
+            else return ((NORMETOLocation)comboLocation.SelectedItem).locid;
         }
 
         /// <summary>
@@ -971,7 +970,7 @@ namespace Insight3
                 // The due date counts only while its checkbox is ticked.
                 if (duedate.Checked && duedate.Value >= DateTime.MinValue && duedate.Value <= DateTime.MaxValue)
                     duedate2 = new DateTime?(duedate.Value);
-                Reminder toadd = new Reminder(0, rmdt, text.Text, null, rremtype, duedate2, 0, 0, getLocationID(), CNIAdmin.Admin.getCurrentEmpid(), null, null, null, null);
+                Reminder toadd = new Reminder(0, rmdt, text.Text, null, rremtype, duedate2, 0, 0, getLocationID(), NORMETOAdmin.Admin.getCurrentEmpid(), null, null, null, null);
                 toadd.urgent = chkFlagAsUrgent.Checked;
                 // The patient's account id is kept as a string by assignPatient.
                 if (PatientName.Tag != null && PatientName.Tag is string)
@@ -1051,7 +1050,7 @@ namespace Insight3
             {
                 return 0;
             }
-            else return ((CNILocation)cmbLocation.SelectedItem).locid;
+            else return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
         }
 
         void InitializeComponent()
@@ -1785,9 +1784,9 @@ namespace Insight3
             System.Drawing.Printing.PrinterSettings ps = admin.getPrinterSettings();
             if (ps != null)
             {
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, CNIAdmin.DataActionType.printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, CNIAdmin.DataActionType.printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, CNIAdmin.DataActionType.printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.printing, "Printing", "to page");
                 pd.PrinterSettings = ps;
                 pd.DefaultPageSettings = ps.DefaultPageSettings;
                 try
@@ -1908,7 +1907,7 @@ namespace Insight3
         }
 
         int foundOnline;
-        CNIMessage[] mess;
+        NORMETOMessage[] mess;
         /// <summary>
         /// Runs on a worker thread; the label is only updated through ReportProgress. Only messages
         /// from patients become tasks. A message is marked viewed only after its task is created,
@@ -1940,7 +1939,7 @@ namespace Insight3
                     // message's employee.
                     Reminder r = new Reminder(0, new DateTime?(System.DateTime.Today), mess[i].getText(), null, mess[i].reqresp ? -5 : -4, null, 0, mess[i].acctid, locid, mess[i].empid, string.Empty, null, null, mess[i].dateresponded);
                     r.owner_empid = mess[i].empid;
-                    if (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(CNIAdmin.INI_FID_Types.PatientSortBy) == "TesterWasHere") r.acctid = findGartelixid(r.Text);
+                    if (admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid == 4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.PatientSortBy) == "TesterWasHere") r.acctid = findGartelixid(r.Text);
                     if (admin.createRem(r)) admin.viewedWebMessage(mess[i]);
                 }
             }
@@ -2033,10 +2032,10 @@ namespace Insight3
         /// </summary>
         private void remPage_Load(object sender, EventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (comboEmployee.Items.Count > 0) comboEmployee.SelectedIndex = 0;
             assignPatient("0", null);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void currentPatient_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

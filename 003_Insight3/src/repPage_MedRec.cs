@@ -26,8 +26,8 @@ namespace Insight3
         private DateTime? edate;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label39;
-        private CNIListView listView2;
-        private CNIAdmin admin;
+        private NORMETOListView listView2;
+        private NORMETOAdmin admin;
         public MedComp[] mc;
         public MedComp[] mcrx;
         private DateTime? sdate;
@@ -47,12 +47,12 @@ namespace Insight3
         private List<CNIGroupItem> empGroups;
         private bool hideInComplete;
 
-        public repPage_MedRec(CNIAdmin _admin, RecordDisplayType recDispType, bool displayIncomplete) : this(_admin, null, null, recDispType, displayIncomplete)
+        public repPage_MedRec(NORMETOAdmin _admin, RecordDisplayType recDispType, bool displayIncomplete) : this(_admin, null, null, recDispType, displayIncomplete)
         { }
 
-        public repPage_MedRec(CNIAdmin _admin, DateTime? sday, DateTime? eday, RecordDisplayType recDispType = RecordDisplayType.All, bool displayIncomplete = false, bool hidefuture = false, int locid = -1)
+        public repPage_MedRec(NORMETOAdmin _admin, DateTime? sday, DateTime? eday, RecordDisplayType recDispType = RecordDisplayType.All, bool displayIncomplete = false, bool hidefuture = false, int locid = -1)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // -1 means use the admin's current location.
             if (locid == -1) locid = _admin.locid;
 
@@ -77,7 +77,7 @@ namespace Insight3
             }
             else
             {
-                label39.Text = "Dates: " + CNIAdmin.displayDate(sday) + " - " + CNIAdmin.displayDate(eday);
+                label39.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
                 // MCS loads only MedComp records, MCRX only RX records, and All loads both.
                 if (this.recDispType.Equals(RecordDisplayType.All) || this.recDispType.Equals(RecordDisplayType.MCS))
                     this.mc = this.admin.getMedComp(sdate, edate, ref this.alAddWrapMc);
@@ -115,7 +115,7 @@ namespace Insight3
 
             if (comboBox1.Items.Count > 0)
                 comboBox1.SelectedIndex = 0;
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         public bool ascend = true;
@@ -126,7 +126,7 @@ namespace Insight3
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing)
             {
                 if (components != null)
@@ -135,7 +135,7 @@ namespace Insight3
                 }
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private int getLocationID()
@@ -144,7 +144,7 @@ namespace Insight3
             if (admin.multiLocation == false || cmbLocation.SelectedIndex == -1)
                 return 1;
             else
-                return ((CNILocation)this.cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation)this.cmbLocation.SelectedItem).locid;
         }
 
         private void button1_Click(object sender, System.EventArgs e)
@@ -169,7 +169,7 @@ namespace Insight3
                 {
                     // The audit entry is written before printing, and only when printer settings
                     // exist. With none, nothing prints.
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, CNIAdmin.DataActionType.PRINT, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
                     doc.PrinterSettings = ps;
                     doc.DefaultPageSettings = ps.DefaultPageSettings;
                     CNIPrinter.FixFPU();
@@ -267,7 +267,7 @@ namespace Insight3
             this.textBox1 = new System.Windows.Forms.TextBox();
             this.checkBox1 = new System.Windows.Forms.CheckBox();
             this.btnCloseAllMedRecs = new System.Windows.Forms.Button();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.Doctor = new System.Windows.Forms.ColumnHeader();
@@ -560,7 +560,7 @@ namespace Insight3
                         sdate = dt;
                     admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.TEST, acctid, sdate));
                 }
-                catch (CNIException) { }
+                catch (NORMETOException) { }
             }
         }
 
@@ -570,10 +570,10 @@ namespace Insight3
         public class LviTagWrapper
         {
             public int acctid;
-            public CNIAdmin.DataType dataType;
+            public NORMETOAdmin.DataType dataType;
             public MedComp mc;
 
-            public LviTagWrapper(int acctid, CNIAdmin.DataType dataType, MedComp mc)
+            public LviTagWrapper(int acctid, NORMETOAdmin.DataType dataType, MedComp mc)
             {
                 this.acctid = acctid;
                 this.dataType = dataType;
@@ -618,7 +618,7 @@ namespace Insight3
             }
 
             int locid = this.getLocationID();
-            if (CNIList.NotNullOrEmpty(mc))
+            if (ValneVo.NotNullOrEmpty(mc))
             {
                 for (int i = 0; i < mc.Length; i++)
                 {
@@ -642,7 +642,7 @@ namespace Insight3
                         // Seven cells for six columns: index 6 holds the account id, which the
                         // double-click, close and merge code parse back.
                         string[] str = new string[7];
-                        str[0] = CNIAdmin.displayDate(mc[i].startDateTime, "MM/dd/yyyy h:mm:ss tt");
+                        str[0] = NORMETOAdmin.displayDate(mc[i].startDateTime, "MM/dd/yyyy h:mm:ss tt");
                         AuditLog_RecordAction.AddWrapper wrapper = null;
                         str[1] = admin.getPatientName(mc[i].acctid, ref wrapper);
                         str[2] = getDoctor(mc[i].empid);
@@ -657,7 +657,7 @@ namespace Insight3
                             item.ForeColor = Color.Red;
                         else
                             item.ForeColor = Color.Blue;
-                        item.Tag = new LviTagWrapper(mc[i].acctid, CNIAdmin.DataType.medcomp, mc[i]);
+                        item.Tag = new LviTagWrapper(mc[i].acctid, NORMETOAdmin.DataType.medcomp, mc[i]);
                         listView2.Items.Add(item);
                     }
                 }
@@ -699,7 +699,7 @@ namespace Insight3
                             continue;
 
                         string[] str = new string[7];
-                        str[0] = CNIAdmin.displayDate(mcrx[j].startDateTime, "MM/dd/yyyy h:mm tt");
+                        str[0] = NORMETOAdmin.displayDate(mcrx[j].startDateTime, "MM/dd/yyyy h:mm tt");
                         AuditLog_RecordAction.AddWrapper wrapper = null;
                         str[1] = admin.getPatientName(mcrx[j].acctid, ref wrapper);
                         str[2] = getDoctor(mcrx[j].empid);
@@ -709,7 +709,7 @@ namespace Insight3
                         str[6] = mcrx[j].acctid.ToString();
                         ListViewItem item = new ListViewItem(str);
                         item.ForeColor = Color.Blue;
-                        item.Tag = new LviTagWrapper(mcrx[j].acctid, CNIAdmin.DataType.medcomp_rx, mcrx[j]);
+                        item.Tag = new LviTagWrapper(mcrx[j].acctid, NORMETOAdmin.DataType.medcomp_rx, mcrx[j]);
                         listView2.Items.Add(item);
                     }
                 }
@@ -744,7 +744,7 @@ namespace Insight3
             cmbLocation.Enabled = true;
             setAlAddWrapListView2();
             // A VIEW audit entry is written on every run, once the list is final.
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, CNIAdmin.DataActionType.VIEW, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.VIEW, "Displaying", "in list");
         }
 
         private AuditLog_RecordAction.AddWrapper alAddWrapListView2;
@@ -762,27 +762,27 @@ namespace Insight3
                 if (lvi.Tag == null && lvi.Tag is LviTagWrapper == false)
                     continue;
                 LviTagWrapper tag = (LviTagWrapper)lvi.Tag;
-                // Account ids below CNIAdmin.firstValid are left out of the audit entry.
-                if (tag.acctid < CNIAdmin.firstValid)
+                // Account ids below NORMETOAdmin.firstValid are left out of the audit entry.
+                if (tag.acctid < NORMETOAdmin.firstValid)
                     continue;
-                CNIList.Add(ref acctids, tag.acctid);
-                if (tag.dataType.Equals(CNIAdmin.DataType.medcomp))
+                ValneVo.Add(ref acctids, tag.acctid);
+                if (tag.dataType.Equals(NORMETOAdmin.DataType.medcomp))
                     mcFound = true;
-                else if (tag.dataType.Equals(CNIAdmin.DataType.medcomp_rx))
+                else if (tag.dataType.Equals(NORMETOAdmin.DataType.medcomp_rx))
                     mcRXFound = true;
             }
             // With auditing off, or no valid accounts, the wrapper stays null.
-            if (AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty(acctids))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(acctids))
             {
                 AuditLog_RecordAction aa = new AuditLog_RecordAction(0, acctids, false, null, null, "patients");
-                aa.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.PATIENT });
+                aa.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PATIENT });
                 aa.description = "Patient name";
                 // With both kinds the description reads "Patient name, MedComp date, ... modified,
                 // and MedComp RX date, ...". With MedComp only it reads "Patient name and MedComp
                 // date, ...", and with RX only "Patient name and MedComp RX date, ...".
                 if (mcFound)
                 {
-                    CNIList.Add<CNIAdmin.DataType>(ref aa.dataTypeList, CNIAdmin.DataType.medcomp);
+                    ValneVo.Add<NORMETOAdmin.DataType>(ref aa.dataTypeList, NORMETOAdmin.DataType.medcomp);
                     if (mcRXFound)
                         aa.description += ", ";
                     else
@@ -791,7 +791,7 @@ namespace Insight3
                 }
                 if (mcRXFound)
                 {
-                    CNIList.Add<CNIAdmin.DataType>(ref aa.dataTypeList, CNIAdmin.DataType.medcomp_rx);
+                    ValneVo.Add<NORMETOAdmin.DataType>(ref aa.dataTypeList, NORMETOAdmin.DataType.medcomp_rx);
                     if (mcFound)
                         aa.description += ",";
                     aa.description += " and MedComp RX date, Provider, and Spectacle/Contact Lens RX";

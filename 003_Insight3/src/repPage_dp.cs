@@ -12,8 +12,6 @@ using normeto.opti.utilities;
 using System.ComponentModel;
 using static normeto.libs.NORMETOAdmin;
 using static normeto.opti.utilities.CrystalGUI;
-using NORMETO.Utilities;
-using normeto.opti.optikam;
 
 namespace Insight3 {
     /// <summary>
@@ -255,9 +253,9 @@ namespace Insight3 {
 
             if (listView1.Visible) {
                 List<normeto.libs.AuditLog_RecordAction.AddWrapper> l = null;
-                normeto.opti.utilities.NORMETOList.Add(ref l, alAddWrapPatient);
-                normeto.opti.utilities.NORMETOList.Add(ref l, alAddWrapPays);
-                normeto.opti.utilities.NORMETOList.Add(ref l, alAddWrapTrans);
+                normeto.opti.utilities.ValneVo.Add(ref l, alAddWrapPatient);
+                normeto.opti.utilities.ValneVo.Add(ref l, alAddWrapPays);
+                normeto.opti.utilities.ValneVo.Add(ref l, alAddWrapTrans);
 
                 Utilities2.printToFile(listView1, s, null, l);
 
@@ -303,7 +301,7 @@ namespace Insight3 {
                 groupBox1.Visible = false;
 
                 if (listView1.Visible) {
-                    var cnp = new NORMETOPrinter(this, 0.9f);
+                    var cnp = new CNIPrinter(this, 0.9f);
                     pd.PrintPage += new PrintPageEventHandler(cnp.print_PrintPage);
 
                 } else {
@@ -328,7 +326,7 @@ namespace Insight3 {
                     // The linked columns reach x 1000, so they print in landscape.
                     if (linkedPayments.Checked)
                         pd.DefaultPageSettings.Landscape = true;
-                    NORMETOPrinter.FixFPU();
+                    CNIPrinter.FixFPU();
                     if (admin.getPrintPreview()) {
                         ppd.ShowDialog();
                     } else {
@@ -1372,8 +1370,8 @@ namespace Insight3 {
                                             normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                             strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
                                             if (trans[i].acctid > 0) {
-                                                NORMETOList.Add(ref pats, trans[i].acctid);
-                                                NORMETOList.Add(ref tramt, trans[i].acctid);
+                                                ValneVo.Add(ref pats, trans[i].acctid);
+                                                ValneVo.Add(ref tramt, trans[i].acctid);
                                             }
                                             strarr[2] = trans[i].invoiceid.ToString();
                                             strarr[3] = trans[i].bc;
@@ -1400,8 +1398,8 @@ namespace Insight3 {
                                             normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                             strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
                                             if (trans[i].acctid > 0) {
-                                                NORMETOList.Add(ref pats, trans[i].acctid);
-                                                NORMETOList.Add(ref tramt, trans[i].acctid);
+                                                ValneVo.Add(ref pats, trans[i].acctid);
+                                                ValneVo.Add(ref tramt, trans[i].acctid);
                                             }
                                             strarr[2] = trans[i].invoiceid.ToString();
                                             strarr[3] = trans[i].bc;
@@ -1445,8 +1443,8 @@ namespace Insight3 {
                                     normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                     strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
                                     if (pays[i].acctid > 0) {
-                                        NORMETOList.Add(ref pats, pays[i].acctid);
-                                        NORMETOList.Add(ref pamt, pays[i].acctid);
+                                        ValneVo.Add(ref pats, pays[i].acctid);
+                                        ValneVo.Add(ref pamt, pays[i].acctid);
                                     }
                                     strarr[2] = pays[i].invoiceid.ToString();
                                     TransP tpTemp = (TransP)pays[i];
@@ -1470,8 +1468,8 @@ namespace Insight3 {
                                     normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                     strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
                                     if (pays[i].acctid > 0) {
-                                        NORMETOList.Add(ref pats, pays[i].acctid);
-                                        NORMETOList.Add(ref pamt, pays[i].acctid);
+                                        ValneVo.Add(ref pats, pays[i].acctid);
+                                        ValneVo.Add(ref pamt, pays[i].acctid);
                                     }
                                     strarr[2] = pays[i].invoiceid.ToString();
                                     TransP tpTemp = (TransP)pays[i];
@@ -1514,7 +1512,7 @@ namespace Insight3 {
             // Writes audit entries for the patient names shown and for the accounts whose invoice
             // lines and payments were listed. Only account ids above 0 are recorded.
             if (AuditLog_Status.auditLogIsEnabled()) {
-                if (NORMETOList.NotNullOrEmpty(pats)) {
+                if (ValneVo.NotNullOrEmpty(pats)) {
 
                     alAddWrapPatient = new normeto.libs.AuditLog_RecordAction.AddWrapper(
                         new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.NoAction, false, null, null, null) {
@@ -1526,13 +1524,13 @@ namespace Insight3 {
                         });
                     normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
                 }
-                if (alAddWrapPays != null && alAddWrapPays.auditLog != null && NORMETOList.NotNullOrEmpty(pamt)) {
+                if (alAddWrapPays != null && alAddWrapPays.auditLog != null && ValneVo.NotNullOrEmpty(pamt)) {
                     alAddWrapPays.auditLog.acctid = 0;
                     alAddWrapPays.auditLog.acctidList = pamt;
                     alAddWrapPays.auditLog.allPatients = false;
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
                 }
-                if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && NORMETOList.NotNullOrEmpty(tramt)) {
+                if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && ValneVo.NotNullOrEmpty(tramt)) {
                     alAddWrapTrans.auditLog.acctid = 0;
                     alAddWrapTrans.auditLog.acctidList = tramt;
                     alAddWrapTrans.auditLog.allPatients = false;
@@ -2395,8 +2393,8 @@ namespace Insight3 {
                                             normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                             strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
                                             if (pays[i].acctid > 0) {
-                                                NORMETOList.Add(ref pats, pays[i].acctid);
-                                                NORMETOList.Add(ref pamt, pays[i].acctid);
+                                                ValneVo.Add(ref pats, pays[i].acctid);
+                                                ValneVo.Add(ref pamt, pays[i].acctid);
                                             }
                                             strarr[2] = pays[i].invoiceid.ToString();
                                             strarr[3] = tpd.getBC();
@@ -2420,8 +2418,8 @@ namespace Insight3 {
                                         normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                         strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
                                         if (pays[i].acctid > 0) {
-                                            NORMETOList.Add(ref pats, pays[i].acctid);
-                                            NORMETOList.Add(ref pamt, pays[i].acctid);
+                                            ValneVo.Add(ref pats, pays[i].acctid);
+                                            ValneVo.Add(ref pamt, pays[i].acctid);
                                         }
                                         strarr[2] = pays[i].invoiceid.ToString();
                                         strarr[3] = pays[i].getDetailsBC();
@@ -2442,8 +2440,8 @@ namespace Insight3 {
                                         normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                         strarr[1] = admin.getPatientName(pays[i].acctid, ref al);
                                         if (pays[i].acctid > 0) {
-                                            NORMETOList.Add(ref pats, pays[i].acctid);
-                                            NORMETOList.Add(ref pamt, pays[i].acctid);
+                                            ValneVo.Add(ref pats, pays[i].acctid);
+                                            ValneVo.Add(ref pamt, pays[i].acctid);
                                         }
                                         strarr[2] = pays[i].invoiceid.ToString();
                                         strarr[3] = pays[i].getDetailsBC();
@@ -2476,8 +2474,8 @@ namespace Insight3 {
                                 normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                 strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
                                 if (trans[i].acctid > 0) {
-                                    NORMETOList.Add(ref pats, trans[i].acctid);
-                                    NORMETOList.Add(ref tramt, trans[i].acctid);
+                                    ValneVo.Add(ref pats, trans[i].acctid);
+                                    ValneVo.Add(ref tramt, trans[i].acctid);
                                 }
                                 strarr[2] = trans[i].invoiceid.ToString();
                                 strarr[3] = trans[i].bc;
@@ -2497,8 +2495,8 @@ namespace Insight3 {
                                 normeto.libs.AuditLog_RecordAction.AddWrapper al = null;
                                 strarr[1] = admin.getPatientName(trans[i].acctid, ref al);
                                 if (trans[i].acctid > 0) {
-                                    NORMETOList.Add(ref pats, trans[i].acctid);
-                                    NORMETOList.Add(ref tramt, trans[i].acctid);
+                                    ValneVo.Add(ref pats, trans[i].acctid);
+                                    ValneVo.Add(ref tramt, trans[i].acctid);
                                 }
                                 strarr[2] = trans[i].invoiceid.ToString();
                                 strarr[3] = trans[i].bc;
@@ -2516,7 +2514,7 @@ namespace Insight3 {
                 }
             }
             if (AuditLog_Status.auditLogIsEnabled()) {
-                if (NORMETOList.NotNullOrEmpty(pats)) {
+                if (ValneVo.NotNullOrEmpty(pats)) {
 
                     alAddWrapPatient = new normeto.libs.AuditLog_RecordAction.AddWrapper(
                         new AuditLog_RecordAction(0, pats, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.ProductionReport, NORMETOAdmin.DataActionType.NoAction, false, null, null, null) {
@@ -2528,7 +2526,7 @@ namespace Insight3 {
                         });
                     normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
                 }
-                if (alAddWrapPays != null && alAddWrapPays.auditLog != null && NORMETOList.NotNullOrEmpty(pamt)) {
+                if (alAddWrapPays != null && alAddWrapPays.auditLog != null && ValneVo.NotNullOrEmpty(pamt)) {
                     alAddWrapPays.auditLog.acctid = 0;
                     alAddWrapPays.auditLog.acctidList = pamt;
                     alAddWrapPays.auditLog.allPatients = false;
@@ -2538,7 +2536,7 @@ namespace Insight3 {
                     };
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
                 }
-                if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && NORMETOList.NotNullOrEmpty(tramt)) {
+                if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && ValneVo.NotNullOrEmpty(tramt)) {
                     alAddWrapTrans.auditLog.acctid = 0;
                     alAddWrapTrans.auditLog.acctidList = tramt;
                     alAddWrapTrans.auditLog.allPatients = false;

@@ -12,16 +12,12 @@ using normeto.opti.utilities;
 
 using normeto.opti.printing;
 
-using hds;
 using VelteRix;
 
-using normeto.claims.sendClaims;
 using normeto.opti.eyecarrot;
 using NORMETO.VSP;
-using Auditing;
 using normeto.opti.medlineplus;
 using normeto.opti.remidio;
-using normeto.libs.hLinkResultHC;
 using static normeto.opti.utilities.Utilities;
 
 namespace Insight3
@@ -237,13 +233,13 @@ namespace Insight3
                 AutoScrollPosition = new Point(0, 0);
                 System.Drawing.Printing.PrintDocument d = new System.Drawing.Printing.PrintDocument();
                 PrintPreviewDialog dialog = new PrintPreviewDialog();
-                Callaren.NORMETOPrinter printer = new Callaren.NORMETOPrinter(null, 0.82f);
+                Callaren.CNIPrinter printer = new Callaren.CNIPrinter(null, 0.82f);
                 Label label1 = new Label();
 
                 List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
                 if (listView1.Visible)
                 {
-                    NORMETOList.AddRange(ref alAddWrapList, alAddWrapListListView1);
+                    ValneVo.AddRange(ref alAddWrapList, alAddWrapListListView1);
                     listView1.Items.Add(item);
                     label1.Text = "Insurance Receivable Report for " + comboBox1.Text;
                     printer.ct.Add(listView1);
@@ -252,7 +248,7 @@ namespace Insight3
                 }
                 else
                 {
-                    NORMETOList.Add(ref alAddWrapList, alAddWrapListView2);
+                    ValneVo.Add(ref alAddWrapList, alAddWrapListView2);
                     printer.ct.Add(this.listView2);
                 }
                 printer.ct.Add(this.label2);
@@ -293,7 +289,7 @@ namespace Insight3
                 dialog.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
                 dialog.SetBounds(20, 20, Width, Height);
 
-                Callaren.NORMETOPrinter.FixFPU();
+                Callaren.CNIPrinter.FixFPU();
 
                 if (admin.getPrintPreview())
                 {
@@ -1493,7 +1489,7 @@ namespace Insight3
                             past = getPastDue(dt);
                             date = NORMETOAdmin.displayDate(dt);
                         }
-                        if (tw.acctid > 0) NORMETOList.Add(ref list1, tw.acctid);
+                        if (tw.acctid > 0) ValneVo.Add(ref list1, tw.acctid);
                         String[] items = new string[8];
                         items[0] = past;
                         items[1] = date;
@@ -1557,14 +1553,14 @@ namespace Insight3
                 // Records an audit READ that covers only the accounts actually shown. It uses a
                 // clone of the report-wide record narrowed to list1, so the original alAddWrapAl
                 // stays untouched for later redraws.
-                if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(list1) && this.alAddWrapAl != null && this.alAddWrapAl.auditLog != null)
+                if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(list1) && this.alAddWrapAl != null && this.alAddWrapAl.auditLog != null)
                 {
                     AuditLog_RecordAction.AddWrapper alAddWrap = (AuditLog_RecordAction.AddWrapper)BasicUtilities.clone(this.alAddWrapAl, true, true);
                     alAddWrap.auditLog.acctid = 0;
                     alAddWrap.auditLog.acctidList = list1;
                     alAddWrap.auditLog.allPatients = false;
                     AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.READ, "Displaying", "in list");
-                    NORMETOList.Add(ref alAddWrapListListView1, alAddWrap);
+                    ValneVo.Add(ref alAddWrapListListView1, alAddWrap);
                 }
             }
         }
@@ -1654,7 +1650,7 @@ namespace Insight3
             if (AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.READ, "Displaying", "in list");
-                NORMETOList.Add(ref alAddWrapListListView1, alAddWrapAl);
+                ValneVo.Add(ref alAddWrapListListView1, alAddWrapAl);
             }
             for (int i = 0; i < al.Count; i++)
             {
@@ -1696,7 +1692,7 @@ namespace Insight3
             if (AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.READ, "Displaying", "in list");
-                NORMETOList.Add(ref alAddWrapListListView1, alAddWrapAl);
+                ValneVo.Add(ref alAddWrapListListView1, alAddWrapAl);
             }
             for (int i = 0; i < al.Count; i++)
             {

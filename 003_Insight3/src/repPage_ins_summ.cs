@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
-using com.dropbox;
 using VelteRix;
-using CNI_WinForm_WPF_Controls;
 using normeto.libs;
 using normeto.opti.utilities;
 using Callaren;
-using Insight3.Claims.Forms;
 using Insight3.Properties;
-using Insight3.v3_presenters;
-using Insight3.v4_models;
-using Insight3.v5_dialogs;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
@@ -23,8 +17,7 @@ using System.Resources;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using System.Management;
-using EnumTypes;
-using GenericClients;
+using static PrineVex.EnumTypes;
 
 namespace Insight3
 {
@@ -55,9 +48,9 @@ namespace Insight3
         private Label label1;
         private Label label2;
         private Label label43;
-        private CNIListView listView1;
-        private CNIListView listView2;
-        private CNIAdmin admin;
+        private NORMETOListView listView1;
+        private NORMETOListView listView2;
+        private NORMETOAdmin admin;
         public string name;
         public bool noshow;
         public int pop_up;
@@ -69,7 +62,7 @@ namespace Insight3
         private ColumnHeader columnHeader16;
         private ColumnHeader columnHeader17;
         private ColumnHeader columnHeader18;
-        private CNIListView listView3;
+        private NORMETOListView listView3;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader13;
         private ColumnHeader columnHeader19;
@@ -86,9 +79,9 @@ namespace Insight3
         Dictionary<int, List<Invoice>> acctIDToINV;
         List<AuditLog_RecordAction.AddWrapper> alAddWrapListAcctidToInv;
 
-        public repPage_ins_summ(CNIAdmin _admin)
+        public repPage_ins_summ(NORMETOAdmin _admin)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             components = null;
             asOfDate = new DateTime?(DateTime.Today);
@@ -112,17 +105,17 @@ namespace Insight3
             Show();
             run();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // CancelAsync only sets a flag and does not wait. doWork checks that flag only between
             // patients.
             if ((bw != null) && bw.IsBusy)
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "this.bw.CancelAsync();"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "this.bw.CancelAsync();"));
                 bw.CancelAsync();
             }
             if (disposing && (components != null))
@@ -131,7 +124,7 @@ namespace Insight3
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private int getLocationID()
@@ -140,7 +133,7 @@ namespace Insight3
             // treats 0 as every location.
             if (!admin.multiLocation || cmbLocation.SelectedIndex == -1)
                 return 1;
-            else return ((CNILocation)cmbLocation.SelectedItem).locid;
+            else return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
         }
 
         private bool addIns(List<IBalHelp> list, Trans t, Pat p, Invoice i)
@@ -233,19 +226,19 @@ namespace Insight3
 
                 if (listView1.Visible)
                 {
-                    CNIList.AddRange(ref alAddWrapList, alAddWrapListListView1);
+                    ValneVo.AddRange(ref alAddWrapList, alAddWrapListListView1);
 
                     cniPrinter.ct.Add(listView1);
                 }
                 if (listView2.Visible)
                 {
-                    CNIList.Add(ref alAddWrapList, alAddWrapListView2);
+                    ValneVo.Add(ref alAddWrapList, alAddWrapListView2);
 
                     cniPrinter.ct.Add(listView2);
                 }
                 if (listView3.Visible)
                 {
-                    CNIList.Add(ref alAddWrapList, alAddWrapListView3);
+                    ValneVo.Add(ref alAddWrapList, alAddWrapListView3);
 
                     cniPrinter.ct.Add(listView3);
                 }
@@ -291,7 +284,7 @@ namespace Insight3
                 }
 
                 // The audit entry is written before the preview or print runs.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapList, CNIAdmin.DataActionType.RecordPrinting, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.RecordPrinting, "Printing", "to page");
 
                 document.PrinterSettings = printerSettings;
                 document.PrintPage += cniPrinter.print_PrintPage;
@@ -429,14 +422,14 @@ namespace Insight3
                             continue;
                         }
                         String[] itemStr = {
-                                                    CNIAdmin.displayDate(invoice.date),
+                                                    NORMETOAdmin.displayDate(invoice.date),
                                                     trans.bc,
                                                     trans.getDesc(),
                                                     this.getInsName(trans.insid),
-                                                    CNIAdmin.displayMoney(trans.pat_bal, false),
-                                                    CNIAdmin.displayMoney(trans.ins_bal, false),
-                                                    CNIAdmin.displayMoney(pat_bal, false),
-                                                    CNIAdmin.displayMoney(ins_bal, false),
+                                                    NORMETOAdmin.displayMoney(trans.pat_bal, false),
+                                                    NORMETOAdmin.displayMoney(trans.ins_bal, false),
+                                                    NORMETOAdmin.displayMoney(pat_bal, false),
+                                                    NORMETOAdmin.displayMoney(ins_bal, false),
                                                     trans.invoiceid.ToString()
                                                 };
                         listView2.Items.Add(new ListViewItem(itemStr));
@@ -467,14 +460,14 @@ namespace Insight3
                         }
 
                         String[] itemStr = {
-                                                    CNIAdmin.displayDate(trans.day),
+                                                    NORMETOAdmin.displayDate(trans.day),
                                                     "",
                                                     CNIcomponent.getStrFromXML(trans.xml, "a"),
                                                     this.getInsName(trans.insid),
-                                                    CNIAdmin.displayMoney(trans.pat_bal, false),
-                                                    CNIAdmin.displayMoney(trans.ins_bal, false),
-                                                    CNIAdmin.displayMoney(pat_bal, false),
-                                                    CNIAdmin.displayMoney(ins_bal, false),
+                                                    NORMETOAdmin.displayMoney(trans.pat_bal, false),
+                                                    NORMETOAdmin.displayMoney(trans.ins_bal, false),
+                                                    NORMETOAdmin.displayMoney(pat_bal, false),
+                                                    NORMETOAdmin.displayMoney(ins_bal, false),
                                                     trans.invoiceid.ToString()
                                                 };
                         listView2.Items.Add(new ListViewItem(itemStr));
@@ -484,14 +477,14 @@ namespace Insight3
                     }
 
                     if (ordered_action_acctid.HasValue)
-                        CNIList.Add(ref acctids, ordered_action_acctid.Value);
+                        ValneVo.Add(ref acctids, ordered_action_acctid.Value);
                 }
 
                 // If every row was reset, one zero row still carries the invoice number in column
                 // 8, which listView2_DoubleClick parses.
                 if (listView2.Items.Count <= 0)
                 {
-                    String[] itemStr = { "", "", "", "", CNIAdmin.displayMoney(0L, false), CNIAdmin.displayMoney(0L, false), CNIAdmin.displayMoney(0L, false), CNIAdmin.displayMoney(0L, false), help.invoice.invoice.ToString() };
+                    String[] itemStr = { "", "", "", "", NORMETOAdmin.displayMoney(0L, false), NORMETOAdmin.displayMoney(0L, false), NORMETOAdmin.displayMoney(0L, false), NORMETOAdmin.displayMoney(0L, false), help.invoice.invoice.ToString() };
                     listView2.Items.Add(new ListViewItem(itemStr));
                 }
             }
@@ -503,17 +496,17 @@ namespace Insight3
             listView2.Visible = true;
             buttonBack2Summary.Visible = true;
 
-            if (CNIList.NotNullOrEmpty(acctids) && AuditLog_Status.auditLogIsEnabled())
+            if (ValneVo.NotNullOrEmpty(acctids) && AuditLog_Status.auditLogIsEnabled())
             {
-                var auditLogRecordAction = new AuditLog_RecordAction(0, acctids, false, null, null, "trans_data", 0L, null, CNIAdmin.DataType.TransactionAndTransactionPaymentData, CNIAdmin.DataViewType.List, default(CNIAdmin.DataActionType));
+                var auditLogRecordAction = new AuditLog_RecordAction(0, acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TransactionAndTransactionPaymentData, NORMETOAdmin.DataViewType.List, default(NORMETOAdmin.DataActionType));
 
-                auditLogRecordAction.dataTypeList = new List<CNIAdmin.DataType>( new[] { CNIAdmin.DataType.TransactionAndTransactionPaymentData, CNIAdmin.DataType.Transaction } );
-                auditLogRecordAction.subDataTypeList = new List<CNIAdmin.SubDataType>(new[] { CNIAdmin.SubDataType.TransactionDetail});
+                auditLogRecordAction.dataTypeList = new List<NORMETOAdmin.DataType>( new[] { NORMETOAdmin.DataType.TransactionAndTransactionPaymentData, NORMETOAdmin.DataType.Transaction } );
+                auditLogRecordAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new[] { NORMETOAdmin.SubDataType.TransactionDetail});
 
                 auditLogRecordAction.description = "Transaction Data and Transaction Payment details";
 
                 alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(auditLogRecordAction);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, CNIAdmin.DataActionType.RecordDisplaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.RecordDisplaying, "Displaying", "in list");
             }
         }
 
@@ -540,7 +533,7 @@ namespace Insight3
 
         public virtual void doWork(object sender, DoWorkEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             var localBW = (BackgroundWorker)sender;
             @in = admin.getInsurances();
@@ -694,9 +687,9 @@ namespace Insight3
                         String[] itemStr =
                         {
                             getLocationName(othList[n].locid), getInsName(othList[n].insid),
-                            CNIAdmin.displayMoney(current_ins_bal, false), CNIAdmin.displayMoney(bal30, false),
-                            CNIAdmin.displayMoney(bal60, false), CNIAdmin.displayMoney(bal90, false),
-                            CNIAdmin.displayMoney(bal120, false), CNIAdmin.displayMoney(bal120Plus, false),
+                            NORMETOAdmin.displayMoney(current_ins_bal, false), NORMETOAdmin.displayMoney(bal30, false),
+                            NORMETOAdmin.displayMoney(bal60, false), NORMETOAdmin.displayMoney(bal90, false),
+                            NORMETOAdmin.displayMoney(bal120, false), NORMETOAdmin.displayMoney(bal120Plus, false),
                             ""
                         };
                         var item = new ListViewItem(itemStr);
@@ -712,7 +705,7 @@ namespace Insight3
                 }
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -764,8 +757,8 @@ namespace Insight3
         private string getLocationName(int locid)
         {
             foreach (object o in cmbLocation.Items)
-                if ((o is CNILocation) && (((CNILocation)o).locid == locid))
-                    return ((CNILocation)o).name;
+                if ((o is NORMETOLocation) && (((NORMETOLocation)o).locid == locid))
+                    return ((NORMETOLocation)o).name;
             return "";
         }
 
@@ -811,7 +804,7 @@ namespace Insight3
             var componentResourceManager = new ComponentResourceManager(typeof(repPage_ins_summ));
             this.buttonPrint = new System.Windows.Forms.Button();
             this.label43 = new System.Windows.Forms.Label();
-            this.listView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
@@ -822,7 +815,7 @@ namespace Insight3
             this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader23 = new System.Windows.Forms.ColumnHeader();
             this.buttonBack2Summary = new System.Windows.Forms.Button();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
@@ -835,7 +828,7 @@ namespace Insight3
             this.buttonPrint2File = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.listView3 = new normeto.libs.CNIListView();
+            this.listView3 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader13 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader19 = new System.Windows.Forms.ColumnHeader();
@@ -1197,12 +1190,12 @@ namespace Insight3
                 if (listView1.Items[i].Font.Bold)
                     tot = listView1.Items[i];
 
-                totn[0] += CNIAdmin.getMoneyValue(listView1.Items[i].SubItems[2].Text);
-                totn[1] += CNIAdmin.getMoneyValue(listView1.Items[i].SubItems[3].Text);
-                totn[2] += CNIAdmin.getMoneyValue(listView1.Items[i].SubItems[4].Text);
-                totn[3] += CNIAdmin.getMoneyValue(listView1.Items[i].SubItems[5].Text);
-                totn[4] += CNIAdmin.getMoneyValue(listView1.Items[i].SubItems[6].Text);
-                totn[5] += CNIAdmin.getMoneyValue(listView1.Items[i].SubItems[7].Text);
+                totn[0] += NORMETOAdmin.getMoneyValue(listView1.Items[i].SubItems[2].Text);
+                totn[1] += NORMETOAdmin.getMoneyValue(listView1.Items[i].SubItems[3].Text);
+                totn[2] += NORMETOAdmin.getMoneyValue(listView1.Items[i].SubItems[4].Text);
+                totn[3] += NORMETOAdmin.getMoneyValue(listView1.Items[i].SubItems[5].Text);
+                totn[4] += NORMETOAdmin.getMoneyValue(listView1.Items[i].SubItems[6].Text);
+                totn[5] += NORMETOAdmin.getMoneyValue(listView1.Items[i].SubItems[7].Text);
             }
 
             if (tot == null)
@@ -1212,16 +1205,16 @@ namespace Insight3
                 listView1.Items.Add(tot);
             }
 
-            tot.SubItems[2].Text = CNIAdmin.displayMoney(totn[0], false);
-            tot.SubItems[3].Text = CNIAdmin.displayMoney(totn[1], false);
-            tot.SubItems[4].Text = CNIAdmin.displayMoney(totn[2], false);
-            tot.SubItems[5].Text = CNIAdmin.displayMoney(totn[3], false);
-            tot.SubItems[6].Text = CNIAdmin.displayMoney(totn[4], false);
-            tot.SubItems[7].Text = CNIAdmin.displayMoney(totn[5], false);
+            tot.SubItems[2].Text = NORMETOAdmin.displayMoney(totn[0], false);
+            tot.SubItems[3].Text = NORMETOAdmin.displayMoney(totn[1], false);
+            tot.SubItems[4].Text = NORMETOAdmin.displayMoney(totn[2], false);
+            tot.SubItems[5].Text = NORMETOAdmin.displayMoney(totn[3], false);
+            tot.SubItems[6].Text = NORMETOAdmin.displayMoney(totn[4], false);
+            tot.SubItems[7].Text = NORMETOAdmin.displayMoney(totn[5], false);
 
             for (int i = 0; i < listView1.Items.Count - 1; i++)
                 if (totn[0] != 0)
-                    listView1.Items[i].SubItems[8].Text = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(listView1.Items[i].SubItems[2].Text) * 10000 / totn[0], false) + "%";
+                    listView1.Items[i].SubItems[8].Text = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(listView1.Items[i].SubItems[2].Text) * 10000 / totn[0], false) + "%";
         }
 
         private void listView2_DoubleClick(object sender, EventArgs e)
@@ -1260,7 +1253,7 @@ namespace Insight3
 
         public virtual void run()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             // The time shown in the report is taken when loading starts, not when it finishes.
             report_ran = DateTime.Now;
@@ -1275,7 +1268,7 @@ namespace Insight3
             bw.RunWorkerCompleted += workCompleted;
             bw.RunWorkerAsync();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private static void visible(Control ctrl, bool @bool)
@@ -1289,7 +1282,7 @@ namespace Insight3
 
         public virtual void workCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             // With a single location, column 0's width moves to column 1. listView3's Location
             // column is split between its neighbors and then hidden at width 0.
@@ -1316,20 +1309,20 @@ namespace Insight3
             label2.Text = "Report ran at " + report_ran.ToString("MM/dd/yyyy hh:mm tt");
             refresh(null, null);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void refresh(object sender, EventArgs e)
         {
             // Each refresh logs another display and appends the wrapper to the list that printing
             // uses.
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, CNIAdmin.DataActionType.RecordDisplaying, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.RecordDisplaying, "Displaying", "in list");
 
             // al keeps the master rows, and a ListViewItem can belong to only one ListView at a
             // time. So the list is cleared first, and the same items are re-added on every
             // refresh.
             listView1.Items.Clear();
-            CNIList.Add(ref alAddWrapListListView1, alAddWrapAl);
+            ValneVo.Add(ref alAddWrapListListView1, alAddWrapAl);
             int loc = getLocationID();
             string locName = getLocationName(loc);
             // Rows are matched by location name text, not id. In single-location mode the location

@@ -5,7 +5,6 @@ using System.Drawing;
 using normeto.opti.utilities;
 using normeto.libs;
 using Callaren;
-using NORMETOReporting;
 using VelteRix;
 using System.ComponentModel;
 
@@ -160,7 +159,7 @@ namespace Insight3 {
                 framesList = new List<Frame>(frames);
                 // The deleted-frame lookups search this list with Frame.CompareUpc, so it is
                 // sorted by that same comparer.
-                NORMETOList.Sort(ref framesList, Frame.CompareUpc());
+                ValneVo.Sort(ref framesList, Frame.CompareUpc());
             }
             // Employee, insurance and Show Deleted controls belong to the sales report types. The
             // lab filter belongs only to the frame-order types 0, 2 and 3.
@@ -458,7 +457,7 @@ namespace Insight3 {
                 System.Drawing.Printing.PrinterSettings ps = admin.getPrinterSettings();
                 if (ps != null) {
                     System.Drawing.Printing.PageSettings x = ps.DefaultPageSettings;
-                    NORMETOPrinter cp = new NORMETOPrinter(null, 0.7f);
+                    CNIPrinter cp = new CNIPrinter(null, 0.7f);
                     cp.ct.Add(label1);
                     cp.ct.Add(label39);
                     cp.ct.Add(label2);
@@ -480,7 +479,7 @@ namespace Insight3 {
                         x.Margins = new System.Drawing.Printing.Margins(80, 80, 0, 20);
                         x.Landscape = true;
                         cp.landscape = true;
-                        NORMETOList.AddRange<AuditLog_RecordAction.AddWrapper>(ref alAddWrapListOfPrint, alAddWrapListListView1);
+                        ValneVo.AddRange<AuditLog_RecordAction.AddWrapper>(ref alAddWrapListOfPrint, alAddWrapListListView1);
                     } else if ((listView2).Visible) {
                         cp.ct.Add(listView2);
                         cp.ct.Add(checkBox1);
@@ -493,13 +492,13 @@ namespace Insight3 {
                         x.Margins = new System.Drawing.Printing.Margins(10, 40, 20, 0);
                         x.Landscape = true;
                         cp.landscape = true;
-                        NORMETOList.Add(ref alAddWrapListOfPrint, alAddWrapListView2);
+                        ValneVo.Add(ref alAddWrapListOfPrint, alAddWrapListView2);
                     } else if ((listView3).Visible) {
                         cp.ct.Add(listView3);
                         x.Margins = new System.Drawing.Printing.Margins(10, 40, 20, 0);
                         x.Landscape = true;
                         cp.landscape = true;
-                        NORMETOList.Add(ref alAddWrapListOfPrint, alAddWrapListView3);
+                        ValneVo.Add(ref alAddWrapListOfPrint, alAddWrapListView3);
                     } else if ((listView4).Visible) {
                         cp.ct.Add(listView4);
                         cp.ct.Add(checkBox1);
@@ -512,13 +511,13 @@ namespace Insight3 {
                         x.Margins = new System.Drawing.Printing.Margins(10, 80, 20, 20);
                         x.Landscape = true;
                         cp.landscape = true;
-                        NORMETOList.Add(ref alAddWrapListOfPrint, alAddWrapListView4);
+                        ValneVo.Add(ref alAddWrapListOfPrint, alAddWrapListView4);
                     } else if (lvFrames.Visible) {
                         cp.ct.Add(lvFrames);
                         x.Margins = new System.Drawing.Printing.Margins(5, 40, 20, 20);
                         x.Landscape = true;
                         cp.landscape = true;
-                        NORMETOList.Add(ref alAddWrapListOfPrint, alAddWrapLvFrames);
+                        ValneVo.Add(ref alAddWrapListOfPrint, alAddWrapLvFrames);
                     }
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListOfPrint, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     pd.PrintPage += cp.print_PrintPage;
@@ -527,7 +526,7 @@ namespace Insight3 {
                     ppd.FormBorderStyle = FormBorderStyle.Fixed3D;
                     ppd.SetBounds(20, 20, Width, Height);
                     pd.PrinterSettings = ps;
-                    NORMETOPrinter.FixFPU();
+                    CNIPrinter.FixFPU();
                     // The user's print-preview setting decides between showing the preview and
                     // printing straight away.
                     if (admin.getPrintPreview()) {
@@ -722,13 +721,13 @@ namespace Insight3 {
                             if ((((dispensed) && (checkBox3.Checked)) || ((!dispensed) && (checkBox4.Checked))))
                                 if ((((shipPatTemp == true) && (chkShipPat.Checked == true))
                                     || ((shipPatTemp == false) && (chkShipOffice.Checked == true)))) {
-                                    if (fpds[i].acctid > 0) NORMETOList.Add(ref listOfPatientIdsFromReport, fpds[i].acctid);
+                                    if (fpds[i].acctid > 0) ValneVo.Add(ref listOfPatientIdsFromReport, fpds[i].acctid);
                                     addItem(fpds[i]);
                                 }
                 }
                 // One audit record covers every distinct listed patient. Nothing is logged when
                 // the list is empty or audit logging is off.
-                if (NORMETOList.NotNullOrEmpty(listOfPatientIdsFromReport))
+                if (ValneVo.NotNullOrEmpty(listOfPatientIdsFromReport))
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, listOfPatientIdsFromReport, false, null, null, "patients", 0, null,
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -739,7 +738,7 @@ namespace Insight3 {
                         alRecAction.description = "Patient Demographics and Frame Page Data details";
                         AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
-                        NORMETOList.Add(ref alAddWrapListListView1, alAddWrapTemp);
+                        ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                     }
             } else if ((listView4).Visible) {
                 checkBox5_CheckedChanged(null, null);
@@ -782,7 +781,7 @@ namespace Insight3 {
                                         string[] st = new string[size];
                                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
                                         st[0] = admin.getPatientName(fpds[i].acctid, ref alAddWrap); //get pat name
-                                        if (fpds[i].acctid > 0) NORMETOList.Add(ref listOfPatientIdsFromReport, fpds[i].acctid);
+                                        if (fpds[i].acctid > 0) ValneVo.Add(ref listOfPatientIdsFromReport, fpds[i].acctid);
                                         st[1] = fpds[i].status;
                                         // The index stays attached to its row, so sorting
                                         // listView4 by a column does not break
@@ -828,7 +827,7 @@ namespace Insight3 {
                 }
                 (listView4).Visible = true;
                 (listView2).Visible = false;
-                if (NORMETOList.NotNullOrEmpty(listOfPatientIdsFromReport))
+                if (ValneVo.NotNullOrEmpty(listOfPatientIdsFromReport))
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, listOfPatientIdsFromReport, false, null, null, "patients", 0, null,
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -1910,8 +1909,8 @@ namespace Insight3 {
                         InvManWrapper imwTemp = new InvManWrapper(listView2_lastSelected_manName);
                         // The list is sorted by the same comparer it is then searched with. This
                         // reorders manWrapList until reloadData sorts it by item count again.
-                        NORMETOList.Sort(ref manWrapList, InvManWrapper.CompareName());
-                        InvManWrapper imwSearch = NORMETOList.SearchList_GetFirstMatching(imwTemp, manWrapList, InvManWrapper.CompareName(), false);
+                        ValneVo.Sort(ref manWrapList, InvManWrapper.CompareName());
+                        InvManWrapper imwSearch = ValneVo.SearchList_GetFirstMatching(imwTemp, manWrapList, InvManWrapper.CompareName(), false);
                         if (imwSearch == null) return;
                         imw = imwSearch;
                     }
@@ -1919,16 +1918,16 @@ namespace Insight3 {
                     List<int> logListOfPatientIds = null;
                     if (imw != null) {
 
-                        if (NORMETOList.NotNullOrEmpty(imw.collWrapList)) {
+                        if (ValneVo.NotNullOrEmpty(imw.collWrapList)) {
                             foreach (CollectionWrapper cw in imw.collWrapList) {
                                 // Collections with nothing sold are hidden unless Show All is
                                 // checked. Their patients are then not audit-logged either.
                                 if (!showAllCB.Checked && cw.stats.quantSold == 0) continue;
-                                if (NORMETOList.NotNullOrEmpty(cw.itemWrapList)) {
+                                if (ValneVo.NotNullOrEmpty(cw.itemWrapList)) {
                                     foreach (InventoryItemWrapper ifw in cw.itemWrapList) {     //Move through each item
-                                        if (NORMETOList.NotNullOrEmpty(ifw.transList)) {
+                                        if (ValneVo.NotNullOrEmpty(ifw.transList)) {
                                             foreach (TransWrapper twRec in ifw.transList) {     //and each transaction
-                                                if ((twRec.trans != null) && (twRec.trans.acctid > 0)) NORMETOList.Add(ref logListOfPatientIds, twRec.trans.acctid);
+                                                if ((twRec.trans != null) && (twRec.trans.acctid > 0)) ValneVo.Add(ref logListOfPatientIds, twRec.trans.acctid);
                                             }
                                         }
                                     }
@@ -1967,7 +1966,7 @@ namespace Insight3 {
                     lvit.Font = new Font(FontFamily.GenericSerif, 12, FontStyle.Bold);
                     (listView3).Items.Add(lvit);
                     if (makeVisible) (listView3).Visible = true;
-                    if(NORMETOList.NotNullOrEmpty(logListOfPatientIds)) {
+                    if(ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                         if (AuditLog_Status.auditLogIsEnabled()) {
                             AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
                                 NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -2000,7 +1999,7 @@ namespace Insight3 {
                 f = true;
                 // When there are no frames, or Show Deleted is checked, the deleted-frame check is
                 // skipped and every order stays listed.
-                if (!NORMETOList.NotNullOrEmpty(framesList) | deleted) f = false;
+                if (!ValneVo.NotNullOrEmpty(framesList) | deleted) f = false;
                 List<int> logListOfPatientIds = null;
                 if (NORMETOArray.NotNullOrEmpty(fpds)) {
                     for (int i = 0; i < fpds.Length; i++) {
@@ -2014,7 +2013,7 @@ namespace Insight3 {
                             // deleted are dropped.
                             if (long.TryParse(fpds[i].UPC, out result)) {
                                 Frame _f = new Frame(result);
-                                Frame s = NORMETOList.SearchList_GetFirstMatching(_f, framesList, Frame.CompareUpc(), false);
+                                Frame s = ValneVo.SearchList_GetFirstMatching(_f, framesList, Frame.CompareUpc(), false);
                                 if ((s != null) && s.isDeleted) continue;
                             }
                         }
@@ -2032,7 +2031,7 @@ namespace Insight3 {
                                             // An order whose row cannot be built is left out, and
                                             // the rest are still listed.
                                             try {
-                                                if (fpds[i].acctid > 0) NORMETOList.Add(ref logListOfPatientIds, fpds[i].acctid);
+                                                if (fpds[i].acctid > 0) ValneVo.Add(ref logListOfPatientIds, fpds[i].acctid);
                                                 addItem(fpds[i]);
                                             } catch (Exception) { }
                                         }
@@ -2050,7 +2049,7 @@ namespace Insight3 {
                 chkShipPat.Enabled = true;
                 chkOrderType.Enabled = true;
                 (listView1).Visible = true;
-                if (NORMETOList.NotNullOrEmpty(logListOfPatientIds)) {
+                if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "patients", 0, null,
                             NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -2061,7 +2060,7 @@ namespace Insight3 {
                         alRecAction.description = "Patient Demographics and Frame Page Data details";
                         AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
-                        NORMETOList.Add(ref alAddWrapListListView1, alAddWrapTemp);
+                        ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                     }
                 }
             }
@@ -2139,10 +2138,10 @@ namespace Insight3 {
                         imw = (InvManWrapper)listView3.SelectedItems[0].Tag;
                         listView3_lastSelected_manName = imw.man.name;
                     } else {
-                        if (listView3_lastSelected_manName == null || !NORMETOList.NotNullOrEmpty(manWrapList)) return;
-                        NORMETOList.Sort(ref manWrapList, InvManWrapper.CompareName());
+                        if (listView3_lastSelected_manName == null || !ValneVo.NotNullOrEmpty(manWrapList)) return;
+                        ValneVo.Sort(ref manWrapList, InvManWrapper.CompareName());
                         InvManWrapper imwTemp = new InvManWrapper(listView3_lastSelected_manName);
-                        InvManWrapper imwSearch = NORMETOList.SearchList_GetFirstMatching(imwTemp, manWrapList, InvManWrapper.CompareName(), false);
+                        InvManWrapper imwSearch = ValneVo.SearchList_GetFirstMatching(imwTemp, manWrapList, InvManWrapper.CompareName(), false);
                         if (imwSearch == null) return;
                         imw = imwSearch;
                     }
@@ -2158,17 +2157,17 @@ namespace Insight3 {
                         // listView2 together with the remembered collection name.
                         if (listView2_lastSelected_manName == null || manWrapList == null || listView3_lastSelected_collName == null) return;
                         if (manWrapList.Count < 1) return;
-                        NORMETOList.Sort(ref manWrapList, InvManWrapper.CompareName());
+                        ValneVo.Sort(ref manWrapList, InvManWrapper.CompareName());
                         InvManWrapper imwTemp = new InvManWrapper(listView2_lastSelected_manName);
-                        InvManWrapper imw = NORMETOList.SearchList_GetFirstMatching(imwTemp, manWrapList, InvManWrapper.CompareName(), false);
+                        InvManWrapper imw = ValneVo.SearchList_GetFirstMatching(imwTemp, manWrapList, InvManWrapper.CompareName(), false);
                         f = true;
-                        if (imw == null) f = false; else {if (!NORMETOList.NotNullOrEmpty(imw.collWrapList)) f = false;}
+                        if (imw == null) f = false; else {if (!ValneVo.NotNullOrEmpty(imw.collWrapList)) f = false;}
                         if (!f) return;
                         // Sorting by name before the search reorders this manufacturer's
                         // collection list in place.
-                        NORMETOList.Sort(ref imw.collWrapList, CollectionWrapper.CompareName());
+                        ValneVo.Sort(ref imw.collWrapList, CollectionWrapper.CompareName());
                         CollectionWrapper collWrapTemp = new CollectionWrapper(listView3_lastSelected_collName);
-                        CollectionWrapper cw = NORMETOList.SearchList_GetFirstMatching(collWrapTemp, imw.collWrapList, CollectionWrapper.CompareName(), false);
+                        CollectionWrapper cw = ValneVo.SearchList_GetFirstMatching(collWrapTemp, imw.collWrapList, CollectionWrapper.CompareName(), false);
                         if (cw == null) return;
                         wrapper = cw;
                     }
@@ -2180,9 +2179,9 @@ namespace Insight3 {
             InventoryStats SUMstats = new InventoryStats();
             int locid = getLocationID();
             List<int> logListOfPatientIds = null;
-            if (NORMETOList.NotNullOrEmpty(cwList)) {
+            if (ValneVo.NotNullOrEmpty(cwList)) {
                 foreach (CollectionWrapper cw in cwList) {
-                    if (NORMETOList.NotNullOrEmpty(cw.itemWrapList)) {
+                    if (ValneVo.NotNullOrEmpty(cw.itemWrapList)) {
                         foreach (InventoryItemWrapper ifw in cw.itemWrapList) {     //Move through each item
                             // Stats are calculated for the current location. The report-wide total
                             // profit set by reloadData is passed in, not the local sum.
@@ -2190,9 +2189,9 @@ namespace Insight3 {
                             // Frames with nothing sold at this location are hidden unless Show All
                             // is checked.
                             if (!showAllCB.Checked && itemStats.quantSold == 0) continue;
-                            if (NORMETOList.NotNullOrEmpty(ifw.transList)) {
+                            if (ValneVo.NotNullOrEmpty(ifw.transList)) {
                                 foreach (TransWrapper twRec in ifw.transList) {          //and each transaction
-                                    if ((twRec.trans != null) && (twRec.trans.acctid > 0)) NORMETOList.Add(ref logListOfPatientIds, twRec.trans.acctid);
+                                    if ((twRec.trans != null) && (twRec.trans.acctid > 0)) ValneVo.Add(ref logListOfPatientIds, twRec.trans.acctid);
                                 }
                             }
                             SUMstats.addStats(itemStats);
@@ -2229,7 +2228,7 @@ namespace Insight3 {
             if (makeVisible) {
                 lvFrames.Visible = true;
             }
-            if (NORMETOList.NotNullOrEmpty(logListOfPatientIds)) {
+            if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                 if (AuditLog_Status.auditLogIsEnabled()) {
                     AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
                         NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -2333,7 +2332,7 @@ namespace Insight3 {
             InvManWrapper.populateManWrapList(ref manWrapList, ref stats, InventoryItemType.frame, getLocationID(), manList, frames, t, admin, showDeleted, getEmpId(), getInsId());
             // Manufacturers are ordered by item count. The forced drill-down replays re-sort the
             // same list by name.
-            NORMETOList.Sort(ref manWrapList, InvManWrapper.CompareItemCountFrame());
+            ValneVo.Sort(ref manWrapList, InvManWrapper.CompareItemCountFrame());
             if (repType == 5) doRepFiveStuff();
         }
 
@@ -2470,16 +2469,16 @@ namespace Insight3 {
                 alAddWrapListView2 = null;
                 (listView2).Items.Clear();
                 List<int> logListOfPatientIds = null;
-                if (NORMETOList.NotNullOrEmpty(manWrapList)) {
+                if (ValneVo.NotNullOrEmpty(manWrapList)) {
                     foreach (InvManWrapper imw in manWrapList) {    //each manufacturer
                         // Manufacturers with nothing sold are hidden unless Show All is checked.
                         if (!showAllCB.Checked && imw.stats.quantSold == 0) continue;
-                        if (NORMETOList.NotNullOrEmpty(imw.itemWrapList)) {
+                        if (ValneVo.NotNullOrEmpty(imw.itemWrapList)) {
                             foreach (InventoryItemWrapper ifw in imw.itemWrapList) {    //each frame transaction
-                                if (!NORMETOList.NotNullOrEmpty(ifw.transList)) continue;          //Get the list of transactions for that item
+                                if (!ValneVo.NotNullOrEmpty(ifw.transList)) continue;          //Get the list of transactions for that item
                                 foreach (TransWrapper twRec in ifw.transList) {     //each item in transaction list
                                     if ((twRec.trans == null) || (twRec.trans.acctid < 1)) continue;
-                                    else NORMETOList.Add(ref logListOfPatientIds, twRec.trans.acctid);
+                                    else ValneVo.Add(ref logListOfPatientIds, twRec.trans.acctid);
                                 }
                             }
                         }
@@ -2518,7 +2517,7 @@ namespace Insight3 {
                 // recognises it by the "TOTAL" text, not by this tag.
                 lvit.Tag = manWrapList;
                 (listView2).Items.Add(lvit);
-                if (NORMETOList.NotNullOrEmpty(logListOfPatientIds)) {
+                if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
                             NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -2623,7 +2622,7 @@ namespace Insight3 {
                 }
 
                 bool f = true;
-                if (!NORMETOList.NotNullOrEmpty(framesList) | deleted) f = false;
+                if (!ValneVo.NotNullOrEmpty(framesList) | deleted) f = false;
                 List<int> logListOfPatientIds = null;
                 if (NORMETOArray.NotNullOrEmpty(fpds)) {
                     for (int i = 0; i < fpds.Length; i++) {
@@ -2632,7 +2631,7 @@ namespace Insight3 {
                             long result = 0;
                             if (long.TryParse(fpds[i].UPC, out result)) {
                                 Frame _f = new Frame(result);
-                                Frame s = NORMETOList.SearchList_GetFirstMatching(_f, framesList, Frame.CompareUpc(), false);
+                                Frame s = ValneVo.SearchList_GetFirstMatching(_f, framesList, Frame.CompareUpc(), false);
                                 if ((s != null) && s.isDeleted) continue;
                             }
                         }
@@ -2644,7 +2643,7 @@ namespace Insight3 {
                                 if ((((dispensed) && (checkBox3.Checked)) || ((!dispensed) && (checkBox4.Checked))))
                                     if ((((shipPatTemp == true) && (chkShipPat.Checked == true))
                                         || ((shipPatTemp == false) && (chkShipOffice.Checked == true)))) {
-                                        if (fpds[i].acctid > 0) NORMETOList.Add(ref logListOfPatientIds, fpds[i].acctid);
+                                        if (fpds[i].acctid > 0) ValneVo.Add(ref logListOfPatientIds, fpds[i].acctid);
                                         //Where status is the status of the fpd we are currently examining
                                         int index = -1;
                                         // Null status and order type are stored back as "" so the
@@ -2675,7 +2674,7 @@ namespace Insight3 {
                 }
                 // Example: statuses Ordered and Received, with orders Received, Received and an
                 // unlisted Lost, give Ordered 0, Received 2, Lost 1 and [ALL] 3.
-                if (NORMETOList.NotNullOrEmpty(statuses)) {
+                if (ValneVo.NotNullOrEmpty(statuses)) {
                     int total = 0;
 
                     for (int i = 0; i < statuses.Count; i++) {
@@ -2695,7 +2694,7 @@ namespace Insight3 {
                 chkShipOffice.Enabled = true;
                 chkShipPat.Enabled = true;
                 chkOrderType.Enabled = true;
-                if (NORMETOList.NotNullOrEmpty(logListOfPatientIds)) {
+                if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "framepage", 0, null,
                             NORMETOAdmin.DataType.FramePageData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -2708,18 +2707,18 @@ namespace Insight3 {
                 // Type 4 lists only the account id of each log entry.
                 List<int> logListOfPatientIds = null;
                 for (int i = 0; i < framelogs.Length; i++) {
-                    if (framelogs[i].acctid > 0) NORMETOList.Add(ref logListOfPatientIds, framelogs[i].acctid);
+                    if (framelogs[i].acctid > 0) ValneVo.Add(ref logListOfPatientIds, framelogs[i].acctid);
                     string[] s = { framelogs[i].acctid.ToString() };
                     (listView1).Items.Add(new ListViewItem(s));
                 }
-                if (NORMETOList.NotNullOrEmpty(logListOfPatientIds)) {
+                if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) {
                     if (AuditLog_Status.auditLogIsEnabled()) {
                         AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "fp_log", 0, null,
                             NORMETOAdmin.DataType.FramePageData_Log, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
                         alRecAction.description = "Frame Page Log details";
                         AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
-                        NORMETOList.Add(ref alAddWrapListListView1, alAddWrapTemp);
+                        ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                     }
                 }
             }
@@ -2820,7 +2819,7 @@ namespace Insight3 {
                 if ((iiw.transList != null) && (iiw.transList.Count > 0)) {
                     
                     foreach(TransWrapper twRec in iiw.transList) {
-                        if ((twRec.trans != null) && (twRec.trans.acctid > 0)) NORMETOList.Add(ref logListOfPatientIds, twRec.trans.acctid);
+                        if ((twRec.trans != null) && (twRec.trans.acctid > 0)) ValneVo.Add(ref logListOfPatientIds, twRec.trans.acctid);
                     }
                     // Each frame's own total profit is passed in rather than the report-wide
                     // total.
@@ -2857,7 +2856,7 @@ namespace Insight3 {
             // ascend and pop_up state.
             columnClick(listView1, new ColumnClickEventArgs(1));
 
-            if (NORMETOList.NotNullOrEmpty(logListOfPatientIds)) { 
+            if (ValneVo.NotNullOrEmpty(logListOfPatientIds)) { 
                 if (AuditLog_Status.auditLogIsEnabled()) {
                     AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(0, logListOfPatientIds, false, null, null, "trans_data", 0, null,
                         NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataViewType.Records, NORMETOAdmin.DataActionType.Actions, false, null, null, null);
@@ -2866,7 +2865,7 @@ namespace Insight3 {
                     alRecAction.description = "Transaction Data details and Transaction Payment details";
                     AuditLog_RecordAction.AddWrapper alAddWrapTemp = new AuditLog_RecordAction.AddWrapper(alRecAction);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapTemp, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
-                    NORMETOList.Add(ref alAddWrapListListView1, alAddWrapTemp);
+                    ValneVo.Add(ref alAddWrapListListView1, alAddWrapTemp);
                 }
             }
         }

@@ -380,10 +380,10 @@ namespace Insight3
 			// wrapper is also used by print and export.
 			if (AuditLog_Status.auditLogIsEnabled())
 			{
-				if (NORMETOList.NotNullOrEmpty(ins)
+				if (ValneVo.NotNullOrEmpty(ins)
 					&& alAddWrapInv != null
 					&& alAddWrapInv.auditLog != null
-					&& NORMETOList.NotNullOrEmpty(alAddWrapInv.auditLog.acctidList))
+					&& ValneVo.NotNullOrEmpty(alAddWrapInv.auditLog.acctidList))
 				{
 					var instance
 					= new AuditLog_RecordAction(auditLogInstanceID: 0,
@@ -2232,10 +2232,10 @@ namespace Insight3
 			List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
 			// All four audit wrappers go with the export so that the file write is logged against
 			// the same records.
-			NORMETOList.Add(ref alAddWrapList, alAddWrapPatient);
-			NORMETOList.Add(ref alAddWrapList, alAddWrapInv);
-			NORMETOList.Add(ref alAddWrapList, alAddWrapInvTrans);
-			NORMETOList.Add(ref alAddWrapList, alAddWrapInvTransP);
+			ValneVo.Add(ref alAddWrapList, alAddWrapPatient);
+			ValneVo.Add(ref alAddWrapList, alAddWrapInv);
+			ValneVo.Add(ref alAddWrapList, alAddWrapInvTrans);
+			ValneVo.Add(ref alAddWrapList, alAddWrapInvTransP);
 
             Utilities2.printToFile(listView3, "payRep", null, alAddWrapList);
 		}
@@ -2268,7 +2268,7 @@ namespace Insight3
 					action: "Printing",
 					verb: "to page");
 
-				Callaren.NORMETOPrinter cniprint = new Callaren.NORMETOPrinter(null);
+				Callaren.CNIPrinter cniprint = new Callaren.CNIPrinter(null);
 				cniprint.ct.Add(listView3);
 				Label text = new Label();
 				text.Location = new Point(30, 18);
@@ -2287,7 +2287,7 @@ namespace Insight3
 				}
 				pd.PrintPage += new PrintPageEventHandler(cniprint.print_PrintPage);
 				pd.PrinterSettings = ps;
-				Callaren.NORMETOPrinter.FixFPU();
+				Callaren.CNIPrinter.FixFPU();
 				if (admin.getPrintPreview())
 				{
 					PrintPreviewDialog ppd = new PrintPreviewDialog();

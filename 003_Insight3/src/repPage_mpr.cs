@@ -35,17 +35,17 @@ namespace Insight3
         private Label label39;
         private Label label43;
         private Label label56;
-        private CNIListView listView1;
-        private CNIListView listView2;
+        private NORMETOListView listView1;
+        private NORMETOListView listView2;
         private AuditLog_RecordAction.AddWrapper alAddWrapLvl2LV;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         public int pop_up;
         public TransP[] transP;
         private AuditLog_RecordAction.AddWrapper alAddWrapTransP;
         private CheckBox checkInsPayments;
         private CheckBox checkPatientPayments;
         private Button button4;
-        private CNIListView cniListView1;
+        private NORMETOListView cniListView1;
         private ColumnHeader columnHeader4;
         private ColumnHeader columnHeader5;
         private ColumnHeader columnHeader6;
@@ -60,9 +60,9 @@ namespace Insight3
         /// <summary>
         /// The form shows itself and starts loading at once. Callers only construct it.
         /// </summary>
-        public repPage_mpr(CNIAdmin _admin, DateTime? day, DateTime? eday, repType _repType)
+        public repPage_mpr(NORMETOAdmin _admin, DateTime? day, DateTime? eday, repType _repType)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.reptype = _repType;
             this.doctors = new Employee[0];
             this.pop_up = -1;
@@ -74,7 +74,7 @@ namespace Insight3
                 this.eday = eday;
                 this.InitializeComponent();
                 CrystalGUI.updateGUIcolors(this);
-                this.label39.Text = new StringBuilder().Append("Dates: ").Append(CNIAdmin.displayDate(day)).Append("-\r\n").Append(CNIAdmin.displayDate(eday)).ToString();
+                this.label39.Text = new StringBuilder().Append("Dates: ").Append(NORMETOAdmin.displayDate(day)).Append("-\r\n").Append(NORMETOAdmin.displayDate(eday)).ToString();
                 this.listView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
                 this.listView2.ColumnClick += new ColumnClickEventHandler(this.columnClick);
                 this.cniListView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
@@ -101,18 +101,18 @@ namespace Insight3
                 checkInsPayments.Visible = false;
                 checkPatientPayments.Visible = false;
             }
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private ColumnHeader addColumnHeader(string text, int size, bool alignL)
@@ -143,7 +143,7 @@ namespace Insight3
                 if (string.Equals(strArray[0], strFromXML))
                 {
                     strArray[3] = (int.Parse(strArray[3]) + 1).ToString();
-                    strArray[4] = CNIAdmin.displayMoney((long)(CNIAdmin.getMoneyValue(strArray[4]) - (t.pat_bal + t.ins_bal)), false);
+                    strArray[4] = NORMETOAdmin.displayMoney((long)(NORMETOAdmin.getMoneyValue(strArray[4]) - (t.pat_bal + t.ins_bal)), false);
                     return;
                 }
             }
@@ -151,9 +151,9 @@ namespace Insight3
             // Only ids above 0 are collected for the audit log.
             if (acctid > 0)
             {
-                CNIList.Add<int>(ref acctidList, acctid);
+                ValneVo.Add<int>(ref acctidList, acctid);
             }
-            string[] myStringArray = new string[] { CNIAdmin.displayDate(t.day), this.getPatientName(t.acctid), t.invoiceid.ToString(), t.locid.ToString(), null, null, null, null };
+            string[] myStringArray = new string[] { NORMETOAdmin.displayDate(t.day), this.getPatientName(t.acctid), t.invoiceid.ToString(), t.locid.ToString(), null, null, null, null };
             if (this.reptype == repType.miscPayment)
             {
                 myStringArray[4] = strFromXML;
@@ -174,7 +174,7 @@ namespace Insight3
                 myStringArray[4] = strFromXML;
                 myStringArray[5] = this.getInsName(t.insid);
             }
-            myStringArray[6] = CNIAdmin.displayMoney(-(t.ins_bal + t.pat_bal), false);
+            myStringArray[6] = NORMETOAdmin.displayMoney(-(t.ins_bal + t.pat_bal), false);
             // Extra value past the seven columns. displayLevel3 reads it as the account to open.
             myStringArray[7] = t.acctid.ToString();
             al.Add(myStringArray);
@@ -370,7 +370,7 @@ namespace Insight3
                 this.listView2.Items.Clear();
                 if (numArray[0] != 0L)
                 {
-                    string[] items = new string[] { "None", numArray2[0].ToString(), CNIAdmin.displayMoney(numArray[0], false), "0" };
+                    string[] items = new string[] { "None", numArray2[0].ToString(), NORMETOAdmin.displayMoney(numArray[0], false), "0" };
                     this.listView2.Items.Add(new ListViewItem(items));
                 }
                 num4 += numArray[0];
@@ -386,7 +386,7 @@ namespace Insight3
                         // The fourth value is the slot index. It has no column, and
                         // listView2_DoubleClick passes it to displayLevel1, so it must match the
                         // slot summed here.
-                        string[] strArray2 = new string[] { this.cats[j - 1], numArray2[j].ToString(), CNIAdmin.displayMoney(numArray[j], false), j.ToString() };
+                        string[] strArray2 = new string[] { this.cats[j - 1], numArray2[j].ToString(), NORMETOAdmin.displayMoney(numArray[j], false), j.ToString() };
                         this.listView2.Items.Add(new ListViewItem(strArray2));
                     }
                     num4 += numArray[j];
@@ -394,12 +394,12 @@ namespace Insight3
                 }
                 if (numArray[this.cats.Length + 1] != 0L)
                 {
-                    string[] strArray3 = new string[] { "Sales Tax", numArray2[this.cats.Length + 1].ToString(), CNIAdmin.displayMoney(numArray[this.cats.Length + 1], false), (this.cats.Length + 1).ToString() };
+                    string[] strArray3 = new string[] { "Sales Tax", numArray2[this.cats.Length + 1].ToString(), NORMETOAdmin.displayMoney(numArray[this.cats.Length + 1], false), (this.cats.Length + 1).ToString() };
                     this.listView2.Items.Add(new ListViewItem(strArray3));
                 }
                 // The total row is bold so listView2_DoubleClick skips it. Its "-1" index would
                 // otherwise select every group.
-                string[] strArray4 = new string[] { "Total:", num5.ToString(), CNIAdmin.displayMoney(num4, false), "-1" };
+                string[] strArray4 = new string[] { "Total:", num5.ToString(), NORMETOAdmin.displayMoney(num4, false), "-1" };
                 ListViewItem item = new ListViewItem(strArray4);
                 item.Font = new Font("Arial", 10f, FontStyle.Bold);
                 this.listView2.Items.Add(item);
@@ -464,17 +464,17 @@ namespace Insight3
             Utilities.generateTotals(this.listView1, new List<int> { 0, 1, 2, 3, 4, 5 });
             // Records which patients were shown. The wrapper is also passed to the export of this
             // list.
-            if (AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty<int>(acctidList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty<int>(acctidList))
             {
                 AuditLog_RecordAction recordAction = new AuditLog_RecordAction(
-                    0, acctidList, false, null, null, "patients", 0L, null, CNIAdmin.DataType.Patients, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.None, false, null, null, null) {
-                    dataTypeList = new List<CNIAdmin.DataType> { CNIAdmin.DataType.Patients, CNIAdmin.DataType.Miscellaneous },
-                    subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.DisplayRecords },
+                    0, acctidList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
+                    dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataType.Miscellaneous },
+                    subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.DisplayRecords },
                     description = "Patient name and Transaction Data"
                 };
                 this.alAddWrapLvl2LV = new AuditLog_RecordAction.AddWrapper(recordAction);
                 // Logged only when at least one row has an account id above 0.
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLvl2LV, CNIAdmin.DataActionType.Displaying, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLvl2LV, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
             }
             this.button2.Visible = true;
             // Removing both handlers before adding one leaves exactly one handler attached,
@@ -506,7 +506,7 @@ namespace Insight3
                     this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.encounter, num2, result, null));
                 }
             }
-            catch (CNIException)
+            catch (NORMETOException)
             {
             }
         }
@@ -567,7 +567,7 @@ namespace Insight3
 
         public virtual int getAge(DateTime? date)
         {
-            return CNIAdmin.getAge(date);
+            return NORMETOAdmin.getAge(date);
         }
 
         /// <summary>
@@ -644,7 +644,7 @@ namespace Insight3
             {
                 return 1;
             }
-            return ((CNILocation)this.cmbLocation.SelectedItem).locid;
+            return ((NORMETOLocation)this.cmbLocation.SelectedItem).locid;
         }
 
         private void InitializeComponent()
@@ -655,10 +655,10 @@ namespace Insight3
             this.button1 = new Button();
             this.label39 = new Label();
             this.label43 = new Label();
-            this.listView1 = new CNIListView();
+            this.listView1 = new NORMETOListView();
             this.button2 = new Button();
             this.button3 = new Button();
-            this.listView2 = new CNIListView();
+            this.listView2 = new NORMETOListView();
             this.columnHeader1 = new ColumnHeader();
             this.columnHeader3 = new ColumnHeader();
             this.columnHeader2 = new ColumnHeader();
@@ -667,7 +667,7 @@ namespace Insight3
             this.checkInsPayments = new CheckBox();
             this.checkPatientPayments = new CheckBox();
             this.button4 = new Button();
-            this.cniListView1 = new CNIListView();
+            this.cniListView1 = new NORMETOListView();
             this.columnHeader4 = new ColumnHeader();
             this.columnHeader5 = new ColumnHeader();
             this.columnHeader8 = new ColumnHeader();
@@ -1101,14 +1101,14 @@ namespace Insight3
                 items[0] = str;
                 items[1] = list[j].checknum;
                 items[2] = list[j].locid.ToString();
-                items[3] = CNIAdmin.displayDate(list[j].date);
-                items[4] = CNIAdmin.displayMoney(list[j].amount, false);
+                items[3] = NORMETOAdmin.displayDate(list[j].date);
+                items[4] = NORMETOAdmin.displayMoney(list[j].amount, false);
                 num2 += list[j].amount;
                 ListViewItem item = new ListViewItem(items);
                 item.Tag = list[j];
                 this.cniListView1.Items.Add(item);
             }
-            string[] strArray2 = new string[] { "Total:", "", "", "", CNIAdmin.displayMoney(num2, false) };
+            string[] strArray2 = new string[] { "Total:", "", "", "", NORMETOAdmin.displayMoney(num2, false) };
             ListViewItem item2 = new ListViewItem(strArray2);
             item2.Font = new Font("Arial", 10f, FontStyle.Bold);
             this.cniListView1.Items.Add(item2);
@@ -1165,7 +1165,7 @@ namespace Insight3
                         // also need the same check number and the same day.
                         if (flag && ((((info.insid == 0) && (info.acctid == tp.acctid)) && (string.Equals(info.checknum, tp.getCheckNum()) && (DateTime.Compare(info.date.Value, tp.day.Value) == 0))) || (((info.insid != 0) && (info.insid == tp.insid)) && (string.Equals(info.checknum, tp.getCheckNum()) && (DateTime.Compare(info.date.Value, tp.day.Value) == 0)))))
                         {
-                            this.listView1.Items.Add(new ListViewItem(new string[] { CNIAdmin.displayDate(tp.day), this.getPatientName(tp.acctid), tp.invoiceid.ToString(), tp.getCheckNum(), CNIAdmin.displayMoney(-(tp.pat_bal + tp.ins_bal), false), tp.acctid.ToString() }));
+                            this.listView1.Items.Add(new ListViewItem(new string[] { NORMETOAdmin.displayDate(tp.day), this.getPatientName(tp.acctid), tp.invoiceid.ToString(), tp.getCheckNum(), NORMETOAdmin.displayMoney(-(tp.pat_bal + tp.ins_bal), false), tp.acctid.ToString() }));
                         }
                     }
                 }

@@ -9,7 +9,6 @@ using Callaren;
 using normeto.opti.printing;
 using System.ComponentModel;
 using normeto.opti.eyecarrot;
-using ExportExcel;
 using System.Linq;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -33,8 +32,8 @@ namespace Insight3
             // an item of another type yields 0.
             if (!admin.multiLocation || cmbLocation.SelectedIndex == -1)
                 return new List<int> { 1 };
-            else if (cmbLocation.SelectedItem is CNILocation)
-                return new List<int> { ((CNILocation)cmbLocation.SelectedItem).locid };
+            else if (cmbLocation.SelectedItem is NORMETOLocation)
+                return new List<int> { ((NORMETOLocation)cmbLocation.SelectedItem).locid };
             else if (cmbLocation.SelectedItem is CNIGroupItem)
             {
                 if (((CNIGroupItem)cmbLocation.SelectedItem).ids.Count > 0)
@@ -84,7 +83,7 @@ namespace Insight3
             }
             // The age comes from the invoice date of the row after the last zero. A null date
             // becomes DateTime.MinValue, which always lands in the open-ended bucket.
-            var startDate = CNIAdmin.readDate(trans[x + 1][INVOICEDT]);
+            var startDate = NORMETOAdmin.readDate(trans[x + 1][INVOICEDT]);
             int days = (DateTime.Today.Subtract(startDate.GetValueOrDefault())).Days;
             // -1 marks the open-ended top bucket (121 days and over).
             if (edays == -1)
@@ -210,7 +209,7 @@ namespace Insight3
             ParallelOptions po = new ParallelOptions { CancellationToken = cancellationTokenSource.Token };
             // When no value is configured, the default ParallelOptions setting leaves parallelism
             // unbounded.
-            var MaxDegreeOfParallelism = CNIAdmin.Admin.MaxDegreeOfParallelism;
+            var MaxDegreeOfParallelism = NORMETOAdmin.Admin.MaxDegreeOfParallelism;
             if (MaxDegreeOfParallelism != null)
                 po.MaxDegreeOfParallelism = MaxDegreeOfParallelism.Value;
 
@@ -226,7 +225,7 @@ namespace Insight3
                         List<BalHelp> pastBalHelp = new List<BalHelp>();
 
                         //get all invoices for acctid
-                        List<Invoice> invs = CNIList.SearchList_GetAllMatching(invFind, invList, CNIObject.CompareAcctid());
+                        List<Invoice> invs = ValneVo.SearchList_GetAllMatching(invFind, invList, NORMETOObject.CompareAcctid());
                         foreach (var inv in invs)
                         {
                             if (!inv.void_date.HasValue)
@@ -423,7 +422,7 @@ namespace Insight3
             // trans[0].
             for (int i = 0; i < trans[0].Length; i++)
             {
-                total += CNIAdmin.getMoneyValue(trans[5][i]);
+                total += NORMETOAdmin.getMoneyValue(trans[5][i]);
                 // x is the last entry after which the running total is zero. The age comes from
                 // the next entry's date, and the full total is returned if it falls in range. E.g.
                 // amounts 50, -50, 30 give x = 1 and a total of 30, aged by the third date.
@@ -436,7 +435,7 @@ namespace Insight3
             {
                 return "0.00";
             }
-            var startDate = CNIAdmin.readDate(trans[0][x + 1]);
+            var startDate = NORMETOAdmin.readDate(trans[0][x + 1]);
             int days = (DateTime.Today.Subtract(startDate.GetValueOrDefault())).Days;
             if (edays == -1)
             {
@@ -446,7 +445,7 @@ namespace Insight3
             {
                 return "0.00";
             }
-            return CNIAdmin.displayMoney(total, false);
+            return NORMETOAdmin.displayMoney(total, false);
         }
 
         /// <summary>
@@ -493,7 +492,7 @@ namespace Insight3
                locid, getLocs(), out alAddWrap, ignoreCellphone, tot_pat);
         }
 
-        private CNILocation[] getLocs()
+        private NORMETOLocation[] getLocs()
         {
             // Locations are read once and cached in locs for the life of the form.
             if (locs == null)
@@ -535,7 +534,7 @@ namespace Insight3
                         getInsurance(pat.getInsuranceNameWithPlan(5)),
                         getPrimRef(pat.getValue(Patient.pfields.prim_ref), out addWrap), getPortal, null, ref addWrap));
 
-                    CNIList.Add(ref alAddWrapList, addWrap);
+                    ValneVo.Add(ref alAddWrapList, addWrap);
                 }
             }
             return res.ToArray();
@@ -606,7 +605,7 @@ namespace Insight3
                 // out of the total.
                 if (vals[i][2] != null && !vals[i][2].StartsWith("VOID"))
                 {
-                    total += CNIAdmin.getMoneyValue(vals[i][loc]);
+                    total += NORMETOAdmin.getMoneyValue(vals[i][loc]);
                 }
             }
             return total;
@@ -645,21 +644,21 @@ namespace Insight3
             // invoice are collected.
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                var al_RecordAction = new AuditLog_RecordAction(patient.acctid, null, false, null, null, AuditLog_RecordAction.TABLE_patients_STR, 0, null, CNIAdmin.DataType.PATIENTS, CNIAdmin.DataViewType.NotSpecified, CNIAdmin.DataActionType.Misc, false, null, null, null)
+                var al_RecordAction = new AuditLog_RecordAction(patient.acctid, null, false, null, null, AuditLog_RecordAction.TABLE_patients_STR, 0, null, NORMETOAdmin.DataType.PATIENTS, NORMETOAdmin.DataViewType.NotSpecified, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
                 {
-                    subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Read },
+                    subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Read },
                     description = "Patient Demographics and balances"
                 };
                 addWrap = new AuditLog_RecordAction.AddWrapper(al_RecordAction);
 
-                CNIList.Add(ref alAddWrapList, addWrap);
-                al_RecordAction = new AuditLog_RecordAction(last_inv.acctid, null, false, last_inv.invoice, null, AuditLog_RecordAction.TABLE_invoice_STR, 0, null, CNIAdmin.DataType.INVOICE, CNIAdmin.DataViewType.NotSpecified, CNIAdmin.DataActionType.Misc, false, null, null, null)
+                ValneVo.Add(ref alAddWrapList, addWrap);
+                al_RecordAction = new AuditLog_RecordAction(last_inv.acctid, null, false, last_inv.invoice, null, AuditLog_RecordAction.TABLE_invoice_STR, 0, null, NORMETOAdmin.DataType.INVOICE, NORMETOAdmin.DataViewType.NotSpecified, NORMETOAdmin.DataActionType.Misc, false, null, null, null)
                 {
                     description = "Patient Invoice details"
                 };
                 addWrap = new AuditLog_RecordAction.AddWrapper(al_RecordAction);
 
-                CNIList.Add(ref alAddWrapList, addWrap);
+                ValneVo.Add(ref alAddWrapList, addWrap);
             }
 
             // vals is the shared printStatic.vals, filled in place and returned, so each call
@@ -669,12 +668,12 @@ namespace Insight3
             LinkedFields.setPatientInsVals(vals[1], patient, ins);
             LinkedFields.setCompanyVals(vals[2], iv, c, iv.footer);
             vals[3][0][2] = last_inv.invoice.ToString();
-            vals[3][1][2] = CNIAdmin.displayDate(last_inv.date);
-            vals[3][2][2] = CNIAdmin.displayMoney(last_inv.getFeesTot(), false);
-            vals[3][3][2] = CNIAdmin.displayMoney(last_inv.pat_balance + last_inv.ins_balance, false);
-            vals[3][4][2] = CNIAdmin.displayMoney(last_inv.pat_balance, false);
-            vals[3][5][2] = CNIAdmin.displayMoney(last_inv.ins_balance, false);
-            vals[3][6][2] = CNIAdmin.displayMoney(last_inv.getAdj(), false);
+            vals[3][1][2] = NORMETOAdmin.displayDate(last_inv.date);
+            vals[3][2][2] = NORMETOAdmin.displayMoney(last_inv.getFeesTot(), false);
+            vals[3][3][2] = NORMETOAdmin.displayMoney(last_inv.pat_balance + last_inv.ins_balance, false);
+            vals[3][4][2] = NORMETOAdmin.displayMoney(last_inv.pat_balance, false);
+            vals[3][5][2] = NORMETOAdmin.displayMoney(last_inv.ins_balance, false);
+            vals[3][6][2] = NORMETOAdmin.displayMoney(last_inv.getAdj(), false);
             vals[3][7][2] = getEmpNameFromID(last_inv.empid, emps);
             vals[3][8][2] = getEmpInitialsfromID(last_inv.empid, emps);
             vals[3][9][2] = last_inv.getNotes();
@@ -683,17 +682,17 @@ namespace Insight3
             vals[3][10][2] = "";
             vals[3][11][2] = "";
             vals[3][12][2] = "";
-            vals[3][13][2] = CNIAdmin.displayMoney(last_inv.getFeesPatTot(), false);
-            vals[3][14][2] = CNIAdmin.displayMoney(last_inv.getFeesInsTot(), false);
-            vals[3][15][2] = CNIAdmin.displayMoney(last_inv.getPaid(), false);
-            vals[3][16][2] = CNIAdmin.displayMoney(last_inv.getPaidPat(), false);
-            vals[3][17][2] = CNIAdmin.displayMoney(last_inv.getPaidIns(0), false);
+            vals[3][13][2] = NORMETOAdmin.displayMoney(last_inv.getFeesPatTot(), false);
+            vals[3][14][2] = NORMETOAdmin.displayMoney(last_inv.getFeesInsTot(), false);
+            vals[3][15][2] = NORMETOAdmin.displayMoney(last_inv.getPaid(), false);
+            vals[3][16][2] = NORMETOAdmin.displayMoney(last_inv.getPaidPat(), false);
+            vals[3][17][2] = NORMETOAdmin.displayMoney(last_inv.getPaidIns(0), false);
             if (trans != null && trans.Length != 0)
             {
                 vals[3][10][2] = trans[trans.Length - 1][12];
                 vals[3][11][2] = trans[trans.Length - 1][13];
                 // The sum of the last row's columns 12 and 13.
-                vals[3][12][2] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(trans[trans.Length - 1][12]) + CNIAdmin.getMoneyValue(trans[trans.Length - 1][13]), false);
+                vals[3][12][2] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(trans[trans.Length - 1][12]) + NORMETOAdmin.getMoneyValue(trans[trans.Length - 1][13]), false);
             }
             var inb = getTotInsBals(trans);
             var pbt = getTotPatBals(trans);
@@ -705,24 +704,24 @@ namespace Insight3
                 vals[3][19][2] = emp.liscnum;
                 vals[3][20][2] = emp.npi;
             }
-            vals[3][21][2] = CNIAdmin.displayMoney(last_inv.getDiscTot(), false);
-            vals[3][22][2] = CNIAdmin.displayMoney(last_inv.getDiscPat(), false);
-            vals[3][23][2] = CNIAdmin.displayMoney(last_inv.getDiscIns(), false);
-            vals[3][24][2] = CNIAdmin.displayMoney(last_inv.pat_balance + last_inv.ins_balance - last_inv.getDiscTot(), false);
-            vals[3][25][2] = CNIAdmin.displayMoney(last_inv.pat_balance - last_inv.getDiscPat(), false);
-            vals[3][26][2] = CNIAdmin.displayMoney(last_inv.ins_balance - last_inv.getDiscIns(), false);
+            vals[3][21][2] = NORMETOAdmin.displayMoney(last_inv.getDiscTot(), false);
+            vals[3][22][2] = NORMETOAdmin.displayMoney(last_inv.getDiscPat(), false);
+            vals[3][23][2] = NORMETOAdmin.displayMoney(last_inv.getDiscIns(), false);
+            vals[3][24][2] = NORMETOAdmin.displayMoney(last_inv.pat_balance + last_inv.ins_balance - last_inv.getDiscTot(), false);
+            vals[3][25][2] = NORMETOAdmin.displayMoney(last_inv.pat_balance - last_inv.getDiscPat(), false);
+            vals[3][26][2] = NORMETOAdmin.displayMoney(last_inv.ins_balance - last_inv.getDiscIns(), false);
 
             // Field 0 includes adjustments, and field 1 leaves them out.
-            vals[4][0][2] = CNIAdmin.displayMoney(pbt + inb + adj, false);
-            vals[4][1][2] = CNIAdmin.displayMoney(pbt + inb, false);
-            vals[4][2][2] = CNIAdmin.displayMoney(inb, false);
-            vals[4][3][2] = CNIAdmin.displayMoney(pbt, false);
-            vals[4][4][2] = CNIAdmin.displayMoney(adj, false);
+            vals[4][0][2] = NORMETOAdmin.displayMoney(pbt + inb + adj, false);
+            vals[4][1][2] = NORMETOAdmin.displayMoney(pbt + inb, false);
+            vals[4][2][2] = NORMETOAdmin.displayMoney(inb, false);
+            vals[4][3][2] = NORMETOAdmin.displayMoney(pbt, false);
+            vals[4][4][2] = NORMETOAdmin.displayMoney(adj, false);
             // Balances before the last invoice. E.g. an insurance total of 300 with 120 on the
             // last invoice prints 180.
-            vals[4][5][2] = CNIAdmin.displayMoney(inb - last_inv.ins_balance, false);
-            vals[4][6][2] = CNIAdmin.displayMoney(pbt - last_inv.pat_balance, false);
-            vals[4][7][2] = CNIAdmin.displayMoney(adj - last_inv.getAdj(), false);
+            vals[4][5][2] = NORMETOAdmin.displayMoney(inb - last_inv.ins_balance, false);
+            vals[4][6][2] = NORMETOAdmin.displayMoney(pbt - last_inv.pat_balance, false);
+            vals[4][7][2] = NORMETOAdmin.displayMoney(adj - last_inv.getAdj(), false);
 
             // Five buckets per column: 0-30, 31-60, 61-90, 91-120 and 121+ days. Fields 8-12 use
             // column 13, and fields 13-17 use column 12.
@@ -736,8 +735,8 @@ namespace Insight3
             vals[4][15][2] = getPast(61, 90, 1, trans);
             vals[4][16][2] = getPast(91, 120, 1, trans);
             vals[4][17][2] = getPast(121, -1, 1, trans);
-            vals[4][18][2] = CNIAdmin.displayDate(DateTime.Today);
-            vals[4][19][2] = CNIAdmin.displayMoney(getTotPaid(trans), false);
+            vals[4][18][2] = NORMETOAdmin.displayDate(DateTime.Today);
+            vals[4][19][2] = NORMETOAdmin.displayMoney(getTotPaid(trans), false);
             return vals;
         }
     }

@@ -31,9 +31,9 @@ public partial class repPage_pd: System.Windows.Forms.Form
 						ListViewItem item = listView1.SelectedItems[0];
 						BalHelp b = (BalHelp)item.Tag;
 						removedItems.Add(b.acctid);
-						long start = CNIAdmin.getMoneyValue(item.SubItems[3].Text);
-						long end = CNIAdmin.getMoneyValue(textBox1.Text) - start;
-						textBox1.Text = CNIAdmin.displayMoney(end, false);
+						long start = NORMETOAdmin.getMoneyValue(item.SubItems[3].Text);
+						long end = NORMETOAdmin.getMoneyValue(textBox1.Text) - start;
+						textBox1.Text = NORMETOAdmin.displayMoney(end, false);
 						index = item.Index;
 						listView1.Items.Remove(item);
 					}
@@ -65,7 +65,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 			try{
 				admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PATIENT, this.acctid));
 			}
-			catch(CNIException) {
+			catch(NORMETOException) {
 			}
 		}
 		
@@ -132,7 +132,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				logoDic = new Dictionary<int, byte[]>();
 			if (logoDic.ContainsKey(locid))
 				return logoDic[locid];
-			logoDic.Add(locid, CNIAdmin.Admin.getCompLogo(locid));
+			logoDic.Add(locid, NORMETOAdmin.Admin.getCompLogo(locid));
 			return logoDic[locid];
 		}
 		
@@ -143,7 +143,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 			AuditLog_RecordAction.AddWrapper alAddWrapPat = null;
 			Patient p = admin.getPatient(print_acctid, out alAddWrapPat);
 			
-			if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, CNIAdmin.DataActionType.get, "Printing Patient Demographics to page", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[]{CNIAdmin.SubDataType.patient_info}), null);
+			if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing Patient Demographics to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]{NORMETOAdmin.SubDataType.patient_info}), null);
 			
 			Font f = new Font(FontFamily.GenericSansSerif, 10);
 			StringFormat sf = new StringFormat();
@@ -159,25 +159,25 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				al_num = 0;
 				if(iv.paddr_left)
 				{
-					g.DrawString("Date: "+CNIAdmin.displayDate(DateTime.Today), f, Brushes.Black, 600,200, sf);
+					g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 600,200, sf);
 					g.DrawString(p.getBillingInfo(ref alAddWrapPat), f, Brushes.Black, 100,200, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Center;
 					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, ref alAddWrapPat), f, Brushes.Black,400,170, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Near;
 				}
 				else
 				{
-					g.DrawString("Date: "+CNIAdmin.displayDate(DateTime.Today), f, Brushes.Black, 100,200, sf);
+					g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 100,200, sf);
 					g.DrawString(p.getBillingInfo(ref alAddWrapPat), f, Brushes.Black, 520,200, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Center;
 					g.DrawString("Patient: "+p.getName(true, admin.hideNickname, ref alAddWrapPat), f, Brushes.Black,400,170, sf);
-					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.get, "Printing", "to page");
+					if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing", "to page");
 					
 					sf.Alignment = StringAlignment.Near;
 				}
@@ -194,7 +194,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 			}
 			else
 			{
-				g.DrawString("Date: "+CNIAdmin.displayDate(DateTime.Today), f, Brushes.Black, 600,200, sf);
+				g.DrawString("Date: "+NORMETOAdmin.displayDate(DateTime.Today), f, Brushes.Black, 600,200, sf);
 				g.DrawString("Page: "+(page + 1), f, Brushes.Black, 725,1030, sf);
 				sf.Alignment = StringAlignment.Center;
 				g.DrawString("Patient: "+p.getName(ref alAddWrapPat), f, Brushes.Black,400,170, sf);
@@ -249,12 +249,12 @@ public partial class repPage_pd: System.Windows.Forms.Form
 								}
 								
 								transs.Add(new string[]{
-								           	CNIAdmin.displayDate(inv2.date), tran.bc, desc,
-								           	CNIAdmin.displayMoney(tran.pat_bal, false),
-								           	CNIAdmin.displayMoney(tran.ins_bal, false),
-								           	CNIAdmin.displayMoney(bal, false),
-								           	CNIAdmin.displayMoney(bal2, false), 
-								           	CNIAdmin.displayMoney(origbal, false)
+								           	NORMETOAdmin.displayDate(inv2.date), tran.bc, desc,
+								           	NORMETOAdmin.displayMoney(tran.pat_bal, false),
+								           	NORMETOAdmin.displayMoney(tran.ins_bal, false),
+								           	NORMETOAdmin.displayMoney(bal, false),
+								           	NORMETOAdmin.displayMoney(bal2, false), 
+								           	NORMETOAdmin.displayMoney(origbal, false)
 								           });
 							}
 						}
@@ -281,18 +281,18 @@ public partial class repPage_pd: System.Windows.Forms.Form
 						if(tran.type == 10)
 							transs.Add(
 								new string[]{
-						                           		CNIAdmin.displayDate(tran.day), "",
+						                           		NORMETOAdmin.displayDate(tran.day), "",
 														(compStatic.renWriteOff) ? normeto.libs.CNIcomponent.getStrFromXML(tran.xml, "a").Replace("Insurance Write Off",writeoffDisplayString) : normeto.libs.CNIcomponent.getStrFromXML(tran.xml, "a"),
 														"", "", "", ""});
 						else
 							transs.Add(
 								new string[]{
-						                           		CNIAdmin.displayDate(tran.day), "",
+						                           		NORMETOAdmin.displayDate(tran.day), "",
 														(compStatic.renWriteOff) ? normeto.libs.CNIcomponent.getStrFromXML(tran.xml, "a").Replace("Insurance Write Off",writeoffDisplayString) : normeto.libs.CNIcomponent.getStrFromXML(tran.xml, "a"),
-														CNIAdmin.displayMoney(tran.pat_bal, false),
-														CNIAdmin.displayMoney(tran.ins_bal, false),
-														CNIAdmin.displayMoney(bal, false),
-														CNIAdmin.displayMoney(bal2, false),});
+														NORMETOAdmin.displayMoney(tran.pat_bal, false),
+														NORMETOAdmin.displayMoney(tran.ins_bal, false),
+														NORMETOAdmin.displayMoney(bal, false),
+														NORMETOAdmin.displayMoney(bal2, false),});
 					}
 				}
 			}
@@ -312,7 +312,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 					           	lvi.SubItems[3].Text,lvi.SubItems[4].Text,lvi.SubItems[5].Text,lvi.SubItems[6].Text});
 				}
 			}
-			string tstr = "Amount Due: $"+CNIAdmin.displayMoney(bal, false);
+			string tstr = "Amount Due: $"+NORMETOAdmin.displayMoney(bal, false);
 			
 			float width = g.MeasureString(tstr, f).Width;
 			int xval = 548;
@@ -399,7 +399,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				// Pat Total (655) otherwise.
 				if(print_type!=print_types.past_due_wopayins)
 					lineWidth = 655;
-				g.DrawString(VelteRix.BasicUtilities.currency_symbol + CNIAdmin.displayMoney(bal, false), LargeAmountFont, Brushes.Black, lineWidth, y+2, sf);
+				g.DrawString(VelteRix.BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(bal, false), LargeAmountFont, Brushes.Black, lineWidth, y+2, sf);
 				y+=20;
 				g.DrawLine(Pens.Black, 45,y,755,y);
 				
@@ -417,7 +417,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				al_num = 0;
 				List<AuditLog_RecordAction.AddWrapper> lalAddWrap;
 				string[][][] res = getVals(patient,emps,ins,compStatic, iv, last_inv, trans, out lalAddWrap);
-				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(lalAddWrap, CNIAdmin.DataActionType.get, "Printing", "to custom page");
+				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(lalAddWrap, NORMETOAdmin.DataActionType.get, "Printing", "to custom page");
 
 				all.print(g,res);
 				int ty = (int)(all.getTransY() / normeto.opti.utilities.Utilities.IHscale);
@@ -460,7 +460,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 				// When the table is finished, the footer's last row shows the total row count.
 				if(end < 0)
 					end = trans.Length;
-				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, CNIAdmin.DataActionType.get, "Printing Patient name to page", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[]{CNIAdmin.SubDataType.patient_info}), null);
+				if (AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.get, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]{NORMETOAdmin.SubDataType.patient_info}), null);
 				AuditLog_RecordAction.AddWrapper alAddWrapPat2 = null;
 				g.DrawString("Patient :"+patient.getName(true, admin.hideNickname, ref alAddWrapPat2)+"                                                                      Total Transactions: "+trans.Length+" on this page ["+curpage+" - "+end+"]", new Font(FontFamily.GenericSansSerif, 10), Brushes.Black, 30,1050);
 				// Continuation pages repeat the header without the logo.
@@ -485,7 +485,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 		/// getCompStatic and getInvoiceView use it. Non-empty notes also replace the invoice
 		/// header.
 		/// </summary>
-		public static void printPatient(normeto.libs.CNIAdmin _admin, int acctid, print_types _print_type, List<int> locid, string _notes
+		public static void printPatient(normeto.libs.NORMETOAdmin _admin, int acctid, print_types _print_type, List<int> locid, string _notes
 		                                , System.Windows.Forms.ListView.SelectedListViewItemCollection _c = null, ArrayList _cc = null)
 		{
 			print_acctid=acctid;
@@ -566,7 +566,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 		
 		public virtual void run()
 		{
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			report_ran = DateTime.Now;
 			listView1.Visible = false;
 			groupBox4.Visible = false;
@@ -577,7 +577,7 @@ public partial class repPage_pd: System.Windows.Forms.Form
 			this.bw.WorkerSupportsCancellation = true;
 			this.bw.ProgressChanged+=new ProgressChangedEventHandler(this.progChanged);
 			this.bw.RunWorkerAsync();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		private void repPage_pd_Load(object sender, System.EventArgs e)

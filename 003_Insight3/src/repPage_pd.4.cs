@@ -9,13 +9,11 @@ using Tamir.Crystal.SharpSSH.jsch;
 
 
 using normeto.libs;
-using normeto.opti.aga2012.billflash;
 
 using Callaren;
 
 using normeto.opti.billflash;
 using normeto.opti.utilities;
-using normeto.opti.apex;
 using ElteVel;
 using VelteRix;
 
@@ -124,11 +122,11 @@ namespace Insight3
                 // Kept for the correspondence notes written after the worker finishes.
                 this.acctids = acctids.ToArray();
                 if (stype == saveFileType.datatriz)
-                    filename = normeto.libs.CNIAdmin.rootDir + "\\temp\\Triz\\" + DateTime.Today.ToString("MM_dd_yy") + "statement" + DateTime.Now.ToString("hh_mm_ss") + ".sta";
+                    filename = normeto.libs.NORMETOAdmin.rootDir + "\\temp\\Triz\\" + DateTime.Today.ToString("MM_dd_yy") + "statement" + DateTime.Now.ToString("hh_mm_ss") + ".sta";
                 else if (stype == saveFileType.billflash)               
-                    filename = normeto.libs.CNIAdmin.rootDir + "\\temp\\BillFlash\\" + DateTime.Today.ToString("MM_dd_yy") + "statement" + DateTime.Now.ToString("hh_mm_ss") + ".xml";
+                    filename = normeto.libs.NORMETOAdmin.rootDir + "\\temp\\BillFlash\\" + DateTime.Today.ToString("MM_dd_yy") + "statement" + DateTime.Now.ToString("hh_mm_ss") + ".xml";
                 else if (stype == saveFileType.zirmed)
-                    filename = normeto.libs.CNIAdmin.rootDir + "\\temp\\ZirMedUploads\\" + DateTime.Today.ToString("MM_dd_yy") + "statement" + DateTime.Now.ToString("hh_mm_ss") + ".ps";
+                    filename = normeto.libs.NORMETOAdmin.rootDir + "\\temp\\ZirMedUploads\\" + DateTime.Today.ToString("MM_dd_yy") + "statement" + DateTime.Now.ToString("hh_mm_ss") + ".ps";
                 else
                     filename = d.FileName;
 
@@ -231,7 +229,7 @@ namespace Insight3
                     {
                         try
                         {
-                            string billflashStr = admin.readINIString(CNIAdmin.INI_FID_Types.billflash);
+                            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.billflash);
                             // The BillFlash credentials are stored as XML in the INI entry, with
                             // the user under "a" and the password under "b".
                             if (billflashStr == null)
@@ -336,7 +334,7 @@ namespace Insight3
                 BalHelp bh = list[i];
                 // One line per patient in the form acctid, tab, name, tab, dollar sign and
                 // balance.
-                sb.Append(bh.patient.acctid.ToString() + "\t" + bh.patient.getName(ref temp) + "\t$" + CNIAdmin.displayMoney(bh.patient.balance, false));
+                sb.Append(bh.patient.acctid.ToString() + "\t" + bh.patient.getName(ref temp) + "\t$" + NORMETOAdmin.displayMoney(bh.patient.balance, false));
             }
             return sb.ToString();
         }
@@ -405,12 +403,12 @@ namespace Insight3
         /// </summary>
         public virtual void workCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // Cancellation is requested only when the form is closing, so the controls are left
             // untouched.
             if (((BackgroundWorker)sender).CancellationPending)
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 return;
             }
             if (admin.multiLocation)
@@ -454,7 +452,7 @@ namespace Insight3
             }
             if (post2portal_errorTracker!= null && post2portal_errorTracker.ContainsFatalError)
                 CustomMessageBox.ShowBox("Error", post2portal_errorTracker.ErrorMsg, true);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
         }
 
         private void repPage_pd_FormClosing(object sender, FormClosingEventArgs e)
@@ -490,7 +488,7 @@ namespace Insight3
 
         private void btnBillFlashLogin_Click(object sender, EventArgs e)
         {
-            string billflashStr = admin.readINIString(CNIAdmin.INI_FID_Types.billflash);
+            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.billflash);
             if (billflashStr == null)
                 billflashStr = "";
             string username = normeto.libs.CNIcomponent.getStrFromXML(billflashStr, "a");
@@ -509,7 +507,7 @@ namespace Insight3
 
         private void btnBillFlashAddress_Click(object sender, EventArgs e)
         {
-            string billflashStr = admin.readINIString(CNIAdmin.INI_FID_Types.billflash);
+            string billflashStr = admin.readINIString(NORMETOAdmin.INI_FID_Types.billflash);
             if (billflashStr == null)
                 billflashStr = "";
             string username = normeto.libs.CNIcomponent.getStrFromXML(billflashStr, "a");
@@ -522,7 +520,7 @@ namespace Insight3
             string[] address = new string[3] { "", "", "" };
             // The company address is used unless a specific location is selected in the visible
             // combo box.
-            if (!(cmbLocation.Visible && cmbLocation.SelectedItem is CNILocation))
+            if (!(cmbLocation.Visible && cmbLocation.SelectedItem is NORMETOLocation))
             {
                 Company c = getCompLocal();
                 string[] str = getCompLine(c);
@@ -532,7 +530,7 @@ namespace Insight3
             }
             else
             {
-                CNILocation cmb = (CNILocation)cmbLocation.SelectedItem;
+                NORMETOLocation cmb = (NORMETOLocation)cmbLocation.SelectedItem;
                 string[] str = getLocationLine(cmb);
                 address[0] = str[0];
                 address[1] = str[4];
@@ -590,7 +588,7 @@ namespace Insight3
                 int numSent = admin.getStatementsSent(bh.acctid, bh.date ,ref noticeDate);
                 // Puts the count of statements sent, the last notice date in brackets when known,
                 // and a colon in front of the existing column text.
-                listView1.Items[i].SubItems[2].Text = numSent.ToString() + (noticeDate.HasValue? " [" + CNIAdmin.displayDate(noticeDate) + "]" : "") + ":" + listView1.Items[i].SubItems[2].Text;
+                listView1.Items[i].SubItems[2].Text = numSent.ToString() + (noticeDate.HasValue? " [" + NORMETOAdmin.displayDate(noticeDate) + "]" : "") + ":" + listView1.Items[i].SubItems[2].Text;
             }
             // Hiding the button keeps the prefix from being added twice.
             btnDispPastDue.Visible = false;
@@ -627,7 +625,7 @@ namespace Insight3
         /// </summary>
         public static void post2portal(object sender, DoWorkEventArgs e)
         {
-            post2portal_errorTracker = new CNIErrorTracker();
+            post2portal_errorTracker = new NORMETOErrorTracker();
             List<BalHelp> getList = (List<BalHelp>)e.Argument;
             BackgroundWorker bw = (BackgroundWorker)sender;
             int progress = 0;
@@ -682,7 +680,7 @@ namespace Insight3
         }
 
         /// <summary>
-        /// Static, so admin may still be null here and is filled from CNIAdmin.Admin.
+        /// Static, so admin may still be null here and is filled from NORMETOAdmin.Admin.
         /// </summary>
         public static void portalDownload(object sender, DoWorkEventArgs e)
         {
@@ -690,7 +688,7 @@ namespace Insight3
             // The control passed in is used only to marshal the result popup back to the UI
             // thread.
             if (admin == null)
-                admin = CNIAdmin.Admin;
+                admin = NORMETOAdmin.Admin;
             try
             {
                 AuditLog_RecordAction.AddWrapper temp = null;
@@ -723,7 +721,7 @@ namespace Insight3
                         if (inv.date.HasValue)
                             display = display.Append(inv.date.Value.ToShortDateString()).Append('\t');
                         // Amounts are shown negated, so a stored -50.00 reads as 50.00.
-                        display = display.Append(CNIAdmin.displayMoney(-(p.pat_bal + p.ins_bal), false)).Append('\t');
+                        display = display.Append(NORMETOAdmin.displayMoney(-(p.pat_bal + p.ins_bal), false)).Append('\t');
                         display = display.Append(admin.getPatientName(inv.acctid,ref temp));
                         displayups.Add(display.ToString());
                         p.acctid = inv.acctid;

@@ -7,13 +7,10 @@ using normeto.opti.utilities;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using Insurance837;
-using ExportToWord;
-using normeto.opti.apex;
+using static normeto.word.ExportToWord;
 using NORMETO.VSP;
 using normeto.opti.codesafe;
 using normeto.opti.remidio;
-using normeto.opti.optikam;
-using VSPTools;
 using normeto.opti.billflash;
 using normeto.opti.cooldoc;
 using normeto.opti.kiosk;
@@ -49,7 +46,7 @@ namespace Insight3
 
         private void button11_Click_1(object sender, EventArgs e)
         {
-            string billflashsettings = admin.readINIString(CNIAdmin.INI_FID_Types.BILL_FLASH);
+            string billflashsettings = admin.readINIString(NORMETOAdmin.INI_FID_Types.BILL_FLASH);
             // A missing setting becomes empty so the XML lookups below always receive a string.
             if (billflashsettings == null)
                 billflashsettings = "";
@@ -100,7 +97,7 @@ namespace Insight3
                 DateTime? remitDate = CNIcomponent.getDateFromXML(remits[i], "Date");
 
                 if (remitDate != null)
-                    acctidIdx = acctidIdx + " " + CNIAdmin.displayDate(remitDate);
+                    acctidIdx = acctidIdx + " " + NORMETOAdmin.displayDate(remitDate);
 
                 remitsDisplay[i] = acctidIdx;
             }
@@ -112,12 +109,12 @@ namespace Insight3
             // Each entry's value is the raw remit XML and its label is the display string, and
             // every entry starts checked. The returned entries are parsed as remit XML below, so
             // they must be the raw values.
-            string[] finalArr = CNISimpleSelect.showDialog(remits.ToArray(), "Confirm Payments", false, remitsDisplay.ToArray(), startFlagged);
+            string[] finalArr = NORMETOSimpleSelect.showDialog(remits.ToArray(), "Confirm Payments", false, remitsDisplay.ToArray(), startFlagged);
 
             remits = new List<string>();
-            CNIList.AddRange(ref remits, finalArr);
+            ValneVo.AddRange(ref remits, finalArr);
 
-            int cancelledPaymentsCount = CNIList.getCount(remitsDisplay) - CNIList.getCount(remits);
+            int cancelledPaymentsCount = ValneVo.getCount(remitsDisplay) - ValneVo.getCount(remits);
 
             // If every entry is unchecked, nothing is posted and no report is shown.
             if (remits != null && remits.Count > 0)
@@ -140,7 +137,7 @@ namespace Insight3
                             {
                                 // updateInvoice receives both the changed copy and the untouched
                                 // original, so the payment is added only to newInv.
-                                Invoice newInv = CNIObject.MakeCopy(invoice, true, true);
+                                Invoice newInv = NORMETOObject.MakeCopy(invoice, true, true);
                                 DateTime? payDate = CNIcomponent.getDateFromXML(remits[i], "Date");
                                 // A missing date posts the payment as today, and any time of day
                                 // is dropped.
@@ -171,9 +168,9 @@ namespace Insight3
                                     if (!string.IsNullOrEmpty(internalMemo))
                                         newMemo.Append(" - ").Append(internalMemo);
                                     xmlMemo.AppendFormat("<0>{0}</0>", internalMemo);
-                                    xmlMemo.AppendFormat("<1>{0}</1>", CNIAdmin.displayMoney(amount, false));
-                                    xmlMemo.AppendFormat("<2>{0}</2>", CNIAdmin.displayMoney(amount, false));
-                                    xmlMemo.AppendFormat("<3>{0}</3>", CNIAdmin.displayMoney(0, false));
+                                    xmlMemo.AppendFormat("<1>{0}</1>", NORMETOAdmin.displayMoney(amount, false));
+                                    xmlMemo.AppendFormat("<2>{0}</2>", NORMETOAdmin.displayMoney(amount, false));
+                                    xmlMemo.AppendFormat("<3>{0}</3>", NORMETOAdmin.displayMoney(0, false));
                                 }
                                 else if (type == "Credit")
                                 {
@@ -193,7 +190,7 @@ namespace Insight3
                                         newMemo.AppendFormat("[{0}]", cardNum);
 
                                     xmlMemo.AppendFormat("<1>{0}</1>", internalMemo);
-                                    xmlMemo.AppendFormat("<2>{0}</2>", CNIAdmin.displayMoney(amount, false));
+                                    xmlMemo.AppendFormat("<2>{0}</2>", NORMETOAdmin.displayMoney(amount, false));
                                     xmlMemo.AppendFormat("<4>{0}</4>", cardNum);
                                 }
                                 else if (type == "Check")
@@ -205,7 +202,7 @@ namespace Insight3
                                     newMemo.Append(internalMemo);
                                     xmlMemo.AppendFormat("<0>{0}</0>", internalMemo);
                                     xmlMemo.AppendFormat("<1>{0}</1>", checkNum);
-                                    xmlMemo.AppendFormat("<2>{0}</2>", CNIAdmin.displayMoney(amount, false));
+                                    xmlMemo.AppendFormat("<2>{0}</2>", NORMETOAdmin.displayMoney(amount, false));
                                 }
 
                                 // A TransactionType other than exactly "Cash", "Credit" or "Check"
@@ -422,7 +419,7 @@ namespace Insight3
         }
         #endregion
 
-        private static CNIErrorTracker post2portal_errorTracker = null;
+        private static NORMETOErrorTracker post2portal_errorTracker = null;
 
         private void numericTextBox1_TextChanged(object sender, EventArgs e)
         {

@@ -5,15 +5,12 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Callaren;
-using CNI_SelectableItem;
 using System.Collections;
 using System.Configuration;
 using System.ComponentModel;
 using normeto.opti.utilities;
-using CNIWebUpdater;
 using normeto.word;
 using normeto.libs;
-using cni.claims.sendClaims;
 using VelteRix;
 
 namespace Insight3 {
@@ -104,12 +101,12 @@ namespace Insight3 {
 				private Label label56;
 				private Label label7;
 				static Invoice last_inv;
-				CNIListView listView1;
+				NORMETOListView listView1;
 
-				CNIListView listView2;
+				NORMETOListView listView2;
 				private AuditLog_RecordAction.AddWrapper alAddWrapListView1;
 				private AuditLog_RecordAction.AddWrapper alAddWrapListView2;
-				static CNIAdmin admin;
+				static NORMETOAdmin admin;
 				public string name;
 				public static bool no_preview;
 				public bool noshow;
@@ -153,7 +150,7 @@ namespace Insight3 {
 				private CheckBox checkBox9;
 				public bool warn;
 				private Company privateComp;
-				private CNILocation[] locs;
+				private NORMETOLocation[] locs;
 				//storage for lost multiloc patients at print and preview time
 				private List<int> removedItems;
 				static Dictionary<int,byte[]> logoDic;
@@ -163,9 +160,9 @@ namespace Insight3 {
 				private saveFileType stype;
 				private List<int> printLocations;
 				
-				public repPage_pd(CNIAdmin _admin):this(_admin, false, null){}
-				public repPage_pd(CNIAdmin _admin, DateTime? _fromDate):this(_admin, false, _fromDate){}
-				public repPage_pd(CNIAdmin _admin, bool credit):this(_admin, credit, null){}
+				public repPage_pd(NORMETOAdmin _admin):this(_admin, false, null){}
+				public repPage_pd(NORMETOAdmin _admin, DateTime? _fromDate):this(_admin, false, _fromDate){}
+				public repPage_pd(NORMETOAdmin _admin, bool credit):this(_admin, credit, null){}
 				bool fasterUsesLotsOfMemory = false;
 				/// <summary>
 				/// Cleared on each button1 click and used to report which patients were dropped or
@@ -177,8 +174,8 @@ namespace Insight3 {
 				/// The constructor shows the form and runs the report itself, so creating an
 				/// instance starts the load.
 				/// </summary>
-				public repPage_pd(CNIAdmin _admin, bool credit, DateTime? _fromDate) {
-						TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+				public repPage_pd(NORMETOAdmin _admin, bool credit, DateTime? _fromDate) {
+						TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 						components = null;
 						admin = _admin;
 						name = "";
@@ -227,7 +224,7 @@ namespace Insight3 {
 						if(comboBox1.Items.Count > 0) comboBox1.SelectedIndex = 0;
 						comboBox1.SelectedIndexChanged += new EventHandler(redrawCheckBox);
 
-						String nex = admin.readINIString(CNIAdmin.INI_FID_Types.Admin_NextGenPortalInt2013);
+						String nex = admin.readINIString(NORMETOAdmin.INI_FID_Types.Admin_NextGenPortalInt2013);
 						// A missing setting is read as an empty string before the XML lookup.
 						if(nex == null) nex = "";
 						bool nextgen = CNIcomponent.getBoolFromXML(nex, "c");
@@ -239,7 +236,7 @@ namespace Insight3 {
 						}
 
 						bool showPortalUploadDownload;
-						string Integrations = admin.getINIData(CNIAdmin.INI_FID_Types.Integrations2012);
+						string Integrations = admin.getINIData(NORMETOAdmin.INI_FID_Types.Integrations2012);
 						// The portal buttons show when either portal integration flag is set.
 						showPortalUploadDownload = (CNIcomponent.getBoolFromXML(Integrations, "Tsys_P") || CNIcomponent.getBoolFromXML(Integrations, "Wpay_portal"));
 						buttonUpload2Portal.Visible = showPortalUploadDownload;
@@ -248,7 +245,7 @@ namespace Insight3 {
 						Show();
 						run();
 
-						TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+						TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 				}
 
 				/// <summary>
@@ -256,9 +253,9 @@ namespace Insight3 {
 				/// not keep working on a closed form.
 				/// </summary>
 				protected override void Dispose(bool disposing) {
-						TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+						TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 						if(bw != null && !bw.CancellationPending) {
-							TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "bw.CancelAsync();"));
+							TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "bw.CancelAsync();"));
 							bw.CancelAsync();
 						}
 						GC.Collect();
@@ -266,7 +263,7 @@ namespace Insight3 {
 								components.Dispose();
 						}
 						base.Dispose(disposing);
-						TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+						TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 				}
 
 				void addColumnHeader(string text, int size) {
@@ -316,7 +313,7 @@ namespace Insight3 {
 										AutoScrollPosition = new Point(0, 0);
 										CNIPrinter cnip;
 										PrintDocument p1 = new PrintDocument();
-										p1.DocumentName = "Past Due " + CNIAdmin.displayDate(fromDate);
+										p1.DocumentName = "Past Due " + NORMETOAdmin.displayDate(fromDate);
 
 										List<AuditLog_RecordAction.AddWrapper> alAddW = null;
 										// The list on screen decides what is printed and which
@@ -325,14 +322,14 @@ namespace Insight3 {
 												cnip = new CNIPrinter(null, 0.9f);
 												cnip.ct.Add(listView1);
 												Label label = new Label();
-												label.Text = "Patient Receivable Report as of " + CNIAdmin.displayDate(fromDate);
+												label.Text = "Patient Receivable Report as of " + NORMETOAdmin.displayDate(fromDate);
 												label.Location = new Point(200, 20);
 												cnip.ct.Add(label);
-												CNIList.Add(ref alAddW, alAddWrapListView1);
+												ValneVo.Add(ref alAddW, alAddWrapListView1);
 										} else {
 												cnip = new CNIPrinter(this, 0.9f);
 												cnip.ct.Add(listView2);
-												CNIList.Add(ref alAddW, alAddWrapListView2);
+												ValneVo.Add(ref alAddW, alAddWrapListView2);
 										}
 										p1.PrintPage += new PrintPageEventHandler(cnip.print_PrintPage);
 										PrinterSettings p2 = admin.getPrinterSettings();
@@ -340,7 +337,7 @@ namespace Insight3 {
 										if(p2 == null) {
 												return;
 										}
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddW, CNIAdmin.DataActionType.Printing, "Printing", "to page");
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddW, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
 										PrintPreviewDialog pp = new PrintPreviewDialog();
 										pp.Document = p1;
 										pp.FormBorderStyle = FormBorderStyle.Fixed3D;
@@ -393,7 +390,7 @@ namespace Insight3 {
 																if(((compStatic.pastduetype != Company.pastdue_multiloc.Separate && compStatic.pastduetype != Company.pastdue_multiloc.SeparateNotCombined) && myLocationIDs.Contains(0) == false && myLocationIDs.Contains(bh_locid) == false) || bh.pat_bal <= 0) {
 																		listView1.Items.Remove(lvi);
 																		AuditLog_RecordAction.AddWrapper alAddW = null;
-																		removeList.Add("location: " + bh.patient.getName(ref alAddW) + "\t$" + CNIAdmin.displayMoney(bh.pat_bal, false) + "\tat location " + getLocationName(bh_locid));
+																		removeList.Add("location: " + bh.patient.getName(ref alAddW) + "\t$" + NORMETOAdmin.displayMoney(bh.pat_bal, false) + "\tat location " + getLocationName(bh_locid));
 																		// Step back after removing so the row that moved
 																		// into slot x is not skipped.
 																		x--;
@@ -405,7 +402,7 @@ namespace Insight3 {
 																																&& (myLocationIDs.Contains(0) == false) && bh.patient.balance <= 0) {
 																		listView1.Items.Remove(lvi);
 																		AuditLog_RecordAction.AddWrapper alAddW = null;
-																		removeList.Add("credit: " + bh.patient.getName(ref alAddW) + "\t$" + CNIAdmin.displayMoney(bh.patient.balance, false) + "\tat location " + getLocationName(bh_locid));
+																		removeList.Add("credit: " + bh.patient.getName(ref alAddW) + "\t$" + NORMETOAdmin.displayMoney(bh.patient.balance, false) + "\tat location " + getLocationName(bh_locid));
 																		x--;
 																		continue;
 																} else {
@@ -462,10 +459,10 @@ namespace Insight3 {
 																// already in listView1.
 																string[] data = new string[size];
 																data[0] = getPastDueText(bh.dayspast);
-																data[1] = CNIAdmin.displayDate(bh.date);
+																data[1] = NORMETOAdmin.displayDate(bh.date);
 																data[2] = bh.patient.getName(ref osp);
-																data[3] = CNIAdmin.displayMoney(bh.pat_bal, false);
-																data[4] = CNIAdmin.displayMoney(bh.patient.balance, false);
+																data[3] = NORMETOAdmin.displayMoney(bh.pat_bal, false);
+																data[4] = NORMETOAdmin.displayMoney(bh.patient.balance, false);
 
 																ListViewItem lvi = new ListViewItem(data);
 																lvi.Tag = bh;
@@ -662,14 +659,14 @@ namespace Insight3 {
 								// OpenOffice templates (odt/ott) always go to OpenOffice, even
 								// when e-mail was asked for.
 								if(merge_file.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || merge_file.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase)) {
-									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Exporting, "Copied", "to OpenOffice via MailMerge");
-									new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, CNIAdmin.rootDir);
+									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Exporting, "Copied", "to OpenOffice via MailMerge");
+									new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								} else if(isEmail) {
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Exporting, "Copied", "to Word via MailMerge");
-										new ExportToWord().sendToWord_emailMerge(merge_file, LinkedFields.getPatCols(), table, CNIAdmin.rootDir, admin.getComp().name);
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Exporting, "Copied", "to Word via MailMerge");
+										new ExportToWord().sendToWord_emailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir, admin.getComp().name);
 								} else {
-									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Exporting, "Copied", "to Word via MailMerge");
-									new ExportToWord().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, CNIAdmin.rootDir);
+									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Exporting, "Copied", "to Word via MailMerge");
+									new ExportToWord().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								}
 								int cnt2 = 1;
 								int[] acctids_temp = new int[cnt2];
@@ -686,14 +683,14 @@ namespace Insight3 {
 								List<AuditLog_RecordAction.AddWrapper> alAddW = null;
 								string[][] table = getPatValues(acctids_temp, isDefault, out alAddW);
 								if(merge_file.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || merge_file.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase)) {
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, CNIAdmin.DataActionType.Exporting, "Copying to OpenOffice via Mail Merge");
-										new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, CNIAdmin.rootDir);
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Exporting, "Copying to OpenOffice via Mail Merge");
+										new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								} else if(isEmail) {
-										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, CNIAdmin.DataActionType.Exporting, "Copying to Word via Mail Merge");
-										new ExportToWord().sendToWord_emailMerge(merge_file, LinkedFields.getPatCols(), table, CNIAdmin.rootDir, admin.getComp().name);
+										if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Exporting, "Copying to Word via Mail Merge");
+										new ExportToWord().sendToWord_emailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir, admin.getComp().name);
 								} else {
-									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, CNIAdmin.DataActionType.Exporting, "Copying to Word via Mail Merge");
-									new ExportToWord().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, CNIAdmin.rootDir);
+									if(AuditLog_Status.auditLogIsEnabled()) AuditLog_RecordAction.convertAndAdd(alAddW, NORMETOAdmin.DataActionType.Exporting, "Copying to Word via Mail Merge");
+									new ExportToWord().sendToWord_mailMerge(merge_file, LinkedFields.getPatCols(), table, NORMETOAdmin.rootDir);
 								}
 								// List merges add correspondence notes with empty text, while the
 								// single-patient merge records the file name.

@@ -44,8 +44,8 @@ namespace Insight3 {
         private CheckBox checkBox1;
         private CheckBox checkBox2;
         private CheckBox checkBox3;
-        private CNIListView listView1;
-        private CNIListView listView2;
+        private NORMETOListView listView1;
+        private NORMETOListView listView2;
         private AuditLog_RecordAction.AddWrapper alAddWrapListView2;
         private ColumnHeader columnHeader8;
         public Billing[] bills;
@@ -54,8 +54,8 @@ namespace Insight3 {
         private Label label39;
         public bool ascend = true;
         public int pop_up = 0;
-        private CNIListView listView3;
-        private CNIListView listView4;
+        private NORMETOListView listView3;
+        private NORMETOListView listView4;
         private AuditLog_RecordAction.AddWrapper alAddWrapListView4;
         public repPage_sched.runtype rtype;
         private List<int> iempids = new List<int>();
@@ -73,7 +73,7 @@ namespace Insight3 {
         private ColumnHeader columnHeader18;
         private ComboBox comboBoxEmp;
         private Label label2;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private Button button10;
         private CheckBox checkReminder;
         private ColumnHeader columnHeader19;
@@ -82,7 +82,7 @@ namespace Insight3 {
         private Button printLabelsButt;
         private CheckBox includeTemplates;
         private CheckBox chkDashBoard;
-        private CNIListView lvDashBoard;
+        private NORMETOListView lvDashBoard;
         private Panel panel1;
         private Button btnBackDash;
         private Button btnForwardDash;
@@ -98,7 +98,7 @@ namespace Insight3 {
         private ColumnHeader columnHeader27;
         private ColumnHeader columnHeader28;
         private ColumnHeader columnHeader29;
-        private CNIListView lvBook2;
+        private NORMETOListView lvBook2;
         private ColumnHeader columnHeader30;
         private ColumnHeader columnHeader31;
         private ColumnHeader columnHeader32;
@@ -135,8 +135,8 @@ namespace Insight3 {
                 return _schedApptTypes;
             }
         }
-        public repPage_sched(CNIAdmin _admin, Nullable<DateTime> sday, Nullable<DateTime> eday, bool _useBookingDate) {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+        public repPage_sched(NORMETOAdmin _admin, Nullable<DateTime> sday, Nullable<DateTime> eday, bool _useBookingDate) {
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.admin = _admin;
             this.sday = sday;
             this.eday = eday;
@@ -163,7 +163,7 @@ namespace Insight3 {
             // redraw before run() has loaded data.
             comboBoxEmp.SelectedIndex = 0;				// Sets Comboxbox Index to first visible item
             comboBoxEmp.SelectedIndexChanged += new EventHandler(redraw);
-            label39.Text = "Dates: " + CNIAdmin.displayDate(sday) + " - " + CNIAdmin.displayDate(eday);
+            label39.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
             listView1.ColumnClick += new ColumnClickEventHandler(columnClick);
             this.addColumnHeader("Status", 550, true);
             this.addColumnHeader("Quantity", 200, false);
@@ -185,16 +185,16 @@ namespace Insight3 {
             // The data loads in the background. workCompleted then runs reload to fill the
             // summary.
             run();
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing) {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && components != null) {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void addColumnHeader(string text, int size, bool alignL) {
@@ -210,14 +210,14 @@ namespace Insight3 {
         private void addLV2(Schedule s, int indexInSchedArray) {
             if (s == null) return;
             string[] items = new string[11];
-            items[0] = CNIAdmin.displayDate(s.date);
-            items[1] = CNIAdmin.displayTime(s.time);
+            items[0] = NORMETOAdmin.displayDate(s.date);
+            items[1] = NORMETOAdmin.displayTime(s.time);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             items[2] = admin.getPatientName(s.acctid, ref alAddWrap);
             items[3] = getEmpName(s.empid);
             items[4] = Schedule.getSchedType(schedApptTypes, s.Typec);
             items[5] = getSchedStatus(s);
-            items[6] = CNIAdmin.displayDate(admin.getNextExam(s.acctid, ref alAddWrap));
+            items[6] = NORMETOAdmin.displayDate(admin.getNextExam(s.acctid, ref alAddWrap));
             items[7] = getPatientEmail(s.acctid, out alAddWrap);
             items[8] = (s.notes == null ? "" : s.notes.Replace("\r\n", " "));
             items[9] = admin.getLocationName(s.locid);
@@ -227,8 +227,8 @@ namespace Insight3 {
 
         private void addLV4(SchedHelp s, int indexInSchedArray) {
             string[] items = new string[9];
-            items[0] = CNIAdmin.displayDate(s.s.date);
-            items[1] = CNIAdmin.displayTime(s.s.time);
+            items[0] = NORMETOAdmin.displayDate(s.s.date);
+            items[1] = NORMETOAdmin.displayTime(s.s.time);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             items[2] = admin.getPatientName(s.s.acctid, ref alAddWrap);
             items[3] = getEmpName(s.s.empid);
@@ -413,14 +413,14 @@ namespace Insight3 {
                         if (s.acctid != 0) {
                             AuditLog_RecordAction.AddWrapper alAddWrap = null;
                             Patient p = admin.getPatient(s.acctid, out alAddWrap);
-                            CNIList.Add(ref alAddWrapPatList, alAddWrap);
+                            ValneVo.Add(ref alAddWrapPatList, alAddWrap);
                             if (p != null) {
                                 isok = true;
                                 string[] items = new string[] {
                                     s.schedid.ToString(),
                                     s.acctid.ToString(),
-                                    CNIAdmin.displayDate(s.date),
-                                    CNIAdmin.displayTime(s.time),
+                                    NORMETOAdmin.displayDate(s.date),
+                                    NORMETOAdmin.displayTime(s.time),
                                     Schedule.getBillingCodesStr(s),
                                     getSchedGRPType(s.Typec),
                                     s.getSchedStatusStr(),
@@ -431,7 +431,7 @@ namespace Insight3 {
                                     p.patient_first_name,
                                     p.patient_last_name,
                                     p.patient_middle_name,
-                                    CNIAdmin.displayDate(p.birthday),
+                                    NORMETOAdmin.displayDate(p.birthday),
                                     p.patient_sex.ToString(),
                                     p.patient_address1,
                                     p.patient_address2,
@@ -442,7 +442,7 @@ namespace Insight3 {
                                     p.patient_work_phone,
                                     p.getCellPhone(),
                                     p.getPrefType(false),
-                                    CNIAdmin.version
+                                    NORMETOAdmin.version
                                 };
                                 writeLine(sb, items);
                             }
@@ -453,7 +453,7 @@ namespace Insight3 {
                             if (AuditLog_Status.auditLogIsEnabled()) {
                                 AuditLog_RecordAction al = new AuditLog_RecordAction(s.acctid, null, false, s.schedid, null, "appts", 0L, null, AuditLog_Base.DataType.APPOINTMENTS, AuditLog_Base.DataViewType.NONE, AuditLog_Base.DataActionType.CREATE, false, null, null, null);
                                 AuditLog_RecordAction.AddWrapper alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
-                                CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapApptList, alAddWrap);
+                                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapApptList, alAddWrap);
                             }
                         }
                     }
@@ -522,7 +522,7 @@ namespace Insight3 {
                             // The first non-null wrapper is kept, and account ids from later rows
                             // are merged into it.
                             if (alAddWrapPat == null && alAddWrapInner != null) alAddWrapPat = alAddWrapInner;
-                            else if (alAddWrapPat != null && alAddWrapPat.auditLog != null && alAddWrapInner != null && alAddWrapInner.auditLog != null) CNIList.AddValuesFromOther(ref alAddWrapPat.auditLog.acctidList, alAddWrapInner.auditLog.acctidList);
+                            else if (alAddWrapPat != null && alAddWrapPat.auditLog != null && alAddWrapInner != null && alAddWrapInner.auditLog != null) ValneVo.AddValuesFromOther(ref alAddWrapPat.auditLog.acctidList, alAddWrapInner.auditLog.acctidList);
                             for (int i = 0; i < values.Length; i++) {
                                 if (values[i] == null) {
                                     sb.Append(',');
@@ -534,7 +534,7 @@ namespace Insight3 {
                                     sb.Append('"').Append(values[i]).Append('"').Append(',');
                                 }
                             }
-                            sb.Append(CNIAdmin.displayYesNo(s.flag)).Append(',').Append(CNIAdmin.displayYesNo(s.flag2));
+                            sb.Append(NORMETOAdmin.displayYesNo(s.flag)).Append(',').Append(NORMETOAdmin.displayYesNo(s.flag2));
                         }
                         catch (Exception e2) {
                             Logger.WriteError(e2);
@@ -562,7 +562,7 @@ namespace Insight3 {
                                     news.flag = false;
                                 if (news.flag2 && (checkBox3.Checked || checkBox1.Checked))
                                     news.flag2 = false;
-                                if (admin.updateSched(news, oldSched, true) == CNIAdmin.UpdateStatus.ok)
+                                if (admin.updateSched(news, oldSched, true) == NORMETOAdmin.UpdateStatus.ok)
                                     i = i + 1;
                             }
                         }
@@ -583,7 +583,7 @@ namespace Insight3 {
                 // left unchanged.
                 if(news.acctid != schedArr[i].acctid){
                     AuditLog_RecordAction.AddWrapper alAddWrapPat = null;
-                    MessageBox.Show("The appointment for "+admin.getPatientName(schedArr[i].acctid, ref alAddWrapPat) +" on " + CNIAdmin.displayDate(schedArr[i].date) + " has been switch to " + admin.getPatientName(news.acctid, ref alAddWrapPat) + ".\r\n" +
+                    MessageBox.Show("The appointment for "+admin.getPatientName(schedArr[i].acctid, ref alAddWrapPat) +" on " + NORMETOAdmin.displayDate(schedArr[i].date) + " has been switch to " + admin.getPatientName(news.acctid, ref alAddWrapPat) + ".\r\n" +
                         "No changes will be made to this appointment.");
                 }
                 else if ((news.acctid != 1 || includeTemplates.Checked) && ((checkBox1.Checked && (news.flag || news.flag2)) || (checkBox2.Checked && news.flag) || (checkBox3.Checked && news.flag2) || (!checkBox1.Checked && !checkBox2.Checked && !checkBox3.Checked))) {
@@ -592,7 +592,7 @@ namespace Insight3 {
                         news.flag = false;
                     if (news.flag2 && (checkBox3.Checked || checkBox1.Checked))
                         news.flag2 = false;
-                    if (admin.updateSched(news, oldSched, true) == CNIAdmin.UpdateStatus.ok)
+                    if (admin.updateSched(news, oldSched, true) == NORMETOAdmin.UpdateStatus.ok)
                         val++;
                 }
             }
@@ -603,7 +603,7 @@ namespace Insight3 {
         }
 
         public virtual void bw_DoWork(object sender, DoWorkEventArgs e) {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             BackgroundWorker bw = (BackgroundWorker)sender;
             if (rtype == repPage_sched.runtype.resched) {
                 list = new List<repPage_sched.SchedHelp>();
@@ -645,7 +645,7 @@ namespace Insight3 {
                     }
                 }
             }
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         public virtual void bw_ProgressChanged(object sender, ProgressChangedEventArgs e) {
@@ -698,7 +698,7 @@ namespace Insight3 {
         }
 
         public virtual void doWork(object sender, DoWorkEventArgs e) {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             empArr = admin.getAllEmps(true, null, true);
             // With booking dates the end is pushed one day later, so a range ending on day D
@@ -707,7 +707,7 @@ namespace Insight3 {
             if (useBookingDate && eday.HasValue)
                 eday = eday.Value.AddDays(1);
             schedArr = admin.getAllScheds(sday, eday, 0, 0, useBookingDate, ref alAddWrap);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void FourPatCareButt_Click(object sender, EventArgs e) {
@@ -725,12 +725,12 @@ namespace Insight3 {
                             if (schedArr[index].acctid >= 1) {
                                 Patient p = admin.getPatient(schedArr[index].acctid, out alAddWrapPat);
                                 if (p != null) {
-                                    sb.Append(p.patient_first_name).Append(',').Append(p.patient_last_name).Append(',').Append(schedArr[index].schedid).Append(',').Append(p.getPrefInfo(false, true)).Append(',').Append(getEmpName(schedArr[index].empid)).Append(',').Append(CNIAdmin.displayDate(schedArr[index].date)).Append(',').Append(CNIAdmin.displayTime(schedArr[index].time)).Append(',').Append(schedArr[index].duration).Append(',').Append(p.patient_sex).Append(',');
+                                    sb.Append(p.patient_first_name).Append(',').Append(p.patient_last_name).Append(',').Append(schedArr[index].schedid).Append(',').Append(p.getPrefInfo(false, true)).Append(',').Append(getEmpName(schedArr[index].empid)).Append(',').Append(NORMETOAdmin.displayDate(schedArr[index].date)).Append(',').Append(NORMETOAdmin.displayTime(schedArr[index].time)).Append(',').Append(schedArr[index].duration).Append(',').Append(p.patient_sex).Append(',');
                                     if (chkDisplayEmail.Checked) {
                                         sb.Append(getPatientEmail(p.acctid, out alAddWrapPat)).Append(',');
                                     }
                                     if (p.birthday != null) {
-                                        sb.Append(CNIAdmin.displayDate(p.birthday));
+                                        sb.Append(NORMETOAdmin.displayDate(p.birthday));
                                     }
                                     sb.AppendLine();
                                 }
@@ -816,7 +816,7 @@ namespace Insight3 {
                 return 1;
             }
             else
-                return ((CNILocation)cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
         }
 
         private string[] getRecVals(MedComp medC, Field[] fields, out AuditLog_RecordAction.AddWrapper alAddWrap) {
@@ -834,7 +834,7 @@ namespace Insight3 {
             }
             else {
                 Nullable<DateTime> d = medC.startDateTime;   // We have no accurate field for "last visit" date
-                temp.Add(CNIAdmin.displayDate(d, "MM/dd/yyyy"));
+                temp.Add(NORMETOAdmin.displayDate(d, "MM/dd/yyyy"));
                 temp.Add(getEmpName(medC.empid));
                 List<Field> fieldsUsed = null;
                 for (int i = 0; i < fields.Length; i++) {
@@ -844,14 +844,14 @@ namespace Insight3 {
                         // NO, and the field is still recorded as used for the audit.
                         if ("1".Equals(val)) temp.Add("YES");
                         else temp.Add("NO");
-                        CNIList.Add(ref fieldsUsed, fields[i]);
+                        ValneVo.Add(ref fieldsUsed, fields[i]);
                     } else if (String.IsNullOrEmpty(val)) temp.Add(string.Empty);
                     else {
                         temp.Add(val);
-                        CNIList.Add(ref fieldsUsed, fields[i]);
+                        ValneVo.Add(ref fieldsUsed, fields[i]);
                     }
                 }
-                if (AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty(fieldsUsed)) {
+                if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(fieldsUsed)) {
                     List<AuditLog_RecordAction.DataType> dataTypeList = null;
                     List<AuditLog_RecordAction.SubDataType> list = MedComp.getSubDataTypeListForFids(false, fieldsUsed, null, ref dataTypeList);
                     if (alAddWrap == null) {
@@ -860,8 +860,8 @@ namespace Insight3 {
                         alAddWrap.auditLog.description = "MedComp data";
                     }
                     if (alAddWrap.auditLog != null) {
-                        CNIList.AddValuesFromOther(ref alAddWrap.auditLog.dataTypeList, dataTypeList);
-                        CNIList.AddValuesFromOther(ref alAddWrap.auditLog.subDataTypeList, list);
+                        ValneVo.AddValuesFromOther(ref alAddWrap.auditLog.dataTypeList, dataTypeList);
+                        ValneVo.AddValuesFromOther(ref alAddWrap.auditLog.subDataTypeList, list);
                     }
                 }
                 return temp.ToArray();
@@ -989,7 +989,7 @@ namespace Insight3 {
             this.chkDisplayEmail = new System.Windows.Forms.CheckBox();
             this.comboBoxEmp = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -1000,7 +1000,7 @@ namespace Insight3 {
             this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.columnLocation = new System.Windows.Forms.ColumnHeader();
-            this.listView4 = new normeto.libs.CNIListView();
+            this.listView4 = new normeto.libs.NORMETOListView();
             this.columnHeader9 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
@@ -1009,8 +1009,8 @@ namespace Insight3 {
             this.columnHeader13 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader14 = new System.Windows.Forms.ColumnHeader();
-            this.listView1 = new normeto.libs.CNIListView();
-            this.listView3 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
+            this.listView3 = new normeto.libs.NORMETOListView();
             this.columnHeader15 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
             this.button9 = new System.Windows.Forms.Button();
@@ -1018,7 +1018,7 @@ namespace Insight3 {
             this.checkReminder = new System.Windows.Forms.CheckBox();
             this.printLabelsButt = new System.Windows.Forms.Button();
             this.chkDashBoard = new System.Windows.Forms.CheckBox();
-            this.lvDashBoard = new normeto.libs.CNIListView();
+            this.lvDashBoard = new normeto.libs.NORMETOListView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.btnMarketing = new System.Windows.Forms.Button();
             this.btnBackDash = new System.Windows.Forms.Button();
@@ -1035,7 +1035,7 @@ namespace Insight3 {
             this.columnHeader27 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader28 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader29 = new System.Windows.Forms.ColumnHeader();
-            this.lvBook2 = new normeto.libs.CNIListView();
+            this.lvBook2 = new normeto.libs.NORMETOListView();
             this.columnHeader30 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader31 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader32 = new System.Windows.Forms.ColumnHeader();
@@ -1915,7 +1915,7 @@ namespace Insight3 {
                                 case 0:
                                     if (Schedule.SchedStatus.nonPatient == schedArr[i].getSchedStatus()) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 // Case 1 takes confirmed, signedout and showed together. These are
@@ -1924,58 +1924,58 @@ namespace Insight3 {
                                     int schedval = (int)schedArr[i].getSchedStatus();
                                     if (schedval == (int)Schedule.SchedStatus.confirmed || schedval == (int)Schedule.SchedStatus.signedout || schedval == (int)Schedule.SchedStatus.showed) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 case 2:
                                     int istatval = (int)schedArr[i].getSchedStatus();
                                     if (istatval == (int)Schedule.SchedStatus.unconfirmed || istatval == (int)Schedule.SchedStatus.left_message) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 case 3:
                                     if (Schedule.SchedStatus.missed == schedArr[i].getSchedStatus()) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 case 4:
                                     if (Schedule.SchedStatus.cancelled == schedArr[i].getSchedStatus()) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 case 5:
                                     addLV2(schedArr[i], i);
-                                    if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                    if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     break;
                                 case 6:
                                     if (schedArr[i].yearOut) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 case 7:
                                     if (schedArr[i].isOnlineAppt()) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 case 8:
                                     if (CNIcomponent.getIntFromXML(schedArr[i].easyappt_xml, "ea_updates") > 0) {
                                         addLV2(schedArr[i], i);
-                                        if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                        if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                     }
                                     break;
                                 } else if(schedArr[i].Typec == pos) {
                                     addLV2(schedArr[i], i);
-                                    if (schedArr[i].acctid > 0) CNIList.Add(ref alAcctid, schedArr[i].acctid);
+                                    if (schedArr[i].acctid > 0) ValneVo.Add(ref alAcctid, schedArr[i].acctid);
                                 }
                 }
                 listView2.Visible = true;
                 // Displaying patients in the list is logged as a view, with the shown account ids.
-                if (AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty(alAcctid)) {
+                if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(alAcctid)) {
                     alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataActionType.PRINT));
                     alAddWrapListView2.auditLog.dataTypeList = new List<AuditLog_RecordAction.DataType>() { AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataType.APPOINTMENTS };
                     alAddWrapListView2.auditLog.subDataTypeList = new List<AuditLog_RecordAction.SubDataType>() { AuditLog_Base.SubDataType.DEMOG };
@@ -1990,9 +1990,9 @@ namespace Insight3 {
             if (listView2.SelectedItems.Count > 0) {
                 // Cell 10 is the schedArr index written by addLV2.
                 int index = int.Parse(listView2.SelectedItems[0].SubItems[10].Text);
-                if (CNIAdmin.Admin.UseWpfScheduler == true) {
+                if (NORMETOAdmin.Admin.UseWpfScheduler == true) {
                     IxraRio.Scheduler.LoadSchedid = schedArr[index].schedid;
-                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.showschedpage, normeto.opti.utilities.Utilities.current_acctid, 0, CNIAdmin.readDate(listView2.SelectedItems[0].SubItems[0].Text)));
+                    admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.showschedpage, normeto.opti.utilities.Utilities.current_acctid, 0, NORMETOAdmin.readDate(listView2.SelectedItems[0].SubItems[0].Text)));
                 } else {
                     // The legacy page gets a fresh copy of the appointment. The WPF scheduler
                     // instead opens at the row's date.
@@ -2023,12 +2023,12 @@ namespace Insight3 {
                 repPage_sched.SchedHelp sh = list[i];
                 if ((int)sh.status == pos) {
                     addLV4(sh, i);
-                    if (sh.s != null && sh.s.acctid > 0) CNIList.Add(ref alAcctid, sh.s.acctid);
+                    if (sh.s != null && sh.s.acctid > 0) ValneVo.Add(ref alAcctid, sh.s.acctid);
                 }
             }
             listView4.Visible = true;
 
-            if (AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty(alAcctid)) {
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(alAcctid)) {
                 alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataActionType.PRINT));
                 alAddWrapListView4.auditLog.dataTypeList = new List<AuditLog_RecordAction.DataType>() { AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataType.APPOINTMENTS };
                 alAddWrapListView4.auditLog.subDataTypeList = new List<AuditLog_RecordAction.SubDataType>() { AuditLog_Base.SubDataType.DEMOG };
@@ -2220,12 +2220,12 @@ namespace Insight3 {
         }
 
         public virtual void run() {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             BackgroundWorker bw = new BackgroundWorker();
             bw.DoWork += new DoWorkEventHandler(doWork);
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(workCompleted);
             bw.RunWorkerAsync();
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void runInfo(repPage_sched.runtype _rtype) {
@@ -2278,19 +2278,19 @@ namespace Insight3 {
             else
                 cols.AddRange(LinkedFields.getPatApptCols());
             List<Field> fieldList = CNIArray.ToList(fields, false);
-            List<Field> fieldListTypeSorted = CNIList.getNewList(fieldList);
-            CNIList.Sort(ref fieldListTypeSorted, Field.CompareType());
+            List<Field> fieldListTypeSorted = ValneVo.getNewList(fieldList);
+            ValneVo.Sort(ref fieldListTypeSorted, Field.CompareType());
             try {
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 string[][] values = getPatApptValues(fields, fieldList, fieldListTypeSorted, includeMedical, getportal, out alAddWrap);
                 // .odt and .ott templates go to OpenOffice. Every other name goes to Word.
                 if (fname.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || fname.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase)) {
                     AuditLog_RecordAction.convertAndAdd2(alAddWrap, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to OpenOffice via Mail Merge");
-                    new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(fname, cols.ToArray(), values, CNIAdmin.rootDir);
+                    new normeto.word.ExportToOpenOffice().sendToWord_mailMerge(fname, cols.ToArray(), values, NORMETOAdmin.rootDir);
                 }
                 else {
                     AuditLog_RecordAction.convertAndAdd2(alAddWrap, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to Word via Mail Merge");
-                    new normeto.word.ExportToWord().sendToWord_mailMerge(fname, cols.ToArray(), values, CNIAdmin.rootDir);
+                    new normeto.word.ExportToWord().sendToWord_mailMerge(fname, cols.ToArray(), values, NORMETOAdmin.rootDir);
                 }
             }
             catch (Exception e) {
@@ -2334,13 +2334,13 @@ namespace Insight3 {
         List<Schedule> listNoMedREcs;
         Employee[] allemps;
         public virtual void workCompleted(object sender, RunWorkerCompletedEventArgs e) {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             reload();
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         public virtual void workCompleted2(object sender, RunWorkerCompletedEventArgs e) {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             progressBar1.Visible = false;
             if (rtype == repPage_sched.runtype.resched) {
                 listView3.Items.Clear();
@@ -2390,11 +2390,11 @@ namespace Insight3 {
                     // each one's position. The index column then points back into schedArr for the
                     // exports.
                     addLV2(listNoMedREcs[i], Array.IndexOf(schedArr, listNoMedREcs[i]));
-                    if (listNoMedREcs[i].acctid > 0) CNIList.Add(ref alAcctid, listNoMedREcs[i].acctid);
+                    if (listNoMedREcs[i].acctid > 0) ValneVo.Add(ref alAcctid, listNoMedREcs[i].acctid);
                 }
                 listView2.Visible = true;
 
-                if (CNIList.NotNullOrEmpty(alAcctid) && AuditLog_Status.auditLogIsEnabled()) {
+                if (ValneVo.NotNullOrEmpty(alAcctid) && AuditLog_Status.auditLogIsEnabled()) {
                     alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(new AuditLog_RecordAction(0, alAcctid, false, AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataActionType.PRINT));
                     alAddWrapListView2.auditLog.dataTypeList = new List<AuditLog_RecordAction.DataType>() { AuditLog_Base.DataType.PATIENT, AuditLog_Base.DataType.APPOINTMENTS };
                     alAddWrapListView2.auditLog.subDataTypeList = new List<AuditLog_RecordAction.SubDataType>() { AuditLog_Base.SubDataType.DEMOG };
@@ -2402,7 +2402,7 @@ namespace Insight3 {
                     AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, AuditLog_Base.DataActionType.VIEW, "Displaying", "in list");
                 }
             }
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void writeLine(StringBuilder sb, string[] data) {
@@ -2521,7 +2521,7 @@ namespace Insight3 {
                             {
                                 sb.Append(',');
                             }
-                            sb.Append(CNIAdmin.displayDate(resched[i].date) + " " + CNIAdmin.displayTime(resched[i].time));
+                            sb.Append(NORMETOAdmin.displayDate(resched[i].date) + " " + NORMETOAdmin.displayTime(resched[i].time));
                             v++;
                         }
                     }
@@ -2530,7 +2530,7 @@ namespace Insight3 {
             }
         }
 
-        public delegate void printLabelEvent(CNIAdmin admin, Patient[] p, bool preview, PrinterSettings printersettings, bool printBillAddr);
+        public delegate void printLabelEvent(NORMETOAdmin admin, Patient[] p, bool preview, PrinterSettings printersettings, bool printBillAddr);
         private void printLabels(bool billing) {
             if (listView2.Items.Count != 0) {
                 // Nothing prints when no printer settings are returned.
@@ -2587,14 +2587,14 @@ namespace Insight3 {
             else
                 cols.AddRange(LinkedFields.getPatApptCols());
             List<Field> fieldList = CNIArray.ToList(fields, false);
-            List<Field> fieldListTypeSorted = CNIList.getNewList(fieldList);
-            CNIList.Sort(ref fieldListTypeSorted, Field.CompareType());
+            List<Field> fieldListTypeSorted = ValneVo.getNewList(fieldList);
+            ValneVo.Sort(ref fieldListTypeSorted, Field.CompareType());
      
             try {
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 string[][] values = getPatApptValues(fields, fieldList, fieldListTypeSorted, includeMedical, getportal, out alAddWrap);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrap, AuditLog_RecordAction.DataActionType.EXPORT, "Copying", "to Word via Email Merge");
-                new normeto.word.ExportToWord().sendToWord_emailMerge(fname, cols.ToArray(), values, CNIAdmin.rootDir, admin.getComp().name);
+                new normeto.word.ExportToWord().sendToWord_emailMerge(fname, cols.ToArray(), values, NORMETOAdmin.rootDir, admin.getComp().name);
             }
             catch (Exception e) {
                 Logger.MessageBoxShow("Error Sending office document.  Make sure the latest version of Microsoft Word or OpenOffice is properly installed on this computer");
@@ -2651,7 +2651,7 @@ namespace Insight3 {
                 if (s[j].Typec > 4) continue;
                 if (s[j].acctid > 2 && !acctids.Contains(s[j].acctid)) acctids.Add(s[j].acctid);
             }
-            if (!CNIList.NotNullOrEmpty(acctids)) return 0;
+            if (!ValneVo.NotNullOrEmpty(acctids)) return 0;
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             // Only the first pass applies the location and employee filters. The second fetch
             // matches on account id alone.
@@ -2674,8 +2674,8 @@ namespace Insight3 {
                 dashsdate = sday;
                 dashedate = eday;
             }            
-            lvDashBoard.Columns[1].Text = CNIAdmin.displayDate(dashsdate) + "-" + CNIAdmin.displayDate(dashedate);
-            lvDashBoard.Columns[2].Text = "Last Year " + CNIAdmin.displayDate(dashsdate.Value.AddYears(-1)) + "-" + CNIAdmin.displayDate(dashedate.Value.AddYears(-1));
+            lvDashBoard.Columns[1].Text = NORMETOAdmin.displayDate(dashsdate) + "-" + NORMETOAdmin.displayDate(dashedate);
+            lvDashBoard.Columns[2].Text = "Last Year " + NORMETOAdmin.displayDate(dashsdate.Value.AddYears(-1)) + "-" + NORMETOAdmin.displayDate(dashedate.Value.AddYears(-1));
 
             Schedule[] scs = null;
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
@@ -3010,7 +3010,7 @@ namespace Insight3 {
         private void lvBook2_DoubleClick(object sender, EventArgs e) {
             if (lvBook2.SelectedItems.Count > 0 && lvBook2.SelectedItems[0].Tag != null && lvBook2.SelectedItems[0].Tag is Schedule) {
                 Schedule src = admin.getSched(((Schedule)lvBook2.SelectedItems[0].Tag).schedid);
-                if (normeto.libs.CNIAdmin.Admin.UseWpfScheduler == true) {
+                if (normeto.libs.NORMETOAdmin.Admin.UseWpfScheduler == true) {
                     IxraRio.Scheduler.LoadSchedid = src.schedid;
                     admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.showschedpage, src.acctid, 0, src.date));
                 } else {

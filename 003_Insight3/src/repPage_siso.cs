@@ -11,7 +11,7 @@ using Callaren;
 
 namespace Insight3 {
     public partial class repPage_siso : Form {
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private Employee[] empArr;
         private CNIGroupItem[] empGroupArr;
         private List<Schedule> allRelatedSchedules;
@@ -29,8 +29,8 @@ namespace Insight3 {
         private bool displayAllMin = false;
         private Dictionary<int, Frame_Log[]> dic;                                         // caches the schedule's logs, so logs only pull once
 
-        public repPage_siso(CNIAdmin _admin, DateTime? sday, DateTime? eday) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr()));
+        public repPage_siso(NORMETOAdmin _admin, DateTime? sday, DateTime? eday) {
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr()));
 
             admin = _admin;
             this.sday = sday;
@@ -73,8 +73,8 @@ namespace Insight3 {
             }//end if
 
             // ----- Rooms -----
-            if (roomXML == null) roomXML = admin.getINIData(CNIAdmin.INI_FID_Types.rooms);
-            foreach (CNILocation loc in admin.getLocs(false, false)) {
+            if (roomXML == null) roomXML = admin.getINIData(NORMETOAdmin.INI_FID_Types.rooms);
+            foreach (NORMETOLocation loc in admin.getLocs(false, false)) {
                 allRooms.AddRange(RoomInfo.getRooms(roomXML, loc.locid));
             }//end foreach
             collectRooms();
@@ -87,7 +87,7 @@ namespace Insight3 {
             }//end if
 
             // ----- Date -----
-            labelDate.Text = "Dates: " + CNIAdmin.displayDate(sday) + " - " + CNIAdmin.displayDate(eday);
+            labelDate.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
 
             collectRelatedSchedules();
 
@@ -99,17 +99,17 @@ namespace Insight3 {
             Show();
             comboBoxEmp.SelectedIndexChanged += redraw;
             comboBoxLoc.SelectedIndexChanged += comboBoxLoc_SelectedIndexChanged;
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }//end constructor
 
         #region --------------------------------------- Dispose
         protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr()));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr()));
             if (disposing && (components != null)) {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         #endregion
 
@@ -143,14 +143,14 @@ namespace Insight3 {
                 // ----- loc & emp -----
                 if (admin.multiLocation && comboBoxLoc.SelectedIndex == 0) {
                     // all locs, all emps...including noshows and showed checks
-                    foreach (var loc in CNIAdmin.Admin.locs) {
+                    foreach (var loc in NORMETOAdmin.Admin.locs) {
                         foreach (var emp in empArr) {
                             allRelatedSchedules.AddRange(admin.getAllScheds(sday, eday, emp.empid, loc.locid, out alAddWrap));
                         }
                     }//end if
                 } else if (admin.multiLocation) {                                                                                // specific loc, all emps
                     foreach (var emp in empArr) {
-                        allRelatedSchedules.AddRange(admin.getAllScheds(sday, eday, emp.empid, ((CNILocation)comboBoxLoc.SelectedItem).locid, out alAddWrap));
+                        allRelatedSchedules.AddRange(admin.getAllScheds(sday, eday, emp.empid, ((NORMETOLocation)comboBoxLoc.SelectedItem).locid, out alAddWrap));
                     }
                 } else {                                                                                                        // no loc, all emps
                     foreach (var emp in empArr) {
@@ -195,7 +195,7 @@ namespace Insight3 {
                     } else {
                         // ----- removes unspecific loc's schedules -----
                         if (comboBoxLoc.SelectedIndex != 0) {
-                            if (admin.multiLocation && (schedules[i].locid != ((CNILocation)comboBoxLoc.SelectedItem).locid)) {
+                            if (admin.multiLocation && (schedules[i].locid != ((NORMETOLocation)comboBoxLoc.SelectedItem).locid)) {
                                 schedules.RemoveAt(i);
                                 i--;
                             }//end if
@@ -204,7 +204,7 @@ namespace Insight3 {
                 } else {
                     // ----- removes unspecific loc's schedules -----
                     if (comboBoxLoc.SelectedIndex != 0) {
-                        if (admin.multiLocation && (schedules[i].locid != ((CNILocation)comboBoxLoc.SelectedItem).locid)) {
+                        if (admin.multiLocation && (schedules[i].locid != ((NORMETOLocation)comboBoxLoc.SelectedItem).locid)) {
                             schedules.RemoveAt(i);
                             i--;
                         }//end if
@@ -228,7 +228,7 @@ namespace Insight3 {
                 rooms = allRooms;
             } else {
                 rooms.AddRange(RoomInfo.getRooms(roomXML,
-                ((CNILocation)comboBoxLoc.SelectedItem).locid));
+                ((NORMETOLocation)comboBoxLoc.SelectedItem).locid));
             }
         }
 
@@ -243,8 +243,8 @@ namespace Insight3 {
             DateTime? signIn = s.getSignedInDateTime();
             DateTime? signOut = s.getSignedOutDateTime();
             if (signIn != null) {
-                row[0] = CNIAdmin.displayDate(s.date);
-                row[2] = CNIAdmin.displayTime(signIn);
+                row[0] = NORMETOAdmin.displayDate(s.date);
+                row[2] = NORMETOAdmin.displayTime(signIn);
                 totalSignIns++;
             } else {
                 row[0] = "N/A";
@@ -252,7 +252,7 @@ namespace Insight3 {
             }
 
             if (signOut != null && s.signedout) {
-                row[3] = CNIAdmin.displayTime(signOut);
+                row[3] = NORMETOAdmin.displayTime(signOut);
                 totalSignOuts++;
             } else row[3] = "N/A";
 
@@ -460,7 +460,7 @@ namespace Insight3 {
                 // Nothing prints and no print audit entry is written when no printer settings are
                 // returned.
                 if (ps != null) {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTable, CNIAdmin.DataActionType.Print, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTable, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
                     pd.DefaultPageSettings.Landscape = true;
@@ -499,7 +499,7 @@ namespace Insight3 {
             // sortSchedules.
             mainTable.ListViewItemSorter = null;
             allRooms.Clear();
-            foreach (CNILocation loc in admin.getLocs(true, false)) {
+            foreach (NORMETOLocation loc in admin.getLocs(true, false)) {
                 allRooms.AddRange(RoomInfo.getRooms(roomXML, loc.locid));
             }//end foreach
             collectRooms();
@@ -539,7 +539,7 @@ namespace Insight3 {
             printBtn = new Button();
             printToFileBtn = new Button();
             refreshBtn = new Button();
-            mainTable = new CNIListView();
+            mainTable = new NORMETOListView();
             checkBox1 = new CheckBox();
             SuspendLayout();
             comboBoxEmp.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -689,7 +689,7 @@ namespace Insight3 {
         private ComboBox comboBoxLoc;
         private Label label3;
         private Label labelDate;
-        private CNIListView mainTable;
+        private NORMETOListView mainTable;
         private CheckBox checkAvgCounter;
         private CheckBox checkHideInvalid;
         private Button printBtn;

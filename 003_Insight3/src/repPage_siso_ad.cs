@@ -14,7 +14,7 @@ namespace Insight3
     /// </summary>
     public class repPage_siso_ad : Form
     {
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         Frame_Log[] logs;
         AuditLog_RecordAction.AddWrapper alAddWrapLogs;
 
@@ -28,9 +28,9 @@ namespace Insight3
 
         List<int> logsUsed;
 
-        public repPage_siso_ad(CNIAdmin _admin, List<RoomInfo> _rooms, Frame_Log[] _logs, Schedule _sched, AuditLog_RecordAction.AddWrapper alAddWrapLogs)
+        public repPage_siso_ad(NORMETOAdmin _admin, List<RoomInfo> _rooms, Frame_Log[] _logs, Schedule _sched, AuditLog_RecordAction.AddWrapper alAddWrapLogs)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             admin = _admin;
             rooms = _rooms;
@@ -45,11 +45,11 @@ namespace Insight3
             string fullName = admin.getPatientName(sched.acctid, ref alAddWrapData);
             // The name lookup fills alAddWrapData, which is logged as a retrieval before the name
             // is displayed.
-            AuditLog_RecordAction.convertAndAdd(alAddWrapData, CNIAdmin.DataActionType.Retrieval, "Displaying Patient name");
+            AuditLog_RecordAction.convertAndAdd(alAddWrapData, NORMETOAdmin.DataActionType.Retrieval, "Displaying Patient name");
             labelPatientName.Text = "Patient Name: " + fullName;
 
             if (sched.date != null)
-                labelSignInDate.Text = "Date: " + CNIAdmin.displayDate(sched.date);
+                labelSignInDate.Text = "Date: " + NORMETOAdmin.displayDate(sched.date);
             else
                 labelSignInDate.Text = "Date: N/A";
 
@@ -58,14 +58,14 @@ namespace Insight3
             fillOutTable();
             Show();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         System.ComponentModel.IContainer components;
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (disposing && (components != null))
             {
@@ -73,7 +73,7 @@ namespace Insight3
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private void redraw(object sender, EventArgs e)
@@ -95,13 +95,13 @@ namespace Insight3
             this.apptDetTable.Columns.Add("Sign-in", 80);
             logsUsed = new List<int>();
             
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapLogs, CNIAdmin.DataActionType.Retrieval, "Displaying", "details in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapLogs, NORMETOAdmin.DataActionType.Retrieval, "Displaying", "details in list");
 
             // The first and last logs are never read as rooms. Only RoomNotEditable logs whose
             // note yields a name become columns, and logsUsed keeps their indexes in column order.
             for (int i = 1; i < logs.Length - 1; i++)
             {
-                if (logs[i].type == CNIAdmin.NotesType.RoomNotEditable)
+                if (logs[i].type == NORMETOAdmin.NotesType.RoomNotEditable)
                 {
                     string room = parseRoomName(logs[i].notes);
                     if (room != "!!!ERROR")
@@ -128,7 +128,7 @@ namespace Insight3
             DateTime? dt = sched.getSignedInDateTime();
             if (dt != null)
             {
-                timeRow[1] = CNIAdmin.displayTime(dt);
+                timeRow[1] = NORMETOAdmin.displayTime(dt);
                 // logs[0] is read as the sign-in entry, so logs must hold at least one item
                 // whenever a sign-in time exists.
                 if (logs[0].empid > 0)
@@ -160,7 +160,7 @@ namespace Insight3
             {
                 // A room's start is the time of the log before it. Time in room is the gap between
                 // the two logs: 9:05 to 9:20 gives 00:15:00. Both dtime values must be set.
-                timeRow[apptDetTableColumnIndex] = CNIAdmin.displayTime(logs[i - 1].dtime); // 'end time' of previous log item
+                timeRow[apptDetTableColumnIndex] = NORMETOAdmin.displayTime(logs[i - 1].dtime); // 'end time' of previous log item
 
                 // Time taken in room
                 timeTakenRow[apptDetTableColumnIndex] = new TimeSpan(logs[i].dtime.Value.Ticks - logs[i - 1].dtime.Value.Ticks).ToString();
@@ -181,7 +181,7 @@ namespace Insight3
             // present.
             if (sched.signedout == true && dt2 != null)
             {
-                timeRow[apptDetTableColumnIndex] = CNIAdmin.displayTime(dt2);
+                timeRow[apptDetTableColumnIndex] = NORMETOAdmin.displayTime(dt2);
             }
             else
             {
@@ -222,7 +222,7 @@ namespace Insight3
             this.label1 = new System.Windows.Forms.Label();
             this.labelSignInDate = new System.Windows.Forms.Label();
             this.labelPatientName = new System.Windows.Forms.Label();
-            this.apptDetTable = new normeto.libs.CNIListView();
+            this.apptDetTable = new normeto.libs.NORMETOListView();
             this.labelEmpName = new System.Windows.Forms.Label();
             this.viewAptBtn = new System.Windows.Forms.Button();
             this.SuspendLayout();
@@ -317,7 +317,7 @@ namespace Insight3
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label labelSignInDate;
         private System.Windows.Forms.Label labelPatientName;
-        private normeto.libs.CNIListView apptDetTable;
+        private normeto.libs.NORMETOListView apptDetTable;
         private System.Windows.Forms.Label labelEmpName;
         private System.Windows.Forms.Button viewAptBtn;
 
@@ -326,7 +326,7 @@ namespace Insight3
         /// </summary>
         private void apptDetTable_DoubleClick(object sender, EventArgs e)
         {
-            if (CNIAdmin.Admin.UseWpfScheduler)
+            if (NORMETOAdmin.Admin.UseWpfScheduler)
             {
                 // LoadSchedid is set before loadMainEH is raised, so it is already in place when
                 // the schedule view loads.
@@ -341,7 +341,7 @@ namespace Insight3
 
         private void viewAptBtn_Click(object sender, EventArgs e)
         {
-            if (CNIAdmin.Admin.UseWpfScheduler)
+            if (NORMETOAdmin.Admin.UseWpfScheduler)
             {
                 IxraRio.Scheduler.LoadSchedid = sched.schedid;
                 admin.loadMainEH.Invoke(null, new loadMainEventArgs(Utilities.mwtype.Schedule, sched.acctid, 0, sched.date));

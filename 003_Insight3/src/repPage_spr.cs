@@ -149,16 +149,16 @@ namespace Insight3 {
                 this.AutoScrollPosition = new Point(0, 0);
                 var printDoc = new System.Drawing.Printing.PrintDocument();
                 printDoc.DocumentName = "Sales Payment Report";
-                NORMETOPrinter printer = new NORMETOPrinter(null, .9f);
+                CNIPrinter printer = new CNIPrinter(null, .9f);
                 List<AuditLog_RecordAction.AddWrapper> adds = null;
                 if (this.listView1.Visible) {
                     printer.ct.Add(this.listView1);
-                    NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1Trans);
-                    NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1TransP);
+                    ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1Trans);
+                    ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1TransP);
                 } else if (this.listView3.Visible) {
                     printer.ct.Add(this.listView3);
-                    NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3Trans);
-                    NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3TransP);
+                    ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3Trans);
+                    ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3TransP);
                 }
                 printer.ct.Add(this.label1);
                 printer.ct.Add(this.label39);
@@ -209,13 +209,13 @@ namespace Insight3 {
         private void button3_Click(object sender, EventArgs e) {
             if (this.listView1.Visible) {
                 List<AuditLog_RecordAction.AddWrapper> adds = null;
-                NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1Trans);
-                NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1TransP);
+                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1Trans);
+                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView1TransP);
                 Utilities2.printToFile((ListView)listView1, "salesDetails", null, adds);
             } else if (this.listView3.Visible) {
                 List<AuditLog_RecordAction.AddWrapper> adds = null;
-                NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3Trans);
-                NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3TransP);
+                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3Trans);
+                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref adds, alAddWrapListView3TransP);
                 Utilities2.printToFile((ListView)listView3, "salesSummary", null, adds);
             }
         }
@@ -550,13 +550,13 @@ namespace Insight3 {
             this.listView3.Items.Add(itm);
 
             bool auditIsOn = AuditLog_Status.auditLogIsEnabled();
-            if (auditIsOn && NORMETOList.NotNullOrEmpty<int>(trans)) {
+            if (auditIsOn && ValneVo.NotNullOrEmpty<int>(trans)) {
                 AuditLog_RecordAction ardAddWrapListView3Trans = new AuditLog_RecordAction(0, trans, false, NORMETOAdmin.DataType.Trans, NORMETOAdmin.DataActionType.Return);
                 ardAddWrapListView3Trans.description = "Transaction Data combined details";
                 alAddWrapListView3Trans = new AuditLog_RecordAction.AddWrapper(ardAddWrapListView3Trans);
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3Trans, NORMETOAdmin.DataActionType.View, "Displayed", "in list");
             }
-            if (auditIsOn && NORMETOList.NotNullOrEmpty<int>(transP)) {
+            if (auditIsOn && ValneVo.NotNullOrEmpty<int>(transP)) {
                 AuditLog_RecordAction ardAddWrapListView3TransP = new AuditLog_RecordAction(0, transP, false, NORMETOAdmin.DataType.Payment, NORMETOAdmin.DataActionType.Return);
                 ardAddWrapListView3TransP.description = "Transaction Payment combined details";
                 alAddWrapListView3TransP = new AuditLog_RecordAction.AddWrapper(ardAddWrapListView3TransP);

@@ -50,19 +50,19 @@ namespace Insight3 {
 		private System.Windows.Forms.Label label43;
 		public static int last_billid;
 		private System.Windows.Forms.Label lblLoc;
-		private normeto.libs.CNIListView listView1;
+		private normeto.libs.NORMETOListView listView1;
 		private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapListView1;
-		private normeto.libs.CNIListView listView2;
+		private normeto.libs.NORMETOListView listView2;
 		private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapListView2;
-		private normeto.libs.CNIListView listView3;
+		private normeto.libs.NORMETOListView listView3;
 		private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapListView3;
 		public int locid;
-		private normeto.libs.CNIAdmin admin;
+		private normeto.libs.NORMETOAdmin admin;
 		public normeto.libs.InventoryClass[] miscInventory;
 		public System.Collections.ArrayList pats;
 		public int pop_up;
 		private System.Windows.Forms.CheckBox checkBox2;
-		private normeto.libs.CNIListView cniListView2;
+		private normeto.libs.NORMETOListView cniListView2;
 		private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapCniListView2;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.ComboBox comboBox2;
@@ -72,7 +72,7 @@ namespace Insight3 {
 		private System.Windows.Forms.ColumnHeader columnHeader14;
 		private System.Windows.Forms.ColumnHeader columnHeader15;
 		private System.Windows.Forms.Button exportExcelBtn;
-		private normeto.libs.CNIListView cniListView1;
+		private normeto.libs.NORMETOListView cniListView1;
 		private System.Windows.Forms.ColumnHeader columnHeader16;
 		private System.Windows.Forms.ColumnHeader columnHeader17;
 		private System.Windows.Forms.ColumnHeader columnHeader18;
@@ -90,8 +90,8 @@ namespace Insight3 {
 
 		public normeto.libs.Trans[] trans;
 
-		public repPage_sr(normeto.libs.CNIAdmin _admin, DateTime? day, string[] checkedBillCodes) {
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+		public repPage_sr(normeto.libs.NORMETOAdmin _admin, DateTime? day, string[] checkedBillCodes) {
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			this.admin = _admin;
 			this.components = null;
 			this.trans = new normeto.libs.Trans[0];
@@ -105,7 +105,7 @@ namespace Insight3 {
 			this.checkedBillCodes = checkedBillCodes;
 			this.InitializeComponent();
 			normeto.opti.utilities.CrystalGUI.updateGUIcolors(this);
-			this.label39.Text = $"Date: {normeto.libs.CNIAdmin.displayDate(day)}";
+			this.label39.Text = $"Date: {normeto.libs.NORMETOAdmin.displayDate(day)}";
 			this.listView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
 			string[] array = admin.readBillGroupDefaults();
 			this.cats = normeto.libs.Billing.getBillGroups(array);
@@ -113,11 +113,11 @@ namespace Insight3 {
 			// data loads in the background.
 			Show();
 			this.run();
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
-		public repPage_sr(normeto.libs.CNIAdmin _admin, DateTime? day, DateTime? eday, string[] checkedBillCodes) {
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+		public repPage_sr(normeto.libs.NORMETOAdmin _admin, DateTime? day, DateTime? eday, string[] checkedBillCodes) {
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			this.components = null;
 			this.trans = new normeto.libs.Trans[0];
 			this.bills = new normeto.libs.Billing[0];
@@ -133,7 +133,7 @@ namespace Insight3 {
 				this.checkedBillCodes = checkedBillCodes;
 				this.InitializeComponent();
 				normeto.opti.utilities.CrystalGUI.updateGUIcolors(this);
-				this.label39.Text = $"Dates: {normeto.libs.CNIAdmin.displayDate(day)} - {normeto.libs.CNIAdmin.displayDate(eday)}";
+				this.label39.Text = $"Dates: {normeto.libs.NORMETOAdmin.displayDate(day)} - {normeto.libs.NORMETOAdmin.displayDate(eday)}";
 				this.listView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
 				string[] array = admin.readBillGroupDefaults();
 				this.cats = normeto.libs.Billing.getBillGroups(array);
@@ -142,16 +142,16 @@ namespace Insight3 {
 			}
 			catch (Exception ex) {
 			}
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		protected override void Dispose(bool disposing) {
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (disposing && this.components != null) {
 				this.components.Dispose();
 			}
 			base.Dispose(disposing);
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		private void addColumnHeader(string text, int size, bool alignL) {
@@ -186,12 +186,12 @@ namespace Insight3 {
 					if (num == 0L) {
 						num = t.pat_bal + t.ins_bal;
 					}
-					array[4] = normeto.libs.CNIAdmin.displayMoney(normeto.libs.CNIAdmin.getMoneyValue(array[4]) + num, false);
-					array[5] = normeto.libs.CNIAdmin.displayMoney(normeto.libs.CNIAdmin.getMoneyValue(array[5]) + t.pat_bal, false);
-					array[6] = normeto.libs.CNIAdmin.displayMoney(normeto.libs.CNIAdmin.getMoneyValue(array[6]) + t.ins_bal, false);
-					array[7] = normeto.libs.CNIAdmin.displayMoney(normeto.libs.CNIAdmin.getMoneyValue(array[7]) + t.ins_bal + t.pat_bal, false);
-					array[8] = normeto.libs.CNIAdmin.displayMoney(normeto.libs.CNIAdmin.getMoneyValue(array[8]) + (num - t.ins_bal) - t.pat_bal, false);
-					array[9] = normeto.libs.CNIAdmin.displayMoney(normeto.libs.CNIAdmin.getMoneyValue(array[9]) + this.getPurchasePrice(t), false);
+					array[4] = normeto.libs.NORMETOAdmin.displayMoney(normeto.libs.NORMETOAdmin.getMoneyValue(array[4]) + num, false);
+					array[5] = normeto.libs.NORMETOAdmin.displayMoney(normeto.libs.NORMETOAdmin.getMoneyValue(array[5]) + t.pat_bal, false);
+					array[6] = normeto.libs.NORMETOAdmin.displayMoney(normeto.libs.NORMETOAdmin.getMoneyValue(array[6]) + t.ins_bal, false);
+					array[7] = normeto.libs.NORMETOAdmin.displayMoney(normeto.libs.NORMETOAdmin.getMoneyValue(array[7]) + t.ins_bal + t.pat_bal, false);
+					array[8] = normeto.libs.NORMETOAdmin.displayMoney(normeto.libs.NORMETOAdmin.getMoneyValue(array[8]) + (num - t.ins_bal) - t.pat_bal, false);
+					array[9] = normeto.libs.NORMETOAdmin.displayMoney(normeto.libs.NORMETOAdmin.getMoneyValue(array[9]) + this.getPurchasePrice(t), false);
 					return;
 				}
 			}
@@ -206,12 +206,12 @@ namespace Insight3 {
 			array2[1] = t.getValue("b");
 			array2[2] = t.getValue("a");
 			array2[3] = t.getQuant().ToString();
-			array2[4] = normeto.libs.CNIAdmin.displayMoney(num2, false);
-			array2[5] = normeto.libs.CNIAdmin.displayMoney(t.pat_bal, false);
-			array2[6] = normeto.libs.CNIAdmin.displayMoney(t.ins_bal, false);
-			array2[7] = normeto.libs.CNIAdmin.displayMoney(t.pat_bal + t.ins_bal, false);
-			array2[8] = normeto.libs.CNIAdmin.displayMoney(num2 - t.pat_bal - t.ins_bal, false);
-			array2[9] = normeto.libs.CNIAdmin.displayMoney(this.getPurchasePrice(t), false);
+			array2[4] = normeto.libs.NORMETOAdmin.displayMoney(num2, false);
+			array2[5] = normeto.libs.NORMETOAdmin.displayMoney(t.pat_bal, false);
+			array2[6] = normeto.libs.NORMETOAdmin.displayMoney(t.ins_bal, false);
+			array2[7] = normeto.libs.NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal, false);
+			array2[8] = normeto.libs.NORMETOAdmin.displayMoney(num2 - t.pat_bal - t.ins_bal, false);
+			array2[9] = normeto.libs.NORMETOAdmin.displayMoney(this.getPurchasePrice(t), false);
 			al.Add(array2);
 		}
 
@@ -232,7 +232,7 @@ namespace Insight3 {
 						cniprinter.ct.Add(this.cmbLocation);
 						cniprinter.ct.Add(this.lblLoc);
 					}
-					normeto.opti.utilities.CNIList.Add(ref alAddWrapList, this.alAddWrapListView1);
+					normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, this.alAddWrapListView1);
 				}
 				else {
 					// The footnote is hidden for the whole-form print and shown again afterwards.
@@ -250,7 +250,7 @@ namespace Insight3 {
 				if (printerSettings != null) {
 					// The print audit entry is written only when printer settings are available.
 					// alAddWrapList stays null when the whole form is printed.
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.CNIAdmin.DataActionType.Printing, "Printing", "to page");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
 
 					pd.PrinterSettings = printerSettings;
 					pd.DefaultPageSettings = printerSettings.DefaultPageSettings;
@@ -322,7 +322,7 @@ namespace Insight3 {
 			}
 		}
 
-		private bool getVisibleListView(out normeto.libs.CNIListView listView) {
+		private bool getVisibleListView(out normeto.libs.NORMETOListView listView) {
 			listView = null;
 			// The same order as printToFileBtn_Click, so the drill-down wins over the summary it
 			// covers.
@@ -346,7 +346,7 @@ namespace Insight3 {
 		}
 
 		private void exportExcelBtn_Click(object sender, EventArgs e) {
-			normeto.libs.CNIListView listView = null;
+			normeto.libs.NORMETOListView listView = null;
 			if (!getVisibleListView(out listView)) return;
 			bool hasData = false;
 			listView.exportToExcel("SalesReport", "Sales Report", ref hasData);
@@ -357,7 +357,7 @@ namespace Insight3 {
 				else if (listView == this.listView3) alAddWrapList = this.alAddWrapListView3;
 				else if (listView == this.cniListView2) alAddWrapList = this.alAddWrapCniListView2;
 
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.CNIAdmin.DataActionType.Copying, "Copying", "to excel file");
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapList, normeto.libs.NORMETOAdmin.DataActionType.Copying, "Copying", "to excel file");
 			}
 		}
 
@@ -435,7 +435,7 @@ namespace Insight3 {
 										array3[1][3] += this.trans[i].ins_bal + this.trans[i].pat_bal;
 										array3[1][4] += (this.trans[i].Total - (this.trans[i].ins_bal + this.trans[i].pat_bal));
 									}
-									int age = normeto.libs.CNIAdmin.getAge(patientObj.birthday);
+									int age = normeto.libs.NORMETOAdmin.getAge(patientObj.birthday);
 									// Ages on a multiple of ten move down one, so 10 falls in
 									// "0-10" and 20 in "11-20". Bucket = 2 + age / 10: 10 → 9 → 2,
 									// 11 → 3, 50 → 49 → 6 ("41-50"), 51 → 7 ("50+"). Integer
@@ -455,7 +455,7 @@ namespace Insight3 {
 										array3[num2][2] += this.trans[i].ins_bal;
 										array3[num2][3] += this.trans[i].ins_bal + this.trans[i].pat_bal;
 										array3[num2][4] += (this.trans[i].Total - (this.trans[i].ins_bal + this.trans[i].pat_bal));
-										normeto.opti.utilities.CNIList.Add(ref list, patientObj.acctid);
+										normeto.opti.utilities.ValneVo.Add(ref list, patientObj.acctid);
 									}
 								}
 							}
@@ -470,21 +470,21 @@ namespace Insight3 {
 					string[] array5 = new string[num];
 					array5[0] = array2[j];
 					array5[1] = array4[j].Count.ToString();
-					array5[2] = normeto.libs.CNIAdmin.displayMoney(array3[j][0], false);
-					array5[3] = normeto.libs.CNIAdmin.displayMoney(array3[j][1], false);
-					array5[4] = normeto.libs.CNIAdmin.displayMoney(array3[j][2], false);
-					array5[5] = normeto.libs.CNIAdmin.displayMoney(array3[j][3], false);
-					array5[6] = normeto.libs.CNIAdmin.displayMoney(array3[j][4], false);
+					array5[2] = normeto.libs.NORMETOAdmin.displayMoney(array3[j][0], false);
+					array5[3] = normeto.libs.NORMETOAdmin.displayMoney(array3[j][1], false);
+					array5[4] = normeto.libs.NORMETOAdmin.displayMoney(array3[j][2], false);
+					array5[5] = normeto.libs.NORMETOAdmin.displayMoney(array3[j][3], false);
+					array5[6] = normeto.libs.NORMETOAdmin.displayMoney(array3[j][4], false);
 					// Column 7 repeats the bucket index. listView3_DoubleClick uses the row
 					// position instead, so rows must stay in bucket order 0..7.
 					array5[7] = j.ToString();
 					this.listView3.Items.Add(new ListViewItem(array5));
 				}
 
-				if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.CNIList.NotNullOrEmpty(list)) {
-					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.CNIAdmin.DataType.Trans, normeto.libs.CNIAdmin.DataActionType.None) { description = "Transaction Data combined details" };
+				if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)) {
+					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.Trans, normeto.libs.NORMETOAdmin.DataActionType.None) { description = "Transaction Data combined details" };
 					this.alAddWrapListView3 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, normeto.libs.CNIAdmin.DataActionType.Display, "Displaying", "in list");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 				}
 			}
 			else {
@@ -571,7 +571,7 @@ namespace Insight3 {
 								else {
 									array2[num] += trans.getQuant();
 								}
-								if (trans.acctid > 0) normeto.opti.utilities.CNIList.Add(ref list, trans.acctid);
+								if (trans.acctid > 0) normeto.opti.utilities.ValneVo.Add(ref list, trans.acctid);
 							}
 			}
 
@@ -582,10 +582,10 @@ namespace Insight3 {
 			this.alAddWrapListView2 = null;
 			this.listView2.Items.Clear();
 
-			if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.CNIList.NotNullOrEmpty(list)) {
-				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.CNIAdmin.DataType.Trans, normeto.libs.CNIAdmin.DataActionType.None) { description = "Transaction Data combined details" };
+			if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)) {
+				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.Trans, normeto.libs.NORMETOAdmin.DataActionType.None) { description = "Transaction Data combined details" };
 				this.alAddWrapListView2 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, normeto.libs.CNIAdmin.DataActionType.Display, "Displaying", "in list");
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 			}
 
 			// The "None" and "Sales Tax" rows appear only when their amount is nonzero. Named
@@ -595,12 +595,12 @@ namespace Insight3 {
 				string[] array5 = new string[i];
 				array5[0] = "None";
 				array5[1] = array2[0].ToString();
-				array5[2] = normeto.libs.CNIAdmin.displayMoney(array[0][0], false);
-				array5[3] = normeto.libs.CNIAdmin.displayMoney(array[0][1], false);
-				array5[4] = normeto.libs.CNIAdmin.displayMoney(array[0][2], false);
-				array5[5] = normeto.libs.CNIAdmin.displayMoney(array[0][3], false);
-				array5[6] = normeto.libs.CNIAdmin.displayMoney(array[0][4], false);
-				array5[7] = normeto.libs.CNIAdmin.displayMoney(array[0][5], false);
+				array5[2] = normeto.libs.NORMETOAdmin.displayMoney(array[0][0], false);
+				array5[3] = normeto.libs.NORMETOAdmin.displayMoney(array[0][1], false);
+				array5[4] = normeto.libs.NORMETOAdmin.displayMoney(array[0][2], false);
+				array5[5] = normeto.libs.NORMETOAdmin.displayMoney(array[0][3], false);
+				array5[6] = normeto.libs.NORMETOAdmin.displayMoney(array[0][4], false);
+				array5[7] = normeto.libs.NORMETOAdmin.displayMoney(array[0][5], false);
 				// Subitem 8 is the bucket index read back by displayLevel1(ListViewItem). It sits
 				// after the 8 columns, so it is not displayed.
 				array5[8] = "0";
@@ -616,12 +616,12 @@ namespace Insight3 {
 					string[] array6 = new string[i];
 					array6[0] = this.cats[m - 1];
 					array6[1] = array2[m].ToString();
-					array6[2] = normeto.libs.CNIAdmin.displayMoney(array[m][0], false);
-					array6[3] = normeto.libs.CNIAdmin.displayMoney(array[m][1], false);
-					array6[4] = normeto.libs.CNIAdmin.displayMoney(array[m][2], false);
-					array6[5] = normeto.libs.CNIAdmin.displayMoney(array[m][3], false);
-					array6[6] = normeto.libs.CNIAdmin.displayMoney(array[m][4], false);
-					array6[7] = normeto.libs.CNIAdmin.displayMoney(array[m][5], false);
+					array6[2] = normeto.libs.NORMETOAdmin.displayMoney(array[m][0], false);
+					array6[3] = normeto.libs.NORMETOAdmin.displayMoney(array[m][1], false);
+					array6[4] = normeto.libs.NORMETOAdmin.displayMoney(array[m][2], false);
+					array6[5] = normeto.libs.NORMETOAdmin.displayMoney(array[m][3], false);
+					array6[6] = normeto.libs.NORMETOAdmin.displayMoney(array[m][4], false);
+					array6[7] = normeto.libs.NORMETOAdmin.displayMoney(array[m][5], false);
 					array6[8] = m.ToString();
 					this.listView2.Items.Add(new ListViewItem(array6));
 				}
@@ -635,12 +635,12 @@ namespace Insight3 {
 				string[] array7 = new string[i];
 				array7[0] = "Sales Tax";
 				array7[1] = array2[this.cats.Length + 1].ToString();
-				array7[2] = normeto.libs.CNIAdmin.displayMoney(array[this.cats.Length + 1][0], false);
-				array7[3] = normeto.libs.CNIAdmin.displayMoney(array[this.cats.Length + 1][1], false);
-				array7[4] = normeto.libs.CNIAdmin.displayMoney(array[this.cats.Length + 1][2], false);
-				array7[5] = normeto.libs.CNIAdmin.displayMoney(array[this.cats.Length + 1][3], false);
-				array7[6] = normeto.libs.CNIAdmin.displayMoney(array[this.cats.Length + 1][4], false);
-				array7[7] = normeto.libs.CNIAdmin.displayMoney(array[this.cats.Length + 1][5], false);
+				array7[2] = normeto.libs.NORMETOAdmin.displayMoney(array[this.cats.Length + 1][0], false);
+				array7[3] = normeto.libs.NORMETOAdmin.displayMoney(array[this.cats.Length + 1][1], false);
+				array7[4] = normeto.libs.NORMETOAdmin.displayMoney(array[this.cats.Length + 1][2], false);
+				array7[5] = normeto.libs.NORMETOAdmin.displayMoney(array[this.cats.Length + 1][3], false);
+				array7[6] = normeto.libs.NORMETOAdmin.displayMoney(array[this.cats.Length + 1][4], false);
+				array7[7] = normeto.libs.NORMETOAdmin.displayMoney(array[this.cats.Length + 1][5], false);
 				array7[8] = (this.cats.Length + 1).ToString();
 				this.listView2.Items.Add(new ListViewItem(array7));
 				for (int num3 = 0; num3 < 6; num3++) {
@@ -736,7 +736,7 @@ namespace Insight3 {
 					// cats.Length + 1.
 					if (this.empids.Count == 0 || this.empids.Contains(t.in_empid) || this.empids.Contains(t.optiid)) if (billg == -1 || billGroup == billg || (billGroup == 0 && billg - 1 > this.cats.Length) || (billGroup == -1 && billg == this.cats.Length + 1) || ((billGroup > this.cats.Length && billg == 0) || (billg == 0 && billGroup != -1 && this.cats[billGroup - 1] == null))) if (insuranceID == 0 || insuranceID == this.trans[i].insid) if (hasInsuranceID == 0 || this.getPatientInsurance(this.trans[i].acctid, this.getHasInsuranceID(), out alAddWrap)) {
 									this.addVals(list, t);
-									if (t.acctid > 0) normeto.opti.utilities.CNIList.Add(ref list2, t.acctid);
+									if (t.acctid > 0) normeto.opti.utilities.ValneVo.Add(ref list2, t.acctid);
 								}
 				}
 			}
@@ -770,10 +770,10 @@ namespace Insight3 {
 			this.listView1.DoubleClick -= new EventHandler(this.displayLevel2);
 			this.listView1.DoubleClick += new EventHandler(this.displayLevel2);
 
-			if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.CNIList.NotNullOrEmpty(list2)) {
-				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list2, false, normeto.libs.CNIAdmin.DataType.Trans, normeto.libs.CNIAdmin.DataActionType.None) { subDataTypeList = new List<normeto.libs.CNIAdmin.SubDataType> { normeto.libs.CNIAdmin.SubDataType.TransCreated }, description = "Transaction Data combined details" };
+			if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list2)) {
+				normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list2, false, normeto.libs.NORMETOAdmin.DataType.Trans, normeto.libs.NORMETOAdmin.DataActionType.None) { subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.TransCreated }, description = "Transaction Data combined details" };
 				this.alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.CNIAdmin.DataActionType.Display, "Displaying", "in list");
+				normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 			}
 		}
 
@@ -832,26 +832,26 @@ namespace Insight3 {
                                                                                       this.getEmpNameInitials(t.in_empid), 
                                                                                       t.getDesc(), 
                                                                                       this.getEmpNameInitials(t.optiid), 
-                                                                                      normeto.libs.CNIAdmin.displayMoney(num, false), 
-                                                                                      normeto.libs.CNIAdmin.displayMoney(t.pat_bal, false), 
-                                                                                      normeto.libs.CNIAdmin.displayMoney(t.ins_bal, false),
-                                                                                      normeto.libs.CNIAdmin.displayMoney(t.pat_bal + t.ins_bal, false), 
-                                                                                      normeto.libs.CNIAdmin.displayMoney(num - t.pat_bal - t.ins_bal, false), 
-                                                                                      normeto.libs.CNIAdmin.displayMoney(this.getPurchasePrice(t), false), 
+                                                                                      normeto.libs.NORMETOAdmin.displayMoney(num, false), 
+                                                                                      normeto.libs.NORMETOAdmin.displayMoney(t.pat_bal, false), 
+                                                                                      normeto.libs.NORMETOAdmin.displayMoney(t.ins_bal, false),
+                                                                                      normeto.libs.NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal, false), 
+                                                                                      normeto.libs.NORMETOAdmin.displayMoney(num - t.pat_bal - t.ins_bal, false), 
+                                                                                      normeto.libs.NORMETOAdmin.displayMoney(this.getPurchasePrice(t), false), 
                                                                                       t.acctid.ToString()
                                                                                   }));
-										if (t.acctid > 0) normeto.opti.utilities.CNIList.Add(ref list, t.acctid);
+										if (t.acctid > 0) normeto.opti.utilities.ValneVo.Add(ref list, t.acctid);
 									}
 				}
 
 
-                if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.CNIList.NotNullOrEmpty(list)) {
-					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.CNIAdmin.DataType.Patient, normeto.libs.CNIAdmin.DataActionType.None) {
-					dataTypeList = new List<normeto.libs.CNIAdmin.DataType> { normeto.libs.CNIAdmin.DataType.Patient, normeto.libs.CNIAdmin.DataType.Trans },
-					subDataTypeList = new List<normeto.libs.CNIAdmin.SubDataType> { normeto.libs.CNIAdmin.SubDataType.PatName, normeto.libs.CNIAdmin.SubDataType.TransCreated },
+                if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)) {
+					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list, false, normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataActionType.None) {
+					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.Trans },
+					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.PatName, normeto.libs.NORMETOAdmin.SubDataType.TransCreated },
 					description = "Patient name and Transaction Data details" };
 					this.alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.CNIAdmin.DataActionType.Display, "Displaying", "in list");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 				}
 			}
 			catch (Exception ex) {
@@ -876,7 +876,7 @@ namespace Insight3 {
 				int acctid = Convert.ToInt32(listViewItem.SubItems[11].Text);
 				this.admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.patient, acctid, cObjectNumber, null));
 			}
-			catch (normeto.libs.CNIException) {
+			catch (normeto.libs.NORMETOException) {
 			}
 		}
 
@@ -885,7 +885,7 @@ namespace Insight3 {
 		/// workCompleted fills the controls afterwards. A null eday loads a single day.
 		/// </summary>
 		public virtual void doWork(object sender, DoWorkEventArgs e) {
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (this.eday == null) {
 				this.trans = this.admin.getTrans(this.day, null, this.checkedBillCodes, ref this.alAddWrapTrans);
 			}
@@ -897,11 +897,11 @@ namespace Insight3 {
 			this.doctors = this.admin.getAllEmps();
 			this.empGroups = normeto.libs.EmployeeGroup.getAllGroups(true,null,null,true).ToArray();
 			this.ins = this.admin.getInsurances();
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		public virtual int getAge(DateTime? date) {
-			return normeto.libs.CNIAdmin.getAge(date);
+			return normeto.libs.NORMETOAdmin.getAge(date);
 		}
 
 		/// <summary>
@@ -989,7 +989,7 @@ namespace Insight3 {
 			if (!this.admin.multiLocation || this.cmbLocation.SelectedIndex == -1) {
 				return 1;
 			}
-			return ((normeto.libs.CNILocation)this.cmbLocation.SelectedItem).locid;
+			return ((normeto.libs.NORMETOLocation)this.cmbLocation.SelectedItem).locid;
 		}
 
 		/// <summary>
@@ -1053,8 +1053,8 @@ namespace Insight3 {
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
             this.exportExcelBtn = new System.Windows.Forms.Button();
-            this.cniListView2 = new normeto.libs.CNIListView();
-            this.listView3 = new normeto.libs.CNIListView();
+            this.cniListView2 = new normeto.libs.NORMETOListView();
+            this.listView3 = new normeto.libs.NORMETOListView();
             this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader9 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
@@ -1062,7 +1062,7 @@ namespace Insight3 {
             this.columnHeader13 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader14 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader15 = new System.Windows.Forms.ColumnHeader();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
@@ -1071,8 +1071,8 @@ namespace Insight3 {
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
-            this.listView1 = new normeto.libs.CNIListView();
-            this.cniListView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
+            this.cniListView1 = new normeto.libs.NORMETOListView();
             this.columnHeader16 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
@@ -1603,12 +1603,12 @@ namespace Insight3 {
 		}
 
 		public virtual void run() {
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			BackgroundWorker backgroundWorker = new BackgroundWorker();
 			backgroundWorker.DoWork += new DoWorkEventHandler(this.doWork);
 			backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.workCompleted);
 			backgroundWorker.RunWorkerAsync();
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		/// <summary>
@@ -1622,7 +1622,7 @@ namespace Insight3 {
 		}
 
 		public virtual void workCompleted(object sender, RunWorkerCompletedEventArgs e) {
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (this.admin.multiLocation) {
 				this.cmbLocation.Visible = true;
 				this.lblLoc.Visible = true;
@@ -1680,7 +1680,7 @@ namespace Insight3 {
             this.chkRemoveTax.Enabled = true;
 			this.comboBox1.SelectedIndex = 0;
 			this.comboBox1.Focus();
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		private void checkBox2_CheckedChanged(object sender, EventArgs e) {
@@ -1735,7 +1735,7 @@ namespace Insight3 {
 
 				for (int i = 0; i < num; i++) {
 					DateTime dateTime = this.day.Value.AddDays((double)i);
-					this.cniListView2.Columns.Add(normeto.libs.CNIAdmin.displayDate(dateTime));
+					this.cniListView2.Columns.Add(normeto.libs.NORMETOAdmin.displayDate(dateTime));
 					// Indices 0-7 follow the row labels. Index 8 is the day's total of pat_bal +
 					// ins_bal.
 					long[] array2 = new long[9];
@@ -1760,7 +1760,7 @@ namespace Insight3 {
                                             array2[1] += (int)(this.trans[j].ins_bal + this.trans[j].pat_bal);
                                         }
 
-										int age = normeto.libs.CNIAdmin.getAge(patientObj.birthday);
+										int age = normeto.libs.NORMETOAdmin.getAge(patientObj.birthday);
 										if (age % 10 == 0) {
 											age += -1;
 										}
@@ -1793,7 +1793,7 @@ namespace Insight3 {
 					string[] array4 = new string[list.Count + 1];
 					array4[0] = array[m];
 					for (int n = 0; n < list.Count; n++) {
-						array4[n + 1] = normeto.libs.CNIAdmin.displayMoney(list[n][m], false);
+						array4[n + 1] = normeto.libs.NORMETOAdmin.displayMoney(list[n][m], false);
 					}
 					ListViewItem listViewItem = new ListViewItem(array4);
 					if (m == array.Length - 1) listViewItem.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
@@ -1814,7 +1814,7 @@ namespace Insight3 {
 					else
 						array5[0] = this.ins[num4 - 2].Name;
 					for (int num5 = 0; num5 < list2.Count; num5++) {
-						array5[num5 + 1] = normeto.libs.CNIAdmin.displayMoney(list2[num5][num4], false);
+						array5[num5 + 1] = normeto.libs.NORMETOAdmin.displayMoney(list2[num5][num4], false);
 					}
 					ListViewItem listViewItem2 = new ListViewItem(array5);
 					this.cniListView2.Items.Add(listViewItem2);
@@ -1826,7 +1826,7 @@ namespace Insight3 {
 					// A day's customer-mix total adds every slot: the patient portion plus all
 					// insurance amounts counted that day.
 					for (int num7 = 0; num7 < list2[num5].Length; num7++) num6 += list2[num5][num7];
-					array6[num5 + 1] = normeto.libs.CNIAdmin.displayMoney(num6, false);
+					array6[num5 + 1] = normeto.libs.NORMETOAdmin.displayMoney(num6, false);
 				}
 				ListViewItem listViewItem3 = new ListViewItem(array6);
 				listViewItem3.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Bold);
@@ -1853,20 +1853,20 @@ namespace Insight3 {
 									}
 								}
 						}
-						array7[num9 + 1] = normeto.libs.CNIAdmin.displayMoney(num10, false);
+						array7[num9 + 1] = normeto.libs.NORMETOAdmin.displayMoney(num10, false);
 					}
 					ListViewItem listViewItem4 = new ListViewItem(array7);
 					this.cniListView2.Items.Add(listViewItem4);
-					normeto.opti.utilities.CNIList.Add(ref list4, list3[num8].acctid);
+					normeto.opti.utilities.ValneVo.Add(ref list4, list3[num8].acctid);
 				}
 
-				if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.CNIList.NotNullOrEmpty(list4)) {
-					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list4, false, normeto.libs.CNIAdmin.DataType.Patient, normeto.libs.CNIAdmin.DataActionType.None) {
-					dataTypeList = new List<normeto.libs.CNIAdmin.DataType> { normeto.libs.CNIAdmin.DataType.Patient, normeto.libs.CNIAdmin.DataType.Trans },
-					subDataTypeList = new List<normeto.libs.CNIAdmin.SubDataType> { normeto.libs.CNIAdmin.SubDataType.PatName },
+				if (normeto.libs.AuditLog_Status.auditLogIsEnabled() && normeto.opti.utilities.ValneVo.NotNullOrEmpty(list4)) {
+					normeto.libs.AuditLog_RecordAction auditLog_RecordAction = new normeto.libs.AuditLog_RecordAction(0, list4, false, normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataActionType.None) {
+					dataTypeList = new List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.Trans },
+					subDataTypeList = new List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.PatName },
 					description = "Patient city, state, and zip and Transaction Data combined details" };
 					this.alAddWrapCniListView2 = new normeto.libs.AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapCniListView2, normeto.libs.CNIAdmin.DataActionType.Display, "Displaying", "in list");
+					normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapCniListView2, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 				}
 			}
 			else {
@@ -1899,7 +1899,7 @@ namespace Insight3 {
 
 						normeto.libs.Patient patientObj = this.getPatientObj(this.trans[i].acctid, out alAddWrap);
 						if (patientObj != null) {
-							int age = normeto.libs.CNIAdmin.getAge(patientObj.birthday);
+							int age = normeto.libs.NORMETOAdmin.getAge(patientObj.birthday);
 							if (age % 10 == 0) {
 								age += -1;
 							}
@@ -1914,12 +1914,12 @@ namespace Insight3 {
 								                                             {
                                                                                  patientObj.getName(ref alAddWrap), 
                                                                                  (patientObj.patient_sex == 'F') ? "F" : "M", 
-                                                                                 normeto.libs.CNIAdmin.getAgeStr(patientObj.birthday, false), 
-                                                                                 normeto.libs.CNIAdmin.displayMoney(this.trans[i].Total, false), 
-                                                                                 normeto.libs.CNIAdmin.displayMoney(this.trans[i].pat_bal, false), 
-                                                                                 normeto.libs.CNIAdmin.displayMoney(this.trans[i].ins_bal, false), 
-                                                                                 normeto.libs.CNIAdmin.displayMoney(this.trans[i].ins_bal + this.trans[i].pat_bal, false), 
-                                                                                 normeto.libs.CNIAdmin.displayMoney(this.trans[i].Total - this.trans[i].ins_bal - this.trans[i].pat_bal, false), 
+                                                                                 normeto.libs.NORMETOAdmin.getAgeStr(patientObj.birthday, false), 
+                                                                                 normeto.libs.NORMETOAdmin.displayMoney(this.trans[i].Total, false), 
+                                                                                 normeto.libs.NORMETOAdmin.displayMoney(this.trans[i].pat_bal, false), 
+                                                                                 normeto.libs.NORMETOAdmin.displayMoney(this.trans[i].ins_bal, false), 
+                                                                                 normeto.libs.NORMETOAdmin.displayMoney(this.trans[i].ins_bal + this.trans[i].pat_bal, false), 
+                                                                                 normeto.libs.NORMETOAdmin.displayMoney(this.trans[i].Total - this.trans[i].ins_bal - this.trans[i].pat_bal, false), 
                                                                                  this.trans[i].acctid.ToString()
                                                                              }));
 								array[0] += this.trans[i].Total;

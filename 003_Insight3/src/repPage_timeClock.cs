@@ -22,9 +22,9 @@ namespace Insight3
         /// Period layers run from Whole down to Day. The constructor starts the run, so the caller
         /// only receives the form.
         /// </summary>
-        public static repPage_timeClock start(CNIAdmin admin, DateTime startDT, DateTime endDT)
+        public static repPage_timeClock start(NORMETOAdmin admin, DateTime startDT, DateTime endDT)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // Create RecordPeriod layers
             List<RecordPeriod.Type> recPeriods = new List<RecordPeriod.Type>();
@@ -39,12 +39,12 @@ namespace Insight3
 
             // The end entry is logged before the form is constructed, so the constructor's own
             // entries follow it.
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 
             return new repPage_timeClock(admin, startDT, endDT, repUISettings);
         }
 
-        protected override normeto.libs.Stats.StatTypeInfo getStatTypeInfo(CNIAdmin admin, ReportUISettings repUISettings)
+        protected override normeto.libs.Stats.StatTypeInfo getStatTypeInfo(NORMETOAdmin admin, ReportUISettings repUISettings)
         {
             // Create columnHeader names
             string[] timeColumnNames = CNIArray.getNew(TimeClockStats.columnNames);
@@ -74,7 +74,7 @@ namespace Insight3
         private System.ComponentModel.IContainer components = null;
         public repPage_timeClock()
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // The parameterless path lays out controls without binding the format list or running
             // a report.
@@ -83,13 +83,13 @@ namespace Insight3
             // Set locations
             timeFormatLbl.Location = new Point(0, 0);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
-        public repPage_timeClock(CNIAdmin _admin, DateTime _sday, DateTime _eday, ReportUISettings repUISettings) 
+        public repPage_timeClock(NORMETOAdmin _admin, DateTime _sday, DateTime _eday, ReportUISettings repUISettings) 
             : base(_admin, _sday, _eday, repUISettings, TimeClockRep_Task.run, Report_Task.taskCompleted)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // admin and the date range are assigned again after the base constructor, and run()
             // reads them from these fields.
@@ -114,7 +114,7 @@ namespace Insight3
             //
             timeFormatCmbBx.SelectedIndexChanged -= timeFormatCmbBx_SelectedIndexChanged;
 
-            timeFormatDT = CNIEnum.enumToDataTable(typeof(CNITimeSpan.PrintFormat));
+            timeFormatDT = MeldeVo.enumToDataTable(typeof(NORMETOTimeSpan.PrintFormat));
 
             timeFormatCmbBx.DisplayMember = "EnumDesc";
             timeFormatCmbBx.ValueMember = "EnumObj";
@@ -125,14 +125,14 @@ namespace Insight3
             timeFormatCmbBx.DataSource = timeFormatDT;
             // The cast makes the value match the enum objects in EnumObj. The handler casts
             // SelectedValue back to PrintFormat.
-            timeFormatCmbBx.SelectedValue = (CNITimeSpan.PrintFormat)0;
+            timeFormatCmbBx.SelectedValue = (NORMETOTimeSpan.PrintFormat)0;
 
             timeFormatCmbBx.SelectedIndexChanged += timeFormatCmbBx_SelectedIndexChanged;
 
             // Started last, once the columns and the format list are set up.
             start();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         public override void InitializeComponent2()
@@ -144,7 +144,7 @@ namespace Insight3
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (disposing && (components != null))
             {
@@ -152,12 +152,12 @@ namespace Insight3
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         protected sealed override void run()
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             TimeClockRep_Task task = new TimeClockRep_Task();
 
@@ -171,7 +171,7 @@ namespace Insight3
             // Execute
             task.runTask(td);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         protected sealed override void populateItemLV(ListView lv, List<RecordPeriod> recPeriodList)
@@ -179,12 +179,12 @@ namespace Insight3
             // Cleared first so that repopulating does not append to the old rows.
             lv.Items.Clear();
 
-            if (CNIList.NotNullOrEmpty(recPeriodList))
+            if (ValneVo.NotNullOrEmpty(recPeriodList))
             {
                 foreach (RecordPeriod recPeriodI in recPeriodList)
                 {
                     // Check invalid
-                    if (!CNIList.NotNullOrEmpty(recPeriodI.RecList) || recPeriodI.startEndDate == null || recPeriodI.startEndDate.startTime == null)
+                    if (!ValneVo.NotNullOrEmpty(recPeriodI.RecList) || recPeriodI.startEndDate == null || recPeriodI.startEndDate.startTime == null)
                         continue;
 
                     foreach (Record rec in recPeriodI.RecList)
@@ -194,7 +194,7 @@ namespace Insight3
                         EmpTimeClockWrapper empClockWrap = rec as EmpTimeClockWrapper;
 
                         // Check invalid
-                        if (empClockWrap == null || empClockWrap.empTimeClock == null || !CNIList.NotNullOrEmpty(empClockWrap.empTimeClock.TimeClockList))
+                        if (empClockWrap == null || empClockWrap.empTimeClock == null || !ValneVo.NotNullOrEmpty(empClockWrap.empTimeClock.TimeClockList))
                             continue;
                             
                         foreach (TimeClock time in empClockWrap.empTimeClock.TimeClockList)
@@ -207,13 +207,13 @@ namespace Insight3
                             List<string> itemArr = null;
                             // These are fixed formats, such as 9:05 AM, so the Time Format combo
                             // does not change these rows.
-                            CNIList.setStrValueAtIndex(ref itemArr, recPeriodI.startEndDate.startTime.Value.ToString("yyyy-MM-dd"), 0);
-                            CNIList.setStrValueAtIndex(ref itemArr, time.ClockInTime.Value.ToString("h:mm tt"), 1);
-                            CNIList.setStrValueAtIndex(ref itemArr, time.ClockOutTime != null ? time.ClockOutTime.Value.ToString("h:mm tt") : "Not Set",
+                            ValneVo.setStrValueAtIndex(ref itemArr, recPeriodI.startEndDate.startTime.Value.ToString("yyyy-MM-dd"), 0);
+                            ValneVo.setStrValueAtIndex(ref itemArr, time.ClockInTime.Value.ToString("h:mm tt"), 1);
+                            ValneVo.setStrValueAtIndex(ref itemArr, time.ClockOutTime != null ? time.ClockOutTime.Value.ToString("h:mm tt") : "Not Set",
                                 2);
                             // Approval shows Yes or No only once clocked out and is blank
                             // otherwise. An open entry reads "Not Set" for clock-out.
-                            CNIList.setStrValueAtIndex(ref itemArr, time.ClockOutTime != null ? time.Approved ? "Yes" : "No" : string.Empty,
+                            ValneVo.setStrValueAtIndex(ref itemArr, time.ClockOutTime != null ? time.Approved ? "Yes" : "No" : string.Empty,
                                 3);
                             ListViewItem item = new ListViewItem(itemArr.ToArray());
                             lv.Items.Add(item);
@@ -222,14 +222,14 @@ namespace Insight3
                 }
             }
 
-            ((CNIListView) lv).resizeColumns();
+            ((NORMETOListView) lv).resizeColumns();
         }
 
         private void timeFormatCmbBx_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Indexes 2 to 4 are the time columns laid out in getStatTypeInfo. reloadCurrentLV
             // then redraws them with the new format.
-            CNITimeSpan.PrintFormat printFormat = (CNITimeSpan.PrintFormat) timeFormatCmbBx.SelectedValue;
+            NORMETOTimeSpan.PrintFormat printFormat = (NORMETOTimeSpan.PrintFormat) timeFormatCmbBx.SelectedValue;
 
             ((object[]) statTypeInfo.columnValueFormats)[2] = printFormat;
             ((object[]) statTypeInfo.columnValueFormats)[3] = printFormat;

@@ -421,7 +421,7 @@ namespace Insight3 {
             try {
                 this.AutoScrollPosition = new Point ( 0, 0 );
 
-                NORMETOPrinter pr;
+                CNIPrinter pr;
                 System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument ();
                 PrintPreviewDialog pp = new PrintPreviewDialog ();
                 var oldComparerThatDoesEverythingInReverseItB0rkedMyPrinting = listView1.ListViewItemSorter;
@@ -429,13 +429,13 @@ namespace Insight3 {
                 List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
 
                 if( listView1.Visible ) {
-                    pr = new NORMETOPrinter( null, 0.90f );
+                    pr = new CNIPrinter( null, 0.90f );
                     pr.ct.Add ( listView1 );
                     pr.ct.Add ( label1 );
                     pr.ct.Add ( label39 );
-                    NORMETOList.Add ( ref alAddWrapList, alAddWrapListView1 );
+                    ValneVo.Add ( ref alAddWrapList, alAddWrapListView1 );
                 } else {
-                    pr = new NORMETOPrinter( this, 0.90f );
+                    pr = new CNIPrinter( this, 0.90f );
                 }
 
                 pd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler ( pr.print_PrintPage );
@@ -449,7 +449,7 @@ namespace Insight3 {
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
 
-                    NORMETOPrinter.FixFPU ();
+                    CNIPrinter.FixFPU ();
                     if( admin.getPrintPreview () ) {
                         pp.ShowDialog ();
                     } else {
@@ -485,7 +485,7 @@ namespace Insight3 {
             NORMETOLocation normetoLocction = NORMETOAdmin.Admin.getLocs().FirstOrDefault( l => l.locid == getLocationID() );
 
             patientList = admin.getPatientsByIns ( vspInsurances.Select( i => i.insid ).ToArray() , ref alAddWrapPatientList );
-            NORMETOList.Sort ( ref patientList, new patComparer () );
+            ValneVo.Sort ( ref patientList, new patComparer () );
             savedEligibility = admin.getVSP_SavedEligibility();
 
             TempLog.addToList( new TempLog( NORMETOStackTrace.getTypeAndMethodStr( false ), "end" ) );
@@ -679,7 +679,7 @@ namespace Insight3 {
                                                 }
                                                 if( total > 0 ) {
                                                     load_count += total;
-                                                    NORMETOList.Add ( ref acctIDs, pat.acctid );
+                                                    ValneVo.Add ( ref acctIDs, pat.acctid );
                                                 }
                                             }
                                         }
@@ -766,7 +766,7 @@ namespace Insight3 {
                                                 }
                                             }
                                             if( string.IsNullOrEmpty ( subscriberConsumerID ) == false ) subscriberCIDs.Add ( subscriberConsumerID );
-                                            if( addedToDate ) NORMETOList.Add(ref acctIDs, pat.acctid);
+                                            if( addedToDate ) ValneVo.Add(ref acctIDs, pat.acctid);
                                         }
                                     }
                                 }
@@ -778,7 +778,7 @@ namespace Insight3 {
                 }
             }
 
-            if( AuditLog_Status.auditLogIsEnabled () && NORMETOList.NotNullOrEmpty(acctIDs) ) {
+            if( AuditLog_Status.auditLogIsEnabled () && ValneVo.NotNullOrEmpty(acctIDs) ) {
                 AuditLog_RecordAction alRec = new AuditLog_RecordAction ( 0, acctIDs, false, NORMETOAdmin.DataType.PatBase );
                 alRec.dataTypeList = new List<NORMETOAdmin.DataType> () { NORMETOAdmin.DataType.PatBase, NORMETOAdmin.DataType.Claim };
                 alRec.subDataTypeList = new List<NORMETOAdmin.SubDataType> () { NORMETOAdmin.SubDataType.Insurance };

@@ -18,13 +18,13 @@ namespace Insight3
         private Label label1;
         private Label label2;
         private System.Windows.Forms.Button btnRefresh;
-        private normeto.libs.CNIListView listView1;
+        private normeto.libs.NORMETOListView listView1;
         private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapListView1;
         private System.Collections.Generic.List<ListViewItem> lvis;
         public ListViewItem lvi;
         public bool ascend = true;
         public int pop_up = 0;        
-        private normeto.libs.CNIAdmin admin;
+        private normeto.libs.NORMETOAdmin admin;
         private DateTime? sday;
         private DateTime? eday;
         private ComboBox cmbLocation;
@@ -33,9 +33,9 @@ namespace Insight3
         private System.ComponentModel.Container components = null;
 
 
-		public repPage_vw(normeto.libs.CNIAdmin _admin, DateTime? _sday, DateTime? _eday)
+		public repPage_vw(normeto.libs.NORMETOAdmin _admin, DateTime? _sday, DateTime? _eday)
 		{
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             admin = _admin;
             sday = _sday;
             eday = _eday;
@@ -61,11 +61,11 @@ namespace Insight3
             Show();
 
             run();
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}		
 		protected override void Dispose( bool disposing )
 		{
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			if( disposing )
 			{				
 				if(components != null)
@@ -74,7 +74,7 @@ namespace Insight3
 				}
             }
 			base.Dispose( disposing );
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Insight3
             if (!admin.multiLocation || cmbLocation.SelectedIndex == -1)
                 return 1;
             else
-                return ((normeto.libs.CNILocation)cmbLocation.SelectedItem).locid;
+                return ((normeto.libs.NORMETOLocation)cmbLocation.SelectedItem).locid;
         }
 
         private void addColumnHeader(String text, int size, bool alignL)
@@ -106,7 +106,7 @@ namespace Insight3
             // page id) are kept as hidden subitems so a double-click can reopen the order.
             String[] data = new String[] { 
                 admin.getPatientName(fpd.acctid, ref alAddWrap)
-                , normeto.libs.CNIAdmin.displayDate( fpd.day)
+                , normeto.libs.NORMETOAdmin.displayDate( fpd.day)
                 , fpd.VisionWebStatus
                 , fpd.VisionWebOrderId
                 , fpd.FrameOrder
@@ -141,7 +141,7 @@ namespace Insight3
                 // Nothing is printed or logged when no printer settings come back.
                 if (ps != null)
                 {
-                    normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.CNIAdmin.DataActionType.Print, "Printing", "to page");
+                    normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
                     if (admin.getPrintPreview())
@@ -360,7 +360,7 @@ namespace Insight3
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(repPage_vw));
             this.button1 = new System.Windows.Forms.Button();
-            this.listView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
             this.button2 = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
@@ -556,7 +556,7 @@ namespace Insight3
 
         private void run()
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // Print stays off until loading ends. Print to File follows it through EnabledChanged.
             button1.Enabled = false;
@@ -571,7 +571,7 @@ namespace Insight3
                 {
                     addItem(fpds[i]);
                     if (fpds[i].acctid > 0)
-                        normeto.opti.utilities.CNIList.Add(ref acctids, fpds[i].acctid);
+                        normeto.opti.utilities.ValneVo.Add(ref acctids, fpds[i].acctid);
                 }
             }
             catch (Exception)
@@ -579,14 +579,14 @@ namespace Insight3
             }
 
 
-            if (normeto.opti.utilities.CNIList.NotNullOrEmpty(acctids) && normeto.libs.AuditLog_Status.auditLogIsEnabled())
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(acctids) && normeto.libs.AuditLog_Status.auditLogIsEnabled())
             {
-                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(0, acctids, false, normeto.libs.CNIAdmin.DataType.Chart, default(normeto.libs.CNIAdmin.DataActionType));
-                alra.dataTypeList = new System.Collections.Generic.List<normeto.libs.CNIAdmin.DataType> { normeto.libs.CNIAdmin.DataType.Chart, normeto.libs.CNIAdmin.DataType.Frames };
-                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.CNIAdmin.SubDataType> { normeto.libs.CNIAdmin.SubDataType.Status };
+                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(0, acctids, false, normeto.libs.NORMETOAdmin.DataType.Chart, default(normeto.libs.NORMETOAdmin.DataActionType));
+                alra.dataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.DataType> { normeto.libs.NORMETOAdmin.DataType.Chart, normeto.libs.NORMETOAdmin.DataType.Frames };
+                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType> { normeto.libs.NORMETOAdmin.SubDataType.Status };
                 alra.description = "Patient name and Frame Page Data details";
                 alAddWrapListView1 = new normeto.libs.AuditLog_RecordAction.AddWrapper(alra);
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.CNIAdmin.DataActionType.View, "Displaying", "in list");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
 
 
@@ -610,7 +610,7 @@ namespace Insight3
 
             button3.Enabled = true;
             label2.Text = "";
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>

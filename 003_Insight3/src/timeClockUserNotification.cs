@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
-using StackTraceHelper = VelteRix.CNIStackTrace;
+using StackTraceHelper = VelteRix.NORMETOStackTrace;
 
 namespace Insight3
 {
@@ -34,7 +34,7 @@ namespace Insight3
             // A null employee only logs and returns, and no window is shown.
             if (emp == null)
             {
-                CNILog.printToLog(StackTraceHelper.getTypeAndMethodStr(true) + "emp is null, returning");
+                NORMETOLog.printToLog(StackTraceHelper.getTypeAndMethodStr(true) + "emp is null, returning");
                 TempLog.addToList(new TempLog(StackTraceHelper.getTypeAndMethodStr(false), "end(1)"));
             }
             else
@@ -42,7 +42,7 @@ namespace Insight3
                 // This runs synchronously on the UI thread of the main page, so creating, reusing
                 // and closing the form never race across threads.
                 UIHelper.UIThreadInvokeSync(
-                    CNIAdmin.mainPageCntrl,
+                    NORMETOAdmin.mainPageCntrl,
                     (MethodInvoker)delegate
                     {
                         lock (notification_lockObj)
@@ -74,7 +74,7 @@ namespace Insight3
         public static void bringToFront()
         {
             UIHelper.UIThreadInvokeSync(
-                CNIAdmin.mainPageCntrl,
+                NORMETOAdmin.mainPageCntrl,
                 (MethodInvoker)delegate
                 {
                     lock (notification_lockObj)
@@ -90,7 +90,7 @@ namespace Insight3
         {
             TempLog.addToList(new TempLog(StackTraceHelper.getTypeAndMethodStr(false), "start"));
             UIHelper.UIThreadInvokeSync(
-                CNIAdmin.mainPageCntrl,
+                NORMETOAdmin.mainPageCntrl,
                 (MethodInvoker)delegate
                 {
                     lock (notification_lockObj)
@@ -142,7 +142,7 @@ namespace Insight3
         {
             this.userStatus = userStatus;
             this.currEmp = emp;
-            this.locid = CNIAdmin.Admin.locid;
+            this.locid = NORMETOAdmin.Admin.locid;
             reload();
         }
 
@@ -206,7 +206,7 @@ namespace Insight3
             if (this.IsDisposed || this.Disposing) return;
             TempLog.addToList(new TempLog(StackTraceHelper.getTypeAndMethodStr(false), "start"));
             
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
             // This is midnight at the start of the previous day. For example, now at 02:15 gives
             // 00:00 of the day before. The query covers an entry clocked in before midnight and
             // not yet clocked out.
@@ -225,7 +225,7 @@ namespace Insight3
                 // Yesterday's record is only preferred when its last entry has an in-time but no
                 // out-time. That is a shift still open across midnight. Otherwise today's record
                 // is used.
-                todayEtc = CNIList.SearchList_GetFirstMatching(tempSearchEtc, this.etcTodayListCont.list, EmpTimeClock.CompareDateDay());
+                todayEtc = ValneVo.SearchList_GetFirstMatching(tempSearchEtc, this.etcTodayListCont.list, EmpTimeClock.CompareDateDay());
                 // The last entry is read only after NotNullOrEmpty has confirmed the list has one.
                 if (todayEtc != null && todayEtc.TimeClockList.NotNullOrEmpty() && todayEtc.TimeClockList[todayEtc.TimeClockList.Count - 1].ClockInTime != null && todayEtc.TimeClockList[todayEtc.TimeClockList.Count - 1].ClockOutTime == null)
                     etc = todayEtc;
@@ -233,14 +233,14 @@ namespace Insight3
             if (etc == null)
             {
                 tempSearchEtc.date = now;
-                etc = CNIList.SearchList_GetFirstMatching(tempSearchEtc, this.etcTodayListCont.list, EmpTimeClock.CompareDateDay());
+                etc = ValneVo.SearchList_GetFirstMatching(tempSearchEtc, this.etcTodayListCont.list, EmpTimeClock.CompareDateDay());
             }
             // With no record for today, a new one is added only to the in-memory list, so the view
             // and later clicks have a record to work on. It is not saved here.
             if (etc == null)
             {
                 etc = new EmpTimeClock(currEmp.empid, now, "", locid);
-                CNIList.Add(ref this.etcTodayListCont.list, etc);
+                ValneVo.Add(ref this.etcTodayListCont.list, etc);
             }
             bool clockedInForToday = false;
             bool foundClockInTime = false;
@@ -295,7 +295,7 @@ namespace Insight3
             if (this.IsDisposed || this.Disposing) return;
             TempLog.addToList(new TempLog(StackTraceHelper.getTypeAndMethodStr(false), "start"));
 
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
             // This uses the same window as reload, so both pick the same record.
             DateTime lowerDate = new DateTime(now.AddDays(-1).Year, now.AddDays(-1).Month, now.AddDays(-1).Day, 0, 0, 0, 0);
             
@@ -305,23 +305,23 @@ namespace Insight3
             if (etc == null)
             {
                 tempSearchEtc.date = lowerDate;
-                todayEtc = CNIObjectListContainer_Base<EmpTimeClock>.search_getFirstMatching(tempSearchEtc, this.etcTodayListCont, EmpTimeClock.CompareDateDay());
+                todayEtc = NORMETOObjectListContainer_Base<EmpTimeClock>.search_getFirstMatching(tempSearchEtc, this.etcTodayListCont, EmpTimeClock.CompareDateDay());
                 if (todayEtc != null && todayEtc.TimeClockList.NotNullOrEmpty() && todayEtc.TimeClockList[todayEtc.TimeClockList.Count - 1].ClockInTime != null && todayEtc.TimeClockList[todayEtc.TimeClockList.Count - 1].ClockOutTime == null)
                     etc = todayEtc;
             }
             if (etc == null)
             {
                 tempSearchEtc.date = now;
-                etc = CNIObjectListContainer_Base<EmpTimeClock>.search_getFirstMatching(tempSearchEtc, this.etcTodayListCont, EmpTimeClock.CompareDateDay());
+                etc = NORMETOObjectListContainer_Base<EmpTimeClock>.search_getFirstMatching(tempSearchEtc, this.etcTodayListCont, EmpTimeClock.CompareDateDay());
             }
             if (etc == null)
             {
                 etc = new EmpTimeClock(currEmp.empid, now, "", locid);
-                CNIList.Add(ref this.etcTodayListCont.list, etc);
+                ValneVo.Add(ref this.etcTodayListCont.list, etc);
             }
             TimeClock tc = null;
             bool foundTimeClock = false;
-            if (etc == null) etc = new EmpTimeClock(currEmp.empid, now, "", CNIAdmin.Admin.locid);
+            if (etc == null) etc = new EmpTimeClock(currEmp.empid, now, "", NORMETOAdmin.Admin.locid);
             // A null last entry is replaced, and a complete last entry gets a new blank one after
             // it. The click therefore always acts on an entry that is not complete.
             if ((etc.TimeClockList != null) && (etc.TimeClockList.Count > 0))
@@ -359,21 +359,21 @@ namespace Insight3
                 this.newTimeBtn.Visible = true;
                 this.signInOutBtn.Text = "Clock-Out";
                 if (userStatus.Equals(MainPage.UserStatus.LoggedIn))
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         3,
                         "Signing-In User Clocked-In for EmpId: " + currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
                         1,
                         0);
                 else if (userStatus.Equals(MainPage.UserStatus.LoggedOut))
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         1,
                         "Signing-Out User Clocked-In for EmpId: " + currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
                         1,
                         0);
                 else
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         6,
                         currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
@@ -386,21 +386,21 @@ namespace Insight3
                 this.newTimeBtn.Visible = false;
                 this.signInOutBtn.Text = "Clock-In";
                 if (userStatus.Equals(MainPage.UserStatus.LoggedIn))
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         4,
                         currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
                         1,
                         0);
                 else if (userStatus.Equals(MainPage.UserStatus.LoggedOut))
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         2,
                         currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
                         1,
                         0);
                 else
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         7,
                         currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
@@ -436,7 +436,7 @@ namespace Insight3
             TempLog.addToList(new TempLog(StackTraceHelper.getTypeAndMethodStr(false), "start"));
             // This acts on the record at the last index of the list, not on the record that reload
             // chose by date.
-            EmpTimeClock etc = CNIObjectListContainer_Base<EmpTimeClock>.getItemAtIndex(this.etcTodayListCont, this.etcTodayListCont.Count - 1);
+            EmpTimeClock etc = NORMETOObjectListContainer_Base<EmpTimeClock>.getItemAtIndex(this.etcTodayListCont, this.etcTodayListCont.Count - 1);
             // A new entry is only started while the last entry is still incomplete. Otherwise the
             // click does nothing.
             if ((etc != null) && (etc.TimeClockList != null) && (etc.TimeClockList.Count > 0) && !etc.TimeClockList[etc.TimeClockList.Count - 1].Complete)
@@ -449,26 +449,26 @@ namespace Insight3
                 newTimeBtn.Visible = false;
                 bool clockInWasSuccessful = false;
                 bool clockInAttempted = false;
-                EmpTimeClock.setTimeClockLabelText2(ref clockInWasSuccessful, ref clockInAttempted, CNIClock.getNow(), clockInTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockIn);
+                EmpTimeClock.setTimeClockLabelText2(ref clockInWasSuccessful, ref clockInAttempted, NORMETOClock.getNow(), clockInTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockIn);
                 // On a failed correction the added entry stays in memory, unsaved and unlogged.
                 if (!etc.correct(true)) return;
                 etc.save();
                 if (userStatus.Equals(MainPage.UserStatus.LoggedIn))
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         3,
                         currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
                         1,
                         0);
                 else if (userStatus.Equals(MainPage.UserStatus.LoggedOut))
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         1,
                         currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
                         1,
                         0);
                 else
-                    CNIAdmin.Admin.addUserLog(
+                    NORMETOAdmin.Admin.addUserLog(
                         37,
                         6,
                         currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),
@@ -496,7 +496,7 @@ namespace Insight3
             if (this.IsDisposed || this.Disposing) return;
             // The setting is written to the employee record at once, with no separate save step.
             this.currEmp.disableTimeClockNotification = disableThisCB.Checked;
-            CNIAdmin.Admin.updateEmp(this.currEmp);
+            NORMETOAdmin.Admin.updateEmp(this.currEmp);
         }
 
         #region timeClockListView_MouseUp
@@ -542,7 +542,7 @@ namespace Insight3
             // logged.
             if (!wrap.empTimeClock.correct(true)) return;
             wrap.empTimeClock.save();
-            CNIAdmin.Admin.addUserLog(
+            NORMETOAdmin.Admin.addUserLog(
                 37,
                 5,
                 "EmpId: " + currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + wrap.empTimeClock.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"),

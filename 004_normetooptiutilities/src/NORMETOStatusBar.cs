@@ -36,7 +36,7 @@ namespace normeto.opti.utilities
 
         public void addControl(List<Control> ctrlList)
         {
-            if (!NORMETOList.NotNullOrEmpty(ctrlList)) ;
+            if (!ValneVo.NotNullOrEmpty(ctrlList)) ;
         }
 
     }

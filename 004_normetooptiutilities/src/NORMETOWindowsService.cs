@@ -195,7 +195,7 @@ namespace normeto.opti.utilities
                 {
                     if (svc.Status == ServiceControllerStatus.Running)
                     {
-                        NORMETOList.Add(ref serviceList, new ServiceInfo(svc.ServiceName, svc.DisplayName));
+                        ValneVo.Add(ref serviceList, new ServiceInfo(svc.ServiceName, svc.DisplayName));
 
                         try
                         {
@@ -218,7 +218,7 @@ namespace normeto.opti.utilities
             {
                 // Every controller is disposed here, including those skipped by the loop or left
                 // when an exception cut it short. Disposing one twice is allowed.
-                if (NORMETOList.NotNullOrEmpty(services))
+                if (ValneVo.NotNullOrEmpty(services))
                 {
                     foreach (ServiceController svc in services)
                     {
@@ -246,24 +246,24 @@ namespace normeto.opti.utilities
         /// </summary>
         public static List<ServiceInfo> getServicesWithNameLike(List<string> startsWithList, List<string> notContainsList)
         {
-            if (!NORMETOList.NotNullOrEmpty(startsWithList)) return null;
+            if (!ValneVo.NotNullOrEmpty(startsWithList)) return null;
 
             // A null entry in either list throws here and is not caught. An empty-string entry in
             // startsWithList matches every service, and an empty-string entry in notContainsList
             // rejects every one.
             List<string> startsWithList_Upper = null;
             foreach (string startsWithStr in startsWithList)
-                NORMETOList.Add(ref startsWithList_Upper, startsWithStr.ToUpper());
+                ValneVo.Add(ref startsWithList_Upper, startsWithStr.ToUpper());
 
             List<string> notContainsList_Upper = null;
-            if (NORMETOList.NotNullOrEmpty(notContainsList))
+            if (ValneVo.NotNullOrEmpty(notContainsList))
             {
                 foreach (string notContainsStr in notContainsList)
-                    NORMETOList.Add(ref notContainsList_Upper, notContainsStr.ToUpper());
+                    ValneVo.Add(ref notContainsList_Upper, notContainsStr.ToUpper());
             }
 
             List<ServiceInfo> svcInfoList = getRunningServices();
-            if (!NORMETOList.NotNullOrEmpty(svcInfoList)) return null;
+            if (!ValneVo.NotNullOrEmpty(svcInfoList)) return null;
 
             List<ServiceInfo> matchingSvcList = null;
             foreach (ServiceInfo info in svcInfoList)
@@ -282,7 +282,7 @@ namespace normeto.opti.utilities
                 if (!validMatch) continue;//doesn't match any rule
 
                 //now try to reject it if contains invalid string
-                if (NORMETOList.NotNullOrEmpty(notContainsList_Upper))
+                if (ValneVo.NotNullOrEmpty(notContainsList_Upper))
                 {
                     foreach (string stringInvalid in notContainsList_Upper)
                     {
@@ -295,7 +295,7 @@ namespace normeto.opti.utilities
                 }
                 if (!validMatch) continue;//should be rejected
 
-                NORMETOList.Add(ref matchingSvcList, info);
+                ValneVo.Add(ref matchingSvcList, info);
             }
             return matchingSvcList;
         }
@@ -306,21 +306,21 @@ namespace normeto.opti.utilities
         /// </summary>
         public static bool runningServiceExistsWithNameLike(List<string> startsWithList, List<string> notContainsList)
         {
-            if (!NORMETOList.NotNullOrEmpty(startsWithList)) return false;
+            if (!ValneVo.NotNullOrEmpty(startsWithList)) return false;
 
             List<string> startsWithList_Upper = null;
             foreach (string startsWithStr in startsWithList)
-                NORMETOList.Add(ref startsWithList_Upper, startsWithStr.ToUpper());
+                ValneVo.Add(ref startsWithList_Upper, startsWithStr.ToUpper());
 
             List<string> notContainsList_Upper = null;
-            if (NORMETOList.NotNullOrEmpty(notContainsList))
+            if (ValneVo.NotNullOrEmpty(notContainsList))
             {
                 foreach (string notContainsStr in notContainsList)
-                    NORMETOList.Add(ref notContainsList_Upper, notContainsStr.ToUpper());
+                    ValneVo.Add(ref notContainsList_Upper, notContainsStr.ToUpper());
             }
 
             List<ServiceInfo> svcInfoList = getRunningServices();
-            if (!NORMETOList.NotNullOrEmpty(svcInfoList)) return false;
+            if (!ValneVo.NotNullOrEmpty(svcInfoList)) return false;
 
             foreach (ServiceInfo info in svcInfoList)
             {
@@ -338,7 +338,7 @@ namespace normeto.opti.utilities
                 if (!validMatch) continue;//doesn't match any rule
 
                 //now try to reject it if contains invalid string
-                if (NORMETOList.NotNullOrEmpty(notContainsList_Upper))
+                if (ValneVo.NotNullOrEmpty(notContainsList_Upper))
                 {
                     foreach (string stringInvalid in notContainsList_Upper)
                     {
@@ -359,7 +359,7 @@ namespace normeto.opti.utilities
         public static void restartServices(List<string> serviceNameList)
         {
             NORMETOLog.printToLog("Restarting Services (start)");
-            if (!NORMETOList.NotNullOrEmpty(serviceNameList)) return;
+            if (!ValneVo.NotNullOrEmpty(serviceNameList)) return;
 
             // Each service gets a fresh tracker that is then discarded, so failures show only in
             // the log and one failure does not stop the rest.
@@ -448,7 +448,7 @@ namespace normeto.opti.utilities
         public static void stopServices(List<string> serviceNameList)
         {
             NORMETOLog.printToLog("Stopping Services (start)");
-            if (!NORMETOList.NotNullOrEmpty(serviceNameList)) return;
+            if (!ValneVo.NotNullOrEmpty(serviceNameList)) return;
 
             // One tracker per service, discarded after the call. Failures appear only in the log.
             foreach (string serviceName in serviceNameList)

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using PrineVex;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 using normeto.libs;
 
@@ -35,7 +35,7 @@ namespace normeto.libs.CQM {
 			if (sb == null) sb = new StringBuilder();
 			base.print(sb, tabCount);
 			if (equalityOperator.HasValue) sb.Append(NORMETOString.repeat("\t", tabCount))
-				.Append(", Equality Operator: ").Append(NORMETOEnum.GetEnumDescription(equalityOperator.Value))
+				.Append(", Equality Operator: ").Append(MeldeVo.GetEnumDescription(equalityOperator.Value))
 					.Append(Environment.NewLine);
 			if (yearValue.HasValue) sb.Append(NORMETOString.repeat("\t", tabCount))
 				.Append(", Year Value: ").Append(yearValue.Value).Append(Environment.NewLine);
@@ -121,7 +121,7 @@ namespace normeto.libs.CQM {
             }
             // When sub-targets exist, their combined result replaces this target's own result.
             // Each child is evaluated first so subColl.evaluate() sees current values.
-            if (NORMETOList.NotNullOrEmpty(subColl.list)) {
+            if (ValneVo.NotNullOrEmpty(subColl.list)) {
                 foreach (AgeTarget ageTarget in subColl.list) ageTarget.evaluate(cqmStandard, patientDataContainer, reportingPeriod, date, refresh, ref lastId);
                 return subColl.evaluate();
             }

@@ -6,7 +6,6 @@ using System.Text;
 using System.Xml;
 using normeto.libs;
 
-using normeto.opti.data;
 using normeto.opti.utilities;
 
 
@@ -144,11 +143,11 @@ namespace normeto.libs.CQM
 
 			sb.Append(NORMETOString.repeat("\t", tabCount)).Append(this.GetType().ToString()).Append(Environment.NewLine);
 			// measure must be set, or measure.Value throws.
-			sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", measureNum: ").Append(NORMETOEnum.GetEnumDescription(measure.Value)).Append(Environment.NewLine);
+			sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", measureNum: ").Append(MeldeVo.GetEnumDescription(measure.Value)).Append(Environment.NewLine);
 			sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", versionNum: ").Append(getVersion()).Append(Environment.NewLine);
 
 			sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", dataCondList: ").Append(Environment.NewLine);
-			if(NORMETOList.NotNullOrEmpty(dataConditionList))
+			if(ValneVo.NotNullOrEmpty(dataConditionList))
 			{
 				for(int i = 0;i < dataConditionList.Count;i++)
 				{
@@ -241,7 +240,7 @@ namespace normeto.libs.CQM
 			base.resetResults(full);
 
 			if(full) result = null;
-			if(NORMETOList.NotNullOrEmpty(dataConditionList))
+			if(ValneVo.NotNullOrEmpty(dataConditionList))
 			{
 				foreach(DataCondition dataCond in dataConditionList) dataCond.resetResults(full);
 			}
@@ -290,7 +289,7 @@ namespace normeto.libs.CQM
 			CodeRangeCollection collection = ValueSet.getCodeRangeCollFromSqlite(valueSet, getValueSetVersion());
 			// Both code range lists must be non-empty. A missing or empty collection throws
 			// instead of letting a measure run with no codes.
-			if(collection == null || !NORMETOList.NotNullOrEmpty(collection.codeRangeList) || !NORMETOList.NotNullOrEmpty(collection.codeRangeList2)) throw new Exception("CodeRangeCollection retrieved for value set " + valueSet + " is empty.");
+			if(collection == null || !ValneVo.NotNullOrEmpty(collection.codeRangeList) || !ValneVo.NotNullOrEmpty(collection.codeRangeList2)) throw new Exception("CodeRangeCollection retrieved for value set " + valueSet + " is empty.");
 			return collection;
 		}
 
@@ -387,7 +386,7 @@ namespace normeto.libs.CQM
 					{
 						//make identifier
 						specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.InitialPopulation;
-						DataCondition initPopDataCond = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+						DataCondition initPopDataCond = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 						if(initPopDataCond == null) throw new Exception("Matching initial population DataCondition is null.");
 						if(initPopDataCond.identColl == null) initPopDataCond.identColl = new IdentificationCollection(null, EnumTypes_CQM.SplitType.PopulationCriteria);
 						// The split index is the section's position i. Only the id of the first
@@ -402,7 +401,7 @@ namespace normeto.libs.CQM
 					{
 						//make identifier
 						specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Denominator;
-						DataCondition denomDataCond = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+						DataCondition denomDataCond = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 						if(denomDataCond == null) throw new Exception("Matching denominator DataCondition is null.");
 						if(denomDataCond.identColl == null) denomDataCond.identColl = new IdentificationCollection(null, EnumTypes_CQM.SplitType.PopulationCriteria);
 						denomDataCond.identColl.add(new Identification(i, denomCrits[0].SelectSingleNode("h:id", nsMgr).Attributes["root"].Value));
@@ -415,7 +414,7 @@ namespace normeto.libs.CQM
 					{
 						//make identifier
 						specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.DenominatorException;
-						DataCondition denomExceptDataCond = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+						DataCondition denomExceptDataCond = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 						if(denomExceptDataCond == null) throw new Exception("Matching denominator exception DataCondition is null.");
 						if(denomExceptDataCond.identColl == null) denomExceptDataCond.identColl = new IdentificationCollection(null, EnumTypes_CQM.SplitType.PopulationCriteria);
 						denomExceptDataCond.identColl.add(new Identification(i, denomExceptCrits[0].SelectSingleNode("h:id", nsMgr).Attributes["root"].Value));
@@ -428,7 +427,7 @@ namespace normeto.libs.CQM
 					{
 						//make identifier
 						specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.DenominatorExclusion;
-						DataCondition denomExclDataCond = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+						DataCondition denomExclDataCond = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 						if(denomExclDataCond == null) throw new Exception("Matching denominator exclusion DataCondition is null.");
 						if(denomExclDataCond.identColl == null) denomExclDataCond.identColl = new IdentificationCollection(null, EnumTypes_CQM.SplitType.PopulationCriteria);
 						denomExclDataCond.identColl.add(new Identification(i, denomExclCrits[0].SelectSingleNode("h:id", nsMgr).Attributes["root"].Value));
@@ -441,7 +440,7 @@ namespace normeto.libs.CQM
 					{
 						//make identifier
 						specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Numerator;
-						DataCondition numerDataCond = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+						DataCondition numerDataCond = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 						if(numerDataCond == null) throw new Exception("Matching numerator DataCondition is null.");
 						if(numerDataCond.identColl == null) numerDataCond.identColl = new IdentificationCollection(null, EnumTypes_CQM.SplitType.PopulationCriteria);
 						numerDataCond.identColl.add(new Identification(i, numerCrits[0].SelectSingleNode("h:id", nsMgr).Attributes["root"].Value));
@@ -454,7 +453,7 @@ namespace normeto.libs.CQM
 					{
 						//make identifier
 						specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.NumeratorExclusion;
-						DataCondition numerExclDataCond = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+						DataCondition numerExclDataCond = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 						if(numerExclDataCond == null) throw new Exception("Matching numerator exclusion DataCondition is null.");
 						if(numerExclDataCond.identColl == null) numerExclDataCond.identColl = new IdentificationCollection(null, EnumTypes_CQM.SplitType.PopulationCriteria);
 						numerExclDataCond.identColl.add(new Identification(i, numerExclCrits[0].SelectSingleNode("h:id", nsMgr).Attributes["root"].Value));
@@ -465,9 +464,9 @@ namespace normeto.libs.CQM
 					if(stratCrits != null && stratCrits.Count > 0)
 					{
 						// Copied into a List because an XmlNodeList cannot have items removed.
-						foreach(XmlNode stratNode in stratCrits) NORMETOList.Add(ref stratNodeList, stratNode);
+						foreach(XmlNode stratNode in stratCrits) ValneVo.Add(ref stratNodeList, stratNode);
 					}
-					if(NORMETOList.NotNullOrEmpty(stratNodeList))
+					if(ValneVo.NotNullOrEmpty(stratNodeList))
 					{
 						// Walks backward so RemoveAt does not shift nodes not yet visited.
 						// Stratifiers carrying an SDE measure attribute are dropped, and only the
@@ -477,16 +476,16 @@ namespace normeto.libs.CQM
 							XmlNode stratNode = stratNodeList[j];
 							XmlNodeList sdeCrits = stratNode.SelectNodes("h:component/h:measureAttribute[h:code/@code=\"SDE\"]", nsMgr);
 							if(sdeCrits == null || sdeCrits.Count < 1);
-							else NORMETOList.RemoveAt(stratNodeList, j);
+							else ValneVo.RemoveAt(stratNodeList, j);
 						}
 					}
 
 
-					if(NORMETOList.NotNullOrEmpty(stratNodeList))
+					if(ValneVo.NotNullOrEmpty(stratNodeList))
 					{
 						//make identifier
 						specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Stratification;
-						DataCondition stratDataCond = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+						DataCondition stratDataCond = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 						if(stratDataCond == null) throw new Exception("Matching stratification DataCondition is null.");
 						if(stratDataCond.identColl == null) stratDataCond.identColl = new IdentificationCollection(null, EnumTypes_CQM.SplitType.PopulationCriteria);
 
@@ -542,19 +541,19 @@ namespace normeto.libs.CQM
 
 			// Returns false, with results already reset, when there is nothing to evaluate or a
 			// container is missing.
-			if(!NORMETOList.NotNullOrEmpty(this.dataConditionList) || appDataCont == null || patientDataCont == null) return false;
+			if(!ValneVo.NotNullOrEmpty(this.dataConditionList) || appDataCont == null || patientDataCont == null) return false;
 
             long dataWrap_lastId = 0;
 
 			// Initial population, denominator and numerator are required and throw when absent.
 			// The other portions are optional and are skipped when null.
-			DataCondition initPopDataCond = NORMETOList.SearchList_GetFirstMatching<DataCondition>(new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref dataWrap_lastId), dataConditionList, DataCondition.CompareCqmPortionType());
+			DataCondition initPopDataCond = ValneVo.SearchList_GetFirstMatching<DataCondition>(new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref dataWrap_lastId), dataConditionList, DataCondition.CompareCqmPortionType());
 			if(initPopDataCond == null) throw new Exception("Initial Population DataCondition is null.");
 
 			//populationSplit will already have been initialized from DataCondition constructor so CqmPortionType will be set
 			DataCondition denomDataCond = new DataCondition();
 			denomDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Denominator;
-			denomDataCond = NORMETOList.SearchList_GetFirstMatching(denomDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+			denomDataCond = ValneVo.SearchList_GetFirstMatching(denomDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			if(denomDataCond == null) throw new Exception("Denominator DataCondition is null.");
 			// Each portion that is found is combined with And, overriding whatever operator it was
 			// loaded with.
@@ -562,39 +561,39 @@ namespace normeto.libs.CQM
 
 			DataCondition numerDataCond = new DataCondition();
 			numerDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Numerator;
-			numerDataCond = NORMETOList.SearchList_GetFirstMatching(numerDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+			numerDataCond = ValneVo.SearchList_GetFirstMatching(numerDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			if(numerDataCond == null) throw new Exception("Numerator DataCondition is null.");
 			numerDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
 
 			DataCondition numerExDataCond = new DataCondition();
 			numerExDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.NumeratorExclusion;
-			numerExDataCond = NORMETOList.SearchList_GetFirstMatching(numerExDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+			numerExDataCond = ValneVo.SearchList_GetFirstMatching(numerExDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			if(numerExDataCond != null) numerExDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
 			DataCondition denomExDataCond = new DataCondition();
 			denomExDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.DenominatorException;
-			denomExDataCond = NORMETOList.SearchList_GetFirstMatching(denomExDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+			denomExDataCond = ValneVo.SearchList_GetFirstMatching(denomExDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			if(denomExDataCond != null) denomExDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
 			DataCondition denomExclDataCond = new DataCondition();
 			denomExclDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.DenominatorExclusion;
-			denomExclDataCond = NORMETOList.SearchList_GetFirstMatching(denomExclDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+			denomExclDataCond = ValneVo.SearchList_GetFirstMatching(denomExclDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			if(denomExclDataCond != null) denomExclDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
 			DataCondition encntrDataCond = new DataCondition();
 			encntrDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.EyeCareEncounters;
-			encntrDataCond = NORMETOList.SearchList_GetFirstMatching(encntrDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+			encntrDataCond = ValneVo.SearchList_GetFirstMatching(encntrDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			if(encntrDataCond != null) encntrDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
             DataCondition stratCond = new DataCondition();
             stratCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Stratification;
-            stratCond = NORMETOList.SearchList_GetFirstMatching(stratCond, dataConditionList, DataCondition.CompareCqmPortionType());
+            stratCond = ValneVo.SearchList_GetFirstMatching(stratCond, dataConditionList, DataCondition.CompareCqmPortionType());
             if (stratCond != null) stratCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
             DataCondition payerDataCond = new DataCondition();
             payerDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer;
-            payerDataCond = NORMETOList.SearchList_GetFirstMatching(payerDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+            payerDataCond = ValneVo.SearchList_GetFirstMatching(payerDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
             if (payerDataCond != null) payerDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
 
@@ -714,7 +713,7 @@ namespace normeto.libs.CQM
 			// make Rows.Add throw ConstraintException.
 			dataTable.PrimaryKey = new DataColumn[] { dcIdentifier };
 
-			if(NORMETOList.NotNullOrEmpty(list))
+			if(ValneVo.NotNullOrEmpty(list))
 			{
 				foreach(ClinicalQualityMeasureSpec measureSettings in list)
 				{
@@ -726,7 +725,7 @@ namespace normeto.libs.CQM
 
 					DataRow newRow = dataTable.NewRow();
 					StringBuilder sb = new StringBuilder();
-					sb.Append(NORMETOEnum.GetEnumDescription(measureSettings.measure.Value));
+					sb.Append(MeldeVo.GetEnumDescription(measureSettings.measure.Value));
 					sb.Append("v");
 					// With version 4.0, double.ToString gives "4", so the key ends in "v4". A
 					// fractional version uses the current culture's decimal separator.
@@ -780,7 +779,7 @@ namespace normeto.libs.CQM
 
 		public int getPopulationCriteriaSplitCount()
 		{
-			if(!NORMETOList.NotNullOrEmpty(dataConditionList)) throw new Exception("dataConditionList is null or empty");
+			if(!ValneVo.NotNullOrEmpty(dataConditionList)) throw new Exception("dataConditionList is null or empty");
 
 			int max = 0;
 			foreach(DataCondition dataCond in dataConditionList)
@@ -797,10 +796,10 @@ namespace normeto.libs.CQM
 
 		private int getStratificationSplitCount()
 		{
-			if(!NORMETOList.NotNullOrEmpty(dataConditionList)) throw new Exception("dataConditionList is null or empty");
+			if(!ValneVo.NotNullOrEmpty(dataConditionList)) throw new Exception("dataConditionList is null or empty");
 			DataCondition specDataCond = new DataCondition();
 			specDataCond.cqmPortionType = EnumTypes_CQM.MeasurePortion.Stratification;
-			DataCondition measStrat = NORMETOList.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
+			DataCondition measStrat = ValneVo.SearchList_GetFirstMatching(specDataCond, dataConditionList, DataCondition.CompareCqmPortionType());
 			// 0 when the measure has no stratification condition.
 			if(measStrat == null) return 0;
 			return measStrat.getStratificationSplitCount();

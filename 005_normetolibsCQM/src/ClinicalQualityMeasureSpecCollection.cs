@@ -2,31 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using weltanor.LogWriter;
 using normeto.libs.CQM;
 
 using normeto.opti.utilities;
-using normeto.opti.backgroundworker;
-using normeto.enums;
 using Itenso.TimePeriod;
-using prinevex.BE.UIObj;
 
-using prinevex;
-using normeto.db.collection;
-using normeto.primitives.patient;
-using normeto.db.table;
-using normeto.cqm.valueset;
-using normeto.db;
-using normeto.enumeration;
-using normeto.db.collection.CQM;
-using normeto.db.enums;
-using normeto.primitives.cqm;
-using prinevex.BE.EO.CQM;
-using prinevex.BE.PRIMITIVE;
-using normeto.utilities;
-using normeto.selectableItem.encounter;
-using normeto.primitives;
-using normeto.selectableItem;
 
 namespace normeto.libs.CQM
 {
@@ -57,7 +37,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public static ClinicalQualityMeasureSpecCollection getMeasureSpecColl(EnumTypes_CQM.CqmVersion version, List<EnumTypes_CQM.CqmStandard> standList)
         {
-            if (NORMETOList.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(standList) == false) { throw new Exception("standList is null or empty."); }
+            if (ValneVo.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(standList) == false) { throw new Exception("standList is null or empty."); }
 
             ClinicalQualityMeasureSpecCollection measSpecColl = null;
             // True only for the caller that created the entry. That caller starts the fill, and
@@ -66,10 +46,10 @@ namespace normeto.libs.CQM
 
             lock (standMeasSpecCollListLockObj)
             {
-                if (NORMETOList.NotNullOrEmpty<ClinicalQualityMeasureSpecCollection>(standMeasSpecCollList) == false)
+                if (ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpecCollection>(standMeasSpecCollList) == false)
                 {
                     measSpecColl = new ClinicalQualityMeasureSpecCollection(version, standList, true);
-                    NORMETOList.Add<ClinicalQualityMeasureSpecCollection>(ref standMeasSpecCollList, measSpecColl);
+                    ValneVo.Add<ClinicalQualityMeasureSpecCollection>(ref standMeasSpecCollList, measSpecColl);
                     inited = true;
                 }
                 else
@@ -81,19 +61,19 @@ namespace normeto.libs.CQM
                         // exception before any match is tried. The clearData_ methods below set
                         // standardList to null, so calling them on a cached instance makes every
                         // later lookup throw here.
-                        if (NORMETOList.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(standMeasSettColl.standardList) == false) { throw new Exception("standMeasSettColl.standardList is null or empty."); }
+                        if (ValneVo.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(standMeasSettColl.standardList) == false) { throw new Exception("standMeasSettColl.standardList is null or empty."); }
 
                         // Matches on version, equal count, and every requested standard being
                         // present, so order does not matter. A request for {MIPS, MeaningfulUse}
                         // finds the entry built for {MeaningfulUse, MIPS}.
                         if (standMeasSettColl.version.Equals(version) &&
-                            NORMETOList.getCount<EnumTypes_CQM.CqmStandard>(standMeasSettColl.standardList).Equals(NORMETOList.getCount<EnumTypes_CQM.CqmStandard>(standList)))
+                            ValneVo.getCount<EnumTypes_CQM.CqmStandard>(standMeasSettColl.standardList).Equals(ValneVo.getCount<EnumTypes_CQM.CqmStandard>(standList)))
                         {
                             Boolean found = true;
 
                             foreach (EnumTypes_CQM.CqmStandard stand in standList)
                             {
-                                if (NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(standMeasSettColl.standardList, stand) == false)
+                                if (ValneVo.Contains<EnumTypes_CQM.CqmStandard>(standMeasSettColl.standardList, stand) == false)
                                 {
                                     found = false;
                                     break;
@@ -115,7 +95,7 @@ namespace normeto.libs.CQM
                     else
                     {
                         measSpecColl = new ClinicalQualityMeasureSpecCollection(version, standList, true);
-                        NORMETOList.Add<ClinicalQualityMeasureSpecCollection>(ref standMeasSpecCollList, measSpecColl);
+                        ValneVo.Add<ClinicalQualityMeasureSpecCollection>(ref standMeasSpecCollList, measSpecColl);
                         inited = true;
                     }
                 }
@@ -188,19 +168,19 @@ namespace normeto.libs.CQM
         {
             StringBuilder sb = new StringBuilder();
             sb.Append(this.GetType().ToString()).Append(Environment.NewLine);
-            sb.Append("\t").Append(", v: " + NORMETOEnum.GetEnumDescription((Enum)this.version)).Append(Environment.NewLine);
+            sb.Append("\t").Append(", v: " + MeldeVo.GetEnumDescription((Enum)this.version)).Append(Environment.NewLine);
             sb.Append("\t").Append(", standLst: ").Append(Environment.NewLine);
-            if (NORMETOList.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(this.standardList))
+            if (ValneVo.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(this.standardList))
             {
                 for (Int32 i = 0; i < this.standardList.Count; i++)
                 {
                     EnumTypes_CQM.CqmStandard s = this.standardList[i];
-                    sb.Append("\t\t").Append("[").Append(i).Append("]: ").Append(Environment.NewLine).Append(NORMETOEnum.GetEnumDescription((Enum)s)).Append(Environment.NewLine);
+                    sb.Append("\t\t").Append("[").Append(i).Append("]: ").Append(Environment.NewLine).Append(MeldeVo.GetEnumDescription((Enum)s)).Append(Environment.NewLine);
                 }
             }
             else { sb.Append("\t\t").Append("Empty").Append(Environment.NewLine); }
             sb.Append("\t").Append(", list: ").Append(Environment.NewLine);
-            if (NORMETOList.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
+            if (ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
             {
                 for (Int32 i = 0; i < this.list.Count; i++)
                 {
@@ -225,7 +205,7 @@ namespace normeto.libs.CQM
             ClinicalQualityMeasureSpecCollection clone = new ClinicalQualityMeasureSpecCollection();
             clone.standardList = this.standardList;
 
-            if (NORMETOList.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
+            if (ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
             {
                 foreach (ClinicalQualityMeasureSpec it in this.list)
                 {
@@ -234,7 +214,7 @@ namespace normeto.libs.CQM
                     // lastId stays 0.
                     ClinicalQualityMeasureSpec measSpec = it.TemplateClone(ref this.lastId);
 
-                    NORMETOList.Add<ClinicalQualityMeasureSpec>(ref clone.list, measSpec);
+                    ValneVo.Add<ClinicalQualityMeasureSpec>(ref clone.list, measSpec);
                 }
             }
            
@@ -251,7 +231,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public virtual void clearData_postCalculate()
         {
-            if (NORMETOList.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
+            if (ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
             {
                 foreach (ClinicalQualityMeasureSpec spec in this.list)
                 {
@@ -267,7 +247,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public virtual void clearData_postCalculateMeasureResultTotals()
         {
-            if (NORMETOList.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
+            if (ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
             {
                 foreach (ClinicalQualityMeasureSpec spec in this.list)
                 {
@@ -283,7 +263,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public virtual void resetResults(Boolean full)
         {
-            if (NORMETOList.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
+            if (ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(this.list))
             {
                 foreach (ClinicalQualityMeasureSpec spec in this.list)
                 {
@@ -379,140 +359,140 @@ namespace normeto.libs.CQM
                 if ((data != null) == false || (data is TaskData) == false) { throw new Exception("data is null or is not TaskData."); }
                 TaskData taskData = (TaskData)data;
 
-                if (taskData.MeasSettColl == null || NORMETOList.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList) == false) { throw new Exception("MeasureSettingsCollection is null, or its standardList is null or empty."); }
+                if (taskData.MeasSettColl == null || ValneVo.NotNullOrEmpty<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList) == false) { throw new Exception("MeasureSettingsCollection is null, or its standardList is null or empty."); }
 
 
                 // The combined branches only test that both MeaningfulUse and MIPS are present. A
                 // standard list that also holds other standards still lands in them.
-                if (NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
-                    NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
+                if (ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                    ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
                     taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2017))
                 {
                     // InsertIntoSortedList places each spec by measure type, measure and version,
                     // so the order of these calls does not set the order of list. Every spec
                     // builder is handed the collection's lastId by reference. This v2017 set has
                     // nine specs.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_167v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_167v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
                 }
-                else if (NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
-                         NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
+                else if (ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                         ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
                          taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2018))
                 {
                     // The v2018 set has the same nine measures as v2017, each one version later.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_167v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_167v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
                 }
-                else if (NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
-                         NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
+                else if (ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                         ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
                          taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2019))
                 {
                     // The v2019 set has eight specs. It has no _167 spec, unlike v2017 and v2018.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                }else if (NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
-                         NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v7.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                }else if (ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                         ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
                          taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2020))
                 {
                     // The v2020 set has the same eight measures as v2019, each one version later.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v8.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
                 }
-                else if (NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
-                         NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
+                else if (ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                         ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
                          taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2021))
                 {
                     // The v2021 set has fourteen specs: the eight v2020 measures one version
                     // later, plus _69, _156, _147, _22, _139 and _2.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_156v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_147v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_22v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_139v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_2v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_122v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_156v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_147v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_22v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_139v9.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_2v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
                 }
-                else if (NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
-                         NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
+                else if (ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                         ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MIPS) &&
                          taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2022))
                 {
                     // The combined v2022 set has eight specs. It drops _122 and the extra v2021
                     // measures except _69.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v11.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v11.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
                 }
-                else if (NORMETOList.getCount<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList).Equals(1) &&
-                         NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                else if (ValneVo.getCount<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList).Equals(1) &&
+                         ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
                          taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2016))
                 {
                     // The MeaningfulUse-only branches require it to be the sole standard. The
                     // v2016 set has ten specs: the combined v2017 set without _122v5, plus _69v5
                     // and _155v5.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_155v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_167v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v6.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_155v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_167v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v5.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
                 }
-                else if (NORMETOList.getCount<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList).Equals(1) &&
-                         NORMETOList.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
+                else if (ValneVo.getCount<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList).Equals(1) &&
+                         ValneVo.Contains<EnumTypes_CQM.CqmStandard>(taskData.MeasSettColl.standardList, EnumTypes_CQM.CqmStandard.MeaningfulUse) &&
                          taskData.MeasSettColl.version.Equals(EnumTypes_CQM.CqmVersion.v2022))
                 {
                     // The MeaningfulUse-only v2022 set has nine specs: the combined v2022 set plus
                     // _155v10.
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v11.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_155v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
-                    NORMETOList.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_68v11.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_165v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_138v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_69v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_155v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_50v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_131v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_143v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+                    ValneVo.InsertIntoSortedList<ClinicalQualityMeasureSpec>(ref taskData.MeasSettColl.list, ClinicalQualityMeasureSpec_142v10.getMeasureSpec(ref taskData.MeasSettColl.lastId), ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
                 }
                 else
                 {

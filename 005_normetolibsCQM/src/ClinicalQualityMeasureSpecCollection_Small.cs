@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using normeto.opti.utilities;
-using normeto.opti.BgTaskItem;
 
 namespace normeto.libs.CQM
 {
@@ -18,7 +17,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public void set(List<ClinicalQualityMeasureSpec> list, EnumTypes_CQM.CqmVersion version)
         {
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
             {
                 // A fresh list replaces the old one, so repeated calls never append to earlier
                 // results.
@@ -34,7 +33,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public virtual void clearData_postCalculate()
         {
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
             {
                 foreach (ClinicalQualityMeasureSpec_Small cqm in list)
                     cqm.clearData_postCalculate();
@@ -42,7 +41,7 @@ namespace normeto.libs.CQM
         }
         public virtual void clearData_postCalculateMeasureResultTotals()
         {
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
             {
                 foreach (ClinicalQualityMeasureSpec_Small cqm in list)
                     cqm.clearData_postCalculateMeasureResultTotals();
@@ -74,12 +73,12 @@ namespace normeto.libs.CQM
         {
             // Starts null and is passed by ref, so each Add receives the current list reference.
             List<ClinicalQualityMeasureSpec_Smallest> list_smallest = null;
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
             {
                 foreach (ClinicalQualityMeasureSpec_Small cqm in list)
-                    NORMETOList.Add<ClinicalQualityMeasureSpec_Smallest>(ref list_smallest, cqm.convertToSmallest());
+                    ValneVo.Add<ClinicalQualityMeasureSpec_Smallest>(ref list_smallest, cqm.convertToSmallest());
             }
-            arr = NORMETOList.ToArray<ClinicalQualityMeasureSpec_Smallest>(list_smallest);
+            arr = ValneVo.ToArray<ClinicalQualityMeasureSpec_Smallest>(list_smallest);
         }
 
     }

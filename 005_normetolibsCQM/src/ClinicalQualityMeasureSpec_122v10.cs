@@ -75,42 +75,42 @@ namespace normeto.libs.CQM
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
 
             //----------------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
             dataCond.logicalOperator = EnumTypes.LogicalOperator.Or;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
         }
 
         //---------------------------------------------------------------
@@ -133,7 +133,7 @@ namespace normeto.libs.CQM
             trunk = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
             // The trunk is placed by the portion comparer, so its position in dataConditionList
             // follows the measure portion, not the order in which initLogic builds portions.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, trunk, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, trunk, DataCondition.CompareCqmPortionType());
             // The trunk is Or, so a patient is excluded when any one of its three branches
             // matches.
             trunk.logicalOperator = EnumTypes.LogicalOperator.Or;
@@ -143,7 +143,7 @@ namespace normeto.libs.CQM
 
             //---------------------------------------------------------------
             branch = new DataCondition(trunk, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref trunk.subColl.list, branch);
+            ValneVo.Add<Logic>(ref trunk.subColl.list, branch);
             branch.logicalOperator = EnumTypes.LogicalOperator.Or;
             branch.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             branch.ageTarget = new AgeTarget(branch, ref lastId);
@@ -159,7 +159,7 @@ namespace normeto.libs.CQM
             // The age test is anchored to the measurement period start. These two sibling periods
             // are Or, so either form of that anchor satisfies it.
             timePeriod = new TimePeriod(branch.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
             timePeriod.pivotRange = EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.After;
@@ -168,7 +168,7 @@ namespace normeto.libs.CQM
             timePeriod.type = EnumTypes.Type.UseOperator;
 
             timePeriod = new TimePeriod(branch.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref branch.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
             timePeriod.pivotRange = EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
@@ -178,7 +178,7 @@ namespace normeto.libs.CQM
 
             //--------------------
             leaf = new DataCondition(branch, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.subColl.list, leaf);
+            ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
 
             leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             leaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
@@ -196,18 +196,18 @@ namespace normeto.libs.CQM
             // Each child value set is Or, so a match in either one satisfies the 90-day encounter
             // leaf.
             subLeaf = new DataCondition(leaf, null, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, subLeaf);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
             subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             subLeaf = new DataCondition(leaf, null, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, subLeaf);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
             subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             //----------------
             leaf = new DataCondition(branch, null, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.subColl.list, leaf);
+            ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
             leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
 
             leaf.timePeriod = new TimePeriod(leaf, ref lastId);
@@ -216,7 +216,7 @@ namespace normeto.libs.CQM
             leaf.timePeriod.type = EnumTypes.Type.UseOperator;
 
             subLeaf = new DataCondition(leaf, EnumTypes_CQM.DataType.AssessmentPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, subLeaf);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
             subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             subLeaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed;
 
@@ -228,20 +228,20 @@ namespace normeto.libs.CQM
                                  null,  "2.16.840.1.113883.6.1", "LOINC", "2.16.840.1.113883.3.600.1.462"))}));
             //--------------------------------------------------------------------
             subLeaf = new DataCondition(leaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, subLeaf);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
             subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             subLeaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1090");
 
             subLeaf = new DataCondition(leaf, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, subLeaf);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
             subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             subLeaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             subLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.198.12.1135");
 
             //---------------------------------------------------------------
             branch = new DataCondition(trunk, null, ref lastId);
-            NORMETOList.Add<Logic>(ref trunk.subColl.list, branch);
+            ValneVo.Add<Logic>(ref trunk.subColl.list, branch);
             branch.logicalOperator = EnumTypes.LogicalOperator.Or;
             branch.ageTarget = new AgeTarget(branch, ref lastId);
             branch.ageTarget.logicalOperator = EnumTypes.LogicalOperator.And;
@@ -249,7 +249,7 @@ namespace normeto.libs.CQM
             // The two age children are both And, so the patient must be at least 65 and at most
             // 80. For example, 65 and 80 pass and 81 fails.
             ageTarget = new AgeTarget(branch.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.ageTarget.subColl.list, ageTarget);
+            ValneVo.Add<Logic>(ref branch.ageTarget.subColl.list, ageTarget);
             ageTarget.logicalOperator = EnumTypes.LogicalOperator.And;
             ageTarget.equalityOperator = EnumTypes.EqualityOperator.GreaterThanEqualTo;
             ageTarget.yearValue = 65;
@@ -258,7 +258,7 @@ namespace normeto.libs.CQM
             ageTarget.timePeriod.logicalOperator = EnumTypes.LogicalOperator.And;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
             timePeriod.pivotRange = EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.After;
@@ -267,7 +267,7 @@ namespace normeto.libs.CQM
             timePeriod.type = EnumTypes.Type.UseOperator;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = EnumTypes.LogicalOperator.Or;
             timePeriod.pivotRange = EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = EnumTypes.PivotDirection.Near;
@@ -276,7 +276,7 @@ namespace normeto.libs.CQM
 
 
             ageTarget = new AgeTarget(branch.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.ageTarget.subColl.list, ageTarget);
+            ValneVo.Add<Logic>(ref branch.ageTarget.subColl.list, ageTarget);
             ageTarget.logicalOperator = EnumTypes.LogicalOperator.And;
             ageTarget.equalityOperator = EnumTypes.EqualityOperator.LessThanEqualTo;
             ageTarget.yearValue = 80;
@@ -293,13 +293,13 @@ namespace normeto.libs.CQM
 
             //--------------------------------------------------------------------
             leaf = new DataCondition(branch, null, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.subColl.list, leaf);
+            ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
             leaf.logicalOperator = EnumTypes.LogicalOperator.And;
 
             // Device orders fix only the direction Before, with no pivot range, unlike the other
             // children here, which use End.
             DataCondition deviceOrder = new DataCondition(leaf, EnumTypes_CQM.DataType.DeviceOrder, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, deviceOrder);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, deviceOrder);
             deviceOrder.logicalOperator = EnumTypes.LogicalOperator.Or;
             deviceOrder.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceOrder;
             deviceOrder.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
@@ -308,7 +308,7 @@ namespace normeto.libs.CQM
             deviceOrder.timePeriod.type = EnumTypes.Type.UseOperator;
 
             DataCondition deviceApplied = new DataCondition(leaf, EnumTypes_CQM.DataType.DeviceApplied, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, deviceApplied);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, deviceApplied);
             deviceApplied.logicalOperator = EnumTypes.LogicalOperator.Or;
             deviceApplied.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceApplied;
             deviceApplied.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
@@ -318,7 +318,7 @@ namespace normeto.libs.CQM
             deviceApplied.timePeriod.type = EnumTypes.Type.UseOperator;
 
             DataCondition diagnosis = new DataCondition(leaf, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, diagnosis);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, diagnosis);
             diagnosis.logicalOperator = EnumTypes.LogicalOperator.Or;
             diagnosis.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             diagnosis.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
@@ -329,7 +329,7 @@ namespace normeto.libs.CQM
             diagnosis.timePeriod.type = EnumTypes.Type.UseOperator;
 
             DataCondition encounterPerformed = new DataCondition(leaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, encounterPerformed);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, encounterPerformed);
             encounterPerformed.logicalOperator = EnumTypes.LogicalOperator.Or;
             encounterPerformed.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             encounterPerformed.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1088");
@@ -339,7 +339,7 @@ namespace normeto.libs.CQM
             encounterPerformed.timePeriod.type = EnumTypes.Type.UseOperator;
 
             DataCondition symptom = new DataCondition(leaf, EnumTypes_CQM.DataType.Symptom, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, symptom);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, symptom);
             symptom.logicalOperator = EnumTypes.LogicalOperator.Or;
             symptom.entryType = EnumTypes_CQM.QrdaCat1EntryType.Symptom;
             symptom.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
@@ -352,15 +352,15 @@ namespace normeto.libs.CQM
             //---------------------------------------------------------------
 
             leaf = new DataCondition(branch, null, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.subColl.list, leaf);
+            ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
             leaf.logicalOperator = EnumTypes.LogicalOperator.And;
 
             subLeaf = new DataCondition(leaf, null, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, subLeaf);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
             subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
 
             fromEncounter = new DataCondition(subLeaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref subLeaf.subColl.list, fromEncounter);
+            ValneVo.Add<Logic>(ref subLeaf.subColl.list, fromEncounter);
             fromEncounter.logicalOperator = EnumTypes.LogicalOperator.And;
             fromEncounter.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             // At least two encounters must match this group, each through one of the code leaves
@@ -399,7 +399,7 @@ namespace normeto.libs.CQM
 
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
-                NORMETOList.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
+                ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
                 codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
 
@@ -420,7 +420,7 @@ namespace normeto.libs.CQM
             }
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
-                NORMETOList.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
+                ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
                 codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
 
@@ -435,7 +435,7 @@ namespace normeto.libs.CQM
 
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
-                NORMETOList.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
+                ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
                 codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1010");
 
@@ -448,7 +448,7 @@ namespace normeto.libs.CQM
 
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
-                NORMETOList.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
+                ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
                 codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
 
@@ -460,12 +460,12 @@ namespace normeto.libs.CQM
             }
             //-----------------------
             subLeaf = new DataCondition(leaf, null, ref lastId);
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, subLeaf);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, subLeaf);
             subLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
 
             // The second encounter group is built the same way as the first, with one code leaf.
             fromEncounter = new DataCondition(subLeaf, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref subLeaf.subColl.list, fromEncounter);
+            ValneVo.Add<Logic>(ref subLeaf.subColl.list, fromEncounter);
             fromEncounter.logicalOperator = EnumTypes.LogicalOperator.And;
             // No requiredMatchingCount is set here, unlike the first group, so this group keeps
             // the default count.
@@ -499,7 +499,7 @@ namespace normeto.libs.CQM
 
             {
                 codeLeaf = new DataCondition(fromEncounter, EnumTypes_CQM.DataType.Encounter, ref lastId);
-                NORMETOList.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
+                ValneVo.Add<Logic>(ref fromEncounter.subColl.list, codeLeaf);
                 codeLeaf.logicalOperator = EnumTypes.LogicalOperator.Or;
                 codeLeaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1083");
 
@@ -517,13 +517,13 @@ namespace normeto.libs.CQM
             // dataTypeArr lets one condition match both active and ordered medications, while
             // entryType names only MedicationActive for the output entry.
             medications.dataTypeArr = new EnumTypes_CQM.DataType[2] { EnumTypes_CQM.DataType.MedicationActive, EnumTypes_CQM.DataType.MedicationOrder };
-            NORMETOList.Add<Logic>(ref leaf.subColl.list, medications);
+            ValneVo.Add<Logic>(ref leaf.subColl.list, medications);
             medications.logicalOperator = EnumTypes.LogicalOperator.Or;
             medications.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationActive;
             medications.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1510");
             medications.timePeriod = new TimePeriod(medications, ref lastId);
             TimePeriod arg12p = new TimePeriod(medications.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref medications.timePeriod.subColl.list, arg12p);
+            ValneVo.Add<Logic>(ref medications.timePeriod.subColl.list, arg12p);
             // The two child periods are joined by Or, so a medication passes if it fits either
             // window.
             arg12p.logicalOperator = EnumTypes.LogicalOperator.Or; //First TimePeriod
@@ -537,7 +537,7 @@ namespace normeto.libs.CQM
             arg12p.targetPivot = EnumTypes.TargetPivot.MeasurementPeriodStart;
             arg12p.type = EnumTypes.Type.UseOperator;
             TimePeriod timePeriodLasttwelveMonths = new TimePeriod(medications.timePeriod, ref lastId); //Second TimePeriod
-            NORMETOList.Add<Logic>(ref medications.timePeriod.subColl.list, timePeriodLasttwelveMonths);
+            ValneVo.Add<Logic>(ref medications.timePeriod.subColl.list, timePeriodLasttwelveMonths);
             timePeriodLasttwelveMonths.logicalOperator = EnumTypes.LogicalOperator.Or;
             timePeriodLasttwelveMonths.pivotRange = EnumTypes.PivotRange.End;
             timePeriodLasttwelveMonths.pivotDirection = EnumTypes.PivotDirection.Before;
@@ -545,7 +545,7 @@ namespace normeto.libs.CQM
 
             //---------------------------------------------------------------
             branch = new DataCondition(trunk, null, ref lastId);
-            NORMETOList.Add<Logic>(ref trunk.subColl.list, branch);
+            ValneVo.Add<Logic>(ref trunk.subColl.list, branch);
             branch.logicalOperator = EnumTypes.LogicalOperator.Or;
             // This branch has no age condition. Its time period sits on the branch, and the leaves
             // below set none of their own.
@@ -557,13 +557,13 @@ namespace normeto.libs.CQM
             // Either an intervention order or a performed intervention from its value set is
             // enough to exclude.
             leaf = new DataCondition(branch, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.subColl.list, leaf);
+            ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
             leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             leaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             leaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
             leaf = new DataCondition(branch, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref branch.subColl.list, leaf);
+            ValneVo.Add<Logic>(ref branch.subColl.list, leaf);
             leaf.logicalOperator = EnumTypes.LogicalOperator.Or;
             leaf.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             leaf.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");

@@ -1,11 +1,9 @@
 using System;
 using System.Data.SqlClient;
-using normeto.libs.CQM.ValueSet;
+using static normeto.libs.CQM.ValueSet;
 
 
 using normeto.opti.utilities;
-using normeto.utilities;
-using normeto.libs.ext;
 
 
 namespace normeto.libs.CQM
@@ -77,7 +75,7 @@ namespace normeto.libs.CQM
             // The payer condition sits at top level beside the population portions, ANDed, with
             // its own code set.
             DataCondition payerCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, payerCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, payerCond, DataCondition.CompareCqmPortionType());
 
             payerCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
             payerCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
@@ -100,11 +98,11 @@ namespace normeto.libs.CQM
             AgeTarget condNew;
 
             cond = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
 
 
             condCopy = new DataCondition(cond, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
-            NORMETOList.Add(ref cond.subColl.list, condCopy);
+            ValneVo.Add(ref cond.subColl.list, condCopy);
             condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             condCopy.ageTarget = new AgeTarget(this, ref lastId);
 
@@ -118,7 +116,7 @@ namespace normeto.libs.CQM
             condNew.timePeriod = new TimePeriod(condNew,ref lastId);
             condNew.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
             condNew.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
-            NORMETOList.Add(ref condCopy.ageTarget.subColl.list, condNew);
+            ValneVo.Add(ref condCopy.ageTarget.subColl.list, condNew);
 
             condNew = new AgeTarget(condCopy.ageTarget, ref lastId); 
 
@@ -131,12 +129,12 @@ namespace normeto.libs.CQM
             condNew.timePeriod.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
             condNew.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThan;
             condNew.timePeriod.type = PrineVex.EnumTypes.Type.Measure;
-            NORMETOList.Add(ref condCopy.ageTarget.subColl.list, condNew);
+            ValneVo.Add(ref condCopy.ageTarget.subColl.list, condNew);
 
             // The diagnosis is matched as an active diagnosis through its Value sub-entry, within
             // the StandardMeasure pivot range.
             condCopy = new DataCondition(this, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add(ref cond.subColl.list, condCopy );
+            ValneVo.Add(ref cond.subColl.list, condCopy );
             condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
             condCopy.timePeriod = new TimePeriod(condCopy,ref lastId);
@@ -153,7 +151,7 @@ namespace normeto.libs.CQM
 
             //procedure performed code
             condCopy = new DataCondition(this, EnumTypes_CQM.DataType.Procedure, ref lastId);
-            NORMETOList.Add(ref cond.subColl.list, condCopy);
+            ValneVo.Add(ref cond.subColl.list, condCopy);
             condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             condCopy.timePeriod = new TimePeriod(condCopy,ref lastId);
             condCopy.timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Prior;
@@ -183,14 +181,14 @@ namespace normeto.libs.CQM
             DataCondition cond, condCopy, condFind;
 
             cond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
             cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
             // Used only as a search key for the lookup below and never added to any list.
             condCopy = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
-            condFind = NORMETOList.SearchList_GetFirstMatching(condCopy, dataConditionList, DataCondition.CompareCqmPortionType());
+            condFind = ValneVo.SearchList_GetFirstMatching(condCopy, dataConditionList, DataCondition.CompareCqmPortionType());
             condFind.parent = cond;
-            NORMETOList.Add(ref cond.subColl.list, condFind); // add initial pop data coditions
+            ValneVo.Add(ref cond.subColl.list, condFind); // add initial pop data coditions
 
             return cond;
         }
@@ -210,7 +208,7 @@ namespace normeto.libs.CQM
             CodeRangeCollection vs = null;
 
             cond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, cond, DataCondition.CompareCqmPortionType());
             cond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             cond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             cond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -219,12 +217,12 @@ namespace normeto.libs.CQM
             // read once, and a change to it affects all of them.
             vs = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.198.12.1013");
             condCopy = new DataCondition(cond,  null, ref lastId);
-            NORMETOList.Add(ref cond.subColl.list, condCopy);
+            ValneVo.Add(ref cond.subColl.list, condCopy);
             condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
 
             //glucose lab test performed
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.LabTest, ref lastId);
-            NORMETOList.Add(ref condCopy.subColl.list, condCopy2);
+            ValneVo.Add(ref condCopy.subColl.list, condCopy2);
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condCopy2.occurrance = PrineVex.EnumTypes.Occurrance.First;            
@@ -256,7 +254,7 @@ namespace normeto.libs.CQM
             // A direct HbA1c result check with the same threshold, ORed with the test-and-result
             // match above.
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.HbA1cLabTestResult, ref lastId);
-            NORMETOList.Add(ref condCopy.subColl.list, condCopy2);
+            ValneVo.Add(ref condCopy.subColl.list, condCopy2);
 
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -278,11 +276,11 @@ namespace normeto.libs.CQM
             //random glucose lab test performed
 
             condCopy = new DataCondition(cond,  null, ref lastId);
-            NORMETOList.Add(ref cond.subColl.list, condCopy);
+            ValneVo.Add(ref cond.subColl.list, condCopy);
             condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
 
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.LabTest, ref lastId);
-            NORMETOList.Add(ref condCopy.subColl.list, condCopy2);
+            ValneVo.Add(ref condCopy.subColl.list, condCopy2);
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condCopy2.occurrance = PrineVex.EnumTypes.Occurrance.First;
@@ -309,11 +307,11 @@ namespace normeto.libs.CQM
             // Third group: the lab test and the HbA1c result both use LeftOnly, with no
             // occurrence, match or value condition.
             condCopy = new DataCondition(cond, null, ref lastId);
-            NORMETOList.Add(ref cond.subColl.list, condCopy);
+            ValneVo.Add(ref cond.subColl.list, condCopy);
             condCopy.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
 
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.LabTest, ref lastId);
-            NORMETOList.Add(ref condCopy.subColl.list, condCopy2);
+            ValneVo.Add(ref condCopy.subColl.list, condCopy2);
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.LeftOnly;
             condCopy2.timePeriod = new TimePeriod(condCopy2,ref lastId);
@@ -326,7 +324,7 @@ namespace normeto.libs.CQM
             //HbA1c         
 
             condCopy2 = new DataCondition(condCopy, EnumTypes_CQM.DataType.HbA1cLabTestResult, ref lastId);
-            NORMETOList.Add(ref condCopy.subColl.list, condCopy2);
+            ValneVo.Add(ref condCopy.subColl.list, condCopy2);
             condCopy2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestPerformed;
             condCopy2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.LeftOnly;
             condCopy2.timePeriod = new TimePeriod(condCopy2, ref lastId);
@@ -355,42 +353,42 @@ namespace normeto.libs.CQM
             child = new DataCondition(parentDataCond,null, ref lastId);
             child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             child.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref parentDataCond.subColl.list, child);
+            ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Emergency Department Visit Using ICD9
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
             child = new DataCondition(parentDataCond, null, ref lastId);
             child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             child.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref parentDataCond.subColl.list, child);
+            ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Encounter Inpatient
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             child = new DataCondition(parentDataCond, null, ref lastId);
             child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             child.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref parentDataCond.subColl.list, child);
+            ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Encounter Inpatient using ICD9
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             child = new DataCondition(parentDataCond, null, ref lastId);
             child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             child.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref parentDataCond.subColl.list, child);
+            ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //Office Visit
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             child = new DataCondition(parentDataCond, null, ref lastId);
             child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             child.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref parentDataCond.subColl.list, child);
+            ValneVo.Add(ref parentDataCond.subColl.list, child);
 
             //CDC using ICD9
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             child = new DataCondition(parentDataCond, null, ref lastId);
             child.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             child.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref parentDataCond.subColl.list, child);
+            ValneVo.Add(ref parentDataCond.subColl.list, child);
 
 
         }

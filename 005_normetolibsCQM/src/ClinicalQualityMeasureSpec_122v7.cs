@@ -1,8 +1,6 @@
 using PrineVex;
-using normeto.libs.CQM.CQM_ValueSet;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
-using Files1.Properties;
 namespace normeto.libs.CQM {
     public class ClinicalQualityMeasureSpec_122v7 : ClinicalQualityMeasureSpec_122v6 {
         private static bool measureSpec_isInit = false;
@@ -62,27 +60,27 @@ namespace normeto.libs.CQM {
             encounterDataCond = new DataCondition (parentDataCond, null, ref lastId);
             encounterDataCond.logicalOperator = LogicalOperator.OR;
             encounterDataCond.CodeRangeColl = inpatientEncounter;
-            NORMETOList.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
+            ValneVo.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
 
             encounterDataCond = new DataCondition (parentDataCond, null, ref lastId);
             encounterDataCond.logicalOperator = LogicalOperator.OR;
             encounterDataCond.CodeRangeColl = alreadyEstablishedED_Encounter;
-            NORMETOList.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
+            ValneVo.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
 
             encounterDataCond = new DataCondition (parentDataCond, null, ref lastId);
             encounterDataCond.logicalOperator = LogicalOperator.OR;
             encounterDataCond.CodeRangeColl = korean_Encounter;
-            NORMETOList.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
+            ValneVo.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
 
             encounterDataCond = new DataCondition (parentDataCond, null, ref lastId);
             encounterDataCond.logicalOperator = LogicalOperator.OR;
             encounterDataCond.CodeRangeColl = observationService_Encounter;
-            NORMETOList.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
+            ValneVo.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
 
             encounterDataCond = new DataCondition (parentDataCond, null, ref lastId);
             encounterDataCond.logicalOperator = LogicalOperator.OR;
             encounterDataCond.CodeRangeColl = psychiatricProfessionalConsultationEncounter;
-            NORMETOList.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
+            ValneVo.Add<Logic> (ref parentDataCond.subColl.list, encounterDataCond);
         }
 
         #endregion init

@@ -1,17 +1,11 @@
 using PrineVex;
-using BRIDALIA_Code;
-using BRIDALIA_Code.BRIDALIA_Object;
-using BRIDALIA_Code.NORMETO_FHIR_Object;
 using System;
 using normeto.opti.utilities;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
-using Files1.Properties;
-using BRIDALIA;
 using Itenso.TimePeriod;
 using static normeto.libs.CQM.EnumTypes_CQM;
-using BRIDALIA_ValueSet;
 using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
@@ -108,7 +102,7 @@ namespace normeto.libs.CQM
 			// Root of the denominator exclusion. It is inserted into dataConditionList in the
 			// order given by CompareCqmPortionType.
 			logic = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, lastId: ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, logic, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, logic, DataCondition.CompareCqmPortionType());
 			logic.logicalOperator = LogicalOperator.And;
 			logic.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			// Under the MIPS standard, this value set stands in for the whole exclusion.
@@ -117,7 +111,7 @@ namespace normeto.libs.CQM
 			// First branch: a performed encounter with an age target of 65 or more and a
 			// cumulative time of 90 days (TimeSpan(90,0,0,0,0), i.e. 2160 hours).
 			dataCond = new DataCondition(logic, EnumTypes_CQM.DataType.Encounter, lastId: ref lastId);
-			NORMETOList.Add(ref logic.subColl.list, dataCond);
+			ValneVo.Add(ref logic.subColl.list, dataCond);
 			dataCond.logicalOperator = LogicalOperator.And;
 			dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 			dataCond.ageTarget = new AgeTarget(dataCond, ref lastId);
@@ -129,7 +123,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCond.ageTarget.timePeriod, ref lastId);
 			// The age target's time period holds two sub-periods, both at the start of the range.
 			// Only the first one carries a direction and an equality operator.
-			NORMETOList.Add(ref dataCond.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicalOperator.And;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.AtOrAfter;
@@ -137,7 +131,7 @@ namespace normeto.libs.CQM
 			timePeriod.targetPivot = TargetPivot.Default;
 			timePeriod.type = Type.Default;
 			timePeriod = new TimePeriod(dataCond.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicalOperator.And;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.Default;
@@ -151,32 +145,32 @@ namespace normeto.libs.CQM
 
 			// Two encounter value sets under the first branch, each its own child node.
 			dataCond_sub = new DataCondition(dataCond, lastId: ref lastId);
-			NORMETOList.Add(ref dataCond.subColl.list, dataCond_sub);
+			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
 			dataCond_sub.logicalOperator = LogicalOperator.And;
 			dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
 			dataCond_sub = new DataCondition(dataCond, lastId: ref lastId);
-			NORMETOList.Add(ref dataCond.subColl.list, dataCond_sub);
+			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
 			dataCond_sub.logicalOperator = LogicalOperator.And;
 			dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
 			// Second branch: an age test combined with frailty evidence and advanced-illness
 			// evidence.
 			dataCond = new DataCondition(logic, lastId: ref lastId);
-			NORMETOList.Add(ref logic.subColl.list, dataCond);
+			ValneVo.Add(ref logic.subColl.list, dataCond);
 			dataCond.logicalOperator = LogicalOperator.And;
 			dataCond.ageTarget = new AgeTarget(dataCond, ref lastId);
 			dataCond.ageTarget.logicalOperator = LogicalOperator.Or;
 			// The outer age target combines two alternatives with Or: 65 or more, or more than 80.
 			ageTarget = new AgeTarget(dataCond.ageTarget, ref lastId);
-			NORMETOList.Add(ref dataCond.ageTarget.subColl.list, ageTarget);
+			ValneVo.Add(ref dataCond.ageTarget.subColl.list, ageTarget);
 			ageTarget.logicalOperator = LogicalOperator.Or;
 			ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
 			ageTarget.yearValue = 65;
 			ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
 			ageTarget.timePeriod.logicalOperator = LogicalOperator.Or;
 			timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicalOperator.And;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.AtOrAfter;
@@ -184,14 +178,14 @@ namespace normeto.libs.CQM
 			timePeriod.targetPivot = TargetPivot.Default;
 			timePeriod.type = Type.Default;
 			timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicalOperator.And;
 			timePeriod.pivotRange = PivotRange.StartOfTo;
 			timePeriod.pivotDirection = PivotDirection.Default;
 			timePeriod.targetPivot = TargetPivot.Default;
 			timePeriod.type = Type.Default;
 			ageTarget = new AgeTarget(dataCond.ageTarget, ref lastId);
-			NORMETOList.Add(ref dataCond.ageTarget.subColl.list, ageTarget);
+			ValneVo.Add(ref dataCond.ageTarget.subColl.list, ageTarget);
 			ageTarget.logicalOperator = LogicalOperator.Or;
 			// A strict comparison, so an age of exactly 80 does not meet this alternative.
 			ageTarget.equalityOperator = EqualityOperator.GreaterThan;
@@ -207,11 +201,11 @@ namespace normeto.libs.CQM
 			// evidence satisfies it: a device order, a device applied, a diagnosis, an encounter
 			// or a symptom.
 			dataCond_sub = new DataCondition(dataCond, lastId: ref lastId);
-			NORMETOList.Add(ref dataCond.subColl.list, dataCond_sub);
+			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
 			dataCond_sub.logicalOperator = LogicalOperator.Or;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.DeviceOrder, ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 			dataCond_sub2.entryType = QrdaCat1EntryType.DeviceOrder;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
@@ -220,7 +214,7 @@ namespace normeto.libs.CQM
 			dataCond_sub2.timePeriod.type = Type.Default;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.DeviceApplied, ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 			dataCond_sub2.entryType = QrdaCat1EntryType.DeviceApplied;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1300");
@@ -230,7 +224,7 @@ namespace normeto.libs.CQM
 			dataCond_sub2.timePeriod.type = Type.Default;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.Diagnosis, ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 			dataCond_sub2.entryType = QrdaCat1EntryType.DiagnosisActive;
 			dataCond_sub2.entrySubType = QrdaCat1SubEntryType.Value;
@@ -241,7 +235,7 @@ namespace normeto.libs.CQM
 			dataCond_sub2.timePeriod.type = Type.Default;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 			dataCond_sub2.entryType = QrdaCat1EntryType.EncounterPerformed;
 			dataCond_sub2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1088");
@@ -251,7 +245,7 @@ namespace normeto.libs.CQM
 			dataCond_sub2.timePeriod.type = Type.Default;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, DataType.Symptom, ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 			dataCond_sub2.entryType = QrdaCat1EntryType.Symptom;
 			dataCond_sub2.entrySubType = QrdaCat1SubEntryType.Value;
@@ -263,18 +257,18 @@ namespace normeto.libs.CQM
 
 			// codeAnchor
 			dataCond_sub = new DataCondition(dataCond, lastId: ref lastId);
-			NORMETOList.Add(ref dataCond.subColl.list, dataCond_sub);
+			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
 			// The advanced-illness group. It has three alternatives: a two-encounter path, a
 			// one-encounter path, or dementia medication.
 			dataCond_sub.logicalOperator = LogicalOperator.Or;
 
 			dataCond_sub2 = new DataCondition(dataCond_sub, lastId: ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 
 			// EncounterPerformed
 			dataCond_sub3 = new DataCondition(dataCond_sub2, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub2.subColl.list, dataCond_sub3);
+			ValneVo.Add(ref dataCond_sub2.subColl.list, dataCond_sub3);
 			dataCond_sub3.logicalOperator = LogicalOperator.Or;
 			dataCond_sub3.entryType = QrdaCat1EntryType.EncounterPerformed;
 			// This path needs at least two matching encounters. The one-encounter path further
@@ -309,7 +303,7 @@ namespace normeto.libs.CQM
 			codeMatch.codeTrigger.timePeriod.type = Type.Or;
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
+			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
 			dataCond_sub4.logicalOperator = LogicalOperator.And;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
 			// Order matters here. This copy is taken before codeMatch is assigned on the next
@@ -328,7 +322,7 @@ namespace normeto.libs.CQM
 			// This block, and the two after it, repeat the wiring above and differ only in value
 			// set. A change to one block must be made to all four.
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
+			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
 			dataCond_sub4.logicalOperator = LogicalOperator.And;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
@@ -338,7 +332,7 @@ namespace normeto.libs.CQM
 			dataCond_sub4.codeMatch.codeTrigger.timePeriod.dataCond.timePeriod = (TimePeriod)dataCond_sub3.timePeriod.TemplateClone(dataCond_sub4.codeMatch.codeTrigger.timePeriod.dataCond, ref lastId);
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
+			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
 			dataCond_sub4.logicalOperator = LogicalOperator.And;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1085");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
@@ -348,7 +342,7 @@ namespace normeto.libs.CQM
 			dataCond_sub4.codeMatch.codeTrigger.timePeriod.dataCond.timePeriod = (TimePeriod)dataCond_sub3.timePeriod.TemplateClone(dataCond_sub4.codeMatch.codeTrigger.timePeriod.dataCond, ref lastId);
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
+			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
 			dataCond_sub4.logicalOperator = LogicalOperator.And;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
@@ -360,11 +354,11 @@ namespace normeto.libs.CQM
 			// The one-encounter path. It uses the same 24-hour window and diagnosis match as the
 			// two-encounter path, with a single encounter value set.
 			dataCond_sub2 = new DataCondition(dataCond_sub, lastId: ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 
 			dataCond_sub3 = new DataCondition(dataCond_sub2, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub2.subColl.list, dataCond_sub3);
+			ValneVo.Add(ref dataCond_sub2.subColl.list, dataCond_sub3);
 			dataCond_sub3.logicalOperator = LogicalOperator.Or;
 			dataCond_sub3.entryType = QrdaCat1EntryType.EncounterPerformed;
 			dataCond_sub3.timePeriod = new TimePeriod(dataCond_sub3, ref lastId);
@@ -393,7 +387,7 @@ namespace normeto.libs.CQM
 			codeMatch.codeTrigger.timePeriod.type = Type.Or;
 
 			dataCond_sub4 = new DataCondition(dataCond_sub3, DataType.Encounter, ref lastId);
-			NORMETOList.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
+			ValneVo.Add(ref dataCond_sub3.subColl.list, dataCond_sub4);
 			dataCond_sub4.logicalOperator = LogicalOperator.And;
 			dataCond_sub4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1083");
 			dataCond_sub5 = (DataCondition)dataCond_sub4.TemplateClone((Logic)null, ref lastId);
@@ -405,7 +399,7 @@ namespace normeto.libs.CQM
 			// The dementia-medication alternative. dataTypeArr lets either an active medication or
 			// a medication order match, while entryType stays MedicationActive.
 			dataCond_sub2 = new DataCondition(dataCond_sub, lastId: ref lastId);
-			NORMETOList.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
+			ValneVo.Add(ref dataCond_sub.subColl.list, dataCond_sub2);
 			dataCond_sub2.logicalOperator = LogicalOperator.And;
 			dataCond_sub2.dataTypeArr = new DataType[] { DataType.MedicationActive, DataType.MedicationOrder };
 			dataCond_sub2.entryType = QrdaCat1EntryType.MedicationActive;
@@ -414,7 +408,7 @@ namespace normeto.libs.CQM
 			// Two sub-periods relative to the end of the range. Only the first has the 12-hour
 			// offset and the equality operator.
 			timePeriod = new TimePeriod(dataCond_sub2.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond_sub2.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond_sub2.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicalOperator.And;
 			timePeriod.pivotRange = PivotRange.EndOfTo;
 			timePeriod.pivotDirection = PivotDirection.Before;
@@ -424,7 +418,7 @@ namespace normeto.libs.CQM
 			timePeriod.targetPivot = TargetPivot.Default;
 			timePeriod.type = Type.Default;
 			timePeriod = new TimePeriod(dataCond_sub2.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond_sub2.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond_sub2.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicalOperator.And;
 			timePeriod.pivotRange = PivotRange.EndOfTo;
 			timePeriod.pivotDirection = PivotDirection.Before;
@@ -433,7 +427,7 @@ namespace normeto.libs.CQM
 			// Third branch: interventions before the end of the range. This branch has no age
 			// target.
 			dataCond = new DataCondition(logic, lastId: ref lastId);
-			NORMETOList.Add(ref logic.subColl.list, dataCond);
+			ValneVo.Add(ref logic.subColl.list, dataCond);
 			dataCond.logicalOperator = LogicalOperator.And;
 			dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
 			dataCond.timePeriod.pivotRange = PivotRange.EndOfTo;
@@ -443,13 +437,13 @@ namespace normeto.libs.CQM
 			// The order and the performed intervention are separate children with different value
 			// sets.
 			dataCond_sub = new DataCondition(dataCond, DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataCond.subColl.list, dataCond_sub);
+			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
 			dataCond_sub.logicalOperator = LogicalOperator.And;
 			dataCond_sub.entryType = QrdaCat1EntryType.InterventionOrder;
 			dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
 			dataCond_sub = new DataCondition(dataCond, DataType.InterventionPerformed, ref lastId);
-			NORMETOList.Add(ref dataCond.subColl.list, dataCond_sub);
+			ValneVo.Add(ref dataCond.subColl.list, dataCond_sub);
 			dataCond_sub.logicalOperator = LogicalOperator.And;
 			// The data type is InterventionPerformed, but it is recorded under the
 			// ProcedurePerformed entry type.

@@ -1,11 +1,7 @@
 #region Using Directives
 
-using normeto.libs.CQM.Enum;
-using normeto.libs.CQM.SQLite;
-using normeto.opti.libs.CQM.Base;
 using normeto.opti.utilities;
-using PrineVex.EnumTypes;
-using PrineVex.observer;
+using static PrineVex.EnumTypes;
 using Itenso.TimePeriod;
 using System;
 using System.Collections.Generic;
@@ -77,56 +73,56 @@ namespace normeto.libs.CQM
             // First branch, tagged MeaningfulUse: a union of seven encounter value sets, each held
             // in its own child condition, all read from SQLite.
             addDataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, addDataCond);
             addDataCond.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
             addDataCond.logicalOperator = LogicalOperator.Union;
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             dataCond = new DataCondition(addDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref addDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.Union;
             dataCond.CodeRangeColl = codeRangeColl;
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             dataCond = new DataCondition(addDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref addDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.Union;
             dataCond.CodeRangeColl = codeRangeColl;
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond = new DataCondition(addDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref addDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.Union;
             dataCond.CodeRangeColl = codeRangeColl;
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond = new DataCondition(addDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref addDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.Union;
             dataCond.CodeRangeColl = codeRangeColl;
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             dataCond = new DataCondition(addDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref addDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.Union;
             dataCond.CodeRangeColl = codeRangeColl;
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond = new DataCondition(addDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref addDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.Union;
             dataCond.CodeRangeColl = codeRangeColl;
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
             dataCond = new DataCondition(addDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref addDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.Union;
             dataCond.CodeRangeColl = codeRangeColl;
 
 
             // Eye Exam Encounter
             addDataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, addDataCond);
             addDataCond.standard = EnumTypes_CQM.CqmStandard.MIPS;
             addDataCond.logicalOperator = LogicalOperator.Union;
 
@@ -147,7 +143,7 @@ namespace normeto.libs.CQM
             DataCondition dataCond = topLevel = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
             // The exclusion root is kept in dataConditionList in order of portion type, so
             // insertion goes through the sorted insert and not a plain append.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             // topLevel should be union
             topLevel.logicalOperator = LogicalOperator.Union;
             topLevel.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -157,12 +153,12 @@ namespace normeto.libs.CQM
 
             // Second Level Portion Exclusion
             DataCondition addDataCond = lvl1 = new DataCondition(topLevel, null, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, addDataCond);
             addDataCond.logicalOperator = LogicalOperator.Union;
 
             // age 65 and older
             addDataCond = lvl2 = new DataCondition(lvl1, null, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref lvl1.subColl.list, addDataCond);
             addDataCond.logicalOperator = LogicalOperator.Intersection;
             addDataCond.ageTarget = new AgeTarget(addDataCond, ref lastId);
             addDataCond.ageTarget.logicalOperator = LogicalOperator.Intersection;
@@ -175,7 +171,7 @@ namespace normeto.libs.CQM
             addDataCond.ageTarget.timePeriod = new TimePeriod(addDataCond.ageTarget, ref lastId);
             addDataCond.ageTarget.timePeriod.logicalOperator = LogicalOperator.Intersection;
             timePeriod = new TimePeriod(addDataCond.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
@@ -184,7 +180,7 @@ namespace normeto.libs.CQM
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             timePeriod = new TimePeriod(addDataCond.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref addDataCond.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
@@ -193,28 +189,28 @@ namespace normeto.libs.CQM
 
             // long term care or palliative care
             addDataCond = lvl2 = new DataCondition(lvl1, null, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref lvl1.subColl.list, addDataCond);
             addDataCond.logicalOperator = LogicalOperator.Intersection;
 
             // Long-term care and palliative care are alternatives within this branch, so both are
             // marked Union.
             addDataCond = lvl3 = spentInLongTermCareDuringMeasurementPeriod(lvl2, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl2.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref lvl2.subColl.list, addDataCond);
             addDataCond.logicalOperator = LogicalOperator.Union;
 
             addDataCond = lvl3 = palliativeCareInTheMeasurementPeriod(lvl2, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl2.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref lvl2.subColl.list, addDataCond);
             addDataCond.logicalOperator = LogicalOperator.Union;
 
 
             // advancedIllnessAndFrailtyExclusionIncludingOverAge80
             addDataCond = lvl1 = advancedIllnessAndFrailtyExclusionIncludingOverAge80(topLevel, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, addDataCond);
             addDataCond.logicalOperator = LogicalOperator.Union;
 
             // hospice
             addDataCond = lvl1 = hasHospice(topLevel, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, addDataCond);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, addDataCond);
             addDataCond.logicalOperator = LogicalOperator.Union;
 
 
@@ -240,13 +236,13 @@ namespace normeto.libs.CQM
 
             // age between 65 and 80 with frailty and advanced illness
             lvl1 = new DataCondition(topLevel, null, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.ageTarget = new AgeTarget(lvl1, ref lastId);
             lvl1.ageTarget.logicalOperator = LogicalOperator.Intersection;
 
             ageTarget = new AgeTarget(lvl1.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.ageTarget.subColl.list, ageTarget);
+            ValneVo.Add<Logic>(ref lvl1.ageTarget.subColl.list, ageTarget);
             ageTarget.logicalOperator = LogicalOperator.Intersection;
             ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             ageTarget.yearValue = 65;
@@ -254,7 +250,7 @@ namespace normeto.libs.CQM
             ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
             ageTarget.timePeriod.logicalOperator = LogicalOperator.Intersection;
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
@@ -263,7 +259,7 @@ namespace normeto.libs.CQM
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
@@ -274,7 +270,7 @@ namespace normeto.libs.CQM
             // After, no equality operator), intersected with the 65 target. Keep it in step with
             // the >= 80 target below so the two bands stay consistent at age 80.
             ageTarget = new AgeTarget(lvl1.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.ageTarget.subColl.list, ageTarget);
+            ValneVo.Add<Logic>(ref lvl1.ageTarget.subColl.list, ageTarget);
             ageTarget.logicalOperator = LogicalOperator.Intersection;
             ageTarget.equalityOperator = EqualityOperator.Equal;
             ageTarget.yearValue = 80;
@@ -282,7 +278,7 @@ namespace normeto.libs.CQM
             ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
             ageTarget.timePeriod.logicalOperator = LogicalOperator.Intersection;
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
@@ -292,37 +288,37 @@ namespace normeto.libs.CQM
 
             // criteriaIndicatingFrailty
             lvl2 = hasCriteriaIndicatingFrailty(lvl1, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.subColl.list, lvl2);
+            ValneVo.Add<Logic>(ref lvl1.subColl.list, lvl2);
             lvl2.logicalOperator = LogicalOperator.Intersection;
 
             // advanced illness
             lvl2 = new DataCondition(lvl1, null, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.subColl.list, lvl2);
+            ValneVo.Add<Logic>(ref lvl1.subColl.list, lvl2);
             lvl2.logicalOperator = LogicalOperator.Intersection;
 
             // twoOutpatientEncountersWithAdvancedIllnessOnDifferentDatesOfService
             lvl3 = twoOutpatientEncountersWithAdvancedIllnessOnDifferentDatesOfService(lvl2, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl2.subColl.list, lvl3);
+            ValneVo.Add<Logic>(ref lvl2.subColl.list, lvl3);
             lvl3.logicalOperator = LogicalOperator.Union;
 
             lvl3 = inpatientEncountersWithAdvancedIllness(lvl2, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl2.subColl.list, lvl3);
+            ValneVo.Add<Logic>(ref lvl2.subColl.list, lvl3);
             lvl3.logicalOperator = LogicalOperator.Union;
 
             lvl3 = dementiaMedicationsInYearBeforeOrDuringMeasurementPeriod(lvl2, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl2.subColl.list, lvl3);
+            ValneVo.Add<Logic>(ref lvl2.subColl.list, lvl3);
             lvl3.logicalOperator = LogicalOperator.Union;
 
 
             // age 80 and older with frailty
             lvl1 = new DataCondition(topLevel, null, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.ageTarget = new AgeTarget(lvl1, ref lastId);
             lvl1.ageTarget.logicalOperator = LogicalOperator.Intersection;
 
             ageTarget = new AgeTarget(lvl1.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.ageTarget.subColl.list, ageTarget);
+            ValneVo.Add<Logic>(ref lvl1.ageTarget.subColl.list, ageTarget);
             ageTarget.logicalOperator = LogicalOperator.Intersection;
             ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             ageTarget.yearValue = 80;
@@ -330,7 +326,7 @@ namespace normeto.libs.CQM
             ageTarget.timePeriod = new TimePeriod(ageTarget, ref lastId);
             ageTarget.timePeriod.logicalOperator = LogicalOperator.Intersection;
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
@@ -339,7 +335,7 @@ namespace normeto.libs.CQM
             timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             timePeriod = new TimePeriod(ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Union;
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Start;
             timePeriod.pivotDirection = PrineVex.EnumTypes.PivotDirection.Overlap;
@@ -348,7 +344,7 @@ namespace normeto.libs.CQM
 
             // criteriaIndicatingFrailty
             lvl2 = hasCriteriaIndicatingFrailty(lvl1, ref lastId);
-            NORMETOList.Add<Logic>(ref lvl1.subColl.list, lvl2);
+            ValneVo.Add<Logic>(ref lvl1.subColl.list, lvl2);
             lvl2.logicalOperator = LogicalOperator.Intersection;
 
             return topLevel;
@@ -367,7 +363,7 @@ namespace normeto.libs.CQM
             // fall at least 1 day after the end of the first one, which is what makes the two
             // dates of service differ. Example: if the first encounter ends on day 10, only an
             // encounter on day 11 or later matches.
-            NORMETOList.Add<object>(ref topLevel.logicList, timePeriod);
+            ValneVo.Add<object>(ref topLevel.logicList, timePeriod);
             timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
             timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
             timePeriod.offset = 1;
@@ -430,7 +426,7 @@ namespace normeto.libs.CQM
             // These four encounter value sets must stay identical to the ones in
             // outpatientEncounters, which the nested diagnosis timing relies on.
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
             // codeTrigger is only a template and is never added to the tree. Each encounter branch
@@ -439,20 +435,20 @@ namespace normeto.libs.CQM
             lvl1.codeMatch = (DataMatch)codeTrigger.TemplateClone(lvl1, ref lastId);
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
             lvl1.codeMatch = (DataMatch)codeTrigger.TemplateClone(lvl1, ref lastId);
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1010");
             lvl1.codeMatch = (DataMatch)codeTrigger.TemplateClone(lvl1, ref lastId);
 
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
             lvl1.codeMatch = (DataMatch)codeTrigger.TemplateClone(lvl1, ref lastId);
@@ -488,24 +484,24 @@ namespace normeto.libs.CQM
             topLevel.timePeriod.type = PrineVex.EnumTypes.Type.CQM;
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
 
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1010");
 
 
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
 
@@ -535,7 +531,7 @@ namespace normeto.libs.CQM
 
             // FunctionalAssessmentOfChronicIllnessTherapyPalliativeCareQuestionnaire
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.AssessmentPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.entryType = EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed;
             // The one LOINC code is built inline instead of being read from SQLite, so this branch
@@ -545,14 +541,14 @@ namespace normeto.libs.CQM
 
             // palliativeCareEncounter
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1090");
 
             // palliativeCareIntervention
             lvl1 = new DataCondition(topLevel, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref topLevel.subColl.list, lvl1);
+            ValneVo.Add<Logic>(ref topLevel.subColl.list, lvl1);
             lvl1.logicalOperator = LogicalOperator.Union;
             lvl1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             lvl1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.198.12.1135");

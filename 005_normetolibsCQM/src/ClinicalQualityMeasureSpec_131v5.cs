@@ -1,13 +1,8 @@
 using System;
 using System.Linq;
-using normeto.enum_types;
-using NORMETO_Identity;
-using normeto.resource.asc_cqf;
 using Itenso.TimePeriod;
-using normeto.db.cqm;
-using normeto.message.handling;
 using normeto.opti.utilities;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using Type = PrineVex.EnumTypes.Type;
 
 namespace normeto.libs.CQM
@@ -81,7 +76,7 @@ namespace normeto.libs.CQM
 			DataCondition dc_initialPopulation = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
 			// The position in dataConditionList comes from the portion-type comparer, not from the
 			// order of the calls, so the portions can be added in any sequence.
-			NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dc_initialPopulation, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dc_initialPopulation, DataCondition.CompareCqmPortionType());
 			dc_initialPopulation.logicalOperator = LogicalOperator.And;
 			dc_initialPopulation.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			// For MIPS reporting, this portion is reported under the override value set OID
@@ -92,7 +87,7 @@ namespace normeto.libs.CQM
 			dc_initialPopulation.timePeriod.type = Type.ForEachPivot;
 
 			DataCondition _birthdateAtAge = new DataCondition(dc_initialPopulation, null, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
-			NORMETOList.Add<Logic>(ref dc_initialPopulation.subColl.list, _birthdateAtAge);
+			ValneVo.Add<Logic>(ref dc_initialPopulation.subColl.list, _birthdateAtAge);
 			_birthdateAtAge.logicalOperator = LogicalOperator.And;
 			_birthdateAtAge.ageTarget = new AgeTarget(_birthdateAtAge, ref lastId); ;
 
@@ -106,7 +101,7 @@ namespace normeto.libs.CQM
 			at.timePeriod.pivotDirection = PivotDirection.ReportingPeriod;
 			at.timePeriod.type = Type.ForEachPivot;
 
-			NORMETOList.Add<Logic>(ref _birthdateAtAge.ageTarget.subColl.list, at);
+			ValneVo.Add<Logic>(ref _birthdateAtAge.ageTarget.subColl.list, at);
 
 			at = new AgeTarget(_birthdateAtAge.ageTarget, ref lastId);
 			at.logicalOperator = LogicalOperator.And;
@@ -123,11 +118,11 @@ namespace normeto.libs.CQM
 			at.timePeriod.equalityOperator = EqualityOperator.EqualTo;
 			at.timePeriod.type = Type.ForEachPivot;
 
-			NORMETOList.Add<Logic>(ref _birthdateAtAge.ageTarget.subColl.list, at);
+			ValneVo.Add<Logic>(ref _birthdateAtAge.ageTarget.subColl.list, at);
 
 			//initial pop diagnosis spec ii.a.1.a 
 			DataCondition _Diagnosis_SexGenderIdentityAssigned = new DataCondition(this, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-			NORMETOList.Add<Logic>(ref dc_initialPopulation.subColl.list, _Diagnosis_SexGenderIdentityAssigned);
+			ValneVo.Add<Logic>(ref dc_initialPopulation.subColl.list, _Diagnosis_SexGenderIdentityAssigned);
 			// The children of this node each carry a standard, MeaningfulUse or MIPS, and their
 			// own code set. The MeaningfulUse set comes from the sqlite store by OID, the MIPS set
 			// from an embedded CSV resource.
@@ -141,7 +136,7 @@ namespace normeto.libs.CQM
 			_Diagnosis_SexGenderIdentityAssigned.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
 
 			DataCondition _Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_1_0 = new DataCondition(_Diagnosis_SexGenderIdentityAssigned, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _Diagnosis_SexGenderIdentityAssigned.subColl.list, _Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_1_0);
+			ValneVo.Add<Logic>(ref _Diagnosis_SexGenderIdentityAssigned.subColl.list, _Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_1_0);
 			_Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_1_0.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
 			_Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_1_0.logicalOperator = LogicalOperator.Or;
 
@@ -149,7 +144,7 @@ namespace normeto.libs.CQM
 			_Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_1_0.CodeRangeColl = _Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_1_0_CodeRanges;
 
 			DataCondition _Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_3_0 = new DataCondition(_Diagnosis_SexGenderIdentityAssigned, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _Diagnosis_SexGenderIdentityAssigned.subColl.list, _Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_3_0);
+			ValneVo.Add<Logic>(ref _Diagnosis_SexGenderIdentityAssigned.subColl.list, _Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_3_0);
 			_Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_3_0.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			_Diagnosis_SexGenderIdentityAssigned_HL7_2_16_840_1_113883_6_3_0.logicalOperator = LogicalOperator.Or;
 
@@ -158,7 +153,7 @@ namespace normeto.libs.CQM
 
 			//initial pop spec ii.a.1.b encounter
 			DataCondition _Encounter = new DataCondition(this, EnumTypes_CQM.DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref dc_initialPopulation.subColl.list, _Encounter);
+			ValneVo.Add<Logic>(ref dc_initialPopulation.subColl.list, _Encounter);
 			_Encounter.standardSplit = true;
 			_Encounter.logicalOperator = LogicalOperator.And;
 			_Encounter.timePeriod = new TimePeriod(_Encounter, ref lastId);
@@ -172,7 +167,7 @@ namespace normeto.libs.CQM
 
 			// denominator spec ii.b
 			dc_denominator = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-			NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dc_denominator, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dc_denominator, DataCondition.CompareCqmPortionType());
 			dc_denominator.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			dc_denominator.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			dc_denominator.logicalOperator = LogicalOperator.And;
@@ -181,12 +176,12 @@ namespace normeto.libs.CQM
 			// ipdc is only a search key. The comparer matches by portion type, so this returns the
 			// initial population node inserted above. That insertion has to happen before this
 			// search.
-			DataCondition fdc = NORMETOList.SearchList_GetFirstMatching<DataCondition>(ipdc, dataConditionList, DataCondition.CompareCqmPortionType());
+			DataCondition fdc = ValneVo.SearchList_GetFirstMatching<DataCondition>(ipdc, dataConditionList, DataCondition.CompareCqmPortionType());
 			//We will refrence fdc here, but it wont belong to this pathways data condition tree. Most of its usage in the logic is read only.
 			//This allows us to have its measurement be relative to the Denominator rather than the parent ip dataCond.
 			//This is necessary if the ip dataCond has a date range greater than one that we want our DENOM to fit into.
 			fdc.parent = dc_denominator;
-			NORMETOList.Add<Logic>(ref dc_denominator.subColl.list, fdc);
+			ValneVo.Add<Logic>(ref dc_denominator.subColl.list, fdc);
 
 			//num spec ii.c
 			this.initLogic_numerator(ref lastId);
@@ -196,7 +191,7 @@ namespace normeto.libs.CQM
 
 			//spec iii
 			DataCondition _pcPayer = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
-			NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, _pcPayer, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, _pcPayer, DataCondition.CompareCqmPortionType());
 			_pcPayer.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
 			_pcPayer.logicalOperator = LogicalOperator.And;
 			_pcPayer.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -212,7 +207,7 @@ namespace normeto.libs.CQM
 		{
 			//note this logic section included as sub function to allow for easier inheritance override from higher versions
 			DataCondition _encounter_MeaningfulUse = new DataCondition(parentDataCond, null, ref lastId);
-			NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, _encounter_MeaningfulUse);
+			ValneVo.Add<Logic>(ref parentDataCond.subColl.list, _encounter_MeaningfulUse);
 			_encounter_MeaningfulUse.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
 			_encounter_MeaningfulUse.logicalOperator = LogicalOperator.Or;
 
@@ -220,48 +215,48 @@ namespace normeto.libs.CQM
 			DataCondition _cond1 = new DataCondition(_encounter_MeaningfulUse, null, ref lastId);
 			_cond1.logicalOperator = LogicalOperator.Or;
 			_cond1.CodeRangeColl = InitialPopulation_CodeForEncounter_Diabetes_Office_Visit;
-			NORMETOList.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
+			ValneVo.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
 
 			CodeRangeCollection InitialPopulation_CodeForEncounter_Preventive_Care_Services = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
 			_cond1 = new DataCondition(_encounter_MeaningfulUse, null, ref lastId);
 			_cond1.logicalOperator = LogicalOperator.Or;
 			_cond1.CodeRangeColl = InitialPopulation_CodeForEncounter_Preventive_Care_Services;
-			NORMETOList.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
+			ValneVo.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
 
 			CodeRangeCollection InitialPopulation_CodeForEncounter_Home_Healthcare_Services_Encounter = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 			_cond1 = new DataCondition(_encounter_MeaningfulUse, null, ref lastId);
 			_cond1.logicalOperator = LogicalOperator.Or;
 			_cond1.CodeRangeColl = InitialPopulation_CodeForEncounter_Home_Healthcare_Services_Encounter;
-			NORMETOList.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
+			ValneVo.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
 
 			CodeRangeCollection InitialPopulation_Code_Settings_Evaluation_Management = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 			_cond1 = new DataCondition(_encounter_MeaningfulUse, null, ref lastId);
 			_cond1.logicalOperator = LogicalOperator.Or;
 			_cond1.CodeRangeColl = InitialPopulation_Code_Settings_Evaluation_Management;
-			NORMETOList.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
+			ValneVo.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
 
 			CodeRangeCollection InitialPopulation_Ophthalmology_Visits_Examination_of_Established_Patient = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 			_cond1 = new DataCondition(_encounter_MeaningfulUse, null, ref lastId);
 			_cond1.logicalOperator = LogicalOperator.Or;
 			_cond1.CodeRangeColl = InitialPopulation_Ophthalmology_Visits_Examination_of_Established_Patient;
-			NORMETOList.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
+			ValneVo.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
 
 			CodeRangeCollection Ophthalmology_visits_diagnostic = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 			_cond1 = new DataCondition(_encounter_MeaningfulUse, null, ref lastId);
 			_cond1.logicalOperator = LogicalOperator.Or;
 			_cond1.CodeRangeColl = Ophthalmology_visits_diagnostic;
-			NORMETOList.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
+			ValneVo.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
 
 			CodeRangeCollection Ophthalmology_visits_therapeutic_procedure = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 			_cond1 = new DataCondition(_encounter_MeaningfulUse, null, ref lastId);
 			_cond1.logicalOperator = LogicalOperator.Or;
 			_cond1.CodeRangeColl = Ophthalmology_visits_therapeutic_procedure;
-			NORMETOList.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
+			ValneVo.Add<Logic>(ref _encounter_MeaningfulUse.subColl.list, _cond1);
 
 			// The MIPS encounter codes come from an embedded CSV resource rather than from the
 			// sqlite store.
 			DataCondition _encounter_MIPS = new DataCondition(parentDataCond, null, ref lastId);
-			NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, _encounter_MIPS);
+			ValneVo.Add<Logic>(ref parentDataCond.subColl.list, _encounter_MIPS);
 			_encounter_MIPS.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			_encounter_MIPS.logicalOperator = LogicalOperator.Or;
 
@@ -273,7 +268,7 @@ namespace normeto.libs.CQM
 		{
 			//num spec ii.c
 			DataCondition dc_numerator = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, EnumTypes_CQM.DataType.RetinalOrDilatedEyeExam, ref lastId);
-			NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dc_numerator, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dc_numerator, DataCondition.CompareCqmPortionType());
 			dc_numerator.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			dc_numerator.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			dc_numerator.standardSplit = true;
@@ -286,12 +281,12 @@ namespace normeto.libs.CQM
 			dc_numerator.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
 			DataCondition _retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition = new DataCondition(dc_numerator, null, ref lastId);
-			NORMETOList.Add<Logic>(ref dc_numerator.subColl.list, _retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition);
+			ValneVo.Add<Logic>(ref dc_numerator.subColl.list, _retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition);
 			_retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
 			_retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition.logicalOperator = LogicalOperator.And;
 
 			DataCondition _reason = new DataCondition(_retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition.subColl.list, _reason);
+			ValneVo.Add<Logic>(ref _retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition.subColl.list, _reason);
 			_reason.logicalOperator = LogicalOperator.And;
 			_reason.timePeriod = new TimePeriod(_reason, ref lastId);
 			_reason.timePeriod.logicalOperator = LogicalOperator.And;
@@ -341,7 +336,7 @@ namespace normeto.libs.CQM
 			// standard the exam code has to pass both checks: the reporting period here and the
 			// 12-month window above.
 			DataCondition _code = new DataCondition(_retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition.subColl.list, _code);
+			ValneVo.Add<Logic>(ref _retinal_or_DilatedEyeExam_MeaningfulUse_dataCondition.subColl.list, _code);
 			_code.logicalOperator = LogicalOperator.And;
 			_code.timePeriod = new TimePeriod(_code, ref lastId);
 			_code.timePeriod.pivotDirection = PivotDirection.ReportingPeriod;
@@ -349,14 +344,14 @@ namespace normeto.libs.CQM
 			_code.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.115.12.1088");
 
 			DataCondition _retinal_or_DilatedEyeExam_MIPS_dataCondition = new DataCondition(dc_numerator, null, ref lastId);
-			NORMETOList.Add<Logic>(ref dc_numerator.subColl.list, _retinal_or_DilatedEyeExam_MIPS_dataCondition);
+			ValneVo.Add<Logic>(ref dc_numerator.subColl.list, _retinal_or_DilatedEyeExam_MIPS_dataCondition);
 			_retinal_or_DilatedEyeExam_MIPS_dataCondition.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			_retinal_or_DilatedEyeExam_MIPS_dataCondition.logicalOperator = LogicalOperator.And;
 
 			// Under MIPS, an exam code in the reporting period is required (And). It is combined
 			// with the performed-or-not-performed choice below.
 			DataCondition _retinal_or_DilatedEyeExam_MIPS_count_dataCondition = new DataCondition(_retinal_or_DilatedEyeExam_MIPS_dataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _retinal_or_DilatedEyeExam_MIPS_dataCondition.subColl.list, _retinal_or_DilatedEyeExam_MIPS_count_dataCondition);
+			ValneVo.Add<Logic>(ref _retinal_or_DilatedEyeExam_MIPS_dataCondition.subColl.list, _retinal_or_DilatedEyeExam_MIPS_count_dataCondition);
 			_retinal_or_DilatedEyeExam_MIPS_count_dataCondition.logicalOperator = LogicalOperator.And;
 			_retinal_or_DilatedEyeExam_MIPS_count_dataCondition.timePeriod = new TimePeriod(_retinal_or_DilatedEyeExam_MIPS_count_dataCondition, ref lastId);
 			_retinal_or_DilatedEyeExam_MIPS_count_dataCondition.timePeriod.logicalOperator = LogicalOperator.And;
@@ -367,19 +362,19 @@ namespace normeto.libs.CQM
 			// Its two children are Or'd. A match in either the performed or the not-performed code
 			// set satisfies this branch.
 			DataCondition _eyeExam_OR_noEyeExam_dataCondition = new DataCondition(_retinal_or_DilatedEyeExam_MIPS_dataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _retinal_or_DilatedEyeExam_MIPS_dataCondition.subColl.list, _eyeExam_OR_noEyeExam_dataCondition);
+			ValneVo.Add<Logic>(ref _retinal_or_DilatedEyeExam_MIPS_dataCondition.subColl.list, _eyeExam_OR_noEyeExam_dataCondition);
 			_eyeExam_OR_noEyeExam_dataCondition.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			_eyeExam_OR_noEyeExam_dataCondition.logicalOperator = LogicalOperator.Or;
 
 			DataCondition _eyeExamPerformed_dataCondition = new DataCondition(_eyeExam_OR_noEyeExam_dataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _eyeExam_OR_noEyeExam_dataCondition.subColl.list, _eyeExamPerformed_dataCondition);
+			ValneVo.Add<Logic>(ref _eyeExam_OR_noEyeExam_dataCondition.subColl.list, _eyeExamPerformed_dataCondition);
 			_eyeExamPerformed_dataCondition.logicalOperator = LogicalOperator.Or;
 
 			CodeRangeCollection _EyeExamPerformed_CodeRanges = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.EyeExamPerformed);
 			_eyeExamPerformed_dataCondition.CodeRangeColl = _EyeExamPerformed_CodeRanges;
 
 			DataCondition _eyeExamNotPerformed_dataCondition = new DataCondition(_eyeExam_OR_noEyeExam_dataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref _eyeExam_OR_noEyeExam_dataCondition.subColl.list, _eyeExamNotPerformed_dataCondition);
+			ValneVo.Add<Logic>(ref _eyeExam_OR_noEyeExam_dataCondition.subColl.list, _eyeExamNotPerformed_dataCondition);
 			_eyeExamNotPerformed_dataCondition.logicalOperator = LogicalOperator.Or;
 
 			CodeRangeCollection _EyeExamNotPerformed_Ranges = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.EyeExamNotPerformed);

@@ -67,7 +67,7 @@ namespace normeto.libs.CQM {
 			den_parent = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
 			// Inserted with the portion-type comparer, so dataConditionList stays ordered by
 			// measure portion.
-			normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref dataConditionList, den_parent, DataCondition.CompareCqmPortionType());
+			normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref dataConditionList, den_parent, DataCondition.CompareCqmPortionType());
 
 			den_parent.logicalOperator = LogicalOperator.and;
 			den_parent.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -79,7 +79,7 @@ namespace normeto.libs.CQM {
 			//Den Exc 1
 
 			den_e2 = hasHospice(den_parent, ref lastId);
-			NORMETOList.Add(ref den_parent.subColl.list, den_e2);
+			ValneVo.Add(ref den_parent.subColl.list, den_e2);
 			den_e2.logicalOperator = LogicalOperator.and;
 			#endregion
 			
@@ -100,7 +100,7 @@ namespace normeto.libs.CQM {
 			den_e1.logicalOperator = LogicalOperator.and;
 
 			den_e1e1 = new DataCondition(den_e1, EnumTypes_CQM.DataType.Procedure, ref lastId);
-			NORMETOList.Add(ref den_e1.subColl.list, den_e1e1);
+			ValneVo.Add(ref den_e1.subColl.list, den_e1e1);
 			den_e1e1.description = "Encounter Inpatient - Encounter Performed";
 			den_e1e1.logicalOperator = LogicalOperator.and;
 			den_e1e1.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
@@ -122,14 +122,14 @@ namespace normeto.libs.CQM {
 			// Two sibling disposition conditions, one per SNOMED CT code, both under the
 			// encounter's code trigger.
 			den_e1e1_2 = new DataCondition(den_e1e1.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DischargeDisposition, ref lastId);
-			NORMETOList.Add(ref den_e1e1.codeMatch.codeTrigger.subColl.list, den_e1e1_2);
+			ValneVo.Add(ref den_e1e1.codeMatch.codeTrigger.subColl.list, den_e1e1_2);
 			den_e1e1_2.logicalOperator = LogicalOperator.and;
 			den_e1e1_2.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() {
 				new CodeRange(new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"))
 			});
 
 			den_e1e1_2 = new DataCondition(den_e1e1.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DischargeDisposition, ref lastId);
-			NORMETOList.Add(ref den_e1e1.codeMatch.codeTrigger.subColl.list, den_e1e1_2);
+			ValneVo.Add(ref den_e1e1.codeMatch.codeTrigger.subColl.list, den_e1e1_2);
 			den_e1e1_2.logicalOperator = LogicalOperator.and;
 			den_e1e1_2.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>() {
 				new CodeRange(new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"))
@@ -138,7 +138,7 @@ namespace normeto.libs.CQM {
 			// The variable is reused. The encounter node is already in den_e1.subColl, so
 			// reassigning it loses nothing.
 			den_e1e1 = new DataCondition(den_e1, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref den_e1.subColl.list, den_e1e1);
+			ValneVo.Add(ref den_e1.subColl.list, den_e1e1);
 			den_e1e1.description = "Hospice care ambulatory - Intervention Order";
 			den_e1e1.logicalOperator = LogicalOperator.and;
 			den_e1e1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
@@ -151,7 +151,7 @@ namespace normeto.libs.CQM {
 
 			// Uses the same value set as the order above, but matches performed interventions.
 			den_e1e1 = new DataCondition(den_e1, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-			NORMETOList.Add(ref den_e1.subColl.list, den_e1e1);
+			ValneVo.Add(ref den_e1.subColl.list, den_e1e1);
 			den_e1e1.description = "Hospice care ambulatory - Intervention Performed";
 			den_e1e1.logicalOperator = LogicalOperator.and;
 			den_e1e1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;

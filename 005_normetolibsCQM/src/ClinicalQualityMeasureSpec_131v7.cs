@@ -62,7 +62,7 @@ namespace normeto.libs.CQM {
 			CodeRangeCollection crc = null;
 
 			ipLogic = new DataCondition(parentDataCond, null, ref lastId);
-			NORMETOList.Add(ref parentDataCond.subColl.list, ipLogic);
+			ValneVo.Add(ref parentDataCond.subColl.list, ipLogic);
 			ipLogic.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
 			ipLogic.logicalOperator = LogicalOperator.and;
 
@@ -71,13 +71,13 @@ namespace normeto.libs.CQM {
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
 			ipOp.logicalOperator = LogicalOperator.and;
 			ipOp.CodeRangeColl = crc;
-			NORMETOList.Add(ref ipLogic.subColl.list, ipOp);
+			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
 			ipOp.logicalOperator = LogicalOperator.and;
 			ipOp.CodeRangeColl = crc;
-			NORMETOList.Add(ref ipLogic.subColl.list, ipOp);
+			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
@@ -88,7 +88,7 @@ namespace normeto.libs.CQM {
 			ipOp.ageTarget.logicalOperator = LogicalOperator.concurrent;
 			ipOp.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
 			ipOp.ageTarget.yearValue = 18;
-			NORMETOList.Add(ref ipLogic.subColl.list, ipOp);
+			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 			/// Keep from previous
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
@@ -98,7 +98,7 @@ namespace normeto.libs.CQM {
 			ipOp.ageTarget.logicalOperator = LogicalOperator.concurrent;
 			ipOp.ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
 			ipOp.ageTarget.yearValue = 18;
-			NORMETOList.Add(ref ipLogic.subColl.list, ipOp);
+			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 			/// End keep from previous
 
 			/// Begin new
@@ -106,18 +106,18 @@ namespace normeto.libs.CQM {
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
 			ipOp.logicalOperator = LogicalOperator.and;
 			ipOp.CodeRangeColl = crc;
-			NORMETOList.Add(ref ipLogic.subColl.list, ipOp);
+			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
 			crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 			ipOp = new DataCondition(ipLogic, null, ref lastId);
 			ipOp.logicalOperator = LogicalOperator.and;
 			ipOp.CodeRangeColl = crc;
-			NORMETOList.Add(ref ipLogic.subColl.list, ipOp);
+			ValneVo.Add(ref ipLogic.subColl.list, ipOp);
 
 			// ipLogic is reused for the MIPS branch. The MeaningfulUse branch is already attached
 			// above.
 			ipLogic = new DataCondition(parentDataCond, null, ref lastId);
-			NORMETOList.Add(ref parentDataCond.subColl.list, ipLogic);
+			ValneVo.Add(ref parentDataCond.subColl.list, ipLogic);
 			ipLogic.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			ipLogic.logicalOperator = LogicalOperator.and;
 			// The MIPS branch puts one code list on the branch itself, with no child conditions

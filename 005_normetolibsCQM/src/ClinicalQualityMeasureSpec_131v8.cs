@@ -1,4 +1,3 @@
-using BRIDALIA_ValueSet;
 using PrineVex;
 using normeto.opti.utilities;
 using System;
@@ -92,7 +91,7 @@ namespace normeto.libs.CQM
             dataCond_Patient = new DataCondition(this, MeasurePortion.Numerator, lastId: ref lastId);
             // Roots are inserted by portion type rather than appended, so the numerator lands in
             // its sorted place in dataConditionList whatever order the init methods run in.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond_Patient, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond_Patient, DataCondition.CompareCqmPortionType());
 
             //Do a standard override on this
             //Use value set: 2.16.840.1.113883.3.6167.1.4.99
@@ -103,12 +102,12 @@ namespace normeto.libs.CQM
 
             //Initial Patient Population
             dataCond_Encounter_0 = new DataCondition(dataCond_Patient, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Patient.subColl.list, dataCond_Encounter_0);
+            ValneVo.Add(ref dataCond_Patient.subColl.list, dataCond_Encounter_0);
             dataCond_Encounter_0.logicalOperator = LogicalOperator.OR;
 
             //Diagnosis
             dataCond_Diagnosis_1 = new DataCondition(dataCond_Encounter_0, DataType.Diagnosis, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Diagnosis_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Diagnosis_1);
             dataCond_Diagnosis_1.logicalOperator = LogicalOperator.AND;
             dataCond_Diagnosis_1.entryType = QrdaCat1EntryType.DiagnosisActive;
             dataCond_Diagnosis_1.entrySubType = QrdaCat1SubEntryType.Value;
@@ -120,7 +119,7 @@ namespace normeto.libs.CQM
 
             //RetinalOrDilatedEyeExam
             dataCond_RetinalOrDilatedEyeExam_2 = new DataCondition(dataCond_Encounter_0, DataType.RetinalOrDilatedEyeExam, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_RetinalOrDilatedEyeExam_2);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_RetinalOrDilatedEyeExam_2);
             dataCond_RetinalOrDilatedEyeExam_2.logicalOperator = LogicalOperator.AND;
             dataCond_RetinalOrDilatedEyeExam_2.entryType = QrdaCat1EntryType.PhysicalExamPerformed;
             dataCond_RetinalOrDilatedEyeExam_2.entrySubType = QrdaCat1SubEntryType.Code;
@@ -132,12 +131,12 @@ namespace normeto.libs.CQM
 
             //Initial Patient Population
             dataCond_Encounter_0 = new DataCondition(dataCond_Patient, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Patient.subColl.list, dataCond_Encounter_0);
+            ValneVo.Add(ref dataCond_Patient.subColl.list, dataCond_Encounter_0);
             dataCond_Encounter_0.logicalOperator = LogicalOperator.OR;
 
             //Diagnosis
             dataCond_Diagnosis_1 = new DataCondition(dataCond_Encounter_0, DataType.Diagnosis, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Diagnosis_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Diagnosis_1);
             dataCond_Diagnosis_1.logicalOperator = LogicalOperator.XOR;
             dataCond_Diagnosis_1.entryType = QrdaCat1EntryType.DiagnosisActive;
             dataCond_Diagnosis_1.entrySubType = QrdaCat1SubEntryType.Value;
@@ -149,7 +148,7 @@ namespace normeto.libs.CQM
 
             //RetinalOrDilatedEyeExam
             dataCond_RetinalOrDilatedEyeExam_2 = new DataCondition(dataCond_Encounter_0, DataType.RetinalOrDilatedEyeExam, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_RetinalOrDilatedEyeExam_2);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_RetinalOrDilatedEyeExam_2);
             dataCond_RetinalOrDilatedEyeExam_2.logicalOperator = LogicalOperator.AND;
             dataCond_RetinalOrDilatedEyeExam_2.entryType = QrdaCat1EntryType.PhysicalExamPerformed;
             dataCond_RetinalOrDilatedEyeExam_2.entrySubType = QrdaCat1SubEntryType.Code;
@@ -161,14 +160,14 @@ namespace normeto.libs.CQM
 
             //Pivots outside outside retinal/dialated eye exam:
             TimePeriod dataCond_sameMeasurementPeriod_0 = new TimePeriod(dataCond_RetinalOrDilatedEyeExam_2.timePeriod, lastId:ref lastId);
-            NORMETOList.Add(ref dataCond_RetinalOrDilatedEyeExam_2.timePeriod.subColl.list, dataCond_sameMeasurementPeriod_0);
+            ValneVo.Add(ref dataCond_RetinalOrDilatedEyeExam_2.timePeriod.subColl.list, dataCond_sameMeasurementPeriod_0);
             // This sub-period and the 12-month one below are alternatives to each other (both OR).
             dataCond_sameMeasurementPeriod_0.logicalOperator = LogicalOperator.OR;
             dataCond_sameMeasurementPeriod_0.pivotDirection = PivotDirection.Before;
             dataCond_sameMeasurementPeriod_0.type = global::PrineVex.EnumTypes.Type.Logic;
 
             TimePeriod dataCond_sameYear_1 = new TimePeriod(dataCond_RetinalOrDilatedEyeExam_2.timePeriod, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_RetinalOrDilatedEyeExam_2.timePeriod.subColl.list, dataCond_sameYear_1);
+            ValneVo.Add(ref dataCond_RetinalOrDilatedEyeExam_2.timePeriod.subColl.list, dataCond_sameYear_1);
             dataCond_sameYear_1.logicalOperator = LogicalOperator.OR;
             dataCond_sameYear_1.pivotRange = PivotRange.ANY;
             dataCond_sameYear_1.equalityOperator = EqualityOperator.GREATER_THAN_OR_EQUAL;
@@ -202,7 +201,7 @@ namespace normeto.libs.CQM
             //Denominator Exclusion
             dataCond_Patient = new DataCondition(this, MeasurePortion.DenominatorExclusion, lastId: ref lastId);
             // Sorted insert as in the numerator, keyed on MeasurePortion.DenominatorExclusion.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond_Patient, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond_Patient, DataCondition.CompareCqmPortionType());
             // The three exclusion branches (age with long-term care, advanced illness with
             // frailty, hospice) are ORed, so any one of them excludes the patient.
             dataCond_Patient.logicalOperator = LogicalOperator.OR;
@@ -214,12 +213,12 @@ namespace normeto.libs.CQM
 
             //Initial Patient Population
             dataCond_Encounter_0 = new DataCondition(dataCond_Patient, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Patient.subColl.list, dataCond_Encounter_0);
+            ValneVo.Add(ref dataCond_Patient.subColl.list, dataCond_Encounter_0);
             dataCond_Encounter_0.logicalOperator = LogicalOperator.OR;
 
             //DataCondition_AgeTarget
             dataCond_AgeTarget_AND_7 = new DataCondition(dataCond_Encounter_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_AgeTarget_AND_7);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_AgeTarget_AND_7);
             dataCond_AgeTarget_AND_7.logicalOperator = LogicalOperator.AND;
 
             //1.1 Age Target
@@ -240,7 +239,7 @@ namespace normeto.libs.CQM
             TimePeriod dataCond_TimePeriod_AND_11 = new TimePeriod(dataCond_TimePeriod_AND_10, lastId: ref lastId);
             // The two sub-periods (after the start pivot, or during) are ORed. Meeting either one
             // places the age check in time.
-            NORMETOList.Add(ref dataCond_TimePeriod_AND_10.subColl.list, dataCond_TimePeriod_AND_11);
+            ValneVo.Add(ref dataCond_TimePeriod_AND_10.subColl.list, dataCond_TimePeriod_AND_11);
             dataCond_TimePeriod_AND_11.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_AND_11.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_AND_11.pivotDirection = PivotDirection.After;
@@ -249,7 +248,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_AND_11.type = global::PrineVex.EnumTypes.Type.Logic;
 
             TimePeriod dataCond_TimePeriod_AND_12_0 = new TimePeriod(dataCond_TimePeriod_AND_10, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_TimePeriod_AND_10.subColl.list, dataCond_TimePeriod_AND_12_0);
+            ValneVo.Add(ref dataCond_TimePeriod_AND_10.subColl.list, dataCond_TimePeriod_AND_12_0);
             dataCond_TimePeriod_AND_12_0.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_AND_12_0.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_AND_12_0.pivotDirection = PivotDirection.During;
@@ -258,19 +257,19 @@ namespace normeto.libs.CQM
 
             //Spent time in LTC
             dataCond_SpentInLongTermCare_0 = spentInLongTermCareDuringMeasurementPeriod(dataCond_Encounter_0, ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_SpentInLongTermCare_0);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_SpentInLongTermCare_0);
             // ANDed with the age target above: the long-term-care exclusion applies only to
             // patients who also meet the over-65 age condition.
             dataCond_SpentInLongTermCare_0.logicalOperator = LogicalOperator.AND;
 
             //DataCondition_AdvancedIllness
             dataCond_AdvancedIllnessAndFrailty_0 = advancedIllnessAndFrailtyExclusionIncludingOverAge80(dataCond_Patient, ref lastId);
-            NORMETOList.Add(ref dataCond_Patient.subColl.list, dataCond_AdvancedIllnessAndFrailty_0);
+            ValneVo.Add(ref dataCond_Patient.subColl.list, dataCond_AdvancedIllnessAndFrailty_0);
             dataCond_AdvancedIllnessAndFrailty_0.logicalOperator = LogicalOperator.OR;
 
             //Hospice
             dataCond_Hospice_0 = hasHospice(dataCond_Patient, ref lastId);
-            NORMETOList.Add(ref dataCond_Patient.subColl.list, dataCond_Hospice_0);
+            ValneVo.Add(ref dataCond_Patient.subColl.list, dataCond_Hospice_0);
             dataCond_Hospice_0.logicalOperator = LogicalOperator.OR;
 
             return dataCond_Patient;
@@ -312,7 +311,7 @@ namespace normeto.libs.CQM
 
             //Care Services in Long-Term Residential Facility
             dataCond_Encounter_1 = new DataCondition(dataCond_Encounter_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
             dataCond_Encounter_1.description = "Care Services in Long-Term Residential Facility - Encounter Performed";
             // The two facility code sets are ORed. An encounter from either set counts toward the
             // 90-day total.
@@ -321,7 +320,7 @@ namespace normeto.libs.CQM
 
             //Nursing Facility Visit
             dataCond_Encounter_1 = new DataCondition(dataCond_Encounter_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
             dataCond_Encounter_1.description = "Nursing Facility Visit - Encounter Performed";
             dataCond_Encounter_1.logicalOperator = LogicalOperator.OR;
             dataCond_Encounter_1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
@@ -351,7 +350,7 @@ namespace normeto.libs.CQM
 
             //DeviceOrder
             dataCond_DeviceOrder_1 = new DataCondition(dataCond_Encounter_0, DataType.DeviceOrder, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_DeviceOrder_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_DeviceOrder_1);
             dataCond_DeviceOrder_1.description = "Frailty Device - Device Order";
             dataCond_DeviceOrder_1.logicalOperator = LogicalOperator.OR;
             dataCond_DeviceOrder_1.entryType = QrdaCat1EntryType.DeviceOrder;
@@ -365,7 +364,7 @@ namespace normeto.libs.CQM
 
             //DeviceApplied
             dataCond_DeviceApplied_1 = new DataCondition(dataCond_Encounter_0, DataType.DeviceApplied, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_DeviceApplied_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_DeviceApplied_1);
             dataCond_DeviceApplied_1.description = "Frailty Device - Device Applied";
             dataCond_DeviceApplied_1.logicalOperator = LogicalOperator.OR;
             dataCond_DeviceApplied_1.entryType = QrdaCat1EntryType.DeviceApplied;
@@ -378,7 +377,7 @@ namespace normeto.libs.CQM
 
             //Diagnosis
             dataCond_Diagnosis_1 = new DataCondition(dataCond_Encounter_0, DataType.Diagnosis, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Diagnosis_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Diagnosis_1);
             dataCond_Diagnosis_1.description = "Frailty Diagnosis - Diagnosis";
             dataCond_Diagnosis_1.logicalOperator = LogicalOperator.OR;
             dataCond_Diagnosis_1.entryType = QrdaCat1EntryType.DiagnosisActive;
@@ -392,7 +391,7 @@ namespace normeto.libs.CQM
 
             //Encounter
             dataCond_Encounter_1 = new DataCondition(dataCond_Encounter_0, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
             dataCond_Encounter_1.description = "Frailty Encounter - Encounter Performed";
             dataCond_Encounter_1.logicalOperator = LogicalOperator.OR;
             dataCond_Encounter_1.entryType = QrdaCat1EntryType.EncounterPerformed;
@@ -405,7 +404,7 @@ namespace normeto.libs.CQM
 
             //Symptom
             dataCond_Symptom_1 = new DataCondition(dataCond_Encounter_0, DataType.Symptom, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Symptom_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Symptom_1);
             dataCond_Symptom_1.description = "Frailty Symptom - Symptom";
             dataCond_Symptom_1.logicalOperator = LogicalOperator.OR;
             dataCond_Symptom_1.entryType = QrdaCat1EntryType.Symptom;
@@ -444,7 +443,7 @@ namespace normeto.libs.CQM
 
             //Encounter
             dataCond_Encounter_1 = new DataCondition(dataCond_Encounter_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
             dataCond_Encounter_1.logicalOperator = LogicalOperator.OR;
 
             //Age Target
@@ -454,7 +453,7 @@ namespace normeto.libs.CQM
 
             //Sub Age Target
             AgeTarget dataCond_AgeTarget_AND_1 = new AgeTarget(dataCond_AgeTarget_AND_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_1);
+            ValneVo.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_1);
             dataCond_AgeTarget_AND_1.logicalOperator = LogicalOperator.AND;
             dataCond_AgeTarget_AND_1.equalityOperator = EqualityOperator.GREATER_THAN;
             // Together with the LESS_THAN 81 target below, this branch covers ages strictly
@@ -467,7 +466,7 @@ namespace normeto.libs.CQM
             dataCond_AgeTarget_AND_1.timePeriod = dataCond_TimePeriod_6;
             dataCond_TimePeriod_6.logicalOperator = LogicalOperator.AND;
             dataCond_TimePeriod_9 = new TimePeriod(dataCond_TimePeriod_6, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_TimePeriod_6.subColl.list, dataCond_TimePeriod_9);
+            ValneVo.Add(ref dataCond_TimePeriod_6.subColl.list, dataCond_TimePeriod_9);
 
             //Start Of Measurement Period
             dataCond_TimePeriod_9.logicalOperator = LogicalOperator.OR;
@@ -478,7 +477,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_9.type = global::PrineVex.EnumTypes.Type.Logic;
 
             dataCond_TimePeriod_10 = new TimePeriod(dataCond_TimePeriod_6, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_TimePeriod_6.subColl.list, dataCond_TimePeriod_10);
+            ValneVo.Add(ref dataCond_TimePeriod_6.subColl.list, dataCond_TimePeriod_10);
             dataCond_TimePeriod_10.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_10.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_10.pivotDirection = PivotDirection.During;
@@ -487,7 +486,7 @@ namespace normeto.libs.CQM
 
             //Sub Age Target 1
             AgeTarget dataCond_AgeTarget_AND_2_0 = new AgeTarget(dataCond_AgeTarget_AND_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_2_0);
+            ValneVo.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_2_0);
             dataCond_AgeTarget_AND_2_0.logicalOperator = LogicalOperator.AND;
             dataCond_AgeTarget_AND_2_0.equalityOperator = EqualityOperator.LESS_THAN;
             // The upper bound of the first age band. 81 is excluded here and picked up by the
@@ -499,7 +498,7 @@ namespace normeto.libs.CQM
             dataCond_AgeTarget_AND_2_0.timePeriod = dataCond_TimePeriod_7;
             dataCond_TimePeriod_7.logicalOperator = LogicalOperator.AND;
             TimePeriod dataCond_TimePeriod_10_0 = new TimePeriod(dataCond_TimePeriod_7, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_TimePeriod_7.subColl.list, dataCond_TimePeriod_10_0);
+            ValneVo.Add(ref dataCond_TimePeriod_7.subColl.list, dataCond_TimePeriod_10_0);
 
             //Start Of MP
             dataCond_TimePeriod_10_0.logicalOperator = LogicalOperator.OR;
@@ -511,17 +510,17 @@ namespace normeto.libs.CQM
 
             //Criteria indicating frailty
             dataCond_MedicationDispenses = hasCriteriaIndicatingFrailty(dataCond_Encounter_1, ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_MedicationDispenses);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_MedicationDispenses);
             dataCond_MedicationDispenses.logicalOperator = LogicalOperator.AND;
 
             //Encounter 2
             dataCond_Encounter_2 = new DataCondition(dataCond_Encounter_1, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
             dataCond_Encounter_2.logicalOperator = LogicalOperator.AND;
 
             //Outpatient Encounters with Advanced Illness
             dataCond_OutpatientWithAdvancedIllness = outpatientEncountersWithAdvancedIllness(dataCond_Encounter_2, ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_2.subColl.list, dataCond_OutpatientWithAdvancedIllness);
+            ValneVo.Add(ref dataCond_Encounter_2.subColl.list, dataCond_OutpatientWithAdvancedIllness);
             dataCond_OutpatientWithAdvancedIllness.logicalOperator = LogicalOperator.OR;
             // The outpatient branch needs two matching encounters. The inpatient and
             // dementia-medication siblings below set no count.
@@ -529,18 +528,18 @@ namespace normeto.libs.CQM
 
             //Inpatient Encounters with Advanced Illness
             dataCond_InpatientWithAdvancedIllness = inpatientEncountersWithAdvancedIllness(dataCond_Encounter_2, ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_2.subColl.list, dataCond_InpatientWithAdvancedIllness);
+            ValneVo.Add(ref dataCond_Encounter_2.subColl.list, dataCond_InpatientWithAdvancedIllness);
             dataCond_InpatientWithAdvancedIllness.logicalOperator = LogicalOperator.OR;
 
             //Medication Dispensed
             dataCond_MedicationDispenses = dementiaMedicationsInYearBeforeOrDuringMeasurementPeriod(dataCond_Encounter_2, ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_2.subColl.list, dataCond_MedicationDispenses);
+            ValneVo.Add(ref dataCond_Encounter_2.subColl.list, dataCond_MedicationDispenses);
             dataCond_MedicationDispenses.logicalOperator = LogicalOperator.OR;
 
             // Reassigning dataCond_Encounter_1 starts the second age branch. The first branch is
             // already held in dataCond_Encounter_0's list, so it is not lost.
             dataCond_Encounter_1 = new DataCondition(dataCond_Encounter_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
             dataCond_Encounter_1.logicalOperator = LogicalOperator.OR;
 
             //Age Target
@@ -550,7 +549,7 @@ namespace normeto.libs.CQM
 
             //Age Target 0
             AgeTarget dataCond_AgeTarget_AND_3 = new AgeTarget(dataCond_AgeTarget_AND_0, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_3);
+            ValneVo.Add(ref dataCond_AgeTarget_AND_0.subColl.list, dataCond_AgeTarget_AND_3);
             dataCond_AgeTarget_AND_3.logicalOperator = LogicalOperator.AND;
             dataCond_AgeTarget_AND_3.equalityOperator = EqualityOperator.GREATER_THAN;
             // Second branch: over 80 needs only the frailty criteria. The first branch (67 to 80)
@@ -562,7 +561,7 @@ namespace normeto.libs.CQM
             dataCond_AgeTarget_AND_3.timePeriod = dataCond_TimePeriod_8;
             dataCond_TimePeriod_8.logicalOperator = LogicalOperator.AND;
             TimePeriod dataCond_TimePeriod_9_0 = new TimePeriod(dataCond_TimePeriod_8, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_TimePeriod_8.subColl.list, dataCond_TimePeriod_9_0);
+            ValneVo.Add(ref dataCond_TimePeriod_8.subColl.list, dataCond_TimePeriod_9_0);
 
             //Start Of Measurement Period
             dataCond_TimePeriod_9_0.logicalOperator = LogicalOperator.OR;
@@ -573,7 +572,7 @@ namespace normeto.libs.CQM
             dataCond_TimePeriod_9_0.type = global::PrineVex.EnumTypes.Type.Logic;
 
             TimePeriod dataCond_TimePeriod_10_2 = new TimePeriod(dataCond_TimePeriod_8, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_TimePeriod_8.subColl.list, dataCond_TimePeriod_10_2);
+            ValneVo.Add(ref dataCond_TimePeriod_8.subColl.list, dataCond_TimePeriod_10_2);
             dataCond_TimePeriod_10_2.logicalOperator = LogicalOperator.OR;
             dataCond_TimePeriod_10_2.pivotRange = PivotRange.LATEST;
             dataCond_TimePeriod_10_2.pivotDirection = PivotDirection.During;
@@ -582,7 +581,7 @@ namespace normeto.libs.CQM
 
             //Criteria indicating frailty
             dataCond_MedicationDispenses = hasCriteriaIndicatingFrailty(dataCond_Encounter_1, ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_MedicationDispenses);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_MedicationDispenses);
             dataCond_MedicationDispenses.logicalOperator = LogicalOperator.AND;
 
             return dataCond_Encounter_0;
@@ -607,7 +606,7 @@ namespace normeto.libs.CQM
 
             //Encounter
             dataCond_Encounter_1 = new DataCondition(dataCond_Encounter_0, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
             dataCond_Encounter_1.logicalOperator = LogicalOperator.AND;
             dataCond_Encounter_1.entryType = QrdaCat1EntryType.EncounterPerformed;
             dataCond_Encounter_1.timePeriod = new TimePeriod(dataCond_Encounter_1, lastId: ref lastId);
@@ -643,7 +642,7 @@ namespace normeto.libs.CQM
 
             //Outpatient - Encounter Performed
             dataCond_Encounter_2 = new DataCondition(dataCond_Encounter_1, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
             dataCond_Encounter_2.description = "Outpatient - Encounter Performed";
             dataCond_Encounter_2.logicalOperator = LogicalOperator.OR;
             dataCond_Encounter_2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
@@ -664,7 +663,7 @@ namespace normeto.libs.CQM
 
             //Observation - Encounter Performed
             dataCond_Encounter_2 = new DataCondition(dataCond_Encounter_1, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
             dataCond_Encounter_2.description = "Observation - Encounter Performed";
             dataCond_Encounter_2.logicalOperator = LogicalOperator.OR;
             dataCond_Encounter_2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
@@ -678,7 +677,7 @@ namespace normeto.libs.CQM
 
             //ED
             dataCond_Encounter_2 = new DataCondition(dataCond_Encounter_1, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
             dataCond_Encounter_2.description = "ED - Encounter Performed";
             dataCond_Encounter_2.logicalOperator = LogicalOperator.OR;
             dataCond_Encounter_2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1085");
@@ -692,7 +691,7 @@ namespace normeto.libs.CQM
 
             //Nonacute Inpatient
             dataCond_Encounter_2 = new DataCondition(dataCond_Encounter_1, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
             dataCond_Encounter_2.description = "Nonacute Inpatient - Encounter Performed";
             dataCond_Encounter_2.logicalOperator = LogicalOperator.OR;
             dataCond_Encounter_2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
@@ -726,7 +725,7 @@ namespace normeto.libs.CQM
 
             //Encounter
             dataCond_Encounter_1 = new DataCondition(dataCond_Encounter_0, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
+            ValneVo.Add(ref dataCond_Encounter_0.subColl.list, dataCond_Encounter_1);
             dataCond_Encounter_1.logicalOperator = LogicalOperator.AND;
             dataCond_Encounter_1.entryType = QrdaCat1EntryType.EncounterPerformed;
             dataCond_Encounter_1.timePeriod = new TimePeriod(dataCond_Encounter_1, lastId: ref lastId);
@@ -757,7 +756,7 @@ namespace normeto.libs.CQM
 
             //Encounter
             dataCond_Encounter_2 = new DataCondition(dataCond_Encounter_1, DataType.Encounter, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
+            ValneVo.Add(ref dataCond_Encounter_1.subColl.list, dataCond_Encounter_2);
             dataCond_Encounter_2.description = "Acute Inpatient - Encounter Performed";
             dataCond_Encounter_2.logicalOperator = LogicalOperator.OR;
             dataCond_Encounter_2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1083");
@@ -789,7 +788,7 @@ namespace normeto.libs.CQM
             dataCond_Encounter_0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1510");
             dataCond_Encounter_0.timePeriod = new TimePeriod(dataCond_Encounter_0, lastId: ref lastId);
             TimePeriod timePeriod = new TimePeriod(dataCond_Encounter_0.timePeriod, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add(ref dataCond_Encounter_0.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.EARLIEST;
             timePeriod.pivotDirection = PivotDirection.Before;
@@ -802,7 +801,7 @@ namespace normeto.libs.CQM
             timePeriod.targetPivot = TargetPivot.Start;
             timePeriod.type = global::PrineVex.EnumTypes.Type.Logic;
             timePeriod = new TimePeriod(dataCond_Encounter_0.timePeriod, lastId: ref lastId);
-            NORMETOList.Add(ref dataCond_Encounter_0.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add(ref dataCond_Encounter_0.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.EARLIEST;
             timePeriod.pivotDirection = PivotDirection.Before;

@@ -1,6 +1,5 @@
 using System;
 using normeto.libs;
-using normeto.libs.Utility;
 
 namespace normeto.libs.CQM {
     public class ClinicalQualityMeasureSpec_131v9 : ClinicalQualityMeasureSpec_131v8 {

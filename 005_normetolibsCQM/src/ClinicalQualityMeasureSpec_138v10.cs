@@ -1,13 +1,9 @@
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
-using normeto.opti.valueSet;
 using System;
 using System.Collections.Generic;
 using GaldeRel;
-using normeto.opti.sqlite.data.CQL;
-using normeto.opti.database.CQL;
-using normeto.opti.utilities.CQL;
 using normeto.libs;
 using EnumTypes_CQM = normeto.libs.CQM.EnumTypes;
 
@@ -77,7 +73,7 @@ namespace normeto.libs.CQM {
             dataCond_select_and = new DataCondition(parentDataCond, null, ref lastId);
             dataCond_select_and.logicalOperator = LogicalOperator.And;
             dataCond_select_and.requiredMatchingCount = 2;
-            NORMETOList.Add(ref parentDataCond.subColl.list, dataCond_select_and);
+            ValneVo.Add(ref parentDataCond.subColl.list, dataCond_select_and);
 
             // These two CPT codes are listed inline. The remaining entries in this group are
             // loaded by value-set OID.
@@ -88,7 +84,7 @@ namespace normeto.libs.CQM {
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = new CodeRangeCollection(new List<CodeRange>() {
                     new CodeRange(new Code("96158", "Health behavior intervention, individual, face-to-face; initial 30 minutes", null, "2.16.840.1.113883.6.12", "CPT"))
@@ -97,74 +93,74 @@ namespace normeto.libs.CQM {
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             // Value-set codes are looked up by OID from the SQLite store.
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1011");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1022");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1492");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1496");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1141");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1530");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1089");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
 
             // dataCond_select_and now points to the second group. Everything below is added to
@@ -172,43 +168,43 @@ namespace normeto.libs.CQM {
             dataCond_select_and = new DataCondition(parentDataCond, null, ref lastId);
             dataCond_select_and.logicalOperator = LogicalOperator.And;
             dataCond_select_and.requiredMatchingCount = 1;
-            NORMETOList.Add(ref parentDataCond.subColl.list, dataCond_select_and);
+            ValneVo.Add(ref parentDataCond.subColl.list, dataCond_select_and);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
 
             codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond = new DataCondition(dataCond_select_and, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref dataCond_select_and.subColl.list, dataCond);
+            ValneVo.Add(ref dataCond_select_and.subColl.list, dataCond);
         }
     }
 }

@@ -1,7 +1,3 @@
-using normeto.libs.utility;
-using normeto.libs.CodeLibrary;
-using normeto.libs.CodeLibraryWeb;
-using normeto.libs.sqlite;
 using normeto.opti.utilities;
 using System;
 
@@ -74,7 +70,7 @@ namespace normeto.libs.CQM
             // The denominator looks this condition up in dataConditionList by portion type, so it
             // must be inserted here, before initLogic_denominator runs below. Its position in the
             // list comes from CompareCqmPortionType, not from the order of the calls.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             //mark data condition as eCQM only (will be excluded when MIPS is selected)
             dataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -82,7 +78,7 @@ namespace normeto.libs.CQM
             
             //sub-conditions
             dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond1);
             dataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond1.ageTarget = new AgeTarget(this, ref lastId);
             dataCond1.ageTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
@@ -95,7 +91,7 @@ namespace normeto.libs.CQM
 
             //TobaccoUse encounter during measurement period
             dataCond1 = new DataCondition(dataCond, null, EnumTypes_CQM.DataType.Procedure, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond1);
             dataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             dataCond1.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
@@ -127,7 +123,7 @@ namespace normeto.libs.CQM
             // place in dataConditionList is set by the comparer.
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer,
                                             EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             //mark data condition as eCQM only (will be excluded when MIPS is selected)
             dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
             dataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
@@ -160,7 +156,7 @@ namespace normeto.libs.CQM
             // Two matching children are needed to satisfy this group, and one match alone fails
             // it. The second group below needs only one.
             dataCond1.requiredMatchingCount = 2;
-            NORMETOList.Add(ref parentDataCond.subColl.list, dataCond1);
+            ValneVo.Add(ref parentDataCond.subColl.list, dataCond1);
 
             // Each lookup is keyed by the value set OID string, which must match the SQLite code
             // store exactly.
@@ -168,116 +164,116 @@ namespace normeto.libs.CQM
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1245");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1529");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1020");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1011");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1496");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1141");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
 
             dataCond1 = new DataCondition(parentDataCond, null, ref lastId);
             dataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             // One match among the value sets in this group is enough.
             dataCond1.requiredMatchingCount = 1;
-            NORMETOList.Add(ref parentDataCond.subColl.list, dataCond1);
+            ValneVo.Add(ref parentDataCond.subColl.list, dataCond1);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1530");
             dataCond2 = new DataCondition(dataCond1, null, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
         }
 
 
@@ -292,7 +288,7 @@ namespace normeto.libs.CQM
             CodeRangeCollection codeRangeColl = null;
             TimePeriod tp1 = null;
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             //mark data condition as eCQM only (will be excluded when MIPS is selected)
             dataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -302,14 +298,14 @@ namespace normeto.libs.CQM
             // for the same period.
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond1);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1278");
             //GENERAL Current every day smoker AND 0001F code
             dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.TobaccoUseScreening, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond2.CodeRangeColl=codeRangeColl;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             dataCond2.timePeriod = new TimePeriod(dataCond2, ref lastId);
             dataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
             dataCond2.timePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThanOrEquals;
@@ -333,7 +329,7 @@ namespace normeto.libs.CQM
             //GENERAL Patient Reason:NOT indicated for tobacco use assessment medical reason AND 0001F code
             dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.TobaccoNonUser, ref lastId);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             dataCond2.CodeRangeColl=codeRangeColl;
             // Kept in dataCond3 so the ANDNOT TobaccoUse condition below can point its SameAs
             // period at it. It must be assigned before tp1.dataCond is set.
@@ -375,7 +371,7 @@ namespace normeto.libs.CQM
             tp1.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             tp1.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             tp1.type = PrineVex.EnumTypes.Type.Before;
-            NORMETOList.Add(ref dataCond2.timePeriod.subColl.list, tp1);
+            ValneVo.Add(ref dataCond2.timePeriod.subColl.list, tp1);
             
             tp1 = new TimePeriod(dataCond2.timePeriod, ref lastId);
             tp1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
@@ -387,16 +383,16 @@ namespace normeto.libs.CQM
             // This period points at the TobaccoNonUser condition of this same OR group, not at
             // anything in the second group.
             tp1.dataCond = dataCond3;
-            NORMETOList.Add(ref dataCond2.timePeriod.subColl.list, tp1);
+            ValneVo.Add(ref dataCond2.timePeriod.subColl.list, tp1);
             
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             
             // Second OR group: a screening plus a tobacco-use assertion, with no non-user record
             // for the same period, and at least one cessation intervention.
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond1);
             
 
             // Value set 1278 is loaded again, so this condition holds its own collection rather
@@ -416,7 +412,7 @@ namespace normeto.libs.CQM
             //People with Tobacco use assessment showing Current Every Day Smoker consistent with General Tobacco Use Population (below)
             dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.RiskCategoryAssessment;
             dataCond2.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1170");
@@ -441,7 +437,7 @@ namespace normeto.libs.CQM
             //observational report to get the desired result.
             dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicObservationAssertion;
             dataCond2.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
            
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1189");
                 //GENERAL Patient Reason:NOT indicated for tobacco use assessment medical reason AND 0001F code
@@ -462,7 +458,7 @@ namespace normeto.libs.CQM
             tp1.pivotDirection = PrineVex.EnumTypes.PivotDirection.FromTarget;
             tp1.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             tp1.type = PrineVex.EnumTypes.Type.Before;
-            NORMETOList.Add(ref dataCond2.timePeriod.subColl.list, tp1);
+            ValneVo.Add(ref dataCond2.timePeriod.subColl.list, tp1);
 
             tp1 = new TimePeriod(dataCond2.timePeriod, ref lastId);
             tp1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
@@ -472,9 +468,9 @@ namespace normeto.libs.CQM
             tp1.targetPivot = PrineVex.EnumTypes.TargetPivot.High;
             tp1.type = PrineVex.EnumTypes.Type.SameAs;
             tp1.dataCond = dataCond3; //all time so don't care about use time period that coincides with patient's communication time
-            NORMETOList.Add(ref dataCond2.timePeriod.subColl.list, tp1);
+            ValneVo.Add(ref dataCond2.timePeriod.subColl.list, tp1);
             
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
 
             // This condition has no data type and no codes. It only groups the three interventions
@@ -491,11 +487,11 @@ namespace normeto.libs.CQM
             dataCond2.timePeriod.type = PrineVex.EnumTypes.Type.Before;
 
             //make sure that offered communication/medical reaon occurs before cessation device
-            NORMETOList.Add(ref dataCond2.timePeriod.subColl.list, tp1);
+            ValneVo.Add(ref dataCond2.timePeriod.subColl.list, tp1);
             // The period added just above is the SameAs instance already placed in the
             // TobaccoNonUser condition's period list. It therefore also ties this group to the
             // TobaccoUse condition kept in dataCond3, and editing it changes both.
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 
             // The three children are ORed, so counselling, an active medication or a medication
             // order each satisfies the group on its own.
@@ -505,7 +501,7 @@ namespace normeto.libs.CQM
             dataCond4.CodeRangeColl=codeRangeColl;
             dataCond4.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             dataCond4.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond4);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond4);
 
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1190");
@@ -513,7 +509,7 @@ namespace normeto.libs.CQM
             dataCond4.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond4.CodeRangeColl=codeRangeColl;
             dataCond4.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationActive;
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond4);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond4);
 
             // Value set 1190 is loaded again for the order condition. It differs from the
             // active-medication condition only in data type and entry type.
@@ -522,7 +518,7 @@ namespace normeto.libs.CQM
             dataCond4.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond4.CodeRangeColl=codeRangeColl;
             dataCond4.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond4);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond4);
             // initLogic2 ignores the returned root; the condition is already reachable through
             // dataConditionList.
             return dataCond;
@@ -534,7 +530,7 @@ namespace normeto.libs.CQM
             DataCondition dataCond=null, dataCond1 = null, dataCond2 = null;
             //dataCond=PopulationCriteriaRef
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             //mark data condition as eCQM only (will be excluded when MIPS is selected)
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add( new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99") );
@@ -543,13 +539,13 @@ namespace normeto.libs.CQM
             // This condition is only a search key for the initial population already in the list.
             // It is not inserted anywhere.
             dataCond1 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
-            dataCond2 = NORMETOList.SearchList_GetFirstMatching(dataCond1, dataConditionList, DataCondition.CompareCqmPortionType());
+            dataCond2 = ValneVo.SearchList_GetFirstMatching(dataCond1, dataConditionList, DataCondition.CompareCqmPortionType());
             //reference to initial population defined above
             dataCond2.parent = dataCond;           
             // The initial-population condition found in dataConditionList becomes the
             // denominator's child, and its parent is reassigned to the denominator first. It is
             // the object inserted in initLogic2, not a condition built here.
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             
 
             return dataCond;
@@ -562,7 +558,7 @@ namespace normeto.libs.CQM
             CodeRangeCollection codeRangeColl = null;
             
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             // dataCond1 is the portion root itself, so the OR applies directly between the
             // diagnosis branch and the screening-not-done branch.
             dataCond1 = dataCond;
@@ -570,14 +566,14 @@ namespace normeto.libs.CQM
             // The diagnosis branch has two children: an AND on value set 1259 and an ANDNOT on the
             // same codes.
             dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             //mark data condition as eCQM only (will be excluded when MIPS is selected)
             dataCond2.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond2.standOverrideValueSetColl.add( new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99") );
             dataCond2.entryType=EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             dataCond3 = new DataCondition(dataCond2, null, ref lastId);
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             dataCond3.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             dataCond3.timePeriod = new TimePeriod(dataCond3, ref lastId);
             dataCond3.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.WholeRange;
@@ -590,7 +586,7 @@ namespace normeto.libs.CQM
             // Reassigning dataCond3 is fine here, because the first child was already added to
             // dataCond2's subColl.
             dataCond3 = new DataCondition(dataCond2, null, ref lastId);
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             dataCond3.logicalOperator = PrineVex.EnumTypes.LogicalOperator.ANDNOT;
             dataCond3.timePeriod = new TimePeriod(dataCond3, ref lastId);
             // This ANDNOT child repeats the previous child's codes and timing, except that it uses
@@ -607,7 +603,7 @@ namespace normeto.libs.CQM
 
             //TobaccoUseScreeningNotDone
             dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.TobaccoUseScreening, ref lastId);
-            NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
             dataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond2.entryType=EnumTypes_CQM.QrdaCat1EntryType.RiskCategoryAssessment;
             dataCond2.boolValueTarget=false;//this is used to trigger SNOMED CT(R) codes for No tobacco use screening

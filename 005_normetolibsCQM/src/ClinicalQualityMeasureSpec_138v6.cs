@@ -121,7 +121,7 @@ namespace normeto.libs.CQM
             dataCond = new DataCondition(this, measurePortionType, default(EnumTypes_CQM.DataType?), ref lastId);
             // Roots are kept sorted by portion type. The initial-population lookup below uses the
             // same comparer.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
 
             dataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
@@ -135,7 +135,7 @@ namespace normeto.libs.CQM
             // The initial population must already be in dataConditionList before this method runs.
             // dataCond2 is only a search key, matched by portion type through the same comparer
             // used for insertion, and it is never added to the list.
-            DataCondition pop1Cond = NORMETOList.SearchList_GetFirstMatching<DataCondition>(dataCond2, dataConditionList, DataCondition.CompareCqmPortionType());
+            DataCondition pop1Cond = ValneVo.SearchList_GetFirstMatching<DataCondition>(dataCond2, dataConditionList, DataCondition.CompareCqmPortionType());
 
             // Built once here and cloned only into Population 2. Populations 1 and 3 are the
             // initial population alone.
@@ -143,7 +143,7 @@ namespace normeto.libs.CQM
 
             /* Pop 1 */
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             // The denominator, numerator and exception splits all use indices 0, 1 and 2. If one
             // set of indices changes, the others must change with it, or the splits no longer line
             // up.
@@ -151,22 +151,22 @@ namespace normeto.libs.CQM
             childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             // A clone of the initial population, not the original, so each split gets its own copy
             // parented to that split.
-            NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop1Cond.TemplateClone(childDataCond, ref lastId));
+            ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop1Cond.TemplateClone(childDataCond, ref lastId));
 
             /* Pop 2 */
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             childDataCond.populationCriteriaIndex = 1;
             childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-            NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop1Cond.TemplateClone(childDataCond, ref lastId));
-            NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)childTobaccoUseScreeningUser.TemplateClone(childDataCond, ref lastId));
+            ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop1Cond.TemplateClone(childDataCond, ref lastId));
+            ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)childTobaccoUseScreeningUser.TemplateClone(childDataCond, ref lastId));
 
             /* Pop 3 */
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             childDataCond.populationCriteriaIndex = 2;
             childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-            NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop1Cond.TemplateClone(childDataCond, ref lastId));
+            ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop1Cond.TemplateClone(childDataCond, ref lastId));
 
             return dataCond;
         }
@@ -185,7 +185,7 @@ namespace normeto.libs.CQM
             // six uses 1. The group is attached to the parent before its children are added, and
             // the children are appended through the same reference.
             childDataCond.requiredMatchingCount = 2;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
             {
                 // Each child carries only a value set, with no data type, entry type or time
                 // period of its own. codeRangeColl is reassigned for every child, and every lookup
@@ -194,115 +194,115 @@ namespace normeto.libs.CQM
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1020");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1245");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1529");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1011");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1492");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1496");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1141");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1530");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
             }
 
             childDataCond = new DataCondition(parentDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
             childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             childDataCond.requiredMatchingCount = 1;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
             {
                 normeto.libs.CodeRangeCollection codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
             }
         }
         /// <summary>
@@ -322,7 +322,7 @@ namespace normeto.libs.CQM
             EnumTypes_CQM.MeasurePortion measurePortionType = EnumTypes_CQM.MeasurePortion.Numerator;
 
             dataCond = new DataCondition(this, measurePortionType, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
 
             dataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
@@ -392,7 +392,7 @@ namespace normeto.libs.CQM
                 childDataCond2.CodeRangeColl = codeRangeColl;
                 childDataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
                 childDataCond2.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
             }
 
             //// CESSATION MEDICATION
@@ -402,7 +402,7 @@ namespace normeto.libs.CQM
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
                 childDataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationActive;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
 
                 // The same value set as above feeds both active medications and medication orders,
                 // under different data and entry types.
@@ -411,14 +411,14 @@ namespace normeto.libs.CQM
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 childDataCond2.CodeRangeColl = codeRangeColl;
                 childDataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
             }
 
             /***********************************************************************
              * Population 1
              ***********************************************************************/
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             {
                 childDataCond.populationCriteriaIndex = 0;
                 childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
@@ -426,20 +426,20 @@ namespace normeto.libs.CQM
                 childDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
                 //// TOBACCO NON-USER SCREENING
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoNonUserScreening.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoNonUserScreening.TemplateClone(childDataCond, ref lastId));
                 //// TOBACCO USER SCREENING
                 childDataCond2 = (DataCondition)childTobaccoUseScreeningUser.TemplateClone(childDataCond, ref lastId);
                 // Only this clone is switched from the template's OR to AND.
                 // childTobaccoUseScreeningUser and its other clones keep OR.
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
             }
 
             /***********************************************************************
              * Population 2
              ***********************************************************************/
             DataCondition pop2Cond = (childDataCond = (DataCondition)cessationCond.TemplateClone(dataCond, ref lastId));
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             {
                 childDataCond.populationCriteriaIndex = 1;
                 // cessationCond was built with OR. Only the Population 2 copy is switched to AND
@@ -457,11 +457,11 @@ namespace normeto.libs.CQM
                 childDataCond.timePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                 {
                     childTimePeriod = new TimePeriod(childDataCond.timePeriod, ref lastId);
-                    NORMETOList.Add<Logic>(ref childDataCond.timePeriod.subColl.list, childTimePeriod);
+                    ValneVo.Add<Logic>(ref childDataCond.timePeriod.subColl.list, childTimePeriod);
                     childTimePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                     {
                         childTimePeriod2 = new TimePeriod(childTimePeriod, ref lastId);
-                        NORMETOList.Add<Logic>(ref childTimePeriod.subColl.list, childTimePeriod2);
+                        ValneVo.Add<Logic>(ref childTimePeriod.subColl.list, childTimePeriod2);
                         childTimePeriod2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                         childTimePeriod2.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                         // No offset or timeType is set on the anchored periods, unlike the 24-hour
@@ -477,7 +477,7 @@ namespace normeto.libs.CQM
                         childTimePeriod2.dataCond = (DataCondition)childTobaccoUseScreeningUser.TemplateClone(childTimePeriod2, ref lastId);
 
                         childTimePeriod2 = new TimePeriod(childTimePeriod, ref lastId);
-                        NORMETOList.Add<Logic>(ref childTimePeriod.subColl.list, childTimePeriod2);
+                        ValneVo.Add<Logic>(ref childTimePeriod.subColl.list, childTimePeriod2);
                         childTimePeriod2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                         childTimePeriod2.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                         childTimePeriod2.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThan;
@@ -489,7 +489,7 @@ namespace normeto.libs.CQM
                     // This branch has no dataCond anchor. It is LessThan after the End pivot, with
                     // Relative type and no offset.
                     childTimePeriod = new TimePeriod(childDataCond.timePeriod, ref lastId);
-                    NORMETOList.Add<Logic>(ref childDataCond.timePeriod.subColl.list, childTimePeriod);
+                    ValneVo.Add<Logic>(ref childDataCond.timePeriod.subColl.list, childTimePeriod);
                     childTimePeriod.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                     childTimePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
                     childTimePeriod.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
@@ -503,16 +503,16 @@ namespace normeto.libs.CQM
              * Population 3
              ***********************************************************************/
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             {
                 childDataCond.populationCriteriaIndex = 2;
                 childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoNonUserScreening.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoNonUserScreening.TemplateClone(childDataCond, ref lastId));
                 // pop2Cond is cloned only after its operator, overrides and time-period tree have
                 // been set. Moving Population 3 above Population 2 would clone an unconfigured
                 // copy.
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop2Cond.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)pop2Cond.TemplateClone(childDataCond, ref lastId));
             }
             return dataCond;
         }
@@ -529,7 +529,7 @@ namespace normeto.libs.CQM
             EnumTypes_CQM.MeasurePortion measurePortionType  = EnumTypes_CQM.MeasurePortion.DenominatorException;
 
             dataCond = new DataCondition(this, measurePortionType, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
 
             // The denominator and numerator roots use OR, but this root uses AND over its split
             // children.
@@ -599,7 +599,7 @@ namespace normeto.libs.CQM
                 // relative timing. They differ only in pivotRange (Range vs Interval) and
                 // logicalOperator (OR vs XOR).
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
                 childDataCond2.timePeriod = new TimePeriod(childDataCond2, ref lastId);
                 childDataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Range;
@@ -611,7 +611,7 @@ namespace normeto.libs.CQM
             }
             {
                 childDataCond2 = new DataCondition(childDataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, childDataCond2);
                 childDataCond2.logicalOperator = PrineVex.EnumTypes.LogicalOperator.XOR;
                 childDataCond2.timePeriod = new TimePeriod(childDataCond2, ref lastId);
                 childDataCond2.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.Interval;
@@ -649,47 +649,47 @@ namespace normeto.libs.CQM
 
             // _____POPULATION1-EXCEPTION_____
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             {
                 // Population 1 exception: hospice AND screening not done.
                 childDataCond.populationCriteriaIndex = 0;
                 childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 // add hospice exclusion
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)hospiceExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)hospiceExclusion.TemplateClone(childDataCond, ref lastId));
                 // add tobacco use screening user exclusion
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)encounterExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)encounterExclusion.TemplateClone(childDataCond, ref lastId));
             }
 
             // _____POPULATION2-EXCEPTION_____
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             {
                 // Population 2 exception: hospice AND counseling not done AND medication order
                 // with reason. Population 3 uses all four templates.
                 childDataCond.populationCriteriaIndex = 1;
                 childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 // add hospice exclusion
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)hospiceExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)hospiceExclusion.TemplateClone(childDataCond, ref lastId));
                 // add tobacco user cessation counseling
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoUseScreeningUserNotPerfomedExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoUseScreeningUserNotPerfomedExclusion.TemplateClone(childDataCond, ref lastId));
                 // add tobacco user cessation medication exclusion
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)cessationMedicationExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)cessationMedicationExclusion.TemplateClone(childDataCond, ref lastId));
             }
 
             // _____POPULATION3-EXCEPTION_____
             childDataCond = new DataCondition(dataCond, default(EnumTypes_CQM.DataType?), ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, childDataCond);
             {
                 childDataCond.populationCriteriaIndex = 2;
                 childDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
                 // add hospice exclusion
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)hospiceExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)hospiceExclusion.TemplateClone(childDataCond, ref lastId));
                 // add tobacco use screening user exclusion
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)encounterExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)encounterExclusion.TemplateClone(childDataCond, ref lastId));
                 // add tobacco user cessation counseling
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoUseScreeningUserNotPerfomedExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)tobaccoUseScreeningUserNotPerfomedExclusion.TemplateClone(childDataCond, ref lastId));
                 // add tobacco user cessation medication exclusion
-                NORMETOList.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)cessationMedicationExclusion.TemplateClone(childDataCond, ref lastId));
+                ValneVo.Add<Logic>(ref childDataCond.subColl.list, (DataCondition)cessationMedicationExclusion.TemplateClone(childDataCond, ref lastId));
             }
             return dataCond;
         }

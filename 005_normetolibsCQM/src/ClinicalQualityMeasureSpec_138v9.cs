@@ -1,4 +1,4 @@
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 
 
@@ -51,7 +51,7 @@ namespace normeto.libs.CQM
             subDataCond.logicalOperator = LogicalOperator.And;
             // At least two qualifying visits are needed from the leaves below.
             subDataCond.requiredMatchingCount = 2;
-            NORMETOList.Add(ref parentDataCond.subColl.list, subDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, subDataCond);
             // This leaf and the next carry single CPT codes built in memory rather than sets read
             // by getCodeRangeCollFromSqlite, so they do not follow changes in the sqlite data. The
             // OID given with each code is the CPT code system, matching the "CPT" label beside it.
@@ -63,7 +63,7 @@ namespace normeto.libs.CQM
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             // Second inline CPT leaf, shaped like the first: one CodeRange in a fresh list,
             // attached by the same construct, assign and add steps.
             CodeRangeColl = new CodeRangeCollection(new System.Collections.Generic.List<CodeRange>(new CodeRange[]{
@@ -73,92 +73,92 @@ namespace normeto.libs.CQM
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             // From here on the leaves come from sqlite lookups. In 138v7's first group, looked-up
             // value sets stand where these two CPT leaves are.
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1011");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             // This lookup has no counterpart in 138v7's first group.
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1022");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1492");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1496");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1141");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1530");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 1st sub data cond end
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 1st sub data cond end
 
             // Preventive care group, with at least one match required. Its six value set ids and
             // their order are the same as in 138v7.
             subDataCond = new DataCondition(parentDataCond, null, ref lastId);                                             //******** 2nd sub data cond start
             subDataCond.logicalOperator = LogicalOperator.And;
             subDataCond.requiredMatchingCount = 1;
-            NORMETOList.Add(ref parentDataCond.subColl.list, subDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, subDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);
             CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             leafDataCond = new DataCondition(subDataCond, null, ref lastId);
             leafDataCond.logicalOperator = LogicalOperator.And;
             leafDataCond.CodeRangeColl = CodeRangeColl;
-            NORMETOList.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 2nd sub data cond end
+            ValneVo.Add(ref subDataCond.subColl.list, leafDataCond);                                                       //******** 2nd sub data cond end
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using normeto.opti.utilities;
-using BRIDALIA_ValueSet;
 
 namespace normeto.libs.CQM
 {
@@ -82,7 +81,7 @@ namespace normeto.libs.CQM
             condition_L17286 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
             // The root goes into dataConditionList in the position given by the portion-type
             // comparer, not at the end.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, condition_L17286, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, condition_L17286, DataCondition.CompareCqmPortionType());
             // Under the MIPS standard, this value set is used in place of the one the tree builds.
             condition_L17286.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             condition_L17286.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,
@@ -91,7 +90,7 @@ namespace normeto.libs.CQM
             condition_L17286.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             #region Patient - age - >= 65 years and 
             condition_L17287 = new DataCondition(condition_L17286, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L17286.subColl.list, condition_L17287);
+            ValneVo.Add<Logic>(ref condition_L17286.subColl.list, condition_L17287);
             condition_L17287.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
 
@@ -109,7 +108,7 @@ namespace normeto.libs.CQM
             // joined by Or. One looks after the start and the other before it, so meeting either
             // one is enough.
             timePeriod1 = new TimePeriod(condition_L17287.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L17287.ageTarget.timePeriod.subColl.list, timePeriod1);
+            ValneVo.Add<Logic>(ref condition_L17287.ageTarget.timePeriod.subColl.list, timePeriod1);
             timePeriod1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             timePeriod1.pivotRange = PrineVex.EnumTypes.PivotRange.Inclusive;
             timePeriod1.pivotDirection = PrineVex.EnumTypes.PivotDirection.After;
@@ -122,7 +121,7 @@ namespace normeto.libs.CQM
             // timePeriod1 is reused. The first sub-period is already held in subColl, so
             // reassigning the variable does not drop it.
             timePeriod1 = new TimePeriod(condition_L17287.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L17287.ageTarget.timePeriod.subColl.list, timePeriod1);
+            ValneVo.Add<Logic>(ref condition_L17287.ageTarget.timePeriod.subColl.list, timePeriod1);
             timePeriod1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             timePeriod1.pivotRange = PrineVex.EnumTypes.PivotRange.Inclusive;
             timePeriod1.pivotDirection = PrineVex.EnumTypes.PivotDirection.Before;
@@ -133,7 +132,7 @@ namespace normeto.libs.CQM
 
             #region Encounter, Performed: Encounter during 'Measurement Period'
             condition_L16977 = new DataCondition(condition_L17286, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L17286.subColl.list, condition_L16977);
+            ValneVo.Add<Logic>(ref condition_L17286.subColl.list, condition_L16977);
             condition_L16977.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             condition_L16977.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             condition_L16977.timePeriod = new TimePeriod(condition_L16977, ref lastId);
@@ -146,69 +145,69 @@ namespace normeto.libs.CQM
             // Each child below holds one value set and is joined by Or. An encounter qualifies if
             // its code falls in any one of them, and an empty set simply matches nothing.
             var condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 
             // condition_L17156 is reused. Each earlier node was added to the parent's list before
             // the variable was reassigned, so none is lost.
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             condition_L17156 = new DataCondition(condition_L16977, null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1066");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
 
             condition_L17156 = new DataCondition(condition_L16977,null, ref lastId);
-            NORMETOList.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
+            ValneVo.Add<Logic>(ref condition_L16977.subColl.list, condition_L17156);
             condition_L17156.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             condition_L17156.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1089");
 

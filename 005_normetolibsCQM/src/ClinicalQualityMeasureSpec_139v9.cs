@@ -1,42 +1,13 @@
-using NORMETO.BackgroundWorker;
-using NORMETO.Code;
-using NORMETO.Logging;
-using NORMETO.Logic;
-using NORMETO.Logic.Enum;
-using NORMETO.Opti.Deployment.Infrastructure;
-using NORMETO.Opti.Deployment.Service.Model.Api;
-using NORMETO.Opti.Deployment.Service.Model.MessageSender;
-using NORMETO.Opti.Deployment.Service.Model.Queue;
-using NORMETO.Opti.Deployment.Service.Queue.PatientCensus;
-using NORMETO.Primitives;
-using NORMETO.SelectableItem;
-using NORMETO.String;
 using System;
-using normeto.libs.CQM.Template;
 using System.Data.Common;
-using normeto.libs.Utility;
 using System.Data.SQLite;
-using NORMETO_Code;
-using NORMETO.Logging.Service.Logger;
 using normeto.opti.utilities;
-using normeto.utilities;
-using NORMETO.Code.Collections;
-using NORMETO.Threading;
-using BRIDALIA.ValueSet;
-using NORMETO_Enum;
 using PrineVex;
 using Itenso.TimePeriod;
 using System.Windows.Forms;
-using NORMETO.Code.Event;
-using Data;
+using static normeto.libs.MU.Data;
 using System.Collections.Concurrent;
-using NORMETO.Logic.Enum.ExtensionMethods;
-using normeto.libs.DataProc.Access;
-using normeto.opti.libs.listImporter;
 using Excel = Microsoft.Office.Interop.Excel;
-using normeto.opti.libs.measureEvalFit.logicResults;
-using normeto.opti.libs.measureEvalFit.options;
-using createExcelXml;
 using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
 using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
 using PivotRange = PrineVex.EnumTypes.PivotRange;
@@ -112,7 +83,7 @@ namespace normeto.libs.CQM
             // place in dataConditionList follows its portion type, not the order of these calls.
             m4_innerQual = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer,
                 EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, m4_innerQual, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, m4_innerQual, DataCondition.CompareCqmPortionType());
             m4_innerQual.entryType = new Nullable<EnumTypes_CQM.QrdaCat1EntryType>(EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer);
             m4_innerQual.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND);
             m4_innerQual.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -132,14 +103,14 @@ namespace normeto.libs.CQM
             // The parent is null here. initLogic_denominator later sets this same object's parent
             // to the denominator.
             ip = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, ip, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, ip, DataCondition.CompareCqmPortionType());
             ip.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             ip.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             ip.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND);
 
             // The age test and the encounter test are both AND'd under ip.
             m3_65_dc = new DataCondition(ip, null, ref lastId);
-            NORMETOList.Add<Logic>(ref ip.subColl.list, m3_65_dc);
+            ValneVo.Add<Logic>(ref ip.subColl.list, m3_65_dc);
 
             m3_65_dc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND);
             m3_65_dc.ageTarget = new AgeTarget(m3_65_dc, ref lastId);
@@ -154,7 +125,7 @@ namespace normeto.libs.CQM
             // Two year-range pivots on the period start go under the age period. The first looks
             // to the future with EQ. The second has no direction and no equality operator.
             m3_ip_patientPivot = new TimePeriod(m3_65_dc.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_65_dc.ageTarget.timePeriod.subColl.list, m3_ip_patientPivot);
+            ValneVo.Add<Logic>(ref m3_65_dc.ageTarget.timePeriod.subColl.list, m3_ip_patientPivot);
             m3_ip_patientPivot.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             m3_ip_patientPivot.pivotRange = new Nullable<PivotRange>(PivotRange.Years);
             m3_ip_patientPivot.pivotDirection = new Nullable<PivotDirection>(PivotDirection.Future);
@@ -163,7 +134,7 @@ namespace normeto.libs.CQM
             m3_ip_patientPivot.type = new Nullable<PeriodType>(PeriodType.NONE);
 
             m3_ip_patientPivot2 = new TimePeriod(m3_65_dc.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_65_dc.ageTarget.timePeriod.subColl.list, m3_ip_patientPivot2);
+            ValneVo.Add<Logic>(ref m3_65_dc.ageTarget.timePeriod.subColl.list, m3_ip_patientPivot2);
             m3_ip_patientPivot2.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             m3_ip_patientPivot2.pivotRange = new Nullable<PivotRange>(PivotRange.Years);
             m3_ip_patientPivot2.pivotDirection = new Nullable<PivotDirection>(PivotDirection.NONE);
@@ -173,7 +144,7 @@ namespace normeto.libs.CQM
             // Encounter condition. It needs an EncounterPerformed entry in a Days/Past period, and
             // its code is matched by the value sets added below it.
             m3_ip_patients = new DataCondition(ip, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref ip.subColl.list, m3_ip_patients);
+            ValneVo.Add<Logic>(ref ip.subColl.list, m3_ip_patients);
 
             m3_ip_patients.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND);
             m3_ip_patients.entryType = new Nullable<EnumTypes_CQM.QrdaCat1EntryType>(EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed);
@@ -186,57 +157,57 @@ namespace normeto.libs.CQM
             // subColl before the variable is reassigned, so nothing is lost. To add or drop a
             // value set, copy or remove one whole block.
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             ip_encounter = new DataCondition(m3_ip_patients, null, ref lastId);
-            NORMETOList.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
+            ValneVo.Add<Logic>(ref m3_ip_patients.subColl.list, ip_encounter);
             ip_encounter.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             ip_encounter.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1066");
 
@@ -250,18 +221,18 @@ namespace normeto.libs.CQM
             DataCondition ip = null, den = null;
 
             den = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, den, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, den, DataCondition.CompareCqmPortionType());
             // den is parented to this, unlike ip, which was built with a null parent.
             den.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND); //overall logicOp with IP is AND
 
             // This condition only serves as a search key for the comparer. It is replaced by the
             // match and never inserted.
             ip = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
-            ip = NORMETOList.SearchList_GetFirstMatching<DataCondition>(ip, this.dataConditionList, DataCondition.CompareCqmPortionType());
+            ip = ValneVo.SearchList_GetFirstMatching<DataCondition>(ip, this.dataConditionList, DataCondition.CompareCqmPortionType());
             // The same instance now sits both in dataConditionList and under den.subColl, so a
             // change made through either one shows in both.
             ip.parent = den;
-            NORMETOList.Add<Logic>(ref den.subColl.list, ip); //IP as child of the denominator, logically AND'd with it
+            ValneVo.Add<Logic>(ref den.subColl.list, ip); //IP as child of the denominator, logically AND'd with it
 
             return den;
         } //func: initLogic_denominator
@@ -274,7 +245,7 @@ namespace normeto.libs.CQM
             // in a Days/Past period.
             num_fall = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator,
                 EnumTypes_CQM.DataType.FallsScreening, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, num_fall, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, num_fall, DataCondition.CompareCqmPortionType());
             num_fall.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.AND);
             num_fall.entryType = new Nullable<EnumTypes_CQM.QrdaCat1EntryType>(EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed);
             num_fall.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -298,14 +269,14 @@ namespace normeto.libs.CQM
             DataCondition deExc = null, defExc = null, definExc = null;
 
             deExc = deExc = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, deExc, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, deExc, DataCondition.CompareCqmPortionType());
             deExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             deExc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             deExc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             // definExc carries the time period, so both children below it are judged against it.
             definExc = new DataCondition(deExc, null, ref lastId);
-            NORMETOList.Add<Logic>(ref deExc.subColl.list, definExc);
+            ValneVo.Add<Logic>(ref deExc.subColl.list, definExc);
             definExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             definExc.timePeriod = new TimePeriod(definExc, ref lastId);
             definExc.timePeriod.pivotRange = new Nullable<PivotRange>(PivotRange.Days);
@@ -315,13 +286,13 @@ namespace normeto.libs.CQM
             // The same value set is checked twice: once as an intervention order and once, next,
             // as an intervention performed.
             defExc = new DataCondition(definExc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            NORMETOList.Add<Logic>(ref definExc.subColl.list, defExc);
+            ValneVo.Add<Logic>(ref definExc.subColl.list, defExc);
             defExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             defExc.entryType = new Nullable<EnumTypes_CQM.QrdaCat1EntryType>(EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder);
             defExc.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1108.15");
 
             defExc = new DataCondition(definExc, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref definExc.subColl.list, defExc);
+            ValneVo.Add<Logic>(ref definExc.subColl.list, defExc);
             defExc.logicalOperator = new Nullable<LogicalOperator>(LogicalOperator.NONE);
             // The data type is InterventionPerformed, but the QRDA entry type is
             // ProcedurePerformed. Both values come from this line.

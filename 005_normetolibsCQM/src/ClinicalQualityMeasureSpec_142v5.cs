@@ -1,6 +1,6 @@
 using normeto.libs;
 using normeto.opti.utilities;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -80,14 +80,14 @@ namespace normeto.libs.CQM
             version = getVersion();
 
             dataCond = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.logicalOperator = LogicalOperator.And;
             // Every MIPS override in this spec uses the same value set OID; change them together.
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             {
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 dataCond1.logicalOperator = LogicalOperator.And;
                 dataCond1.ageTarget = new AgeTarget(this, ref lastId);
                 {
@@ -107,7 +107,7 @@ namespace normeto.libs.CQM
                 // further down.
                 dataCond3 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.EyeCareEncounters, EnumTypes_CQM.DataType.Procedure, ref lastId);
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 // With standardSplit set, each child below carries one standard. There is a
                 // MeaningfulUse branch from the sqlite value set and a MIPS branch from a CSV
                 // resource; keep one child per standard.
@@ -124,13 +124,13 @@ namespace normeto.libs.CQM
                 dataCond1.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
                 {
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
+                    ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
                     dataCond2.logicalOperator = LogicalOperator.Or;
                     coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.327");
                     dataCond2.CodeRangeColl = coderangecoll;
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
+                    ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MIPS;
                     dataCond2.logicalOperator = LogicalOperator.Or;
                     coderangecoll = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DiagnosisDiabeticRetinopathy);
@@ -141,7 +141,7 @@ namespace normeto.libs.CQM
             }
 
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -151,14 +151,14 @@ namespace normeto.libs.CQM
                 // top of this method, so that node must already be in dataConditionList here. If
                 // it is not found, dataCond6 is null and the next line throws.
                 dataCond4 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
-                dataCond6 = NORMETOList.SearchList_GetFirstMatching<DataCondition>(dataCond4, dataConditionList, DataCondition.CompareCqmPortionType());
+                dataCond6 = ValneVo.SearchList_GetFirstMatching<DataCondition>(dataCond4, dataConditionList, DataCondition.CompareCqmPortionType());
                 // Reparenting puts the initial population under the denominator while it also
                 // stays in dataConditionList. The same node is reached from both places, so any
                 // change to it shows in both portions.
                 dataCond6.parent = dataCond;
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond6);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond6);
                 dataCond1 = new DataCondition(dataCond, null, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 dataCond1.logicalOperator = LogicalOperator.And;
                 dataCond1.standardSplit = true;
                 dataCond1.timePeriod = new TimePeriod(dataCond1, ref lastId);
@@ -168,7 +168,7 @@ namespace normeto.libs.CQM
                 dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
                 {
                     dataCond2 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.MaculaExamPerformed, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
+                    ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.logicalOperator = LogicalOperator.Or;
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
                     dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1251");
@@ -192,16 +192,16 @@ namespace normeto.libs.CQM
                             // These three ids go in through a sorted insert with CompareNormal, so
                             // the list stays ordered by that comparer whatever order they are
                             // added in.
-                            NORMETOList.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -188, NORMETOInt.CompareNormal());
-                            NORMETOList.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -189, NORMETOInt.CompareNormal());
-                            NORMETOList.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -190, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -188, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -189, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref reasonCond.ignoreFidList, -190, NORMETOInt.CompareNormal());
                             reasonCond.logicalOperator = LogicalOperator.Or;
                             reasonCond2 = new DataCondition(reasonCond, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType, ref lastId);
-                            NORMETOList.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
+                            ValneVo.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
                             reasonCond2.logicalOperator = LogicalOperator.Or;
                             reasonCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1283");
                             reasonCond2 = new DataCondition(reasonCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, ref lastId);
-                            NORMETOList.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
+                            ValneVo.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
                             reasonCond2.logicalOperator = LogicalOperator.Or;
                             // This value set is one SNOMED-CT code built inline. The same code is
                             // built again for the numerator trigger, so a change here must be made
@@ -211,7 +211,7 @@ namespace normeto.libs.CQM
                                 new CodeRange(new Code("428341000124108", "Macular edema absent (situation)", null, "2.16.840.1.113883.6.96", "SNOMED-CT", "2.16.840.1.113883.3.526.3.1284"))
                             });
                             reasonCond2 = new DataCondition(reasonCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, ref lastId);
-                            NORMETOList.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
+                            ValneVo.Add<Logic>(ref reasonCond.subColl.list, reasonCond2);
                             reasonCond2.logicalOperator = LogicalOperator.Or;
                             reasonCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1320");
                         }
@@ -219,15 +219,15 @@ namespace normeto.libs.CQM
                     // The MIPS denominator branch matches the two dilated-exam CSV sets directly,
                     // with no code match, unlike the MeaningfulUse branch above.
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
+                    ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.logicalOperator = LogicalOperator.Or;
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MIPS;
                     reasonCond = new DataCondition(dataCond2, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                    ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                     reasonCond.logicalOperator = LogicalOperator.Or;
                     reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DilatedExamPerformed);
                     reasonCond = new DataCondition(dataCond2, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                    ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                     reasonCond.logicalOperator = LogicalOperator.Or;
                     reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DilatedExamNotPerformed);
                 }
@@ -237,7 +237,7 @@ namespace normeto.libs.CQM
             // keeps every anchor set on the other portions pointing at this node; a new condition
             // here would leave those anchors on an empty one.
             dataCond = dataCond3;
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.standardSplit = true;
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.dataTypeArr = new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.Procedure };
@@ -253,7 +253,7 @@ namespace normeto.libs.CQM
             }
 
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             // The numerator is timed against the eye-care encounter with Equal on the start pivot.
@@ -269,7 +269,7 @@ namespace normeto.libs.CQM
                 // Both numerator children are And-ed, so a severity communication and a macula
                 // communication are both needed.
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsCommunicated, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 dataCond1.logicalOperator = LogicalOperator.And;
                 dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.CommunicationFromProviderToProvider;
                 dataCond1.boolValueTarget = true;
@@ -300,19 +300,19 @@ namespace normeto.libs.CQM
                     }
                 }
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaCommunicated, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 dataCond1.logicalOperator = LogicalOperator.And;
                 dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.CommunicationFromProviderToProvider;
                 dataCond1.standardSplit = true;
                 dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
+                ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                 dataCond2.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
                 dataCond2.logicalOperator = LogicalOperator.And;
                 {
                     // In the MeaningfulUse branch the present and absent macula matches are OR'd,
                     // so one communicated macula finding of either kind is enough.
                     reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                    ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                     reasonCond.logicalOperator = LogicalOperator.Or;
                     reasonCond.boolValueTarget = true;
                     reasonCond.codeMatch = new DataMatch(reasonCond, ref lastId);
@@ -336,7 +336,7 @@ namespace normeto.libs.CQM
                         }
                     }
                     reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                    ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                     reasonCond.logicalOperator = LogicalOperator.Or;
                     reasonCond.boolValueTarget = true;
                     reasonCond.codeMatch = new DataMatch(reasonCond, ref lastId);
@@ -370,17 +370,17 @@ namespace normeto.libs.CQM
                     // FindingsNotCommunicated expects false. The two are OR'd, each with its own
                     // bool target.
                     dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-                    NORMETOList.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
+                    ValneVo.Add<Logic>(ref dataCond1.subColl.list, dataCond2);
                     dataCond2.standard = EnumTypes_CQM.CqmStandard.MIPS;
                     dataCond2.logicalOperator = LogicalOperator.And;
                     {
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.boolValueTarget = true;
                         reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.FindingsCommunicated);
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.boolValueTarget = false;
                         reasonCond.CodeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.FindingsNotCommunicated);
@@ -392,7 +392,7 @@ namespace normeto.libs.CQM
             // null-flavored finding from its required value set, plus a reason code from either of
             // the two reason value sets loaded below.
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.logicalOperator = LogicalOperator.Or;
             dataCond.boolValueTarget = false;
             {
@@ -407,7 +407,7 @@ namespace normeto.libs.CQM
                 dataCond.timePeriod.dataCond = dataCond3;
                 dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.CommunicationFromProviderToProvider;
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaAbsentType, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 dataCond1.logicalOperator = LogicalOperator.Or;
                 // requiredValueSet must stay the same OID as missingValueCode in this branch's
                 // match.
@@ -426,17 +426,17 @@ namespace normeto.libs.CQM
                         dataCond2.logicalOperator = LogicalOperator.And;
                         dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
                     }
                 }
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.PhysicalFindingsOfMaculaPresentType, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 dataCond1.logicalOperator = LogicalOperator.Or;
                 dataCond1.requireNullflavor = true;
                 // As above, requiredValueSet and missingValueCode share one OID for this branch.
@@ -454,17 +454,17 @@ namespace normeto.libs.CQM
                         dataCond2.logicalOperator = LogicalOperator.And;
                         dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
                     }
                 }
                 dataCond1 = new DataCondition(dataCond, EnumTypes_CQM.DataType.LevelOfSeverityOfRetinopathyFindingsType, ref lastId);
-                NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+                ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
                 dataCond1.logicalOperator = LogicalOperator.Or;
                 dataCond1.requireNullflavor = true;
                 // As above, requiredValueSet and missingValueCode share one OID for this branch.
@@ -482,11 +482,11 @@ namespace normeto.libs.CQM
                         dataCond2.logicalOperator = LogicalOperator.And;
                         dataCond2.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
                         reasonCond = new DataCondition(dataCond2, null, ref lastId);
-                        NORMETOList.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
+                        ValneVo.Add<Logic>(ref dataCond2.subColl.list, reasonCond);
                         reasonCond.logicalOperator = LogicalOperator.Or;
                         reasonCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
                     }
@@ -494,7 +494,7 @@ namespace normeto.libs.CQM
             }
 
             dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
             dataCond.logicalOperator = LogicalOperator.And;
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -521,7 +521,7 @@ namespace normeto.libs.CQM
             CodeRangeCollection coderangecoll = null;
 
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
             dataCond.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
             dataCond.logicalOperator = LogicalOperator.Or;
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
@@ -529,46 +529,46 @@ namespace normeto.libs.CQM
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
             dataCond1.logicalOperator = LogicalOperator.Or;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
             dataCond1.logicalOperator = LogicalOperator.Or;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
             dataCond1.logicalOperator = LogicalOperator.Or;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
             dataCond1.logicalOperator = LogicalOperator.Or;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
             dataCond1.logicalOperator = LogicalOperator.Or;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
             coderangecoll = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
 
             dataCond1 = new DataCondition(dataCond, null, ref lastId);
             dataCond1.CodeRangeColl = coderangecoll;
             dataCond1.logicalOperator = LogicalOperator.Or;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond1);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond1);
 
 
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
             dataCond.standard = EnumTypes_CQM.CqmStandard.MIPS;
             dataCond.logicalOperator = LogicalOperator.Or;
             coderangecoll = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DilatedExamEncounter);

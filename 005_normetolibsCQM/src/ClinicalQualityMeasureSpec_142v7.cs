@@ -1,47 +1,7 @@
 using normeto.opti.utilities;
-using normeto.opti.utilities.Bit;
-using normeto.opti.utilities.NORMETODateTime;
-using normeto.opti.utilities.Compare;
-using normeto.opti.utilities.Excpt;
-using normeto.opti.utilities.Excpt.Act;
-using normeto.opti.utilities.Excpt.Assert;
-using normeto.opti.utilities.Excpt.Bit;
-using normeto.opti.utilities.Excpt.Boolean;
-using normeto.opti.utilities.Excpt.Char;
-using normeto.opti.utilities.Excpt.NORMETOList;
-using normeto.opti.utilities.Excpt.Collection;
-using normeto.opti.utilities.Excpt.CQM;
-using normeto.opti.utilities.Excpt.Database;
-using normeto.opti.utilities.Excpt.DateTime;
-using normeto.opti.utilities.Excpt.Date_Time;
-using normeto.opti.utilities.Excpt.Db;
-using normeto.opti.utilities.Excpt.Enum;
-using normeto.opti.utilities.Excpt.File;
-using normeto.opti.utilities.Excpt.Logic;
-using normeto.opti.utilities.Excpt.Object;
-using normeto.opti.utilities.Excpt.Range;
-using normeto.opti.utilities.Excpt.String;
-using normeto.opti.utilities.Excpt.Uml;
-using normeto.opti.utilities.Excpt.Webservice;
-using normeto.opti.utilities.Excpt.Window;
-using normeto.opti.utilities.FileIO;
-using normeto.opti.utilities.Files1;
-using normeto.opti.utilities.Option;
-using normeto.opti.utilities.Threading;
-using normeto.opti.utilities.Validate;
-using normeto.opti.utilities.Web;
-using normeto.opti.utilities.Xml;
-using NORMETO_Array;
-using NORMETO_Code;
-using BRIDALIA_ValueSet;
-using NORMETO_Enum;
 using PrineVex;
-using NORMETO_List;
-using NORMETO_Primitives;
-using NORMETO_String;
 using VelteRix;
 using System;
-using AwsConsoleApp1.Properties;
 using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
 
 namespace normeto.libs.CQM
@@ -111,7 +71,7 @@ namespace normeto.libs.CQM
             CodeRangeCollection codeRangeColl = null;
 
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
             dataCond.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
             dataCond.logicalOperator = LogicalOperator.And;
 
@@ -124,32 +84,32 @@ namespace normeto.libs.CQM
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
             dataCond2.logicalOperator = LogicalOperator.And;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
             dataCond2.logicalOperator = LogicalOperator.And;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
             dataCond2.logicalOperator = LogicalOperator.And;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
             dataCond2.logicalOperator = LogicalOperator.And;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
             dataCond2.CodeRangeColl = codeRangeColl;
             dataCond2.logicalOperator = LogicalOperator.And;
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond2);
 
             // Start: Encounter, Performed: Dilated Eye Exam (parent)
             dataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond);
             // This is a new sibling under the same parent, not a child of the Meaningful Use
             // branch, even though it reuses the dataCond variable.
             dataCond.standard = EnumTypes_CQM.CqmStandard.MIPS;

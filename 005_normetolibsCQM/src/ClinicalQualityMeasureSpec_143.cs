@@ -1,6 +1,6 @@
 namespace normeto.libs.CQM
 {
-    using PrineVex.EnumTypes;
+    using static PrineVex.EnumTypes;
     using normeto.opti.utilities;
 
     public class ClinicalQualityMeasureSpec_143v5 : ClinicalQualityMeasureSpec
@@ -71,12 +71,12 @@ namespace normeto.libs.CQM
             version = getVersion();
 
             qrdaCat1_Initial = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Initial, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Initial, DataCondition.CompareCqmPortionType());
             qrdaCat1_Initial.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             qrdaCat1_Initial.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             
             initialPopGroup = new DataCondition(qrdaCat1_Initial, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
-            NORMETOList.Add(ref qrdaCat1_Initial.subColl.list, initialPopGroup);
+            ValneVo.Add(ref qrdaCat1_Initial.subColl.list, initialPopGroup);
             initialPopGroup.logicalOperator = LogicalOperator.AND;
             initialPopGroup.ageTarget = new AgeTarget(this, ref lastId);
             initialPopGroup.ageTarget.logicalOperator = LogicalOperator.AND;
@@ -91,7 +91,7 @@ namespace normeto.libs.CQM
             qrdaCat1_OptDiscm = new DataCondition(this, EnumTypes_CQM.MeasurePortion.EyeCareEncounters, EnumTypes_CQM.DataType.Procedure, ref lastId);
 
             initialPopGroup = new DataCondition(qrdaCat1_Initial, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add(ref qrdaCat1_Initial.subColl.list, initialPopGroup);
+            ValneVo.Add(ref qrdaCat1_Initial.subColl.list, initialPopGroup);
             initialPopGroup.logicalOperator = LogicalOperator.AND;
             // With standardSplit set, the two inner groups carry different standards.
             // MeaningfulUse codes come from SQLite and MIPS codes come from the bundled CSV.
@@ -106,7 +106,7 @@ namespace normeto.libs.CQM
 
             {
                 DataCondition innerGroup = new DataCondition(initialPopGroup, null, ref lastId);
-                NORMETOList.Add(ref initialPopGroup.subColl.list, innerGroup);
+                ValneVo.Add(ref initialPopGroup.subColl.list, innerGroup);
                 innerGroup.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
                 innerGroup.logicalOperator = LogicalOperator.OR;
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.326");
@@ -115,7 +115,7 @@ namespace normeto.libs.CQM
 
             {
                 DataCondition innerGroup = new DataCondition(initialPopGroup, null, ref lastId);
-                NORMETOList.Add(ref initialPopGroup.subColl.list, innerGroup);
+                ValneVo.Add(ref initialPopGroup.subColl.list, innerGroup);
                 innerGroup.standard = EnumTypes_CQM.CqmStandard.MIPS;
                 innerGroup.logicalOperator = LogicalOperator.OR;
                 codeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.DiagnosisGlaucoma);
@@ -125,19 +125,19 @@ namespace normeto.libs.CQM
             
 
             qrdaCat1_Denominator = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Denominator, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Denominator, DataCondition.CompareCqmPortionType());
             qrdaCat1_Denominator.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             qrdaCat1_Denominator.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             qrdaCat1_Denominator.logicalOperator = LogicalOperator.AND;
 
             qrdaCat1_InitalPopulation = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
-            qrdaCat1_InitalPopulation = NORMETOList.SearchList_GetFirstMatching(qrdaCat1_InitalPopulation, dataConditionList, DataCondition.CompareCqmPortionType());
+            qrdaCat1_InitalPopulation = ValneVo.SearchList_GetFirstMatching(qrdaCat1_InitalPopulation, dataConditionList, DataCondition.CompareCqmPortionType());
             qrdaCat1_InitalPopulation.parent = qrdaCat1_Denominator;
-            NORMETOList.Add(ref qrdaCat1_Denominator.subColl.list, qrdaCat1_InitalPopulation);
+            ValneVo.Add(ref qrdaCat1_Denominator.subColl.list, qrdaCat1_InitalPopulation);
 
             qrdaCat1_Initial = qrdaCat1_OptDiscm;
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Initial, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Initial, DataCondition.CompareCqmPortionType());
             qrdaCat1_Initial.logicalOperator = LogicalOperator.AND;
             qrdaCat1_Initial.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             qrdaCat1_Initial.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -153,7 +153,7 @@ namespace normeto.libs.CQM
             initLogic_initialPopulation_encounter_sub(qrdaCat1_Initial, ref lastId);
 
             qrdaCat1_Numerator = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Numerator, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Numerator, DataCondition.CompareCqmPortionType());
             qrdaCat1_Numerator.logicalOperator = LogicalOperator.AND;
             qrdaCat1_Numerator.boolValueTarget = true;
             qrdaCat1_Numerator.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -170,14 +170,14 @@ namespace normeto.libs.CQM
             // This AND wrapper holds one OR group. It adds no condition of its own beyond that
             // group.
             DataCondition numeratorGroup = new DataCondition(qrdaCat1_Numerator, null, ref lastId);
-            NORMETOList.Add(ref qrdaCat1_Numerator.subColl.list, numeratorGroup);
+            ValneVo.Add(ref qrdaCat1_Numerator.subColl.list, numeratorGroup);
             numeratorGroup.logicalOperator = LogicalOperator.AND;
 
             // This OR group holds the alternatives under numeratorGroup. Either cup-to-disc
             // result, or a procedure code from either list below, satisfies it.
             DataCondition numeratorGroupOR = new DataCondition(numeratorGroup, null, ref lastId);
 
-            NORMETOList.Add(ref numeratorGroup.subColl.list, numeratorGroupOR);
+            ValneVo.Add(ref numeratorGroup.subColl.list, numeratorGroupOR);
             numeratorGroupOR.logicalOperator = LogicalOperator.OR;
 
             {
@@ -186,24 +186,24 @@ namespace normeto.libs.CQM
                 // Assigning codeRangeColl again later rebinds the local and does not change either
                 // of them.
                 DataCondition opticDiscExamPerf_Leftprocedure_Result = new DataCondition(numeratorGroupOR, EnumTypes_CQM.DataType.CupToDiskRatioLeftEye, ref lastId);
-                NORMETOList.Add(ref numeratorGroupOR.subColl.list, opticDiscExamPerf_Leftprocedure_Result);
+                ValneVo.Add(ref numeratorGroupOR.subColl.list, opticDiscExamPerf_Leftprocedure_Result);
                 opticDiscExamPerf_Leftprocedure_Result.logicalOperator = LogicalOperator.OR;
                 opticDiscExamPerf_Leftprocedure_Result.CodeRangeColl = codeRangeColl;
 
                 DataCondition opticDiscExamPerf_Rightprocedure_Result = new DataCondition(numeratorGroupOR, EnumTypes_CQM.DataType.CupToDiskRatioRightEye, ref lastId);
-                NORMETOList.Add(ref numeratorGroupOR.subColl.list, opticDiscExamPerf_Rightprocedure_Result);
+                ValneVo.Add(ref numeratorGroupOR.subColl.list, opticDiscExamPerf_Rightprocedure_Result);
                 opticDiscExamPerf_Rightprocedure_Result.logicalOperator = LogicalOperator.OR;
                 opticDiscExamPerf_Rightprocedure_Result.CodeRangeColl = codeRangeColl;
             }
 
             {
                 DataCondition opticDiscExamPerf_procedure = new DataCondition(numeratorGroupOR, EnumTypes_CQM.DataType.Procedure, ref lastId);
-                NORMETOList.Add(ref numeratorGroupOR.subColl.list, opticDiscExamPerf_procedure);
+                ValneVo.Add(ref numeratorGroupOR.subColl.list, opticDiscExamPerf_procedure);
                 opticDiscExamPerf_procedure.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
                 opticDiscExamPerf_procedure.logicalOperator = LogicalOperator.OR;
 
                 DataCondition opticDiscExamPerf_procedure_server = new DataCondition(opticDiscExamPerf_procedure, null, ref lastId);
-                NORMETOList.Add(ref opticDiscExamPerf_procedure.subColl.list, opticDiscExamPerf_procedure_server);
+                ValneVo.Add(ref opticDiscExamPerf_procedure.subColl.list, opticDiscExamPerf_procedure_server);
                 opticDiscExamPerf_procedure_server.logicalOperator = LogicalOperator.OR;
                 codeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.OpticNerveEvalPerformed);
                 opticDiscExamPerf_procedure_server.CodeRangeColl = codeRangeColl;
@@ -211,7 +211,7 @@ namespace normeto.libs.CQM
                 // The not-performed codes sit under the same OR parent as the performed codes, so
                 // a match from either list counts here.
                 DataCondition opticDiscExamPerf_notPerf_procedure = new DataCondition(opticDiscExamPerf_procedure, null, ref lastId);
-                NORMETOList.Add(ref opticDiscExamPerf_procedure.subColl.list, opticDiscExamPerf_notPerf_procedure);
+                ValneVo.Add(ref opticDiscExamPerf_procedure.subColl.list, opticDiscExamPerf_notPerf_procedure);
                 opticDiscExamPerf_notPerf_procedure.logicalOperator = LogicalOperator.OR;
                 codeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.OpticNerveEvalNotPerformed);
                 opticDiscExamPerf_notPerf_procedure.CodeRangeColl = codeRangeColl;
@@ -221,14 +221,14 @@ namespace normeto.libs.CQM
                 // This group is a sibling of numeratorGroup under the AND numerator, so both
                 // groups must hold. Inside it, either eye's result is enough.
                 DataCondition numeratorGroup_FoundAbnormalities = new DataCondition(qrdaCat1_Numerator, null, ref lastId);
-                NORMETOList.Add(ref qrdaCat1_Numerator.subColl.list, numeratorGroup_FoundAbnormalities);
+                ValneVo.Add(ref qrdaCat1_Numerator.subColl.list, numeratorGroup_FoundAbnormalities);
                 numeratorGroup_FoundAbnormalities.logicalOperator = LogicalOperator.AND;
                 // This value set is shared by both eye conditions below.
                 codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1334");
 
                 {
                     DataCondition opticDiscExamPerf_LeftResult = new DataCondition(numeratorGroup_FoundAbnormalities, EnumTypes_CQM.DataType.OpticDiscExamForStructuralAbnormalitiesLeftEye, ref lastId);
-                    NORMETOList.Add(ref numeratorGroup_FoundAbnormalities.subColl.list, opticDiscExamPerf_LeftResult);
+                    ValneVo.Add(ref numeratorGroup_FoundAbnormalities.subColl.list, opticDiscExamPerf_LeftResult);
                     opticDiscExamPerf_LeftResult.logicalOperator = LogicalOperator.OR;
                     opticDiscExamPerf_LeftResult.CodeRangeColl = codeRangeColl;
 
@@ -247,7 +247,7 @@ namespace normeto.libs.CQM
 
 
                     DataCondition opticDiscExamPerf_RightResult = new DataCondition(numeratorGroup_FoundAbnormalities, EnumTypes_CQM.DataType.OpticDiscExamForStructuralAbnormalitiesRightEye, ref lastId);
-                    NORMETOList.Add(ref numeratorGroup_FoundAbnormalities.subColl.list, opticDiscExamPerf_RightResult);
+                    ValneVo.Add(ref numeratorGroup_FoundAbnormalities.subColl.list, opticDiscExamPerf_RightResult);
                     opticDiscExamPerf_RightResult.logicalOperator = LogicalOperator.OR;
                     opticDiscExamPerf_RightResult.CodeRangeColl = codeRangeColl;
 
@@ -268,7 +268,7 @@ namespace normeto.libs.CQM
             // The exception portion uses OR at the top, so either reason branch below is enough.
             // Its boolValueTarget is false, unlike the numerator's true.
             qrdaCat1_Initial = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Initial, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Initial, DataCondition.CompareCqmPortionType());
             qrdaCat1_Initial.logicalOperator = LogicalOperator.OR;
             qrdaCat1_Initial.boolValueTarget = false;
 
@@ -284,7 +284,7 @@ namespace normeto.libs.CQM
             qrdaCat1_Initial.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
             {
                 DataCondition denominatorExceptionGroup = new DataCondition(qrdaCat1_Initial, EnumTypes_CQM.DataType.CupToDiskRatioRightEye, ref lastId);
-                NORMETOList.Add(ref qrdaCat1_Initial.subColl.list, denominatorExceptionGroup);
+                ValneVo.Add(ref qrdaCat1_Initial.subColl.list, denominatorExceptionGroup);
                 denominatorExceptionGroup.logicalOperator = LogicalOperator.OR;
                 denominatorExceptionGroup.requiredValueSet = "2.16.840.1.113883.3.526.3.1333";
 
@@ -303,7 +303,7 @@ namespace normeto.libs.CQM
 
 
                 denominatorExceptionGroup = new DataCondition(qrdaCat1_Initial, EnumTypes_CQM.DataType.OpticDiscExamForStructuralAbnormalitiesRightEye, ref lastId);
-                NORMETOList.Add(ref qrdaCat1_Initial.subColl.list, denominatorExceptionGroup);
+                ValneVo.Add(ref qrdaCat1_Initial.subColl.list, denominatorExceptionGroup);
                 denominatorExceptionGroup.logicalOperator = LogicalOperator.OR;
                 denominatorExceptionGroup.requiredValueSet = "2.16.840.1.113883.3.526.3.1334";
 
@@ -322,7 +322,7 @@ namespace normeto.libs.CQM
             // The payer characteristic is a separate portion with its own code list. It is not
             // nested under the population tree.
             qrdaCat1_Payer = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Payer, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, qrdaCat1_Payer, DataCondition.CompareCqmPortionType());
             qrdaCat1_Payer.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
             qrdaCat1_Payer.logicalOperator = LogicalOperator.AND;
             qrdaCat1_Payer.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -346,7 +346,7 @@ namespace normeto.libs.CQM
             CodeRangeCollection codeRangeColl = null;
 
             DataCondition group = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add(ref parentDataCond.subColl.list, group);
+            ValneVo.Add(ref parentDataCond.subColl.list, group);
             group.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
             group.logicalOperator = LogicalOperator.OR;
 
@@ -354,41 +354,41 @@ namespace normeto.libs.CQM
             DataCondition dataCond = new DataCondition(group, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref group.subColl.list, dataCond);
+            ValneVo.Add(ref group.subColl.list, dataCond);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
             dataCond = new DataCondition(group, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref group.subColl.list, dataCond);
+            ValneVo.Add(ref group.subColl.list, dataCond);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
             dataCond = new DataCondition(group, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref group.subColl.list, dataCond);
+            ValneVo.Add(ref group.subColl.list, dataCond);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             dataCond = new DataCondition(group, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref group.subColl.list, dataCond);
+            ValneVo.Add(ref group.subColl.list, dataCond);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
             dataCond = new DataCondition(group, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref group.subColl.list, dataCond);
+            ValneVo.Add(ref group.subColl.list, dataCond);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
             dataCond = new DataCondition(group, null, ref lastId);
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add(ref group.subColl.list, dataCond);
+            ValneVo.Add(ref group.subColl.list, dataCond);
 
 
             group = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add(ref parentDataCond.subColl.list, group);
+            ValneVo.Add(ref parentDataCond.subColl.list, group);
             group.standard = EnumTypes_CQM.CqmStandard.MIPS;
             group.logicalOperator = LogicalOperator.OR;
             codeRangeColl = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.OpticNerveEncounter);

@@ -72,7 +72,7 @@ namespace normeto.libs.CQM {
             // - OR ----------
 
             dataCondParent = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCondParent);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCondParent);
             dataCondParent.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
             dataCondParent.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 
@@ -82,37 +82,37 @@ namespace normeto.libs.CQM {
             // Each value set is its own OR child, so any one of the five can match the Meaningful
             // Use group.
             dataCond = new DataCondition(dataCondParent, (EnumTypes_CQM.DataType?) null, ref lastId) { logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR, CodeRangeColl = codeRangeColl };
-            NORMETOList.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
 
             // --------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
 
             dataCond = new DataCondition(dataCondParent, (EnumTypes_CQM.DataType?) null, ref lastId) { logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR, CodeRangeColl = codeRangeColl };
-            NORMETOList.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
 
             // --------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
 
             dataCond = new DataCondition(dataCondParent, (EnumTypes_CQM.DataType?) null, ref lastId) { logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR, CodeRangeColl = codeRangeColl };
-            NORMETOList.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
 
             // --------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 
             dataCond = new DataCondition(dataCondParent, (EnumTypes_CQM.DataType?) null, ref lastId) { logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR, CodeRangeColl = codeRangeColl };
-            NORMETOList.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
 
             // --------------------
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             dataCond = new DataCondition(dataCondParent, (EnumTypes_CQM.DataType?) null, ref lastId) { logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR, CodeRangeColl = codeRangeColl };
-            NORMETOList.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref dataCondParent.subColl.list, dataCond);
 
             // ------------------------------------------------------------------
             // optic nerve encounters for the MIPS standard
 
             dataCondParent = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCondParent);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCondParent);
             dataCondParent.standard = EnumTypes_CQM.CqmStandard.MIPS;
             dataCondParent.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 

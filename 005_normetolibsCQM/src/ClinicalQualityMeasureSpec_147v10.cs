@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using normeto.opti.utilities;
-using BRIDALIA_ValueSet;
-using normeto.opti.query;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM {
@@ -84,7 +82,7 @@ namespace normeto.libs.CQM {
 			rootDataCondition = new DataCondition(this, MeasurePortion.PatientCharacteristicPayer, DataType.PatientCharacteristicPayer, ref lastId);
 			// InsertIntoSortedList keeps dataConditionList ordered by CompareCqmPortionType. The
 			// denominator's lookup searches with that same comparer.
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
 			rootDataCondition.entryType = QrdaCat1EntryType.PatientCharacteristicPayer;
 			rootDataCondition.logicalOperator = LogicalOperator.OR;
 			rootDataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -108,7 +106,7 @@ namespace normeto.libs.CQM {
 			DataCondition subDataCondition = null;
 			TimePeriod tempTimePeriod = null;
 			rootDataCondition = new DataCondition(this, MeasurePortion.InitialPopulation, null, ref lastId);// when null, its a placeholder for a dataType later
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
 			rootDataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			rootDataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			rootDataCondition.logicalOperator = LogicalOperator.OR;
@@ -123,7 +121,7 @@ namespace normeto.libs.CQM {
 			rootDataCondition.ageTarget.timePeriod.logicalOperator = LogicalOperator.OR;
 			// start time > [Patient Characteristic Birthdate.start time + 6 months]
 			tempTimePeriod = new TimePeriod(rootDataCondition.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.ageTarget.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref rootDataCondition.ageTarget.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.End;
 			tempTimePeriod.pivotDirection = PivotDirection.LEFT;
@@ -132,7 +130,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			// end time <= [Diagnosis End Date.start time]
 			tempTimePeriod = new TimePeriod(rootDataCondition.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.ageTarget.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref rootDataCondition.ageTarget.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.End;
 			tempTimePeriod.pivotDirection = PivotDirection.RIGHT;
@@ -141,7 +139,7 @@ namespace normeto.libs.CQM {
 			
 //			VisitOutpatient
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Encounter, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempDataCondition.timePeriod.pivotDirection = PivotDirection.RIGHT;
@@ -149,70 +147,70 @@ namespace normeto.libs.CQM {
 			tempDataCondition.timePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempDataCondition.entryType = QrdaCat1EntryType.EncounterPerformed;
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1012");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1022");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");			
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1030");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1024");
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
 			
 			
 //			Hospital Visit
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;			
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempDataCondition.timePeriod.pivotDirection = PivotDirection.RIGHT;
@@ -220,7 +218,7 @@ namespace normeto.libs.CQM {
 			tempDataCondition.timePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempDataCondition.entryType = QrdaCat1EntryType.EncounterPerformed;
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1083");
 
@@ -230,7 +228,7 @@ namespace normeto.libs.CQM {
 			
 			//			EncounterInpatient
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;			
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempDataCondition.timePeriod.pivotDirection = PivotDirection.RIGHT;
@@ -238,7 +236,7 @@ namespace normeto.libs.CQM {
 			tempDataCondition.timePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempDataCondition.entryType = QrdaCat1EntryType.EncounterPerformed;
 			subDataCondition = new DataCondition(tempDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1084");
 			return rootDataCondition;
@@ -257,7 +255,7 @@ namespace normeto.libs.CQM {
 
 			
 			rootDataCondition = new DataCondition(this, MeasurePortion.Denominator, null, ref lastId);// when null, its a placeholder for a dataType later
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
 			rootDataCondition.logicalOperator = LogicalOperator.OR;
 			rootDataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			rootDataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -267,22 +265,22 @@ namespace normeto.libs.CQM {
 			// list was sorted with. The lookup finds that root only if initLogic_initialPopulation
 			// has already inserted it, which is why initLogic2 calls that method first.
 			dataConditionSearch = new DataCondition(null, MeasurePortion.InitialPopulation, null, false, ref lastId);
-			tempContainer = NORMETOList.SearchList_GetFirstMatching(dataConditionSearch, dataConditionList, DataCondition.CompareCqmPortionType());										
+			tempContainer = ValneVo.SearchList_GetFirstMatching(dataConditionSearch, dataConditionList, DataCondition.CompareCqmPortionType());										
 			// The found initial-population root is repointed to the denominator root and added as
 			// its first child. The denominator is therefore the OR of the whole initial population
 			// and the AND group below. Nothing here removes that root from dataConditionList, so
 			// it is still reachable there under its own portion.
 			tempContainer.parent = rootDataCondition;
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempContainer);
 			
 			// Because this group uses AND, the encounter from 1252, the procedure from 1083 and
 			// the procedure from 1084 must all match. Each of them has its own pair of 3-month
 			// bounds taken against the target start.
 			tempDataCondition = new DataCondition(rootDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.AND;
 			subDataCondition = new DataCondition(tempDataCondition, DataType.Encounter, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.entryType = QrdaCat1EntryType.EncounterPerformed;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1252");
@@ -291,7 +289,7 @@ namespace normeto.libs.CQM {
 			// Start with EQ. The second pivots RIGHT with the operator set on that child.
 			subDataCondition.timePeriod = new TimePeriod(subDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -301,7 +299,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.End;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -312,13 +310,13 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			subDataCondition = new DataCondition(tempDataCondition, DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.entryType = QrdaCat1EntryType.ProcedurePerformed;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1083");
 			subDataCondition.timePeriod = new TimePeriod(subDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -328,7 +326,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.End;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -339,13 +337,13 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			
 			subDataCondition = new DataCondition(tempDataCondition, DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
+			ValneVo.Add<Logic>(ref tempDataCondition.subColl.list, subDataCondition);
 			subDataCondition.logicalOperator = LogicalOperator.OR;
 			subDataCondition.entryType = QrdaCat1EntryType.ProcedurePerformed;
 			subDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1084");
 			subDataCondition.timePeriod = new TimePeriod(subDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -355,7 +353,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(subDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref subDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.End;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -380,20 +378,20 @@ namespace normeto.libs.CQM {
 			DataCondition tempDataCondition = null;
 			TimePeriod tempTimePeriod = null;
 			rootDataCondition = new DataCondition(this, MeasurePortion.Numerator, null, ref lastId);// when null, its a placeholder for a dataType later
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
 			rootDataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			rootDataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));// not needed but just for clarification
 		
 			
 //			Procedure, Order: High Intensity Statin Therapy
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.ProcedurePerformed;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.402");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -403,7 +401,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -416,14 +414,14 @@ namespace normeto.libs.CQM {
 			
 //			Medication, Administered: High Intensity Statin Therapy
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Immunization, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.ImmunizationAdministered;
 			tempDataCondition.boolValueTarget = true;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1256");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -433,7 +431,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -447,13 +445,13 @@ namespace normeto.libs.CQM {
 			
 			
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.AssessmentPerformed;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1185");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -463,7 +461,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -489,7 +487,7 @@ namespace normeto.libs.CQM {
 			DataMatch tempDataMatch = null;
 			DataCondition tempContainer = null;
 			rootDataCondition = new DataCondition(this, MeasurePortion.DenominatorException, DataType.MaculaExamPerformed, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, rootDataCondition, DataCondition.CompareCqmPortionType());
 			rootDataCondition.logicalOperator = LogicalOperator.OR;// used here because functions independently and doesnt requre DEM.DE
 
 			
@@ -499,7 +497,7 @@ namespace normeto.libs.CQM {
 			
 //			Procedure, Not Done: Procedure Not Done: Diabetic Retinal Screening
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Procedure, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.ProcedurePerformed;
 			// requiredValueSet names 402, the same value set the numerator procedure loads and the
@@ -509,7 +507,7 @@ namespace normeto.libs.CQM {
 			tempDataCondition.requiredValueSet = "2.16.840.1.113883.3.526.3.402";
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -519,7 +517,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -546,19 +544,19 @@ namespace normeto.libs.CQM {
 			// Four reason value sets are loaded, each as its own OR child: 1007, 1008, 1009 and
 			// 1255. The medication branch below loads the same four sets separately.
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1009");
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1255");
 
@@ -573,7 +571,7 @@ namespace normeto.libs.CQM {
 			
 //			Medication, Not Administered: Fluorescein Angiography
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Immunization, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.ImmunizationAdministered;
 			tempDataCondition.boolValueTarget = false;
@@ -581,7 +579,7 @@ namespace normeto.libs.CQM {
 			tempDataCondition.requiredValueSet = "2.16.840.1.113883.3.526.3.1254";
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -591,7 +589,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -619,19 +617,19 @@ namespace normeto.libs.CQM {
 			
 					
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1008");
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1009");
 			tempContainer = new DataCondition(subDataCondition, null, ref lastId);
-			NORMETOList.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
+			ValneVo.Add<Logic>(ref subDataCondition.subColl.list, tempContainer);
 			tempContainer.logicalOperator = LogicalOperator.OR;
 			tempContainer.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1255");
 			
@@ -642,13 +640,13 @@ namespace normeto.libs.CQM {
 			
 //			Diagnosis, Active: Ischemic Vascular Disease (IVD) or similar
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Diagnosis, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.DiagnosisActive;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1253");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -658,7 +656,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -673,13 +671,13 @@ namespace normeto.libs.CQM {
 			
 //			Allergy, Intolerance: Statin Allergy OR Allergy, Intolerance
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Allergy, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.AllergyIntolerance;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1537");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -689,7 +687,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -704,13 +702,13 @@ namespace normeto.libs.CQM {
 			
 			// This diagnosis loads 1256, the same set as the numerator's administered medication.
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Diagnosis, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.DiagnosisActive;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1256");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -720,7 +718,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -736,13 +734,13 @@ namespace normeto.libs.CQM {
 			// From this condition to the end of the method, the bounds use a 3-month offset
 			// instead of 5.
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Diagnosis, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.DiagnosisActive;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1257");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -752,7 +750,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -768,13 +766,13 @@ namespace normeto.libs.CQM {
 			// This allergy loads 402, the set shared with the numerator procedure and with the
 			// not-done procedure above.
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Allergy, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.AllergyIntolerance;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.402");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -784,7 +782,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;
@@ -800,13 +798,13 @@ namespace normeto.libs.CQM {
 			// This allergy loads 1254, the same set the not-administered medication names as its
 			// required value set.
 			tempDataCondition = new DataCondition(rootDataCondition, DataType.Allergy, ref lastId);
-			NORMETOList.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
+			ValneVo.Add<Logic>(ref rootDataCondition.subColl.list, tempDataCondition);
 			tempDataCondition.logicalOperator = LogicalOperator.OR;
 			tempDataCondition.entryType = QrdaCat1EntryType.AllergyIntolerance;
 			tempDataCondition.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1254");
 			tempDataCondition.timePeriod = new TimePeriod(tempDataCondition, ref lastId);
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.EQ;
@@ -816,7 +814,7 @@ namespace normeto.libs.CQM {
 			tempTimePeriod.targetPivot = TargetPivot.Start;
 			tempTimePeriod.type = PrineVex.EnumTypes.Type.Anchor;
 			tempTimePeriod = new TimePeriod(tempDataCondition.timePeriod, ref lastId);
-			NORMETOList.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
+			ValneVo.Add<Logic>(ref tempDataCondition.timePeriod.subColl.list, tempTimePeriod);
 			tempTimePeriod.logicalOperator = LogicalOperator.OR;
 			tempTimePeriod.pivotRange = PivotRange.Start;
 			tempTimePeriod.equalityOperator = EqualityOperator.NEQ;

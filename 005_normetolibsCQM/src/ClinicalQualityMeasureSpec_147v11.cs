@@ -1,7 +1,6 @@
 using normeto.opti.utilities;
-using normeto.opti.embedded.platform.task;
-using PrineVex.EnumTypes;
-using EnumTypes_CQM;
+using static PrineVex.EnumTypes;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using System;
 using System.Collections.Generic;
 
@@ -72,7 +71,7 @@ namespace normeto.libs.CQM
             // Inserted with the CompareCqmPortionType comparer instead of appended. The position
             // in dataConditionList follows that comparer, not the order in which the initLogic_
             // methods run.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dc1, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dc1, DataCondition.CompareCqmPortionType());
             dc1.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // The numerator registers the same MIPS override; keep the two identifiers equal.
             dc1.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));   // this is the measure id of the measure 147.
@@ -256,7 +255,7 @@ namespace normeto.libs.CQM
             TimePeriod tp;
 
             dc = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dc, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dc, DataCondition.CompareCqmPortionType());
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // Same MIPS override identifier as the initial population; keep the two equal.
             dc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99")); 

@@ -1,9 +1,8 @@
 using normeto.opti.utilities;
-using Files1.Properties;
 using System.Collections.Generic;
 using PrineVex;
 using normeto.libs;
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
 using PivotRange = PrineVex.EnumTypes.PivotRange;
 using PivotDirection = PrineVex.EnumTypes.PivotDirection;
@@ -83,37 +82,37 @@ namespace normeto.libs.CQM
             // Each value set child is Or'd, so an encounter from any one of the seven sets
             // satisfies the And on the parent together with its time period.
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");//Office Visit
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");//Preventative Care Services - Established Office Visit, 18 and Up
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1024");//Preventative Care Services - Established Office Visit, 12 to 17
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1022");//Preventative Care Services - Individual Counseling
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");//Home Healthcare Services Evaluation and Management
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");//Nursing Facility Evaluation and Management
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");//Psychiatric Collaborative Care Management
 
@@ -129,7 +128,7 @@ namespace normeto.libs.CQM
             dataCond = new DataCondition(this, MeasurePortion.Numerator, null, ref lastId);
             // The sorted insert places this node by portion type, so its place in
             // dataConditionList doesn't depend on the order in which the initLogic steps run.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             dataCond.logicalOperator = LogicalOperator.And;
             // With the split set, the three children below are told apart by
             // populationCriteriaIndex 0, 1 and 2 rather than read as one Or group. Each index must
@@ -137,7 +136,7 @@ namespace normeto.libs.CQM
             dataCond.populationCriteriaSplit = true;
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.populationCriteriaIndex = 0;
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.entryType = QrdaCat1EntryType.PhysicalExamPerformed;
@@ -149,24 +148,24 @@ namespace normeto.libs.CQM
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
 
             dataCond3 = new DataCondition(dataCond2, DataType.BmiPercentile, ref lastId);
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             // The three And children require a BMI percentile, a height and a weight, all under
             // the same physical exam entry. Any one missing fails index 0.
             dataCond3.logicalOperator = LogicalOperator.And;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1012");//Body Mass Index (BMI) Percentile
 
             dataCond3 = new DataCondition(dataCond2, DataType.Height, ref lastId);
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             dataCond3.logicalOperator = LogicalOperator.And;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1014");//Body Height
 
             dataCond3 = new DataCondition(dataCond2, DataType.Weight, ref lastId);
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             dataCond3.logicalOperator = LogicalOperator.And;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1015");//Body Weight
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.populationCriteriaIndex = 1;
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.entryType = QrdaCat1EntryType.InterventionPerformed;
@@ -178,12 +177,12 @@ namespace normeto.libs.CQM
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
 
             dataCond3 = new DataCondition(dataCond2, DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             dataCond3.logicalOperator = LogicalOperator.And;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.195.12.1003");//Regular Exercise
 
             dataCond2 = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.populationCriteriaIndex = 2;
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.entryType = QrdaCat1EntryType.InterventionPerformed;
@@ -195,7 +194,7 @@ namespace normeto.libs.CQM
             dataCond2.timePeriod.type = TimePeriod_Type.OverlappingTimePeriod;
 
             dataCond3 = new DataCondition(dataCond2, DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
             dataCond3.logicalOperator = LogicalOperator.And;
             dataCond3.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1035");//Nutrition Education or Counseling
 
@@ -208,17 +207,17 @@ namespace normeto.libs.CQM
             DataCondition dataCond2 = null;
 
             dataCond = new DataCondition(this, MeasurePortion.DenominatorExclusion, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
             // A patient is excluded when either the hospice group or the active pregnancy
             // diagnosis matches.
             dataCond.logicalOperator = LogicalOperator.Or;
 
             dataCond2 = hasHospice(dataCond, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
 
             dataCond2 = pregnancyDiagnosisWhichOverlapsMeasurementPeriod(dataCond, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.logicalOperator = LogicalOperator.Or;
 
             return dataCond;
@@ -242,7 +241,7 @@ namespace normeto.libs.CQM
             dataCond.logicalOperator = LogicalOperator.Or;
 
             dataCond2 = new DataCondition(dataCond, DataType.Procedure, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.description = "Encounter Inpatient - Encounter Performed";
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.entryType = QrdaCat1EntryType.EncounterPerformed;
@@ -265,7 +264,7 @@ namespace normeto.libs.CQM
             dataCond2.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
 
             dataCond3 = new DataCondition(dataCond2.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
-            NORMETOList.Add(ref dataCond2.codeMatch.codeTrigger.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.codeMatch.codeTrigger.subColl.list, dataCond3);
             // These two discharge codes are built inline as single SNOMEDCT codes rather than
             // loaded by value set OID from SQLite. They are Or'd, so either one satisfies the
             // trigger.
@@ -273,7 +272,7 @@ namespace normeto.libs.CQM
             dataCond3.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] { new CodeRange(new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT")) }));
 
             dataCond3 = new DataCondition(dataCond2.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
-            NORMETOList.Add(ref dataCond2.codeMatch.codeTrigger.subColl.list, dataCond3);
+            ValneVo.Add(ref dataCond2.codeMatch.codeTrigger.subColl.list, dataCond3);
             dataCond3.logicalOperator = LogicalOperator.Or;
             dataCond3.CodeRangeColl = new CodeRangeCollection(new List<CodeRange>(new CodeRange[] { new CodeRange(new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT")) }));
 
@@ -281,7 +280,7 @@ namespace normeto.libs.CQM
             // matches one entry type, so both are needed to catch hospice care that was ordered as
             // well as care that was given.
             dataCond2 = new DataCondition(dataCond, DataType.InterventionOrder, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.description = "Hospice care ambulatory - Intervention Order";
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.entryType = QrdaCat1EntryType.InterventionOrder;
@@ -293,7 +292,7 @@ namespace normeto.libs.CQM
             dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1108.15");//Hospice care ambulatory
 
             dataCond2 = new DataCondition(dataCond, DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add(ref dataCond.subColl.list, dataCond2);
+            ValneVo.Add(ref dataCond.subColl.list, dataCond2);
             dataCond2.description = "Hospice care ambulatory - Intervention Performed";
             dataCond2.logicalOperator = LogicalOperator.Or;
             dataCond2.entryType = QrdaCat1EntryType.InterventionPerformed;

@@ -86,20 +86,20 @@ namespace normeto.libs.CQM
             initPop = new DataCondition(this, MeasurePortion.InitialPopulation, null, ref lastId);
             // The list is kept sorted by portion type, so insertion order does not decide where
             // each portion sits.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, initPop, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, initPop, DataCondition.CompareCqmPortionType());
             initPop.logicalOperator = LogicalOperator.AND;
 
             orOp = new DataCondition(initPop, null, ref lastId);
-            NORMETOList.Add<Logic>(ref initPop.subColl.list, orOp);
+            ValneVo.Add<Logic>(ref initPop.subColl.list, orOp);
             orOp.logicalOperator = LogicalOperator.OR;
 
             basePopCriteria = new DataCondition(orOp, DataType.BirthdayAtAge, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, basePopCriteria);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, basePopCriteria);
             basePopCriteria.ageTarget = new AgeTarget(basePopCriteria, ref lastId);
             basePopCriteria.ageTarget.logicalOperator = LogicalOperator.AND;
 
             ageGroup = new AgeTarget(basePopCriteria.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref basePopCriteria.ageTarget.subColl.list, ageGroup);
+            ValneVo.Add<Logic>(ref basePopCriteria.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
             ageGroup.equalityOperator = EqualityOperator.GreaterThanEqualTo;
             // The lower bound is inclusive. A patient aged 3 passes.
@@ -110,7 +110,7 @@ namespace normeto.libs.CQM
             ageGroup.timePeriod.type = Type.OneSided;
 
             ageGroup = new AgeTarget(basePopCriteria.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref basePopCriteria.ageTarget.subColl.list, ageGroup);
+            ValneVo.Add<Logic>(ref basePopCriteria.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
             ageGroup.equalityOperator = EqualityOperator.LesserThan;
             // The upper bound is strict. A patient aged 16 passes and one aged 17 does not. The
@@ -127,7 +127,7 @@ namespace normeto.libs.CQM
             // The orOp variable is reused here. The age OR node was already attached to initPop,
             // so reassigning the variable does not detach it.
             orOp = initLogic_outpatientVisitsDataCond(initPop, ref lastId);
-            NORMETOList.Add<Logic>(ref initPop.subColl.list, orOp);
+            ValneVo.Add<Logic>(ref initPop.subColl.list, orOp);
 
             return initPop;
         }
@@ -154,37 +154,37 @@ namespace normeto.libs.CQM
             // There are seven sibling value sets joined by OR. An encounter with a code from any
             // one of them counts as a qualifying visit.
             tempOrOp = new DataCondition(orOp, null, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, tempOrOp);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, tempOrOp);
             tempOrOp.logicalOperator = LogicalOperator.OR;
             tempOrOp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
 
             tempOrOp = new DataCondition(orOp, null, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, tempOrOp);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, tempOrOp);
             tempOrOp.logicalOperator = LogicalOperator.OR;
             tempOrOp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
 
             tempOrOp = new DataCondition(orOp, null, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, tempOrOp);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, tempOrOp);
             tempOrOp.logicalOperator = LogicalOperator.OR;
             tempOrOp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1026");
 
             tempOrOp = new DataCondition(orOp, null, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, tempOrOp);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, tempOrOp);
             tempOrOp.logicalOperator = LogicalOperator.OR;
             tempOrOp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1022");
 
             tempOrOp = new DataCondition(orOp, null, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, tempOrOp);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, tempOrOp);
             tempOrOp.logicalOperator = LogicalOperator.OR;
             tempOrOp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1024");
 
             tempOrOp = new DataCondition(orOp, null, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, tempOrOp);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, tempOrOp);
             tempOrOp.logicalOperator = LogicalOperator.OR;
             tempOrOp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1027");
 
             tempOrOp = new DataCondition(orOp, null, ref lastId);
-            NORMETOList.Add<Logic>(ref orOp.subColl.list, tempOrOp);
+            ValneVo.Add<Logic>(ref orOp.subColl.list, tempOrOp);
             tempOrOp.logicalOperator = LogicalOperator.OR;
             tempOrOp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
 
@@ -199,16 +199,16 @@ namespace normeto.libs.CQM
 
             //Denominator
             denominator = new DataCondition(this, MeasurePortion.Denominator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, denominator, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, denominator, DataCondition.CompareCqmPortionType());
             denominator.logicalOperator = LogicalOperator.AND;
             // This node is only a search key that matches on portion type. It is never added to
             // any list.
             initPop = new DataCondition(null, MeasurePortion.InitialPopulation, null, false, ref lastId);
-            initPopRef = NORMETOList.SearchList_GetFirstMatching<DataCondition>(initPop, this.dataConditionList, DataCondition.CompareCqmPortionType());
+            initPopRef = ValneVo.SearchList_GetFirstMatching<DataCondition>(initPop, this.dataConditionList, DataCondition.CompareCqmPortionType());
             // The initial population node found by the search gets the denominator as its parent.
             // Its subtree is not rebuilt.
             initPopRef.parent = denominator;
-            NORMETOList.Add<Logic>(ref denominator.subColl.list, initPopRef);
+            ValneVo.Add<Logic>(ref denominator.subColl.list, initPopRef);
 
             return denominator;
         }
@@ -223,7 +223,7 @@ namespace normeto.libs.CQM
 
             //Numerator
             numerator = new DataCondition(this, MeasurePortion.Numerator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, numerator, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, numerator, DataCondition.CompareCqmPortionType());
             numerator.logicalOperator = LogicalOperator.AND;
             // With the split on, each child below counts as its own numerator population, selected
             // by populationCriteriaIndex 0, 1 and 2. The indexes must stay distinct and in this
@@ -231,7 +231,7 @@ namespace normeto.libs.CQM
             numerator.populationCriteriaSplit = true;
 
             numeratorPop1 = new DataCondition(numerator, null, ref lastId);
-            NORMETOList.Add<Logic>(ref numerator.subColl.list, numeratorPop1);
+            ValneVo.Add<Logic>(ref numerator.subColl.list, numeratorPop1);
             numeratorPop1.populationCriteriaIndex = 0;
             numeratorPop1.logicalOperator = LogicalOperator.OR;
             numeratorPop1.entryType = QrdaCat1EntryType.PhysicalExamPerformed;
@@ -244,22 +244,22 @@ namespace normeto.libs.CQM
             // BMI percentile, height and weight are joined by AND under this exam. All three must
             // be present for population 0 to be met.
             tempPop = new DataCondition(numeratorPop1, DataType.BmiPercentile, ref lastId);
-            NORMETOList.Add<Logic>(ref numeratorPop1.subColl.list, tempPop);
+            ValneVo.Add<Logic>(ref numeratorPop1.subColl.list, tempPop);
             tempPop.logicalOperator = LogicalOperator.AND;
             tempPop.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1012");
 
             tempPop = new DataCondition(numeratorPop1, DataType.Height, ref lastId);
-            NORMETOList.Add<Logic>(ref numeratorPop1.subColl.list, tempPop);
+            ValneVo.Add<Logic>(ref numeratorPop1.subColl.list, tempPop);
             tempPop.logicalOperator = LogicalOperator.AND;
             tempPop.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1014");
 
             tempPop = new DataCondition(numeratorPop1, DataType.Weight, ref lastId);
-            NORMETOList.Add<Logic>(ref numeratorPop1.subColl.list, tempPop);
+            ValneVo.Add<Logic>(ref numeratorPop1.subColl.list, tempPop);
             tempPop.logicalOperator = LogicalOperator.AND;
             tempPop.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.121.12.1015");
 
             numeratorPop2 = new DataCondition(numerator, null, ref lastId);
-            NORMETOList.Add<Logic>(ref numerator.subColl.list, numeratorPop2);
+            ValneVo.Add<Logic>(ref numerator.subColl.list, numeratorPop2);
             numeratorPop2.populationCriteriaIndex = 1;
             numeratorPop2.logicalOperator = LogicalOperator.OR;
             numeratorPop2.entryType = QrdaCat1EntryType.InterventionPerformed;
@@ -273,12 +273,12 @@ namespace normeto.libs.CQM
             numeratorPop2.timePeriod.dataCond = initLogic_outpatientVisitsDataCond(numeratorPop2.timePeriod, ref lastId);
 
             tempPop = new DataCondition(numeratorPop2, DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref numeratorPop2.subColl.list, tempPop);
+            ValneVo.Add<Logic>(ref numeratorPop2.subColl.list, tempPop);
             tempPop.logicalOperator = LogicalOperator.AND;
             tempPop.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.195.12.1003");
 
             numeratorPop3 = new DataCondition(numerator, null, ref lastId);
-            NORMETOList.Add<Logic>(ref numerator.subColl.list, numeratorPop3);
+            ValneVo.Add<Logic>(ref numerator.subColl.list, numeratorPop3);
             numeratorPop3.populationCriteriaIndex = 2;
             numeratorPop3.logicalOperator = LogicalOperator.OR;
             numeratorPop3.entryType = QrdaCat1EntryType.InterventionPerformed;
@@ -292,7 +292,7 @@ namespace normeto.libs.CQM
             numeratorPop3.timePeriod.dataCond = initLogic_outpatientVisitsDataCond(numeratorPop3.timePeriod, ref lastId);
 
             tempPop = new DataCondition(numeratorPop3, DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref numeratorPop3.subColl.list, tempPop);
+            ValneVo.Add<Logic>(ref numeratorPop3.subColl.list, tempPop);
             tempPop.logicalOperator = LogicalOperator.AND;
             tempPop.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.118.12.1035");
 
@@ -305,7 +305,7 @@ namespace normeto.libs.CQM
 
             //Denominator Exclusion
             denExcep = new DataCondition(this, MeasurePortion.DenominatorExclusion, DataType.Diagnosis, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, denExcep, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, denExcep, DataCondition.CompareCqmPortionType());
             // Only one active diagnosis value set is listed. A match during the window excludes
             // the patient from the denominator.
             denExcep.logicalOperator = LogicalOperator.OR;
@@ -329,21 +329,21 @@ namespace normeto.libs.CQM
 
             //Strat1
             stratification = new DataCondition(this, MeasurePortion.Stratification, DataType.BirthdayAtAge, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, stratification, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, stratification, DataCondition.CompareCqmPortionType());
             stratification.logicalOperator = LogicalOperator.AND;
             // With the split on, each child is reported as a separate stratum, selected by
             // stratificationSplitIndex.
             stratification.stratificationSplit = true;
 
             stratification1 = new DataCondition(stratification, null, ref lastId);
-            NORMETOList.Add<Logic>(ref stratification.subColl.list, stratification1);
+            ValneVo.Add<Logic>(ref stratification.subColl.list, stratification1);
             stratification1.logicalOperator = LogicalOperator.OR;
             stratification1.stratificationSplitIndex = 0;
             stratification1.ageTarget = new AgeTarget(stratification1, ref lastId);
             stratification1.ageTarget.logicalOperator = LogicalOperator.AND;
 
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
+            ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
             ageGroup.equalityOperator = EqualityOperator.GreaterThanEqualTo;
             ageGroup.yearValue = 3;
@@ -352,7 +352,7 @@ namespace normeto.libs.CQM
 
             // Two time periods joined by OR anchor this lower age bound. Either one is enough.
             timePeriod = new TimePeriod(ageGroup.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.Before;
@@ -361,7 +361,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.OneSided;
 
             timePeriod = new TimePeriod(ageGroup.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.None;
@@ -369,7 +369,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.OneSided;
 
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
+            ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
             ageGroup.equalityOperator = EqualityOperator.LesserThan;
             // The value 11 is exclusive here and inclusive in stratum 1. An age of 10 falls in
@@ -384,14 +384,14 @@ namespace normeto.libs.CQM
             ageGroup.timePeriod.type = Type.OneSided;
 
             stratification1 = new DataCondition(stratification, null, ref lastId);
-            NORMETOList.Add<Logic>(ref stratification.subColl.list, stratification1);
+            ValneVo.Add<Logic>(ref stratification.subColl.list, stratification1);
             stratification1.logicalOperator = LogicalOperator.OR;
             stratification1.stratificationSplitIndex = 1;
             stratification1.ageTarget = new AgeTarget(stratification1, ref lastId);
             stratification1.ageTarget.logicalOperator = LogicalOperator.AND;
 
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
+            ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
             ageGroup.equalityOperator = EqualityOperator.GreaterThanEqualTo;
             // This must stay equal to the upper bound of stratum 0. Otherwise an age would be
@@ -401,7 +401,7 @@ namespace normeto.libs.CQM
             ageGroup.timePeriod.logicalOperator = LogicalOperator.AND;
 
             timePeriod = new TimePeriod(ageGroup.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.Before;
@@ -410,7 +410,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.OneSided;
 
             timePeriod = new TimePeriod(ageGroup.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref ageGroup.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.OR;
             timePeriod.pivotRange = PivotRange.Year;
             timePeriod.pivotDirection = PivotDirection.None;
@@ -418,7 +418,7 @@ namespace normeto.libs.CQM
             timePeriod.type = Type.OneSided;
 
             ageGroup = new AgeTarget(stratification1.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
+            ValneVo.Add<Logic>(ref stratification1.ageTarget.subColl.list, ageGroup);
             ageGroup.logicalOperator = LogicalOperator.AND;
             ageGroup.equalityOperator = EqualityOperator.LesserThan;
             // This matches the upper bound of the initial population, so every included patient
@@ -441,7 +441,7 @@ namespace normeto.libs.CQM
 
             // data criteria - entryType : PatientCharacteristicPayer
             payerListDataCond = new DataCondition(this, MeasurePortion.PatientCharacteristicPayer, DataType.PatientCharacteristicPayer, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, payerListDataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, payerListDataCond, DataCondition.CompareCqmPortionType());
             payerListDataCond.entryType = QrdaCat1EntryType.PatientCharacteristicPayer;
             payerListDataCond.logicalOperator = LogicalOperator.AND;
             // The default payer codes come from the value set set on CodeRangeColl below. A

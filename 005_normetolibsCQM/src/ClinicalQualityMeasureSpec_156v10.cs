@@ -1,10 +1,8 @@
-using normeto.interfaces;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.primitives;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using VelteRix;
-using SelectableItem;
+using static normeto.opti.utilities.SelectableItem;
 using System;
 using System.Collections.Generic;
 using Type = PrineVex.EnumTypes.Type;
@@ -75,7 +73,7 @@ namespace normeto.libs.CQM
             measPortion = new DataCondition(this, EnumTypes_CQM.MeasurePortion.InitialPopulation, EnumTypes_CQM.DataType.Encounter, ref lastId);
             // The portion is inserted in the order CompareCqmPortionType defines. The denominator
             // later finds the initial population in this list with the same comparer.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
             measPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // Adds the MIPS value set override. Every portion and population criterion in this
             // class gets the same one.
@@ -89,7 +87,7 @@ namespace normeto.libs.CQM
             measPortion.ageTarget.timePeriod = new TimePeriod(measPortion.ageTarget, ref lastId);
             measPortion.ageTarget.timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod = new TimePeriod(measPortion.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measPortion.ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measPortion.ageTarget.timePeriod.subColl.list, timePeriod);
             // The two timing alternatives under the age target are joined with Or. The first uses
             // EqualTo toward TargetEnd; the second has no pivot direction.
             timePeriod.logicalOperator = LogicalOperator.Or;
@@ -99,7 +97,7 @@ namespace normeto.libs.CQM
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measPortion.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measPortion.ageTarget.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measPortion.ageTarget.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.Or;
             timePeriod.pivotRange = PivotRange.Start;
             timePeriod.pivotDirection = PivotDirection.NotApplicable;
@@ -119,47 +117,47 @@ namespace normeto.libs.CQM
             // Each encounter value set is its own Or child, so an encounter with a code from any
             // of them qualifies.
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.11.1206");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1089");
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             childDataCond = new DataCondition(measPortion, null, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.Or;
             // The last encounter child is the single CPT code 99211, given inline with its code
@@ -168,7 +166,7 @@ namespace normeto.libs.CQM
                 new CodeRange(new Code("99211", "Office or other outpatient visit for the evaluation and management of an established " +
                 "patient, that may not require the presence of a physician or other qualified health care professional. Usually," +
                 " the presenting problem(s) are minimal.", null, "2.16.840.1.113883.6.12", "CPT")) });
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, childDataCond);
             return measPortion;
         }
 
@@ -179,7 +177,7 @@ namespace normeto.libs.CQM
 
             // The denominator holds only the initial population; no other criteria are added.
             measPortion = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
             measPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             measPortion.logicalOperator = LogicalOperator.And;
@@ -188,11 +186,11 @@ namespace normeto.libs.CQM
             // The condition built above is only a search key for CompareCqmPortionType and is
             // replaced by the lookup result. This depends on initLogic_initialPopulation having
             // already inserted its portion into dataConditionList.
-            dataCond_initialPopulation = NORMETOList.SearchList_GetFirstMatching<DataCondition>(dataCond_initialPopulation, dataConditionList, DataCondition.CompareCqmPortionType());
+            dataCond_initialPopulation = ValneVo.SearchList_GetFirstMatching<DataCondition>(dataCond_initialPopulation, dataConditionList, DataCondition.CompareCqmPortionType());
             // The found initial-population condition gets the denominator as its parent. No new
             // initial-population tree is built here.
             dataCond_initialPopulation.parent = measPortion;
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, dataCond_initialPopulation);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, dataCond_initialPopulation);
 
             return measPortion;
         }
@@ -204,7 +202,7 @@ namespace normeto.libs.CQM
                 childDataCond = null;
 
             measPortion = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
             measPortion.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             measPortion.logicalOperator = LogicalOperator.And;
@@ -230,7 +228,7 @@ namespace normeto.libs.CQM
             DataCondition tempDataCond = null;
 
             tempDataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
             tempDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             tempDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             tempDataCond.logicalOperator = LogicalOperator.Or;
@@ -248,7 +246,7 @@ namespace normeto.libs.CQM
             // One Or branch per value set, 63 in all, so any single branch that holds is enough. A
             // new value set means one more call here.
             childDataCond = new DataCondition(parentDataCondition, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCondition.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCondition.subColl.list, childDataCond);
             childDataCond.logicalOperator = LogicalOperator.Or;
             // Only this first value set gets true for the boolean argument. Reordering these calls
             // changes which value set carries that flag.
@@ -327,13 +325,13 @@ namespace normeto.libs.CQM
             CodeRangeCollection vsOid = null;
 
             childDataCond = new DataCondition(parentDataCondition, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCondition.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCondition.subColl.list, childDataCond);
             childDataCond.logicalOperator = LogicalOperator.Or;
             subDataCond = new DataCondition(childDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref childDataCond.subColl.list, subDataCond);
+            ValneVo.Add<Logic>(ref childDataCond.subColl.list, subDataCond);
             subDataCond.logicalOperator = LogicalOperator.Or;
             durationDataCond = new DataCondition(subDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref subDataCond.subColl.list, durationDataCond);
+            ValneVo.Add<Logic>(ref subDataCond.subColl.list, durationDataCond);
             // Joined with And, like the order rule added below, so both the duration rule and the
             // order rule must hold.
             durationDataCond.logicalOperator = LogicalOperator.And;
@@ -358,7 +356,7 @@ namespace normeto.libs.CQM
             // Numerator criterion 2 is an Or of order rules for two value sets, the same two used
             // by numerator-exclusion criterion 2.
             tempDataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
             tempDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             tempDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             tempDataCond.logicalOperator = LogicalOperator.Or;
@@ -380,13 +378,13 @@ namespace normeto.libs.CQM
             // criterion 1 with criterion 2. Each builder call creates new nodes, so these groups
             // do not reuse the nodes built directly under the numerator.
             tempDataCond = new DataCondition(parentDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tempDataCond);
             tempDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             tempDataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             tempDataCond.logicalOperator = LogicalOperator.Or;
 
             groupDataCond = new DataCondition(tempDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref tempDataCond.subColl.list, groupDataCond);
+            ValneVo.Add<Logic>(ref tempDataCond.subColl.list, groupDataCond);
             groupDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond = initLogic_numerator_populationCriteria2(groupDataCond, ref lastId);
             // The builder leaves its node at Or. Here it is overwritten so that, inside this
@@ -397,7 +395,7 @@ namespace normeto.libs.CQM
             childDataCond.logicalOperator = LogicalOperator.And_Is;
 
             groupDataCond = new DataCondition(tempDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref tempDataCond.subColl.list, groupDataCond);
+            ValneVo.Add<Logic>(ref tempDataCond.subColl.list, groupDataCond);
             groupDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond = initLogic_numerator_populationCriteria1(groupDataCond, ref lastId);
             childDataCond.logicalOperator = LogicalOperator.And;
@@ -414,7 +412,7 @@ namespace normeto.libs.CQM
 
             // Denominator Exclusions
             measPortion = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
             // Either exclusion group is enough on its own. The first holds intervention order and
             // performed codes. The second holds an assessment, encounters and interventions. Both
             // groups use PivotRange.Entire with During from the target start.
@@ -423,25 +421,25 @@ namespace normeto.libs.CQM
             measPortion.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
             parentDataCond = new DataCondition(measPortion, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, parentDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, parentDataCond);
             parentDataCond.logicalOperator = LogicalOperator.Or;
             parentDataCond.timePeriod = new TimePeriod(parentDataCond, ref lastId);
             parentDataCond.timePeriod.pivotRange = PivotRange.Entire;
             parentDataCond.timePeriod.pivotDirection = PivotDirection.TargetStart;
             parentDataCond.timePeriod.type = Type.During;
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 
             parentDataCond = new DataCondition(measPortion, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measPortion.subColl.list, parentDataCond);
+            ValneVo.Add<Logic>(ref measPortion.subColl.list, parentDataCond);
             parentDataCond.logicalOperator = LogicalOperator.Or;
             parentDataCond.timePeriod = new TimePeriod(parentDataCond, ref lastId);
             parentDataCond.timePeriod.pivotRange = PivotRange.Entire;
@@ -451,7 +449,7 @@ namespace normeto.libs.CQM
             // children below rather than a single one.
             parentDataCond.cumulativeTime = new TimeSpan(90, 0, 0, 0);
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.AssessmentPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.AssessmentPerformed;
             // One LOINC assessment code is given inline, not read from SQLite.
@@ -459,12 +457,12 @@ namespace normeto.libs.CQM
                 new CodeRange(new Code("71007-9", "Functional Assessment of Chronic Illness Therapy - Palliative Care Questionnaire (FACIT-Pal)", null, "2.16.840.1.113883.6.1", "LOINC", "2.16.840.1.113883.3.600.1.462"))});
 
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1090");
             childDataCond = new DataCondition(parentDataCond, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, childDataCond);
             childDataCond.logicalOperator = LogicalOperator.Or;
             childDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             childDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.198.12.1135");
@@ -478,7 +476,7 @@ namespace normeto.libs.CQM
             // Passes the spec itself as parent. The portion is then put into dataConditionList by
             // the insertion on the next line.
             measPortion = initLogic_numeratorExclusion(this, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, measPortion, DataCondition.CompareCqmPortionType());
             return measPortion;
         }
 
@@ -491,7 +489,7 @@ namespace normeto.libs.CQM
             // The new portion is added to the parent's children only when the parent is a
             // DataCondition. For any other parent the caller must attach or register it, as the
             // override above does through the sorted list.
-            if (parent != null && parent is DataCondition) { NORMETOList.Add<Logic>(ref ((DataCondition)parent).subColl.list, measPortion); }
+            if (parent != null && parent is DataCondition) { ValneVo.Add<Logic>(ref ((DataCondition)parent).subColl.list, measPortion); }
 
             measPortion.populationCriteriaSplit = true;
             measPortion.logicalOperator = LogicalOperator.Or;
@@ -521,7 +519,7 @@ namespace normeto.libs.CQM
                 subjectTimePeriod = null;
 
             measIndex1 = new DataCondition(parent, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, measIndex1);
+            ValneVo.Add<Logic>(ref parent.subColl.list, measIndex1);
             measIndex1.logicalOperator = LogicalOperator.Or;
             measIndex1.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             measIndex1.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -530,18 +528,18 @@ namespace normeto.libs.CQM
             measIndex2 = new DataCondition(measIndex1, null, ref lastId);
             // First group. The order rule for 196.12.1523 is joined with And and the one for
             // 196.12.1522 with And_Is. The diagnosis below is timed against 196.12.1523 records.
-            NORMETOList.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
+            ValneVo.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
             measIndex2.logicalOperator = LogicalOperator.Or;
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And_Is, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
+            ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
             measIndex3.logicalOperator = LogicalOperator.And;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
             measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
@@ -554,7 +552,7 @@ namespace normeto.libs.CQM
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
@@ -575,20 +573,20 @@ namespace normeto.libs.CQM
             subjectTimePeriod.pivotRange = PivotRange.Start;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
             // SomeOccurrence goes in after the time period. Every copy of this block adds the two
             // in this order.
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1205");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1157");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1204");
 
@@ -596,18 +594,18 @@ namespace normeto.libs.CQM
             measIndex2 = new DataCondition(measIndex1, null, ref lastId);
             // Second group. It mirrors the first with the two sets swapped, so the diagnosis is
             // timed against 196.12.1522 records.
-            NORMETOList.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
+            ValneVo.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
             measIndex2.logicalOperator = LogicalOperator.Or;
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And_Is, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
+            ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
             measIndex3.logicalOperator = LogicalOperator.And;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
             measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
@@ -617,7 +615,7 @@ namespace normeto.libs.CQM
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
@@ -632,26 +630,26 @@ namespace normeto.libs.CQM
             subjectTimePeriod.pivotRange = PivotRange.Start;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1206");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1207");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1208");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1209");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1210");
 
@@ -659,18 +657,18 @@ namespace normeto.libs.CQM
             measIndex2 = new DataCondition(measIndex1, null, ref lastId);
             // Third group. Both order rules are joined with And, and it holds two diagnosis
             // conditions, one timed against each medication set.
-            NORMETOList.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
+            ValneVo.Add<Logic>(ref measIndex1.subColl.list, measIndex2);
             measIndex2.logicalOperator = LogicalOperator.Or;
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1522", false, ref lastId);
             initLogic_SameHighRiskMedicationsOrdered(measIndex2, LogicalOperator.And, "2.16.840.1.113883.3.464.1003.196.12.1523", false, ref lastId);
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
+            ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
             measIndex3.logicalOperator = LogicalOperator.And;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
             measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
@@ -680,7 +678,7 @@ namespace normeto.libs.CQM
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
@@ -695,38 +693,38 @@ namespace normeto.libs.CQM
             subjectTimePeriod.pivotRange = PivotRange.Start;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1206");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1207");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1208");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1209");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1210");
             // This is the second diagnosis condition of the third group. It is timed against
             // 196.12.1523 and uses the diagnosis sets paired with it.
             measIndex3 = new DataCondition(measIndex2, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
+            ValneVo.Add<Logic>(ref measIndex2.subColl.list, measIndex3);
             measIndex3.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
             measIndex3.logicalOperator = LogicalOperator.And;
             measIndex3.timePeriod = new TimePeriod(measIndex3, ref lastId);
             measIndex3.timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.equalityOperator = EqualityOperator.EqualTo;
@@ -736,7 +734,7 @@ namespace normeto.libs.CQM
             timePeriod.targetPivot = TargetPivot.LocationStart;
             timePeriod.type = Type.During;
             timePeriod = new TimePeriod(measIndex3.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
+            ValneVo.Add<Logic>(ref measIndex3.timePeriod.subColl.list, timePeriod);
             timePeriod.logicalOperator = LogicalOperator.And;
             timePeriod.pivotRange = PivotRange.Entire;
             timePeriod.pivotDirection = PivotDirection.TargetEnd;
@@ -751,18 +749,18 @@ namespace normeto.libs.CQM
             subjectTimePeriod.pivotRange = PivotRange.Start;
             subjectTimePeriod.pivotDirection = PivotDirection.TargetStart;
             subjectTimePeriod.type = Type.During;
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
-            NORMETOList.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, subjectTimePeriod);
+            ValneVo.Add<object>(ref timePeriod.dataCond.logicList, Occurrance.SomeOccurrence);
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1205");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1157");
             measIndex4 = new DataCondition(measIndex3, null, ref lastId);
-            NORMETOList.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
+            ValneVo.Add<Logic>(ref measIndex3.subColl.list, measIndex4);
             measIndex4.logicalOperator = LogicalOperator.Or;
             measIndex4.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.105.12.1204");
             return measIndex1;

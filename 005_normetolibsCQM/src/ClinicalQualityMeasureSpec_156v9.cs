@@ -1,14 +1,9 @@
 using System;
 
-using utl;
 
-using normeto.util;
-using normeto.enu;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.opti.cqm.valuesets;
 using PrineVex;
-using NORMETO_Primitives;
 
 using Itenso.TimePeriod;
 
@@ -93,7 +88,7 @@ namespace normeto.libs.CQM
 			//p
 			dataCondition = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
 			// Payer is its own portion in the sorted list, not a child of any population.
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
 			//e
 			dataCondition.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
 			dataCondition.logicalOperator = EnumTypes.LogicalOperator.AND;
@@ -120,7 +115,7 @@ namespace normeto.libs.CQM
 
 			//p
 			dataCondition = new DataCondition(this, EnumTypes_CQM.MeasurePortion.InitialPopulation, EnumTypes_CQM.DataType.Encounter, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
 			//e
 			dataCondition.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 			dataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -142,7 +137,7 @@ namespace normeto.libs.CQM
 			timePeriod = new TimePeriod(dataCondition.ageTarget.timePeriod, ref lastId);
 			// Two sub-periods under an AND parent. Only the first carries a comparison; the second
 			// sets every field to NONE.
-			NORMETOList.Add(ref dataCondition.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCondition.ageTarget.timePeriod.subColl.list, timePeriod);
 			//e
 			timePeriod.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			timePeriod.pivotRange = EnumTypes.PivotRange.NONE;
@@ -152,7 +147,7 @@ namespace normeto.libs.CQM
 			timePeriod.type = EnumTypes.Type.NONE;
 			//tp
 			timePeriod = new TimePeriod(dataCondition.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCondition.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCondition.ageTarget.timePeriod.subColl.list, timePeriod);
 			//p
 			timePeriod.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			timePeriod.pivotRange = EnumTypes.PivotRange.NONE;
@@ -172,39 +167,39 @@ namespace normeto.libs.CQM
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.11.1206");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1013");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2 = new DataCondition(dataCondition, null, ref lastId);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 
 			return dataCondition;
 		}
@@ -219,7 +214,7 @@ namespace normeto.libs.CQM
 
 			//rp
 			dataCondition = returnDataCondition = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
 			dataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			// Each portion gets its own override collection holding the same MIPS entry.
 			dataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -227,11 +222,11 @@ namespace normeto.libs.CQM
 			// Probe that serves only as the search key for the InitialPopulation portion; it is
 			// not inserted anywhere.
 			dataCondition2 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
-			dataCondition2 = NORMETOList.SearchList_GetFirstMatching(dataCondition2, dataConditionList, DataCondition.CompareCqmPortionType());
+			dataCondition2 = ValneVo.SearchList_GetFirstMatching(dataCondition2, dataConditionList, DataCondition.CompareCqmPortionType());
 			// Re-parents the found condition under the denominator. The initial population must
 			// already be in dataConditionList, or the search returns no match to attach.
 			dataCondition2.parent = dataCondition;
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 
 			return returnDataCondition;
 		}
@@ -248,7 +243,7 @@ namespace normeto.libs.CQM
 			dataCondition = returnDataCondition = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
 			// Both active medications and medication orders count.
 			dataCondition.dataTypeArr = new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.MedicationActive, EnumTypes_CQM.DataType.MedicationOrder };
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
 			dataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			dataCondition.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			dataCondition.logicalOperator = EnumTypes.LogicalOperator.AND;
@@ -275,7 +270,7 @@ namespace normeto.libs.CQM
 			DataCondition dataCondition;
 
 			dataCondition = new DataCondition(parentDataCondition, null, ref lastId);
-			NORMETOList.Add(ref parentDataCondition.subColl.list, dataCondition);
+			ValneVo.Add(ref parentDataCondition.subColl.list, dataCondition);
 			dataCondition.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			// Only this first value set passes identicalCode true, so only its two orders are
 			// compared with Identical code equality. Every later entry leaves code equality at the
@@ -358,13 +353,13 @@ namespace normeto.libs.CQM
 			CodeRangeCollection codeRangeColl;
 
 			dataCondition1 = new DataCondition(parentDataCondition, null, ref lastId);
-			NORMETOList.Add(ref parentDataCondition.subColl.list, dataCondition1);
+			ValneVo.Add(ref parentDataCondition.subColl.list, dataCondition1);
 			dataCondition1.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2 = new DataCondition(dataCondition1, null, ref lastId);
-			NORMETOList.Add(ref dataCondition1.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition1.subColl.list, dataCondition2);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition3 = new DataCondition(dataCondition2, null, ref lastId);
-			NORMETOList.Add(ref dataCondition2.subColl.list, dataCondition3);
+			ValneVo.Add(ref dataCondition2.subColl.list, dataCondition3);
 			dataCondition3.logicalOperator = EnumTypes.LogicalOperator.AND;
 			// Codes are loaded once and shared by the cumulative check and the paired-order check,
 			// so both test one collection. The OID passed to the helper below must stay the same
@@ -377,10 +372,10 @@ namespace normeto.libs.CQM
 			// The second sub-branch repeats the first with the other value set. Keep the two in
 			// step when changing either.
 			dataCondition2 = new DataCondition(dataCondition1, null, ref lastId);
-			NORMETOList.Add(ref dataCondition1.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition1.subColl.list, dataCondition2);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition3 = new DataCondition(dataCondition2, null, ref lastId);
-			NORMETOList.Add(ref dataCondition2.subColl.list, dataCondition3);
+			ValneVo.Add(ref dataCondition2.subColl.list, dataCondition3);
 			dataCondition3.logicalOperator = EnumTypes.LogicalOperator.AND;
 			codeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.196.12.1480");
 			dataCondition3.CodeRangeColl = codeRangeColl;
@@ -409,7 +404,7 @@ namespace normeto.libs.CQM
 			TimePeriod timePeriod;
 
 			dataCondition = new DataCondition(parentDataCondition, null, ref lastId);
-			NORMETOList.Add(ref parentDataCondition.subColl.list, dataCondition);
+			ValneVo.Add(ref parentDataCondition.subColl.list, dataCondition);
 			dataCondition.dataTypeArr = new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.MedicationActive, EnumTypes_CQM.DataType.MedicationOrder };
 			dataCondition.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
 			dataCondition.logicalOperator = logicalOperator;
@@ -438,7 +433,7 @@ namespace normeto.libs.CQM
 			// First sub-period: EQUALS with offset 1 and TimeType Hours, pivot matched on the
 			// target pivot, tested against another order from the same codes.
 			timePeriod = new TimePeriod(dataCondition.codeMatch.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCondition.codeMatch.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCondition.codeMatch.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
 			timePeriod.pivotRange = EnumTypes.PivotRange.NONE;
 			timePeriod.equalityOperator = EnumTypes.EqualityOperator.EQUAL;
@@ -458,7 +453,7 @@ namespace normeto.libs.CQM
 			timePeriod.dataCond.timePeriod.type = EnumTypes.Type.NONE;
 			// Second sub-period, ANDed with the first: left pivot, no range and no type.
 			timePeriod = new TimePeriod(dataCondition.codeMatch.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCondition.codeMatch.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCondition.codeMatch.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = EnumTypes.LogicalOperator.AND;
 			timePeriod.pivotRange = EnumTypes.PivotRange.NONE;
 			timePeriod.pivotDirection = EnumTypes.PivotDirection.LEFT_PIVOT;
@@ -477,7 +472,7 @@ namespace normeto.libs.CQM
 
 			//p
 			dataCondition = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondition, DataCondition.CompareCqmPortionType());
 			//e
 			dataCondition.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -488,12 +483,12 @@ namespace normeto.libs.CQM
 			dataCondition.timePeriod.pivotDirection = EnumTypes.PivotDirection.LEFT_PIVOT;
 			dataCondition.timePeriod.type = EnumTypes.Type.NONE;
 			dataCondition2 = new DataCondition(dataCondition, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 			dataCondition2 = new DataCondition(dataCondition, EnumTypes_CQM.DataType.InterventionPerformed, ref lastId);
-			NORMETOList.Add(ref dataCondition.subColl.list, dataCondition2);
+			ValneVo.Add(ref dataCondition.subColl.list, dataCondition2);
 			dataCondition2.logicalOperator = EnumTypes.LogicalOperator.NONE;
 			dataCondition2.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
 			dataCondition2.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using normeto.libs;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
@@ -75,37 +75,37 @@ namespace normeto.libs.CQM
             tmpDataCond = new DataCondition(parentDataCond, null, ref lastId);
             tmpDataCond.logicalOperator = LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, null, ref lastId);
             tmpDataCond.logicalOperator = LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, null, ref lastId);
             tmpDataCond.logicalOperator = LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, null, ref lastId);
             tmpDataCond.logicalOperator = LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, null, ref lastId);
             tmpDataCond.logicalOperator = LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, null, ref lastId);
             tmpDataCond.logicalOperator = LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1080");
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, null, ref lastId);
             tmpDataCond.logicalOperator = LogicalOperator.OR;
             tmpDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1089");
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, tmpDataCond);
 
             #endregion
         }
@@ -124,7 +124,7 @@ namespace normeto.libs.CQM
 
             cqmPortionDataCond = new DataCondition(this, MeasurePortion.Numerator, null, ref lastId);
             // Set cqmPortionDataCond
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, cqmPortionDataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, cqmPortionDataCond, DataCondition.CompareCqmPortionType());
             cqmPortionDataCond.logicalOperator = LogicalOperator.AND;
             // The MIPS override is set separately on the portion, on encounterData and on each
             // reading. A level without it keeps the default value set.
@@ -148,13 +148,13 @@ namespace normeto.libs.CQM
 
             // 1 or 2
             dataCond = new DataCondition(encounterData, null, ref lastId);
-            NORMETOList.Add<Logic>(ref encounterData.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref encounterData.subColl.list, dataCond);
 
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.666.5.307");
 
             dataCond = new DataCondition(encounterData, null, ref lastId);
-            NORMETOList.Add<Logic>(ref encounterData.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref encounterData.subColl.list, dataCond);
 
             dataCond.logicalOperator = LogicalOperator.OR;
             dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1010");
@@ -163,7 +163,7 @@ namespace normeto.libs.CQM
 
 
             dataCond = new DataCondition(cqmPortionDataCond, DataType.DiastolicBloodPressure, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond);
             // Set dataCond
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond.standOverrideValueSetColl.add(new StandardOverrideValueSet(CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -181,14 +181,14 @@ namespace normeto.libs.CQM
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
 
             tmpTimePeriod = new TimePeriod(dataCond.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.DURING;
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(dataCond.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.NOT;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.DURING;
@@ -204,7 +204,7 @@ namespace normeto.libs.CQM
 
             // Systolic
             dataCond = new DataCondition(cqmPortionDataCond, DataType.SystolicBloodPressure, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond);
 
             // Set dataCond
             dataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -223,14 +223,14 @@ namespace normeto.libs.CQM
             dataCond.timePeriod = new TimePeriod(dataCond, ref lastId);
 
             tmpTimePeriod = new TimePeriod(dataCond.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.DURING;
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(dataCond.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.DURING;
@@ -241,7 +241,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.dataCond = (DataCondition)diastolicDataCond.TemplateClone(tmpTimePeriod, ref lastId);
 
             tmpTimePeriod = new TimePeriod(dataCond.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref dataCond.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.NOT;
             tmpTimePeriod.pivotRange = PivotRange.EQ_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.DURING;
@@ -263,7 +263,7 @@ namespace normeto.libs.CQM
             // init methods run.
             DataCondition cqmPortionDataCond = new DataCondition(this, MeasurePortion.DenominatorExclusion, null, ref lastId);
             // Set cqmPortionDataCond
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, cqmPortionDataCond, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, cqmPortionDataCond, DataCondition.CompareCqmPortionType());
             // OR makes any single branch below enough to exclude a patient.
             cqmPortionDataCond.logicalOperator = LogicalOperator.OR;
             cqmPortionDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -271,21 +271,21 @@ namespace normeto.libs.CQM
 
 
             dataCond_sub = hasHospice(cqmPortionDataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
             // The operator is set after the helper returns, which overrides whatever the helper
             // assigned on the node it built.
             dataCond_sub.logicalOperator = LogicalOperator.OR;
 
             dataCond_sub = pregnancyOrRenalDiagnosis_dataCondition(ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
 
             dataCond_sub = endStageRenalDiseaseProcedures(cqmPortionDataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
 
             dataCond_sub = endStageRenalDiseaseEncounter(cqmPortionDataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
 
             #region Age 65 or Over in Long Term Care
@@ -293,11 +293,11 @@ namespace normeto.libs.CQM
             // This group is ORed with the other exclusions, while both of its children are ANDed:
             // age 65 or over AND time in long-term care.
             dataCond = new DataCondition(cqmPortionDataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond);
             dataCond.logicalOperator = LogicalOperator.OR;
 
             dataCond_sub = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.AND;
             dataCond_sub.ageTarget = new AgeTarget(dataCond_sub, ref lastId);
             dataCond_sub.ageTarget.logicalOperator = LogicalOperator.AND;
@@ -309,7 +309,7 @@ namespace normeto.libs.CQM
             // The two OR periods let the age test be met either before or at the start pivot.
             // Either one alone is enough.
             tmpTimePeriod = new TimePeriod(dataCond_sub.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.ageTarget.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.BEFORE;
@@ -318,7 +318,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(dataCond_sub.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.ageTarget.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.AT;
@@ -326,18 +326,18 @@ namespace normeto.libs.CQM
             tmpTimePeriod.type = Type.Start;
 
             dataCond_sub = spentInLongTermCareDuringMeasurementPeriod(dataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.AND;
             #endregion
 
             dataCond_sub = advancedIllnessAndFrailtyExclusionIncludingOverAge80(cqmPortionDataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
             // The frailty helper sets OR on its own root; it is set again here so this node stays
             // ORed even if the helper changes.
             dataCond_sub.logicalOperator = LogicalOperator.OR;
 
             dataCond_sub = palliativeCareInTheMeasurementPeriod(cqmPortionDataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref cqmPortionDataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
 
             return cqmPortionDataCond;
@@ -364,20 +364,20 @@ namespace normeto.libs.CQM
 
             // Age 65 to under 80 with frailty and advanced illness
             dataCond_sub = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.ageTarget = new AgeTarget(dataCond_sub, ref lastId);
             dataCond_sub.ageTarget.logicalOperator = LogicalOperator.AND;
 
             tmpAgeTarget = new AgeTarget(dataCond_sub.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
+            ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
             tmpAgeTarget.logicalOperator = LogicalOperator.AND;
             tmpAgeTarget.equalityOperator = EqualityOperator.GE;
             tmpAgeTarget.yearValue = 65;
             tmpAgeTarget.timePeriod = new TimePeriod(tmpAgeTarget, ref lastId);
             tmpAgeTarget.timePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod = new TimePeriod(tmpAgeTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.BEFORE;
@@ -386,7 +386,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(tmpAgeTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.AT;
@@ -394,7 +394,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.type = Type.Start;
 
             tmpAgeTarget = new AgeTarget(dataCond_sub.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
+            ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
             tmpAgeTarget.logicalOperator = LogicalOperator.AND;
             // The upper bound is a strict LT 80, so a patient aged exactly 80 falls only into the
             // second branch.
@@ -403,7 +403,7 @@ namespace normeto.libs.CQM
             tmpAgeTarget.timePeriod = new TimePeriod(tmpAgeTarget, ref lastId);
             tmpAgeTarget.timePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod = new TimePeriod(tmpAgeTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.AFTER;
@@ -412,43 +412,43 @@ namespace normeto.libs.CQM
             tmpTimePeriod.type = Type.Start;
 
             dataCond_sub1 = hasCriteriaIndicatingFrailty(dataCond_sub, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.subColl.list, dataCond_sub1);
+            ValneVo.Add<Logic>(ref dataCond_sub.subColl.list, dataCond_sub1);
             dataCond_sub1.logicalOperator = LogicalOperator.AND;
 
             // This wrapper node lets the three advanced-illness options be ORed with each other,
             // while the wrapper as a whole is ANDed with frailty.
             dataCond_sub1 = new DataCondition(dataCond_sub, null, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.subColl.list, dataCond_sub1);
+            ValneVo.Add<Logic>(ref dataCond_sub.subColl.list, dataCond_sub1);
             dataCond_sub1.logicalOperator = LogicalOperator.AND;
 
             dataCond_sub2 = twoOutpatientEncountersWithAdvancedIllnessOnDifferentDatesOfService(dataCond_sub1, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub1.subColl.list, dataCond_sub2);
+            ValneVo.Add<Logic>(ref dataCond_sub1.subColl.list, dataCond_sub2);
             dataCond_sub2.logicalOperator = LogicalOperator.OR;
 
             dataCond_sub2 = inpatientEncountersWithAdvancedIllness(dataCond_sub1, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub1.subColl.list, dataCond_sub2);
+            ValneVo.Add<Logic>(ref dataCond_sub1.subColl.list, dataCond_sub2);
             dataCond_sub2.logicalOperator = LogicalOperator.OR;
 
             dataCond_sub2 = dementiaMedicationsInYearBeforeOrDuringMeasurementPeriod(dataCond_sub1, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub1.subColl.list, dataCond_sub2);
+            ValneVo.Add<Logic>(ref dataCond_sub1.subColl.list, dataCond_sub2);
             dataCond_sub2.logicalOperator = LogicalOperator.OR;
 
             // Age 80 or over with frailty
             dataCond_sub = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.ageTarget = new AgeTarget(dataCond_sub, ref lastId);
             dataCond_sub.ageTarget.logicalOperator = LogicalOperator.AND;
 
             tmpAgeTarget = new AgeTarget(dataCond_sub.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
+            ValneVo.Add<Logic>(ref dataCond_sub.ageTarget.subColl.list, tmpAgeTarget);
             tmpAgeTarget.logicalOperator = LogicalOperator.AND;
             tmpAgeTarget.equalityOperator = EqualityOperator.GE;
             tmpAgeTarget.yearValue = 80;
             tmpAgeTarget.timePeriod = new TimePeriod(tmpAgeTarget, ref lastId);
             tmpAgeTarget.timePeriod.logicalOperator = LogicalOperator.AND;
             tmpTimePeriod = new TimePeriod(tmpAgeTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.BEFORE;
@@ -457,7 +457,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.type = Type.Start;
 
             tmpTimePeriod = new TimePeriod(tmpAgeTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add<Logic>(ref tmpAgeTarget.timePeriod.subColl.list, tmpTimePeriod);
             tmpTimePeriod.logicalOperator = LogicalOperator.OR;
             tmpTimePeriod.pivotRange = PivotRange.LE_Range;
             tmpTimePeriod.pivotDirection = PivotDirection.AT;
@@ -465,7 +465,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod.type = Type.Start;
 
             dataCond_sub1 = hasCriteriaIndicatingFrailty(dataCond_sub, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond_sub.subColl.list, dataCond_sub1);
+            ValneVo.Add<Logic>(ref dataCond_sub.subColl.list, dataCond_sub1);
             // For age 80 or over, frailty alone is ANDed with the age test, with no
             // advanced-illness requirement.
             dataCond_sub1.logicalOperator = LogicalOperator.AND;
@@ -490,7 +490,7 @@ namespace normeto.libs.CQM
             tmpTimePeriod = new TimePeriod(dataCond, ref lastId);
             // The linking period goes into logicList, not subColl, so it constrains this encounter
             // against the second one rather than adding an OR child.
-            NORMETOList.Add<object>(ref dataCond.logicList, tmpTimePeriod);
+            ValneVo.Add<object>(ref dataCond.logicList, tmpTimePeriod);
             tmpTimePeriod.pivotRange = PivotRange.GE_Range;
             tmpTimePeriod.equalityOperator = EqualityOperator.GE;
             tmpTimePeriod.offset = 1;
@@ -557,25 +557,25 @@ namespace normeto.libs.CQM
             // change here should be mirrored there so the encounter and its diagnosis anchor keep
             // matching.
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
             dataCond_sub.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub, ref lastId);
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
             dataCond_sub.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub, ref lastId);
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1010");
             dataCond_sub.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub, ref lastId);
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
             dataCond_sub.codeMatch = (DataMatch)codeMatch.TemplateClone(dataCond_sub, ref lastId);
@@ -610,25 +610,25 @@ namespace normeto.libs.CQM
 
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
 
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
 
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1010");
 
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
 
@@ -658,14 +658,14 @@ namespace normeto.libs.CQM
 
 
             dataCond_sub = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.description = "Kidney Transplant - Procedure Performed";
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1012");
 
 
             dataCond_sub = new DataCondition(dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.description = "Dialysis Services - Procedure Performed";
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1013");
@@ -694,7 +694,7 @@ namespace normeto.libs.CQM
 
 
             dataCond_sub = new DataCondition(dataCond, DataType.AssessmentPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.description = "Functional Assessment of Chronic Illness Therapy, Palliative Care Questionnaire (FACIT-Pal) - Assessment Performed";
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.entryType = QrdaCat1EntryType.AssessmentPerformed;
@@ -704,7 +704,7 @@ namespace normeto.libs.CQM
             { new CodeRange(new Code("71007-9", "Functional Assessment of Chronic Illness Therapy - Palliative Care Questionnaire (FACIT-Pal)", null, "2.16.840.1.113883.6.1", "LOINC", "2.16.840.1.113883.3.600.1.462"))});
 
             dataCond_sub = new DataCondition(dataCond, DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.description = "Palliative Care Encounter - Encounter Performed";
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.entryType = QrdaCat1EntryType.EncounterPerformed;
@@ -712,7 +712,7 @@ namespace normeto.libs.CQM
 
 
             dataCond_sub = new DataCondition(dataCond, DataType.InterventionPerformed, ref lastId);
-            NORMETOList.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
+            ValneVo.Add<Logic>(ref dataCond.subColl.list, dataCond_sub);
             dataCond_sub.description = "Palliative Care Intervention - Intervention Performed";
             dataCond_sub.logicalOperator = LogicalOperator.OR;
             dataCond_sub.entryType = QrdaCat1EntryType.InterventionPerformed;

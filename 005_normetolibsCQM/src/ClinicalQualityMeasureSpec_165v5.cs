@@ -74,7 +74,7 @@ namespace normeto.libs.CQM
                lastId: ref lastId);
             // dataConditionList stays sorted by portion type, so the order of the calls in this
             // method does not set the list order.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, newPortion,
+            ValneVo.InsertIntoSortedList(ref dataConditionList, newPortion,
                 DataCondition.CompareCqmPortionType());
             newPortion.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             // Search key only: its parent is null and addToDataCondList is false, so it never
@@ -82,13 +82,13 @@ namespace normeto.libs.CQM
             // first InitialPopulation node is returned.
             tmpPatCharacDataCond = new DataCondition(null,
                 EnumTypes_CQM.MeasurePortion.InitialPopulation, lastId: ref lastId, addToDataCondList: false);
-            patientCharPayerPop = NORMETOList.SearchList_GetFirstMatching(tmpPatCharacDataCond, dataConditionList,
+            patientCharPayerPop = ValneVo.SearchList_GetFirstMatching(tmpPatCharacDataCond, dataConditionList,
              DataCondition.CompareCqmPortionType());
             // The initial-population node is re-parented under the denominator but stays in
             // dataConditionList as its own portion, so one object is reachable from both. The
             // denominator then equals the initial population, with no other criteria.
             patientCharPayerPop.parent = newPortion;
-            NORMETOList.Add(ref newPortion.subColl.list, patientCharPayerPop);
+            ValneVo.Add(ref newPortion.subColl.list, patientCharPayerPop);
 
             // Must run after initLogic_initialPopulation; otherwise diag is still null when the
             // numerator links its time periods to it.
@@ -99,7 +99,7 @@ namespace normeto.libs.CQM
             newPortion = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer,
                 DataType.PatientCharacteristicPayer,
                 lastId: ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, newPortion,
+            ValneVo.InsertIntoSortedList(ref dataConditionList, newPortion,
                 DataCondition.CompareCqmPortionType());
 
             newPortion.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
@@ -130,7 +130,7 @@ namespace normeto.libs.CQM
                 output =
                 new DataCondition
                 (null, EnumTypes_CQM.MeasurePortion.InitialPopulation, lastId: ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, output,
+            ValneVo.InsertIntoSortedList(ref dataConditionList, output,
               DataCondition.CompareCqmPortionType());
             output.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             output.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -139,11 +139,11 @@ namespace normeto.libs.CQM
             // The lower bound is inclusive and the upper is exclusive: 18 through 84 pass, 17
             // fails the first and 85 fails the second.
             tmpDataCond1 = new DataCondition(output, DataType.BirthdayAtAge, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond1);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond1);
             tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             tmpDataCond1.ageTarget = new AgeTarget(this, ref lastId);
             tmpAgeTargetAgeTarget = new AgeTarget(tmpDataCond1.ageTarget, ref lastId);
-            NORMETOList.Add(ref tmpDataCond1.ageTarget.subColl.list, tmpAgeTargetAgeTarget);
+            ValneVo.Add(ref tmpDataCond1.ageTarget.subColl.list, tmpAgeTargetAgeTarget);
             tmpAgeTargetAgeTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             // Lower bound, measured forward from the low effective time.
             tmpAgeTargetAgeTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqualTo;
@@ -153,7 +153,7 @@ namespace normeto.libs.CQM
             tmpAgeTargetAgeTarget.timePeriod.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
 
             tmpAgeTargetAgeTarget = new AgeTarget(tmpDataCond1.ageTarget, ref lastId);
-            NORMETOList.Add(ref tmpDataCond1.ageTarget.subColl.list, tmpAgeTargetAgeTarget);
+            ValneVo.Add(ref tmpDataCond1.ageTarget.subColl.list, tmpAgeTargetAgeTarget);
             tmpAgeTargetAgeTarget.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             // Upper bound, LessThan, taken at the Start pivot.
             tmpAgeTargetAgeTarget.equalityOperator = PrineVex.EnumTypes.EqualityOperator.LessThan;
@@ -169,7 +169,7 @@ namespace normeto.libs.CQM
             // diagnosis node.
             tmpDataCond1 = diag =
                 new DataCondition(output, DataType.Diagnosis, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond1);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond1);
             tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             tmpDataCond1.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.104.12.1011");
             tmpDataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
@@ -179,7 +179,7 @@ namespace normeto.libs.CQM
             // the template itself is dropped.
             tmpTimePeriod = essentialHypertension_timePeriod1(ref lastId);
             tmpTimePeriod = (TimePeriod)tmpTimePeriod.TemplateClone(tmpDataCond1.timePeriod, ref lastId);
-            NORMETOList.Add(ref tmpDataCond1.timePeriod.subColl.list, tmpTimePeriod);
+            ValneVo.Add(ref tmpDataCond1.timePeriod.subColl.list, tmpTimePeriod);
             // Second alternative to the cloned template: an Or group whose two And-ed children
             // require the diagnosis to start before the Start pivot and to fall in the year range.
             tmpTimePeriod = new TimePeriod(tmpDataCond1.timePeriod, ref lastId);
@@ -192,19 +192,19 @@ namespace normeto.libs.CQM
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Past;
             tmpTP.targetPivot = PrineVex.EnumTypes.TargetPivot.Start;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
-            NORMETOList.Add(ref tmpOrTPforEssntialHyperTension.subColl.list, tmpTP);
+            ValneVo.Add(ref tmpOrTPforEssntialHyperTension.subColl.list, tmpTP);
             tmpTP = new TimePeriod(tmpOrTPforEssntialHyperTension, ref lastId);
             tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
-            NORMETOList.Add(ref tmpOrTPforEssntialHyperTension.subColl.list, tmpTP);
-            NORMETOList.Add(ref tmpDataCond1.timePeriod.subColl.list, tmpOrTPforEssntialHyperTension);
+            ValneVo.Add(ref tmpOrTPforEssntialHyperTension.subColl.list, tmpTP);
+            ValneVo.Add(ref tmpDataCond1.timePeriod.subColl.list, tmpOrTPforEssntialHyperTension);
 
             // Qualifying encounter in the year range; its code lists are added by the virtual
             // helper, so a subclass can swap them.
             tmpDataCond1 = new DataCondition(output, DataType.Procedure, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond1);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond1);
             tmpDataCond1.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             tmpDataCond1.timePeriod = new TimePeriod(tmpDataCond1, ref lastId);
             tmpDataCond1.timePeriod.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
@@ -231,32 +231,32 @@ namespace normeto.libs.CQM
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
-            NORMETOList.Add(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
-            NORMETOList.Add(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
-            NORMETOList.Add(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
-            NORMETOList.Add(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
-            NORMETOList.Add(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
 
             tmpDataCond = new DataCondition(parentDataCond, lastId: ref lastId);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
-            NORMETOList.Add(ref parentDataCond.subColl.list, tmpDataCond);
+            ValneVo.Add(ref parentDataCond.subColl.list, tmpDataCond);
         }
         /// <summary>
         /// Time-period template for the diagnosis: Span from the Start pivot with offset 6 in Year
@@ -288,7 +288,7 @@ namespace normeto.libs.CQM
             DataCondition output = null;
 
             output = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, lastId: ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, output,
+            ValneVo.InsertIntoSortedList(ref dataConditionList, output,
               DataCondition.CompareCqmPortionType());
             output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
 
@@ -298,10 +298,10 @@ namespace normeto.libs.CQM
             // Both BP conditions are created before the encounter so its time periods can point at
             // them; they are configured further down.
             var diastolicBPindex1U = new DataCondition(output, DataType.DiastolicBloodPressure, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, diastolicBPindex1U);
+            ValneVo.Add(ref output.subColl.list, diastolicBPindex1U);
 
             var sysBPindex2U = new DataCondition(output, DataType.SystolicBloodPressure, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, sysBPindex2U);
+            ValneVo.Add(ref output.subColl.list, sysBPindex2U);
 
             // Encounter condition that anchors the readings. Its four And-ed time periods place it
             // in the year range and relate it to diag and to each BP node through dataCond.
@@ -311,7 +311,7 @@ namespace normeto.libs.CQM
             vitalsIndex3U.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1065");
             vitalsIndex3U.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             vitalsIndex3U.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
-            NORMETOList.Add(ref output.subColl.list, vitalsIndex3U);
+            ValneVo.Add(ref output.subColl.list, vitalsIndex3U);
             vitalsIndex3U.timePeriod = new TimePeriod(vitalsIndex3U, ref lastId);
             TimePeriod tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
             tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
@@ -321,14 +321,14 @@ namespace normeto.libs.CQM
             // Ties the encounter's high effective time to the initial-population diagnosis; this
             // needs diag to be set already.
             tmpTP.dataCond = diag;
-            NORMETOList.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
+            ValneVo.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
 
             tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
             tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
             tmpTP.pivotRange = PrineVex.EnumTypes.PivotRange.YearRange;
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimelow;
-            NORMETOList.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
+            ValneVo.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
 
             tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
             tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
@@ -338,7 +338,7 @@ namespace normeto.libs.CQM
             // Links the encounter to the diastolic reading, so the reading counts only with a
             // qualifying encounter.
             tmpTP.dataCond = diastolicBPindex1U;
-            NORMETOList.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
+            ValneVo.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
 
             tmpTP = new TimePeriod(vitalsIndex3U.timePeriod, ref lastId);
             tmpTP.logicalOperator = PrineVex.EnumTypes.LogicalOperator.And;
@@ -346,7 +346,7 @@ namespace normeto.libs.CQM
             tmpTP.pivotDirection = PrineVex.EnumTypes.PivotDirection.Future;
             tmpTP.type = PrineVex.EnumTypes.Type.ActEffectiveTimehigh;
             tmpTP.dataCond = sysBPindex2U;
-            NORMETOList.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
+            ValneVo.Add(ref vitalsIndex3U.timePeriod.subColl.list, tmpTP);
 
             //diastolic BP
             diastolicBPindex1U.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -393,7 +393,7 @@ namespace normeto.libs.CQM
             DataCondition pregnancyOrRenalCond = null;
 
             output = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, lastId: ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, output,
+            ValneVo.InsertIntoSortedList(ref dataConditionList, output,
               DataCondition.CompareCqmPortionType());
             output.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
 
@@ -412,13 +412,13 @@ namespace normeto.libs.CQM
             //    (Procedure - Arteriovenous Graft or Encounter - Arteriovenous Graft or End Stage Renal Disease) 
             pregnancyOrRenalCond = (DataCondition)pregnancyOrRenalDiagnosis_dataCondition(ref lastId).
                           TemplateClone(output, ref lastId);
-            NORMETOList.Add(ref output.subColl.list, pregnancyOrRenalCond);
+            ValneVo.Add(ref output.subColl.list, pregnancyOrRenalCond);
             // Set on the clone after it is added, so each branch is Or-ed with its sibling.
             pregnancyOrRenalCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
 
             pregnancyOrRenalCond = (DataCondition)kidneyDialysis_dataCondition(ref lastId).
                           TemplateClone(output, ref lastId);
-            NORMETOList.Add(ref output.subColl.list, pregnancyOrRenalCond);
+            ValneVo.Add(ref output.subColl.list, pregnancyOrRenalCond);
             pregnancyOrRenalCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
 
             return output;
@@ -445,17 +445,17 @@ namespace normeto.libs.CQM
             output.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Value;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.378");
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
 
@@ -486,35 +486,35 @@ namespace normeto.libs.CQM
             // Only this first child is given DataType.Procedure in its constructor; the rest rely
             // on their entryType.
             tmpDataCond = new DataCondition(output, DataType.Procedure, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1011");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1014");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1012");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1013");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedurePerformed;
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1015");
             // The last two value sets are reported as interventions, not procedures or encounters.
@@ -522,7 +522,7 @@ namespace normeto.libs.CQM
             tmpDataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 
             tmpDataCond = new DataCondition(output, lastId: ref lastId);
-            NORMETOList.Add(ref output.subColl.list, tmpDataCond);
+            ValneVo.Add(ref output.subColl.list, tmpDataCond);
             tmpDataCond.logicalOperator = PrineVex.EnumTypes.LogicalOperator.Or;
             tmpDataCond.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1016");
             tmpDataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;

@@ -2,13 +2,10 @@ using System;
 using opti = normeto.opti.utilities;
 using prim = normeto.primitives.utilities;
 using cqm_enums = EnumTypes_CQM;
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using cat = normeto.code.category.utilities;
-using normeto.code.category.utilities;
 using val = normeto.primitives.logic.Value;
 using logic = PrineVex;
-using normeto.logic.EnumTypes;
-using cqm_valueSet;
 using cqm = normeto.libs.CQM;
 using csi = normeto.libs.CQM.ClinicalQualityMeasureSpec;
 
@@ -76,7 +73,7 @@ namespace normeto.libs.CQM
             a.logicalOperator = logic.EnumTypes.LogicalOperator.And;
 
             TimePeriod b = new TimePeriod(a, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref a.subColl.list, b);
+            opti.ValneVo.Add<Logic>(ref a.subColl.list, b);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
             b.pivotRange = logic.EnumTypes.PivotRange.Start;
             b.equalityOperator = logic.EnumTypes.EqualityOperator.Before;
@@ -89,7 +86,7 @@ namespace normeto.libs.CQM
             // The variable is reused for the second child. The first child is already in the list,
             // so it stays attached.
             b = new TimePeriod(a, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref a.subColl.list, b);
+            opti.ValneVo.Add<Logic>(ref a.subColl.list, b);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
             b.pivotRange = logic.EnumTypes.PivotRange.Start;
             b.equalityOperator = logic.EnumTypes.EqualityOperator.OnOrBefore;
@@ -112,7 +109,7 @@ namespace normeto.libs.CQM
             DataCondition result_base = base.initLogic_numerator(ref lastId);
 
             result = new DataCondition(result_base, DataType.Diagnosis, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref result_base.subColl.list, result);
+            opti.ValneVo.Add<Logic>(ref result_base.subColl.list, result);
             result.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
             // Each condition gets its own override collection, even where the entries are
             // identical.
@@ -126,7 +123,7 @@ namespace normeto.libs.CQM
             result.timePeriod = new TimePeriod(result, ref lastId);
             result.timePeriod.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
             tp = new TimePeriod(result.timePeriod, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref result.timePeriod.subColl.list, tp);
+            opti.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
             tp.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
             tp.pivotRange = logic.EnumTypes.PivotRange.Start;
             tp.equalityOperator = logic.EnumTypes.EqualityOperator.On;
@@ -141,7 +138,7 @@ namespace normeto.libs.CQM
             // This child sets no equalityOperator and no targetPivot, unlike the first. Whatever
             // TimePeriod defaults to applies here.
             tp = new TimePeriod(result.timePeriod, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref result.timePeriod.subColl.list, tp);
+            opti.ValneVo.Add<Logic>(ref result.timePeriod.subColl.list, tp);
             tp.logicalOperator = logic.EnumTypes.LogicalOperator.Or;
             tp.pivotRange = logic.EnumTypes.PivotRange.End;
             tp.pivotDirection = logic.EnumTypes.PivotDirection.After;
@@ -167,7 +164,7 @@ namespace normeto.libs.CQM
             // This node has no data type. It only groups the two And'ed intervention children
             // below and carries their shared timing.
             b = new DataCondition(result, null, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref result.subColl.list, b);
+            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
             b.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             b.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqm_enums.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
@@ -179,13 +176,13 @@ namespace normeto.libs.CQM
             // The order and the performed intervention are both And'ed under the same grouping
             // node.
             c = new DataCondition(b, cqm_enums.DataType.InterventionOrder, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref b.subColl.list, c);
+            opti.ValneVo.Add<Logic>(ref b.subColl.list, c);
             c.logicalOperator = logic.EnumTypes.LogicalOperator.And;
             c.entryType = cqm_enums.QrdaCat1EntryType.InterventionOrder;
             c.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
             c = new DataCondition(b, DataType.InterventionPerformed, ref lastId);
-            opti.NORMETOList.Add<Logic>(ref b.subColl.list, c);
+            opti.ValneVo.Add<Logic>(ref b.subColl.list, c);
             c.logicalOperator = logic.EnumTypes.LogicalOperator.And;
             c.entryType = cqm_enums.QrdaCat1EntryType.ProcedurePerformed;
             c.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
@@ -219,28 +216,28 @@ namespace normeto.libs.CQM
             b.entrySubType = QrdaCat1SubEntryType.Code;
             // Added to the list after it is configured, unlike the other methods. It still ends up
             // in the same list order as the others.
-            opti.NORMETOList.Add<Logic>(ref result.subColl.list, b);
+            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             b = new DataCondition(result, null, ref lastId);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1014");
             b.entryType = QrdaCat1EntryType.EncounterPerformed;
             b.entrySubType = QrdaCat1SubEntryType.Code;
-            opti.NORMETOList.Add<Logic>(ref result.subColl.list, b);
+            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             b = new DataCondition(result, null, ref lastId);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1012");
             b.entryType = QrdaCat1EntryType.ProcedurePerformed;
             b.entrySubType = QrdaCat1SubEntryType.Code;
-            opti.NORMETOList.Add<Logic>(ref result.subColl.list, b);
+            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             b = new DataCondition(result, null, ref lastId);
             b.logicalOperator = logic.EnumTypes.LogicalOperator.And;
             b.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1013");
             b.entryType = QrdaCat1EntryType.ProcedurePerformed;
             b.entrySubType = QrdaCat1SubEntryType.Code;
-            opti.NORMETOList.Add<Logic>(ref result.subColl.list, b);
+            opti.ValneVo.Add<Logic>(ref result.subColl.list, b);
 
             return result;
         }

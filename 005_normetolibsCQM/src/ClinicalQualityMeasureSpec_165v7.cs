@@ -1,6 +1,4 @@
 using normeto.opti.utilities;
-using normeto.util;
-using Files1.Properties;
 using System;
 using System.Collections.Generic;
 using static normeto.libs.CQM.ValueSet;
@@ -81,27 +79,27 @@ namespace normeto.libs.CQM
       dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
       // The list is passed by ref, so Add may replace the list reference held by subColl.
-      NORMETOList.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
+      ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
       dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
-      NORMETOList.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
+      ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
       dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
-      NORMETOList.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
+      ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
       dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1016");
-      NORMETOList.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
+      ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
 
       dataCond_serviceProcedures = new DataCondition(parentDataCond, null, ref lastId);
       dataCond_serviceProcedures.logicalOperator = LogicalOperator.And;
       dataCond_serviceProcedures.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1240");
-      NORMETOList.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
+      ValneVo.Add(ref parentDataCond.subColl.list, dataCond_serviceProcedures);
     }
     #region denominator exclusion=================================================================
     /// <summary>
@@ -120,7 +118,7 @@ namespace normeto.libs.CQM
       DataCondition dataCond_denomenatorExclusions = parentDataCond = new DataCondition(this, MeasurePortion.DenominatorExclusion, null, ref lastId);
       // Position in dataConditionList is decided by CompareCqmPortionType, not by the order in
       // which the measure portions are initialised.
-      NORMETOList.InsertIntoSortedList(ref dataConditionList, parentDataCond, DataCondition.CompareCqmPortionType());
+      ValneVo.InsertIntoSortedList(ref dataConditionList, parentDataCond, DataCondition.CompareCqmPortionType());
 
       parentDataCond.logicalOperator = LogicalOperator.And;
       parentDataCond.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -132,7 +130,7 @@ namespace normeto.libs.CQM
       //  (SNOMED = 428371000124100: Discharge to healthcare facility for hospice care (procedure) 
       //  Or SNOMED = 428361000124107: Discharge to home for hospice care ) 
       subCond = hasHospice(parentDataCond , ref lastId);
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       // subCond is already in the list, so setting the operator after Add still changes the stored
       // node; for hospice this repeats the And that hasHospice sets.
       subCond.logicalOperator = LogicalOperator.And;
@@ -142,17 +140,17 @@ namespace normeto.libs.CQM
       // pregnancyOrRenalDiagnosis_dataCondition builds its tree with a null parent, so it is
       // attached here through TemplateClone under the exclusion node; the other three helpers
       // receive the parent directly.
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.logicalOperator = LogicalOperator.And;
 
       //**End stage renal disease procedures
       subCond = endStageRenalDiseaseProcedures(parentDataCond, ref lastId);
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.logicalOperator = LogicalOperator.And;
 
       //**End stage renal disease encounter
       subCond = endStageRenalDiseaseEncounter(parentDataCond, ref lastId);
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.logicalOperator = LogicalOperator.And;
 
 
@@ -171,7 +169,7 @@ namespace normeto.libs.CQM
 
       //**Discharge Disposition in DataStore
       encounterPerformed_dataCond = new DataCondition(dataCond_hospice, DataType.Procedure, ref lastId);
-      NORMETOList.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
+      ValneVo.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
       encounterPerformed_dataCond.description = "Encounter Inpatient - Encounter Performed";
       encounterPerformed_dataCond.logicalOperator = LogicalOperator.And;
       // Tagged as an EncounterPerformed entry though built with DataType.Procedure; the hospice
@@ -197,7 +195,7 @@ namespace normeto.libs.CQM
       encounterPerformed_dataCond.codeMatch.codeTrigger.logicalOperator = LogicalOperator.None;
 
       procedurePerformed_dataCond = new DataCondition(encounterPerformed_dataCond.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
-      NORMETOList.Add(ref encounterPerformed_dataCond.codeMatch.codeTrigger.subColl.list, procedurePerformed_dataCond);
+      ValneVo.Add(ref encounterPerformed_dataCond.codeMatch.codeTrigger.subColl.list, procedurePerformed_dataCond);
       procedurePerformed_dataCond.logicalOperator = LogicalOperator.And;
       procedurePerformed_dataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange> {
           new CodeRange(new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null))
@@ -206,7 +204,7 @@ namespace normeto.libs.CQM
       // The second disposition code gets its own child condition rather than a second CodeRange
       // inside the first one.
       procedurePerformed_dataCond = new DataCondition(encounterPerformed_dataCond.codeMatch.codeTrigger, DataType.DischargeDisposition, ref lastId);
-      NORMETOList.Add(ref encounterPerformed_dataCond.codeMatch.codeTrigger.subColl.list, procedurePerformed_dataCond);
+      ValneVo.Add(ref encounterPerformed_dataCond.codeMatch.codeTrigger.subColl.list, procedurePerformed_dataCond);
       procedurePerformed_dataCond.logicalOperator = LogicalOperator.And;
       procedurePerformed_dataCond.CodeRangeColl = new CodeRangeCollection(new List<CodeRange> {
           new CodeRange(new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null))
@@ -216,7 +214,7 @@ namespace normeto.libs.CQM
       encounterPerformed_dataCond = new DataCondition(dataCond_hospice, DataType.InterventionOrder, ref lastId);
       // The variable is reused; this node and the next are further children of dataCond_hospice,
       // not of the encounter above.
-      NORMETOList.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
+      ValneVo.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
       encounterPerformed_dataCond.description = "Hospice care ambulatory - Intervention Order";
       encounterPerformed_dataCond.logicalOperator = LogicalOperator.And;
       encounterPerformed_dataCond.entryType = QrdaCat1EntryType.InterventionOrder;
@@ -229,7 +227,7 @@ namespace normeto.libs.CQM
 
       //Intervention, Performed: Hospice care ambulatory
       encounterPerformed_dataCond = new DataCondition(dataCond_hospice, DataType.InterventionPerformed, ref lastId);
-      NORMETOList.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
+      ValneVo.Add(ref dataCond_hospice.subColl.list, encounterPerformed_dataCond);
       encounterPerformed_dataCond.description = "Hospice care ambulatory - Intervention Performed";
       encounterPerformed_dataCond.logicalOperator = LogicalOperator.And;
       encounterPerformed_dataCond.entryType = QrdaCat1EntryType.InterventionPerformed;
@@ -265,28 +263,28 @@ namespace normeto.libs.CQM
 
       //Pregnancy
       subCond = new DataCondition(parentDataCond, null, ref lastId);
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "Pregnancy";
       subCond.logicalOperator = LogicalOperator.And;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.378");
 
       //**ESRD
       subCond = new DataCondition(parentDataCond, null, ref lastId);
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "End Stage Renal Disease";
       subCond.logicalOperator = LogicalOperator.And;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.353");
 
       //**Has Transplant
       subCond = new DataCondition(parentDataCond, null, ref lastId);
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "Kidney Transplant Recipient";
       subCond.logicalOperator = LogicalOperator.And;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1029");
 
       //**Has chronic kidney disease
       subCond = new DataCondition(parentDataCond, null, ref lastId);
-      NORMETOList.Add(ref parentDataCond.subColl.list, subCond);
+      ValneVo.Add(ref parentDataCond.subColl.list, subCond);
       subCond.description = "Chronic Kidney Disease, Stage 5";
       subCond.logicalOperator = LogicalOperator.And;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1002");
@@ -315,19 +313,19 @@ namespace normeto.libs.CQM
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);
       // Three sibling code sets follow: dialysis, kidney transplant and kidney transplant
       // recipient, as their comments label them.
-      NORMETOList.Add(ref dataCond_esrd.subColl.list, subCond);
+      ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
       subCond.logicalOperator = LogicalOperator.And;
       ////*** 	Procedure, Performed: Dialysis
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1011");
 
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);
-      NORMETOList.Add(ref dataCond_esrd.subColl.list, subCond);
+      ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
       subCond.logicalOperator = LogicalOperator.And;
       ////*** 	Procedure, Performed: Kidney Transplant
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1012");
 
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);
-      NORMETOList.Add(ref dataCond_esrd.subColl.list, subCond);
+      ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
       subCond.logicalOperator = LogicalOperator.And;
       ////*** 	Procedure, Performed: Kidney Transplant Recipient
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1013");
@@ -358,7 +356,7 @@ namespace normeto.libs.CQM
       dataCond_esrd.timePeriod.type = Type.Overlaps;
 
       subCond = new DataCondition(dataCond_esrd, null, ref lastId);
-      NORMETOList.Add(ref dataCond_esrd.subColl.list, subCond);
+      ValneVo.Add(ref dataCond_esrd.subColl.list, subCond);
       subCond.description = "ESRD Monthly Outpatient Services - Encounter Performed";
       subCond.logicalOperator = LogicalOperator.And;
       subCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.109.12.1014");

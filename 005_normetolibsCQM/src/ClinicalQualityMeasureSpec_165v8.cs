@@ -1,27 +1,11 @@
 using System;
 using System.Collections.Generic;
 using normeto.libs;
-using NORMETO_Enum;
 using PrineVex;
-using PrineVex.EnumTypes;
-using NORMETO_Primitives;
-using NORMETO_Primitives.HelperMethods;
-using NORMETO_String;
-using NORMETO_String.CsvObjects;
-using NORMETO_String.HelperMethods;
+using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
-using Files1;
-using normeto.opti.applib.experimental.CQM;
 using VelteRix;
-using WeltaNor;
-using normeto.libs.experiemental;
-using normeto.opti.utilities.TaskTimer;
-using normeto.libs.standard.TimeSpec;
-using normeto.opti.utilities.csv;
-using normeto.opti.libs;
-using normeto.libs.perf;
 using normeto.libs.CQM;
-using NORMETO_Enum.TypeWrappers;
 
 namespace normeto.libs.CQM
 {
@@ -91,7 +75,7 @@ namespace normeto.libs.CQM
             parent = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
             // Top-level conditions go into dataConditionList, sorted by measure portion. Child
             // conditions below are appended with Add in the order they are built.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, parent, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, parent, DataCondition.CompareCqmPortionType());
             parent.logicalOperator = LogicalOperator.or;
 
             parent.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -113,19 +97,19 @@ namespace normeto.libs.CQM
             denominator.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond = new DataCondition(denominator, null, ref lastId);
-            NORMETOList.Add<Logic>(ref denominator.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref denominator.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.and;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.666.5.307");
 
             sub_dataCond = new DataCondition(denominator, null, ref lastId);
-            NORMETOList.Add<Logic>(ref denominator.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref denominator.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.and;
             sub_dataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1085");
 
 
 
             DataCondition pressureDiastolic = new DataCondition(parent, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, pressureDiastolic);
+            ValneVo.Add<Logic>(ref parent.subColl.list, pressureDiastolic);
             pressureDiastolic.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             pressureDiastolic.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             pressureDiastolic.logicalOperator = LogicalOperator.or;
@@ -149,14 +133,14 @@ namespace normeto.libs.CQM
             pressureDiastolic.timePeriod = new TimePeriod(pressureDiastolic, ref lastId);
 
             sub_timePeriod = new TimePeriod(pressureDiastolic.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref pressureDiastolic.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref pressureDiastolic.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.or;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(pressureDiastolic.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref pressureDiastolic.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref pressureDiastolic.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.andNot;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
@@ -167,7 +151,7 @@ namespace normeto.libs.CQM
             sub_timePeriod.dataCond = (DataCondition)denominator.TemplateClone(sub_timePeriod, ref lastId);
 
             DataCondition pressureSystolic = new DataCondition(parent, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, pressureSystolic);
+            ValneVo.Add<Logic>(ref parent.subColl.list, pressureSystolic);
             pressureSystolic.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             pressureSystolic.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             pressureSystolic.logicalOperator = LogicalOperator.or;
@@ -191,7 +175,7 @@ namespace normeto.libs.CQM
             pressureSystolic.timePeriod = new TimePeriod(pressureSystolic, ref lastId);
 
             sub_timePeriod = new TimePeriod(pressureSystolic.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.or;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
@@ -200,7 +184,7 @@ namespace normeto.libs.CQM
             // The Relative sub-period relates the systolic reading to a diastolic reading that
             // itself meets its own limit and exclusion.
             sub_timePeriod = new TimePeriod(pressureSystolic.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.or;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
@@ -212,7 +196,7 @@ namespace normeto.libs.CQM
             sub_timePeriod.dataCond = (DataCondition)pressureDiastolic.TemplateClone(sub_timePeriod, ref lastId);
 
             sub_timePeriod = new TimePeriod(pressureSystolic.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref pressureSystolic.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.andNot;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
@@ -238,7 +222,7 @@ namespace normeto.libs.CQM
             TimePeriod sub_timePeriod = null;
 
             parent = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, parent, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref this.dataConditionList, parent, DataCondition.CompareCqmPortionType());
             parent.logicalOperator = LogicalOperator.and;
 
             parent.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -249,32 +233,32 @@ namespace normeto.libs.CQM
             // care, then advanced illness and frailty.
             sub_dataCond = hasHospice(parent, ref lastId);
 
-            NORMETOList.Add<Logic>(ref parent.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.and;
 
             // The condition from pregnancyOrRenalDiagnosis_dataCondition is cloned with parent as
             // its parent before it joins the list.
             sub_dataCond = (DataCondition)pregnancyOrRenalDiagnosis_dataCondition(ref lastId).TemplateClone(parent, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.and;
 
 
 
             sub_dataCond = endStageRenalDiseaseProcedures(parent, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.and;
 
             sub_dataCond = endStageRenalDiseaseEncounter(parent, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.and;
 
             // This groups two alternatives with or: age 65 or above, or 90 days of long-term care.
             sub_dataCond2 = new DataCondition(parent, null, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, sub_dataCond2);
+            ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond2);
             sub_dataCond2.logicalOperator = LogicalOperator.and;
 
             sub_dataCond3 = new DataCondition(sub_dataCond2, null, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond2.subColl.list, sub_dataCond3);
+            ValneVo.Add<Logic>(ref sub_dataCond2.subColl.list, sub_dataCond3);
             sub_dataCond3.logicalOperator = LogicalOperator.or;
             sub_dataCond3.ageTarget = new AgeTarget(sub_dataCond3, ref lastId);
             sub_dataCond3.ageTarget.logicalOperator = LogicalOperator.or;
@@ -286,7 +270,7 @@ namespace normeto.libs.CQM
             sub_dataCond3.ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
 
             sub_timePeriod = new TimePeriod(sub_dataCond3.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond3.ageTarget.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref sub_dataCond3.ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             // Both sub-periods tie the age to the end of the measurement period. The same pair is
             // repeated for the 66 and 80 thresholds further down.
@@ -297,7 +281,7 @@ namespace normeto.libs.CQM
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(sub_dataCond3.ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond3.ageTarget.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref sub_dataCond3.ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.end;
             sub_timePeriod.pivotDirection = PivotDirection.none;
@@ -305,11 +289,11 @@ namespace normeto.libs.CQM
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond3 = spentInLongTermCareDuringMeasurementPeriod(sub_dataCond2, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond2.subColl.list, sub_dataCond3);
+            ValneVo.Add<Logic>(ref sub_dataCond2.subColl.list, sub_dataCond3);
             sub_dataCond3.logicalOperator = LogicalOperator.or;
 
             sub_dataCond = advancedIllnessAndFrailtyExclusionIncludingOverAge80(parent, ref lastId);
-            NORMETOList.Add<Logic>(ref parent.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref parent.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.and;
 
             return parent;
@@ -351,13 +335,13 @@ namespace normeto.libs.CQM
             answer.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             subDataCond = new DataCondition(answer, null, ref lastId);
-            NORMETOList.Add<Logic>(ref answer.subColl.list, subDataCond);
+            ValneVo.Add<Logic>(ref answer.subColl.list, subDataCond);
             subDataCond.description = "Care Services in Long-Term Residential Facility - Encounter Performed";
             subDataCond.logicalOperator = LogicalOperator.and;
             subDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
 
             subDataCond = new DataCondition(answer, null, ref lastId);
-            NORMETOList.Add<Logic>(ref answer.subColl.list, subDataCond);
+            ValneVo.Add<Logic>(ref answer.subColl.list, subDataCond);
             subDataCond.description = "Nursing Facility Visit - Encounter Performed";
             subDataCond.logicalOperator = LogicalOperator.and;
             subDataCond.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
@@ -382,7 +366,7 @@ namespace normeto.libs.CQM
             // Device order and device applied share one value set and differ only in data type and
             // entry type.
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.DeviceOrder, ref lastId);
-            NORMETOList.Add<Logic>(ref answer.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Device - Device Order";
             sub_dataCond.logicalOperator = LogicalOperator.and;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceOrder;
@@ -393,7 +377,7 @@ namespace normeto.libs.CQM
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.DeviceApplied, ref lastId);
-            NORMETOList.Add<Logic>(ref answer.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Device - Device Applied";
             sub_dataCond.logicalOperator = LogicalOperator.and;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.DeviceApplied;
@@ -405,7 +389,7 @@ namespace normeto.libs.CQM
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            NORMETOList.Add<Logic>(ref answer.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Diagnosis - Diagnosis";
             sub_dataCond.logicalOperator = LogicalOperator.and;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
@@ -419,7 +403,7 @@ namespace normeto.libs.CQM
 
 
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref answer.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Encounter - Encounter Performed";
             sub_dataCond.logicalOperator = LogicalOperator.and;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
@@ -431,7 +415,7 @@ namespace normeto.libs.CQM
             sub_dataCond.timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_dataCond = new DataCondition(answer, EnumTypes_CQM.DataType.Symptom, ref lastId);
-            NORMETOList.Add<Logic>(ref answer.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref answer.subColl.list, sub_dataCond);
             sub_dataCond.description = "Frailty Symptom - Symptom";
             sub_dataCond.logicalOperator = LogicalOperator.and;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.Symptom;
@@ -465,14 +449,14 @@ namespace normeto.libs.CQM
             answer_dataCond.logicalOperator = LogicalOperator.and;
 
             sub_answer_dataCond = new DataCondition(answer_dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref answer_dataCond.subColl.list, sub_answer_dataCond);
+            ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_answer_dataCond);
             sub_answer_dataCond.logicalOperator = LogicalOperator.and;
 
             sub_answer_dataCond.ageTarget = new AgeTarget(sub_answer_dataCond, ref lastId);
             sub_answer_dataCond.ageTarget.logicalOperator = LogicalOperator.or;
 
             sub_ageTarget = new AgeTarget(sub_answer_dataCond.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
+            ValneVo.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
             sub_ageTarget.logicalOperator = LogicalOperator.or;
             sub_ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // The first band runs from 66 inclusive to 81 exclusive, so 80 is its highest age. The
@@ -482,7 +466,7 @@ namespace normeto.libs.CQM
             sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.end;
             sub_timePeriod.pivotDirection = PivotDirection.before;
@@ -491,7 +475,7 @@ namespace normeto.libs.CQM
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.end;
             sub_timePeriod.pivotDirection = PivotDirection.none;
@@ -500,7 +484,7 @@ namespace normeto.libs.CQM
 
 
             sub_ageTarget = new AgeTarget(sub_answer_dataCond.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
+            ValneVo.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
             sub_ageTarget.logicalOperator = LogicalOperator.or;
             sub_ageTarget.equalityOperator = EqualityOperator.LessThan;
             sub_ageTarget.yearValue = 81;
@@ -508,7 +492,7 @@ namespace normeto.libs.CQM
             sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.end;
             // Unlike the end-anchored pair used for the lower bound, the upper bound uses
@@ -523,27 +507,27 @@ namespace normeto.libs.CQM
             // In this band, frailty sits beside the advanced illness group. That group accepts
             // outpatient encounters, an inpatient encounter, or dementia medication.
             sub_dataCond = hasCriteriaIndicatingFrailty(sub_answer_dataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.or;
 
             sub_dataCond = new DataCondition(sub_answer_dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.or;
 
             subsub_dataCond = outpatientEncountersWithAdvancedIllness(sub_dataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
             subsub_dataCond.logicalOperator = LogicalOperator.and;
             // Two matching outpatient encounters are required. One outpatient, observation, ED or
             // nonacute inpatient visit with an advanced illness diagnosis is not enough; two are.
             subsub_dataCond.requiredMatchingCount = 2;
 
             subsub_dataCond = inpatientEncountersWithAdvancedIllness(sub_dataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
             // Unlike the outpatient group, no requiredMatchingCount is set here.
             subsub_dataCond.logicalOperator = LogicalOperator.and;
 
             subsub_dataCond = dementiaMedicationsInYearBeforeOrDuringMeasurementPeriod(sub_dataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, subsub_dataCond);
             subsub_dataCond.logicalOperator = LogicalOperator.and;
 
 
@@ -552,13 +536,13 @@ namespace normeto.libs.CQM
             // The second branch is age 80 and above, with frailty only and no advanced illness
             // criterion.
             sub_answer_dataCond = new DataCondition(answer_dataCond, null, ref lastId);
-            NORMETOList.Add<Logic>(ref answer_dataCond.subColl.list, sub_answer_dataCond);
+            ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_answer_dataCond);
             sub_answer_dataCond.logicalOperator = LogicalOperator.and;
             sub_answer_dataCond.ageTarget = new AgeTarget(sub_answer_dataCond, ref lastId);
             sub_answer_dataCond.ageTarget.logicalOperator = LogicalOperator.or;
 
             sub_ageTarget = new AgeTarget(sub_answer_dataCond.ageTarget, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
+            ValneVo.Add<Logic>(ref sub_answer_dataCond.ageTarget.subColl.list, sub_ageTarget);
             sub_ageTarget.logicalOperator = LogicalOperator.or;
             sub_ageTarget.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             sub_ageTarget.yearValue = 80;
@@ -566,7 +550,7 @@ namespace normeto.libs.CQM
             sub_ageTarget.timePeriod.logicalOperator = LogicalOperator.or;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.end;
             sub_timePeriod.pivotDirection = PivotDirection.before;
@@ -575,7 +559,7 @@ namespace normeto.libs.CQM
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(sub_ageTarget.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref sub_ageTarget.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.end;
             sub_timePeriod.pivotDirection = PivotDirection.none;
@@ -586,7 +570,7 @@ namespace normeto.libs.CQM
             // hasCriteriaIndicatingFrailty is called again rather than reused, so each branch gets
             // its own condition tree under its own parent.
             sub_dataCond = hasCriteriaIndicatingFrailty(sub_answer_dataCond, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref sub_answer_dataCond.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.or;
 
             return answer_dataCond;
@@ -610,7 +594,7 @@ namespace normeto.libs.CQM
             answer_dataCond.logicalOperator = LogicalOperator.and;
 
             sub_dataCond = new DataCondition(answer_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref answer_dataCond.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.or;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
@@ -644,7 +628,7 @@ namespace normeto.libs.CQM
             sub_dataMatch.codeTrigger.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
 
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Outpatient - Encounter Performed";
             sub_dataCond0.logicalOperator = LogicalOperator.and;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1087");
@@ -672,7 +656,7 @@ namespace normeto.libs.CQM
 
 
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Observation - Encounter Performed";
             sub_dataCond0.logicalOperator = LogicalOperator.and;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1086");
@@ -685,7 +669,7 @@ namespace normeto.libs.CQM
             sub_dataCond0.codeMatch.codeTrigger.timePeriod.dataCond.timePeriod = (TimePeriod)sub_dataCond.timePeriod.TemplateClone(sub_dataCond0.codeMatch.codeTrigger.timePeriod.dataCond, ref lastId);
 
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "ED - Encounter Performed";
             sub_dataCond0.logicalOperator = LogicalOperator.and;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1085");
@@ -698,7 +682,7 @@ namespace normeto.libs.CQM
             sub_dataCond0.codeMatch.codeTrigger.timePeriod.dataCond.timePeriod = (TimePeriod)sub_dataCond.timePeriod.TemplateClone(sub_dataCond0.codeMatch.codeTrigger.timePeriod.dataCond, ref lastId);
 
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Nonacute Inpatient - Encounter Performed";
             sub_dataCond0.logicalOperator = LogicalOperator.and;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1084");
@@ -730,7 +714,7 @@ namespace normeto.libs.CQM
             answer_dataCond.logicalOperator = LogicalOperator.and;
 
             sub_dataCond = new DataCondition(answer_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref answer_dataCond.subColl.list, sub_dataCond);
+            ValneVo.Add<Logic>(ref answer_dataCond.subColl.list, sub_dataCond);
             sub_dataCond.logicalOperator = LogicalOperator.or;
             sub_dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             sub_dataCond.timePeriod = new TimePeriod(sub_dataCond, ref lastId);
@@ -760,7 +744,7 @@ namespace normeto.libs.CQM
             sub_dataMatch.codeTrigger.timePeriod.type = PrineVex.EnumTypes.Type.Relative;
 
             sub_dataCond0 = new DataCondition(sub_dataCond, EnumTypes_CQM.DataType.Encounter, ref lastId);
-            NORMETOList.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
+            ValneVo.Add<Logic>(ref sub_dataCond.subColl.list, sub_dataCond0);
             sub_dataCond0.description = "Acute Inpatient - Encounter Performed";
             sub_dataCond0.logicalOperator = LogicalOperator.and;
             sub_dataCond0.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1083");
@@ -794,7 +778,7 @@ namespace normeto.libs.CQM
             answer_dataCond.timePeriod = new TimePeriod(answer_dataCond, ref lastId);
 
             sub_timePeriod = new TimePeriod(answer_dataCond.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref answer_dataCond.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref answer_dataCond.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;
@@ -807,7 +791,7 @@ namespace normeto.libs.CQM
             sub_timePeriod.type = PrineVex.EnumTypes.Type.Standard;
 
             sub_timePeriod = new TimePeriod(answer_dataCond.timePeriod, ref lastId);
-            NORMETOList.Add<Logic>(ref answer_dataCond.timePeriod.subColl.list, sub_timePeriod);
+            ValneVo.Add<Logic>(ref answer_dataCond.timePeriod.subColl.list, sub_timePeriod);
             sub_timePeriod.logicalOperator = LogicalOperator.and;
             sub_timePeriod.pivotRange = PivotRange.startAndEnd;
             sub_timePeriod.pivotDirection = PivotDirection.ignore;

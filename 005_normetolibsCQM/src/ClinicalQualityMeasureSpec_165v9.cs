@@ -1,7 +1,5 @@
 using System;
 
-using normeto.libs.Utilities;
-using Files1.Properties;
 
 namespace normeto.libs.CQM {
 	public class ClinicalQualityMeasureSpec_165v9 : ClinicalQualityMeasureSpec_165v8 {

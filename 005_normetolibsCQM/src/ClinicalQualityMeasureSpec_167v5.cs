@@ -1,5 +1,4 @@
 using System;
-using normeto.normeto_value_set;
 using normeto.opti;
 using normeto.opti.utilities;
 
@@ -87,7 +86,7 @@ namespace normeto.libs.CQM
                                    ref lastId);
             // The list is kept sorted by CompareCqmPortionType, and the denominator lookup further
             // down searches with the same comparer, so the two must stay in step.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList,
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
                                                         ip,
                                                         DataCondition.CompareCqmPortionType());
             // The same MIPS override identifier is attached to the diagnosis, denominator,
@@ -102,7 +101,7 @@ namespace normeto.libs.CQM
                                    normeto.opti.EnumTypes_CQM.DataType.BirthdayAtAge,
                                    ref lastId);
 
-			NORMETOList.Add<Logic>(ref ip.subColl.list,
+			ValneVo.Add<Logic>(ref ip.subColl.list,
                                dataCondInPop);
 
             // 18 years of age or older on the first day of the measurement period
@@ -137,7 +136,7 @@ namespace normeto.libs.CQM
             diagnosis = new DataCondition(ip,
                                           normeto.opti.EnumTypes_CQM.DataType.Diagnosis,
                                           ref lastId);
-            NORMETOList.Add<Logic>(ref ip.subColl.list,
+            ValneVo.Add<Logic>(ref ip.subColl.list,
                                diagnosis);
             diagnosis.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
             diagnosis.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -164,7 +163,7 @@ namespace normeto.libs.CQM
 													   normeto.opti.EnumTypes_CQM.MeasurePortion.Denominator,
 													   null,
 													   ref lastId);
-			NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList,
+			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
 														denominatorException,
 														DataCondition.CompareCqmPortionType());
             denominatorException.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -188,20 +187,20 @@ namespace normeto.libs.CQM
                                                          ref lastId);
 			// The key is only compared by portion type and is never inserted. ip is the only
 			// InitialPopulation entry inserted so far, so the first match is ip itself.
-			ip_denominatorCond     = NORMETOList.SearchList_GetFirstMatching<DataCondition>(ip_searchKey,
+			ip_denominatorCond     = ValneVo.SearchList_GetFirstMatching<DataCondition>(ip_searchKey,
 				                                                                          dataConditionList,
 				                                                                          DataCondition.CompareCqmPortionType());
 			// Set the denominator as the parent of the initial population condition
 			ip_denominatorCond.parent = denominatorException;
 
 			// Set the initial population under the denominator, as a subcondition
-			NORMETOList.Add<Logic>(ref denominatorException.subColl.list,
+			ValneVo.Add<Logic>(ref denominatorException.subColl.list,
                                ip_denominatorCond);
 		
 			#endregion denominator
 			//-----------------------------------
             #region EyeCareEncounters
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList,
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
                                                         eyeCareEncounter,
                                                         DataCondition.CompareCqmPortionType());
             eyeCareEncounter.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -225,7 +224,7 @@ namespace normeto.libs.CQM
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
-            NORMETOList.Add<Logic>(ref eyeCareEncounter.subColl.list,
+            ValneVo.Add<Logic>(ref eyeCareEncounter.subColl.list,
                                encounterCode);
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1014");
@@ -234,7 +233,7 @@ namespace normeto.libs.CQM
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
-            NORMETOList.Add<Logic>(ref eyeCareEncounter.subColl.list,
+            ValneVo.Add<Logic>(ref eyeCareEncounter.subColl.list,
                                encounterCode);
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1012");
@@ -243,7 +242,7 @@ namespace normeto.libs.CQM
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
-            NORMETOList.Add<Logic>(ref eyeCareEncounter.subColl.list,
+            ValneVo.Add<Logic>(ref eyeCareEncounter.subColl.list,
                                encounterCode);
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
@@ -252,7 +251,7 @@ namespace normeto.libs.CQM
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
-            NORMETOList.Add<Logic>(ref eyeCareEncounter.subColl.list,
+            ValneVo.Add<Logic>(ref eyeCareEncounter.subColl.list,
                                encounterCode);
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1008");
@@ -261,7 +260,7 @@ namespace normeto.libs.CQM
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
-            NORMETOList.Add<Logic>(ref eyeCareEncounter.subColl.list,
+            ValneVo.Add<Logic>(ref eyeCareEncounter.subColl.list,
                                encounterCode);
 
             crc = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
@@ -270,7 +269,7 @@ namespace normeto.libs.CQM
                                               ref lastId);
             encounterCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             encounterCode.CodeRangeColl = crc;
-            NORMETOList.Add<Logic>(ref eyeCareEncounter.subColl.list,
+            ValneVo.Add<Logic>(ref eyeCareEncounter.subColl.list,
                                encounterCode);
             #endregion
 			//-----------------------------------
@@ -289,7 +288,7 @@ namespace normeto.libs.CQM
                                                         normeto.opti.EnumTypes_CQM.MeasurePortion.Numerator,
                                                         normeto.opti.EnumTypes_CQM.DataType.MaculaExamPerformed,
                                                          ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList,
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
                                                         numerator_DataCondition,
                                                         DataCondition.CompareCqmPortionType());
 
@@ -334,13 +333,13 @@ namespace normeto.libs.CQM
 
 			// Each field id goes in through a sorted insert with CompareNormal, so the list stays
 			// ordered whatever order these three are added in.
-			NORMETOList.InsertIntoSortedList<int>(ref numerator_DataCondition.codeMatch.codeTrigger.ignoreFidList,
+			ValneVo.InsertIntoSortedList<int>(ref numerator_DataCondition.codeMatch.codeTrigger.ignoreFidList,
 			                                  (int)normeto.patientDataWrapper.DataElementField.dataWrapUnique,
 			                                  NORMETOInt.CompareNormal());
-			NORMETOList.InsertIntoSortedList<int>(ref numerator_DataCondition.codeMatch.codeTrigger.ignoreFidList,
+			ValneVo.InsertIntoSortedList<int>(ref numerator_DataCondition.codeMatch.codeTrigger.ignoreFidList,
 			                                  (int)normeto.patientDataWrapper.DataElementField.dataWrapDtMin,
 			                                  NORMETOInt.CompareNormal());
-			NORMETOList.InsertIntoSortedList<int>(ref numerator_DataCondition.codeMatch.codeTrigger.ignoreFidList,
+			ValneVo.InsertIntoSortedList<int>(ref numerator_DataCondition.codeMatch.codeTrigger.ignoreFidList,
                                               (int)normeto.patientDataWrapper.DataElementField.dataWrapDtMax,
                                               NORMETOInt.CompareNormal());
 
@@ -355,14 +354,14 @@ namespace normeto.libs.CQM
 			subCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 			subCode.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.None;
 			subCode.CodeRangeColl = crc;
-			NORMETOList.Add<Logic>(ref numerator_DataCondition.codeMatch.codeTrigger.subColl.list,
+			ValneVo.Add<Logic>(ref numerator_DataCondition.codeMatch.codeTrigger.subColl.list,
 			                   subCode);
 
 			// Physical exam findings: absent or present macular edema
 			value_dataCondition = new DataCondition(numerator_DataCondition.codeMatch.codeTrigger,
 													(normeto.opti.EnumTypes_CQM.DataType?)null,
 													ref lastId);
-			NORMETOList.Add<Logic>(ref numerator_DataCondition.codeMatch.codeTrigger.subColl.list,
+			ValneVo.Add<Logic>(ref numerator_DataCondition.codeMatch.codeTrigger.subColl.list,
 							   value_dataCondition);
 			// AND joins this group to the severity code, while its own two children use OR. Either
 			// an absent or a present finding satisfies it, and a record with neither fails the
@@ -377,7 +376,7 @@ namespace normeto.libs.CQM
 			subCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 			subCode.CodeRangeColl = physFindAbsent;
 			subCode.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.None;
-			NORMETOList.Add<Logic>(ref value_dataCondition.subColl.list,
+			ValneVo.Add<Logic>(ref value_dataCondition.subColl.list,
 							   subCode);
 
 			// Macular Present
@@ -388,7 +387,7 @@ namespace normeto.libs.CQM
 			subCode.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
 			subCode.CodeRangeColl = physFindPresent;
 			subCode.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.None;
-			NORMETOList.Add<Logic>(ref value_dataCondition.subColl.list,
+			ValneVo.Add<Logic>(ref value_dataCondition.subColl.list,
 							   subCode);
 
 			#endregion
@@ -401,7 +400,7 @@ namespace normeto.libs.CQM
                                                      normeto.opti.EnumTypes_CQM.MeasurePortion.DenominatorException,
                                                      normeto.opti.EnumTypes_CQM.DataType.MaculaExamPerformed,
                                                      ref lastId);
-			NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList,
+			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
                                                         denominatorException,
                                                         DataCondition.CompareCqmPortionType());
 
@@ -443,7 +442,7 @@ namespace normeto.libs.CQM
             PCcondition = new DataCondition(denominatorException.codeMatch.codeTrigger,
                                             (normeto.opti.EnumTypes_CQM.DataType?)null,
                                             ref lastId);
-            NORMETOList.Add<Logic>(ref denominatorException.codeMatch.codeTrigger.subColl.list,
+            ValneVo.Add<Logic>(ref denominatorException.codeMatch.codeTrigger.subColl.list,
                                PCcondition);
 
             // The reason passes if its code is in either of the two value sets, as both children
@@ -454,7 +453,7 @@ namespace normeto.libs.CQM
             PCcondition = new DataCondition(denominatorException.codeMatch.codeTrigger,
                                             (normeto.opti.EnumTypes_CQM.DataType?)null,
                                             ref lastId);
-            NORMETOList.Add<Logic>(ref denominatorException.codeMatch.codeTrigger.subColl.list,
+            ValneVo.Add<Logic>(ref denominatorException.codeMatch.codeTrigger.subColl.list,
                                PCcondition);
 
             PCcondition.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
@@ -471,7 +470,7 @@ namespace normeto.libs.CQM
 											 ref lastId);
 			// Payer is its own top-level portion, not a child of the population. Its codes come
 			// from a single value set.
-			NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList,
+			ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList,
 														insOrPayment,
 														DataCondition.CompareCqmPortionType());
 			insOrPayment.entryType = normeto.opti.EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;

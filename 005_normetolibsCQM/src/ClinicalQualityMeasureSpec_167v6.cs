@@ -1,5 +1,4 @@
 using System;
-using normeto.normeto_value_set;
 using normeto.opti;
 using normeto.opti.utilities;
 

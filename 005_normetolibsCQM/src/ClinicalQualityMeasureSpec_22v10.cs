@@ -4,22 +4,12 @@ using System.Linq;
 
 using PrineVex;
 
-using normeto.libs.CQM.convert;
-using normeto.opti.CqmData;
 
 using normeto;
 using normeto.libs;
 using normeto.opti;
 using normeto.libs.CQM;
-using normeto.libs.CQM.ENUM;
-using normeto.libs.CQM.LogicSpec_enum;
 using normeto.opti.utilities;
-using normeto.opti.utilities.CSV;
-using normeto.opti.utilities.enumerator;
-using normeto.opti.utilities.List;
-using normeto.opti.utilities.Logger;
-using normeto.opti.utilities.SQLite;
-using normeto.opti.utilities.XML;
 
 namespace normeto.libs.CQM
 {
@@ -86,7 +76,7 @@ namespace normeto.libs.CQM
             // This is a sorted insert on the portion comparer. The numerator's position in
             // dataConditionList comes from CompareCqmPortionType, not from when this method runs
             // relative to the other portions.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList, numeratorDc, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList(ref dataConditionList, numeratorDc, DataCondition.CompareCqmPortionType());
 
             numeratorDc.standOverrideValueSetColl	= new StandardOverrideCollection<StandardOverrideValueSet>();
 			// Every group root in this file attaches this same MIPS override value set. Changing
@@ -98,29 +88,29 @@ namespace normeto.libs.CQM
 
 			// 1.1. Encounter with First Normal Blood Pressure Reading
 			tmpDc									= encounterWithNormalBloodPressureReading(numeratorDc, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			// 1.2. Encounter with Elevated Blood Pressure Reading: SBP between 120-129 and DBP less than 80 and intervention
 			tmpDc									= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80AndIntervention(numeratorDc, ref lastId);
-            NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+            ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
             tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			// 1.3. Encounter with First Hypertensive Reading: SBP greater than or equal to 130 OR DBP greater than or equal to 80 and intervention
 			tmpDc									= encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80AndIntervention(numeratorDc, ref lastId);
-            NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+            ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
             tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			// 1.4 Encounter with Second Hypertensive Reading: SBP between 130-139 or DBP between 80-89 with
 			// first reading of OrderForHypertensionFollowUp and second reading Laboratory test ordered or diagnostic study,
 			// PLUS first reading of OrderForHypertensionFollowUp and second reading Intervention Order for non-pharmacological.
 			tmpDc									= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89AndIntervention(numeratorDc, ref lastId);
-            NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+            ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
             tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 			
 			// 1.5 Encounter with Second Hypertensive Reading: SBP greater than or equal to 140 OR DBP greater than or equal to 90
 			tmpDc									= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90AndIntervention(numeratorDc, ref lastId);
-            NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+            ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
             tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			return numeratorDc;
@@ -142,7 +132,7 @@ namespace normeto.libs.CQM
 
 			//			Reading is associated with target Order for Intervention with intervention order
 			DataCondition	tmpDc						= new DataCondition(numeratorDc, null, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
 
 			//				First Follow-up High Blood Pressure Reading
@@ -153,7 +143,7 @@ namespace normeto.libs.CQM
 			// The reading tree is built fresh under tmpDc. A further copy is built inside each
 			// time window below, since a node cannot be shared between two parents.
 			tmpDc2										= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.And;
 
 			//				Follow-up with rescreen in 2-6 months
@@ -203,12 +193,12 @@ namespace normeto.libs.CQM
 			//		Encounter occurs with an OrderForHypertensionFollowUp.  Intervention found in mpi data set with a date between
 			//			Encounter occurs with an OrderForHypertensionFollowUp and result indicating repeat need in 2-6 months
 			tmpDc										= new DataCondition(numeratorDc, null, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
 
 			//				First Follow-up High Blood Pressure Reading
 			tmpDc2										= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.And;
 
 			//				Follow-up Encounter with a referral for two consecutive elevated BPs.
@@ -247,12 +237,12 @@ namespace normeto.libs.CQM
 
 			//			Reading is associated with target Intervention Order with a plan
 			DataCondition	tmpDc					= new DataCondition(numeratorDc, null, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			//				First SBP GTE 130 and first DBP GTE 80 reading
 			DataCondition	tmpDc2					= encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			//				Follow-up for two hypertensive readings
@@ -277,7 +267,7 @@ namespace normeto.libs.CQM
 			//			referral to other hypertensive healthcare professional or primary care physician occurring after encounter
 			//			but before clinician intervention.
 			DataCondition	tmpDc3					= firstHypertensiveReadingInterventionsOrReferralToAlternateProfessional(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			NORMETOList.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
+			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
 			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			return numeratorDc;
@@ -297,12 +287,12 @@ namespace normeto.libs.CQM
 
 			//			Reading is associated with target Intervention Order with a plan
 			DataCondition	tmpDc					= new DataCondition(numeratorDc, null, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			//				Second SBP between 130 and 139 and second DBP between 80-89
 			DataCondition	tmpDc2					= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			//				Followed by two hypertensive readings and subsequent laboratory and diagnostic intervention
@@ -322,19 +312,19 @@ namespace normeto.libs.CQM
 
 			//			Encounter with OrderForHypertensionFollowUp, Intervention: lab test, diagnostic study ordered
 			DataCondition	tmpDc3					= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89Interventions(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			NORMETOList.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
+			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
 			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			//		Encounter with OrderForHypertensionFollowUp and 
 			//		SBP between 130 and 139 or a DBP between 80-89.
 			//		Second SBP between 130 and 139 and second DBP between 80-89
 			tmpDc									= new DataCondition(numeratorDc, null, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			//				Second SBP between 130 and 139 and second DBP between 80-89
 			tmpDc2									= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			//				Followed by two hypertensive readings and Intervention Order for lifestyle change document/referral to alt healthcare
@@ -354,7 +344,7 @@ namespace normeto.libs.CQM
 
 			//			Encounter with OrderForHypertensionFollowUp, Intervention Order for referral to alt healthcare and is associated with second reading
 			tmpDc3									= referralToAlternateOrPrimaryHealthcareProfessionalForHypertensiveReading(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			NORMETOList.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
+			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
 			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			return numeratorDc;
@@ -374,11 +364,11 @@ namespace normeto.libs.CQM
 
 			//			Encounter with OrderForHypertensionFollowUp, lab test, diagnostic study ordered for Second SBP GTE 140 or Second DBP GTE 90
 			DataCondition	tmpDc					= new DataCondition(numeratorDc, null, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			DataCondition	tmpDc2					= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
@@ -398,16 +388,16 @@ namespace normeto.libs.CQM
 			// This chain is rooted in an order from the ...526.3.1578 value set. All of its links
 			// must match for this alternative to count.
 			DataCondition	tmpDc3					= secondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90Interventions(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			NORMETOList.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
+			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
 			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			//		Encounter with OrderForHypertensionFollowUp, Intervention: Referral to other clinician
 			tmpDc									= new DataCondition(numeratorDc, null, ref lastId);
-			NORMETOList.Add(ref numeratorDc.subColl.list, tmpDc);
+			ValneVo.Add(ref numeratorDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator					= EnumTypes.LogicalOperator.Or;
 
 			tmpDc2									= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			tmpDc2.codeMatch						= new DataMatch(tmpDc2, ref lastId);
@@ -425,7 +415,7 @@ namespace normeto.libs.CQM
 			tmpDc2.codeMatch.codeTrigger.timePeriod.dataCond		= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90(tmpDc2.codeMatch.codeTrigger.timePeriod, ref lastId);
 
 			tmpDc3									= referralToAlternateOrPrimaryHealthcareProfessionalForHypertensiveReading(tmpDc2.codeMatch.codeTrigger, ref lastId);
-			NORMETOList.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
+			ValneVo.Add(ref tmpDc2.codeMatch.codeTrigger.subColl.list, tmpDc3);
 			tmpDc3.logicalOperator					= EnumTypes.LogicalOperator.And;
 
 			return numeratorDc;
@@ -467,7 +457,7 @@ namespace normeto.libs.CQM
 				//1.					SBP GTE 120
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.And;
 					tmpDc2.entryType									= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
@@ -477,7 +467,7 @@ namespace normeto.libs.CQM
 						// encounter. The window pivots on a freshly built encounter node, not on
 						// tmpDc, because each node has exactly one parent.
 						tmpTimePeriodDc									= new TimePeriod(tmpDc2, ref lastId);
-						NORMETOList.Add(ref tmpDc2.logicList, tmpTimePeriodDc);
+						ValneVo.Add(ref tmpDc2.logicList, tmpTimePeriodDc);
 						tmpTimePeriodDc.logicalOperator					= EnumTypes.LogicalOperator.And;
 						tmpTimePeriodDc.pivotRange						= EnumTypes.PivotRange.Before;
 						tmpTimePeriodDc.pivotDirection					= EnumTypes.PivotDirection.EndsAt;
@@ -488,24 +478,24 @@ namespace normeto.libs.CQM
 					// Every reading node in this file carries the same pair in logicList: the
 					// TimePeriod, then Occurrance.Before. The bands differ only in their value
 					// conditions, so keep this pair identical when a band is added or changed.
-					NORMETOList.Add(ref tmpDc2.logicList, EnumTypes.Occurrance.Before);
+					ValneVo.Add(ref tmpDc2.logicList, EnumTypes.Occurrance.Before);
 
 					//			AND	SBP in targeted systolic range
 					{
 						tmpValueCondition								= new ValueCondition(tmpDc2, ref lastId);
-						NORMETOList.Add(ref tmpDc2.logicList, tmpValueCondition);
+						ValneVo.Add(ref tmpDc2.logicList, tmpValueCondition);
 						tmpValueCondition.logicalOperator				= EnumTypes.LogicalOperator.And;
 
 						//				Lower bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
-						NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
 						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 						tmpValueCondition2.targetValue					= systolicBpGte;
 
 						//				Upper bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
-						NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
 						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.LessThanOrEqual;
 						tmpValueCondition2.targetValue					= systolicBpLte;
@@ -517,14 +507,14 @@ namespace normeto.libs.CQM
 					// The diastolic node mirrors the systolic one exactly, apart from the data
 					// type and the bounds.
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.And;
 					tmpDc2.entryType									= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 					//		Prior to the Qualifying Encounter During end date
 					{
 						tmpTimePeriodDc									= new TimePeriod(tmpDc2, ref lastId);
-						NORMETOList.Add(ref tmpDc2.logicList, tmpTimePeriodDc);
+						ValneVo.Add(ref tmpDc2.logicList, tmpTimePeriodDc);
 						tmpTimePeriodDc.logicalOperator					= EnumTypes.LogicalOperator.And;
 						tmpTimePeriodDc.pivotRange						= EnumTypes.PivotRange.Before;
 						tmpTimePeriodDc.pivotDirection					= EnumTypes.PivotDirection.EndsAt;
@@ -532,24 +522,24 @@ namespace normeto.libs.CQM
 						tmpTimePeriodDc.dataCond						= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 					}
 
-					NORMETOList.Add(ref tmpDc2.logicList, EnumTypes.Occurrance.Before);
+					ValneVo.Add(ref tmpDc2.logicList, EnumTypes.Occurrance.Before);
 
 					//			AND	DBP in targeted diastolic range
 					{
 						tmpValueCondition								= new ValueCondition(tmpDc2, ref lastId);
-						NORMETOList.Add(ref tmpDc2.logicList, tmpValueCondition);
+						ValneVo.Add(ref tmpDc2.logicList, tmpValueCondition);
 						tmpValueCondition.logicalOperator				= EnumTypes.LogicalOperator.And;
 
 						//				Lower bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
-						NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
 						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 						tmpValueCondition2.targetValue					= diastolicBpGte;
 
 						//				Upper bound
 						tmpValueCondition2								= new ValueCondition(tmpValueCondition, ref lastId);
-						NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+						ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 						tmpValueCondition2.logicalOperator				= EnumTypes.LogicalOperator.And;
 						tmpValueCondition2.equalityOperator				= EnumTypes.EqualityOperator.LessThan;
 						tmpValueCondition2.targetValue					= diastolicBpLt;
@@ -575,12 +565,12 @@ namespace normeto.libs.CQM
 			rescreenDcDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 
 			tmpDc										= new DataCondition(rescreenDcDc, null, ref lastId);
-			NORMETOList.Add(ref rescreenDcDc.subColl.list, tmpDc);
+			ValneVo.Add(ref rescreenDcDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183624006", "Follow-up 2-3 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 
 			tmpDc										= new DataCondition(rescreenDcDc, null, ref lastId);
-			NORMETOList.Add(ref rescreenDcDc.subColl.list, tmpDc);
+			ValneVo.Add(ref rescreenDcDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183625007", "Follow-up 4-6 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 
@@ -604,31 +594,31 @@ namespace normeto.libs.CQM
 
 			//	Intervention, Order: Brief Behavioral intervention to promote lifestyle supporting BP control
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
-            NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+            ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
             tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1581");
 
 			//	Intervention, Order: Intensive Behavioral therapy for cardiovascular disease
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1510");
 
 			//	Intervention, Order: Dyslipidemia referral for lifestyle change
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1515");
 
 			//	Intervention, Order Individual smoking behavior and exposure reduction
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1518");
 
 			//	Intervention, Order: Lifestyle change management
 			tmpDc										= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1583");
 
@@ -654,21 +644,21 @@ namespace normeto.libs.CQM
 			interventionOrderDc.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 			tmpDc1										= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc1);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc1);
 			tmpDc1.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc1.CodeRangeColl						= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
 
 			//Reason with Hypertension is associated with Intervention Order for Referral for comanagement with primary care physician
 			//	or Intervention Order: Referral to another healthcare professional for management of hypertension
 			tmpDataMatch								= new DataMatch(tmpDc1, ref lastId);
-			NORMETOList.Add(ref tmpDc1.logicList, tmpDataMatch);
+			ValneVo.Add(ref tmpDc1.logicList, tmpDataMatch);
 			tmpDataMatch.logicalOperator				= EnumTypes.LogicalOperator.And;
 			tmpDataMatch.matchDataWrapId				= true;
 			tmpDataMatch.addMatchingToTargetDataWrap	= true;
 			tmpDataMatch.codeTrigger					= new DataCondition(tmpDataMatch, EnumTypes_CQM.DataType.Reason, ref lastId);
 			tmpDataMatch.codeTrigger.logicalOperator	= EnumTypes.LogicalOperator.And;
 			tmpDc2										= new DataCondition(tmpDataMatch.codeTrigger, null, ref lastId);
-			NORMETOList.Add(ref tmpDataMatch.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDataMatch.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc2.CodeRangeColl						= getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1047.514");
 
@@ -715,20 +705,20 @@ namespace normeto.libs.CQM
 				//1.					SBP GTE 130
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//			AND Systolic blood pressure GTE 130
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -736,17 +726,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	SBP in targeted systolic range
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= systolicBpGte;
@@ -759,14 +749,14 @@ namespace normeto.libs.CQM
 						// the encounter end satisfies it, so it only requires that the companion
 						// reading was recorded.
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -774,14 +764,14 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 					}
 				}
 
 				//2.					DBP GTE 80
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//			AND Systolic blood pressure reading
@@ -789,14 +779,14 @@ namespace normeto.libs.CQM
 						// This is the systolic counterpart of the unbounded companion reading in
 						// group 1. The DBP bound alone decides group 2.
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -804,20 +794,20 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 					}
 
 					//			AND Diastolic blood pressure GTE 80
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -825,17 +815,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	DBP in targeted diastolic range
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
@@ -879,20 +869,20 @@ namespace normeto.libs.CQM
 				//1.					DBP GTE 80
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//				AND	Systolic blood pressure
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -900,16 +890,16 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Equal to 0
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.Equal;
 							tmpValueCondition2.targetValue				= 0;
@@ -919,14 +909,14 @@ namespace normeto.libs.CQM
 					//				AND	Diastolic blood pressure GTE 80
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -934,17 +924,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	DBP GTE 80
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
@@ -955,20 +945,20 @@ namespace normeto.libs.CQM
 				//2.					SBP GTE 130
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//				AND	Systolic blood pressure GTE 130
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -976,17 +966,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	SBP GTE 130
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= systolicBpGte;
@@ -996,14 +986,14 @@ namespace normeto.libs.CQM
 					//				AND	Diastolic blood pressure
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1011,16 +1001,16 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Equal to 0
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.Equal;
 							tmpValueCondition2.targetValue				= 0;
@@ -1050,7 +1040,7 @@ namespace normeto.libs.CQM
 
 			//			Intervention Order is Non-Pharmacological (one of following)
 			tmpDc2										= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType							= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
 			tmpDc2.CodeRangeColl						= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1578");
@@ -1079,7 +1069,7 @@ namespace normeto.libs.CQM
 			//			AND Intervention Order for Referral to another healthcare professional for management of hypertension is associated with reading
 			//			OR Intervention Order for comanagement with primary care physician is associated with reading
 			tmpDc2										= referralToAlternateOrPrimaryHealthcareProfessionalForHypertensiveReading(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
 
 			return tmpDc;
@@ -1115,7 +1105,7 @@ namespace normeto.libs.CQM
 
 				//			AND At least one prior hypertensive reading
 				tmpTimePeriodDc											= new TimePeriod(tmpDc, ref lastId);
-				NORMETOList.Add(ref tmpDc.logicList, tmpTimePeriodDc);
+				ValneVo.Add(ref tmpDc.logicList, tmpTimePeriodDc);
 				tmpTimePeriodDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
 				tmpTimePeriodDc.pivotRange								= EnumTypes.PivotRange.Any;
 				tmpTimePeriodDc.dataCond								= encounterWithHypertensiveReadingWithinYearPrior(parent, ref lastId);
@@ -1130,20 +1120,20 @@ namespace normeto.libs.CQM
 				//1.					SBP between 130 and 139 and not DBP GTE 90
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//				AND	Systolic blood pressure GTE 130		AND			Systolic blood pressure LTE 139
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1151,24 +1141,24 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	SBP in targeted systolic range
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= systolicBpGte;
 
 							//				Upper bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.LessThanOrEqual;
 							tmpValueCondition2.targetValue				= systolicBpLte;
@@ -1178,7 +1168,7 @@ namespace normeto.libs.CQM
 					//				NOT	Diastolic blood pressure GTE 90
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						// Not makes this node an exclusion. A diastolic reading of 90 or more
 						// before the encounter end disqualifies group 1, so such an encounter
 						// falls to the band for 140/90 and above.
@@ -1188,7 +1178,7 @@ namespace normeto.libs.CQM
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1196,17 +1186,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			DBP GTE 90
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
@@ -1217,13 +1207,13 @@ namespace normeto.libs.CQM
 				//2.					DBP between 80 and 89 and not SBP GTE 140
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//				NOT	Systolic blood pressure GTE 140
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						// Not makes this node an exclusion. A systolic reading of 140 or more
 						// disqualifies group 2, so such an encounter falls to the band for 140/90
 						// and above.
@@ -1233,7 +1223,7 @@ namespace normeto.libs.CQM
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1241,17 +1231,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			SBP GTE 140
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= systolicBpGte2;
@@ -1261,14 +1251,14 @@ namespace normeto.libs.CQM
 					//				AND	Diastolic blood pressure GTE 80		AND			Diastolic blood pressure LTE 89
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1276,24 +1266,24 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	DBP in targeted diastolic range
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= diastolicBpGte2;
 
 							//				Upper bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.LessThanOrEqual;
 							tmpValueCondition2.targetValue				= diastolicBpLte2;
@@ -1384,7 +1374,7 @@ namespace normeto.libs.CQM
 			ecgDc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			ecgDc.logicalOperator						= EnumTypes.LogicalOperator.And;
 			tmpDc										= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
-			NORMETOList.Add(ref ecgDc.subColl.list, tmpDc);
+			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType								= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             // Each of the two ECG codes is matched only as a DiagnosticStudyOrder entry, and each
@@ -1392,13 +1382,13 @@ namespace normeto.libs.CQM
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("34534-8", "EKG 12 channel panel", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
 
 			tmpDc										= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
-			NORMETOList.Add(ref ecgDc.subColl.list, tmpDc);
+			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType								= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("11524-6", "EKG study", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
 
 			tmpDc										= new DataCondition(ecgDc, EnumTypes_CQM.DataType.LabTest, ref lastId);
-			NORMETOList.Add(ref ecgDc.subColl.list, tmpDc);
+			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType								= EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
 			tmpDc.logicalOperator						= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1482");
@@ -1431,7 +1421,7 @@ namespace normeto.libs.CQM
 
 				//			AND At least one prior hypertensive reading
 				tmpTimePeriodDc											= new TimePeriod(tmpDc, ref lastId);
-				NORMETOList.Add(ref tmpDc.logicList, tmpTimePeriodDc);
+				ValneVo.Add(ref tmpDc.logicList, tmpTimePeriodDc);
 				tmpTimePeriodDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
 				tmpTimePeriodDc.pivotRange								= EnumTypes.PivotRange.Any;
 				tmpTimePeriodDc.dataCond								= encounterWithHypertensiveReadingWithinYearPrior(parent, ref lastId);
@@ -1446,20 +1436,20 @@ namespace normeto.libs.CQM
 				//1.					SBP GTE 140
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//			AND Systolic blood pressure GTE 140
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1467,17 +1457,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	SBP in targeted systolic range
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= systolicBpGte;
@@ -1487,14 +1477,14 @@ namespace normeto.libs.CQM
 					//			NOT Diastolic blood pressure reading
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.Not;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1502,27 +1492,27 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 					}
 				}
 
 				//2.					DBP GTE 90
 				{
 					tmpDc2												= new DataCondition(tmpDc.codeMatch.codeTrigger, null, ref lastId);
-					NORMETOList.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
+					ValneVo.Add(ref tmpDc.codeMatch.codeTrigger.subColl.list, tmpDc2);
 					tmpDc2.logicalOperator								= EnumTypes.LogicalOperator.Or;
 
 					//			NOT Systolic blood pressure reading
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.Not;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1530,20 +1520,20 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 					}
 
 					//			AND Diastolic blood pressure GTE 90
 					{
 						tmpDc3											= new DataCondition(tmpDc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId);
-						NORMETOList.Add(ref tmpDc2.subColl.list, tmpDc3);
+						ValneVo.Add(ref tmpDc2.subColl.list, tmpDc3);
 						tmpDc3.logicalOperator							= EnumTypes.LogicalOperator.And;
 						tmpDc3.entryType								= EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 						//		Prior to the Qualifying Encounter During end date
 						{
 							tmpTimePeriodDc								= new TimePeriod(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
+							ValneVo.Add(ref tmpDc3.logicList, tmpTimePeriodDc);
 							tmpTimePeriodDc.logicalOperator				= EnumTypes.LogicalOperator.And;
 							tmpTimePeriodDc.pivotRange					= EnumTypes.PivotRange.Before;
 							tmpTimePeriodDc.pivotDirection				= EnumTypes.PivotDirection.EndsAt;
@@ -1551,17 +1541,17 @@ namespace normeto.libs.CQM
 							tmpTimePeriodDc.dataCond					= qualifyingEncounterDuringMeasurementPeriod(tmpTimePeriodDc, ref lastId);
 						}
 
-						NORMETOList.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
+						ValneVo.Add(ref tmpDc3.logicList, EnumTypes.Occurrance.Before);
 
 						//			AND	DBP in targeted diastolic range
 						{
 							tmpValueCondition							= new ValueCondition(tmpDc3, ref lastId);
-							NORMETOList.Add(ref tmpDc3.logicList, tmpValueCondition);
+							ValneVo.Add(ref tmpDc3.logicList, tmpValueCondition);
 							tmpValueCondition.logicalOperator			= EnumTypes.LogicalOperator.And;
 
 							//				Lower bound
 							tmpValueCondition2							= new ValueCondition(tmpValueCondition, ref lastId);
-							NORMETOList.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
+							ValneVo.Add(ref tmpValueCondition.subColl.list, tmpValueCondition2);
 							tmpValueCondition2.logicalOperator			= EnumTypes.LogicalOperator.And;
 							tmpValueCondition2.equalityOperator			= EnumTypes.EqualityOperator.GreaterThanOrEqual;
 							tmpValueCondition2.targetValue				= diastolicBpGte;
@@ -1689,13 +1679,13 @@ namespace normeto.libs.CQM
 
 			//An order for further diagnostic or repeat blood pressure measurement indicates that patient declined to seek these services.
 			tmpDc											= encounterWithElevatedBloodPressureReadingSbp120To129AndDbpLessThan80(orderForDeclDiagOrRefusedBp, ref lastId);
-			NORMETOList.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
+			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			// This match is added to the reading's logicList rather than set as codeMatch, because
 			// codeMatch on this encounter node already carries the readings.
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.logicList, dataMatch1);
+			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
 			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
@@ -1717,7 +1707,7 @@ namespace normeto.libs.CQM
 			// The ReasonNotOrdered match sits on the trigger group rather than on each alternative
 			// below.
 			dataMatch2										= new DataMatch(dataMatch1.codeTrigger, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.logicList, dataMatch2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.logicList, dataMatch2);
 			dataMatch2.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch2.matchDataWrapId						= true;
 			dataMatch2.addMatchingToTargetDataWrap			= true;
@@ -1726,11 +1716,11 @@ namespace normeto.libs.CQM
 			dataMatch2.codeTrigger							= new DataCondition(dataMatch2, EnumTypes_CQM.DataType.ReasonNotOrdered, ref lastId);
 			dataMatch2.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(dataMatch1.codeTrigger, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			//			10d Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			// boolValueTarget is set to false on each inline alternative, in line with the "not
@@ -1740,14 +1730,14 @@ namespace normeto.libs.CQM
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
 			//			10e Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
 			tmpDc2.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183624006", "Follow-up 2-3 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 			//			10f Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
@@ -1757,11 +1747,11 @@ namespace normeto.libs.CQM
 			// and the orders from the ...1578 and ...1580 value sets, instead of the follow-up
 			// codes.
 			tmpDc											= encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80(orderForDeclDiagOrRefusedBp, ref lastId);
-			NORMETOList.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
+			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.logicList, dataMatch1);
+			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
 			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
@@ -1778,7 +1768,7 @@ namespace normeto.libs.CQM
 			dataMatch1.codeTrigger.timePeriod.dataCond					= encounterWithFirstHypertensiveReadingSbpGreaterThanOrEqualTo130OrDbpGreaterThanOrEqualTo80(dataMatch1.codeTrigger.timePeriod, ref lastId);
 
 			dataMatch2										= new DataMatch(dataMatch1.codeTrigger, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.logicList, dataMatch2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.logicList, dataMatch2);
 			dataMatch2.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch2.matchDataWrapId						= true;
 			dataMatch2.addMatchingToTargetDataWrap			= true;
@@ -1787,18 +1777,18 @@ namespace normeto.libs.CQM
 			dataMatch2.codeTrigger							= new DataCondition(dataMatch2, EnumTypes_CQM.DataType.ReasonNotOrdered, ref lastId);
 			dataMatch2.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(dataMatch1.codeTrigger, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			//			10d Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1578");
 			//			10e Intervention_Not_Done_2.16.840.1.113883.3.600.1.1501
 			tmpDc2											= new DataCondition(dataMatch1.codeTrigger, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+			ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.boolValueTarget							= false;
@@ -1807,11 +1797,11 @@ namespace normeto.libs.CQM
 			// Second reading in the 130-139 / 80-89 band. Its declined alternatives and
 			// ReasonNotOrdered match come from the helper, so no dataMatch2 is built here.
 			tmpDc											= encounterWithSecondHypertensiveReadingSbp130To139OrDbp80To89(orderForDeclDiagOrRefusedBp, ref lastId);
-			NORMETOList.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
+			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.logicList, dataMatch1);
+			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
 			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
@@ -1831,18 +1821,18 @@ namespace normeto.libs.CQM
 			//		Intervention Order for laboratory test, ECG or diagnostic study not performed.
 			{
 				tmpDc2										= secondHypertensiveReadingSbp130To139OrDBbp80To89InterventionsDeclined(dataMatch1.codeTrigger, ref lastId);
-				NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+				ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 				tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
 			}
 
 			// Band for 140/90 and above, built the same way as the band above but using its own
 			// declined helper.
 			tmpDc											= encounterWithSecondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90(orderForDeclDiagOrRefusedBp, ref lastId);
-			NORMETOList.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
+			ValneVo.Add(ref orderForDeclDiagOrRefusedBp.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.logicList, dataMatch1);
+			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
 			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
 
@@ -1862,7 +1852,7 @@ namespace normeto.libs.CQM
 			//		Intervention Order for laboratory test, ECG or diagnostic study not performed.
 			{
 				tmpDc2										= secondHypertensiveReadingSbpGreaterThanOrEqualTo140OrDbpGreaterThanOrEqualTo90InterventionsDeclined(dataMatch1.codeTrigger, ref lastId);
-				NORMETOList.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
+				ValneVo.Add(ref dataMatch1.codeTrigger.subColl.list, tmpDc2);
 				tmpDc2.logicalOperator						= EnumTypes.LogicalOperator.Or;
 			}
 			return orderForDeclDiagOrRefusedBp;
@@ -1886,7 +1876,7 @@ namespace normeto.libs.CQM
 			tmpDc.boolValueTarget							= false;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.logicList, dataMatch1);
+			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
 			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch1.matchDataWrapId						= true;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
@@ -1896,23 +1886,23 @@ namespace normeto.libs.CQM
 			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
 			dataMatch1.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
 
 			tmpDc2											= laboratoryTestOrEcgForHypertensionNotOrdered(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183624006", "Follow-up 2-3 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
 
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.CodeRangeColl							= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("183625007", "Follow-up 4-6 months (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT", null)) });
@@ -1922,7 +1912,7 @@ namespace normeto.libs.CQM
 			//			OR Intervention, Order Individual smoking behavior and exposure reduction
 			//			OR Intervention, Order: Lifestyle change management					2.16.840.1.113883.3.526.3.1583 | Lifestyle change management | [Value Set Name RightCare: Purchasing Decisions Support]
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			return tmpDc;
@@ -1944,7 +1934,7 @@ namespace normeto.libs.CQM
 			tmpDc.boolValueTarget							= false;
 
 			dataMatch1										= new DataMatch(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.logicList, dataMatch1);
+			ValneVo.Add(ref tmpDc.logicList, dataMatch1);
 			dataMatch1.logicalOperator						= EnumTypes.LogicalOperator.And;
 			dataMatch1.matchDataWrapId						= true;
 			dataMatch1.addMatchingToTargetDataWrap			= true;
@@ -1954,7 +1944,7 @@ namespace normeto.libs.CQM
 			dataMatch1.codeTrigger.logicalOperator			= EnumTypes.LogicalOperator.And;
 			dataMatch1.codeTrigger.CodeRangeColl			= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1580");
@@ -1965,17 +1955,17 @@ namespace normeto.libs.CQM
 			// node accepts either a medication order or an active medication from the ...526.1577
 			// value set.
 			tmpDc2.dataTypeArr								= new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.MedicationOrder, EnumTypes_CQM.DataType.MedicationActive };
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.1577");
 
 			tmpDc2											= laboratoryTestOrEcgForHypertensionNotOrdered(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			tmpDc2											= new DataCondition(tmpDc, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.entryType								= EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 			tmpDc2.CodeRangeColl							= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1578");
@@ -1985,7 +1975,7 @@ namespace normeto.libs.CQM
 			//			OR Intervention, Order Individual smoking behavior and exposure reduction
 			//			OR Intervention, Order: Lifestyle change management					2.16.840.1.113883.3.526.3.1583 | Lifestyle change management | [Value Set Name RightCare: Purchasing Decisions Support]
 			tmpDc2											= nonPharmacologicalInterventionNotOrdered(tmpDc, ref lastId);
-			NORMETOList.Add(ref tmpDc.subColl.list, tmpDc2);
+			ValneVo.Add(ref tmpDc.subColl.list, tmpDc2);
 			tmpDc2.logicalOperator							= EnumTypes.LogicalOperator.Or;
 
 			return tmpDc;
@@ -2018,19 +2008,19 @@ namespace normeto.libs.CQM
 			ecgDc.boolValueTarget							= false;
 
 			tmpDc											= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
-			NORMETOList.Add(ref ecgDc.subColl.list, tmpDc);
+			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType									= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("34534-8", "EKG 12 channel panel", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
 
 			tmpDc											= new DataCondition(ecgDc, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId);
-			NORMETOList.Add(ref ecgDc.subColl.list, tmpDc);
+			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType									= EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= new CodeRangeCollection(new List<CodeRange>() { new CodeRange(new Code("11524-6", "EKG study", null, "2.16.840.1.113883.6.1", "LOINC", null)) });
 
 			tmpDc											= new DataCondition(ecgDc, EnumTypes_CQM.DataType.LabTest, ref lastId);
-			NORMETOList.Add(ref ecgDc.subColl.list, tmpDc);
+			ValneVo.Add(ref ecgDc.subColl.list, tmpDc);
 			tmpDc.entryType									= EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1482");
@@ -2063,27 +2053,27 @@ namespace normeto.libs.CQM
 			//			OR Intervention, Order Individual smoking behavior and exposure reduction
 			//			OR Intervention, Order: Lifestyle change management					2.16.840.1.113883.3.526.3.1583 | Lifestyle change management | [Value Set Name RightCare: Purchasing Decisions Support]
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1581");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1510");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1515");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1518");
 
 			tmpDc											= new DataCondition(interventionOrderDc, null, ref lastId);
-			NORMETOList.Add(ref interventionOrderDc.subColl.list, tmpDc);
+			ValneVo.Add(ref interventionOrderDc.subColl.list, tmpDc);
 			tmpDc.logicalOperator							= EnumTypes.LogicalOperator.Or;
             tmpDc.CodeRangeColl								= getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1583");
 

@@ -91,7 +91,7 @@ namespace normeto.libs.CQM
             // A payer characteristic condition, kept alongside the five population portions. None
             // of those portions refers to it.
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId );
-            NORMETOList.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
+            ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
             dc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
             dc.logicalOperator = LogicalOperator.And;
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -111,7 +111,7 @@ namespace normeto.libs.CQM
             TimePeriod tp;
 
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.InitialPopulation, EnumTypes_CQM.DataType.Encounter, ref lastId );
-            NORMETOList.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
+            ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
 
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
@@ -129,7 +129,7 @@ namespace normeto.libs.CQM
             dc.ageTarget.timePeriod = new TimePeriod( dc.ageTarget, ref lastId );
             dc.ageTarget.timePeriod.logicalOperator = LogicalOperator.And;
             tp = new TimePeriod( dc.ageTarget.timePeriod, ref lastId );
-            NORMETOList.Add( ref dc.ageTarget.timePeriod.subColl.list, tp );
+            ValneVo.Add( ref dc.ageTarget.timePeriod.subColl.list, tp );
             tp.logicalOperator = LogicalOperator.Or;
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.Before;
@@ -138,7 +138,7 @@ namespace normeto.libs.CQM
             tp.type = Type.MeasurePeriod;
 
             tp = new TimePeriod( dc.ageTarget.timePeriod, ref lastId );
-            NORMETOList.Add( ref dc.ageTarget.timePeriod.subColl.list, tp );
+            ValneVo.Add( ref dc.ageTarget.timePeriod.subColl.list, tp );
             tp.logicalOperator = LogicalOperator.Or;
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.None;
@@ -166,7 +166,7 @@ namespace normeto.libs.CQM
             DataCondition iPopCp = null;
 
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId );
-            NORMETOList.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
+            ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
 
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
@@ -179,11 +179,11 @@ namespace normeto.libs.CQM
             // Precondition: the InitialPopulation condition from initLogic_initialPopulation must
             // already be in dataConditionList. The result is used on the next line without a
             // check.
-            iPopCp = NORMETOList.SearchList_GetFirstMatching( iPop, dataConditionList, DataCondition.CompareCqmPortionType() );
+            iPopCp = ValneVo.SearchList_GetFirstMatching( iPop, dataConditionList, DataCondition.CompareCqmPortionType() );
             // The initial population becomes the only child of the denominator, so the denominator
             // accepts exactly the patients the initial population accepts.
             iPopCp.parent = dc;
-            NORMETOList.Add( ref dc.subColl.list, iPopCp );
+            ValneVo.Add( ref dc.subColl.list, iPopCp );
 
             return dc;
         }
@@ -196,7 +196,7 @@ namespace normeto.libs.CQM
             TimePeriod tp = null;
 
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId );
-            NORMETOList.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
+            ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
 
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
@@ -209,11 +209,11 @@ namespace normeto.libs.CQM
             // weeks, or a referral; and a second high reading with an intervention plus a lab
             // test, ECG or medication order, or a referral.
             dc2 = encounterWithNormalBloodPressureReading( dc, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
 
             dc2 = encounterWithPrehypertensiveBloodPressureReading( dc, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             // The follow-up requirement hangs under this reading branch through a Relative time
             // period rather than sitting beside it. It therefore applies only to patients matched
@@ -230,7 +230,7 @@ namespace normeto.libs.CQM
             // dc3 is reused below. The intervention is already in the container's list, so
             // pointing dc3 at the referral afterwards does not detach it.
             dc3 = encounterWithOrderForInterventionForHypertension( dc2.timePeriod.dataCond, ref lastId );
-            NORMETOList.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
 
             dc3.timePeriod = new TimePeriod( dc3, ref lastId );
@@ -242,11 +242,11 @@ namespace normeto.libs.CQM
             dc3.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
 
             dc3 = encounterWithReferralToAlternateProviderForHighBloodPressureReading( dc2.timePeriod.dataCond, ref lastId );
-            NORMETOList.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
 
             dc2 = encounterWithFirstHypertensiveReading( dc, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.timePeriod = new TimePeriod( dc2, ref lastId );
             dc2.timePeriod.logicalOperator = LogicalOperator.And;
@@ -256,7 +256,7 @@ namespace normeto.libs.CQM
             dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
 
             dc3 = encounterWithOrderForInterventionForHypertension( dc2.timePeriod.dataCond, ref lastId );
-            NORMETOList.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
 
             dc3.timePeriod = new TimePeriod( dc3, ref lastId );
@@ -269,11 +269,11 @@ namespace normeto.libs.CQM
             dc3.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
 
             dc3 = encounterWithReferralToAlternateProviderForHighBloodPressureReading( dc2.timePeriod.dataCond, ref lastId );
-            NORMETOList.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
 
             dc2 = encounterWithSecondHypertensiveReading( dc, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.timePeriod = new TimePeriod( dc2, ref lastId );
             dc2.timePeriod.logicalOperator = LogicalOperator.And;
@@ -282,7 +282,7 @@ namespace normeto.libs.CQM
             dc2.timePeriod.dataCond.logicalOperator = LogicalOperator.And;
 
             dc3 = encounterWithOrderForInterventionForHypertension( dc2.timePeriod.dataCond, ref lastId );
-            NORMETOList.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
 
             dc3.timePeriod = new TimePeriod( dc3, ref lastId );
@@ -293,22 +293,22 @@ namespace normeto.libs.CQM
             // one order type, joined by Or. The other two branches set timePeriod.dataCond
             // directly. Any one of a lab test, ECG or medication order is enough.
             tp = new TimePeriod( dc3.timePeriod, ref lastId );
-            NORMETOList.Add( ref dc3.timePeriod.subColl.list, tp );
+            ValneVo.Add( ref dc3.timePeriod.subColl.list, tp );
             tp.dataCond = encounterWithOrderForLaboratoryTestForHypertension( tp, ref lastId );
             tp.logicalOperator = LogicalOperator.Or;
 
             tp = new TimePeriod( dc3.timePeriod, ref lastId );
-            NORMETOList.Add( ref dc3.timePeriod.subColl.list, tp );
+            ValneVo.Add( ref dc3.timePeriod.subColl.list, tp );
             tp.dataCond = encounterWithOrderForElectrocardiogramForHypertension( tp, ref lastId );
             tp.logicalOperator = LogicalOperator.Or;
 
             tp = new TimePeriod( dc3.timePeriod, ref lastId );
-            NORMETOList.Add( ref dc3.timePeriod.subColl.list, tp );
+            ValneVo.Add( ref dc3.timePeriod.subColl.list, tp );
             tp.dataCond = encounterWithOrderForHypertensionMedication( tp, ref lastId );
             tp.logicalOperator = LogicalOperator.Or;
 
             dc3 = encounterWithReferralToAlternateProviderForHighBloodPressureReading( dc2.timePeriod.dataCond, ref lastId );
-            NORMETOList.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.timePeriod.dataCond.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
 
             return dc;
@@ -344,14 +344,14 @@ namespace normeto.libs.CQM
 
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             // Each reading is tied to its own fresh qualifying-encounter condition. Every
             // condition takes its parent in the constructor, so one instance cannot be shared.
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
@@ -361,49 +361,49 @@ namespace normeto.libs.CQM
             // Every reading block in this file adds its logicList entries in the same order: time
             // period, then Occurrance.First, then the value condition. Keep new blocks in that
             // order.
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = normalBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             vc2.targetValue = normalBPSystolic_upperBound;
             
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = normalBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             // 80 itself still counts as normal.
@@ -475,61 +475,61 @@ namespace normeto.libs.CQM
 
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPSystolic_upperBound;
             
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPSystolic_lowerBound;
 
             vc2 = new ValueCondition( parent: vc, lastId: ref lastId );
-            NORMETOList.Add( ref vc.subColl.list, vc2 );
+            ValneVo.Add( ref vc.subColl.list, vc2 );
             vc2.logicalOperator = LogicalOperator.And;
             vc2.equalityOperator = EqualityOperator.LessThanOrEqualTo;
             vc2.targetValue = preHypertensiveBPDiastolic_lowerBound;
@@ -539,46 +539,46 @@ namespace normeto.libs.CQM
             // The third group has no data type. It holds two Or children, so either threshold
             // alone satisfies it.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, null, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, mpTp );
+            ValneVo.Add( ref dc3.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList , vc );
+            ValneVo.Add( ref dc3.logicList , vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             // Inclusive, so a systolic of exactly 120 satisfies this test.
             vc.targetValue = normalBPSystolic_upperBound;
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, mpTp );
+            ValneVo.Add( ref dc3.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, vc );
+            ValneVo.Add( ref dc3.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = normalBPDiastolic_lowerBound;
@@ -623,31 +623,31 @@ namespace normeto.libs.CQM
 
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1581" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1510" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1515" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1518" );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1583" );
@@ -684,7 +684,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1579" );
@@ -722,7 +722,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
 
             dc2 = new DataCondition( dc, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1580" );
@@ -792,21 +792,21 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             // No bound is set on this value. This block only requires a systolic reading on the
             // encounter, and the threshold test lives in the Or group further down.
@@ -815,21 +815,21 @@ namespace normeto.libs.CQM
 
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.None;
             vc.targetValue = 0;
@@ -837,42 +837,42 @@ namespace normeto.libs.CQM
             // Or group: either threshold alone is enough. Both are inclusive, so exactly 140
             // systolic or exactly 90 diastolic counts.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, null, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, mpTp );
+            ValneVo.Add( ref dc3.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
-            NORMETOList.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, vc );
+            ValneVo.Add( ref dc3.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPSystolic_lowerBound;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, mpTp );
+            ValneVo.Add( ref dc3.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.pivotDirection = PivotDirection.After;
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
-            NORMETOList.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, vc );
+            ValneVo.Add( ref dc3.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPDiastolic_lowerBound;
@@ -909,12 +909,12 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.logicalOperator = LogicalOperator.And;
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
@@ -927,20 +927,20 @@ namespace normeto.libs.CQM
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.None;
             vc.targetValue = 0;
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
             mpTp = new TimePeriod( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, mpTp );
+            ValneVo.Add( ref dc2.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
@@ -951,9 +951,9 @@ namespace normeto.libs.CQM
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc2.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc2, lastId: ref lastId );
-            NORMETOList.Add( ref dc2.logicList, vc );
+            ValneVo.Add( ref dc2.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.None;
             vc.targetValue = 0;
@@ -961,17 +961,17 @@ namespace normeto.libs.CQM
 
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, null, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
 
 
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, mpTp );
+            ValneVo.Add( ref dc3.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
@@ -982,19 +982,19 @@ namespace normeto.libs.CQM
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, vc );
+            ValneVo.Add( ref dc3.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPSystolic_lowerBound;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             mpTp = new TimePeriod( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, mpTp );
+            ValneVo.Add( ref dc3.logicList, mpTp );
             mpTp.logicalOperator = LogicalOperator.And;
             mpTp.pivotRange = PivotRange.Point;
             mpTp.equalityOperator = EqualityOperator.StartsWithinTimePeriod;
@@ -1005,9 +1005,9 @@ namespace normeto.libs.CQM
             mpTp.type = Type.PhysicalExam;
             mpTp.dataCond = qualifyingEncounterDuringMeasurementPeriod( mpTp, ref lastId );
 
-            NORMETOList.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
+            ValneVo.Add( ref dc3.logicList, EnumTypes.Occurrance.First );
             vc = new ValueCondition( parent: dc3, lastId: ref lastId );
-            NORMETOList.Add( ref dc3.logicList, vc );
+            ValneVo.Add( ref dc3.logicList, vc );
             vc.logicalOperator = LogicalOperator.And;
             vc.equalityOperator = EqualityOperator.GreaterThanOrEqualTo;
             vc.targetValue = highBPDiastolic_lowerBound;
@@ -1045,7 +1045,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1578" );
@@ -1101,7 +1101,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.LabTest, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.600.1482" );
@@ -1140,7 +1140,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
             dc2.CodeRangeColl = new normeto.libs.CodeRangeCollection( new List<normeto.libs.CodeRange>()
@@ -1150,7 +1150,7 @@ namespace normeto.libs.CQM
             } );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyPerformed;
             dc2.CodeRangeColl = new normeto.libs.CodeRangeCollection( new List<normeto.libs.CodeRange>()
@@ -1189,7 +1189,7 @@ namespace normeto.libs.CQM
             dc.codeMatch.codeTrigger.timePeriod.dataCond = qualifyingEncounterDuringMeasurementPeriod( dc.codeMatch.codeTrigger.timePeriod, ref lastId );
 
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, EnumTypes_CQM.DataType.MedicationOrder, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
             dc2.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             dc2.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.1577" );
@@ -1207,7 +1207,7 @@ namespace normeto.libs.CQM
             DataCondition dc2 = null;
 
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.DenominatorException, null, ref lastId );
-            NORMETOList.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
+            ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
 
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
@@ -1215,11 +1215,11 @@ namespace normeto.libs.CQM
             dc.logicalOperator = LogicalOperator.Or;
 
             dc2 = encounterWithMedicalReasonForNotObtainingOrPatientDeclinedBloodPressureMeasurement( dc, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
 
             dc2 = encounterWithOrderForHypertensionFollowUpDeclinedByPatient( dc, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.Or;
 
             return dc;
@@ -1260,11 +1260,11 @@ namespace normeto.libs.CQM
             // This grouping node has no data type. It holds the systolic and diastolic
             // alternatives.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.SystolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             // In this file boolValueTarget is set to false only on exception entries that carry a
@@ -1285,13 +1285,13 @@ namespace normeto.libs.CQM
             
 
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
-            NORMETOList.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
+            ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
             dc4.logicalOperator = LogicalOperator.Or;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1007" );
 
 
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
-            NORMETOList.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
+            ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
             dc4.logicalOperator = LogicalOperator.Or;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1582" );
 
@@ -1299,7 +1299,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, null, EnumTypes_CQM.DataType.DiastolicBloodPressure, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             dc3.boolValueTarget = false;
@@ -1315,13 +1315,13 @@ namespace normeto.libs.CQM
             dc3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
-            NORMETOList.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
+            ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
             dc4.logicalOperator = LogicalOperator.Or;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1007" );
 
 
             dc4 = new DataCondition( dc3.codeMatch.codeTrigger, null, ref lastId );
-            NORMETOList.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
+            ValneVo.Add( ref dc3.codeMatch.codeTrigger.subColl.list, dc4 );
             dc4.logicalOperator = LogicalOperator.Or;
             dc4.CodeRangeColl = getCodeRangeCollFromSqlite( "2.16.840.1.113883.3.526.3.1582" );
 
@@ -1363,12 +1363,12 @@ namespace normeto.libs.CQM
 
             // This grouping node has no data type. It holds the twelve declined alternatives.
             dc2 = new DataCondition( dc.codeMatch.codeTrigger, null, ref lastId );
-            NORMETOList.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
+            ValneVo.Add( ref dc.codeMatch.codeTrigger.subColl.list, dc2 );
             dc2.logicalOperator = LogicalOperator.And;
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
             dc3.boolValueTarget = false;
@@ -1386,7 +1386,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.DiagnosticStudyOrdered, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosticStudyOrder;
             dc3.boolValueTarget = false;
@@ -1403,7 +1403,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1417,7 +1417,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1432,7 +1432,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1448,7 +1448,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1463,7 +1463,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1478,7 +1478,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1493,7 +1493,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1508,7 +1508,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dc3.boolValueTarget = false;
@@ -1524,7 +1524,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.LabTest, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
             dc3.boolValueTarget = false;
@@ -1538,7 +1538,7 @@ namespace normeto.libs.CQM
 
 
             dc3 = new DataCondition( dc2, EnumTypes_CQM.DataType.MedicationOrder, ref lastId );
-            NORMETOList.Add( ref dc2.subColl.list, dc3 );
+            ValneVo.Add( ref dc2.subColl.list, dc3 );
             dc3.logicalOperator = LogicalOperator.Or;
             dc3.entryType = EnumTypes_CQM.QrdaCat1EntryType.LaboratoryTestOrder;
             dc3.boolValueTarget = false;
@@ -1564,14 +1564,14 @@ namespace normeto.libs.CQM
             TimePeriod tp = null;
 
             dc = new DataCondition( this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId );
-            NORMETOList.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
+            ValneVo.InsertIntoSortedList( ref dataConditionList, dc, DataCondition.CompareCqmPortionType() );
 
             dc.logicalOperator = LogicalOperator.Or;
             dc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dc.standOverrideValueSetColl.add( new StandardOverrideValueSet( EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99" ) );
 
             dc2 = qualifyingEncounterDuringMeasurementPeriod( dc, ref lastId );
-            NORMETOList.Add( ref dc.subColl.list, dc2 );
+            ValneVo.Add( ref dc.subColl.list, dc2 );
 
             dc2.logicalOperator = LogicalOperator.And;
             dc2.codeMatch = new DataMatch( dc2, ref lastId );
@@ -1588,7 +1588,7 @@ namespace normeto.libs.CQM
             dc2.codeMatch.codeTrigger.timePeriod.logicalOperator = LogicalOperator.And;
 
             tp = new TimePeriod( dc2.codeMatch.codeTrigger.timePeriod, ref lastId );
-            NORMETOList.Add( ref dc2.codeMatch.codeTrigger.timePeriod.subColl.list, tp );
+            ValneVo.Add( ref dc2.codeMatch.codeTrigger.timePeriod.subColl.list, tp );
             tp.logicalOperator = LogicalOperator.And;
             tp.pivotRange = PivotRange.Point;
             tp.pivotDirection = PivotDirection.Before;
@@ -1598,7 +1598,7 @@ namespace normeto.libs.CQM
             tp.dataCond = qualifyingEncounterDuringMeasurementPeriod( tp, ref lastId );
 
             tp = new TimePeriod( dc2.codeMatch.codeTrigger.timePeriod, ref lastId );
-            NORMETOList.Add( ref dc2.codeMatch.codeTrigger.timePeriod.subColl.list, tp );
+            ValneVo.Add( ref dc2.codeMatch.codeTrigger.timePeriod.subColl.list, tp );
             tp.logicalOperator = LogicalOperator.And;
             tp.pivotRange = PivotRange.Range;
             tp.pivotDirection = PivotDirection.Before;

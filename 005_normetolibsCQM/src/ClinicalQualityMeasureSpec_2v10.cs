@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using normeto.efficientEntities;
 using normeto.libs;
 using normeto.opti.utilities;
 using LogicEnums = PrineVex.EnumTypes;
@@ -75,7 +74,7 @@ namespace normeto.libs.CQM
 			// Payer is its own portion in the sorted list. Its codes come from the SQLite value
 			// set, and it carries the MIPS override like the other portions.
 			dataCond = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond, DataCondition.CompareCqmPortionType());
 			dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
 			dataCond.logicalOperator = LogicEnums.LogicalOperator.AND;
 
@@ -108,7 +107,7 @@ namespace normeto.libs.CQM
 			// The parent is left null here because initLogic_denominator later sets it to the
 			// denominator node.
 			dataCond1 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond1, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond1, DataCondition.CompareCqmPortionType());
 
 			//Standard Override ValueSets
 			dataCond1.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -117,7 +116,7 @@ namespace normeto.libs.CQM
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.AND;
 
             #region patient age is 12 years or older at start of measurement period
@@ -132,7 +131,7 @@ namespace normeto.libs.CQM
 				dataCond2.ageTarget.timePeriod = new TimePeriod(dataCond2.ageTarget, ref lastId);
 				dataCond2.ageTarget.timePeriod.logicalOperator = LogicEnums.LogicalOperator.AND;
 				timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
-				NORMETOList.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
+				ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 				timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 				timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
@@ -141,7 +140,7 @@ namespace normeto.libs.CQM
 				timePeriod.type = LogicEnums.Type.Starts;
 
 				timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
-				NORMETOList.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
+				ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 				timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 				timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 				timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
@@ -151,7 +150,7 @@ namespace normeto.libs.CQM
 				// The encounter must start within the full measurement period and match either
 				// encounter value set. The AND with the age node means both must hold.
 				dataCond3 = new DataCondition(dataCond1, EnumTypes_CQM.DataType.Encounter, ref lastId);
-				NORMETOList.Add(ref dataCond1.subColl.list, dataCond3);
+				ValneVo.Add(ref dataCond1.subColl.list, dataCond3);
 				dataCond3.logicalOperator = LogicEnums.LogicalOperator.AND;
 				dataCond3.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 				dataCond3.timePeriod = new TimePeriod(dataCond3, ref lastId);
@@ -160,12 +159,12 @@ namespace normeto.libs.CQM
 				dataCond3.timePeriod.type = LogicEnums.Type.Starts;
 
 				dataCond2 = new DataCondition(dataCond3, null, ref lastId);
-				NORMETOList.Add(ref dataCond3.subColl.list, dataCond2);
+				ValneVo.Add(ref dataCond3.subColl.list, dataCond2);
 				dataCond2.logicalOperator = LogicEnums.LogicalOperator.OR;
 				dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1916");
 
 				dataCond2 = new DataCondition(dataCond3, null, ref lastId);
-				NORMETOList.Add(ref dataCond3.subColl.list, dataCond2);
+				ValneVo.Add(ref dataCond3.subColl.list, dataCond2);
 				dataCond2.logicalOperator = LogicEnums.LogicalOperator.OR;
 				dataCond2.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1022");
 
@@ -189,18 +188,18 @@ namespace normeto.libs.CQM
 			#region denominator
 
 			dataCond1 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond1, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond1, DataCondition.CompareCqmPortionType());
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
             // This condition serves only as a search key for CompareCqmPortionType. It is never
             // added to any list.
             dataCond2 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
-			initialPopulationDataCond = NORMETOList.SearchList_GetFirstMatching(dataCond2, dataConditionList, DataCondition.CompareCqmPortionType());
+			initialPopulationDataCond = ValneVo.SearchList_GetFirstMatching(dataCond2, dataConditionList, DataCondition.CompareCqmPortionType());
 			// The initial population node is not copied. The same instance stays in
 			// dataConditionList as its own portion and also becomes the denominator's child, so
 			// edits to it show in both places.
 			initialPopulationDataCond.parent = dataCond1;
-			NORMETOList.Add(ref dataCond1.subColl.list, initialPopulationDataCond);
+			ValneVo.Add(ref dataCond1.subColl.list, initialPopulationDataCond);
 			#endregion
 
 
@@ -222,7 +221,7 @@ namespace normeto.libs.CQM
 			// The numerator root is typed AssessmentPerformed. Its three children are the age
 			// branches, each marked OR.
 			dataCond1 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, EnumTypes_CQM.DataType.AssessmentPerformed, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond1, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond1, DataCondition.CompareCqmPortionType());
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
             //Standard Override ValueSets
@@ -235,27 +234,27 @@ namespace normeto.libs.CQM
 			// screening outcomes. Ages 12 to 16 take only adolescent screenings, 18 and over take
 			// only adult ones, and the 17-and-over branch takes both.
 			dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			// The age helper's root gets AND here, paired with the outcome node below. The age
 			// test and at least one screening outcome must both hold.
 			dataCond3 = patientAge12To16YearsAtStartOfMeasurementPeriod(dataCond2, ref lastId);
-			NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+			ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
 			dataCond3.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond3 = new DataCondition(dataCond2, null, ref lastId);
-			NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+			ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
 			dataCond3.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			// Within this group the adolescent negative and the adolescent positive-with-follow-up
 			// are OR'd, so either outcome counts.
 			dataCond4 = hasMostRecentAdolescentScreeningNegative(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			dataCond4 = mostRecentAdolescentScreeningPositiveAndFollowUpProvided(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			#endregion
@@ -267,33 +266,33 @@ namespace normeto.libs.CQM
 			// branches are OR'd, either one is enough. For example, a 17-year-old can pass here on
 			// an adolescent or an adult screening.
 			dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			dataCond3 = patientAge17YearsAtStartOfMeasurementPeriod(dataCond2, ref lastId);
-			NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+			ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
 			dataCond3.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond3 = new DataCondition(dataCond2, null, ref lastId);
-			NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+			ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
 			dataCond3.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond4 = hasMostRecentAdolescentScreeningNegative(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			dataCond4 = mostRecentAdolescentScreeningPositiveAndFollowUpProvided(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			// The adult pair joins the same OR group as the adolescent pair, so any of the four
 			// outcomes satisfies this branch.
 			dataCond4 = hasMostRecentAdultScreeningNegative(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			dataCond4 = mostRecentAdultScreeningPositiveAndFollowUpProvided(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			#endregion
@@ -301,23 +300,23 @@ namespace normeto.libs.CQM
 			#region patient age is 18 years or older
 
 			dataCond2 = new DataCondition(dataCond1, null, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			dataCond3 = patientAge18YearsAtStartOfMeasurementPeriod(dataCond2, ref lastId);
-			NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+			ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
 			dataCond3.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond3 = new DataCondition(dataCond2, null, ref lastId);
-			NORMETOList.Add(ref dataCond2.subColl.list, dataCond3);
+			ValneVo.Add(ref dataCond2.subColl.list, dataCond3);
 			dataCond3.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond4 = hasMostRecentAdultScreeningNegative(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			dataCond4 = mostRecentAdultScreeningPositiveAndFollowUpProvided(dataCond3, ref lastId);
-			NORMETOList.Add(ref dataCond3.subColl.list, dataCond4);
+			ValneVo.Add(ref dataCond3.subColl.list, dataCond4);
 			dataCond4.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			#endregion
@@ -344,7 +343,7 @@ namespace normeto.libs.CQM
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = new DataCondition(parent, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1.ageTarget = new AgeTarget(dataCond1, ref lastId);
@@ -355,7 +354,7 @@ namespace normeto.libs.CQM
 			dataCond1.ageTarget.timePeriod.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
@@ -364,7 +363,7 @@ namespace normeto.libs.CQM
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
@@ -372,7 +371,7 @@ namespace normeto.libs.CQM
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			dataCond2 = new DataCondition(parent, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond2.ageTarget = new AgeTarget(dataCond2, ref lastId);
@@ -385,7 +384,7 @@ namespace normeto.libs.CQM
 			dataCond2.ageTarget.timePeriod.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
@@ -394,7 +393,7 @@ namespace normeto.libs.CQM
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond2.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond2.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
@@ -415,7 +414,7 @@ namespace normeto.libs.CQM
 			adolescentDepressionScreeningDataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataMatch = new DataMatch(adolescentDepressionScreeningDataCond0, ref lastId);
-			NORMETOList.Add(ref adolescentDepressionScreeningDataCond0.logicList, dataMatch);
+			ValneVo.Add(ref adolescentDepressionScreeningDataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			// matchDataWrapId and addMatchingToTargetDataWrap are set the same way on every result
 			// match in this class. Keep them in step when adding a match.
@@ -451,11 +450,11 @@ namespace normeto.libs.CQM
 			#region measurement period
 
 			timePeriod1 = new TimePeriod(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, timePeriod1);
+			ValneVo.Add(ref dataCond0.logicList, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			// targetPivot_dayOf is set on both screening windows. The exception windows leave it
@@ -470,7 +469,7 @@ namespace normeto.libs.CQM
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
@@ -493,7 +492,7 @@ namespace normeto.libs.CQM
 			// This match carries no code range. The specific negative or positive codes are added
 			// by callers as separate matches on the same logicList.
 			dataMatch = new DataMatch(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, dataMatch);
+			ValneVo.Add(ref dataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -506,7 +505,7 @@ namespace normeto.libs.CQM
 			// The eLast marker goes into logicList after the window and the any-code result match.
 			// Callers then append their own negative or positive result match, which lands after
 			// this marker in logicList.
-			NORMETOList.Add(ref dataCond0.logicList, LogicEnums.Occurrance.eLast);
+			ValneVo.Add(ref dataCond0.logicList, LogicEnums.Occurrance.eLast);
 
 			return dataCond0;
 		}
@@ -538,12 +537,12 @@ namespace normeto.libs.CQM
 			dataCond0.timePeriod.type = LogicEnums.Type.Starts;
 
 			dataCond1 = new DataCondition(dataCond0, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1916");
 
 			dataCond1 = new DataCondition(dataCond0, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1022");
 			return dataCond0;
@@ -570,11 +569,11 @@ namespace normeto.libs.CQM
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = mostRecentAdolescentDepressionScreening(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataMatch = new DataMatch(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.logicList, dataMatch);
+			ValneVo.Add(ref dataCond1.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -586,17 +585,17 @@ namespace normeto.libs.CQM
 				});
 
 			dataCond1 = followUpForPositiveAdolescentDepressionScreening(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			// The follow-up window pivots on LookbackTime_StartTime, not on the measurement period
 			// start used by the screening windows.
 			timePeriod0 = new TimePeriod(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.logicList, timePeriod0);
+			ValneVo.Add(ref dataCond1.logicList, timePeriod0);
 			timePeriod0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod1 = new TimePeriod(timePeriod0, ref lastId);
-			NORMETOList.Add(ref timePeriod0.subColl.list, timePeriod1);
+			ValneVo.Add(ref timePeriod0.subColl.list, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod1.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod1.targetPivot_dayOf = true;
@@ -627,19 +626,19 @@ namespace normeto.libs.CQM
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = new DataCondition(dataCond0, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1567");
 
 			dataCond1 = new DataCondition(dataCond0, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1570");
 
 			dataCond1 = new DataCondition(dataCond0, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1569");
@@ -661,7 +660,7 @@ namespace normeto.libs.CQM
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = new DataCondition(parent, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1.ageTarget = new AgeTarget(dataCond1, ref lastId);
@@ -672,7 +671,7 @@ namespace normeto.libs.CQM
 			dataCond1.ageTarget.timePeriod.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
@@ -681,7 +680,7 @@ namespace normeto.libs.CQM
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
@@ -703,7 +702,7 @@ namespace normeto.libs.CQM
 			adultDepressionScreeningDataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataMatch = new DataMatch(adultDepressionScreeningDataCond0, ref lastId);
-			NORMETOList.Add(ref adultDepressionScreeningDataCond0.logicList, dataMatch);
+			ValneVo.Add(ref adultDepressionScreeningDataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -739,11 +738,11 @@ namespace normeto.libs.CQM
 			#region measurement period
 
 			timePeriod1 = new TimePeriod(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, timePeriod1);
+			ValneVo.Add(ref dataCond0.logicList, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
@@ -753,7 +752,7 @@ namespace normeto.libs.CQM
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
@@ -771,7 +770,7 @@ namespace normeto.libs.CQM
 			#region screening result
 
 			dataMatch = new DataMatch(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, dataMatch);
+			ValneVo.Add(ref dataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -781,7 +780,7 @@ namespace normeto.libs.CQM
 
 			#endregion
 
-			NORMETOList.Add(ref dataCond0.logicList, LogicEnums.Occurrance.eLast);
+			ValneVo.Add(ref dataCond0.logicList, LogicEnums.Occurrance.eLast);
 
 			return dataCond0;
 		}
@@ -800,7 +799,7 @@ namespace normeto.libs.CQM
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = new DataCondition(parent, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1.ageTarget = new AgeTarget(dataCond1, ref lastId);
@@ -811,7 +810,7 @@ namespace normeto.libs.CQM
 			dataCond1.ageTarget.timePeriod.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.After;
@@ -820,7 +819,7 @@ namespace normeto.libs.CQM
 			timePeriod.type = LogicEnums.Type.Starts;
 
 			timePeriod = new TimePeriod(dataCond1.ageTarget.timePeriod, ref lastId);
-			NORMETOList.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
+			ValneVo.Add(ref dataCond1.ageTarget.timePeriod.subColl.list, timePeriod);
 			timePeriod.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod.pivotDirection = LogicEnums.PivotDirection.Start;
@@ -851,11 +850,11 @@ namespace normeto.libs.CQM
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = mostRecentAdultDepressionScreening(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataMatch = new DataMatch(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.logicList, dataMatch);
+			ValneVo.Add(ref dataCond1.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -867,15 +866,15 @@ namespace normeto.libs.CQM
 				});
 
 			dataCond1 = followUpForPositiveAdultDepressionScreening(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod0 = new TimePeriod(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.logicList, timePeriod0);
+			ValneVo.Add(ref dataCond1.logicList, timePeriod0);
 			timePeriod0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod1 = new TimePeriod(timePeriod0, ref lastId);
-			NORMETOList.Add(ref timePeriod0.subColl.list, timePeriod1);
+			ValneVo.Add(ref timePeriod0.subColl.list, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod1.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod1.targetPivot_dayOf = true;
@@ -905,19 +904,19 @@ namespace normeto.libs.CQM
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = new DataCondition(dataCond0, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1566");
 
 			dataCond1 = new DataCondition(dataCond0, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1571");
 
 			dataCond1 = new DataCondition(dataCond0, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1568");
@@ -942,7 +941,7 @@ namespace normeto.libs.CQM
 			#region denominator exception
 
 			dataCond0 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond0, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond0, DataCondition.CompareCqmPortionType());
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			//Standard Override ValueSets
@@ -950,33 +949,33 @@ namespace normeto.libs.CQM
 			dataCond0.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 			dataCond1 = new DataCondition(dataCond0, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			#region medical or patient reason for not screening
 			dataCond2 = medicalOrPatientReasonForNotScreeningAdolescentForDepression(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			// The helper set AND on its root, and this overrides it with NOT. Operators are
 			// assigned by the caller after each helper returns, so the sibling screening node
 			// keeps its own AND.
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.NOT;
 
 			dataCond2 = hasAdolescentDepressionScreening(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.AND;
 			#endregion
 
 			dataCond1 = new DataCondition(dataCond0, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			#region medical or patient reason for not screening
 			dataCond2 = medicalOrPatientReasonForNotScreeningAdultForDepression(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.NOT;
 
 			dataCond2 = hasAdultDepressionScreening(dataCond1, ref lastId);
-			NORMETOList.Add(ref dataCond1.subColl.list, dataCond2);
+			ValneVo.Add(ref dataCond1.subColl.list, dataCond2);
 			dataCond2.logicalOperator = LogicEnums.LogicalOperator.AND;
 			#endregion
 
@@ -1010,11 +1009,11 @@ namespace normeto.libs.CQM
 			// This window is Within with no target pivot and no targetPivot_dayOf, and it has no
 			// 14-day alternative. That differs from the screening windows.
 			timePeriod0 = new TimePeriod(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, timePeriod0);
+			ValneVo.Add(ref dataCond0.logicList, timePeriod0);
 			timePeriod0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod1 = new TimePeriod(timePeriod0, ref lastId);
-			NORMETOList.Add(ref timePeriod0.subColl.list, timePeriod1);
+			ValneVo.Add(ref timePeriod0.subColl.list, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod1.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod1.type = LogicEnums.Type.Exists;
@@ -1025,7 +1024,7 @@ namespace normeto.libs.CQM
 			#region reason not done
 
 			dataMatch = new DataMatch(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, dataMatch);
+			ValneVo.Add(ref dataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -1036,12 +1035,12 @@ namespace normeto.libs.CQM
 			// Reason codes come from two value sets, OR'd, so a match in either is enough. The
 			// adult reason helper uses the same two OIDs.
 			dataCond1 = new DataCondition(dataMatch.codeTrigger, null, ref lastId);
-			NORMETOList.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
+			ValneVo.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 
 			dataCond1 = new DataCondition(dataMatch.codeTrigger, null, ref lastId);
-			NORMETOList.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
+			ValneVo.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
@@ -1073,11 +1072,11 @@ namespace normeto.libs.CQM
 			#region measurement period
 
 			timePeriod1 = new TimePeriod(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, timePeriod1);
+			ValneVo.Add(ref dataCond0.logicList, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
@@ -1087,7 +1086,7 @@ namespace normeto.libs.CQM
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
@@ -1105,7 +1104,7 @@ namespace normeto.libs.CQM
 			#region screening result
 
 			dataMatch = new DataMatch(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, dataMatch);
+			ValneVo.Add(ref dataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -1140,11 +1139,11 @@ namespace normeto.libs.CQM
 			#region measurement period
 
 			timePeriod0 = new TimePeriod(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, timePeriod0);
+			ValneVo.Add(ref dataCond0.logicList, timePeriod0);
 			timePeriod0.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod1 = new TimePeriod(timePeriod0, ref lastId);
-			NORMETOList.Add(ref timePeriod0.subColl.list, timePeriod1);
+			ValneVo.Add(ref timePeriod0.subColl.list, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod1.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod1.type = LogicEnums.Type.Exists;
@@ -1155,7 +1154,7 @@ namespace normeto.libs.CQM
 			#region reason not done
 
 			dataMatch = new DataMatch(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, dataMatch);
+			ValneVo.Add(ref dataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -1164,12 +1163,12 @@ namespace normeto.libs.CQM
 			dataMatch.codeTrigger.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			dataCond1 = new DataCondition(dataMatch.codeTrigger, null, ref lastId);
-			NORMETOList.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
+			ValneVo.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
 
 			dataCond1 = new DataCondition(dataMatch.codeTrigger, null, ref lastId);
-			NORMETOList.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
+			ValneVo.Add(ref dataMatch.codeTrigger.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
@@ -1200,11 +1199,11 @@ namespace normeto.libs.CQM
 			#region measurement period
 
 			timePeriod1 = new TimePeriod(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, timePeriod1);
+			ValneVo.Add(ref dataCond0.logicList, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotDirection = LogicEnums.PivotDirection.Within;
 			timePeriod2.targetPivot_dayOf = true;
@@ -1214,7 +1213,7 @@ namespace normeto.libs.CQM
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.OR;
 			timePeriod2.pivotRange = LogicEnums.PivotRange.eStart;
 			timePeriod2.equalityOperator = LogicEnums.EqualityOperator.LessThanOrEqualTo;
@@ -1232,7 +1231,7 @@ namespace normeto.libs.CQM
 			#region screening result
 
 			dataMatch = new DataMatch(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, dataMatch);
+			ValneVo.Add(ref dataCond0.logicList, dataMatch);
 			dataMatch.logicalOperator = LogicEnums.LogicalOperator.AND;
 			dataMatch.matchDataWrapId = true;
 			dataMatch.addMatchingToTargetDataWrap = true;
@@ -1263,7 +1262,7 @@ namespace normeto.libs.CQM
 			#region denominator exclusion
 
 			dataCond0 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond0, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond0, DataCondition.CompareCqmPortionType());
 			dataCond0.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			//Standard Override ValueSets
@@ -1271,7 +1270,7 @@ namespace normeto.libs.CQM
 			dataCond0.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 
 			dataCond1 = historyOfBipolarOrDepressionDiagnosisBeforeQualifyingEncounter(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 
 			#endregion
@@ -1295,11 +1294,11 @@ namespace normeto.libs.CQM
 			dataCond0.entryType = EnumTypes_CQM.QrdaCat1EntryType.Diagnosis;
 
 			timePeriod1 = new TimePeriod(dataCond0, ref lastId);
-			NORMETOList.Add(ref dataCond0.logicList, timePeriod1);
+			ValneVo.Add(ref dataCond0.logicList, timePeriod1);
 			timePeriod1.logicalOperator = LogicEnums.LogicalOperator.AND;
 
 			timePeriod2 = new TimePeriod(timePeriod1, ref lastId);
-			NORMETOList.Add(ref timePeriod1.subColl.list, timePeriod2);
+			ValneVo.Add(ref timePeriod1.subColl.list, timePeriod2);
 			// This single sub-period is marked AND, whereas the screening windows mark their
 			// alternatives OR.
 			timePeriod2.logicalOperator = LogicEnums.LogicalOperator.AND;
@@ -1312,12 +1311,12 @@ namespace normeto.libs.CQM
 			timePeriod2.dataCond = qualifyingEncounterDuringMeasurementPeriod(timePeriod2, ref lastId);
 
 			dataCond1 = new DataCondition(dataCond0, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.450");
 
 			dataCond1 = new DataCondition(dataCond0, null, ref lastId);
-			NORMETOList.Add(ref dataCond0.subColl.list, dataCond1);
+			ValneVo.Add(ref dataCond0.subColl.list, dataCond1);
 			dataCond1.logicalOperator = LogicEnums.LogicalOperator.OR;
 			dataCond1.CodeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.145");
 

@@ -1,4 +1,4 @@
-using normeto.libs.CQM.ValueSet;
+using static normeto.libs.CQM.ValueSet;
 using System;
 
 namespace normeto.libs.CQM {

@@ -86,7 +86,7 @@ namespace normeto.libs.CQM {
             // denominator
             dataCond_internal = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
             // Kept sorted with the same comparer that the lookup below uses.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_internal, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_internal, DataCondition.CompareCqmPortionType());
 
             dataCond_internal.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             // The same MIPS override entry is attached to every condition built in this class.
@@ -99,15 +99,15 @@ namespace normeto.libs.CQM {
             dataCond_parent = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
 
             // subCollection add
-            dataCond_parent = NORMETOList.SearchList_GetFirstMatching<DataCondition>(dataCond_parent, dataConditionList, DataCondition.CompareCqmPortionType());
+            dataCond_parent = ValneVo.SearchList_GetFirstMatching<DataCondition>(dataCond_parent, dataConditionList, DataCondition.CompareCqmPortionType());
             // The list entry itself becomes the denominator's child, so the same initial
             // population object sits both in dataConditionList and under the denominator.
             dataCond_parent.parent = dataCond_internal;
-            NORMETOList.Add<Logic>(ref dataCond_internal.subColl.list, dataCond_parent);
+            ValneVo.Add<Logic>(ref dataCond_internal.subColl.list, dataCond_parent);
 
             // numerator for Consultation Report - Referral
             dataCond_internal = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, EnumTypes_CQM.DataType.ConsultationReport, ref lastId);
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_internal, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_internal, DataCondition.CompareCqmPortionType());
 
             dataCond_internal.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond_internal.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -145,7 +145,7 @@ namespace normeto.libs.CQM {
              EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
             // The payer condition has no parent; it lives only in dataConditionList, sorted by
             // portion type.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_internal, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_internal, DataCondition.CompareCqmPortionType());
             dataCond_internal.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.AND;
 
@@ -174,7 +174,7 @@ namespace normeto.libs.CQM {
             DataCondition dataCond_initialPopulation = dataCond_grandparent = new DataCondition(null,
              EnumTypes_CQM.MeasurePortion.InitialPopulation, null, ref lastId);
             // The root has no parent here. initLogic2 later reparents it under the denominator.
-            NORMETOList.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_initialPopulation, DataCondition.CompareCqmPortionType());
+            ValneVo.InsertIntoSortedList<DataCondition>(ref dataConditionList, dataCond_initialPopulation, DataCondition.CompareCqmPortionType());
 
             dataCond_initialPopulation.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             dataCond_initialPopulation.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
@@ -197,7 +197,7 @@ namespace normeto.libs.CQM {
 
             dataCond_parent.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             dataCond_parent.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
-            NORMETOList.Add<Logic>(ref dataCond_grandparent.subColl.list, dataCond_parent);
+            ValneVo.Add<Logic>(ref dataCond_grandparent.subColl.list, dataCond_parent);
 
             // Encounter performed
             dataCond = new DataCondition(dataCond_grandparent, EnumTypes_CQM.DataType.Procedure, ref lastId);
@@ -212,7 +212,7 @@ namespace normeto.libs.CQM {
 
             dataCond.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
             dataCond.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
-            NORMETOList.Add<Logic>(ref dataCond_grandparent.subColl.list, dataCond);
+            ValneVo.Add<Logic>(ref dataCond_grandparent.subColl.list, dataCond);
 
             // The encounter value sets come from a virtual method, so a version can change the
             // encounter codes by overriding it and leave the rest of the tree untouched.
@@ -236,43 +236,43 @@ namespace normeto.libs.CQM {
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1024");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1001");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1048");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
         }
     }
 }

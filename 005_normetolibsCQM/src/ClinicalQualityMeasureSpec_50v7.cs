@@ -69,37 +69,37 @@ namespace normeto.libs.CQM {
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1285");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1025");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1022");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1023");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
 
             codeRangeColl = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.464.1003.101.12.1024");
             dataCond_internal = new DataCondition(parentDataCond, (EnumTypes_CQM.DataType?) null, ref lastId);
             dataCond_internal.logicalOperator = PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond_internal.CodeRangeColl = codeRangeColl;
-            NORMETOList.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
+            ValneVo.Add<Logic>(ref parentDataCond.subColl.list, dataCond_internal);
         }
     }
 }

@@ -1,7 +1,6 @@
 using normeto.opti.utilities;
 using normeto.libs.CQM;
-using PrineVex.EnumTypes;
-using Files1;
+using static PrineVex.EnumTypes;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
@@ -70,7 +69,7 @@ namespace normeto.libs.CQM
                 ref lastId);
             // Inserted through the portion-type comparer rather than appended, the same way the
             // denominator exception is inserted below.
-            NORMETOList.InsertIntoSortedList(ref dataConditionList,
+            ValneVo.InsertIntoSortedList(ref dataConditionList,
                 numerator, DataCondition.CompareCqmPortionType());
             // Or means either child element query is enough for the numerator.
             numerator.logicalOperator = LogicalOperator.Or;
@@ -90,7 +89,7 @@ namespace normeto.libs.CQM
                 // Performed entry with a code.
                 elementQuery = new DataCondition(numerator,
                     DataType.DocumentationOfCurrentMedications, ref lastId);
-                NORMETOList.Add(ref numerator.subColl.list,
+                ValneVo.Add(ref numerator.subColl.list,
                     elementQuery);
                 // With standardSplit set, the codes live in two children, one per standard
                 // (Meaningful Use, MIPS), instead of directly on the element query as in the
@@ -116,7 +115,7 @@ namespace normeto.libs.CQM
                     #region currentMedsDocumented_timePeriod_relative
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod, ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator = LogicalOperator.And;
@@ -137,7 +136,7 @@ namespace normeto.libs.CQM
                     // subColl.
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod, ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator = LogicalOperator.And;
@@ -156,7 +155,7 @@ namespace normeto.libs.CQM
                 #region currentMedsDocumented_mu_code
                 code = new DataCondition(
                     elementQuery, null, ref lastId);
-                NORMETOList.Add(ref
+                ValneVo.Add(ref
                     elementQuery.subColl.list,
                     code);
                 code.standard = CqmStandard.MeaningfulUse;
@@ -185,7 +184,7 @@ namespace normeto.libs.CQM
                 #region currentMedsDocumented_mips_code
                 code = new DataCondition(
                     elementQuery, null, ref lastId);
-                NORMETOList.Add(ref
+                ValneVo.Add(ref
                     elementQuery.subColl.list,
                     code);
                 code.standard = CqmStandard.MIPS;
@@ -205,7 +204,7 @@ namespace normeto.libs.CQM
                 // periods as the documentation query.
                 elementQuery = new DataCondition(numerator,
                     DataType.InterventionPerformed, ref lastId);
-                NORMETOList.Add(ref numerator.subColl.list,
+                ValneVo.Add(ref numerator.subColl.list,
                     elementQuery);
                 // There is no standardSplit here, so the one code list set on the query below
                 // serves both standards.
@@ -222,7 +221,7 @@ namespace normeto.libs.CQM
                     #region intervention_timePeriod_relative
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod, ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator = LogicalOperator.And;
@@ -239,7 +238,7 @@ namespace normeto.libs.CQM
                     #region intervention_timePeriod_relative_dataCond
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod, ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator = LogicalOperator.And;
@@ -293,7 +292,7 @@ namespace normeto.libs.CQM
             #region denominatorException
             denominatorException = new DataCondition(this,
                 MeasurePortion.DenominatorException, null, ref lastId);
-            NORMETOList.InsertIntoSortedList(ref dataConditionList,
+            ValneVo.InsertIntoSortedList(ref dataConditionList,
                 denominatorException,
                 DataCondition.CompareCqmPortionType());
             // And here, unlike the numerator's Or, so the exception needs both element queries to
@@ -316,7 +315,7 @@ namespace normeto.libs.CQM
                 elementQuery = new DataCondition(
                     denominatorException, DataType.
                     DocumentationOfCurrentMedications, ref lastId);
-                NORMETOList.Add(ref
+                ValneVo.Add(ref
                     denominatorException.subColl.list,
                     elementQuery);
                 elementQuery.standardSplit = true;
@@ -340,7 +339,7 @@ namespace normeto.libs.CQM
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod,
                         ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator =
@@ -359,7 +358,7 @@ namespace normeto.libs.CQM
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod,
                         ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator =
@@ -408,7 +407,7 @@ namespace normeto.libs.CQM
                 #region documentationOfCurrentMedications_codeMatch_codeTrigger_mu
                 code = new DataCondition(
                     codeTrigger, null, ref lastId);
-                NORMETOList.Add(ref
+                ValneVo.Add(ref
                     codeTrigger.subColl.list,
                     code);
                 code.standard =
@@ -424,7 +423,7 @@ namespace normeto.libs.CQM
                 #region documentationOfCurrentMedications_codeMatch_codeTrigger_mips
                 code = new DataCondition(
                     codeTrigger, null, ref lastId);
-                NORMETOList.Add(ref
+                ValneVo.Add(ref
                     codeTrigger.subColl.list,
                     code);
                 code.standard =
@@ -440,7 +439,7 @@ namespace normeto.libs.CQM
                 // the exception looks for the same procedure.
                 code = new DataCondition(
                     elementQuery, null, ref lastId);
-                NORMETOList.Add(ref
+                ValneVo.Add(ref
                     elementQuery.subColl.list,
                     code);
                 code.standard =
@@ -468,7 +467,7 @@ namespace normeto.libs.CQM
                 #region documentationOfCurrentMedications_mips_code
                 code = new DataCondition(
                     elementQuery, null, ref lastId);
-                NORMETOList.Add(ref
+                ValneVo.Add(ref
                     elementQuery.subColl.list,
                     code);
                 code.standard =
@@ -489,7 +488,7 @@ namespace normeto.libs.CQM
                 #region intervention_elementQuery
                 elementQuery = new DataCondition(denominatorException,
                     DataType.InterventionPerformed, ref lastId);
-                NORMETOList.Add(ref denominatorException.subColl.list,
+                ValneVo.Add(ref denominatorException.subColl.list,
                     elementQuery);
                 elementQuery.logicalOperator = LogicalOperator.And;
                 // False, as in the documentation query above. Its code list is the same single
@@ -506,7 +505,7 @@ namespace normeto.libs.CQM
                     #region intervention_timePeriod_relative
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod, ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator = LogicalOperator.And;
@@ -523,7 +522,7 @@ namespace normeto.libs.CQM
                     #region intervention_timePeriod_relative_dataCond
                     timePeriod = new TimePeriod(
                         elementQuery.timePeriod, ref lastId);
-                    NORMETOList.Add(ref
+                    ValneVo.Add(ref
                         elementQuery.timePeriod.subColl.list,
                         timePeriod);
                     timePeriod.logicalOperator = LogicalOperator.And;

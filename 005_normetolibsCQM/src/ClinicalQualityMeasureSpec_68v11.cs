@@ -1,8 +1,7 @@
 using normeto.opti.utilities;
 using normeto.libs.CQM;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using System;
-using Files1;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM

@@ -81,14 +81,14 @@ namespace normeto.libs.CQM {
 			DataCondition dataCond_eyeCareEncounter = null;
 
 			dataCond_01 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond_01, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond_01, DataCondition.CompareCqmPortionType());
 			dataCond_01.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
 			dataCond_01.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
 			dataCond_01.logicalOperator = LogicalOperator.AND;
 
 			// Age rule: the patient must be 18 or older, measured relative to now.
 			dataCond_02 = new DataCondition(dataCond_01, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
-			NORMETOList.Add(ref dataCond_01.subColl.list, dataCond_02);
+			ValneVo.Add(ref dataCond_01.subColl.list, dataCond_02);
 			dataCond_02.logicalOperator = LogicalOperator.AND;
 			dataCond_02.ageTarget = new AgeTarget(dataCond_02, ref lastId);
 			dataCond_02.ageTarget.logicalOperator = LogicalOperator.AND;
@@ -101,12 +101,12 @@ namespace normeto.libs.CQM {
 			dataCond_02.timePeriod = new TimePeriod(dataCond_02, ref lastId);
 			timePeriod_01 = new TimePeriod(dataCond_02.timePeriod, ref lastId);
 			timePeriod_01.type = Type.CONTAINS;
-			NORMETOList.Add(ref dataCond_02.timePeriod.subColl.list, timePeriod_01);
+			ValneVo.Add(ref dataCond_02.timePeriod.subColl.list, timePeriod_01);
 
             // The qualifying encounter has two code-set children, one per standard. The Meaningful
             // Use set comes from the SQLite value set and the MIPS set from a CSV resource.
             dataCond_eyeCareEncounter = dataCond_03 = new DataCondition(dataCond_01, EnumTypes_CQM.DataType.Procedure, ref lastId);
-			NORMETOList.Add(ref dataCond_01.subColl.list, dataCond_03);
+			ValneVo.Add(ref dataCond_01.subColl.list, dataCond_03);
 			dataCond_03.addPassingDataWrapCountToCqmPortionResultCount = true;
 			dataCond_03.logicalOperator = LogicalOperator.AND;
 			dataCond_03.standardSplit = true;
@@ -116,13 +116,13 @@ namespace normeto.libs.CQM {
 			dataCond_03.entryType = EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
 			dataCond_03.entrySubType = EnumTypes_CQM.QrdaCat1SubEntryType.Code;
 			dataCond_04 = new DataCondition(dataCond_03, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.Add(ref dataCond_03.subColl.list, dataCond_04);
+			ValneVo.Add(ref dataCond_03.subColl.list, dataCond_04);
 			dataCond_04.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
 			dataCond_04.logicalOperator = LogicalOperator.NONE;
 			CodeRangeCollection codeRangeColl_01 = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1834");
 			dataCond_04.CodeRangeColl = codeRangeColl_01;
 			dataCond_04 = new DataCondition(dataCond_03, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.Add(ref dataCond_03.subColl.list, dataCond_04);
+			ValneVo.Add(ref dataCond_03.subColl.list, dataCond_04);
 			dataCond_04.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			dataCond_04.logicalOperator = LogicalOperator.NONE;
 			CodeRangeCollection codeRangeColl_01_02 = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.CurrentMedsDocumentEncounter);
@@ -130,16 +130,16 @@ namespace normeto.libs.CQM {
 
 			//  DC - MIPS Denominator
 			dataCond_01 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond_01, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond_01, DataCondition.CompareCqmPortionType());
 			dataCond_01.logicalOperator = LogicalOperator.AND;
 			// The denominator has no criteria of its own and reuses the initial population node,
 			// found by portion. This search must stay after the initial population is inserted, or
 			// it finds nothing and the next line fails. The node is re-parented, not copied, so
 			// the same instance sits both in dataConditionList and under the denominator.
 			dataCond_04 = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, (EnumTypes_CQM.DataType?)null, false, ref lastId);
-			dataCond_04 = NORMETOList.SearchList_GetFirstMatching(dataCond_04, dataConditionList, DataCondition.CompareCqmPortionType());
+			dataCond_04 = ValneVo.SearchList_GetFirstMatching(dataCond_04, dataConditionList, DataCondition.CompareCqmPortionType());
 			dataCond_04.parent = dataCond_01;
-			NORMETOList.Add(ref dataCond_01.subColl.list, dataCond_04);
+			ValneVo.Add(ref dataCond_01.subColl.list, dataCond_04);
 
 			//  DC - MIPS Numerator
 			initLogic_numerator(ref lastId, dataCond_eyeCareEncounter);
@@ -151,7 +151,7 @@ namespace normeto.libs.CQM {
 			dataCond_01 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
 			// The payer portion carries the same MIPS override value set id as the initial
 			// population and the numerator.
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCond_01, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCond_01, DataCondition.CompareCqmPortionType());
 			dataCond_01.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
 			dataCond_01.logicalOperator = LogicalOperator.AND;
 			dataCond_01.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -172,7 +172,7 @@ namespace normeto.libs.CQM {
 			DataCondition dataCond_01 = null;
 
 			dataCondAnd_01 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, EnumTypes_CQM.DataType.DocumentationOfCurrentMedications, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCondAnd_01, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondAnd_01, DataCondition.CompareCqmPortionType());
 			dataCondAnd_01.standardSplit = true;
 			dataCondAnd_01.logicalOperator = LogicalOperator.AND;
 			dataCondAnd_01.boolValueTarget = true;
@@ -188,7 +188,7 @@ namespace normeto.libs.CQM {
 			// its parent.
 			dataCondAnd_01.timePeriod.dataCond = (DataCondition)(eyeCareEncounters.TemplateClone(dataCondAnd_01.timePeriod, ref lastId));
 			dataCond_01 = new DataCondition(dataCondAnd_01, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.Add(ref dataCondAnd_01.subColl.list, dataCond_01);
+			ValneVo.Add(ref dataCondAnd_01.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
 			dataCond_01.logicalOperator = LogicalOperator.NONE;
 			// The Meaningful Use branch is a single SNOMED-CT code listed inline rather than
@@ -199,7 +199,7 @@ namespace normeto.libs.CQM {
 			dataCond_01.CodeRangeColl = codeRangeColl;
 
 			dataCond_01 = new DataCondition(dataCondAnd_01, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.Add(ref dataCondAnd_01.subColl.list, dataCond_01);
+			ValneVo.Add(ref dataCondAnd_01.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			dataCond_01.logicalOperator = LogicalOperator.NONE;
 			CodeRangeCollection codeRangeColl_01 = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.CurrentMedsDocumented);
@@ -217,7 +217,7 @@ namespace normeto.libs.CQM {
 			DataCondition dataCond_01 = null;
 
 			dataCondAnd_01 = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, EnumTypes_CQM.DataType.DocumentationOfCurrentMedications, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataConditionList, dataCondAnd_01, DataCondition.CompareCqmPortionType());
+			ValneVo.InsertIntoSortedList(ref dataConditionList, dataCondAnd_01, DataCondition.CompareCqmPortionType());
 			dataCondAnd_01.logicalOperator = LogicalOperator.NONE;
 			dataCondAnd_01.boolValueTarget = false;
 			// This is the same value set id as the last field of the inline numerator code, which
@@ -243,14 +243,14 @@ namespace normeto.libs.CQM {
 			dataCondAnd_01.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
 			dataCondAnd_01.codeMatch.codeTrigger.standardSplit = true;
 			dataCond_01 = new DataCondition(dataCondAnd_01.codeMatch.codeTrigger, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.Add(ref dataCondAnd_01.codeMatch.codeTrigger.subColl.list, dataCond_01);
+			ValneVo.Add(ref dataCondAnd_01.codeMatch.codeTrigger.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MeaningfulUse;
 			dataCond_01.logicalOperator = LogicalOperator.NONE;
 			CodeRangeCollection codeRangeColl_01 = getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
 			dataCond_01.CodeRangeColl = codeRangeColl_01;
 
 			dataCond_01 = new DataCondition(dataCondAnd_01.codeMatch.codeTrigger, (EnumTypes_CQM.DataType?)null, ref lastId);
-			NORMETOList.Add(ref dataCondAnd_01.codeMatch.codeTrigger.subColl.list, dataCond_01);
+			ValneVo.Add(ref dataCondAnd_01.codeMatch.codeTrigger.subColl.list, dataCond_01);
 			dataCond_01.standard = EnumTypes_CQM.CqmStandard.MIPS;
 			dataCond_01.logicalOperator = LogicalOperator.NONE;
 			CodeRangeCollection codeRangeColl_01_02 = ValueSet.getCodeRangeCollFromCsv(AwsConsoleApp1.Properties.Resources.CurrentMedsNotDocumented);

@@ -1,7 +1,6 @@
 using normeto.libs.CQM;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using System;
-using Files1;
 using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM

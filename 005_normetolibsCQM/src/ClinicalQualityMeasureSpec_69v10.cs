@@ -1,22 +1,8 @@
-using normeto.libs.CQM.Data;
-using normeto.libs.CQM.XMLData;
-using CQM_ValueSet.Lib;
 using System;
 using Itenso.TimePeriod;
 using System.Xml.XPath;
-using normeto.libs.CQM.Logic.class_Operators;
-using normeto.libs.CQM.Logic.functions;
-using normeto.libs.CQM.Code_Systems;
-using normeto.libs.CQM.Utilities;
-using normeto.libs.CQM.Effective_Times;
-using normeto.libs.CQM.Data_Types;
-using normeto.libs.utility;
-using normeto.libs.utility.path;
 using static normeto.libs.CQM.CQMStatics;
 using static normeto.libs.CQM.DataCriteriaSection;
-using normeto.libs.CQM._interfaces;
-using Files1;
-using normeto.libs.utility.activity;
 
 namespace normeto.libs.CQM
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using normeto.libs.CQM;
 using normeto.libs;
 using PrineVex;
-using Files1;
 using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
 using EqualityOperator = PrineVex.EnumTypes.EqualityOperator;
 using PivotDirection = PrineVex.EnumTypes.PivotDirection;
@@ -84,7 +83,7 @@ namespace normeto.libs.CQM
             popPayerThing = new DataCondition(this, EnumTypes_CQM.MeasurePortion.PatientCharacteristicPayer, EnumTypes_CQM.DataType.PatientCharacteristicPayer, ref lastId);
             // The payer condition is placed by portion type through the same comparer as the other
             // portions.
-            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref this.dataConditionList, popPayerThing, DataCondition.CompareCqmPortionType());
+            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, popPayerThing, DataCondition.CompareCqmPortionType());
             popPayerThing.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
             popPayerThing.logicalOperator = LogicalOperator.And;
             popPayerThing.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -112,12 +111,12 @@ namespace normeto.libs.CQM
             this.measure = EnumTypes_CQM.ClinicalQualityMeasureType.Cqm69;
             this.version = getVersion();
             initPop = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null,  ref lastId);
-            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref this.dataConditionList, initPop, DataCondition.CompareCqmPortionType());
+            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, initPop, DataCondition.CompareCqmPortionType());
             initPop.logicalOperator = LogicalOperator.And;
             initPop.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             initPop.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             age18thBirthDayTurned = new DataCondition(initPop, EnumTypes_CQM.DataType.BirthdayAtAge, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref initPop.subColl.list, age18thBirthDayTurned);
+            normeto.opti.utilities.ValneVo.Add(ref initPop.subColl.list, age18thBirthDayTurned);
             age18thBirthDayTurned.logicalOperator = LogicalOperator.And;
             age18thBirthDayTurned.ageTarget = new AgeTarget(age18thBirthDayTurned, ref lastId);
             age18thBirthDayTurned.ageTarget.logicalOperator = LogicalOperator.And;
@@ -134,7 +133,7 @@ namespace normeto.libs.CQM
             // The variable is reused for the qualifying encounter. The birthday condition is
             // already in initPop's list, so the two conditions are siblings combined with And.
             age18thBirthDayTurned = bmiEncounterCodeSet(initPop, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref initPop.subColl.list, age18thBirthDayTurned);
+            normeto.opti.utilities.ValneVo.Add(ref initPop.subColl.list, age18thBirthDayTurned);
             age18thBirthDayTurned.logicalOperator = LogicalOperator.And;
             return initPop;
         }
@@ -167,18 +166,18 @@ namespace normeto.libs.CQM
         {
             DataCondition denom = null, temp = null, initPopCloneToDenom = null;
             denom = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Denominator, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref this.dataConditionList, denom, DataCondition.CompareCqmPortionType());
+            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, denom, DataCondition.CompareCqmPortionType());
             denom.logicalOperator = LogicalOperator.And;
             temp = new DataCondition(null, EnumTypes_CQM.MeasurePortion.InitialPopulation, null, false, ref lastId);
             // The initial population must already be in dataConditionList, so
             // initLogic_initialPopulation has to run before this method. The node found is the
             // same object, not a copy: its parent is reassigned to denom and it stays in the
             // top-level list as well.
-            initPopCloneToDenom = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(temp, this.dataConditionList, DataCondition.CompareCqmPortionType());
+            initPopCloneToDenom = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(temp, this.dataConditionList, DataCondition.CompareCqmPortionType());
             // Reparenting here changes the parent seen from the initial population entry too,
             // because both portions hold one shared node.
             initPopCloneToDenom.parent = denom;
-            normeto.opti.utilities.NORMETOList.Add(ref denom.subColl.list, initPopCloneToDenom);
+            normeto.opti.utilities.ValneVo.Add(ref denom.subColl.list, initPopCloneToDenom);
             return denom;
         }
         /// <summary>
@@ -194,13 +193,13 @@ namespace normeto.libs.CQM
             TimePeriod timeClause = null;
             ValueCondition bmiCond;
             numer = new DataCondition(this, EnumTypes_CQM.MeasurePortion.Numerator, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref this.dataConditionList, numer, DataCondition.CompareCqmPortionType());
+            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, numer, DataCondition.CompareCqmPortionType());
             numer.logicalOperator = LogicalOperator.And;
             numer.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
             numer.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS, "2.16.840.1.113883.3.6167.1.4.99"));
             // bmi recorded: any one and only one of the following three clauses:
             hasBmi = new DataCondition(numer, EnumTypes_CQM.DataType.Bmi, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref numer.subColl.list, hasBmi);
+            normeto.opti.utilities.ValneVo.Add(ref numer.subColl.list, hasBmi);
             // The three top-level numerator branches, hasBmi and the two grouping nodes that
             // follow, are each set to Or, while numer itself is And.
             hasBmi.logicalOperator = LogicalOperator.Or;
@@ -209,14 +208,14 @@ namespace normeto.libs.CQM
             hasBmi.timePeriod = new TimePeriod(hasBmi, ref lastId);
             hasBmi.timePeriod.logicalOperator = LogicalOperator.And;
             timeClause = new TimePeriod(hasBmi.timePeriod, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref hasBmi.timePeriod.subColl.list, timeClause);
+            normeto.opti.utilities.ValneVo.Add(ref hasBmi.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.Or;
             timeClause.pivotDirection = PivotDirection.Forward;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // //    bmi recorded clause 2:
             timeClause = new TimePeriod(hasBmi.timePeriod, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref hasBmi.timePeriod.subColl.list, timeClause);
+            normeto.opti.utilities.ValneVo.Add(ref hasBmi.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.Or;
             timeClause.pivotRange = PivotRange.Start;
             timeClause.equalityOperator = EqualityOperator.GtEq;
@@ -242,36 +241,36 @@ namespace normeto.libs.CQM
             // rounding.
             hasBmi.valueCondition.logicalOperator = LogicalOperator.And;
             bmiCond = new ValueCondition(hasBmi.valueCondition, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref hasBmi.valueCondition.subColl.list, bmiCond);
+            normeto.opti.utilities.ValneVo.Add(ref hasBmi.valueCondition.subColl.list, bmiCond);
             bmiCond.logicalOperator = LogicalOperator.And;
             bmiCond.equalityOperator = EqualityOperator.Eq; // bmi equals
             bmiCond.targetValue = 18.5M; // 18.5
             bmiCond = new ValueCondition(hasBmi.valueCondition, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref hasBmi.valueCondition.subColl.list, bmiCond);
+            normeto.opti.utilities.ValneVo.Add(ref hasBmi.valueCondition.subColl.list, bmiCond);
             bmiCond.logicalOperator = LogicalOperator.And;
             bmiCond.equalityOperator = EqualityOperator.Lt; // bmi less than
             bmiCond.targetValue = bmiTargetVal;
             // This is a grouping node with no data type. It holds the follow-up group and a BMI
             // reading, and the two are combined under it.
             temp = new DataCondition(numer, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref numer.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref numer.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp2 = new DataCondition(temp, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp.subColl.list, temp2);
+            normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
             temp2.logicalOperator = LogicalOperator.And;
             // These are the same two Or time clauses as on hasBmi, so follow-up orders are tied to
             // a qualifying encounter in the same way.
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
             temp2.timePeriod.logicalOperator = LogicalOperator.And;
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.timePeriod.subColl.list, timeClause);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.Or;
             timeClause.pivotDirection = PivotDirection.Forward;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // //    bmi recorded clause 2:
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.timePeriod.subColl.list, timeClause);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.Or;
             timeClause.pivotRange = PivotRange.Start;
             timeClause.equalityOperator = EqualityOperator.GtEq;
@@ -284,7 +283,7 @@ namespace normeto.libs.CQM
             // The three orders under temp2 are combined with Or, so any one of them counts as
             // follow-up.
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.subColl.list, temp3);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
             temp3.logicalOperator = LogicalOperator.Or;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1525");
@@ -301,7 +300,7 @@ namespace normeto.libs.CQM
             // in step if it changes.
             temp3.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.2387");
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.subColl.list, temp3);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
             temp3.logicalOperator = LogicalOperator.Or;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1527");
@@ -314,7 +313,7 @@ namespace normeto.libs.CQM
             temp3.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp3.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.2387");
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.subColl.list, temp3);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
             temp3.logicalOperator = LogicalOperator.Or;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1498");
@@ -329,7 +328,7 @@ namespace normeto.libs.CQM
             // This BMI reading is checked against bmiTargetVal with Eq and must fall in the
             // six-month backward window from a qualifying encounter's start.
             temp2 = new DataCondition(temp, EnumTypes_CQM.DataType.Bmi, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp.subColl.list, temp2);
+            normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
             temp2.logicalOperator = LogicalOperator.And;
             temp2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
@@ -355,23 +354,23 @@ namespace normeto.libs.CQM
                 }));
             // Or, and
             temp = new DataCondition(numer, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref numer.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref numer.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             // Or, and
             temp2 = new DataCondition(temp, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp.subColl.list, temp2);
+            normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
             temp2.logicalOperator = LogicalOperator.And;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
             temp2.timePeriod.logicalOperator = LogicalOperator.And;
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.timePeriod.subColl.list, timeClause);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.Or;
             timeClause.pivotDirection = PivotDirection.Forward;
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             // //    bmi recorded clause 2:
             timeClause = new TimePeriod(temp2.timePeriod, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.timePeriod.subColl.list, timeClause);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.timePeriod.subColl.list, timeClause);
             timeClause.logicalOperator = LogicalOperator.Or;
             timeClause.pivotRange = PivotRange.Start;
             timeClause.equalityOperator = EqualityOperator.GtEq;
@@ -382,7 +381,7 @@ namespace normeto.libs.CQM
             timeClause.type = Type.Pivot;
             timeClause.dataCond = bmiEncounterCodeSet(timeClause, ref lastId);
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.subColl.list, temp3);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
             temp3.logicalOperator = LogicalOperator.Or;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1528");
@@ -401,7 +400,7 @@ namespace normeto.libs.CQM
                     )
                 }));
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.subColl.list, temp3);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
             temp3.logicalOperator = LogicalOperator.Or;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             // The same order value set appears in the second branch; only the reason code differs
@@ -420,7 +419,7 @@ namespace normeto.libs.CQM
                     )
                 }));
             temp3 = new DataCondition(temp2, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp2.subColl.list, temp3);
+            normeto.opti.utilities.ValneVo.Add(ref temp2.subColl.list, temp3);
             temp3.logicalOperator = LogicalOperator.Or;
             temp3.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp3.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1499");
@@ -437,7 +436,7 @@ namespace normeto.libs.CQM
                     )
                 }));
             temp2 = new DataCondition(temp, EnumTypes_CQM.DataType.Bmi, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref temp.subColl.list, temp2);
+            normeto.opti.utilities.ValneVo.Add(ref temp.subColl.list, temp2);
             temp2.logicalOperator = LogicalOperator.And;
             temp2.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             temp2.timePeriod = new TimePeriod(temp2, ref lastId);
@@ -472,7 +471,7 @@ namespace normeto.libs.CQM
         {
             DataCondition exception = null, temp = null;
             exception = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorException, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref this.dataConditionList, exception, DataCondition.CompareCqmPortionType());
+            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, exception, DataCondition.CompareCqmPortionType());
             // Each exception entry is an order not performed. requireNullflavor with
             // requiredValueSet is used in place of a CodeRangeColl.
             exception.logicalOperator = LogicalOperator.Or;       // condition component A
@@ -489,7 +488,7 @@ namespace normeto.libs.CQM
             // each order separately.
             exception.timePeriod.dataCond = bmiEncounterCodeSet(exception.timePeriod, ref lastId);
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exception.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.requireNullflavor = true;
@@ -507,7 +506,7 @@ namespace normeto.libs.CQM
             // order.
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exception.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.requireNullflavor = true;
@@ -521,7 +520,7 @@ namespace normeto.libs.CQM
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exception.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp.requireNullflavor = true;
@@ -535,7 +534,7 @@ namespace normeto.libs.CQM
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exception.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.requireNullflavor = true;
@@ -549,7 +548,7 @@ namespace normeto.libs.CQM
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1502");
             temp = new DataCondition(exception, EnumTypes_CQM.DataType.MedicationOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exception.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exception.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             temp.requireNullflavor = true;
@@ -572,12 +571,12 @@ namespace normeto.libs.CQM
         {
             DataCondition exclusion = null, temp = null;
             exclusion = new DataCondition(this, EnumTypes_CQM.MeasurePortion.DenominatorExclusion, null, ref lastId);
-            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref this.dataConditionList, exclusion, DataCondition.CompareCqmPortionType());
+            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref this.dataConditionList, exclusion, DataCondition.CompareCqmPortionType());
             // The three exclusion entries are combined with Or, so any one of them excludes the
             // patient.
             exclusion.logicalOperator = LogicalOperator.Or;       // condition component A
             temp = new DataCondition(exclusion, EnumTypes_CQM.DataType.InterventionOrder, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exclusion.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exclusion.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             temp.timePeriod = new TimePeriod(temp, ref lastId);
@@ -592,7 +591,7 @@ namespace normeto.libs.CQM
             temp.timePeriod.dataCond = bmiEncounterCodeSet(temp.timePeriod, ref lastId);
             temp.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1579");
             temp = new DataCondition(exclusion, EnumTypes_CQM.DataType.Bmi, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exclusion.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exclusion.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             // boolValueTarget false marks a BMI that was not recorded. It counts only with a
@@ -615,7 +614,7 @@ namespace normeto.libs.CQM
             temp.codeMatch.codeTrigger.entryType = EnumTypes_CQM.QrdaCat1EntryType.None;
             temp.codeMatch.codeTrigger.CodeRangeColl = this.getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.791");
             temp = new DataCondition(exclusion, EnumTypes_CQM.DataType.Diagnosis, ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref exclusion.subColl.list, temp);
+            normeto.opti.utilities.ValneVo.Add(ref exclusion.subColl.list, temp);
             temp.logicalOperator = LogicalOperator.Or;
             temp.entryType = EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;
             temp.timePeriod = new TimePeriod(temp, ref lastId);

@@ -100,11 +100,11 @@ namespace normeto.libs.CQM
         condContainer.CodeRangeColl=new normeto.libs.CodeRangeCollection(new List<CodeRange>(new CodeRange[]{new CodeRange(new Code("39156-5","Body mass index (BMI) [Ratio]",null,"2.16.840.1.113883.6.1","LOINC",null))}));
 
           timePeriodContainer=new TimePeriod(condContainer,ref lastId);
-          normeto.opti.utilities.NORMETOList.Add(ref condContainer.logicList,timePeriodContainer);
+          normeto.opti.utilities.ValneVo.Add(ref condContainer.logicList,timePeriodContainer);
             timePeriodContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
 
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Before;
                 // dayOf compares at day granularity, so a BMI recorded later on the same day as
@@ -118,7 +118,7 @@ namespace normeto.libs.CQM
 
               //within the last 12 months of the reporting period
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
                 timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
@@ -134,12 +134,12 @@ namespace normeto.libs.CQM
                 timePeriod.dataCond=bmiEncounterCodeSet(timePeriod,ref lastId);
 
           valueContainer=new ValueCondition(condContainer,ref lastId);
-          normeto.opti.utilities.NORMETOList.Add(ref condContainer.logicList,valueContainer);
+          normeto.opti.utilities.ValneVo.Add(ref condContainer.logicList,valueContainer);
             valueContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
 
               //BMI >= 0
               bmiValueCond=new ValueCondition(valueContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref valueContainer.subColl.list,bmiValueCond);
+              normeto.opti.utilities.ValneVo.Add(ref valueContainer.subColl.list,bmiValueCond);
                 bmiValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
                 bmiValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
                 // Negative readings never match, and zero passes. The numerator bands narrow the
@@ -149,7 +149,7 @@ namespace normeto.libs.CQM
           // This goes last in logicList, after the time and value conditions. It marks the
           // condition to use the most recent qualifying BMI, so each numerator band tests the
           // latest reading.
-          normeto.opti.utilities.NORMETOList.Add(ref condContainer.logicList,PrineVex.EnumTypes.Occurrance.MostRecent);
+          normeto.opti.utilities.ValneVo.Add(ref condContainer.logicList,PrineVex.EnumTypes.Occurrance.MostRecent);
       }
       return condContainer;
     }
@@ -169,11 +169,11 @@ namespace normeto.libs.CQM
         condContainer.CodeRangeColl=new normeto.libs.CodeRangeCollection(new List<CodeRange>(new CodeRange[]{new CodeRange(new Code("39156-5","Body mass index (BMI) [Ratio]",null,"2.16.840.1.113883.6.1","LOINC",null))}));
 
           timePeriodContainer=new TimePeriod(condContainer,ref lastId);
-          normeto.opti.utilities.NORMETOList.Add(ref condContainer.logicList,timePeriodContainer);
+          normeto.opti.utilities.ValneVo.Add(ref condContainer.logicList,timePeriodContainer);
             timePeriodContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
 
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Before;
                 timePeriod.targetPivot_dayOf=true;
@@ -183,7 +183,7 @@ namespace normeto.libs.CQM
 
               //within the last 12 months of the reporting period
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
                 timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
@@ -196,17 +196,17 @@ namespace normeto.libs.CQM
                 timePeriod.dataCond=bmiEncounterCodeSet(timePeriod,ref lastId);
 
           valueContainer=new ValueCondition(condContainer,ref lastId);
-          normeto.opti.utilities.NORMETOList.Add(ref condContainer.logicList,valueContainer);
+          normeto.opti.utilities.ValneVo.Add(ref condContainer.logicList,valueContainer);
             valueContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
 
               //BMI >= 0
               bmiValueCond=new ValueCondition(valueContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref valueContainer.subColl.list,bmiValueCond);
+              normeto.opti.utilities.ValneVo.Add(ref valueContainer.subColl.list,bmiValueCond);
                 bmiValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
                 bmiValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
                 bmiValueCond.targetValue=new decimal(0);
 
-          normeto.opti.utilities.NORMETOList.Add(ref condContainer.logicList,PrineVex.EnumTypes.Occurrance.MostRecent);
+          normeto.opti.utilities.ValneVo.Add(ref condContainer.logicList,PrineVex.EnumTypes.Occurrance.MostRecent);
       }
       return condContainer;
     }
@@ -229,7 +229,7 @@ namespace normeto.libs.CQM
       {condRelation=new DataCondition(this,EnumTypes_CQM.MeasurePortion.Numerator,null,ref lastId);
         // dataConditionList is kept sorted with CompareCqmPortionType, so its order does not
         // depend on the order in which the initLogic_* methods run.
-        normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref dataConditionList,condRelation,DataCondition.CompareCqmPortionType());
+        normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref dataConditionList,condRelation,DataCondition.CompareCqmPortionType());
         condRelation.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
         condRelation.standOverrideValueSetColl=new StandardOverrideCollection<StandardOverrideValueSet>();
         // Under the MIPS standard, this portion carries the override value set given here. The
@@ -239,15 +239,15 @@ namespace normeto.libs.CQM
         //BMI between 18.5 and 25
         #region BMI
         condBMI=mostRecentDocumentedBmi(condRelation,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,condBMI);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,condBMI);
           // Every band is marked OR, so any one band is enough to satisfy the numerator.
           condBMI.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
           //between
             block1_ValueCond=new ValueCondition(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,block1_ValueCond);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,block1_ValueCond);
             block1_ValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               block1_ValueCond_firstChild=new ValueCondition(block1_ValueCond,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref block1_ValueCond.subColl.list,block1_ValueCond_firstChild);
+              normeto.opti.utilities.ValneVo.Add(ref block1_ValueCond.subColl.list,block1_ValueCond_firstChild);
               block1_ValueCond_firstChild.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               block1_ValueCond_firstChild.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
               // 18.5 is inclusive here and exclusive (LessThan) in the two underweight branches,
@@ -256,7 +256,7 @@ namespace normeto.libs.CQM
               // band.
               block1_ValueCond_firstChild.targetValue=new decimal(18.5);
               block1_ValueCond_secondChild=new ValueCondition(block1_ValueCond,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref block1_ValueCond.subColl.list,block1_ValueCond_secondChild);
+              normeto.opti.utilities.ValneVo.Add(ref block1_ValueCond.subColl.list,block1_ValueCond_secondChild);
               block1_ValueCond_secondChild.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               block1_ValueCond_secondChild.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThan;
               // bmiUpperLimit sets both this exclusive upper bound and the inclusive lower bound
@@ -267,18 +267,18 @@ namespace normeto.libs.CQM
 
         //BMI >= 25 with ordered follow-up
         condBMI=mostRecentDocumentedBmi(condRelation,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,condBMI);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,condBMI);
           condBMI.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             // container holds the follow-up evidence. Its children are marked OR, so an
             // intervention order from either value set, or a medication order, is enough.
             container=new DataCondition(condBMI,null,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.subColl.list,container);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.subColl.list,container);
             container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               container2=new DataCondition(container,null,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref container.subColl.list,container2);
+              normeto.opti.utilities.ValneVo.Add(ref container.subColl.list,container2);
               container2.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1525");
@@ -295,7 +295,7 @@ namespace normeto.libs.CQM
                       container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.None;
                       container3.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1047.502");
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1527");
@@ -311,15 +311,15 @@ namespace normeto.libs.CQM
                 // Medication orders need no linked reason, unlike the two intervention orders
                 // above.
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.MedicationOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1561");
             timePeriodContainer=new TimePeriod(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,timePeriodContainer);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,timePeriodContainer);
             timePeriodContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Before;
                 timePeriod.targetPivot_dayOf=true;
@@ -330,7 +330,7 @@ namespace normeto.libs.CQM
                 // parent. This period places the BMI on or before the day the follow-up starts.
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
                 timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
@@ -344,23 +344,23 @@ namespace normeto.libs.CQM
                 // follow-up passes, and one 13 months away fails.
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
             block1_ValueCond=new ValueCondition(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,block1_ValueCond);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,block1_ValueCond);
               block1_ValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
               block1_ValueCond.targetValue=new decimal(bmiUpperLimit);
 
         //BMI >= 25 with performed follow-up
         condBMI=mostRecentDocumentedBmi(condRelation,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,condBMI);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,condBMI);
           condBMI.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             container=new DataCondition(condBMI,null,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.subColl.list,container);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.subColl.list,container);
             container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               container2=new DataCondition(container,null,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref container.subColl.list,container2);
+              normeto.opti.utilities.ValneVo.Add(ref container.subColl.list,container2);
               container2.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionPerformed,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1525");
@@ -374,10 +374,10 @@ namespace normeto.libs.CQM
                       container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.None;
                       container3.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113762.1.4.1047.502");
             timePeriodContainer=new TimePeriod(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,timePeriodContainer);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,timePeriodContainer);
             timePeriodContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Before;
                 timePeriod.targetPivot_dayOf=true;
@@ -385,7 +385,7 @@ namespace normeto.libs.CQM
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
                 timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
@@ -396,23 +396,23 @@ namespace normeto.libs.CQM
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
             block1_ValueCond=new ValueCondition(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,block1_ValueCond);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,block1_ValueCond);
               block1_ValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.GreaterThanOrEqual;
               block1_ValueCond.targetValue=new decimal(bmiUpperLimit);
 
         //BMI < 18.5 with ordered follow-up
         condBMI=mostRecentDocumentedBmi(condRelation,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,condBMI);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,condBMI);
           condBMI.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             container=new DataCondition(condBMI,null,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.subColl.list,container);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.subColl.list,container);
             container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               container2=new DataCondition(container,null,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref container.subColl.list,container2);
+              normeto.opti.utilities.ValneVo.Add(ref container.subColl.list,container2);
               container2.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1528");
@@ -428,7 +428,7 @@ namespace normeto.libs.CQM
                       // The overweight branches use a value set instead.
                       container3.CodeRangeColl=new normeto.libs.CodeRangeCollection(new List<CodeRange>(new CodeRange[]{new CodeRange(new Code("248342006","Underweight (finding)",null,"2.16.840.1.113883.6.96","SNOMEDCT",null))}));
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1527");
@@ -442,15 +442,15 @@ namespace normeto.libs.CQM
                       container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.None;
                       container3.CodeRangeColl=new normeto.libs.CodeRangeCollection(new List<CodeRange>(new CodeRange[]{new CodeRange(new Code("248342006","Underweight (finding)",null,"2.16.840.1.113883.6.96","SNOMEDCT",null))}));
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.MedicationOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1562");
             timePeriodContainer=new TimePeriod(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,timePeriodContainer);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,timePeriodContainer);
             timePeriodContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Before;
                 timePeriod.targetPivot_dayOf=true;
@@ -458,7 +458,7 @@ namespace normeto.libs.CQM
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
                 timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
@@ -469,23 +469,23 @@ namespace normeto.libs.CQM
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
             block1_ValueCond=new ValueCondition(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,block1_ValueCond);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,block1_ValueCond);
               block1_ValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThan;
               block1_ValueCond.targetValue=new decimal(18.5);
 
         //BMI < 18.5 with performed follow-up
         condBMI=mostRecentDocumentedBmi(condRelation,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,condBMI);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,condBMI);
           condBMI.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             container=new DataCondition(condBMI,null,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.subColl.list,container);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.subColl.list,container);
             container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               container2=new DataCondition(container,null,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref container.subColl.list,container2);
+              normeto.opti.utilities.ValneVo.Add(ref container.subColl.list,container2);
               container2.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
                 dataCond=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionPerformed,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,dataCond);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,dataCond);
                   dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   dataCond.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1528");
@@ -499,10 +499,10 @@ namespace normeto.libs.CQM
                       container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.None;
                       container3.CodeRangeColl=new normeto.libs.CodeRangeCollection(new List<CodeRange>(new CodeRange[]{new CodeRange(new Code("248342006","Underweight (finding)",null,"2.16.840.1.113883.6.96","SNOMEDCT",null))}));
             timePeriodContainer=new TimePeriod(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,timePeriodContainer);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,timePeriodContainer);
             timePeriodContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Before;
                 timePeriod.targetPivot_dayOf=true;
@@ -510,7 +510,7 @@ namespace normeto.libs.CQM
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
               timePeriod=new TimePeriod(timePeriodContainer,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref timePeriodContainer.subColl.list,timePeriod);
+              normeto.opti.utilities.ValneVo.Add(ref timePeriodContainer.subColl.list,timePeriod);
                 timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
                 timePeriod.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThanOrEqual;
@@ -521,7 +521,7 @@ namespace normeto.libs.CQM
                 timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
                 timePeriod.dataCond=(DataCondition)container.TemplateClone(timePeriod,ref lastId);
             block1_ValueCond=new ValueCondition(condBMI,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condBMI.logicList,block1_ValueCond);
+            normeto.opti.utilities.ValneVo.Add(ref condBMI.logicList,block1_ValueCond);
               block1_ValueCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
               block1_ValueCond.equalityOperator=PrineVex.EnumTypes.EqualityOperator.LessThan;
               block1_ValueCond.targetValue=new decimal(18.5);
@@ -542,7 +542,7 @@ namespace normeto.libs.CQM
       DataCondition condRelation,condContainer,container,container2;
       DataCondition dataCond;
       {condRelation=new DataCondition(this,EnumTypes_CQM.MeasurePortion.DenominatorException,null,ref lastId);  
-        normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref dataConditionList,condRelation,DataCondition.CompareCqmPortionType());
+        normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref dataConditionList,condRelation,DataCondition.CompareCqmPortionType());
           condRelation.standOverrideValueSetColl=new StandardOverrideCollection<StandardOverrideValueSet>();
           condRelation.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,"2.16.840.1.113883.3.6167.1.4.99"));
 
@@ -560,10 +560,10 @@ namespace normeto.libs.CQM
           condRelation.timePeriod.dataCond=bmiEncounterCodeSet(condRelation.timePeriod,ref lastId);
 
         condContainer=new DataCondition(condRelation,null,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,condContainer);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,condContainer);
         condContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+            normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             // boolValueTarget false with requireNullflavor matches a record stating the action was
@@ -585,7 +585,7 @@ namespace normeto.libs.CQM
                   container2.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
             dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+            normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dataCond.boolValueTarget=false;
@@ -602,7 +602,7 @@ namespace normeto.libs.CQM
                   container2.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
             dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.InterventionPerformed,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+            normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             dataCond.boolValueTarget=false;
@@ -619,7 +619,7 @@ namespace normeto.libs.CQM
                   container2.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
             dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+            normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
             dataCond.boolValueTarget=false;
@@ -636,7 +636,7 @@ namespace normeto.libs.CQM
                   container2.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
             dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.InterventionPerformed,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+            normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
             dataCond.boolValueTarget=false;
@@ -653,7 +653,7 @@ namespace normeto.libs.CQM
                   container2.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
             dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.MedicationOrder,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+            normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             dataCond.boolValueTarget=false;
@@ -670,7 +670,7 @@ namespace normeto.libs.CQM
                   container2.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
 
             dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.MedicationOrder,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+            normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.MedicationOrder;
             dataCond.boolValueTarget=false;
@@ -688,12 +688,12 @@ namespace normeto.libs.CQM
 
 
         condContainer=new DataCondition(condRelation,null,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,condContainer);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,condContainer);
         condContainer.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
           // Unlike the branches above, this one sets no requireNullflavor and no CodeRangeColl.
           // The reason is checked through ReasonBmiNotDone.
           dataCond=new DataCondition(condContainer,EnumTypes_CQM.DataType.Bmi,ref lastId);
-          normeto.opti.utilities.NORMETOList.Add(ref condContainer.subColl.list,dataCond);
+          normeto.opti.utilities.ValneVo.Add(ref condContainer.subColl.list,dataCond);
             dataCond.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
             dataCond.entryType=EnumTypes_CQM.QrdaCat1EntryType.PhysicalExamPerformed;
             dataCond.boolValueTarget=false;
@@ -707,12 +707,12 @@ namespace normeto.libs.CQM
                   // The two reason children are marked OR, so a code from either value set
                   // qualifies.
                   container=new DataCondition(container2,null,ref lastId);
-                  normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,container);
+                  normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,container);
                     container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                     container.entryType=EnumTypes_CQM.QrdaCat1EntryType.None;
                     container.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1007");
                   container=new DataCondition(container2,null,ref lastId);
-                  normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,container);
+                  normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,container);
                     container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                     container.entryType=EnumTypes_CQM.QrdaCat1EntryType.None;
                     container.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1582");
@@ -731,21 +731,21 @@ namespace normeto.libs.CQM
       DataCondition condRelation,container,container2,container3;
       TimePeriod timePeriod;
       {condRelation=new DataCondition(this,EnumTypes_CQM.MeasurePortion.DenominatorExclusion,null,ref lastId);  
-        normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref dataConditionList,condRelation,DataCondition.CompareCqmPortionType());
+        normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref dataConditionList,condRelation,DataCondition.CompareCqmPortionType());
           condRelation.standOverrideValueSetColl=new StandardOverrideCollection<StandardOverrideValueSet>();
           condRelation.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.MIPS,"2.16.840.1.113883.3.6167.1.4.99"));
 
         condRelation.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
 
         container=new DataCondition(condRelation,null,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,container);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,container);
           container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
           // Two periods, each marked OR, both pivoting on the end of a bmiEncounterCodeSet record.
           // One is After it, and the other is Ref with LessThanOrEqual and no offset.
           container.timePeriod=new TimePeriod(container,ref lastId);
             container.timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.AND;
             timePeriod=new TimePeriod(container.timePeriod,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref container.timePeriod.subColl.list,timePeriod);
+            normeto.opti.utilities.ValneVo.Add(ref container.timePeriod.subColl.list,timePeriod);
               timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
               timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
               timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.After;
@@ -753,7 +753,7 @@ namespace normeto.libs.CQM
               timePeriod.type=PrineVex.EnumTypes.Type.DateTime;
               timePeriod.dataCond=bmiEncounterCodeSet(timePeriod,ref lastId);
             timePeriod=new TimePeriod(container.timePeriod,ref lastId);
-            normeto.opti.utilities.NORMETOList.Add(ref container.timePeriod.subColl.list,timePeriod);
+            normeto.opti.utilities.ValneVo.Add(ref container.timePeriod.subColl.list,timePeriod);
               timePeriod.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
               timePeriod.pivotRange=PrineVex.EnumTypes.PivotRange.Equal;
               timePeriod.pivotDirection=PrineVex.EnumTypes.PivotDirection.Ref;
@@ -764,15 +764,15 @@ namespace normeto.libs.CQM
 
           // Palliative orders from either of two value sets. They are marked OR, so one is enough.
           container2=new DataCondition(container,null,ref lastId);
-          normeto.opti.utilities.NORMETOList.Add(ref container.subColl.list,container2);
+          normeto.opti.utilities.ValneVo.Add(ref container.subColl.list,container2);
             container2.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 container3=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,container3);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,container3);
                   container3.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   container3.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1584");
                 container3=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionOrder,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,container3);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,container3);
                   container3.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionOrder;
                   container3.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1579");
@@ -780,27 +780,27 @@ namespace normeto.libs.CQM
           // Palliative interventions performed from the same two value sets, or an encounter coded
           // Z51.5. Any one of these satisfies the group.
           container2=new DataCondition(container,null,ref lastId);
-          normeto.opti.utilities.NORMETOList.Add(ref container.subColl.list,container2);
+          normeto.opti.utilities.ValneVo.Add(ref container.subColl.list,container2);
             container2.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 container3=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionPerformed,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,container3);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,container3);
                   container3.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
                   container3.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.526.3.1584");
                 container3=new DataCondition(container2,EnumTypes_CQM.DataType.InterventionPerformed,ref lastId);
-                normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,container3);
+                normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,container3);
                   container3.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                   container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.InterventionPerformed;
                   container3.CodeRangeColl=getCodeRangeCollFromSqlite("2.16.840.1.113883.3.600.1.1579");
               container3=new DataCondition(container2,EnumTypes_CQM.DataType.Encounter,ref lastId);
-              normeto.opti.utilities.NORMETOList.Add(ref container2.subColl.list,container3);
+              normeto.opti.utilities.ValneVo.Add(ref container2.subColl.list,container3);
                 container3.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
                 container3.entryType=EnumTypes_CQM.QrdaCat1EntryType.EncounterPerformed;
                 container3.CodeRangeColl=new normeto.libs.CodeRangeCollection(new List<CodeRange>(new CodeRange[]{new CodeRange(new Code("Z51.5","Encounter for palliative care"))}));
 
 
         container=new DataCondition(condRelation,EnumTypes_CQM.DataType.Diagnosis,ref lastId);
-        normeto.opti.utilities.NORMETOList.Add(ref condRelation.subColl.list,container);
+        normeto.opti.utilities.ValneVo.Add(ref condRelation.subColl.list,container);
         container.logicalOperator=PrineVex.EnumTypes.LogicalOperator.OR;
           // Only an active diagnosis qualifies, matched against the period by date.
           container.entryType=EnumTypes_CQM.QrdaCat1EntryType.DiagnosisActive;

@@ -95,7 +95,7 @@ namespace normeto.libs.CQM {
 
 			dt.PrimaryKey = new DataColumn[] { Identifier };
 
-			if (NORMETOList.NotNullOrEmpty(list)) {
+			if (ValneVo.NotNullOrEmpty(list)) {
 				foreach (ClinicalQualityMeasureSpec_Small measureSettings in list) {
 					if (!measureSettings.measure.HasValue ||
 						!measureSettings.version.HasValue ||
@@ -110,7 +110,7 @@ namespace normeto.libs.CQM {
 					// The identifier is the measure's enum description, then "v", then the version
 					// from double.ToString in the current culture. A version of 6 prints "v6", and
 					// 6.5 prints "v6.5" or "v6,5" depending on culture.
-					strB_IdentifierStr.Append(NORMETOEnum.GetEnumDescription(measureSettings.measure.Value));
+					strB_IdentifierStr.Append(MeldeVo.GetEnumDescription(measureSettings.measure.Value));
 					strB_IdentifierStr.Append("v");
 					strB_IdentifierStr.Append(measureSettings.version.Value);
 					dr["IdentifierStr"] = strB_IdentifierStr.ToString();

@@ -57,7 +57,7 @@ namespace normeto.libs.CQM {
 
 			dt.PrimaryKey = new DataColumn[] { Identifier };
 
-			if (NORMETOList.NotNullOrEmpty(list)) {
+			if (ValneVo.NotNullOrEmpty(list)) {
 				foreach (ClinicalQualityMeasureSpec_Smallest measureSettings in list) {
 					if (!measureSettings.measure.HasValue ||
 						!measureSettings.version.HasValue
@@ -68,7 +68,7 @@ namespace normeto.libs.CQM {
 					DataRow dr = dt.NewRow();
 
 					StringBuilder strB_IdentifierStr = new StringBuilder();
-					strB_IdentifierStr.Append(NORMETOEnum.GetEnumDescription(measureSettings.measure.Value));
+					strB_IdentifierStr.Append(MeldeVo.GetEnumDescription(measureSettings.measure.Value));
 					strB_IdentifierStr.Append("v");
 					strB_IdentifierStr.Append(measureSettings.version.Value);
 					dr["IdentifierStr"] = strB_IdentifierStr.ToString();

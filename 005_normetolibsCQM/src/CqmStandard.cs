@@ -1,5 +1,5 @@
 using VelteRix;
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -27,7 +27,7 @@ namespace normeto.libs.CQM {
                   parent = value;
                   if (parent != null) {
                       lock (parent.lockObj) {
-                          NORMETOList.AddReference(ref parent.childList, this);
+                          ValneVo.AddReference(ref parent.childList, this);
                       }
                   }
               }
@@ -224,7 +224,7 @@ namespace normeto.libs.CQM {
       return list;
     }
     private void getOrderedList2(ref List<CqmStandard> list) {
-      NORMETOList.Add(ref list, this);
+      ValneVo.Add(ref list, this);
       if (!childList.NotNullOrEmpty())
         return;
       foreach (CqmStandard child in childList)
@@ -246,7 +246,7 @@ namespace normeto.libs.CQM {
       foreach (CqmStandard obj in list) {
         if (!(obj.stand != null && obj.stand.HasValue))
           throw new Exception();
-        NORMETOList.Add(ref standList, obj.stand.Value);
+        ValneVo.Add(ref standList, obj.stand.Value);
       }
       return standList;
     }
@@ -267,14 +267,14 @@ namespace normeto.libs.CQM {
         DataWrapper dataWrap = dataWrapListDataTypeIdSorted[i];
         if (dataWrap.logicMatchingWrapList.NotNullOrEmpty())
           continue;
-        NORMETOList.RemoveAt(dataWrapListDataTypeIdSorted, i);
+        ValneVo.RemoveAt(dataWrapListDataTypeIdSorted, i);
       }
 
       for (int i = dataWrapListIdSorted.Count - 1; i >= 0; i--) {
         DataWrapper dataWrap = dataWrapListIdSorted[i];
         if (dataWrap.logicMatchingWrapList.NotNullOrEmpty())
           continue;
-        NORMETOList.RemoveAt(dataWrapListIdSorted, i);
+        ValneVo.RemoveAt(dataWrapListIdSorted, i);
       }
     }
     public static void refreshListOf(List<CqmStandard> cqmStandardList) {
@@ -343,7 +343,7 @@ namespace normeto.libs.CQM {
 
         ClinicalQualityMeasureSpec cqmpSearch = new ClinicalQualityMeasureSpec();
         cqmpSearch.measureType = measType;
-        List<ClinicalQualityMeasureSpec> cqmpList = normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching(cqmpSearch, this.measureSettingsColl.list, ClinicalQualityMeasureSpec.CompareMeasureType());
+        List<ClinicalQualityMeasureSpec> cqmpList = normeto.opti.utilities.ValneVo.SearchList_GetAllMatching(cqmpSearch, this.measureSettingsColl.list, ClinicalQualityMeasureSpec.CompareMeasureType());
         if (!cqmpList.NotNullOrEmpty())
           continue;
         
@@ -363,7 +363,7 @@ namespace normeto.libs.CQM {
             // been evaluated first. A child whose parent has no data yet gathers nothing.
             if (Parent != null && Parent.dataWrapListIdSorted.NotNullOrEmpty()) {
               foreach (DataWrapper dataWrap in cqmp.dataWrapListIdSorted) {
-                DataWrapper dataWrap2 = NORMETOList.SearchList_GetFirstMatching(dataWrap, Parent.dataWrapListIdSorted, DataWrapper.CompareId(), bwWrap);
+                DataWrapper dataWrap2 = ValneVo.SearchList_GetFirstMatching(dataWrap, Parent.dataWrapListIdSorted, DataWrapper.CompareId(), bwWrap);
                 if (dataWrap2 != null
                     && dataWrap.Code != null && dataWrap2.Code != null
                     && Object.Equals(dataWrap.Code.CodeStr, dataWrap2.Code.CodeStr) && Object.Equals(dataWrap.Code.ValueSet, dataWrap2.Code.ValueSet)
@@ -372,13 +372,13 @@ namespace normeto.libs.CQM {
 
                 // Both lists get each wrapper so they stay in step: one ordered by Id, the other
                 // by data type then Id.
-                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref dataWrapListIdSorted, dataWrap, DataWrapper.CompareId(), bwWrap);
-                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId(), bwWrap);
+                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref dataWrapListIdSorted, dataWrap, DataWrapper.CompareId(), bwWrap);
+                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId(), bwWrap);
               }
             } else if (Parent == null) {
               // A top-level node merges the spec's lists whole.
-              normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref dataWrapListIdSorted, cqmp.dataWrapListIdSorted, DataWrapper.CompareId(), false, bwWrap);
-              normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref dataWrapListDataTypeIdSorted, cqmp.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, bwWrap);
+              normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref dataWrapListIdSorted, cqmp.dataWrapListIdSorted, DataWrapper.CompareId(), false, bwWrap);
+              normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref dataWrapListDataTypeIdSorted, cqmp.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, bwWrap);
             }
           }
         }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using normeto.opti.utilities;
 
 namespace normeto.libs.CQM
@@ -21,7 +21,7 @@ namespace normeto.libs.CQM
         public List<CqmStandard> list;
 
         public CqmStandardCollection(CqmVersion version, CqmStandard main, List<CqmStandard> list) {
-            if (main == null || !NORMETOList.NotNullOrEmpty(list)) throw new Exception();
+            if (main == null || !ValneVo.NotNullOrEmpty(list)) throw new Exception();
             this.version = version;
             this.main = main;
             this.list = list;
@@ -33,25 +33,25 @@ namespace normeto.libs.CQM
         /// not in list, the cloned main stays null and the constructor throws.
         /// </summary>
         public CqmStandardCollection TemplateClone(ref long lastId) {
-            List<CqmStandard> tempCqmStandardList = NORMETOList.getNewList(this.list);
+            List<CqmStandard> tempCqmStandardList = ValneVo.getNewList(this.list);
             List<CqmStandard> clonedList = null;
             CqmStandard main = null;
             List<CqmStandard[]> parentCloneRefList = null;
 
-            if (NORMETOList.NotNullOrEmpty(tempCqmStandardList)) {
+            if (ValneVo.NotNullOrEmpty(tempCqmStandardList)) {
                 foreach (CqmStandard cqmStandard in tempCqmStandardList) {
                     CqmStandard clone = cqmStandard.TemplateClone(ref lastId);
                     if (cqmStandard == this.main) main = clone;
-                    NORMETOList.Add(ref clonedList, clone);
+                    ValneVo.Add(ref clonedList, clone);
 
                     // Original-to-clone pair. The second pass uses these to point each clone at
                     // its parent's clone rather than at the original.
                     CqmStandard[] parentArr = new CqmStandard[] { cqmStandard, clone };
-                    NORMETOList.Add(ref parentCloneRefList, parentArr);
+                    ValneVo.Add(ref parentCloneRefList, parentArr);
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(clonedList)) {
+            if (ValneVo.NotNullOrEmpty(clonedList)) {
                 foreach (CqmStandard clone in clonedList) clone.TemplateClone_Clone_SetParent(parentCloneRefList);
             }
 
@@ -64,7 +64,7 @@ namespace normeto.libs.CQM
         public virtual void clearData_postCalculate() {
             this.main = null;
 
-            if(NORMETOList.NotNullOrEmpty(this.list)) {
+            if(ValneVo.NotNullOrEmpty(this.list)) {
                 foreach(CqmStandard obj in this.list) obj.clearData_postCalculate();
             }
         }
@@ -75,7 +75,7 @@ namespace normeto.libs.CQM
         public virtual void clearData_postCalculateMeasureResultTotals() {
             this.main = null;
 
-            if (NORMETOList.NotNullOrEmpty(this.list)) {
+            if (ValneVo.NotNullOrEmpty(this.list)) {
                 foreach (CqmStandard obj in this.list) obj.clearData_postCalculateMeasureResultTotals();
             }
         }
@@ -83,7 +83,7 @@ namespace normeto.libs.CQM
         public virtual void resetResults(bool full) {
             this.main.resetResults(full);
 
-            if (NORMETOList.NotNullOrEmpty(this.list)) {
+            if (ValneVo.NotNullOrEmpty(this.list)) {
                 foreach (CqmStandard obj in this.list) obj.resetResults(full);
             }
         }
@@ -94,10 +94,10 @@ namespace normeto.libs.CQM
         /// in list. An empty list throws.
         /// </summary>
         public void placeDataInMainCqmStandard() {
-            if (!NORMETOList.NotNullOrEmpty(this.list)) throw new Exception();
+            if (!ValneVo.NotNullOrEmpty(this.list)) throw new Exception();
 
             foreach (CqmStandard cqmStandardObj in this.list) {
-                if (cqmStandardObj.Parent == null || !cqmStandardObj.placeDataInMainCqmStandard || !NORMETOList.NotNullOrEmpty(cqmStandardObj.dataWrapListIdSorted)) continue;
+                if (cqmStandardObj.Parent == null || !cqmStandardObj.placeDataInMainCqmStandard || !ValneVo.NotNullOrEmpty(cqmStandardObj.dataWrapListIdSorted)) continue;
 
                 // Walks backward so RemoveAt at i leaves the items still to be visited at their
                 // indexes.
@@ -106,16 +106,16 @@ namespace normeto.libs.CQM
                     // Ignored or not-triggered items stay in the child.
                     if (dataObj.ignorePlaceDataInMainCqmStandard || dataObj.notTriggered) continue;
 
-                    NORMETOList.InsertIntoSortedList(ref cqmStandardObj.Parent.dataWrapListIdSorted, dataObj, DataWrapper.CompareId());
-                    NORMETOList.InsertIntoSortedList(ref cqmStandardObj.Parent.dataWrapListDataTypeIdSorted, dataObj, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref cqmStandardObj.Parent.dataWrapListIdSorted, dataObj, DataWrapper.CompareId());
+                    ValneVo.InsertIntoSortedList(ref cqmStandardObj.Parent.dataWrapListDataTypeIdSorted, dataObj, DataWrapper.CompareDataTypeAndId());
 
-                    NORMETOList.RemoveAt(cqmStandardObj.dataWrapListIdSorted, i);
+                    ValneVo.RemoveAt(cqmStandardObj.dataWrapListIdSorted, i);
 
                     int? typeCodeDate1Nullable = null;
                     // Finds the same item in the child's type-sorted list. The out index is what
                     // lets it be removed there too, so both child lists lose the item.
-                    DataWrapper foundObj = NORMETOList.SearchList_GetFirstMatching(dataObj, cqmStandardObj.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, ref typeCodeDate1Nullable);
-                    if (foundObj != null && typeCodeDate1Nullable.HasValue) NORMETOList.RemoveAt(cqmStandardObj.dataWrapListDataTypeIdSorted, typeCodeDate1Nullable.Value);
+                    DataWrapper foundObj = ValneVo.SearchList_GetFirstMatching(dataObj, cqmStandardObj.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, ref typeCodeDate1Nullable);
+                    if (foundObj != null && typeCodeDate1Nullable.HasValue) ValneVo.RemoveAt(cqmStandardObj.dataWrapListDataTypeIdSorted, typeCodeDate1Nullable.Value);
                 }
             }
         }
@@ -125,7 +125,7 @@ namespace normeto.libs.CQM
         /// lists. Any mismatch, an empty list or a null container throws before any condition runs.
         /// </summary>
         public void includeAll(PatientDataContainer patientDataCont, ref long lastId) {
-            if (!NORMETOList.NotNullOrEmpty(this.list) || patientDataCont == null || !NORMETOList.getCount(patientDataCont.dataWrapListDataTypeIdSorted).Equals(NORMETOList.getCount(patientDataCont.dataWrapListIdSorted))) throw new Exception();
+            if (!ValneVo.NotNullOrEmpty(this.list) || patientDataCont == null || !ValneVo.getCount(patientDataCont.dataWrapListDataTypeIdSorted).Equals(ValneVo.getCount(patientDataCont.dataWrapListIdSorted))) throw new Exception();
 
             foreach (CqmStandard cqmStandardObj in this.list) this.includeAll(patientDataCont, cqmStandardObj, ref lastId);
         }
@@ -133,16 +133,16 @@ namespace normeto.libs.CQM
         private void includeAll(PatientDataContainer patientDataCont, CqmStandard cqmStandard, ref long lastId) {
             // A standard flagged includeAll without a condition is rejected here, since the
             // evaluate call below needs it.
-            if (!(NORMETOList.getCount(cqmStandard.dataWrapListDataTypeIdSorted).Equals(NORMETOList.getCount(cqmStandard.dataWrapListIdSorted)) && patientDataCont != null &&
-                NORMETOList.getCount(patientDataCont.dataWrapListDataTypeIdSorted).Equals(NORMETOList.getCount(patientDataCont.dataWrapListIdSorted)) && cqmStandard != null) ||
+            if (!(ValneVo.getCount(cqmStandard.dataWrapListDataTypeIdSorted).Equals(ValneVo.getCount(cqmStandard.dataWrapListIdSorted)) && patientDataCont != null &&
+                ValneVo.getCount(patientDataCont.dataWrapListDataTypeIdSorted).Equals(ValneVo.getCount(patientDataCont.dataWrapListIdSorted)) && cqmStandard != null) ||
                 (cqmStandard.includeAll && cqmStandard.includeAllDataCond == null)) throw new Exception();
 
-            if (!cqmStandard.includeAll || !NORMETOList.NotNullOrEmpty(patientDataCont.dataWrapListIdSorted)) return;
+            if (!cqmStandard.includeAll || !ValneVo.NotNullOrEmpty(patientDataCont.dataWrapListIdSorted)) return;
             // The condition runs against a clone whose two lists are replaced by new list objects
             // from getNewList, not against the caller's container.
             PatientDataContainer pdc = patientDataCont.clone();
-            pdc.dataWrapListIdSorted = NORMETOList.getNewList(pdc.dataWrapListIdSorted);
-            pdc.dataWrapListDataTypeIdSorted = NORMETOList.getNewList(pdc.dataWrapListDataTypeIdSorted);
+            pdc.dataWrapListIdSorted = ValneVo.getNewList(pdc.dataWrapListIdSorted);
+            pdc.dataWrapListDataTypeIdSorted = ValneVo.getNewList(pdc.dataWrapListDataTypeIdSorted);
             bool evalCondResult = cqmStandard.includeAllDataCond.evaluate(cqmStandard, pdc, cqmStandard.reportingPeriod, ref lastId);
             // Result can only be raised to true here. A false evaluation leaves an earlier result,
             // including null, as it was.
@@ -155,12 +155,12 @@ namespace normeto.libs.CQM
         /// returns at once.
         /// </summary>
         public void removeDuplicates(CqmVersion version) {
-            if (this.main == null || !NORMETOList.NotNullOrEmpty(this.list)) throw new Exception();
-            if (NORMETOList.getCount(this.list) == 1) return;
+            if (this.main == null || !ValneVo.NotNullOrEmpty(this.list)) throw new Exception();
+            if (ValneVo.getCount(this.list) == 1) return;
 
             List<CqmStandard> cqmStandardListReverse = this.main.getOrderedList();
 
-            if (!NORMETOList.NotNullOrEmpty(cqmStandardListReverse)) throw new Exception();
+            if (!ValneVo.NotNullOrEmpty(cqmStandardListReverse)) throw new Exception();
             cqmStandardListReverse.Reverse();
 
             // Value sets of every standard that has an override, kept sorted for the lookups
@@ -169,16 +169,16 @@ namespace normeto.libs.CQM
             List<string> overrideValueSetList = null;
             foreach (CqmStandard cqmStandardObj in cqmStandardListReverse) {
                 if (cqmStandardObj.standOverrideValueSet == null) continue;
-                NORMETOList.InsertIntoSortedList(ref overrideValueSetList, cqmStandardObj.standOverrideValueSet.valueSet, NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref overrideValueSetList, cqmStandardObj.standOverrideValueSet.valueSet, NORMETOString.CompareNormal());
             }
 
             foreach (CqmStandard cqmStandardObjForId in cqmStandardListReverse) {
-                if (!NORMETOList.NotNullOrEmpty(cqmStandardObjForId.dataWrapListDataTypeIdSorted)) continue; //Codes
+                if (!ValneVo.NotNullOrEmpty(cqmStandardObjForId.dataWrapListDataTypeIdSorted)) continue; //Codes
                 
-                if (NORMETOList.NotNullOrEmpty(overrideValueSetList)) {
-                    for (int i = NORMETOList.getCount(cqmStandardObjForId.dataWrapListDataTypeIdSorted) - 1; i >= 0; i--) {
+                if (ValneVo.NotNullOrEmpty(overrideValueSetList)) {
+                    for (int i = ValneVo.getCount(cqmStandardObjForId.dataWrapListDataTypeIdSorted) - 1; i >= 0; i--) {
                         DataWrapper codesDataObj = cqmStandardObjForId.dataWrapListDataTypeIdSorted[i];
-                        if (!NORMETOList.NotNullOrEmpty(codesDataObj.dataWrapListDataTypeIdSorted)) continue; //Code                        
+                        if (!ValneVo.NotNullOrEmpty(codesDataObj.dataWrapListDataTypeIdSorted)) continue; //Code                        
 
                         List<DataWrapper> delObjList = null;
                         for (int j = codesDataObj.dataWrapListDataTypeIdSorted.Count - 1; j >= 0; j--) {
@@ -187,37 +187,37 @@ namespace normeto.libs.CQM
                             // for deletion every other entry with the same data type, code and
                             // third date whose value set is not an override. Entries already
                             // marked are skipped.
-                            if (dataObj.Code == null || String.IsNullOrEmpty(dataObj.Code.CodeStr) || String.IsNullOrEmpty(dataObj.Code.ValueSet) || NORMETOList.SearchList_GetFirstMatching(dataObj, delObjList, DataWrapper.CompareId()) != null) continue;
-                            if (NORMETOList.SearchList_GetFirstMatching(dataObj.Code.ValueSet, overrideValueSetList, NORMETOString.CompareNormal()) == null) continue;
+                            if (dataObj.Code == null || String.IsNullOrEmpty(dataObj.Code.CodeStr) || String.IsNullOrEmpty(dataObj.Code.ValueSet) || ValneVo.SearchList_GetFirstMatching(dataObj, delObjList, DataWrapper.CompareId()) != null) continue;
+                            if (ValneVo.SearchList_GetFirstMatching(dataObj.Code.ValueSet, overrideValueSetList, NORMETOString.CompareNormal()) == null) continue;
 
                             // The third-date list is built once and flagged. After that, every
                             // removal must also be applied to it by hand, which the loop below
                             // does.
                             if (!codesDataObj.dataWrapListDateTypeCodeDate3Sorted_set) {
                                 codesDataObj.dataWrapListDateTypeCodeDate3Sorted_set = true;
-                                codesDataObj.dataWrapListDateTypeCodeDate3Sorted = NORMETOList.getNewList(codesDataObj.dataWrapListDataTypeIdSorted);
-                                NORMETOList.Sort(ref codesDataObj.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
+                                codesDataObj.dataWrapListDateTypeCodeDate3Sorted = ValneVo.getNewList(codesDataObj.dataWrapListDataTypeIdSorted);
+                                ValneVo.Sort(ref codesDataObj.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
                             }
-                            List<DataWrapper> matchingObjList = NORMETOList.SearchList_GetAllMatching(dataObj, codesDataObj.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
-                            if (!NORMETOList.NotNullOrEmpty(matchingObjList)) continue;
+                            List<DataWrapper> matchingObjList = ValneVo.SearchList_GetAllMatching(dataObj, codesDataObj.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
+                            if (!ValneVo.NotNullOrEmpty(matchingObjList)) continue;
 
                             foreach (DataWrapper matchingObj in matchingObjList) {
-                                if (matchingObj == dataObj || NORMETOList.SearchList_GetFirstMatching(matchingObj.Code.ValueSet, overrideValueSetList, NORMETOString.CompareNormal()) != null) continue;
-                                NORMETOList.InsertIntoSortedList(ref delObjList, matchingObj, DataWrapper.CompareId());
+                                if (matchingObj == dataObj || ValneVo.SearchList_GetFirstMatching(matchingObj.Code.ValueSet, overrideValueSetList, NORMETOString.CompareNormal()) != null) continue;
+                                ValneVo.InsertIntoSortedList(ref delObjList, matchingObj, DataWrapper.CompareId());
                             }
                         }
 
-                        if (NORMETOList.NotNullOrEmpty(delObjList)) {
+                        if (ValneVo.NotNullOrEmpty(delObjList)) {
                             foreach (DataWrapper delObj in delObjList) {
-                                NORMETOList.RemoveAllMatching(delObj, codesDataObj.dataWrapListIdSorted, DataWrapper.CompareId());
-                                NORMETOList.RemoveAllMatching(delObj, codesDataObj.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId());
+                                ValneVo.RemoveAllMatching(delObj, codesDataObj.dataWrapListIdSorted, DataWrapper.CompareId());
+                                ValneVo.RemoveAllMatching(delObj, codesDataObj.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId());
 
                                 // Only the first entry with the matching id is taken out of the
                                 // third-date list.
                                 for(int idxDate3 = codesDataObj.dataWrapListDateTypeCodeDate3Sorted.Count - 1; idxDate3 >= 0; idxDate3--) {
                                     DataWrapper date3Obj = codesDataObj.dataWrapListDateTypeCodeDate3Sorted[idxDate3];
                                     if ((Decimal)date3Obj.id != (Decimal)delObj.id) continue;
-                                    NORMETOList.RemoveAt(codesDataObj.dataWrapListDateTypeCodeDate3Sorted, idxDate3);
+                                    ValneVo.RemoveAt(codesDataObj.dataWrapListDateTypeCodeDate3Sorted, idxDate3);
                                     break;
                                 }
                             }
@@ -227,7 +227,7 @@ namespace normeto.libs.CQM
 
                 // The root standard has no ancestors, so the stage below does not apply to it.
                 if (cqmStandardObjForId.Parent == null) continue;
-                for (int i = NORMETOList.getCount(cqmStandardObjForId.dataWrapListDataTypeIdSorted) - 1; i >= 0; i--) {
+                for (int i = ValneVo.getCount(cqmStandardObjForId.dataWrapListDataTypeIdSorted) - 1; i >= 0; i--) {
                     DataWrapper idDataObj = cqmStandardObjForId.dataWrapListDataTypeIdSorted[i];
 
                     // A standard with an override value set clears matching entries (same data
@@ -235,24 +235,24 @@ namespace normeto.libs.CQM
                     // across all three of their lists.
                     if (cqmStandardObjForId.standOverrideValueSet != null) {
                         foreach (CqmStandard cqmStandardObjForDate2 in cqmStandardListReverse) {
-                            if (cqmStandardObjForDate2 == cqmStandardObjForId || cqmStandardObjForDate2.standOverrideValueSet != null || !NORMETOList.NotNullOrEmpty(cqmStandardObjForDate2.dataWrapListDataTypeIdSorted)) continue;
+                            if (cqmStandardObjForDate2 == cqmStandardObjForId || cqmStandardObjForDate2.standOverrideValueSet != null || !ValneVo.NotNullOrEmpty(cqmStandardObjForDate2.dataWrapListDataTypeIdSorted)) continue;
 
                             if (!cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted_set) {
                                 cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted_set = true;
-                                cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted = NORMETOList.getNewList(cqmStandardObjForDate2.dataWrapListDataTypeIdSorted);
-                                NORMETOList.Sort(ref cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
+                                cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted = ValneVo.getNewList(cqmStandardObjForDate2.dataWrapListDataTypeIdSorted);
+                                ValneVo.Sort(ref cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
                             }
-                            List<DataWrapper> matchingDate3List = NORMETOList.SearchList_GetAllMatching(idDataObj, cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
-                            if (!NORMETOList.NotNullOrEmpty(matchingDate3List)) continue;
+                            List<DataWrapper> matchingDate3List = ValneVo.SearchList_GetAllMatching(idDataObj, cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime3());
+                            if (!ValneVo.NotNullOrEmpty(matchingDate3List)) continue;
 
                             foreach (DataWrapper matchingDate3Obj in matchingDate3List) {
-                                NORMETOList.RemoveAllMatching(matchingDate3Obj, cqmStandardObjForDate2.dataWrapListIdSorted, DataWrapper.CompareId());
-                                NORMETOList.RemoveAllMatching(matchingDate3Obj, cqmStandardObjForDate2.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId());
+                                ValneVo.RemoveAllMatching(matchingDate3Obj, cqmStandardObjForDate2.dataWrapListIdSorted, DataWrapper.CompareId());
+                                ValneVo.RemoveAllMatching(matchingDate3Obj, cqmStandardObjForDate2.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId());
 
                                 for (int idxDate3 = cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted.Count - 1; idxDate3 >= 0; idxDate3--) {
                                     DataWrapper date3Obj = cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted[idxDate3];
                                     if ((Decimal)date3Obj.id != (Decimal)matchingDate3Obj.id) continue;
-                                    NORMETOList.RemoveAt(cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted, idxDate3);
+                                    ValneVo.RemoveAt(cqmStandardObjForDate2.dataWrapListDateTypeCodeDate3Sorted, idxDate3);
                                     break;
                                 }
                             }
@@ -269,15 +269,15 @@ namespace normeto.libs.CQM
                     // carries codesCodeSystemOverride. A match without that flag keeps the search
                     // going.
                     do {
-                        if (NORMETOList.NotNullOrEmpty(tempcqmStandardObjParent.dataWrapListDataTypeIdSorted)) {
+                        if (ValneVo.NotNullOrEmpty(tempcqmStandardObjParent.dataWrapListDataTypeIdSorted)) {
                             if (!tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted_set) {
                                 tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted_set = true;
-                                tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted = NORMETOList.getNewList(tempcqmStandardObjParent.dataWrapListDataTypeIdSorted);
-                                NORMETOList.Sort(ref tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
+                                tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted = ValneVo.getNewList(tempcqmStandardObjParent.dataWrapListDataTypeIdSorted);
+                                ValneVo.Sort(ref tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
                             }
 
-                            List<DataWrapper> foundType2Date1ObjParentList = NORMETOList.SearchList_GetAllMatching(idDataObj, tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
-                            if (NORMETOList.NotNullOrEmpty(foundType2Date1ObjParentList)) {
+                            List<DataWrapper> foundType2Date1ObjParentList = ValneVo.SearchList_GetAllMatching(idDataObj, tempcqmStandardObjParent.dataWrapListDateTypeCodeDate2Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
+                            if (ValneVo.NotNullOrEmpty(foundType2Date1ObjParentList)) {
                                 foundType2Date1 = true;
 
                                 foreach (DataWrapper foundType2Date1ObjParent in foundType2Date1ObjParentList) {
@@ -297,9 +297,9 @@ namespace normeto.libs.CQM
                         // Removing at i is valid because i runs backward. The second-date list is
                         // cleaned too, in case it was built while this standard served as an
                         // ancestor.
-                        NORMETOList.RemoveAt(cqmStandardObjForId.dataWrapListDataTypeIdSorted, i);
-                        NORMETOList.RemoveAllMatching(idDataObj, cqmStandardObjForId.dataWrapListIdSorted, DataWrapper.CompareId());
-                        NORMETOList.RemoveAllMatching(idDataObj, cqmStandardObjForId.dataWrapListDateTypeCodeDate2Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
+                        ValneVo.RemoveAt(cqmStandardObjForId.dataWrapListDataTypeIdSorted, i);
+                        ValneVo.RemoveAllMatching(idDataObj, cqmStandardObjForId.dataWrapListIdSorted, DataWrapper.CompareId());
+                        ValneVo.RemoveAllMatching(idDataObj, cqmStandardObjForId.dataWrapListDateTypeCodeDate2Sorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
                     }
                 }
             }
@@ -334,20 +334,20 @@ namespace normeto.libs.CQM
         /// list stays null when the input is null or empty.
         /// </summary>
         public void set(CqmVersion version, List<CqmStandard> list) {
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 this.list = new List<CqmStandard_Small>();
                 foreach (CqmStandard obj in list) this.list.Add(obj.convertToSmall());
             }
         }
 
         public virtual void clearData_postCalculate() {
-            if (NORMETOList.NotNullOrEmpty(this.list)) {
+            if (ValneVo.NotNullOrEmpty(this.list)) {
                 foreach (CqmStandard_Small obj in this.list) obj.clearData_postCalculate();
             }
         }
 
         public virtual void clearData_postCalculateMeasureResultTotals() {
-            if (NORMETOList.NotNullOrEmpty(this.list)) {
+            if (ValneVo.NotNullOrEmpty(this.list)) {
                 foreach (CqmStandard_Small obj in this.list) obj.clearData_postCalculateMeasureResultTotals();
             }
         }
@@ -368,10 +368,10 @@ namespace normeto.libs.CQM
 
         public void set(List<CqmStandard_Small> list) {
             List<CqmStandard_Smallest> tempList = null;
-            if (NORMETOList.NotNullOrEmpty(list)) {
-                foreach (CqmStandard_Small obj in list) NORMETOList.Add(ref tempList, obj.convertToSmallest());
+            if (ValneVo.NotNullOrEmpty(list)) {
+                foreach (CqmStandard_Small obj in list) ValneVo.Add(ref tempList, obj.convertToSmallest());
             }
-            this.arr = NORMETOList.ToArray(tempList);
+            this.arr = ValneVo.ToArray(tempList);
         }
     }
 

@@ -37,7 +37,7 @@ namespace normeto.libs.CQM
             this.entryType = entryType;
             // If the incoming stats list is null or empty, the field is left as it was rather than
             // cleared.
-            if (NORMETOList.NotNullOrEmpty(statsCollSplitIndexSortedList))
+            if (ValneVo.NotNullOrEmpty(statsCollSplitIndexSortedList))
             {
                 this.statsCollSplitIndexSortedList = new List<StatsCollection_Small>();
                 foreach (StatsCollection statsColl in statsCollSplitIndexSortedList)
@@ -177,8 +177,8 @@ namespace normeto.libs.CQM
             this.cqmPortionType = cqmPortionType;
             // Lists become arrays here, so later changes to the source lists do not show in this
             // object.
-            this.statsCollSplitIndexSortedArr = NORMETOList.ToArray(statsCollSplitIndexSortedList);
-            this.passingPopulationCriteriaSplitIndexArr = NORMETOList.ToArray(passingPopulationCriteriaSplitIndexList);
+            this.statsCollSplitIndexSortedArr = ValneVo.ToArray(statsCollSplitIndexSortedList);
+            this.passingPopulationCriteriaSplitIndexArr = ValneVo.ToArray(passingPopulationCriteriaSplitIndexList);
         }
     }
 }

@@ -7,7 +7,7 @@ using Itenso.TimePeriod;
 
 using VelteRix;
 using normeto.opti.utilities;
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 
 using normeto.libs;
 using LogicalOperator = PrineVex.EnumTypes.LogicalOperator;
@@ -911,10 +911,10 @@ namespace normeto.libs.CQM
                 {
                     object clonedChild = child3;
                     if (child3 is Logic) clonedChild = ((Logic)child3).TemplateClone(child2, ref lastId);
-                    NORMETOList.Add(ref clonedLogicList, clonedChild);
+                    ValneVo.Add(ref clonedLogicList, clonedChild);
                 }
 
-                NORMETOList.InsertRange(ref child2.logicList, clonedLogicList, 0);
+                ValneVo.InsertRange(ref child2.logicList, clonedLogicList, 0);
             }
         }//--EOFunc--
 
@@ -932,12 +932,12 @@ namespace normeto.libs.CQM
             // current count per standard, sorted by standard.
             Result resultToRemove = new Result();
             resultToRemove.stand = standard;
-            NORMETOList.RemoveAllMatching(resultToRemove, resultList, Result.CompareStandard());
+            ValneVo.RemoveAllMatching(resultToRemove, resultList, Result.CompareStandard());
 
             int resultCount = getResultCount2(standard);
 
             Result result = new Result(standard, resultCount);
-            NORMETOList.InsertIntoSortedList(ref resultList, result, Result.CompareStandard());
+            ValneVo.InsertIntoSortedList(ref resultList, result, Result.CompareStandard());
 
             return resultCount;
         }//--EOFunc--
@@ -1054,7 +1054,7 @@ namespace normeto.libs.CQM
                             break;
                         }
                     }
-                    if (conditionForStandard != null) NORMETOList.InsertListIntoSortedList(ref returnList, conditionForStandard.getDataWrapList(cqmStandard), DataWrapper.CompareDataTypeAndId(), false);
+                    if (conditionForStandard != null) ValneVo.InsertListIntoSortedList(ref returnList, conditionForStandard.getDataWrapList(cqmStandard), DataWrapper.CompareDataTypeAndId(), false);
                 }
 
                 //---- Main lookup
@@ -1067,7 +1067,7 @@ namespace normeto.libs.CQM
                     }
                 }
 
-                if (conditionForStandard != null) NORMETOList.InsertListIntoSortedList(ref returnList, conditionForStandard.getDataWrapList(cqmStandard), DataWrapper.CompareDataTypeAndId(), false);
+                if (conditionForStandard != null) ValneVo.InsertListIntoSortedList(ref returnList, conditionForStandard.getDataWrapList(cqmStandard), DataWrapper.CompareDataTypeAndId(), false);
 
                 return returnList;
             }
@@ -1075,7 +1075,7 @@ namespace normeto.libs.CQM
             {
                 //- Joining a union of the dataWrapLists from all results subDataConditions as a whole
                 foreach (DataCondition subCondition in this.subColl.list)
-                    NORMETOList.InsertListIntoSortedList(ref returnList, subCondition.getDataWrapList(cqmStandard), DataWrapper.CompareDataTypeAndId(), false);
+                    ValneVo.InsertListIntoSortedList(ref returnList, subCondition.getDataWrapList(cqmStandard), DataWrapper.CompareDataTypeAndId(), false);
 
                 return returnList;
             }
@@ -1297,10 +1297,10 @@ namespace normeto.libs.CQM
                                 {
                                     //- Try removing first using dataType and id - if that fails, try removing using id only - this should never fail
                                     int? indexToRemove = null;
-                                    DataWrapper dataWrapToRemove = NORMETOList.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, ref indexToRemove);
+                                    DataWrapper dataWrapToRemove = ValneVo.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId(), false, ref indexToRemove);
                                     if (indexToRemove.HasValue && dataWrapToRemove != null) cqmStandard.dataWrapListDataTypeIdSorted.RemoveAt(indexToRemove.Value);
 
-                                    dataWrapToRemove = NORMETOList.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId(), false, ref indexToRemove);
+                                    dataWrapToRemove = ValneVo.SearchList_GetFirstMatching(dataWrap, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId(), false, ref indexToRemove);
                                     if (indexToRemove.HasValue && dataWrapToRemove != null) cqmStandard.dataWrapListIdSorted.RemoveAt(indexToRemove.Value);
 
                                     // The standard's two lists hold the same records in two
@@ -1386,7 +1386,7 @@ namespace normeto.libs.CQM
                             // The matching ranges are appended grouped by data type. The list is
                             // re-sorted by id after the loop because the CompareId inserts and
                             // removals below rely on id order.
-                            NORMETOList.AddRange(ref dataWrapList, NORMETOList.SearchList_GetAllMatching(dataWrap, patientDataContainer.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType()));
+                            ValneVo.AddRange(ref dataWrapList, ValneVo.SearchList_GetAllMatching(dataWrap, patientDataContainer.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType()));
 
                             // Unless includeAll is set, every Procedure record is added as well
                             // for each requested type that is neither Procedure nor Diagnosis. The
@@ -1396,7 +1396,7 @@ namespace normeto.libs.CQM
                                 //---- Procedure
                                 dataWrap = new DataWrapper();
                                 dataWrap.dataType = DataType.Procedure;
-                                NORMETOList.AddRange(ref dataWrapList, NORMETOList.SearchList_GetAllMatching(dataWrap, patientDataContainer.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType()));
+                                ValneVo.AddRange(ref dataWrapList, ValneVo.SearchList_GetAllMatching(dataWrap, patientDataContainer.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType()));
                             }
                             //-- Remove procedure estimate results
                             if (dataWrapList.NotNullOrEmpty() && this.entryType != null && this.entryType.Value.Equals(QrdaCat1EntryType.ProcedurePerformed))
@@ -1428,7 +1428,7 @@ namespace normeto.libs.CQM
                         }
 
                         //---- Re-order list again
-                        NORMETOList.Sort(ref dataWrapList, DataWrapper.CompareId());
+                        ValneVo.Sort(ref dataWrapList, DataWrapper.CompareId());
                     }
                 }
                 else
@@ -1532,7 +1532,7 @@ namespace normeto.libs.CQM
                         if (!dataWrap.fid.HasValue || dataWrap.fid.Value == 0) continue;
 
                         //---- Check fid under ignore list (and remove fid from results if detected)
-                        if (NORMETOList.SearchList_GetFirstMatching(dataWrap.fid.Value, ignoreFidList, NORMETOInt.CompareNormal(), 0) != 0) dataWrapList.RemoveAt(i);
+                        if (ValneVo.SearchList_GetFirstMatching(dataWrap.fid.Value, ignoreFidList, NORMETOInt.CompareNormal(), 0) != 0) dataWrapList.RemoveAt(i);
                     }
                 }
 
@@ -1563,7 +1563,7 @@ namespace normeto.libs.CQM
                                 // The cache lives on CodeRangeColl, which TemplateClone and
                                 // getValuesFromParent3 share by reference, so every access holds
                                 // its lock.
-                                lock (CodeRangeColl.NonMatchingCodeSystemCodeSortedList_lockObj) { foundNonMatch = NORMETOList.SearchList_GetFirstMatching(new Code_Small(dataWrap.Code.CodeStr, dataWrap.Code.CodeSystem), CodeRangeColl.nonMatchingCodeSystemCodeSortedList, Code_Small.CompareCodeSystemAndCode()) != null; }
+                                lock (CodeRangeColl.NonMatchingCodeSystemCodeSortedList_lockObj) { foundNonMatch = ValneVo.SearchList_GetFirstMatching(new Code_Small(dataWrap.Code.CodeStr, dataWrap.Code.CodeSystem), CodeRangeColl.nonMatchingCodeSystemCodeSortedList, Code_Small.CompareCodeSystemAndCode()) != null; }
                             }
 
                             if (!foundNonMatch)
@@ -1574,11 +1574,11 @@ namespace normeto.libs.CQM
                                 //- Step 2 - Do match
                                 int? indexOfNearestFirst = null;
                                 // First try for a range whose start code equals this code exactly.
-                                CodeRange foundCodeRange = NORMETOList.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList, CodeRange.CompareStartCodeCode(), false, ref indexOfNearestFirst);
+                                CodeRange foundCodeRange = ValneVo.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList, CodeRange.CompareStartCodeCode(), false, ref indexOfNearestFirst);
                                 if (foundCodeRange == null)
                                 {
                                     //---- Ignore codeSystem (because null) and try again
-                                    NORMETOList.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList2, CodeRange.CompareStartCodeCodeSystem(), false, ref indexOfNearestFirst);
+                                    ValneVo.SearchList_GetFirstMatching(lookup, this.CodeRangeColl.codeRangeList2, CodeRange.CompareStartCodeCodeSystem(), false, ref indexOfNearestFirst);
                                     // On a miss, codeRangeList2 is searched by start code and code
                                     // system only to get a nearest index. That range, then the one
                                     // below, then the one above are tested with codeInRange. A
@@ -1631,8 +1631,8 @@ namespace normeto.libs.CQM
                                         DataWrapper otherMatchingClone = null;
                                         List<DataWrapper> otherCopyDataWrapList = null;
 
-                                        NORMETOList.InsertListIntoSortedList(ref otherCopyDataWrapList, dataWrap.copyDataWrapListIdSorted, DataWrapper.CompareId(), false);
-                                        if (dataWrap.original != null) NORMETOList.InsertListIntoSortedList(ref otherCopyDataWrapList, dataWrap.original.copyDataWrapListIdSorted, DataWrapper.CompareId(), false);
+                                        ValneVo.InsertListIntoSortedList(ref otherCopyDataWrapList, dataWrap.copyDataWrapListIdSorted, DataWrapper.CompareId(), false);
+                                        if (dataWrap.original != null) ValneVo.InsertListIntoSortedList(ref otherCopyDataWrapList, dataWrap.original.copyDataWrapListIdSorted, DataWrapper.CompareId(), false);
                                         if (otherCopyDataWrapList.NotNullOrEmpty())
                                         {
                                             foreach (DataWrapper otherDatawrap in otherCopyDataWrapList)
@@ -1676,7 +1676,7 @@ namespace normeto.libs.CQM
                                     {
                                         // Remember the miss so later evaluations against this
                                         // collection skip the search.
-                                        lock (CodeRangeColl.NonMatchingCodeSystemCodeSortedList_lockObj) { NORMETOList.InsertIntoSortedList(ref CodeRangeColl.nonMatchingCodeSystemCodeSortedList, new Code_Small(dataWrap.Code.CodeStr, dataWrap.Code.CodeSystem), Code_Small.CompareCodeSystemAndCode()); }
+                                        lock (CodeRangeColl.NonMatchingCodeSystemCodeSortedList_lockObj) { ValneVo.InsertIntoSortedList(ref CodeRangeColl.nonMatchingCodeSystemCodeSortedList, new Code_Small(dataWrap.Code.CodeStr, dataWrap.Code.CodeSystem), Code_Small.CompareCodeSystemAndCode()); }
                                     }
                                 }
                             }
@@ -1723,11 +1723,11 @@ namespace normeto.libs.CQM
                                 // includeAll is set. A missing measure spec throws.
                                 ClinicalQualityMeasureSpec clinicalQualityMeasureSpec = getParentMeasureSettings();
                                 if (clinicalQualityMeasureSpec == null) throw new Exception();
-                                otherCopyDataWrapList = NORMETOList.getCommonList(dataWrap.original.copyDataWrapListIdSorted, clinicalQualityMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
+                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.original.copyDataWrapListIdSorted, clinicalQualityMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
                             }
                             else
                             {
-                                otherCopyDataWrapList = NORMETOList.getCommonList(dataWrap.original.copyDataWrapListIdSorted, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId());
+                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.original.copyDataWrapListIdSorted, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId());
                             }
 
                             if (otherCopyDataWrapList.NotNullOrEmpty())
@@ -1749,11 +1749,11 @@ namespace normeto.libs.CQM
                             {
                                 ClinicalQualityMeasureSpec clinicalQualityMeasureSpec = getParentMeasureSettings();
                                 if (clinicalQualityMeasureSpec == null) throw new Exception();
-                                otherCopyDataWrapList = NORMETOList.getCommonList(dataWrap.copyDataWrapListIdSorted, clinicalQualityMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
+                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.copyDataWrapListIdSorted, clinicalQualityMeasureSpec.dataWrapListIdSorted, DataWrapper.CompareId());
                             }
                             else
                             {
-                                otherCopyDataWrapList = NORMETOList.getCommonList(dataWrap.copyDataWrapListIdSorted, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId());
+                                otherCopyDataWrapList = ValneVo.getCommonList(dataWrap.copyDataWrapListIdSorted, cqmStandard.dataWrapListIdSorted, DataWrapper.CompareId());
                             }
 
                             if (otherCopyDataWrapList.NotNullOrEmpty())
@@ -1822,7 +1822,7 @@ namespace normeto.libs.CQM
                         if (this.occurrance.Value.Equals(Occurrance.FIRST))
                         {
                             // Index 0 exists because the empty check above has already returned.
-                            if (!cqmStandard.includeAllTriggered) NORMETOList.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[0], DataWrapper.CompareId());
+                            if (!cqmStandard.includeAllTriggered) ValneVo.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[0], DataWrapper.CompareId());
                             else
                             {
                                 // Under includeAllTriggered, every record stays in the list so it
@@ -1832,24 +1832,24 @@ namespace normeto.libs.CQM
                                 {
                                     DataWrapper currDataWrap = sortedDataWrapIdList[i];
 
-                                    NORMETOList.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
+                                    ValneVo.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
 
-                                    if (i != 0) NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
+                                    if (i != 0) ValneVo.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
                                 }
                             }
                         }
                         else if (this.occurrance.Value.Equals(Occurrance.AFTER))
                         {
-                            if (!cqmStandard.includeAllTriggered) NORMETOList.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[sortedDataWrapIdList.Count - 1], DataWrapper.CompareId());
+                            if (!cqmStandard.includeAllTriggered) ValneVo.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[sortedDataWrapIdList.Count - 1], DataWrapper.CompareId());
                             else
                             {
                                 for (int i = sortedDataWrapIdList.Count - 1; i >= 0; i--)
                                 {
                                     DataWrapper currDataWrap = sortedDataWrapIdList[i];
 
-                                    NORMETOList.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
+                                    ValneVo.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
 
-                                    if (i != sortedDataWrapIdList.Count - 1) NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
+                                    if (i != sortedDataWrapIdList.Count - 1) ValneVo.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
                                 }
                             }
                         }
@@ -1879,7 +1879,7 @@ namespace normeto.libs.CQM
                         if (dataWrap.numericValue == null || !dataWrap.numericValue.DecimalValue.HasValue || !valueCondition.evaluate(dataWrap.numericValue.DecimalValue.Value, refresh))
                         {
                             if (!cqmStandard.includeAllTriggered) dataWrapList.RemoveAt(i);
-                            else NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
+                            else ValneVo.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
                         }
                     }
                 }
@@ -1908,7 +1908,7 @@ namespace normeto.libs.CQM
                         if (!dataWrap.startDate.HasValue || !this.ageTarget.evaluate(cqmStandard, patientDataContainer, reportingPeriod, dataWrap.startDate, refresh, ref lastId))
                         {
                             if (!cqmStandard.includeAllTriggered) dataWrapList.RemoveAt(i);
-                            else NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
+                            else ValneVo.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
                         }
                     }
                 }
@@ -1992,7 +1992,7 @@ namespace normeto.libs.CQM
 
                         //----
                         if (!cqmStandard.includeAllTriggered) dataWrapList.RemoveAt(i);
-                        else NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
+                        else ValneVo.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
                     }
                 }
 
@@ -2053,12 +2053,12 @@ namespace normeto.libs.CQM
                         {
                             // Removal is by id and also covers each excluded record's copies, so a
                             // copy that survived the earlier filters is still excluded.
-                            NORMETOList.RemoveAllMatching(exceptDataWrap, dataWrapList, DataWrapper.CompareId());
+                            ValneVo.RemoveAllMatching(exceptDataWrap, dataWrapList, DataWrapper.CompareId());
                             if (exceptDataWrap.copyDataWrapListIdSorted.NotNullOrEmpty())
                             {
                                 foreach (DataWrapper exceptCopyDataWrap in exceptDataWrap.copyDataWrapListIdSorted)
                                 {
-                                    NORMETOList.RemoveAllMatching(exceptCopyDataWrap, dataWrapList, DataWrapper.CompareId());
+                                    ValneVo.RemoveAllMatching(exceptCopyDataWrap, dataWrapList, DataWrapper.CompareId());
                                 }
                             }
                         }
@@ -2087,12 +2087,12 @@ namespace normeto.libs.CQM
                     {
                         foreach (DataWrapper exceptDataWrap in specCondWrapList)
                         {
-                            NORMETOList.RemoveAllMatching(exceptDataWrap, dataWrapList, DataWrapper.CompareId());
+                            ValneVo.RemoveAllMatching(exceptDataWrap, dataWrapList, DataWrapper.CompareId());
                             if (exceptDataWrap.copyDataWrapListIdSorted.NotNullOrEmpty())
                             {
                                 foreach (DataWrapper exceptCopyDataWrap in exceptDataWrap.copyDataWrapListIdSorted)
                                 {
-                                    NORMETOList.RemoveAllMatching(exceptCopyDataWrap, dataWrapList, DataWrapper.CompareId());
+                                    ValneVo.RemoveAllMatching(exceptCopyDataWrap, dataWrapList, DataWrapper.CompareId());
                                 }
                             }
                         }
@@ -2145,31 +2145,31 @@ namespace normeto.libs.CQM
                                 //-
                                 if (occ.Equals(Occurrance.FIRST))
                                 {
-                                    if (!cqmStandard.includeAllTriggered) NORMETOList.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[0], DataWrapper.CompareId());
+                                    if (!cqmStandard.includeAllTriggered) ValneVo.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[0], DataWrapper.CompareId());
                                     else
                                     {
                                         for (int j = sortedDataWrapIdList.Count - 1; j >= 0; j--)
                                         {
                                             DataWrapper currDataWrap = sortedDataWrapIdList[j];
 
-                                            NORMETOList.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
+                                            ValneVo.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
 
-                                            if (j != 0) NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
+                                            if (j != 0) ValneVo.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
                                         }
                                     }
                                 }
                                 else if (occ.Equals(Occurrance.AFTER))
                                 {
-                                    if (!cqmStandard.includeAllTriggered) NORMETOList.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[sortedDataWrapIdList.Count - 1], DataWrapper.CompareId());
+                                    if (!cqmStandard.includeAllTriggered) ValneVo.InsertIntoSortedList(ref dataWrapList, sortedDataWrapIdList[sortedDataWrapIdList.Count - 1], DataWrapper.CompareId());
                                     else
                                     {
                                         for (int j = sortedDataWrapIdList.Count - 1; j >= 0; j--)
                                         {
                                             DataWrapper currDataWrap = sortedDataWrapIdList[j];
 
-                                            NORMETOList.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
+                                            ValneVo.InsertIntoSortedList(ref dataWrapList, currDataWrap, DataWrapper.CompareId());
 
-                                            if (j != sortedDataWrapIdList.Count - 1) NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
+                                            if (j != sortedDataWrapIdList.Count - 1) ValneVo.InsertIntoSortedList(ref excludedDataWrapList, currDataWrap, DataWrapper.CompareId());
                                         }
                                     }
                                 }
@@ -2191,7 +2191,7 @@ namespace normeto.libs.CQM
                                 if (dataWrap.numericValue == null || !dataWrap.numericValue.DecimalValue.HasValue || !valueCondition.evaluate(dataWrap.numericValue.DecimalValue.Value, refresh))
                                 {
                                     if (!cqmStandard.includeAllTriggered) dataWrapList.RemoveAt(j);
-                                    else NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
+                                    else ValneVo.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
                                 }
                             }
                             #endregion "VALUE_CONDITION"
@@ -2214,7 +2214,7 @@ namespace normeto.libs.CQM
                                 if (!dataWrap.startDate.HasValue || !ageTarget.evaluate(cqmStandard, patientDataContainer, null, dataWrap.startDate, refresh, ref lastId))
                                 {
                                     if (!cqmStandard.includeAllTriggered) dataWrapList.RemoveAt(j);
-                                    else NORMETOList.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
+                                    else ValneVo.InsertIntoSortedList(ref excludedDataWrapList, dataWrap, DataWrapper.CompareId());
                                 }
                             }
                             #endregion "AGE_TARGET"
@@ -2275,14 +2275,14 @@ namespace normeto.libs.CQM
                 foreach (DataWrapper dataWrap in dataWrapList)
                 {
                     //- Ensure unique id results
-                    NORMETOList.InsertIntoSortedList(ref dataWrap.logicMatchingWrapList, new LogicMatchingWrapper(this), LogicMatchingWrapper.CompareId());
+                    ValneVo.InsertIntoSortedList(ref dataWrap.logicMatchingWrapList, new LogicMatchingWrapper(this), LogicMatchingWrapper.CompareId());
                 }
 
                 // Each passing record has just been tagged with this condition. Group nodes read
                 // these tags when undoing a failed requiredMatchingCount. This node's own lists
                 // are added to, not replaced, and a refresh run reads dataWrapListIdSorted back.
-                NORMETOList.InsertListIntoSortedList(ref dataWrapListDataTypeIdSorted, dataWrapList, DataWrapper.CompareDataTypeAndId(), false);
-                NORMETOList.InsertListIntoSortedList(ref dataWrapListIdSorted, dataWrapList, DataWrapper.CompareId(), false);
+                ValneVo.InsertListIntoSortedList(ref dataWrapListDataTypeIdSorted, dataWrapList, DataWrapper.CompareDataTypeAndId(), false);
+                ValneVo.InsertListIntoSortedList(ref dataWrapListIdSorted, dataWrapList, DataWrapper.CompareId(), false);
 
                 if (dataWrapList.NotNullOrEmpty() && this.ignorePlaceDataInMainCqmStandard.HasValue && this.ignorePlaceDataInMainCqmStandard.Value)
                 {
@@ -2299,8 +2299,8 @@ namespace normeto.libs.CQM
                 // lists instead.
                 if (clinicalQualityMeasureSpec != null && (!this.includeAll.HasValue || !this.includeAll.Value))
                 {
-                    NORMETOList.InsertListIntoSortedList(ref clinicalQualityMeasureSpec.dataWrapListDataTypeIdSorted, dataWrapList, DataWrapper.CompareDataTypeAndId(), false);
-                    NORMETOList.InsertListIntoSortedList(ref clinicalQualityMeasureSpec.dataWrapListIdSorted, dataWrapList, DataWrapper.CompareId(), false);
+                    ValneVo.InsertListIntoSortedList(ref clinicalQualityMeasureSpec.dataWrapListDataTypeIdSorted, dataWrapList, DataWrapper.CompareDataTypeAndId(), false);
+                    ValneVo.InsertListIntoSortedList(ref clinicalQualityMeasureSpec.dataWrapListIdSorted, dataWrapList, DataWrapper.CompareId(), false);
                 }
                 else
                 {
@@ -2313,8 +2313,8 @@ namespace normeto.libs.CQM
                     }
 
                     //---- Done only if no measure spec availble. I.E. when this is just a subcondition being examined. 
-                    NORMETOList.InsertListIntoSortedList(ref cqmStandard.dataWrapListDataTypeIdSorted, dataWrapList, DataWrapper.CompareDataTypeAndId(), false);
-                    NORMETOList.InsertListIntoSortedList(ref cqmStandard.dataWrapListIdSorted, dataWrapList, DataWrapper.CompareId(), false);
+                    ValneVo.InsertListIntoSortedList(ref cqmStandard.dataWrapListDataTypeIdSorted, dataWrapList, DataWrapper.CompareDataTypeAndId(), false);
+                    ValneVo.InsertListIntoSortedList(ref cqmStandard.dataWrapListIdSorted, dataWrapList, DataWrapper.CompareId(), false);
                 }
 
                 // Under includeAllTriggered, records that failed a filter were kept until now so
@@ -2324,12 +2324,12 @@ namespace normeto.libs.CQM
                 {
                     foreach (DataWrapper removeDataWrap in excludedDataWrapList)
                     {
-                        NORMETOList.RemoveAllMatching(removeDataWrap, dataWrapList, DataWrapper.CompareId());
+                        ValneVo.RemoveAllMatching(removeDataWrap, dataWrapList, DataWrapper.CompareId());
                         if (removeDataWrap.copyDataWrapListIdSorted.NotNullOrEmpty())
                         {
                             foreach (DataWrapper removeCopyDataWrap in removeDataWrap.copyDataWrapListIdSorted)
                             {
-                                NORMETOList.RemoveAllMatching(removeCopyDataWrap, dataWrapList, DataWrapper.CompareId());
+                                ValneVo.RemoveAllMatching(removeCopyDataWrap, dataWrapList, DataWrapper.CompareId());
                             }
                         }
                     }
@@ -2375,12 +2375,12 @@ namespace normeto.libs.CQM
                 StatsCollection sc = new StatsCollection();
                 sc.splitIndex = currPopSplitIndex;
 
-                StatsCollection existing = NORMETOList.SearchList_GetFirstMatching(sc, this.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
+                StatsCollection existing = ValneVo.SearchList_GetFirstMatching(sc, this.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
                 if (existing == null)
                 {
                     existing = new StatsCollection();
                     existing.splitIndex = currPopSplitIndex;
-                    NORMETOList.InsertIntoSortedList(ref this.statsCollSplitIndexSortedList, existing, StatsCollection.CompareSplitIndex());
+                    ValneVo.InsertIntoSortedList(ref this.statsCollSplitIndexSortedList, existing, StatsCollection.CompareSplitIndex());
                 }
 
                 existing.populationCount = 0;
@@ -2394,7 +2394,7 @@ namespace normeto.libs.CQM
                 else
                 {
                     //- Now polling for the passing (p or ep) population sum value
-                    if (!NORMETOList.SearchList_GetFirstMatching(currPopSplitIndex, passingSplitIndex, NORMETOInt.CompareNormal(), -1).Equals(-1)) existing.populationCount = this.getResultCount(standard);
+                    if (!ValneVo.SearchList_GetFirstMatching(currPopSplitIndex, passingSplitIndex, NORMETOInt.CompareNormal(), -1).Equals(-1)) existing.populationCount = this.getResultCount(standard);
                 }
             }
         }//--EOFunc--
@@ -2457,7 +2457,7 @@ namespace normeto.libs.CQM
                 if (clinQualMeasSplitCount > 1)
                 {
                     //- Generate list if measure is split
-                    for (int i = 0; i < clinQualMeasSplitCount; i++) NORMETOList.InsertIntoSortedList(ref returnList, i, NORMETOInt.CompareNormal());
+                    for (int i = 0; i < clinQualMeasSplitCount; i++) ValneVo.InsertIntoSortedList(ref returnList, i, NORMETOInt.CompareNormal());
                 }
                 //---- Option Default or 2
                 else
@@ -2480,7 +2480,7 @@ namespace normeto.libs.CQM
                 {
                     foreach (int populationCriteriaInt in failingIndexList)
                     {
-                        NORMETOList.RemoveAllMatching(populationCriteriaInt, passingIndexList, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(populationCriteriaInt, passingIndexList, NORMETOInt.CompareNormal());
                         if (!passingIndexList.NotNullOrEmpty())
                         {
                             break;
@@ -2512,8 +2512,8 @@ namespace normeto.libs.CQM
                     // Children with a true result go to passingList and the rest to failingList.
                     if (!condition.populationCriteriaIndex.HasValue) throw new Exception();
 
-                    if (!condition.result.HasValue || !condition.result.Value) NORMETOList.InsertIntoSortedList(ref failingList, condition.populationCriteriaIndex.Value, NORMETOInt.CompareNormal());
-                    else NORMETOList.InsertIntoSortedList(ref passingList, condition.populationCriteriaIndex.Value, NORMETOInt.CompareNormal());
+                    if (!condition.result.HasValue || !condition.result.Value) ValneVo.InsertIntoSortedList(ref failingList, condition.populationCriteriaIndex.Value, NORMETOInt.CompareNormal());
+                    else ValneVo.InsertIntoSortedList(ref passingList, condition.populationCriteriaIndex.Value, NORMETOInt.CompareNormal());
                 }
             }
             else
@@ -2586,7 +2586,7 @@ namespace normeto.libs.CQM
             {
                 foreach (int stratificationInt in failingList)
                 {
-                    NORMETOList.RemoveAllMatching(stratificationInt, passingList, NORMETOInt.CompareNormal());
+                    ValneVo.RemoveAllMatching(stratificationInt, passingList, NORMETOInt.CompareNormal());
                     if (!passingList.NotNullOrEmpty())
                     {
                         break;
@@ -2614,8 +2614,8 @@ namespace normeto.libs.CQM
                     // throws.
                     if (!condition.stratificationSplitIndex.HasValue) throw new Exception();
 
-                    if (!condition.result.HasValue || !condition.result.Value) NORMETOList.InsertIntoSortedList(ref failingList, condition.stratificationSplitIndex.Value, NORMETOInt.CompareNormal());
-                    else NORMETOList.InsertIntoSortedList(ref passingList, condition.stratificationSplitIndex.Value, NORMETOInt.CompareNormal());
+                    if (!condition.result.HasValue || !condition.result.Value) ValneVo.InsertIntoSortedList(ref failingList, condition.stratificationSplitIndex.Value, NORMETOInt.CompareNormal());
+                    else ValneVo.InsertIntoSortedList(ref passingList, condition.stratificationSplitIndex.Value, NORMETOInt.CompareNormal());
                 }
             }
             else

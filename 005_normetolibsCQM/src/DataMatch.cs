@@ -67,7 +67,7 @@ namespace normeto.libs.CQM
             base.print(sb, tabCount);
 
             if (codeEqualityOperator != null)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Code Equality Operator: ").Append(NORMETOEnum.GetEnumDescription(codeEqualityOperator.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Code Equality Operator: ").Append(MeldeVo.GetEnumDescription(codeEqualityOperator.Value)).Append(Environment.NewLine);
             if (matchDataWrapId)
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Match Data Wrap ID: ").Append(matchDataWrapId).Append(Environment.NewLine);
             if (addMatchingToTargetDataWrap)
@@ -83,7 +83,7 @@ namespace normeto.libs.CQM
             if (ignoreTargetDataWrap)
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Ignore Target Data Wrap: ").Append(ignoreTargetDataWrap).Append(Environment.NewLine);
             if (missingValueDataType != null)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Missing Value Data Type: ").Append(NORMETOEnum.GetEnumDescription(missingValueDataType.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Missing Value Data Type: ").Append(MeldeVo.GetEnumDescription(missingValueDataType.Value)).Append(Environment.NewLine);
             if (codeTrigger != null)
             {
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Data Condition: ").Append(Environment.NewLine);
@@ -167,28 +167,28 @@ namespace normeto.libs.CQM
             // container's id-sorted list. The trigger is then limited to those entries.
             if (matchDataWrapId)
             {
-                if (NORMETOList.NotNullOrEmpty(targetDataWrap.matchingIdList))
+                if (ValneVo.NotNullOrEmpty(targetDataWrap.matchingIdList))
                 {
                     foreach (long matchingId in targetDataWrap.matchingIdList)
                     {
                         // This probe carries only an id, which is all that CompareId looks at.
                         DataWrapper dataWrap = new DataWrapper();
                         dataWrap.id = matchingId;
-                        DataWrapper matchingDataWrap = NORMETOList.SearchList_GetFirstMatching(dataWrap, patientDataContainer.dataWrapListIdSorted, DataWrapper.CompareId());
-                        NORMETOList.InsertIntoSortedList(ref matchingIdList, matchingDataWrap, DataWrapper.CompareId());
+                        DataWrapper matchingDataWrap = ValneVo.SearchList_GetFirstMatching(dataWrap, patientDataContainer.dataWrapListIdSorted, DataWrapper.CompareId());
+                        ValneVo.InsertIntoSortedList(ref matchingIdList, matchingDataWrap, DataWrapper.CompareId());
                     }
                 }
             }
 
             DataWrapper_InjectionCollection dataWrapInjectionColl = null;
-            if (NORMETOList.NotNullOrEmpty(codeTrigger_dataWrapInjection_logicPathPieceColl))
+            if (ValneVo.NotNullOrEmpty(codeTrigger_dataWrapInjection_logicPathPieceColl))
             {
                 List<DataWrapper_Injection> dataWrapInjectionList = null;
                 foreach (LogicPath_PieceCollection logicPathPieceColl in codeTrigger_dataWrapInjection_logicPathPieceColl)
                 {
                     // Each injection path receives a list holding just this target.
                     DataWrapper_Injection di = new DataWrapper_Injection(new List<DataWrapper>() { targetDataWrap }, logicPathPieceColl, null);
-                    NORMETOList.Add(ref dataWrapInjectionList, di);
+                    ValneVo.Add(ref dataWrapInjectionList, di);
                 }
                 dataWrapInjectionColl = new DataWrapper_InjectionCollection(dataWrapInjectionList);
             }
@@ -198,7 +198,7 @@ namespace normeto.libs.CQM
             List<DataWrapper> dataWrapList = codeTrigger.getDataWrapList(cqmStandard);
             // When the trigger yields no entries, its own result is returned unchanged.
             // failurePoint is set only when that result is false.
-            if (!NORMETOList.NotNullOrEmpty(dataWrapList))
+            if (!ValneVo.NotNullOrEmpty(dataWrapList))
             {
                 // no match
                 if (!triggered)
@@ -223,7 +223,7 @@ namespace normeto.libs.CQM
                     else
                         dataWrapList.RemoveAt(i);
                 }
-                if (!NORMETOList.NotNullOrEmpty(dataWrapList))
+                if (!ValneVo.NotNullOrEmpty(dataWrapList))
                 {
                     failurePoint = "Code Equality Operator";
                     triggered = false;
@@ -237,9 +237,9 @@ namespace normeto.libs.CQM
             {
                 foreach (DataWrapper matchDataWrap in dataWrapList)
                 {
-                    NORMETOList.InsertIntoSortedList(ref targetDataWrap.matchingIdList, matchDataWrap.id.Value, NORMETOLong.CompareNormal());
-                    NORMETOList.InsertIntoSortedList(ref targetDataWrap.dataWrapListIdSorted, matchDataWrap, DataWrapper.CompareId());
-                    NORMETOList.InsertIntoSortedList(ref targetDataWrap.dataWrapListDataTypeIdSorted, matchDataWrap, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref targetDataWrap.matchingIdList, matchDataWrap.id.Value, NORMETOLong.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref targetDataWrap.dataWrapListIdSorted, matchDataWrap, DataWrapper.CompareId());
+                    ValneVo.InsertIntoSortedList(ref targetDataWrap.dataWrapListDataTypeIdSorted, matchDataWrap, DataWrapper.CompareDataTypeAndId());
                 }
             }
 
@@ -260,7 +260,7 @@ namespace normeto.libs.CQM
                 if (codeTrigger == null || cqmStandard == null || patientDataContainer == null || reportingPeriod == null)
                     throw new Exception();
 
-                if (!NORMETOList.NotNullOrEmpty(targetDataWrapIdSortedList))
+                if (!ValneVo.NotNullOrEmpty(targetDataWrapIdSortedList))
                     return false;
 
                 // The loop walks backwards so that RemoveAt never shifts targets that are still to
@@ -272,7 +272,7 @@ namespace normeto.libs.CQM
                     // reach the fail list.
                     if (removeTargetDataWrapWithCode && targetDataWrap.Code != null)
                     {
-                        NORMETOList.RemoveAt(targetDataWrapIdSortedList, i);
+                        ValneVo.RemoveAt(targetDataWrapIdSortedList, i);
                         continue;
                     }
 
@@ -293,18 +293,18 @@ namespace normeto.libs.CQM
                             // list and is recorded in the fail list instead. The last step
                             // subtracts the fail list from the result.
                             if (!cqmStandard.includeAllTriggered)
-                                NORMETOList.RemoveAt(targetDataWrapIdSortedList, i);
+                                ValneVo.RemoveAt(targetDataWrapIdSortedList, i);
                             else
-                                NORMETOList.InsertIntoSortedList(ref targetFailDataWrapIdSortedList, targetDataWrap, DataWrapper.CompareId());
+                                ValneVo.InsertIntoSortedList(ref targetFailDataWrapIdSortedList, targetDataWrap, DataWrapper.CompareId());
                             continue;
                         }
                     }
                     else
                     {
                         if (!cqmStandard.includeAllTriggered)
-                            NORMETOList.RemoveAt(targetDataWrapIdSortedList, i);
+                            ValneVo.RemoveAt(targetDataWrapIdSortedList, i);
                         else
-                            NORMETOList.InsertIntoSortedList(ref targetFailDataWrapIdSortedList, targetDataWrap, DataWrapper.CompareId());
+                            ValneVo.InsertIntoSortedList(ref targetFailDataWrapIdSortedList, targetDataWrap, DataWrapper.CompareId());
                         continue;
                     }
                 }
@@ -338,14 +338,14 @@ namespace normeto.libs.CQM
                     List<DataWrapper> removedTargetDataWrapIdSortedList = null;
                     foreach (DataWrapper targetDataWrap in targetDataWrapIdSortedList)
                     {
-                        if (!NORMETOList.NotNullOrEmpty(targetDataWrap.dataWrapListIdSorted))
+                        if (!ValneVo.NotNullOrEmpty(targetDataWrap.dataWrapListIdSorted))
                             continue;
 
                         for (int j = targetDataWrap.dataWrapListIdSorted.Count - 1; j >= 0; j--)
                         {
                             DataWrapper subDataWrap = targetDataWrap.dataWrapListIdSorted[j];
 
-                            if (!NORMETOList.NotNullOrEmpty(subDataWrap.logicMatchingWrapList))
+                            if (!ValneVo.NotNullOrEmpty(subDataWrap.logicMatchingWrapList))
                                 continue;
 
                             bool foundLogicMatchingWrapMatch = false;
@@ -368,21 +368,21 @@ namespace normeto.libs.CQM
                             if (!foundLogicMatchingWrapMatch)
                                 continue;
 
-                            NORMETOList.RemoveAt(targetDataWrap.dataWrapListIdSorted, j);
+                            ValneVo.RemoveAt(targetDataWrap.dataWrapListIdSorted, j);
 
-                            NORMETOList.RemoveAllMatching(subDataWrap.id.Value, targetDataWrap.matchingIdList, NORMETOLong.CompareNormal());
-                            NORMETOList.RemoveAllMatching(subDataWrap, targetDataWrap.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId());
+                            ValneVo.RemoveAllMatching(subDataWrap.id.Value, targetDataWrap.matchingIdList, NORMETOLong.CompareNormal());
+                            ValneVo.RemoveAllMatching(subDataWrap, targetDataWrap.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataTypeAndId());
 
-                            NORMETOList.InsertIntoSortedList(ref removedTargetDataWrapIdSortedList, subDataWrap, DataWrapper.CompareId());
+                            ValneVo.InsertIntoSortedList(ref removedTargetDataWrapIdSortedList, subDataWrap, DataWrapper.CompareId());
 
                             
                         }
 
                     }
-                    if (NORMETOList.NotNullOrEmpty(removedTargetDataWrapIdSortedList))
+                    if (ValneVo.NotNullOrEmpty(removedTargetDataWrapIdSortedList))
                     {
-                        List<DataWrapper> revisedTargetDataWrapList = NORMETOList.getNewList(targetDataWrapIdSortedList);
-                        NORMETOList.Sort(ref revisedTargetDataWrapList, DataWrapper.CompareStartDateTime());
+                        List<DataWrapper> revisedTargetDataWrapList = ValneVo.getNewList(targetDataWrapIdSortedList);
+                        ValneVo.Sort(ref revisedTargetDataWrapList, DataWrapper.CompareStartDateTime());
                         foreach (DataWrapper removedTargetDataWrap in removedTargetDataWrapIdSortedList)
                         {
                             DataWrapper closeDataWrap = null;
@@ -413,14 +413,14 @@ namespace normeto.libs.CQM
                                 closeDataWrap = targetDataWrap;
                                 closeTimeSpan = tmpTimeSpan;
                             }
-                            NORMETOList.InsertIntoSortedList(ref closeDataWrap.matchingIdList, removedTargetDataWrap.id.Value, NORMETOLong.CompareNormal());
-                            NORMETOList.InsertIntoSortedList(ref closeDataWrap.dataWrapListIdSorted, removedTargetDataWrap, DataWrapper.CompareId());
-                            NORMETOList.InsertIntoSortedList(ref closeDataWrap.dataWrapListDataTypeIdSorted, removedTargetDataWrap, DataWrapper.CompareDataTypeAndId());
+                            ValneVo.InsertIntoSortedList(ref closeDataWrap.matchingIdList, removedTargetDataWrap.id.Value, NORMETOLong.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref closeDataWrap.dataWrapListIdSorted, removedTargetDataWrap, DataWrapper.CompareId());
+                            ValneVo.InsertIntoSortedList(ref closeDataWrap.dataWrapListDataTypeIdSorted, removedTargetDataWrap, DataWrapper.CompareDataTypeAndId());
                         }
                         // The caller receives a list sorted by id again, because later id searches
                         // on this ref list depend on that order.
-                        targetDataWrapIdSortedList = NORMETOList.getNewList(revisedTargetDataWrapList);
-                        NORMETOList.Sort(ref targetDataWrapIdSortedList, DataWrapper.CompareId());
+                        targetDataWrapIdSortedList = ValneVo.getNewList(revisedTargetDataWrapList);
+                        ValneVo.Sort(ref targetDataWrapIdSortedList, DataWrapper.CompareId());
                     }
                 }
 
@@ -428,7 +428,7 @@ namespace normeto.libs.CQM
                 // Code copying happens only on a non-refresh pass.
                 if (!refresh)
                 {
-                    if (!NORMETOList.NotNullOrEmpty(targetDataWrapIdSortedList))
+                    if (!ValneVo.NotNullOrEmpty(targetDataWrapIdSortedList))
                         return false;
 
                     if (copySubCodeToTargetCode || copySubCodeToTargetValueCode)
@@ -446,7 +446,7 @@ namespace normeto.libs.CQM
                         {
                             DataWrapper targetDataWrap = targetDataWrapIdSortedList[i];
 
-                            if (NORMETOList.NotNullOrEmpty(targetDataWrap.dataWrapListIdSorted))
+                            if (ValneVo.NotNullOrEmpty(targetDataWrap.dataWrapListIdSorted))
                             {
                                 for (int j = targetDataWrap.dataWrapListIdSorted.Count - 1; j >= 0; j--)
                                 {
@@ -473,14 +473,14 @@ namespace normeto.libs.CQM
                                         // uses, so the lookup finds an entry with the same data
                                         // type, code and date. Such a clone is skipped so that a
                                         // repeated evaluation adds no duplicate.
-                                        List<DataWrapper> dataWrapListDataTypeAndCodeIdSorted = NORMETOList.getNewList(targetDataWrap.dataWrapListIdSorted);
-                                        NORMETOList.Sort(ref dataWrapListDataTypeAndCodeIdSorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
-                                        if (NORMETOList.SearchList_GetFirstMatching(dataWrap, dataWrapListDataTypeAndCodeIdSorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2()) != null)
+                                        List<DataWrapper> dataWrapListDataTypeAndCodeIdSorted = ValneVo.getNewList(targetDataWrap.dataWrapListIdSorted);
+                                        ValneVo.Sort(ref dataWrapListDataTypeAndCodeIdSorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2());
+                                        if (ValneVo.SearchList_GetFirstMatching(dataWrap, dataWrapListDataTypeAndCodeIdSorted, DataWrapper.CompareDataTypeAndCodeAndDateTime2()) != null)
                                             continue;
                                     }
-                                    NORMETOList.InsertIntoSortedList(ref targetDataWrap.matchingIdList, dataWrap.id.Value, NORMETOLong.CompareNormal());
-                                    NORMETOList.InsertIntoSortedList(ref targetDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
-                                    NORMETOList.InsertIntoSortedList(ref targetDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                    ValneVo.InsertIntoSortedList(ref targetDataWrap.matchingIdList, dataWrap.id.Value, NORMETOLong.CompareNormal());
+                                    ValneVo.InsertIntoSortedList(ref targetDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+                                    ValneVo.InsertIntoSortedList(ref targetDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
                                 }
                             }
                         }
@@ -490,37 +490,37 @@ namespace normeto.libs.CQM
                 List<DataWrapper> dataWrapIdSortedList = null;
                 // With includeAllTriggered and recorded failures, the result is the targets that
                 // are absent from the fail list. The return is true if any target is left.
-                if (!(cqmStandard.includeAllTriggered && NORMETOList.NotNullOrEmpty(targetFailDataWrapIdSortedList)))
+                if (!(cqmStandard.includeAllTriggered && ValneVo.NotNullOrEmpty(targetFailDataWrapIdSortedList)))
                 {
                     dataWrapIdSortedList = targetDataWrapIdSortedList;
                 }
                 else
                 {
-                    if (NORMETOList.NotNullOrEmpty(targetDataWrapIdSortedList))
+                    if (ValneVo.NotNullOrEmpty(targetDataWrapIdSortedList))
                         foreach (DataWrapper targetDataWrap in targetDataWrapIdSortedList)
                         {
-                            DataWrapper dataWrap = NORMETOList.SearchList_GetFirstMatching(targetDataWrap, targetFailDataWrapIdSortedList, DataWrapper.CompareId());
+                            DataWrapper dataWrap = ValneVo.SearchList_GetFirstMatching(targetDataWrap, targetFailDataWrapIdSortedList, DataWrapper.CompareId());
                             if (dataWrap == null)
-                                NORMETOList.InsertIntoSortedList(ref dataWrapIdSortedList, targetDataWrap, DataWrapper.CompareId());
+                                ValneVo.InsertIntoSortedList(ref dataWrapIdSortedList, targetDataWrap, DataWrapper.CompareId());
                         }
                 }
-                return NORMETOList.NotNullOrEmpty(dataWrapIdSortedList);
+                return ValneVo.NotNullOrEmpty(dataWrapIdSortedList);
             }
             finally 
             {
-                if (missingValueDataType != null && missingValueCode != null && NORMETOList.NotNullOrEmpty(targetDataWrapIdSortedList))
+                if (missingValueDataType != null && missingValueCode != null && ValneVo.NotNullOrEmpty(targetDataWrapIdSortedList))
                 {
                     foreach (DataWrapper targetDataWrap in targetDataWrapIdSortedList)
                     {
                         DataWrapper dataWrap0 = new DataWrapper();
                         dataWrap0.dataType = missingValueDataType.Value;
-                        if (NORMETOList.SearchList_GetFirstMatching(dataWrap0, targetDataWrap.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType()) != null)
+                        if (ValneVo.SearchList_GetFirstMatching(dataWrap0, targetDataWrap.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType()) != null)
                             continue;
                         DataWrapper dataWrap = new DataWrapper(true, ref lastId);
                         dataWrap.dataType = missingValueDataType.Value;
                         dataWrap.Code = (Code)missingValueCode.Clone();
-                        NORMETOList.InsertIntoSortedList(ref targetDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
-                        NORMETOList.InsertIntoSortedList(ref targetDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+                        ValneVo.InsertIntoSortedList(ref targetDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+                        ValneVo.InsertIntoSortedList(ref targetDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
                     }
                 }
             }
@@ -551,8 +551,8 @@ namespace normeto.libs.CQM
                 List<DataWrapper> matchingFailDataWrapListIdSorted)
         {
             if (targetDataWrap == null ||
-                (!NORMETOList.NotNullOrEmpty(matchingDataWrapListIdSorted) &&
-                !NORMETOList.NotNullOrEmpty(matchingFailDataWrapListIdSorted)))
+                (!ValneVo.NotNullOrEmpty(matchingDataWrapListIdSorted) &&
+                !ValneVo.NotNullOrEmpty(matchingFailDataWrapListIdSorted)))
                 throw new Exception();
             this.targetDataWrap = targetDataWrap;
             this.matchingDataWrapListIdSorted = matchingDataWrapListIdSorted;

@@ -142,7 +142,7 @@ namespace normeto.libs.CQM
             get
             {
                 if (dataType == null) return string.Empty;
-                else return NORMETOEnum.GetEnumDescription(dataType.Value);
+                else return MeldeVo.GetEnumDescription(dataType.Value);
             }
         }
 
@@ -317,7 +317,7 @@ namespace normeto.libs.CQM
         {
             var sb = new StringBuilder();
             sb.Append("DataType: ");
-            if (dataType != null) sb.Append(NORMETOEnum.GetEnumDescription(dataType.Value));
+            if (dataType != null) sb.Append(MeldeVo.GetEnumDescription(dataType.Value));
             else sb.Append("NULL");
             sb.Append(", ID: ");
             if (id != null) sb.Append(id.Value);
@@ -338,7 +338,7 @@ namespace normeto.libs.CQM
             if (code != null && !string.IsNullOrEmpty(code.ValueSet)) sb.Append(code.ValueSet);
             else sb.Append("NULL");
             sb.Append(", IsOriginal: ").Append(original == null ? "Yes" : "No");
-            sb.Append(", CopyCount: ").Append(NORMETOList.getCount(copyDataWrapListDataTypeIdSorted));
+            sb.Append(", CopyCount: ").Append(ValneVo.getCount(copyDataWrapListDataTypeIdSorted));
             return sb.ToString();
         }
 
@@ -417,8 +417,8 @@ namespace normeto.libs.CQM
 
                 // The clone's id and dataType are already set at this point. Both keys must be
                 // final before insertion, or the copy lists lose their sort order.
-                NORMETOList.InsertIntoSortedList(ref clone.original.copyDataWrapListIdSorted, clone, CompareId());
-                NORMETOList.InsertIntoSortedList(ref clone.original.copyDataWrapListDataTypeIdSorted, clone, CompareDataTypeAndId());
+                ValneVo.InsertIntoSortedList(ref clone.original.copyDataWrapListIdSorted, clone, CompareId());
+                ValneVo.InsertIntoSortedList(ref clone.original.copyDataWrapListDataTypeIdSorted, clone, CompareDataTypeAndId());
             }
             clone.selected = this.
                 selected;
@@ -460,7 +460,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public static void resetImportStatusForList(List<DataWrapper> list)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) return;
+            if (!ValneVo.NotNullOrEmpty(list)) return;
             foreach (var dataWrap in list)
             {
                 dataWrap.isDuplicate = false;
@@ -475,7 +475,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public void refresh2()
         {
-            if (!NORMETOList.NotNullOrEmpty(logicMatchingWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(logicMatchingWrapList)) return;
             // The loop walks backwards so that removing at j does not shift entries that are still
             // unvisited.
             for (int j = logicMatchingWrapList.Count - 1; j >= 0; j--)
@@ -484,16 +484,16 @@ namespace normeto.libs.CQM
                 if (logicMatchingWrap.condition == null || !(logicMatchingWrap.condition is DataCondition)) continue;
                 var dataCondition = (DataCondition)logicMatchingWrap.condition;
 
-                var dataWrapTemp = NORMETOList.SearchList_GetFirstMatching(this, dataCondition.dataWrapListIdSorted, CompareId());
+                var dataWrapTemp = ValneVo.SearchList_GetFirstMatching(this, dataCondition.dataWrapListIdSorted, CompareId());
                 if (dataWrapTemp != null) continue;
                 /// When the data has been deleted... needn't write it in the data
-                NORMETOList.RemoveAt(logicMatchingWrapList, j);
+                ValneVo.RemoveAt(logicMatchingWrapList, j);
             }
         }
 
         public static void refreshListOf2(List<DataWrapper> dataWrapList)
         {
-            if (!NORMETOList.NotNullOrEmpty(dataWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(dataWrapList)) return;
             foreach (var dataWrap in dataWrapList) dataWrap.refresh2();
         }
 
@@ -510,7 +510,7 @@ namespace normeto.libs.CQM
             importedCount = 0;
             importErrorCount = 0;
             duplicateCount = 0;
-            if (!NORMETOList.NotNullOrEmpty(list)) return;
+            if (!ValneVo.NotNullOrEmpty(list)) return;
             foreach (var dataWrap in list)
             {
                 // The refresh runs before the ignore check, so ignored wrappers still have their
@@ -540,7 +540,7 @@ namespace normeto.libs.CQM
         {
             imported = null;
             isDuplicate = null;
-            if (!NORMETOList.NotNullOrEmpty(dataWrapListIdSorted))
+            if (!ValneVo.NotNullOrEmpty(dataWrapListIdSorted))
             {
                 imported = this.imported;
                 isDuplicate = this.isDuplicate;

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using normeto.opti.utilities;
-using normeto.primitives;
 using normeto.libs;
 
 namespace normeto.libs.CQM {
@@ -33,7 +32,7 @@ namespace normeto.libs.CQM {
             List<DataWrapper_Injection> wrapperList = null;
             for (int i=injectionList.Count-1; i>=0; i--) {
                 DataWrapper_Injection dataWrapper_Injection = injectionList[i];
-                LogicPath_Piece piece = NORMETOList.getValueAtIndex(dataWrapper_Injection.logicPathPieceColl.pieceList, dataWrapper_Injection.currentLogicPathPosition + logicPathPositionOffset);
+                LogicPath_Piece piece = ValneVo.getValueAtIndex(dataWrapper_Injection.logicPathPieceColl.pieceList, dataWrapper_Injection.currentLogicPathPosition + logicPathPositionOffset);
                 if (piece == null || !piece.logicType.Equals(targetLogicType) 
                     || (index.HasValue && !index.Equals(piece.index))) {
 					continue;
@@ -42,9 +41,9 @@ namespace normeto.libs.CQM {
                 // increments on the new collection leave the originals unchanged.
                 if (cloneInjectionList) dataWrapper_Injection = new DataWrapper_Injection(dataWrapper_Injection.dataWrapList,
                         dataWrapper_Injection.logicPathPieceColl, dataWrapper_Injection.currentLogicPathPosition);
-				NORMETOList.Add(ref wrapperList, dataWrapper_Injection);
+				ValneVo.Add(ref wrapperList, dataWrapper_Injection);
             } //End For
-            if (!NORMETOList.NotNullOrEmpty(wrapperList)) return null;
+            if (!ValneVo.NotNullOrEmpty(wrapperList)) return null;
             return new DataWrapper_InjectionCollection(wrapperList);
         }
 
@@ -54,9 +53,9 @@ namespace normeto.libs.CQM {
             // Scanning backwards, the last such entry in the list wins.
             for (int i=injectionList.Count - 1; i>=0; i--) {
                 DataWrapper_Injection dataWrapper_Injection = injectionList[i];
-                LogicPath_Piece piece = NORMETOList.getValueAtIndex(dataWrapper_Injection.logicPathPieceColl.pieceList, dataWrapper_Injection.currentLogicPathPosition);
+                LogicPath_Piece piece = ValneVo.getValueAtIndex(dataWrapper_Injection.logicPathPieceColl.pieceList, dataWrapper_Injection.currentLogicPathPosition);
                 if (piece == null || !piece.logicType.Equals(targetLogicType) 
-                    || NORMETOList.getValueAtIndex(dataWrapper_Injection.logicPathPieceColl.pieceList, dataWrapper_Injection.currentLogicPathPosition + 1) != null) continue;
+                    || ValneVo.getValueAtIndex(dataWrapper_Injection.logicPathPieceColl.pieceList, dataWrapper_Injection.currentLogicPathPosition + 1) != null) continue;
                 return dataWrapper_Injection;
             }
             return null;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NORMETO_Primitives.Extensions;
 
 using normeto.opti.utilities;
 
@@ -67,7 +66,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public static System.Data.DataTable getCqmStandardAndVersionDataTable()
         {
-            System.Data.DataTable standardDT = NORMETOEnum.enumToDataTable(typeof(EnumTypes_CQM.CqmStandard), false);
+            System.Data.DataTable standardDT = MeldeVo.enumToDataTable(typeof(EnumTypes_CQM.CqmStandard), false);
             System.Data.DataColumn versionColumn = new System.Data.DataColumn("CqmVersionDT", typeof(System.Data.DataTable));
             standardDT.Columns.Add(versionColumn);
 
@@ -81,7 +80,7 @@ namespace normeto.libs.CQM
                 else if (standard.Equals(CqmStandard.MIPS))      versionList = get_cqmStandard_mips_versionList();
                 else continue;
 
-                System.Data.DataTable versionDT = NORMETOEnum.enumToDataTable<CqmVersion>(versionList, false);
+                System.Data.DataTable versionDT = MeldeVo.enumToDataTable<CqmVersion>(versionList, false);
                 row["CqmVersionDT"] = versionDT;
             }
 
@@ -103,8 +102,8 @@ namespace normeto.libs.CQM
                 {
                     if (false == cqmStandard_cqm_versionList_isInit)
                     {
-                        NORMETOList.Add(ref cqmStandard_cqm_versionList, EnumTypes_CQM.CqmVersion.v2016);
-                        NORMETOList.Add(ref cqmStandard_cqm_versionList, EnumTypes_CQM.CqmVersion.v2022);
+                        ValneVo.Add(ref cqmStandard_cqm_versionList, EnumTypes_CQM.CqmVersion.v2016);
+                        ValneVo.Add(ref cqmStandard_cqm_versionList, EnumTypes_CQM.CqmVersion.v2022);
 
                         // Set only after both adds, so later calls skip the lock and the adds.
                         cqmStandard_cqm_versionList_isInit = true;
@@ -132,12 +131,12 @@ namespace normeto.libs.CQM
                 {
                     if (false == cqmStandard_mips_versionList_isInit)
                     {
-                        NORMETOList.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2017);
-                        NORMETOList.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2018);
-                        NORMETOList.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2019);
-                        NORMETOList.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2020);
-                        NORMETOList.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2021);
-                        NORMETOList.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2022);
+                        ValneVo.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2017);
+                        ValneVo.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2018);
+                        ValneVo.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2019);
+                        ValneVo.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2020);
+                        ValneVo.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2021);
+                        ValneVo.Add(ref cqmStandard_mips_versionList, EnumTypes_CQM.CqmVersion.v2022);
 
                         cqmStandard_mips_versionList_isInit = true;
                     }

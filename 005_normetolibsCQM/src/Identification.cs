@@ -41,7 +41,7 @@ namespace normeto.libs.CQM
             item.parentColl = this;
 
             // list starts null and is passed by ref so the insert can replace it.
-            NORMETOList.InsertIntoSortedList<Identification>(ref list, item, Identification.CompareSplitIndex());
+            ValneVo.InsertIntoSortedList<Identification>(ref list, item, Identification.CompareSplitIndex());
         }
     }
 

@@ -3,7 +3,7 @@ namespace normeto.libs.CQM
     using System;
     using System.Collections.Generic;
     using normeto.opti.utilities;
-    using PrineVex.EnumTypes;
+    using static PrineVex.EnumTypes;
     using PrineVex;
 
     [Serializable]
@@ -45,7 +45,7 @@ namespace normeto.libs.CQM
 
             base.print(sb, tabCount);
 
-            if (NORMETOList.NotNullOrEmpty(this.dataWrapListIdSorted))
+            if (ValneVo.NotNullOrEmpty(this.dataWrapListIdSorted))
             {
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", dataWrapListIdSorted: ").Append(System.Environment.NewLine);
                 for (int i = 0; i < this.dataWrapListIdSorted.Count; i++)
@@ -56,7 +56,7 @@ namespace normeto.libs.CQM
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(this.dataWrapListDataTypeIdSorted))
+            if (ValneVo.NotNullOrEmpty(this.dataWrapListDataTypeIdSorted))
             {
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", dataWrapListDataTypeIdSorted: ").Append(System.Environment.NewLine);
                 for (int i = 0; i < this.dataWrapListDataTypeIdSorted.Count; i++)
@@ -67,7 +67,7 @@ namespace normeto.libs.CQM
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(this.dataWrapListDateTypeCodeDate3Sorted))
+            if (ValneVo.NotNullOrEmpty(this.dataWrapListDateTypeCodeDate3Sorted))
             {
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", dataWrapListDateTypeCodeDate3Sorted: ").Append(System.Environment.NewLine);
                 for (int i = 0; i < this.dataWrapListDateTypeCodeDate3Sorted.Count; i++)
@@ -86,7 +86,7 @@ namespace normeto.libs.CQM
         {
             if (sb == null) sb = new System.Text.StringBuilder();
 
-            if (this.subColl != null && NORMETOList.NotNullOrEmpty(this.subColl.list))
+            if (this.subColl != null && ValneVo.NotNullOrEmpty(this.subColl.list))
             {
                 sb.Append(NORMETOString.repeat("\t", tabCount + 1)).Append(", Sub Collection: ").Append(System.Environment.NewLine);
                 for (int i = 0; i < this.subColl.list.Count; i++)
@@ -119,7 +119,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public virtual void initSub(ref long lastId)
         {
-            if (this.subColl != null && NORMETOList.NotNullOrEmpty(subColl.list))
+            if (this.subColl != null && ValneVo.NotNullOrEmpty(subColl.list))
             {
                 foreach (Logic logic in subColl.list)
                 {
@@ -213,7 +213,7 @@ namespace normeto.libs.CQM
                 if (this.timePeriod != null) this.timePeriod.resetResults(full);
             }
 
-            if (NORMETOList.NotNullOrEmpty(this.subColl.list))
+            if (ValneVo.NotNullOrEmpty(this.subColl.list))
             {
                 foreach (Logic logic in this.subColl.list) logic.resetResults(full);
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using PrineVex;
 using normeto.opti.utilities;
-using normeto.opti.utilities.ExportToDir;
 
 namespace normeto.libs.CQM
 {
@@ -18,7 +17,7 @@ namespace normeto.libs.CQM
 
         public static bool NotNullOrEmpty(LogicCollection logicColl)
         {
-            return (NORMETOList.NotNullOrEmpty(logicColl != null ? logicColl.list : null));
+            return (ValneVo.NotNullOrEmpty(logicColl != null ? logicColl.list : null));
         }
 
         /// <summary>
@@ -28,10 +27,10 @@ namespace normeto.libs.CQM
         {
             LogicCollection clone = new LogicCollection();
 
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
             {
                 foreach (Logic logic in list)
-                    NORMETOList.Add(ref clone.list, (Logic)logic.TemplateClone(parent, ref lastId));
+                    ValneVo.Add(ref clone.list, (Logic)logic.TemplateClone(parent, ref lastId));
             }
 
             return clone;
@@ -44,7 +43,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public LogicCollection_Small convertToSmall()
         {
-            if (false == NORMETOList.NotNullOrEmpty(this.list)) return null;
+            if (false == ValneVo.NotNullOrEmpty(this.list)) return null;
             LogicCollection_Small small = new LogicCollection_Small();
             small.list = new List<Logic_Small>();
             foreach (Logic logic in this.list)
@@ -72,7 +71,7 @@ namespace normeto.libs.CQM
         public bool evaluate(out List<DataWrapper> outDataWrapList)
         {
             outDataWrapList = null;
-            if (!NORMETOList.NotNullOrEmpty(this.list)) throw new Exception();
+            if (!ValneVo.NotNullOrEmpty(this.list)) throw new Exception();
             List<bool> evaluatedList = null;
             List<bool> currentList = null;
             for (int i = 0; i < list.Count; i++)
@@ -95,22 +94,22 @@ namespace normeto.libs.CQM
 
                     // Looks ahead one entry: if the next entry is TRUE, this value opens a group
                     // instead of standing alone.
-                    if (i + 1 < list.Count && list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE)) NORMETOList.Add(ref currentList, operanded);
-                    else                                                                                          NORMETOList.Add(ref evaluatedList, operanded);
+                    if (i + 1 < list.Count && list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE)) ValneVo.Add(ref currentList, operanded);
+                    else                                                                                          ValneVo.Add(ref evaluatedList, operanded);
                 }
 
                 #endregion AND or OR
 
                 else if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE) || logic.logicalOperator.Equals(EnumTypes.LogicalOperator.FALSE))
                 {
-                    if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE))  NORMETOList.Add(ref currentList, result);
-                    else                                                                        NORMETOList.Add(ref currentList, !result);
+                    if (logic.logicalOperator.Equals(EnumTypes.LogicalOperator.TRUE))  ValneVo.Add(ref currentList, result);
+                    else                                                                        ValneVo.Add(ref currentList, !result);
                 }
                 else throw new Exception();
 
                 // Closes the open group when the next entry is AND or OR, or when this is the last
                 // entry.
-                if (NORMETOList.NotNullOrEmpty(currentList) && ((i + 1 < list.Count && (list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.AND) || list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.OR))) || (i == NORMETOList.getCount(list) - 1)))
+                if (ValneVo.NotNullOrEmpty(currentList) && ((i + 1 < list.Count && (list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.AND) || list[i + 1].logicalOperator.Equals(EnumTypes.LogicalOperator.OR))) || (i == ValneVo.getCount(list) - 1)))
                 {
                     bool operanded = false;
                     foreach (bool r in currentList)
@@ -121,11 +120,11 @@ namespace normeto.libs.CQM
                             break;
                         }
                     }
-                    NORMETOList.Add(ref evaluatedList, operanded);
+                    ValneVo.Add(ref evaluatedList, operanded);
                     currentList = null;
                 }
             }
-            if (!NORMETOList.NotNullOrEmpty(evaluatedList)) throw new Exception();
+            if (!ValneVo.NotNullOrEmpty(evaluatedList)) throw new Exception();
             foreach (bool evaluated in evaluatedList) if (false == evaluated) return (false);
             return (true);
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.opti.utilities.ExportToDir;
 
 namespace normeto.libs.CQM
 {

@@ -1,7 +1,5 @@
 using System;
-using normeto.libs.core;
 using normeto.opti.utilities;
-using normeto.opti.primitives;
 using System.Xml.Serialization;
 using PrineVex;
 

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using NORMETO_Code;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -97,7 +96,7 @@ namespace normeto.libs.CQM
         public void add(List<Stats> statsList)
         {
             // A null or empty list is a no-op.
-            if (!NORMETOList.NotNullOrEmpty(statsList)) return;
+            if (!ValneVo.NotNullOrEmpty(statsList)) return;
 
             foreach (Stats stats in statsList) this.add(stats);
         }
@@ -107,11 +106,11 @@ namespace normeto.libs.CQM
             if (stats == null) return;
 
             // An entry equal under CompareAll is skipped, so list holds each Stats at most once.
-            Stats stats1 = NORMETOList.SearchList_GetFirstMatching(stats, list, Stats.CompareAll());
+            Stats stats1 = ValneVo.SearchList_GetFirstMatching(stats, list, Stats.CompareAll());
             if (stats1 != null) return;
 
             // What is stored is stats.templateClone(), not the argument itself.
-            NORMETOList.InsertIntoSortedList<Stats>(ref list, stats.templateClone(), Stats.CompareAll());
+            ValneVo.InsertIntoSortedList<Stats>(ref list, stats.templateClone(), Stats.CompareAll());
         }
 
         //////Comparer Startup//////////////

@@ -16,7 +16,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public void set(List<DataCondition> dataConditionList)
         {
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
             {
                 this.dataConditionList = new List<DataCondition_Small>();
                 foreach (DataCondition dataCond in dataConditionList)
@@ -28,7 +28,7 @@ namespace normeto.libs.CQM
 
         public virtual void clearData_postCalculate()
         {
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
                 foreach (DataCondition_Small dataCond in dataConditionList) dataCond.clearData_postCalculate(false);
         }
         /// <summary>
@@ -36,7 +36,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public virtual void clearData_postCalculateMeasureResultTotals()
         {
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
                 foreach (DataCondition_Small dataCond in dataConditionList) dataCond.clearData_postCalculateMeasureResultTotals(true);
         }
 
@@ -56,12 +56,12 @@ namespace normeto.libs.CQM
         public void set(List<DataCondition_Small> dataConditionList)
         {
             List<DataCondition_Smallest> dataCondListNew = null;
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
             {
                 foreach(DataCondition_Small dataCond in dataConditionList)
-                    NORMETOList.Add(ref dataCondListNew, dataCond.convertToSmallest());
+                    ValneVo.Add(ref dataCondListNew, dataCond.convertToSmallest());
             }
-            this.dataConditionArr = NORMETOList.ToArray(dataCondListNew);
+            this.dataConditionArr = ValneVo.ToArray(dataCondListNew);
         }
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using NORMETO_Primitives.Extensions;
 using normeto.opti.utilities;
-using normeto.opti.utilities.ExportToDir;
 
 namespace normeto.libs.CQM
 {
@@ -31,10 +29,10 @@ namespace normeto.libs.CQM
         {
             clone.title = title;
             clone.description = description;
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
             {
                 foreach (DataCondition dataCond in dataConditionList)
-                    NORMETOList.Add(ref clone.dataConditionList, (DataCondition)dataCond.TemplateClone(clone, ref lastId));
+                    ValneVo.Add(ref clone.dataConditionList, (DataCondition)dataCond.TemplateClone(clone, ref lastId));
             }
         }
 
@@ -50,7 +48,7 @@ namespace normeto.libs.CQM
             title = null;
             description = null;
 
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
                 foreach (DataCondition dataCond in dataConditionList) dataCond.clearData_postCalculate(false);
         }
         public virtual void clearData_postCalculateMeasureResultTotals()
@@ -58,7 +56,7 @@ namespace normeto.libs.CQM
             title = null;
             description = null;
 
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
                 foreach (DataCondition dataCond in dataConditionList) dataCond.clearData_postCalculateMeasureResultTotals(false);
         }
 
@@ -71,7 +69,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public virtual void resetResults(bool full)
         {
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
                 foreach (DataCondition dataCond in dataConditionList) dataCond.resetResults(full);
         }
 
@@ -102,7 +100,7 @@ namespace normeto.libs.CQM
 
         public void initLogic3(ref long lastId)
         {
-            if (NORMETOList.NotNullOrEmpty(dataConditionList))
+            if (ValneVo.NotNullOrEmpty(dataConditionList))
             {
                 for (int i = 0; i < this.dataConditionList.Count; i++)
                 {

@@ -132,7 +132,7 @@ namespace normeto.libs.CQM
                         TimePeriod_2 logicSub_1 = new TimePeriod_2();            //reporting period
                         // Each part is added before its fields are set. The list holds the
                         // reference, so the later settings still apply.
-                        NORMETOList.Add<Logic>(ref timePeriod_reportingPeriod_and1MonthBefore.subColl.list, logicSub_1);
+                        ValneVo.Add<Logic>(ref timePeriod_reportingPeriod_and1MonthBefore.subColl.list, logicSub_1);
                         logicSub_1.logicalOperator = EnumTypes.LogicalOperator.None;
                         logicSub_1.pivotRange = EnumTypes.PivotRange.Date;
                         logicSub_1.equalityOperator = EnumTypes.EqualityOperator.LessThanOrEqualTo;
@@ -146,7 +146,7 @@ namespace normeto.libs.CQM
 
 
                         TimePeriod_2 logicSub_2 = new TimePeriod_2();            //reporting period
-                        NORMETOList.Add<Logic>(ref timePeriod_reportingPeriod_and1MonthBefore.subColl.list, logicSub_2);
+                        ValneVo.Add<Logic>(ref timePeriod_reportingPeriod_and1MonthBefore.subColl.list, logicSub_2);
                         logicSub_2.logicalOperator = EnumTypes.LogicalOperator.None;
                         logicSub_2.pivotRange = EnumTypes.PivotRange.Date;
                         logicSub_2.pivotDirection = EnumTypes.PivotDirection.Backward;
@@ -182,7 +182,7 @@ namespace normeto.libs.CQM
                         timePeriod_reportingPeriod_and6MonthsBefore.subColl = new LogicCollection();
 
                         TimePeriod_2 logicSub_1 = new TimePeriod_2();            //reporting period
-                        NORMETOList.Add<Logic>(ref timePeriod_reportingPeriod_and6MonthsBefore.subColl.list, logicSub_1);
+                        ValneVo.Add<Logic>(ref timePeriod_reportingPeriod_and6MonthsBefore.subColl.list, logicSub_1);
                         logicSub_1.logicalOperator = EnumTypes.LogicalOperator.None;
                         logicSub_1.pivotRange = EnumTypes.PivotRange.Date;
                         logicSub_1.equalityOperator = EnumTypes.EqualityOperator.LessThanOrEqualTo;
@@ -194,7 +194,7 @@ namespace normeto.libs.CQM
 
 
                         TimePeriod_2 logicSub_2 = new TimePeriod_2();            //reporting period
-                        NORMETOList.Add<Logic>(ref timePeriod_reportingPeriod_and6MonthsBefore.subColl.list, logicSub_2);
+                        ValneVo.Add<Logic>(ref timePeriod_reportingPeriod_and6MonthsBefore.subColl.list, logicSub_2);
                         logicSub_2.logicalOperator = EnumTypes.LogicalOperator.None;
                         logicSub_2.pivotRange = EnumTypes.PivotRange.Date;
                         logicSub_2.pivotDirection = EnumTypes.PivotDirection.Backward;
@@ -229,7 +229,7 @@ namespace normeto.libs.CQM
                         timePeriod_reportingPeriod_and1YearBefore.subColl = new LogicCollection();
 
                         TimePeriod_2 logicSub_1 = new TimePeriod_2();            //reporting period
-                        NORMETOList.Add<Logic>(ref timePeriod_reportingPeriod_and1YearBefore.subColl.list, logicSub_1);
+                        ValneVo.Add<Logic>(ref timePeriod_reportingPeriod_and1YearBefore.subColl.list, logicSub_1);
                         logicSub_1.logicalOperator = EnumTypes.LogicalOperator.None;
                         logicSub_1.pivotRange = EnumTypes.PivotRange.Date;
                         logicSub_1.equalityOperator = EnumTypes.EqualityOperator.LessThanOrEqualTo;
@@ -241,7 +241,7 @@ namespace normeto.libs.CQM
 
 
                         TimePeriod_2 logicSub_2 = new TimePeriod_2();            //reporting period
-                        NORMETOList.Add<Logic>(ref timePeriod_reportingPeriod_and1YearBefore.subColl.list, logicSub_2);
+                        ValneVo.Add<Logic>(ref timePeriod_reportingPeriod_and1YearBefore.subColl.list, logicSub_2);
                         logicSub_2.logicalOperator = EnumTypes.LogicalOperator.None;
                         logicSub_2.pivotRange = EnumTypes.PivotRange.Date;
                         logicSub_2.pivotDirection = EnumTypes.PivotDirection.Backward;
@@ -276,7 +276,7 @@ namespace normeto.libs.CQM
             success = true;
 
             this.acctid = acctid;
-            this.docEmpidSortedList = NORMETOList.getNewList<int>(docEmpidSortedList);
+            this.docEmpidSortedList = ValneVo.getNewList<int>(docEmpidSortedList);
             this.includeRecsWhereDocNotSet = includeRecsWhereDocNotSet;
             this.andIgnoreDocSetForPat = andIgnoreDocSetForPat;
             this.includeMedicalRecordsWithIgnoreMu = includeMedicalRecordsWithIgnoreMu;
@@ -325,7 +325,7 @@ namespace normeto.libs.CQM
         protected virtual void clone2(PatientDataContainer clone)
         {
             clone.acctid = this.acctid;
-            clone.docEmpidSortedList = NORMETOList.getNewList<int>(this.docEmpidSortedList);
+            clone.docEmpidSortedList = ValneVo.getNewList<int>(this.docEmpidSortedList);
             clone.startDT = this.startDT;
             clone.endDT = this.endDT;
             clone.dateTimeStartEnd = this.dateTimeStartEnd;

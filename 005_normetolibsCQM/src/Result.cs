@@ -1,9 +1,7 @@
 using System;
 using System.Xml.XPath;
 using System.Xml.Serialization;
-using normeto.opti.logging;
 using normeto.opti.utilities;
-using normeto.opti.primitives;
 using System.Collections.Generic;
 using PrineVex;
 

@@ -1,10 +1,7 @@
-using normeto.primitives;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using normeto.util;
 using normeto.opti.utilities;
-using normeto.opti.primitives;
 using normeto.libs.CQM;
 using PrineVex;
 
@@ -33,8 +30,8 @@ namespace normeto.libs.CQM
             lastPrecedence++;
             standardOverride.precedence = lastPrecedence;
             // Both lists must receive the same item, or the two lookups would disagree.
-            NORMETOList.InsertIntoSortedList(ref listStandardSorted, standardOverride, StandardOverride<T>.CompareStandard());
-            NORMETOList.InsertIntoSortedList(ref listPrecedenceSorted, standardOverride, StandardOverride<T>.ComparePrecedence());
+            ValneVo.InsertIntoSortedList(ref listStandardSorted, standardOverride, StandardOverride<T>.CompareStandard());
+            ValneVo.InsertIntoSortedList(ref listPrecedenceSorted, standardOverride, StandardOverride<T>.ComparePrecedence());
         }
         public static T getOverrideForStandards(StandardOverrideCollection<T> coll, EnumTypes_CQM.CqmStandard stand)
         {
@@ -44,13 +41,13 @@ namespace normeto.libs.CQM
         public T getOverrideForStandards(EnumTypes_CQM.CqmStandard? stand)
         {
             // Returns default(T) when no standard is given or either list is null or empty.
-            if (!stand.HasValue || !NORMETOList.NotNullOrEmpty(listStandardSorted) || !NORMETOList.NotNullOrEmpty(listPrecedenceSorted)) return default(T);
+            if (!stand.HasValue || !ValneVo.NotNullOrEmpty(listStandardSorted) || !ValneVo.NotNullOrEmpty(listPrecedenceSorted)) return default(T);
             // The key only carries the standard the comparer looks at.
             T key = new T();
             key.standard = stand.Value;
 
             // Matches on standard alone; precedence is not consulted in this overload.
-            return NORMETOList.SearchList_GetFirstMatching(key, listStandardSorted, StandardOverride<T>.CompareStandard());
+            return ValneVo.SearchList_GetFirstMatching(key, listStandardSorted, StandardOverride<T>.CompareStandard());
         }
 
         public static T getOverrideForStandards(StandardOverrideCollection<T> coll, EnumTypes_CQM.CqmStandard stand, List<EnumTypes_CQM.CqmStandard> standardList)
@@ -65,18 +62,18 @@ namespace normeto.libs.CQM
         /// </summary>
         public T getOverrideForStandards(EnumTypes_CQM.CqmStandard? stand, List<EnumTypes_CQM.CqmStandard> standardList)
         {
-            if (!stand.HasValue || !NORMETOList.NotNullOrEmpty(standardList) || !NORMETOList.NotNullOrEmpty(listStandardSorted) || !NORMETOList.NotNullOrEmpty(listPrecedenceSorted)) return default(T);
+            if (!stand.HasValue || !ValneVo.NotNullOrEmpty(standardList) || !ValneVo.NotNullOrEmpty(listStandardSorted) || !ValneVo.NotNullOrEmpty(listPrecedenceSorted)) return default(T);
 
             List<T> sortedMatchList = null;
             foreach (EnumTypes_CQM.CqmStandard std in standardList)
             {
                 T key = new T();
                 key.standard = std;
-                T matchedStand = NORMETOList.SearchList_GetFirstMatching(key, listStandardSorted, StandardOverride<T>.CompareStandard());
-                NORMETOList.InsertIntoSortedList(ref sortedMatchList, matchedStand, StandardOverride<T>.ComparePrecedence());
+                T matchedStand = ValneVo.SearchList_GetFirstMatching(key, listStandardSorted, StandardOverride<T>.CompareStandard());
+                ValneVo.InsertIntoSortedList(ref sortedMatchList, matchedStand, StandardOverride<T>.ComparePrecedence());
             }
             // No listed standard matched, so default(T) is returned.
-            if(!NORMETOList.NotNullOrEmpty(sortedMatchList)) return default(T);
+            if(!ValneVo.NotNullOrEmpty(sortedMatchList)) return default(T);
             return sortedMatchList[0];
         }
     }

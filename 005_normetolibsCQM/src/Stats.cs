@@ -4,9 +4,8 @@ using System.Linq;
 using System.Text;
 
 using normeto.opti.utilities;
-using BRIDALIA_ValueSet;
 using VelteRix;
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
@@ -173,7 +172,7 @@ namespace normeto.libs.CQM
                     SelectableItem tempEthnForSearch = new SelectableItem(this.targetStrValue, null);
                     // Looks the code up in the code-sorted ethnicity list. If it is missing or has
                     // no text, the raw code is shown instead, so the parentheses are never empty.
-                    SelectableItem ethnFound = NORMETOList.SearchList_GetFirstMatching(tempEthnForSearch, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                    SelectableItem ethnFound = ValneVo.SearchList_GetFirstMatching(tempEthnForSearch, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                     sb.Append(" (");
                     if(ethnFound != null && !String.IsNullOrEmpty(ethnFound.Text)) sb.Append(ethnFound.Text);
                     else sb.Append(this.targetStrValue);
@@ -184,7 +183,7 @@ namespace normeto.libs.CQM
                 sb.Append("Race");
                 if (!String.IsNullOrEmpty(this.targetStrValue)) {
                     SelectableItem tempRaceForSearch = new SelectableItem(this.targetStrValue, null);
-                    SelectableItem raceFound = NORMETOList.SearchList_GetFirstMatching(tempRaceForSearch, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                    SelectableItem raceFound = ValneVo.SearchList_GetFirstMatching(tempRaceForSearch, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                     sb.Append(" (");
                     if (raceFound != null && !String.IsNullOrEmpty(raceFound.Text)) sb.Append(raceFound.Text);
                     else sb.Append(this.targetStrValue);
@@ -198,8 +197,8 @@ namespace normeto.libs.CQM
                     SelectableItem payerFound = null;
                     // mips switches the lookup to the CMS payer grouping list. Both paths fall
                     // back to the raw code when nothing matches.
-                    if (!mips) payerFound = NORMETOList.SearchList_GetFirstMatching(tempPayerForSearch, SelectableItem.getPayerTypeCodeSortedList(), SelectableItem.CompareCode());
-                    else payerFound = NORMETOList.SearchList_GetFirstMatching(tempPayerForSearch, SelectableItem.getCmsPayerGroupingCodeSortedList(), SelectableItem.CompareCode());
+                    if (!mips) payerFound = ValneVo.SearchList_GetFirstMatching(tempPayerForSearch, SelectableItem.getPayerTypeCodeSortedList(), SelectableItem.CompareCode());
+                    else payerFound = ValneVo.SearchList_GetFirstMatching(tempPayerForSearch, SelectableItem.getCmsPayerGroupingCodeSortedList(), SelectableItem.CompareCode());
                     sb.Append(" (");
                     if (payerFound != null && !String.IsNullOrEmpty(payerFound.Text)) sb.Append(payerFound.Text);
                     else sb.Append(this.targetStrValue);

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using normeto.opti.utilities;
-using normeto.libs.utility.concepts;
 using normeto.libs;
 using Itenso.TimePeriod;
 using LogicBase = PrineVex.LogicBase;
@@ -69,23 +68,23 @@ namespace normeto.libs.CQM
                 sb = new StringBuilder();
             base.print(sb, tabCount);
             if (pivotRange.HasValue)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Pivot Range: ").Append(NORMETOEnum.GetEnumDescription(pivotRange.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Pivot Range: ").Append(MeldeVo.GetEnumDescription(pivotRange.Value)).Append(Environment.NewLine);
             if (equalityOperator.HasValue)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Equality Operator: ").Append(NORMETOEnum.GetEnumDescription(equalityOperator.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Equality Operator: ").Append(MeldeVo.GetEnumDescription(equalityOperator.Value)).Append(Environment.NewLine);
             if (offset.HasValue)
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Offset: ").Append(offset.Value.ToString()).Append(Environment.NewLine);
             if (timeType.HasValue)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Time Type: ").Append(NORMETOEnum.GetEnumDescription(timeType.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Time Type: ").Append(MeldeVo.GetEnumDescription(timeType.Value)).Append(Environment.NewLine);
             if (pivotDirection.HasValue)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Pivot Direction: ").Append(NORMETOEnum.GetEnumDescription(pivotDirection.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Pivot Direction: ").Append(MeldeVo.GetEnumDescription(pivotDirection.Value)).Append(Environment.NewLine);
             if (targetPivot.HasValue)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Target Pivot: ").Append(NORMETOEnum.GetEnumDescription(targetPivot.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Target Pivot: ").Append(MeldeVo.GetEnumDescription(targetPivot.Value)).Append(Environment.NewLine);
 
             if (targetPivot_dayOf)
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Target Pivot Day Of: ").Append(targetPivot_dayOf.ToString()).Append(Environment.NewLine);
 
             if (type.HasValue)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Type: ").Append(NORMETOEnum.GetEnumDescription(type.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Type: ").Append(MeldeVo.GetEnumDescription(type.Value)).Append(Environment.NewLine);
             if (dataCond != null)
             {
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Data Condition: ").Append(Environment.NewLine);
@@ -159,7 +158,7 @@ namespace normeto.libs.CQM
         /// </summary>
         private Boolean evaluate2(CqmStandard cqmStandard, List<DataWrapper> targetDataWrapIdSortedList, ref List<DataWrapper> targetFailDataWrapIdSortedList, ReportingPeriod reportingPeriod, PatientDataContainer patientDataContainer, Boolean topLvl, Boolean refresh, ref long lastId, DataWrapper_InjectionCollection dataWrapInjectColl = null)
         {
-            if (!NORMETOList.NotNullOrEmpty(targetDataWrapIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(targetDataWrapIdSortedList))
                 return false;
             
             Boolean result = false;
@@ -168,7 +167,7 @@ namespace normeto.libs.CQM
 
             // Walks backwards so that RemoveAt on a failed target does not shift the indices still
             // to be visited.
-            for (Int32 x = NORMETOList.getCount(targetDataWrapIdSortedList) - 1; x >= 0; x--)
+            for (Int32 x = ValneVo.getCount(targetDataWrapIdSortedList) - 1; x >= 0; x--)
             {
                 dataWrapInjectCollBase = null;
                 if (dataWrapInjectColl != null)
@@ -190,9 +189,9 @@ namespace normeto.libs.CQM
                     // them, the failed target is kept and copied into the id-sorted fail list
                     // instead.
                     if (cqmStandard != null && !cqmStandard.includeAllTriggered)
-                        NORMETOList.RemoveAt(targetDataWrapIdSortedList, x);
+                        ValneVo.RemoveAt(targetDataWrapIdSortedList, x);
                     else
-                        NORMETOList.InsertIntoSortedList(ref targetFailDataWrapIdSortedList, targetDataWrapIdSortedList[x], DataWrapper.CompareId());
+                        ValneVo.InsertIntoSortedList(ref targetFailDataWrapIdSortedList, targetDataWrapIdSortedList[x], DataWrapper.CompareId());
                 }
             }
             
@@ -286,7 +285,7 @@ namespace normeto.libs.CQM
                             dataCond.evaluate(cqmStandard, patientDataContainer, reportingPeriod, refresh, false, ref lastId);
                         targetDataWrapList = dataCond.getDataWrapList(cqmStandard);
                     }
-                    if (!NORMETOList.NotNullOrEmpty(targetDataWrapList))
+                    if (!ValneVo.NotNullOrEmpty(targetDataWrapList))
                         return false;
                 }
 
@@ -310,7 +309,7 @@ namespace normeto.libs.CQM
                     evalResult = evaluate5(dataStartDate, dataEndDate, targetStartDateTime, targetEndDateTime, equalityOperator, ptr, ptd);
 
                     LogicalOperatorSet los = new LogicalOperatorSet(LogicalOperator.And, evalResult);
-                    NORMETOList.Add(ref lc.list, los);                    
+                    ValneVo.Add(ref lc.list, los);                    
                 }
                 else
                 {
@@ -326,7 +325,7 @@ namespace normeto.libs.CQM
                         {
                             //add AND result to LogicCollection not dealing with situation where endDate is null--this means targetDataWrap has a null endDate and is a point in time, and ptp is TargetPivot.PivotEnd thus not possible because point in time has no end date, and no point in time can fall within another point in time, therefore this condition fails (result == false)
                             LogicalOperatorSet tempLos = new LogicalOperatorSet(LogicalOperator.And, false);
-                            NORMETOList.Add(ref lc.list, tempLos);
+                            ValneVo.Add(ref lc.list, tempLos);
                         }
                         else
                         {
@@ -340,28 +339,28 @@ namespace normeto.libs.CQM
                             evalResult = evaluate5(dataStartDate, dataEndDate, targetStartDateTime, targetEndDateTime, equalityOperator, ptr, ptd);
                             
                             los = new LogicalOperatorSet(LogicalOperator.And, evalResult);
-                            NORMETOList.Add(ref lc.list, los);
+                            ValneVo.Add(ref lc.list, los);
 
                             if (evalResult)
-                                NORMETOList.InsertIntoSortedList(ref matchList, dataWrap, DataWrapper.CompareId());
+                                ValneVo.InsertIntoSortedList(ref matchList, dataWrap, DataWrapper.CompareId());
                             else
-                                NORMETOList.InsertIntoSortedList(ref failList, dataWrap, DataWrapper.CompareId());
+                                ValneVo.InsertIntoSortedList(ref failList, dataWrap, DataWrapper.CompareId());
                         }
                     }
 
                     // The per-target record is added only when at least one event was actually
                     // tested. Events skipped by the point-in-time branch land in neither list.
-                    if (NORMETOList.NotNullOrEmpty(matchList) || NORMETOList.NotNullOrEmpty(failList))
+                    if (ValneVo.NotNullOrEmpty(matchList) || ValneVo.NotNullOrEmpty(failList))
                     {
                         TargetDataWrapMatch tdwm = new TargetDataWrapMatch(targetDataWrap, matchList, failList);
-                        NORMETOList.Add(ref targetDataWrapMatchList, tdwm);
+                        ValneVo.Add(ref targetDataWrapMatchList, tdwm);
                     }
                 }
 
                 // Every entry carries LogicalOperator.And, and the collection combines them.
                 result = (Boolean)lc.evaluate();
             }
-            else if (NORMETOList.NotNullOrEmpty(subColl.list))
+            else if (ValneVo.NotNullOrEmpty(subColl.list))
             {
                 for (Int32 x = 0; x < subColl.list.Count; x++)
                 {

@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
 using System.Text;
-using normeto.libs.core;
 using normeto.opti.utilities;
-using normeto.opti.primitives;
 using System.Xml.Serialization;
 using PrineVex;
 
@@ -31,7 +29,7 @@ namespace normeto.libs.CQM
 
             base.print(sb, tabCount);            
             if (equalityOperator.HasValue)
-                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Equality Operator: ").Append(NORMETOEnum.GetEnumDescription(equalityOperator.Value)).Append(Environment.NewLine);
+                sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Equality Operator: ").Append(MeldeVo.GetEnumDescription(equalityOperator.Value)).Append(Environment.NewLine);
             if (targetValue.HasValue)
                 sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", Target Value: ").Append(targetValue.Value).Append(Environment.NewLine);
             print_bottom(sb, tabCount);
@@ -66,8 +64,8 @@ namespace normeto.libs.CQM
         /// </summary>
         private bool evaluate2(decimal? value, bool refresh)
         {
-            if (!NORMETOList.NotNullOrEmpty(subColl.list) && (!logicalOperator.HasValue || !equalityOperator.HasValue)) throw new Exception();
-            if (NORMETOList.NotNullOrEmpty(subColl.list))
+            if (!ValneVo.NotNullOrEmpty(subColl.list) && (!logicalOperator.HasValue || !equalityOperator.HasValue)) throw new Exception();
+            if (ValneVo.NotNullOrEmpty(subColl.list))
             {
                 foreach (ValueCondition valueCond in subColl.list)
                     valueCond.evaluate(value, refresh);

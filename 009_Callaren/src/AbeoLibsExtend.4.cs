@@ -18,7 +18,7 @@ namespace Callaren
 
                 // A payload that is not an Rslip opens an empty slip. UI settings come from the
                 // wrapper's parent collection, which must be a UISettings.
-                return new routing_slip(normeto.libs.CNIAdmin.Admin, auditLog.acctid, rslip, null, null, true, (UISettings)ctrlWrap.parentColl.uiSettings);
+                return new routing_slip(normeto.libs.NORMETOAdmin.Admin, auditLog.acctid, rslip, null, null, true, (UISettings)ctrlWrap.parentColl.uiSettings);
             }
         }
     }

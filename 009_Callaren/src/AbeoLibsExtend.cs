@@ -63,7 +63,7 @@ namespace Callaren
                     //-----
                     // Get form.
                     //-----
-                    CNIControl.ControlWrapper ctrlWrap = new CNIControl.ControlWrapper();
+                    NORMETOControl.ControlWrapper ctrlWrap = new NORMETOControl.ControlWrapper();
                     ItemizedGroupForm itemizedGroupForm =
                         new ItemizedGroupForm(settings, (normeto.libs.UISettings)subUserListItemEdit.parentFormSettings,
                             itemizedGroup, itemEdit.readOnly, ctrlWrap);
@@ -105,14 +105,14 @@ namespace Callaren
                 /// Hands a finished task to every order or result group control in its list. Other
                 /// entries are skipped, and a null or empty list returns at once.
                 /// </summary>
-                public static void taskCompleted(normeto.opti.utilities.CNITaskData wrap)
+                public static void taskCompleted(normeto.opti.utilities.NORMETOTaskData wrap)
                 {
                     if (wrap == null || !(wrap is normeto.libs.ItemizedGroup_TaskData))
                         return;
 
                     normeto.libs.ItemizedGroup_TaskData cniWrap = (normeto.libs.ItemizedGroup_TaskData)wrap;
 
-                    if (!normeto.opti.utilities.CNIList.NotNullOrEmpty(cniWrap.ctrlList))
+                    if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(cniWrap.ctrlList))
                         return;
 
                     foreach (object obj in cniWrap.ctrlList)

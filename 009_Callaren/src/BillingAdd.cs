@@ -31,7 +31,7 @@ namespace Callaren
         /// show() call and only hidden afterwards.
         /// </summary>
         private static BillingAdd billAdd = null;
-        private normeto.libs.CNIAdmin admin;
+        private normeto.libs.NORMETOAdmin admin;
         private normeto.libs.BillingWrapper existingBillWrap;
         private bool showMod;
         private EventHandler<BillingAddEventArgs> eh;
@@ -50,7 +50,7 @@ namespace Callaren
         /// </summary>
         public static void show(BillingWrapper existingBillWrap, bool showMod, EventHandler<BillingAddEventArgs> eh)
         {
-            TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (BillingAdd.billAdd == null)
             {
                 BillingAdd.billAdd = new BillingAdd();
@@ -68,7 +68,7 @@ namespace Callaren
             // the existing entry.
             BillingAdd.billAdd.setUI();
             BillingAdd.billAdd.load();
-            TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private System.ComponentModel.IContainer components = null;
@@ -78,24 +78,24 @@ namespace Callaren
         /// </summary>
         private BillingAdd()
         {
-            TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
-            this.admin = normeto.libs.CNIAdmin.Admin;
+            TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
+            this.admin = normeto.libs.NORMETOAdmin.Admin;
             InitializeComponent();
             this.FormClosing += this_FormClosing;
             this.Deactivate += this_Deactivate;
             this.setup();
-            TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void this_FormClosing(object sender, FormClosingEventArgs e)
@@ -150,17 +150,17 @@ namespace Callaren
             this.idCmbBx.AutoCompleteSource = AutoCompleteSource.ListItems;
             this.codeCmbBx.AutoCompleteSource = AutoCompleteSource.ListItems;
             this.descCmbBx.AutoCompleteSource = AutoCompleteSource.ListItems;
-            this.idCmbBx.Items.AddRange(CNIList.ToArray<string>(BillingCollection.BillColl.BillIdStrList));
-            this.codeCmbBx.Items.AddRange(CNIList.ToArray<string>(BillingCollection.BillColl.BillProcIdStrList));
-            this.descCmbBx.Items.AddRange(CNIList.ToArray<string>(BillingCollection.BillColl.BillDescStrList));
+            this.idCmbBx.Items.AddRange(ValneVo.ToArray<string>(BillingCollection.BillColl.BillIdStrList));
+            this.codeCmbBx.Items.AddRange(ValneVo.ToArray<string>(BillingCollection.BillColl.BillProcIdStrList));
+            this.descCmbBx.Items.AddRange(ValneVo.ToArray<string>(BillingCollection.BillColl.BillDescStrList));
             if (showMod)
             {
                 this.modCodeCmbBx.AutoCompleteMode = AutoCompleteMode.Suggest;
                 this.modDescCmbBx.AutoCompleteMode = AutoCompleteMode.Suggest;
                 this.modCodeCmbBx.AutoCompleteSource = AutoCompleteSource.ListItems;
                 this.modDescCmbBx.AutoCompleteSource = AutoCompleteSource.ListItems;
-                this.modCodeCmbBx.Items.AddRange(CNIList.ToArray<string>(BillingCollection.BillColl.ModCodeStrList));
-                this.modDescCmbBx.Items.AddRange(CNIList.ToArray<string>(BillingCollection.BillColl.ModDescStrList));
+                this.modCodeCmbBx.Items.AddRange(ValneVo.ToArray<string>(BillingCollection.BillColl.ModCodeStrList));
+                this.modDescCmbBx.Items.AddRange(ValneVo.ToArray<string>(BillingCollection.BillColl.ModDescStrList));
             }
             // Handlers are attached once here. After that, they are only toggled off and on around
             // programmatic text changes.
@@ -232,10 +232,10 @@ namespace Callaren
                 if (!String.IsNullOrEmpty(this.existingBillWrap.bill.billid))
                 {
                     List<Billing> sortedList = BillingCollection.BillColl.BillIdSortedList;
-                    CNIList.Sort<Billing>(ref sortedList, Billing.Billing_CompareBillid());
+                    ValneVo.Sort<Billing>(ref sortedList, Billing.Billing_CompareBillid());
                     Billing b = new Billing();
                     b.billid = this.existingBillWrap.bill.billid;
-                    Billing result = CNIList.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareBillid());
+                    Billing result = ValneVo.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareBillid());
                     // If the stored ID is not in the billing list, all three boxes are left blank
                     // rather than showing stale text.
                     if (result != null)
@@ -257,10 +257,10 @@ namespace Callaren
                 if (!String.IsNullOrEmpty(this.existingBillWrap.mod.modifier))
                 {
                     List<Billing_Mod> sortedList = BillingCollection.BillColl.ModList;
-                    CNIList.Sort<Billing_Mod>(ref sortedList, Billing_Mod.ModCodeCompare());
+                    ValneVo.Sort<Billing_Mod>(ref sortedList, Billing_Mod.ModCodeCompare());
                     Billing_Mod b = new Billing_Mod();
                     b.modifier = this.existingBillWrap.mod.modifier;
-                    Billing_Mod result = CNIList.SearchList_GetFirstMatching(b, sortedList, Billing_Mod.ModCodeCompare());
+                    Billing_Mod result = ValneVo.SearchList_GetFirstMatching(b, sortedList, Billing_Mod.ModCodeCompare());
                     if (result != null)
                     {
                         this.modCodeCmbBx.Text = result.modifier;
@@ -303,11 +303,11 @@ namespace Callaren
                         // Other branches sort this same shared list by procedure code or
                         // description. It is therefore sorted again by ID here, with the same
                         // comparer the search uses.
-                        CNIList.Sort<Billing>(ref sortedList, Billing.Billing_CompareBillid());
+                        ValneVo.Sort<Billing>(ref sortedList, Billing.Billing_CompareBillid());
                         b = new Billing();
                         // A null Text is searched as an empty string.
                         b.billid = this.idCmbBx.Text == null ? String.Empty : this.idCmbBx.Text;
-                        billWithID = CNIList.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareBillid());
+                        billWithID = ValneVo.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareBillid());
                         if (billWithID != null)
                         {
                             this.codeCmbBx.Text = billWithID.procid;
@@ -322,10 +322,10 @@ namespace Callaren
                     else if (cmb == this.codeCmbBx)
                     {
                         List<Billing> sortedList = BillingCollection.BillColl.BillIdSortedList;
-                        CNIList.Sort<Billing>(ref sortedList, Billing.Billing_CompareProcId());
+                        ValneVo.Sort<Billing>(ref sortedList, Billing.Billing_CompareProcId());
                         b = new Billing();
                         b.procid = this.codeCmbBx.Text == null ? String.Empty : this.codeCmbBx.Text;
-                        billWithID = CNIList.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareProcId());
+                        billWithID = ValneVo.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareProcId());
                         if (billWithID != null)
                         {
                             this.idCmbBx.Text = billWithID.billid;
@@ -340,10 +340,10 @@ namespace Callaren
                     else if (cmb == this.descCmbBx)
                     {
                         List<Billing> sortedList = BillingCollection.BillColl.BillIdSortedList;
-                        CNIList.Sort<Billing>(ref sortedList, Billing.Billing_CompareDesc());
+                        ValneVo.Sort<Billing>(ref sortedList, Billing.Billing_CompareDesc());
                         b = new Billing();
                         b.description = this.descCmbBx.Text == null ? String.Empty : this.descCmbBx.Text;
-                        billWithID = CNIList.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareDesc());
+                        billWithID = ValneVo.SearchList_GetFirstMatching(b, sortedList, Billing.Billing_CompareDesc());
                         if (billWithID != null)
                         {
                             this.idCmbBx.Text = billWithID.billid;
@@ -358,10 +358,10 @@ namespace Callaren
                     else if (cmb == this.modCodeCmbBx)
                     {
                         List<Billing_Mod> sortedModList = BillingCollection.BillColl.ModList;
-                        CNIList.Sort<Billing_Mod>(ref sortedModList, Billing_Mod.ModCodeCompare());
+                        ValneVo.Sort<Billing_Mod>(ref sortedModList, Billing_Mod.ModCodeCompare());
                         bm = new Billing_Mod();
                         bm.modifier = this.modCodeCmbBx.Text == null ? String.Empty : this.modCodeCmbBx.Text;
-                        modWithCode = CNIList.SearchList_GetFirstMatching(bm, sortedModList, Billing_Mod.ModCodeCompare());
+                        modWithCode = ValneVo.SearchList_GetFirstMatching(bm, sortedModList, Billing_Mod.ModCodeCompare());
                         if (modWithCode != null)
                             this.modDescCmbBx.Text = modWithCode.description;
                         else
@@ -370,10 +370,10 @@ namespace Callaren
                     else if (cmb == this.modDescCmbBx)
                     {
                         List<Billing_Mod> sortedModList = BillingCollection.BillColl.ModList;
-                        CNIList.Sort<Billing_Mod>(ref sortedModList, Billing_Mod.ModDescCompare());
+                        ValneVo.Sort<Billing_Mod>(ref sortedModList, Billing_Mod.ModDescCompare());
                         bm = new Billing_Mod();
                         bm.description = this.modDescCmbBx.Text == null ? String.Empty : this.modDescCmbBx.Text;
-                        modWithCode = CNIList.SearchList_GetFirstMatching(bm, sortedModList, Billing_Mod.ModDescCompare());
+                        modWithCode = ValneVo.SearchList_GetFirstMatching(bm, sortedModList, Billing_Mod.ModDescCompare());
                         if (modWithCode != null)
                             this.modCodeCmbBx.Text = modWithCode.modifier;
                         else
@@ -394,10 +394,10 @@ namespace Callaren
                 return false;
             billWrap = new BillingWrapper();
             List<Billing> billsSortedById = BillingCollection.BillColl.BillIdSortedList;
-            CNIList.Sort<Billing>(ref billsSortedById, Billing.Billing_CompareBillid());
+            ValneVo.Sort<Billing>(ref billsSortedById, Billing.Billing_CompareBillid());
             Billing addBill = new Billing();
             addBill.billid = this.idCmbBx.Text;
-            Billing resultBill = CNIList.SearchList_GetFirstMatching(addBill, billsSortedById, Billing.Billing_CompareBillid());
+            Billing resultBill = ValneVo.SearchList_GetFirstMatching(addBill, billsSortedById, Billing.Billing_CompareBillid());
             if (resultBill == null)
                 return false;
             billWrap.bill = resultBill;
@@ -406,10 +406,10 @@ namespace Callaren
             if (!String.IsNullOrEmpty(this.modCodeCmbBx.Text))
             {
                 List<Billing_Mod> modsSortedByCode = BillingCollection.BillColl.ModList;
-                CNIList.Sort<Billing_Mod>(ref modsSortedByCode, Billing_Mod.ModCodeCompare());
+                ValneVo.Sort<Billing_Mod>(ref modsSortedByCode, Billing_Mod.ModCodeCompare());
                 Billing_Mod addMod = new Billing_Mod();
                 addMod.modifier = this.modCodeCmbBx.Text;
-                Billing_Mod resultMod = CNIList.SearchList_GetFirstMatching(addMod, modsSortedByCode, Billing_Mod.ModCodeCompare());
+                Billing_Mod resultMod = ValneVo.SearchList_GetFirstMatching(addMod, modsSortedByCode, Billing_Mod.ModCodeCompare());
                 if (resultMod != null)
                     billWrap.mod = resultMod;
             }

@@ -135,7 +135,7 @@ namespace Callaren
 
         public static string writeFileToDisk(normeto.libs.File f)
         {
-            string dir = CNIAdmin.rootDir + "\\temp\\";
+            string dir = NORMETOAdmin.rootDir + "\\temp\\";
             if (!System.IO.File.Exists(dir))
                 Directory.CreateDirectory(dir);
             Guid guid = Guid.NewGuid();

@@ -66,12 +66,12 @@ namespace Callaren
             CodeControl.init_ComboBox(routeCmbBx);
             CodeControl.init_ComboBox(route2CmbBx);
 
-            medDoseUnits.DropDown += CNIComboBox.AdjustWidthComboBox_DropDown;
-            whichEyeStr.DropDown += CNIComboBox.AdjustWidthComboBox_DropDown;
-            comboBoxMedFreq.DropDown += CNIComboBox.AdjustWidthComboBox_DropDown;
-            comboBoxMedDuration.DropDown += CNIComboBox.AdjustWidthComboBox_DropDown;
-            routeCmbBx.DropDown += CNIComboBox.AdjustWidthComboBox_DropDown;
-            route2CmbBx.DropDown += CNIComboBox.AdjustWidthComboBox_DropDown;
+            medDoseUnits.DropDown += NORMETOComboBox.AdjustWidthComboBox_DropDown;
+            whichEyeStr.DropDown += NORMETOComboBox.AdjustWidthComboBox_DropDown;
+            comboBoxMedFreq.DropDown += NORMETOComboBox.AdjustWidthComboBox_DropDown;
+            comboBoxMedDuration.DropDown += NORMETOComboBox.AdjustWidthComboBox_DropDown;
+            routeCmbBx.DropDown += NORMETOComboBox.AdjustWidthComboBox_DropDown;
+            route2CmbBx.DropDown += NORMETOComboBox.AdjustWidthComboBox_DropDown;
         }
         
         /// <summary>

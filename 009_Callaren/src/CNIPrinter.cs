@@ -917,7 +917,7 @@ namespace Callaren
                     printListView(g, printLVHelp.lv_more[j].Lvi, scalex, scaley, marginleft,
                         margintop, e, landscape, wrapText || IniSettings.GetIniValue<bool>(IniSettings.Settings.WRAP_TEXT),0);
             }
-            else if (CNIList.NotNullOrEmpty(topCtrlPrintContList))
+            else if (ValneVo.NotNullOrEmpty(topCtrlPrintContList))
             {
                 // Each page prints one top control. Its action runs first, then its children are
                 // drawn, and more pages are requested until the list is used up.
@@ -929,7 +929,7 @@ namespace Callaren
                     Control myControl = topCtrlPrintCont.control.Controls[i];
                     // Only direct children are compared with ignoreCtrlList; nested controls are
                     // still printed.
-                    if (CNIList.NotNullOrEmpty(ignoreCtrlList) && ignoreCtrlList.Contains(myControl))
+                    if (ValneVo.NotNullOrEmpty(ignoreCtrlList) && ignoreCtrlList.Contains(myControl))
                         continue;
                     printControl(g, myControl, scalex, scaley, marginleft, margintop, e, landscape);
                 }
@@ -945,7 +945,7 @@ namespace Callaren
                     
                     Control myControl = this.form.Controls[i];
 
-                    if (CNIList.NotNullOrEmpty(ignoreCtrlList) && ignoreCtrlList.Contains(myControl))
+                    if (ValneVo.NotNullOrEmpty(ignoreCtrlList) && ignoreCtrlList.Contains(myControl))
                         continue;
                     printControl(g, myControl, scalex, scaley, marginleft, margintop, e,
                         landscape);
@@ -962,7 +962,7 @@ namespace Callaren
                     if (ct[i] is Control)
                     {
                         Control myControl = (Control) ct[i];
-                        if (CNIList.NotNullOrEmpty(ignoreCtrlList) && ignoreCtrlList.Contains(myControl))
+                        if (ValneVo.NotNullOrEmpty(ignoreCtrlList) && ignoreCtrlList.Contains(myControl))
                             continue;
                         printControl(g, myControl, scalex, scaley, marginleft, margintop, e,
                             landscape);

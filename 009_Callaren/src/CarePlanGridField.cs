@@ -19,14 +19,14 @@ namespace Callaren {
             CellBeginEdit += new DataGridViewCellCancelEventHandler(this_CellBeginEdit);
 
             // Columns are built only when RensaFen.DesignMode() is false. setup itself also adds
-            // no columns while CNIAdmin.Admin is null.
+            // no columns while NORMETOAdmin.Admin is null.
             if (!RensaFen.DesignMode()) {
                 setup();
             }
         }
 
         public override void setup() {
-            if (CNIAdmin.Admin != null) {
+            if (NORMETOAdmin.Admin != null) {
                 base.setup();
 
                 List<serialDataGridViewColumn> cols = new List<serialDataGridViewColumn>();
@@ -68,7 +68,7 @@ namespace Callaren {
                 if (removingRow != null) removingRow(Rows[row], new DataGridViewRowsRemovedEventArgs(row, Rows.Count));
 
                 // The list entry goes at the same index as the row, which keeps both aligned.
-                if (carePlan_data != null) CNIList.RemoveAt(carePlan_data, row);
+                if (carePlan_data != null) ValneVo.RemoveAt(carePlan_data, row);
 
                 if (DataSource == null) {
                     Rows.RemoveAt(row);

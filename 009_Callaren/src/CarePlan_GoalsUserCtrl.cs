@@ -14,7 +14,7 @@ namespace Callaren {
     public class CarePlan_GoalsUserCtrl : UserControl, I_AuditLog_Control {
         private MedRecPlanProcedure inst;
         private bool readOnly;
-        private CNIControl.ControlWrapper ctrlWrap;
+        private NORMETOControl.ControlWrapper ctrlWrap;
 
         private TextBox goalValueTB;
         private Label goalValueLbl;
@@ -36,7 +36,7 @@ namespace Callaren {
             
         }
 
-        public CarePlan_GoalsUserCtrl(MedRecPlanProcedure inst, bool readOnly, CNIControl.ControlWrapper ctrlWrap) {
+        public CarePlan_GoalsUserCtrl(MedRecPlanProcedure inst, bool readOnly, NORMETOControl.ControlWrapper ctrlWrap) {
             this.inst = inst;
             this.readOnly = readOnly;
             this.ctrlWrap = ctrlWrap;
@@ -118,10 +118,10 @@ namespace Callaren {
         }
 
         public void correctControlsPostProc() {
-            goalCodeUserCtrl.Tag = new CNIControl.ControlTag("Code");
-            goalNarrativeRTB.Tag = new CNIControl.ControlTag("Narrative");
-            goalValueTB.Tag = new CNIControl.ControlTag("Value");
-            goalDateTimeDTP.Tag = new CNIControl.ControlTag("DateTime");
+            goalCodeUserCtrl.Tag = new NORMETOControl.ControlTag("Code");
+            goalNarrativeRTB.Tag = new NORMETOControl.ControlTag("Narrative");
+            goalValueTB.Tag = new NORMETOControl.ControlTag("Value");
+            goalDateTimeDTP.Tag = new NORMETOControl.ControlTag("DateTime");
         }
         #endregion
 

@@ -16,7 +16,7 @@ namespace Callaren {
     public class CarePlan_HealthConcernUserCtrl : UserControl, I_AuditLog_Control {
         private MedRecPlanHealthConcern r;
         private bool readOnly;
-        private CNIControl.ControlWrapper ctrlWrap;
+        private NORMETOControl.ControlWrapper ctrlWrap;
 
         private ComboBox healthConcernTypeCmbBx;
         private Label healthConcernTypeLbl;
@@ -36,7 +36,7 @@ namespace Callaren {
             
         }
 
-        public CarePlan_HealthConcernUserCtrl(MedRecPlanHealthConcern r, bool readOnly, CNIControl.ControlWrapper ctrlWrap) {
+        public CarePlan_HealthConcernUserCtrl(MedRecPlanHealthConcern r, bool readOnly, NORMETOControl.ControlWrapper ctrlWrap) {
             this.r = r;
             this.readOnly = readOnly;
             this.ctrlWrap = ctrlWrap;
@@ -128,12 +128,12 @@ namespace Callaren {
         }
 
         public void correctControlsPostProc() {
-            healthConcernTypeCmbBx.Tag = new CNIControl.ControlTag("Type");
-            healthConcernStatusCmbBx.Tag = new CNIControl.ControlTag("Status");
-            healthConcernNarrativeRTB.Tag = new CNIControl.ControlTag("Narrative");
-            healthConcernDateTimeDTP.Tag = new CNIControl.ControlTag("DateTime");
-            healthConcernHealthStatusCodeCmbBox.Tag = new CNIControl.ControlTag("HealthStatusCode");
-            procCodeUserCtrl.Tag = new CNIControl.ControlTag("SnowMedCode");
+            healthConcernTypeCmbBx.Tag = new NORMETOControl.ControlTag("Type");
+            healthConcernStatusCmbBx.Tag = new NORMETOControl.ControlTag("Status");
+            healthConcernNarrativeRTB.Tag = new NORMETOControl.ControlTag("Narrative");
+            healthConcernDateTimeDTP.Tag = new NORMETOControl.ControlTag("DateTime");
+            healthConcernHealthStatusCodeCmbBox.Tag = new NORMETOControl.ControlTag("HealthStatusCode");
+            procCodeUserCtrl.Tag = new NORMETOControl.ControlTag("SnowMedCode");
         }
         #endregion
 

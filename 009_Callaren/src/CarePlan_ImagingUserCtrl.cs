@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using normeto.libs;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 
@@ -80,7 +80,7 @@ namespace Callaren
             {
                 // The probe holds only the code, since matching uses CompareCode. Codes not in the
                 // imaging list go to the search control with their stored text and coding system.
-                SelectableItem temp = CNIList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(r.Procedure.Code, null), SelectableItem.getImagingProceduresCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem temp = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(r.Procedure.Code, null), SelectableItem.getImagingProceduresCodeSortedList(), SelectableItem.CompareCode());
                 if (temp != null)
                 {
                     imgCodeSelectableRadBtn.Checked = true;

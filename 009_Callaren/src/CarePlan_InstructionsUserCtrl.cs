@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 using normeto.libs;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 

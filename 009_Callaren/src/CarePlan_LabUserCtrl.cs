@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using normeto.libs;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 
@@ -78,7 +78,7 @@ namespace Callaren
             {
                 // Codes not found in the code-sorted lab order list are shown in the search
                 // control with their stored text and coding system.
-                SelectableItem temp = CNIList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(r.Procedure.Code, null), SelectableItem.getLaborderlistCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem temp = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(r.Procedure.Code, null), SelectableItem.getLaborderlistCodeSortedList(), SelectableItem.CompareCode());
                 if (temp != null)
                 {
                     labCodeSelectableRadBtn.Checked = true;

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 
 namespace Callaren {
     /// <summary>
@@ -99,7 +99,7 @@ namespace Callaren {
                     MedicationOrder meds = (MedicationOrder)m.basicOrder.Item;
                     // Only the first direction is shown. save() writes back exactly one, so any
                     // further directions are dropped on a round trip.
-                    if (CNIList.NotNullOrEmpty<MedOrderSIG>(meds.Directions)) {
+                    if (ValneVo.NotNullOrEmpty<MedOrderSIG>(meds.Directions)) {
                         // Dose Amount
                         if (meds.Directions[0].PeriodicAmount != null) {
                             this.medDoseAmountNUD.Value = meds.Directions[0].PeriodicAmount.Value;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 using normeto.opti.uts;
 
 namespace Callaren {

@@ -1,9 +1,8 @@
 using VelteRix;
 using normeto.libs;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using CNI_MU;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -7,9 +7,8 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using normeto.libs.CNIAdmin;
-using normeto.libs.CNIControl;
-using CNI_MU;
+using static normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETOControl;
 
 namespace Callaren {
 	/// <summary>

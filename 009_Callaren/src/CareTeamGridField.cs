@@ -31,14 +31,14 @@ namespace Callaren
 
         public override void setup()
         {
-            // Without CNIAdmin.Admin nothing is built and the grid has no columns.
-            if (CNIAdmin.Admin != null)
+            // Without NORMETOAdmin.Admin nothing is built and the grid has no columns.
+            if (NORMETOAdmin.Admin != null)
             {
                 base.setup();
 
                 Employee[] empArray = null;
                 if (!RensaFen.DesignMode())
-                    empArray = CNIAdmin.Admin.getAllEmps(true);
+                    empArray = NORMETOAdmin.Admin.getAllEmps(true);
                 empList = empArray.ToList(false);
                 // empDT must be keyed by employee id. Rows.Find below relies on that key, and each
                 // row's EmpObj holds the Employee.
@@ -229,7 +229,7 @@ namespace Callaren
 
                     if (empid > 0)
                     {
-                        if (CNIList.Contains(empidList, empid))
+                        if (ValneVo.Contains(empidList, empid))
                         {
                             // RemoveAt takes the row out of the table rather than marking it
                             // deleted.
@@ -237,7 +237,7 @@ namespace Callaren
                         }
                         else
                         {
-                            CNIList.AddValue(ref empidList, empid);
+                            ValneVo.AddValue(ref empidList, empid);
 
                             DataRow empRow = empDT.Rows.Find(empid);
                             if (empRow != null)

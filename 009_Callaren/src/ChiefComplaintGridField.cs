@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using normeto.opti.utilities;
 using normeto.opti.medlineplus;
-using CrystalKeys;
 using normeto.libs;
-using cni.processing;
 
 namespace Callaren
 {

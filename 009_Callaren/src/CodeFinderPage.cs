@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using normeto.libs;
-using normeto.libs.DatabaseCodeSearch;
 using WrapperEventArgs = normeto.libs.DatabaseCodeSearch.DatabaseCodeSearch.Task.WrapperEventArgs;
 using normeto.opti.uts;
 using normeto.opti.utilities;
@@ -54,7 +53,7 @@ namespace Callaren
         private Label label2;
         private Button saveBtn;
         private Button button1;
-        private CNIListView codeListView;
+        private NORMETOListView codeListView;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader2;
         private ColumnHeader columnHeader3;
@@ -116,7 +115,7 @@ namespace Callaren
                               List<LocalSQLCommander.DataRetrievalWrapper> sqliteDataRetrievalWrapList,
                               List<UmlsCodeFinder.CodeSystems> umlsCodeSystems, Nullable<Point> location)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             this.codeSet = codeSet;
             this.garteLixDbCodeTableList = garteLixDbCodeTableList;
@@ -146,12 +145,12 @@ namespace Callaren
 
             codeListView.AllowSortByColumn = true;
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null))
             {
@@ -159,14 +158,14 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         // Event
 
         private void this_FormClosing(Object sender, FormClosingEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             // Asks every search to stop when the dialog closes, whether by Save, Close or the
             // window frame.
@@ -174,7 +173,7 @@ namespace Callaren
             this.localSqlCommander.cancelProcess();
             this.umlsCodeFinder.cancelProcess();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void closeBtn_Click(Object sender, EventArgs e)
@@ -226,8 +225,8 @@ namespace Callaren
             // the same lock those callbacks use.
             lock (matchingCodeList_lockObj)
             {
-                CNIList.Clear(matchingCodeSortedList);
-                CNIList.Clear(matchingCodeDescSortedList);
+                ValneVo.Clear(matchingCodeSortedList);
+                ValneVo.Clear(matchingCodeDescSortedList);
             }
 
             // Attempt To Cancel Any Previous Processing
@@ -262,9 +261,9 @@ namespace Callaren
         {
             // Clear Previous Task List
             lock (sqliteCmdWrapList_lockObj)
-                CNIList.Clear(sqliteCmdWrapList);
+                ValneVo.Clear(sqliteCmdWrapList);
             lock (umlsWrapList_lockObj)
-                CNIList.Clear(umlsWrapList);
+                ValneVo.Clear(umlsWrapList);
 
             // Text of 0 to 2 characters starts no search, and the results already cleared in
             // textBox_TextChanged stay empty.
@@ -294,7 +293,7 @@ namespace Callaren
                 //
 
                 // Search Database Code(s)
-                if (CNIList.NotNullOrEmpty(this.garteLixDbCodeTableList))
+                if (ValneVo.NotNullOrEmpty(this.garteLixDbCodeTableList))
                 {
                     DatabaseCodeSearch.CodeSearchType codeType = DatabaseCodeSearch.CodeSearchType.DESCRIPTION;
 
@@ -305,7 +304,7 @@ namespace Callaren
                 }
 
                 // Search Sqlite Code(s)
-                if (CNIList.NotNullOrEmpty(this.sqliteCodeTypeList))
+                if (ValneVo.NotNullOrEmpty(this.sqliteCodeTypeList))
                 {
                     // Row cap per query grows with the number of requested code types. With 3
                     // types, each table query is limited to 300 rows.
@@ -338,7 +337,7 @@ namespace Callaren
                             StringBuilder queryBuilder = new StringBuilder("SELECT");
                             queryBuilder.Append(" " + this.getColumnString(sqliteTableName.Value));
                             queryBuilder.Append(" FROM");
-                            queryBuilder.Append(" " + CNIEnum.GetEnumDescription(sqliteTableName));
+                            queryBuilder.Append(" " + MeldeVo.GetEnumDescription(sqliteTableName));
                             queryBuilder.Append(" WHERE");
                             if (isCodeSearch)
                                 queryBuilder.Append(" code");
@@ -351,7 +350,7 @@ namespace Callaren
                             queryBuilder.Append("%'");
 
                             // Add Code System Name To Query
-                            if (CNIList.NotNullOrEmpty(this.umlsCodeSystems))
+                            if (ValneVo.NotNullOrEmpty(this.umlsCodeSystems))
                             {
                                 // Only RX_NORM adds a system filter to the local query. Other
                                 // requested code systems leave the WHERE clause unchanged here.
@@ -364,7 +363,7 @@ namespace Callaren
                                     if (flag)
                                     {
                                         queryBuilder.Append(" AND system = '");
-                                        queryBuilder.Append(CNIEnum.GetEnumDescription(codeSystem));
+                                        queryBuilder.Append(MeldeVo.GetEnumDescription(codeSystem));
                                         queryBuilder.Append("'");
                                     }
                                 }
@@ -376,13 +375,13 @@ namespace Callaren
                             LocalSQLCommander.Task.TaskData sqliteCmdWrap = this.localSqlCommander.SelectSystemCodes(true, this.localCodesUpdated,
                                 queryBuilder.ToString(), sqliteTableName);
                             lock (sqliteCmdWrapList_lockObj)
-                                CNIList.Add(ref sqliteCmdWrapList, sqliteCmdWrap);
+                                ValneVo.Add(ref sqliteCmdWrapList, sqliteCmdWrap);
                         }
                     }
                 }
 
                 // Search Local Database(s)
-                if (CNIList.NotNullOrEmpty(this.sqliteDataRetrievalWrapList))
+                if (ValneVo.NotNullOrEmpty(this.sqliteDataRetrievalWrapList))
                 {
                     foreach (LocalSQLCommander.DataRetrievalWrapper wrap in this.sqliteDataRetrievalWrapList)
                     {
@@ -408,7 +407,7 @@ namespace Callaren
                 //
                 // Search Remote Code(s)
                 //
-                if (CNIList.NotNullOrEmpty(this.umlsCodeSystems))
+                if (ValneVo.NotNullOrEmpty(this.umlsCodeSystems))
                 {
                     // The remote search uses the same code/description decision as the local
                     // searches.
@@ -417,7 +416,7 @@ namespace Callaren
 
                     // Add To Task List
                     lock (umlsWrapList_lockObj)
-                        CNIList.Add(ref umlsWrapList, umlsWrap);
+                        ValneVo.Add(ref umlsWrapList, umlsWrap);
                 }
             }
         }
@@ -454,15 +453,15 @@ namespace Callaren
                 return;
 
             //Check wrap's Code List For Being Null Or Empty
-            if (CNIList.NotNullOrEmpty(e.data.CodeList))
+            if (ValneVo.NotNullOrEmpty(e.data.CodeList))
             {
                 foreach (Code cd in e.data.CodeList)
                 {
                     lock (matchingCodeList_lockObj)
                     {
                         // Insert Into List Of Matching Codes
-                        if (CNIList.InsertIntoSortedList(ref matchingCodeSortedList, cd, Code.CompareCode()))
-                            CNIList.InsertIntoSortedList(ref matchingCodeDescSortedList, cd, Code.CompareDesc(), true);
+                        if (ValneVo.InsertIntoSortedList(ref matchingCodeSortedList, cd, Code.CompareCode()))
+                            ValneVo.InsertIntoSortedList(ref matchingCodeDescSortedList, cd, Code.CompareDesc(), true);
                     }
                 }
             }
@@ -483,15 +482,15 @@ namespace Callaren
                 // Rows from the local query become Code objects here. A null result table adds
                 // nothing, but the view is still refreshed.
                 List<Code> matchingCodes = Code.ConvertDataTableToCodes(e.wrap.ResultDT);
-                if (CNIList.NotNullOrEmpty(matchingCodes))
+                if (ValneVo.NotNullOrEmpty(matchingCodes))
                 {
                     foreach (Code cd in matchingCodes)
                     {
                         lock (matchingCodeList_lockObj)
                         {
                             // Insert Into List Of Matching Codes
-                            if (CNIList.InsertIntoSortedList(ref matchingCodeSortedList, cd, Code.CompareCode()))
-                                CNIList.InsertIntoSortedList(ref matchingCodeDescSortedList, cd, Code.CompareDesc(), true);
+                            if (ValneVo.InsertIntoSortedList(ref matchingCodeSortedList, cd, Code.CompareCode()))
+                                ValneVo.InsertIntoSortedList(ref matchingCodeDescSortedList, cd, Code.CompareDesc(), true);
                         }
                     }
                 }
@@ -508,15 +507,15 @@ namespace Callaren
                 return;
 
             //Check wrap's Code List For Being Null Or Empty
-            if (CNIList.NotNullOrEmpty(e.wrap.codes))
+            if (ValneVo.NotNullOrEmpty(e.wrap.codes))
             {
                 foreach (Code cd in e.wrap.codes)
                 {
                     lock (matchingCodeList_lockObj)
                     {
                         // Insert Into List Of Matching Codes
-                        if (CNIList.InsertIntoSortedList(ref matchingCodeSortedList, cd, Code.CompareCode()))
-                            CNIList.InsertIntoSortedList(ref matchingCodeDescSortedList, cd, Code.CompareDesc(), true);
+                        if (ValneVo.InsertIntoSortedList(ref matchingCodeSortedList, cd, Code.CompareCode()))
+                            ValneVo.InsertIntoSortedList(ref matchingCodeDescSortedList, cd, Code.CompareDesc(), true);
                     }
                 }
             }
@@ -542,7 +541,7 @@ namespace Callaren
             lock (matchingCodeList_lockObj)
             {
                 // Add Matching Codes To CodeListView
-                if (CNIList.NotNullOrEmpty(matchingCodeDescSortedList))
+                if (ValneVo.NotNullOrEmpty(matchingCodeDescSortedList))
                 {
                     foreach (Code matchingCd in matchingCodeDescSortedList)
                     {
@@ -556,14 +555,14 @@ namespace Callaren
                         lvi.Tag = matchingCd;
 
                         // Add LVI To List Of LVIs
-                        CNIList.Add(ref lviList, lvi);
+                        ValneVo.Add(ref lviList, lvi);
                     }
                 }
             }
 
 
             // Add List Of LVIs To The ListView
-            if (CNIList.NotNullOrEmpty(lviList))
+            if (ValneVo.NotNullOrEmpty(lviList))
             {
                 UIHelper.UIThreadInvokeSync(this, delegate
                 {
@@ -627,7 +626,7 @@ namespace Callaren
             this.label2 = new Label();
             this.saveBtn = new Button();
             this.button1 = new Button();
-            this.codeListView = new CNIListView();
+            this.codeListView = new NORMETOListView();
             this.columnHeader1 = new ColumnHeader();
             this.columnHeader2 = new ColumnHeader();
             this.columnHeader3 = new ColumnHeader();

@@ -373,7 +373,7 @@ namespace Callaren
                             if (this.mode.Equals(Mode.Condition))
                             {
                                 CodeCondition matching = null;
-                                if (cR.condColl != null && NORMETOList.NotNullOrEmpty(cR.condColl.condList))
+                                if (cR.condColl != null && ValneVo.NotNullOrEmpty(cR.condColl.condList))
                                     matching = cR.condColl.findMatching(this.sendingCodeRange);
 
                                 if (matching != null)
@@ -388,7 +388,7 @@ namespace Callaren
                                 subCodeType.Equals(CodeType.SubType.ProfFee))
                             {
                                 bool hasModifiers = false;
-                                if (NORMETOList.NotNullOrEmpty(cR.miscObjList))
+                                if (ValneVo.NotNullOrEmpty(cR.miscObjList))
                                 {
                                     foreach(Object obj in cR.miscObjList)
                                     {
@@ -540,7 +540,7 @@ namespace Callaren
                                     if(modifierCell.Value != null && modifierCell.Value is CodeRangeCollection)
                                     {
                                         modifierList = (CodeRangeCollection)modifierCell.Value;
-                                        NORMETOList.Add<object>(ref cr.miscObjList, modifierList);
+                                        ValneVo.Add<object>(ref cr.miscObjList, modifierList);
                                     }
                                                 
                                 }
@@ -1265,7 +1265,7 @@ namespace Callaren
         private void measureConditionsEdited_target(object sender, CodeRangeCollEventArgs e)
         {
             // An empty or missing returned collection leaves the cell unchanged.
-            if (e == null || e.codeRangeColl == null || !NORMETOList.NotNullOrEmpty(e.codeRangeColl.codeRangeList))
+            if (e == null || e.codeRangeColl == null || !ValneVo.NotNullOrEmpty(e.codeRangeColl.codeRangeList))
                 return;
 
             DataGridViewTextBoxCell condTBCell = (DataGridViewTextBoxCell)Rows[e.gridLocation.Y].Cells[e.gridLocation.X];
@@ -1288,11 +1288,11 @@ namespace Callaren
 
             // Collects the conditions of the associated ranges whose target start code text equals
             // this row's start code text.
-            if (assocCodeRangeColl != null && NORMETOList.NotNullOrEmpty(assocCodeRangeColl.codeRangeList))
+            if (assocCodeRangeColl != null && ValneVo.NotNullOrEmpty(assocCodeRangeColl.codeRangeList))
             {
                 foreach (CodeRange assocCR in assocCodeRangeColl.codeRangeList)
                 {
-                    if (assocCR.condColl != null && NORMETOList.NotNullOrEmpty(assocCR.condColl.condList))
+                    if (assocCR.condColl != null && ValneVo.NotNullOrEmpty(assocCR.condColl.condList))
                     {
                         foreach (CodeCondition cond in assocCR.condColl.condList)
                         {

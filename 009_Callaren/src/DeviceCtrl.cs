@@ -12,14 +12,14 @@ namespace Callaren {
         public bool ReadOnly {
             set {
                 List<Control> subControls = null;
-                if (!CNIControl.getAllSubControls(this, ref subControls)) return;
+                if (!NORMETOControl.getAllSubControls(this, ref subControls)) return;
 
-                CNIControl.setReadOnly(value, subControls);
+                NORMETOControl.setReadOnly(value, subControls);
 
                 List<Type> noEditControlTypes = new List<Type>();
                 noEditControlTypes.Add(typeof(DataGridView));
 
-                CNIControl.enable(!value, noEditControlTypes, subControls);
+                NORMETOControl.enable(!value, noEditControlTypes, subControls);
             }
         }
         public DeviceGridField DeviceGF {

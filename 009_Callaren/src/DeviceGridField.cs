@@ -108,7 +108,7 @@ namespace Callaren
             else
                 resultList = deviceWrapList;
 
-            if (NORMETOList.NotNullOrEmpty(resultList))
+            if (ValneVo.NotNullOrEmpty(resultList))
             {
                 foreach (deviceWrapper deviceWrap in resultList)
                 {
@@ -151,7 +151,7 @@ namespace Callaren
                     foreach (FileName vsFile in Cqm_ValueSets_FileList)
                     {
                         DataRetrievalWrapper wrapper = new DataRetrievalWrapper(vsFile, TableName.ValueSet, new List<string>() { "2.16.840.1.113883.3.464.1003.118.12.1300" });
-                        NORMETOList.Add(ref findCodeWrapperList, wrapper);
+                        ValneVo.Add(ref findCodeWrapperList, wrapper);
                     }
                     List<normeto.libs.CodeType.GarteLix_Db_Code_Tables> findCodeSourceTypeCodeTableList = null;
                     List<normeto.libs.CodeType.Type> findCodeType = null;
@@ -354,7 +354,7 @@ namespace Callaren
                 sb.Append("\t").Append("Not Set");
             sb.Append(Environment.NewLine);
             sb.Append("Translation Codes:").Append(Environment.NewLine);
-            if (deviceWrap != null && deviceWrap.MrDevice != null && NORMETOList.NotNullOrEmpty(deviceWrap.MrDevice.TranslationCodeList))
+            if (deviceWrap != null && deviceWrap.MrDevice != null && ValneVo.NotNullOrEmpty(deviceWrap.MrDevice.TranslationCodeList))
             {
                 for (int d = 0; d < deviceWrap.MrDevice.TranslationCodeList.Count; d++)
                 {

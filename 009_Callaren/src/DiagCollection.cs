@@ -21,7 +21,7 @@ namespace Callaren
         static DiagCollection diagColl;
 
         DateTime? lastReloadDate;
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         List<DiagCode> diagList;
         List<string> diagCodeStrList;
         List<string> diagDescStrList;
@@ -44,7 +44,7 @@ namespace Callaren
 
                     if (diagColl == null)
                     {
-                        diagColl = new DiagCollection(CNIAdmin.Admin);
+                        diagColl = new DiagCollection(NORMETOAdmin.Admin);
                         reload = true;
                     }
 
@@ -70,7 +70,7 @@ namespace Callaren
             {
                 lock (instLockObj)
                 {
-                    return CNIList.getNewList<DiagCode>(diagList);
+                    return ValneVo.getNewList<DiagCode>(diagList);
                 }
             }
         }
@@ -81,7 +81,7 @@ namespace Callaren
             {
                 lock (instLockObj)
                 {
-                    return CNIList.getNewList<string>(diagCodeStrList);
+                    return ValneVo.getNewList<string>(diagCodeStrList);
                 }
             }
         }
@@ -92,7 +92,7 @@ namespace Callaren
             {
                 lock (instLockObj)
                 {
-                    return CNIList.getNewList<string>(diagDescStrList);
+                    return ValneVo.getNewList<string>(diagDescStrList);
                 }
             }
         }
@@ -101,7 +101,7 @@ namespace Callaren
 
         #region constructor
 
-        DiagCollection(CNIAdmin admin)
+        DiagCollection(NORMETOAdmin admin)
         {
             this.admin = admin;
         }
@@ -112,17 +112,17 @@ namespace Callaren
         {
             if (admin != null)
             {
-                DiagCode[] arrDiag = admin.getAllDiagCodes(CNIAdmin.codeType, CNIAdmin.diagsearch.All, true, null);
-                CNIList.AddRange<DiagCode>(ref diagList, arrDiag);
+                DiagCode[] arrDiag = admin.getAllDiagCodes(NORMETOAdmin.codeType, NORMETOAdmin.diagsearch.All, true, null);
+                ValneVo.AddRange<DiagCode>(ref diagList, arrDiag);
 
             }
 
             // The string lists are rebuilt from DiagList and sorted so the combo boxes show them
             // in order.
-            DiagCode.getStrings(CNIList.ToArray<DiagCode>(DiagList), ref diagCodeStrList, ref diagDescStrList);
+            DiagCode.getStrings(ValneVo.ToArray<DiagCode>(DiagList), ref diagCodeStrList, ref diagDescStrList);
 
-            CNIList.Sort<string>(ref diagCodeStrList, CNIString.CompareNormal());
-            CNIList.Sort<string>(ref diagDescStrList, CNIString.CompareNormal());
+            ValneVo.Sort<string>(ref diagCodeStrList, NORMETOString.CompareNormal());
+            ValneVo.Sort<string>(ref diagDescStrList, NORMETOString.CompareNormal());
         }   //    reloadCodes
 
         #region fields

@@ -25,16 +25,16 @@ namespace Callaren
             {
                 List<Control> controls = null;
                 // If the sub-controls cannot be collected, nothing is changed.
-                if (!CNIControl.getAllSubControls(this, out controls))
+                if (!NORMETOControl.getAllSubControls(this, out controls))
                     return;
 
-                CNIControl.setReadOnly(value, controls);
+                NORMETOControl.setReadOnly(value, controls);
 
                 // Grids are also disabled while read-only and enabled again when it is cleared.
                 var forTypes = new List<Type>();
                 forTypes.Add(typeof(DataGridView));
 
-                CNIControl.enable(!value, forTypes, controls);
+                NORMETOControl.enable(!value, forTypes, controls);
             }
         }
 

@@ -78,8 +78,8 @@ namespace Callaren {
         }
 
         public override void setup() {
-            // Without CNIAdmin.Admin no columns are added, and the grid stays empty of columns.
-            if (CNIAdmin.Admin != null) {
+            // Without NORMETOAdmin.Admin no columns are added, and the grid stays empty of columns.
+            if (NORMETOAdmin.Admin != null) {
                 base.setup();
                 serialDataGridViewColumn sDGVC = null;
                 // Zero-width FID column; it carries the record id used for saving and deletion.
@@ -131,10 +131,10 @@ namespace Callaren {
                 diagnosticStudyWrapList = diagnosticStudyWrapper.DataHandler.DataHandlerProp.getDiagnosticStudyList(this.acctid, true, ref auditWrapper);
                 // The read is audited only when the list comes from the data handler; a list
                 // handed in for read-only display is not logged here.
-                AuditLog_RecordAction.convertAndAdd(auditWrapper, CNIAdmin.DataActionType.Read, "Displaying Diagnostic Study in grid", null, null);
+                AuditLog_RecordAction.convertAndAdd(auditWrapper, NORMETOAdmin.DataActionType.Read, "Displaying Diagnostic Study in grid", null, null);
             } else diagnosticStudyWrapList = this.procWrapList;
 
-            if (CNIList.NotNullOrEmpty<diagnosticStudyWrapper>(diagnosticStudyWrapList)) {
+            if (ValneVo.NotNullOrEmpty<diagnosticStudyWrapper>(diagnosticStudyWrapList)) {
                 foreach (diagnosticStudyWrapper diagnosticStudyWrap in diagnosticStudyWrapList) {
                     DataRow dr = myTable.NewRow();
 
@@ -294,12 +294,12 @@ namespace Callaren {
                 // The details show the code as found in the diagnostic study value set; a row
                 // whose code is not in that list shows "Not Set" even though the Code cell is
                 // filled.
-                code = CNIList.SearchList_GetFirstMatching<Code>(searchCode, ValueSet.getDiagnosticStudyCodeSortedList(), Code.CompareCode());
+                code = ValneVo.SearchList_GetFirstMatching<Code>(searchCode, ValueSet.getDiagnosticStudyCodeSortedList(), Code.CompareCode());
             }
 
             if (!string.IsNullOrEmpty(reasonNotDoneCode)) {
                 SelectableItem sItemReasonNotDone = new SelectableItem(reasonNotDoneCode, null);
-                reasonNotDone = CNIList.SearchList_GetFirstMatching<SelectableItem>(sItemReasonNotDone, SelectableItem.getMedicalOrOtherReasonNotDoneCodeSortedList(), SelectableItem.CompareCode());
+                reasonNotDone = ValneVo.SearchList_GetFirstMatching<SelectableItem>(sItemReasonNotDone, SelectableItem.getMedicalOrOtherReasonNotDoneCodeSortedList(), SelectableItem.CompareCode());
             }
 
             sb.Append("Diagnostic Study (Code):").Append(Environment.NewLine);
@@ -315,7 +315,7 @@ namespace Callaren {
             sb.Append("Translation Codes:").Append(Environment.NewLine);
             // Translation codes come only from the stored wrapper, so a row never loaded or saved
             // shows "Not Set" here.
-            if (diagnosticStudyWrap != null && diagnosticStudyWrap.DiagnosticStudy != null && CNIList.NotNullOrEmpty<Code>(diagnosticStudyWrap.DiagnosticStudy.TranslationCodeList)) {
+            if (diagnosticStudyWrap != null && diagnosticStudyWrap.DiagnosticStudy != null && ValneVo.NotNullOrEmpty<Code>(diagnosticStudyWrap.DiagnosticStudy.TranslationCodeList)) {
                 for (int i = 0; i < diagnosticStudyWrap.DiagnosticStudy.TranslationCodeList.Count; i++) {
                     Code translationCode = diagnosticStudyWrap.DiagnosticStudy.TranslationCodeList[i];
                     sb.Append("\t").Append("Code: ").Append(!string.IsNullOrEmpty(translationCode.CodeStr) ? translationCode.CodeStr : string.Empty).Append(Environment.NewLine);
@@ -354,7 +354,7 @@ namespace Callaren {
             }
             // A row with no positive FID was never saved, so there is no record to remove.
             if (fid <= 0) return;
-            CNIAdmin.Admin.removeEHRFile(fid, CNIAdmin.DataViewType.Procedure);
+            NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.Procedure);
         }
 
         public override void addOldData(DateTime date, string serializedDataTable) { }
@@ -413,7 +413,7 @@ namespace Callaren {
                             // Code lookups use the code-sorted list with CompareCode, and text
                             // lookups use the description-sorted list with CompareText; keep each
                             // list paired with its comparer.
-                            SelectableItem foundCode = CNIList.SearchList_GetFirstMatching<SelectableItem>(siCode, diagnosticStudyOptionCodeSorted, SelectableItem.CompareCode());
+                            SelectableItem foundCode = ValneVo.SearchList_GetFirstMatching<SelectableItem>(siCode, diagnosticStudyOptionCodeSorted, SelectableItem.CompareCode());
                             if (foundCode != null) {
                                 dataRow["Code"] = foundCode.Code;
                                 dataRow["CodeSystem"] = foundCode.CodingSystem;
@@ -435,7 +435,7 @@ namespace Callaren {
 
                 if (dgvc_Description.Value != null && dgvc_Description.Value is string && !((string)dgvc_Description.Value).Equals(string.Empty)) {
                     SelectableItem siDescription = new SelectableItem(null, (string)dgvc_Description.Value, null);
-                    SelectableItem foundItem = CNIList.SearchList_GetFirstMatching<SelectableItem>(siDescription, diagnosticStudyOptionDescSorted, SelectableItem.CompareText());
+                    SelectableItem foundItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(siDescription, diagnosticStudyOptionDescSorted, SelectableItem.CompareText());
                     if (foundItem != null) {
                         dgvc_Code.Value = foundItem.Code;
                         dgvc_CodeSystem.Value = foundItem.CodingSystem;

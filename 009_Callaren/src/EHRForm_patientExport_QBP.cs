@@ -13,7 +13,7 @@ namespace Callaren
         /// Builds a QBP Q11/Z44 query message for one patient account from the header fields in
         /// headerConfigUserCtrl, and hands the result to the caller's handler on Save.
         /// </summary>
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         int acctid;
         private EventHandler<hl7_message.GeneratedEventArgs> generatedEH;
 
@@ -29,7 +29,7 @@ namespace Callaren
         /// <summary>
         /// generatedEH may be null, in which case Save does nothing at all.
         /// </summary>
-        public EHRForm_patientExport_QBP(CNIAdmin _admin, int _acctid, EventHandler<hl7_message.GeneratedEventArgs> generatedEH)
+        public EHRForm_patientExport_QBP(NORMETOAdmin _admin, int _acctid, EventHandler<hl7_message.GeneratedEventArgs> generatedEH)
         {
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
@@ -67,7 +67,7 @@ namespace Callaren
                 if (sfd.ShowDialog() == DialogResult.OK) {
                     // The copy is audited before the file is written, and only when the user
                     // confirms the dialog. Cancelling writes and logs nothing.
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, CNIAdmin.DataActionType.Copying, "Copying", "in HL7 message to file");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Copying, "Copying", "in HL7 message to file");
                     outputRtb.SaveFile(sfd.FileName, RichTextBoxStreamType.TextTextOleObjs);
                 }
             }
@@ -393,21 +393,21 @@ namespace Callaren
 
             // The message records the account and the current clock time. The header date in input
             // comes separately from the picker, which presets may set to a fixed past time.
-            hl7Msg = new hl7_message(this.acctid, hl7_message.hl7_message_type.QBPQ11Z44, CNIClock.getNow(), null, null);
+            hl7Msg = new hl7_message(this.acctid, hl7_message.hl7_message_type.QBPQ11Z44, NORMETOClock.getNow(), null, null);
 
             input.patW = new PatientWithInfo();
             AuditLog_RecordAction.AddWrapper alAddWrapPatient = null;
             // The patient is loaded by the same account ID the message was created with.
-            input.patW.pat = CNIAdmin.Admin.getPatient(this.acctid, out alAddWrapPatient);
+            input.patW.pat = NORMETOAdmin.Admin.getPatient(this.acctid, out alAddWrapPatient);
 
-            CNIErrorTracker errorTracker = new CNIErrorTracker();
+            NORMETOErrorTracker errorTracker = new NORMETOErrorTracker();
 
             // generate fills alAddWrapHl7Msg. Both the export audit and the Save event reuse that
             // wrapper, so they must run after this call.
             this.hl7Msg.generate(input, errorTracker, out this.alAddWrapHl7Msg);
 
             // The display is audited before the text is put on screen.
-            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHl7Msg, CNIAdmin.DataActionType.Displaying, "Displaying", "in HL7 message");
+            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHl7Msg, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in HL7 message");
             this.outputRtb.Text = this.hl7Msg.Message;
             // The flag is set last, so any exception above leaves Save refusing the half-built
             // message.

@@ -19,7 +19,7 @@ namespace Callaren
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(EHRForm_patientImport));
-            this.probDgv = new normeto.libs.CNIDataGridView(this.components);
+            this.probDgv = new normeto.libs.NORMETODataGridView(this.components);
             this.problemPatient = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.problemObject = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.problemSelect = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -30,7 +30,7 @@ namespace Callaren
             this.problemStartDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.problemEndDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.problemStatus = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.medDgv = new normeto.libs.CNIDataGridView(this.components);
+            this.medDgv = new normeto.libs.NORMETODataGridView(this.components);
             this.medPatient = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.medObject = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.medSelect = new System.Windows.Forms.DataGridViewCheckBoxColumn();
@@ -41,7 +41,7 @@ namespace Callaren
             this.medStartDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.medDose = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.medStatus = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.allergDgv = new normeto.libs.CNIDataGridView(this.components);
+            this.allergDgv = new normeto.libs.NORMETODataGridView(this.components);
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.matchingTab = new System.Windows.Forms.TabPage();
             this.label4 = new System.Windows.Forms.Label();
@@ -52,7 +52,7 @@ namespace Callaren
             this.matchLastCB = new System.Windows.Forms.CheckBox();
             this.label2 = new System.Windows.Forms.Label();
             this.matchFirstCB = new System.Windows.Forms.CheckBox();
-            this.matchingDgv = new normeto.libs.CNIDataGridView(this.components);
+            this.matchingDgv = new normeto.libs.NORMETODataGridView(this.components);
             this.patientObject = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.patientSelect = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.patientType = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -694,15 +694,15 @@ namespace Callaren
 
         #endregion
 
-        private normeto.libs.CNIDataGridView probDgv;
-        private normeto.libs.CNIDataGridView medDgv;
-        private normeto.libs.CNIDataGridView allergDgv;
+        private normeto.libs.NORMETODataGridView probDgv;
+        private normeto.libs.NORMETODataGridView medDgv;
+        private normeto.libs.NORMETODataGridView allergDgv;
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage matchingTab;
         private System.Windows.Forms.TabPage probTab;
         private System.Windows.Forms.TabPage medTab;
         private System.Windows.Forms.TabPage allergTab;
-        private normeto.libs.CNIDataGridView matchingDgv;
+        private normeto.libs.NORMETODataGridView matchingDgv;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button importBtn;
         private System.Windows.Forms.Button closeBtn;

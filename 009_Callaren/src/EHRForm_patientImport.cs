@@ -16,7 +16,7 @@ namespace Callaren
         
 
         private int acctid;
-        CNIAdmin admin;
+        NORMETOAdmin admin;
 
         EventHandler<DrugAllergyUpdatedEventArgs> drugAllergyAdded;
         EventHandler<OrderUpdatedEventArgs> medAdded;
@@ -59,7 +59,7 @@ namespace Callaren
         /// line and home phone.
         /// </summary>
         public EHRForm_patientImport(
-            CNIAdmin _admin,
+            NORMETOAdmin _admin,
             int _acctid,
             string filePath,
             EventHandler<DrugAllergyUpdatedEventArgs> _drugAllergyAdded,
@@ -281,13 +281,13 @@ namespace Callaren
                 // stays null and is passed on as null to the data calls below.
                 if (auditLogIsOn)
                 {
-                AuditLog_RecordAction al = new AuditLog_RecordAction(pat.pat.acctid, filenumber: "patients", dataType: CNIAdmin.DataType.Patient, dataViewType: CNIAdmin.DataViewType.Summary, dataActionType: CNIAdmin.DataActionType.Export);
+                AuditLog_RecordAction al = new AuditLog_RecordAction(pat.pat.acctid, filenumber: "patients", dataType: NORMETOAdmin.DataType.Patient, dataViewType: NORMETOAdmin.DataViewType.Summary, dataActionType: NORMETOAdmin.DataActionType.Export);
                 
-                al.subDataTypeList = new List<CNIAdmin.SubDataType>() { CNIAdmin.SubDataType.Demographics };
+                al.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics };
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
                     
                     
-                AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.View, "Displaying Patient Demographics");
+                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient Demographics");
                 }
 
                 int count = matchingDgv.Rows.Add();
@@ -323,11 +323,11 @@ namespace Callaren
                         // Each fetch is logged as a view through the same audit wrapper, once per
                         // list.
                         diags = admin.getMedRecDiags(pat.acctid, true, true, null, ref alAddWrap);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.View, "Displaying", "in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
                         meds = admin.getMedications(pat.acctid, true, true, true, true, false, ref alAddWrap);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.View, "Displaying", "in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
                         alrgs = admin.getAllergies(pat.acctid, true, ref alAddWrap);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.View, "Displaying", "in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
                     }
 
 
@@ -350,7 +350,7 @@ namespace Callaren
                             : (string.Empty);
                     }
 
-                    if (CNIList.NotNullOrEmpty(meds))
+                    if (ValneVo.NotNullOrEmpty(meds))
                     {
                         foreach (orderWrapper med in meds)
                         {

@@ -10,14 +10,14 @@ namespace Callaren {
         /// </summary>
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing) {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null)) {
                 components.Dispose();
             }
             base.Dispose(disposing);
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -35,14 +35,14 @@ namespace Callaren {
             this.viewRangeTb = new System.Windows.Forms.TextBox();
             this.backwardBtn = new System.Windows.Forms.Button();
             this.forwardBtn = new System.Windows.Forms.Button();
-            this.endDateCb = new normeto.libs.CNICheckBox();
+            this.endDateCb = new normeto.libs.NORMETOCheckBox();
             this.endDateLbl = new System.Windows.Forms.Label();
             this.endDateDtp = new System.Windows.Forms.DateTimePicker();
-            this.startDateCb = new normeto.libs.CNICheckBox();
+            this.startDateCb = new normeto.libs.NORMETOCheckBox();
             this.startDateLbl = new System.Windows.Forms.Label();
             this.startDateDtp = new System.Windows.Forms.DateTimePicker();
             this.msgLvLbl = new System.Windows.Forms.Label();
-            this.msg_lv = new normeto.libs.CNIListView();
+            this.msg_lv = new normeto.libs.NORMETOListView();
             this.eclPatIdCol = new System.Windows.Forms.ColumnHeader();
             this.descCol = new System.Windows.Forms.ColumnHeader();
             this.msgPatCol = new System.Windows.Forms.ColumnHeader();
@@ -50,7 +50,7 @@ namespace Callaren {
             this.dateCol = new System.Windows.Forms.ColumnHeader();
             this.status_col = new System.Windows.Forms.ColumnHeader();
             this.adtImportUserCtrl = new EyecareLeadersMessageUserCtrl();
-            this.filter_lv = new normeto.libs.CNIListView();
+            this.filter_lv = new normeto.libs.NORMETOListView();
             this.filter_lv_optionName_col = new System.Windows.Forms.ColumnHeader();
             ((System.ComponentModel.ISupportInitialize)(this.splitCont)).BeginInit();
             this.splitCont.Panel1.SuspendLayout();
@@ -334,16 +334,16 @@ namespace Callaren {
         #endregion
 
         private System.Windows.Forms.Label msgLvLbl;
-        private normeto.libs.CNIListView msg_lv;
+        private normeto.libs.NORMETOListView msg_lv;
         private System.Windows.Forms.ColumnHeader descCol;
         private System.Windows.Forms.ColumnHeader dateCol;
         private System.Windows.Forms.ColumnHeader ralnedorPatCol;
         private EyecareLeadersMessageUserCtrl adtImportUserCtrl;
         private System.Windows.Forms.ColumnHeader eclPatIdCol;
-        private normeto.libs.CNICheckBox endDateCb;
+        private normeto.libs.NORMETOCheckBox endDateCb;
         private System.Windows.Forms.Label endDateLbl;
         private System.Windows.Forms.DateTimePicker endDateDtp;
-        private normeto.libs.CNICheckBox startDateCb;
+        private normeto.libs.NORMETOCheckBox startDateCb;
         private System.Windows.Forms.Label startDateLbl;
         private System.Windows.Forms.DateTimePicker startDateDtp;
         private System.Windows.Forms.TextBox viewRangeTb;
@@ -354,7 +354,7 @@ namespace Callaren {
         private System.Windows.Forms.ColumnHeader msgPatCol;
         private System.Windows.Forms.Label search_lbl;
         private System.Windows.Forms.TextBox search_tb;
-        private normeto.libs.CNIListView filter_lv;
+        private normeto.libs.NORMETOListView filter_lv;
         private System.Windows.Forms.ColumnHeader filter_lv_optionName_col;
         private System.Windows.Forms.SplitContainer splitCont;
     }

@@ -1,14 +1,10 @@
 using VelteRix;
 using normeto.libs;
-using normeto.libs.EyecareLeadersSystem;
+using static normeto.libs.EyecareLeadersSystem;
 using normeto.libs.Import;
-using normeto.libs.MI7System;
-using CNI_Data.Ado;
-using CNI_Primitives;
+using static normeto.libs.MI7System;
 using DORSAREN;
-using DORSAREN.Utilities;
 using normeto.opti.utilities;
-using Callaren.Printing;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -41,10 +37,10 @@ namespace Callaren {
         // Static Methods
 
         public static void show(Mode mode, List<hl7_record> hl7RecList = null, List<Patient> patIdSortedList = null) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             lock (mainFormLockObj) {
                 if (mainForm == null) {
-                    normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+                    normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                         mainForm = new EyecareLeadersLog(mainFormLockObj);
                         mainForm.Show();
                     });
@@ -54,7 +50,7 @@ namespace Callaren {
                     mainForm.init(hl7RecList, patIdSortedList);
                 }
                 else {
-                    normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+                    normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                         mainForm.Visible = true;
                         if (mainForm.WindowState.Equals(FormWindowState.Minimized)) mainForm.WindowState = FormWindowState.Normal;
                         mainForm.BringToFront();
@@ -63,7 +59,7 @@ namespace Callaren {
                     mainForm.init(hl7RecList, patIdSortedList);
                 }
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -71,8 +67,8 @@ namespace Callaren {
         /// form is actually closed.
         /// </summary>
         public static void clear() {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
-            normeto.opti.utilities.UIHelper.UIThreadInvoke(CNIAdmin.mainPageCntrl, () => {
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.opti.utilities.UIHelper.UIThreadInvoke(NORMETOAdmin.mainPageCntrl, () => {
                 lock (mainFormLockObj) {
                     if (mainForm == null) return;
                     // The FormClosing handler cancels every close and only hides the form. It has
@@ -84,7 +80,7 @@ namespace Callaren {
                     mainForm = null;
                 }
             });
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         //
@@ -103,7 +99,7 @@ namespace Callaren {
         /// constructor starts an iMedicWare query straight away.
         /// </summary>
         public EyecareLeadersLog() {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             lockObj = new object();
             InitializeComponent();
             FormClosing += new System.Windows.Forms.FormClosingEventHandler(this_FormClosing);
@@ -113,14 +109,14 @@ namespace Callaren {
 
             adtImportUserCtrl.parentForm = this;
 
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
             // The default window is the last seven days up to now. Only the start-date box is
             // checked in the designer, so the end date is not applied until the user checks it.
             startDateDtp.Value = now.AddDays(-7);
             endDateDtp.Value = now;
 
             this.init();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -129,7 +125,7 @@ namespace Callaren {
         /// calls init itself.
         /// </summary>
         private EyecareLeadersLog(object lockObj) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (lockObj != null) this.lockObj = lockObj;
             else this.lockObj = new object();
             InitializeComponent();
@@ -139,10 +135,10 @@ namespace Callaren {
             patIdSortedList = new List<Patient>();
             adtImportUserCtrl.parentForm = this;
 
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
             startDateDtp.Value = now.AddDays(-7);
             endDateDtp.Value = now;
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -151,19 +147,19 @@ namespace Callaren {
         /// handler and really closes the form.
         /// </summary>
         private static void this_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if ((sender == null) || !(sender is EyecareLeadersLog)) {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end(1)"));
                 return;
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "e.Cancel = true;"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "e.Cancel = true;"));
             e.Cancel = true;
             EyecareLeadersLog evpLogForm = (EyecareLeadersLog)sender;
             lock (evpLogForm.lockObj) {
                 ((EyecareLeadersLog)sender).Visible = false;
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end(2)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end(2)"));
         }
 
         //
@@ -219,68 +215,68 @@ namespace Callaren {
             List<ListViewItem> lviList = new List<ListViewItem>();
 
             if (mode.Equals(Mode.EClinicalWorksXMI7)) {
-                lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.Not_Imported) });
+                lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.Not_Imported) });
                 lvi.Tag = FilterOptions.Not_Imported;
                 Not_Imported_lvi = lvi;
                 lvi.Checked = true;
                 lviList.Add(lvi);
             }
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.ADT_A04_Import_Register_Patient) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.ADT_A04_Import_Register_Patient) });
             lvi.Tag = FilterOptions.ADT_A04_Import_Register_Patient;
             ADT_A04_Import_Register_Patient_lvi = lvi;
             lvi.Checked = true;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.ADT_A08_Import_Update_Patient) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.ADT_A08_Import_Update_Patient) });
             lvi.Tag = FilterOptions.ADT_A08_Import_Update_Patient;
             ADT_A08_Import_Update_Patient_lvi = lvi;
             lvi.Checked = true;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.SIU_S12_Import_Appointment_Booking) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.SIU_S12_Import_Appointment_Booking) });
             lvi.Tag = FilterOptions.SIU_S12_Import_Appointment_Booking;
             SIU_S12_Import_Appointment_Booking_lvi = lvi;
             lvi.Checked = true;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.SIU_S13_Import_Appointment_Rescheduling) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.SIU_S13_Import_Appointment_Rescheduling) });
             lvi.Tag = FilterOptions.SIU_S13_Import_Appointment_Rescheduling;
             SIU_S13_Import_Appointment_Rescheduling_lvi = lvi;
             lvi.Checked = true;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.SIU_S14_Import_Appointment_Modification) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.SIU_S14_Import_Appointment_Modification) });
             lvi.Tag = FilterOptions.SIU_S14_Import_Appointment_Modification;
             SIU_S14_Import_Appointment_Modification_lvi = lvi;
             lvi.Checked = true;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.SIU_S15_Import_Appointment_Cancellation) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.SIU_S15_Import_Appointment_Cancellation) });
             lvi.Tag = FilterOptions.SIU_S15_Import_Appointment_Cancellation;
             SIU_S15_Import_Appointment_Cancellation_lvi = lvi;
             lvi.Checked = true;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.SIU_S17_Import_Appointment_Deletion) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.SIU_S17_Import_Appointment_Deletion) });
             lvi.Tag = FilterOptions.SIU_S17_Import_Appointment_Deletion;
             lvi.Checked = true;
             SIU_S17_Import_Appointment_Deletion_lvi = lvi;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.ZMS_Z01_Import_New_Spec_ClRx) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.ZMS_Z01_Import_New_Spec_ClRx) });
             lvi.Tag = FilterOptions.ZMS_Z01_Import_New_Spec_ClRx;
             lvi.Checked = true;
             ZMS_Z01_Import_New_Spec_ClRx_lvi = lvi;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.ZMS_Z02_Import_Update_Spec_ClRx) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.ZMS_Z02_Import_Update_Spec_ClRx) });
             lvi.Tag = FilterOptions.ZMS_Z02_Import_Update_Spec_ClRx;
             ZMS_Z02_Import_Update_Spec_ClRx_lvi = lvi;
             lvi.Checked = true;
             lviList.Add(lvi);
 
-            lvi = new ListViewItem(new string[] { CNIEnum.GetEnumDescription(FilterOptions.DFT_P03_Export_Invoice) });
+            lvi = new ListViewItem(new string[] { MeldeVo.GetEnumDescription(FilterOptions.DFT_P03_Export_Invoice) });
             lvi.Tag = FilterOptions.DFT_P03_Export_Invoice;
             DFT_P03_Export_Invoice_lvi = lvi;
             lvi.Checked = true;
@@ -317,7 +313,7 @@ namespace Callaren {
         private void init(List<hl7_record> hl7RecList = null, List<Patient> patIdSortedList = null) {
             string formTitle = "Eyecare Leaders / iMedicWare - Import/Export Log";
             if (mode.Equals(Mode.EClinicalWorksXMI7)) formTitle = "eClinicalWorks / Mi7 - Import/Export Log";
-            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl,
+            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl,
             () => {
                 this.Text = formTitle;
                 filter_lv_load();
@@ -355,7 +351,7 @@ namespace Callaren {
             DateTime? startDate = null;
             DateTime? endDate = null;
             bool imported = false;
-            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 // If no message type is checked, all of them are checked and queried rather than
                 // returning nothing. "Not Imported" takes no part in this test.
                 if (!ADT_A04_Import_Register_Patient_lvi.Checked & !ADT_A08_Import_Update_Patient_lvi.Checked &
@@ -377,21 +373,21 @@ namespace Callaren {
                 }
                 // Disables every control of the types in ctrlTypeList so that no second load or
                 // paging can start while the task runs.
-                CNIControl.enable(false, null, ctrlTypeList, this);
+                NORMETOControl.enable(false, null, ctrlTypeList, this);
                 loadingProgressCtrl = new LoadingProgressCtrl();
                 loadingProgressCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
                 Controls.Add(loadingProgressCtrl);
                 loadingProgressCtrl.BringToFront();
-                if (ADT_A04_Import_Register_Patient_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.ADT_A04_import_RegisterPatient);
-                if (ADT_A08_Import_Update_Patient_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.ADT_A08_import_UpdatePatient);
-                if (SIU_S12_Import_Appointment_Booking_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S12_import_AppointmentBooking);
-                if (SIU_S13_Import_Appointment_Rescheduling_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S13_import_AppointmentRescheduling);
-                if (SIU_S14_Import_Appointment_Modification_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S14_import_AppointmentModification);
-                if (SIU_S15_Import_Appointment_Cancellation_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S15_import_AppointmentCancellation);
-                if (SIU_S17_Import_Appointment_Deletion_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S17_import_AppointmentDeletion);
-                if (ZMS_Z01_Import_New_Spec_ClRx_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Z01);
-                if (ZMS_Z02_Import_Update_Spec_ClRx_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Z02);
-                if (DFT_P03_Export_Invoice_lvi.Checked) CNIList.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.P03);
+                if (ADT_A04_Import_Register_Patient_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.ADT_A04_import_RegisterPatient);
+                if (ADT_A08_Import_Update_Patient_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.ADT_A08_import_UpdatePatient);
+                if (SIU_S12_Import_Appointment_Booking_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S12_import_AppointmentBooking);
+                if (SIU_S13_Import_Appointment_Rescheduling_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S13_import_AppointmentRescheduling);
+                if (SIU_S14_Import_Appointment_Modification_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S14_import_AppointmentModification);
+                if (SIU_S15_Import_Appointment_Cancellation_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S15_import_AppointmentCancellation);
+                if (SIU_S17_Import_Appointment_Deletion_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.SIU_S17_import_AppointmentDeletion);
+                if (ZMS_Z01_Import_New_Spec_ClRx_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Z01);
+                if (ZMS_Z02_Import_Update_Spec_ClRx_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.Z02);
+                if (DFT_P03_Export_Invoice_lvi.Checked) ValneVo.Add(ref hl7RecordTypeList, hl7_record.hl7_record_type.P03);
                 if (startDateCb.Checked) startDate = startDateDtp.Value;
                 if (endDateCb.Checked) endDate = endDateDtp.Value;
                 // In Mi7 mode the query asks for already-imported messages only when "Not
@@ -423,8 +419,8 @@ namespace Callaren {
             if (procWrap == null) throw new Exception();
 
             if ((procWrap.errorTracker != null) && procWrap.errorTracker.ContainsFatalError) {
-                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
 
@@ -432,8 +428,8 @@ namespace Callaren {
                 });
             }
             else {
-                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
                 });
@@ -446,16 +442,16 @@ namespace Callaren {
             if (procWrap == null) throw new Exception();
 
             if ((procWrap.errorTracker != null) && procWrap.errorTracker.ContainsFatalError) {
-                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Error", procWrap.errorTracker.ErrorMsg);
                 });
             }
             else {
-                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
                 });
@@ -475,7 +471,7 @@ namespace Callaren {
         /// </summary>
         private void msg_lv_reload(bool resetDisplayRange) {
 
-            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 adtImportUserCtrl.Visible = false;
                 msg_lv.SelectedIndexChanged -= msg_lv_SelectedIndexChanged;
                 msg_lv.Items.Clear();
@@ -490,21 +486,21 @@ namespace Callaren {
 
             List<hl7_record> hl7RecToDisplayList = null;
             if (hl7RecListCont != null)
-                hl7RecToDisplayList = CNIList.GetRange(hl7RecListCont.list, hl7RecListCont_displayedStartIndex, hl7RecListCont_displayedEndIndex - hl7RecListCont_displayedStartIndex + 1);
+                hl7RecToDisplayList = ValneVo.GetRange(hl7RecListCont.list, hl7RecListCont_displayedStartIndex, hl7RecListCont_displayedEndIndex - hl7RecListCont_displayedStartIndex + 1);
             List<ListViewItem> lviList = null;
-            if (CNIList.NotNullOrEmpty(hl7RecToDisplayList)) {
+            if (ValneVo.NotNullOrEmpty(hl7RecToDisplayList)) {
                 foreach (var hl7Rec in hl7RecToDisplayList)
-                    CNIList.Add(ref lviList, getHl7RecLvi(hl7Rec));
+                    ValneVo.Add(ref lviList, getHl7RecLvi(hl7Rec));
             }
             refreshMsgDisplayRangeUi();
 
-            if (CNIList.NotNullOrEmpty(lviList)) {
-                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                    msg_lv.Items.AddRange(CNIList.ToArray(lviList));
+            if (ValneVo.NotNullOrEmpty(lviList)) {
+                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                    msg_lv.Items.AddRange(ValneVo.ToArray(lviList));
                 });
             }
 
-            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 msg_lv.SelectedIndexChanged += msg_lv_SelectedIndexChanged;
             });
         }
@@ -521,11 +517,11 @@ namespace Callaren {
             Patient isbPatient = null;
             if (mode.Equals(Mode.EyecareLeadersXiMedicalWare)) {
                 patIdPatient.EyecareLeadersHl7PatientId = hl7Rec.patientId;
-                isbPatient = CNIList.SearchList_GetFirstMatching(patIdPatient, patIdSortedList, Patient.CompareEyecareLeadersHl7PatientId());
+                isbPatient = ValneVo.SearchList_GetFirstMatching(patIdPatient, patIdSortedList, Patient.CompareEyecareLeadersHl7PatientId());
             }
             else if (mode.Equals(Mode.EClinicalWorksXMI7)) {
                 patIdPatient.Mi7Hl7PatientId = hl7Rec.patientId;
-                isbPatient = CNIList.SearchList_GetFirstMatching(patIdPatient, patIdSortedList, Patient.CompareMi7Hl7PatientId());
+                isbPatient = ValneVo.SearchList_GetFirstMatching(patIdPatient, patIdSortedList, Patient.CompareMi7Hl7PatientId());
             }
             hl7RecLviStrArr[0] = hl7Rec.patientId;
 
@@ -610,7 +606,7 @@ namespace Callaren {
             if (hl7RecListCont_count == 0) sb.Append("No messages matching filter");
             else sb.Append((hl7RecListCont_displayedStartIndex + 1).ToString() + "-" + (hl7RecListCont_displayedEndIndex + 1).ToString() + ", " + hl7RecListCont_count.ToString());
 
-            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 backwardBtn.Enabled = hl7RecListCont_displayedStartIndex > 0;
                 forwardBtn.Enabled = hl7RecListCont_displayedEndIndex < hl7RecListCont_count - 1;
                 viewRangeTb.Text = sb.ToString();
@@ -639,7 +635,7 @@ namespace Callaren {
         /// </summary>
         private void msg_lv_MouseDoubleClick(object sender, MouseEventArgs e) {
             if (!mode.Equals(Mode.EClinicalWorksXMI7) || (msg_lv.SelectedItems == null) || (msg_lv.SelectedItems.Count < 1) || (msg_lv.SelectedItems[0].Tag == null) || !(msg_lv.SelectedItems[0].Tag is hl7_record)) return;
-            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+            normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 loadingProgressCtrl = new LoadingProgressCtrl();
                 loadingProgressCtrl.Dock = System.Windows.Forms.DockStyle.Fill;
                 Controls.Add(loadingProgressCtrl);
@@ -657,26 +653,26 @@ namespace Callaren {
         /// opens. The match form calls message_imported afterwards, which re-queries with the
         /// current filters. On failure only the overlay is removed and the error is shown.
         /// </summary>
-        private void msg_lv_MouseDoubleClick_Mi7_complete(CNITaskData data) {
+        private void msg_lv_MouseDoubleClick_Mi7_complete(NORMETOTaskData data) {
             normeto.libs.MI7System.Task.TaskData data2 = (normeto.libs.MI7System.Task.TaskData)data;
             if (data2.errorTracker != null && data2.errorTracker.ContainsFatalError) {
-                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Error", data2.errorTracker.ErrorMsg);
                 });
 
             }
-            else normeto.opti.utilities.UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                if (CNIAdmin.mainPage != null) {
+            else normeto.opti.utilities.UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                if (NORMETOAdmin.mainPage != null) {
                     try {
-                        CNIAdmin.mainPage.close_mainWin(null, null);
+                        NORMETOAdmin.mainPage.close_mainWin(null, null);
                     }
                     catch (Exception) { /* do nothing */ }
                 }
 
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
                 Controls.Remove(loadingProgressCtrl);
                 BasicUtilities.Dispose(loadingProgressCtrl);
 

@@ -28,7 +28,7 @@ namespace Callaren
         /// </summary>
         private void InitializeComponent()
         {
-            this.dataLv = new normeto.libs.CNIListView();
+            this.dataLv = new normeto.libs.NORMETOListView();
             this.dataDescCol = new System.Windows.Forms.ColumnHeader();
             this.actionCol = new System.Windows.Forms.ColumnHeader();
             this.dataDateColumn = new System.Windows.Forms.ColumnHeader();
@@ -157,7 +157,7 @@ namespace Callaren
 
         #endregion
 
-        private normeto.libs.CNIListView dataLv;
+        private normeto.libs.NORMETOListView dataLv;
         private System.Windows.Forms.Label helpLbl;
         private System.Windows.Forms.ColumnHeader dataDescCol;
         private System.Windows.Forms.ColumnHeader actionCol;

@@ -29,7 +29,7 @@ namespace Callaren
                     dataLv_reload();
                     // Only the first entry of msgList is shown, and only when its Message is
                     // non-empty; otherwise the box keeps whatever text it already had.
-                    if (hl7Rec != null && CNIList.NotNullOrEmpty(hl7Rec.msgList) && !string.IsNullOrEmpty(hl7Rec.msgList[0].Message))
+                    if (hl7Rec != null && ValneVo.NotNullOrEmpty(hl7Rec.msgList) && !string.IsNullOrEmpty(hl7Rec.msgList[0].Message))
                     {
                         UIHelper.UIThreadInvokeSync(this, delegate()
                         {
@@ -52,14 +52,14 @@ namespace Callaren
                             if (hl7Rec == null) return;
                             List<ListViewItem> lviList = null;
                             //Build Data Imorts/Exports
-                            if (CNIList.NotNullOrEmpty(hl7Rec.crystalDataIdentList))
+                            if (ValneVo.NotNullOrEmpty(hl7Rec.crystalDataIdentList))
                             {
-                                foreach (CrystalDataIdentifier f in hl7Rec.crystalDataIdentList) CNIList.Add(ref lviList, getCrystalDataIdentifierLvi(f));
+                                foreach (CrystalDataIdentifier f in hl7Rec.crystalDataIdentList) ValneVo.Add(ref lviList, getCrystalDataIdentifierLvi(f));
                             }
                             // lviList starts null and is filled through a ref parameter, so it is
                             // checked again before AddRange. Only the AddRange runs inside the UI
                             // invoke; the items are built outside it.
-                            if (CNIList.NotNullOrEmpty(lviList)) 
+                            if (ValneVo.NotNullOrEmpty(lviList)) 
                             {
                                 UIHelper.UIThreadInvokeSync(this, delegate()
                                 {
@@ -107,26 +107,26 @@ namespace Callaren
                                 if (dataImportIdent.DataType.Equals(Import.CrystalDataType.Patient))
                                 {
                                     if (!dataImportIdent.PatId.HasValue) return;
-                                    CNIAdmin.Admin.loadMainPage(new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.PE, (int)dataImportIdent.PatId.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.PE, (int)dataImportIdent.PatId.Value));
                                 }
                                 else if (dataImportIdent.DataType.Equals(Import.CrystalDataType.MedComp))
                                 {
                                     // MedComp and MedCompRx both open the GE page, keyed by
                                     // patient and date.
                                     if (!dataImportIdent.PatId.HasValue || !dataImportIdent.Date.HasValue) return;
-                                    CNIAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.GE, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.GE, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
                                 }
                                 else if (dataImportIdent.DataType.Equals(Import.CrystalDataType.MedCompRx))
                                 {
                                     if (!dataImportIdent.PatId.HasValue || !dataImportIdent.Date.HasValue) return;
-                                    CNIAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.GE, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.GE, (int)dataImportIdent.PatId.Value, dataImportIdent.Date.Value));
                                 }
                                 else if (dataImportIdent.DataType.Equals(Import.CrystalDataType.Invoice))
                                 {
                                     // An invoice opens the AR page, keyed by patient and the
                                     // identifier's Id.
                                     if (!dataImportIdent.PatId.HasValue || !dataImportIdent.Id.HasValue) return;
-                                    CNIAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.AR, (int)dataImportIdent.PatId.Value, (int)dataImportIdent.Id.Value));
+                                    NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.AR, (int)dataImportIdent.PatId.Value, (int)dataImportIdent.Id.Value));
                                 }
                             }
                         }

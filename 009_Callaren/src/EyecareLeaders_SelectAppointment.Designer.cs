@@ -17,7 +17,7 @@ namespace Callaren
         {
             this.msg_rtb = new System.Windows.Forms.RichTextBox();
             this.selectAppt_lbl = new System.Windows.Forms.Label();
-            this.selectAppt_lv = new normeto.libs.CNIListView();
+            this.selectAppt_lv = new normeto.libs.NORMETOListView();
             this.appt_id_col = new System.Windows.Forms.ColumnHeader();
             this.appt_dateTime_col = new System.Windows.Forms.ColumnHeader();
             this.appt_lastAction_col = new System.Windows.Forms.ColumnHeader();
@@ -115,7 +115,7 @@ namespace Callaren
 
         private System.Windows.Forms.RichTextBox msg_rtb;
         private System.Windows.Forms.Label selectAppt_lbl;
-        private normeto.libs.CNIListView selectAppt_lv;
+        private normeto.libs.NORMETOListView selectAppt_lv;
         private System.Windows.Forms.Button select_btn;
         private System.Windows.Forms.ColumnHeader appt_id_col;
         private System.Windows.Forms.ColumnHeader appt_dateTime_col;

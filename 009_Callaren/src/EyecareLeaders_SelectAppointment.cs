@@ -17,7 +17,7 @@ namespace Callaren
         #region Constructors
             public EyecareLeaders_SelectAppointment(string message, List<Schedule> apptList)
             {
-                TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+                TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
                 InitializeComponent();
                 this.apptList = apptList;
                 // Cancel is the default, so closing the window without choosing returns Cancel and
@@ -25,18 +25,18 @@ namespace Callaren
                 DialogResult = System.Windows.Forms.DialogResult.Cancel;
                 msg_rtb.Text = !string.IsNullOrEmpty(message) ? message : string.Empty;
                 selectAppt_lv_load();
-                TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+                TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
             }
             
             protected override void Dispose(bool disposing)
             {
-                TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+                TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
                 if (disposing && (components != null))
                 {
                     components.Dispose();
                 }
                 base.Dispose(disposing);
-                TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+                TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
             }
         #endregion 
 
@@ -50,7 +50,7 @@ namespace Callaren
                     ListViewItem tempLvi = null;
                     // A null or empty apptList leaves the list empty, and the user can then only
                     // cancel.
-                    if (CNIList.NotNullOrEmpty(apptList))
+                    if (ValneVo.NotNullOrEmpty(apptList))
                     {
                         foreach (Schedule f in apptList)
                         {
@@ -66,10 +66,10 @@ namespace Callaren
                             temp[2] = f.eclImwApptData + "";
                             tempLvi = new ListViewItem(temp);
                             tempLvi.Tag = f;
-                            CNIList.Add(ref lviList, tempLvi);
+                            ValneVo.Add(ref lviList, tempLvi);
                         }
                     }
-                    if (CNIList.NotNullOrEmpty(lviList)) selectAppt_lv.Items.AddRange(lviList.ToArray());
+                    if (ValneVo.NotNullOrEmpty(lviList)) selectAppt_lv.Items.AddRange(lviList.ToArray());
                 }
 
                 private void selectAppt_lv_DoubleClick(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace Callaren
         /// </summary>
         private void InitializeComponent()
         {
-            this.containedFileValueTB = new normeto.libs.CNITextBox();
+            this.containedFileValueTB = new normeto.libs.NORMETOTextBox();
             this.containedFileStatusLbl = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
             this.containedFileOpenBtn = new System.Windows.Forms.Button();
@@ -110,7 +110,7 @@ namespace Callaren
 
         #endregion
 
-        private normeto.libs.CNITextBox containedFileValueTB;
+        private normeto.libs.NORMETOTextBox containedFileValueTB;
         private System.Windows.Forms.Label containedFileStatusLbl;
         private System.Windows.Forms.Label label11;
         private System.Windows.Forms.Button containedFileOpenBtn;

@@ -62,8 +62,8 @@ namespace Callaren
                         , 0                           //long          _rowId                  
                         , null                        //string        _rowDate                
                         , File.getFileDataDataType((File.splitTableType)(fileData.file.misc)) //string        _dataType               
-                        , CNIAdmin.DataViewType.None  //dataViewType  _dataViewType          
-                        , CNIAdmin.DataActionType.Export//dataActionType _actionType            
+                        , NORMETOAdmin.DataViewType.None  //dataViewType  _dataViewType          
+                        , NORMETOAdmin.DataActionType.Export//dataActionType _actionType            
                         , false                       //bool          _addActionTextDefault   
                         , null                        //object        _actionItem             
                         , null                        //object        _dataForm               
@@ -73,8 +73,8 @@ namespace Callaren
 
                 // One base action is logged twice, first as Copying and then as Opening, before
                 // the file is run.
-                AuditLog_RecordAction.convertAndAdd2(atw, CNIAdmin.DataActionType.Copying, "Copying", "for viewing");
-                AuditLog_RecordAction.convertAndAdd2(atw, CNIAdmin.DataActionType.Opening, "Opening");
+                AuditLog_RecordAction.convertAndAdd2(atw, NORMETOAdmin.DataActionType.Copying, "Copying", "for viewing");
+                AuditLog_RecordAction.convertAndAdd2(atw, NORMETOAdmin.DataActionType.Opening, "Opening");
             }
 
             // The file runs whether or not audit logging is enabled.
@@ -86,7 +86,7 @@ namespace Callaren
         {
             // Enabling every subcontrol also turns on Open. Calling load afterwards disables it
             // again when no file is set.
-            normeto.libs.CNIControl.enable(true, AuditLog_Base.disableTypeList, normeto.libs.CNIControl.getAllSubControls(this));
+            normeto.libs.NORMETOControl.enable(true, AuditLog_Base.disableTypeList, normeto.libs.NORMETOControl.getAllSubControls(this));
             load();
         }
     }

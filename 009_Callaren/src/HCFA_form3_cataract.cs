@@ -37,7 +37,7 @@ namespace Callaren
 
         public HCFA_form3_cataract(string[] cpts, bool displaydays)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // Keeps redraw from running while designer setup and the constructor raise change
             // events.
             startup = true;
@@ -52,17 +52,17 @@ namespace Callaren
                 checkBox1.Checked = false;
             startup = false;
             redraw();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -100,10 +100,10 @@ namespace Callaren
                 sb.Append("Right ");
             else if (radioLeft.Checked)
                 sb.Append("Left ");
-            sb.Append(CNIAdmin.displayDate(dateTimePicker1.Value)).Append(' ');
+            sb.Append(NORMETOAdmin.displayDate(dateTimePicker1.Value)).Append(' ');
             if (listView1.CheckedItems.Count > 0)
                 sb.Append("CPT: " + listView1.CheckedItems[0].SubItems[0].Text + " ");
-            sb.Append("Assumed Care ").Append(CNIAdmin.displayDate(dateTimePicker2.Value)).Append('-').Append(CNIAdmin.displayDate(dateTimePicker3.Value));
+            sb.Append("Assumed Care ").Append(NORMETOAdmin.displayDate(dateTimePicker2.Value)).Append('-').Append(NORMETOAdmin.displayDate(dateTimePicker3.Value));
             // Zero visits leaves out the TL part.
             int visits = decimal.ToInt32(numericUpDown1.Value);
             if (visits > 0) sb.Append(' ').Append("TL: ").Append(visits);

@@ -330,7 +330,7 @@ namespace Callaren
                     // ui color:
                     DataGridViewCell outsideSaveCell = row.Cells["Outside Save"];
                     // Any outside-save value other than FALSE is shown in red.
-                    if (!scw.outsideSave.Equals(CNIObject.OutsideSave.FALSE))
+                    if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.FALSE))
                     {
                         outsideSaveCell.Style.BackColor = Color.DarkRed;
                         outsideSaveCell.Style.ForeColor = Color.White;
@@ -352,14 +352,14 @@ namespace Callaren
         /// </summary>
         public void refresh()
         {
-            locDT = CNILocation.getDT(taskData.locList);
+            locDT = NORMETOLocation.getDT(taskData.locList);
             locCmbBxCol.DataSource = locDT;
 
 
 
-            List<Employee> empNameList = CNIList.getNewList<Employee>(taskData.empList);
+            List<Employee> empNameList = ValneVo.getNewList<Employee>(taskData.empList);
             // The employee combo lists employees in last-name order.
-            CNIList.Sort<Employee>(ref empNameList, Employee.CompareLastName());
+            ValneVo.Sort<Employee>(ref empNameList, Employee.CompareLastName());
             empDT = Employee.getDT(empNameList, false);
             empCmbBxCol.DataSource = empDT;
         }
@@ -534,12 +534,12 @@ namespace Callaren
 
             if (schedConfProcWrap == null)
                 return;
-            if (!CNIList.NotNullOrEmpty(schedConfProcWrap.currScwList))
+            if (!ValneVo.NotNullOrEmpty(schedConfProcWrap.currScwList))
                 return;
 
-            List<SchedConfWrap> scwList = CNIList.getNewList(schedConfProcWrap.currScwList);
+            List<SchedConfWrap> scwList = ValneVo.getNewList(schedConfProcWrap.currScwList);
             // Rows are added in order of appointment date, time and duration.
-            CNIList.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
+            ValneVo.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
 
             // Audit logging status is read once for the whole load.
             bool auditLogIsEnabled = AuditLog_Status.auditLogIsEnabled();
@@ -574,7 +574,7 @@ namespace Callaren
 
 
                 StringBuilder statusBuilder = new StringBuilder();
-                if (CNIList.NotNullOrEmpty(scw.statusList))
+                if (ValneVo.NotNullOrEmpty(scw.statusList))
                 {
                     for (int i = 0; i < scw.statusList.Count; i++)
                     {
@@ -582,7 +582,7 @@ namespace Callaren
                             statusBuilder.Append(", ");
 
                         SchedConfWrap.ConfStatus status = scw.statusList[i];
-                        statusBuilder.Append(CNIEnum.GetEnumDescription(status));
+                        statusBuilder.Append(MeldeVo.GetEnumDescription(status));
                     }
                 }
 
@@ -594,11 +594,11 @@ namespace Callaren
 
 
                 if (auditLogIsEnabled)
-                    AuditLog_RecordAction.convertAndAdd2(aw, CNIAdmin.DataActionType.OTHER, "Displaying", "in Grid");
+                    AuditLog_RecordAction.convertAndAdd2(aw, NORMETOAdmin.DataActionType.OTHER, "Displaying", "in Grid");
                 // A second, appointment-level audit entry is written only when both the account id
                 // and the appointment id are positive.
                 if (auditLogIsEnabled && scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0)
-                    AuditLog_RecordAction.add(new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, default(DateTime?), "appts", 0, null, CNIAdmin.DataType.SCHEDULING, CNIAdmin.DataViewType.AUDIT_LOG, CNIAdmin.DataActionType.OTHER, false, null, null, null) { description = "Displaying Appointment details in Grid" });
+                    AuditLog_RecordAction.add(new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, default(DateTime?), "appts", 0, null, NORMETOAdmin.DataType.SCHEDULING, NORMETOAdmin.DataViewType.AUDIT_LOG, NORMETOAdmin.DataActionType.OTHER, false, null, null, null) { description = "Displaying Appointment details in Grid" });
 
 
                 dr["Appt. ID"] = scw.newAppt.schedid;
@@ -612,9 +612,9 @@ namespace Callaren
                 dr["Emp. Schedule"] = scw.getEmpScheduleString();
                 dr["Appt. Notes"] = (scw.newAppt.notes != null ? scw.newAppt.notes : string.Empty);
                 dr["Status"] = scw.getStatusString();
-                dr["Type"] = CNIEnum.GetEnumDescription(scw.confType);
+                dr["Type"] = MeldeVo.GetEnumDescription(scw.confType);
                 dr["Modified"] = (!Schedule.Equals(scw.oldAppt, scw.newAppt) ? "Yes" : "No");
-                dr["Outside Save"] = CNIEnum.GetEnumDescription(scw.outsideSave);
+                dr["Outside Save"] = MeldeVo.GetEnumDescription(scw.outsideSave);
                 dr["DateTime"] = startEndTime.startTime.Value;
                 // Emp. Name and Loc. Name hold display names, so Employee and Location sort by
                 // name rather than by id.
@@ -653,7 +653,7 @@ namespace Callaren
                     dr["Emp. Schedule"] = scw.getEmpScheduleString();
                     dr["Status"] = scw.getStatusString();
                     dr["Modified"] = (!Schedule.Equals(scw.oldAppt, scw.newAppt) ? "Yes" : "No");
-                    dr["Outside Save"] = CNIEnum.GetEnumDescription(scw.outsideSave);
+                    dr["Outside Save"] = MeldeVo.GetEnumDescription(scw.outsideSave);
                 }
             }
         }
@@ -667,7 +667,7 @@ namespace Callaren
             dcName = getSortColumnName(dcName);
 
 
-            if (!CNIDataTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
+            if (!EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
                 return;
 
             reloadGridUi();
@@ -787,8 +787,8 @@ namespace Callaren
 
                 if (!propLocid.Equals(scw.newAppt.locid))
                 {
-                    CNILocation propLoc = new CNILocation(propLocid);
-                    CNILocation loc = CNIList.SearchList_GetFirstMatching(propLoc, taskData.locList, CNILocation.CompareLocid());
+                    NORMETOLocation propLoc = new NORMETOLocation(propLocid);
+                    NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching(propLoc, taskData.locList, NORMETOLocation.CompareLocid());
 
                     scw.newAppt.locid = propLocid;
                     scw.loc = loc;
@@ -822,7 +822,7 @@ namespace Callaren
                     {
                         Employee empKey = new Employee();
                         empKey.empid = propEmpid;
-                        emp = CNIList.SearchList_GetFirstMatching(empKey, taskData.empList, Employee.CompareEmpid());
+                        emp = ValneVo.SearchList_GetFirstMatching(empKey, taskData.empList, Employee.CompareEmpid());
                     }
 
                     scw.newAppt.empid = propEmpid;
@@ -885,7 +885,7 @@ namespace Callaren
 
 
             // When the sort reports no change, nothing is recoloured.
-            if (!CNIDataTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
+            if (!EvvoNixTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
                 return;
 
             // Not sure why we need to stop event handlers from being triggered here.. but some of the datarows were getting screwed up after a sort.
@@ -912,7 +912,7 @@ namespace Callaren
             if ((propName.Equals("Start Time") || propName.Equals("End Time")) && scw != null)
             {
                 // Despite the name, this holds whichever of the two time columns was edited.
-                string startTimeText = CNIDataRow.getStringValueForColumn(dr, propName);
+                string startTimeText = EvvoNixRow.getStringValueForColumn(dr, propName);
 
                 // If we get a parsing error, just reset the cell to the scw data (this will cause ColumnChangedEvent not to fire since the vals should be the same)
                 if (!DateTimeHelpers.Parse(startTimeText, timeFormat).HasValue)

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using normeto.opti.abb;
 
 
 namespace Callaren
@@ -36,7 +35,7 @@ namespace Callaren
             this.CellContentClick += new DataGridViewCellEventHandler(this_CellContentClick);
             this.CellValueChanged += new DataGridViewCellEventHandler(this_CellValueChanged);
 
-            // Columns are only built at run time, so the designer never calls into CNIAdmin.
+            // Columns are only built at run time, so the designer never calls into NORMETOAdmin.
             if (!RensaFen.DesignMode())
                 this.setup();
         }
@@ -48,12 +47,12 @@ namespace Callaren
         }
 
         /// <summary>
-        /// Columns are added only when CNIAdmin.Admin exists. Their names are the keys that reload,
+        /// Columns are added only when NORMETOAdmin.Admin exists. Their names are the keys that reload,
         /// the Set click handler and removeRowExtended use, so renaming one breaks those lookups.
         /// </summary>
         public override void setup()
         {
-            if (CNIAdmin.Admin != null)
+            if (NORMETOAdmin.Admin != null)
             {
                 base.setup();
                 serialDataGridViewColumn serialDGVC = null;
@@ -151,11 +150,11 @@ namespace Callaren
                     normeto.libs.AuditLog_RecordAction.AddWrapper log = null;
                     // If no file comes back, wrap stays null and the dialog falls through to
                     // adding a new device.
-                    File file = CNIAdmin.Admin.getEHRFile(fid, ref log);
+                    File file = NORMETOAdmin.Admin.getEHRFile(fid, ref log);
                     if (file != null)
                     {
                         MedRecImplantableDevice skin = 
-                            CNIAdmin.Deserialize<MedRecImplantableDevice>(normeto.libs.Wrapper.ByteArrayToStr(file.data), true);
+                            NORMETOAdmin.Deserialize<MedRecImplantableDevice>(normeto.libs.Wrapper.ByteArrayToStr(file.data), true);
 
                         // The stored fid and date are copied so the dialog works on the existing
                         // record instead of creating another.
@@ -207,9 +206,9 @@ namespace Callaren
             normeto.libs.AuditLog_RecordAction.AddWrapper log = null;
             var wrappers = implantableDeviceWrapper.DataHandler.DataHandlerProp.getImplantableDeviceList(acctid, true, ref log);
             // Records in the audit log that these records were displayed.
-            AuditLog_RecordAction.convertAndAdd2(log, CNIAdmin.DataActionType.VIEW, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(log, NORMETOAdmin.DataActionType.VIEW, "Displaying", "in Grid");
             
-            if (CNIList.NotNullOrEmpty(wrappers))
+            if (ValneVo.NotNullOrEmpty(wrappers))
             {
                 foreach (var wrap in wrappers)
                 {
@@ -330,7 +329,7 @@ namespace Callaren
             Int32 fid = 0;
             if (row != null)
             {
-                string fidStr = CNIDataRow.getStringValueForColumn(row, "FID");
+                string fidStr = EvvoNixRow.getStringValueForColumn(row, "FID");
                 Int32.TryParse(fidStr, out fid);
             }
 
@@ -338,7 +337,7 @@ namespace Callaren
             if (fid <= 0)
                 return;
 
-            CNIAdmin.Admin.removeEHRFile(fid, CNIAdmin.DataViewType.DELETE);
+            NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.DELETE);
         }
 
         /// <summary>

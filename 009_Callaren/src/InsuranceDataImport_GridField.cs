@@ -354,7 +354,7 @@ namespace Callaren
 			#region OutsideSave UI
 				DataGridViewCell outsideSaveCell = row.Cells["Outside Save"];
 				// Any value other than NO is shown red.
-				if (scw.outsideSave.Equals(CNIObject.OutsideSave.NO) == false)
+				if (scw.outsideSave.Equals(NORMETOObject.OutsideSave.NO) == false)
 				{
 					outsideSaveCell.Style.BackColor = Color.DarkRed;
 					outsideSaveCell.Style.ForeColor = Color.White;
@@ -377,10 +377,10 @@ namespace Callaren
 		/// </summary>
 		public void refresh()
 		{
-			locDT = CNILocation.getDT(taskData.locList);
+			locDT = NORMETOLocation.getDT(taskData.locList);
 			locCmbBxCol.DataSource = locDT;
-			List<Employee> empList_copy = CNIList.getNewList<Employee>(taskData.empList);
-			CNIList.Sort<Employee>(ref empList_copy, Employee.CompareLastName());
+			List<Employee> empList_copy = ValneVo.getNewList<Employee>(taskData.empList);
+			ValneVo.Sort<Employee>(ref empList_copy, Employee.CompareLastName());
 			empDT = Employee.getDT(empList_copy, false);
 			empCmbBxCol.DataSource = empDT;
 		}
@@ -555,8 +555,8 @@ namespace Callaren
 			if (schedConfProcWrap == null) { return; }
 			if (schedConfProcWrap.currScwList.NotNullOrEmpty() == false) { return; }
 
-			List<SchedConfWrap> scwList = CNIList.getNewList(schedConfProcWrap.currScwList);
-			CNIList.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
+			List<SchedConfWrap> scwList = ValneVo.getNewList(schedConfProcWrap.currScwList);
+			ValneVo.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
 
 			for (int i = 0; i < scwList.Count; i++)
 			{
@@ -594,13 +594,13 @@ namespace Callaren
 				DateTime dtTemp = scw.newAppt.time.Value.AddMinutes(scw.newAppt.duration);
 
 				bool saveAudit = AuditLog_Status.auditLogIsEnabled();
-				if (saveAudit) { AuditLog_RecordAction.convertAndAdd2(awwwww4, CNIAdmin.DataActionType.View, "Displaying", "in Grid"); }
+				if (saveAudit) { AuditLog_RecordAction.convertAndAdd2(awwwww4, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid"); }
 				#region Audit: Displaying
 				// When audit logging is on, one view record is added per shown appointment with a
 				// positive account id.
 				if (saveAudit && scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0)
 				{
-					AuditLog_RecordAction ralAppt = new AuditLog_RecordAction(scw.newAppt.acctid, appt_pki: scw.newAppt.schedid, dataTableName: "appts", dataType: CNIAdmin.DataType.Appointment, dataViewType: CNIAdmin.DataViewType.IndividualView, dataActionType: CNIAdmin.DataActionType.View);
+					AuditLog_RecordAction ralAppt = new AuditLog_RecordAction(scw.newAppt.acctid, appt_pki: scw.newAppt.schedid, dataTableName: "appts", dataType: NORMETOAdmin.DataType.Appointment, dataViewType: NORMETOAdmin.DataViewType.IndividualView, dataActionType: NORMETOAdmin.DataActionType.View);
 					ralAppt.description = "Displaying Appointment details in Grid";
 					AuditLog_RecordAction.add(ralAppt);
 				}
@@ -666,7 +666,7 @@ namespace Callaren
 		public void sort(string dcName)
 		{
 			dcName = getSortColumnName(dcName);
-			if (CNIDataTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable) == false) { return; }
+			if (EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable) == false) { return; }
 			reloadGridUi();
 		}
 
@@ -804,10 +804,10 @@ namespace Callaren
 				int newLocId = (int)drSel[locDC.ColumnName];
 				if (newLocId.Equals(scw.newAppt.locid) == false)
 				{
-					CNILocation tempLoc = new CNILocation(newLocId);
+					NORMETOLocation tempLoc = new NORMETOLocation(newLocId);
 					// If the id is not in taskData.locList, scw.loc becomes null and Loc. Name
 					// keeps its old text. The next hard reload then skips the row.
-					CNILocation newLoc = CNIList.SearchList_GetFirstMatching<CNILocation>(tempLoc, taskData.locList, CNILocation.CompareLocid());
+					NORMETOLocation newLoc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(tempLoc, taskData.locList, NORMETOLocation.CompareLocid());
 
 				#region save the info locally and also to the scw
 					scw.newAppt.locid = newLocId;     // <-------------IMPORTANT
@@ -831,7 +831,7 @@ namespace Callaren
 					{
 						Employee tempEmp = new Employee();
 						tempEmp.empid = newEmpId;
-						newEmp = CNIList.SearchList_GetFirstMatching<Employee>(tempEmp, taskData.empList, Employee.CompareEmpid());
+						newEmp = ValneVo.SearchList_GetFirstMatching<Employee>(tempEmp, taskData.empList, Employee.CompareEmpid());
 					}
 
 				#region save the info locally and also to the scw
@@ -896,7 +896,7 @@ namespace Callaren
 		{
 			string colName = Columns[e.ColumnIndex].DataPropertyName;
 			colName = getSortColumnName(colName);
-			if (CNIDataTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable) == false) { return; }
+			if (EvvoNixTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable) == false) { return; }
 			
 			//sort the list the new sorted way and update the row colors
 			myTable.ColumnChanged -= myTable_ColumnChanged;

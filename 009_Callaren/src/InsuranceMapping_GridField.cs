@@ -305,14 +305,14 @@ namespace Callaren
 					DataGridViewCell dc = dgvr.Cells["Status"];
 					// An empty status list counts as resolved. Statuses outside both groups leave
 					// the cell's existing colours unchanged.
-					if ((!CNIList.NotNullOrEmpty(sc.statusList)) || (CNIList.Contains(sc.statusList, SchedConfWrap.ConfStatus.Equal) ||
-						CNIList.Contains(sc.statusList, SchedConfWrap.ConfStatus.QueuedException)))
+					if ((!ValneVo.NotNullOrEmpty(sc.statusList)) || (ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.Equal) ||
+						ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.QueuedException)))
 					{
 						dc.Style.BackColor = Color.DarkGreen;
 						dc.Style.ForeColor = Color.White;
 					}
-					else if (CNIList.Contains(sc.statusList, SchedConfWrap.ConfStatus.Outside) ||
-						CNIList.Contains(sc.statusList, SchedConfWrap.ConfStatus.CrossEmp))
+					else if (ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.Outside) ||
+						ValneVo.Contains(sc.statusList, SchedConfWrap.ConfStatus.CrossEmp))
 					{
 						dc.Style.BackColor = Color.DarkRed;
 						dc.Style.ForeColor = Color.White;
@@ -337,7 +337,7 @@ namespace Callaren
 				/* Outside Save column */
 				{
 					DataGridViewCell dc = dgvr.Cells["Outside Save"];
-					if (!sc.outsideSave.Equals(CNIObject.OutsideSave.None))
+					if (!sc.outsideSave.Equals(NORMETOObject.OutsideSave.None))
 					{
 						dc.Style.BackColor = Color.DarkRed;
 						dc.Style.ForeColor = Color.White;
@@ -353,12 +353,12 @@ namespace Callaren
 
 		public void refresh()
 		{
-			locDT = CNILocation.getDT(taskData.locList);
+			locDT = NORMETOLocation.getDT(taskData.locList);
 			locCmbBxCol.DataSource = locDT;
 			
-			var empList = CNIList.getNewList(taskData.empList);
+			var empList = ValneVo.getNewList(taskData.empList);
 			// Employees are listed by last name in the dropdown.
-			CNIList.Sort(ref empList, Employee.CompareLastName());
+			ValneVo.Sort(ref empList, Employee.CompareLastName());
 			empDT = Employee.getDT(empList, false);
 			empCmbBxCol.DataSource = empDT;
 		}
@@ -506,12 +506,12 @@ namespace Callaren
 			{
 				return;
 			}
-			if (!CNIList.NotNullOrEmpty(schedConfProcWrap.currScwList))
+			if (!ValneVo.NotNullOrEmpty(schedConfProcWrap.currScwList))
 			{
 				return;
 			}
-			var scwList = CNIList.getNewList(schedConfProcWrap.currScwList);
-			CNIList.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
+			var scwList = ValneVo.getNewList(schedConfProcWrap.currScwList);
+			ValneVo.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
 
 			bool isAuditable = AuditLog_Status.auditLogIsEnabled();
 
@@ -541,7 +541,7 @@ namespace Callaren
 				}
 
 				StringBuilder sb = new StringBuilder();
-				if (CNIList.NotNullOrEmpty(sc.statusList))
+				if (ValneVo.NotNullOrEmpty(sc.statusList))
 				{
 					for (int j = 0; j < sc.statusList.Count; j++)
 					{
@@ -550,7 +550,7 @@ namespace Callaren
 							sb.Append(", ");
 						}
 						SchedConfWrap.ConfStatus cs = sc.statusList[j];
-						sb.Append(CNIEnum.GetEnumDescription(cs));
+						sb.Append(MeldeVo.GetEnumDescription(cs));
 					}
 				}
 
@@ -561,14 +561,14 @@ namespace Callaren
 				DateTime dt_time_end = dt_time_start.AddMinutes(sc.newAppt.duration);
 				// When audit logging is enabled, every displayed appointment records a view, so
 				// each hard reload logs again.
-				if (isAuditable) AuditLog_RecordAction.convertAndAdd2(awPat, normeto.libs.CNIAdmin.DataActionType.View, "Displaying",
+				if (isAuditable) AuditLog_RecordAction.convertAndAdd2(awPat, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying",
 					"in Grid");
 
 				if ((isAuditable) && (sc.newAppt.acctid > 0) && (sc.newAppt.schedid > 0))
 				{
 					AuditLog_RecordAction arv = new AuditLog_RecordAction(sc.newAppt.acctid, null, false,
-						sc.newAppt.schedid, null, "appts", 0, null, normeto.libs.CNIAdmin.DataType.Appointment,
-						normeto.libs.CNIAdmin.DataViewType.General, normeto.libs.CNIAdmin.DataActionType.View, false, null, null, null);
+						sc.newAppt.schedid, null, "appts", 0, null, normeto.libs.NORMETOAdmin.DataType.Appointment,
+						normeto.libs.NORMETOAdmin.DataViewType.General, normeto.libs.NORMETOAdmin.DataActionType.View, false, null, null, null);
 					arv.description = "Displaying Appointment details in Grid";
 					AuditLog_RecordAction.add(arv);
 				}
@@ -585,9 +585,9 @@ namespace Callaren
 				dr["Emp. Schedule"] = sc.getEmpScheduleString();
 				dr["Appt. Notes"] = (sc.newAppt.notes != null) ? sc.newAppt.notes : String.Empty;
 				dr["Status"] = sc.getStatusString();
-				dr["Type"] = CNIEnum.GetEnumDescription(sc.confType);
+				dr["Type"] = MeldeVo.GetEnumDescription(sc.confType);
 				dr["Modified"] = Schedule.Equals(sc.oldAppt, sc.newAppt) ? "No" : "Yes";
-				dr["Outside Save"] = CNIEnum.GetEnumDescription(sc.outsideSave);
+				dr["Outside Save"] = MeldeVo.GetEnumDescription(sc.outsideSave);
 				dr["DateTime"] = dt_time.startTime.Value;
 				dr["Emp. Name"] = sc.emp != null ? sc.emp.getProName() : String.Empty;
 				dr["Loc. Name"] = sc.loc.name;
@@ -622,14 +622,14 @@ namespace Callaren
 				dr["Emp. Schedule"] = sc.getEmpScheduleString();
 				dr["Status"] = sc.getStatusString();
 				dr["Modified"] = Schedule.Equals(sc.oldAppt, sc.newAppt) ? "No" : "Yes";
-				dr["Outside Save"] = CNIEnum.GetEnumDescription(sc.outsideSave);
+				dr["Outside Save"] = MeldeVo.GetEnumDescription(sc.outsideSave);
 			}
 		}
 
 		public void sort(string dcName)
 		{
 			dcName = getSortColumnName(dcName);
-			if (!CNIDataTable.sort(this.myTable, dcName, ref myTable_lastSortType,
+			if (!EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType,
 				ref myTable_lastSortColumnName, ref myTable))
 			{
 				return;
@@ -759,8 +759,8 @@ namespace Callaren
 				int locid = (int)dr["Location"];
 				if (!locid.Equals(sc.newAppt.locid))
 				{
-					CNILocation cl_in = new CNILocation(locid);
-					CNILocation cl = CNIList.SearchList_GetFirstMatching(cl_in, taskData.locList, CNILocation.CompareLocid());
+					NORMETOLocation cl_in = new NORMETOLocation(locid);
+					NORMETOLocation cl = ValneVo.SearchList_GetFirstMatching(cl_in, taskData.locList, NORMETOLocation.CompareLocid());
 					// sc.loc is set even when the id is not in taskData.locList. In that case Loc.
 					// Name keeps its previous text.
 					sc.newAppt.locid = locid;
@@ -786,7 +786,7 @@ namespace Callaren
 					{
 						Employee emp_in = new Employee();
 						emp_in.empid = empid;
-						emp_p = CNIList.SearchList_GetFirstMatching(emp_in, taskData.empList, Employee.CompareEmpid());
+						emp_p = ValneVo.SearchList_GetFirstMatching(emp_in, taskData.empList, Employee.CompareEmpid());
 					}
 					sc.newAppt.empid = empid;
 					sc.emp = emp_p;
@@ -848,7 +848,7 @@ namespace Callaren
 			string current = this.Columns[e.ColumnIndex].DataPropertyName;
 			current = getSortColumnName(current);
 
-			if (!CNIDataTable.sort(this.myTable, current, ref this.myTable_lastSortType,
+			if (!EvvoNixTable.sort(this.myTable, current, ref this.myTable_lastSortType,
 				ref this.myTable_lastSortColumnName, ref this.myTable))
 			{
 				return;
@@ -876,7 +876,7 @@ namespace Callaren
 
 			if ((column.Equals("Start Time") || column.Equals("End Time")) && (sc != null))
 			{
-				string startTime = CNIDataRow.getStringValueForColumn(dr, column);
+				string startTime = EvvoNixRow.getStringValueForColumn(dr, column);
 				// Unparsable time text is put back from the appointment before the change handler
 				// runs, so the row never keeps text that differs from the stored time.
 				if (!DateTimeHelpers.Parse(startTime, timeFormat).HasValue)

@@ -85,9 +85,9 @@ namespace Callaren {
         /// the date columns and the hidden wrapper object of each row.
         /// </summary>
         public override void setup() {
-            // Columns are only defined when CNIAdmin.Admin exists. Otherwise base.setup and the
+            // Columns are only defined when NORMETOAdmin.Admin exists. Otherwise base.setup and the
             // column list are skipped entirely.
-            if (CNIAdmin.Admin != null) {
+            if (NORMETOAdmin.Admin != null) {
                 base.setup();
 
                 serialDataGridViewColumn newUnit = null;
@@ -150,12 +150,12 @@ namespace Callaren {
             // loaded for acctid and the request is written to the audit log.
             if (!readOnly) {
                 recs = interventionWrapper.DataHandler.DataHandlerProp.getInterventionList(acctid, true, ref addAWrapper);
-                AuditLog_RecordAction.convertAndAdd(addAWrapper, CNIAdmin.DataActionType.Request, "Displaying Procedure in grid", null, null);
+                AuditLog_RecordAction.convertAndAdd(addAWrapper, NORMETOAdmin.DataActionType.Request, "Displaying Procedure in grid", null, null);
             }
             else
                 recs = procWrapList;
 
-            if (CNIList.NotNullOrEmpty(recs)) {
+            if (ValneVo.NotNullOrEmpty(recs)) {
                 foreach (interventionWrapper gf in recs) {
                     DataRow newRow = myTable.NewRow();
 
@@ -385,17 +385,17 @@ namespace Callaren {
                 Code compare = new Code(code, null);
                 // The code shown comes from the list, so its Nullflavor and ValueSet are the list
                 // entry's, not the values chosen in the row's own columns.
-                c = CNIList.SearchList_GetFirstMatching(compare, ValueSet.getInterventionCodeSortedList(), Code.CompareCode());
+                c = ValneVo.SearchList_GetFirstMatching(compare, ValueSet.getInterventionCodeSortedList(), Code.CompareCode());
             }
 
             if (!string.IsNullOrEmpty(reasonDone)) {
                 Code compare = new Code(reasonDone, null);
-                reasonDoneCode = CNIList.SearchList_GetFirstMatching(compare, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
+                reasonDoneCode = ValneVo.SearchList_GetFirstMatching(compare, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
             }
 
             if (!string.IsNullOrEmpty(reasonNotDone)) {
                 SelectableItem compare = new SelectableItem(reasonNotDone, null);
-                reasonNotDoneCode = CNIList.SearchList_GetFirstMatching(compare, SelectableItem.getMedicalOrOtherReasonNotDoneCodeSortedList(), SelectableItem.CompareCode());
+                reasonNotDoneCode = ValneVo.SearchList_GetFirstMatching(compare, SelectableItem.getMedicalOrOtherReasonNotDoneCodeSortedList(), SelectableItem.CompareCode());
             }
 
             sb.Append("Intervention (Code):").Append(Environment.NewLine);
@@ -414,7 +414,7 @@ namespace Callaren {
             sb.Append("Translation Codes:").Append(Environment.NewLine);
             // Translation codes exist only on the stored wrapper, so a row that has not been saved
             // shows "Not Set" here.
-            if (gfWrapper != null && gfWrapper.Intervention != null && CNIList.NotNullOrEmpty(gfWrapper.Intervention.TranslationCodeList)) {
+            if (gfWrapper != null && gfWrapper.Intervention != null && ValneVo.NotNullOrEmpty(gfWrapper.Intervention.TranslationCodeList)) {
                 for (int i = 0; i < gfWrapper.Intervention.TranslationCodeList.Count; i++) {
                     Code transCode = gfWrapper.Intervention.TranslationCodeList[i];
                     sb.Append("\t").Append("Code: ").Append(!string.IsNullOrEmpty(transCode.CodeStr) ? transCode.CodeStr : string.Empty).Append(Environment.NewLine);
@@ -479,7 +479,7 @@ namespace Callaren {
             // Only rows with a positive FID have a record to remove. Rows that were never saved
             // stop here.
             if (!(fid > 0)) return;
-            CNIAdmin.Admin.removeEHRFile(fid, CNIAdmin.DataViewType.Intervention);
+            NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.Intervention);
         }
 
         #region parseData
@@ -517,15 +517,15 @@ namespace Callaren {
             set {
                 List<Control> subCtrls = null;
                 // If the sub-controls cannot be collected, nothing changes.
-                if (!CNIControl.getAllSubControls(this, ref subCtrls)) return;
+                if (!NORMETOControl.getAllSubControls(this, ref subCtrls)) return;
 
-                CNIControl.setReadOnly(value, subCtrls);
+                NORMETOControl.setReadOnly(value, subCtrls);
 
                 // The grid is left out of enable and disable so it keeps its enabled state while
                 // the other controls are disabled.
                 List<Type> omitTypes = new List<Type>();
                 omitTypes.Add(typeof(DataGridView));
-                CNIControl.enable(!value, omitTypes, subCtrls);
+                NORMETOControl.enable(!value, omitTypes, subCtrls);
             }
         }
 

@@ -37,7 +37,7 @@ namespace Callaren
 		public UserListCtrl PatientNotesListCtrl { get { return patientNotesListCtrl; } }
 		public UserListCtrl ItemListCtrl { get { return itemListCtrl; } }
 
-		private CNIControl.ControlWrapper ctrlWrap;
+		private NORMETOControl.ControlWrapper ctrlWrap;
 
 		private IContainer components = null;
 
@@ -46,9 +46,9 @@ namespace Callaren
 		{
 		}
 
-		public ItemizedGroupForm(Settings settings, UISettings parentFormSettings, ItemizedGroup itemizedGroup, bool readOnly, CNIControl.ControlWrapper ctrlWrap)
+		public ItemizedGroupForm(Settings settings, UISettings parentFormSettings, ItemizedGroup itemizedGroup, bool readOnly, NORMETOControl.ControlWrapper ctrlWrap)
 		{
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
 			uiSettings = settings;
 			this.parentFormSettings = parentFormSettings;
@@ -64,17 +64,17 @@ namespace Callaren
 			{
 				// The record starts with DataType.none; the subtype checks below fill in type,
 				// table and description.
-				AuditLog_RecordAction br = new AuditLog_RecordAction(itemizedGroup.acctid, null, false, itemizedGroup.id, null, null, itemizedGroup.sourceTableNumber, null, CNIAdmin.DataType.none,
-					CNIAdmin.DataViewType.none, CNIAdmin.DataActionType.View);
+				AuditLog_RecordAction br = new AuditLog_RecordAction(itemizedGroup.acctid, null, false, itemizedGroup.id, null, null, itemizedGroup.sourceTableNumber, null, NORMETOAdmin.DataType.none,
+					NORMETOAdmin.DataViewType.none, NORMETOAdmin.DataActionType.View);
 				if(itemizedGroup is OrderGroup)
 				{
-					br.dataType = CNIAdmin.DataType.OrderGroup;
+					br.dataType = NORMETOAdmin.DataType.OrderGroup;
 					br.tableName = "order_groups";
 					br.description = "Displaying Order Group";
 				}
 				else if(itemizedGroup is ResultGroup)
 				{
-					br.dataType = CNIAdmin.DataType.ResultGroup;
+					br.dataType = NORMETOAdmin.DataType.ResultGroup;
 					br.tableName = "result_groups";
 					br.description = "Displaying Result Group";
 				}
@@ -91,14 +91,14 @@ namespace Callaren
 			setUI();
 			load();
 
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		#region WinForm Ovrrides
 
 		protected override void Dispose(bool disposing)
 		{
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
 			if(disposing && (components != null))
 			{
@@ -106,7 +106,7 @@ namespace Callaren
 			}
 			base.Dispose(disposing);
 
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		#endregion WinForm Ovrrides
@@ -133,7 +133,7 @@ namespace Callaren
 
 		private void setupListCtrl()
 		{
-			string itemListCtrlTitle = CNIEnum.GetEnumDescription(uiSettings.dataType);
+			string itemListCtrlTitle = MeldeVo.GetEnumDescription(uiSettings.dataType);
 			Settings.Mode itemListCtrlMode = Settings.Mode.Edit;
 			UserListCtrl.Settings itemListCtrlSetting = new UserListCtrl.Settings();
 			itemListCtrlSetting.autoResizeColumns = true;
@@ -275,8 +275,8 @@ namespace Callaren
 							foreach(DataRow dataRow in itemizedGroup.msgInfoDT.Rows)
 							{
 								List<string> itemStrList = new List<string>();
-								CNIList.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Desc"), 0);
-								CNIList.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Value"), 1);
+								ValneVo.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Desc"), 0);
+								ValneVo.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Value"), 1);
 								ListViewItem item = new ListViewItem(itemStrList.ToArray());
 								messageInfoLV.Items.Add(item);
 							}
@@ -288,8 +288,8 @@ namespace Callaren
 							foreach(DataRow dataRow in itemizedGroup.patDemographicsDT.Rows)
 							{
 								List<string> itemStrList = new List<string>();
-								CNIList.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Desc"), 0);
-								CNIList.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Value"), 1);
+								ValneVo.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Desc"), 0);
+								ValneVo.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Value"), 1);
 								ListViewItem item = new ListViewItem(itemStrList.ToArray());
 								patientDemogLV.Items.Add(item);
 							}
@@ -301,8 +301,8 @@ namespace Callaren
 							foreach(DataRow dataRow in itemizedGroup.patVisitDT.Rows)
 							{
 								List<string> itemStrList = new List<string>();
-								CNIList.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Desc"), 0);
-								CNIList.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Value"), 1);
+								ValneVo.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Desc"), 0);
+								ValneVo.setStrValueAtIndex(ref itemStrList, dataRow.getStringValueForColumn("Value"), 1);
 								ListViewItem item = new ListViewItem(itemStrList.ToArray());
 								patientVisitLV.Items.Add(item);
 							}
@@ -316,7 +316,7 @@ namespace Callaren
 					//Populate Associated Result Groups
 					if(!readOnly)
 						ItemInfo.retrieveItemsForList(itemizedGroup.assocInfoList);
-					if(CNIList.NotNullOrEmpty(itemizedGroup.assocInfoList))
+					if(ValneVo.NotNullOrEmpty(itemizedGroup.assocInfoList))
 					{
 						foreach(ItemInfo itemInfo in itemizedGroup.assocInfoList)
 						{
@@ -328,9 +328,9 @@ namespace Callaren
 							List<string> itemStrList = new List<string>();
 							// Columns follow idCol, placerOrderNumberCol and fillerOrderNumberCol.
 							// The group is kept in Tag for the double-click handler.
-							CNIList.setStrValueAtIndex(ref itemStrList, med.id.Value.ToString(), 0);
-							CNIList.setStrValueAtIndex(ref itemStrList, med.placerOrderNumber, 1);
-							CNIList.setStrValueAtIndex(ref itemStrList, med.fillerOrderNumber, 2);
+							ValneVo.setStrValueAtIndex(ref itemStrList, med.id.Value.ToString(), 0);
+							ValneVo.setStrValueAtIndex(ref itemStrList, med.placerOrderNumber, 1);
+							ValneVo.setStrValueAtIndex(ref itemStrList, med.fillerOrderNumber, 2);
 							ListViewItem m = new ListViewItem(itemStrList.ToArray());
 							m.Tag = med;
 							associatedGroupsLV.Items.Add(m);
@@ -338,7 +338,7 @@ namespace Callaren
 					}
 					if(!readOnly)
 						ItemInfo.retrieveItemsForList(itemizedGroup.itemInfoList);
-					if(CNIList.NotNullOrEmpty(itemizedGroup.itemInfoList))
+					if(ValneVo.NotNullOrEmpty(itemizedGroup.itemInfoList))
 					{
 						//item list contains result/order type items.
 						foreach(ItemInfo itemInfo in itemizedGroup.itemInfoList)
@@ -346,17 +346,17 @@ namespace Callaren
 							if(itemInfo.item == null)
 								continue;
 
-							CNIList.Add(ref itemizedListItems, (IUserListItem)itemInfo.item);
+							ValneVo.Add(ref itemizedListItems, (IUserListItem)itemInfo.item);
 
 							if(uiSettings.dataType.Equals(Settings.DataType.Result))
 								if(itemInfo.item is File && ((File)itemInfo.item).obj is LabResult)
 								{
 									LabResult labResult = (LabResult)((File)itemInfo.item).obj;
-									if(CNIList.NotNullOrEmpty(labResult.ObservationRequests))
+									if(ValneVo.NotNullOrEmpty(labResult.ObservationRequests))
 									{
 										foreach(ObservationRequest obr in labResult.ObservationRequests)
 										{
-											if(CNIList.NotNullOrEmpty(obr.Results))
+											if(ValneVo.NotNullOrEmpty(obr.Results))
 											{
 												foreach(ObservationResult obx in obr.Results)
 												{
@@ -364,7 +364,7 @@ namespace Callaren
 													// XML on every load. Only entries whose parent is a
 													// File become rows in the contained-files list.
 													obx.ItemInfoList = ItemInfo.getListFromStr(obx.ItemInfoListXml);
-													if(CNIList.NotNullOrEmpty(obx.ItemInfoList))
+													if(ValneVo.NotNullOrEmpty(obx.ItemInfoList))
 													{
 														foreach(ItemInfo subItemInfo in obx.ItemInfoList)
 														{
@@ -377,13 +377,13 @@ namespace Callaren
 															if(!subItemInfo.retrieveItem())
 																break;
 															if(!readOnly)
-																AuditLog_RecordAction.convertAndAdd2(subItemInfo.alAddWrapListFile, CNIAdmin.DataActionType.View,
+																AuditLog_RecordAction.convertAndAdd2(subItemInfo.alAddWrapListFile, NORMETOAdmin.DataActionType.View,
 																	"Displaying", "details in list");
 
 															File itemInfoFile = (File)subItemInfo.item;
 
 															List<string> itemStrList4 = new List<string>();
-															CNIList.setStrValueAtIndex(ref itemStrList4, itemInfoFile.filename, 0);
+															ValneVo.setStrValueAtIndex(ref itemStrList4, itemInfoFile.filename, 0);
 															ListViewItem lvItem4 = new ListViewItem(itemStrList4.ToArray());
 															lvItem4.Tag = itemInfoFile;
 															containedFilesLV.Items.Add(lvItem4);
@@ -406,7 +406,7 @@ namespace Callaren
 					{
 						setPatient(parentFormSettings.acctid);
 
-						if(CNIList.NotNullOrEmpty(parentFormSettings.objList))
+						if(ValneVo.NotNullOrEmpty(parentFormSettings.objList))
 						{
 							foreach(var obj in parentFormSettings.objList)
 							{
@@ -432,9 +432,9 @@ namespace Callaren
 				if(uiSettings.dataType.Equals(Settings.DataType.Order))
 				{
 					AuditLog_RecordAction.AddWrapper arw = null;
-					ehrFileArr = CNIAdmin.Admin.getEHRFiles(uiSettings.acctid, 3, ref arw);
+					ehrFileArr = NORMETOAdmin.Admin.getEHRFiles(uiSettings.acctid, 3, ref arw);
 					if(!readOnly)
-						AuditLog_RecordAction.convertAndAdd(arw, CNIAdmin.DataActionType.View, "Displaying Lab Orders in list");
+						AuditLog_RecordAction.convertAndAdd(arw, NORMETOAdmin.DataActionType.View, "Displaying Lab Orders in list");
 
 					//load file data into memory
 					if(CNIArray.NotNullOrEmpty(ehrFileArr))
@@ -443,7 +443,7 @@ namespace Callaren
 						{
 							// The raw file bytes are deserialized into the order or result object.
 							// The file's lab is copied from it so the lab filter below can match.
-							ehrFileArr[i].obj = CNIAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(ehrFileArr[i].data));
+							ehrFileArr[i].obj = NORMETOAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(ehrFileArr[i].data));
 							if(ehrFileArr[i].obj == null)
 								continue;
 							ehrFileArr[i].lab = (ItemizedGroup.Lab)((BasicOrder)ehrFileArr[i].obj).Lab;
@@ -454,16 +454,16 @@ namespace Callaren
 				{
 					AuditLog_RecordAction.AddWrapper arw = null;
 					//not specifying any values because we will only be showing labresults.
-					ehrFileArr = CNIAdmin.Admin.getEHRFiles(uiSettings.acctid, 1, ref arw);
+					ehrFileArr = NORMETOAdmin.Admin.getEHRFiles(uiSettings.acctid, 1, ref arw);
 					if(!readOnly)
-						AuditLog_RecordAction.convertAndAdd(arw, CNIAdmin.DataActionType.View, "Displaying Lab Results in list");
+						AuditLog_RecordAction.convertAndAdd(arw, NORMETOAdmin.DataActionType.View, "Displaying Lab Results in list");
 
 					//load file data into memory
 					if(CNIArray.NotNullOrEmpty(ehrFileArr))
 					{
 						for(int i = 0; i < ehrFileArr.Length; i++)
 						{
-							ehrFileArr[i].obj = CNIAdmin.Deserialize<LabResult>(Wrapper.ByteArrayToStr(ehrFileArr[i].data));
+							ehrFileArr[i].obj = NORMETOAdmin.Deserialize<LabResult>(Wrapper.ByteArrayToStr(ehrFileArr[i].data));
 							if(ehrFileArr[i].obj == null)
 								continue;
 							ehrFileArr[i].lab = (ItemizedGroup.Lab)((LabResult)ehrFileArr[i].obj).Lab;
@@ -471,7 +471,7 @@ namespace Callaren
 					}
 				}
 				list = CNIArray.ToList(ehrFileArr);
-				if(CNIList.NotNullOrEmpty(list))
+				if(ValneVo.NotNullOrEmpty(list))
 				{
 					// Files whose data did not deserialize keep a null obj and are dropped here.
 					// The loop walks backwards so RemoveAt does not shift indices not yet visited.
@@ -488,11 +488,11 @@ namespace Callaren
 				// The list is sorted with the same lab comparer that the match below uses. Only
 				// files whose lab equals uiSettings.lab are kept, and these are then ordered by
 				// fid.
-				CNIList.Sort(ref list, File.CompareLab());
+				ValneVo.Sort(ref list, File.CompareLab());
 				File searchFile = new File();
 				searchFile.lab = uiSettings.lab;
-				list = CNIList.SearchList_GetAllMatching(searchFile, list, File.CompareLab());
-				CNIList.Sort(ref list, File.CompareFid(), true);
+				list = ValneVo.SearchList_GetAllMatching(searchFile, list, File.CompareLab());
+				ValneVo.Sort(ref list, File.CompareFid(), true);
 
 				itemizedListItems = list.CastListToBase<File, IUserListItem>();
 			}
@@ -502,12 +502,12 @@ namespace Callaren
 
 		private bool save()
 		{
-			CNIErrorTracker errTracker = new CNIErrorTracker();
+			NORMETOErrorTracker errTracker = new NORMETOErrorTracker();
 
 			if(uiSettings.mode.Equals(Settings.Mode.Edit))
 			{
 				// Edit mode refuses to save an empty group.
-				if(!CNIList.NotNullOrEmpty(itemListCtrl.ItemList))
+				if(!ValneVo.NotNullOrEmpty(itemListCtrl.ItemList))
 					errTracker.addStr("Please add items to this group.", true);
 				else
 				{
@@ -534,10 +534,10 @@ namespace Callaren
 					// drop out of the group. Each file becomes an "ehr_file" entry keyed by its
 					// fid.
 					itemizedGroup.itemInfoList = null; //remove all item ids so everything can be reset
-					if(CNIList.NotNullOrEmpty(files))
+					if(ValneVo.NotNullOrEmpty(files))
 					{
 						foreach(File f in files)
-							CNIList.AddValue(ref itemizedGroup.itemInfoList, new ItemInfo(ItemInfo.ParentType.sqlTable, "ehr_file", itemType, (long)f.fid, f));
+							ValneVo.AddValue(ref itemizedGroup.itemInfoList, new ItemInfo(ItemInfo.ParentType.sqlTable, "ehr_file", itemType, (long)f.fid, f));
 					}
 					//OrderGroup save
 					if(itemizedGroup is OrderGroup)
@@ -564,9 +564,9 @@ namespace Callaren
 						{
 							// A failed insert/update only warns when the row was deleted in the
 							// database. save still returns true, so the dialog closes with OK.
-							if(!orderGroup.sqlInsertUpdate<OrderGroup>(CNIAdmin.DataViewType.OrderGroup, true))
+							if(!orderGroup.sqlInsertUpdate<OrderGroup>(NORMETOAdmin.DataViewType.OrderGroup, true))
 							{
-								if(orderGroup.outsideSave.Equals(CNIObject.OutsideSave.DeletedInDb))
+								if(orderGroup.outsideSave.Equals(NORMETOObject.OutsideSave.DeletedInDb))
 									CustomMessageBox.ShowBox("Warning", "This Order Group has been deleted.", true);
 							}
 						}
@@ -585,9 +585,9 @@ namespace Callaren
 							resultGroup.fillerOrderNumber = labResult.OrderRequest.FillerOrderNumber;
 						}
 
-						if(!resultGroup.sqlInsertUpdate<ResultGroup>(CNIAdmin.DataViewType.ResultGroup, true))
+						if(!resultGroup.sqlInsertUpdate<ResultGroup>(NORMETOAdmin.DataViewType.ResultGroup, true))
 						{
-							if(resultGroup.outsideSave.Equals(CNIObject.OutsideSave.DeletedInDb))
+							if(resultGroup.outsideSave.Equals(NORMETOObject.OutsideSave.DeletedInDb))
 								CustomMessageBox.ShowBox("Warning", "This Result Group has been deleted.", true);
 						}
 					}
@@ -598,7 +598,7 @@ namespace Callaren
 				// In Select mode the chosen items are handed back through SelectedItemList;
 				// choosing none is a fatal error.
 				selectedItemList = itemListCtrl.getSelectedItems();
-				if(!CNIList.NotNullOrEmpty(selectedItemList))
+				if(!ValneVo.NotNullOrEmpty(selectedItemList))
 					errTracker.addStr("Please select items to add.", true);
 			}
 			// Any fatal error is shown and keeps the dialog open, because saveSelectBtn_Click only
@@ -639,10 +639,10 @@ namespace Callaren
 			Patient patient = null;
 			List<AuditLog_RecordAction.AddWrapper> arwList = null;
 			// If the patient lookup fails, the current account id and patient text stay unchanged.
-			if(!CNIAdmin.Admin.patientSelectName(ref patient, acctid, ref arwList))
+			if(!NORMETOAdmin.Admin.patientSelectName(ref patient, acctid, ref arwList))
 				return;
 			if(!readOnly)
-				AuditLog_RecordAction.convertAndAdd(arwList, CNIAdmin.DataActionType.View, "Displaying Patient name", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Name }));
+				AuditLog_RecordAction.convertAndAdd(arwList, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }));
 			// The id is also pushed into the item editor's settings so items edited from this form
 			// use the same patient.
 			this.acctid = itemListCtrlItemEdit.editFormSettings.acctid = acctid;
@@ -688,10 +688,10 @@ namespace Callaren
 			AuditLog_RecordAction.AddWrapper arw = null;
 			// Copy and view are both logged on the same wrapper before the file opens, whatever
 			// the readOnly setting.
-			byte[] fileData = CNIAdmin.Admin.getPatFile(file, ref arw);
-			AuditLog_RecordAction.convertAndAdd2(arw, CNIAdmin.DataActionType.Copy, "Copying", "for viewing");
+			byte[] fileData = NORMETOAdmin.Admin.getPatFile(file, ref arw);
+			AuditLog_RecordAction.convertAndAdd2(arw, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
 
-			AuditLog_RecordAction.convertAndAdd2(arw, CNIAdmin.DataActionType.View, "Opening");
+			AuditLog_RecordAction.convertAndAdd2(arw, NORMETOAdmin.DataActionType.View, "Opening");
 
 			File.executeFile(file.filename, fileData);
 		}
@@ -726,16 +726,16 @@ namespace Callaren
 		/// </summary>
 		public void correctControlsPostProc()
 		{
-			nameTB.Tag = new CNIControl.ControlTag("Name");
-			labCmbBx.Tag = new CNIControl.ControlTag("Lab");
-			patientTB.Tag = new CNIControl.ControlTag("Patient");
-			associatedGroupsLV.Tag = new CNIControl.ControlTag("Associated Groups");
-			containedFilesLV.Tag = new CNIControl.ControlTag("Contained Files");
-			messageInfoLV.Tag = new CNIControl.ControlTag("Message Info");
-			patientDemogLV.Tag = new CNIControl.ControlTag("Patient Demographics");
-			patientVisitLV.Tag = new CNIControl.ControlTag("Patient Visit");
-			patientNotesListCtrl.Tag = new CNIControl.ControlTag("Patient Notes");
-			itemListCtrl.ItemLV.Tag = new CNIControl.ControlTag("Items");
+			nameTB.Tag = new NORMETOControl.ControlTag("Name");
+			labCmbBx.Tag = new NORMETOControl.ControlTag("Lab");
+			patientTB.Tag = new NORMETOControl.ControlTag("Patient");
+			associatedGroupsLV.Tag = new NORMETOControl.ControlTag("Associated Groups");
+			containedFilesLV.Tag = new NORMETOControl.ControlTag("Contained Files");
+			messageInfoLV.Tag = new NORMETOControl.ControlTag("Message Info");
+			patientDemogLV.Tag = new NORMETOControl.ControlTag("Patient Demographics");
+			patientVisitLV.Tag = new NORMETOControl.ControlTag("Patient Visit");
+			patientNotesListCtrl.Tag = new NORMETOControl.ControlTag("Patient Notes");
+			itemListCtrl.ItemLV.Tag = new NORMETOControl.ControlTag("Items");
 		}
 
 		#endregion I_AuditLog_Control interface methods
@@ -752,16 +752,16 @@ namespace Callaren
 			labLbl = new Label();
 			nameLbl = new Label();
 			nameTB = new TextBox();
-			patientDemogLV = new CNIListView();
+			patientDemogLV = new NORMETOListView();
 			fieldColumnHeader = new ColumnHeader();
 			valueColumnHeader = new ColumnHeader();
 			patientDemogLbl = new Label();
 			patientNotesListCtrl = new UserListCtrl();
 			patientNotesLbl = new Label();
 			itemsLbl = new Label();
-			cniPanel1 = new CNIPanel();
+			cniPanel1 = new NORMETOPanel();
 			associatedGroupsLbl = new Label();
-			associatedGroupsLV = new normeto.opti.CNIListView();
+			associatedGroupsLV = new normeto.opti.NORMETOListView();
 			idCol = new ColumnHeader();
 			placerOrderNumberCol = new ColumnHeader();
 			fillerOrderNumberCol = new ColumnHeader();
@@ -769,15 +769,15 @@ namespace Callaren
 			patientTB = new TextBox();
 			patientLbl = new Label();
 			patientVisitLbl = new Label();
-			patientVisitLV = new CNIListView();
+			patientVisitLV = new NORMETOListView();
 			columnHeader3 = new ColumnHeader();
 			columnHeader4 = new ColumnHeader();
 			messageInfoLbl = new Label();
-			messageInfoLV = new CNIListView();
+			messageInfoLV = new NORMETOListView();
 			columnHeader1 = new ColumnHeader();
 			columnHeader2 = new ColumnHeader();
 			containedFilesLbl = new Label();
-			containedFilesLV = new normeto.opti.CNIListView();
+			containedFilesLV = new normeto.opti.NORMETOListView();
 			containedFileNameCol = new ColumnHeader();
 			cniPanel1.SuspendLayout();
 			SuspendLayout();
@@ -1159,32 +1159,32 @@ namespace Callaren
 		private Label labLbl;
 		private Label nameLbl;
 		private TextBox nameTB;
-		private CNIListView patientDemogLV;
+		private NORMETOListView patientDemogLV;
 		private Label patientDemogLbl;
 		private UserListCtrl patientNotesListCtrl;
 		private Label patientNotesLbl;
 		private Label itemsLbl;
 		private ColumnHeader fieldColumnHeader;
 		private ColumnHeader valueColumnHeader;
-		private CNIPanel cniPanel1;
+		private NORMETOPanel cniPanel1;
 		private Label patientVisitLbl;
-		private CNIListView patientVisitLV;
+		private NORMETOListView patientVisitLV;
 		private ColumnHeader columnHeader3;
 		private ColumnHeader columnHeader4;
 		private Label messageInfoLbl;
-		private CNIListView messageInfoLV;
+		private NORMETOListView messageInfoLV;
 		private ColumnHeader columnHeader1;
 		private ColumnHeader columnHeader2;
 		private Button findPatientBtn;
 		private TextBox patientTB;
 		private Label patientLbl;
 		private Label associatedGroupsLbl;
-		private normeto.opti.CNIListView associatedGroupsLV;
+		private normeto.opti.NORMETOListView associatedGroupsLV;
 		private ColumnHeader idCol;
 		private ColumnHeader placerOrderNumberCol;
 		private ColumnHeader fillerOrderNumberCol;
 		private Label containedFilesLbl;
-		private normeto.opti.CNIListView containedFilesLV;
+		private normeto.opti.NORMETOListView containedFilesLV;
 		private ColumnHeader containedFileNameCol;
 
 		/// <summary>

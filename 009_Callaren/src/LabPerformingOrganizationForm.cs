@@ -59,7 +59,7 @@ namespace Callaren
 		/// <param name="performingOrg">An OrganizationType object.</param>
 		public LabPerformingOrganizationForm(OrganizationType performingOrg)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
 			InitializeComponent();
 			// A null argument gets a fresh OrganizationType so the bindings always have a target.
@@ -74,7 +74,7 @@ namespace Callaren
 			// the controls and performingOrg.
 			setBinding();
 
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		/// <summary>Create an instance of a LabPerformingOrganizationForm.</summary>
@@ -84,7 +84,7 @@ namespace Callaren
 		/// <param name="disposing">True if managed resources should be disposed; otherwise, false.</param>
 		protected override void Dispose(bool disposing)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
 			if(disposing && components != null)
 			{
@@ -92,7 +92,7 @@ namespace Callaren
 			}
 			base.Dispose(disposing);
 
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		/// <summary>Bind the performing organization data to the form's controls.</summary>

@@ -8,7 +8,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using VelteRix;
-using SolvatorLibsExtend;
+using static Callaren.AbeoLibsExtend;
 using File = normeto.libs.File;
 using Note = normeto.libs.Note;
 
@@ -107,7 +107,7 @@ namespace Callaren
                     empList = new List<Employee>();
                     Employee[] _empList = NORMETOAdmin.Admin.getAllEmps();
                     List<Employee> _empList_list = _empList.ToList(false);
-                    NORMETOList.AddRange<Employee>(ref empList, _empList_list);
+                    ValneVo.AddRange<Employee>(ref empList, _empList_list);
                 }
                 return empList;
             }
@@ -201,7 +201,7 @@ namespace Callaren
                     {
                         if (String.IsNullOrEmpty(note.text))
                             continue;
-                        NORMETOList.Add<string>(ref objNotes, note.text);
+                        ValneVo.Add<string>(ref objNotes, note.text);
                     }
                 }
                 result.OrderRequest.Notes = objNotes;                
@@ -279,7 +279,7 @@ namespace Callaren
                 , false
             ))
             {
-                showDialogEditForm2 = SolvatorLibsExtend.Note.SubUserListItemEdit.showDialogEditForm
+                showDialogEditForm2 = AbeoLibsExtend.Note.SubUserListItemEdit.showDialogEditForm
                 , readOnly = readOnly
                 , parentCtrlWrap = ctrlWrap
             });
@@ -458,8 +458,8 @@ namespace Callaren
                     // ID number and ID type are excluded from verification, so a physician rebuilt
                     // from a name alone can still verify. The same two fields are excluded
                     // wherever a provider is loaded or set on this form.
-                    NORMETOList.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
-                    NORMETOList.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
+                    ValneVo.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
+                    ValneVo.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
 
                     verify = orderingPhysician.verify();
                 }
@@ -469,8 +469,8 @@ namespace Callaren
                 {
                     if (result.OrderRequest.EnteredBy != null)
                         enteredBy = result.OrderRequest.EnteredBy;
-                    NORMETOList.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdNumber");
-                    NORMETOList.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdType");
+                    ValneVo.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdNumber");
+                    ValneVo.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdType");
 
                     verify = enteredBy.verify();
                 }                
@@ -486,7 +486,7 @@ namespace Callaren
                 {
                     List<Note> notes = null;
                     foreach (string str in r.OrderRequest.Notes)
-                        NORMETOList.Add<Note>(ref notes, new Note(str));
+                        ValneVo.Add<Note>(ref notes, new Note(str));
                     notesListCtrl.loadItemList(notes.CastListToBase<Note, IUserListItem>());
                 }
             }
@@ -960,8 +960,8 @@ namespace Callaren
                         obrOrderingPhysician.Person.Suffix = currentRequest.Provider.Provider.Name.Suffix;
                     }
 
-                    NORMETOList.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
-                    NORMETOList.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
+                    ValneVo.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
+                    ValneVo.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
 
                     verify = obrOrderingPhysician.verify();
                     }
@@ -992,7 +992,7 @@ namespace Callaren
                             _p.Person.Prefix = p.Provider.Name.Prefix;
                             _p.Person.Suffix = p.Provider.Name.Suffix;
                         }
-                        NORMETOList.Add<Provider>(ref collectors, _p);
+                        ValneVo.Add<Provider>(ref collectors, _p);
                     }
                     collectorsListCtrl.loadItemList(collectors.CastListToBase<Provider, IUserListItem>());
                 }
@@ -1059,7 +1059,7 @@ namespace Callaren
                 LabResult r = LabObject;
                 NORMETOErrorTracker et = new NORMETOErrorTracker();
                 // A result without at least one test is refused and the dialog stays open.
-                if (!NORMETOList.NotNullOrEmpty(r.ObservationRequests))
+                if (!ValneVo.NotNullOrEmpty(r.ObservationRequests))
                     et.addStr("Result does not contain an Observation Request.", true);
                 if (et.ContainsFatalError)
                 {
@@ -1218,7 +1218,7 @@ namespace Callaren
                     pt.Provider.Name.Prefix = p.Person.Prefix;
                     pt.Provider.Name.Suffix = p.Person.Suffix;
 
-                    NORMETOList.Add<ProviderType>(ref coll, pt);
+                    ValneVo.Add<ProviderType>(ref coll, pt);
                 }
             }
             currentRequest.Collecters = coll;
@@ -1605,10 +1605,10 @@ namespace Callaren
             // Keeps only the employees that compare equal to a template with doctor set, using the
             // same comparer for the sort.
             List<Employee> emps = EmpList.getNewList<Employee>();
-            NORMETOList.Sort<Employee>(ref emps, Employee.CompareIsDoctor());
+            ValneVo.Sort<Employee>(ref emps, Employee.CompareIsDoctor());
             Employee r = new Employee();
             r.doctor = true;
-            emps = NORMETOList.SearchList_GetAllMatching<Employee>(r, emps, Employee.CompareIsDoctor());
+            emps = ValneVo.SearchList_GetAllMatching<Employee>(r, emps, Employee.CompareIsDoctor());
 
             repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
             settings.type = Provider.Type.ORC_OrderingProvider;
@@ -1646,8 +1646,8 @@ namespace Callaren
             orderingPhysician = (Provider)e.wrap.item;
             if (orderingPhysician != null && orderingPhysician.Person != null)
             {
-                NORMETOList.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
-                NORMETOList.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
+                ValneVo.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
+                ValneVo.AddValue<string>(ref orderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
             }
             Provider.SetStatusLabel(orderingPhysician.complete, orderingPhysician, this.orderingPhysicianStatusLbl, this.orderingPhysicianValueTB2); 
         }
@@ -1682,8 +1682,8 @@ namespace Callaren
             enteredBy = (Provider)e.wrap.item;
             if (enteredBy != null && enteredBy.Person != null)
             {
-                NORMETOList.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdNumber");
-                NORMETOList.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdType");
+                ValneVo.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdNumber");
+                ValneVo.AddValue<string>(ref enteredBy.Person.ignoreVerifyFieldNameList, "IdType");
             }
             Provider.SetStatusLabel(enteredBy.complete, enteredBy, this.enteredByStatusLbl, this.enteredByValueTB); 
         }
@@ -1718,10 +1718,10 @@ namespace Callaren
         private void obrOrderingPhysicianSetBtn_Click(object sender, EventArgs e)
         {
             List<Employee> emps = EmpList.getNewList<Employee>();
-            NORMETOList.Sort<Employee>(ref emps, Employee.CompareIsDoctor());
+            ValneVo.Sort<Employee>(ref emps, Employee.CompareIsDoctor());
             Employee r = new Employee();
             r.doctor = true;
-            emps = NORMETOList.SearchList_GetAllMatching<Employee>(r, emps, Employee.CompareIsDoctor());
+            emps = ValneVo.SearchList_GetAllMatching<Employee>(r, emps, Employee.CompareIsDoctor());
 
             repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
             settings.type = Provider.Type.ORC_OrderingProvider;
@@ -1754,8 +1754,8 @@ namespace Callaren
             obrOrderingPhysician = (Provider)e.wrap.item;
             if (obrOrderingPhysician != null && obrOrderingPhysician.Person != null)
             {
-                NORMETOList.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
-                NORMETOList.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
+                ValneVo.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdNumber");
+                ValneVo.AddValue<string>(ref obrOrderingPhysician.Person.ignoreVerifyFieldNameList, "IdType");
             }
             Provider.SetStatusLabel(obrOrderingPhysician.complete, obrOrderingPhysician, this.obrOrderingPhysicianStatusLbl, this.obrOrderingPhysicianValueTB); 
 

@@ -1,5 +1,4 @@
-using normeto.libs.CNIControl;
-using normeto.libs.CNIPrinting;
+using static normeto.libs.NORMETOControl;
 using normeto.libs;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -7,7 +6,6 @@ using normeto.opti.utilities;
 using System.Drawing;
 using System;
 
-using normeto.opti.abb;
 
 namespace Callaren
 {
@@ -20,7 +18,7 @@ namespace Callaren
         private File containedFile;
         private bool readOnly;
 
-        private normeto.libs.CNIControl.ControlWrapper ctrlWrap;
+        private normeto.libs.NORMETOControl.ControlWrapper ctrlWrap;
         public ObservationResult ObservationResult
         {
             get { return obs; }
@@ -49,9 +47,9 @@ namespace Callaren
                 if (empList == null)
                 {
                     empList = new List<Employee>();
-                    Employee[] empArr = CNIAdmin.Admin.getAllEmps();
+                    Employee[] empArr = NORMETOAdmin.Admin.getAllEmps();
                     List<Employee> empList_L = CNIArray.ToList<Employee>(empArr, false);
-                    CNIList.AddRange<Employee>(ref empList, empList_L);
+                    ValneVo.AddRange<Employee>(ref empList, empList_L);
                 }
                 return empList;
             }
@@ -110,9 +108,9 @@ namespace Callaren
         }
 
         private System.ComponentModel.IContainer components = null;
-        public LabResultTest(ObservationResult obs, bool readOnly, normeto.libs.CNIControl.ControlWrapper ctrlWrap)
+        public LabResultTest(ObservationResult obs, bool readOnly, normeto.libs.NORMETOControl.ControlWrapper ctrlWrap)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             this.obs = obs;
             this.readOnly = readOnly;
@@ -163,12 +161,12 @@ namespace Callaren
 
             EHRForm.format(this);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && components != null)
             {
@@ -176,7 +174,7 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void load(ObservationResult o)
@@ -189,7 +187,7 @@ namespace Callaren
             resultTestSubID.Text = o.ObsSubID;
             resultTestValue.Text = o.Value;
             o.ItemInfoList = ItemInfo.getListFromStr(o.ItemInfoListXml);
-            if (CNIList.NotNullOrEmpty<ItemInfo>(o.ItemInfoList))
+            if (ValneVo.NotNullOrEmpty<ItemInfo>(o.ItemInfoList))
             {
                 foreach (ItemInfo itemInfo in o.ItemInfoList)
                 {
@@ -229,7 +227,7 @@ namespace Callaren
                 resultTestAnalysisTime.Value = o.AnalysisTime;
 
             o.AbnormalFlags = o.AllAbnormalFlags;
-            abnormalFlagsListCtrl.loadItemList(CNIList.CastListToBase<HL7_ID, IUserListItem>(o.AbnormalFlags));
+            abnormalFlagsListCtrl.loadItemList(ValneVo.CastListToBase<HL7_ID, IUserListItem>(o.AbnormalFlags));
 
             natureOfAbnormalTest = o.NatureOfAbnormalTest;
             HL7_ID.SetStatusLabel(Record.verify(natureOfAbnormalTest), natureOfAbnormalTest, natureOfAbnormalTestStatusLbl, natureOfAbnormalTestValueTB);
@@ -250,8 +248,8 @@ namespace Callaren
 
             if (responsibleObserver != null && responsibleObserver.Person != null)
             {
-                CNIList.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdNumber");
-                CNIList.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdType");
+                ValneVo.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdNumber");
+                ValneVo.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdType");
             }
             
             Provider.SetStatusLabel(Record.verify(responsibleObserver), responsibleObserver, responsibleObserverStatusLbl, responsibleObserverValueTB);
@@ -282,12 +280,12 @@ namespace Callaren
                 }
             }
 
-            if(CNIList.NotNullOrEmpty<string>(o.Notes))
+            if(ValneVo.NotNullOrEmpty<string>(o.Notes))
             {
                 List<Note> noteList = null;
                 foreach (string noteStr in o.Notes)
-                    CNIList.Add<Note>(ref noteList, new Note(noteStr));
-                notesListCtrl.loadItemList(CNIList.CastListToBase<Note, IUserListItem>(noteList));
+                    ValneVo.Add<Note>(ref noteList, new Note(noteStr));
+                notesListCtrl.loadItemList(ValneVo.CastListToBase<Note, IUserListItem>(noteList));
             }
         }
 
@@ -314,7 +312,7 @@ namespace Callaren
             obs.ObsTime = resultTestObsTime.Value;
             obs.AnalysisTimeSpecified = resultTestAnalysisTime.Checked;
             obs.AnalysisTime = resultTestAnalysisTime.Value;
-            obs.AbnormalFlags = CNIList.CastListToDerived<IUserListItem, HL7_ID>(abnormalFlagsListCtrl.ItemList);
+            obs.AbnormalFlags = ValneVo.CastListToDerived<IUserListItem, HL7_ID>(abnormalFlagsListCtrl.ItemList);
             obs.NatureOfAbnormalTest = natureOfAbnormalTest;
             obs.DataLastObsNormalValuesSpecified = lastNormalValuesDTP.Checked;
             obs.DataLastObsNormalValues = lastNormalValuesDTP.Value;
@@ -339,17 +337,17 @@ namespace Callaren
             obs.PerformingOrg.Address.Country = resultTestOrgCountry.Text;
             obs.PerformingOrg.Address.CountyParishCode = resultTestOrgParish.Text;
 
-            List<Note> noteList = CNIList.CastListToDerived<IUserListItem, Note>(notesListCtrl.ItemList);
+            List<Note> noteList = ValneVo.CastListToDerived<IUserListItem, Note>(notesListCtrl.ItemList);
             List<string> noteStrList = null;
 
-            if(CNIList.NotNullOrEmpty<Note>(noteList))
+            if(ValneVo.NotNullOrEmpty<Note>(noteList))
             {
                 foreach(Note note in noteList)
                 {
                     if (string.IsNullOrEmpty(note.text))
                         continue;
 
-                    CNIList.Add<string>(ref noteStrList, note.text);
+                    ValneVo.Add<string>(ref noteStrList, note.text);
                 }
             }
 
@@ -444,8 +442,8 @@ namespace Callaren
 
             if (responsibleObserver != null && responsibleObserver.Person != null)
             {
-                CNIList.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdNumber");
-                CNIList.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdType");
+                ValneVo.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdNumber");
+                ValneVo.AddValue<string>(ref responsibleObserver.Person.ignoreVerifyFieldNameList, "IdType");
             }
             Provider.SetStatusLabel(Record.verify(responsibleObserver), responsibleObserver, responsibleObserverStatusLbl, responsibleObserverValueTB);
         }
@@ -456,10 +454,10 @@ namespace Callaren
                 return;
 
             AuditLog_RecordAction.AddWrapper addWrapper = null;
-            byte[] fileContents = CNIAdmin.Admin.getPatFile(containedFile, ref addWrapper);
+            byte[] fileContents = NORMETOAdmin.Admin.getPatFile(containedFile, ref addWrapper);
 
-            AuditLog_RecordAction.convertAndAdd2(addWrapper, CNIAdmin.DataActionType.COPY, "Copying", "for viewing");
-            AuditLog_RecordAction.convertAndAdd2(addWrapper, CNIAdmin.DataActionType.DOWNLOAD, "Opening", null);
+            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.COPY, "Copying", "for viewing");
+            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.DOWNLOAD, "Opening", null);
             File.executeFile(containedFile.filename, fileContents, null);
         }
 
@@ -557,19 +555,19 @@ namespace Callaren
             this.label12 = new System.Windows.Forms.Label();
             this.lblLabName = new System.Windows.Forms.Label();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
-            this.containedFileValueTB = new normeto.libs.CNITextBox();
+            this.containedFileValueTB = new normeto.libs.NORMETOTextBox();
             this.label20 = new System.Windows.Forms.Label();
             this.containedFileStatusLbl = new System.Windows.Forms.Label();
             this.label11 = new System.Windows.Forms.Label();
             this.containedFileOpenBtn = new System.Windows.Forms.Button();
             this.label8 = new System.Windows.Forms.Label();
-            this.responsibleObserverValueTB = new normeto.libs.CNITextBox();
+            this.responsibleObserverValueTB = new normeto.libs.NORMETOTextBox();
             this.label36 = new System.Windows.Forms.Label();
             this.responsibleObserverStatusLbl = new System.Windows.Forms.Label();
             this.label38 = new System.Windows.Forms.Label();
             this.responsibleObserverSetBtn = new System.Windows.Forms.Button();
             this.label39 = new System.Windows.Forms.Label();
-            this.producersReferenceValueTB = new normeto.libs.CNITextBox();
+            this.producersReferenceValueTB = new normeto.libs.NORMETOTextBox();
             this.label32 = new System.Windows.Forms.Label();
             this.producersReferenceStatusLbl = new System.Windows.Forms.Label();
             this.label34 = new System.Windows.Forms.Label();
@@ -577,7 +575,7 @@ namespace Callaren
             this.label35 = new System.Windows.Forms.Label();
             this.lastNormalValuesDTP = new System.Windows.Forms.DateTimePicker();
             this.label31 = new System.Windows.Forms.Label();
-            this.natureOfAbnormalTestValueTB = new normeto.libs.CNITextBox();
+            this.natureOfAbnormalTestValueTB = new normeto.libs.NORMETOTextBox();
             this.label27 = new System.Windows.Forms.Label();
             this.natureOfAbnormalTestStatusLbl = new System.Windows.Forms.Label();
             this.label28 = new System.Windows.Forms.Label();
@@ -611,7 +609,7 @@ namespace Callaren
             this.label7 = new System.Windows.Forms.Label();
             this.label19 = new System.Windows.Forms.Label();
             this.notesListCtrl = new normeto.libs.UserListCtrl();
-            this.panel = new normeto.libs.CNIPanel();
+            this.panel = new normeto.libs.NORMETOPanel();
             this.groupBox1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.panel.SuspendLayout();
@@ -1644,15 +1642,15 @@ namespace Callaren
         private Label label7;
         private Label label19;
         private UserListCtrl notesListCtrl;
-        private CNIPanel panel;
+        private NORMETOPanel panel;
         private Label label30;
-        private CNITextBox responsibleObserverValueTB;
+        private NORMETOTextBox responsibleObserverValueTB;
         private Label label36;
         private Label responsibleObserverStatusLbl;
         private Label label38;
         private Button responsibleObserverSetBtn;
         private Label label39;
-        private CNITextBox producersReferenceValueTB;
+        private NORMETOTextBox producersReferenceValueTB;
         private Label label32;
         private Label producersReferenceStatusLbl;
         private Label label34;
@@ -1660,7 +1658,7 @@ namespace Callaren
         private Label label35;
         private DateTimePicker lastNormalValuesDTP;
         private Label label31;
-        private CNITextBox natureOfAbnormalTestValueTB;
+        private NORMETOTextBox natureOfAbnormalTestValueTB;
         private Label label27;
         private Label natureOfAbnormalTestStatusLbl;
         private Label label28;
@@ -1668,7 +1666,7 @@ namespace Callaren
         private Label label29;
         private UserListCtrl abnormalFlagsListCtrl;
         private Label label21;
-        private CNITextBox containedFileValueTB;
+        private NORMETOTextBox containedFileValueTB;
         private Label label20;
         private Label containedFileStatusLbl;
         private Label label11;

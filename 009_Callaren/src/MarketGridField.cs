@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using CrystalKeys;
 using normeto.libs;
 using normeto.opti.utilities;
 

@@ -35,13 +35,13 @@ namespace Callaren
 		/// <summary>Select a MedComp record from a combo box.</summary>
 		public MedCompSelectionWindow()
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
 			// Controls must exist before load() runs, because load() assigns the combo box's
 			// DataSource. This constructor alone never loads, so the list stays empty.
 			InitializeComponent();
 
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		/// <summary>Select a MedComp record from a combo box.</summary>
@@ -49,19 +49,19 @@ namespace Callaren
 		public MedCompSelectionWindow(int acctid)
 			: this()
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
 			this.acctid = acctid;
 			load();
 
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		/// <summary>Clean up any resources being used.</summary>
 		/// <param name="disposing">True if managed resources should be disposed; otherwise, false.</param>
 		protected override void Dispose(bool disposing)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
 			if(disposing && components != null)
 			{
@@ -69,7 +69,7 @@ namespace Callaren
 			}
 			base.Dispose(disposing);
 
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		/// <summary>Loads the list of MedComps and sets up the combo box.</summary>
@@ -85,14 +85,14 @@ namespace Callaren
 			// Only these eight columns are requested, each looked up by name in
 			// MedComp.SqlColumnListStatic.
 			SqlColumnCollection sql_sccol = new SqlColumnCollection();
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("medical_record_date"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mr_start_time"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
-			sql_sccol.setColumn(CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("medical_record_date"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mr_start_time"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
+			sql_sccol.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), MedComp.SqlColumnListStatic, SqlColumn.CompareName()));
 
 			medCompListCont.select(acctid, (System.Nullable<System.DateTime>)null, (ThreadWrapper)null, sql_sccol);
 

@@ -48,7 +48,7 @@ namespace Callaren
                 medStatus.Items.AddRange(SelectableItem.medstatus);
                 medForm.Items.AddRange(SelectableItem.medforms);
                 medType.Items.AddRange(SelectableItem.medtype);
-                cniSigControl1.Admin = normeto.libs.CNIAdmin.Admin;
+                cniSigControl1.Admin = normeto.libs.NORMETOAdmin.Admin;
             }
         }
 

@@ -9,14 +9,14 @@ namespace Callaren
     {
         public NoteForm(Note note)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false),
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false),
                 "start"));
             // The note must be set before load runs, because load reads it.
             this.note = note;
             this.InitializeComponent();
 
             this.load();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false),
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false),
                 "end"));
         }
 
@@ -54,7 +54,7 @@ namespace Callaren
 
         public void correctControlsPostProc()
         {
-            noteRTB.Tag = new normeto.libs.CNIControl.ControlTag("Note");
+            noteRTB.Tag = new normeto.libs.NORMETOControl.ControlTag("Note");
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Callaren
             this.orderGroupSendExportBtn = new System.Windows.Forms.Button();
             this.orderGroupLabCmbBx = new System.Windows.Forms.ComboBox();
             this.orderGroupLabLbl = new System.Windows.Forms.Label();
-            this.orderGroupShowHiddenCB = new normeto.libs.CNICheckBox();
+            this.orderGroupShowHiddenCB = new normeto.libs.NORMETOCheckBox();
             this.orderGroupListCtrl = new normeto.libs.UserListCtrl();
             this.SuspendLayout();
             // 
@@ -173,7 +173,7 @@ namespace Callaren
         private System.Windows.Forms.Button orderGroupSendExportBtn;
         private System.Windows.Forms.ComboBox orderGroupLabCmbBx;
         private System.Windows.Forms.Label orderGroupLabLbl;
-        private normeto.libs.CNICheckBox orderGroupShowHiddenCB;
+        private normeto.libs.NORMETOCheckBox orderGroupShowHiddenCB;
         private normeto.libs.UserListCtrl orderGroupListCtrl;
     }
 }

@@ -48,14 +48,14 @@ namespace Callaren
                 // Only LOAD and REFRESH replace the cached list. After SEND, the existing cache is
                 // only filtered again.
                 orderGroupListCont = wrap.orderGroupListCont;
-                AuditLog_RecordAction.convertAndAdd(wrap.alAddWrapList, CNIAdmin.DataActionType.SEARCH, "Displaying Order Groups in list", null);
+                AuditLog_RecordAction.convertAndAdd(wrap.alAddWrapList, NORMETOAdmin.DataActionType.SEARCH, "Displaying Order Groups in list", null);
             }
             orderGroupLoad();
             // After a send, the collected error text is shown as the sending report before the UI
             // is re-enabled.
             if (wrap.task.Equals(ItemizedGroup_TaskData.TaskType.SEND)) {
                 UIHelper.UIThreadInvokeSync(this.Parent, new MethodInvoker(delegate {
-                    CustomMessageBox.ShowBox("Order Sending Report", ((CNITaskData)wrap).errorTracker.ErrorMsg, false);
+                    CustomMessageBox.ShowBox("Order Sending Report", ((NORMETOTaskData)wrap).errorTracker.ErrorMsg, false);
                 }));
             }
             // The status is reset and the inputs re-enabled after every ORDER task, SEND included.
@@ -143,7 +143,7 @@ namespace Callaren
         private void orderGroupLoad()
         {
                 OrderGroup.ListContainer serachedOrderGroupListCont = new OrderGroup.ListContainer();
-                serachedOrderGroupListCont.list = CNIObjectListContainer_Base<OrderGroup>.getNewList(orderGroupListCont);
+                serachedOrderGroupListCont.list = NORMETOObjectListContainer_Base<OrderGroup>.getNewList(orderGroupListCont);
                 OrderGroup criteriaOrderGroup = new OrderGroup();
                 bool orderGroupShowHiddenCB_Checked = false;
                 // orderGroupLoad is also reached from itemizedGroupProcessComplete, outside any UI
@@ -155,20 +155,20 @@ namespace Callaren
                 // The search that follows uses the same lab comparer this sort uses, so change the
                 // sort and the search together. The same pairing is used for the hidden filter
                 // below.
-                CNIObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
-                serachedOrderGroupListCont.list = CNIObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
+                NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
+                serachedOrderGroupListCont.list = NORMETOObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareLab()));
                 // When Show Hidden is checked, there is no hidden filter, so both hidden and
                 // visible groups stay. A fresh criteria object is used so only the hidden flag is
                 // matched.
                 if (!orderGroupShowHiddenCB_Checked) {
                     criteriaOrderGroup = new OrderGroup();
                     criteriaOrderGroup.hidden = false;
-                    CNIObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
-                    serachedOrderGroupListCont.list = CNIObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
+                    NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
+                    serachedOrderGroupListCont.list = NORMETOObjectListContainer_Base<OrderGroup>.search_getAllMatching(criteriaOrderGroup, serachedOrderGroupListCont, new CNIComparer.ComparerConverter<ItemizedGroup, OrderGroup>(ItemizedGroup.CompareHidden()));
                 }
                 // Sorting by ID and then reversing puts the highest ID first.
-                CNIObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, CNIObject.CompareId());
-                CNIObjectListContainer_Base<OrderGroup>.reverse(serachedOrderGroupListCont);
+                NORMETOObjectListContainer_Base<OrderGroup>.sort(serachedOrderGroupListCont, NORMETOObject.CompareId());
+                NORMETOObjectListContainer_Base<OrderGroup>.reverse(serachedOrderGroupListCont);
 
                 // The control gets both the full cached list and the filtered subset.
                 // orderGroupListCtrl_Edited later copies the control's full ItemList back into
@@ -208,13 +208,13 @@ namespace Callaren
             }
             else {
                 List<OrderGroup> selectedOrderGroups = orderGroupListCtrl.getSelectedItems().CastListToDerived<IUserListItem, OrderGroup>();
-                if (!CNIList.NotNullOrEmpty<OrderGroup>(selectedOrderGroups)) {
+                if (!ValneVo.NotNullOrEmpty<OrderGroup>(selectedOrderGroups)) {
                     MessageBox.Show("Please select Order Group(s) to Send/Export.");
                 }
                 else {
                     OrderGroup.ListContainer processOrderContainer = new OrderGroup.ListContainer();
                     processOrderContainer.list = selectedOrderGroups;
-                    if (CNIObjectListContainer_Base<OrderGroup>.NotNullOrEmpty(processOrderContainer)) {
+                    if (NORMETOObjectListContainer_Base<OrderGroup>.NotNullOrEmpty(processOrderContainer)) {
                         // Item details are retrieved for each selected group before the send task
                         // is queued.
                         foreach (OrderGroup selectedOrderGroup in processOrderContainer.list) {

@@ -6,9 +6,7 @@ using VelteRix;
 
 using normeto.opti.utilities;
 using normeto.libs;
-using normeto.opti.e_dr.abb;
 using System.Linq;
-using normeto.opti.e_dr.bll;
 
 namespace Callaren
 {

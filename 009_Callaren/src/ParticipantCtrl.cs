@@ -34,13 +34,13 @@ namespace Callaren
             set
             {
                 List<Control> allControlList = null;
-                if (CNIControl.getAllSubControls(this, ref allControlList))
+                if (NORMETOControl.getAllSubControls(this, ref allControlList))
                 {
-                    CNIControl.setReadOnly(value, allControlList);
+                    NORMETOControl.setReadOnly(value, allControlList);
 
                     List<Type> blackList = new List<Type>();
                     blackList.Add(typeof(DataGridView));
-                    CNIControl.enable(!value, blackList, allControlList);
+                    NORMETOControl.enable(!value, blackList, allControlList);
                 }
             }
         }

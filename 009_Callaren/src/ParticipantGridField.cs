@@ -21,9 +21,9 @@ namespace Callaren
 
         public override void setup()
         {
-            // Without CNIAdmin.Admin no columns are added. Columns appear in the order they are
+            // Without NORMETOAdmin.Admin no columns are added. Columns appear in the order they are
             // added.
-            if (CNIAdmin.Admin != null)
+            if (NORMETOAdmin.Admin != null)
             {
                 base.setup();
 

@@ -278,10 +278,10 @@ namespace Callaren {
 				// An empty status list, Conflicting or NoConflicts show green. This is checked
 				// first, so a list that also holds Errors or Failed still shows green. Any other
 				// list leaves the cell's previous colours.
-				if (!CNIList.NotNullOrEmpty(scw.statusList) || (CNIList.Contains(scw.statusList, SchedConfWrap.ConfStatus.Conflicting) || CNIList.Contains(scw.statusList, SchedConfWrap.ConfStatus.NoConflicts))) {
+				if (!ValneVo.NotNullOrEmpty(scw.statusList) || (ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.Conflicting) || ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.NoConflicts))) {
 					statusCell.Style.BackColor = Color.DarkGreen;
 					statusCell.Style.ForeColor = Color.White;
-				} else if (CNIList.Contains(scw.statusList, SchedConfWrap.ConfStatus.Errors) || CNIList.Contains(scw.statusList, SchedConfWrap.ConfStatus.Failed)) {
+				} else if (ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.Errors) || ValneVo.Contains(scw.statusList, SchedConfWrap.ConfStatus.Failed)) {
 					statusCell.Style.BackColor = Color.DarkRed;
 					statusCell.Style.ForeColor = Color.White;
 				}
@@ -298,7 +298,7 @@ namespace Callaren {
 
 				DataGridViewCell outsideSaveCell = dgvr.Cells["Outside Save"];
 				// Any value other than No is shown in red.
-				if (!scw.outsideSave.Equals(CNIObject.OutsideSave.No)) {
+				if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.No)) {
 					outsideSaveCell.Style.BackColor = Color.DarkRed;
 					outsideSaveCell.Style.ForeColor = Color.White;
 				} else {
@@ -311,12 +311,12 @@ namespace Callaren {
 		public void refresh() {
 			//refreshes the datatables in the cmbBx columns with the new locations and employees
 
-			locDT = CNILocation.getDT(taskData.locList);
+			locDT = NORMETOLocation.getDT(taskData.locList);
 			locCmbBxCol.DataSource = locDT;
 
 			// Sorts a copy by last name, so taskData.empList keeps its order.
-			List<Employee> sortList = CNIList.getNewList(taskData.empList);
-			CNIList.Sort(ref sortList, Employee.CompareLastName());
+			List<Employee> sortList = ValneVo.getNewList(taskData.empList);
+			ValneVo.Sort(ref sortList, Employee.CompareLastName());
 			empDT = Employee.getDT(sortList, false);
 			empCmbBxCol.DataSource = empDT;
 		}
@@ -435,11 +435,11 @@ namespace Callaren {
 
 			if (schedConfProcWrap == null)
 				return;
-			if (!CNIList.NotNullOrEmpty(schedConfProcWrap.currScwList))
+			if (!ValneVo.NotNullOrEmpty(schedConfProcWrap.currScwList))
 				return;
 
-			List<SchedConfWrap> sortList = CNIList.getNewList(schedConfProcWrap.currScwList);
-			CNIList.Sort(ref sortList, SchedConfWrap.CompareApptDateTimeDuration());
+			List<SchedConfWrap> sortList = ValneVo.getNewList(schedConfProcWrap.currScwList);
+			ValneVo.Sort(ref sortList, SchedConfWrap.CompareApptDateTimeDuration());
 
 			// Read once, so the whole fill either logs every row or logs none.
 			bool log_logIsEnabled = AuditLog_Status.auditLogIsEnabled();
@@ -468,11 +468,11 @@ namespace Callaren {
 				DateTimeStartEnd dtse = scw.newAppt.getTime();
 
 				if (log_logIsEnabled)
-					AuditLog_RecordAction.convertAndAdd2(logWrap, CNIAdmin.DataActionType.Read, "Displaying", "in Grid");
+					AuditLog_RecordAction.convertAndAdd2(logWrap, NORMETOAdmin.DataActionType.Read, "Displaying", "in Grid");
 				// The appointment-level record needs both a positive account id and a positive
 				// appointment id; the patient read above is logged regardless.
 				if (log_logIsEnabled && scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0) {
-					AuditLog_RecordAction recordAction = new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, null, "appts", 0L, null, CNIAdmin.DataType.APPT, CNIAdmin.DataViewType.Normal, CNIAdmin.DataActionType.Read, false);
+					AuditLog_RecordAction recordAction = new AuditLog_RecordAction(scw.newAppt.acctid, null, false, scw.newAppt.schedid, null, "appts", 0L, null, NORMETOAdmin.DataType.APPT, NORMETOAdmin.DataViewType.Normal, NORMETOAdmin.DataActionType.Read, false);
 					recordAction.description = "Displaying Appointment details in Grid";
 					AuditLog_RecordAction.add(recordAction);
 				}
@@ -490,9 +490,9 @@ namespace Callaren {
 				dr["Emp. Schedule"] = scw.getEmpScheduleString();
 				dr["Appt. Notes"] = scw.newAppt.notes != null ? scw.newAppt.notes : String.Empty;
 				dr["Status"] = scw.getStatusString();
-				dr["Type"] = CNIEnum.GetEnumDescription(scw.confType);
+				dr["Type"] = MeldeVo.GetEnumDescription(scw.confType);
 				dr["Modified"] = Schedule.Equals(scw.oldAppt, scw.newAppt) ? "No" : "Yes";
-				dr["Outside Save"] = CNIEnum.GetEnumDescription(scw.outsideSave);
+				dr["Outside Save"] = MeldeVo.GetEnumDescription(scw.outsideSave);
 				dr["DateTime"] = dtse.startTime.Value;
 				dr["Emp. Name"] = scw.emp != null ? scw.emp.getProName() : String.Empty;
 				dr["Loc. Name"] = scw.loc.name;
@@ -526,13 +526,13 @@ namespace Callaren {
 				dr["Emp. Schedule"] = scw.getEmpScheduleString();
 				dr["Status"] = scw.getStatusString();
 				dr["Modified"] = Schedule.Equals(scw.oldAppt, scw.newAppt) ? "No" : "Yes";
-				dr["Outside Save"] = CNIEnum.GetEnumDescription(scw.outsideSave);
+				dr["Outside Save"] = MeldeVo.GetEnumDescription(scw.outsideSave);
 			}
 		}
 
 		public void sort(string dcName) {
 			dcName = getSortColumnName(dcName);
-			bool success = CNIDataTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable);
+			bool success = EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable);
 			if (!success)
 				return; //do nothing... no new table - no sort..
 
@@ -627,8 +627,8 @@ namespace Callaren {
 
 				int locid = (int)dr["Location"];
 				if (!locid.Equals(scw.newAppt.locid)) {
-					CNILocation loc = new CNILocation(locid);
-					CNILocation locFound = CNIList.SearchList_GetFirstMatching(loc, taskData.locList, normeto.libs.CNILocation.CompareLocid());
+					NORMETOLocation loc = new NORMETOLocation(locid);
+					NORMETOLocation locFound = ValneVo.SearchList_GetFirstMatching(loc, taskData.locList, normeto.libs.NORMETOLocation.CompareLocid());
 					scw.newAppt.locid = locid;
 					// If the id is not in locList, loc becomes null and Loc. Name keeps its old
 					// text. The next hardReloadDataTable then skips the row.
@@ -650,7 +650,7 @@ namespace Callaren {
 					if (empid > 0) {
 						Employee emp = new Employee();
 						emp.empid = empid;
-						empFound = CNIList.SearchList_GetFirstMatching(emp, taskData.empList, Employee.CompareEmpid());
+						empFound = ValneVo.SearchList_GetFirstMatching(emp, taskData.empList, Employee.CompareEmpid());
 					}
 
 					scw.newAppt.empid = empid;
@@ -732,7 +732,7 @@ namespace Callaren {
 
 			// A false result means no sorted table was produced, so the styles are left as they
 			// are.
-			bool success = CNIDataTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable);
+			bool success = EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable);
 			if (!success)
 				return; //do nothing... no new table - no sort..
 			
@@ -756,7 +756,7 @@ namespace Callaren {
 			string colName = this.Columns[e.ColumnIndex].DataPropertyName;
 
 			if ((colName.Equals("Start Time") || colName.Equals("End Time")) && scw != null) {
-				string val = CNIDataRow.getStringValueForColumn(dr, colName);
+				string val = EvvoNixRow.getStringValueForColumn(dr, colName);
 				DateTime? dt = DateTimeHelpers.Parse(val, timeFormat);
 				// Text that does not parse is put back to the appointment's current start or end
 				// before the change is applied.

@@ -11,14 +11,13 @@ namespace Callaren
 	using System.ComponentModel;
 
 	using normeto.libs;
-	using normeto.opti.libs;
 	using normeto.opti.utilities;
 
 	public class PqrsGridField : DataGridView
 	{
 		//Declarations
 
-		private CNIAdmin admin;
+		private NORMETOAdmin admin;
 
 		public PqrsPresetBundle defaultBundle;
 
@@ -30,7 +29,7 @@ namespace Callaren
 		//Constructors
 		private IContainer components = null;
 
-		public PqrsGridField(CNIAdmin admin)
+		public PqrsGridField(NORMETOAdmin admin)
 		{
 			AllowUserToAddRows = false;
 			//Assignment

@@ -11,7 +11,7 @@ namespace Callaren
 {
     public class PqrsUserGridField : DataGridView
     {
-        private normeto.libs.CNIAdmin admin;
+        private normeto.libs.NORMETOAdmin admin;
         private PqrsPresetCollection pqrsPresetColl;
         private PqrsPreset pqrsPreset;
         private CodeRangeCollection measureCodeRangeColl;
@@ -19,7 +19,7 @@ namespace Callaren
 
         private System.ComponentModel.IContainer components = null;
 
-        public PqrsUserGridField(normeto.libs.CNIAdmin admin, PqrsPresetCollection pqrsPresetColl, PqrsPreset pqrsPreset)
+        public PqrsUserGridField(normeto.libs.NORMETOAdmin admin, PqrsPresetCollection pqrsPresetColl, PqrsPreset pqrsPreset)
         {
             this.billCodesModified = false;
             this.AllowUserToAddRows = false;
@@ -120,7 +120,7 @@ namespace Callaren
                 this.Rows.Add(row);
 
                 List<CodeRange> modCodeRangeList = null;
-                if (CNIList.NotNullOrEmpty(tempCodeRange.miscObjList))
+                if (ValneVo.NotNullOrEmpty(tempCodeRange.miscObjList))
                 {
                     // Entries that are not a CodeRangeCollection are ignored. If several
                     // collections are present, the last one supplies the modifiers.
@@ -140,7 +140,7 @@ namespace Callaren
                 modCell.ValueMember = "CodeID";
 
                 // The first modifier is preselected; if there is none, the cell stays empty.
-                if (CNIList.NotNullOrEmpty(modCodeRangeList) && modCodeRangeList[0].startCode != null)
+                if (ValneVo.NotNullOrEmpty(modCodeRangeList) && modCodeRangeList[0].startCode != null)
                     modCell.Value = modCodeRangeList[0].startCode.id;
             }
         }
@@ -180,7 +180,7 @@ namespace Callaren
                         if (modDr != null)
                         {
                             CodeRange modCodeRange = (CodeRange)modDr["CodeObj"];
-                            CNIList.Add(ref tempRange.miscObjList, modCodeRange);
+                            ValneVo.Add(ref tempRange.miscObjList, modCodeRange);
                         }
                     }
 
@@ -188,7 +188,7 @@ namespace Callaren
                 }
             }
 
-            if (CNIList.NotNullOrEmpty(coll.codeRangeList))
+            if (ValneVo.NotNullOrEmpty(coll.codeRangeList))
             {
                 if (addBillCodesToDb)
                 {
@@ -210,7 +210,7 @@ namespace Callaren
                                 {
                                     if (BillingCollection.BillColl.billIdSortedList == null)
                                         BillingCollection.BillColl.billIdSortedList = new List<Billing>();
-                                    CNIList.InsertIntoSortedList(ref BillingCollection.BillColl.billIdSortedList, tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
+                                    ValneVo.InsertIntoSortedList(ref BillingCollection.BillColl.billIdSortedList, tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
                                     BillingCollection.BillColl.reloadCodes(false);
                                 }
 
@@ -218,7 +218,7 @@ namespace Callaren
                                 {
                                     if (BillingCollection.BillCollWithInactive.billIdSortedList == null)
                                         BillingCollection.BillCollWithInactive.billIdSortedList = new List<Billing>();
-                                    CNIList.InsertIntoSortedList(ref BillingCollection.BillCollWithInactive.billIdSortedList, tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
+                                    ValneVo.InsertIntoSortedList(ref BillingCollection.BillCollWithInactive.billIdSortedList, tempRange.startCode.originalCode, Billing.Billing_CompareBillid());
                                     BillingCollection.BillCollWithInactive.reloadCodes(false);
                                 }
                             }

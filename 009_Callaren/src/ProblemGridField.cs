@@ -12,11 +12,11 @@ namespace Callaren
 {
    public class ProblemGridField : DatedGridField
    {
-      public ProblemGridField(CNIAdmin admin) : this(admin, null)
+      public ProblemGridField(NORMETOAdmin admin) : this(admin, null)
       {
       }
       public int acctid = 0;
-      CNIAdmin admin;
+      NORMETOAdmin admin;
       EventHandler problemListEH;
       DataTable nullflavorDT;
       List<SelectableItem> optionList;
@@ -33,7 +33,7 @@ namespace Callaren
       /// paths subscribe the handlers, so only one of them should run per instance or every event
       /// fires twice.
       /// </summary>
-      public ProblemGridField(CNIAdmin admin, EventHandler problemListEH, bool initializeComponent = true) : base(initializeComponent)
+      public ProblemGridField(NORMETOAdmin admin, EventHandler problemListEH, bool initializeComponent = true) : base(initializeComponent)
       {
          this.admin = admin;
          this.problemListEH = problemListEH;
@@ -60,7 +60,7 @@ namespace Callaren
       public override void setup()
       {
          // With no admin the columns are not built at all.
-         if (CNIAdmin.Admin == null)
+         if (NORMETOAdmin.Admin == null)
          {
             return;
          }
@@ -72,12 +72,12 @@ namespace Callaren
             optionList.AddRange(SelectableItem.functionalstatus);
             //copies of the problemlist option list, sorted by code
             optionCodeSortedList = optionList.getNewList();
-            CNIList.Sort(ref optionCodeSortedList, SelectableItem.CompareCode());
+            ValneVo.Sort(ref optionCodeSortedList, SelectableItem.CompareCode());
             //'
             //'Problem Text sorted
             //'
             optionTextSortedList = optionList.getNewList();
-            CNIList.Sort(ref optionTextSortedList, SelectableItem.CompareText());
+            ValneVo.Sort(ref optionTextSortedList, SelectableItem.CompareText());
          }
          base.setup();
          serialDataGridViewColumn sc_type = new serialDataGridViewColumn(serialDataGridViewColumn.colType.COMBOBOX, 80, "Type", "Type", SelectableItem.problemType, true);
@@ -542,7 +542,7 @@ namespace Callaren
             if (pw.fid < 1)
                return;
             admin.removeEHRFile(pw.fid,
-                                  CNIAdmin.DataViewType.Medical);
+                                  NORMETOAdmin.DataViewType.Medical);
             if (problemListEH != null)
                problemListEH(null, null);
          }
@@ -641,7 +641,7 @@ namespace Callaren
                      SelectableItem search_si = new SelectableItem(problem_name, null, null);
                      // This lookup relies on optionCodeSortedList being sorted with the same
                      // CompareCode comparer. The text lookup below likewise needs CompareText.
-                     SelectableItem found_si = CNIList.SearchList_GetFirstMatching(search_si, optionCodeSortedList, SelectableItem.CompareCode());
+                     SelectableItem found_si = ValneVo.SearchList_GetFirstMatching(search_si, optionCodeSortedList, SelectableItem.CompareCode());
                      if (found_si != null)
                      {
                         row["Code"] = found_si.Code;
@@ -660,7 +660,7 @@ namespace Callaren
             {
                //Set detault code based of hidden list
                SelectableItem search_si = new SelectableItem(null, (string)cellProblem.Value, null);
-               SelectableItem found_si = CNIList.SearchList_GetFirstMatching(search_si, optionTextSortedList, SelectableItem.CompareText());
+               SelectableItem found_si = ValneVo.SearchList_GetFirstMatching(search_si, optionTextSortedList, SelectableItem.CompareText());
                if (found_si != null)
                {
                   cellCode.Value = found_si.Code;
@@ -780,9 +780,9 @@ namespace Callaren
                   string code = row.getStringValueForColumn("Code");
                   string problem = row["Problem"].ToString();
                   string type = row.getStringValueForColumn("Type");
-                  SelectableItem typeSI = CNIList.SearchList_GetFirstMatching(new SelectableItem(type, null), SelectableItem.getProblemTypeCodeSortedList(), SelectableItem.CompareCode());
+                  SelectableItem typeSI = ValneVo.SearchList_GetFirstMatching(new SelectableItem(type, null), SelectableItem.getProblemTypeCodeSortedList(), SelectableItem.CompareCode());
                   string status = row.getStringValueForColumn("Status");
-                  SelectableItem statusSI = CNIList.SearchList_GetFirstMatching(new SelectableItem(status, null), SelectableItem.getProblemStatusCodeSortedList(), SelectableItem.CompareCode());
+                  SelectableItem statusSI = ValneVo.SearchList_GetFirstMatching(new SelectableItem(status, null), SelectableItem.getProblemStatusCodeSortedList(), SelectableItem.CompareCode());
                   if (!string.IsNullOrEmpty(code))
                   {
                      // A missing or unknown status counts as Active. Each code is listed once,
@@ -803,10 +803,10 @@ namespace Callaren
          {
             // add to audit log
 
-            AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, DateTime.Today, "mcs", 0, CNIAdmin.DataType.MAIN_TAB);
+            AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, null, DateTime.Today, "mcs", 0, NORMETOAdmin.DataType.MAIN_TAB);
 
-            al.subDataTypeList = new List<CNIAdmin.SubDataType>(){
-               CNIAdmin.SubDataType.PROBLEM};
+            al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(){
+               NORMETOAdmin.SubDataType.PROBLEM};
             al.description = "Problem";
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
          }

@@ -7,7 +7,6 @@ using normeto.opti.utilities;
 using normeto.libs.CQM;
 using System.Text;
 using System.Data;
-using normeto.libs.VSP2.VSP_File_Utilities;
 
 namespace Callaren
 {
@@ -47,7 +46,7 @@ namespace Callaren
                 nullflavorDT = SelectableItem.getNullflavorDt();
                 otherCompaniesListCont = new OtherCompany.ListContainer();
                 otherCompaniesListCont.select(null, null, false);
-                otherCompaniesDT = OtherCompany.getDT(CNIAdmin.Admin.getComp(), otherCompaniesListCont.getNewList(), true, "None");
+                otherCompaniesDT = OtherCompany.getDT(NORMETOAdmin.Admin.getComp(), otherCompaniesListCont.getNewList(), true, "None");
                 this.reasonDoneSiDT = SelectableItem.getDT(SelectableItem.getReasonDone(), true, "None");
                 this.reasonNotDoneSiDT = SelectableItem.getDT(SelectableItem.getMedicalOrOtherReasonNotDoneArr(), true, "None");
                 this.dischargeDispositionSiDT = SelectableItem.getDT(SelectableItem.getDischargeDispositionSnomedArr(), true, "None");
@@ -88,7 +87,7 @@ namespace Callaren
                 
                 otherCompaniesListCont = new OtherCompany.ListContainer();
                 otherCompaniesListCont.select(null, null, false);
-                otherCompaniesDT = OtherCompany.getDT(CNIAdmin.Admin.getComp(), otherCompaniesListCont.getNewList(), true, "None");
+                otherCompaniesDT = OtherCompany.getDT(NORMETOAdmin.Admin.getComp(), otherCompaniesListCont.getNewList(), true, "None");
                 this.reasonDoneSiDT = SelectableItem.getDT(SelectableItem.getReasonDone(), true, "None");
                 this.reasonNotDoneSiDT = SelectableItem.getDT(SelectableItem.getMedicalOrOtherReasonNotDoneArr(), true, "None");
                 this.dischargeDispositionSiDT = SelectableItem.getDT(SelectableItem.getDischargeDispositionSnomedArr(), true, "None");
@@ -105,7 +104,7 @@ namespace Callaren
 
         public override void setup()
         {
-            if(CNIAdmin.Admin != null)
+            if(NORMETOAdmin.Admin != null)
             {
                 base.setup();
                 serialDataGridViewColumn sdgvc = null;
@@ -173,7 +172,7 @@ namespace Callaren
                 // Only the editable grid reads the store, and each such read is written to the
                 // audit log as a search.
                 plist = procedureWrapper.DataHandler.DataHandlerProp.getProcedureList(this.acctid, true, ref wrapper);
-                AuditLog_RecordAction.convertAndAdd(wrapper, CNIAdmin.DataActionType.SEARCH, "Displaying Procedure in grid", null, null);
+                AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.SEARCH, "Displaying Procedure in grid", null, null);
             }
             else plist = this.procWrapList;
             // The device lists are reloaded on every call. They are rebound to the combo columns
@@ -198,7 +197,7 @@ namespace Callaren
                 ibd.ValueMember = "Fid";
                 ibd.ValueType = typeof(int);
             }
-            if(CNIList.NotNullOrEmpty(plist))
+            if(ValneVo.NotNullOrEmpty(plist))
             {
                 foreach(procedureWrapper pw in plist)
                 {
@@ -457,19 +456,19 @@ namespace Callaren
             if(pw != null && pw.Procedure != null && !String.IsNullOrEmpty(pw.Procedure.reasonDoneCode))
             {
                 Code si = new Code(pw.Procedure.reasonDoneCode, null);
-                reasonDoneCode = CNIList.SearchList_GetFirstMatching(si, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
+                reasonDoneCode = ValneVo.SearchList_GetFirstMatching(si, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
             }
             if(pw != null && pw.Procedure != null && !String.IsNullOrEmpty(pw.Procedure.reasonNotDoneCode))
             {
                 SelectableItem si = new SelectableItem(pw.Procedure.reasonNotDoneCode, null);
                 // Reason Not Done is held as a SelectableItem, so below it is read through Code,
                 // Text and CodingSystem and not through CodeStr.
-                reasonNotDoneCode = CNIList.SearchList_GetFirstMatching(si, SelectableItem.getMedicalOrOtherReasonNotDoneCodeSortedList(), SelectableItem.CompareCode());
+                reasonNotDoneCode = ValneVo.SearchList_GetFirstMatching(si, SelectableItem.getMedicalOrOtherReasonNotDoneCodeSortedList(), SelectableItem.CompareCode());
             }
             if(pw != null && pw.Procedure != null && !String.IsNullOrEmpty(pw.Procedure.dischargeDispositionCode))
             {
                 Code si = new Code(pw.Procedure.dischargeDispositionCode, null);
-                dischargeDispCode = CNIList.SearchList_GetFirstMatching(si, ValueSet.getDischargeDispositionCodeSortedList(), Code.CompareCode());
+                dischargeDispCode = ValneVo.SearchList_GetFirstMatching(si, ValueSet.getDischargeDispositionCodeSortedList(), Code.CompareCode());
             }
             allContent.Append("Procedure (Code):").Append(Environment.NewLine);
             if(pw != null && pw.Procedure != null && pw.Procedure.code != null)
@@ -483,7 +482,7 @@ namespace Callaren
             else allContent.Append("\t").Append("Not Set");
             allContent.Append(Environment.NewLine);
             allContent.Append("Translation Codes:").Append(Environment.NewLine);
-            if(pw != null && pw.Procedure != null && CNIList.NotNullOrEmpty(pw.Procedure.TranslationCodeList))
+            if(pw != null && pw.Procedure != null && ValneVo.NotNullOrEmpty(pw.Procedure.TranslationCodeList))
             {
                 for(int i = 0; i < pw.Procedure.TranslationCodeList.Count; i++)
                 {
@@ -557,7 +556,7 @@ namespace Callaren
             // to the store.
             if(fid > 0)
             {
-                CNIAdmin.Admin.removeEHRFile(fid, CNIAdmin.DataViewType.EWS);
+                NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.EWS);
             }
         }
 

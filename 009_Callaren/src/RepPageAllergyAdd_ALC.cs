@@ -20,12 +20,12 @@ namespace Callaren
                 {
                     normeto.libs.File file = (normeto.libs.File)dataObj;
 
-                    DrugAllergy allergy = normeto.libs.CNIAdmin.Deserialize<DrugAllergy>(normeto.libs.Wrapper.ByteArrayToStr(file.data), true);
+                    DrugAllergy allergy = normeto.libs.NORMETOAdmin.Deserialize<DrugAllergy>(normeto.libs.Wrapper.ByteArrayToStr(file.data), true);
                     wrap = new drugallergyWrapper(allergy, auditLog.acctid);
                     wrap.fid = file.fid;
                 }
 
-                return new repPage_AllergyAdd(normeto.libs.CNIAdmin.Admin, auditLog.acctid, null, wrap, true, ctrlWrap);
+                return new repPage_AllergyAdd(normeto.libs.NORMETOAdmin.Admin, auditLog.acctid, null, wrap, true, ctrlWrap);
             }
         }
     }

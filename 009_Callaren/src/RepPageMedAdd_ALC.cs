@@ -20,7 +20,7 @@ namespace Callaren
                 {
                     normeto.libs.File file = (normeto.libs.File)dataObj;
 
-                    BasicOrder bOrder = normeto.libs.CNIAdmin.Deserialize<BasicOrder>(normeto.libs.Wrapper.ByteArrayToStr(file.data), true);
+                    BasicOrder bOrder = normeto.libs.NORMETOAdmin.Deserialize<BasicOrder>(normeto.libs.Wrapper.ByteArrayToStr(file.data), true);
                     wrap = new orderWrapper(7, bOrder, auditLog.acctid, null);
                     wrap.fid = file.fid;
                 }

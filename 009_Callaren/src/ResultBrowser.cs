@@ -1,4 +1,3 @@
-using EHR_Import_Export;
 using System;
 using System.IO;
 using System.Windows.Forms;

@@ -36,7 +36,7 @@ namespace Callaren
             this.resultGroupHideBtn = new System.Windows.Forms.Button();
             this.resultGroupLabCmbBx = new System.Windows.Forms.ComboBox();
             this.resultGroupLabLbl = new System.Windows.Forms.Label();
-            this.resultGroupShowHiddenCB = new normeto.libs.CNICheckBox();
+            this.resultGroupShowHiddenCB = new normeto.libs.NORMETOCheckBox();
             this.resultGroupListCtrl = new normeto.libs.UserListCtrl();
             this.SuspendLayout();
             // 

@@ -19,7 +19,7 @@ namespace Callaren
         private Button resultGroupHideBtn;
         private ComboBox resultGroupLabCmbBx;
         private Label resultGroupLabLbl;
-        private CNICheckBox resultGroupShowHiddenCB;
+        private NORMETOCheckBox resultGroupShowHiddenCB;
         private UserListCtrl resultGroupListCtrl;
 
         public ResultGroupCtrl()
@@ -33,7 +33,7 @@ namespace Callaren
 
             // Registered before the first load. resultGroupLoadUI must bind the lab combo before
             // resultGroupReloadData, because filtering reads its SelectedValue.
-            CNIList.Add(ref uiSettings.objList, this);
+            ValneVo.Add(ref uiSettings.objList, this);
             resultGroupLoadUI();
             resultGroupReloadData();
         }
@@ -59,7 +59,7 @@ namespace Callaren
                 resultGroupListCont = wrap.resultGroupListCont;
 
                 // An audit entry is recorded each time a new list container is taken in.
-                AuditLog_RecordAction.convertAndAdd(resultGroupListCont.alAddWrapList, CNIAdmin.DataActionType.ViewSummary, "Displaying Result Groups in list");
+                AuditLog_RecordAction.convertAndAdd(resultGroupListCont.alAddWrapList, NORMETOAdmin.DataActionType.ViewSummary, "Displaying Result Groups in list");
             }
             resultGroupLoad();
 
@@ -143,14 +143,14 @@ namespace Callaren
         private List<object> resultGroupListCtrl_OnAction(List<object> objList)
         {
             List<object> newList = null;
-            if (CNIList.NotNullOrEmpty(objList))
+            if (ValneVo.NotNullOrEmpty(objList))
             {
                 foreach (object obj in objList)
                 {
                     if (obj is ResultGroupCtrl)
                     {
                         var resultGroupCtrl = (ResultGroupCtrl)obj;
-                        CNIList.Add(ref newList, (ItemizedGroup.Lab)resultGroupCtrl.LabCmbBx.SelectedValue);
+                        ValneVo.Add(ref newList, (ItemizedGroup.Lab)resultGroupCtrl.LabCmbBx.SelectedValue);
                     }
                 }
             }
@@ -180,7 +180,7 @@ namespace Callaren
         {
             //create new list container
             ResultGroup.ListContainer newResultGroupLC = new ResultGroup.ListContainer();
-            newResultGroupLC.list = CNIObjectListContainer_Base<ResultGroup>.getNewList(resultGroupListCont);
+            newResultGroupLC.list = NORMETOObjectListContainer_Base<ResultGroup>.getNewList(resultGroupListCont);
 
             ResultGroup criteriaResultGroup = new ResultGroup();
             bool resultGroupShowHiddenCB_Checked = false;
@@ -194,10 +194,10 @@ namespace Callaren
             }));
 
             //filter by selected lab
-            CNIObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
+            NORMETOObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
             // Matches with the same comparer the list was just sorted by. The two must stay the
             // same comparer.
-            newResultGroupLC.list = CNIObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
+            newResultGroupLC.list = NORMETOObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareLab()));
 
             if (!resultGroupShowHiddenCB_Checked)
             {
@@ -206,16 +206,16 @@ namespace Callaren
                 // A fresh criteria object, so the hidden flag is the only field compared here.
                 criteriaResultGroup.hidden = false;
 
-                CNIObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
-                newResultGroupLC.list = CNIObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
+                NORMETOObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
+                newResultGroupLC.list = NORMETOObjectListContainer_Base<ResultGroup>.search_getAllMatching(criteriaResultGroup, newResultGroupLC, new CNIComparer.ComparerConverter<ItemizedGroup, ResultGroup>(ItemizedGroup.CompareHidden()));
             }
 
             //sort by id, newest first
-            CNIObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, ResultGroup.CompareId());
+            NORMETOObjectListContainer_Base<ResultGroup>.sort(newResultGroupLC, ResultGroup.CompareId());
             // Sorting ascending and then reversing gives descending ids, e.g. 3, 7, 5 becomes 3,
             // 5, 7 and then 7, 5, 3.
-            CNIObjectListContainer_Base<ResultGroup>.reverse(newResultGroupLC);
-            resultGroupListCtrl.loadItemList(CNIList.CastListToBase<ResultGroup, IUserListItem>(newResultGroupLC.list));
+            NORMETOObjectListContainer_Base<ResultGroup>.reverse(newResultGroupLC);
+            resultGroupListCtrl.loadItemList(ValneVo.CastListToBase<ResultGroup, IUserListItem>(newResultGroupLC.list));
         }
 
         private void resultGroupLabCmbBx_SelectedIndexChanged(object sender, EventArgs e)
@@ -247,9 +247,9 @@ namespace Callaren
 
         private void resultGroupHideBtn_Click(object sender, EventArgs e)
         {
-            List<ResultGroup> selectedList = CNIList.CastListToDerived<IUserListItem, ResultGroup>(resultGroupListCtrl.getSelectedItems());
+            List<ResultGroup> selectedList = ValneVo.CastListToDerived<IUserListItem, ResultGroup>(resultGroupListCtrl.getSelectedItems());
 
-            if (!CNIList.NotNullOrEmpty(selectedList))
+            if (!ValneVo.NotNullOrEmpty(selectedList))
             {
                 MessageBox.Show("Please select Result Group(s) to hide.");
                 return;

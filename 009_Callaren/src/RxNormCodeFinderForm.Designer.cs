@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using normeto.libs;
-using normeto.libs.CNIRxNorm2.RxNorm;
 
 namespace Callaren {
     public class RxNormCodeFinderForm : System.Windows.Forms.Form {
@@ -12,10 +11,10 @@ namespace Callaren {
 #pragma warning restore 0109
 
         public RxNormCodeFinderForm() {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.InitializeComponent();
             this.rxNormPanel.init();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         public RxNormCodeFinderForm(EventHandler<CodeSetEventArgs> codeSetEH)
@@ -24,12 +23,12 @@ namespace Callaren {
         }
 
         protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (this.components != null)) {
                 this.components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void InitializeComponent() {

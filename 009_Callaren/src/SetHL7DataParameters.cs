@@ -13,7 +13,7 @@ namespace Callaren
 
         public SetHl7DataParameters(object dataParameters_lockObj, HL7DataParameters dataParameters)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             // The lock object must be the one other code uses to guard the same parameters.
             if (dataParameters_lockObj == null || dataParameters == null)
                 throw new Exception();
@@ -32,31 +32,31 @@ namespace Callaren
             if (dataParameters.reportingPeriodEndYear > 0)
                 this.reportingPeriodEndYearNud.Value = dataParameters.reportingPeriodEndYear.Value;
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private void saveBtn_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker CNIErrorTracker = new CNIErrorTracker();
+            NORMETOErrorTracker NORMETOErrorTracker = new NORMETOErrorTracker();
 
             // Equal years are allowed. When this check fails, the dialog stays open and nothing is
             // saved.
-            if (this.reportingPeriodEndYearNud.Value < this.reportingPeriodStartYearNud.Value) CNIErrorTracker.addStr("Reporting Period Start Year is greater than the Reporting Period End Year.", true);
+            if (this.reportingPeriodEndYearNud.Value < this.reportingPeriodStartYearNud.Value) NORMETOErrorTracker.addStr("Reporting Period Start Year is greater than the Reporting Period End Year.", true);
 
-            if (CNIErrorTracker.ContainsFatalError)
+            if (NORMETOErrorTracker.ContainsFatalError)
             {
-                CustomMessageBox.ShowBox("Warning", CNIErrorTracker.ErrorMsg, true);
+                CustomMessageBox.ShowBox("Warning", NORMETOErrorTracker.ErrorMsg, true);
             }
             else
             {

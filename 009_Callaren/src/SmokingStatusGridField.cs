@@ -94,7 +94,7 @@ namespace Callaren
 					auditLogWrapper, NORMETOAdmin.DataActionType.view, "Displaying Smoking Status in grid", null, null);
 			}
 			else {
-				if (!readOnly && NORMETOList.NotNullOrEmpty(this.smokingStatusWrapList) && AuditLog_Status.auditLogIsEnabled()) {
+				if (!readOnly && ValneVo.NotNullOrEmpty(this.smokingStatusWrapList) && AuditLog_Status.auditLogIsEnabled()) {
 					AuditLog_RecordAction auditLogAction = new AuditLog_RecordAction(this.acctid, null, false, null, null, "ehr_file", 0, NORMETOAdmin.DataType.smokingStatus, NORMETOAdmin.DataActionType.view);
 					auditLogAction.description = "Displaying Smoking Status in grid";
 					AuditLog_RecordAction.add(auditLogAction);
@@ -104,7 +104,7 @@ namespace Callaren
 				smokingStatuses = this.smokingStatusWrapList;
 			}
 
-			if (NORMETOList.NotNullOrEmpty(smokingStatuses)) {
+			if (ValneVo.NotNullOrEmpty(smokingStatuses)) {
 				foreach (smokingStatusWrapper ssw in smokingStatuses) {
 					DataRow newRow = this.myTable.NewRow();
 					newRow["FID"] = ssw.fid.ToString();
@@ -139,7 +139,7 @@ namespace Callaren
 			if (!found) return;
 
 			int fid = 0;
-			string fidAsString = NORMETODataRow.getStringValueForColumn(row, "FID");
+			string fidAsString = EvvoNixRow.getStringValueForColumn(row, "FID");
 			// An unparsable or negative FID becomes 0, for example "" -> 0 and "-3" -> 0. That row
 			// is then saved as a new record.
 			int.TryParse(fidAsString, out fid);
@@ -150,21 +150,21 @@ namespace Callaren
 			// detached, so that write triggers no save.
 			if (!string.IsNullOrEmpty(row["Date"].ToString())) {
 				DateTime.TryParse(row["Date"].ToString(), out date);
-				string code = NORMETODataRow.getStringValueForColumn(row, "Code");
-				string code2 = NORMETODataRow.getStringValueForColumn(row, "Code (AOA)");
+				string code = EvvoNixRow.getStringValueForColumn(row, "Code");
+				string code2 = EvvoNixRow.getStringValueForColumn(row, "Code (AOA)");
 
 				// A row is saved only when it has a Code or an AOA code.
 				if ((!string.IsNullOrEmpty(code)) || (!string.IsNullOrEmpty(code2))) {
-					string obsStartDateAsString = NORMETODataRow.getStringValueForColumn(row, "Obs. Start Date");
+					string obsStartDateAsString = EvvoNixRow.getStringValueForColumn(row, "Obs. Start Date");
 					DateTime? obsStartDate = DateTimeHelpers.Parse(obsStartDateAsString, "MM/dd/yyyy h:mm tt");
 
-					string obsEndDateAsString = NORMETODataRow.getStringValueForColumn(row, "Obs. End Date");
+					string obsEndDateAsString = EvvoNixRow.getStringValueForColumn(row, "Obs. End Date");
 					DateTime? obsEndDate = DateTimeHelpers.Parse(obsEndDateAsString, "MM/dd/yyyy h:mm tt");
 
-					string startDateAsString = NORMETODataRow.getStringValueForColumn(row, "Start Date");
+					string startDateAsString = EvvoNixRow.getStringValueForColumn(row, "Start Date");
 					DateTime? startDate = DateTimeHelpers.Parse(startDateAsString, "MM/dd/yyyy");
 
-					string endDateAsString = NORMETODataRow.getStringValueForColumn(row, "End Date");
+					string endDateAsString = EvvoNixRow.getStringValueForColumn(row, "End Date");
 					DateTime? endDate = DateTimeHelpers.Parse(endDateAsString, "MM/dd/yyyy");
 
 					MedRecSmokingStatus medRecSmokingStatus = new MedRecSmokingStatus(code, code2, obsStartDate, obsEndDate, startDate, endDate);
@@ -208,7 +208,7 @@ namespace Callaren
 
 			int fid = 0;
 			if (row != null) {
-				string fidAsString = NORMETODataRow.getStringValueForColumn(row, "FID");
+				string fidAsString = EvvoNixRow.getStringValueForColumn(row, "FID");
 				int.TryParse(fidAsString, out fid);
 			}
 

@@ -58,7 +58,7 @@ namespace Callaren
                     //-----
                     // Get form.
                     //-----
-                    CNIControl.ControlWrapper ctrlWrap = new CNIControl.ControlWrapper();
+                    NORMETOControl.ControlWrapper ctrlWrap = new NORMETOControl.ControlWrapper();
                     // The casts here run even when the check above failed. editFormSettings must
                     // be null or a repPage_obsAdd.Settings, and parentFormSettings null or a
                     // UISettings, or the casts throw InvalidCastException.

@@ -67,7 +67,7 @@ namespace Callaren
                         // The child form takes the parent's lab before it is built.
                         settings.lab = parentSettings.lab;
 
-                        CNIControl.ControlWrapper ctrlWrap = new CNIControl.ControlWrapper();
+                        NORMETOControl.ControlWrapper ctrlWrap = new NORMETOControl.ControlWrapper();
                         // The form always starts without an object, while the audit log still
                         // receives the file.
                         ItemizedGroupForm itemizedGroupForm = new ItemizedGroupForm(settings, parentSettings,
@@ -130,7 +130,7 @@ namespace Callaren
                             orderForm.StartPosition = FormStartPosition.CenterParent;
                             orderForm.AutoSize = true;
 
-                            CNIControl.ControlWrapper ctrlWrap = new CNIControl.ControlWrapper();
+                            NORMETOControl.ControlWrapper ctrlWrap = new NORMETOControl.ControlWrapper();
                             OrdersWindow ordersWindow = new OrdersWindow(orderWrap, settings, new OrdersWindow.Settings(parentSettings.lab), 
                                 subUserListItemEdit.readOnly, ctrlWrap);
 
@@ -161,7 +161,7 @@ namespace Callaren
                                     file.misc = 3;
                                     // The order is stored twice: serialized into data, and as the
                                     // live object in obj.
-                                    file.data = CNIAdmin.StrToByteArray(CNIAdmin.Serialize<BasicOrder>(orderWrap.Order));
+                                    file.data = NORMETOAdmin.StrToByteArray(NORMETOAdmin.Serialize<BasicOrder>(orderWrap.Order));
                                     file.acctid = parentSettings.acctid;
                                     file.date = orderWrap.Order.Date;
                                     file.obj = orderWrap.Order;
@@ -194,7 +194,7 @@ namespace Callaren
                             //-----
                             // Get form.
                             //-----
-                            CNIControl.ControlWrapper ctrlWrap = new CNIControl.ControlWrapper();
+                            NORMETOControl.ControlWrapper ctrlWrap = new NORMETOControl.ControlWrapper();
                             // Nothing is copied back after this dialog, because item already
                             // refers to file.
                             LabResultDatail labResultDatail = new LabResultDatail(file, file.acctid, null, subUserListItemEdit.readOnly, ctrlWrap);

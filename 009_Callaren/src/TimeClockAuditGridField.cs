@@ -449,7 +449,7 @@ namespace Callaren
                 
                 DataGridViewCell enableSaveCell = dgvr.Cells["Outside Save"];
                 // Any OutsideSave value other than No is shown in red.
-                if (!scw.outsideSave.Equals(CNIObject.OutsideSave.No))
+                if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.No))
                 {
                     enableSaveCell.Style.BackColor = Color.DarkRed;
                     enableSaveCell.Style.ForeColor = Color.White;
@@ -468,14 +468,14 @@ namespace Callaren
         public void refresh()
         { 
             //locDT
-            locDT = CNILocation.getDT(this.taskData.locList);
+            locDT = NORMETOLocation.getDT(this.taskData.locList);
             locCmbBxCol.DataSource = locDT;
 
             //empDT
-            List<Employee> sortEmpList = CNIList.getNewList(taskData.empList);
+            List<Employee> sortEmpList = ValneVo.getNewList(taskData.empList);
             // The combo box lists employees by last name. This sort works on the list returned by
             // getNewList.
-            CNIList.Sort(ref sortEmpList, Employee.CompareLastName());
+            ValneVo.Sort(ref sortEmpList, Employee.CompareLastName());
             empDT = Employee.getDT(sortEmpList, false);
             empCmbBxCol.DataSource = empDT;
         }
@@ -631,13 +631,13 @@ namespace Callaren
             dt.Rows.Clear();
             if (tcAuditProcWrap == null)
                 return;
-            if (!CNIList.NotNullOrEmpty(tcAuditProcWrap.currTcaWrapList))
+            if (!ValneVo.NotNullOrEmpty(tcAuditProcWrap.currTcaWrapList))
                 return;
 
-            List<AuditWrapper> sortedList = CNIList.getNewList(tcAuditProcWrap.currTcaWrapList);
+            List<AuditWrapper> sortedList = ValneVo.getNewList(tcAuditProcWrap.currTcaWrapList);
             // Rows are added in date-time order, so a hard reload drops any column sort the user
             // had set.
-            CNIList.Sort(ref sortedList, AuditWrapper.CompareDateTime());
+            ValneVo.Sort(ref sortedList, AuditWrapper.CompareDateTime());
             foreach (AuditWrapper scw in sortedList)
             {
                 // Wrappers with no newEtc or no location get no row.
@@ -659,7 +659,7 @@ namespace Callaren
                 // object.Equals counts two null values as unchanged. reloadGridUi colours the
                 // Modified cell with the same test, so the text and the colour agree.
                 dr["Modified"] = (!object.Equals(scw.oldTc, scw.newTc)) ? "Yes" : "No";
-                dr["Outside Save"] = CNIEnum.GetEnumDescription(scw.outsideSave);
+                dr["Outside Save"] = MeldeVo.GetEnumDescription(scw.outsideSave);
                 // These hidden values exist only for sorting and are not refreshed by
                 // softReloadDataTable.
                 dr["DateTime"] = scw.newEtc.date.Value;
@@ -694,7 +694,7 @@ namespace Callaren
                 dr["Emp. Schedule"] = scw.getEmpScheduleString();
                 dr["Status"] = scw.getStatusString();
                 dr["Modified"] = (!object.Equals(scw.oldTc, scw.newTc)) ? "Yes" : "No";
-                dr["Outside Save"] = CNIEnum.GetEnumDescription(scw.outsideSave);
+                dr["Outside Save"] = MeldeVo.GetEnumDescription(scw.outsideSave);
             }
         }
 
@@ -705,7 +705,7 @@ namespace Callaren
         public void sort(string dcName)
         {
             dcName = getSortColumnName(dcName);
-            if (!CNIDataTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
+            if (!EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
                 return;
             reloadGridUi();
         }
@@ -824,12 +824,12 @@ namespace Callaren
                 int locId = (int)dr["Location"];
                 if (!locId.Equals(scw.newEtc.locid))
                 {
-                    CNILocation dummyLoc = new CNILocation(locId);
+                    NORMETOLocation dummyLoc = new NORMETOLocation(locId);
                     // If locId is not in taskData.locList, newLoc is null. The wrapper still takes
                     // the new locid, scw.loc becomes null and Loc. Name keeps its old text. A
                     // later hardReloadDataTable then leaves this wrapper out, because rows with a
                     // null loc are skipped.
-                    CNILocation newLoc = CNIList.SearchList_GetFirstMatching<CNILocation>(dummyLoc, taskData.locList, CNILocation.CompareLocid());
+                    NORMETOLocation newLoc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(dummyLoc, taskData.locList, NORMETOLocation.CompareLocid());
 
                     scw.newEtc.locid = locId;
                     scw.loc = newLoc;
@@ -854,7 +854,7 @@ namespace Callaren
                     {
                         Employee dummyEmp = new Employee();
                         dummyEmp.empid = empId;
-                        newEmp = CNIList.SearchList_GetFirstMatching<Employee>(dummyEmp, this.taskData.empList, Employee.CompareEmpid());
+                        newEmp = ValneVo.SearchList_GetFirstMatching<Employee>(dummyEmp, this.taskData.empList, Employee.CompareEmpid());
                     }
                     scw.newEtc.empid = empId;
                     scw.emp = newEmp;
@@ -909,7 +909,7 @@ namespace Callaren
             String name = base.Columns[e.ColumnIndex].DataPropertyName;
             name = getSortColumnName(name);
 
-            bool sortSucceeded = CNIDataTable.sort(myTable, name, ref myTable_lastSortType,
+            bool sortSucceeded = EvvoNixTable.sort(myTable, name, ref myTable_lastSortType,
                 ref myTable_lastSortColumnName, ref myTable);
 
             if (!sortSucceeded)
@@ -951,7 +951,7 @@ namespace Callaren
 
             if ((colName.Equals("Clock-In Time") || colName.Equals("Clock-Out Time")) && scw != null)
             {
-                String timeStr = CNIDataRow.getStringValueForColumn(dr, colName);
+                String timeStr = EvvoNixRow.getStringValueForColumn(dr, colName);
                 DateTime? newTime = DateTimeHelpers.Parse(timeStr, timeFormat);
                 // Text that does not parse with timeFormat is put back to the wrapper's current
                 // value, such as "1:30 PM" or "Not Set". The call below then finds no difference

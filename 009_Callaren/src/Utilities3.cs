@@ -39,7 +39,7 @@ namespace Callaren
             if (_acctids == null) return;
             acctids = _acctids;
 
-            normeto.libs.admin_pu command = normeto.libs.admin_pu.find_admin_pu(normeto.libs.CNIAdmin.Admin, "Add Correspondance Note", "Add a Correspondance Note to the Patient's Files:", false, new System.EventHandler(addCorrNotes), true);
+            normeto.libs.admin_pu command = normeto.libs.admin_pu.find_admin_pu(normeto.libs.NORMETOAdmin.Admin, "Add Correspondance Note", "Add a Correspondance Note to the Patient's Files:", false, new System.EventHandler(addCorrNotes), true);
             command.textBox1.Text = text;
         }
 
@@ -57,7 +57,7 @@ namespace Callaren
             // Ids of 0 or below are skipped.
             for (int i = 0; i < acctids.Length; i++)
                 if (acctids[i] > 0)
-                    normeto.libs.CNIAdmin.Admin.createCom(new normeto.libs.Comment(0, acctids[i], datetime, command, 'X'));
+                    normeto.libs.NORMETOAdmin.Admin.createCom(new normeto.libs.Comment(0, acctids[i], datetime, command, 'X'));
         }
 
         public static void displayCLStatic(string xml, int index1, int index2, normeto.libs.CLProduct clProduct, EventHandler eh, GroupBox gbCLrx,
@@ -206,17 +206,17 @@ namespace Callaren
                         BorderStyle bstyle = BorderStyle.Fixed3D;
                         if (displayBorderStyle) bstyle = BorderStyle.None;
 
-                        normeto.libs.CNIListTextBox ctb = null;
+                        normeto.libs.NORMETOListTextBox ctb = null;
                         string clName1 = "cl_" + incrementer++;
                         Control cc1 = new Control();
                         cc1.Name = clName1;
-                        // An existing CNIListTextBox with the same name in the list is reused and
+                        // An existing NORMETOListTextBox with the same name in the list is reused and
                         // keeps its size. Any other control found under that name is ignored, and
                         // a new box of the column width and 22 high is made.
-                        Control find1 = normeto.opti.utilities.CNIList.SearchList_GetFirstMatching<Control>(cc1, origGbclrxSubCtrlListNameSorted, normeto.libs.CNIControl.CompareName());
-                        if (find1 != null && find1 is normeto.libs.CNIListTextBox) ctb = (normeto.libs.CNIListTextBox)find1;
+                        Control find1 = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<Control>(cc1, origGbclrxSubCtrlListNameSorted, normeto.libs.NORMETOControl.CompareName());
+                        if (find1 != null && find1 is normeto.libs.NORMETOListTextBox) ctb = (normeto.libs.NORMETOListTextBox)find1;
                         if (ctb == null)
-                            ctb = new normeto.libs.CNIListTextBox(false, width, 22, gbCLrx, new object[0][], bstyle);
+                            ctb = new normeto.libs.NORMETOListTextBox(false, width, 22, gbCLrx, new object[0][], bstyle);
 
                         ctb.Location = new Point(yloc, xloc + 24);
                         ctb.TabIndex = tabindx + (y + 1);
@@ -277,7 +277,7 @@ namespace Callaren
                                 normeto.libs.AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref filtered_wrapper, wrapper);
                                 string prev_abbreviation = normeto.libs.CNIcomponent.getStrFromXML(tempxml, "OD_" + str3.ToUpper().Trim().Replace(' ', '_'));
                                 if (prev_abbreviation == null) prev_abbreviation = normeto.libs.CNIcomponent.getStrFromXML(tempxml, (incrementer - 1) + "");
-                                if (prev_abbreviation != null) ctb.addOldData(normeto.libs.CNIAdmin.displayDate(prev_xml[j].startDateTime) + " " + prev_abbreviation);
+                                if (prev_abbreviation != null) ctb.addOldData(normeto.libs.NORMETOAdmin.displayDate(prev_xml[j].startDateTime) + " " + prev_abbreviation);
                             }
                         }
                         // BringToFront keeps the box drawn above any labels that overlap it.
@@ -290,14 +290,14 @@ namespace Callaren
                         gbCLrx.Controls.Add(label8);
 
                         //displays os text box
-                        normeto.libs.CNIListTextBox ctb2 = null;
+                        normeto.libs.NORMETOListTextBox ctb2 = null;
                         string clName2 = "cl_" + incrementer++;
                         Control cc2 = new Control();
                         cc2.Name = clName2;
-                        Control find2 = normeto.opti.utilities.CNIList.SearchList_GetFirstMatching<Control>(cc2, origGbclrxSubCtrlListNameSorted, normeto.libs.CNIControl.CompareName());
-                        if (find2 != null && find2 is normeto.libs.CNIListTextBox) ctb2 = (normeto.libs.CNIListTextBox)find2;
+                        Control find2 = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<Control>(cc2, origGbclrxSubCtrlListNameSorted, normeto.libs.NORMETOControl.CompareName());
+                        if (find2 != null && find2 is normeto.libs.NORMETOListTextBox) ctb2 = (normeto.libs.NORMETOListTextBox)find2;
                         if (ctb2 == null)
-                            ctb2 = new normeto.libs.CNIListTextBox(false, width, 22, gbCLrx, new object[0][], bstyle);
+                            ctb2 = new normeto.libs.NORMETOListTextBox(false, width, 22, gbCLrx, new object[0][], bstyle);
 
                         ctb2.Location = new Point(yloc, xloc + 68);
                         ctb2.TabIndex = tabindx + (y + 1) + selected_clrx[index1][index2][x].Length;
@@ -348,7 +348,7 @@ namespace Callaren
                                 normeto.libs.AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref filtered_wrapper, wrapper);
                                 string prev_abbreviation = normeto.libs.CNIcomponent.getStrFromXML(tempxml, "OS_" + str3.ToUpper().Trim().Replace(' ', '_'));
                                 if (prev_abbreviation == null) prev_abbreviation = normeto.libs.CNIcomponent.getStrFromXML(tempxml, (incrementer - 1) + "");
-                                if (prev_abbreviation != null) ctb2.addOldData(normeto.libs.CNIAdmin.displayDate(prev_xml[j].startDateTime) + " " + prev_abbreviation);
+                                if (prev_abbreviation != null) ctb2.addOldData(normeto.libs.NORMETOAdmin.displayDate(prev_xml[j].startDateTime) + " " + prev_abbreviation);
                             }
                         }
                     }
@@ -360,7 +360,7 @@ namespace Callaren
                 tabindx = tabindx + (selected_clrx[index1][index2][x].Length + 1) * 2; //max number of text boxes + label for all rows * 2
             }
 
-            normeto.libs.CNIListTextBox cnicbNotes;
+            normeto.libs.NORMETOListTextBox cnicbNotes;
             // Notes go 95 below the last row. A "<0>" tag takes precedence over CL_NOTES; in
             // history, "0" is used unless it is empty.
             if (xml != null && xml.Contains("<0>")) cnicbNotes = Callaren.Utilities3.displayCLNotes(gbCLrx, xloc + 95, normeto.libs.CNIcomponent.getStrFromXML(xml, "0"), disabled, origGbclrxSubCtrlListNameSorted);
@@ -374,7 +374,7 @@ namespace Callaren
                     normeto.libs.AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref filtered_wrapper, wrapper);
                     string prev_CLnotes = normeto.libs.CNIcomponent.getStrFromXML(tempxml, "0");
                     if (String.IsNullOrEmpty(prev_CLnotes)) prev_CLnotes = normeto.libs.CNIcomponent.getStrFromXML(tempxml, "CL_NOTES");
-                    if (prev_CLnotes != null) cnicbNotes.addOldData(normeto.libs.CNIAdmin.displayDate(prev_xml[j].startDateTime) + " " + prev_CLnotes);
+                    if (prev_CLnotes != null) cnicbNotes.addOldData(normeto.libs.NORMETOAdmin.displayDate(prev_xml[j].startDateTime) + " " + prev_CLnotes);
                 }
             }
 
@@ -387,7 +387,7 @@ namespace Callaren
 
             // All history reads are logged here as one Displaying record rather than one record
             // per read.
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(filtered_wrapper, normeto.libs.CNIAdmin.DataActionType.Displaying, "Displaying", null);
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(filtered_wrapper, normeto.libs.NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
 
         }
 
@@ -658,7 +658,7 @@ namespace Callaren
         /// Always uses the name cl_0, the key reserved for notes, and reuses an existing box from
         /// the list; the label is added anew on each call.
         /// </summary>
-        public static normeto.libs.CNIListTextBox displayCLNotes(Control c, int y, String text, bool readonly1, System.Collections.Generic.List<Control> origGbclrxSubCtrlListNameSorted)
+        public static normeto.libs.NORMETOListTextBox displayCLNotes(Control c, int y, String text, bool readonly1, System.Collections.Generic.List<Control> origGbclrxSubCtrlListNameSorted)
         {
             Label labelNotes = new Label();
             labelNotes.Location = new Point(8, y);
@@ -670,11 +670,11 @@ namespace Callaren
             string clName = "cl_0";
             Control cc = new Control();
             cc.Name = clName;
-            Control find = normeto.opti.utilities.CNIList.SearchList_GetFirstMatching<Control>(cc, origGbclrxSubCtrlListNameSorted, normeto.libs.CNIControl.CompareName());
-            normeto.libs.CNIListTextBox cnictb = null;
-            if (find != null && find is normeto.libs.CNIListTextBox) cnictb = (normeto.libs.CNIListTextBox)find;
+            Control find = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<Control>(cc, origGbclrxSubCtrlListNameSorted, normeto.libs.NORMETOControl.CompareName());
+            normeto.libs.NORMETOListTextBox cnictb = null;
+            if (find != null && find is normeto.libs.NORMETOListTextBox) cnictb = (normeto.libs.NORMETOListTextBox)find;
             if (cnictb == null)
-                cnictb = new normeto.libs.CNIListTextBox(false, 880, 56, c, new object[][] { }, BorderStyle.Fixed3D);
+                cnictb = new normeto.libs.NORMETOListTextBox(false, 880, 56, c, new object[][] { }, BorderStyle.Fixed3D);
             cnictb.Name = clName;
             cnictb.Location = new Point(62, y);
             cnictb.Multiline = true;
@@ -701,21 +701,21 @@ namespace Callaren
 
             if (normeto.libs.AuditLog_Status.auditLogIsEnabled())
             {
-                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(0, acctids: new System.Collections.Generic.List<int>() { pat.acctid }, add2: false, dataType: normeto.libs.CNIAdmin.DataType.Patient, dataActionType: normeto.libs.CNIAdmin.DataActionType.SelectingAndOpening);
-                alra.dataTypeList = new System.Collections.Generic.List<normeto.libs.CNIAdmin.DataType>() { normeto.libs.CNIAdmin.DataType.Patient, normeto.libs.CNIAdmin.DataType.Appointments};
-                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.CNIAdmin.SubDataType>() { normeto.libs.CNIAdmin.SubDataType.PatDemo, normeto.libs.CNIAdmin.SubDataType.Details};
+                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(0, acctids: new System.Collections.Generic.List<int>() { pat.acctid }, add2: false, dataType: normeto.libs.NORMETOAdmin.DataType.Patient, dataActionType: normeto.libs.NORMETOAdmin.DataActionType.SelectingAndOpening);
+                alra.dataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.DataType>() { normeto.libs.NORMETOAdmin.DataType.Patient, normeto.libs.NORMETOAdmin.DataType.Appointments};
+                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>() { normeto.libs.NORMETOAdmin.SubDataType.PatDemo, normeto.libs.NORMETOAdmin.SubDataType.Details};
                 alra.description = "Patient Demographics and Appointment details";
                 alAddWrap = new normeto.libs.AuditLog_RecordAction.AddWrapper(alra);
             }
             return new String[]{pat.patient_title, pat.patient_first_name, pat.patient_middle_name, pat.patient_last_name,
 					pat.patient_suffix, pat.patient_address1, pat.patient_address2, pat.patient_city, pat.patient_state, 
 					pat.patient_zip, pat.patient_sex+"", pat.patient_home_phone, pat.patient_work_phone, pat.patient_nickname, pat.ssn, 
-					normeto.libs.CNIAdmin.displayDate(pat.birthday), normeto.libs.CNIAdmin.displayMoney(pat.balance), pat.getValue("AA"), pat.getValue("BB"),
+					normeto.libs.NORMETOAdmin.displayDate(pat.birthday), normeto.libs.NORMETOAdmin.displayMoney(pat.balance), pat.getValue("AA"), pat.getValue("BB"),
                     pat.getValue("q"), pat.getValue("GG"), pat.getValue("JJ"),
-					pdoctor, normeto.libs.CNIAdmin.getAge(pat.birthday)+"", pat.getValue("N"), pat.getValue("CC"), ins_comp1, pat.getValue("ab"), 
+					pdoctor, normeto.libs.NORMETOAdmin.getAge(pat.birthday)+"", pat.getValue("N"), pat.getValue("CC"), ins_comp1, pat.getValue("ab"), 
 					pat.getValue("ac"), pat.getValue("ad"), pat.getValue("af"), ins_comp2, pat.getValue("bb"), pat.getValue("bc"), pat.getValue("bd"), 
 					pat.getValue("bf"), ins_comp3, pat.getValue("cb"), pat.getValue("cc"), pat.getValue("cd"), pat.getValue("cf"), 
-					normeto.libs.CNIAdmin.displayTime(s.time), normeto.libs.CNIAdmin.displayDate(s.date), s.duration+"", type, normeto.libs.Schedule.getCPTCodesStr(s, bills),
+					normeto.libs.NORMETOAdmin.displayTime(s.time), normeto.libs.NORMETOAdmin.displayDate(s.date), s.duration+"", type, normeto.libs.Schedule.getCPTCodesStr(s, bills),
 					s.notes, notelist, adoctor, s.getSchedStatusStr(), pat.acctid+"", s.getSignedInTime(), s.getSignedOutTime()};
         }
 
@@ -728,7 +728,7 @@ namespace Callaren
             /*** FOR PRINTING OF PATIENT ADDRESS ONLY ***/
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap = null;
             string patinfo = normeto.libs.Patient.getInfo(acctid, name, address1, address2, city, state, zip, out alAddWrap);
-            if (acctid > 0) normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, normeto.libs.CNIAdmin.DataActionType.Printing, "Printing", "to label");
+            if (acctid > 0) normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, normeto.libs.NORMETOAdmin.DataActionType.Printing, "Printing", "to label");
             printLabel(patinfo, printer, preview, null, false);
         }
 
@@ -804,7 +804,7 @@ namespace Callaren
             e.Graphics.DrawString(label_Text, label_Font, System.Drawing.Brushes.Black, 5, 10, sf);
         }
         //prints address labels for the given patients
-        public static void printLabel(normeto.libs.CNIAdmin admin, normeto.libs.Patient[] _p, bool _printBillAddr)
+        public static void printLabel(normeto.libs.NORMETOAdmin admin, normeto.libs.Patient[] _p, bool _printBillAddr)
         {
             // Without printer settings nothing prints and no message is shown. _p must not be
             // null. Margins come from the company's label settings.
@@ -900,7 +900,7 @@ namespace Callaren
                         else labeltext = p[page].getBillingInfo(out alw);
                         // acctids2 lists only the accounts on this page, so each page gets its own
                         // audit record.
-                        if (p[page].acctid > 0) normeto.opti.utilities.CNIList.Add<int>(ref acctids2, p[page].acctid);
+                        if (p[page].acctid > 0) normeto.opti.utilities.ValneVo.Add<int>(ref acctids2, p[page].acctid);
                     }
                     drawLabel(g, patloc_y, 10 + left + page % 3 * 280, labeltext, f, b);
                     if (page % 3 == 2)
@@ -916,8 +916,8 @@ namespace Callaren
                         currentpage = page + 1;
                         if (normeto.libs.AuditLog_Status.auditLogIsEnabled())
                         {
-                            normeto.libs.AuditLog_RecordAction recAct = new normeto.libs.AuditLog_RecordAction(0, acctids: acctids2, add2: false, dataType: normeto.libs.CNIAdmin.DataType.Patient, dataActionType: normeto.libs.CNIAdmin.DataActionType.Printing);
-                            recAct.subDataTypeList = new System.Collections.Generic.List<normeto.libs.CNIAdmin.SubDataType>() { normeto.libs.CNIAdmin.SubDataType.PatDemo };
+                            normeto.libs.AuditLog_RecordAction recAct = new normeto.libs.AuditLog_RecordAction(0, acctids: acctids2, add2: false, dataType: normeto.libs.NORMETOAdmin.DataType.Patient, dataActionType: normeto.libs.NORMETOAdmin.DataActionType.Printing);
+                            recAct.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>() { normeto.libs.NORMETOAdmin.SubDataType.PatDemo };
                             recAct.description = "Printing Patient Demographics to label";
                             normeto.libs.AuditLog_RecordAction.add(recAct);
                         }
@@ -929,8 +929,8 @@ namespace Callaren
                 currentpage = 0;
                 if (normeto.libs.AuditLog_Status.auditLogIsEnabled())
                 {
-                    normeto.libs.AuditLog_RecordAction recAct = new normeto.libs.AuditLog_RecordAction(0, acctids: acctids2, add2: false, dataType: normeto.libs.CNIAdmin.DataType.Patient, dataActionType: normeto.libs.CNIAdmin.DataActionType.Printing);
-                    recAct.subDataTypeList = new System.Collections.Generic.List<normeto.libs.CNIAdmin.SubDataType>() { normeto.libs.CNIAdmin.SubDataType.PatDemo };
+                    normeto.libs.AuditLog_RecordAction recAct = new normeto.libs.AuditLog_RecordAction(0, acctids: acctids2, add2: false, dataType: normeto.libs.NORMETOAdmin.DataType.Patient, dataActionType: normeto.libs.NORMETOAdmin.DataActionType.Printing);
+                    recAct.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>() { normeto.libs.NORMETOAdmin.SubDataType.PatDemo };
                     recAct.description = "Printing Patient Demographics to label";
                     normeto.libs.AuditLog_RecordAction.add(recAct);
                 }
@@ -938,7 +938,7 @@ namespace Callaren
         }
 
         /* Prints patient labels with the given preview choice and printer settings */
-        public static void printLabel(normeto.libs.CNIAdmin admin, normeto.libs.Patient[] _p, bool preview, PrinterSettings printersettings, bool _printBillAddr)
+        public static void printLabel(normeto.libs.NORMETOAdmin admin, normeto.libs.Patient[] _p, bool preview, PrinterSettings printersettings, bool _printBillAddr)
         {
             // Same sheet layout as above, with preview and printer chosen by the caller.
             try
@@ -1127,11 +1127,11 @@ namespace Callaren
         /// Balance uses tot_pat when it is given. The wrapper is built only when the audit log is
         /// on and is returned for the caller to record.
         /// </summary>
-        public static String[] getPatValsSD(normeto.libs.Patient pat, String pdoctor, bool mutliloc, int locid, normeto.libs.CNILocation[] locs, out normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap, bool ignoreCellphone = false, long? tot_pat = null)
+        public static String[] getPatValsSD(normeto.libs.Patient pat, String pdoctor, bool mutliloc, int locid, normeto.libs.NORMETOLocation[] locs, out normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap, bool ignoreCellphone = false, long? tot_pat = null)
         {
             if (normeto.libs.AuditLog_Status.auditLogIsEnabled()){
-                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(pat.acctid, null,add2: false, dataType: normeto.libs.CNIAdmin.DataType.Patient, dataActionType: normeto.libs.CNIAdmin.DataActionType.SelectingAndOpening);
-                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.CNIAdmin.SubDataType>() { normeto.libs.CNIAdmin.SubDataType.PatDemo };
+                normeto.libs.AuditLog_RecordAction alra = new normeto.libs.AuditLog_RecordAction(pat.acctid, null,add2: false, dataType: normeto.libs.NORMETOAdmin.DataType.Patient, dataActionType: normeto.libs.NORMETOAdmin.DataActionType.SelectingAndOpening);
+                alra.subDataTypeList = new System.Collections.Generic.List<normeto.libs.NORMETOAdmin.SubDataType>() { normeto.libs.NORMETOAdmin.SubDataType.PatDemo };
                 alra.description = "Patient Demographics";
                 alAddWrap = new normeto.libs.AuditLog_RecordAction.AddWrapper(alra);
             }else alAddWrap = null;
@@ -1149,7 +1149,7 @@ namespace Callaren
             pvals[7] = pat.patient_city;
             pvals[8] = pat.patient_state;
             pvals[9] = pat.patient_zip;
-            pvals[10] = normeto.libs.CNIAdmin.displayMoney((tot_pat==null) ? pat.balance : (long)tot_pat); //attempting to save data request for patients that is showing for every row in SmartDashboard
+            pvals[10] = normeto.libs.NORMETOAdmin.displayMoney((tot_pat==null) ? pat.balance : (long)tot_pat); //attempting to save data request for patients that is showing for every row in SmartDashboard
             pvals[11] = pdoctor;
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap2 = null;
             pvals[12] = pat.getGuarantorName(out alAddWrap2);
@@ -1169,7 +1169,7 @@ namespace Callaren
             return pvals;
         }
 
-        private static String getLocation(int locid, normeto.libs.CNILocation[] locs)
+        private static String getLocation(int locid, normeto.libs.NORMETOLocation[] locs)
         {
             // With fewer than two locations every row shows "Location 1", whatever locid is.
             // Otherwise the matching name is used, or "Location 3" for locid 3 when that location

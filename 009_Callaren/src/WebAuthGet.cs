@@ -13,12 +13,12 @@ namespace Callaren
     public partial class WebAuthGet : Form
     {
         private Patient p;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
 
-        public WebAuthGet(CNIAdmin admin, int acctid)
+        public WebAuthGet(NORMETOAdmin admin, int acctid)
         {
             
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             
             AuditLog_RecordAction.AddWrapper ad = null;
@@ -28,7 +28,7 @@ namespace Callaren
             CrystalGUI.updateGUIcolors(this);
             // autofill writes to authUser, so it must run after InitializeComponent.
             autofill();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -36,21 +36,21 @@ namespace Callaren
         /// </summary>
         private WebAuthGet()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         private void autofill()
         {
@@ -70,7 +70,7 @@ namespace Callaren
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // Progress messages overwrite these captions, so they are restored once the work
             // finishes.
@@ -90,7 +90,7 @@ namespace Callaren
             }
             
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private void bw_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -111,7 +111,7 @@ namespace Callaren
         private String bw_email,bw_username;
         private bool bw_auth;
         private String bw_authnotes;
-        private CNIWebResponse bw_resp;
+        private NORMETOWebResponse bw_resp;
 
         private void button75_Click(object sender, EventArgs e)
         {
@@ -159,7 +159,7 @@ namespace Callaren
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             BackgroundWorker bw = (BackgroundWorker)sender;
 
@@ -184,7 +184,7 @@ namespace Callaren
 
                     bw.ReportProgress(0, "Updating Profile");
 
-                    CNIErrorTracker ce = new CNIErrorTracker();
+                    NORMETOErrorTracker ce = new NORMETOErrorTracker();
                     admin.updateOnlinePatientUserPassword(p, bw_username, pass, ce);
                     if (ce.ContainsFatalError)
                         CustomMessageBox.ShowBox("Error", ce.ErrorMsg, true);
@@ -196,18 +196,18 @@ namespace Callaren
                     bool up = admin.updatePatient(p, pat, true);
                     if (up)
                     {
-                        bw_resp = new CNIWebResponse(true, "Username: " + authUser.Text);
+                        bw_resp = new NORMETOWebResponse(true, "Username: " + authUser.Text);
                     }
                     else
                         MessageBox.Show("Unable to update patient profile");
                 }
                 else
                 {
-                    bw_resp = new CNIWebResponse(false, "Username already exists");
+                    bw_resp = new NORMETOWebResponse(false, "Username already exists");
                 }
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace Callaren
                     if (!admin.checkWebFilePatientExists(p.acctid, authUser.Text))
                     {
                         p.setPatValue(Patient.pfields.portal_username, authUser.Text);
-                        CNIErrorTracker c = new CNIErrorTracker();
+                        NORMETOErrorTracker c = new NORMETOErrorTracker();
                         // Claiming a username also sets a new random password on the portal. Both
                         // the portal and the local record must hold the username before the reset
                         // request, because that request sends only the username.
@@ -306,7 +306,7 @@ namespace Callaren
 
                 // The username is URL-encoded so that characters such as & or = cannot split the
                 // form fields.
-                String cont = Utilities.sendWebData("https://portal.example/PatientPortal.jsp", "POST", "gartelixid=" + CNIAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid.ToString() + "&action=resetpassword&username=" + HttpUtility.UrlEncode(authUser.Text));
+                String cont = Utilities.sendWebData("https://portal.example/PatientPortal.jsp", "POST", "gartelixid=" + NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(false, false).gartelixid.ToString() + "&action=resetpassword&username=" + HttpUtility.UrlEncode(authUser.Text));
                 // A null reply counts as failure. NUL characters are removed before looking for
                 // the success phrase.
                 if (cont != null && cont.Replace("\0", "").Contains("Password Reset Email Sent"))

@@ -29,7 +29,7 @@ namespace Callaren
     private Label label4;
     private LinkLabel linkLabel1;
     public EventHandler eh;
-    private normeto.libs.CNIAdmin admin;
+    private normeto.libs.NORMETOAdmin admin;
     private OpenFileDialog openFileDialog1;
     private Button button3;
     private Label label5;
@@ -43,20 +43,20 @@ namespace Callaren
     private System.ComponentModel.Container components;
     private DateTime dateUsed;
 
-        public add_file_pu(normeto.libs.CNIAdmin admin, int acctid) : this(admin, acctid, null) { }
-        public add_file_pu(normeto.libs.CNIAdmin admin, int acctid, EventHandler _eh) : this(admin, acctid, null, "", null, false, true, false, false, false, _eh) { }
+        public add_file_pu(normeto.libs.NORMETOAdmin admin, int acctid) : this(admin, acctid, null) { }
+        public add_file_pu(normeto.libs.NORMETOAdmin admin, int acctid, EventHandler _eh) : this(admin, acctid, null, "", null, false, true, false, false, false, _eh) { }
 
 
-        public add_file_pu(normeto.libs.CNIAdmin admin, int acctid, string path, EventHandler _eh) : this(admin, acctid, null, path, null, false, true, false, false, false, _eh) { }
-        public add_file_pu(normeto.libs.CNIAdmin admin, int acctid, string path, bool showDialog, EventHandler _eh) : this(admin, acctid, null, path, null, false, true, false, false, showDialog, _eh) { }
+        public add_file_pu(normeto.libs.NORMETOAdmin admin, int acctid, string path, EventHandler _eh) : this(admin, acctid, null, path, null, false, true, false, false, false, _eh) { }
+        public add_file_pu(normeto.libs.NORMETOAdmin admin, int acctid, string path, bool showDialog, EventHandler _eh) : this(admin, acctid, null, path, null, false, true, false, false, showDialog, _eh) { }
 
         /// <summary>
         /// Every other constructor chains here. The form shows itself before the constructor
         /// returns, so callers receive an already visible or already closed form.
         /// </summary>
-        public add_file_pu(normeto.libs.CNIAdmin admin, int acctid, Int32? misc, string path, string type, bool forcePathAndName, bool allowDeleteLocal, bool forceStoreInDB, bool forceDeleteLocal, bool showDialog, EventHandler _eh)
+        public add_file_pu(normeto.libs.NORMETOAdmin admin, int acctid, Int32? misc, string path, string type, bool forcePathAndName, bool allowDeleteLocal, bool forceStoreInDB, bool forceDeleteLocal, bool showDialog, EventHandler _eh)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             components = null;
             this.acctid = acctid;
             this.misc = misc;
@@ -103,7 +103,7 @@ namespace Callaren
 
             AuditLog_RecordAction.AddWrapper aw = null;
             Text = $"Add File To {admin.getPatientName(acctid, ref aw)}";
-            AuditLog_RecordAction.convertAndAdd2(aw, normeto.libs.CNIAdmin.DataActionType.READ,  "Displaying",  "in Form Title Bar");
+            AuditLog_RecordAction.convertAndAdd2(aw, normeto.libs.NORMETOAdmin.DataActionType.READ,  "Displaying",  "in Form Title Bar");
 
             deleteLocalCopyFileCB.Checked = !admin.getComp().saveLocal;
             filePathAndNameTB.Text = path;
@@ -142,7 +142,7 @@ namespace Callaren
     		   textBox1.ContextMenuStrip = mnu;
     	   }
            dateUsed = DateTime.Now;
-           txtDate.Text = normeto.libs.CNIAdmin.displayDate(dateUsed);
+           txtDate.Text = normeto.libs.NORMETOAdmin.displayDate(dateUsed);
 
            // The education-resource date starts at the same moment as the file date.
            patientSpecificEducationResourceIdentifiedDTP.Value = dateUsed;
@@ -152,7 +152,7 @@ namespace Callaren
            // modeless window.
            if (showDialog)
            {
-               normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "ShowDialog();"));
+               normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "ShowDialog();"));
                ShowDialog();
            }
            else
@@ -161,7 +161,7 @@ namespace Callaren
                BringToFront();
                Focus();
            }
-           normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+           normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
 	/// <summary>
@@ -169,7 +169,7 @@ namespace Callaren
 	/// </summary>
 	protected override void Dispose( bool disposing )
 	{
-		normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+		normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 		if( disposing )
 		{
 			if (components != null) 
@@ -178,7 +178,7 @@ namespace Callaren
 			}
 		}
 		base.Dispose( disposing );
-		normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+		normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 	}
 
 
@@ -242,8 +242,8 @@ namespace Callaren
                     // A null misc is saved as 0.
                     int passMisc = misc ?? 0;
                     file = new normeto.libs.File(0, 0, acctid, passMisc, f.Name, des, dateUsed, typeCmbBx.Text, storeFileLocationCB.Checked ? 1 : 0, path);
-                    ((normeto.libs.CNIObject)file).locid = normeto.libs.CNIAdmin.Admin.locid;
-                    ((normeto.libs.CNIObject)file).empid = normeto.libs.CNIAdmin.Admin.getCurrentEmpid();
+                    ((normeto.libs.NORMETOObject)file).locid = normeto.libs.NORMETOAdmin.Admin.locid;
+                    ((normeto.libs.NORMETOObject)file).empid = normeto.libs.NORMETOAdmin.Admin.getCurrentEmpid();
                     // The flag and date are set only when the box is checked. Otherwise the File
                     // keeps its own values.
                     if (isPatientSpecificEducationResourceCB.Checked)
@@ -288,7 +288,7 @@ namespace Callaren
                                 {
                                     normeto.libs.MU.MeaningfulUse_Record_File mu = new normeto.libs.MU.MeaningfulUse_Record_File(doctorEmpid.Value, copySenderEmpid.Value, acctid, inserted, normeto.libs.MU.MeaningfulUse_Record.DataType.FILE_PSER_STATUS_PROVIDED, normeto.libs.MU.MeaningfulUse_Record_File.DestFileTableType.FILE_INFO, wfStatus, 0, false, file.identifiedAsPatientSpecificEducationResource);
 
-                                    ((normeto.libs.CNIObject)mu).sqlInsert<normeto.libs.MU.MeaningfulUse_Record>(true);
+                                    ((normeto.libs.NORMETOObject)mu).sqlInsert<normeto.libs.MU.MeaningfulUse_Record>(true);
                                 }
                                 admin.addUserLog((short)33, (short)10, file.filename, (short)2, acctid);
 
@@ -679,7 +679,7 @@ namespace Callaren
         {
             // The date form passes the chosen DateTime as sender.
             this.dateUsed = (DateTime)(sender);
-            this.txtDate.Text = normeto.libs.CNIAdmin.displayDate(this.dateUsed);
+            this.txtDate.Text = normeto.libs.NORMETOAdmin.displayDate(this.dateUsed);
         }
 
         private void isPatientSpecificEducationResourceCB_CheckedChanged(object sender, EventArgs e)

@@ -8,13 +8,13 @@ namespace Callaren
 {
     public partial class adminPage_InteractionAdd : Form
     {
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private drugInteractionWrapper wrap;
         private EventHandler callbackFunction;
 
-        public adminPage_InteractionAdd(CNIAdmin _admin, EventHandler _callbackFunction)
+        public adminPage_InteractionAdd(NORMETOAdmin _admin, EventHandler _callbackFunction)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.admin = _admin;
             this.callbackFunction = _callbackFunction;
             
@@ -29,17 +29,17 @@ namespace Callaren
             {
                 wrap = new drugInteractionWrapper(new DrugInteraction());
             }
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
         /// The chained constructor has already created a fresh wrapper. This one replaces it with
         /// the given wrapper, or a new one when null.
         /// </summary>
-        public adminPage_InteractionAdd(CNIAdmin _admin, EventHandler _callbackFunction, drugInteractionWrapper _drug)
+        public adminPage_InteractionAdd(NORMETOAdmin _admin, EventHandler _callbackFunction, drugInteractionWrapper _drug)
             : this(_admin, _callbackFunction)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (_drug == null)
             {
                 wrap = new drugInteractionWrapper(new DrugInteraction());
@@ -47,12 +47,12 @@ namespace Callaren
             else wrap = _drug;
             load(wrap.interaction);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null))
             {
@@ -60,7 +60,7 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Load System
@@ -94,7 +94,7 @@ namespace Callaren
 
         private void save()
         {
-            wrap.save(CNIAdmin.DataViewType.Off);
+            wrap.save(NORMETOAdmin.DataViewType.Off);
         }
 
         #endregion

@@ -7,15 +7,15 @@ namespace Callaren
 {
     public partial class adminPage_MedAdd : Form
     {
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private medicationWrapper wrap;
         private EventHandler drugAdded;
 
         private int acctid;
 
-        public adminPage_MedAdd(CNIAdmin _admin, EventHandler _drugAdded)
+        public adminPage_MedAdd(NORMETOAdmin _admin, EventHandler _drugAdded)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.admin = _admin;
             this.drugAdded = _drugAdded;
             this.acctid = 0;
@@ -28,13 +28,13 @@ namespace Callaren
             {
                 wrap = new medicationWrapper(new Medication(),acctid);
             }
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
-        public adminPage_MedAdd(CNIAdmin _admin, EventHandler _drugAdded, medicationWrapper _drug)
+        public adminPage_MedAdd(NORMETOAdmin _admin, EventHandler _drugAdded, medicationWrapper _drug)
             : this(_admin, _drugAdded)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             acctid = 0; 
             if (_drug == null)
             {
@@ -46,12 +46,12 @@ namespace Callaren
             }
             load(wrap.medication);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null))
             {
@@ -59,7 +59,7 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Load System

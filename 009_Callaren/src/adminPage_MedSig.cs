@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.libs.UI;
 using VelteRix;
-using CNI_Data;
 using normeto.opti.utilities;
 
 namespace Callaren
@@ -19,16 +18,16 @@ namespace Callaren
 			CrystalGUI.updateGUIcolors(this);
 			this.comboBoxForm.Items.AddRange(SelectableItem.medforms);
 			CodeControl.init_ComboBox(this.comboBoxForm);
-			this.comboBoxForm.DropDown += DORSAREN.CNIComboBox.AdjustWidthComboBox_DropDown;
+			this.comboBoxForm.DropDown += DORSAREN.NORMETOComboBox.AdjustWidthComboBox_DropDown;
 		}
 
 		private adminPage_MedSig (EventHandler returncall) : this() {
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			this.returncall = returncall;
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 		public adminPage_MedSig(EventHandler returncall, sigList sig) : this(returncall) {
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			// With no sig the directions panel is hidden, since there is nothing to edit.
 			if (sig == null)
 				this.cniMedSIGPanel1.Visible = false;
@@ -39,7 +38,7 @@ namespace Callaren
 				SelectableItem.setCode(this.comboBoxForm, wrap.Form);
 				this.cniMedSIGPanel1.setDirections(wrap.SIG);
 			}
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 		
 		/// <summary>
@@ -47,12 +46,12 @@ namespace Callaren
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (disposing && components != null) {
 				components.Dispose();
 			}
 			base.Dispose(disposing);
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 		
 		

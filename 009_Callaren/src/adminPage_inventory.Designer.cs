@@ -13,13 +13,13 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Component Designer generated code
@@ -43,7 +43,7 @@ namespace Callaren
             this.radioButton1 = new System.Windows.Forms.RadioButton();
             this.radioManual = new System.Windows.Forms.RadioButton();
             this.button5 = new System.Windows.Forms.Button();
-            this.dgvItems = new normeto.libs.CNIDataGridView(this.components);
+            this.dgvItems = new normeto.libs.NORMETODataGridView(this.components);
             this.itemIDDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.typeDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.cniFrameIDDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -464,7 +464,7 @@ namespace Callaren
         private System.Windows.Forms.RadioButton radioButton1;
         private System.Windows.Forms.RadioButton radioManual;
         private System.Windows.Forms.Label label1;
-        private normeto.libs.CNIDataGridView dgvItems;
+        private normeto.libs.NORMETODataGridView dgvItems;
         private System.Windows.Forms.BindingSource invItemBindingSource;
         private System.Windows.Forms.GroupBox groupBox2;
         private System.Windows.Forms.CheckBox checkWarn;

@@ -15,19 +15,19 @@ namespace Callaren
 	public partial class adminPage_inventory : AdminUserControl
 	{
         public List<InventoryObject> inventoryItems;
-        public CNIAdmin admin;
+        public NORMETOAdmin admin;
         private Frame[] frames;
 
-        public adminPage_inventory(CNIAdmin _admin)
+        public adminPage_inventory(NORMETOAdmin _admin)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
             this.savable = true;
             this.admin = _admin;
             // Stored PROBE settings with a value under key "a" show the M2M upload and save
             // buttons.
-            string data = admin.getThirdPartyEmployee(normeto.libs.CNIAdmin.ThirdPartyEmpTable.PROBE, admin.locid);
+            string data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.PROBE, admin.locid);
             if (!String.IsNullOrEmpty(data))
             {
                 if (!string.IsNullOrEmpty(CNIcomponent.getStrFromXML(data, "a")))
@@ -40,7 +40,7 @@ namespace Callaren
             // When AIMS settings are present, tags come from the partner system. RFID use is
             // forced on, and local code generation and item rebuilds are disabled. The settings
             // XML is kept in button5.Tag for resync_ALL.
-            data = admin.getThirdPartyEmployee(normeto.libs.CNIAdmin.ThirdPartyEmpTable.AIMS, admin.locid);
+            data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.AIMS, admin.locid);
             if (!String.IsNullOrEmpty(data))
             {
                 if (!string.IsNullOrEmpty(CNIcomponent.getStrFromXML(data, "a")))
@@ -69,14 +69,14 @@ namespace Callaren
             
             inventoryItems = admin.getInventoryItems();
             btnItemReport.Visible = IniSettings.GetIniValue<bool>(IniSettings.Settings.inv_reports);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void adminPage_inv_Load(object sender, EventArgs e)
         {
             // Binds a DataView over a DataTable built from the list, which lets radioButton3 apply
             // a Filter string. Every action that changes items calls this again to rebind.
-            System.Data.DataView view = new System.Data.DataView(CNIList.ToDataTable<InventoryObject>(inventoryItems));
+            System.Data.DataView view = new System.Data.DataView(ValneVo.ToDataTable<InventoryObject>(inventoryItems));
             invItemBindingSource.DataSource = view;
             this.upcNumDataGridViewTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
             this.upcNumDataGridViewTextBoxColumn.Width = 150;
@@ -330,7 +330,7 @@ namespace Callaren
                     cells[cols + 2] = f.name;
                     cells[cols + 3] = f.color;
                     cells[cols + 4] = f.eye;
-                    cells[cols + 5] = CNIAdmin.displayMoney(f.sprice, false);
+                    cells[cols + 5] = NORMETOAdmin.displayMoney(f.sprice, false);
                 }
                 data.Add(cells);
             }
@@ -433,7 +433,7 @@ namespace Callaren
             login.login = new Login();
             // Credentials come from the PROBE settings: key "a" is the email and key "b" the
             // password.
-            string data = admin.getThirdPartyEmployee(normeto.libs.CNIAdmin.ThirdPartyEmpTable.PROBE, admin.locid);
+            string data = admin.getThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.PROBE, admin.locid);
             login.login.email = CNIcomponent.getStrFromXML(data, "a");
             login.login.password = CNIcomponent.getStrFromXML(data, "b");
 
@@ -455,14 +455,14 @@ namespace Callaren
                 up.Name = f.name;
                 up.RFID = dgvItems.Rows[i].Cells[4].Value.ToString();
                 up.Series = f.collection;
-                up.Shelf_Date = CNIAdmin.displayDate((DateTime?)dgvItems.Rows[i].Cells[5].Value);
+                up.Shelf_Date = NORMETOAdmin.displayDate((DateTime?)dgvItems.Rows[i].Cells[5].Value);
                 up.Size = f.eye;
-                up.SPrice = CNIAdmin.displayMoney(f.sprice, false);
+                up.SPrice = NORMETOAdmin.displayMoney(f.sprice, false);
                 up.Status = (int)dgvItems.Rows[i].Cells[7].Value;
                 if (up.Status != (int)InventoryItemStatus.InDB) continue;
                 up.Type = (int)dgvItems.Rows[i].Cells[1].Value;
                 up.UPC = f.UpcNum.ToString();
-                up.Warranty_Date = CNIAdmin.displayDate((DateTime?)dgvItems.Rows[i].Cells[6].Value);
+                up.Warranty_Date = NORMETOAdmin.displayDate((DateTime?)dgvItems.Rows[i].Cells[6].Value);
                 login.products.Add(up);
             }
             return login;
@@ -522,7 +522,7 @@ namespace Callaren
                             f.setQuant(1, 0);
                         else
                         {
-                            foreach (CNILocation l in admin.locs)
+                            foreach (NORMETOLocation l in admin.locs)
                                 f.setQuant(l.locid, 0);
                         }
                         frames.Add(f.UpcNum, f);
@@ -538,7 +538,7 @@ namespace Callaren
                     if (!frames.ContainsKey(upc))
                     {
 
-                        Frame f = new Frame(0, 1, 0L, CNIAdmin.getMoneyValue(info.Wholesale), CNIAdmin.getMoneyValue(info.Sale), upc, info.Manufacture, info.Collection, info.Model, info.Color, "", "", info.Eye, info.dbl, info.Temple, info.a, info.b, info.ed, "Added:" + info.added + addnote("Bridge:", info.Bridge) + addnote("Image:", info.image) + addnote("Image FB:", info.image_fallback) + addnote("Shape:", info.Shape) + addnote("Rim:", info.Rim) + addnote("Country:", info.Country), "", "", false, info.Gender);
+                        Frame f = new Frame(0, 1, 0L, NORMETOAdmin.getMoneyValue(info.Wholesale), NORMETOAdmin.getMoneyValue(info.Sale), upc, info.Manufacture, info.Collection, info.Model, info.Color, "", "", info.Eye, info.dbl, info.Temple, info.a, info.b, info.ed, "Added:" + info.added + addnote("Bridge:", info.Bridge) + addnote("Image:", info.image) + addnote("Image FB:", info.image_fallback) + addnote("Shape:", info.Shape) + addnote("Rim:", info.Rim) + addnote("Country:", info.Country), "", "", false, info.Gender);
                         frames.Add(upc, f);
                     }
                     else
@@ -549,13 +549,13 @@ namespace Callaren
                         
                         // A zero price is skipped, so the existing price is kept. The sale price
                         // applies even when externalPriceOnly is set.
-                        long price =  CNIAdmin.getMoneyValue(info.Sale);
+                        long price =  NORMETOAdmin.getMoneyValue(info.Sale);
                         if (price != 0)
                             frames[upc].sprice = price;
 
                         if (!externalPriceOnly)
                         {
-                            long bbprice = CNIAdmin.getMoneyValue(info.Wholesale);
+                            long bbprice = NORMETOAdmin.getMoneyValue(info.Wholesale);
                             if (bbprice != 0)
                                 frames[upc].bbprice = bbprice;
                             
@@ -614,7 +614,7 @@ namespace Callaren
                 DateTime now = DateTime.UtcNow;
                 // Records the sync time in UTC under key "f" of the AIMS settings.
                 url = CNIcomponent.updateXML(url, "f", now.ToString());
-                admin.saveThirdPartyEmployee(normeto.libs.CNIAdmin.ThirdPartyEmpTable.AIMS, admin.locid, url);
+                admin.saveThirdPartyEmployee(normeto.libs.NORMETOAdmin.ThirdPartyEmpTable.AIMS, admin.locid, url);
                 
             }
             catch (Exception ex)
@@ -650,7 +650,7 @@ namespace Callaren
 
         private void button6_Click(object sender, EventArgs e)
         {
-            normeto.libs.CNIAdmin.Admin.syncAims(syncPROBE: true);
+            normeto.libs.NORMETOAdmin.Admin.syncAims(syncPROBE: true);
             inventoryItems = admin.getInventoryItems();
             adminPage_inv_Load(null, null);
         }

@@ -13,7 +13,7 @@ namespace Callaren {
 		public bool prematurelyClosed;
 
 		public billPage_PaymentsToLink(List<Invoice> invoices) {
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(),"start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(),"start"));
 			InitializeComponent();
 			Closed += new EventHandler(this_Closed);
 			this.prematurelyClosed = false;
@@ -22,11 +22,11 @@ namespace Callaren {
 			SetPaymentView(invoices);
 			Invoices = invoices;
 			DataContext = this;
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(),"end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(),"end"));
 		}
 
 		private void this_Closed(object sender,EventArgs e) {
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(),""));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(),""));
 		}
 
 		private void SetPaymentView(List<Invoice> invoices) {
@@ -46,7 +46,7 @@ namespace Callaren {
 						invoice.date.Value.ToShortDateString(),
 						payment.day.Value.ToShortDateString(),
 						payment.getDesc(),
-						CNIAdmin.displayMoney(payment.pat_bal,false)
+						NORMETOAdmin.displayMoney(payment.pat_bal,false)
 					};
 					this.PaymentItems.Add(Item);
 				}

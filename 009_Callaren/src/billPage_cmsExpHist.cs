@@ -21,32 +21,32 @@ namespace Callaren
         public billPage_cmsExpHist(int invoiceid)
         {
             components = null;
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.invoiceid = invoiceid;
 
             insList = new List<Insurance>();
             // insList must stay sorted by id, because the lookup and insert below both use
             // CompareId.
-            CNIList.Sort<Insurance>(ref insList, Insurance.CompareId());
+            ValneVo.Sort<Insurance>(ref insList, Insurance.CompareId());
 
             InitializeComponent();
 
             reload();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private System.ComponentModel.IContainer components = null;
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -82,20 +82,20 @@ namespace Callaren
             // null result leaves the view blank.
             actionLV.Items.Clear();
 
-            if (CNIList.NotNullOrEmpty(hcfaPrintList))
+            if (ValneVo.NotNullOrEmpty(hcfaPrintList))
             {
                 // The display is only audit-logged when there are rows to show.
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHcfaPrintList, normeto.libs.CNIAdmin.DataActionType.Display, "Displaying", "in list");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapHcfaPrintList, normeto.libs.NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 
                 foreach (var print in hcfaPrintList)
                 {
                     string insName = "Unknown";
-                    Insurance ins = CNIList.SearchList_GetFirstMatching<Insurance>(new Insurance(print.insid, null),
+                    Insurance ins = ValneVo.SearchList_GetFirstMatching<Insurance>(new Insurance(print.insid, null),
                                                                                    insList, Insurance.CompareId());
                     if (ins == null)
                     {
-                        ins = CNIAdmin.Admin.getInsurance(print.insid);
-                        CNIList.InsertIntoSortedList<Insurance>(ref insList, ins, Insurance.CompareId());
+                        ins = NORMETOAdmin.Admin.getInsurance(print.insid);
+                        ValneVo.InsertIntoSortedList<Insurance>(ref insList, ins, Insurance.CompareId());
                     }
                     if (ins != null) // It could still be null
                     {
@@ -105,7 +105,7 @@ namespace Callaren
                     }
 
                     // Cell order must match the column order set in InitializeComponent.
-                    var item = new ListViewItem(new[] { insName, CNIAdmin.displayDate(print.date), CNIAdmin.displayTime(print.time), normeto.libs.HCFA_print.getPtype(print.ptype), getEmpName(print.empid), print.batchid.ToString() });
+                    var item = new ListViewItem(new[] { insName, NORMETOAdmin.displayDate(print.date), NORMETOAdmin.displayTime(print.time), normeto.libs.HCFA_print.getPtype(print.ptype), getEmpName(print.empid), print.batchid.ToString() });
                     actionLV.Items.Add(item);
                 }
             }
@@ -116,7 +116,7 @@ namespace Callaren
         public String getEmpName(int empid)
         {
             if (emps == null)
-                emps = CNIAdmin.Admin.getAllEmps(false);
+                emps = NORMETOAdmin.Admin.getAllEmps(false);
 
             for (int i = 0; i < emps.Length; i++)
                 if (emps[i].empid == empid)
@@ -131,7 +131,7 @@ namespace Callaren
         /// </summary>
         void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            hcfaPrintList = CNIArray.ToList<HCFA_print>(CNIAdmin.Admin.getHCFA_print(invoiceid, ref alAddWrapHcfaPrintList), false);
+            hcfaPrintList = CNIArray.ToList<HCFA_print>(NORMETOAdmin.Admin.getHCFA_print(invoiceid, ref alAddWrapHcfaPrintList), false);
         }
         /// <summary>
         /// Raised on the UI thread, so the list view can be rebuilt here.
@@ -152,7 +152,7 @@ namespace Callaren
         }
 
         private Button printToFileBtn;
-        private CNIListView actionLV;
+        private NORMETOListView actionLV;
         private ColumnHeader dateColumnHeader;
         private ColumnHeader timeColumnHeader;
         private ColumnHeader actionTypeColumnHeader;
@@ -165,7 +165,7 @@ namespace Callaren
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(billPage_cmsExpHist));
             this.printToFileBtn = new System.Windows.Forms.Button();
-            this.actionLV = new normeto.libs.CNIListView();
+            this.actionLV = new normeto.libs.NORMETOListView();
             this.insColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.dateColumnHeader = new System.Windows.Forms.ColumnHeader();
             this.timeColumnHeader = new System.Windows.Forms.ColumnHeader();

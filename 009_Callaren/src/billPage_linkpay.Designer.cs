@@ -30,7 +30,7 @@ namespace Callaren
             this.txtAppliedAmount = new System.Windows.Forms.TextBox();
             this.label3 = new System.Windows.Forms.Label();
             this.label5 = new System.Windows.Forms.Label();
-            this.cniDataGridView1 = new normeto.libs.CNIDataGridView(this.components);
+            this.cniDataGridView1 = new normeto.libs.NORMETODataGridView(this.components);
             this.ColDate = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.InvoiceCol = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.ColPt = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -282,7 +282,7 @@ namespace Callaren
 
         #endregion
 
-        private normeto.libs.CNIDataGridView cniDataGridView1; 
+        private normeto.libs.NORMETODataGridView cniDataGridView1; 
         private System.Windows.Forms.TextBox textBoxRemaining;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Button buttonCloseOutAll;

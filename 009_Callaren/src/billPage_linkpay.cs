@@ -30,49 +30,49 @@ namespace Callaren
 
         private billPage_linkpay()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         public billPage_linkpay(Invoice i, long balance, TransP transP = null) : this()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             acctid = i.acctid;
             invoice = i;
             startingbal = balance;
             // This is optional. When given, each created transaction is linked to it, and it
             // gathers the invoice numbers touched.
             this.transP = transP;
-            label5.Text = CNIAdmin.displayMoney(-startingbal);
+            label5.Text = NORMETOAdmin.displayMoney(-startingbal);
             textBoxRemaining.Text = label5.Text;
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private void billPage_linkpay_Load(object sender, EventArgs e)
         {
-            CNIAdmin ad = CNIAdmin.Admin;
+            NORMETOAdmin ad = NORMETOAdmin.Admin;
             AuditLog_RecordAction.AddWrapper auditWrap = null;
             AuditLog_RecordAction.AddWrapper auditWrap2 = null;
             AuditLog_RecordAction.AddWrapper auditWrap3 = null;
             Invoice[] invs = ad.getInvs(acctid, out auditWrap, out auditWrap2, out auditWrap3);
-            AuditLog_RecordAction.convertAndAdd2(auditWrap, CNIAdmin.DataActionType.Read, "Displaying", "details in Grid");
-            AuditLog_RecordAction.convertAndAdd2(auditWrap2, CNIAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
-            AuditLog_RecordAction.convertAndAdd2(auditWrap3, CNIAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap, NORMETOAdmin.DataActionType.Read, "Displaying", "details in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap2, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap3, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
             AuditLog_RecordAction.AddWrapper auditWrap4 = null;
             ptname = ad.getPatientName(acctid, out auditWrap4);
-            AuditLog_RecordAction.convertAndAdd2(auditWrap4, CNIAdmin.DataActionType.Read, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(auditWrap4, NORMETOAdmin.DataActionType.Read, "Displaying", "in Grid");
             bool hasVisibleRows = false;
             bool hasLinkedPats = false;
             foreach (Invoice inv in invs)
@@ -106,11 +106,11 @@ namespace Callaren
                         if (pat.acctid.Equals(acctid)) continue;
                         hasLinkedPats = true;
                         string name = "* " + Patient.getName(pat, true, false, out auditWrap5);
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap5, CNIAdmin.DataActionType.Read, "Displaying", "in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap5, NORMETOAdmin.DataActionType.Read, "Displaying", "in Grid");
                         invs = ad.getInvs(pat.acctid, out auditWrap, out auditWrap2, out auditWrap3);
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap, CNIAdmin.DataActionType.Read, "Displaying", "details in Grid");
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap2, CNIAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap3, CNIAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap, NORMETOAdmin.DataActionType.Read, "Displaying", "details in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap2, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap3, NORMETOAdmin.DataActionType.Read, "Displaying", "combined details in Grid");
                         foreach (Invoice inv in invs)
                         {
                             if (!inv.pat_balance.Equals(0L))
@@ -160,7 +160,7 @@ namespace Callaren
                         switch (e.ColumnIndex)
                         {
                             case 0:
-                                if (e.Value != null && e.Value is DateTime) e.Value = CNIAdmin.displayDate((DateTime)e.Value);
+                                if (e.Value != null && e.Value is DateTime) e.Value = NORMETOAdmin.displayDate((DateTime)e.Value);
                                 e.FormattingApplied = true;
                                 break;
                             case 1:
@@ -174,12 +174,12 @@ namespace Callaren
                                 // left blank, and a value of another type throws and is shown
                                 // unformatted.
                                 if (!String.IsNullOrEmpty(e.Value.ToString()))
-                                    e.Value = CNIAdmin.displayMoney((long)e.Value);
+                                    e.Value = NORMETOAdmin.displayMoney((long)e.Value);
                                 e.FormattingApplied = true;
                                 break;
                             case 4:
                                 if (!String.IsNullOrEmpty(e.Value.ToString()))
-                                    e.Value = CNIAdmin.displayMoney((long)e.Value);
+                                    e.Value = NORMETOAdmin.displayMoney((long)e.Value);
                                 e.FormattingApplied = true;
                                 break;
                             case 5:
@@ -188,7 +188,7 @@ namespace Callaren
                                 break;
                             case 6:
                                 if (!String.IsNullOrEmpty(e.Value.ToString()))
-                                    e.Value = CNIAdmin.displayMoney((long)e.Value);
+                                    e.Value = NORMETOAdmin.displayMoney((long)e.Value);
                                 e.FormattingApplied = true;
                                 break;
                         }
@@ -230,8 +230,8 @@ namespace Callaren
                     {
                     }
                 }
-                this.textBoxRemaining.Text = CNIAdmin.displayMoney(remaining);
-                this.txtAppliedAmount.Text = CNIAdmin.displayMoney(-startingbal - remaining);
+                this.textBoxRemaining.Text = NORMETOAdmin.displayMoney(remaining);
+                this.txtAppliedAmount.Text = NORMETOAdmin.displayMoney(-startingbal - remaining);
             }
             catch (FormatException)
             {
@@ -283,8 +283,8 @@ namespace Callaren
                 }
                 catch (Exception) { };
             }
-            this.textBoxRemaining.Text = CNIAdmin.displayMoney(balance);
-            this.txtAppliedAmount.Text = CNIAdmin.displayMoney( -startingbal - balance);
+            this.textBoxRemaining.Text = NORMETOAdmin.displayMoney(balance);
+            this.txtAppliedAmount.Text = NORMETOAdmin.displayMoney( -startingbal - balance);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
@@ -294,7 +294,7 @@ namespace Callaren
 
         private void buttonApply_Click(object sender, EventArgs e)
         {
-            CNIAdmin ad = CNIAdmin.Admin;
+            NORMETOAdmin ad = NORMETOAdmin.Admin;
             AuditLog_RecordAction.AddWrapper auditWrap1 = null;
             string ptname = ad.getPatientName(this.acctid, out auditWrap1);
             foreach (DataGridViewRow row in cniDataGridView1.Rows)
@@ -340,7 +340,7 @@ namespace Callaren
                     {
                         // This is logged once per cross-account row, because the transfer text
                         // copies this patient's name onto the linked account's record.
-                        AuditLog_RecordAction.convertAndAdd2(auditWrap1, CNIAdmin.DataActionType.Copy, "Copying", "to Transaction Payment");
+                        AuditLog_RecordAction.convertAndAdd2(auditWrap1, NORMETOAdmin.DataActionType.Copy, "Copying", "to Transaction Payment");
                         TransP p = new TransP(0, tdate, i.invoice, -amount, 0, 0, 14, CNIcomponent.makexml("Patient - Transfer From " + ptname, "a"), i.locid, ad.getCurrentEmpid());
                         p.acctid = i.acctid;
                         p.LinkedTransaction = this.transP;
@@ -363,7 +363,7 @@ namespace Callaren
             // The linked transaction is saved once, after all pairs are posted, and only if some
             // row moved money.
             if (transP != null && transP.LinkedInvoices.Count > 0)
-                CNIAdmin.Admin.updateTransP(transP, acctid);
+                NORMETOAdmin.Admin.updateTransP(transP, acctid);
             Close();
         }
 

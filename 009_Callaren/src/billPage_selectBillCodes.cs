@@ -11,7 +11,7 @@ namespace Callaren {
 	public class billPage_selectBillCodes:Form {
 		private string[] bgroups;
 		private Billing[] bills;
-		private CNIListView cniListView1;
+		private NORMETOListView cniListView1;
 		private ColumnHeader columnHeader1;
 		private ColumnHeader columnHeader3;
 		private Button button1;
@@ -30,9 +30,9 @@ namespace Callaren {
 			//
 			// Required for Windows Form Designer support
 			//
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(),"start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(),"start"));
 			InitializeComponent();
-			bgroups=CNIAdmin.Admin.readBillGroupDefaults();
+			bgroups=NORMETOAdmin.Admin.readBillGroupDefaults();
 			string[] groups=Billing.getBillGroups(bgroups);
 			if(CNIArray.NotNullOrEmpty(groups)) {
 				// Entries are read as "id,name": the combo shows the text after the first comma,
@@ -52,21 +52,21 @@ namespace Callaren {
 			}
 			CrystalGUI.updateGUIcolors(this);
 			this.TopMost=true;
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(),"end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(),"end"));
 		}
 
 		/// <summary>
 		/// Clean up any resources being used.
 		/// </summary>
 		protected override void Dispose(bool disposing) {
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(),"start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(),"start"));
 			if(disposing) {
 				if(components!=null) {
 					components.Dispose();
 				}
 			}
 			base.Dispose(disposing);
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(),"end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(),"end"));
 		}
 
 		public string getGroupName(int groupid) {
@@ -114,7 +114,7 @@ namespace Callaren {
 					t.HCFACPT,
 					t.Description,
 					fm.getGroupNameBillID(t.bc),
-					CNIAdmin.displayMoney(t.Total,false)
+					NORMETOAdmin.displayMoney(t.Total,false)
 				});
 				item.Tag=t;
 				if(t.isVoid()) item.ForeColor=Color.Red; else if(t.type==2) item.ForeColor=Color.Blue; else if(t.type==4) item.ForeColor=Color.Navy; else if(t.type==5) item.ForeColor=Color.Purple;
@@ -155,7 +155,7 @@ namespace Callaren {
 				}
 				ret.setNotes("Split from "+inv.invoice.ToString()+".  "+inv.getNotes());
 				// The new invoice is built with number 0 and takes the number createInvs returns.
-				ret.invoice=CNIAdmin.Admin.createInvs(ret);
+				ret.invoice=NORMETOAdmin.Admin.createInvs(ret);
 				return ret;
 			}
 		}
@@ -186,7 +186,7 @@ namespace Callaren {
 					b.procid,
 					b.description,
 					this.getGroupName(b.group),
-					CNIAdmin.displayMoney(b.default_price,false)
+					NORMETOAdmin.displayMoney(b.default_price,false)
 				});
 				item.Tag=strArray[i];
 				this.cniListView1.Items.Add(item);
@@ -195,7 +195,7 @@ namespace Callaren {
 
 		private Billing getBilling(string billid) {
 			// The bill list is fetched once and cached for the life of the form.
-			if(bills==null) bills=CNIAdmin.Admin.getBills();
+			if(bills==null) bills=NORMETOAdmin.Admin.getBills();
 			try {
 				// SingleOrDefault throws when a BillID appears more than once, so duplicates are
 				// treated as not found.
@@ -232,7 +232,7 @@ namespace Callaren {
 
 		private void InitializeComponent() {
 			System.ComponentModel.ComponentResourceManager resources=new System.ComponentModel.ComponentResourceManager(typeof(billPage_selectBillCodes));
-			this.cniListView1=new normeto.libs.CNIListView();
+			this.cniListView1=new normeto.libs.NORMETOListView();
 			this.columnHeader1=new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3=new System.Windows.Forms.ColumnHeader();
 			this.button1=new System.Windows.Forms.Button();

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using normeto.opti.utilities;
-using AbeoLibsExtend;
+using static Callaren.AbeoLibsExtend;
 using CarePlanType = normeto.opti.utilities.Utilities.CarePlanType;
 
 
@@ -22,8 +22,8 @@ namespace Callaren
 
         private bool readOnly;
 
-        private normeto.libs.CNIControl.ControlWrapper ctrlWrap;
-        public normeto.libs.CNIControl.ControlWrapper CtrlWrap
+        private normeto.libs.NORMETOControl.ControlWrapper ctrlWrap;
+        public normeto.libs.NORMETOControl.ControlWrapper CtrlWrap
         {
             get { return ctrlWrap; }
             set { ctrlWrap = value; }
@@ -195,9 +195,9 @@ namespace Callaren
             set
             {
                 List<Control> subControls = null;
-                if(!CNIControl.getAllSubControls(this ,ref subControls))
+                if(!NORMETOControl.getAllSubControls(this ,ref subControls))
                     return;
-                CNIControl.setReadOnly(value, subControls);
+                NORMETOControl.setReadOnly(value, subControls);
                 List<Type> ll = new List<Type>();
 
                 ll.Add(typeof(TextBox));
@@ -206,7 +206,7 @@ namespace Callaren
                 ll.Add(typeof(ComboBox));
                 ll.Add(typeof(Button));
                 ll.Add(typeof(DataGridView));
-                CNIControl.enable(!value, ll, subControls);
+                NORMETOControl.enable(!value, ll, subControls);
 
             }
         }

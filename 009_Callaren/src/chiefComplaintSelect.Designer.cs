@@ -7,11 +7,11 @@ namespace Callaren {
 	partial class chiefComplaintSelect {
 
 		private IContainer components = null;
-		private CNIListView chiefComplaintLV;
+		private NORMETOListView chiefComplaintLV;
 
 		private void InitializeComponent() {
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(chiefComplaintSelect));
-			this.chiefComplaintLV = new CNIListView();
+			this.chiefComplaintLV = new NORMETOListView();
 			this.SuspendLayout();
 			// chiefComplaintLV
 			this.chiefComplaintLV.Dock = DockStyle.Fill;

@@ -13,7 +13,7 @@ namespace Callaren {
 		public DataRow selDr;
 
 		public chiefComplaintSelect(DataTable dt, string[] requiredColumns) {
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
 			this.dt = dt;
 			this.requiredColumns = requiredColumns;
@@ -23,16 +23,16 @@ namespace Callaren {
 			reload();
 			chiefComplaintLV.resizeColumns();
 
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		protected override void Dispose(bool disposing) {
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (disposing && (components != null)) {
 				components.Dispose();
 			}
 			base.Dispose(disposing);
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		void reload() {

@@ -13,13 +13,13 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -37,9 +37,9 @@ namespace Callaren
             this.endDateTimePicker = new System.Windows.Forms.DateTimePicker();
             this.saveAndCloseBtn = new System.Windows.Forms.Button();
             this.closeBtn = new System.Windows.Forms.Button();
-            this.startDateTimeEnabledCB = new normeto.libs.CNICheckBox();
-            this.endDateTimeEnabledCB = new normeto.libs.CNICheckBox();
-            this.ignoreYearCB = new normeto.libs.CNICheckBox();
+            this.startDateTimeEnabledCB = new normeto.libs.NORMETOCheckBox();
+            this.endDateTimeEnabledCB = new normeto.libs.NORMETOCheckBox();
+            this.ignoreYearCB = new normeto.libs.NORMETOCheckBox();
             this.SuspendLayout();
             // 
             // startDateTimePicker
@@ -169,8 +169,8 @@ namespace Callaren
         private System.Windows.Forms.DateTimePicker endDateTimePicker;
         private System.Windows.Forms.Button saveAndCloseBtn;
         private System.Windows.Forms.Button closeBtn;
-        private normeto.libs.CNICheckBox startDateTimeEnabledCB;
-        private normeto.libs.CNICheckBox endDateTimeEnabledCB;
-        private normeto.libs.CNICheckBox ignoreYearCB;
+        private normeto.libs.NORMETOCheckBox startDateTimeEnabledCB;
+        private normeto.libs.NORMETOCheckBox endDateTimeEnabledCB;
+        private normeto.libs.NORMETOCheckBox ignoreYearCB;
     }
 }

@@ -14,14 +14,14 @@ namespace Callaren
 
     public dateTimeForm(DateTimeStartEnd dateTimeStartEnd, EventHandler<DateTimeStartEndEventArgs> eh, System.Drawing.Point point)
     {
-      TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+      TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
       InitializeComponent();
       CrystalGUI.updateGUIcolors(this);
       this.dateTimeStartEnd = dateTimeStartEnd;
       this.eh = eh;
       this.point = point;
       load();
-      TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+      TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
     }
 
     /// <summary>

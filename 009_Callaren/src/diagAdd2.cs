@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using abeolibs;
 using ElteVel;
 using VelteRix;
 
@@ -29,7 +28,7 @@ namespace Callaren
         /// </summary>
         private static DiagAdd diagAdd = null;
 
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         DiagCode diag;
         EventHandler<DiagAddEventArgs> eh;
         bool showDialog;
@@ -71,7 +70,7 @@ namespace Callaren
 
         private static DiagAdd show(DiagCode existingDiag, EventHandler<DiagAddEventArgs> eh, bool showDialog)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (!showDialog)
             {
@@ -95,7 +94,7 @@ namespace Callaren
                 diagAdd.showDialog = showDialog;
                 diagAdd.load();
 
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 // Non-modal callers always get null back.
                 return null;
             }
@@ -105,10 +104,10 @@ namespace Callaren
                 DiagAdd diagAdd2 = new DiagAdd(true, existingDiag, eh);
                 diagAdd2.load();
 
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "diagAdd2.ShowDialog();"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "diagAdd2.ShowDialog();"));
                 diagAdd2.ShowDialog();
 
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
                 return diagAdd2;
             }
         }
@@ -135,15 +134,15 @@ namespace Callaren
         private System.ComponentModel.IContainer components = null;
         DiagAdd(bool showDialog)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
-            admin = CNIAdmin.Admin;
+            admin = NORMETOAdmin.Admin;
             this.showDialog = showDialog;
 
             InitializeComponent();
             init();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -153,17 +152,17 @@ namespace Callaren
         DiagAdd(bool showDialog, DiagCode existingDiag, EventHandler<DiagAddEventArgs> eh)
             : this(showDialog)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             this.diag = existingDiag;
             this.eh = eh;
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null))
             {
@@ -172,7 +171,7 @@ namespace Callaren
 
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #endregion constructor
@@ -219,8 +218,8 @@ namespace Callaren
             // Items are filled once per instance, so the reused instance keeps its first lists
             // even after the collection reloads. The lookups below read the collection fresh each
             // time.
-            codeCmbBx.Items.AddRange(CNIList.ToArray<string>(DiagCollection.DiagColl.DiagCodeStrList));
-            descCmbBx.Items.AddRange(CNIList.ToArray<string>(DiagCollection.DiagColl.DiagDescStrList));
+            codeCmbBx.Items.AddRange(ValneVo.ToArray<string>(DiagCollection.DiagColl.DiagCodeStrList));
+            descCmbBx.Items.AddRange(ValneVo.ToArray<string>(DiagCollection.DiagColl.DiagDescStrList));
 
             // Handlers are attached after the items are added, so filling the items does not run
             // the sync.
@@ -268,12 +267,12 @@ namespace Callaren
             {
                 List<DiagCode> diagLst = DiagCollection.DiagColl.DiagList;
                 // Sorted with the same comparer that the search is then given.
-                CNIList.Sort<DiagCode>(ref diagLst, DiagCode.CompareCode());
+                ValneVo.Sort<DiagCode>(ref diagLst, DiagCode.CompareCode());
 
                 DiagCode searchDiag = new DiagCode();
                 searchDiag.code = diag.code;
 
-                DiagCode existingDiag = CNIList.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst, DiagCode.CompareCode());
+                DiagCode existingDiag = ValneVo.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst, DiagCode.CompareCode());
 
                 if (existingDiag != null)
                 {
@@ -316,12 +315,12 @@ namespace Callaren
             if (cmbBx == codeCmbBx)
             {
                 List<DiagCode> diagLst1 = DiagCollection.DiagColl.DiagList;
-                CNIList.Sort<DiagCode>(ref diagLst1, DiagCode.CompareCode());
+                ValneVo.Sort<DiagCode>(ref diagLst1, DiagCode.CompareCode());
 
                 searchDiag = new DiagCode();
                 searchDiag.code = codeCmbBx.Text != null ? codeCmbBx.Text : string.Empty;
 
-                existingDiag = CNIList.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst1, DiagCode.CompareCode());
+                existingDiag = ValneVo.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst1, DiagCode.CompareCode());
 
                 // Any text with no match, such as a partly typed code, blanks the description.
                 if (existingDiag != null)
@@ -332,12 +331,12 @@ namespace Callaren
             else if (cmbBx == descCmbBx)
             {
                 List<DiagCode> diagLst2 = DiagCollection.DiagColl.DiagList;
-                CNIList.Sort<DiagCode>(ref diagLst2, DiagCode.CompareDesc());
+                ValneVo.Sort<DiagCode>(ref diagLst2, DiagCode.CompareDesc());
 
                 searchDiag = new DiagCode();
                 searchDiag.diag = descCmbBx.Text != null ? descCmbBx.Text : string.Empty;
 
-                existingDiag = CNIList.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst2, DiagCode.CompareDesc());
+                existingDiag = ValneVo.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst2, DiagCode.CompareDesc());
 
                 if (existingDiag != null)
                     codeCmbBx.Text = existingDiag.code;
@@ -363,12 +362,12 @@ namespace Callaren
                 diag = new DiagCode();
 
             List<DiagCode> diagLst = DiagCollection.DiagColl.DiagList;
-            CNIList.Sort<DiagCode>(ref diagLst, DiagCode.CompareCode());
+            ValneVo.Sort<DiagCode>(ref diagLst, DiagCode.CompareCode());
 
             DiagCode searchDiag = new DiagCode();
             searchDiag.code = codeCmbBx.Text;
 
-            DiagCode existingDiag = CNIList.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst, DiagCode.CompareCode());
+            DiagCode existingDiag = ValneVo.SearchList_GetFirstMatching<DiagCode>(searchDiag, diagLst, DiagCode.CompareCode());
 
             if (existingDiag == null)
                 return false;

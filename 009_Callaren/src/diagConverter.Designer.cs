@@ -10,12 +10,12 @@ namespace Callaren {
 		/// </summary>
 		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
 		protected override void Dispose(bool disposing){
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			if(disposing && (components != null)) {
 				components.Dispose();
 			}
 			base.Dispose(disposing);
-			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		#region Windows Form Designer generated code
@@ -31,7 +31,7 @@ namespace Callaren {
 			this.button1 = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
-			this.cniListView1 = new normeto.libs.CNIListView();
+			this.cniListView1 = new normeto.libs.NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.waterMarkTextBox1 = new normeto.opti.utilities.WaterMarkTextBox();
@@ -160,7 +160,7 @@ namespace Callaren {
 		#endregion
 
         private normeto.opti.utilities.WaterMarkTextBox waterMarkTextBox1;
-        private normeto.libs.CNIListView cniListView1;
+        private normeto.libs.NORMETOListView cniListView1;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.RadioButton radioButton1;

@@ -20,11 +20,11 @@ namespace Callaren {
 		}
 
 		public diagConverter() {
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			InitializeComponent();
 			cniListView1.ColumnClick += new ColumnClickEventHandler(Utilities.columnClick);
 			base.Show();
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		private void radioButton1_CheckedChanged(object sender, EventArgs e) {
@@ -48,8 +48,8 @@ namespace Callaren {
 			cniListView1.Items.Clear();
 			if(string.IsNullOrEmpty(waterMarkTextBox1.Text)) return;
 			List<DiagCode> diagCodesFound = new List<DiagCode>();
-			diagCodesFound.AddRange(CNIAdmin.Admin.convertDiagCode10(new DiagCode(waterMarkTextBox1.Text, "")));
-			diagCodesFound.AddRange(CNIAdmin.Admin.getDiagCodesSearchText(waterMarkTextBox1.Text));
+			diagCodesFound.AddRange(NORMETOAdmin.Admin.convertDiagCode10(new DiagCode(waterMarkTextBox1.Text, "")));
+			diagCodesFound.AddRange(NORMETOAdmin.Admin.getDiagCodesSearchText(waterMarkTextBox1.Text));
 			// This placeholder row has an empty code, so choosing it passes an empty string to the
 			// handler.
 			if(diagCodesFound.Count == 0) cniListView1.Items.Add(new ListViewItem(new string[] { "", "No Codes Found" }));

@@ -55,10 +55,10 @@ namespace Callaren
             AuditLog_RecordAction.AddWrapper wrap = null;
             AuditLog_RecordAction.AddWrapper wrap1 = null, wrap2 = null;
 
-            Invoice[] invs = CNIAdmin.Admin.getInvoices(acctid, null, true, ref wrap, ref wrap1, ref wrap2);
+            Invoice[] invs = NORMETOAdmin.Admin.getInvoices(acctid, null, true, ref wrap, ref wrap1, ref wrap2);
 
 
-            string apptTypcStr = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.ScheduleApptType);
+            string apptTypcStr = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ScheduleApptType);
             ScheduleApptType[] appTyps = ScheduleApptType.getActiveScheduleApptTypes(apptTypcStr);
             int allotedTime = 0;
 
@@ -76,7 +76,7 @@ namespace Callaren
                         continue;
 
                     DataRow row = getNewRow();
-                    row[0] = CNIAdmin.displayDate(invs[i].date);
+                    row[0] = NORMETOAdmin.displayDate(invs[i].date);
                     Billing bill = Billing.getBill(bills, tran.bc);
 
                     // Only bill codes with nonzero time produce rows. Integer division truncates,
@@ -89,14 +89,14 @@ namespace Callaren
                         row[3] = empStr;
                         // For billed rows, the last column shows the patient plus insurance
                         // balance. For appointment rows, it shows the hours remaining.
-                        row[4] = CNIAdmin.displayMoney(tran.pat_bal + tran.ins_bal, false);
+                        row[4] = NORMETOAdmin.displayMoney(tran.pat_bal + tran.ins_bal, false);
                         addRow(row);
                     }
                 }
             }
 
             AuditLog_RecordAction.AddWrapper wrap5 = null;
-            Schedule[] scheds = CNIAdmin.Admin.getScheds(acctid, ref wrap5);
+            Schedule[] scheds = NORMETOAdmin.Admin.getScheds(acctid, ref wrap5);
 
             for (int i = 0; i < scheds.Length; i++)
             {
@@ -111,7 +111,7 @@ namespace Callaren
 
                 string empStr = emp.ToString();
                 DataRow row = getNewRow();
-                row[0] = CNIAdmin.displayDate(scheds[i].date);
+                row[0] = NORMETOAdmin.displayDate(scheds[i].date);
 
                 // The remainder runs in schedule array order, after all billed hours were added.
                 // For example, 10 billed hours and appointments of 2 and 3 hours show 8 and then

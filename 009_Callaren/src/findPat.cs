@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using VelteRix;
 using normeto.libs;
 using normeto.opti.utilities;
-using static normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 
 
@@ -49,7 +49,7 @@ namespace Callaren
         private Label lblSearchText;
         private Label lblMostRecentPats;
         private Label lblPlus;
-        private CNIListView mostRecentPatLV;
+        private NORMETOListView mostRecentPatLV;
         private ColumnHeader locColumn;
         private static bool memory;
         private ComboBox oldInvLoc;
@@ -58,14 +58,14 @@ namespace Callaren
         private RadioButton radioActive;
         private RadioButton radioAll;
         public bool sd;
-        private CNIListView search_listv;
+        private NORMETOListView search_listv;
         private TextBox search_text;
         private CheckBox searchEMR;
         private ColumnHeader columnHeader8;
         private ColumnHeader columnHeader9;
         private ColumnHeader columnHeader10;
         public Type? formType = null;
-        private CNIListView patSignedInLV;
+        private NORMETOListView patSignedInLV;
         private ColumnHeader columnHeader4;
         private ColumnHeader columnHeader11;
         private ColumnHeader columnHeader12;
@@ -106,25 +106,25 @@ namespace Callaren
         {
 
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
 
 
             // Caches the memory setting. When it is on, all patients are loaded so searches can
             // run against memory.
-            memory = CNIAdmin.Admin.memory;
+            memory = NORMETOAdmin.Admin.memory;
 
 
             if (memory)
             {
                 AuditLog_RecordAction.AddWrapper alAddWrap_NOUSE;
-                CNIAdmin.Admin.getAllPats(false, out alAddWrap_NOUSE);
+                NORMETOAdmin.Admin.getAllPats(false, out alAddWrap_NOUSE);
             }
 
 
             AuditLog_RecordAction.AddWrapper alAddWrap;
 
-            Schedule[] s = CNIAdmin.Admin.getSchedSignedIn(out alAddWrap);
+            Schedule[] s = NORMETOAdmin.Admin.getSchedSignedIn(out alAddWrap);
 
             // Reuses the single static form when one exists and refreshes its lists. If anything
             // in this path throws, the catch below is empty and execution falls through to build a
@@ -142,10 +142,10 @@ namespace Callaren
                     fp.set_quicklist(s);
                     fp.search_text.Focus();
                     fp.displayMFU();
-                    if (CNIList.NotNullOrEmpty(preSearchPatList))
+                    if (ValneVo.NotNullOrEmpty(preSearchPatList))
                     {
                         fp.search_listv.Items.Clear();
-                        fp.search_listv.Items.AddRange(fp.loadListView(CNIList.ToArray<Pat>(preSearchPatList), preSearchPatList_alAddWrapList));
+                        fp.search_listv.Items.AddRange(fp.loadListView(ValneVo.ToArray<Pat>(preSearchPatList), preSearchPatList_alAddWrapList));
                         if (fp.search_listv.Items.Count > 0)
                             fp.search_listv.Items[0].Selected = true;
                     }
@@ -172,7 +172,7 @@ namespace Callaren
                 fp = new findPat(s, eh, showdialog, Type.FindPatient, createPat, preSearchPatList, preSearchPatList_alAddWrapList);
             else
                 fp = new findPat(s, eh, showdialog, null, createPat, preSearchPatList, preSearchPatList_alAddWrapList);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 
             return fp;
 
@@ -201,7 +201,7 @@ namespace Callaren
 
         private findPat(Schedule[] s, EventHandler _eh, bool showdialog, Type? _formType, Patient createPat = null, List<Pat> preSearchPatList = null, List<AuditLog_RecordAction.AddWrapper> preSearchPatList_alAddWrapList = null)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             FormClosing += new FormClosingEventHandler(this_FormClosing);
 
@@ -210,7 +210,7 @@ namespace Callaren
 
             sd = showdialog;
             this.createPat = createPat;
-            searchCriteria = CNIAdmin.Admin.SearchCriteria;
+            searchCriteria = NORMETOAdmin.Admin.SearchCriteria;
             InitializeComponent();
 
 
@@ -220,10 +220,10 @@ namespace Callaren
             CrystalGUI.updateGUIcolors(this);
             // With an external handler, the criteria list comes from the handler and the columns
             // are relabelled.
-            if (CNIAdmin.Admin.getExternalSearchHandler() != null)
+            if (NORMETOAdmin.Admin.getExternalSearchHandler() != null)
             {
                 searchEMR.Visible = true;
-                searchCriteria = CNIAdmin.Admin.getExternalSearchHandler().returnSearchOptions();
+                searchCriteria = NORMETOAdmin.Admin.getExternalSearchHandler().returnSearchOptions();
                 columnHeader7.Text = "Last Visit";
 
             }
@@ -250,7 +250,7 @@ namespace Callaren
             eh = _eh;
             set_quicklist(s);
 
-            if (CNIAdmin.Admin.tablet == false)
+            if (NORMETOAdmin.Admin.tablet == false)
             {
                 this.panel1.Visible = false;
                 this.search_listv.Location = new Point(8, 64);
@@ -265,7 +265,7 @@ namespace Callaren
 
             search_text.Focus();
 
-            if (CNIAdmin.Admin.multiLocation)
+            if (NORMETOAdmin.Admin.multiLocation)
             {
                 locColumn.Width = 20;
                 Width += 20;
@@ -280,7 +280,7 @@ namespace Callaren
                     int.TryParse(lastLocation, out loc);
                 }
 
-                CNIAdmin.Admin.setLocs(oldInvLoc, true, true, loc);
+                NORMETOAdmin.Admin.setLocs(oldInvLoc, true, true, loc);
             }
             else
             {
@@ -295,10 +295,10 @@ namespace Callaren
             patSignedInLV.ColumnClick += new ColumnClickEventHandler(Utilities.columnClick);
             displayMFU();
 
-            if (CNIList.NotNullOrEmpty(preSearchPatList))
+            if (ValneVo.NotNullOrEmpty(preSearchPatList))
             {
                 search_listv.Items.Clear();
-                search_listv.Items.AddRange(loadListView(CNIList.ToArray<Pat>(preSearchPatList), preSearchPatList_alAddWrapList));
+                search_listv.Items.AddRange(loadListView(ValneVo.ToArray<Pat>(preSearchPatList), preSearchPatList_alAddWrapList));
                 if (search_listv.Items.Count > 0)
                     search_listv.Items[0].Selected = true;
             }
@@ -313,14 +313,14 @@ namespace Callaren
             // neither the constructor nor getPat returns until the dialog is closed.
             if (showdialog)
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
                 ShowDialog();
             }
             else
             {
                 Show();
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 
         }
 
@@ -331,7 +331,7 @@ namespace Callaren
         private void this_FormClosing(object sender, FormClosingEventArgs e)
         {
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // The handler and createPat are cleared on every close, so whoever reuses the form
             // must set them again. getPat does this through setHandler.
@@ -346,18 +346,18 @@ namespace Callaren
                 this.Visible = false;
                 e.Cancel = true;
 
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end(1)"));
 
             }
             else
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end(2)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end(2)"));
 
         }
 
         protected override void Dispose(bool disposing)
         {
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
 
 
@@ -369,7 +369,7 @@ namespace Callaren
 
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 
         }
 
@@ -527,7 +527,7 @@ namespace Callaren
             String criteria = comboSearchCriteria.Text;
 
             //if not external handler, maybe loadPatient works better
-            if (CNIAdmin.Admin.getExternalSearchHandler() == null)
+            if (NORMETOAdmin.Admin.getExternalSearchHandler() == null)
             {
                 // With patients in memory and no external handler, a numeric account id that is
                 // valid in memory opens directly without going through the list.
@@ -536,7 +536,7 @@ namespace Callaren
                     int accId;
                     if (int.TryParse(search_text.Text, out accId))
                     {
-                        Pat p = CNIAdmin.Admin.getPatInMemory(accId);
+                        Pat p = NORMETOAdmin.Admin.getPatInMemory(accId);
 
                         if (p != null && !(p.invalid))
                         {
@@ -570,11 +570,11 @@ namespace Callaren
 
             // Import from webpages is refused in demo mode (except for support users) and in
             // data-evaluation mode.
-            if (CNIAdmin.supportUser == false && CNIAdmin.demoVersion == CNIAdmin.CPMversion.Demo)
+            if (NORMETOAdmin.supportUser == false && NORMETOAdmin.demoVersion == NORMETOAdmin.CPMversion.Demo)
             {
                 CustomMessageBox.ShowBox("Demo Only", "Crystal is currently in DEMO mode - importing patients from webpages disabled.");
             }
-            else if (CNIAdmin.demoVersion == CNIAdmin.CPMversion.DataEvaluationOnly)
+            else if (NORMETOAdmin.demoVersion == NORMETOAdmin.CPMversion.DataEvaluationOnly)
             {
                 CustomMessageBox.ShowBox("Data Evaluation Only", "Crystal is currently in DATA EVALUATION mode - importing patients from webpages disabled.");
 
@@ -733,7 +733,7 @@ namespace Callaren
                 {
                     String[] data = new String[2];
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                    data[0] = CNIAdmin.Admin.getPatientName(mfu[i], out alAddWrap);
+                    data[0] = NORMETOAdmin.Admin.getPatientName(mfu[i], out alAddWrap);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrap, DataActionType.ActionReadView, "Displaying", "in list");
                     data[1] = mfu[i].ToString();
                     mostRecentPatLV.Items.Add(
@@ -805,12 +805,12 @@ namespace Callaren
 
         private int getLocationID()
         {
-            if (!CNIAdmin.Admin.multiLocation || oldInvLoc.SelectedItem == null)
+            if (!NORMETOAdmin.Admin.multiLocation || oldInvLoc.SelectedItem == null)
             {
                 return 0;
             }
             else
-                return ((CNILocation)oldInvLoc.SelectedItem).locid;
+                return ((NORMETOLocation)oldInvLoc.SelectedItem).locid;
         }
 
         public virtual string getNickName(Pat p, out AuditLog_RecordAction.AddWrapper alAddWrap)
@@ -892,8 +892,8 @@ namespace Callaren
                 //search people in memory first
 
 
-                List<Pat> activePats = CNIAdmin.Admin.getActivePatsInMemory();
-                if (CNIList.NotNullOrEmpty(activePats))
+                List<Pat> activePats = NORMETOAdmin.Admin.getActivePatsInMemory();
+                if (ValneVo.NotNullOrEmpty(activePats))
                 {
                     for(int i = 0; i < activePats.Count; i++)
                     {
@@ -907,7 +907,7 @@ namespace Callaren
                         (type == "Account ID" || type == "EMR ID") && ap.acctid.ToString().StartsWith(text) ||
                         type == "POS ID" && ap.eppointid.ToString().StartsWith(text) ||
                    type == "Address" && ap.patient_address1?.ToLower().Contains(text) == true ||
-                   (type == "Birthday" || type == "Birthday - Full") && text.Length > 4 && ap.birthday.HasValue && CNIAdmin.displayDate(ap.birthday).StartsWith(text) ||
+                   (type == "Birthday" || type == "Birthday - Full") && text.Length > 4 && ap.birthday.HasValue && NORMETOAdmin.displayDate(ap.birthday).StartsWith(text) ||
                         type == "Nickname Last" && getNickName(ap, out alAddWrap).ToLower().StartsWith(text) ||
                         type == "SSN" && ap.ssn?.StartsWith(text) == true)
                         {
@@ -924,7 +924,7 @@ namespace Callaren
                 // matches.
                 if(radioAll.Checked)
                 {
-                    Pat[] tempAP = CNIAdmin.Admin.getPatients(text, CNIAdmin.Admin.getOriginalSearchCriteriaIndex(type), false, true, out alAddWrap);
+                    Pat[] tempAP = NORMETOAdmin.Admin.getPatients(text, NORMETOAdmin.Admin.getOriginalSearchCriteriaIndex(type), false, true, out alAddWrap);
                     for (int i = 0; i < tempAP.Length; i++)
                     {
                         mempats.Add(tempAP[i]);
@@ -936,7 +936,7 @@ namespace Callaren
             }
             else
             {
-                p = CNIAdmin.Admin.getPatients(text, CNIAdmin.Admin.getOriginalSearchCriteriaIndex(type), true, radioAll.Checked, out alAddWrap);
+                p = NORMETOAdmin.Admin.getPatients(text, NORMETOAdmin.Admin.getOriginalSearchCriteriaIndex(type), true, radioAll.Checked, out alAddWrap);
             }
 
             if (p == null)
@@ -960,7 +960,7 @@ namespace Callaren
                     if (pat.acctid <= 0)
                         continue;
 
-                    CNIList.Add<int>(ref acctids, pat.acctid);
+                    ValneVo.Add<int>(ref acctids, pat.acctid);
                 }
 
                 if (AuditLog_Status.auditLogIsEnabled())
@@ -1062,7 +1062,7 @@ namespace Callaren
                     // shows a message and runs no search.
                     if (text.Length < 10)
                         return;
-                    epsc.birthDate = CNIAdmin.readDate(text);
+                    epsc.birthDate = NORMETOAdmin.readDate(text);
                     if (!epsc.birthDate.HasValue)
                     {
                         CustomMessageBox.ShowBox("Birthday invalid", "Please correct birthday");
@@ -1097,7 +1097,7 @@ namespace Callaren
                     bwPats = null;
 
                 Pat[] ps;
-                ps = CNIAdmin.Admin.getExternalSearchHandler().returnPatsMatching(epsc, out alAddWrapPatArr);
+                ps = NORMETOAdmin.Admin.getExternalSearchHandler().returnPatsMatching(epsc, out alAddWrapPatArr);
 
                 // Results from a worker that was cancelled meanwhile are not stored.
                 if (!((System.ComponentModel.BackgroundWorker)sender).CancellationPending)
@@ -1135,7 +1135,7 @@ namespace Callaren
                 if (locid == 0 || pt.locid == locid)
                 {
                     String secondary = null;
-                    String date = CNIAdmin.displayDate(pt.birthday);
+                    String date = NORMETOAdmin.displayDate(pt.birthday);
                     switch (searchCriteria[searchcriteria])
                     {
                         case "Email":
@@ -1180,12 +1180,12 @@ namespace Callaren
                     data[1] = secondary;
                     data[2] = date;
                     // The balance shown is the patient balance plus the insurance balance.
-                    data[3] = CNIAdmin.displayMoney(pt.balance + pt.ins_balance, false);
-                    data[4] = CNIAdmin.displayDate(pt.lastexam);
+                    data[3] = NORMETOAdmin.displayMoney(pt.balance + pt.ins_balance, false);
+                    data[4] = NORMETOAdmin.displayDate(pt.lastexam);
                     data[5] = pt.locid.ToString();
                     data[6] = pt.acctid.ToString();
                     data[7] = (pt.active == false) ? "inactive" : "active";
-                    if (CNIAdmin.Admin.getExternalSearchHandler() != null)
+                    if (NORMETOAdmin.Admin.getExternalSearchHandler() != null)
                         data[8] = pt.eppointid.ToString();
 
                     if (EyecareLeadersSystem.SystemProp.IntegrationActiveForCurrentUser.Value == true)
@@ -1221,8 +1221,8 @@ namespace Callaren
                 List<Pat> mempats = new List<Pat>();
                 //search people in memory first
 
-                List<Pat> activePats = CNIAdmin.Admin.getActivePatsInMemory();
-                if (CNIList.NotNullOrEmpty(activePats))
+                List<Pat> activePats = NORMETOAdmin.Admin.getActivePatsInMemory();
+                if (ValneVo.NotNullOrEmpty(activePats))
                 {
                     for (int i = 0; i < activePats.Count; i++)
                     {
@@ -1236,7 +1236,7 @@ namespace Callaren
 
                 if (radioAll.Checked)
                 {
-                    Pat[] tempAP = CNIAdmin.Admin.getPatients(last, first, false, true, out alAddWrap);
+                    Pat[] tempAP = NORMETOAdmin.Admin.getPatients(last, first, false, true, out alAddWrap);
                     for (int i = 0; i < tempAP.Length; i++)
                     {
                         mempats.Add(tempAP[i]);
@@ -1248,7 +1248,7 @@ namespace Callaren
             }
             else
             {
-                p = CNIAdmin.Admin.getPatients(last, first, true, radioAll.Checked, out alAddWrap);
+                p = NORMETOAdmin.Admin.getPatients(last, first, true, radioAll.Checked, out alAddWrap);
             }
 
             if (p == null)
@@ -1290,7 +1290,7 @@ namespace Callaren
             this.limitSearchChk = new System.Windows.Forms.CheckBox();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.btnLoadLastSearch = new System.Windows.Forms.Button();
-            this.search_listv = new CNIListView();
+            this.search_listv = new NORMETOListView();
             this.columnHeader1 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader2 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader3 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
@@ -1301,9 +1301,9 @@ namespace Callaren
             this.columnHeader9 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader10 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.ecl_id_col = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
-            this.mostRecentPatLV = new CNIListView();
+            this.mostRecentPatLV = new NORMETOListView();
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
-            this.patSignedInLV = new CNIListView();
+            this.patSignedInLV = new NORMETOListView();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader11 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader12 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
@@ -1789,13 +1789,13 @@ namespace Callaren
 
 
 
-                if (CNIAdmin.Admin.getExternalSearchHandler() != null && searchEMR.Checked == false)
+                if (NORMETOAdmin.Admin.getExternalSearchHandler() != null && searchEMR.Checked == false)
                 {
                     int eppointid = Int32.Parse(search_listv.SelectedItems[0].SubItems[8].Text);
                     try
                     {
 
-                        IExternalPatientSearchHandler ih = CNIAdmin.Admin.getExternalSearchHandler();
+                        IExternalPatientSearchHandler ih = NORMETOAdmin.Admin.getExternalSearchHandler();
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
                         Patient p = ih.getPatient(eppointid);
                         acctid = p.acctid;
@@ -1808,7 +1808,7 @@ namespace Callaren
                             if (a != 0)
                             {
                                 acctid = a;
-                                p = CNIAdmin.Admin.getPatient(a, out alAddWrap);//try to get updated version of local crystal patient, so we don't overwrite valuable info.
+                                p = NORMETOAdmin.Admin.getPatient(a, out alAddWrap);//try to get updated version of local crystal patient, so we don't overwrite valuable info.
                             }
                         }
 
@@ -1816,10 +1816,10 @@ namespace Callaren
                         // saved.
                         if (p.acctid > 0)
                         {
-                            Patient op = CNIAdmin.Admin.getPatient(p.acctid, out alAddWrap);
+                            Patient op = NORMETOAdmin.Admin.getPatient(p.acctid, out alAddWrap);
                             Patient mp = ih.mergePatient(p, op); //load the external resource's updated demographic info
 
-                            CNIAdmin.Admin.updatePatient(mp, op);
+                            NORMETOAdmin.Admin.updatePatient(mp, op);
 
                         }
                         else
@@ -1827,7 +1827,7 @@ namespace Callaren
                             // Otherwise a local patient is created, and the external record is
                             // then updated from it. An id below 1 throws and is reported by the
                             // catch below.
-                            acctid = CNIAdmin.Admin.createPatient(p);
+                            acctid = NORMETOAdmin.Admin.createPatient(p);
                             if (acctid < 1)
                             {
                                 throw new System.ApplicationException("unable to create patient");
@@ -1850,7 +1850,7 @@ namespace Callaren
 
         private int searchForPatientByExternalID(int eappointid)
         {
-            return CNIAdmin.Admin.getAcctidFromEppointidPatients(eappointid);
+            return NORMETOAdmin.Admin.getAcctidFromEppointidPatients(eappointid);
         }
 
         public virtual void loadPatient(Int32 acctid)
@@ -1871,7 +1871,7 @@ namespace Callaren
                 }
             }
 
-            catch (CNIException)
+            catch (NORMETOException)
             {
             }
             ResumeLayout(true);
@@ -2083,7 +2083,7 @@ namespace Callaren
                 }
 
                 int selIndex;
-                if (CNIAdmin.Admin.getExternalSearchHandler() != null && searchEMR.Checked == false)
+                if (NORMETOAdmin.Admin.getExternalSearchHandler() != null && searchEMR.Checked == false)
                 {
                     // An external search runs on a background worker, so the findString pass below
                     // still sees the old list. bw_RunWorkerCompleted refills the list and selects
@@ -2236,7 +2236,7 @@ namespace Callaren
         {
             patSignedInLV.Items.Clear();
 
-            CNIAdmin.Admin.reloadScheduleMP(s);
+            NORMETOAdmin.Admin.reloadScheduleMP(s);
 
             for (int i = 0; i < s.Length; i++)
             {
@@ -2246,7 +2246,7 @@ namespace Callaren
                 {
                     String[] data = new String[5];
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                    data[0] = CNIAdmin.Admin.getPatientName(sch.acctid, out alAddWrap);
+                    data[0] = NORMETOAdmin.Admin.getPatientName(sch.acctid, out alAddWrap);
                     AuditLog_RecordAction.convertAndAdd2(alAddWrap, DataActionType.ActionReadView, "Displaying", "in list");
                     data[1] = sch.locid.ToString();
                     data[2] = getDocName(sch.empid);
@@ -2264,7 +2264,7 @@ namespace Callaren
         {
             // The employee list is loaded once and cached. An unknown id shows as its number.
             if (emps == null)
-                emps = CNIAdmin.Admin.getAllEmpSched();
+                emps = NORMETOAdmin.Admin.getAllEmpSched();
             for (int i = 0; i < emps.Length; i++)
                 if (emps[i].empid == empid)
                     return emps[i].initials;

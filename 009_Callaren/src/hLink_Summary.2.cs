@@ -17,21 +17,12 @@ using DORSAREN;
 using GaldeRel;
 using System.Text.RegularExpressions;
 using Tamir.SharpSsh;
-using CNI_File;
 using System.Drawing;
 using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using normeto.opti.medlineplus;
-using medlineplus;
-using cni.sye.easyappt;
-using DORSAREN.Utilities;
-using CNI_Primitives;
-using normeto.libs.Canadian_Claim_Integrations.Insight_2.EobDataReceipt;
 using Ionic.Zip;
-using CNI_MU;
 using VelteRix;
-using DORSAREN.Kno2_2015;
 using NorroZo;
-using CNI_Code;
 
 
 namespace Callaren
@@ -50,7 +41,7 @@ namespace Callaren
             hLinkBatch batch = batches[i];
             // Only hLink limits regeneration to refused batches; other claim types regenerate a
             // batch in any status.
-            if (curType == CNIAdmin.CadType.hLink && batch.Status != hLinkBatch.BatchStatus.Rejected)
+            if (curType == NORMETOAdmin.CadType.hLink && batch.Status != hLinkBatch.BatchStatus.Rejected)
             {
                 string msg = "Batches can only be regenerated if they are Refused.";
                 if (batch.Status == hLinkBatch.BatchStatus.PartialAccept)
@@ -105,7 +96,7 @@ namespace Callaren
             t.Id = 0;
             t.Status = hLinkTransaction.TransStatus.Pending;
             
-            if (curType == CNIAdmin.CadType.hLink)
+            if (curType == NORMETOAdmin.CadType.hLink)
             {
                 hLinkClaimForm f = new hLinkClaimForm(admin, 0, new EventHandler(addTransToLV), selections, t);
                 if (f.ShowDialog().Equals(DialogResult.OK))
@@ -117,7 +108,7 @@ namespace Callaren
                     if (int.TryParse(origTrans.BaseSegment.ChartNumber, out cn))
                     {
                         List<AuditLog_RecordAction.AddWrapper> list_away_aw = null;
-                        Invoice invoice = CNIAdmin.Admin.getInvoiceWithTrans(cn, ref list_away_aw);
+                        Invoice invoice = NORMETOAdmin.Admin.getInvoiceWithTrans(cn, ref list_away_aw);
                         if (invoice != null)
                         {
                             foreach (Trans tr in invoice.trans)
@@ -127,7 +118,7 @@ namespace Callaren
                                 if (tr.SentToHlink && tr.HlinkId == origTrans.Id)
                                 {
                                     tr.HlinkId = f.currentTrans.Id;
-                                    CNIAdmin.Admin.updateTrans(tr);
+                                    NORMETOAdmin.Admin.updateTrans(tr);
                                     break;
                                 }
                             }
@@ -135,7 +126,7 @@ namespace Callaren
                     }
                 }
             }
-            else if (curType == CNIAdmin.CadType.OHIP)
+            else if (curType == NORMETOAdmin.CadType.OHIP)
             {
                 // The OHIP form opens modeless, so no invoice relinking happens on this path. The
                 // cast needs the clone to be an OhipTransaction.
@@ -153,7 +144,7 @@ namespace Callaren
             hLinkResult result = results[i];
 
             form frm = new form();
-            CNIListView list = new CNIListView();
+            NORMETOListView list = new NORMETOListView();
             list.Size = new System.Drawing.Size(450, 400);
             list.Location = new System.Drawing.Point(20, 20);
             list.View = View.Details;
@@ -230,7 +221,7 @@ namespace Callaren
         {
             form frm = new form();
             frm.StartPosition = FormStartPosition.CenterScreen;
-            CNIListView list = new CNIListView();
+            NORMETOListView list = new NORMETOListView();
             list.Size = new System.Drawing.Size(850, 400);
             list.Location = new System.Drawing.Point(20, 20);
             list.View = View.Details;
@@ -328,15 +319,15 @@ namespace Callaren
             }
 
             // If the folder cannot be created, the message is shown and the method carries on.
-            if (!System.IO.Directory.Exists(CNIAdmin.rootDir + "\\hLink\\results"))
+            if (!System.IO.Directory.Exists(NORMETOAdmin.rootDir + "\\hLink\\results"))
             {
                 try
                 {
-                    System.IO.Directory.CreateDirectory(CNIAdmin.rootDir + "\\hLink\\results");
+                    System.IO.Directory.CreateDirectory(NORMETOAdmin.rootDir + "\\hLink\\results");
                 }
                 catch (Exception) 
                 {
-                    MessageBox.Show("Could not create dirctory: " + CNIAdmin.rootDir + "\\hLink\\results");
+                    MessageBox.Show("Could not create dirctory: " + NORMETOAdmin.rootDir + "\\hLink\\results");
                 }
             }
 
@@ -364,7 +355,7 @@ namespace Callaren
             // already present, so callers process all of them again.
             for (int i = 0; i < strArray.Length; i++)
             {
-                if (!File.Exists(CNIAdmin.rootDir + "\\hLink\\results\\" + strArray[i]))
+                if (!File.Exists(NORMETOAdmin.rootDir + "\\hLink\\results\\" + strArray[i]))
                 {
                     unchecked_yn = true;
                     break;
@@ -375,7 +366,7 @@ namespace Callaren
                 MessageBox.Show("No results available at this time.");
                 return new string[0];
             }
-            s.Get(strArray, CNIAdmin.rootDir + "\\hLink\\results");
+            s.Get(strArray, NORMETOAdmin.rootDir + "\\hLink\\results");
             s.Close();
             return strArray;
         }
@@ -404,7 +395,7 @@ namespace Callaren
             // The file-exists check runs only on that reload.
             if (string.IsNullOrEmpty(settings.PrivateKeyFile))
             {
-                settings.PrivateKeyFile = CNIAdmin.Admin.getCanadaPrivateKey(curType);
+                settings.PrivateKeyFile = NORMETOAdmin.Admin.getCanadaPrivateKey(curType);
                 if (string.IsNullOrEmpty(settings.PrivateKeyFile) || !System.IO.File.Exists(settings.PrivateKeyFile))
                 {
                     MessageBox.Show("Private key is invalid. Please make sure you've imported the Private Key.");
@@ -443,7 +434,7 @@ namespace Callaren
             OpenFileDialog fd = new OpenFileDialog();
             if (fd.ShowDialog() == DialogResult.OK)
             {
-                if(CNIAdmin.Admin.saveCanadaPrivateKey(curType, fd.FileName))
+                if(NORMETOAdmin.Admin.saveCanadaPrivateKey(curType, fd.FileName))
                     MessageBox.Show("Private Key has been Saved");
                 // Clearing the cached path makes the next ftpConnect reload it from the store.
                 // This happens even when saving the key failed.
@@ -498,8 +489,8 @@ namespace Callaren
                 CadTabControl.SelectedIndex = ind;                                
 
                 // unzip file
-                List<string> unZippedFiles = CNIAdmin.unZipFiles(CNIAdmin.rootDir + "\\hLink\\results\\" + batchFiles[k],
-                    CNIAdmin.rootDir+RALNEDOR_RESULTS_FOLDER, null, false, false, null);
+                List<string> unZippedFiles = NORMETOAdmin.unZipFiles(NORMETOAdmin.rootDir + "\\hLink\\results\\" + batchFiles[k],
+                    NORMETOAdmin.rootDir+RALNEDOR_RESULTS_FOLDER, null, false, false, null);
                                
                 // Every file extracted from the archive is read, whatever its name.
                 for (int i = 0; i < unZippedFiles.Count; i++)
@@ -627,7 +618,7 @@ namespace Callaren
         {
             // Acts on checked rows, not selected ones.
             if (lvTrans.CheckedItems.Count < 1) return;
-            string s = CNIEnum.GetEnumDescription(curType);
+            string s = MeldeVo.GetEnumDescription(curType);
             if (MessageBox.Show("Are you sure you want to permanently delete the selected claim(s)?"
                 + "\r\n\r\nNote: Do not delete claims that have been submitted to " + s, "Confirm Delete", MessageBoxButtons.YesNo) == DialogResult.Yes)
             {
@@ -656,12 +647,12 @@ namespace Callaren
                         // the lowercase type name is removed only when it points at this claim.
                         // The copy taken first is passed to updateInvoice with the changed
                         // invoice, and the change is written to the audit log.
-                        if (curType != CNIAdmin.CadType.hLink)  
+                        if (curType != NORMETOAdmin.CadType.hLink)  
                         {
                             if (inv.getCadID(curType) == transactions[ind].Id)
                             {
                                 Invoice cp = inv.MakeCopy(true,true);
-                                inv.xml = CNIcomponent.removeXML(inv.xml, Enum.GetName(typeof(CNIAdmin.CadType), curType).ToLower());
+                                inv.xml = CNIcomponent.removeXML(inv.xml, Enum.GetName(typeof(NORMETOAdmin.CadType), curType).ToLower());
                                 admin.updateInvoice(inv, cp);
 
                                 // generate audit log
@@ -781,13 +772,13 @@ namespace Callaren
             {
                 // The root name is the type name in upper case plus "Batch", so OHIP gives
                 // "OHIPBatch". hLink keeps its mixed case as "hLinkBatch".
-                string rootstring = Enum.GetName(typeof(CNIAdmin.CadType), curType).ToUpper() + "Batch";
-                if (curType == CNIAdmin.CadType.hLink) rootstring = "hLinkBatch";
-                treeview f = new treeview(CNIAdmin.XmlSerializeToString(batch), rootstring);
+                string rootstring = Enum.GetName(typeof(NORMETOAdmin.CadType), curType).ToUpper() + "Batch";
+                if (curType == NORMETOAdmin.CadType.hLink) rootstring = "hLinkBatch";
+                treeview f = new treeview(NORMETOAdmin.XmlSerializeToString(batch), rootstring);
             }
             else
             {
-                if (curType != CNIAdmin.CadType.hLink)
+                if (curType != NORMETOAdmin.CadType.hLink)
                     displayBatch(batch);
                 else
                 {
@@ -821,7 +812,7 @@ namespace Callaren
             // types look up the provider number for the claim type.
             if (comboBox.SelectedIndex == 0) return null;
             string empstrLocal = "";
-            if (curType == CNIAdmin.CadType.hLink)
+            if (curType == NORMETOAdmin.CadType.hLink)
             {
                 if (comboBox.SelectedItem is Employee) empstrLocal = ((Employee)comboBox.SelectedItem).npi;
             }
@@ -923,12 +914,12 @@ namespace Callaren
                     count++;
                     // Totals only the rows shown, in the integer units from getMoneyValue, which
                     // displayMoney formats.
-                    total += CNIAdmin.getMoneyValue(transactions[i].getClaimAmount());
+                    total += NORMETOAdmin.getMoneyValue(transactions[i].getClaimAmount());
                     lvTrans.Items.Add(li);
                 }
             }
             txtTotClaims.Text = count.ToString();
-            txtTotClaimsMoney.Text = BasicUtilities.currency_symbol + CNIAdmin.displayMoney(total, false);
+            txtTotClaimsMoney.Text = BasicUtilities.currency_symbol + NORMETOAdmin.displayMoney(total, false);
         }
     }
 }

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.libs.Canadian_Claim_Integrations;
-using normeto.libs.Canadian_Claim_Integrations.Alberta;
 using normeto.libs.Canadian_Claim_Integrations.Manitoba;
 using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using normeto.libs.Canadian_Claim_Integrations.Objects;
@@ -189,7 +188,7 @@ namespace Callaren
 				return 0;
 			}
 			else
-				return ((CNILocation)ComboLocation.SelectedItem).locid;
+				return ((NORMETOLocation)ComboLocation.SelectedItem).locid;
 		}
 		public virtual void reload(object sender, EventArgs f)
 		{
@@ -206,19 +205,19 @@ namespace Callaren
 			{
 				// Claims, batches, results and settings are refetched only when the province
 				// changes. A location change alone updates Locid and the multi-location controls.
-				if (curType != (CNIAdmin.CadType)ComboCadType.SelectedItem)
+				if (curType != (NORMETOAdmin.CadType)ComboCadType.SelectedItem)
 				{
 					setType();
-					if (curType == CNIAdmin.CadType.Alberta)
+					if (curType == NORMETOAdmin.CadType.Alberta)
 						block_enable_Settings(true, true, true);
-					else if (curType == CNIAdmin.CadType.Ontario)
+					else if (curType == NORMETOAdmin.CadType.Ontario)
 					{
 						block_enable_Settings(true, false, true);
 						CadTabControl.Controls.Add(tbDirectAccess);
 					}
-					else if (curType == CNIAdmin.CadType.Manitoba)
+					else if (curType == NORMETOAdmin.CadType.Manitoba)
 						block_enable_Settings(true, false, false);
-					if (curType != CNIAdmin.CadType.Ontario)
+					if (curType != NORMETOAdmin.CadType.Ontario)
 						CadTabControl.Controls.Remove(tbDirectAccess);
 					transactions = admin.getCanadaTrans(curType, locid, hLinkTransaction.TransStatus.Un_Batched, true);
 					batchNumber = admin.getCanadaBatchNumber();
@@ -239,7 +238,7 @@ namespace Callaren
 			}
 			// In multi-location Ontario, the settings block opens only once a real location is
 			// picked. Location 0 leaves just the web login fields.
-			if (admin.multiLocation && curType == CNIAdmin.CadType.Ontario) { //if multi-location
+			if (admin.multiLocation && curType == NORMETOAdmin.CadType.Ontario) { //if multi-location
 				if (locid != 0) {
 					block_enable_Settings(true, false, true);
 					labelMultiAllow.Visible = false;
@@ -255,14 +254,14 @@ namespace Callaren
 		public void loadComboType()
 		{
 
-			List<CNIAdmin.CadType> cadTypes = admin.getCadActiveTypes();
+			List<NORMETOAdmin.CadType> cadTypes = admin.getCadActiveTypes();
 			// With no active province the combo stays empty and curType is never set from it.
 			if (cadTypes.Count == 0)
 			{
 				System.Windows.Forms.MessageBox.Show("Missing Settings. Please go to Admin -> Company -> Billing -> EDI -> Canada Offices -> Unselect and reselect your provinces integration option. Then restart GarteLix.");
 			}
 			else {
-				foreach (CNIAdmin.CadType ct in cadTypes) ComboCadType.Items.Add(ct);
+				foreach (NORMETOAdmin.CadType ct in cadTypes) ComboCadType.Items.Add(ct);
 				if (cadTypes.Count > 1) ComboCadType.Visible = true;
 				if (ComboCadType.Items.Count > 0) {
 					// Setting the index raises SelectedIndexChanged. Any exception while selecting
@@ -276,8 +275,8 @@ namespace Callaren
 		}
 		void setType()
 		{
-			if (ComboCadType.SelectedItem != null && ComboCadType.SelectedItem is CNIAdmin.CadType)
-				curType = (CNIAdmin.CadType)ComboCadType.SelectedItem;
+			if (ComboCadType.SelectedItem != null && ComboCadType.SelectedItem is NORMETOAdmin.CadType)
+				curType = (NORMETOAdmin.CadType)ComboCadType.SelectedItem;
 		}
 		public void block_enable_Settings(bool setTo, bool ftp, bool webLogin)
 		{
@@ -337,7 +336,7 @@ namespace Callaren
 			txtboxHcvVersionCode.Leave -= HcvCodeLeaveEvent;
 			txtProviderULI.Leave -= checkProviderULIevent;
 
-			if (curType == CNIAdmin.CadType.Alberta)
+			if (curType == NORMETOAdmin.CadType.Alberta)
 			{
 				btnImportResult.Visible = true;
 				chkboxHlinkAutoRemit.Visible = true;
@@ -353,7 +352,7 @@ namespace Callaren
 				label10.Text = "FTP Password";
 				checkProviderULIevent = hLinkClaimForm.checkDigitOnLeave;
 			}
-			else if (curType == CNIAdmin.CadType.Ontario)
+			else if (curType == NORMETOAdmin.CadType.Ontario)
 			{
 				btnImportErrorReport.Visible = true;
 				btnBatchandSave.Visible = true;
@@ -370,7 +369,7 @@ namespace Callaren
 				HcvCodeLeaveEvent = OHIPClaimForm.checkVersionCode;
 				checkProviderULIevent = OHIPClaimForm.checkProviderULIOnLeave;
 			}
-			else if (curType == CNIAdmin.CadType.Manitoba)
+			else if (curType == NORMETOAdmin.CadType.Manitoba)
 			{
 				label3.Visible = comboFacilityNumber.Visible = true;
 				btnBatchandSave.Visible = true;
@@ -500,7 +499,7 @@ namespace Callaren
 		/// </summary>
 		void btnPrintClaims_Click(object sender, EventArgs e)
 		{
-			CNIListView lv = new CNIListView();
+			NORMETOListView lv = new NORMETOListView();
 			lv.Size = new Size(1250, 400);
 			lv.View = System.Windows.Forms.View.Details;
 			lv.GridLines = true;
@@ -533,7 +532,7 @@ namespace Callaren
 				btnPrintLv.Location = new Point(5, 5);
 				btnPrintLv.Click += new EventHandler(btnPrint_Click);
 				f.Controls.Add(btnPrintLv);
-				CNIListView lvPreviewRemit = new CNIListView();
+				NORMETOListView lvPreviewRemit = new NORMETOListView();
 				lvPreviewRemit.Size = new Size(1250, 400);
 				lvPreviewRemit.Location = new Point(20, 40);
 				lvPreviewRemit.View = System.Windows.Forms.View.Details;
@@ -566,7 +565,7 @@ namespace Callaren
 				lvPreviewRemit.Columns.Add(clmExp);
 
 				// set all found transactions to rejected
-				List<OhipTransaction> otList = normeto.opti.utilities.CNIList.CastListToDerived<hLinkTransaction, OhipTransaction>(transactions);
+				List<OhipTransaction> otList = normeto.opti.utilities.ValneVo.CastListToDerived<hLinkTransaction, OhipTransaction>(transactions);
 
 				string filepath = openfile.FileName;
 				OhipErrorReport er = OhipErrorReport.getErrorReport(filepath, admin);
@@ -647,7 +646,7 @@ namespace Callaren
 			lblTotal.Location = new System.Drawing.Point(tbTotal.Location.X - 35, tbTotal.Location.Y + 3);
 			lblTotal.Text = "Total:";
 			f.Controls.Add(lblTotal);
-			CNIListView lvPreviewRemit = new CNIListView();
+			NORMETOListView lvPreviewRemit = new NORMETOListView();
 			lvPreviewRemit.Size = new Size(1250, 400);
 			lvPreviewRemit.Location = new Point(20, 40);
 			lvPreviewRemit.View = System.Windows.Forms.View.Details;
@@ -724,7 +723,7 @@ namespace Callaren
 				filePath = saveDialog.SelectedPath;
 				// The combo shows descriptions; the matching webActionType is looked up from the
 				// description text.
-				webLog.exportReport(filePath, dtWebLogStart.Value, dtWebLogEnd.Value, normeto.opti.utilities.CNIEnum.GetValueFromDescription<webActionType>(((webAction)cmboxActionType.SelectedItem).Description), curType, admin);
+				webLog.exportReport(filePath, dtWebLogStart.Value, dtWebLogEnd.Value, normeto.opti.utilities.MeldeVo.GetValueFromDescription<webActionType>(((webAction)cmboxActionType.SelectedItem).Description), curType, admin);
 			}
 			else
 				MessageBox.Show("A file path must be chosen");

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using normeto.libs;
-using normeto.opti.Ohip;
 using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using normeto.libs.Canadian_Claim_Integrations.Objects.Ohip;
 

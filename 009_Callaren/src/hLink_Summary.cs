@@ -21,20 +21,20 @@ namespace Callaren
             hLinkTransaction transaction = this.getSelectedTrans();
             if (transaction == null)
                 return;
-            if (this.curType == CNIAdmin.CadType.hLink)
+            if (this.curType == NORMETOAdmin.CadType.hLink)
             {
                 hLinkTransaction trans = transaction.Clone();
                 hLinkClaimForm hLinkClaimForm = new hLinkClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, trans);
                 hLinkClaimForm.Show();
             }
-            if (this.curType == CNIAdmin.CadType.OHIP)
+            if (this.curType == NORMETOAdmin.CadType.OHIP)
             {
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction OhipTransaction = (normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction)transaction;
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction ohipTransaction = OhipTransaction.Clone();
                 OHIPClaimForm OHIPClaimForm = new OHIPClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, ohipTransaction);
                 OHIPClaimForm.Show();
             }
-            if (this.curType == CNIAdmin.CadType.MHSAL)
+            if (this.curType == NORMETOAdmin.CadType.MHSAL)
             {
                 normeto.libs.Canadian_Claim_Integrations.Manitoba.MHSALTransaction MHSALTransaction = (normeto.libs.Canadian_Claim_Integrations.Manitoba.MHSALTransaction)transaction;
                 var mhsalTransaction = (normeto.libs.Canadian_Claim_Integrations.Manitoba.MHSALTransaction)transaction.Clone();
@@ -112,7 +112,7 @@ namespace Callaren
             transaction2.CreateDate = DateTime.Now;
             transaction2.Status = hLinkTransaction.TransStatus.Incomplete;
             transaction2.ActionCode = "Change";
-            if (this.curType == CNIAdmin.CadType.hLink)
+            if (this.curType == NORMETOAdmin.CadType.hLink)
             {
                 hLinkClaimForm hLinkClaimForm = new hLinkClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, transaction2);
                 hLinkClaimForm.Show();
@@ -120,7 +120,7 @@ namespace Callaren
             else
             {
                 // Types other than H-Link and OHIP open no form.
-                if (this.curType != CNIAdmin.CadType.OHIP)
+                if (this.curType != NORMETOAdmin.CadType.OHIP)
                     return;
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction OhipTransaction = (normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction)transaction2;
                 OHIPClaimForm OHIPClaimForm = new OHIPClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, OhipTransaction);
@@ -149,11 +149,11 @@ namespace Callaren
                 transaction2.ActionCode = action;
                 transaction2.CreateDate = DateTime.Now;
                 transaction2.Status = hLinkTransaction.TransStatus.Incomplete;
-                if (this.curType == CNIAdmin.CadType.hLink)
+                if (this.curType == NORMETOAdmin.CadType.hLink)
                     new hLinkClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, transaction2).Show();
                 // An H-Link claim also reaches this check and returns here; only OHIP opens the
                 // OHIP form.
-                if (this.curType != CNIAdmin.CadType.OHIP)
+                if (this.curType != NORMETOAdmin.CadType.OHIP)
                     return;
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction OhipTransaction = (normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction)transaction2;
                 new OHIPClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, OhipTransaction).Show();
@@ -174,7 +174,7 @@ namespace Callaren
                 this.Cursor = Cursors.WaitCursor;
                 List<long> longList = new List<long>();
                 hLinkBatch batch = (hLinkBatch)null;
-                if (this.curType == CNIAdmin.CadType.hLink)
+                if (this.curType == NORMETOAdmin.CadType.hLink)
                 {
                     // An empty prefix box falls back to the saved submitter prefix.
                     if (this.txtSubPrefix.Text == "")
@@ -182,7 +182,7 @@ namespace Callaren
                     else
                         batch = new hLinkBatch(this.txtSubPrefix.Text);
                 }
-                if (this.curType == CNIAdmin.CadType.OHIP)
+                if (this.curType == NORMETOAdmin.CadType.OHIP)
                 {
                     if (this.txtSubPrefix.Text == "")
                         batch = (hLinkBatch)new normeto.libs.Canadian_Claim_Integrations.Ontario.OhipBatch(this.settings.SubmitterPrefix);
@@ -268,11 +268,11 @@ namespace Callaren
                 List<long> longList = new List<long>();
                 hLinkBatch batch = (hLinkBatch)null;
                 // The prefix box is used as typed here, with no fallback to the saved prefix.
-                if (this.curType == CNIAdmin.CadType.hLink)
+                if (this.curType == NORMETOAdmin.CadType.hLink)
                     batch = new hLinkBatch(this.txtSubPrefix.Text);
-                if (this.curType == CNIAdmin.CadType.OHIP)
+                if (this.curType == NORMETOAdmin.CadType.OHIP)
                     batch = (hLinkBatch)new normeto.libs.Canadian_Claim_Integrations.Ontario.OhipBatch(this.txtSubPrefix.Text);
-                if (this.curType == CNIAdmin.CadType.MHSAL)
+                if (this.curType == NORMETOAdmin.CadType.MHSAL)
                     batch = (hLinkBatch)new normeto.libs.Canadian_Claim_Integrations.Manitoba.MhsalBatch(this.txtSubPrefix.Text);
                 hLinkBatch hLinkBatch1 = batch;
                 long num1 = this.batchNumber;
@@ -340,7 +340,7 @@ namespace Callaren
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             String path = "";
             String str = "";
-            if (this.curType == CNIAdmin.CadType.hLink)
+            if (this.curType == NORMETOAdmin.CadType.hLink)
             {
                 saveFileDialog.Filter = "Zip File(*.zip)|*.zip";
                 if (saveFileDialog.ShowDialog() != DialogResult.OK)
@@ -350,7 +350,7 @@ namespace Callaren
                 // is zipped into the chosen name and then deleted.
                 path = saveFileDialog.FileName.Substring(0, saveFileDialog.FileName.LastIndexOf(".")) + ".txt";
             }
-            if (this.curType == CNIAdmin.CadType.OHIP || this.curType == CNIAdmin.CadType.MHSAL)
+            if (this.curType == NORMETOAdmin.CadType.OHIP || this.curType == NORMETOAdmin.CadType.MHSAL)
             {
                 // OHIP and MHSAL batches are always saved only, never zipped or sent, whatever the
                 // caller passed.
@@ -363,9 +363,9 @@ namespace Callaren
                 path = "H" + hLink_Summary.getMonthChar().ToString();
                 if (!String.IsNullOrEmpty(OhipBaseSegment.MXml))
                     OhipBaseSegment.get_Mxml(this.locid);
-                if (this.curType == CNIAdmin.CadType.OHIP)
+                if (this.curType == NORMETOAdmin.CadType.OHIP)
                     str = OhipBatch.getBatchStringOHIP(this.admin);
-                if (this.curType == CNIAdmin.CadType.MHSAL)
+                if (this.curType == NORMETOAdmin.CadType.MHSAL)
                     str = ((normeto.libs.Canadian_Claim_Integrations.Manitoba.MhsalBatch)OhipBatch).getBatchStringMHSAL(this.admin);
                 // With no facility in the settings, the settings' ULI is used. Otherwise the first
                 // claim's facility is used, or its ULI when that is empty. Both callers only get
@@ -398,7 +398,7 @@ namespace Callaren
                 streamWriter.Close();
                 if (!local)
                 {
-                    CNIAdmin.zipFiles(new String[] { path }, saveFileDialog.FileName, (String)null, (BackgroundWorker)null);
+                    NORMETOAdmin.zipFiles(new String[] { path }, saveFileDialog.FileName, (String)null, (BackgroundWorker)null);
                     File.Delete(path);
                     if (!this.sendBatch(saveFileDialog.FileName))
                     {
@@ -696,7 +696,7 @@ namespace Callaren
             // With an empty DisplayMember, the combo shows each code's ToString text.
             combo.DisplayMember = "";
             combo.Items.AddRange((object[])codes);
-            CNIAdmin.AdjustComboWidthToText(combo);
+            NORMETOAdmin.AdjustComboWidthToText(combo);
         }
 
         /// <summary>
@@ -709,7 +709,7 @@ namespace Callaren
             String[] strArray = this.downloadClaimResults();
             for (int index1 = 0; index1 < strArray.Length; ++index1)
             {
-                foreach (String szFile in CNIAdmin.unZipFiles(CNIAdmin.rootDir + "\\hLink\\results\\" + strArray[index1], CNIAdmin.rootDir + "\\hLink\\results", (String)null, true, false, (BackgroundWorker)null))
+                foreach (String szFile in NORMETOAdmin.unZipFiles(NORMETOAdmin.rootDir + "\\hLink\\results\\" + strArray[index1], NORMETOAdmin.rootDir + "\\hLink\\results", (String)null, true, false, (BackgroundWorker)null))
                     this.ReadResultFile(szFile);
             }
             this.Cursor = Cursors.Arrow;
@@ -732,8 +732,8 @@ namespace Callaren
         /// </summary>
         private void ReadResultFile(String file)
         {
-            Invoice[] insBalInvoices = CNIAdmin.Admin.getAllPatsWithInsBalanceCanada(this.curType);
-            int cadInsid = CNIAdmin.Admin.getCADInsid(this.curType);
+            Invoice[] insBalInvoices = NORMETOAdmin.Admin.getAllPatsWithInsBalanceCanada(this.curType);
+            int cadInsid = NORMETOAdmin.Admin.getCADInsid(this.curType);
             List<Invoice> invoiceList = new List<Invoice>();
             hLinkResult[] hlResults = hLinkResult.gethLinkResults(file);
             List<hLinkResult> hLinkResultList = new List<hLinkResult>();
@@ -809,7 +809,7 @@ namespace Callaren
                                                 // invoice's ins_balance drops by 4500.
                                                 long num = transaction1.ins_bal;
                                                 String text = "Payment for Claim #" + hlResults[index1].ClaimNumber;
-                                                TransP transaction2 = new TransP(0, new DateTime?(hlResults[index1].AssessmentDate), invoiceToUpdate.invoice, 0L, -num, cadInsid, 21, CNIcomponent.makexml(text, "a"), ((CNIObject)invoiceToUpdate).locid, 0);
+                                                TransP transaction2 = new TransP(0, new DateTime?(hlResults[index1].AssessmentDate), invoiceToUpdate.invoice, 0L, -num, cadInsid, 21, CNIcomponent.makexml(text, "a"), ((NORMETOObject)invoiceToUpdate).locid, 0);
                                                 invoiceToSave.ins_balance += transaction2.ins_bal;
                                                 invoiceToSave.addPay(transaction2);
                                             }
@@ -836,7 +836,7 @@ namespace Callaren
                     Invoice dt = ((IEnumerable<Invoice>)insBalInvoices).FirstOrDefault<Invoice>((Func<Invoice, bool>)(i => i.invoice == invoice.invoice));
                     // The copy is saved together with the invoice as first read from the
                     // insurance-balance list.
-                    CNIAdmin.Admin.updateInvoice(invoice, dt);
+                    NORMETOAdmin.Admin.updateInvoice(invoice, dt);
                     stringBuilder.AppendLine(invoice.invoice.ToString());
                 }
                 MessageBox.Show(invoiceList.Count.ToString() + " Invoices Updated");
@@ -844,9 +844,9 @@ namespace Callaren
                 // invoice changed.
                 if (invoiceList.Count <= 0)
                     return;
-                if (!Directory.Exists(CNIAdmin.rootDir + "\\Canada_ClaimResults"))
-                    Directory.CreateDirectory(CNIAdmin.rootDir + "\\Canada_ClaimResults");
-                String str = CNIAdmin.rootDir + "\\Canada_ClaimResults\\RemittanceInvoices_" + DateTime.Now.ToString("MM-dd-yyyy hh_mm_ss");
+                if (!Directory.Exists(NORMETOAdmin.rootDir + "\\Canada_ClaimResults"))
+                    Directory.CreateDirectory(NORMETOAdmin.rootDir + "\\Canada_ClaimResults");
+                String str = NORMETOAdmin.rootDir + "\\Canada_ClaimResults\\RemittanceInvoices_" + DateTime.Now.ToString("MM-dd-yyyy hh_mm_ss");
                 File.WriteAllText(str, stringBuilder.ToString());
                 File.Open(str, FileMode.Open);
             }
@@ -873,8 +873,8 @@ namespace Callaren
                 text = "Refused";
             if (result.ResultAction2 == "R")
                 text += " (Reversed)";
-            String str1 = CNIAdmin.displayMoney(result.AssessedAmount, false);
-            String str2 = CNIAdmin.displayMoney(result.ClaimedAmount, false);
+            String str1 = NORMETOAdmin.displayMoney(result.AssessedAmount, false);
+            String str2 = NORMETOAdmin.displayMoney(result.ClaimedAmount, false);
             // The last column is the hidden index that getSelectedResult reads back.
             return new ListViewItem(new String[7]
       {

@@ -26,7 +26,7 @@ namespace Callaren
 
         public hl7_record_viewer(hl7_record hl7Rec)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.hl7Rec = hl7Rec;
 
             this.InitializeComponent();
@@ -36,7 +36,7 @@ namespace Callaren
             this.Controls.Remove(this.immzQueryCtrl);
 
             this.load();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -45,13 +45,13 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         # endregion
@@ -76,7 +76,7 @@ namespace Callaren
                     hl7Rec.acctid, null, false, hl7Rec.id, null,
                     "hl7_record", 0,
                     null,
-                    CNIAdmin.DataType.HL7_RECORD, CNIAdmin.DataViewType.HISTORIC_RECORD, CNIAdmin.DataActionType.VIEW, false, null, null, null
+                    NORMETOAdmin.DataType.HL7_RECORD, NORMETOAdmin.DataViewType.HISTORIC_RECORD, NORMETOAdmin.DataActionType.VIEW, false, null, null, null
                 );
                 rec_auditRec.description = "Displaying HL7 Record";
                 if (hl7Rec.type.Equals(hl7_record.hl7_record_type.IMMUNIZATION)) rec_auditRec.description += " (Immunization)";
@@ -122,7 +122,7 @@ namespace Callaren
 
             rv_interface.ResultViewerCtrl.NotesCtrl.ViewTypeLbl.Text = "Errors:";
 
-            if (CNIList.NotNullOrEmpty(hl7Rec.msgList))
+            if (ValneVo.NotNullOrEmpty(hl7Rec.msgList))
             {
                 foreach (hl7_message msg in hl7Rec.msgList)
                 {
@@ -143,7 +143,7 @@ namespace Callaren
             {
                 rv_interface.ResultViewerCtrl.MsgCtrl.TextRTB.Text = resultMsg.Message;
 
-                CNIErrorTracker errorTracker = new CNIErrorTracker();
+                NORMETOErrorTracker errorTracker = new NORMETOErrorTracker();
                 // The tracker is only checked after read has run, so read must stay ahead of the
                 // error check below.
                 resultMsg.read(errorTracker);

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using DORSAREN;
-using DORSAREN.WindowsHL7;
-using DORSAREN.WindowsHL7.Controls;
 using Callaren;
 
 namespace Callaren

@@ -1,5 +1,4 @@
 using DORSAREN;
-using DORSAREN.WindowsHL7.Controls;
 
 
 namespace Callaren

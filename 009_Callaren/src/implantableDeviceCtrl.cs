@@ -34,15 +34,15 @@ namespace Callaren
             {
                 List<Control> controls = null;
                 // If the children cannot be collected, nothing is changed.
-                if (!CNIControl.getAllSubControls(this, ref controls))
+                if (!NORMETOControl.getAllSubControls(this, ref controls))
                     return;
 
-                CNIControl.setReadOnly(value, controls);
+                NORMETOControl.setReadOnly(value, controls);
 
                 List<Type> skip = new List<Type>();
                 skip.Add(typeof(DataGridView));
 
-                CNIControl.enable(!value, skip, controls);
+                NORMETOControl.enable(!value, skip, controls);
             }
         }
 

@@ -66,17 +66,17 @@ namespace Callaren
             this.statusCmbBx = new System.Windows.Forms.ComboBox();
             this.testOutputRTB = new System.Windows.Forms.RichTextBox();
             this.testPercentEncodedTB = new System.Windows.Forms.TextBox();
-            this.lookupResultLV = new normeto.libs.CNIListView();
+            this.lookupResultLV = new normeto.libs.NORMETOListView();
             this.descCol = new System.Windows.Forms.ColumnHeader();
             this.valueCol = new System.Windows.Forms.ColumnHeader();
             this.tabControl1 = new System.Windows.Forms.TabControl();
             this.lookupResultTP = new System.Windows.Forms.TabPage();
             this.parseResultTP = new System.Windows.Forms.TabPage();
-            this.parsedResultLV = new normeto.libs.CNIListView();
+            this.parsedResultLV = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.snomedTP = new System.Windows.Forms.TabPage();
-            this.snomedResultLV = new normeto.libs.CNIListView();
+            this.snomedResultLV = new normeto.libs.NORMETOListView();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
             this.iaGs1Panel.SuspendLayout();
@@ -900,7 +900,7 @@ namespace Callaren
         private System.Windows.Forms.RichTextBox udiRTB;
         private System.Windows.Forms.Label udiLbl;
         private System.Windows.Forms.Button cancelBtn;
-        private normeto.libs.CNIListView lookupResultLV;
+        private normeto.libs.NORMETOListView lookupResultLV;
         private System.Windows.Forms.Button parseFieldsFromUdiBtn;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ColumnHeader descCol;
@@ -921,11 +921,11 @@ namespace Callaren
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage lookupResultTP;
         private System.Windows.Forms.TabPage parseResultTP;
-        private normeto.libs.CNIListView parsedResultLV;
+        private normeto.libs.NORMETOListView parsedResultLV;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.TabPage snomedTP;
-        private normeto.libs.CNIListView snomedResultLV;
+        private normeto.libs.NORMETOListView snomedResultLV;
         private System.Windows.Forms.ColumnHeader columnHeader3;
         private System.Windows.Forms.ColumnHeader columnHeader4;
     }

@@ -18,7 +18,7 @@ namespace Callaren
         private static List<Control> controlList = null;
 
         /// <summary>
-        /// These control types are passed with controlList to CNIControl.enable when the form
+        /// These control types are passed with controlList to NORMETOControl.enable when the form
         /// switches between busy and idle.
         /// </summary>
         private static List<Type> typeList = new List<Type> { typeof(NumericUpDown), typeof(TextBox), typeof(RichTextBox), 
@@ -37,12 +37,12 @@ namespace Callaren
         /// </summary>
         private implantableDevice_Add()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             InitializeComponent();
             // This runs after InitializeComponent, because the sub-controls must exist before they
             // are gathered.
-            CNIControl.getAllSubControls(this, ref controlList);
+            NORMETOControl.getAllSubControls(this, ref controlList);
 
             // The agencies are added in this order. Index 0 is GS1, so the default selection shows
             // the GS1 panel.
@@ -58,16 +58,16 @@ namespace Callaren
             // Index 0 is also the fallback in load when no status code is stored.
             statusCmbBx.SelectedIndex = 0;
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         public implantableDevice_Add(implantableDeviceWrapper implantableDeviceWrap) : this(implantableDeviceWrap, false) { }
         public implantableDevice_Add(implantableDeviceWrapper implantableDeviceWrap, bool readOnly)
             : this()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             this.readOnly = readOnly;
-            if (this.readOnly) CNIControl.setDateTimePickerValuesToMin(this);
+            if (this.readOnly) NORMETOControl.setDateTimePickerValuesToMin(this);
 
             // The form works on what BasicUtilities.clone returns, not on the caller's reference.
             if (implantableDeviceWrap != null) this.implantableDeviceWrap = BasicUtilities.clone(implantableDeviceWrap, true, true);
@@ -78,14 +78,14 @@ namespace Callaren
             if (this.implantableDeviceWrap.MrImplantableDevice.implantableDevice == null) this.implantableDeviceWrap.MrImplantableDevice.implantableDevice = new ImplantableDevice();
             load(this.implantableDeviceWrap, true, true, true);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private System.ComponentModel.IContainer components = null;
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (disposing && (components != null))
             {
@@ -93,7 +93,7 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         #region event handlers
@@ -197,7 +197,7 @@ namespace Callaren
         /// <param name="e"></param>
         private void saveBtn_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker errTracker = new CNIErrorTracker();
+            NORMETOErrorTracker errTracker = new NORMETOErrorTracker();
             // A Save click looks up, writes to the database, closes on success and prompts on
             // error.
             save(true, true, true, true, ref errTracker);
@@ -315,7 +315,7 @@ namespace Callaren
                 && wrap.acctid > 0
                 && wrap.fid > 0)
             {
-                AuditLog_RecordAction ara = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, CNIAdmin.DataType.ImplantableDevice, CNIAdmin.DataActionType.View);
+                AuditLog_RecordAction ara = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, NORMETOAdmin.DataType.ImplantableDevice, NORMETOAdmin.DataActionType.View);
                 ara.description = "Displaying Implantable Device";
                 AuditLog_RecordAction.add(ara);
             }
@@ -485,9 +485,9 @@ namespace Callaren
         /// up, writes to the database and closes. It returns false only from the validation prompt
         /// above the lookup; every other path returns true.
         /// </summary>
-        private bool save(bool lookupAndSave, bool saveToDb, bool closeOnSaveSuccess, bool promptError, ref CNIErrorTracker errTracker)
+        private bool save(bool lookupAndSave, bool saveToDb, bool closeOnSaveSuccess, bool promptError, ref NORMETOErrorTracker errTracker)
         {
-            if (errTracker == null) errTracker = new CNIErrorTracker();
+            if (errTracker == null) errTracker = new NORMETOErrorTracker();
             if (implantableDeviceWrap == null) implantableDeviceWrap = new implantableDeviceWrapper();
             if (implantableDeviceWrap.MrImplantableDevice == null) implantableDeviceWrap.MrImplantableDevice = new MedRecImplantableDevice();
             if (implantableDeviceWrap.MrImplantableDevice.implantableDevice == null) implantableDeviceWrap.MrImplantableDevice.implantableDevice = new ImplantableDevice();
@@ -588,7 +588,7 @@ namespace Callaren
 
             // Controls of the listed types are disabled during the lookup. The block below
             // re-enables them on every path except the one that closes the form.
-            CNIControl.enable(false, typeList, controlList);
+            NORMETOControl.enable(false, typeList, controlList);
             statusLbl.Text = "Busy";
             statusLbl.ForeColor = System.Drawing.Color.DarkRed;
 
@@ -623,7 +623,7 @@ namespace Callaren
                 load(implantableDeviceWrap, true, true, true);
                 statusLbl.Text = "Idle";
                 statusLbl.ForeColor = System.Drawing.Color.Green;
-                CNIControl.enable(true, typeList, controlList);
+                NORMETOControl.enable(true, typeList, controlList);
             }
             // Messages are shown even after the form has closed. The box title is "Error" when any
             // error is fatal and "Warning" otherwise.
@@ -634,7 +634,7 @@ namespace Callaren
 
         private void generateUdiFromFields()
         {
-            CNIErrorTracker errTracker = new CNIErrorTracker();
+            NORMETOErrorTracker errTracker = new NORMETOErrorTracker();
             // The UDI box is emptied before the fields are copied. The device therefore starts
             // with no UDI and the worker builds it from the fields alone.
             udiRTB.Text = string.Empty;
@@ -658,9 +658,9 @@ namespace Callaren
         /// </summary>
         public class GenerateUdiArgument
         {
-            public CNIErrorTracker errTracker;
+            public NORMETOErrorTracker errTracker;
 
-            public GenerateUdiArgument(CNIErrorTracker errTracker)
+            public GenerateUdiArgument(NORMETOErrorTracker errTracker)
             {
                 this.errTracker = errTracker;
             }
@@ -673,7 +673,7 @@ namespace Callaren
             if(e != null && e.Argument != null && e.Argument is GenerateUdiArgument) arg = (GenerateUdiArgument)e.Argument;
 
             UIHelper.UIThreadInvokeSync(this, () => {
-                CNIControl.enable(false, typeList, controlList);
+                NORMETOControl.enable(false, typeList, controlList);
                 // Cancel is re-enabled after the bulk disable, so the form can be closed while the
                 // lookup runs.
                 cancelBtn.Enabled = true;
@@ -701,7 +701,7 @@ namespace Callaren
                                 
                 statusLbl.Text = "Idle";
                 statusLbl.ForeColor = System.Drawing.Color.Green;
-                CNIControl.enable(true, typeList, controlList);
+                NORMETOControl.enable(true, typeList, controlList);
 
                 if (!string.IsNullOrEmpty(arg.errTracker.ErrorMsg)) MessageBox.Show(arg.errTracker.ErrorMsg, arg.errTracker.ContainsFatalError ? "Error" : "Warning");
             });
@@ -723,10 +723,10 @@ namespace Callaren
 
         private void parseFieldsFromUdiBw_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            CNIErrorTracker errTracker = new CNIErrorTracker();
+            NORMETOErrorTracker errTracker = new NORMETOErrorTracker();
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
-                CNIControl.enable(false, typeList, controlList);
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
+                NORMETOControl.enable(false, typeList, controlList);
                 cancelBtn.Enabled = true;
                 statusLbl.Text = "Busy";
                 statusLbl.ForeColor = System.Drawing.Color.DarkRed;
@@ -736,7 +736,7 @@ namespace Callaren
             if (implantableDeviceWrap.MrImplantableDevice == null) implantableDeviceWrap.MrImplantableDevice = new MedRecImplantableDevice();
             if (implantableDeviceWrap.MrImplantableDevice.implantableDevice == null) implantableDeviceWrap.MrImplantableDevice.implantableDevice = new ImplantableDevice();
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 implantableDeviceWrap.MrImplantableDevice.implantableDevice.clear();
                 implantableDeviceWrap.MrImplantableDevice.implantableDevice.udi = udiRTB.Text;
                 // The UDI is copied into the device before clear(false, true) runs, because that
@@ -748,14 +748,14 @@ namespace Callaren
             string responseString = null;
             bool success = implantableDeviceWrap.MrImplantableDevice.implantableDevice.lookupByAndParseUdi(ref responseString, ref errTracker);
             
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 // The raw lookup response goes to testOutputRTB when one was returned.
                 if(responseString != null) testOutputRTB.Text = responseString;                
                 load(implantableDeviceWrap, false, false, true);
 
                 statusLbl.Text = "Idle";
                 statusLbl.ForeColor = System.Drawing.Color.Green;
-                CNIControl.enable(true, typeList, controlList);
+                NORMETOControl.enable(true, typeList, controlList);
 
                 if (!string.IsNullOrEmpty(errTracker.ErrorMsg)) MessageBox.Show(errTracker.ErrorMsg, errTracker.ContainsFatalError ? "Error" : "Warning");
             });
@@ -774,15 +774,15 @@ namespace Callaren
         /// </summary>
         public void correctControlsPostProc()
         {
-            deviceIdTB.Tag = new CNIControl.ControlTag("Device ID");
-            statusCmbBx.Tag = new CNIControl.ControlTag("Status");
-            startDTP.Tag = new CNIControl.ControlTag("Start Date");
-            endDTP.Tag = new CNIControl.ControlTag("End Date");
-            iaCmbBx.Tag = new CNIControl.ControlTag("Device ID Issuing Agency");
-            udiRTB.Tag = new CNIControl.ControlTag("Unique Device Identifier");            
-            lookupResultLV.Tag = new CNIControl.ControlTag("Lookup Results");            
-            parsedResultLV.Tag = new CNIControl.ControlTag("Parsed Results");
-            snomedResultLV.Tag = new CNIControl.ControlTag("SNOMED Results");
+            deviceIdTB.Tag = new NORMETOControl.ControlTag("Device ID");
+            statusCmbBx.Tag = new NORMETOControl.ControlTag("Status");
+            startDTP.Tag = new NORMETOControl.ControlTag("Start Date");
+            endDTP.Tag = new NORMETOControl.ControlTag("End Date");
+            iaCmbBx.Tag = new NORMETOControl.ControlTag("Device ID Issuing Agency");
+            udiRTB.Tag = new NORMETOControl.ControlTag("Unique Device Identifier");            
+            lookupResultLV.Tag = new NORMETOControl.ControlTag("Lookup Results");            
+            parsedResultLV.Tag = new NORMETOControl.ControlTag("Parsed Results");
+            snomedResultLV.Tag = new NORMETOControl.ControlTag("SNOMED Results");
         }
     }
 }

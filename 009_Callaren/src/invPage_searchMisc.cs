@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Callaren {
     public class invPage_searchMisc : Form {
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private InventoryClass[] miscs;
         private string[] brands, names;
         private DataTable miscTable;
@@ -16,55 +16,55 @@ namespace Callaren {
         private EventHandler eh;
         private ComboBox comboBrand;
         private ComboBox comboName;
-        private CNIDataGridView dgvMisc;
+        private NORMETODataGridView dgvMisc;
         private Button button1;
         private Button button2;
         private Label label1;
         private Label label2;
 
-        public static InventoryClass searchMiscInv(CNIAdmin admin, string brand) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+        public static InventoryClass searchMiscInv(NORMETOAdmin admin, string brand) {
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // A null handler makes Select take the DialogResult path, so the chosen item is read
             // from selectedUPC after ShowDialog returns.
             invPage_searchMisc searchMisc = new invPage_searchMisc(admin, null);
             if (searchMisc.ShowDialog() == DialogResult.OK) {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 return searchMisc.selectedUPC;
             } else {
                 searchMisc.Close();
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
                 return null;
             }
         }
 
         private System.ComponentModel.IContainer components = null;
 
-		public invPage_searchMisc(CNIAdmin _admin, EventHandler _eh) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+		public invPage_searchMisc(NORMETOAdmin _admin, EventHandler _eh) {
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             InitializeComponent();
             this.admin = _admin;
             this.eh = _eh;
             miscs = this.admin.getAllInventoryItems(InventoryItemType.Miscellaneous);
             initTable();
             initCombos();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 		protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null)) {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
         private void initCombos() {
-            brands = CNIAdmin.getUnique(miscs, "a", (string[][])null);
+            brands = NORMETOAdmin.getUnique(miscs, "a", (string[][])null);
             // The full name list is kept so it can be restored when the brand selection is
             // cleared.
-            names = CNIAdmin.getUnique(miscs, "c", (string[][])null);
+            names = NORMETOAdmin.getUnique(miscs, "c", (string[][])null);
             comboBrand.Items.AddRange(brands);
             comboName.Items.AddRange(names);
         }
@@ -96,13 +96,13 @@ namespace Callaren {
             comboName.Items.Clear();
             if (comboBrand.SelectedIndex != -1) {
                 string[][] filter = new string[][] { new string[] { "a", comboBrand.Text } };
-                comboName.Items.AddRange(CNIAdmin.getUnique(miscs, "c", filter));
+                comboName.Items.AddRange(NORMETOAdmin.getUnique(miscs, "c", filter));
                 try {
                     // Doubling single quotes keeps a brand containing an apostrophe from breaking
                     // the filter expression; a failure is only logged.
                     bindingSource.Filter = "`Brand`='" + comboBrand.Text.Replace("'", "''") + "'";
                 } catch (Exception err) {
-                    CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr(true) + "Exception: " + CNI_System_Exception.printMessage(err, false)); }
+                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Exception: " + NORMETO_System_Exception.printMessage(err, false)); }
             } else
                 comboName.Items.AddRange(this.names);
             if (n != "") {
@@ -113,7 +113,7 @@ namespace Callaren {
                     // Appends to the brand filter set above, so both conditions must hold.
                     bindingSource.Filter += " AND `Name` = '" + n.Replace("'", "''") + "'";
                 } catch (Exception err) {
-                    CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr(true) + "Exception: " + CNI_System_Exception.printMessage(err, false)); }
+                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Exception: " + NORMETO_System_Exception.printMessage(err, false)); }
 
             }
         }
@@ -175,7 +175,7 @@ namespace Callaren {
             this.button2 = new Button();
             this.label1 = new Label();
             this.label2 = new Label();
-            this.dgvMisc = new CNIDataGridView(this.components);
+            this.dgvMisc = new NORMETODataGridView(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.dgvMisc)).BeginInit();
             this.SuspendLayout();
             // 

@@ -17,7 +17,7 @@ namespace Callaren
         private int quantity;
         private InventoryClass classItem;
         private int empid;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private InventoryItemType itemType;
         private int invoiceid;
         private int transid;
@@ -48,21 +48,21 @@ namespace Callaren
         private labelPrintEvent labelPrint;
 
         #region Form Builder
-        public static invPage_trans frameTrans(CNIAdmin admin, Frame frame, int quantity, int empid, DateTime date, int invoiceid, int transid, string purchasedInvoice, long purchasedCost, labelPrintEvent _labelPrint)
+        public static invPage_trans frameTrans(NORMETOAdmin admin, Frame frame, int quantity, int empid, DateTime date, int invoiceid, int transid, string purchasedInvoice, long purchasedCost, labelPrintEvent _labelPrint)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             invPage_trans form = new invPage_trans(admin, frame, quantity, empid, date, invoiceid, transid, purchasedInvoice, purchasedCost);
             form.itemType = InventoryItemType.Frame;
             form.labelPrint = _labelPrint;
             form.checkItems.Text += "Frames:";
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 
             return form;
         }
 
-        public static invPage_trans contactTrans(CNIAdmin admin, Contact contact, int quantity, int empid, DateTime date, int invoiceid, int transid, string purchasedInvoice, long purchasedCost, labelPrintEvent _labelPrint)
+        public static invPage_trans contactTrans(NORMETOAdmin admin, Contact contact, int quantity, int empid, DateTime date, int invoiceid, int transid, string purchasedInvoice, long purchasedCost, labelPrintEvent _labelPrint)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             invPage_trans form = new invPage_trans(admin, contact, quantity, empid, date, invoiceid, transid, purchasedInvoice, purchasedCost);
 
             form.itemType = InventoryItemType.Contact;
@@ -71,13 +71,13 @@ namespace Callaren
             form.labelPrint = _labelPrint;
             form.label4.Text = "Contact UPC:";
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
             return form;
         }
 
-        public static invPage_trans miscTrans(CNIAdmin admin, InventoryClass classItem, int quantity, int empid, DateTime date, int invoiceid, int transid, string purchasedInvoice, long purchasedCost, labelPrintEvent _labelPrint)
+        public static invPage_trans miscTrans(NORMETOAdmin admin, InventoryClass classItem, int quantity, int empid, DateTime date, int invoiceid, int transid, string purchasedInvoice, long purchasedCost, labelPrintEvent _labelPrint)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             invPage_trans form = new invPage_trans(admin, classItem, quantity, empid, date, invoiceid, transid, purchasedInvoice, purchasedCost);
 
             form.itemType = InventoryItemType.MiscItem;
@@ -86,7 +86,7 @@ namespace Callaren
             form.label4.Text = "Misc Item UPC:";
             form.labelPrint = _labelPrint;
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
             return form;
         }
 
@@ -100,9 +100,9 @@ namespace Callaren
         /// Private; the factories set itemType and the item-specific labels after construction.
         /// Height 250 is the collapsed layout, and 590 shows the item panel.
         /// </summary>
-        private invPage_trans(CNIAdmin admin, InventoryClass classItem, int _quantity, int _empid, DateTime _date, int _invoiceid, int _transid, string _purchasedInvoice, long _purchasedCost)
+        private invPage_trans(NORMETOAdmin admin, InventoryClass classItem, int _quantity, int _empid, DateTime _date, int _invoiceid, int _transid, string _purchasedInvoice, long _purchasedCost)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
 
@@ -136,7 +136,7 @@ namespace Callaren
             decimal a = Convert.ToDecimal(quantity);
             if (a < 0) a = -a;
 
-            CNIAdmin.setNumericUpDownSafely(ref numericUpDown1, a);
+            NORMETOAdmin.setNumericUpDownSafely(ref numericUpDown1, a);
 
             if (classItem != null)
                 txtUPC.Text = classItem.UpcNum.ToString();
@@ -144,7 +144,7 @@ namespace Callaren
                 btnPrintLabel.Enabled = false;
 
             textBoxInvoice.Text = _purchasedInvoice;
-            textBoxCost.Text = normeto.libs.CNIAdmin.displayMoney(_purchasedCost, false);
+            textBoxCost.Text = normeto.libs.NORMETOAdmin.displayMoney(_purchasedCost, false);
 
             // Because this runs after the type is selected, the trackItems setting overrides the
             // !isRemoval() value that comboType_SelectedIndexChanged set.
@@ -158,19 +158,19 @@ namespace Callaren
                 cmbLocation.Visible = true;
                 admin.setLocs(cmbLocation, true, false);
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         #endregion
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         #region Event Handlers
@@ -181,7 +181,7 @@ namespace Callaren
             if (!admin.multiLocation || cmbLocation.SelectedIndex == -1)
                 return 1;
             else
-                return ((CNILocation)cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace Callaren
             InventoryTrans invTrans = new InventoryTrans(0, quantity, classItem, (InventoryTransType)typeInt, DateTime.Now, dateTimePicker1.Value, empid, txtNotes.Text, invoiceid, transid);
 
             invTrans.PurchasedInvoice = textBoxInvoice.Text;
-            invTrans.PurchasedCost = CNIAdmin.getMoneyValue(textBoxCost.Text);
+            invTrans.PurchasedCost = NORMETOAdmin.getMoneyValue(textBoxCost.Text);
 
             //items data
             if (items != null)
@@ -634,7 +634,7 @@ namespace Callaren
                     warrCombo.Items.AddRange(warranyTypes);
                     warrCombo.Width = 100;
                     warrCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-                    CNIAdmin.AdjustComboWidthToText(warrCombo);
+                    NORMETOAdmin.AdjustComboWidthToText(warrCombo);
 
                     warrCombo.SelectedIndexChanged += new EventHandler(warranty_Changed);
 

@@ -274,7 +274,7 @@ namespace Callaren {
                     // and B give "A, B".
                     bool separatorNeeded = false;
 
-                    if (NORMETOList.NotNullOrEmpty(refrl.authDiagList)) {
+                    if (ValneVo.NotNullOrEmpty(refrl.authDiagList)) {
                         for (int j = 0; j < refrl.authDiagList.Count; j++) {
                             DiagCode diag = refrl.authDiagList[j];
                             if (String.IsNullOrEmpty(diag.code))
@@ -295,7 +295,7 @@ namespace Callaren {
                     sb = new StringBuilder();
                     separatorNeeded = false;
 
-                    if (NORMETOList.NotNullOrEmpty(refrl.authBillList)) {
+                    if (ValneVo.NotNullOrEmpty(refrl.authBillList)) {
                         for (int j = 0; j < refrl.authBillList.Count; j++) {
                             Billing bill = refrl.authBillList[j];
                             if (String.IsNullOrEmpty(bill.procid))
@@ -330,7 +330,7 @@ namespace Callaren {
             // Employees are sorted by empid with the same comparer that loadReferral uses to find
             // the referral's provider.
             this.empIdSortedList = NORMETOArray.ToList(providers, false);
-            NORMETOList.Sort(ref this.empIdSortedList, Employee.CompareEmpid());
+            ValneVo.Sort(ref this.empIdSortedList, Employee.CompareEmpid());
 
             this.providerList = ProfRefrlProvider.convertEmployeeList(NORMETOArray.ToList(providers, false));
 
@@ -352,7 +352,7 @@ namespace Callaren {
                         if (!success)
                             continue;
 
-                        NORMETOList.Add(ref this.providerList, pr);
+                        ValneVo.Add(ref this.providerList, pr);
                     }
                 }
 
@@ -368,13 +368,13 @@ namespace Callaren {
                         if (!success)
                             continue;
 
-                        NORMETOList.Add(ref this.providerList, pr);
+                        ValneVo.Add(ref this.providerList, pr);
                     }
                 }
             }
 
             // The list is sorted by last and then first name after all sources are merged.
-            NORMETOList.Sort(ref this.providerList, ProfRefrlProvider.CompareLastAndFirstName());
+            ValneVo.Sort(ref this.providerList, ProfRefrlProvider.CompareLastAndFirstName());
 
             this.providerDT = ProfRefrlProvider.getDT(this.providerList, true, true, "Custom");
 
@@ -493,7 +493,7 @@ namespace Callaren {
             if (!this.currReferral.sqlSelect<ProfessionalReferral>()
                 && this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Removed)) {
                 //remove from list, but stay open for another select
-                NORMETOList.Remove(this.referralList.list, this.currReferral);
+                ValneVo.Remove(this.referralList.list, this.currReferral);
                 this.reloadReferralLV();
 
                 errorReloading = true;
@@ -513,7 +513,7 @@ namespace Callaren {
             if (this.currReferral.numberOfVisitsRemaining < 1
                 && !this.currReferral.outsideSave.Equals(NORMETOObject.OutsideSave.Removed)) {
                 //remove from list, but stay open for another select
-                NORMETOList.Remove(this.referralList.list, this.currReferral);
+                ValneVo.Remove(this.referralList.list, this.currReferral);
                 this.reloadReferralLV();
 
                 errorReloading = true;
@@ -570,7 +570,7 @@ namespace Callaren {
 
             Employee provider = null;
             if (referral.providerEmpid > 0) {
-                provider = NORMETOList.SearchList_GetFirstMatching(new Employee(referral.providerEmpid), 
+                provider = ValneVo.SearchList_GetFirstMatching(new Employee(referral.providerEmpid), 
                     this.empIdSortedList, Employee.CompareEmpid());
 
                 if (provider != null) {
@@ -662,7 +662,7 @@ namespace Callaren {
         private void loadBillCodeList() {
             this.billCodeLV.Items.Clear();
 
-            if (NORMETOList.NotNullOrEmpty(this.authBillList)) {
+            if (ValneVo.NotNullOrEmpty(this.authBillList)) {
                 for (int i = 0; i < this.authBillList.Count; i++) {
                     Billing bill = this.authBillList[i];
                     string[] values = new string[3];
@@ -703,7 +703,7 @@ namespace Callaren {
         private void loadDiagCodeList() {
             this.diagCodeLV.Items.Clear();
 
-            if (NORMETOList.NotNullOrEmpty(this.authDiagList)) {
+            if (ValneVo.NotNullOrEmpty(this.authDiagList)) {
                 for (int i = 0; i < this.authDiagList.Count; i++) {
                     DiagCode diag = this.authDiagList[i];
                     string[] values = new string[2];
@@ -955,7 +955,7 @@ namespace Callaren {
                 // combo's SourceAndId value.
                 DataRow row = this.providerDT.Rows.Find(srcAndId);
                 if (row != null) {
-                    prp = (ProfRefrlProvider)NORMETODataRow.getValueForColumn(row, "Obj");
+                    prp = (ProfRefrlProvider)EvvoNixRow.getValueForColumn(row, "Obj");
 
                     if (prp != null) {
                         aokNameAndNpi = !String.IsNullOrEmpty(prp.firstName) 
@@ -1026,7 +1026,7 @@ namespace Callaren {
 
             // The code is removed from both the view and the shared list.
             this.diagCodeLV.Items.Remove(lvi);
-            NORMETOList.Remove(this.authDiagList, diag);
+            ValneVo.Remove(this.authDiagList, diag);
         }
 
         private void addDiagCodeBtn_Click(object sender, EventArgs e) {
@@ -1043,10 +1043,10 @@ namespace Callaren {
             // while a new object with the same code is still added as another row.
             bool containsDiag = false;
             if (e.diag != null)
-                containsDiag = NORMETOList.ContainsReference(this.authDiagList, e.diag);
+                containsDiag = ValneVo.ContainsReference(this.authDiagList, e.diag);
 
             if (!containsDiag)
-                NORMETOList.Add(ref this.authDiagList, e.diag);
+                ValneVo.Add(ref this.authDiagList, e.diag);
             this.loadDiagCodeList();
         }
 
@@ -1088,7 +1088,7 @@ namespace Callaren {
                 return;
 
             this.billCodeLV.Items.Remove(lvi);
-            NORMETOList.Remove(this.authBillList, bill);
+            ValneVo.Remove(this.authBillList, bill);
         }
 
         private void addBillCodeBtn_Click(object sender, EventArgs e) {
@@ -1109,7 +1109,7 @@ namespace Callaren {
             bool containsBill = false;
             if (e.oldBillWrap != null)
                 if (e.oldBillWrap.bill != null) {
-                    containsBill = NORMETOList.ContainsReference(this.authBillList, e.oldBillWrap.bill);
+                    containsBill = ValneVo.ContainsReference(this.authBillList, e.oldBillWrap.bill);
                     oldBill = e.oldBillWrap.bill;
                 }
 
@@ -1121,7 +1121,7 @@ namespace Callaren {
                 oldBill.procid = newBill.procid;
                 oldBill.Description = newBill.Description;
             } else
-                NORMETOList.Add(ref this.authBillList, newBill);
+                ValneVo.Add(ref this.authBillList, newBill);
             this.loadBillCodeList();
         }
         #endregion Bill Code Menu Items

@@ -7,7 +7,6 @@ using System.Text;
 using VelteRix;
 
 using normeto.libs;
-using normeto.libs.util;
 using normeto.opti.utilities;
 using CNI_Interface;
 
@@ -19,7 +18,7 @@ namespace Callaren
 	/// </summary>
 	public class pqrsPrompt : System.Windows.Forms.Form
 	{
-		private normeto.libs.CNIAdmin admin = null;
+		private normeto.libs.NORMETOAdmin admin = null;
 		private EventHandler<CodeRangeCollection.MeasureCodesAddedEventArgs> eh = null;
 		private object[] vals = null;
 		private PqrsPresetCollection pqrsPresetColl = null;
@@ -37,12 +36,12 @@ namespace Callaren
 		private System.Windows.Forms.Button button1;
 		private System.Windows.Forms.Button button2;
 		private System.Windows.Forms.Label label1;
-		private CNIPanel cniPanel1;
-		private CNIPanel cniPanel2;
+		private NORMETOPanel cniPanel1;
+		private NORMETOPanel cniPanel2;
 		private Button saveCloseBtn;
 		private Button ignoreThisAndFurtherBtn;
 
-		public pqrsPrompt(CNIAdmin admin, 
+		public pqrsPrompt(NORMETOAdmin admin, 
 			EventHandler<CodeRangeCollection.MeasureCodesAddedEventArgs> eh, 
 			PqrsPresetCollection pqrsPresetColl, PqrsPreset pqrsPreset)
 			: this(admin, eh, null, null, null,  pqrsPresetColl, pqrsPreset, Mode.DataGridView) { }
@@ -57,11 +56,11 @@ namespace Callaren
 
 		private System.ComponentModel.IContainer components = null;
 		
-		public pqrsPrompt(CNIAdmin admin, 
+		public pqrsPrompt(NORMETOAdmin admin, 
 			EventHandler<CodeRangeCollection.MeasureCodesAddedEventArgs> eh, 
 			object[] _vals, string note, string title, PqrsPresetCollection pqrsPresetColl, PqrsPreset pqrsPreset, Mode mode)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			ignoreFurtherPrompts = false;
 			this.mode = mode;
 			
@@ -116,7 +115,7 @@ namespace Callaren
 				// The grid exists only after setView has run, so the preset is loaded afterwards.
 				this.pqrsUserGridField.loadPreset(this.pqrsPreset);
 			}
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		/// <summary>
@@ -124,7 +123,7 @@ namespace Callaren
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if( disposing )
 			{
 				if (components != null)
@@ -133,7 +132,7 @@ namespace Callaren
 				}
 			}
 			base.Dispose( disposing );
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		public void setView(Mode mode)
@@ -213,12 +212,12 @@ namespace Callaren
 		/// Loads a prompt box, which opens in modal form, pausing the current thread while the user
 		/// decides what to do.
 		/// </summary>
-		/// <param name="admin">Most prominent CNIAdmin instance in program running to avoid conflicts</param>
+		/// <param name="admin">Most prominent NORMETOAdmin instance in program running to avoid conflicts</param>
 		/// <param name="eh">EventHandler to handle Codes being created for patient bill</param>
 		/// <param name="pat">Patient for which these bills exist</param>
 		/// <param name="patBills">Patient bills which are going to be entered</param>
 		/// <param name="patDiags">Patient diagnosis lists which are going to be entered</param>
-		public static void getPqrsMeasureCodes(CNIAdmin admin,
+		public static void getPqrsMeasureCodes(NORMETOAdmin admin,
 			EventHandler<CodeRangeCollection.MeasureCodesAddedEventArgs> eh,
 			Patient pat, Billing[] patBills, DiagCode[] patDiags)
 		{
@@ -250,7 +249,7 @@ namespace Callaren
 			}
 		}
 
-		public static void getResults(CNIAdmin admin,
+		public static void getResults(NORMETOAdmin admin,
 			EventHandler<CodeRangeCollection.MeasureCodesAddedEventArgs> eh,
 			Patient pat, Billing[] patBills, DiagCode[] patDiags)
 		{
@@ -379,8 +378,8 @@ namespace Callaren
 			this.button1 = new System.Windows.Forms.Button();
 			this.button2 = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
-			this.cniPanel1 = new normeto.libs.CNIPanel();
-			this.cniPanel2 = new normeto.libs.CNIPanel();
+			this.cniPanel1 = new normeto.libs.NORMETOPanel();
+			this.cniPanel2 = new normeto.libs.NORMETOPanel();
 			this.ignoreThisAndFurtherBtn = new System.Windows.Forms.Button();
 			this.saveCloseBtn = new System.Windows.Forms.Button();
 			this.cniPanel1.SuspendLayout();

@@ -9,37 +9,19 @@ using CDAValidation;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.allscript;
-using normeto.opti.e_dr;
 using normeto.opti.gateway;
 using normeto.opti.medlineplus;
 using normeto.opti.printing;
 using normeto.opti.utilities;
-using CNI_Data;
-using CCT.CDA;
-using normeto.opti.CDA;
-using ExportToWord;
+using static normeto.word.ExportToWord;
 using sharpPDF;
-using CNI_USPS;
-using cni.claims.sendClaims;
-using CNI_MU;
-using CNI_CQM;
-using CNI_Admin_Tools;
 using RensaFen;
-using ExportExcel;
-using chcarepoint;
-using CNI_Accounting;
-using CNI_Array;
-using CNI_Code;
-using CNI_File;
 using ZenviBex;
-using CNI_List;
-using CNI_Primitives;
 using DORSAREN;
 using ElteVel;
 using BRIBERO;
 using normeto.opti.codesafe;
 using System.Web;
-using normeto.opti.ums;
 using EasyAppt = normeto.opti.easyappt;
 using SelectableItem = CNI_SelectableItem;
 using NorroZo;
@@ -53,7 +35,7 @@ namespace Callaren
     /// </summary>
     public class pqrs_editCodes : Form
     {
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
 
         private CodeGridField.Mode mode;
 
@@ -85,7 +67,7 @@ namespace Callaren
 
         private System.Windows.Forms.Button clearBtn;
 
-        private normeto.libs.CNICheckBox allCodesCB;
+        private normeto.libs.NORMETOCheckBox allCodesCB;
 
         private System.Windows.Forms.Button parseCodesFromTxtBtn;
 
@@ -95,12 +77,12 @@ namespace Callaren
         /// Every shorter constructor chains to the full one. Arguments it does not take are passed
         /// as null.
         /// </summary>
-        public pqrs_editCodes(CNIAdmin admin, CodeGridField.Mode mode, bool allowAll, bool range,
+        public pqrs_editCodes(NORMETOAdmin admin, CodeGridField.Mode mode, bool allowAll, bool range,
                                     CodeType.Type? codeType, CodeRangeCollection codeColl,
                                     EventHandler<CodeRangeCollEventArgs> eh, Point gridLocation)
             : this(admin, mode, allowAll, range, codeType, null, codeColl, null, null, null, eh, gridLocation) { }
 
-        public pqrs_editCodes(CNIAdmin admin, CodeGridField.Mode mode, bool allowAll, bool range,
+        public pqrs_editCodes(NORMETOAdmin admin, CodeGridField.Mode mode, bool allowAll, bool range,
                                     CodeType.Type? codeType, CodeType.SubType? subCodeType,
                                     CodeRangeCollection codeColl,
                                     EventHandler<CodeRangeCollEventArgs> eh, Point gridLocation)
@@ -110,12 +92,12 @@ namespace Callaren
         /// This overload and the next one force allowAll to false, so the All Codes box stays
         /// hidden and disabled for them.
         /// </summary>
-        public pqrs_editCodes(CNIAdmin admin, CodeGridField.Mode mode, bool range, CodeRange sendingCodeRange,
+        public pqrs_editCodes(NORMETOAdmin admin, CodeGridField.Mode mode, bool range, CodeRange sendingCodeRange,
                                     CodeType.Type? codeType, CodeRangeCollection codeColl,
                                     EventHandler<CodeRangeCollEventArgs> eh, Point gridLocation)
             : this(admin, mode, false, range, codeType, null, codeColl, sendingCodeRange, null, null, eh, gridLocation) { }
 
-        public pqrs_editCodes(CNIAdmin admin, CodeGridField.Mode mode, bool range, CodeType.Type? codeType,
+        public pqrs_editCodes(NORMETOAdmin admin, CodeGridField.Mode mode, bool range, CodeType.Type? codeType,
                                     CodeRangeCollection codeColl, CodeType.Type? assocCodeType,
                                     CodeRangeCollection assocCodeColl,
                                     EventHandler<CodeRangeCollEventArgs> eh, Point gridLocation)
@@ -126,12 +108,12 @@ namespace Callaren
         /// InitializeComponent must also run first, since the lines after it touch allCodesCB and
         /// clearBtn.
         /// </summary>
-        public pqrs_editCodes(CNIAdmin admin, CodeGridField.Mode mode, bool allowAll, bool range, CodeType.Type? codeType,
+        public pqrs_editCodes(NORMETOAdmin admin, CodeGridField.Mode mode, bool allowAll, bool range, CodeType.Type? codeType,
                                 CodeType.SubType? subCodeType, CodeRangeCollection codeColl,
                                 CodeRange sendingCodeRange, CodeType.Type? assocCodeType, CodeRangeCollection assocCodeColl,
                                 EventHandler<CodeRangeCollEventArgs> eh, Point gridLocation)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.admin = admin;
             this.mode = mode;
             this.allowAll = allowAll;
@@ -190,18 +172,18 @@ namespace Callaren
                 allCodesCB.CheckedChanged += allCodesCB_CheckedChanged;
                 allCodesCB_CheckedChanged(null, null);
             }
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         } // Dispose
 
         /// <summary>
@@ -288,7 +270,7 @@ namespace Callaren
         {
             if (!codeType.HasValue) return;
             pqrs_codeParser parser = new pqrs_codeParser();
-            if (parser.ShowDialog(this).Equals(DialogResult.OK) && CNIList.NotNullOrEmpty(parser.CodeStrList))
+            if (parser.ShowDialog(this).Equals(DialogResult.OK) && ValneVo.NotNullOrEmpty(parser.CodeStrList))
             {
                 List<string> codeStrList = parser.CodeStrList;
                 CodeRangeCollection codeColl = new CodeRangeCollection();
@@ -308,7 +290,7 @@ namespace Callaren
                         codeTypeResult = 2;
                     }
                     code.codeType = new CodeType(codeTypeResult, codeType.Value.ToString(), codeType);
-                    CNIList.Add(ref codes, code);
+                    ValneVo.Add(ref codes, code);
                 }
                 codeColl.addCodes(codes);
                 codeGridField.loadCodeRangeColl(codeColl);
@@ -320,7 +302,7 @@ namespace Callaren
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pqrs_editCodes));
             this.saveBtn = new System.Windows.Forms.Button();
             this.clearBtn = new System.Windows.Forms.Button();
-            this.allCodesCB = new normeto.libs.CNICheckBox();
+            this.allCodesCB = new normeto.libs.NORMETOCheckBox();
             this.parseCodesFromTxtBtn = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 

@@ -6,8 +6,6 @@ using System.Net.Mail;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.utilities;
-using CNI_File;
-using CNI_Primitives;
 using VelteRix;
 using sharpPDF;
 using sharpPDF.Elements;
@@ -41,7 +39,7 @@ namespace Callaren
 
         /// <summary>
         /// o is stored as given with no text or font. print only draws it if it is an Image,
-        /// RichTextPrint or CNIRichTextBox.
+        /// RichTextPrint or NORMETORichTextBox.
         /// </summary>
         public printHelp(float _x, float _y, Object _o, Control c)
         {
@@ -176,7 +174,7 @@ namespace Callaren
                 if (o != null && o is System.Drawing.Image)
                 {
                     System.Drawing.Image oimg = (System.Drawing.Image)o;
-                    o = CNIAdmin.resizeImage(oimg, new Size((int)(oimg.Width * ratio), (int)(oimg.Height * ratio)));
+                    o = NORMETOAdmin.resizeImage(oimg, new Size((int)(oimg.Width * ratio), (int)(oimg.Height * ratio)));
                 }
                 x *= ratio; y *= ratio;
             }
@@ -324,9 +322,9 @@ namespace Callaren
                 {
                     ((RichTextPrint)o).Print(g, x + marginleft, y + margintop - minheight);
                 }
-                else if (o is CNIRichTextBox)
+                else if (o is NORMETORichTextBox)
                 {
-                    ((CNIRichTextBox)o).Print(g, x + marginleft, y + margintop - minheight, 0, 1300);
+                    ((NORMETORichTextBox)o).Print(g, x + marginleft, y + margintop - minheight, 0, 1300);
                 }
             }
             else

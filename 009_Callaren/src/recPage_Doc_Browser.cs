@@ -7,7 +7,6 @@ using System.Xml;
 using System.Xml.Xsl;
 using System.IO;
 using CCR;
-using EHR_Import_Export.Properties;
 using normeto.libs;
 using normeto.opti.utilities;
 
@@ -16,7 +15,7 @@ namespace Callaren
 	public partial class recPage_Doc_Browser : Form
 	{
 		int acctid;
-		static CNIAdmin admin;
+		static NORMETOAdmin admin;
         EventHandler createPat;
         EventHandler mergePat;
         string ccr;
@@ -26,20 +25,20 @@ namespace Callaren
 
         #region Constructors
 
-        public recPage_Doc_Browser(int _acctid, CNIAdmin _admin)
+        public recPage_Doc_Browser(int _acctid, NORMETOAdmin _admin)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             acctid = _acctid;
             admin = _admin;
 
             InitializeComponent();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         public recPage_Doc_Browser(string title, string html, string currentPatName, EventHandler _createPat, EventHandler _mergePat, bool showDialog)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             InitializeComponent();
 
             Text = title;
@@ -61,18 +60,18 @@ namespace Callaren
 
             if (showDialog)
             {
-                TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
+                TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
                 ShowDialog();
             }
             else
                 base.Show();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         public recPage_Doc_Browser(string title, string html, bool showDialog)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             InitializeComponent();
 
             Text = title;
@@ -84,18 +83,18 @@ namespace Callaren
 
             if (showDialog)
             {
-                TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
+                TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
                 ShowDialog();
             }
             else
                 base.Show();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
-        public recPage_Doc_Browser(int _acctid, CNIAdmin _admin, string html, bool showDialog)
+        public recPage_Doc_Browser(int _acctid, NORMETOAdmin _admin, string html, bool showDialog)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             acctid = _acctid;
             admin = _admin;
 
@@ -108,24 +107,24 @@ namespace Callaren
 
             if (showDialog)
             {
-                TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
+                TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "this.ShowDialog();"));
                 ShowDialog();
             }
             else
                 base.Show();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         #endregion
@@ -252,7 +251,7 @@ namespace Callaren
 
         private void addAllergiesCCR(object sender, EventArgs e)
         {
-            ContinuityOfCareRecord o = CNIAdmin.Deserialize<ContinuityOfCareRecord>(ccr, true);
+            ContinuityOfCareRecord o = NORMETOAdmin.Deserialize<ContinuityOfCareRecord>(ccr, true);
             if (o == null)
                 return;
             List<DrugAllergy> list_allergies = new List<DrugAllergy>();
@@ -312,7 +311,7 @@ namespace Callaren
                                     allergy.StartDate = getDateCCR(alert);
                                     list_allergies.Add(allergy);
                                     drugallergyWrapper da_wrap = new drugallergyWrapper(allergy, acctid);
-                                    da_wrap.save(CNIAdmin.DataViewType.Live);
+                                    da_wrap.save(NORMETOAdmin.DataViewType.Live);
                                 }
                             }
                         }
@@ -528,18 +527,18 @@ namespace Callaren
 
         private string getInfo(BasicOrder bo)
         {
-            return CNIAdmin.displayDate(bo.Date) + ": " + ((MedicationOrder)bo.Item).Drug?.ToString();
+            return NORMETOAdmin.displayDate(bo.Date) + ": " + ((MedicationOrder)bo.Item).Drug?.ToString();
         }
 
         private void addMedicationsCCR(object sender, EventArgs e)
         {
-            ContinuityOfCareRecord o = CNIAdmin.Deserialize<ContinuityOfCareRecord>(ccr, true); //deserialize ccr
+            ContinuityOfCareRecord o = NORMETOAdmin.Deserialize<ContinuityOfCareRecord>(ccr, true); //deserialize ccr
             if (o == null)
                 return;
             ccrWrapper ccrWrapper = new ccrWrapper(o, acctid); //create ccrwrapper to access methods
             AuditLog_RecordAction.AddWrapper addWrap;
             List<orderWrapper> existingOrders = orderWrapper.retrieveMedicationsFromDatabase(acctid, out addWrap);
-            AuditLog_RecordAction.convertAndAdd(addWrap, CNIAdmin.DataActionType.Edit, "Copying Medications to CCR");
+            AuditLog_RecordAction.convertAndAdd(addWrap, NORMETOAdmin.DataActionType.Edit, "Copying Medications to CCR");
             List<BasicOrder> lines = o.Body.Medications.ConvertAll<BasicOrder>(medication =>
             {
                 BasicOrder bo = BasicOrder.create();

@@ -21,7 +21,7 @@ namespace Callaren
 		}
 
 		private System.Windows.Forms.Button btnSelectAll;
-		private CNIListView importList;
+		private NORMETOListView importList;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.Button btnOk;
 		private System.Windows.Forms.Button btnClearAll;
@@ -29,7 +29,7 @@ namespace Callaren
 
 		private string getInfo(BasicOrder bo)
 		{
-			return CNIAdmin.displayDate(bo.Date) + ": " + ((MedicationOrder)bo.Item).Drug.BrandName + " [" + ((MedicationOrder)bo.Item).Drug.RxCode + "]";
+			return NORMETOAdmin.displayDate(bo.Date) + ": " + ((MedicationOrder)bo.Item).Drug.BrandName + " [" + ((MedicationOrder)bo.Item).Drug.RxCode + "]";
 		}
 		/// <summary>
 		/// Required designer variable.
@@ -38,7 +38,7 @@ namespace Callaren
 
 		public recPage_ImportItems(object obj, string title)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			InitializeComponent();
 			normeto.opti.utilities.CrystalGUI.updateGUIcolors(this);
 			if (title != null) { this.Text = title; }
@@ -64,7 +64,7 @@ namespace Callaren
 					}
 				}
 			}
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 		/// <summary>
 		/// Clean up any resources being used.
@@ -72,13 +72,13 @@ namespace Callaren
 		/// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
 		protected override void Dispose(bool disposing)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			if (disposing && (components != null))
 			{
 				components.Dispose();
 			}
 			base.Dispose(disposing);
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		private void btnSelectAll_Click(object sender, EventArgs e)
@@ -121,7 +121,7 @@ namespace Callaren
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(recPage_ImportItems));
             this.btnSelectAll = new System.Windows.Forms.Button();
-            this.importList = new normeto.libs.CNIListView();
+            this.importList = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.btnOk = new System.Windows.Forms.Button();
             this.btnClearAll = new System.Windows.Forms.Button();

@@ -26,12 +26,12 @@ namespace Callaren
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(recPage_clinicalNotes));
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
-            this.clinicalNote_lv = new normeto.libs.CNIListView();
+            this.clinicalNote_lv = new normeto.libs.NORMETOListView();
             this.dateTime_lvc = new System.Windows.Forms.ColumnHeader();
             this.emp_lvc = new System.Windows.Forms.ColumnHeader();
             this.type_lvc = new System.Windows.Forms.ColumnHeader();
             this.note_lvc = new System.Windows.Forms.ColumnHeader();
-            this.cniPanel1 = new normeto.libs.CNIPanel();
+            this.cniPanel1 = new normeto.libs.NORMETOPanel();
             this.cniGroupBox5 = new normeto.libs.CNIGroupBox();
             this.note_rtb = new System.Windows.Forms.RichTextBox();
             this.label14 = new System.Windows.Forms.Label();
@@ -402,7 +402,7 @@ namespace Callaren
 
         #endregion
         private System.Windows.Forms.SplitContainer splitContainer1;
-        private normeto.libs.CNIListView clinicalNote_lv;
+        private normeto.libs.NORMETOListView clinicalNote_lv;
         private System.Windows.Forms.ContextMenuStrip billCMS;
         private System.Windows.Forms.ContextMenuStrip billShortCMS;
         private System.Windows.Forms.ContextMenuStrip diagCMS;
@@ -415,7 +415,7 @@ namespace Callaren
         private System.Windows.Forms.ToolStripMenuItem diagEditMI;
         private System.Windows.Forms.ToolStripMenuItem diagRemoveMI;
         private System.Windows.Forms.ToolStripMenuItem diagAddShortMI;
-        private normeto.libs.CNIPanel cniPanel1;
+        private normeto.libs.NORMETOPanel cniPanel1;
         private normeto.libs.CNIGroupBox cniGroupBox5;
         private System.Windows.Forms.Button newSelectBtn;
         private System.Windows.Forms.Button deleteBtn;

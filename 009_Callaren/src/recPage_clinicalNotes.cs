@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.printing;
 using normeto.opti.utilities;
-using static DORSAREN.CNIComboBox;
+using static DORSAREN.NORMETOComboBox;
 
 namespace Callaren
 {
@@ -43,16 +43,16 @@ namespace Callaren
 		private static recPage_clinicalNotes clinicalNoteForm = null;
 		public static void show(int acctid)
 		{
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start (1)"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start (1)"));
 
 			lock (clinicalNoteFormLockObj)
 			{
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start (2)"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start (2)"));
 
 				if (clinicalNoteForm == null)
 				{
 					//do new
-					UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+					UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
 					{
 						clinicalNoteForm = new recPage_clinicalNotes(acctid, clinicalNoteFormLockObj);
 						clinicalNoteForm.Show();
@@ -61,7 +61,7 @@ namespace Callaren
 				else
 				{
 					//setMembers then call load to bring to front
-					UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+					UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
 					{
 						// A reused window is switched to the new account in editable mode. load()
 						// then discards the old list and rebuilds it for this acctid.
@@ -74,12 +74,12 @@ namespace Callaren
 					}));
 				}
 			}
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		public static void clear()
 		{
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
 			{
 				lock (clinicalNoteFormLockObj)
 				{
@@ -97,10 +97,10 @@ namespace Callaren
 
 		private static void this_FormClosing(object sender, FormClosingEventArgs e)
 		{
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			if (sender == null || !(sender is recPage_clinicalNotes))
 			{
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end (1)"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end (1)"));
 				return;
 			}
 
@@ -114,7 +114,7 @@ namespace Callaren
 					clinicalNoteForm = null;
 			}
 
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end (2)"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end (2)"));
 		}
 		#endregion
 
@@ -142,7 +142,7 @@ namespace Callaren
 		private recPage_clinicalNotes(int acctid, ClinicalNote.ListContainer clinicalNoteListCont, ClinicalNote clinicalNote, bool readOnly, object lockObj = null)
 			: this()
 		{
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			// The shared form gets the static lock from show(), so this_FormClosing locks the same
 			// object that guards clinicalNoteForm. Other instances get a private lock.
 			if(lockObj != null)
@@ -174,7 +174,7 @@ namespace Callaren
 				this.MinimumSize = new Size(0, 0);
 				this.MaximumSize = new Size(0, 0);
 			}
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		private void setMembers(int acctid, ClinicalNote.ListContainer clinicalNoteListCont, bool readOnly)
@@ -187,8 +187,8 @@ namespace Callaren
 
 		private void setControlTags()
 		{
-			note_rtb.Tag = new CNIControl.ControlTag("Note");
-			date_dtp.Tag = new CNIControl.ControlTag("Date & Time");
+			note_rtb.Tag = new NORMETOControl.ControlTag("Note");
+			date_dtp.Tag = new NORMETOControl.ControlTag("Date & Time");
 		}
 		#endregion
 
@@ -236,12 +236,12 @@ namespace Callaren
 
 			clinicalNote_lv.Items.Clear();
 
-			DateTime refreshTime = CNIClock.getNow();
+			DateTime refreshTime = NORMETOClock.getNow();
 
 			ClinicalNote.ListContainer refreshList = new ClinicalNote.ListContainer();
 			refreshList.selectForPat(acctid, false);
 
-			CNIObjectRefresh<ClinicalNote> refreshObj = new CNIObjectRefresh<ClinicalNote>(refreshList.list);
+			NORMETOObjectRefresh<ClinicalNote> refreshObj = new NORMETOObjectRefresh<ClinicalNote>(refreshList.list);
 			refreshObj.alAddWrapList = refreshList.alAddWrapList;
 			clinicalNoteListCont.refreshFromUtdList(refreshObj, refreshTime);
 
@@ -250,7 +250,7 @@ namespace Callaren
 			if (!loggedClinicalListCont && clinicalNoteListCont != null)
 			{
 				AuditLog_RecordAction.convertAndAdd(clinicalNoteListCont.alAddWrapList,
-					CNIAdmin.DataActionType.VIEW, "Displaying Clinical Note details in list", null);
+					NORMETOAdmin.DataActionType.VIEW, "Displaying Clinical Note details in list", null);
 				loggedClinicalListCont = true;
 			}
 
@@ -265,7 +265,7 @@ namespace Callaren
 					// itself.
 					if (clinicalNote.empid > 0)
 					{
-						Employee emp = CNIList.SearchList_GetFirstMatching(new Employee(clinicalNote.empid), empIdSortedList, (IComparer<Employee>)CNIObject.CompareEmpid());
+						Employee emp = ValneVo.SearchList_GetFirstMatching(new Employee(clinicalNote.empid), empIdSortedList, (IComparer<Employee>)NORMETOObject.CompareEmpid());
 						if (emp != null)
 						{
 							empStr.Append(emp.getProName());
@@ -278,7 +278,7 @@ namespace Callaren
 					else
 						empStr.Append("None");
 
-					string typeStr = CNIEnum.GetEnumDescription(clinicalNote.type);
+					string typeStr = MeldeVo.GetEnumDescription(clinicalNote.type);
 
 					StringBuilder noteStr = new StringBuilder();
 					if (!string.IsNullOrEmpty(clinicalNote.note))
@@ -286,7 +286,7 @@ namespace Callaren
 						// Long notes are cut to 50 characters plus "...", so a 120-character note
 						// previews as 53 characters.
 						if (clinicalNote.note.Length > 50)
-							noteStr.Append(CNIString.substring(clinicalNote.note, 0, 50)).Append("...");
+							noteStr.Append(NORMETOString.substring(clinicalNote.note, 0, 50)).Append("...");
 						else
 							noteStr.Append(clinicalNote.note);
 					}
@@ -307,11 +307,11 @@ namespace Callaren
 
 		private void loadProviderUI()
 		{
-			Employee[] empArr = CNIAdmin.Admin.getAllEmps(true, true);
+			Employee[] empArr = NORMETOAdmin.Admin.getAllEmps(true, true);
 			empIdSortedList = CNIArray.ToList(empArr, false);
 			// The list must stay sorted by empid, since both lookups use the Employee.CompareEmpid
 			// comparer.
-			CNIList.Sort(ref empIdSortedList, Employee.CompareEmpid());
+			ValneVo.Sort(ref empIdSortedList, Employee.CompareEmpid());
 
 			empDT = Employee.getDT(empIdSortedList);
 			// Each combo gets its own BindingContext so its selection is tracked separately.
@@ -320,7 +320,7 @@ namespace Callaren
 			emp_cmbBx.DisplayMember = "EmpName";
 			emp_cmbBx.ValueMember = "Empid";
 
-			clinicalNoteTypeEnumDT = CNIEnum.enumToDataTable(typeof(ClinicalNote.ClinicalNoteTypeEnum));
+			clinicalNoteTypeEnumDT = MeldeVo.enumToDataTable(typeof(ClinicalNote.ClinicalNoteTypeEnum));
 
 			type_cmbBx.BindingContext = new BindingContext();
 			type_cmbBx.DataSource = clinicalNoteTypeEnumDT;
@@ -349,7 +349,7 @@ namespace Callaren
 			// The old snapshot is cleared first, so a null note leaves nothing to revert to.
 			clinicalNote_old = null;
 
-			date_dtp.Value = CNIAdmin.Admin.getWStime();
+			date_dtp.Value = NORMETOAdmin.Admin.getWStime();
 			// Fields are reset so values from the previous note don't carry over when the next
 			// note lacks them.
 			emp_cmbBx.SelectedValue = 0;
@@ -363,8 +363,8 @@ namespace Callaren
 			{
 				AuditLog_RecordAction.add(new AuditLog_RecordAction(clinicalNote.acctid, null, false, clinicalNote.id, null,
 					"clinical_note", clinicalNote.sourceTableNumber, null,
-					CNIAdmin.DataType.CLINICAL_NOTE, default(CNIAdmin.DataViewType),
-					CNIAdmin.DataActionType.VIEW, false)
+					NORMETOAdmin.DataType.CLINICAL_NOTE, default(NORMETOAdmin.DataViewType),
+					NORMETOAdmin.DataActionType.VIEW, false)
 				{
 					description = "Displaying Clinical Note"
 				});
@@ -378,7 +378,7 @@ namespace Callaren
 			Employee emp = null;
 			if (clinicalNote.empid > 0)
 			{
-				emp = CNIList.SearchList_GetFirstMatching(new Employee(clinicalNote.empid), empIdSortedList, Employee.CompareEmpid());
+				emp = ValneVo.SearchList_GetFirstMatching(new Employee(clinicalNote.empid), empIdSortedList, Employee.CompareEmpid());
 				// An empid missing from the employee list leaves the combo at 0.
 				if (emp != null)
 					emp_cmbBx.SelectedValue = clinicalNote.empid;
@@ -388,7 +388,7 @@ namespace Callaren
 
 			// This is a deep snapshot used by Revert. Reloading after a save refreshes it, so
 			// Revert returns to the saved state.
-			clinicalNote_old = CNIObject.MakeCopy<ClinicalNote>(clinicalNote, true, true);
+			clinicalNote_old = NORMETOObject.MakeCopy<ClinicalNote>(clinicalNote, true, true);
 			clinicalNote_curr = clinicalNote;
 
 			setUiForMode();
@@ -406,7 +406,7 @@ namespace Callaren
 				return;
 			}
 
-			clinicalNote_curr.sqlInsertUpdate<ClinicalNote>(CNIAdmin.DataViewType.CLINICAL_NOTE, true);
+			clinicalNote_curr.sqlInsertUpdate<ClinicalNote>(NORMETOAdmin.DataViewType.CLINICAL_NOTE, true);
 			reloadClinicalNoteLV();
 
 			loadClinicalNote(clinicalNote_curr);
@@ -417,7 +417,7 @@ namespace Callaren
 		}
 		private void deleteClinicalNote()
 		{
-			clinicalNote_curr.sqlDelete(CNIAdmin.DataViewType.CLINICAL_NOTE);
+			clinicalNote_curr.sqlDelete(NORMETOAdmin.DataViewType.CLINICAL_NOTE);
 			reloadClinicalNoteLV();
 
 			newClinicalNote();

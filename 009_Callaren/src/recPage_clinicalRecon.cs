@@ -19,7 +19,7 @@ namespace Callaren
     public class recPage_clinicalRecon : Form
     {
         private int acctid;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private string msgId;
         private PatientWithInfo patW;
 
@@ -31,9 +31,9 @@ namespace Callaren
         private List<RecordWrapper> alrgExtList;
 
         private EventHandler refreshPage;
-        private CNIDataGridView internalDgv;
-        private CNIDataGridView externalDgv;
-        private CNIDataGridView consDgv;
+        private NORMETODataGridView internalDgv;
+        private NORMETODataGridView externalDgv;
+        private NORMETODataGridView consDgv;
         private Label internalLabel;
         private Label externalLabel;
         private Button closeBtn;
@@ -52,7 +52,7 @@ namespace Callaren
         private TabPage tabPage2;
         private TabPage tabPage3;
         private CheckBox chkAuto;
-        private List<CNIDataGridView> dgvList = new List<CNIDataGridView>();
+        private List<NORMETODataGridView> dgvList = new List<NORMETODataGridView>();
         private IContainer components = null;
 
         /// <summary>
@@ -84,9 +84,9 @@ namespace Callaren
         public static List<DataGridViewWrapper> medDgvColumnsResultsComplete = new List<DataGridViewWrapper>();
         public static List<DataGridViewWrapper> alrgDgvColumnsResultsComplete = new List<DataGridViewWrapper>();
 
-        public recPage_clinicalRecon(CNIAdmin _admin, int _acctid, string msgId, EventHandler _refreshPage)
+        public recPage_clinicalRecon(NORMETOAdmin _admin, int _acctid, string msgId, EventHandler _refreshPage)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // If this is not here it wont run the page load properly
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
@@ -104,7 +104,7 @@ namespace Callaren
 
             // Setup GridViews
 
-            dgvList = new List<CNIDataGridView>();
+            dgvList = new List<NORMETODataGridView>();
             dgvList.Add(internalDgv);
             dgvList.Add(externalDgv);
             dgvList.Add(consDgv);
@@ -119,8 +119,8 @@ namespace Callaren
 
             setupConsLayout();
 
-            foreach (CNIDataGridView gridView in dgvList)
-                CNIDataGridView.DefaultSettings(gridView);
+            foreach (NORMETODataGridView gridView in dgvList)
+                NORMETODataGridView.DefaultSettings(gridView);
             ((DataGridViewWrapper)internalDgv.Tag).displayType = RecordWrapper.DisplayType.Selectable;
             ((DataGridViewWrapper)externalDgv.Tag).displayType = RecordWrapper.DisplayType.Selectable;
             ((DataGridViewWrapper)consDgv.Tag).displayType = RecordWrapper.DisplayType.Results;
@@ -129,7 +129,7 @@ namespace Callaren
             // change event is attached, so no event fires for it.
             tabControl1_SelectedIndexChanged(null, null);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
@@ -150,7 +150,7 @@ namespace Callaren
             // altDgv.
             if (dataType.Equals(RecordWrapper.DataType.Problem))
             {
-                foreach (CNIDataGridView dgv in dgvList)
+                foreach (NORMETODataGridView dgv in dgvList)
                 {
                     if (((DataGridViewWrapper)dgv.Tag).displayType.Equals(RecordWrapper.DisplayType.Results))
                     {
@@ -169,7 +169,7 @@ namespace Callaren
             }
             else if (dataType.Equals(RecordWrapper.DataType.Medication))
             {
-                foreach (CNIDataGridView dgv in dgvList)
+                foreach (NORMETODataGridView dgv in dgvList)
                 {
                     if (((DataGridViewWrapper)dgv.Tag).displayType.Equals(RecordWrapper.DisplayType.Results))
                     {
@@ -188,7 +188,7 @@ namespace Callaren
             }
             else if (dataType.Equals(RecordWrapper.DataType.Allergy))
             {
-                foreach (CNIDataGridView dgv in dgvList)
+                foreach (NORMETODataGridView dgv in dgvList)
                 {
                     if (((DataGridViewWrapper)dgv.Tag).displayType.Equals(RecordWrapper.DisplayType.Results))
                     {
@@ -206,31 +206,31 @@ namespace Callaren
                 ((DataGridViewWrapper)externalDgv.Tag).altDgv = internalDgv;
             }
 
-            foreach (CNIDataGridView dgv in dgvList)
+            foreach (NORMETODataGridView dgv in dgvList)
                 reloadDgv(dgv);
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Getting DataGridView
         private void reloadPatientInfo()
         {
             List<string> cacheList = null;
-            CNIList.InsertIntoSortedList(ref cacheList, "Problems-All", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref cacheList, "Problems-External", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref cacheList, "Medications-All", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref cacheList, "Medications-External", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref cacheList, "Allergies-All", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref cacheList, "Allergies-External", CNIString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref cacheList, "Problems-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref cacheList, "Problems-External", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref cacheList, "Medications-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref cacheList, "Medications-External", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref cacheList, "Allergies-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref cacheList, "Allergies-External", NORMETOString.CompareNormal());
             patW = new PatientWithInfo(acctid, true, cacheList);
 
             List<problemWrapper> probCurrentList = patW.getProblemList_clinicalRec();
@@ -251,12 +251,12 @@ namespace Callaren
 
             // Every fetched list is logged as displayed each time this runs, including the reload
             // after finalizing.
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbListCont, CNIAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbFileExtListCont, CNIAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedList, CNIAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedExtList, CNIAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgList, CNIAdmin.DataActionType.Display, "Displaying", "in Grid");
-            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgExtList, CNIAdmin.DataActionType.Display, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbListCont, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapProbFileExtListCont, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapMedExtList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapAlrgExtList, NORMETOAdmin.DataActionType.Display, "Displaying", "in Grid");
         }
 
         /// <summary>
@@ -374,13 +374,13 @@ namespace Callaren
             else
                 recWrapList.Clear();
             int? orderedNumber = 1;
-            if (CNIList.NotNullOrEmpty(objList))
+            if (ValneVo.NotNullOrEmpty(objList))
             {
                 foreach (T1 obj in objList)
                 {
                     List<string> orderNums = new List<string>();
                     orderNums.Add("None");
-                    if (CNIList.NotNullOrEmpty(altObjList))
+                    if (ValneVo.NotNullOrEmpty(altObjList))
                     {
                         for (int i = 1; i < altObjList.Count; i++)
                             orderNums.Add(i.ToString());
@@ -392,13 +392,13 @@ namespace Callaren
             }
         }
 
-        private void reloadDgv(CNIDataGridView dgv)
+        private void reloadDgv(NORMETODataGridView dgv)
         {
             dgv.Clear();
             dgv.CreateColumns();
             loadDgv(dgv);
         }
-        protected virtual void loadDgv(CNIDataGridView dgv)
+        protected virtual void loadDgv(NORMETODataGridView dgv)
         {
             // Setup for all Files
             List<List<object>> valueRows = new List<List<object>>();
@@ -413,7 +413,7 @@ namespace Callaren
         /// Each row starts with a DataGridViewWrapper carrying the record's wrapper, then the
         /// select or status cell, then the record's display fields.
         /// </summary>
-        private List<object> getFields(List<RecordWrapper> objectList, CNIDataGridView dgv)
+        private List<object> getFields(List<RecordWrapper> objectList, NORMETODataGridView dgv)
         {
             DataGridViewWrapper dgvWrapTag = (DataGridViewWrapper)dgv.Tag;
             RecordWrapper.DisplayType? _displayType = dgvWrapTag.displayType;
@@ -581,7 +581,7 @@ namespace Callaren
         /// Selectable grids get the initial checkbox value: checked for internal records and
         /// unchecked for external ones.
         /// </summary>
-        private void getFieldsForSelectable(ref List<object> fieldList, CNIDataGridView dgv, object record, int indexCount)
+        private void getFieldsForSelectable(ref List<object> fieldList, NORMETODataGridView dgv, object record, int indexCount)
         {
             DataGridViewWrapper dgvWrapTag = (DataGridViewWrapper)dgv.Tag;
             RecordWrapper.DisplayType? _displayType = dgvWrapTag.displayType;
@@ -618,7 +618,7 @@ namespace Callaren
         /// <summary>
         /// Returns false if the grids cannot be consolidated; the form then stays on the consolidation layout.
         /// </summary>
-        public bool consolidateDgvRecords(List<CNIDataGridView> allDgvs, CNIDataGridView consDgv)
+        public bool consolidateDgvRecords(List<NORMETODataGridView> allDgvs, NORMETODataGridView consDgv)
         {
             // Accepts two or three grids. The merged-result grid is skipped when picking the two
             // source grids.
@@ -628,9 +628,9 @@ namespace Callaren
             }
             else
             {
-                CNIDataGridView dgv1 = null;
-                CNIDataGridView dgv2 = null;
-                foreach (CNIDataGridView dgv in allDgvs)
+                NORMETODataGridView dgv1 = null;
+                NORMETODataGridView dgv2 = null;
+                foreach (NORMETODataGridView dgv in allDgvs)
                 {
                     if (!dgv.Equals(consDgv))
                     {
@@ -655,7 +655,7 @@ namespace Callaren
             }
         }
 
-        private List<RecordWrapper> consolidateDgvRecords(CNIDataGridView dgv1, CNIDataGridView dgv2)
+        private List<RecordWrapper> consolidateDgvRecords(NORMETODataGridView dgv1, NORMETODataGridView dgv2)
         {
             return getConsolidatedRecords(dgv1, dgv2);
         }
@@ -667,7 +667,7 @@ namespace Callaren
         /// entry wins over an outside duplicate. If nothing is checked the list is empty, and the
         /// caller still switches to the finalize layout.
         /// </summary>
-        private List<RecordWrapper> getConsolidatedRecords(CNIDataGridView dgv, CNIDataGridView otherDgv)
+        private List<RecordWrapper> getConsolidatedRecords(NORMETODataGridView dgv, NORMETODataGridView otherDgv)
         {
             List<RecordWrapper> recWrapFinList = new List<RecordWrapper>();
 
@@ -688,7 +688,7 @@ namespace Callaren
                 RecordWrapper finalizedState = recWrap.Clone();
                 finalizedState.displayType = RecordWrapper.DisplayType.Selectable; // change the displayType
 
-                DataGridViewCheckBoxCell chkBox = (DataGridViewCheckBoxCell)CNIDataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.checkDisplay);
+                DataGridViewCheckBoxCell chkBox = (DataGridViewCheckBoxCell)NORMETODataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.checkDisplay);
                 // Every row must have a checkDisplay cell holding a bool; a missing cell or a null
                 // value throws here.
                 bool isConsolidated = (bool)chkBox.Value;
@@ -755,9 +755,9 @@ namespace Callaren
             {
                 case RecordWrapper.DataType.Problem:
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, CNIAdmin.DataViewType.MedRecClinicalProblem);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.MedRecClinicalProblem);
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM_CONSOLIDATION, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, CNIAdmin.DataViewType.Selectable);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Selectable);
                     isProblem = true;
                     break;
                 case RecordWrapper.DataType.Medication:
@@ -766,21 +766,21 @@ namespace Callaren
                     // in place.
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER, ref alWrapOther))
                     {
-                        BasicOrder basOrd = CNIAdmin.Deserialize<BasicOrder>(file.data.ByteArrayToStr(), true);
+                        BasicOrder basOrd = NORMETOAdmin.Deserialize<BasicOrder>(file.data.ByteArrayToStr(), true);
                         if (basOrd != null && basOrd.Item != null && basOrd.Item is MedicationOrder)
-                            admin.removeEHRFile(file.fid, CNIAdmin.DataViewType.AllOrdered);
+                            admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.AllOrdered);
                     }
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, CNIAdmin.DataViewType.MedRecClinicalOrder);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.MedRecClinicalOrder);
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_CONSOLIDATION, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, CNIAdmin.DataViewType.Selectable);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Selectable);
                     isOrder = true;
                     break;
                 case RecordWrapper.DataType.Allergy:
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, CNIAdmin.DataViewType.DrugAllergy);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.DrugAllergy);
                     foreach (File file in admin.getEHRFiles(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY_CONSOLIDATION, ref alWrapOther))
-                        admin.removeEHRFile(file.fid, CNIAdmin.DataViewType.Selectable);
+                        admin.removeEHRFile(file.fid, NORMETOAdmin.DataViewType.Selectable);
                     isAllergy = true;
                     break;
             }
@@ -805,32 +805,32 @@ namespace Callaren
                     // the value it had.
                     problem.lastModifiedDate = DateTime.Now;
                     // EHRFiles
-                    string xmlString = CNIAdmin.XmlSerializeToString(problem);
-                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, xmlString.StrToByteArray(), CNIAdmin.DataViewType.Selectable);
+                    string xmlString = NORMETOAdmin.XmlSerializeToString(problem);
+                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.PROBLEM, xmlString.StrToByteArray(), NORMETOAdmin.DataViewType.Selectable);
                     isProblem = true;
                 }
                 else if (recordToSave is drugallergyWrapper)
                 {
                     drugallergyWrapper allergyDgvWrap = (drugallergyWrapper)recordToSave;
                     allergyDgvWrap.allergy.LastModifiedDate = DateTime.Now;
-                    string xmlString = CNIAdmin.XmlSerializeToString(allergyDgvWrap.allergy);
-                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, xmlString.StrToByteArray(), CNIAdmin.DataViewType.Selectable);
+                    string xmlString = NORMETOAdmin.XmlSerializeToString(allergyDgvWrap.allergy);
+                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ALLERGY, xmlString.StrToByteArray(), NORMETOAdmin.DataViewType.Selectable);
                     isAllergy = true;
                 }
                 else if (recordToSave is orderWrapper)
                 {
                     orderWrapper orderDgvWrap = (orderWrapper)recordToSave;
                     orderDgvWrap.Order.LastModifiedDate = DateTime.Now;
-                    string xmlString = CNIAdmin.XmlSerializeToString(orderDgvWrap.Order);
+                    string xmlString = NORMETOAdmin.XmlSerializeToString(orderDgvWrap.Order);
                     // Saved medications are written as ORDER_RECON_EXTERNAL files, not as ORDER
                     // files.
-                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, xmlString.StrToByteArray(), CNIAdmin.DataViewType.Selectable);
+                    admin.saveEhrFile(acctid, (int)EHRAdmin.FILE_TYPE.ORDER_RECON_EXTERNAL, xmlString.StrToByteArray(), NORMETOAdmin.DataViewType.Selectable);
                     isOrder = true;
                 }
             }
             int? mrdAcectId = null;
             int? festivalRole = null;
-            DateTime mrdModifyDate = CNIClock.getNow();
+            DateTime mrdModifyDate = NORMETOClock.getNow();
             // One general PriorSummaryFinished record is written, plus one record for each data
             // type saved.
             if (isOrder || isAllergy || isProblem)
@@ -868,7 +868,7 @@ namespace Callaren
         /// </summary>
         private void dgv_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            CNIDataGridView dgv = (CNIDataGridView)sender;
+            NORMETODataGridView dgv = (NORMETODataGridView)sender;
             DataGridViewWrapper wrap = (DataGridViewWrapper)dgv.Tag;
             if (dgv.IsCurrentRowDirty)
                 dgv.CommitEdit(DataGridViewDataErrorContexts.Commit);  // HACK - Setting Combobox Dirty(or rather lose everything when it does dirty - pretty sure like a SaveChanges);// new void
@@ -878,9 +878,9 @@ namespace Callaren
                 DataGridViewRow row = dgv.Rows[e.RowIndex];
                 try
                 {
-                    DataGridViewComboBoxCell empCell = (DataGridViewComboBoxCell)CNIDataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.selectDisplay);
-                    CNIDataGridView.enableDisableSelectableCell(empCell, false);
-                    DataGridViewCheckBoxCell chkCell = (DataGridViewCheckBoxCell)CNIDataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.checkDisplay);
+                    DataGridViewComboBoxCell empCell = (DataGridViewComboBoxCell)NORMETODataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.selectDisplay);
+                    NORMETODataGridView.enableDisableSelectableCell(empCell, false);
+                    DataGridViewCheckBoxCell chkCell = (DataGridViewCheckBoxCell)NORMETODataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.checkDisplay);
                     chkCell.Value = true;
                     chkCell.ReadOnly = true;
                 }
@@ -893,9 +893,9 @@ namespace Callaren
 
         private void dgv_CellStateChanged(object sender, DataGridViewCellStateChangedEventArgs e)
         {
-            if (sender is CNIDataGridView)
+            if (sender is NORMETODataGridView)
             {
-                CNIDataGridView dgv = (CNIDataGridView)sender;
+                NORMETODataGridView dgv = (NORMETODataGridView)sender;
                 // Setting Selected raises CellStateChanged again, so the handler is detached
                 // around the change to avoid re-entering itself. The effect is that no cell stays
                 // selected.
@@ -909,9 +909,9 @@ namespace Callaren
         }
         private void dgv_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            if (sender is CNIDataGridView)
+            if (sender is NORMETODataGridView)
             {
-                CNIDataGridView dgv = (CNIDataGridView)sender;
+                NORMETODataGridView dgv = (NORMETODataGridView)sender;
                 // Text cells are display only; just checkbox and combobox cells can be edited.
                 if ((dgv.Rows[e.RowIndex].Cells[e.ColumnIndex]) is DataGridViewTextBoxCell)
                 {
@@ -926,7 +926,7 @@ namespace Callaren
         {
             // When auto is on, every checkbox is checked and read-only. Unchecking auto clears
             // them all and lets the user pick rows by hand.
-            foreach (CNIDataGridView dgv in dgvList)
+            foreach (NORMETODataGridView dgv in dgvList)
             {
                 foreach (DataGridViewRow row in dgv.Rows)
                 {
@@ -936,7 +936,7 @@ namespace Callaren
                             cell.Value = chkAuto.Checked;
                         try
                         {
-                            DataGridViewCheckBoxCell checkBox = (DataGridViewCheckBoxCell)CNIDataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.checkDisplay);
+                            DataGridViewCheckBoxCell checkBox = (DataGridViewCheckBoxCell)NORMETODataGridView.getCellFromColumnSpec(row, DataGridViewWrapper.ColumnSpec.checkDisplay);
                             if (checkBox != null)
                             {
                                 checkBox.ReadOnly = chkAuto.Checked;
@@ -984,8 +984,8 @@ namespace Callaren
             this.consolidateGroupBox = new GroupBox();
             this.chkAuto = new CheckBox();
             this.consTableLayoutPanel = new TableLayoutPanel();
-            this.externalDgv = new CNIDataGridView(this.components);
-            this.internalDgv = new CNIDataGridView(this.components);
+            this.externalDgv = new NORMETODataGridView(this.components);
+            this.internalDgv = new NORMETODataGridView(this.components);
             this.tableLayoutPanel1 = new TableLayoutPanel();
             this.tabControl1 = new TabControl();
             this.tabPage1 = new TabPage();
@@ -993,7 +993,7 @@ namespace Callaren
             this.tabPage3 = new TabPage();
             this.finalizeGroupBox = new GroupBox();
             this.backBtn = new Button();
-            this.consDgv = new CNIDataGridView(this.components);
+            this.consDgv = new NORMETODataGridView(this.components);
             this.consolidateGroupBox.SuspendLayout();
             this.consTableLayoutPanel.SuspendLayout();
             ((ISupportInitialize)(this.externalDgv)).BeginInit();

@@ -25,7 +25,7 @@ namespace Callaren {
         private File_Migration_Wrapper lastSelectedFmw = null;
 
         public recPage_ehrFile_migration(int? acctid_original, int? acctid_dest, DateTime? dateTime_original, DateTime? dateTime_dest, List<File_Migration_Wrapper> fmwList) {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             this.acctid_original = acctid_original;
             this.acctid_dest = acctid_dest;
@@ -47,7 +47,7 @@ namespace Callaren {
             this.dgv.CellValueChanged += new DataGridViewCellEventHandler(dgv_CellValueChanged);
             this.dgv.CellClick += new DataGridViewCellEventHandler(dgv_CellClick);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -55,7 +55,7 @@ namespace Callaren {
         /// migration_run_taskComplete re-enables them.
         /// </summary>
         private void saveChangesAndCloseBtn_Click(object sender, EventArgs e) {
-            CNIControl.enable(false, null, ctrlTypeList, this);
+            NORMETOControl.enable(false, null, ctrlTypeList, this);
             loadingProgressCtrl = new LoadingProgressCtrl();
             loadingProgressCtrl.Dock = DockStyle.Fill;
             this.Controls.Add(loadingProgressCtrl);
@@ -67,7 +67,7 @@ namespace Callaren {
         }
         private void migration_run_taskComplete(File.Task.TaskData procWrap) {
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate() {
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
                 this.Controls.Remove(loadingProgressCtrl);
                 VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
                 
@@ -137,7 +137,7 @@ namespace Callaren {
 
             Patient patient = null;
             List<AuditLog_RecordAction.AddWrapper> auditList = null;
-            if (!CNIAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, tAcctid, ref auditList)) {
+            if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, tAcctid, ref auditList)) {
                 CustomMessageBox.ShowBox("Error", "Could not find patient");
                 return;
             }

@@ -87,15 +87,15 @@ namespace Callaren
         /// </summary>
         public recPage_jumpToField()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             InitializeComponent();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         public recPage_jumpToField(IRecPage recPage) : this()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             // recPage must be set before init. The list itself does not use it, but double-clicks
             // do nothing while it is null.
@@ -107,7 +107,7 @@ namespace Callaren
 
             this.init();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         #endregion constructor
 
@@ -118,11 +118,11 @@ namespace Callaren
         /// </summary>
         public static void show(IRecPage recPage)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (recPage == null)
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 return;
             }
 
@@ -134,18 +134,18 @@ namespace Callaren
                 // the static list, so they would not change anyway. BringToFront alone does not
                 // restore a minimized window, so WindowState is reset first.
                 if (jumpToFieldForm == null)
-                    UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate { jumpToFieldForm = new recPage_jumpToField(recPage); jumpToFieldForm.Show(); }));
-                else UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate { jumpToFieldForm.setMembers(recPage); jumpToFieldForm.Visible = true; if (jumpToFieldForm.WindowState.Equals(FormWindowState.Minimized)) jumpToFieldForm.WindowState = FormWindowState.Normal; jumpToFieldForm.BringToFront(); }));
+                    UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate { jumpToFieldForm = new recPage_jumpToField(recPage); jumpToFieldForm.Show(); }));
+                else UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate { jumpToFieldForm.setMembers(recPage); jumpToFieldForm.Visible = true; if (jumpToFieldForm.WindowState.Equals(FormWindowState.Minimized)) jumpToFieldForm.WindowState = FormWindowState.Normal; jumpToFieldForm.BringToFront(); }));
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
         }
         /// <summary>
         /// Closes and forgets the shared window. It does nothing if none is open.
         /// </summary>
         public static void clear()
         {
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate
             {
                 lock (jumpToFieldFormLockObj)
                 {
@@ -168,11 +168,11 @@ namespace Callaren
         /// </summary>
         private static void this_FormClosing(object sender, FormClosingEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (sender == null || !(sender is recPage_jumpToField))
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 return;
             }
 
@@ -184,7 +184,7 @@ namespace Callaren
                 if (jumpToFieldForm == recPage_jumpToField.jumpToFieldForm) recPage_jumpToField.jumpToFieldForm = null;
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
         }
         #endregion private instance
 
@@ -215,7 +215,7 @@ namespace Callaren
             this.fieldLv.Items.Clear();
             #endregion clear listview
             #region build items to add
-            if (!CNIList.NotNullOrEmpty(listViewItemWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(listViewItemWrapList)) return;
             String[] texts = null;
             ListViewItem item = null;
             ListViewItem.ListViewSubItem listViewSubItem;
@@ -234,12 +234,12 @@ namespace Callaren
                 else if (listViewItemWrapper.itemType.Equals(ListViewItemWrapper.ItemType.Field)) listViewSubItem.Font = new System.Drawing.Font("Arial", 10, System.Drawing.FontStyle.Regular);
                 // The wrapper is kept in Tag so the double-click handler can find the fid again.
                 item.Tag = listViewItemWrapper;
-                CNIList.Add(ref itemList, item);
+                ValneVo.Add(ref itemList, item);
             }
             #endregion build items to add
             #region add items
             // The items are added in one AddRange call rather than one Add per row.
-            if (CNIList.NotNullOrEmpty(itemList)) this.fieldLv.Items.AddRange(CNIList.ToArray(itemList));
+            if (ValneVo.NotNullOrEmpty(itemList)) this.fieldLv.Items.AddRange(ValneVo.ToArray(itemList));
             #endregion add items
         }
         /// <summary>
@@ -390,7 +390,7 @@ namespace Callaren
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null))
             {
@@ -398,7 +398,7 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code

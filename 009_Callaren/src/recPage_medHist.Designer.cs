@@ -9,13 +9,13 @@ namespace Callaren
         private System.ComponentModel.IContainer components = null;
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -28,7 +28,7 @@ namespace Callaren
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(recPage_medHist));
-            this.dgvMeds = new CNIDataGridView(this.components);
+            this.dgvMeds = new NORMETODataGridView(this.components);
             this.bw = new System.ComponentModel.BackgroundWorker();
             this.lblTitle = new System.Windows.Forms.Label();
             this.lblPatName = new System.Windows.Forms.Label();
@@ -197,7 +197,7 @@ namespace Callaren
         }
         #endregion
 
-        private CNIDataGridView dgvMeds;
+        private NORMETODataGridView dgvMeds;
         private System.ComponentModel.BackgroundWorker bw;
         private System.Windows.Forms.Label lblTitle;
         private System.Windows.Forms.Label lblPatName;

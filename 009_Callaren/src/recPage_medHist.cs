@@ -14,7 +14,7 @@ namespace Callaren
     {
         private DataTable medTable;
         private BindingSource bs;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private int acctid;
         private bool printPreview;
         private bool selectPrinter;
@@ -30,9 +30,9 @@ namespace Callaren
         private DateTime? editDate;
         private int rowNum;
 
-        public recPage_medHist(CNIAdmin admin, int acctid, DateTime? _editDate)
+        public recPage_medHist(NORMETOAdmin admin, int acctid, DateTime? _editDate)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             editDate = _editDate;
             this.admin = admin;
             this.acctid = acctid;
@@ -49,7 +49,7 @@ namespace Callaren
             {
                 // The name view is logged only when the patient was found, before the name is
                 // shown.
-                AuditLog_RecordAction.convertAndAdd(alAddWrapPat, CNIAdmin.DataActionType.View, "Displaying Patient name", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Name }), null);
+                AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }), null);
                 AuditLog_RecordAction.AddWrapper nameWrapper = null;
                 lblPatName.Text = pat.getName(false, true, ref nameWrapper);
                 lblPatientNumber.Text = pat.getPrefInfo(false, true);
@@ -77,7 +77,7 @@ namespace Callaren
             }
             bs = new BindingSource(medTable, "");
             comboStatus.Items.AddRange(SelectableItem.medstatus);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void recPage_medHist_Load(object sender, EventArgs e)
@@ -97,7 +97,7 @@ namespace Callaren
             // its source comp and order.
             dgvMeds.Columns["Index"].Visible = false;
             dgvMeds.Columns["BasicOrder"].Visible = false;
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "bw.RunWorkerAsync();"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "bw.RunWorkerAsync();"));
             bw.RunWorkerAsync();
         }
 
@@ -107,7 +107,7 @@ namespace Callaren
         /// </summary>
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             mcs = admin.getMedComp(acctid, ref alAddWrapMcs);
             // This starts null. Each comp's data types are merged into it, giving one audit
             // wrapper for every drug.
@@ -135,13 +135,13 @@ namespace Callaren
                 drugs.AddRange(mcDrugs);
                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapDrugs, drugWrapper);
             }
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
-            if (CNIList.NotNullOrEmpty<BasicOrder>(drugs))
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
+            if (ValneVo.NotNullOrEmpty<BasicOrder>(drugs))
             {
                 bool displayed = false;
                 for (int i = 0; i < drugs.Count; i++)
@@ -154,7 +154,7 @@ namespace Callaren
                         MedicationOrder order = (MedicationOrder)item;
                         DataRow row = medTable.NewRow();
                         object[] values = new object[7];
-                        values[0] = CNIAdmin.displayDate(dates[i]);
+                        values[0] = NORMETOAdmin.displayDate(dates[i]);
                         values[1] = order.Drug.ToString();
                         values[2] = order.directionString();
                         values[3] = order.fillString();
@@ -170,7 +170,7 @@ namespace Callaren
                 }
                 // The view is audit-logged only when at least one row was actually added.
                 if (displayed)
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapDrugs, CNIAdmin.DataActionType.View, "Displaying", "in grid");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapDrugs, NORMETOAdmin.DataActionType.View, "Displaying", "in grid");
             }
             if (dgvMeds.Columns.Contains("Drug"))
                 dgvMeds.Columns["Drug"].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
@@ -186,7 +186,7 @@ namespace Callaren
             bs.Filter = "`Status` = 'Active'";
             btnShowAll_Click(null, null);
             dgvMeds.Invalidate();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void btnPrint_Click(object sender, EventArgs e)
@@ -200,8 +200,8 @@ namespace Callaren
                     return;
                 // The print is audit-logged once printer settings exist, before any preview or
                 // print takes place.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.Print, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapDrugs, CNIAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapDrugs, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                 doc.PrinterSettings = settings;
                 PageSettings pageSettings = settings.DefaultPageSettings;
                 // Margins are in hundredths of an inch: 0.2 inch left and right, 0.5 inch top, and
@@ -251,7 +251,7 @@ namespace Callaren
         private void btnPrintToFile_Click(object sender, EventArgs e)
         {
             AuditLog_RecordAction.AddWrapper patWrapper = VelteRix.BasicUtilities.clone<AuditLog_RecordAction.AddWrapper>(alAddWrapPat, true, true, null);
-            AuditLog_RecordAction.AddWrapper.set(patWrapper, "Patient first and last name", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Name }));
+            AuditLog_RecordAction.AddWrapper.set(patWrapper, "Patient first and last name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }));
             Utilities2.printToFile(dgvMeds, "Med_Hist_" + pat.patient_last_name + "_" + pat.patient_first_name, patWrapper, alAddWrapDrugs);
         }
 
@@ -265,11 +265,11 @@ namespace Callaren
             {
                 // Cells[0] holds the formatted date string, so it is compared against today and
                 // the edit date formatted the same way. Rows on either date cannot be edited.
-                if (dgvMeds.SelectedRows[0].Cells[0].Value.Equals(CNIAdmin.displayDate(DateTime.Today)))
+                if (dgvMeds.SelectedRows[0].Cells[0].Value.Equals(NORMETOAdmin.displayDate(DateTime.Today)))
                 {
                     MessageBox.Show("All Medications Prescribed Today Are Set To Active, And Cannot be Changed.");
                 }
-                else if (dgvMeds.SelectedRows[0].Cells[0].Value.Equals(CNIAdmin.displayDate(editDate)))
+                else if (dgvMeds.SelectedRows[0].Cells[0].Value.Equals(NORMETOAdmin.displayDate(editDate)))
                 {
                     MessageBox.Show("All Medications On Date Being Edited Are Set To Active, And Cannot be Changed.");
                 }

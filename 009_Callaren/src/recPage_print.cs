@@ -466,11 +466,11 @@ namespace Callaren
 					// Rich text boxes are split by their own Print calls, which return the next
 					// character index. Each chunk is inserted right after the current field, one
 					// after another.
-					if (ph.o is CNIRichTextBox && e != null)
+					if (ph.o is NORMETORichTextBox && e != null)
 					{
 						current.Add(ph);
 
-						CNIRichTextBox richTextBox = (CNIRichTextBox)ph.o;
+						NORMETORichTextBox richTextBox = (NORMETORichTextBox)ph.o;
 						int lastIndexPrinted = ph.richtexboxprint_num;
 						Control temp = new Control();
 						Graphics gr = temp.CreateGraphics();
@@ -491,7 +491,7 @@ namespace Callaren
 									gr = temp.CreateGraphics();
 									numPrinted = richTextBox.Print(gr, marginLeft, marginTop,
 									ph.richtexboxprint_num, e.MarginBounds.Bottom - 50);
-									CNIRichTextBox richtext = new CNIRichTextBox();
+									NORMETORichTextBox richtext = new NORMETORichTextBox();
 									richtext.Text = richTextBox.Text;
 									int ind = ph.richtexboxprint_num + lastIndexPrinted;
 									if (richtext.Text.Length < ind) ind = richtext.Text.Length - lastIndexPrinted;
@@ -558,7 +558,7 @@ namespace Callaren
 							{
 								try
 								{
-									CNIRichTextBox richt = new CNIRichTextBox();
+									NORMETORichTextBox richt = new NORMETORichTextBox();
 									cont = richt;
 									richt.Text = ((RichTextBox)ph.o).Text.Substring(((RichTextBox)ph.o).Text.Length - remain.Length);
 									richt.Size = new Size((int)ph.getWidth(), (int)height);
@@ -623,7 +623,7 @@ namespace Callaren
 						titleOffset += 110;
 
 					}
-					if (dob.HasValue) str2 = new StringBuilder().Append("DOB:").Append(CNIAdmin.displayDate(dob)).ToString();
+					if (dob.HasValue) str2 = new StringBuilder().Append("DOB:").Append(NORMETOAdmin.displayDate(dob)).ToString();
 
 					if (dr!=null && !dr.Equals(""))
 					{

@@ -14,7 +14,7 @@ namespace Callaren
     {
         DataTable medTable = null;
         BindingSource bs;
-        normeto.libs.CNIAdmin admin;
+        normeto.libs.NORMETOAdmin admin;
         int acctid;
         bool printPreview, selectPrinter;
         DataGridViewPrinter myDGPrinter;
@@ -31,9 +31,9 @@ namespace Callaren
         normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapDgvProcs = null;
         string[] categories;
 
-        public recPage_procHist(normeto.libs.CNIAdmin admin, int acctid, TabControl tabControl, Billing[] billing)
+        public recPage_procHist(normeto.libs.NORMETOAdmin admin, int acctid, TabControl tabControl, Billing[] billing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // store variables
             this.admin = admin;
@@ -42,7 +42,7 @@ namespace Callaren
             this.billing = billing;
             pat = admin.getPatient(acctid, ref alAddWrapPat);
 
-            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient name", new List<normeto.libs.CNIAdmin.SubDataType>(new normeto.libs.CNIAdmin.SubDataType[] { normeto.libs.CNIAdmin.SubDataType.Package1 }));
+            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package1 }));
 
             printPreview = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.PRINT_PREVIEW);
             selectPrinter = normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.SELECT_PRINTER);
@@ -55,7 +55,7 @@ namespace Callaren
             }
             else
             {
-                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPat, normeto.libs.CNIAdmin.DataActionType.View, "Displaying Patient name", new List<normeto.libs.CNIAdmin.SubDataType>(new normeto.libs.CNIAdmin.SubDataType[] { normeto.libs.CNIAdmin.SubDataType.Package1 }));
+                normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPat, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package1 }));
 
                 normeto.libs.AuditLog_RecordAction.AddWrapper getNameaalw = null;
                 lblPatName.Text = pat.getName(false, true, ref getNameaalw);
@@ -100,18 +100,18 @@ namespace Callaren
             // not set a filter before the grid is bound.
             comboCategory.SelectedIndexChanged += new EventHandler(comboCategory_SelectedIndexChanged);
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private void recPage_procHist_Load(object sender, EventArgs e)
@@ -134,7 +134,7 @@ namespace Callaren
             dgvProcs.Columns["Index"].Visible = false;
             dgvProcs.Columns["Category"].Visible = false;
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "bw.RunWorkerAsync();"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "bw.RunWorkerAsync();"));
             bw.RunWorkerAsync();
         }
 
@@ -144,11 +144,11 @@ namespace Callaren
         /// </summary>
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             invoices = admin.getInvs(acctid, ref alAddWrapInv, ref alAddWrapInvTrans, ref alAddWrapInvTransP);
 
-            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapInvTrans, "Transaction Data - Billing Codes", new List<normeto.libs.CNIAdmin.SubDataType>(new normeto.libs.CNIAdmin.SubDataType[] { normeto.libs.CNIAdmin.SubDataType.Package9 }));
+            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapInvTrans, "Transaction Data - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package9 }));
 
             transRows = new List<DataRow>();
             bool nonZeroInvoiceSize = false;
@@ -156,7 +156,7 @@ namespace Callaren
             {
                 for (int i = 0; i < invoices.Length; i++)
                 {
-                    if (normeto.opti.utilities.CNIList.NotNullOrEmpty(invoices[i].trans))
+                    if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(invoices[i].trans))
                     {
                         for (int j = 0; j < invoices[i].trans.Count; j++)
                         {
@@ -173,7 +173,7 @@ namespace Callaren
                                 // array as text. A double-click parses it back to find the
                                 // invoice, so the array must not be reordered or replaced while
                                 // the grid shows these rows.
-                                row.ItemArray = new object[] { "Invoice", trans.bc, trans.Code, trans.Description, normeto.libs.CNIAdmin.displayDate(invoices[i].date), getCategoryFromBC(trans.bc), i.ToString() };
+                                row.ItemArray = new object[] { "Invoice", trans.bc, trans.Code, trans.Description, normeto.libs.NORMETOAdmin.displayDate(invoices[i].date), getCategoryFromBC(trans.bc), i.ToString() };
                                 transRows.Add(row);
                                 nonZeroInvoiceSize = true;
                             }
@@ -191,13 +191,13 @@ namespace Callaren
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapmc = null;
             medComps = admin.getMedComp(acctid, ref alAddWrapmc);
 
-            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapmc, "MedComp - Billing Codes", new List<normeto.libs.CNIAdmin.SubDataType>(new normeto.libs.CNIAdmin.SubDataType[] { normeto.libs.CNIAdmin.SubDataType.Package9 }));
+            normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapmc, "MedComp - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package9 }));
 
             medRecProcList = normeto.libs.MedComp.getMedRecProcedures(admin, billFields, medComps, billing);
             
             // The flag is reused so MedComp data types are added only when MedComp rows exist.
             nonZeroInvoiceSize = false;
-            if (normeto.opti.utilities.CNIList.NotNullOrEmpty(medRecProcList))
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(medRecProcList))
             {
                 for (int i = 0; i < medRecProcList.Count; i++)
                 {
@@ -206,7 +206,7 @@ namespace Callaren
                     // MedComp rows leave Category and Index empty. Any category filter hides them,
                     // and double-clicking one opens nothing because the empty Index fails to
                     // parse.
-                    row.ItemArray = new object[] { "MedComp", medRecProc.billid, medRecProc.code.Code, medRecProc.code.Text, normeto.libs.CNIAdmin.displayDate(medRecProc.date), "", "" };
+                    row.ItemArray = new object[] { "MedComp", medRecProc.billid, medRecProc.code.Code, medRecProc.code.Text, normeto.libs.NORMETOAdmin.displayDate(medRecProc.date), "", "" };
                     transRows.Add(row);
                     nonZeroInvoiceSize = true;
                 }
@@ -214,7 +214,7 @@ namespace Callaren
             if (nonZeroInvoiceSize)
                 normeto.libs.AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapDgvProcs, alAddWrapmc);
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -235,11 +235,11 @@ namespace Callaren
         /// </summary>
         private void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapDgvProcs, normeto.libs.CNIAdmin.DataActionType.View, "Displaying", "in grid");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapDgvProcs, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying", "in grid");
 
-            if (medTable != null && normeto.opti.utilities.CNIList.NotNullOrEmpty(transRows))
+            if (medTable != null && normeto.opti.utilities.ValneVo.NotNullOrEmpty(transRows))
             {
                 for (int i = 0; i < transRows.Count; i++)
                 {
@@ -260,7 +260,7 @@ namespace Callaren
                 dgvProcs.Invalidate();
             }
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         #region Printing
@@ -277,8 +277,8 @@ namespace Callaren
                 // The print is logged once the printer settings are obtained, before printing or
                 // preview starts. If the settings are null, the method returns with nothing
                 // logged.
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, normeto.libs.CNIAdmin.DataActionType.Print, "Printing", "to page");
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapDgvProcs, normeto.libs.CNIAdmin.DataActionType.Print, "Printing", "to page");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapDgvProcs, normeto.libs.NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 
                 pd.PrinterSettings = printSettings;
                 PageSettings pageSettings = printSettings.DefaultPageSettings;
@@ -405,7 +405,7 @@ namespace Callaren
 
         private System.ComponentModel.BackgroundWorker bw;
         private Label lblTitle;
-        private normeto.libs.CNIDataGridView dgvProcs;
+        private normeto.libs.NORMETODataGridView dgvProcs;
         private ComboBox comboCategory;
         private Button btnPrintToFile;
         private Button btnPrint;
@@ -429,7 +429,7 @@ namespace Callaren
             this.btnPrint = new System.Windows.Forms.Button();
             this.btnPrintToFile = new System.Windows.Forms.Button();
             this.comboCategory = new System.Windows.Forms.ComboBox();
-            this.dgvProcs = new normeto.libs.CNIDataGridView(this.components);
+            this.dgvProcs = new normeto.libs.NORMETODataGridView(this.components);
             this.btnShowAll = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.dgvProcs)).BeginInit();

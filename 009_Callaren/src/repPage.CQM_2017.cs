@@ -55,7 +55,7 @@ namespace Callaren
 
         private void resultTpIndividualPatientTpPatientCmbBx_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!CNIDataTable.NotNullOrEmpty(patientResultDT))
+            if (!EvvoNixTable.NotNullOrEmpty(patientResultDT))
             {
                 resultTpIndividualPatientTpStandardCmbBx_reload(null);
 
@@ -80,7 +80,7 @@ namespace Callaren
             // The probe object carries only the account id. The lookup matches on Acctid alone
             // through CompareAcctid.
             Calculator_Task.PatientResult_Smallest pResult_findObj = new Calculator_Task.PatientResult_Smallest(selId);
-            Calculator_Task.PatientResult_Smallest pResult = CNIList.SearchList_GetFirstMatching(pResult_findObj, calcResult.PatientResultAcctidSortedList, Calculator_Task.PatientResult_Smallest.CompareAcctid());
+            Calculator_Task.PatientResult_Smallest pResult = ValneVo.SearchList_GetFirstMatching(pResult_findObj, calcResult.PatientResultAcctidSortedList, Calculator_Task.PatientResult_Smallest.CompareAcctid());
 
             if (pResult == null)
             {
@@ -100,7 +100,7 @@ namespace Callaren
             if (patientResult == null ||
                 patientResult.CalculatorSmallest == null ||
                 patientResult.CalculatorSmallest.cqmStandardColl == null ||
-                !CNIList.NotNullOrEmpty(patientResult.CalculatorSmallest.cqmStandardColl.arr))
+                !ValneVo.NotNullOrEmpty(patientResult.CalculatorSmallest.cqmStandardColl.arr))
             {
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpStandardCmbBx.SelectedIndexChanged += resultTpIndividualPatientTpStandardCmbBx_SelectedIndexChanged);
                 // The handler is reattached before the index is reset. If the reset changes the
@@ -113,7 +113,7 @@ namespace Callaren
 
             DataTable dt = CqmStandard_Smallest.getDT(CNIArray.ToList(patientResult.CalculatorSmallest.cqmStandardColl.arr, false), false, null);
 
-            if (!CNIDataTable.NotNullOrEmpty(dt))
+            if (!EvvoNixTable.NotNullOrEmpty(dt))
             {
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpStandardCmbBx.SelectedIndexChanged += resultTpIndividualPatientTpStandardCmbBx_SelectedIndexChanged);
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpStandardCmbBx.SelectedIndex = -1);
@@ -186,7 +186,7 @@ namespace Callaren
             UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpMeasureCmbBx.DataSource = null);
 
             if (cqmStand == null ||
-                cqmStand.measureSettingsColl == null || !CNIList.NotNullOrEmpty(cqmStand.measureSettingsColl.arr))
+                cqmStand.measureSettingsColl == null || !ValneVo.NotNullOrEmpty(cqmStand.measureSettingsColl.arr))
             {
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpMeasureCmbBx.SelectedIndexChanged += resultTpIndividualPatientTpMeasureCmbBx_SelectedIndexChanged);
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpMeasureCmbBx.SelectedIndex = -1);
@@ -196,7 +196,7 @@ namespace Callaren
 
             DataTable dt = ClinicalQualityMeasureSpec_Smallest.getDT(CNIArray.ToList(cqmStand.measureSettingsColl.arr, false));
 
-            if (!CNIDataTable.NotNullOrEmpty(dt))
+            if (!EvvoNixTable.NotNullOrEmpty(dt))
             {
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpMeasureCmbBx.SelectedIndexChanged += resultTpIndividualPatientTpMeasureCmbBx_SelectedIndexChanged);
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpMeasureCmbBx.SelectedIndex = -1);
@@ -272,7 +272,7 @@ namespace Callaren
 
             DataTable dt = ClinicalQualityMeasureSpec_Smallest.getPopulationDT(measureSettings);
 
-            if (!CNIDataTable.NotNullOrEmpty(dt))
+            if (!EvvoNixTable.NotNullOrEmpty(dt))
             {
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpPopulationCmbBx.SelectedIndexChanged += resultTpIndividualPatientTpPopulationCmbBx_SelectedIndexChanged);
                 UIHelper.UIThreadInvokeSync(this, () => resultTpIndividualPatientTpPopulationCmbBx.SelectedIndex = -1);
@@ -344,14 +344,14 @@ namespace Callaren
 
         private void resultTpIndividualPatientTpExportQrdaCat1Btn_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker errorTracker = new CNIErrorTracker();
+            NORMETOErrorTracker errorTracker = new NORMETOErrorTracker();
 
             // Every check adds its message as fatal, so the first failing group stops the export
             // before a folder is asked for.
             if (!cqmStandard.HasValue || !cqmVersion.HasValue || calcResult == null || calcResult.MeasureSettingsColl == null ||
-                !CNIList.NotNullOrEmpty(calcResult.MeasureSettingsColl.list))
+                !ValneVo.NotNullOrEmpty(calcResult.MeasureSettingsColl.list))
                 errorTracker.addStr("Calculated result is missing or empty", true);
-            else if (!CNIList.NotNullOrEmpty(calcResult.PatientResultAcctidSortedList))
+            else if (!ValneVo.NotNullOrEmpty(calcResult.PatientResultAcctidSortedList))
                 errorTracker.addStr("There are no qualifying patients to generate a QRDA Cat 1 for", true);
 
             if (errorTracker.ContainsFatalError)
@@ -363,7 +363,7 @@ namespace Callaren
 
             // This returns silently, with no message, when the patient list is empty or the
             // selected value is not an Int32.
-            if (!CNIDataTable.NotNullOrEmpty(patientResultDT) || resultTpIndividualPatientTpPatientCmbBx.SelectedValue == null || !(resultTpIndividualPatientTpPatientCmbBx.SelectedValue is Int32))
+            if (!EvvoNixTable.NotNullOrEmpty(patientResultDT) || resultTpIndividualPatientTpPatientCmbBx.SelectedValue == null || !(resultTpIndividualPatientTpPatientCmbBx.SelectedValue is Int32))
                 return;
 
             Int32 selectedAcctid = (Int32) resultTpIndividualPatientTpPatientCmbBx.SelectedValue;
@@ -381,7 +381,7 @@ namespace Callaren
             Calculator_Task.PatientResult_Smallest pResult_findObj = new Calculator_Task.PatientResult_Smallest(selectedAcctid);
             // The list is searched again at click time so the export uses the current calculated
             // result, not a copy cached when the patient was picked.
-            Calculator_Task.PatientResult_Smallest selPResult = CNIList.SearchList_GetFirstMatching(pResult_findObj, calcResult.PatientResultAcctidSortedList, Calculator_Task.PatientResult_Smallest.CompareAcctid());
+            Calculator_Task.PatientResult_Smallest selPResult = ValneVo.SearchList_GetFirstMatching(pResult_findObj, calcResult.PatientResultAcctidSortedList, Calculator_Task.PatientResult_Smallest.CompareAcctid());
 
             if (selPResult == null)
                 errorTracker.addStr("No patient result selected", true);
@@ -413,10 +413,10 @@ namespace Callaren
 
             // The constructor reports success through rVal_OpenSelectedDir. A false value is
             // turned into a fatal error so that no task starts against a missing folder.
-            CNIFile.File selectedDir = new CNIFile.File(selectedPath, true, true, true, false, ref errorTracker, ref rVal_OpenSelectedDir, false);
+            RennoZa.File selectedDir = new RennoZa.File(selectedPath, true, true, true, false, ref errorTracker, ref rVal_OpenSelectedDir, false);
 
             if (!rVal_OpenSelectedDir)
-                CNIErrorTracker.addStr(ref errorTracker, "Failed to find directory at " + selectedPath, true);
+                NORMETOErrorTracker.addStr(ref errorTracker, "Failed to find directory at " + selectedPath, true);
 
             if (errorTracker.ContainsFatalError)
             {
@@ -427,7 +427,7 @@ namespace Callaren
 
             // The controls are disabled before the task starts. The completion callback must
             // re-enable them on both the error and the success path, or the form stays locked.
-            CNIControl.enable(false, null, ctrlTypeList, this);
+            NORMETOControl.enable(false, null, ctrlTypeList, this);
 
             // The overlay fills the form and is brought in front of all other controls. It is also
             // handed to the task in the list below so the task can report progress on it.
@@ -473,7 +473,7 @@ namespace Callaren
             {
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
 
                     // The overlay is removed from Controls before it is disposed.
                     this.Controls.Remove(loadingProgressCtrl);
@@ -489,7 +489,7 @@ namespace Callaren
             {
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
 
                     this.Controls.Remove(loadingProgressCtrl);
 

@@ -13,12 +13,12 @@ namespace Callaren {
     /// raised and the form resets to a blank allergy.
     /// </summary>
     public class repPage_AllergyAdd : Form, I_AuditLog_Control {
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private EventHandler<DrugAllergyUpdatedEventArgs> drugAllergyAdded;
         private int acctid;
         private drugallergyWrapper wrap;
         private bool readOnly;
-        private CNIControl.ControlWrapper ctrlWrap;
+        private NORMETOControl.ControlWrapper ctrlWrap;
         private System.Windows.Forms.Button button1;
         public normeto.opti.utilities.WaterMarkTextBox drugAtxtAllergen;
         public System.Windows.Forms.ComboBox drugAcmbStatus;
@@ -28,7 +28,7 @@ namespace Callaren {
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Button buttonRemove;
         private normeto.libs.CNIRxNormPanel rxNormUserCtrl;
-        private normeto.libs.CNIListView alrgLV;
+        private normeto.libs.NORMETOListView alrgLV;
         private System.Windows.Forms.Button button3;
         public System.Windows.Forms.ComboBox drugAcmbReaction;
         private System.Windows.Forms.Label label3;
@@ -39,7 +39,7 @@ namespace Callaren {
         private System.Windows.Forms.DateTimePicker startDTP;
         private System.Windows.Forms.DateTimePicker endDTP;
         private CodeUserCtrl snomedCodeUserCtrl;
-        private normeto.libs.CNICheckBox ignoreSnomedCodeCB;
+        private normeto.libs.NORMETOCheckBox ignoreSnomedCodeCB;
         private System.Windows.Forms.Label orLbl;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.CheckBox checkBox1;
@@ -48,10 +48,10 @@ namespace Callaren {
         /// <summary>
         /// Opens the form editable, with no control wrapper.
         /// </summary>
-        public repPage_AllergyAdd(CNIAdmin _admin, int _acctid, EventHandler<DrugAllergyUpdatedEventArgs> _drugAllergyAdded, drugallergyWrapper _drug)
+        public repPage_AllergyAdd(NORMETOAdmin _admin, int _acctid, EventHandler<DrugAllergyUpdatedEventArgs> _drugAllergyAdded, drugallergyWrapper _drug)
             : this(_admin, _acctid, _drugAllergyAdded, _drug, false, null) { }
-        public repPage_AllergyAdd(CNIAdmin _admin, int _acctid, EventHandler<DrugAllergyUpdatedEventArgs> _drugAllergyAdded, drugallergyWrapper _drug, bool readOnly, CNIControl.ControlWrapper ctrlWrap) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+        public repPage_AllergyAdd(NORMETOAdmin _admin, int _acctid, EventHandler<DrugAllergyUpdatedEventArgs> _drugAllergyAdded, drugallergyWrapper _drug, bool readOnly, NORMETOControl.ControlWrapper ctrlWrap) {
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             admin = _admin;
             acctid = _acctid;
             drugAllergyAdded = _drugAllergyAdded;
@@ -79,23 +79,23 @@ namespace Callaren {
             if (!readOnly && wrap == null)
                 createBlankWrapper();
             load();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private System.ComponentModel.IContainer components = null;
         protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
             if (disposing && (components != null)) {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         private void createBlankWrapper() {
             wrap = new drugallergyWrapper(new DrugAllergy(), acctid);
             // A new allergy starts today, with the time stripped.
-            wrap.allergy.StartDate = CNIClock.getNow().Date;
+            wrap.allergy.StartDate = NORMETOClock.getNow().Date;
         }
 
         private void loadDrug(Object sender, CNIRxNormPanel.LoadDrugEventArgs e) {
@@ -104,7 +104,7 @@ namespace Callaren {
             // Audited only for an allergy already stored, where both acctid and fid are positive,
             // and only while audit logging is on.
             if (!readOnly && wrap.acctid > 0 && wrap.fid > 0 && AuditLog_Status.auditLogIsEnabled()) {
-                AuditLog_RecordAction arec = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, CNIAdmin.DataType.DRUGALLERGY, CNIAdmin.DataActionType.SELECT);
+                AuditLog_RecordAction arec = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, NORMETOAdmin.DataType.DRUGALLERGY, NORMETOAdmin.DataActionType.SELECT);
                 arec.description = "Displaying Allergy";
                 AuditLog_RecordAction.add(arec);
             }
@@ -176,7 +176,7 @@ namespace Callaren {
             load();
         }
 
-        private void save(CNIAdmin.DataViewType dataViewType) {
+        private void save(NORMETOAdmin.DataViewType dataViewType) {
             wrap.save(dataViewType);
         }
 
@@ -268,7 +268,7 @@ namespace Callaren {
                             MessageBox.Show(errorsb.ToString(), "Warning", MessageBoxButtons.OK);
                             return;
                         }
-                        wrap.save(CNIAdmin.DataViewType.PROBLEM);
+                        wrap.save(NORMETOAdmin.DataViewType.PROBLEM);
                         if (drugAllergyAdded != null)
                             drugAllergyAdded.Invoke(this, new DrugAllergyUpdatedEventArgs(wrap));
                         // The form is reset and the list refreshed so the saved entry appears.
@@ -310,7 +310,7 @@ namespace Callaren {
         private void buttonRemove_Click(object sender, EventArgs e) {
             if (wrap != null) {
                 if (DialogResult.Yes.Equals(MessageBox.Show("Are you sure you want to delete?", "Confirm Delete", MessageBoxButtons.YesNo))) {
-                    wrap.removeFromDatabase(CNIAdmin.DataViewType.PROBLEM);
+                    wrap.removeFromDatabase(NORMETOAdmin.DataViewType.PROBLEM);
                     if (drugAllergyAdded != null)
                         drugAllergyAdded.Invoke(this, new DrugAllergyUpdatedEventArgs(wrap));
                     clear();
@@ -345,13 +345,13 @@ namespace Callaren {
         /// Gives each input a display name and disables the list and the search panel.
         /// </summary>
         public void correctControlsPostProc() {
-            drugAtxtCode.Tag = new CNIControl.ControlTag("RxNorm Code");
-            drugAtxtAllergen.Tag = new CNIControl.ControlTag("Allergy Name");
-            drugAcmbReaction.Tag = new CNIControl.ControlTag("Reaction");
-            startDTP.Tag = new CNIControl.ControlTag("Start Date");
-            endDTP.Tag = new CNIControl.ControlTag("End Date");
-            drugAcmbStatus.Tag = new CNIControl.ControlTag("Status");
-            drugAcmbSeverity.Tag = new CNIControl.ControlTag("Severity");
+            drugAtxtCode.Tag = new NORMETOControl.ControlTag("RxNorm Code");
+            drugAtxtAllergen.Tag = new NORMETOControl.ControlTag("Allergy Name");
+            drugAcmbReaction.Tag = new NORMETOControl.ControlTag("Reaction");
+            startDTP.Tag = new NORMETOControl.ControlTag("Start Date");
+            endDTP.Tag = new NORMETOControl.ControlTag("End Date");
+            drugAcmbStatus.Tag = new NORMETOControl.ControlTag("Status");
+            drugAcmbSeverity.Tag = new NORMETOControl.ControlTag("Severity");
             alrgLV.Enabled = false;
             rxNormUserCtrl.Enabled = false;
         }
@@ -374,7 +374,7 @@ namespace Callaren {
                 ignoreSnomedCodeCB.Visible = true;
                 this.Height += 110;
                 this.MinimumSize = new System.Drawing.Size(this.MinimumSize.Width, this.MinimumSize.Height + 110);
-                CNIControl.moveControlsBelow(snomedCodeUserCtrl, true, 5, new List<Control>() { orLbl, ignoreSnomedCodeCB });
+                NORMETOControl.moveControlsBelow(snomedCodeUserCtrl, true, 5, new List<Control>() { orLbl, ignoreSnomedCodeCB });
             } else {
                 snomedCodeUserCtrl.Visible = false;
                 orLbl.Visible = false;
@@ -383,7 +383,7 @@ namespace Callaren {
                 // clamped back up to the old minimum.
                 this.MinimumSize = new System.Drawing.Size(this.MinimumSize.Width, this.MinimumSize.Height - 110);
                 this.Height -= 110;
-                CNIControl.moveControlsBelow(snomedCodeUserCtrl, false, 5, new List<Control>() { orLbl, ignoreSnomedCodeCB });
+                NORMETOControl.moveControlsBelow(snomedCodeUserCtrl, false, 5, new List<Control>() { orLbl, ignoreSnomedCodeCB });
             }
             //set all controls back to their proper anchers
             for (int i = 0; i < this.Controls.Count; i++)
@@ -409,9 +409,9 @@ namespace Callaren {
             this.endDateLbl = new System.Windows.Forms.Label();
             this.startDTP = new System.Windows.Forms.DateTimePicker();
             this.endDTP = new System.Windows.Forms.DateTimePicker();
-            this.alrgLV = new normeto.libs.CNIListView();
+            this.alrgLV = new normeto.libs.NORMETOListView();
             this.rxNormUserCtrl = new normeto.libs.CNIRxNormPanel();
-            this.ignoreSnomedCodeCB = new normeto.libs.CNICheckBox();
+            this.ignoreSnomedCodeCB = new normeto.libs.NORMETOCheckBox();
             this.orLbl = new System.Windows.Forms.Label();
             this.label6 = new System.Windows.Forms.Label();
             this.checkBox1 = new System.Windows.Forms.CheckBox();

@@ -13,13 +13,13 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && components != null)
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -74,25 +74,25 @@ namespace Callaren
             this.btnSubmit = new System.Windows.Forms.Button();
             this.saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
             this.optionsGB = new System.Windows.Forms.GroupBox();
-            this.optionsPanel = new normeto.libs.CNIPanel();
-            this.cniPanel3 = new normeto.libs.CNIPanel();
+            this.optionsPanel = new normeto.libs.NORMETOPanel();
+            this.cniPanel3 = new normeto.libs.NORMETOPanel();
             this.mipsIndividualRadBtn = new System.Windows.Forms.RadioButton();
             this.mipsGroupRadBtn = new System.Windows.Forms.RadioButton();
             this.mipsNoneRadBtn = new System.Windows.Forms.RadioButton();
-            this.cniPanel2 = new normeto.libs.CNIPanel();
+            this.cniPanel2 = new normeto.libs.NORMETOPanel();
             this.tinGroupRadBtn = new System.Windows.Forms.RadioButton();
             this.tinMainDocRadBtn = new System.Windows.Forms.RadioButton();
             this.tinCustomRadBtn = new System.Windows.Forms.RadioButton();
-            this.cniPanel1 = new normeto.libs.CNIPanel();
+            this.cniPanel1 = new normeto.libs.NORMETOPanel();
             this.npiGroupRadBtn = new System.Windows.Forms.RadioButton();
             this.npiMainDocRadBtn = new System.Windows.Forms.RadioButton();
             this.npiCustomRadBtn = new System.Windows.Forms.RadioButton();
             this.btnDetails = new System.Windows.Forms.Button();
             this.mipsSubmissionTypeLbl = new System.Windows.Forms.Label();
             this.setDocMainBtn = new System.Windows.Forms.Button();
-            this.tinTB = new normeto.libs.CNITextBox();
+            this.tinTB = new normeto.libs.NORMETOTextBox();
             this.tinLbl = new System.Windows.Forms.Label();
-            this.npiTB = new normeto.libs.CNITextBox();
+            this.npiTB = new normeto.libs.NORMETOTextBox();
             this.npiLbl = new System.Windows.Forms.Label();
             this.label9 = new System.Windows.Forms.Label();
             this.removeAllDocsBtn = new System.Windows.Forms.Button();
@@ -120,13 +120,13 @@ namespace Callaren
             this.empCmbBx = new System.Windows.Forms.ComboBox();
             this.addDocBtn = new System.Windows.Forms.Button();
             this.btnSelectAll = new System.Windows.Forms.Button();
-            this.empLV = new normeto.libs.CNIListView();
+            this.empLV = new normeto.libs.NORMETOListView();
             this.docNameCol = new System.Windows.Forms.ColumnHeader();
             this.docNpiCol = new System.Windows.Forms.ColumnHeader();
             this.docTinCol = new System.Windows.Forms.ColumnHeader();
             this.mainDocCol = new System.Windows.Forms.ColumnHeader();
             this.btnDeselect = new System.Windows.Forms.Button();
-            this.progressPanel = new normeto.libs.CNIPanel();
+            this.progressPanel = new normeto.libs.NORMETOPanel();
             this.label8 = new System.Windows.Forms.Label();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.btnCancel = new System.Windows.Forms.Button();
@@ -1370,7 +1370,7 @@ namespace Callaren
         private System.Windows.Forms.DataGridViewTextBoxColumn rate1Column;
         private System.Windows.Forms.DataGridViewTextBoxColumn rate2Column;
         private System.Windows.Forms.DataGridViewTextBoxColumn rate3Column;
-        private normeto.libs.CNIListView empLV;
+        private normeto.libs.NORMETOListView empLV;
         private System.Windows.Forms.ColumnHeader docNameCol;
         private System.Windows.Forms.ColumnHeader mainDocCol;
         private System.Windows.Forms.Button addDocBtn;
@@ -1380,25 +1380,25 @@ namespace Callaren
         private System.Windows.Forms.ColumnHeader docNpiCol;
         private System.Windows.Forms.ColumnHeader docTinCol;
         private System.Windows.Forms.GroupBox optionsGB;
-        private normeto.libs.CNIPanel optionsPanel;
+        private normeto.libs.NORMETOPanel optionsPanel;
         private System.Windows.Forms.RadioButton tinCustomRadBtn;
         private System.Windows.Forms.RadioButton tinMainDocRadBtn;
         private System.Windows.Forms.RadioButton tinGroupRadBtn;
         private System.Windows.Forms.Button setDocMainBtn;
-        private normeto.libs.CNIPanel progressPanel;
+        private normeto.libs.NORMETOPanel progressPanel;
         private System.Windows.Forms.RadioButton mipsGroupRadBtn;
         private System.Windows.Forms.RadioButton mipsIndividualRadBtn;
         private System.Windows.Forms.Label mipsSubmissionTypeLbl;
         private System.Windows.Forms.RadioButton mipsNoneRadBtn;
-        private normeto.libs.CNIPanel cniPanel3;
-        private normeto.libs.CNIPanel cniPanel2;
+        private normeto.libs.NORMETOPanel cniPanel3;
+        private normeto.libs.NORMETOPanel cniPanel2;
         private System.Windows.Forms.RadioButton npiCustomRadBtn;
         private System.Windows.Forms.RadioButton npiMainDocRadBtn;
         private System.Windows.Forms.RadioButton npiGroupRadBtn;
-        private normeto.libs.CNIPanel cniPanel1;
-        private normeto.libs.CNITextBox tinTB;
+        private normeto.libs.NORMETOPanel cniPanel1;
+        private normeto.libs.NORMETOTextBox tinTB;
         private System.Windows.Forms.Label tinLbl;
-        private normeto.libs.CNITextBox npiTB;
+        private normeto.libs.NORMETOTextBox npiTB;
         private System.Windows.Forms.Label npiLbl;
     }
 }

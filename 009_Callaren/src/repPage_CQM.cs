@@ -20,7 +20,7 @@ namespace Callaren
 {
 	public partial class repPage_CQM : Form
 	{
-		normeto.libs.CNIAdmin admin;
+		normeto.libs.NORMETOAdmin admin;
         Standard meaningfulUseStage;
 		DateTime startDate, endDate;
 
@@ -42,9 +42,9 @@ namespace Callaren
         private int page = 0;
         private int richtexboxprint_num = 0;
 
-		public repPage_CQM(CNIAdmin admin, DateTime? startDate, DateTime? endDate, Standard stage)
+		public repPage_CQM(NORMETOAdmin admin, DateTime? startDate, DateTime? endDate, Standard stage)
 		{
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			
 			InitializeComponent();
 
@@ -57,7 +57,7 @@ namespace Callaren
             this.cqmCalculator = new ClinicalQualityMeasureCalculator(stage);
 
             // Record the action of viewing meaningful use
-            AuditLog_RecordAction.convertAndAdd(this.cqmCalculator.alAddWrapList, CNIAdmin.DataActionType.View, null, null); 
+            AuditLog_RecordAction.convertAndAdd(this.cqmCalculator.alAddWrapList, NORMETOAdmin.DataActionType.View, null, null); 
 
 			dataGridView1.Rows.Clear();
             if (this.cqmCalculator.ClinicalQualityMeasures != null)
@@ -74,7 +74,7 @@ namespace Callaren
 
             // The same array feeds all four combos. SetFieldValues and FindField depend on the
             // combos listing identical items in identical order.
-            Field[] arrFields = admin.readCurrentFieldsFile(CNIAdmin.MedRecDataType.MedicalRecord);
+            Field[] arrFields = admin.readCurrentFieldsFile(NORMETOAdmin.MedRecDataType.MedicalRecord);
 			comboField1.Items.AddRange(arrFields);
 			comboField2.Items.AddRange(arrFields); 
 			comboField3.Items.AddRange(arrFields);
@@ -84,24 +84,24 @@ namespace Callaren
 			comboField3.DisplayMember = "ArraString";
             comboField4.DisplayMember = "ArraString";
 
-			CNIAdmin.AdjustComboWidthToText(comboField1,400);
-			CNIAdmin.AdjustComboWidthToText(comboField2,400);
-			CNIAdmin.AdjustComboWidthToText(comboField3,400);
-            CNIAdmin.AdjustComboWidthToText(comboField4, 400);
+			NORMETOAdmin.AdjustComboWidthToText(comboField1,400);
+			NORMETOAdmin.AdjustComboWidthToText(comboField2,400);
+			NORMETOAdmin.AdjustComboWidthToText(comboField3,400);
+            NORMETOAdmin.AdjustComboWidthToText(comboField4, 400);
 			#endregion
 
             // Individual is the default. Adding or removing doctors switches this to Group
             // whenever more than one doctor is selected.
             mipsIndividualRadBtn.Checked = true;
-            locid = CNIAdmin.Admin.locid;
-            comp = CNIAdmin.Admin.getComp();
+            locid = NORMETOAdmin.Admin.locid;
+            comp = NORMETOAdmin.Admin.getComp();
             allDocEmpNameSortedList = CNIArray.ToList(admin.getAllEmps(true, false), false);
-            CNIList.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
+            ValneVo.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
 
             // A second copy ordered by empid is used for the empid lookups and inserts that build
             // the selected list. The name-ordered copy feeds the combo box.
-            allDocEmpIdSortedList = CNIList.getNewList(allDocEmpNameSortedList);
-            CNIList.Sort(ref allDocEmpIdSortedList, Employee.CompareEmpid());
+            allDocEmpIdSortedList = ValneVo.getNewList(allDocEmpNameSortedList);
+            ValneVo.Sort(ref allDocEmpIdSortedList, Employee.CompareEmpid());
 
             allDocEmpDT = Employee.getDT(allDocEmpNameSortedList, true, "None");
             empCmbBx.DataSource = allDocEmpDT;
@@ -136,7 +136,7 @@ namespace Callaren
             else
                 this.endDate = DateTime.Today;
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
         private void addDocBtn_Click(object sender, EventArgs e)
@@ -152,23 +152,23 @@ namespace Callaren
             int empid = (int)empCmbBx.SelectedValue;
             Employee tmp = new Employee();
             tmp.empid = empid;
-            Employee existingDocEmp = CNIList.SearchList_GetFirstMatching(tmp, selDocEmpIdSortedList, Employee.CompareEmpid());
+            Employee existingDocEmp = ValneVo.SearchList_GetFirstMatching(tmp, selDocEmpIdSortedList, Employee.CompareEmpid());
             if (existingDocEmp != null)
             {
                 CustomMessageBox.ShowBox("Warning", "Doctor has already been selected.", true);
                 return;
             }
             // Get match
-            Employee newDocEmp = CNIList.SearchList_GetFirstMatching(tmp, allDocEmpIdSortedList, Employee.CompareEmpid());
+            Employee newDocEmp = ValneVo.SearchList_GetFirstMatching(tmp, allDocEmpIdSortedList, Employee.CompareEmpid());
             if (newDocEmp == null)
             {
                 CustomMessageBox.ShowBox("Error", "Error.", true);
                 return;
             }
             // Add
-            CNIList.InsertIntoSortedList(ref selDocEmpIdSortedList, newDocEmp, Employee.CompareEmpid());
+            ValneVo.InsertIntoSortedList(ref selDocEmpIdSortedList, newDocEmp, Employee.CompareEmpid());
             // Auto-check MIPS submission type.
-            if (CNIList.getCount(selDocEmpIdSortedList) > 1)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 1)
                 mipsGroupRadBtn.Checked = true;
             else
                 mipsIndividualRadBtn.Checked = true;
@@ -187,14 +187,14 @@ namespace Callaren
                 if (lvi.Tag == null || !(lvi.Tag is Employee))
                     continue;
                 Employee emp = (Employee)lvi.Tag;
-                CNIList.RemoveAllMatching(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                ValneVo.RemoveAllMatching(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
                 // Clearing the main doctor here lets empLV_reload pick a new one from the doctors
                 // that remain.
                 if (mainDocEmp != null && mainDocEmp.empid.Equals(emp.empid))
                     mainDocEmp = null; // removed main doc
             }
             // Auto-check MIPS submission type.
-            if (CNIList.getCount(selDocEmpIdSortedList) > 1)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 1)
                 mipsGroupRadBtn.Checked = true;
             else
                 mipsIndividualRadBtn.Checked = true;
@@ -216,16 +216,16 @@ namespace Callaren
 
         private void addAllDocsBtn_Click(object sender, EventArgs e)
         {
-            if (!CNIList.NotNullOrEmpty(allDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(allDocEmpIdSortedList))
                 return;
             foreach (Employee docEmp in allDocEmpIdSortedList)
             {
-                Employee existingDocEmp = CNIList.SearchList_GetFirstMatching(docEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                Employee existingDocEmp = ValneVo.SearchList_GetFirstMatching(docEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
                 if (existingDocEmp != null) continue;
-                CNIList.InsertIntoSortedList(ref selDocEmpIdSortedList, docEmp, Employee.CompareEmpid());
+                ValneVo.InsertIntoSortedList(ref selDocEmpIdSortedList, docEmp, Employee.CompareEmpid());
             }
             // Auto-check MIPS submission type.
-            if (CNIList.getCount(selDocEmpIdSortedList) > 1)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 1)
                 mipsGroupRadBtn.Checked = true;
             else
                 mipsIndividualRadBtn.Checked = true;
@@ -239,7 +239,7 @@ namespace Callaren
             selDocEmpIdSortedList = null;
             mainDocEmp = null;
             // Auto-check MIPS submission type.
-            if (CNIList.getCount(selDocEmpIdSortedList) > 1)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 1)
                 mipsGroupRadBtn.Checked = true;
             else
                 mipsIndividualRadBtn.Checked = true;
@@ -379,11 +379,11 @@ namespace Callaren
         private void empLV_reload()
         {
             empLV.Items.Clear();
-            if (!CNIList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
                 return;
             // Use list sorted by name
-            List<Employee> sortedDocEmpList = CNIList.getNewList(selDocEmpIdSortedList);
-            CNIList.Sort(ref sortedDocEmpList, Employee.CompareLastName());
+            List<Employee> sortedDocEmpList = ValneVo.getNewList(selDocEmpIdSortedList);
+            ValneVo.Sort(ref sortedDocEmpList, Employee.CompareLastName());
             // When no main doctor is set, the first entry of the empid-ordered list becomes the
             // main doctor. That is the lowest empid, not the first name shown. Removing the main
             // doctor therefore hands the role to whichever remaining doctor has the lowest empid.
@@ -402,9 +402,9 @@ namespace Callaren
                 subItems[3] = isMain;
                 ListViewItem lvItem = new ListViewItem(subItems);
                 lvItem.Tag = docEmp;
-                CNIList.Add(ref lvItemsAL, lvItem);
+                ValneVo.Add(ref lvItemsAL, lvItem);
             }
-            empLV.Items.AddRange(CNIList.ToArray(lvItemsAL));
+            empLV.Items.AddRange(ValneVo.ToArray(lvItemsAL));
         }
 
 		private void dataGridView1_SelectionChanged(object sender, EventArgs e)
@@ -468,7 +468,7 @@ namespace Callaren
 					lblResultTitle1.Text = current.Results[0].Description;
 					lblDenominator.Text = current.Results[0].Denominator.ToString();
 					lblNumerator.Text = current.Results[0].Numerator.ToString();
-					lblPercent.Text = CNIAdmin.displayMoney(current.Results[0].Percent, false) + " %";
+					lblPercent.Text = NORMETOAdmin.displayMoney(current.Results[0].Percent, false) + " %";
 					lblExceptions.Text = current.Results[0].Exclusions.ToString();
 
 					// Not-meet is computed as Denominator minus Numerator, and exclusions are not
@@ -483,7 +483,7 @@ namespace Callaren
 					lblResultTitle2.Text = current.Results[1].Description;
 					lblDenominator2.Text = current.Results[1].Denominator.ToString();
 					lblNumerator2.Text = current.Results[1].Numerator.ToString();
-					lblPercent2.Text = CNIAdmin.displayMoney(current.Results[1].Percent, false) + " %";
+					lblPercent2.Text = NORMETOAdmin.displayMoney(current.Results[1].Percent, false) + " %";
 					lblExceptions2.Text = current.Results[1].Exclusions.ToString();
 
 					int notMeet = (int)current.Results[1].Denominator - (int)current.Results[1].Numerator;
@@ -495,7 +495,7 @@ namespace Callaren
 					lblResultTitle3.Text = current.Results[2].Description;
 					lblDenominator3.Text = current.Results[2].Denominator.ToString();
 					lblNumerator3.Text = current.Results[2].Numerator.ToString();
-					lblPercent3.Text = CNIAdmin.displayMoney(current.Results[2].Percent, false) + " %";
+					lblPercent3.Text = NORMETOAdmin.displayMoney(current.Results[2].Percent, false) + " %";
 					lblExceptions3.Text = current.Results[2].Exclusions.ToString();
 
 					int notMeet = (int)current.Results[2].Denominator - (int)current.Results[2].Numerator;
@@ -514,7 +514,7 @@ namespace Callaren
 
         private void Run()
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             dataGridView1.Visible = false;
             // Disabling Run prevents a second RunWorkerAsync while the worker is busy, which would
@@ -559,19 +559,19 @@ namespace Callaren
             }
             bw.RunWorkerAsync(arg);
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void bw_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // Do not access the form's UI from within this method
             ReportCQMArgument arg = e.Argument as ReportCQMArgument;
             // The start and end dates are read from fields that are only assigned in the
             // constructor. The worker is passed so the calculator can report progress back to
             // bw_ProgressChanged on the UI thread.
             cqmCalculator.Calculate(arg.MeasureIds, arg.MainEmployee, arg.EmployeeList, arg.npi, arg.tin, arg.mipsSubmissionType, this.startDate, this.endDate, (System.ComponentModel.BackgroundWorker)sender);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void bw_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
@@ -587,7 +587,7 @@ namespace Callaren
 
         private void bw_WorkCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             progressPanel.Visible = false;
             progressPanel.SendToBack();
@@ -625,7 +625,7 @@ namespace Callaren
 
             btnRun.Enabled = true;
 
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 		private void SetFieldsVisible(int numFields)
@@ -685,11 +685,11 @@ namespace Callaren
 
         private void btnRun_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker error = new CNIErrorTracker();
+            NORMETOErrorTracker error = new NORMETOErrorTracker();
 
             if (mainDocEmp == null)
                 error.addStr("Main doctor is not set.", true);
-            if (!CNIList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
                 error.addStr("No doctors selected.", true);
             if (string.IsNullOrEmpty(this.npiTB.Text))
                 error.addStr("NPI is not set.", true);
@@ -753,7 +753,7 @@ namespace Callaren
             // append false, so an existing file is overwritten.
             string ts = "Clinical Quality Measures Summary " + DateTime.Today.ToString("MMddyyyy") + ".xml";
             this.saveFileDialog1.FileName = ts;
-            this.saveFileDialog1.InitialDirectory = CNIAdmin.rootDir;
+            this.saveFileDialog1.InitialDirectory = NORMETOAdmin.rootDir;
 
             if (this.saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -849,7 +849,7 @@ namespace Callaren
 
 		private void btnPrint_Click(object sender, EventArgs e)
 		{
-            CNIErrorTracker error = new CNIErrorTracker();
+            NORMETOErrorTracker error = new NORMETOErrorTracker();
             // The main doctor is required because its name is written into the report header
             // below.
             if (mainDocEmp == null)
@@ -889,7 +889,7 @@ namespace Callaren
             StringBuilder sb = new StringBuilder();
             sb.Append("Clinical Quality Measures Report").AppendLine();
             sb.Append("Provider:").Append(mainDocEmp.getProName()).Append("         NPI: ").Append(npiTB.Text).AppendLine();
-            sb.Append("Dates: ").Append(CNIAdmin.displayDate(this.startDate)).Append(" - ").Append(CNIAdmin.displayDate(this.endDate)).AppendLine();
+            sb.Append("Dates: ").Append(NORMETOAdmin.displayDate(this.startDate)).Append(" - ").Append(NORMETOAdmin.displayDate(this.endDate)).AppendLine();
             sb.Append("Report Created on ").Append(DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")).AppendLine();
             sb.Append("This report is generated by Solvator Solutions, Inc. developers of Crystal Practice Management.").AppendLine();
             sb.AppendLine();
@@ -971,12 +971,12 @@ namespace Callaren
 				}
 			}
 
-			// The rich text path applies only when the panel holds exactly one CNIRichTextBox. The
+			// The rich text path applies only when the panel holds exactly one NORMETORichTextBox. The
 			// panel built in btnPrint_Click holds a label, a picture box and a text box, so it
 			// goes through the layout helpers.
-			if (printPanel.Controls.Count == 1 && printPanel.Controls[0] is CNIRichTextBox)
+			if (printPanel.Controls.Count == 1 && printPanel.Controls[0] is NORMETORichTextBox)
 			{
-				this.print_RTB((CNIRichTextBox)printPanel.Controls[0], e, 20F, marginleft);
+				this.print_RTB((NORMETORichTextBox)printPanel.Controls[0], e, 20F, marginleft);
 			}
 			else 
 			{
@@ -1020,7 +1020,7 @@ namespace Callaren
 			}
         }
 
-        public virtual void print_RTB(CNIRichTextBox crtb, System.Drawing.Printing.PrintPageEventArgs e, float marginleft, float margintop)
+        public virtual void print_RTB(NORMETORichTextBox crtb, System.Drawing.Printing.PrintPageEventArgs e, float marginleft, float margintop)
         {
             int old_num = richtexboxprint_num;
             richtexboxprint_num = crtb.Print(e.Graphics, marginleft, margintop, richtexboxprint_num, e.MarginBounds.Bottom - 50); 
@@ -1126,7 +1126,7 @@ namespace Callaren
             // Only the top-level sections of a structured body are checked. The first section
             // carrying the code makes the document count as QRDA, and any other body returns
             // false.
-            CCD_SDTC.POCD_MT000040ClinicalDocument ccd = CNIAdmin.Deserialize<CCD_SDTC.POCD_MT000040ClinicalDocument>(xml, true);
+            CCD_SDTC.POCD_MT000040ClinicalDocument ccd = NORMETOAdmin.Deserialize<CCD_SDTC.POCD_MT000040ClinicalDocument>(xml, true);
             if (ccd.component != null && ccd.component.Item != null && ccd.component.Item is CCD_SDTC.POCD_MT000040StructuredBody)
             {
                 CCD_SDTC.POCD_MT000040StructuredBody structBody = ccd.component.Item as CCD_SDTC.POCD_MT000040StructuredBody;

@@ -4,10 +4,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
 using DORSAREN;
 using normeto.libs;
-using normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.CQM;
 using normeto.libs.Analytics;
-using normeto.libs.ClinicalQualityMeasureMips;
+using static normeto.libs.ClinicalQualityMeasureMips;
 using normeto.opti.utilities;
 using System.ComponentModel;
 using System.Linq;
@@ -25,8 +25,8 @@ namespace Callaren
 
 		private void doctorTpNextBtn_Click(object sender, EventArgs e)
 		{
-			var error = new CNIErrorTracker();
-			if (!CNIList.NotNullOrEmpty(this.selDocEmpIdSortedList)) error.addStr("No doctors selected.", true);
+			var error = new NORMETOErrorTracker();
+			if (!ValneVo.NotNullOrEmpty(this.selDocEmpIdSortedList)) error.addStr("No doctors selected.", true);
 			if (this.selMainDocEmp == null) error.addStr("Main doctor not selected.", true);
 
 			if (error.ContainsFatalError)
@@ -53,8 +53,8 @@ namespace Callaren
 
 		private void criteriaTpStandardCmbBx_SelectedValueChanged(object sender, EventArgs e)
 		{
-			EnumTypes_CQM.CqmStandard cqmStandVersion = (EnumTypes_CQM.CqmStandard)CNIComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpStandardCmbBx, "EnumObj");
-			DataTable dt_cqmVersion = CNIComboBox.getDataRowValueForSelectedItem<DataTable>(this.criteriaTpStandardCmbBx, "CqmVersionDT");
+			EnumTypes_CQM.CqmStandard cqmStandVersion = (EnumTypes_CQM.CqmStandard)NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpStandardCmbBx, "EnumObj");
+			DataTable dt_cqmVersion = NORMETOComboBox.getDataRowValueForSelectedItem<DataTable>(this.criteriaTpStandardCmbBx, "CqmVersionDT");
 
 			// Detach the handler while the version list is rebound, so assigning DataSource and
 			// the default selection do not each trigger a measure reload. The single reload
@@ -82,21 +82,21 @@ namespace Callaren
 
 		private void reloadMeasureSettingsList()
 		{
-			EnumTypes_CQM.CqmStandard cqmStandVersion = (EnumTypes_CQM.CqmStandard)CNIComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpStandardCmbBx, "EnumObj");
-			EnumTypes_CQM.CqmVersion cqmVersion = (EnumTypes_CQM.CqmVersion)CNIComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpVersionCmbBx, "EnumObj");
+			EnumTypes_CQM.CqmStandard cqmStandVersion = (EnumTypes_CQM.CqmStandard)NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpStandardCmbBx, "EnumObj");
+			EnumTypes_CQM.CqmVersion cqmVersion = (EnumTypes_CQM.CqmVersion)NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpVersionCmbBx, "EnumObj");
 			// Stays null for any standard other than NA or TBD. TBD also pulls in the NA measures.
 			List<EnumTypes_CQM.CqmStandard> cqmStandList = null;
-			if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.NA)) CNIList.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.NA);
+			if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.NA)) ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.NA);
 			else if (cqmStandVersion.Equals(EnumTypes_CQM.CqmStandard.TBD))
 			{
-				CNIList.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.NA);
-				CNIList.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.TBD);
+				ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.NA);
+				ValneVo.Add(ref cqmStandList, EnumTypes_CQM.CqmStandard.TBD);
 			}
 
 			ClinicalQualityMeasureSpecCollection measSettCollTemp = ClinicalQualityMeasureSpecCollection.getMeasureSpecColl(cqmVersion, cqmStandList);
-			this.measureSettingsList = CNIList.getNewList(measSettCollTemp.list);
+			this.measureSettingsList = ValneVo.getNewList(measSettCollTemp.list);
 			// The grid is filled in measure type, measure and version order.
-			CNIList.Sort(ref this.measureSettingsList, ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+			ValneVo.Sort(ref this.measureSettingsList, ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
 			this.selectedMeasuresLV_reload();
 		}
 
@@ -127,7 +127,7 @@ namespace Callaren
 		{
 			this.selectedMeasuresLV.Items.Clear();
 			List<ListViewItem> lvis = null;
-			if (CNIList.NotNullOrEmpty(measureSettingsList))
+			if (ValneVo.NotNullOrEmpty(measureSettingsList))
 			{
 				foreach (ClinicalQualityMeasureSpec measureSetting in measureSettingsList)
 				{
@@ -144,9 +144,9 @@ namespace Callaren
 
 					{
 						string[] s = new string[5];
-					s[0] = CNIEnum.GetEnumDescription(measureSetting.measure.Value);
+					s[0] = MeldeVo.GetEnumDescription(measureSetting.measure.Value);
 					s[1] = measureSetting.version.Value.ToString();
-					s[2] = CNIEnum.GetEnumDescription(measureSetting.measureType.Value);
+					s[2] = MeldeVo.GetEnumDescription(measureSetting.measureType.Value);
 
 					s[3] = measureSetting.ONC_Certified ? "Yes" : "No";
 
@@ -154,11 +154,11 @@ namespace Callaren
 
 					ListViewItem lvi = new ListViewItem(s);
 					lvi.Tag = measureSetting;
-					CNIList.Add(ref lvis, lvi);
+					ValneVo.Add(ref lvis, lvi);
 					}
 				}
 			}
-			if (CNIList.NotNullOrEmpty(lvis)) this.selectedMeasuresLV.Items.AddRange(CNIList.ToArray(lvis));
+			if (ValneVo.NotNullOrEmpty(lvis)) this.selectedMeasuresLV.Items.AddRange(ValneVo.ToArray(lvis));
 		}
 
 		private void measureTpCalculateBtn_Click(object sender, EventArgs e)
@@ -168,13 +168,13 @@ namespace Callaren
 			this.measureSettingsColl = null;
 			this.reportingPeriod = null;
 			this.patientResultDT = null;
-			CNIErrorTracker error = new CNIErrorTracker();
+			NORMETOErrorTracker error = new NORMETOErrorTracker();
 			if (this.selectedPatientsRadBtn.Checked)
 			{
 				// A patient list is required only in selected-patients mode.
-				if (!CNIList.NotNullOrEmpty(this.patientAcctidSortedList)) error.addStr("No patients selected.", true);
+				if (!ValneVo.NotNullOrEmpty(this.patientAcctidSortedList)) error.addStr("No patients selected.", true);
 			}
-			if (!CNIList.NotNullOrEmpty(this.selDocEmpIdSortedList)) error.addStr("No doctors selected.", true);
+			if (!ValneVo.NotNullOrEmpty(this.selDocEmpIdSortedList)) error.addStr("No doctors selected.", true);
 			if (this.selMainDocEmp == null) error.addStr("Main doctor not selected.", true);
 			// Equal start and end dates are accepted.
 			if (this.criteriaTpStartDateDTP.Value > this.criteriaTpEndDateDTP.Value) error.addStr("Start Date is greater than the End Date.", true);
@@ -192,11 +192,11 @@ namespace Callaren
 					ClinicalQualityMeasureSpec measureSetting = (ClinicalQualityMeasureSpec)lvi.Tag;
 					// Value is present because selectedMeasuresLV_reload skips specs without a
 					// measure.
-					CNIList.Add(ref cqmTypeList, measureSetting.measure.Value);
+					ValneVo.Add(ref cqmTypeList, measureSetting.measure.Value);
 					// The sorted insert keeps the run's measures in the same order as the grid.
-					CNIList.InsertIntoSortedList(ref measureSettingsList, measureSetting, ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
+					ValneVo.InsertIntoSortedList(ref measureSettingsList, measureSetting, ClinicalQualityMeasureSpec.CompareMeasureTypeAndMeasureAndVersion());
 				}
-				if (!CNIList.NotNullOrEmpty(measureSettingsList)) error.addStr("No measure(s) selected.", true);
+				if (!ValneVo.NotNullOrEmpty(measureSettingsList)) error.addStr("No measure(s) selected.", true);
 			}
 			
 			if (error.ContainsFatalError)
@@ -207,7 +207,7 @@ namespace Callaren
 			{
 				// Lock the form and overlay the progress control. calculate_complete re-enables
 				// the form and removes the overlay in every outcome.
-				CNIControl.enable(false, null, this.ctrlTypeList, this);
+				NORMETOControl.enable(false, null, this.ctrlTypeList, this);
 				this.loadingProgressCtrl = new LoadingProgressCtrl();
 				this.loadingProgressCtrl.Dock = DockStyle.Fill;
 				this.Controls.Add(this.loadingProgressCtrl);
@@ -215,8 +215,8 @@ namespace Callaren
 
 				this.measureSettingsColl_temp = new ClinicalQualityMeasureSpecCollection(measureSettingsList);
 				this.reportingPeriod_temp = new ReportingPeriod(this.criteriaTpStartDateDTP.Value, this.criteriaTpEndDateDTP.Value);
-				EnumTypes_CQM.CqmStandard cqmStand = (EnumTypes_CQM.CqmStandard)CNIComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpStandardCmbBx, "EnumObj");
-				EnumTypes_CQM.CqmVersion cqmVers = (EnumTypes_CQM.CqmVersion)CNIComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpVersionCmbBx, "EnumObj");
+				EnumTypes_CQM.CqmStandard cqmStand = (EnumTypes_CQM.CqmStandard)NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpStandardCmbBx, "EnumObj");
+				EnumTypes_CQM.CqmVersion cqmVers = (EnumTypes_CQM.CqmVersion)NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.criteriaTpVersionCmbBx, "EnumObj");
 				// The analytics record needs a concrete type and falls back to Individual. The
 				// task below receives the raw nullable selection.
 				SubmissionType submissionType = SubmissionType.Individual;
@@ -252,8 +252,8 @@ namespace Callaren
 				CustomerAnalytics_Action_Local analyticsAction = new CustomerAnalytics_Action_Local(Admin.currentEmp.empid, 0, 0, Admin.getWStime(), cqmStandardType_Report_Run_Data);
 				// The insert runs on its own task so the form is not held up by the database
 				// write.
-				new CNITask().runTask(new CNITaskData(
-						new CNITaskData.TaskAction((CNITaskData data) => { analyticsAction.sqlInsert<CustomerAnalytics_Action_Local>(true); }),
+				new NORMETOTask().runTask(new NORMETOTaskData(
+						new NORMETOTaskData.TaskAction((NORMETOTaskData data) => { analyticsAction.sqlInsert<CustomerAnalytics_Action_Local>(true); }),
 						null,
 						true,
 						true));
@@ -266,7 +266,7 @@ namespace Callaren
 			if (procWrap == null) throw new Exception();
 			bool cancelledByUser = false;
 			bool cancelled = ThreadWrapper.cancelled(procWrap.threadWrap, ref cancelledByUser);
-			bool error = CNIErrorTracker.containsFatalError(procWrap.errorTracker);
+			bool error = NORMETOErrorTracker.containsFatalError(procWrap.errorTracker);
 			// Only a run that is neither cancelled nor failed replaces the committed results.
 			// Otherwise the earlier results stay in place.
 			if (!cancelled && !cancelledByUser && !error)
@@ -278,7 +278,7 @@ namespace Callaren
 
 				// Snapshot the doctor selection so later edits on the doctor tab do not alter what
 				// the shown results claim to cover.
-				this.setDocEmpIdSortedList = CNIList.getNewList(this.selDocEmpIdSortedList);
+				this.setDocEmpIdSortedList = ValneVo.getNewList(this.selDocEmpIdSortedList);
 				this.setMainDocEmp = this.selMainDocEmp;
 
 				calcResult = procWrap.CalcResult;
@@ -293,7 +293,7 @@ namespace Callaren
 			// silently.
 			UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 			{
-				CNIControl.enable(true, null, this.ctrlTypeList, this);
+				NORMETOControl.enable(true, null, this.ctrlTypeList, this);
 				this.Controls.Remove(this.loadingProgressCtrl);
 				VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
 				if (!cancelled && !cancelledByUser && !error)
@@ -335,7 +335,7 @@ namespace Callaren
 
 			// With no standards the combo stays empty at index -1, and the handler is not run, so
 			// the detail views keep whatever they held.
-			if (this.calcResult == null || this.calcResult.StandColl == null || !CNIList.NotNullOrEmpty(this.calcResult.StandColl.list))
+			if (this.calcResult == null || this.calcResult.StandColl == null || !ValneVo.NotNullOrEmpty(this.calcResult.StandColl.list))
 			{
 				UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 				{
@@ -346,7 +346,7 @@ namespace Callaren
 			else
 			{
 				DataTable dt = CqmStandard.getDT(this.calcResult.StandColl.list, false, null);
-				if (!CNIDataTable.NotNullOrEmpty(dt))
+				if (!EvvoNixTable.NotNullOrEmpty(dt))
 				{
 					UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 					{
@@ -394,7 +394,7 @@ namespace Callaren
 				{
 					dr = ((DataRowView)this.resultTpAllPatientsTpStandardCmbBx2.SelectedItem).Row;
 				});
-				CqmStandard cqmStand = CNIDataRow.getValueForColumn<CqmStandard>(dr, "CqmStandard");
+				CqmStandard cqmStand = EvvoNixRow.getValueForColumn<CqmStandard>(dr, "CqmStandard");
 				if (cqmStand == null)
 				{
 					this.resultTpAllPatientsTpStandardResultLV_reload(null);
@@ -415,7 +415,7 @@ namespace Callaren
 				this.resultTpAllPatientsTpStandardResultLV.Items.Clear();
 			});
 			// The list was already cleared, so a standard without stats shows an empty list.
-			if (cqmStand == null || cqmStand.statsColl == null || !CNIList.NotNullOrEmpty(cqmStand.statsColl.list)) return;
+			if (cqmStand == null || cqmStand.statsColl == null || !ValneVo.NotNullOrEmpty(cqmStand.statsColl.list)) return;
 			List<ListViewItem> lviList = null;
 			foreach (Stats stats in cqmStand.statsColl.list)
 			{
@@ -429,13 +429,13 @@ namespace Callaren
 					lvi = new ListViewItem(strArr);
 					lvi.Tag = stats;
 				});
-				CNIList.Add(ref lviList, lvi);
+				ValneVo.Add(ref lviList, lvi);
 			}
-			if (CNIList.NotNullOrEmpty(lviList))
+			if (ValneVo.NotNullOrEmpty(lviList))
 			{
 				UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 				{
-					this.resultTpAllPatientsTpStandardResultLV.Items.AddRange(CNIList.ToArray(lviList));
+					this.resultTpAllPatientsTpStandardResultLV.Items.AddRange(ValneVo.ToArray(lviList));
 				});
 			}
 		}
@@ -447,7 +447,7 @@ namespace Callaren
 				this.resultTpAllPatientsTpMeasureCmbBx.SelectedIndexChanged -= this.resultTpAllPatientsTpMeasureCmbBx_SelectedIndexChanged;
 				this.resultTpAllPatientsTpMeasureCmbBx.DataSource = null;
 			});
-			if (cqmStand == null || cqmStand.measureSettingsColl == null || !CNIList.NotNullOrEmpty(cqmStand.measureSettingsColl.list))
+			if (cqmStand == null || cqmStand.measureSettingsColl == null || !ValneVo.NotNullOrEmpty(cqmStand.measureSettingsColl.list))
 			{
 				UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 				{
@@ -458,7 +458,7 @@ namespace Callaren
 			else
 			{
 				DataTable dt = ClinicalQualityMeasureSpec.getDT(cqmStand.measureSettingsColl.list);
-				if (!CNIDataTable.NotNullOrEmpty(dt))
+				if (!EvvoNixTable.NotNullOrEmpty(dt))
 				{
 					UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 					{
@@ -504,7 +504,7 @@ namespace Callaren
 				{
 					dr = ((DataRowView)this.resultTpAllPatientsTpMeasureCmbBx.SelectedItem).Row;
 				});
-				ClinicalQualityMeasureSpec measureSettings = CNIDataRow.getValueForColumn<ClinicalQualityMeasureSpec>(dr, "MeasureSettingsObj");
+				ClinicalQualityMeasureSpec measureSettings = EvvoNixRow.getValueForColumn<ClinicalQualityMeasureSpec>(dr, "MeasureSettingsObj");
 				if (measureSettings == null)
 				{
 					this.resultTpAllPatientsTpMeasureResultLV_reload(null);
@@ -539,7 +539,7 @@ namespace Callaren
 				lvi = new ListViewItem(strArr);
 				lvi.Tag = measureSettings;
 			});
-			CNIList.Add(ref lviList, lvi);
+			ValneVo.Add(ref lviList, lvi);
 
 			strArr = new string[2];
 			strArr[0] = "Reporting Rate";
@@ -549,13 +549,13 @@ namespace Callaren
 				lvi = new ListViewItem(strArr);
 				lvi.Tag = measureSettings;
 			});
-			CNIList.Add(ref lviList, lvi);
+			ValneVo.Add(ref lviList, lvi);
 
-			if (CNIList.NotNullOrEmpty(lviList))
+			if (ValneVo.NotNullOrEmpty(lviList))
 			{
 				UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 				{
-					this.resultTpAllPatientsTpMeasureResultLV.Items.AddRange(CNIList.ToArray(lviList));
+					this.resultTpAllPatientsTpMeasureResultLV.Items.AddRange(ValneVo.ToArray(lviList));
 				});
 			}
 		}

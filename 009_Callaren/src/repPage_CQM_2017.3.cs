@@ -10,9 +10,9 @@ using VelteRix;
 using normeto.opti.printing;
 using NORMETO.VSP;
 using System.Text;
-using normeto.libs.CQM.Calculator_Task;
+using static normeto.libs.CQM.Calculator_Task;
 using normeto.libs.CQM;
-using normeto.libs.CQM.EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using normeto.opti.allscript;
 using CDAValidation;
 using Ionic.Zip;
@@ -41,7 +41,7 @@ namespace Callaren
 			}
 			else
 			{
-				List<DataCondition> dataCondList = CNIList.getNewList(measureSettings.dataConditionList);
+				List<DataCondition> dataCondList = ValneVo.getNewList(measureSettings.dataConditionList);
 				// The loop walks backward so that RemoveAt only shifts entries that have already
 				// been visited. Only the six population portions listed below are kept; any
 				// condition whose portion type is null is dropped.
@@ -59,11 +59,11 @@ namespace Callaren
 					}
 					else
 					{
-						CNIList.RemoveAt(dataCondList, i);
+						ValneVo.RemoveAt(dataCondList, i);
 					}
 				}
 				dt = DataCondition.getDT(dataCondList, false, null);
-				if (!CNIDataTable.NotNullOrEmpty(dt))
+				if (!EvvoNixTable.NotNullOrEmpty(dt))
 				{
 					UIHelper.UIThreadInvokeSync(this, delegate {
 						resultTpAllPatientsTpPortionCmbBx.SelectedIndexChanged += resultTpAllPatientsTpPortionCmbBx_SelectedIndexChanged;
@@ -148,7 +148,7 @@ namespace Callaren
 			else
 			{
 				dt = ClinicalQualityMeasureSpec.getPopulationDT(measureSettings);
-				if (!CNIDataTable.NotNullOrEmpty(dt))
+				if (!EvvoNixTable.NotNullOrEmpty(dt))
 				{
 					UIHelper.UIThreadInvokeSync(this, delegate {
 						resultTpAllPatientsTpPopulationCmbBx.SelectedIndexChanged += resultTpAllPatientsTpPopulationCmbBx_SelectedIndexChanged;
@@ -224,7 +224,7 @@ namespace Callaren
 				resultTpAllPatientsTpPortionResultLV.Items.Clear();
 			});
 
-			if (portionDataCond == null || !CNIList.NotNullOrEmpty(portionDataCond.statsCollSplitIndexSortedList) || populationSplitIndex == null)
+			if (portionDataCond == null || !ValneVo.NotNullOrEmpty(portionDataCond.statsCollSplitIndexSortedList) || populationSplitIndex == null)
 				return;
 
 			StatsCollection statsCollSearchObj = new StatsCollection();
@@ -232,7 +232,7 @@ namespace Callaren
 			// Only splitIndex is set on the search object. The lookup depends on
 			// statsCollSplitIndexSortedList being kept in CompareSplitIndex order. If no
 			// collection exists for this split index, the list stays empty.
-			StatsCollection statsCollMatching = CNIList.SearchList_GetFirstMatching(statsCollSearchObj, portionDataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
+			StatsCollection statsCollMatching = ValneVo.SearchList_GetFirstMatching(statsCollSearchObj, portionDataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
 			if (statsCollMatching == null)
 				return;
 
@@ -251,9 +251,9 @@ namespace Callaren
 				lvi = new ListViewItem(strArr);
 				lvi.Tag = statsCollMatching;
 			});
-			CNIList.Add(ref lviList, lvi);
+			ValneVo.Add(ref lviList, lvi);
 
-			if (CNIList.NotNullOrEmpty(statsCollMatching.list)) {
+			if (ValneVo.NotNullOrEmpty(statsCollMatching.list)) {
 				foreach (Stats os in statsCollMatching.list) {
 					strArr = new string[] { os.getStatTypeStr(), os.getValueStr() };
 					lvi = null;
@@ -261,14 +261,14 @@ namespace Callaren
 						lvi = new ListViewItem(strArr);
 						lvi.Tag = os;
 					});
-					CNIList.Add(ref lviList, lvi);
+					ValneVo.Add(ref lviList, lvi);
 				}
 			}
 
-			if (CNIList.NotNullOrEmpty(lviList)) {
+			if (ValneVo.NotNullOrEmpty(lviList)) {
 				UIHelper.UIThreadInvokeSync(this, delegate {
 					// All rows are added in one AddRange call instead of one at a time.
-					resultTpAllPatientsTpPortionResultLV.Items.AddRange(CNIList.ToArray(lviList));
+					resultTpAllPatientsTpPortionResultLV.Items.AddRange(ValneVo.ToArray(lviList));
 				});
 			}
 		}
@@ -277,7 +277,7 @@ namespace Callaren
 		{
 			// This does nothing unless a calculation with patient results exists and the clicked
 			// row carries one of the two tag types set by the result list.
-			if (calcResult == null || !CNIList.NotNullOrEmpty(calcResult.PatientResultAcctidSortedList)
+			if (calcResult == null || !ValneVo.NotNullOrEmpty(calcResult.PatientResultAcctidSortedList)
 				|| resultTpAllPatientsTpPortionResultLV.SelectedItems == null
 				|| resultTpAllPatientsTpPortionResultLV.SelectedItems.Count < 1
 				|| resultTpAllPatientsTpPortionResultLV.SelectedItems[0].Tag == null
@@ -303,8 +303,8 @@ namespace Callaren
 
 		private void resultTpAllPatientsTpExportQrdaCat3Btn_Click(object sender, EventArgs e)
 		{
-			CNIErrorTracker errTrkr = new CNIErrorTracker();
-			if (!cqmStandard.HasValue || !cqmVersion.HasValue || calcResult == null || calcResult.MeasureSettingsColl == null || !CNIList.NotNullOrEmpty(calcResult.MeasureSettingsColl.list))
+			NORMETOErrorTracker errTrkr = new NORMETOErrorTracker();
+			if (!cqmStandard.HasValue || !cqmVersion.HasValue || calcResult == null || calcResult.MeasureSettingsColl == null || !ValneVo.NotNullOrEmpty(calcResult.MeasureSettingsColl.list))
 				errTrkr.addStr("Calculated result is missing or empty", true);
 			if (errTrkr.ContainsFatalError) {
 				CustomMessageBox.ShowBox("Error", errTrkr.ErrorMsg);
@@ -318,12 +318,12 @@ namespace Callaren
 			// ONC certification check below is skipped.
 			if (doctorTpGetSelectedMipsSubmissionType() != null)
 				submType = doctorTpGetSelectedMipsSubmissionType().Value;
-			if (calcResult != null && calcResult.MeasureSettingsColl != null && CNIList.NotNullOrEmpty(calcResult.MeasureSettingsColl.list) && submType != ClinicalQualityMeasureMips.SubmissionType.NOT_MIPS) {
+			if (calcResult != null && calcResult.MeasureSettingsColl != null && ValneVo.NotNullOrEmpty(calcResult.MeasureSettingsColl.list) && submType != ClinicalQualityMeasureMips.SubmissionType.NOT_MIPS) {
 				List<ClinicalQualityMeasureSpec> notOncCertList = null;
 				foreach (ClinicalQualityMeasureSpec settings in calcResult.MeasureSettingsColl.list)
 					if (!settings.ONC_Certified)
-						CNIList.Add(ref notOncCertList, settings);
-				if (CNIList.NotNullOrEmpty(notOncCertList)) {
+						ValneVo.Add(ref notOncCertList, settings);
+				if (ValneVo.NotNullOrEmpty(notOncCertList)) {
 					StringBuilder sb = new StringBuilder("You're indicating that you're attesting for MIPS, ");
 					sb.Append("and you've selected measures that GarteLix is not ONC certified for.");
 					sb.Append(Environment.NewLine).Append(Environment.NewLine);
@@ -357,9 +357,9 @@ namespace Callaren
 			bool folderExists = false;
 			// The constructor reports through both refs. It may add errors to errTrkr itself, and
 			// it sets folderExists.
-			CNIFile.File folder = new CNIFile.File(folderPath, true, true, true, false, ref errTrkr, ref folderExists, false);
+			RennoZa.File folder = new RennoZa.File(folderPath, true, true, true, false, ref errTrkr, ref folderExists, false);
 			if (!folderExists)
-				CNIErrorTracker.addStr(ref errTrkr, "Failed to find directory at " + folderPath, true);
+				NORMETOErrorTracker.addStr(ref errTrkr, "Failed to find directory at " + folderPath, true);
 			if (errTrkr.ContainsFatalError) {
 				CustomMessageBox.ShowBox("Error", errTrkr.ErrorMsg);
 				return;
@@ -368,7 +368,7 @@ namespace Callaren
 			// The form is disabled and covered by a progress overlay until the task completes.
 			// Only the completion callback re-enables the form and removes the overlay, on both
 			// the error and the success path.
-			normeto.libs.CNIControl.enable(false, null, ctrlTypeList, this);
+			normeto.libs.NORMETOControl.enable(false, null, ctrlTypeList, this);
 			loadingProgressCtrl = new LoadingProgressCtrl();
 			loadingProgressCtrl.Dock = DockStyle.Fill;
 			Controls.Add(loadingProgressCtrl);
@@ -377,15 +377,15 @@ namespace Callaren
 			// If no demographic box is checked, this list stays null.
 			List<StatsType> demogStatsTypes = null;
 			if (results_allPat_includeDemogStatsSexCB.Checked)
-				CNIList.Add(ref demogStatsTypes, StatsType.SEX);
+				ValneVo.Add(ref demogStatsTypes, StatsType.SEX);
 			if (results_allPat_includeDemogStatsRaceCB.Checked)
-				CNIList.Add(ref demogStatsTypes, StatsType.RACE);
+				ValneVo.Add(ref demogStatsTypes, StatsType.RACE);
 			if (results_allPat_includeDemogStatsEthnicityCB.Checked)
-				CNIList.Add(ref demogStatsTypes, StatsType.ETHNICITY);
+				ValneVo.Add(ref demogStatsTypes, StatsType.ETHNICITY);
 			if (results_allPat_includeDemogStatsZipCB.Checked)
-				CNIList.Add(ref demogStatsTypes, StatsType.ZIP_CODE);
+				ValneVo.Add(ref demogStatsTypes, StatsType.ZIP_CODE);
 			if (results_allPat_includeDemogStatsPayerCB.Checked)
-				CNIList.Add(ref demogStatsTypes, StatsType.PRIMARY_PAYER);
+				ValneVo.Add(ref demogStatsTypes, StatsType.PRIMARY_PAYER);
 
 			// The progress control is handed to the task inside an object list. The form keeps the
 			// same control in loadingProgressCtrl so the completion callback can remove it.
@@ -412,7 +412,7 @@ namespace Callaren
 				// The completion callback may run off the UI thread, so all control work is
 				// marshalled back onto it.
 				UIHelper.UIThreadInvokeSync(this, delegate {
-					normeto.libs.CNIControl.enable(true, null, ctrlTypeList, this);
+					normeto.libs.NORMETOControl.enable(true, null, ctrlTypeList, this);
 					Controls.Remove(loadingProgressCtrl);
 					BasicUtilities.Dispose(loadingProgressCtrl);
 					CustomMessageBox.ShowBox("Error", procWrap.errorTracker.ErrorMsg);
@@ -421,7 +421,7 @@ namespace Callaren
 			else
 			{
 				UIHelper.UIThreadInvokeSync(this, delegate {
-					normeto.libs.CNIControl.enable(true, null, ctrlTypeList, this);
+					normeto.libs.NORMETOControl.enable(true, null, ctrlTypeList, this);
 					Controls.Remove(loadingProgressCtrl);
 					BasicUtilities.Dispose(loadingProgressCtrl);
 				});
@@ -430,13 +430,13 @@ namespace Callaren
 
 		private void resultTpAllPatientsTpExportQrdaCat1Btn_Click(object sender, EventArgs e)
 		{
-			CNIErrorTracker errTrkr = new CNIErrorTracker();
+			NORMETOErrorTracker errTrkr = new NORMETOErrorTracker();
 			// A Cat 1 export needs the same calculated result as Cat 3 and also at least one
 			// patient result. The else-if means the second check runs only when the first one
 			// passes.
-			if (!cqmStandard.HasValue || !cqmVersion.HasValue || calcResult == null || calcResult.MeasureSettingsColl == null || !CNIList.NotNullOrEmpty(calcResult.MeasureSettingsColl.list))
+			if (!cqmStandard.HasValue || !cqmVersion.HasValue || calcResult == null || calcResult.MeasureSettingsColl == null || !ValneVo.NotNullOrEmpty(calcResult.MeasureSettingsColl.list))
 				errTrkr.addStr("Calculated result is missing or empty", true);
-			else if (!CNIList.NotNullOrEmpty(calcResult.PatientResultAcctidSortedList))
+			else if (!ValneVo.NotNullOrEmpty(calcResult.PatientResultAcctidSortedList))
 				errTrkr.addStr("There are no qualifying patients to generate QRDA Cat 1 messages for", true);
 			if (errTrkr.ContainsFatalError) {
 				CustomMessageBox.ShowBox("Error", errTrkr.ErrorMsg);
@@ -447,7 +447,7 @@ namespace Callaren
 			// The account ids are inserted in ascending order using CompareNormal. This list is
 			// built before the folder dialog opens, so it is built even if the user then cancels.
 			foreach (PatientResult_Smallest pr in calcResult.PatientResultAcctidSortedList)
-				CNIList.InsertIntoSortedList(ref acctidList, pr.Acctid, CNIInt.CompareNormal());
+				ValneVo.InsertIntoSortedList(ref acctidList, pr.Acctid, NORMETOInt.CompareNormal());
 
 			string folderPath = null;
 			using (FolderBrowserDialog fd = new FolderBrowserDialog()) {
@@ -460,15 +460,15 @@ namespace Callaren
 
 			// CHECK that the directory exists
 			bool folderExists = false;
-			CNIFile.File folder = new CNIFile.File(folderPath, true, true, true, false, ref errTrkr, ref folderExists, false);
+			RennoZa.File folder = new RennoZa.File(folderPath, true, true, true, false, ref errTrkr, ref folderExists, false);
 			if (!folderExists)
-				CNIErrorTracker.addStr(ref errTrkr, "Failed to find directory at " + folderPath, true);
+				NORMETOErrorTracker.addStr(ref errTrkr, "Failed to find directory at " + folderPath, true);
 			if (errTrkr.ContainsFatalError) {
 				CustomMessageBox.ShowBox("Error", errTrkr.ErrorMsg);
 				return;
 			}
 
-			normeto.libs.CNIControl.enable(false, null, ctrlTypeList, this);
+			normeto.libs.NORMETOControl.enable(false, null, ctrlTypeList, this);
 			loadingProgressCtrl = new LoadingProgressCtrl();
 			loadingProgressCtrl.Dock = DockStyle.Fill;
 			Controls.Add(loadingProgressCtrl);
@@ -496,7 +496,7 @@ namespace Callaren
 			if (procWrap == null) throw new Exception();
 			if (procWrap.errorTracker != null && procWrap.errorTracker.ContainsFatalError) {
 				UIHelper.UIThreadInvokeSync(this, delegate {
-					normeto.libs.CNIControl.enable(true, null, ctrlTypeList, this);
+					normeto.libs.NORMETOControl.enable(true, null, ctrlTypeList, this);
 					Controls.Remove(loadingProgressCtrl);
 					BasicUtilities.Dispose(loadingProgressCtrl);
 					CustomMessageBox.ShowBox("Error", procWrap.errorTracker.ErrorMsg);
@@ -505,7 +505,7 @@ namespace Callaren
 			else
 			{
 				UIHelper.UIThreadInvokeSync(this, delegate {
-					normeto.libs.CNIControl.enable(true, null, ctrlTypeList, this);
+					normeto.libs.NORMETOControl.enable(true, null, ctrlTypeList, this);
 					Controls.Remove(loadingProgressCtrl);
 					BasicUtilities.Dispose(loadingProgressCtrl);
 				});

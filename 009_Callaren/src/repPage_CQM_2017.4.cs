@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 
 using normeto.libs;
-using normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 
@@ -30,18 +30,18 @@ namespace Callaren
                 summaryLV.Items.Clear();
             });
 
-            if (calcResult != null && calcResult.StandColl != null && CNIList.NotNullOrEmpty(calcResult.StandColl.list))
+            if (calcResult != null && calcResult.StandColl != null && ValneVo.NotNullOrEmpty(calcResult.StandColl.list))
             {
                 // Stays null when no breakdown box is ticked. It is filled once per reload, so
                 // toggling a box has no effect until the next refresh.
                 List<EnumTypes_CQM.StatsType> selectedStatTypeList = null;
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                    if (results_summary_sex_cb.Checked) CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.gender);
-                    if (results_summary_race_cb.Checked) CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.race);
-                    if (results_summary_ethnicity_cb.Checked) CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.ethnicity);
-                    if (results_summary_zip_cb.Checked) CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.zip3);
-                    if (results_summary_payer_cb.Checked) CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.insurance);
+                    if (results_summary_sex_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.gender);
+                    if (results_summary_race_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.race);
+                    if (results_summary_ethnicity_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.ethnicity);
+                    if (results_summary_zip_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.zip3);
+                    if (results_summary_payer_cb.Checked) ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.insurance);
                 });
 
                 List<ListViewItem> lviList = null;
@@ -51,22 +51,22 @@ namespace Callaren
                 foreach (CqmStandard stand in calcResult.StandColl.list)
                 {
                     content = new string[2];
-                    content[0] = CNIEnum.GetEnumDescription(stand.stand.Value);
+                    content[0] = MeldeVo.GetEnumDescription(stand.stand.Value);
                     lvi = new ListViewItem(content);
                     // Without this, WinForms draws every subitem with the item's own style and the
                     // per-subitem fonts set below are ignored.
                     lvi.UseItemStyleForSubItems = false;
                     lvsi = lvi.SubItems[0];
                     lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Bold);
-                    CNIList.Add(ref lviList, lvi);
+                    ValneVo.Add(ref lviList, lvi);
 
                     #region Standard Stats
-                    if (stand.statsColl != null && CNIList.NotNullOrEmpty(stand.statsColl.list))
+                    if (stand.statsColl != null && ValneVo.NotNullOrEmpty(stand.statsColl.list))
                     {
                         foreach (Stats stat in stand.statsColl.list)
                         {
                             content = new string[2];
-                            content[0] = CNIString.repeat("    ", 1) + stat.getStatTypeStr();
+                            content[0] = NORMETOString.repeat("    ", 1) + stat.getStatTypeStr();
                             content[1] = stat.getValueStr();
                             lvi = new ListViewItem(content);
                             lvi.Tag = stat;
@@ -75,31 +75,31 @@ namespace Callaren
                             lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
-                            CNIList.Add(ref lviList, lvi);
+                            ValneVo.Add(ref lviList, lvi);
                         }
                     }
                     #endregion
                     #region Measures
-                    if (stand.measureSettingsColl != null && CNIList.NotNullOrEmpty(stand.measureSettingsColl.list))
+                    if (stand.measureSettingsColl != null && ValneVo.NotNullOrEmpty(stand.measureSettingsColl.list))
                     {
                         foreach (ClinicalQualityMeasureSpec spec in stand.measureSettingsColl.list)
                         {
                             content = new string[2];
                             var sb = new StringBuilder();
-                            sb.Append(CNIEnum.GetEnumDescription(spec.measure.Value));
+                            sb.Append(MeldeVo.GetEnumDescription(spec.measure.Value));
                             sb.Append("v");
                             sb.Append(spec.version.Value.ToString());
                             sb.Append(": ");
                             sb.Append(EnumTypes_CQM.getTitleForMeasure(spec.measure.Value));
-                            content[0] = CNIString.repeat("    ", 1) + sb.ToString();
+                            content[0] = NORMETOString.repeat("    ", 1) + sb.ToString();
                             lvi = new ListViewItem(content);
                             lvi.UseItemStyleForSubItems = false;
                             lvsi = lvi.SubItems[0];
                             lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Bold);
-                            CNIList.Add(ref lviList, lvi);
+                            ValneVo.Add(ref lviList, lvi);
 
                             content = new string[2];
-                            content[0] = CNIString.repeat("    ", 2) + "Performance Rate";
+                            content[0] = NORMETOString.repeat("    ", 2) + "Performance Rate";
                             // The cast truncates rather than rounds: a rate of 0.857 shows as 85%,
                             // and 0.999 shows as 99%.
                             content[1] = ((int)(spec.performanceRate * 100)).ToString() + "%";
@@ -110,10 +110,10 @@ namespace Callaren
                             lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
-                            CNIList.Add(ref lviList, lvi);
+                            ValneVo.Add(ref lviList, lvi);
 
                             content = new string[2];
-                            content[0] = CNIString.repeat("    ", 2) + "Reporting Rate";
+                            content[0] = NORMETOString.repeat("    ", 2) + "Reporting Rate";
                             content[1] = ((int)(spec.reportingRate * 100)).ToString() + "%";
                             lvi = new ListViewItem(content);
                             lvi.Tag = spec;
@@ -122,11 +122,11 @@ namespace Callaren
                             lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
-                            CNIList.Add(ref lviList, lvi);
+                            ValneVo.Add(ref lviList, lvi);
 
                             // A measure with no data conditions still gets its title and rate
                             // rows, but no population section.
-                            if (CNIList.NotNullOrEmpty(spec.dataConditionList))
+                            if (ValneVo.NotNullOrEmpty(spec.dataConditionList))
                             {
                                 int splitCount = spec.getPopulationCriteriaSplitCount();
                                 for (int i = 0; i < splitCount; i++)
@@ -138,12 +138,12 @@ namespace Callaren
                                     if (splitCount > 1)
                                     {
                                         content = new string[2];
-                                        content[0] = CNIString.repeat("    ", 3) + "Population Criteria #" + (i + 1).ToString();
+                                        content[0] = NORMETOString.repeat("    ", 3) + "Population Criteria #" + (i + 1).ToString();
                                         lvi = new ListViewItem(content);
                                         lvi.UseItemStyleForSubItems = false;
                                         lvsi = lvi.SubItems[0];
                                         lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Bold);
-                                        CNIList.Add(ref lviList, lvi);
+                                        ValneVo.Add(ref lviList, lvi);
                                     }
                                     foreach (DataCondition dataCond in spec.dataConditionList)
                                     {
@@ -152,22 +152,22 @@ namespace Callaren
                                         // this data condition's stats for split i.
                                         var splitIndexMatchStats = new StatsCollection();
                                         splitIndexMatchStats.splitIndex = i;
-                                        StatsCollection dataCond_split_stats = CNIList.SearchList_GetFirstMatching(splitIndexMatchStats, dataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
+                                        StatsCollection dataCond_split_stats = ValneVo.SearchList_GetFirstMatching(splitIndexMatchStats, dataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
                                         if (dataCond_split_stats == null)
                                         {
                                             continue;//dont throw exception, its valid for 1 of the stats to have no split index, wouldnt be found in the SearchList_GetFirstMatching. ie in a study with multiple reports, an earlier report might be using newly added stats for a newer report. 
                                         }
                                         content = new string[2];
-                                        content[0] = CNIString.repeat("    ", 3 + (splitCount > 1 ? 1 : 0)) + CNIEnum.GetEnumDescription(dataCond.cqmPortionType.Value);
+                                        content[0] = NORMETOString.repeat("    ", 3 + (splitCount > 1 ? 1 : 0)) + MeldeVo.GetEnumDescription(dataCond.cqmPortionType.Value);
                                         lvi = new ListViewItem(content);
                                         lvi.UseItemStyleForSubItems = false;
                                         lvsi = lvi.SubItems[0];
                                         lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Bold);
-                                        CNIList.Add(ref lviList, lvi);
+                                        ValneVo.Add(ref lviList, lvi);
 
                                         #region Data Conditions
                                         content = new string[2];
-                                        content[0] = CNIString.repeat("    ", 4 + (splitCount > 1 ? 1 : 0)) + "Total";
+                                        content[0] = NORMETOString.repeat("    ", 4 + (splitCount > 1 ? 1 : 0)) + "Total";
                                         // The Total row is tagged with the whole split collection,
                                         // while the rows below it are tagged with single Stats.
                                         content[1] = dataCond_split_stats.populationCount.ToString();
@@ -178,9 +178,9 @@ namespace Callaren
                                         lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
                                         lvsi = lvi.SubItems[1];
                                         lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
-                                        CNIList.Add(ref lviList, lvi);
+                                        ValneVo.Add(ref lviList, lvi);
 
-                                        if (CNIList.NotNullOrEmpty(dataCond_split_stats.list))
+                                        if (ValneVo.NotNullOrEmpty(dataCond_split_stats.list))
                                         {
                                             foreach (Stats stat in dataCond_split_stats.list)
                                             {
@@ -188,12 +188,12 @@ namespace Callaren
                                                 // stat type in selectableStatTypArr is shown only
                                                 // when its checkbox is ticked, and types outside
                                                 // that array are always shown.
-                                                if (stat.populationCount < 1 || (this.selectableStatTypArr.Contains(stat.statsType) && !CNIList.Contains(selectedStatTypeList, stat.statsType)))
+                                                if (stat.populationCount < 1 || (this.selectableStatTypArr.Contains(stat.statsType) && !ValneVo.Contains(selectedStatTypeList, stat.statsType)))
                                                 {
                                                     continue;
                                                 }
                                                 content = new string[2];
-                                                content[0] = CNIString.repeat("    ", 4 + (splitCount > 1 ? 1 : 0)) + stat.getStatTypeStr();
+                                                content[0] = NORMETOString.repeat("    ", 4 + (splitCount > 1 ? 1 : 0)) + stat.getStatTypeStr();
                                                 content[1] = stat.getValueStr();
                                                 lvi = new ListViewItem(content);
                                                 lvi.Tag = stat;
@@ -202,7 +202,7 @@ namespace Callaren
                                                 lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
                                                 lvsi = lvi.SubItems[1];
                                                 lvsi.Font = new System.Drawing.Font("Arial", 10, FontStyle.Regular);
-                                                CNIList.Add(ref lviList, lvi);
+                                                ValneVo.Add(ref lviList, lvi);
                                             }
                                         }
                                         #endregion
@@ -217,12 +217,12 @@ namespace Callaren
                 // All rows are added in a single AddRange on the UI thread instead of one
                 // cross-thread call per row. Columns are resized after the add so their widths fit
                 // the new content.
-                if (CNIList.NotNullOrEmpty(lviList))
+                if (ValneVo.NotNullOrEmpty(lviList))
                 {
                     UIHelper.UIThreadInvokeSync(this, () =>
                     {
-                        summaryLV.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
-                        CNIListView.resizeColumns(summaryLV);
+                        summaryLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
+                        NORMETOListView.resizeColumns(summaryLV);
                     });
                 }
             }

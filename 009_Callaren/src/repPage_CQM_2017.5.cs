@@ -1,10 +1,7 @@
 using normeto.libs;
 using normeto.libs.CQM;
-using normeto.libs.CQM.Analyzer;
-using normeto.libs.CQM.Helpers;
 using normeto.opti.utilities;
 using VelteRix;
-using Callaren.Export;
 using System;
 using System.Collections.Generic;
 using System.Collections.Generic.CNI;
@@ -25,7 +22,7 @@ namespace Callaren
 
         //* METHODS
 
-        private void calc_complete(CNITaskData data)
+        private void calc_complete(NORMETOTaskData data)
         {
             // The cast requires a Calculator_Task.TaskData, and any other type throws.
             Calculator_Task.TaskData procWrap = (Calculator_Task.TaskData)data;
@@ -36,7 +33,7 @@ namespace Callaren
             {
                 // The controls are enabled again and the progress overlay is removed whatever the
                 // outcome.
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
                 Controls.Remove(loadingProgressCtrl);
                 loadingProgressCtrl.Dispose();
 
@@ -74,15 +71,15 @@ namespace Callaren
             // If no box is checked, the list stays null and only the measure rows are added. The
             // order of these checks sets the order of the sub-rows under each measure.
             if (results_summary_sex_cb.Checked)
-                CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_GENDER);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_GENDER);
             if (results_summary_race_cb.Checked)
-                CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_RACE);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_RACE);
             if (results_summary_ethnicity_cb.Checked)
-                CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_ETHNICITY);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_ETHNICITY);
             if (results_summary_zip_cb.Checked)
-                CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_ZIP);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_DEMO_ZIP);
             if (results_summary_payer_cb.Checked)
-                CNIList.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_ADMIN_PRIMARY_PAYER);
+                ValneVo.Add(ref selectedStatTypeList, EnumTypes_CQM.StatsType.PATIENT_ADMIN_PRIMARY_PAYER);
 
             //* Add LVIs
             List<ListViewItem> lviList = null;
@@ -113,7 +110,7 @@ namespace Callaren
                     // The measure row holds the spec in its Tag and each sub-row holds a
                     // DataSummaryRow, so handlers can tell the two kinds of row apart by Tag type.
                     lvi.Tag = cqlCalc.ClinicalQualityMeasureSpec;
-                    CNIList.Add(ref lviList, lvi);
+                    ValneVo.Add(ref lviList, lvi);
 
                     if (selectedStatTypeList != null)
                         foreach (EnumTypes_CQM.StatsType statsType in selectedStatTypeList)
@@ -140,7 +137,7 @@ namespace Callaren
 
                                 ListViewItem lviTemp = new ListViewItem(strArrTemp);
                                 lviTemp.Tag = new DataSummaryRow(cqlCalc, stats.subCatName_stat, statsType);
-                                CNIList.Add(ref lviList, lviTemp);
+                                ValneVo.Add(ref lviList, lviTemp);
                             }
                         }
                 }
@@ -149,8 +146,8 @@ namespace Callaren
             //* Add Rows to LV.
             UIHelper.UIThreadInvokeSync(this, () =>
             {
-                summaryLV.Items.AddRange(CNIList.ToArray(lviList));
-                CNIListView.resizeColumns(summaryLV);
+                summaryLV.Items.AddRange(ValneVo.ToArray(lviList));
+                NORMETOListView.resizeColumns(summaryLV);
             });
         }
     }

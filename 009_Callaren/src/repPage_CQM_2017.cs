@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
 using normeto.libs.CQM;
-using normeto.libs.CQM.cms2017;
-using normeto.libs.CQM.EnumTypes_CQM;
-using normeto.libs.CQM.EnumTypes_HippCqm;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using VelteRix;
 
 namespace Callaren {
@@ -55,7 +53,7 @@ namespace Callaren {
 		private System.ComponentModel.IContainer components;
 		private TabControl tc;
 		private TabPage patientTP;
-		private CNIListView selectedPatientsLV;
+		private NORMETOListView selectedPatientsLV;
 		private RadioButton selectedPatientsRadBtn;
 		private RadioButton allPatientsRadBtn;
 		private TabPage criteriaTP;
@@ -68,7 +66,7 @@ namespace Callaren {
 		private ColumnHeader dobCol;
 		private Label measuresLbl;
 		private Button measureTpCalculateBtn;
-		private CNIListView selectedMeasuresLV;
+		private NORMETOListView selectedMeasuresLV;
 		private ColumnHeader numberCol;
 		private ColumnHeader versionCol;
 		private ColumnHeader descCol;
@@ -83,8 +81,8 @@ namespace Callaren {
 		private TabPage individualPatientTP;
 		private Button resultTpAllPatientsTpExportQrdaCat3Btn;
 		private Button resultTpAllPatientsTpExportQrdaCat1Btn;
-		private CNIListView resultTpAllPatientsTpStandardResultLV;
-		private CNIListView resultTpIndividualPatientTpResultLV;
+		private NORMETOListView resultTpAllPatientsTpStandardResultLV;
+		private NORMETOListView resultTpIndividualPatientTpResultLV;
 		private Label resultTpIndividualPatientTpPatientLbl;
 		private ComboBox resultTpIndividualPatientTpPatientCmbBx;
 		private Button resultTpIndividualPatientTpExportQrdaCat1Btn;
@@ -103,12 +101,12 @@ namespace Callaren {
 		private ComboBox resultTpIndividualPatientTpPopulationCmbBx;
 		private SplitContainer resultTpAllPatientsTpSplitCont;
 		private SplitContainer resultTpAllPatientsTpSplitContSub;
-		private CNIListView resultTpAllPatientsTpMeasureResultLV;
+		private NORMETOListView resultTpAllPatientsTpMeasureResultLV;
 		private Label resultTpAllPatientsTpPortionLbl;
 		private ComboBox resultTpAllPatientsTpPortionCmbBx;
 		private Label resultTpAllPatientsTpPopulationLbl;
 		private ComboBox resultTpAllPatientsTpPopulationCmbBx;
-		private CNIListView resultTpAllPatientsTpPortionResultLV;
+		private NORMETOListView resultTpAllPatientsTpPortionResultLV;
 		private ColumnHeader resultTpAllPatientsTpStandardResultLvStatCol;
 		private ColumnHeader resultTpAllPatientsTpStandardResultLvValueCol;
 		private ColumnHeader resultTpAllPatientsTpMeasureResultLvStatCol;
@@ -124,23 +122,23 @@ namespace Callaren {
 		private Label criteriaTpStandardLbl;
 		private ComboBox criteriaTpStandardCmbBx;
 		private TabPage doctorTP;
-		private CNIPanel doctorTpMipsPanel;
+		private NORMETOPanel doctorTpMipsPanel;
 		private RadioButton doctorTpMipsIndividualRadBtn;
 		private RadioButton doctorTpMipsGroupRadBtn;
 		private RadioButton doctorTpMipsNoneRadBtn;
-		private CNIPanel doctorTpTinPanel;
+		private NORMETOPanel doctorTpTinPanel;
 		private RadioButton doctorTpTinGroupRadBtn;
 		private RadioButton doctorTpTinMainDocRadBtn;
 		private RadioButton doctorTpTinCustomRadBtn;
-		private CNIPanel doctorTpNpiPanel;
+		private NORMETOPanel doctorTpNpiPanel;
 		private RadioButton doctorTpNpiGroupRadBtn;
 		private RadioButton doctorTpNpiMainDocRadBtn;
 		private RadioButton doctorTpNpiCustomRadBtn;
 		private Label doctorTpMipsSubmissionTypeLbl;
 		private Button doctorTpSetDocMainBtn;
-		private CNITextBox doctorTpTinTB;
+		private NORMETOTextBox doctorTpTinTB;
 		private Label doctorTpTinLbl;
-		private CNITextBox doctorTpNpiTB;
+		private NORMETOTextBox doctorTpNpiTB;
 		private Label doctorTpNpiLbl;
 		private Label doctorTpDoctorLbl;
 		private Button doctorTpRemoveAllDocsBtn;
@@ -148,7 +146,7 @@ namespace Callaren {
 		private Button doctorTpRemoveDocBtn;
 		private ComboBox doctorTpDoctorCmbBx;
 		private Button doctorTpAddDocBtn;
-		private CNIListView doctorTpDoctorLV;
+		private NORMETOListView doctorTpDoctorLV;
 		private ColumnHeader docNameCol;
 		private ColumnHeader docNpiCol;
 		private ColumnHeader docTinCol;
@@ -172,7 +170,7 @@ namespace Callaren {
 		private CheckBox includeMedicalRecordsWithIgnoreMuCb;
 		private TabPage summaryTP;
 		private Button printReportBtn;
-		private CNIListView summaryLV;
+		private NORMETOListView summaryLV;
 		private ColumnHeader columnHeader1;
 		private ColumnHeader columnHeader2;
 		private Button results_summary_refresh_btn;
@@ -201,22 +199,22 @@ namespace Callaren {
 
 		#region button events
 		private void this_FormClosing(object sender, FormClosingEventArgs e) {
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
-			((CNITask)this.Proc).stop(null);
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
+			((NORMETOTask)this.Proc).stop(null);
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}//end method
 
 		protected override void Dispose(bool disposing) {
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			if(disposing && (components != null)) {
 				components.Dispose();
 			}
 			base.Dispose(disposing);
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}//end method
 
 		private void cqmDocMI_Click(object sender, EventArgs e) {
-			System.Diagnostics.Process.Start(CNIAdmin.cqmDocFilePath);
+			System.Diagnostics.Process.Start(NORMETOAdmin.cqmDocFilePath);
 		}//end method
 
 		private void tc_Selected(object sender, TabControlEventArgs e) {
@@ -259,19 +257,19 @@ namespace Callaren {
 			}//end if
 			Patient pat = null;
 			List<AuditLog_RecordAction.AddWrapper> addWrapList = null;
-			if(!CNIAdmin.Admin.patientSelectNameGenderDateOfBirth(out pat, acctid, out addWrapList)) {
+			if(!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(out pat, acctid, out addWrapList)) {
 				CustomMessageBox.ShowBox("Error", "Could not find patient");
 				return;
 			}//end if
 			// Patients are kept unique and sorted by acctid. This lookup and the insert below use
 			// the same comparer; with a different ordering the search could miss an existing
 			// entry.
-			Patient foundPat = CNIList.SearchList_GetFirstMatching(pat, this.patientAcctidSortedList, Patient.CompareAcctid());
+			Patient foundPat = ValneVo.SearchList_GetFirstMatching(pat, this.patientAcctidSortedList, Patient.CompareAcctid());
 			if(foundPat != null) {
 				CustomMessageBox.ShowBox("Warning", "This patient has already been selected.");
 				return;
 			}//end if
-			CNIList.InsertIntoSortedList(ref this.patientAcctidSortedList, pat, Patient.CompareAcctid());
+			ValneVo.InsertIntoSortedList(ref this.patientAcctidSortedList, pat, Patient.CompareAcctid());
 			this.selectedPatientsLV_reload();
 		}//end method
 
@@ -289,12 +287,12 @@ namespace Callaren {
 
 		private void importPatientsBtn_ImportedPatientsSelected(object sender, repPage_CQM_importQrdaCat1.ImportedPatientsSelected_EventArgs e) {
 			if(e == null ||
-					!CNIList.NotNullOrEmpty(e.PatientAcctidSortedList))
+					!ValneVo.NotNullOrEmpty(e.PatientAcctidSortedList))
 				return;
 			// If the merge reports failure, nothing else changes and the mode and list view stay
 			// as they were. Otherwise selected-patients mode is switched on so the imported
 			// patients are used.
-			if(!CNIList.InsertListIntoSortedList(ref this.patientAcctidSortedList, e.PatientAcctidSortedList, Patient.CompareAcctid(), false))
+			if(!ValneVo.InsertListIntoSortedList(ref this.patientAcctidSortedList, e.PatientAcctidSortedList, Patient.CompareAcctid(), false))
 				return;
 			this.selectedPatientsRadBtn.Checked = true;
 			this.selectedPatientsLV_reload();
@@ -302,7 +300,7 @@ namespace Callaren {
 
 		private void selectedPatientsLV_reload() {
 			this.selectedPatientsLV.Items.Clear();
-			if(!CNIList.NotNullOrEmpty(this.patientAcctidSortedList))
+			if(!ValneVo.NotNullOrEmpty(this.patientAcctidSortedList))
 				return;
 			List<ListViewItem> lviList = null;
 			foreach(Patient pat in patientAcctidSortedList) {
@@ -324,18 +322,18 @@ namespace Callaren {
 				itemArr[3] = pat.birthday == null ? string.Empty : pat.birthday.Value.ToString("MM/dd/yyyy");
 				ListViewItem item = new ListViewItem(itemArr);
 				item.Tag = pat;
-				CNIList.Add(ref lviList, item);
+				ValneVo.Add(ref lviList, item);
 			}//end foreach
-			if(CNIList.NotNullOrEmpty(lviList))
-				this.selectedPatientsLV.Items.AddRange(CNIList.ToArray(lviList));
+			if(ValneVo.NotNullOrEmpty(lviList))
+				this.selectedPatientsLV.Items.AddRange(ValneVo.ToArray(lviList));
 		}//end method
 
 		private void patTpNextBtn_Click(object sender, EventArgs e) {
-			CNIErrorTracker errTracker = new CNIErrorTracker();
+			NORMETOErrorTracker errTracker = new NORMETOErrorTracker();
 			// Only selected-patients mode needs a non-empty list. All-patients mode moves on with
 			// none chosen.
 			if(this.selectedPatientsRadBtn.Checked) {
-				if(!CNIList.NotNullOrEmpty(this.patientAcctidSortedList))
+				if(!ValneVo.NotNullOrEmpty(this.patientAcctidSortedList))
 					errTracker.addStr("No patients selected.", true);
 			}//end if
 			if(errTracker.ContainsFatalError) {
@@ -357,23 +355,23 @@ namespace Callaren {
 			int empid = (int)this.doctorTpDoctorCmbBx.SelectedValue;
 			Employee tempEmp = new Employee();
 			tempEmp.empid = empid;
-			Employee foundEmpSel = CNIList.SearchList_GetFirstMatching(tempEmp, this.selDocEmpIdSortedList, Employee.CompareEmpid());
+			Employee foundEmpSel = ValneVo.SearchList_GetFirstMatching(tempEmp, this.selDocEmpIdSortedList, Employee.CompareEmpid());
 			if(foundEmpSel != null) {
 				CustomMessageBox.ShowBox("Warning", "Doctor has already been selected.", true);
 				return;
 			}//end if
 			// The entry inserted comes from the full doctor list, not tempEmp, which carries only
 			// the empid. The name, NPI and TIN shown later come from this entry.
-			Employee foundEmpAll = CNIList.SearchList_GetFirstMatching(tempEmp, this.allDocEmpIdSortedList, Employee.CompareEmpid());
+			Employee foundEmpAll = ValneVo.SearchList_GetFirstMatching(tempEmp, this.allDocEmpIdSortedList, Employee.CompareEmpid());
 			if(foundEmpAll == null) {
 				CustomMessageBox.ShowBox("Error", "Error.", true);
 				return;
 			}//end if
-			CNIList.InsertIntoSortedList(ref this.selDocEmpIdSortedList, foundEmpAll, Employee.CompareEmpid());
+			ValneVo.InsertIntoSortedList(ref this.selDocEmpIdSortedList, foundEmpAll, Employee.CompareEmpid());
 			// The submission type follows the count. More than one selected doctor means group;
 			// one or none means individual. The same rule runs after every change to the
 			// selection.
-			if(CNIList.getCount(this.selDocEmpIdSortedList) > 1)
+			if(ValneVo.getCount(this.selDocEmpIdSortedList) > 1)
 				this.doctorTpMipsGroupRadBtn.Checked = true;
 			else
 				this.doctorTpMipsIndividualRadBtn.Checked = true;
@@ -391,14 +389,14 @@ namespace Callaren {
 						!(item.Tag is Employee))
 					continue;
 				Employee tempEmp = (Employee)item.Tag;
-				CNIList.RemoveAllMatching(tempEmp, this.selDocEmpIdSortedList, Employee.CompareEmpid());
+				ValneVo.RemoveAllMatching(tempEmp, this.selDocEmpIdSortedList, Employee.CompareEmpid());
 				// Removing the main doctor clears it. The reload below then makes the doctor with
 				// the lowest remaining empid main.
 				if(this.selMainDocEmp != null &&
 						this.selMainDocEmp.empid.Equals(tempEmp.empid))
 					this.selMainDocEmp = null;
 			}//end foreach
-			if(CNIList.getCount(this.selDocEmpIdSortedList) > 1)
+			if(ValneVo.getCount(this.selDocEmpIdSortedList) > 1)
 				this.doctorTpMipsGroupRadBtn.Checked = true;
 			else
 				this.doctorTpMipsIndividualRadBtn.Checked = true;
@@ -420,15 +418,15 @@ namespace Callaren {
 		}//end method
 
 		private void doctorTpAddAllDocsBtn_Click(object sender, EventArgs e) {
-			if(!CNIList.NotNullOrEmpty(this.allDocEmpIdSortedList))
+			if(!ValneVo.NotNullOrEmpty(this.allDocEmpIdSortedList))
 				return;
 			foreach(Employee tempEmp in this.allDocEmpIdSortedList) {
-				Employee foundEmpSel = CNIList.SearchList_GetFirstMatching(tempEmp, this.selDocEmpIdSortedList, Employee.CompareEmpid());
+				Employee foundEmpSel = ValneVo.SearchList_GetFirstMatching(tempEmp, this.selDocEmpIdSortedList, Employee.CompareEmpid());
 				if(foundEmpSel != null)
 					continue;
-				CNIList.InsertIntoSortedList(ref this.selDocEmpIdSortedList, tempEmp, Employee.CompareEmpid());
+				ValneVo.InsertIntoSortedList(ref this.selDocEmpIdSortedList, tempEmp, Employee.CompareEmpid());
 			}//end foreach
-			if(CNIList.getCount(this.selDocEmpIdSortedList) > 1)
+			if(ValneVo.getCount(this.selDocEmpIdSortedList) > 1)
 				this.doctorTpMipsGroupRadBtn.Checked = true;
 			else
 				this.doctorTpMipsIndividualRadBtn.Checked = true;
@@ -440,7 +438,7 @@ namespace Callaren {
 			this.selMainDocEmp = null;
 			// The list was just set to null, so the count is zero and individual is always picked
 			// here.
-			if(CNIList.getCount(this.selDocEmpIdSortedList) > 1)
+			if(ValneVo.getCount(this.selDocEmpIdSortedList) > 1)
 				this.doctorTpMipsGroupRadBtn.Checked = true;
 			else
 				this.doctorTpMipsIndividualRadBtn.Checked = true;
@@ -574,10 +572,10 @@ namespace Callaren {
 		/// </summary>
 		private void doctorTpDoctorLV_reload() {
 			this.doctorTpDoctorLV.Items.Clear();
-			if(!CNIList.NotNullOrEmpty(this.selDocEmpIdSortedList))
+			if(!ValneVo.NotNullOrEmpty(this.selDocEmpIdSortedList))
 				return;
-			List<Employee> sortedDocEmpList = CNIList.getNewList(this.selDocEmpIdSortedList);
-			CNIList.Sort(ref sortedDocEmpList, Employee.CompareLastName());
+			List<Employee> sortedDocEmpList = ValneVo.getNewList(this.selDocEmpIdSortedList);
+			ValneVo.Sort(ref sortedDocEmpList, Employee.CompareLastName());
 			// With no main doctor set, the doctor with the lowest empid becomes main here. For
 			// example, with empids 12 and 7 selected and no main doctor, 7 is chosen. An empty
 			// list returns above, so the main doctor then stays null.
@@ -596,9 +594,9 @@ namespace Callaren {
 				itemArr[3] = mainDocStr;
 				ListViewItem item = new ListViewItem(itemArr);
 				item.Tag = docEmp;
-				CNIList.Add(ref lviList, item);
+				ValneVo.Add(ref lviList, item);
 			}//end foreach
-			this.doctorTpDoctorLV.Items.AddRange(CNIList.ToArray(lviList));
+			this.doctorTpDoctorLV.Items.AddRange(ValneVo.ToArray(lviList));
 		}//end method
 		#endregion button events
 	}//end class

@@ -1,11 +1,7 @@
 using normeto.libs;
 using normeto.libs.CQM;
-using normeto.libs.CQM.Analyzer;
-using normeto.libs.CQM.Helpers;
 using normeto.opti.utilities;
-using CNI_Data;
 using VelteRix;
-using Callaren.Export;
 using System;
 using System.Collections.Generic;
 using System.Collections.Generic.CNI;
@@ -42,7 +38,7 @@ namespace Callaren
 
         LoadingProgressCtrl loadingProgressCtrl;
 
-        CNIListView lv;
+        NORMETOListView lv;
         ColumnHeader acctidCol;       
         ColumnHeader nameCol;
         Button printBtn;
@@ -58,12 +54,12 @@ namespace Callaren
 
         public repPage_CQM_2017_patList()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             InitializeComponent();
             Shown += new EventHandler(this_Shown);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         public repPage_CQM_2017_patList(List<int> acctidList, List<Calculator_Task.PatientResult_Smallest> patientResultAcctidSortedList)
@@ -79,7 +75,7 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose ( bool disposing )
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if ( disposing && ( components != null ) )
             {
@@ -87,7 +83,7 @@ namespace Callaren
             }
             base.Dispose ( disposing );
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -99,7 +95,7 @@ namespace Callaren
         private void InitializeComponent ()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(repPage_CQM_2017_patList));
-            lv = new normeto.libs.CNIListView();
+            lv = new normeto.libs.NORMETOListView();
             acctidCol = new System.Windows.Forms.ColumnHeader();
             nameCol = new System.Windows.Forms.ColumnHeader();
             printBtn = new System.Windows.Forms.Button();
@@ -198,7 +194,7 @@ namespace Callaren
 
         private void reload(List<int> acctidList, List<Calculator_Task.PatientResult_Smallest> patientResultAcctidSortedList)
         {
-            CNIControl.enable(false, null, ctrlTypeList, this);
+            NORMETOControl.enable(false, null, ctrlTypeList, this);
 
             loadingProgressCtrl = new LoadingProgressCtrl();
             loadingProgressCtrl.Dock = DockStyle.Fill;
@@ -219,7 +215,7 @@ namespace Callaren
 
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(() =>
             {
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
                 Controls.Remove(loadingProgressCtrl);
                 BasicUtilities.Dispose(loadingProgressCtrl);
 
@@ -234,20 +230,20 @@ namespace Callaren
 
             List<ListViewItem> lviList = null;
 
-            if (patientResultList != null && CNIList.NotNullOrEmpty<Calculator_Task.PatientResult_Smallest>(patientResultList))
+            if (patientResultList != null && ValneVo.NotNullOrEmpty<Calculator_Task.PatientResult_Smallest>(patientResultList))
             {
                 foreach (Calculator_Task.PatientResult_Smallest patientResult in patientResultList)                
                 {
                     string[] strArr = new string[]{ patientResult.Acctid.ToString(), patientResult.PatientName};
                     ListViewItem lvi = new ListViewItem(strArr);
                     lvi.Tag = patientResult.Acctid;
-                    CNIList.Add(ref lviList, lvi);
+                    ValneVo.Add(ref lviList, lvi);
                 }
             }
 
-            string[] strArr2 = new string[] { "TOTAL: " + CNIList.getCount<Calculator_Task.PatientResult_Smallest>(patientResultList).ToString(), null };
+            string[] strArr2 = new string[] { "TOTAL: " + ValneVo.getCount<Calculator_Task.PatientResult_Smallest>(patientResultList).ToString(), null };
             ListViewItem lvi2 = new ListViewItem(strArr2);
-            CNIList.Add(ref lviList, lvi2);
+            ValneVo.Add(ref lviList, lvi2);
 
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate { lv.Items.AddRange(lviList.ToArray()); }));
         }
@@ -283,12 +279,12 @@ namespace Callaren
                 oPrintPreviewDialog.FormBorderStyle = FormBorderStyle.Fixed3D;
                 oPrintPreviewDialog.SetBounds(20, 20, this.Width, this.Height);
 
-                PrinterSettings ps = CNIAdmin.Admin.getPrinterSettings();
+                PrinterSettings ps = NORMETOAdmin.Admin.getPrinterSettings();
                 if (ps != null)
                 {
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
-                    if (CNIAdmin.Admin.getPrintPreview())
+                    if (NORMETOAdmin.Admin.getPrintPreview())
                     {
                         oPrintPreviewDialog.ShowDialog();
                     }
@@ -317,15 +313,15 @@ namespace Callaren
                 if (acctid < 0)
                     return;
 
-                CNIAdmin.Admin.loadMainPage(new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.NONE, acctid));
+                NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.NONE, acctid));
             }
         }
 
         //* TASK
 
-        public class Task : CNITask
+        public class Task : NORMETOTask
         {
-            public static void matchCqmPatientResultsWithAcctids(CNITaskData data)
+            public static void matchCqmPatientResultsWithAcctids(NORMETOTaskData data)
             {
                 if (data == null || !(data is TaskData))
                     throw new Exception();
@@ -339,7 +335,7 @@ namespace Callaren
 
                 LoadingProgressCtrl loadingProgressCtrl = null;
 
-                if (CNIList.NotNullOrEmpty<object>(taskData.ctrlList))
+                if (ValneVo.NotNullOrEmpty<object>(taskData.ctrlList))
                 {
                     foreach (object ctrl in taskData.ctrlList)
                     {
@@ -357,8 +353,8 @@ namespace Callaren
 
                 //* Match each acctid with its patient result.
 
-                if (CNIList.NotNullOrEmpty<int>(taskData.AcctidList) == false
-                    || CNIList.NotNullOrEmpty<Calculator_Task.PatientResult_Smallest>(taskData.PatientResultAcctidSortedList) == false)
+                if (ValneVo.NotNullOrEmpty<int>(taskData.AcctidList) == false
+                    || ValneVo.NotNullOrEmpty<Calculator_Task.PatientResult_Smallest>(taskData.PatientResultAcctidSortedList) == false)
                     return;
 
                 progressTracker.TotalActions = taskData.AcctidList.Count;
@@ -368,13 +364,13 @@ namespace Callaren
                 foreach (int acctid in taskData.AcctidList)
                 {
                     Calculator_Task.PatientResult_Smallest searchKey = new Calculator_Task.PatientResult_Smallest(acctid);
-                    Calculator_Task.PatientResult_Smallest match = CNIList.SearchList_GetFirstMatching<Calculator_Task.PatientResult_Smallest>(
+                    Calculator_Task.PatientResult_Smallest match = ValneVo.SearchList_GetFirstMatching<Calculator_Task.PatientResult_Smallest>(
                         searchKey, taskData.PatientResultAcctidSortedList, Calculator_Task.PatientResult_Smallest.CompareAcctid());
 
                     if (match != null)
                     {
                         Calculator_Task.PatientResult_Smallest matchCopy = new Calculator_Task.PatientResult_Smallest(match.Acctid, match.PatientName);
-                        CNIList.InsertIntoSortedList<Calculator_Task.PatientResult_Smallest>(ref matchedList, matchCopy, Calculator_Task.PatientResult_Smallest.CompareAcctid());
+                        ValneVo.InsertIntoSortedList<Calculator_Task.PatientResult_Smallest>(ref matchedList, matchCopy, Calculator_Task.PatientResult_Smallest.CompareAcctid());
                     }
 
                     progressTracker.incrementAction();
@@ -382,11 +378,11 @@ namespace Callaren
 
                 //* Output sorted by name.
 
-                CNIList.Sort<Calculator_Task.PatientResult_Smallest>(ref matchedList, Calculator_Task.PatientResult_Smallest.CompareName());
+                ValneVo.Sort<Calculator_Task.PatientResult_Smallest>(ref matchedList, Calculator_Task.PatientResult_Smallest.CompareName());
                 taskData.PatientResultNameSortedList_output = matchedList;
             }
 
-            public static void taskCompleted(CNITaskData data)
+            public static void taskCompleted(NORMETOTaskData data)
             {
                 if (data == null || !(data is TaskData))
                     throw new Exception();
@@ -437,7 +433,7 @@ namespace Callaren
                 }
 
                 public TaskData(List<int> acctidList, List<Calculator_Task.PatientResult_Smallest> patientResultAcctidSortedList, TaskComplete taskComplete, List<object> ctrlList)
-                    : base(new CNITaskData.TaskAction(Task.matchCqmPatientResultsWithAcctids), new CNITaskData.TaskCompleted(Task.taskCompleted), null, false, true, false, ctrlList)
+                    : base(new NORMETOTaskData.TaskAction(Task.matchCqmPatientResultsWithAcctids), new NORMETOTaskData.TaskCompleted(Task.taskCompleted), null, false, true, false, ctrlList)
                 {
                     this.async = true;
                     this.task = TaskType.MatchCqmPatientResultsWithAcctids;

@@ -16,7 +16,7 @@ namespace Callaren
     {
 		private EventHandler<ImportedPatientsSelected_EventArgs> importedPatientsSelectedEH;
 
-		private List<CNIFile.File> fileFullPathSortedList;
+		private List<RennoZa.File> fileFullPathSortedList;
 		private List<PatientDataImport> patientDataImportList;
 		/// <summary>
 		/// Row clicked last; the patient finder callback writes the chosen patient into it.
@@ -46,14 +46,14 @@ namespace Callaren
 
         public repPage_CQM_importQrdaCat1()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             InitializeComponent();
 
 			// The name-sorted list sets the order of the doctor combo box.
-			allDocEmpNameSortedList = CNIArray.ToList(CNIAdmin.Admin.getAllEmps(true, false), false);
-			CNIList.Sort<Employee>(ref allDocEmpNameSortedList, Employee.CompareLastName());
-			allDocEmpIdSortedList = CNIList.getNewList<Employee>(allDocEmpNameSortedList);
-			CNIList.Sort<Employee>(ref allDocEmpIdSortedList, Employee.CompareEmpid());
+			allDocEmpNameSortedList = CNIArray.ToList(NORMETOAdmin.Admin.getAllEmps(true, false), false);
+			ValneVo.Sort<Employee>(ref allDocEmpNameSortedList, Employee.CompareLastName());
+			allDocEmpIdSortedList = ValneVo.getNewList<Employee>(allDocEmpNameSortedList);
+			ValneVo.Sort<Employee>(ref allDocEmpIdSortedList, Employee.CompareEmpid());
 
 			// The DataTable adds a "None" entry, which the import turns into a null doctor.
 			allDocEmpDT = Employee.getDT(allDocEmpNameSortedList, true, "None");
@@ -69,7 +69,7 @@ namespace Callaren
 
 			this.importTpIndPatientTpPatientDataDGV.AutoGenerateColumns = false;
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 		/// <summary>
@@ -85,13 +85,13 @@ namespace Callaren
         /// </summary>
 		protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void closeBtn_Click(object sender, EventArgs e)
@@ -109,8 +109,8 @@ namespace Callaren
 			ofd.ShowReadOnly = true; 
 	        DialogResult ofdResult = ofd.ShowDialog();
 
-	        CNIErrorTracker errTrac = new CNIErrorTracker();
-	        if (ofdResult.Equals(DialogResult.OK) && CNIList.NotNullOrEmpty(ofd.FileNames))
+	        NORMETOErrorTracker errTrac = new NORMETOErrorTracker();
+	        if (ofdResult.Equals(DialogResult.OK) && ValneVo.NotNullOrEmpty(ofd.FileNames))
 	        {
 		        foreach (string fn in ofd.FileNames)
 		        {
@@ -122,17 +122,17 @@ namespace Callaren
 				        continue;
 			        }
 			        bool mfeOut = false;
-			        CNIFile.File newFile = new CNIFile.File(fn, true, true, true, false, ref errTrac, ref mfeOut, false);
+			        RennoZa.File newFile = new RennoZa.File(fn, true, true, true, false, ref errTrac, ref mfeOut, false);
 		            if (!mfeOut)
 		            {
-			            errTrac.addStr("failed to init CNIFile.File for path: " + fn, true);
+			            errTrac.addStr("failed to init RennoZa.File for path: " + fn, true);
 				        continue;
 					}
 					else
 					{
 						// Keeps the file list ordered by full path; ref lets it create the list
 						// the first time.
-						CNIList.InsertIntoSortedList(ref fileFullPathSortedList, newFile, CNIFile.FileBase.CompareFullPath());
+						ValneVo.InsertIntoSortedList(ref fileFullPathSortedList, newFile, RennoZa.FileBase.CompareFullPath());
 					}
 		        }
 	        }
@@ -144,7 +144,7 @@ namespace Callaren
 
         private void readTpClearFilesBtn_Click(object sender, EventArgs e)
         {
-			CNIList.Clear<CNIFile.File>(fileFullPathSortedList);
+			ValneVo.Clear<RennoZa.File>(fileFullPathSortedList);
 			readTpFileLV_reload();
         }
 
@@ -155,9 +155,9 @@ namespace Callaren
             clearImportTP();
             clearResultTP();
 
-			CNIErrorTracker errTrac = new CNIErrorTracker();
+			NORMETOErrorTracker errTrac = new NORMETOErrorTracker();
 			// With no files the read stops here and the controls are never disabled.
-			if (!CNIList.NotNullOrEmpty<CNIFile.File>(fileFullPathSortedList)) errTrac.addStr("No files selected", true);
+			if (!ValneVo.NotNullOrEmpty<RennoZa.File>(fileFullPathSortedList)) errTrac.addStr("No files selected", true);
 	        if (errTrac.ContainsFatalError)
 	        {
 		        CustomMessageBox.ShowBox("Error", errTrac.ErrorMsg);
@@ -166,7 +166,7 @@ namespace Callaren
 
 	        // Disables every control of a type in ctrlTypeList and covers the form with the
 	        // progress overlay; the completion handler reverses both.
-	        CNIControl.enable(false, null, ctrlTypeList, this);
+	        NORMETOControl.enable(false, null, ctrlTypeList, this);
 
 		    this.loadingProgressCtrl = new LoadingProgressCtrl();
 		    this.loadingProgressCtrl.Dock = DockStyle.Fill;
@@ -204,7 +204,7 @@ namespace Callaren
             {
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
 	                this.Controls.Remove(this.loadingProgressCtrl);
 	                BasicUtilities.Dispose(this.loadingProgressCtrl);
 
@@ -213,7 +213,7 @@ namespace Callaren
             }
             else UIHelper.UIThreadInvokeSync(this, () =>
             {
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
 	            this.Controls.Remove(this.loadingProgressCtrl);
 	            BasicUtilities.Dispose(this.loadingProgressCtrl);
 			});
@@ -222,8 +222,8 @@ namespace Callaren
 		void readTpFileLV_reload()
 		{
 			this.readTpFileLV.Items.Clear();
-			if (!CNIList.NotNullOrEmpty<CNIFile.File>(fileFullPathSortedList)) return;
-			foreach (CNIFile.File fileI in fileFullPathSortedList)
+			if (!ValneVo.NotNullOrEmpty<RennoZa.File>(fileFullPathSortedList)) return;
+			foreach (RennoZa.File fileI in fileFullPathSortedList)
 			{
 				string[] strArr = new string[5];
 				strArr[0] = !string.IsNullOrEmpty(fileI.path) ? fileI.path : string.Empty;
@@ -241,7 +241,7 @@ namespace Callaren
 
         void clearImportTP()
         {
-	        CNIList.Clear<PatientDataImport>(patientDataImportList);
+	        ValneVo.Clear<PatientDataImport>(patientDataImportList);
         }
 
         void importTpPatientDataDgv_reload()
@@ -386,19 +386,19 @@ namespace Callaren
         {
             clearResultTP();
 
-	        CNIErrorTracker errTrac = new CNIErrorTracker();
+	        NORMETOErrorTracker errTrac = new NORMETOErrorTracker();
 	        List<PatientDataImport> selctedPatientDataImportList = null;
 	        // Two fatal cases: nothing was read, or nothing is checked; only checked rows go to
 	        // the import.
-	        if (!CNIList.NotNullOrEmpty<PatientDataImport>(patientDataImportList)) errTrac.addStr("No patient data selected", true);
+	        if (!ValneVo.NotNullOrEmpty<PatientDataImport>(patientDataImportList)) errTrac.addStr("No patient data selected", true);
 	        else
 		    {
 		        foreach (PatientDataImport patientDataI in patientDataImportList)
 				{
 					if (!patientDataI.Selected) continue;
-					CNIList.Add(ref selctedPatientDataImportList, patientDataI);
+					ValneVo.Add(ref selctedPatientDataImportList, patientDataI);
 				}
-				if (!CNIList.NotNullOrEmpty<PatientDataImport>(selctedPatientDataImportList)) errTrac.addStr("No patient data selected", true);
+				if (!ValneVo.NotNullOrEmpty<PatientDataImport>(selctedPatientDataImportList)) errTrac.addStr("No patient data selected", true);
 	        }
 	        if (errTrac.ContainsFatalError)
 	        {
@@ -406,7 +406,7 @@ namespace Callaren
 		        return;
 	        }
 
-	        CNIControl.enable(false, null, ctrlTypeList, this);
+	        NORMETOControl.enable(false, null, ctrlTypeList, this);
 
 		    this.loadingProgressCtrl = new LoadingProgressCtrl();
 		    this.loadingProgressCtrl.Dock = DockStyle.Fill;
@@ -415,15 +415,15 @@ namespace Callaren
 
 			// Any non-positive Empid, such as the "None" row, is passed to the task as null
 			// instead of an id.
-			int empid = CNIComboBox.getDataRowValueForSelectedItem<int>(this.importTpImportingDoctorCmbBx, "Empid");
+			int empid = NORMETOComboBox.getDataRowValueForSelectedItem<int>(this.importTpImportingDoctorCmbBx, "Empid");
 			int? empidN = null;
 	        if (empid > 0) empidN = empid;
 
 			// App data is refreshed before the task is built, so the task starts from current
 			// data.
-			CNIAdmin.Admin.AppDataCont.refreshAll(true);
+			NORMETOAdmin.Admin.AppDataCont.refreshAll(true);
 
-			PatientDataImport.Task.TaskData localPatientDataTask_taskData = new PatientDataImport.Task.TaskData(PatientDataImport.Task.import, PatientDataImport.Task.completed, true, PatientDataImport.Task.TaskType.background, CNIAdmin.Admin.AppDataCont.clone(true), empidN, selctedPatientDataImportList, new List<object> { loadingProgressCtrl });
+			PatientDataImport.Task.TaskData localPatientDataTask_taskData = new PatientDataImport.Task.TaskData(PatientDataImport.Task.import, PatientDataImport.Task.completed, true, PatientDataImport.Task.TaskType.background, NORMETOAdmin.Admin.AppDataCont.clone(true), empidN, selctedPatientDataImportList, new List<object> { loadingProgressCtrl });
 	        localPatientDataTask_taskData.ImportQrdaCat1Load1 = import_complete;
 
 	        PatientDataImport.Task localPatientDataTask = new PatientDataImport.Task();
@@ -452,7 +452,7 @@ namespace Callaren
             {
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
 	                this.Controls.Remove(this.loadingProgressCtrl);
 	                BasicUtilities.Dispose(this.loadingProgressCtrl);
 
@@ -461,7 +461,7 @@ namespace Callaren
             }
             else UIHelper.UIThreadInvokeSync(this, () =>
             {
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
 	            this.Controls.Remove(this.loadingProgressCtrl);
 	            BasicUtilities.Dispose(this.loadingProgressCtrl);
 			});
@@ -524,7 +524,7 @@ namespace Callaren
 
 		    Patient pat = null;
 			List<AuditLog_RecordAction.AddWrapper> audLog_RecAct_addWrapList = null;
-		    if (!CNIAdmin.Admin.patientSelectNameGenderDateOfBirth(ref pat, acctid, ref audLog_RecAct_addWrapList))
+		    if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref pat, acctid, ref audLog_RecAct_addWrapList))
 		    {
 					CustomMessageBox.ShowBox("Error", "Could not find patient");
 					return;
@@ -579,11 +579,11 @@ namespace Callaren
             	this.importTpIndPatientTpPatientDataDGV.DataSource = null;
             });
             // An id below 1 means no patient chosen, so the grid stays empty.
-            if (id < 1 || !CNIList.NotNullOrEmpty<PatientDataImport>(patientDataImportList)) return;
+            if (id < 1 || !ValneVo.NotNullOrEmpty<PatientDataImport>(patientDataImportList)) return;
             PatientDataImport searchingPatientDataImport = new PatientDataImport();
             searchingPatientDataImport.Id = id;
-            PatientDataImport matchedPatientDataImport = CNIList.SearchList_GetFirstMatching(searchingPatientDataImport, patientDataImportList, PatientDataImport.CompareId());
-            if (matchedPatientDataImport == null || !CNIList.NotNullOrEmpty<DataWrapper>(matchedPatientDataImport.DataWrapList)) return;
+            PatientDataImport matchedPatientDataImport = ValneVo.SearchList_GetFirstMatching(searchingPatientDataImport, patientDataImportList, PatientDataImport.CompareId());
+            if (matchedPatientDataImport == null || !ValneVo.NotNullOrEmpty<DataWrapper>(matchedPatientDataImport.DataWrapList)) return;
             this.importTpIndPatientTpPatientDataDGV.DataSource = matchedPatientDataImport.DataWrapList;
         }
 
@@ -600,7 +600,7 @@ namespace Callaren
             {
             	this.resultTpAllPatientsTpResultLV.Items.Clear();
             });
-            if (!CNIList.NotNullOrEmpty<PatientDataImport>(patientDataImportResultList)) return;
+            if (!ValneVo.NotNullOrEmpty<PatientDataImport>(patientDataImportResultList)) return;
 
 			List<ListViewItem> lviList = null;
 			foreach (PatientDataImport patientDataImport in patientDataImportResultList)
@@ -631,13 +631,13 @@ namespace Callaren
                     lvi = new ListViewItem(strArr);
                     lvi.Tag = patientDataImport;
                 });
-		        CNIList.Add<ListViewItem>(ref lviList, lvi);
+		        ValneVo.Add<ListViewItem>(ref lviList, lvi);
 			}
-			if (CNIList.NotNullOrEmpty<ListViewItem>(lviList))
+			if (ValneVo.NotNullOrEmpty<ListViewItem>(lviList))
 			{
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                	this.resultTpAllPatientsTpResultLV.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
+                	this.resultTpAllPatientsTpResultLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
                 });
 			}
 		}
@@ -650,7 +650,7 @@ namespace Callaren
 		private void resultTpAllPatientsTpSelectPatientsBtn_Click(object sender, EventArgs e)
 		{
 			if (importedPatientsSelectedEH == null) return;
-			if (!CNIList.NotNullOrEmpty<PatientDataImport>(patientDataImportResultList))
+			if (!ValneVo.NotNullOrEmpty<PatientDataImport>(patientDataImportResultList))
 			{
 				CustomMessageBox.ShowBox("Warning", "No patients imported to select.");
 				return;
@@ -661,10 +661,10 @@ namespace Callaren
 				if (patientDataImport.DestPatient == null || patientDataImport.DestPatient.acctid < 1) continue;
 
 				// Removing any earlier match before the sorted insert keeps one entry per acctid.
-				CNIList.RemoveAllMatching(patientDataImport.DestPatient, importedPatientAcctidSortedList, Patient.CompareAcctid());
-				CNIList.InsertIntoSortedList(ref importedPatientAcctidSortedList, patientDataImport.DestPatient, Patient.CompareAcctid());
+				ValneVo.RemoveAllMatching(patientDataImport.DestPatient, importedPatientAcctidSortedList, Patient.CompareAcctid());
+				ValneVo.InsertIntoSortedList(ref importedPatientAcctidSortedList, patientDataImport.DestPatient, Patient.CompareAcctid());
 			}
-			if (!CNIList.NotNullOrEmpty<Patient>(importedPatientAcctidSortedList))
+			if (!ValneVo.NotNullOrEmpty<Patient>(importedPatientAcctidSortedList))
 			{
 				CustomMessageBox.ShowBox("Warning", "No patients imported to select.");
 				return;
@@ -706,11 +706,11 @@ namespace Callaren
             {
             	this.resultTpIndPatientTpResultLV.Items.Clear();
             });
-            if (!CNIList.NotNullOrEmpty<PatientDataImport>(patientDataImportResultList)) return;
+            if (!ValneVo.NotNullOrEmpty<PatientDataImport>(patientDataImportResultList)) return;
             PatientDataImport searchingPatientDataImport = new PatientDataImport();
             searchingPatientDataImport.Id = id;
-            PatientDataImport matchedPatientDataImport = CNIList.SearchList_GetFirstMatching(searchingPatientDataImport, patientDataImportResultList, PatientDataImport.CompareId());
-            if (matchedPatientDataImport == null || !CNIList.NotNullOrEmpty<DataWrapper>(matchedPatientDataImport.DataWrapList)) return;            
+            PatientDataImport matchedPatientDataImport = ValneVo.SearchList_GetFirstMatching(searchingPatientDataImport, patientDataImportResultList, PatientDataImport.CompareId());
+            if (matchedPatientDataImport == null || !ValneVo.NotNullOrEmpty<DataWrapper>(matchedPatientDataImport.DataWrapList)) return;            
 			List<ListViewItem> lviList = null;
             foreach (DataWrapper_AbeoLibs dataWrap in matchedPatientDataImport.DataWrapList)
             {
@@ -718,7 +718,7 @@ namespace Callaren
                 if (dataWrap.ignore) continue;
 
 				string[] strArr = new string[8];
-		        strArr[0] = dataWrap.dataType.HasValue ? CNIEnum.GetEnumDescription(dataWrap.dataType.Value) : string.Empty;
+		        strArr[0] = dataWrap.dataType.HasValue ? MeldeVo.GetEnumDescription(dataWrap.dataType.Value) : string.Empty;
 		        strArr[1] = dataWrap.getValueStr();
 		        // "hh" with "tt" gives 12-hour time, so 14:05:09 shows as "02:05:09 PM".
 		        strArr[2] = dataWrap.startDate.HasValue ? dataWrap.startDate.Value.ToString("yyyy/MM/dd hh:mm:ss tt") : string.Empty;
@@ -735,13 +735,13 @@ namespace Callaren
                     lvi = new ListViewItem(strArr);
                     lvi.Tag = dataWrap;
                 });
-		        CNIList.Add<ListViewItem>(ref lviList, lvi);
+		        ValneVo.Add<ListViewItem>(ref lviList, lvi);
             }
-			if (CNIList.NotNullOrEmpty<ListViewItem>(lviList))
+			if (ValneVo.NotNullOrEmpty<ListViewItem>(lviList))
 			{
                 UIHelper.UIThreadInvokeSync(this, () =>
                 {
-                	this.resultTpIndPatientTpResultLV.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
+                	this.resultTpIndPatientTpResultLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
                 });
 			}
         }
@@ -762,7 +762,7 @@ namespace Callaren
 			}
 			PatientDataImport searchingPatientDataImport = new PatientDataImport();
 			searchingPatientDataImport.Id = id;
-			PatientDataImport pdi = CNIList.SearchList_GetFirstMatching(searchingPatientDataImport, patientDataImportResultList, PatientDataImport.CompareId());
+			PatientDataImport pdi = ValneVo.SearchList_GetFirstMatching(searchingPatientDataImport, patientDataImportResultList, PatientDataImport.CompareId());
 			if (pdi == null || pdi.DestPatient == null || pdi.DestPatient.acctid < 1)
 			{
 				CustomMessageBox.ShowBox("Warning", "No imported patient selected.");

@@ -25,7 +25,7 @@ namespace Callaren
 			this.readTpReadFilesBtn = new System.Windows.Forms.Button();
 			this.readTpClearFilesBtn = new System.Windows.Forms.Button();
 			this.readTpSelectFilesBtn = new System.Windows.Forms.Button();
-			this.readTpFileLV = new CNIListView();
+			this.readTpFileLV = new NORMETOListView();
 			this.readTpFileLvPathCol = new System.Windows.Forms.ColumnHeader();
 			this.readTpFileLvFileNameCol = new System.Windows.Forms.ColumnHeader();
 			this.readTpFileLvFileExtensionCol = new System.Windows.Forms.ColumnHeader();
@@ -38,7 +38,7 @@ namespace Callaren
 			this.importTcAllPatientsTP = new System.Windows.Forms.TabPage();
 			this.importTpSelectAllBtn = new System.Windows.Forms.Button();
 			this.importTpClearDataBtn = new System.Windows.Forms.Button();
-			this.importTpPatientDataDgv = new normeto.libs.CNIDataGridView(this.components);
+			this.importTpPatientDataDgv = new normeto.libs.NORMETODataGridView(this.components);
 			this.Selected = new System.Windows.Forms.DataGridViewCheckBoxColumn();
 			this.FilePath = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.FileName = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -55,7 +55,7 @@ namespace Callaren
 			this.importTpImportSelectedBtn = new System.Windows.Forms.Button();
 			this.importTpDeselectAllBtn = new System.Windows.Forms.Button();
 			this.importTcIndvPatientTP = new System.Windows.Forms.TabPage();
-			this.importTpIndPatientTpPatientDataDGV = new normeto.libs.CNIDataGridView(this.components);
+			this.importTpIndPatientTpPatientDataDGV = new normeto.libs.NORMETODataGridView(this.components);
 			this.dataGridViewCheckBoxColumn1 = new System.Windows.Forms.DataGridViewCheckBoxColumn();
 			this.dataGridViewTextBoxColumn1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
 			this.dataGridViewTextBoxColumn2 = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -67,7 +67,7 @@ namespace Callaren
 			this.resultTC = new System.Windows.Forms.TabControl();
 			this.resultTpAllPatientsTp = new System.Windows.Forms.TabPage();
 			this.resultTpAllPatientsTpSelectPatientsBtn = new System.Windows.Forms.Button();
-			this.resultTpAllPatientsTpResultLV = new CNIListView();
+			this.resultTpAllPatientsTpResultLV = new NORMETOListView();
 			this.resultTpResultLvPatientCol = new System.Windows.Forms.ColumnHeader();
 			this.resultTpResultLvIsNewPatientCol = new System.Windows.Forms.ColumnHeader();
 			this.resultTpResultLvSelectedItemsCol = new System.Windows.Forms.ColumnHeader();
@@ -78,7 +78,7 @@ namespace Callaren
 			this.resultTpIndPatientTpSelectPatientBtn = new System.Windows.Forms.Button();
 			this.resultTpIndPatientTpPatientLbl = new System.Windows.Forms.Label();
 			this.resultTpIndPatientTpPatientCmbBx = new System.Windows.Forms.ComboBox();
-			this.resultTpIndPatientTpResultLV = new CNIListView();
+			this.resultTpIndPatientTpResultLV = new NORMETOListView();
 			this.resultTpIndPatientTpDataCategoryCol = new System.Windows.Forms.ColumnHeader();
 			this.resultTpIndPatientTpValueCol = new System.Windows.Forms.ColumnHeader();
 			this.resultTpIndPatientTpStartDateCol = new System.Windows.Forms.ColumnHeader();
@@ -800,12 +800,12 @@ namespace Callaren
         private TabPage readTP;
         private TabPage importTP;
         private Button readTpSelectFilesBtn;
-        private CNIListView readTpFileLV;
+        private NORMETOListView readTpFileLV;
         private TabPage resultTP;
         private Button readTpClearFilesBtn;
         private Button closeBtn;
-        private CNIListView resultTpAllPatientsTpResultLV;
-        private CNIDataGridView importTpPatientDataDgv;
+        private NORMETOListView resultTpAllPatientsTpResultLV;
+        private NORMETODataGridView importTpPatientDataDgv;
         private Button readTpReadFilesBtn;
         private Button importTpClearDataBtn;
         private Button importTpImportSelectedBtn;
@@ -826,7 +826,7 @@ namespace Callaren
         private ColumnHeader resultTpResultLvIsNewPatientCol;
         private Label resultTpIndPatientTpPatientLbl;
         private ComboBox resultTpIndPatientTpPatientCmbBx;
-        private CNIListView resultTpIndPatientTpResultLV;
+        private NORMETOListView resultTpIndPatientTpResultLV;
         private ColumnHeader resultTpIndPatientTpDataCategoryCol;
         private ColumnHeader resultTpIndPatientTpValueCol;
         private ColumnHeader resultTpIndPatientTpStartDateCol;
@@ -837,7 +837,7 @@ namespace Callaren
         private TabPage importTcIndvPatientTP;
         private Label importTpIndPatientTpPatientLbl;
         private ComboBox importTpIndPatientTpPatientCmbBx;
-        private CNIDataGridView importTpIndPatientTpPatientDataDGV;
+        private NORMETODataGridView importTpIndPatientTpPatientDataDGV;
         private DataGridViewCheckBoxColumn dataGridViewCheckBoxColumn1;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;

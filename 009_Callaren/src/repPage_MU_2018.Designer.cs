@@ -17,7 +17,7 @@ namespace Callaren
             this.patTpOrLbl = new System.Windows.Forms.Label();
             this.patTpNextBtn = new System.Windows.Forms.Button();
             this.addPatientBtn = new System.Windows.Forms.Button();
-            this.selectedPatientsLV = new normeto.libs.CNIListView();
+            this.selectedPatientsLV = new normeto.libs.NORMETOListView();
             this.acctidCol = new System.Windows.Forms.ColumnHeader();
             this.nameCol = new System.Windows.Forms.ColumnHeader();
             this.genderCol = new System.Windows.Forms.ColumnHeader();
@@ -32,7 +32,7 @@ namespace Callaren
             this.locationTp_removeLocationBtn = new System.Windows.Forms.Button();
             this.locationTp_locationCmbBx = new System.Windows.Forms.ComboBox();
             this.locationTp_addLocationBtn = new System.Windows.Forms.Button();
-            this.locationTp_locationLv = new normeto.libs.CNIListView();
+            this.locationTp_locationLv = new normeto.libs.NORMETOListView();
             this.locationTp_locidCol = new System.Windows.Forms.ColumnHeader();
             this.locationTp_locationNameCol = new System.Windows.Forms.ColumnHeader();
             this.locationTp_locationTinCol = new System.Windows.Forms.ColumnHeader();
@@ -44,7 +44,7 @@ namespace Callaren
             this.doctorTpRemoveDocBtn = new System.Windows.Forms.Button();
             this.doctorTpDoctorCmbBx = new System.Windows.Forms.ComboBox();
             this.doctorTpAddDocBtn = new System.Windows.Forms.Button();
-            this.doctorTpDoctorLV = new normeto.libs.CNIListView();
+            this.doctorTpDoctorLV = new normeto.libs.NORMETOListView();
             this.docEmpidCol = new System.Windows.Forms.ColumnHeader();
             this.docNameCol = new System.Windows.Forms.ColumnHeader();
             this.docNpiCol = new System.Windows.Forms.ColumnHeader();
@@ -53,7 +53,7 @@ namespace Callaren
             this.criteriaTp_selectAllIncentiveProgramsBtn = new System.Windows.Forms.Button();
             this.criteriaTp_deselectAllIncentiveProgramsBtn = new System.Windows.Forms.Button();
             this.criteriaTp_programsLbl = new System.Windows.Forms.Label();
-            this.criteriaTp_programsLv = new normeto.libs.CNIListView();
+            this.criteriaTp_programsLv = new normeto.libs.NORMETOListView();
             this.criteriaTp_programNameCol = new System.Windows.Forms.ColumnHeader();
             this.criteriaTp_numberOfPatientsToPullNud = new System.Windows.Forms.NumericUpDown();
             this.criteriaTp_numberOfPatientsToPullLbl = new System.Windows.Forms.Label();
@@ -66,7 +66,7 @@ namespace Callaren
             this.criteriaTpStartDateDTP = new System.Windows.Forms.DateTimePicker();
             this.measuresLbl = new System.Windows.Forms.Label();
             this.measureTpCalculateBtn = new System.Windows.Forms.Button();
-            this.selectedMeasuresLV = new normeto.libs.CNIListView();
+            this.selectedMeasuresLV = new normeto.libs.NORMETOListView();
             this.measureCol = new System.Windows.Forms.ColumnHeader();
             this.supportIncentiveProgramsCol = new System.Windows.Forms.ColumnHeader();
             this.resultTP = new System.Windows.Forms.TabPage();
@@ -74,7 +74,7 @@ namespace Callaren
             this.allPatientsTP = new System.Windows.Forms.TabPage();
             this.criteriaTpReportingPeriod_2_lbl = new System.Windows.Forms.Label();
             this.resultTp_allPatientsTp_printReportBtn = new System.Windows.Forms.Button();
-            this.resultTpAllPatientsTpStandardResultLV = new normeto.libs.CNIListView();
+            this.resultTpAllPatientsTpStandardResultLV = new normeto.libs.NORMETOListView();
             this.resultTpAllPatientsTpStandardResultLvStatCol = new System.Windows.Forms.ColumnHeader();
             this.resultTpAllPatientsTpStandardResultLvValueCol = new System.Windows.Forms.ColumnHeader();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
@@ -973,7 +973,7 @@ namespace Callaren
 
         private System.Windows.Forms.TabControl tc;
         private System.Windows.Forms.TabPage patientTP;
-        private normeto.libs.CNIListView selectedPatientsLV;
+        private normeto.libs.NORMETOListView selectedPatientsLV;
         private System.Windows.Forms.RadioButton selectedPatientsRadBtn;
         private System.Windows.Forms.RadioButton allPatientsRadBtn;
         private System.Windows.Forms.TabPage criteriaTP;
@@ -985,7 +985,7 @@ namespace Callaren
         private System.Windows.Forms.ColumnHeader dobCol;
         private System.Windows.Forms.Label measuresLbl;
         private System.Windows.Forms.Button measureTpCalculateBtn;
-        private normeto.libs.CNIListView selectedMeasuresLV;
+        private normeto.libs.NORMETOListView selectedMeasuresLV;
         private System.Windows.Forms.ColumnHeader measureCol;
         private System.Windows.Forms.DateTimePicker criteriaTpEndDateDTP;
         private System.Windows.Forms.Label criteriaTpEndDateLbl;
@@ -995,7 +995,7 @@ namespace Callaren
         private System.Windows.Forms.TabPage resultTP;
         private System.Windows.Forms.TabControl resultTC;
         private System.Windows.Forms.TabPage allPatientsTP;
-        private normeto.libs.CNIListView resultTpAllPatientsTpStandardResultLV;
+        private normeto.libs.NORMETOListView resultTpAllPatientsTpStandardResultLV;
         private System.Windows.Forms.Button criteriaTp_selectAllMeasuresBtn;
         private System.Windows.Forms.Button criteriaTp_deselectAllMeasures_Btn;
         private System.Windows.Forms.ColumnHeader resultTpAllPatientsTpStandardResultLvStatCol;
@@ -1009,7 +1009,7 @@ namespace Callaren
         private System.Windows.Forms.Button doctorTpRemoveDocBtn;
         private System.Windows.Forms.ComboBox doctorTpDoctorCmbBx;
         private System.Windows.Forms.Button doctorTpAddDocBtn;
-        private normeto.libs.CNIListView doctorTpDoctorLV;
+        private normeto.libs.NORMETOListView doctorTpDoctorLV;
         private System.Windows.Forms.ColumnHeader docNameCol;
         private System.Windows.Forms.ColumnHeader docNpiCol;
         private System.Windows.Forms.Button doctorTpNextBtn;
@@ -1023,14 +1023,14 @@ namespace Callaren
         private System.Windows.Forms.Button locationTp_removeLocationBtn;
         private System.Windows.Forms.ComboBox locationTp_locationCmbBx;
         private System.Windows.Forms.Button locationTp_addLocationBtn;
-        private normeto.libs.CNIListView locationTp_locationLv;
+        private normeto.libs.NORMETOListView locationTp_locationLv;
         private System.Windows.Forms.ColumnHeader locationTp_locidCol;
         private System.Windows.Forms.ColumnHeader locationTp_locationNameCol;
         private System.Windows.Forms.ColumnHeader locationTp_locationTinCol;
         private System.Windows.Forms.Button criteriaTp_selectAllIncentiveProgramsBtn;
         private System.Windows.Forms.Button criteriaTp_deselectAllIncentiveProgramsBtn;
         private System.Windows.Forms.Label criteriaTp_programsLbl;
-        private normeto.libs.CNIListView criteriaTp_programsLv;
+        private normeto.libs.NORMETOListView criteriaTp_programsLv;
         private System.Windows.Forms.ColumnHeader criteriaTp_programNameCol;
         private System.Windows.Forms.ColumnHeader supportIncentiveProgramsCol;
         private System.Windows.Forms.ColumnHeader docEmpidCol;

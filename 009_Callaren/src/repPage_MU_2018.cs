@@ -33,10 +33,10 @@ namespace Callaren
 
         #region LOCATIONS
 
-        private List<normeto.libs.CNILocation> allLocIdSortedList = null;
+        private List<normeto.libs.NORMETOLocation> allLocIdSortedList = null;
         private DataTable allLocDT = null;
 
-        private List<normeto.libs.CNILocation> selLocIdSortedList = null;
+        private List<normeto.libs.NORMETOLocation> selLocIdSortedList = null;
 
         #endregion
 
@@ -109,10 +109,10 @@ namespace Callaren
 
         public repPage_MU_2018()
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             InitializeComponent();
             this.FormClosing += this_FormClosing;
-            this.comp = CNIAdmin.Admin.getComp();
+            this.comp = NORMETOAdmin.Admin.getComp();
 
             // The designer sets allPatientsRadBtn.Checked before it subscribes CheckedChanged, so
             // the event never fires for the initial state. Calling the handler here applies the
@@ -120,9 +120,9 @@ namespace Callaren
             allPatientsRadBtn_CheckedChanged(null, null);
 
             #region LOCATIONS
-            allLocIdSortedList = new List<CNILocation>();
-            allLocIdSortedList.AddRange(CNIAdmin.Admin.getLocs(false, false));
-            allLocDT = CNILocation.getDT(allLocIdSortedList, false);
+            allLocIdSortedList = new List<NORMETOLocation>();
+            allLocIdSortedList.AddRange(NORMETOAdmin.Admin.getLocs(false, false));
+            allLocDT = NORMETOLocation.getDT(allLocIdSortedList, false);
             locationTp_locationCmbBx.DataSource = allLocDT;
             locationTp_locationCmbBx.DisplayMember = "LocName";
             locationTp_locationCmbBx.ValueMember = "Locid";
@@ -130,18 +130,18 @@ namespace Callaren
 
             // All locations start selected. Doctors start with none selected, because
             // selDocEmpIdSortedList stays null.
-            selLocIdSortedList = CNIList.getNewList<CNILocation>(allLocIdSortedList);
+            selLocIdSortedList = ValneVo.getNewList<NORMETOLocation>(allLocIdSortedList);
             locationTp_locationLv_reload();
             #endregion
 
             #region DOCTORS
             // Name order drives the combo box. The empid-ordered copy below serves lookups and
             // inserts that use CompareEmpid.
-            allDocEmpNameSortedList = CNIArray.ToList<Employee>(CNIAdmin.Admin.getAllEmps(true, false), false);
-            CNIList.Sort<Employee>(ref allDocEmpNameSortedList, Employee.CompareLastName());
+            allDocEmpNameSortedList = CNIArray.ToList<Employee>(NORMETOAdmin.Admin.getAllEmps(true, false), false);
+            ValneVo.Sort<Employee>(ref allDocEmpNameSortedList, Employee.CompareLastName());
             // A separate list, so re-sorting by empid leaves the name order intact.
-            allDocEmpIdSortedList = CNIList.getNewList<Employee>(allDocEmpNameSortedList);
-            CNIList.Sort<Employee>(ref allDocEmpIdSortedList, Employee.CompareEmpid());
+            allDocEmpIdSortedList = ValneVo.getNewList<Employee>(allDocEmpNameSortedList);
+            ValneVo.Sort<Employee>(ref allDocEmpIdSortedList, Employee.CompareEmpid());
             allDocEmpDT = Employee.getDT(allDocEmpNameSortedList, true, "None");
             doctorTpDoctorCmbBx.DataSource = allDocEmpDT;
             doctorTpDoctorCmbBx.DisplayMember = "EmpName";
@@ -151,21 +151,21 @@ namespace Callaren
 
             #region CRITERIA
             #region INCENTIVE PROGRAMS
-            allIncentiveProgramList = CNIList.getNewList<IncentiveProgram>(EnumTypes.getIncentiveProgramList());
+            allIncentiveProgramList = ValneVo.getNewList<IncentiveProgram>(EnumTypes.getIncentiveProgramList());
             // Every program starts selected, and every measure below does likewise.
-            selIncentiveProgramList = CNIList.getNewList<IncentiveProgram>(allIncentiveProgramList);
+            selIncentiveProgramList = ValneVo.getNewList<IncentiveProgram>(allIncentiveProgramList);
             #endregion
 
             #region MEASURES
-            allMeasureSpecList = CNIList.getNewList<normeto.libs.MU.MeaningfulUseMeasureSpec>(MeaningfulUseMeasureSpec.getAllMeasureSpecList());
-            selMeasureSpecList = CNIList.getNewList<normeto.libs.MU.MeaningfulUseMeasureSpec>(allMeasureSpecList);
+            allMeasureSpecList = ValneVo.getNewList<normeto.libs.MU.MeaningfulUseMeasureSpec>(MeaningfulUseMeasureSpec.getAllMeasureSpecList());
+            selMeasureSpecList = ValneVo.getNewList<normeto.libs.MU.MeaningfulUseMeasureSpec>(allMeasureSpecList);
             #endregion
 
             #region Criteria Tp
             // The default reporting period is the whole current calendar year. It runs from Jan 1
             // 00:00:00.000 to Dec 31 23:59:59.999, so the end is the last millisecond of that
             // year.
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
             int year = now.Year;
             DateTime defStartDateTime = new DateTime(year, 1, 1, 0, 0, 0, 0);
             DateTime defEndDateTime = new DateTime(year, 12, 31, 23, 59, 59, 999);
@@ -180,35 +180,35 @@ namespace Callaren
             #endregion
             #endregion
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void this_FormClosing(object sender, FormClosingEventArgs e)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // Stops the task before the form closes, because its callbacks act on this form's
             // controls.
             Proc.stop();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Form Events
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region tc
         private void aoaMipsDocMI_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CNIAdmin.cqmDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.cqmDocFilePath);
         }
 
         private void tc_Selected(object sender, TabControlEventArgs e)
@@ -220,7 +220,7 @@ namespace Callaren
         #region helpToolStripMenuItem
         private void muMeasuresDocMI_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(CNIAdmin.muMeasuresDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.muMeasuresDocFilePath);
         }
         #endregion
         
@@ -259,21 +259,21 @@ namespace Callaren
             {
                 Patient patient = null;
                 List<normeto.libs.AuditLog_RecordAction.AddWrapper> addWrapperList = null;
-                if (!CNIAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, acctid, ref addWrapperList))
+                if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, acctid, ref addWrapperList))
                 {
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Error", "Could not find patient");
                 }
                 else
                 {
                     // Duplicates are detected by acctid, not by reference.
-                    Patient alreadyExistsPat = CNIList.SearchList_GetFirstMatching<Patient>(patient, patientAcctidSortedList, Patient.CompareAcctid());
+                    Patient alreadyExistsPat = ValneVo.SearchList_GetFirstMatching<Patient>(patient, patientAcctidSortedList, Patient.CompareAcctid());
                     if (alreadyExistsPat != null)
                     {
                         normeto.opti.utilities.CustomMessageBox.ShowBox("Warning", "This patient has already been selected.");
                     }
                     else
                     {
-                        CNIList.InsertIntoSortedList<Patient>(ref patientAcctidSortedList, patient, Patient.CompareAcctid());
+                        ValneVo.InsertIntoSortedList<Patient>(ref patientAcctidSortedList, patient, Patient.CompareAcctid());
                         selectedPatientsLV_reload();
                     }
                 }
@@ -296,7 +296,7 @@ namespace Callaren
         private void selectedPatientsLV_reload()
         {
             selectedPatientsLV.Items.Clear();
-            if (CNIList.NotNullOrEmpty<Patient>(patientAcctidSortedList))
+            if (ValneVo.NotNullOrEmpty<Patient>(patientAcctidSortedList))
             {
                 List<ListViewItem> lviList = null;
                 foreach (Patient pat in patientAcctidSortedList)
@@ -313,20 +313,20 @@ namespace Callaren
                     subItemStrAry[3] = pat.birthday.HasValue ? pat.birthday.Value.ToString("MM/dd/yyyy") : string.Empty;
                     ListViewItem lvi = new ListViewItem(subItemStrAry);
                     lvi.Tag = pat;
-                    CNIList.Add<ListViewItem>(ref lviList, lvi);
+                    ValneVo.Add<ListViewItem>(ref lviList, lvi);
                 }
-                if (CNIList.NotNullOrEmpty<ListViewItem>(lviList)) selectedPatientsLV.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
+                if (ValneVo.NotNullOrEmpty<ListViewItem>(lviList)) selectedPatientsLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
             }
         }
 
         private void patTpNextBtn_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker errorTracker = new CNIErrorTracker();
+            NORMETOErrorTracker errorTracker = new NORMETOErrorTracker();
             if (selectedPatientsRadBtn.Checked)
             {
                 // A patient list is required only in selected-patients mode. All-patients mode
                 // does not need patientAcctidSortedList.
-                if (!CNIList.NotNullOrEmpty<Patient>(patientAcctidSortedList))
+                if (!ValneVo.NotNullOrEmpty<Patient>(patientAcctidSortedList))
                     errorTracker.addStr("No patients selected.", true);
             }
             if (errorTracker.ContainsFatalError)
@@ -350,9 +350,9 @@ namespace Callaren
                 int locid = (int)locationTp_locationCmbBx.SelectedValue;
                 // Probe object carrying only locid, used as the search key for CompareLocid
                 // lookups.
-                normeto.libs.CNILocation freeLoc = new normeto.libs.CNILocation();
+                normeto.libs.NORMETOLocation freeLoc = new normeto.libs.NORMETOLocation();
                 freeLoc.locid = locid;
-                normeto.libs.CNILocation alreadyExistsLoc = CNIList.SearchList_GetFirstMatching<normeto.libs.CNILocation>(freeLoc, selLocIdSortedList, normeto.libs.CNILocation.CompareLocid());
+                normeto.libs.NORMETOLocation alreadyExistsLoc = ValneVo.SearchList_GetFirstMatching<normeto.libs.NORMETOLocation>(freeLoc, selLocIdSortedList, normeto.libs.NORMETOLocation.CompareLocid());
                 if (alreadyExistsLoc != null)
                 {
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Warning", "Location has already been selected.", true);
@@ -361,14 +361,14 @@ namespace Callaren
                 {
                     // Resolve to the full location from the master list so the selected entry has
                     // its name for display.
-                    normeto.libs.CNILocation loc = CNIList.SearchList_GetFirstMatching<normeto.libs.CNILocation>(freeLoc, allLocIdSortedList, normeto.libs.CNILocation.CompareLocid());
+                    normeto.libs.NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching<normeto.libs.NORMETOLocation>(freeLoc, allLocIdSortedList, normeto.libs.NORMETOLocation.CompareLocid());
                     if (loc == null)
                     {
                         normeto.opti.utilities.CustomMessageBox.ShowBox("Error", "Error.", true);
                     }
                     else
                     {
-                        CNIList.InsertIntoSortedList<normeto.libs.CNILocation>(ref selLocIdSortedList, loc, normeto.libs.CNILocation.CompareLocid());
+                        ValneVo.InsertIntoSortedList<normeto.libs.NORMETOLocation>(ref selLocIdSortedList, loc, normeto.libs.NORMETOLocation.CompareLocid());
                         locationTp_locationLv_reload();
                     }
                 }
@@ -390,12 +390,12 @@ namespace Callaren
                 foreach (ListViewItem lvi in locationTp_locationLv.SelectedItems)
                 {
                     if (lvi.Tag == null ||
-                        !(lvi.Tag is normeto.libs.CNILocation))
+                        !(lvi.Tag is normeto.libs.NORMETOLocation))
                         continue;
-                    normeto.libs.CNILocation loc = (normeto.libs.CNILocation)lvi.Tag;
+                    normeto.libs.NORMETOLocation loc = (normeto.libs.NORMETOLocation)lvi.Tag;
                     // Removes by locid, so every entry with that id goes, not just the clicked
                     // instance.
-                    CNIList.RemoveAllMatching<normeto.libs.CNILocation>(loc, selLocIdSortedList, normeto.libs.CNILocation.CompareLocid());
+                    ValneVo.RemoveAllMatching<normeto.libs.NORMETOLocation>(loc, selLocIdSortedList, normeto.libs.NORMETOLocation.CompareLocid());
                 }
                 locationTp_locationLv_reload();
             }
@@ -403,15 +403,15 @@ namespace Callaren
 
         private void locationTp_addAllLocationsBtn_Click(object sender, EventArgs e)
         {
-            if (!CNIList.NotNullOrEmpty<normeto.libs.CNILocation>(allLocIdSortedList)) return;
-            foreach (normeto.libs.CNILocation loc in allLocIdSortedList)
+            if (!ValneVo.NotNullOrEmpty<normeto.libs.NORMETOLocation>(allLocIdSortedList)) return;
+            foreach (normeto.libs.NORMETOLocation loc in allLocIdSortedList)
             {
-                normeto.libs.CNILocation alreadyExistsLoc = CNIList.SearchList_GetFirstMatching<normeto.libs.CNILocation>(loc, selLocIdSortedList, normeto.libs.CNILocation.CompareLocid());
+                normeto.libs.NORMETOLocation alreadyExistsLoc = ValneVo.SearchList_GetFirstMatching<normeto.libs.NORMETOLocation>(loc, selLocIdSortedList, normeto.libs.NORMETOLocation.CompareLocid());
                 // Locations already selected are skipped, so Add All never creates duplicates.
                 if (alreadyExistsLoc != null)
                 {
                 }
-                else CNIList.InsertIntoSortedList<normeto.libs.CNILocation>(ref selLocIdSortedList, loc, normeto.libs.CNILocation.CompareLocid());
+                else ValneVo.InsertIntoSortedList<normeto.libs.NORMETOLocation>(ref selLocIdSortedList, loc, normeto.libs.NORMETOLocation.CompareLocid());
             }
             locationTp_locationLv_reload();
         }
@@ -426,9 +426,9 @@ namespace Callaren
         private void locationTp_locationLv_reload()
         {
             locationTp_locationLv.Items.Clear();
-            if (!CNIList.NotNullOrEmpty<normeto.libs.CNILocation>(selLocIdSortedList)) return;
+            if (!ValneVo.NotNullOrEmpty<normeto.libs.NORMETOLocation>(selLocIdSortedList)) return;
             List<ListViewItem> lviList = null;
-            foreach (normeto.libs.CNILocation loc in selLocIdSortedList)
+            foreach (normeto.libs.NORMETOLocation loc in selLocIdSortedList)
             {
                 string[] subItemStrAry = new string[3];
                 subItemStrAry[0] = loc.locid.ToString();
@@ -440,15 +440,15 @@ namespace Callaren
                 subItemStrAry[2] = comp.getPlainTaxId(loc.locid);
                 ListViewItem lvi = new ListViewItem(subItemStrAry);
                 lvi.Tag = loc;
-                CNIList.Add<ListViewItem>(ref lviList, lvi);
+                ValneVo.Add<ListViewItem>(ref lviList, lvi);
             }
-            locationTp_locationLv.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
+            locationTp_locationLv.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
         }
 
         private void locationTp_nextBtn_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker errorTracker = new CNIErrorTracker();
-            if (!CNIList.NotNullOrEmpty<normeto.libs.CNILocation>(selLocIdSortedList))
+            NORMETOErrorTracker errorTracker = new NORMETOErrorTracker();
+            if (!ValneVo.NotNullOrEmpty<normeto.libs.NORMETOLocation>(selLocIdSortedList))
                 errorTracker.addStr("No locations selected.", true);
             if (errorTracker.ContainsFatalError)
             {
@@ -472,21 +472,21 @@ namespace Callaren
                 int empid = (int)doctorTpDoctorCmbBx.SelectedValue;
                 Employee freeEmp = new Employee();
                 freeEmp.empid = empid;
-                Employee alreadyExistsEmp = CNIList.SearchList_GetFirstMatching<Employee>(freeEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                Employee alreadyExistsEmp = ValneVo.SearchList_GetFirstMatching<Employee>(freeEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
                 if (alreadyExistsEmp != null)
                 {
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Warning", "Doctor has already been selected.", true);
                 }
                 else
                 {
-                    Employee emp = CNIList.SearchList_GetFirstMatching<Employee>(freeEmp, allDocEmpIdSortedList, Employee.CompareEmpid());
+                    Employee emp = ValneVo.SearchList_GetFirstMatching<Employee>(freeEmp, allDocEmpIdSortedList, Employee.CompareEmpid());
                     if (emp == null)
                     {
                         normeto.opti.utilities.CustomMessageBox.ShowBox("Error", "Error.", true);
                     }
                     else
                     {
-                        CNIList.InsertIntoSortedList<Employee>(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
+                        ValneVo.InsertIntoSortedList<Employee>(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
                         doctorTpDoctorLV_reload();
                     }
                 }
@@ -512,7 +512,7 @@ namespace Callaren
                         continue;
                     Employee emp = (Employee)lvi.Tag;
                     // Removes by empid, so every entry with that id goes.
-                    CNIList.RemoveAllMatching<Employee>(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                    ValneVo.RemoveAllMatching<Employee>(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
                 }
                 doctorTpDoctorLV_reload();
             }
@@ -520,15 +520,15 @@ namespace Callaren
 
         private void doctorTpAddAllDocsBtn_Click(object sender, EventArgs e)
         {
-            if (!CNIList.NotNullOrEmpty<Employee>(allDocEmpIdSortedList)) return;
+            if (!ValneVo.NotNullOrEmpty<Employee>(allDocEmpIdSortedList)) return;
             foreach (normeto.libs.Employee emp in allDocEmpIdSortedList)
             {
                 // Same skip rule as for locations: Add All never duplicates a doctor.
-                normeto.libs.Employee alreadyExistsEmp = CNIList.SearchList_GetFirstMatching<Employee>(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                normeto.libs.Employee alreadyExistsEmp = ValneVo.SearchList_GetFirstMatching<Employee>(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
                 if (alreadyExistsEmp != null)
                 {
                 }
-                else CNIList.InsertIntoSortedList<Employee>(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
+                else ValneVo.InsertIntoSortedList<Employee>(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
             }
             doctorTpDoctorLV_reload();
         }
@@ -543,11 +543,11 @@ namespace Callaren
         private void doctorTpDoctorLV_reload()
         {
             doctorTpDoctorLV.Items.Clear();
-            if (!CNIList.NotNullOrEmpty<Employee>(selDocEmpIdSortedList)) return;
+            if (!ValneVo.NotNullOrEmpty<Employee>(selDocEmpIdSortedList)) return;
             // Sort a copy by last name for display. selDocEmpIdSortedList itself must stay in
             // empid order because it is searched and inserted with CompareEmpid.
-            List<Employee> tempEmpList = CNIList.getNewList<Employee>(selDocEmpIdSortedList);
-            CNIList.Sort<Employee>(ref tempEmpList, Employee.CompareLastName());
+            List<Employee> tempEmpList = ValneVo.getNewList<Employee>(selDocEmpIdSortedList);
+            ValneVo.Sort<Employee>(ref tempEmpList, Employee.CompareLastName());
             List<ListViewItem> lviList = null;
             foreach (Employee emp in tempEmpList)
             {
@@ -557,15 +557,15 @@ namespace Callaren
                 subItemStrAry[2] = emp.npi;
                 ListViewItem lvi = new ListViewItem(subItemStrAry);
                 lvi.Tag = emp;
-                CNIList.Add<ListViewItem>(ref lviList, lvi);
+                ValneVo.Add<ListViewItem>(ref lviList, lvi);
             }
-            doctorTpDoctorLV.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
+            doctorTpDoctorLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
         }
 
         private void doctorTpNextBtn_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker errorTracker = new CNIErrorTracker();
-            if (!CNIList.NotNullOrEmpty<Employee>(selDocEmpIdSortedList))
+            NORMETOErrorTracker errorTracker = new NORMETOErrorTracker();
+            if (!ValneVo.NotNullOrEmpty<Employee>(selDocEmpIdSortedList))
                 errorTracker.addStr("No doctors selected.", true);
             if (errorTracker.ContainsFatalError)
             {
@@ -607,7 +607,7 @@ namespace Callaren
         {
             criteriaTp_programsLv.Items.Clear();
             List<ListViewItem> lviList = null;
-            if (CNIList.NotNullOrEmpty<normeto.libs.MU.MeaningfulUseMeasureSpec>(allMeasureSpecList))
+            if (ValneVo.NotNullOrEmpty<normeto.libs.MU.MeaningfulUseMeasureSpec>(allMeasureSpecList))
             {
                 foreach (IncentiveProgram incentiveProgram in allIncentiveProgramList)
                 {
@@ -615,10 +615,10 @@ namespace Callaren
                     subItemStrAry[0] = incentiveProgram.GetEnumDescription();
                     ListViewItem lvi = new ListViewItem(subItemStrAry);
                     lvi.Tag = incentiveProgram;
-                    CNIList.Add<ListViewItem>(ref lviList, lvi);
+                    ValneVo.Add<ListViewItem>(ref lviList, lvi);
                 }
             }
-            if (CNIList.NotNullOrEmpty<ListViewItem>(lviList)) criteriaTp_programsLv.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
+            if (ValneVo.NotNullOrEmpty<ListViewItem>(lviList)) criteriaTp_programsLv.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
         }
 
         private void criteriaTp_programsLv_reloadChecked()
@@ -632,7 +632,7 @@ namespace Callaren
                 // Clear every check first, so rows that are not in the selection end up unchecked.
                 foreach (ListViewItem lvi in criteriaTp_programsLv.CheckedItems) lvi.Checked = false;
             }
-            if (criteriaTp_programsLv.Items != null && criteriaTp_programsLv.Items.Count > 0 && CNIList.NotNullOrEmpty<IncentiveProgram>(selIncentiveProgramList))
+            if (criteriaTp_programsLv.Items != null && criteriaTp_programsLv.Items.Count > 0 && ValneVo.NotNullOrEmpty<IncentiveProgram>(selIncentiveProgramList))
             {
                 foreach (ListViewItem lvi in criteriaTp_programsLv.Items)
                 {
@@ -663,7 +663,7 @@ namespace Callaren
                     !(lvi.Tag is IncentiveProgram))
                     throw new Exception();
                 IncentiveProgram incentiveProgram = (IncentiveProgram)lvi.Tag;
-                CNIList.Add<IncentiveProgram>(ref selIncentiveProgramList, incentiveProgram);
+                ValneVo.Add<IncentiveProgram>(ref selIncentiveProgramList, incentiveProgram);
             }
         }
         #endregion
@@ -693,7 +693,7 @@ namespace Callaren
         {
             selectedMeasuresLV.Items.Clear();
             List<ListViewItem> lviList = null;
-            if (CNIList.NotNullOrEmpty<normeto.libs.MU.MeaningfulUseMeasureSpec>(allMeasureSpecList))
+            if (ValneVo.NotNullOrEmpty<normeto.libs.MU.MeaningfulUseMeasureSpec>(allMeasureSpecList))
             {
                 foreach (normeto.libs.MU.MeaningfulUseMeasureSpec measureSpec in allMeasureSpecList)
                 {
@@ -705,14 +705,14 @@ namespace Callaren
                     List<string> incentiveProgramsAsStrList = null;
                     List<IncentiveProgram> supportedIncentiveProgramList = measureSpec.getSupportedIncentiveProgramList();
                     foreach (IncentiveProgram incentiveProgram in supportedIncentiveProgramList)
-                        CNIList.Add<string>(ref incentiveProgramsAsStrList, incentiveProgram.GetEnumDescription());
-                    subItemStrAry[1] = CNIString.getStrFromList<string>(incentiveProgramsAsStrList, ", ", true, false);
+                        ValneVo.Add<string>(ref incentiveProgramsAsStrList, incentiveProgram.GetEnumDescription());
+                    subItemStrAry[1] = NORMETOString.getStrFromList<string>(incentiveProgramsAsStrList, ", ", true, false);
                     ListViewItem lvi = new ListViewItem(subItemStrAry);
                     lvi.Tag = measureSpec;
-                    CNIList.Add<ListViewItem>(ref lviList, lvi);
+                    ValneVo.Add<ListViewItem>(ref lviList, lvi);
                 }
             }
-            if (CNIList.NotNullOrEmpty<ListViewItem>(lviList)) selectedMeasuresLV.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
+            if (ValneVo.NotNullOrEmpty<ListViewItem>(lviList)) selectedMeasuresLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
         }
 
         private void selectedMeasuresLV_reloadChecked()
@@ -724,7 +724,7 @@ namespace Callaren
             {
                 foreach (ListViewItem lvi in selectedMeasuresLV.CheckedItems) lvi.Checked = false;
             }
-            if (selectedMeasuresLV.Items != null && selectedMeasuresLV.Items.Count > 0 && CNIList.NotNullOrEmpty<IncentiveProgram>(selIncentiveProgramList))
+            if (selectedMeasuresLV.Items != null && selectedMeasuresLV.Items.Count > 0 && ValneVo.NotNullOrEmpty<IncentiveProgram>(selIncentiveProgramList))
             {
                 foreach (ListViewItem lvi in selectedMeasuresLV.Items)
                 {
@@ -750,7 +750,7 @@ namespace Callaren
                     !(lvi.Tag is normeto.libs.MU.MeaningfulUseMeasureSpec))
                     throw new Exception();
                 normeto.libs.MU.MeaningfulUseMeasureSpec measureSpec = (normeto.libs.MU.MeaningfulUseMeasureSpec)lvi.Tag;
-                CNIList.Add<normeto.libs.MU.MeaningfulUseMeasureSpec>(ref selMeasureSpecList, measureSpec);
+                ValneVo.Add<normeto.libs.MU.MeaningfulUseMeasureSpec>(ref selMeasureSpecList, measureSpec);
             }
         }
         #endregion
@@ -761,15 +761,15 @@ namespace Callaren
         /// </summary>
         private void measureTpCalculateBtn_Click(object sender, EventArgs e)
         {
-            CNIErrorTracker errorTracker = new CNIErrorTracker();
+            NORMETOErrorTracker errorTracker = new NORMETOErrorTracker();
             if (selectedPatientsRadBtn.Checked)
             {
-                if (!CNIList.NotNullOrEmpty<Patient>(patientAcctidSortedList))
+                if (!ValneVo.NotNullOrEmpty<Patient>(patientAcctidSortedList))
                     errorTracker.addStr("No patients selected.", true);
             }
-            if (!CNIList.NotNullOrEmpty<Employee>(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty<Employee>(selDocEmpIdSortedList))
                 errorTracker.addStr("No doctors selected.", true);
-            if (!CNIList.NotNullOrEmpty<normeto.libs.CNILocation>(selLocIdSortedList))
+            if (!ValneVo.NotNullOrEmpty<normeto.libs.NORMETOLocation>(selLocIdSortedList))
                 errorTracker.addStr("No locations selected.", true);
             // Equal start and end dates pass. Only an end before the start is rejected.
             if (criteriaTpStartDateDTP.Value > criteriaTpEndDateDTP.Value)
@@ -785,9 +785,9 @@ namespace Callaren
                         !(lvi.Tag is normeto.libs.MU.MeaningfulUseMeasureSpec))
                         continue;
                     normeto.libs.MU.MeaningfulUseMeasureSpec measureSpec = (normeto.libs.MU.MeaningfulUseMeasureSpec)lvi.Tag;
-                    CNIList.InsertIntoSortedList<normeto.libs.MU.MeaningfulUseMeasureSpec>(ref checkedMeasureSpecList, measureSpec, normeto.libs.MU.MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList<normeto.libs.MU.MeaningfulUseMeasureSpec>(ref checkedMeasureSpecList, measureSpec, normeto.libs.MU.MeaningfulUseMeasureSpec.CompareMeasure());
                 }
-                if (!CNIList.NotNullOrEmpty<normeto.libs.MU.MeaningfulUseMeasureSpec>(checkedMeasureSpecList))
+                if (!ValneVo.NotNullOrEmpty<normeto.libs.MU.MeaningfulUseMeasureSpec>(checkedMeasureSpecList))
                     errorTracker.addStr("No measure(s) selected.", true);
             }
             if (errorTracker.ContainsFatalError)
@@ -798,7 +798,7 @@ namespace Callaren
             {
                 // Disables every control of the listed types while the task runs. Both branches of
                 // calculate_complete re-enable them.
-                CNIControl.enable(false, null, ctrlTypeList, this);
+                NORMETOControl.enable(false, null, ctrlTypeList, this);
 
                 #region DECLARE AND SHOW LOADING CONTROL
                 // The overlay fills the form and sits in front of the tabs. It is handed to the
@@ -818,10 +818,10 @@ namespace Callaren
                 #endregion
 
                 #region Customer Analytics
-                CustomerAnalytics_Action_Local analyticsAction = new CustomerAnalytics_Action_Local(CNIAdmin.Admin.currentEmp.empid, 1, 0, CNIAdmin.Admin.getWStime(), null);
+                CustomerAnalytics_Action_Local analyticsAction = new CustomerAnalytics_Action_Local(NORMETOAdmin.Admin.currentEmp.empid, 1, 0, NORMETOAdmin.Admin.getWStime(), null);
                 // The usage record is inserted on its own task, so starting the calculation does
                 // not wait for it.
-                new normeto.opti.utilities.CNITask().runTask(new normeto.opti.utilities.CNITaskData((data) => { analyticsAction.sqlInsert<CustomerAnalytics_Action_Local>(true); }, null, true, true));
+                new normeto.opti.utilities.NORMETOTask().runTask(new normeto.opti.utilities.NORMETOTaskData((data) => { analyticsAction.sqlInsert<CustomerAnalytics_Action_Local>(true); }, null, true, true));
                 #endregion
             }
         }
@@ -838,7 +838,7 @@ namespace Callaren
             {
                 this.UIThreadInvokeSync(delegate
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(loadingProgressCtrl);
                     VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
 
@@ -849,7 +849,7 @@ namespace Callaren
             {
                 this.UIThreadInvokeSync(delegate
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(loadingProgressCtrl);
                     VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
                     tc.SelectedTab = resultTP;
@@ -868,8 +868,8 @@ namespace Callaren
                 // Snapshot the selections that produced these results. The result view reads
                 // setIncentiveProgramList and setMeasureSpecList, so later checkbox changes on the
                 // criteria tab do not alter what is shown.
-                setIncentiveProgramList = CNIList.getNewList<IncentiveProgram>(selIncentiveProgramList);
-                setMeasureSpecList = CNIList.getNewList<normeto.libs.MU.MeaningfulUseMeasureSpec>(selMeasureSpecList);
+                setIncentiveProgramList = ValneVo.getNewList<IncentiveProgram>(selIncentiveProgramList);
+                setMeasureSpecList = ValneVo.getNewList<normeto.libs.MU.MeaningfulUseMeasureSpec>(selMeasureSpecList);
                 // Kept for double-click drill-down, which hands this collection back to the task
                 // to fetch patient lists.
                 this.entityColl = procWrap.EntityColl;
@@ -891,7 +891,7 @@ namespace Callaren
             // between, outside any invoke.
             this.UIThreadInvokeSync(delegate { resultTpAllPatientsTpStandardResultLV.Items.Clear(); });
             // Nothing is listed when no calculation has finished or its program snapshot is empty.
-            if (this.entityColl == null || !CNIList.NotNullOrEmpty<IncentiveProgram>(setIncentiveProgramList)) return;
+            if (this.entityColl == null || !ValneVo.NotNullOrEmpty<IncentiveProgram>(setIncentiveProgramList)) return;
             List<ListViewItem> lviList = null;
             ListViewItem lvi = null;
             ListViewItem.ListViewSubItem lvsi = null;
@@ -908,7 +908,7 @@ namespace Callaren
                 lvi.UseItemStyleForSubItems = false;
                 lvsi = lvi.SubItems[0];
                 lvsi.Font = new Font("Arial", 10.0F, FontStyle.Bold);
-                CNIList.Add<ListViewItem>(ref lviList, lvi);
+                ValneVo.Add<ListViewItem>(ref lviList, lvi);
                 #endregion
                 foreach (IncentiveProgram incentiveProgram in setIncentiveProgramList)
                 {
@@ -918,12 +918,12 @@ namespace Callaren
                     subItemStrAry = new string[2];
                     // Indent levels are repeats of four spaces: level 1 is 4 spaces, level 3 is
                     // 12.
-                    subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 1), incentiveProgram.GetEnumDescription());
+                    subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 1), incentiveProgram.GetEnumDescription());
                     lvi = new ListViewItem(subItemStrAry);
                     lvi.UseItemStyleForSubItems = false;
                     lvsi = lvi.SubItems[0];
                     lvsi.Font = new Font("Arial", 10.0F, FontStyle.Bold);
-                    CNIList.Add<ListViewItem>(ref lviList, lvi);
+                    ValneVo.Add<ListViewItem>(ref lviList, lvi);
                     #region ATESTATION PROGRAMS
                     // Attestation programs are listed per location. Each location's providers are
                     // nested beneath it at deeper indentation, levels 2 to 5.
@@ -936,7 +936,7 @@ namespace Callaren
                             #region location name
                             // The location id, name and TIN come from the form's own location
                             // list, matched on location.id.
-                            CNILocation loc = allLocIdSortedList.Where(l => l.locid == location.id).FirstOrDefault();
+                            NORMETOLocation loc = allLocIdSortedList.Where(l => l.locid == location.id).FirstOrDefault();
                             #endregion
                             #region results
                             MeasureResult<IncentiveProgramMeasureResult> measureResult = location.result.measureResultColl.list.Where(m => m.measureType.Equals(measureSpec.MeasureTypeProp.Value)).FirstOrDefault();
@@ -944,7 +944,7 @@ namespace Callaren
                             #endregion
                             #region name
                             subItemStrAry = new string[2];
-                            StringBuilder sb = new StringBuilder(CNIString.repeat("    ", 2));
+                            StringBuilder sb = new StringBuilder(NORMETOString.repeat("    ", 2));
                             sb.Append("(").Append(loc.locid).Append(") ");
                             string locName = loc.name;
                             if (string.IsNullOrEmpty(locName)) locName = string.Concat("Location #", loc.locid.ToString());
@@ -963,11 +963,11 @@ namespace Callaren
                             // MeasurePortion as a fourth. Percentage rows get no Tag, so
                             // double-clicking them does nothing.
                             lvi.Tag = new object[] { location, measureResult, incentiveProgramMeasureResult };
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                             #region numerator
                             subItemStrAry = new string[2];
-                            subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 3), MeasurePortion.Numerator.GetEnumDescription());
+                            subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 3), MeasurePortion.Numerator.GetEnumDescription());
                             subItemStrAry[1] = incentiveProgramMeasureResult.numeratorCount.ToString();
                             lvi = new ListViewItem(subItemStrAry);
                             lvi.UseItemStyleForSubItems = false;
@@ -976,11 +976,11 @@ namespace Callaren
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                             lvi.Tag = new object[] { location, measureResult, incentiveProgramMeasureResult, MeasurePortion.Numerator };
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                             #region denominator
                             subItemStrAry = new string[2];
-                            subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 3), MeasurePortion.Denominator.GetEnumDescription());
+                            subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 3), MeasurePortion.Denominator.GetEnumDescription());
                             subItemStrAry[1] = incentiveProgramMeasureResult.denominatorCount.ToString();
                             lvi = new ListViewItem(subItemStrAry);
                             lvi.UseItemStyleForSubItems = false;
@@ -989,11 +989,11 @@ namespace Callaren
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                             lvi.Tag = new object[] { location, measureResult, incentiveProgramMeasureResult, MeasurePortion.Denominator };
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                             #region percentage
                             subItemStrAry = new string[2];
-                            subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 3), "Percentage");
+                            subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 3), "Percentage");
                             subItemStrAry[1] = incentiveProgramMeasureResult.getPercentageStr();
                             lvi = new ListViewItem(subItemStrAry);
                             lvi.UseItemStyleForSubItems = false;
@@ -1001,7 +1001,7 @@ namespace Callaren
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                             #endregion
 
@@ -1016,7 +1016,7 @@ namespace Callaren
                                 #endregion
                                 #region name
                                 subItemStrAry = new string[2];
-                                StringBuilder sb_2 = new StringBuilder(CNIString.repeat("    ", 4));
+                                StringBuilder sb_2 = new StringBuilder(NORMETOString.repeat("    ", 4));
                                 sb_2.Append("(").Append(emp.empid).Append(") ").Append(emp.getProName()).Append(" - NPI: ");
                                 string npi = emp.npi;
                                 // A missing NPI prints as "NOT SET" as well.
@@ -1027,11 +1027,11 @@ namespace Callaren
                                 lvsi = lvi.SubItems[0];
                                 lvsi.Font = new Font("Arial", 10.0F, FontStyle.Bold);
                                 lvi.Tag = new object[] { provider, measureResult_2, incentiveProgramMeasureResult_2 };
-                                CNIList.Add<ListViewItem>(ref lviList, lvi);
+                                ValneVo.Add<ListViewItem>(ref lviList, lvi);
                                 #endregion
                                 #region numerator
                                 subItemStrAry = new string[2];
-                                subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 5), MeasurePortion.Numerator.GetEnumDescription());
+                                subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 5), MeasurePortion.Numerator.GetEnumDescription());
                                 subItemStrAry[1] = incentiveProgramMeasureResult_2.numeratorCount.ToString();
                                 lvi = new ListViewItem(subItemStrAry);
                                 lvi.UseItemStyleForSubItems = false;
@@ -1040,11 +1040,11 @@ namespace Callaren
                                 lvsi = lvi.SubItems[1];
                                 lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                                 lvi.Tag = new object[] { provider, measureResult_2, incentiveProgramMeasureResult_2, MeasurePortion.Numerator };
-                                CNIList.Add<ListViewItem>(ref lviList, lvi);
+                                ValneVo.Add<ListViewItem>(ref lviList, lvi);
                                 #endregion
                                 #region denominator
                                 subItemStrAry = new string[2];
-                                subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 5), MeasurePortion.Denominator.GetEnumDescription());
+                                subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 5), MeasurePortion.Denominator.GetEnumDescription());
                                 subItemStrAry[1] = incentiveProgramMeasureResult_2.denominatorCount.ToString();
                                 lvi = new ListViewItem(subItemStrAry);
                                 lvi.UseItemStyleForSubItems = false;
@@ -1053,11 +1053,11 @@ namespace Callaren
                                 lvsi = lvi.SubItems[1];
                                 lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                                 lvi.Tag = new object[] { provider, measureResult_2, incentiveProgramMeasureResult_2, MeasurePortion.Denominator };
-                                CNIList.Add<ListViewItem>(ref lviList, lvi);
+                                ValneVo.Add<ListViewItem>(ref lviList, lvi);
                                 #endregion
                                 #region percentage
                                 subItemStrAry = new string[2];
-                                subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 5), "Percentage");
+                                subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 5), "Percentage");
                                 subItemStrAry[1] = incentiveProgramMeasureResult_2.getPercentageStr();
                                 lvi = new ListViewItem(subItemStrAry);
                                 lvi.UseItemStyleForSubItems = false;
@@ -1065,7 +1065,7 @@ namespace Callaren
                                 lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                                 lvsi = lvi.SubItems[1];
                                 lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
-                                CNIList.Add<ListViewItem>(ref lviList, lvi); 
+                                ValneVo.Add<ListViewItem>(ref lviList, lvi); 
                                 #endregion
                             }
                         }
@@ -1088,7 +1088,7 @@ namespace Callaren
                             #endregion
                             #region name
                             subItemStrAry = new string[2];
-                            StringBuilder sb = new StringBuilder(CNIString.repeat("    ", 2));
+                            StringBuilder sb = new StringBuilder(NORMETOString.repeat("    ", 2));
                             sb.Append("(").Append(emp.empid).Append(") ").Append(emp.getProName()).Append(" - NPI: ");
                             string npi = emp.npi;
                             if (!string.IsNullOrEmpty(npi)) sb.Append(npi); else sb.Append("NOT SET");
@@ -1098,11 +1098,11 @@ namespace Callaren
                             lvsi = lvi.SubItems[0];
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Bold);
                             lvi.Tag = new object[] { provider, measureResult, incentiveProgramMeasureResult };
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                             #region numerator
                             subItemStrAry = new string[2];
-                            subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 3), MeasurePortion.Numerator.GetEnumDescription());
+                            subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 3), MeasurePortion.Numerator.GetEnumDescription());
                             subItemStrAry[1] = incentiveProgramMeasureResult.numeratorCount.ToString();
                             lvi = new ListViewItem(subItemStrAry);
                             lvi.UseItemStyleForSubItems = false;
@@ -1111,11 +1111,11 @@ namespace Callaren
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                             lvi.Tag = new object[] { provider, measureResult, incentiveProgramMeasureResult, MeasurePortion.Numerator };
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                             #region denominator
                             subItemStrAry = new string[2];
-                            subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 3), MeasurePortion.Denominator.GetEnumDescription());
+                            subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 3), MeasurePortion.Denominator.GetEnumDescription());
                             subItemStrAry[1] = incentiveProgramMeasureResult.denominatorCount.ToString();
                             lvi = new ListViewItem(subItemStrAry);
                             lvi.UseItemStyleForSubItems = false;
@@ -1124,11 +1124,11 @@ namespace Callaren
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                             lvi.Tag = new object[] { provider, measureResult, incentiveProgramMeasureResult, MeasurePortion.Denominator };
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                             #region percentage
                             subItemStrAry = new string[2];
-                            subItemStrAry[0] = string.Concat(CNIString.repeat("    ", 3), "Percentage");
+                            subItemStrAry[0] = string.Concat(NORMETOString.repeat("    ", 3), "Percentage");
                             subItemStrAry[1] = incentiveProgramMeasureResult.getPercentageStr();
                             lvi = new ListViewItem(subItemStrAry);
                             lvi.UseItemStyleForSubItems = false;
@@ -1136,7 +1136,7 @@ namespace Callaren
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
                             lvsi = lvi.SubItems[1];
                             lvsi.Font = new Font("Arial", 10.0F, FontStyle.Regular);
-                            CNIList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                             #endregion
                         }
                     }
@@ -1146,12 +1146,12 @@ namespace Callaren
             }
             // All rows are added in a single AddRange, then the columns are sized to their
             // content.
-            if (CNIList.NotNullOrEmpty<ListViewItem>(lviList))
+            if (ValneVo.NotNullOrEmpty<ListViewItem>(lviList))
             {
                 this.UIThreadInvokeSync(delegate
                 {
-                    resultTpAllPatientsTpStandardResultLV.Items.AddRange(CNIList.ToArray<ListViewItem>(lviList));
-                    CNIListView.resizeColumns(resultTpAllPatientsTpStandardResultLV);
+                    resultTpAllPatientsTpStandardResultLV.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
+                    NORMETOListView.resizeColumns(resultTpAllPatientsTpStandardResultLV);
                 });
             }
         }
@@ -1170,7 +1170,7 @@ namespace Callaren
             // resultTpAllPatientsTpStandardResultLV_reload.
             if (!(lvi.Tag is object[])) throw new Exception();
             object[] objAry = (object[])lvi.Tag;
-            CNIControl.enable(false, null, ctrlTypeList, this);
+            NORMETOControl.enable(false, null, ctrlTypeList, this);
 
             #region DECLARE AND SHOW LOADING CONTROL
             loadingProgressCtrl = new normeto.opti.utilities.LoadingProgressCtrl();
@@ -1197,7 +1197,7 @@ namespace Callaren
             {
                 this.UIThreadInvokeSync(delegate
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(loadingProgressCtrl);
                     VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
 
@@ -1206,7 +1206,7 @@ namespace Callaren
             }
             else this.UIThreadInvokeSync(delegate
             {
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
                 this.Controls.Remove(loadingProgressCtrl);
                 VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
 
@@ -1228,7 +1228,7 @@ namespace Callaren
                 normeto.opti.printing.CNIPrinter cniPrinter = null;
                 PrintDocument printDocument = new PrintDocument();
                 printDocument.DocumentName = "GarteLix - Meaningful Use Report";
-                cniPrinter = new normeto.opti.printing.CNIPrinter(null, CNIAdmin.Admin.getCompLogo(CNIAdmin.Admin.locid), 0.85f, CNIAdmin.Admin.getInvoiceView(CNIAdmin.Admin.locid), false);
+                cniPrinter = new normeto.opti.printing.CNIPrinter(null, NORMETOAdmin.Admin.getCompLogo(NORMETOAdmin.Admin.locid), 0.85f, NORMETOAdmin.Admin.getInvoiceView(NORMETOAdmin.Admin.locid), false);
                 // Printed in this order: report title, reporting period, result list.
                 cniPrinter.ct.Add(muReport_lbl);
                 cniPrinter.ct.Add(criteriaTpReportingPeriod_2_lbl);
@@ -1238,7 +1238,7 @@ namespace Callaren
                 printPreviewDialog.Document = printDocument;
                 printPreviewDialog.FormBorderStyle = FormBorderStyle.Fixed3D;
                 printPreviewDialog.SetBounds(20, 20, Width, Height);
-                PrinterSettings thePrinterSettings = CNIAdmin.Admin.getPrinterSettings();
+                PrinterSettings thePrinterSettings = NORMETOAdmin.Admin.getPrinterSettings();
                 // Without stored printer settings, nothing is previewed or printed.
                 if (thePrinterSettings != null)
                 {
@@ -1246,7 +1246,7 @@ namespace Callaren
                     printDocument.DefaultPageSettings = thePrinterSettings.DefaultPageSettings;
                     // An admin setting chooses between a preview dialog and printing straight
                     // away.
-                    if (CNIAdmin.Admin.getPrintPreview())
+                    if (NORMETOAdmin.Admin.getPrintPreview())
                     {
                         printPreviewDialog.ShowDialog();
                     }

@@ -1,6 +1,6 @@
 using normeto.libs;
 using normeto.libs.MU;
-using normeto.libs.MU.EnumTypes;
+using static normeto.libs.MU.EnumTypes;
 using normeto.libs.MU.Result;
 using normeto.opti.utilities;
 using VelteRix;
@@ -24,7 +24,7 @@ namespace Callaren
 		public Task Proc { get { if (proc == null) proc = new Task(); return proc; } }
 
 		private LoadingProgressCtrl loadingProgressCtrl;
-		private CNIListView lv;
+		private NORMETOListView lv;
 		private ColumnHeader acctidCol;
 		private ColumnHeader nameCol;
 
@@ -44,10 +44,10 @@ namespace Callaren
 
 		public repPage_MU_2018_patList()
 		{
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			InitializeComponent();
 			Shown += this_Shown;
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		/// <summary>
@@ -65,13 +65,13 @@ namespace Callaren
 		protected override void Dispose(bool disposing)
 		{
 
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 			if (disposing && (components != null))
 			{
 				components.Dispose();
 			}
 			base.Dispose(disposing);
-			TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+			TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
 		}
 
 		/// <summary>
@@ -87,7 +87,7 @@ namespace Callaren
 		{
 			// Input controls of the listed types stay disabled until reload_complete re-enables
 			// them. This blocks interaction while the list is rebuilt.
-			CNIControl.enable(false, null, ctrlTypeList, this);
+			NORMETOControl.enable(false, null, ctrlTypeList, this);
 			loadingProgressCtrl = new LoadingProgressCtrl();
 			loadingProgressCtrl.Dock = DockStyle.Fill;
 			Controls.Add(loadingProgressCtrl);
@@ -104,7 +104,7 @@ namespace Callaren
 			lv_reload(procWrap.LvColumnNameList, procWrap.LvRowValueList);
 			UIHelper.UIThreadInvokeSync(this, () =>
 			{
-				CNIControl.enable(true, null, ctrlTypeList, this);
+				NORMETOControl.enable(true, null, ctrlTypeList, this);
 				Controls.Remove(loadingProgressCtrl);
 				BasicUtilities.Dispose(loadingProgressCtrl);
 				// The error box opens only after the progress overlay is removed, so the message
@@ -127,7 +127,7 @@ namespace Callaren
 			});
 			// The column list is set only after the task passes its cancellation check. If it
 			// returned early, this list is null and this line throws.
-			if (!CNIList.NotNullOrEmpty(lvColumnNameList)) throw new Exception();
+			if (!ValneVo.NotNullOrEmpty(lvColumnNameList)) throw new Exception();
 			List<ColumnHeader> colHeaderList = new List<ColumnHeader>();
 			foreach (var columnName in lvColumnNameList)
 			{
@@ -142,7 +142,7 @@ namespace Callaren
 
 			List<ListViewItem> lviList = new List<ListViewItem>();
 			ListViewItem lvi = null;
-			if (CNIList.NotNullOrEmpty(lvRowValueList))
+			if (ValneVo.NotNullOrEmpty(lvRowValueList))
 			{
 				foreach (var rowValueList in lvRowValueList)
 				{
@@ -154,14 +154,14 @@ namespace Callaren
 			// own total.
 			lvi = new ListViewItem(new string[]
 			{
-				"Total Patients: " + CNIList.getCount(lvRowValueList),
+				"Total Patients: " + ValneVo.getCount(lvRowValueList),
 			});
 			lviList.Add(lvi);
 
 			UIHelper.UIThreadInvokeSync(this, () =>
 			{
 				lv.Items.AddRange(lviList.ToArray());
-				CNIListView.resizeColumns(lv);
+				NORMETOListView.resizeColumns(lv);
 			});
 		}
 
@@ -169,7 +169,7 @@ namespace Callaren
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(repPage_CQM_2017_patList));
-			this.lv = new normeto.libs.CNIListView();
+			this.lv = new normeto.libs.NORMETOListView();
 			this.acctidCol = new System.Windows.Forms.ColumnHeader();
 			this.nameCol = new System.Windows.Forms.ColumnHeader();
 			this.SuspendLayout();
@@ -217,7 +217,7 @@ namespace Callaren
 		/// Background worker that turns the patient list into list view column names and row
 		/// values.
 		/// </summary>
-		public class Task : CNITask
+		public class Task : NORMETOTask
 		{
 			public enum TaskType
 			{
@@ -263,14 +263,14 @@ namespace Callaren
 			/// Fills only string lists on TaskData. The sole control it touches is the progress
 			/// control.
 			/// </summary>
-			public static void getListViewDataForPatientData(CNITaskData data)
+			public static void getListViewDataForPatientData(NORMETOTaskData data)
 			{
 				if (data == null || !(data is TaskData)) throw new Exception();
 				TaskData taskData = (TaskData)data;
 
 				if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 				LoadingProgressCtrl loadingProgressCtrl = null;
-				if (CNIList.NotNullOrEmpty(taskData.ctrlList))
+				if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 				{
 					foreach (var c in taskData.ctrlList)
 					{
@@ -296,18 +296,18 @@ namespace Callaren
 				// Headers and row cells are matched only by position. Each row's sub-result values
 				// must come in the same order and number as these headers.
 				List<PatientMeasureSubResult> patientSubResultList_forCount = taskData.MeasureSpec.getPatientSubResultList(taskData.IncentiveProgram);
-				if (CNIList.NotNullOrEmpty(patientSubResultList_forCount))
+				if (ValneVo.NotNullOrEmpty(patientSubResultList_forCount))
 				{
 					foreach (var patientSubResult in patientSubResultList_forCount)
 					{
 						Type enumType = taskData.MeasureSpec.getPatientSubResultEnumType();
-						string enumDescripStr = CNIEnum.GetEnumDescription(enumType, patientSubResult.resultType);
+						string enumDescripStr = MeldeVo.GetEnumDescription(enumType, patientSubResult.resultType);
 						lvColumnNameList.Add(enumDescripStr);
 					}
 				}
 				taskData.LvColumnNameList = lvColumnNameList;
 
-				if (CNIList.NotNullOrEmpty(taskData.PatientIdentificationNameSortedList))
+				if (ValneVo.NotNullOrEmpty(taskData.PatientIdentificationNameSortedList))
 				{
 					List<List<string>> lvRowValueList = new List<List<string>>();
 					progressTracker.TotalActions = taskData.PatientIdentificationNameSortedList.Count;
@@ -332,7 +332,7 @@ namespace Callaren
 						{
 							rowValueList.Add(patientIncentiveProgramMeasureResult.denominatorCount.ToString());
 							rowValueList.Add(patientIncentiveProgramMeasureResult.numeratorCount.ToString());
-							if (CNIList.NotNullOrEmpty(patientIncentiveProgramMeasureResult.SubResultList))
+							if (ValneVo.NotNullOrEmpty(patientIncentiveProgramMeasureResult.SubResultList))
 							{
 								foreach (var sub in patientIncentiveProgramMeasureResult.SubResultList)
 									rowValueList.Add(sub.getStrValue());
@@ -348,7 +348,7 @@ namespace Callaren
 			/// <summary>
 			/// Hands the finished TaskData to the form's callback, if one was given.
 			/// </summary>
-			public static void taskCompleted(CNITaskData data)
+			public static void taskCompleted(NORMETOTaskData data)
 			{
 				if (data == null || !(data is TaskData)) throw new Exception();
 				TaskData taskData = (TaskData)data;

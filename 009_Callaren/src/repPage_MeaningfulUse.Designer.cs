@@ -20,14 +20,14 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
 
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         #region Windows Form Designer generated code
         /// <summary>
@@ -60,19 +60,19 @@ namespace Callaren
             this.addAllDocsBtn = new System.Windows.Forms.Button();
             this.removeDocBtn = new System.Windows.Forms.Button();
             this.addDocBtn = new System.Windows.Forms.Button();
-            this.empLV = new normeto.libs.CNIListView();
+            this.empLV = new normeto.libs.NORMETOListView();
             this.docNameCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.npiCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.optionsGB = new normeto.libs.CNIGroupBox();
-            this.cniPanel1 = new normeto.libs.CNIPanel();
-            this.cniPanel3 = new normeto.libs.CNIPanel();
+            this.cniPanel1 = new normeto.libs.NORMETOPanel();
+            this.cniPanel3 = new normeto.libs.NORMETOPanel();
             this.mipsIndividualRadBtn = new System.Windows.Forms.RadioButton();
             this.mipsGroupRadBtn = new System.Windows.Forms.RadioButton();
             this.mipsSubmissionTypeLbl = new System.Windows.Forms.Label();
-            this.cniPanel2 = new normeto.libs.CNIPanel();
+            this.cniPanel2 = new normeto.libs.NORMETOPanel();
             this.npiGroupRadBtn = new System.Windows.Forms.RadioButton();
             this.npiCustomRadBtn = new System.Windows.Forms.RadioButton();
-            this.npiTB = new normeto.libs.CNITextBox();
+            this.npiTB = new normeto.libs.NORMETOTextBox();
             this.npiLbl = new System.Windows.Forms.Label();
             this.includeTestPatientsCB = new System.Windows.Forms.CheckBox();
             this.groupBox1.SuspendLayout();
@@ -553,17 +553,17 @@ namespace Callaren
         private Button addAllDocsBtn;
         private Button removeDocBtn;
         private Button addDocBtn;
-        private CNIListView empLV;
+        private NORMETOListView empLV;
         private ColumnHeader docNameCol;
         private ColumnHeader npiCol;
         private CNIGroupBox optionsGB;
-        private CNIPanel cniPanel1;
-        private CNIPanel cniPanel2;
+        private NORMETOPanel cniPanel1;
+        private NORMETOPanel cniPanel2;
         private System.Windows.Forms.RadioButton npiGroupRadBtn;
         private System.Windows.Forms.RadioButton npiCustomRadBtn;
-        private CNITextBox npiTB;
+        private NORMETOTextBox npiTB;
         private System.Windows.Forms.Label npiLbl;
-        private CNIPanel cniPanel3;
+        private NORMETOPanel cniPanel3;
         private System.Windows.Forms.RadioButton mipsIndividualRadBtn;
         private System.Windows.Forms.RadioButton mipsGroupRadBtn;
         private System.Windows.Forms.Label mipsSubmissionTypeLbl;

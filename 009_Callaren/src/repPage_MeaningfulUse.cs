@@ -15,7 +15,7 @@ namespace Callaren
 {
 	public partial class repPage_MeaningfulUse : Form
 	{
-		private CNIAdmin admin;
+		private NORMETOAdmin admin;
 		private DateTime? startDate;
 		private DateTime? endDate;
 		private int column;
@@ -33,9 +33,9 @@ namespace Callaren
 		/// runs. Any standard other than the two Meaningful Use stages, MIPS included, gets the
 		/// default title text.
 		/// </summary>
-		public repPage_MeaningfulUse(CNIAdmin admin, DateTime? startDate, DateTime? endDate, Standard stage)
+		public repPage_MeaningfulUse(NORMETOAdmin admin, DateTime? startDate, DateTime? endDate, Standard stage)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			this.admin = admin;
 			InitializeComponent();
 
@@ -56,19 +56,19 @@ namespace Callaren
 					break;
 			}
 			label1.Text = ($"Meaningful Use Measures Report: {stageStr}");
-			label5.Text = $"{CNIAdmin.displayDate(startDate)} - {CNIAdmin.displayDate(endDate)}";
+			label5.Text = $"{NORMETOAdmin.displayDate(startDate)} - {NORMETOAdmin.displayDate(endDate)}";
 
             // The group NPI lookup in npiGroupRadBtn_CheckedChanged uses this location id, taken
-            // from CNIAdmin.Admin rather than from the admin argument.
-            this.locid = CNIAdmin.Admin.locid;
-            this.comp = CNIAdmin.Admin.getComp();
+            // from NORMETOAdmin.Admin rather than from the admin argument.
+            this.locid = NORMETOAdmin.Admin.locid;
+            this.comp = NORMETOAdmin.Admin.getComp();
 
 		    // The same doctors are kept in two orders. The last-name order feeds the combo box.
 		    // The empid order is for lookups with CompareEmpid.
 		    allDocEmpNameSortedList = CNIArray.ToList(admin.getAllEmps(true, false), false);
-			CNIList.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
-            allDocEmpIdSortedList = CNIList.getNewList(allDocEmpNameSortedList);
-            CNIList.Sort(ref allDocEmpIdSortedList, Employee.CompareEmpid());
+			ValneVo.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
+            allDocEmpIdSortedList = ValneVo.getNewList(allDocEmpNameSortedList);
+            ValneVo.Sort(ref allDocEmpIdSortedList, Employee.CompareEmpid());
 			// The combo box shows EmpName in last-name order, and its SelectedValue is the Empid
 			// column.
 			allDocEmpDT = Employee.getDT(allDocEmpNameSortedList, true, "None");
@@ -90,7 +90,7 @@ namespace Callaren
 			this.muse = new MeaningfulUseCalculator(stage);
 			this.refreshListView();
 			muse.Reset();
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 	    private void addDocBtn_Click(object sender, EventArgs e)
@@ -105,7 +105,7 @@ namespace Callaren
             // The temporary Employee carries only empid and serves as the search key for
             // CompareEmpid.
             Employee temp = new Employee() { empid = selEmpid };
-            Employee alreadySelectedEmp = CNIList.SearchList_GetFirstMatching(temp, selDocEmpIdSortedList, Employee.CompareEmpid());
+            Employee alreadySelectedEmp = ValneVo.SearchList_GetFirstMatching(temp, selDocEmpIdSortedList, Employee.CompareEmpid());
             if (alreadySelectedEmp != null)
             {
                 CustomMessageBox.ShowBox("Warning", "Doctor has already been selected.", true);
@@ -114,17 +114,17 @@ namespace Callaren
 
             // Fetches the full Employee record. A null result means the combo value has no
             // matching entry in the all-doctors list.
-            Employee selectedEmp = CNIList.SearchList_GetFirstMatching(temp, allDocEmpIdSortedList, Employee.CompareEmpid());
+            Employee selectedEmp = ValneVo.SearchList_GetFirstMatching(temp, allDocEmpIdSortedList, Employee.CompareEmpid());
 	        if (selectedEmp == null)
 	        {
                 CustomMessageBox.ShowBox("Error", "Error.", true);
                 return;
             }
 
-            CNIList.InsertIntoSortedList(ref selDocEmpIdSortedList, selectedEmp, Employee.CompareEmpid());
+            ValneVo.InsertIntoSortedList(ref selDocEmpIdSortedList, selectedEmp, Employee.CompareEmpid());
 
             // Two or more doctors switch to group mode. One doctor stays individual.
-            if (CNIList.getCount(selDocEmpIdSortedList) > 1)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 1)
                 mipsGroupRadBtn.Checked = true;
             else
             {
@@ -152,10 +152,10 @@ namespace Callaren
 	                continue;
 
 	            Employee selEmp = (Employee) selectedItem.Tag;
-                CNIList.RemoveAllMatching(selEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                ValneVo.RemoveAllMatching(selEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
 	        }
 
-            if (CNIList.getCount(selDocEmpIdSortedList) > 1)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 1)
                 mipsGroupRadBtn.Checked = true;
             else
             {
@@ -171,19 +171,19 @@ namespace Callaren
 	    private void addAllDocsBtn_Click(object sender, EventArgs e)
 	    {
             // Nothing is added when there are no doctors at all.
-            if (!CNIList.NotNullOrEmpty(allDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(allDocEmpIdSortedList))
                 return;
             
             foreach (Employee emp in allDocEmpIdSortedList)
             {
-                Employee alreadySelectedEmp = CNIList.SearchList_GetFirstMatching(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                Employee alreadySelectedEmp = ValneVo.SearchList_GetFirstMatching(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
                 if (alreadySelectedEmp != null)
                     continue;
 
-                CNIList.InsertIntoSortedList(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
+                ValneVo.InsertIntoSortedList(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
             }
 
-            if (CNIList.getCount(selDocEmpIdSortedList) > 1)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 1)
             {
                 // The programmatic call suppresses the group-mode warning popups, including the
                 // one for a missing company NPI.
@@ -285,7 +285,7 @@ namespace Callaren
             if (calledFromProgram.HasValue && calledFromProgram.Value)
                 return;
 
-		    if (!CNIList.NotNullOrEmpty(selDocEmpIdSortedList))
+		    if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
 				CustomMessageBox.ShowBox("Warning", "No doctor(s) have been selected.", true);
 		}
 
@@ -300,12 +300,12 @@ namespace Callaren
 
             npiControls_Enable(false);
 
-            if (!(calledFromProgram.HasValue && calledFromProgram.Value) && !CNIList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!(calledFromProgram.HasValue && calledFromProgram.Value) && !ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
 				CustomMessageBox.ShowBox("Warning", "No doctor has been selected.", true);
 
             // Individual mode keeps only the first selected doctor, which is the one with the
             // lowest empid. Picking Individual with several doctors drops the rest.
-            if (CNIList.getCount(selDocEmpIdSortedList) > 0)
+            if (ValneVo.getCount(selDocEmpIdSortedList) > 0)
             {
                 Employee selEmp = selDocEmpIdSortedList[0];
                 selDocEmpIdSortedList = new List<Employee>() { selEmp };
@@ -327,10 +327,10 @@ namespace Callaren
         private void empLV_reload()
         {
             empLV.Items.Clear();
-            if (!CNIList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
                 return;
 
-            List<Employee> tempEmpLastNameSortedList = CNIList.getNewList(selDocEmpIdSortedList);
+            List<Employee> tempEmpLastNameSortedList = ValneVo.getNewList(selDocEmpIdSortedList);
             tempEmpLastNameSortedList.Sort(Employee.CompareLastName());
 
             List<ListViewItem> addList = null;
@@ -343,10 +343,10 @@ namespace Callaren
                 };
                 ListViewItem lvi = new ListViewItem(strAry);
                 lvi.Tag = emp;
-                CNIList.Add(ref addList, lvi);
+                ValneVo.Add(ref addList, lvi);
             }
 
-            empLV.Items.AddRange(CNIList.ToArray(addList));
+            empLV.Items.AddRange(ValneVo.ToArray(addList));
         }
 
         /// <summary>
@@ -356,14 +356,14 @@ namespace Callaren
         /// </summary>
         private void promptForErrors(out bool shouldContinue)
         {
-		    CNIErrorTracker error = new CNIErrorTracker();
+		    NORMETOErrorTracker error = new NORMETOErrorTracker();
             if (mipsGroupRadBtn.Checked)
             {
                 if (string.IsNullOrEmpty(npiTB.Text))
                     error.addStr("The Group NPI (Admin->Company or custom) has not been set, which is required when generating results for a group.", true);
             }
 
-            if (!CNIList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
                 error.addStr("No doctor(s) have been selected.", true);
             else
             {
@@ -435,7 +435,7 @@ namespace Callaren
 			if (obj.Result != null)
 			{
 				long res = obj.Result.Percent;
-				newitem.SubItems[3].Text = CNIAdmin.displayMoney(res, false);
+				newitem.SubItems[3].Text = NORMETOAdmin.displayMoney(res, false);
 				// Green requires strictly more than Threshold * 100. With Threshold 0.5 the
 				// boundary is 50, so 50 shows red and 51 shows green.
 				if (res > (obj.Threshold * 100))
@@ -551,7 +551,7 @@ namespace Callaren
 		{
 			AuditLog_RecordAction.AddWrapper wrapper = null;
 			Patient p = admin.getPatient(acctid, ref wrapper);
-			Employee emp = CNIAdmin.Admin.getEmployee(CNIcomponent.getIntFromXML(p.xml, "u"));
+			Employee emp = NORMETOAdmin.Admin.getEmployee(CNIcomponent.getIntFromXML(p.xml, "u"));
 			EHRForm.show(acctid, emp, EHRForm.DisplayType.All);
 		}
 
@@ -622,15 +622,15 @@ namespace Callaren
             }
 		    labelText.Append(Environment.NewLine);
 
-            labelText.Append("Dates: ").Append(CNIAdmin.displayDate(this.startDate)).Append(" - ").Append(CNIAdmin.displayDate(this.endDate)).Append(Environment.NewLine);
+            labelText.Append("Dates: ").Append(NORMETOAdmin.displayDate(this.startDate)).Append(" - ").Append(NORMETOAdmin.displayDate(this.endDate)).Append(Environment.NewLine);
             
             // The group NPI line appears only for a group report.
             if (mipsGroupRadBtn.Checked)
                 labelText.Append("Group NPI: ").Append(npiTB.Text).Append(Environment.NewLine);
 
-			if (CNIList.NotNullOrEmpty(selDocEmpIdSortedList))
+			if (ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
 			{
-                List<Employee> tempEmpLastNameSortedList = CNIList.getNewList(selDocEmpIdSortedList);
+                List<Employee> tempEmpLastNameSortedList = ValneVo.getNewList(selDocEmpIdSortedList);
                 tempEmpLastNameSortedList.Sort(Employee.CompareLastName());
 
 				for (int i = 0; i < selDocEmpIdSortedList.Count; i++)

@@ -17,7 +17,7 @@ using CNI_Interface;
 using VelteRix;
 using CCD_SDTC;
 using Patient = normeto.libs.Patient;
-using CNIAdmin = normeto.libs.CNIAdmin;
+using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 using Comment = normeto.libs.Comment;
 
 
@@ -55,7 +55,7 @@ namespace Callaren
         private Dictionary<int, string> actualLabValues;
         private Dictionary<int, string> actualMedValues;
         private printLabelEvent printLabel;
-        public delegate void printLabelEvent(CNIAdmin admin, Patient[] p, bool preview, System.Drawing.Printing.PrinterSettings printersettings, bool printBillAddr);
+        public delegate void printLabelEvent(NORMETOAdmin admin, Patient[] p, bool preview, System.Drawing.Printing.PrinterSettings printersettings, bool printBillAddr);
         private outputDrugRxEvent outputDrugRx;
         public delegate void outputDrugRxEvent(Patient[] pats, string filename, bool autoSave);
         public object drugCriteria;
@@ -67,11 +67,11 @@ namespace Callaren
         public bool privatePayOnly;
         public int numRecall;
         public bool duplicateRecalls;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         public bool arraDiag;
         public int locid;
-        public normeto.libs.CNIAdmin.activeStatus activeStatus;
-        public normeto.libs.CNIAdmin.deceasedStatus deceasedStatus;
+        public normeto.libs.NORMETOAdmin.activeStatus activeStatus;
+        public normeto.libs.NORMETOAdmin.deceasedStatus deceasedStatus;
         public MarketPresetCollection marketPresetColl;
         private int[] acctids;
         public int recallType, noRecallType;
@@ -79,7 +79,7 @@ namespace Callaren
         private BackgroundWorker recallBW;
         private normeto.libs.RecallType[] rts;
         private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapPrs;
-        private CNIListView listView1;
+        private NORMETOListView listView1;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader10;
         private ColumnHeader columnHeader7;
@@ -115,9 +115,9 @@ namespace Callaren
         private Button btnExportPOS;
         private System.ComponentModel.IContainer components = null;
 
-		public repPage_cr(normeto.libs.CNIAdmin admin, printLabelEvent printLabel, outputDrugRxEvent outputDrugRx)
+		public repPage_cr(normeto.libs.NORMETOAdmin admin, printLabelEvent printLabel, outputDrugRxEvent outputDrugRx)
 		{
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 			InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
             this.admin = admin;
@@ -132,11 +132,11 @@ namespace Callaren
             sphere2 = 1000; spheregt2 = 0;
             cylinder2 = 1000; cylindergt2 = 0;
             axis2 = 1000; axisgt2 = 0;
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 		protected override void Dispose( bool disposing )
 		{
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // This stops the recall loop between patients, which checks CancellationPending on
             // each pass.
             if (recallBW != null && recallBW.IsBusy) recallBW.CancelAsync();
@@ -148,12 +148,12 @@ namespace Callaren
 				}
 			}
 			base.Dispose( disposing );
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 		}
 
 		private void repPage_cr_Load(object sender, EventArgs e)
 		{
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             lblStatus.Text = "Searching for criteria...";
             lblStatus.Location = new Point(this.Width / 2 - lblStatus.Width / 2, lblStatus.Location.Y);
             // The worker is created on the UI thread, so its ProgressChanged and
@@ -165,7 +165,7 @@ namespace Callaren
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(loadCompleted);
             bw.ProgressChanged += new ProgressChangedEventHandler(changeProgressBar);
             bw.RunWorkerAsync();
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         /// <summary>
         /// Calls without a string state, such as ReportProgress(30), keep the current text. The
@@ -180,7 +180,7 @@ namespace Callaren
         }
         private void runReport(object sender, DoWorkEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             bw.ReportProgress(0);
             alAddWrapLabOrders = null;
             string[] diagTemp = new string[0];
@@ -206,7 +206,7 @@ namespace Callaren
             if (drugMedRecStart != null && drugMedRecEnd != null && (drugCriteria != null || medRecField != 0))
             {
                 actualMedValues = admin.getPatIdsMedRec(drugMedRecStart, drugMedRecEnd, drugCriteria, medRecField, medRecFieldValue);
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, actualMedValues.Keys);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, actualMedValues.Keys);
             }
             bw.ReportProgress(42);
             if (!string.IsNullOrEmpty(labCodes))
@@ -231,19 +231,19 @@ namespace Callaren
                     //when it is viewed in the log.
                     if (alAddWrapLabOrders == null && alAddWrapLabOrders2 != null) alAddWrapLabOrders = alAddWrapLabOrders2;
                     else if (alAddWrapLabOrders != null && alAddWrapLabOrders2 != null && alAddWrapLabOrders2.auditLog != null)
-                        CNIList.AddRange(ref acctids2, alAddWrapLabOrders2.auditLog.acctidList);
+                        ValneVo.AddRange(ref acctids2, alAddWrapLabOrders2.auditLog.acctidList);
 
                     // The first code seeds the map. Each later code is combined into it through
                     // the join, keyed by acctid.
                     if (i == 0)
                         actualLabValues = labValues;
                     else
-                        actualLabValues = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(actualLabValues, labValues, true);
+                        actualLabValues = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(actualLabValues, labValues, true);
                 }
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, actualLabValues.Keys);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, actualLabValues.Keys);
                 if (alAddWrapLabOrders != null && alAddWrapLabOrders.auditLog != null)
                 {
-                    CNIList.AddRange(ref alAddWrapLabOrders.auditLog.acctidList, acctids2);
+                    ValneVo.AddRange(ref alAddWrapLabOrders.auditLog.acctidList, acctids2);
                 }
             }
             bw.ReportProgress(54);
@@ -251,13 +251,13 @@ namespace Callaren
             if (diags != null && diags.Length > 0 && arraDiag)
             {
                 Listt allPatIds2 = admin.getPatIdsMedRecDiags(d1, d2, diags);
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allPatIds2);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allPatIds2);
             }
             bw.ReportProgress(66);
             if (allergy != null)
             {
                 Listt allPatIds2 = admin.getPatIdsAllergies(drugMedRecStart, drugMedRecEnd, allergy);
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allPatIds2);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allPatIds2);
             }
             if (recallType > -1)
             {
@@ -271,7 +271,7 @@ namespace Callaren
                     if (recallType != 1000 && recallType != recalls[i].recall_type) continue;
                     if (!allPatIds3.Contains(recalls[i].acctid)) allPatIds3.Add(recalls[i].acctid);
                 }
-                acctids = CNIAdmin.getAllPatIdsReportJoin(acctids, allPatIds3);
+                acctids = NORMETOAdmin.getAllPatIdsReportJoin(acctids, allPatIds3);
 
             }
             // Any value other than -1, including other negative values, turns this filter on. The
@@ -279,7 +279,7 @@ namespace Callaren
             if (noRecallType != -1)
             {
                 Listt allPatIds4 = admin.getNoRecallsOfType(noRecallType);
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allPatIds4);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allPatIds4);
 
             }
             // Zero selects patients with no recalls and a positive value uses getNumRecalls. A
@@ -287,27 +287,27 @@ namespace Callaren
             if (numRecall == 0)
             {
                 Listt allAcctid = admin.getNoRecalls();
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
             }
             else if (numRecall > 0)
             {
                 Listt allAcctid = admin.getNumRecalls(numRecall);
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
             }
             if (duplicateRecalls)
             {
                 Listt allAcctid = admin.getDuplicateRecalls();
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
             }
             if (clOrderChk)
             {
                 Listt allAcctid = admin.getContOrderIDs(clOrderStatus, clOrders, clOrdere);
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
             }
             if (frameOrderChk)
             {
                 Listt allAcctid = admin.getFramePageDataIDs(frameOrderStatus, frameOrders, frameOrdere);
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, allAcctid);
             }
 
 
@@ -317,7 +317,7 @@ namespace Callaren
             {
                 List<Market> marketList = new List<Market>();
                 List<int> acctidsWithMarketing = admin.getAcctidsWithMarketing();
-                List<int> acctidsNoMarketsNotPulled = CNIAdmin.getAcctsIdsNotInList(acctids, acctidsWithMarketing);
+                List<int> acctidsNoMarketsNotPulled = NORMETOAdmin.getAcctsIdsNotInList(acctids, acctidsWithMarketing);
                 //deal with cases where no marketing is getting in
                 bool noMarket = false;
                 List<int> acctidsNoMarketsPulled = new List<int>();
@@ -352,7 +352,7 @@ namespace Callaren
                         admin.getMatchingMarketAcctids(mTemp, ref acctidsNoMarketsPulled);
                         
                     }
-                acctids = normeto.libs.CNIAdmin.getAllPatIdsReportJoin(acctids, acctidsNoMarketsPulled);
+                acctids = normeto.libs.NORMETOAdmin.getAllPatIdsReportJoin(acctids, acctidsNoMarketsPulled);
             }
             bw.ReportProgress(0, "Gathering patients...");
 
@@ -363,7 +363,7 @@ namespace Callaren
                 p = admin.getPatients2(acctids.ToArray(), bw, ref alAddWrapP);
 
                 AuditLog_RecordAction.AddWrapper.set(alAddWrapP, "Patient Demographics",
-                    new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics }));
+                    new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }));
             }
             else p = new Patient[0];
             // Cancellation is reported only when nothing was loaded. A partly loaded result still
@@ -372,7 +372,7 @@ namespace Callaren
 
             bw.ReportProgress(100, "Loading table...");
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void button1_Click(object sender, System.EventArgs e)
@@ -391,7 +391,7 @@ namespace Callaren
             foreach (Patient pat in pats)
                 patientRetVals.Add(new string[] {
                     pat.patient_first_name, pat.patient_middle_name, pat.patient_last_name, pat.patient_sex.ToString(),
-                    CNIAdmin.displayDate(pat.birthday), pat.patient_address1, pat.patient_address2, pat.patient_city, pat.patient_state,
+                    NORMETOAdmin.displayDate(pat.birthday), pat.patient_address1, pat.patient_address2, pat.patient_city, pat.patient_state,
                     removeSub(pat.patient_zip), pat.getEmailAddress(), removeNonNumber(pat.getCellPhone()), removeNonNumber(pat.patient_home_phone),
                     pat.locid.ToString(), Convert.ToString(""), pat.acctid.ToString()
                 });
@@ -492,14 +492,14 @@ namespace Callaren
 
         private void loadCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             // The worker can finish after the form is gone, and any control access would then
             // fail.
             if (IsDisposed || Disposing)
             {
                 //WARNING: Method called on window after being destroyed.
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 return;
             }
 
@@ -512,7 +512,7 @@ namespace Callaren
                 Close();
                 //mClosePending is set to true in the FormClosing event handler when the FormClosing is fired and the
                 //report is still running.  After the report has finished the user should be able to close the window.
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
                 return;
             }
 
@@ -579,8 +579,8 @@ namespace Callaren
             }
             
             
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, CNIAdmin.DataActionType.Display, "Displaying", "in list");
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapLabOrders, CNIAdmin.DataActionType.Display, "Displaying", "details in list");                        
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapLabOrders, NORMETOAdmin.DataActionType.Display, "Displaying", "details in list");                        
 
             if (p != null)
                 for (int i = 0; i < p.Length; i++)
@@ -643,7 +643,7 @@ namespace Callaren
             button2.Enabled = true;
             btnMergeFamily.Enabled = true;
             buttonCCD.Enabled = true;
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(3)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(3)"));
         }
         private ListViewItem getListViewItem(int i)
         {
@@ -661,11 +661,11 @@ namespace Callaren
             arr.setValueAtIndex(5, val.patient_city);
             arr.setValueAtIndex(6, val.patient_state);
             arr.setValueAtIndex(7, val.patient_zip);
-            arr.setValueAtIndex(8, CNIAdmin.displayDate(val.birthday));
+            arr.setValueAtIndex(8, NORMETOAdmin.displayDate(val.birthday));
             arr.setValueAtIndex(9, val.getCellPhone());
             arr.setValueAtIndex(10, val.patient_home_phone);
             arr.setValueAtIndex(11, val.getPrefType(false));
-            arr.setValueAtIndex(12, CNIAdmin.displayDate(val.last_exam));
+            arr.setValueAtIndex(12, NORMETOAdmin.displayDate(val.last_exam));
             // Extra columns get empty strings so that later writes by column index find an
             // existing subitem.
             for (int col = 13; col < listView1.Columns.Count; col++) arr.setValueAtIndex(col, string.Empty);
@@ -701,8 +701,8 @@ namespace Callaren
                 p.SetBounds(20, 20, this.Width, this.Height);
                 System.Drawing.Printing.PrinterSettings printersettings = admin.getPrinterSettings(IniSettings.GetIniValue<bool>(IniSettings.Settings.reportsUseReportPrinter));
                 if (printersettings == null) return;
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, CNIAdmin.DataActionType.Print, "Printing", "to page");
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapLabOrders, CNIAdmin.DataActionType.Print, "Printing", "to page");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapLabOrders, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 
 
                 pd.PrinterSettings = printersettings;
@@ -825,14 +825,14 @@ namespace Callaren
                 Patient pat = (Patient)item.Tag;
                 AuditLog_RecordAction.AddWrapper alAddWrapRowTemp = null;
                 patientRetVals.Add(getPatVals(pat, pro_ref_defs, getPortal, out alAddWrapRowTemp));
-                if (pat.acctid > 0) CNIList.Add(ref acctids, pat.acctid);
+                if (pat.acctid > 0) ValneVo.Add(ref acctids, pat.acctid);
             }
             if (AuditLog_Status.auditLogIsEnabled() && acctids.NotNullOrEmpty())
             {
                 AuditLog_RecordAction ar = new AuditLog_RecordAction(0, acctids, false, null, null,
                     "patients", //table name
-                    0, null, CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.New, CNIAdmin.DataActionType.Update, false, null, null, null);
-                ar.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics });
+                    0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.New, NORMETOAdmin.DataActionType.Update, false, null, null, null);
+                ar.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 ar.description = "Patient Demographics";
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(ar);
             }
@@ -854,8 +854,8 @@ namespace Callaren
         private void btnPrintToFile_Click(object sender, System.EventArgs e)
         {
             List<AuditLog_RecordAction.AddWrapper> alAddWraps = null;
-            CNIList.Add(ref alAddWraps, alAddWrapP);
-            CNIList.Add(ref alAddWraps, alAddWrapLabOrders);
+            ValneVo.Add(ref alAddWraps, alAddWrapP);
+            ValneVo.Add(ref alAddWraps, alAddWrapLabOrders);
 
             normeto.libs.Utilities2.printToFile(listView1, "correspond", null, alAddWraps);
         }
@@ -914,13 +914,13 @@ namespace Callaren
             // goes to OpenOffice.
             if (officeFilepath.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || officeFilepath.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase))
             {
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Copy, "Copying", "to OpenOffice via Mail Merge");
-                new ExportToOpenOffice().sendToWord_mailMerge(officeFilepath, LinkedFields.getPatCols(), patientRetVals, normeto.libs.CNIAdmin.rootDir);
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to OpenOffice via Mail Merge");
+                new ExportToOpenOffice().sendToWord_mailMerge(officeFilepath, LinkedFields.getPatCols(), patientRetVals, normeto.libs.NORMETOAdmin.rootDir);
             }
             else
             {
-                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Copy, "Copying", "to Word via Mail Merge");
-                new ExportToWord().sendToWord_mailMerge(officeFilepath, LinkedFields.getPatCols(), patientRetVals, normeto.libs.CNIAdmin.rootDir);
+                normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Mail Merge");
+                new ExportToWord().sendToWord_mailMerge(officeFilepath, LinkedFields.getPatCols(), patientRetVals, normeto.libs.NORMETOAdmin.rootDir);
             }
             int[] acctids = getAcctIds();
             addCorrespondanceNotes(acctids, string.Empty);
@@ -1033,8 +1033,8 @@ namespace Callaren
             }
             AuditLog_RecordAction.AddWrapper alAddWrap;
             string[][] patientRetVals = getPatValues(getPortal, out alAddWrap);
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Copy, "Copying", "to Word via Email Merge");
-            new ExportToWord().sendToWord_emailMerge(officeFilepath, LinkedFields.getPatCols(), patientRetVals, normeto.libs.CNIAdmin.rootDir, admin.getComp().name);
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Email Merge");
+            new ExportToWord().sendToWord_emailMerge(officeFilepath, LinkedFields.getPatCols(), patientRetVals, normeto.libs.NORMETOAdmin.rootDir, admin.getComp().name);
             System.Windows.Forms.MessageBox.Show("Please verify the emails are not waiting in the outbox of your mail client.");
             int[] acctids = getAcctIds();
             addCorrespondanceNotes(acctids, string.Empty);
@@ -1066,7 +1066,7 @@ namespace Callaren
             listView1.Items.Clear();
             listView1.ListViewItemSorter = null;
             // The display is logged again because the list is rebuilt from p and re-shown.
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrapP, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
             for (int i = 0; i < p.Length; i++)
             {
                 ListViewItem item = getListViewItem(i);
@@ -1090,7 +1090,7 @@ namespace Callaren
                 string city = p[i].patient_city.ToUpper();
                 string state = p[i].patient_state.ToUpper();
                 string zip = p[i].patient_zip.ToUpper();
-                int age = CNIAdmin.getAge(p[i].birthday);
+                int age = NORMETOAdmin.getAge(p[i].birthday);
                 int family_id = p[i].family_id;
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 bw.ReportProgress(i * 100 / p.Length, p[i].getName(ref alAddWrap));
@@ -1103,7 +1103,7 @@ namespace Callaren
                     string ncity = p[j].patient_city.ToUpper();
                     string nstate = p[j].patient_state.ToUpper();
                     string nzip = p[j].patient_zip.ToUpper();
-                    int nage = CNIAdmin.getAge(p[j].birthday);
+                    int nage = NORMETOAdmin.getAge(p[j].birthday);
                     int nfamily_id = p[j].family_id;
                     // && binds tighter than ||. Two patients match when they share a non-zero
                     // family_id, or when all five address fields are equal after ToUpper.
@@ -1218,7 +1218,7 @@ namespace Callaren
             string filePath = saveFileDialog.FileName;
             normeto.libs.AuditLog_RecordAction.AddWrapper temp;
             string[][] patientRetVals = getPatValues(false, out temp);
-            normeto.libs.AuditLog_RecordAction.convertAndAdd2(temp, CNIAdmin.DataActionType.Copy, "Copying", "to CSV (Mail Merge) file");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd2(temp, NORMETOAdmin.DataActionType.Copy, "Copying", "to CSV (Mail Merge) file");
             ExportToWord.CreateMailMergeDataFile(LinkedFields.getPatCols(), patientRetVals, filePath);
         }
 
@@ -1302,7 +1302,7 @@ namespace Callaren
             // insert lands at the end of each row.
             int start = listView1.Columns.Count;
             PatRecall[][] prs = (PatRecall[][])e.Result;
-            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPrs, CNIAdmin.DataActionType.Display, "Displaying Patient Recalls in list");
+            normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPrs, NORMETOAdmin.DataActionType.Display, "Displaying Patient Recalls in list");
             // prs was built from getAcctIds in list order, so prs[i] belongs to
             // listView1.Items[i]. The form stays disabled while the worker runs, so no row can be
             // deleted or re-sorted in between.
@@ -1314,7 +1314,7 @@ namespace Callaren
                 if (pr != null)
                 {
                     name = getRecallName(pr.rtid);
-                    date = CNIAdmin.displayDate(pr.date);
+                    date = NORMETOAdmin.displayDate(pr.date);
                 }
                 listView1.Items[i].SubItems.Insert(start, new ListViewItem.ListViewSubItem(listView1.Items[i], name));
                 // Both inserts use the same index, so the date, inserted second, lands in front of
@@ -1411,15 +1411,15 @@ namespace Callaren
                         bw.ReportProgress(update > 1 ? update : 1, pat.patient_last_name);
 
                         int empid = pat.getPrimaryDrEmpid();
-                        ccdWrapper cwrap = new ccdWrapper(null, pat.acctid, CNIAdmin.Admin.getEmployee(empid));
+                        ccdWrapper cwrap = new ccdWrapper(null, pat.acctid, NORMETOAdmin.Admin.getEmployee(empid));
                         // This gives names such as Last_First_19800102.xml. With no birthday the
                         // name ends in "_".
                         string file = string.Join("_", new string[] { pat.patient_last_name, pat.patient_first_name, (pat.birthday != null ? pat.birthday.Value.ToString("yyyyMMdd") : string.Empty)});
 
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
                         POCD_MT000040ClinicalDocument ccdDoc = cwrap.getCCDTransitionOfCare(sendToProvider, reason, ref alAddWrap);
-                        normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Copy, "Copying", "in CCD to file");
-                        normeto.libs.CNIAdmin.Serialize2(ccdDoc, path + "\\" + file + ".xml");
+                        normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "in CCD to file");
+                        normeto.libs.NORMETOAdmin.Serialize2(ccdDoc, path + "\\" + file + ".xml");
                     }
                     catch (Exception exception)
                     {
@@ -1471,7 +1471,7 @@ namespace Callaren
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.lblStatus = new System.Windows.Forms.Label();
             this.btnSaveDataFile = new System.Windows.Forms.Button();
-            this.listView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader7 = new System.Windows.Forms.ColumnHeader();

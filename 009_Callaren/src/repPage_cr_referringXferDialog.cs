@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using normeto.opti.aims;
-using normeto.opti.e_dr;
 using normeto.opti.easyappt;
 using normeto.opti.utilities;
 using normeto.libs;
@@ -27,21 +26,21 @@ namespace Callaren
 
         public repPage_cr_referringXferDialog()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false),"start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false),"start"));
             InitializeComponent();
             // This must follow InitializeComponent, which creates referralDoc.
             referralDoc.Items.AddRange(getReferringDocs().ToArray());
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false),"end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false),"end"));
         }
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false),"start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false),"start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false),"end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false),"end"));
         }
 
         private void buttonReferral_Click(object sender, EventArgs e)
@@ -80,7 +79,7 @@ namespace Callaren
         private List<SelectableItem> getReferringDocs()
         {
             // this is not a real index, but should be consistent
-            referrings = CNIAdmin.Admin.getReferringProviders().ToArray();
+            referrings = NORMETOAdmin.Admin.getReferringProviders().ToArray();
             List<SelectableItem> data = new List<SelectableItem>();
             // The index string becomes Code so a selection maps back to referrings after sorting;
             // for example, the third provider gets Code "2" wherever it lands in the list.

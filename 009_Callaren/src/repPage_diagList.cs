@@ -38,11 +38,11 @@ namespace Callaren
         Button changedSnomedCodeBtn;
         CNIGroupBox codeGB;
         ColumnHeader ignoreSnomedCodeCol;
-        CNICheckBox ignoreSnomedCodeCB;
+        NORMETOCheckBox ignoreSnomedCodeCB;
         DateTimePicker endDTP;
         Label endDateLbl;
 
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private int acctid;
         private Patient patient;
         private AuditLog_RecordAction.AddWrapper alAddWrapPat;
@@ -98,7 +98,7 @@ namespace Callaren
             this.snomedCodeUserCtrl = new Callaren.CodeUserCtrl();
             this.changedSnomedCodeBtn = new System.Windows.Forms.Button();
             this.codeGB = new normeto.libs.CNIGroupBox();
-            this.ignoreSnomedCodeCB = new normeto.libs.CNICheckBox();
+            this.ignoreSnomedCodeCB = new normeto.libs.NORMETOCheckBox();
             this.endDTP = new System.Windows.Forms.DateTimePicker();
             this.endDateLbl = new System.Windows.Forms.Label();
             this.codeGB.SuspendLayout();
@@ -389,10 +389,10 @@ namespace Callaren
         /// members and reload it. The show flag only sets whether the form is visible, and the form
         /// is returned in both cases.
         /// </summary>
-        public static repPage_diagList show(CNIAdmin admin, int acctid, DateTime? _recPage_date, string _diagStatusXML,
+        public static repPage_diagList show(NORMETOAdmin admin, int acctid, DateTime? _recPage_date, string _diagStatusXML,
             out string _outDiagStatusXML, bool showForDateOnly, bool selectOne, bool show)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             lock (repPage_diagList.diagListForm_lockObj)
             {
                 _outDiagStatusXML = null;
@@ -402,7 +402,7 @@ namespace Callaren
                     // travels through this local and is copied back to the out parameter after the
                     // UI-thread call returns.
                     var _outDiagStatusXML_temp = _outDiagStatusXML;
-                    UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate
+                    UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate
                     {
                         repPage_diagList.diagListForm = new repPage_diagList(admin, acctid, _recPage_date, _diagStatusXML,
                             out _outDiagStatusXML_temp, showForDateOnly, selectOne, diagListForm_lockObj);
@@ -410,7 +410,7 @@ namespace Callaren
                     _outDiagStatusXML = _outDiagStatusXML_temp;
                     if (show)
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate
                         {
                             repPage_diagList.diagListForm.Show();
                         });
@@ -419,7 +419,7 @@ namespace Callaren
                 else
                 {
                     var _outDiagStatusXML_temp = _outDiagStatusXML;
-                    UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate
+                    UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate
                     {
                         repPage_diagList.diagListForm.setMembers(admin, acctid, _recPage_date, _diagStatusXML, out _outDiagStatusXML_temp,
                             showForDateOnly, selectOne);
@@ -429,7 +429,7 @@ namespace Callaren
                 }
                 if (show)
                 {
-                    UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate
+                    UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate
                     {
                         repPage_diagList.diagListForm.Visible = true;
                         repPage_diagList.diagListForm.BringToFront();
@@ -437,13 +437,13 @@ namespace Callaren
                 }
                 else
                 {
-                    UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate
+                    UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate
                     {
                         repPage_diagList.diagListForm.Visible = false;
                     });
                 }
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
             return repPage_diagList.diagListForm;
         }
 
@@ -453,13 +453,13 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -467,10 +467,10 @@ namespace Callaren
         // Required designer variable.
         private System.ComponentModel.IContainer components = null;
 
-        private repPage_diagList(CNIAdmin admin, int acctid, DateTime? _recPage_date, string _diagStatusXML, out string _outDiagStatusXML,
+        private repPage_diagList(NORMETOAdmin admin, int acctid, DateTime? _recPage_date, string _diagStatusXML, out string _outDiagStatusXML,
             bool showForDateOnly, bool selectOne, object lockObj)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // The form is built with the same static object that guards the singleton in show(),
             // so the worker swap in run() and the stale-worker check share one monitor with it. A
             // null falls back to a private lock.
@@ -481,12 +481,12 @@ namespace Callaren
             snomedCodeUserCtrl.TitleLblText = "SNOMED Code";
             setEventHandlers();
             reload(out _outDiagStatusXML);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #endregion
 
-        private void setMembers(CNIAdmin admin, int acctid, DateTime? _recPage_date, string _diagStatusXML,
+        private void setMembers(NORMETOAdmin admin, int acctid, DateTime? _recPage_date, string _diagStatusXML,
             out string _outDiagStatusXML, bool showForDateOnly, bool selectOne)
         {
             this.admin = admin;
@@ -507,9 +507,9 @@ namespace Callaren
             startDate = null;
             endDate = null;
             this.patient = admin.getPatient(this.acctid, ref alAddWrapPat);
-            AuditLog_RecordAction.AddWrapper.set(this.alAddWrapPat, "Patient name", new List<CNIAdmin.SubDataType>()
+            AuditLog_RecordAction.AddWrapper.set(this.alAddWrapPat, "Patient name", new List<NORMETOAdmin.SubDataType>()
             {
-                CNIAdmin.SubDataType.name
+                NORMETOAdmin.SubDataType.name
             });
 
             if (!showForDateOnly) medcomps = admin.getMedComp(this.patient.acctid, ref alAddWrapMedComps);
@@ -524,7 +524,7 @@ namespace Callaren
                 medcomps = admin.getMedComp(this.patient.acctid, this.startDate, this.endDate, 0, ref alAddWrapMedComps);
             }
             this.diagFields = admin.readCurrentDiagFields();
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.view, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.view, "Displaying", null);
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             lblPatName.Text = patient.getName(false, true, ref alAddWrap);
@@ -549,7 +549,7 @@ namespace Callaren
 
         private void this_FormClosing(object sender, FormClosingEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             lock (repPage_diagList.diagListForm_lockObj)
             {
@@ -558,7 +558,7 @@ namespace Callaren
                 if (repPage_diagList.diagListForm != null && this == repPage_diagList.diagListForm)
                     repPage_diagList.diagListForm = null;
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -577,7 +577,7 @@ namespace Callaren
 
         private void run()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             lock (this.lockObj)
             {
                 // A busy BackgroundWorker cannot be started again, so a cancel is requested and a
@@ -591,7 +591,7 @@ namespace Callaren
                 }
                 this.bw.RunWorkerAsync();
             }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -600,29 +600,29 @@ namespace Callaren
         /// </summary>
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             alAddWrapDiags = null;
             this.diags = new List<MedRecProblem>();
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             List<MedRecProblem> medCompProblems = MedComp.getMedRecDiags(this.diagFields, medcomps, ref alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapDiags, alAddWrap);
-            this.medCompsHaveDiags = CNIList.NotNullOrEmpty(medCompProblems);
+            this.medCompsHaveDiags = ValneVo.NotNullOrEmpty(medCompProblems);
 
             List<problemWrapper> externalDiags = admin.getMedRecDiagsExternal(this.patient.acctid, startDate, endDate, ref alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapDiags, alAddWrap);
 
             this.diags.AddRange(medCompProblems);
             foreach (var p in externalDiags) this.diags.Add(p.Problem);
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void bw_WorkCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             // If sender is null or not a BackgroundWorker... exit
             if (sender == null || !(sender is BackgroundWorker))
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 return;
             }
 
@@ -633,7 +633,7 @@ namespace Callaren
             {
                 if (__bw != bw)
                 {
-                    TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+                    TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
                     return;
                 }
             }
@@ -652,14 +652,14 @@ namespace Callaren
                     // Status, 4 From, 5 Type, 6 End, 7 Diag Type, 8 Source, 9 Ignore, 10 SNOMED
                     // code, 11 SNOMED description. Later code reads SubItems by these numbers.
                     string[] strs = new string[this.listView1.Columns.Count + 1];
-                    strs[0] = CNIAdmin.displayDate(diags[i].startDate);
+                    strs[0] = NORMETOAdmin.displayDate(diags[i].startDate);
                     strs[1] = diags[i].code.Code;
                     strs[2] = diags[i].code.Text;
                     strs[3] = diags[i].status.Text;
                     strs[4] = diags[i].importType.ToString();
                     // diagnosisType is shown as its character value.
                     strs[5] = ((char)diags[i].diagnosisType).ToString();
-                    strs[6] = CNIAdmin.displayDate(diags[i].endDate);
+                    strs[6] = NORMETOAdmin.displayDate(diags[i].endDate);
                     strs[9] = (diags[i].ignoreSnomedCode ? "Yes" : "No");
                     strs[10] = (diags[i].snomedCode != null &&
                         !string.IsNullOrEmpty(diags[i].snomedCode.CodeStr)) ? diags[i].snomedCode.CodeStr : string.Empty;
@@ -684,11 +684,11 @@ namespace Callaren
                 if (listView1.Items.Count > 0)
                 {
                     this.alAddWrapListView1 = this.alAddWrapDiags;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, CNIAdmin.DataActionType.view, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.view, "Displaying", "in list");
                 }
             }
             catch (Exception) { }
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(3)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(3)"));
         }
 
         private void btnPrintToFile_Click(object sender, EventArgs e)
@@ -709,8 +709,8 @@ namespace Callaren
                 // Returns before any audit entry when no printer settings come back, so nothing is
                 // logged as printed.
                 if (settings == null) return;
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapPat, CNIAdmin.DataActionType.print, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, CNIAdmin.DataActionType.print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapPat, NORMETOAdmin.DataActionType.print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, NORMETOAdmin.DataActionType.print, "Printing", "to page");
 
                 pd.PrinterSettings = settings;
                 System.Drawing.Printing.PageSettings defaultPageSettings = settings.DefaultPageSettings;
@@ -831,10 +831,10 @@ namespace Callaren
                     listView1.Items.Clear();
                     // cache holds the same ListViewItem objects that were edited in place, so
                     // status, type and code changes made in this view remain when switching views.
-                    if (CNIList.NotNullOrEmpty(cache)) listView1.Items.AddRange(cache.ToArray());
+                    if (ValneVo.NotNullOrEmpty(cache)) listView1.Items.AddRange(cache.ToArray());
                     if (listView1.Items.Count > 0)
                         this.alAddWrapListView1 = this.alAddWrapDiags;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, CNIAdmin.DataActionType.view, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.view, "Displaying", "in list");
                     btnShowAll.Text = "Show Active";
                 }
                 else
@@ -866,10 +866,10 @@ namespace Callaren
                 {
                     this.alAddWrapListView1 = null;
                     listView1.Items.Clear();
-                    if (CNIList.NotNullOrEmpty(cache)) listView1.Items.AddRange(cache.ToArray());
+                    if (ValneVo.NotNullOrEmpty(cache)) listView1.Items.AddRange(cache.ToArray());
                     if (listView1.Items.Count > 0)
                         this.alAddWrapListView1 = this.alAddWrapDiags;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, CNIAdmin.DataActionType.view, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.view, "Displaying", "in list");
                     btnShowAll.Text = "Show Active";
                 }
             }
@@ -955,7 +955,7 @@ namespace Callaren
                     endDateTime = new DateTime(endDTP.Value.Year, endDTP.Value.Month, endDTP.Value.Day, 0, 0, 0, 0);
                 }
 
-                CNIErrorTracker eTracker = new CNIErrorTracker();
+                NORMETOErrorTracker eTracker = new NORMETOErrorTracker();
                 // The end date is truncated to midnight, so a same-day end date counts as not
                 // after a start that has a time of day. A start of 09:00 and an end picked on that
                 // same day gives 00:00 <= 09:00, which is rejected.
@@ -993,8 +993,8 @@ namespace Callaren
                     diag.status = SelectableItem.problemStatus[SelectableObject.getIndexFromData(SelectableItem.problemStatus, status)];
                     diag.endDate = endDateTime;
                     if (!admin.updateEhrFile(diag.fid, Wrapper.StrToByteArray(
-                        CNIAdmin.XmlSerializeToString(diag)),
-                        0, CNIAdmin.DataViewType.diagnosis, this.acctid))
+                        NORMETOAdmin.XmlSerializeToString(diag)),
+                        0, NORMETOAdmin.DataViewType.diagnosis, this.acctid))
                     {
                         CustomMessageBox.ShowBox("Error", "Failed to save changes", true);
                         return;
@@ -1052,8 +1052,8 @@ namespace Callaren
                     problem.lastModifiedDate = DateTime.Now;
                     problem.diagnosisType = System.Convert.ToChar(diagTypeCode);
                     admin.updateEhrFile(problem.fid, Wrapper.StrToByteArray(
-                        CNIAdmin.XmlSerializeToString(problem)),
-                        0, CNIAdmin.DataViewType.diagnosis, this.acctid);
+                        NORMETOAdmin.XmlSerializeToString(problem)),
+                        0, NORMETOAdmin.DataViewType.diagnosis, this.acctid);
                 }
                 listView1.SelectedItems[0].SubItems[5].Text = SelectableItem.getCode(changeDiagTypeComboBox);
             }
@@ -1101,8 +1101,8 @@ namespace Callaren
                 problem.snomedCode = snomedCode;
 
                 syncHappened = admin.updateEhrFile(problem.fid, Wrapper.StrToByteArray(
-                    CNIAdmin.XmlSerializeToString(problem)),
-                    0, CNIAdmin.DataViewType.diagnosis, this.acctid);
+                    NORMETOAdmin.XmlSerializeToString(problem)),
+                    0, NORMETOAdmin.DataViewType.diagnosis, this.acctid);
             }
 
             listView1.SelectedItems[0].SubItems[10].Text = snomedCode != null && !string.IsNullOrEmpty(snomedCode.CodeStr) ?
@@ -1113,7 +1113,7 @@ namespace Callaren
             btnShowAll_Click(true, null);
 
             // The HL7 change for the patient is sent only when the save returned true.
-            if (syncHappened) CNIAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.changeDiag, OneHealthPortMessageSystem.SystemProp);
+            if (syncHappened) NORMETOAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.changeDiag, OneHealthPortMessageSystem.SystemProp);
         }
 
         /// <summary>
@@ -1146,15 +1146,15 @@ namespace Callaren
                 problem.ignoreSnomedCode = ignoreSnomedCodeCB.Checked;
 
                 syncHappened = admin.updateEhrFile(problem.fid, Wrapper.StrToByteArray(
-                    CNIAdmin.XmlSerializeToString(problem)),
-                    0, CNIAdmin.DataViewType.diagnosis, this.acctid);
+                    NORMETOAdmin.XmlSerializeToString(problem)),
+                    0, NORMETOAdmin.DataViewType.diagnosis, this.acctid);
             }
 
             listView1.SelectedItems[0].SubItems[9].Text = ignoreSnomedCodeCB.Checked ? "Yes" : "No";
 
             btnShowAll_Click(true, null);
 
-            if (syncHappened) CNIAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.changeDiag, OneHealthPortMessageSystem.SystemProp);
+            if (syncHappened) NORMETOAdmin.hl7SyncPatient(this.acctid, HL7Action.ActionType.changeDiag, OneHealthPortMessageSystem.SystemProp);
         }
     }
 }

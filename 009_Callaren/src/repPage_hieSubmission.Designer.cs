@@ -13,13 +13,13 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -43,7 +43,7 @@ namespace Callaren
             this.filterStartDateTimeCB = new System.Windows.Forms.CheckBox();
             this.filterEndDateTimeLbl = new System.Windows.Forms.Label();
             this.filterStartDateTimeLbl = new System.Windows.Forms.Label();
-            this.resultLV = new normeto.libs.CNIListView();
+            this.resultLV = new normeto.libs.NORMETOListView();
             this.idCol = new System.Windows.Forms.ColumnHeader();
             this.hieCol = new System.Windows.Forms.ColumnHeader();
             this.sourceCol = new System.Windows.Forms.ColumnHeader();
@@ -288,7 +288,7 @@ namespace Callaren
 
         #endregion
 
-        private normeto.libs.CNIListView resultLV;
+        private normeto.libs.NORMETOListView resultLV;
         private System.Windows.Forms.GroupBox filtersGB;
         private System.Windows.Forms.ColumnHeader responseReceivedCol;
         private System.Windows.Forms.ColumnHeader sourceCol;

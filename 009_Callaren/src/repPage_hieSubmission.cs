@@ -1,8 +1,6 @@
 using normeto.libs;
 using normeto.opti.aims;
 using normeto.opti.codesafe;
-using normeto.opti.e_dr;
-using normeto.opti.e_dr.xsd;
 using normeto.opti.gateway;
 using normeto.opti.printing;
 using normeto.opti.utilities;
@@ -38,7 +36,7 @@ namespace Callaren
 
         public repPage_hieSubmission()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             InitializeComponent();
 
             DateTime now = DateTime.Now;
@@ -50,7 +48,7 @@ namespace Callaren
 
             this.filterEndDateTimeCB.Checked = true;
             this.filterEndDTP.Value = now;
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void filterPatCB_CheckedChanged(object sender, EventArgs e)
@@ -76,7 +74,7 @@ namespace Callaren
             if (!(((sender != null) && (sender is string)) && int.TryParse((String)sender, out acctid)) || acctid < 1) return;
             Patient p = null;
             List<AuditLog_RecordAction.AddWrapper> patAudLogAddWrap = null;
-            CNIAdmin.Admin.patientSelectName(ref p, acctid, false, ref patAudLogAddWrap);
+            NORMETOAdmin.Admin.patientSelectName(ref p, acctid, false, ref patAudLogAddWrap);
             // If the lookup finds no patient, the previous filter patient and its text are left
             // unchanged.
             if (p == null) return;
@@ -89,7 +87,7 @@ namespace Callaren
         private void refreshBtn_Click(object sender, EventArgs e)
         {
             // disable all UI controls
-            CNIControl.enable(false, null, ctrlTypeList, this);
+            NORMETOControl.enable(false, null, ctrlTypeList, this);
 
             // create and add loading progress bar
             loadingProgressCtrl = new LoadingProgressCtrl();
@@ -136,7 +134,7 @@ namespace Callaren
                 this.resultLV_reload();
                 UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(this.loadingProgressCtrl);
                     BasicUtilities.Dispose(this.loadingProgressCtrl);
                 }));
@@ -146,7 +144,7 @@ namespace Callaren
                 this.resultLV_reload();
                 UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
                 {
-                    CNIControl.enable(true, null, ctrlTypeList, this);
+                    NORMETOControl.enable(true, null, ctrlTypeList, this);
                     this.Controls.Remove(this.loadingProgressCtrl);
                     BasicUtilities.Dispose(this.loadingProgressCtrl);
                     CustomMessageBox.ShowBox("Error", procWrap.errorTracker.ErrorMsg);
@@ -156,7 +154,7 @@ namespace Callaren
             {
                 this.submissionList = procWrap.SubmissionList;
                 resultLV_reload();
-                CNIControl.enable(true, null, ctrlTypeList, this);
+                NORMETOControl.enable(true, null, ctrlTypeList, this);
                 this.Controls.Remove(this.loadingProgressCtrl);
                 BasicUtilities.Dispose(this.loadingProgressCtrl);
             }
@@ -189,7 +187,7 @@ namespace Callaren
             )
             {
                 tsmi = new ToolStripMenuItem("View submitted message (raw)", null, this.resultLV_contextMenuStrip_viewOriginalMessageRaw_OnClick);
-                CNIList.Add(ref tsmList, tsmi);
+                ValneVo.Add(ref tsmList, tsmi);
             }
 
             // The formatted view is offered only when the extension is exactly ".xml", compared
@@ -200,7 +198,7 @@ namespace Callaren
             )
             {
                 tsmi = new ToolStripMenuItem("View submitted message (formatted)", null, this.resultLV_contextMenuStrip_viewOriginalMessageFormatted_OnClick);
-                CNIList.Add(ref tsmList, tsmi);
+                ValneVo.Add(ref tsmList, tsmi);
             }
 
             // The response item appears when either the file name or the extension is present.
@@ -210,10 +208,10 @@ namespace Callaren
             )
             {
                 tsmi = new ToolStripMenuItem("View response message (raw)", null, this.resultLV_contextMenuStrip_viewResponseMessageRaw_OnClick);
-                CNIList.Add(ref tsmList, tsmi);
+                ValneVo.Add(ref tsmList, tsmi);
             }
 
-            if (CNIList.NotNullOrEmpty(tsmList))
+            if (ValneVo.NotNullOrEmpty(tsmList))
             {
                 ContextMenuStrip cms = new ContextMenuStrip();
                 foreach (ToolStripMenuItem t in tsmList) cms.Items.Add(t);
@@ -242,12 +240,12 @@ namespace Callaren
             if (string.IsNullOrEmpty(submission.submissionDataStr1))
             {
                 List<SqlColumn> scList = null;
-                CNIList.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.IMAGE));
+                ValneVo.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.IMAGE));
                 SqlColumnCollection scCollection = new SqlColumnCollection(scList);
                 submission.sqlSelect<hl7_submission>(scCollection);
             }
             if (string.IsNullOrEmpty(submission.submissionDataStr1)) return;
-            byte[] dataByteAry = CNIAdmin.StrToByteArray(submission.submissionDataStr1);
+            byte[] dataByteAry = NORMETOAdmin.StrToByteArray(submission.submissionDataStr1);
             if (!CNIArray.NotNullOrEmpty(dataByteAry))
             {
                 // On every exit after loading, this handler drops the loaded data, so the next
@@ -258,8 +256,8 @@ namespace Callaren
 
             // setup temp directory
             string tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp");
-            CNIErrorTracker error = null;
-            if (!CNIFile.createDirectory(tempDirPath, true, 10 * 1000, ref error, null))
+            NORMETOErrorTracker error = null;
+            if (!RennoZa.createDirectory(tempDirPath, true, 10 * 1000, ref error, null))
             {
                 submission.submissionDataStr1 = null;
                 return;
@@ -267,7 +265,7 @@ namespace Callaren
 
             // save to temp directory
             string zipFilePath = Path.Combine(tempDirPath, submission.submissionFileName + ".zip");
-            if (!CNIFile.saveFile(zipFilePath, dataByteAry, ref error, null, true))
+            if (!RennoZa.saveFile(zipFilePath, dataByteAry, ref error, null, true))
             {
                 submission.submissionDataStr1 = null;
                 return;
@@ -279,13 +277,13 @@ namespace Callaren
             if (!normeto.libs.Zip.unzip(zipFilePath, tempDirPath, ref error))
             {
                 submission.submissionDataStr1 = null;
-                CNIFile.delete(zipFilePath, false, 30 * 1000, ref error, null);
+                RennoZa.delete(zipFilePath, false, 30 * 1000, ref error, null);
                 return;
             }
             else
             {
                 submission.submissionDataStr1 = null;
-                CNIFile.delete(zipFilePath, false, 30 * 1000, ref error, null);
+                RennoZa.delete(zipFilePath, false, 30 * 1000, ref error, null);
             }
 
             // shell open the message
@@ -294,7 +292,7 @@ namespace Callaren
             Thread.Sleep(1000);
 
             // remove file
-            CNIFile.delete(origMsgFilePath, false, 30 * 1000, ref error, null);
+            RennoZa.delete(origMsgFilePath, false, 30 * 1000, ref error, null);
         }
 
         /// <summary>
@@ -314,39 +312,39 @@ namespace Callaren
             if (string.IsNullOrEmpty(submission.submissionDataStr1))
             {
                 List<SqlColumn> scList = null;
-                CNIList.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.IMAGE));
+                ValneVo.Add(ref scList, new SqlColumn("submission_data_1", SqlColumn.DataType.IMAGE));
                 SqlColumnCollection scCollection = new SqlColumnCollection(scList);
                 submission.sqlSelect<hl7_submission>(scCollection);
             }
             if (string.IsNullOrEmpty(submission.submissionDataStr1)) return;
-            byte[] dataByteAry = CNIAdmin.StrToByteArray(submission.submissionDataStr1);
+            byte[] dataByteAry = NORMETOAdmin.StrToByteArray(submission.submissionDataStr1);
             if (!CNIArray.NotNullOrEmpty(dataByteAry)) return;
 
             // setup temp directory
             string tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp");
-            CNIErrorTracker error = null;
-            if (!CNIFile.createDirectory(tempDirPath, true, 10 * 1000, ref error, null)) return;
+            NORMETOErrorTracker error = null;
+            if (!RennoZa.createDirectory(tempDirPath, true, 10 * 1000, ref error, null)) return;
 
             // save to temp directory
             string zipFilePath = Path.Combine(tempDirPath, submission.submissionFileName + ".zip");
-            if (!CNIFile.saveFile(zipFilePath, dataByteAry, ref error, null, true)) return;
+            if (!RennoZa.saveFile(zipFilePath, dataByteAry, ref error, null, true)) return;
 
             // unzip into temp directory
             string origMsgFilePath = Path.Combine(tempDirPath, submission.submissionFileName + submission.submissionFileExtension);
             if (!normeto.libs.Zip.unzip(zipFilePath, tempDirPath, ref error))
             {
-                CNIFile.delete(zipFilePath, false, 30 * 1000, ref error, null);
+                RennoZa.delete(zipFilePath, false, 30 * 1000, ref error, null);
                 return;
             }
             else
             {
-                CNIFile.delete(zipFilePath, false, 30 * 1000, ref error, null);
+                RennoZa.delete(zipFilePath, false, 30 * 1000, ref error, null);
             }
 
             // The extracted file is deleted whether or not the import succeeds. The error message
             // is shown after deletion.
             bool r = recPage_Doc_Browser.importCCD(origMsgFilePath);
-            CNIFile.delete(origMsgFilePath, false, 30 * 1000, ref error, null);
+            RennoZa.delete(origMsgFilePath, false, 30 * 1000, ref error, null);
             if (!r)
             {
                 Logger.MessageBoxShow("This is not a valid CCD File.");
@@ -370,33 +368,33 @@ namespace Callaren
             if (string.IsNullOrEmpty(submission.responseDataStr1))
             {
                 List<SqlColumn> scList = null;
-                CNIList.Add(ref scList, new SqlColumn("response_data_1", SqlColumn.DataType.IMAGE));
+                ValneVo.Add(ref scList, new SqlColumn("response_data_1", SqlColumn.DataType.IMAGE));
                 SqlColumnCollection scCollection = new SqlColumnCollection(scList);
                 submission.sqlSelect<hl7_submission>(scCollection);
             }
             if (string.IsNullOrEmpty(submission.responseDataStr1)) return;
-            byte[] dataByteAry = CNIAdmin.StrToByteArray(submission.responseDataStr1);
+            byte[] dataByteAry = NORMETOAdmin.StrToByteArray(submission.responseDataStr1);
             if (!CNIArray.NotNullOrEmpty(dataByteAry)) return;
 
             // setup temp directory
             string tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp");
-            CNIErrorTracker error = null;
-            if (!CNIFile.createDirectory(tempDirPath, true, 10 * 1000, ref error, null)) return;
+            NORMETOErrorTracker error = null;
+            if (!RennoZa.createDirectory(tempDirPath, true, 10 * 1000, ref error, null)) return;
 
             // save to temp directory
             string zipFilePath = Path.Combine(tempDirPath, submission.responseFileName + ".zip");
-            if (!CNIFile.saveFile(zipFilePath, dataByteAry, ref error, null, true)) return;
+            if (!RennoZa.saveFile(zipFilePath, dataByteAry, ref error, null, true)) return;
 
             // unzip into temp directory
             string origMsgFilePath = Path.Combine(tempDirPath, submission.responseFileName + submission.responseFileExtension);
             if (!normeto.libs.Zip.unzip(zipFilePath, tempDirPath, ref error))
             {
-                CNIFile.delete(zipFilePath, false, 30 * 1000, ref error, null);
+                RennoZa.delete(zipFilePath, false, 30 * 1000, ref error, null);
                 return;
             }
             else
             {
-                CNIFile.delete(zipFilePath, false, 30 * 1000, ref error, null);
+                RennoZa.delete(zipFilePath, false, 30 * 1000, ref error, null);
             }
 
             // shell open the message
@@ -404,7 +402,7 @@ namespace Callaren
             Thread.Sleep(1000);
 
             // remove file
-            CNIFile.delete(origMsgFilePath, false, 30 * 1000, ref error, null);
+            RennoZa.delete(origMsgFilePath, false, 30 * 1000, ref error, null);
         }
 
         /// <summary>
@@ -420,7 +418,7 @@ namespace Callaren
             }));
 
             // check source
-            if (!CNIList.NotNullOrEmpty(this.submissionList)) return;
+            if (!ValneVo.NotNullOrEmpty(this.submissionList)) return;
 
             List<ListViewItem> lviList = null;
             foreach (hl7_submission submission in this.submissionList)
@@ -430,7 +428,7 @@ namespace Callaren
                 // Patient cell empty.
                 if (submission.patientAcctid.HasValue && (submission.patientAcctid > 0))
                 {
-                    Patient p = CNIList.SearchList_GetFirstMatching(new Patient(submission.patientAcctid.Value), this.patientAcctidSortedList, Patient.CompareAcctid());
+                    Patient p = ValneVo.SearchList_GetFirstMatching(new Patient(submission.patientAcctid.Value), this.patientAcctidSortedList, Patient.CompareAcctid());
                     if (p != null)
                     {
                         AuditLog_RecordAction.AddWrapper addWrap = null;
@@ -441,7 +439,7 @@ namespace Callaren
                 string[] columnAry = new string[]
                 {
                     submission.id.HasValue ? submission.sourceTableNumber.ToString() + "-" + submission.id.Value.ToString() : string.Empty,
-                    submission.hieType.HasValue ? CNIEnum.GetEnumDescription(submission.hieType.Value) : string.Empty,
+                    submission.hieType.HasValue ? MeldeVo.GetEnumDescription(submission.hieType.Value) : string.Empty,
                     (submission.DbLoc == RensaFen.DatabaseLocation.LOCAL) ? "Local Database" : ((submission.DbLoc == RensaFen.DatabaseLocation.WEBSERVICE) ? "GarteLix Web Database" : string.Empty),
                     patientStr,
                     submission.submissionError.HasValue ? (submission.submissionError.Value ? "No" : "Yes") : "No",
@@ -460,16 +458,16 @@ namespace Callaren
                     lvi = new ListViewItem(columnAry);
                     lvi.Tag = submission;
                 }));
-                CNIList.Add(ref lviList, lvi);
+                ValneVo.Add(ref lviList, lvi);
             }
 
             // add to list view
-            if (CNIList.NotNullOrEmpty(lviList))
+            if (ValneVo.NotNullOrEmpty(lviList))
             {
                 UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
                 {
                     // All rows are added in one call instead of one invoke per row.
-                    this.resultLV.Items.AddRange(CNIList.ToArray(lviList));
+                    this.resultLV.Items.AddRange(ValneVo.ToArray(lviList));
                 }));
             }
 

@@ -21,7 +21,7 @@ namespace Callaren
             this.closeBtn = new System.Windows.Forms.Button();
             this.obsListViewRowContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.removeRowMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.cniPanel1 = new normeto.libs.CNIPanel();
+            this.cniPanel1 = new normeto.libs.NORMETOPanel();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.label3 = new System.Windows.Forms.Label();
             this.immzAdminCodeSortDescBtn = new System.Windows.Forms.Button();
@@ -1226,7 +1226,7 @@ namespace Callaren
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label enteringOrgStatusLbl;
         private System.Windows.Forms.Button enteringOrgSetBtn;
-        private normeto.libs.CNIPanel cniPanel1;
+        private normeto.libs.NORMETOPanel cniPanel1;
         private normeto.libs.CNIGroupBox cniGroupBox1;
         private System.Windows.Forms.Label placerOrderNumberHdStatusLbl;
         private System.Windows.Forms.Button placerOrderNumberHdSetBtn;

@@ -8,18 +8,16 @@ using System.Text;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.libs.CodeSets;
+using static normeto.libs.CodeSets;
 
-using CNI_Data;
-using AbeoLibsExtend;
-using normeto.libs.emr;
+using static Callaren.AbeoLibsExtend;
 
 namespace Callaren
 {
     public partial class repPage_immzAdd : Form, I_AuditLog_Control
     {
         #region ATTRIBUTES
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         int acctid;
         ccrWrapper ccrwrap;
         Immunization immz;
@@ -33,7 +31,7 @@ namespace Callaren
         BindingSource immzAdminSiBs;
         List<SelectableItem> adminRouteSIList;
         bool readOnly;
-        CNIControl.ControlWrapper ctrlWrap;
+        NORMETOControl.ControlWrapper ctrlWrap;
         #endregion
 
 
@@ -50,7 +48,7 @@ namespace Callaren
         #endregion
 
         #region CONSTRUCTOR, INITIALIZATION
-        public repPage_immzAdd(Immunization _immz, CNIAdmin _admin, int _acctid, ccrWrapper _ccrwrap, EventHandler<Immunization.AddedEventArgs> _immzAdded) 
+        public repPage_immzAdd(Immunization _immz, NORMETOAdmin _admin, int _acctid, ccrWrapper _ccrwrap, EventHandler<Immunization.AddedEventArgs> _immzAdded) 
             : this(_immz, _admin, _acctid, _ccrwrap, _immzAdded, false, null)
         {
 
@@ -60,10 +58,10 @@ namespace Callaren
         /// wired, and the provider buttons open read-only views through ctrlWrap. With readOnly set
         /// and a null ctrlWrap, those buttons do nothing.
         /// </summary>
-        public repPage_immzAdd(Immunization _immz, CNIAdmin _admin, int _acctid, ccrWrapper _ccrwrap, EventHandler<Immunization.AddedEventArgs> _immzAdded,
-            bool readOnly, CNIControl.ControlWrapper ctrlWrap)
+        public repPage_immzAdd(Immunization _immz, NORMETOAdmin _admin, int _acctid, ccrWrapper _ccrwrap, EventHandler<Immunization.AddedEventArgs> _immzAdded,
+            bool readOnly, NORMETOControl.ControlWrapper ctrlWrap)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             admin = _admin;
             acctid = _acctid;
             immz = _immz;
@@ -77,7 +75,7 @@ namespace Callaren
             // In read-only mode the date pickers start at their minimum. Fields the record does
             // not set then show no real date.
             if(readOnly)
-                CNIControl.setDateTimePickerValuesToMin(this); 
+                NORMETOControl.setDateTimePickerValuesToMin(this); 
             bool immzObsLoaded = false;
             if (immz != null)
             {
@@ -85,7 +83,7 @@ namespace Callaren
                 if (!readOnly && AuditLog_Status.auditLogIsEnabled())
                 {
                     AuditLog_RecordAction rc = new AuditLog_RecordAction(acctid, null, false, immz.fid, null, "ehr_file", 
-                        0, CNIAdmin.DataType.IMMUNIZATIONS, CNIAdmin.DataActionType.SHOW);
+                        0, NORMETOAdmin.DataType.IMMUNIZATIONS, NORMETOAdmin.DataActionType.SHOW);
                     rc.description = $"Displaying Immunization";
                     AuditLog_RecordAction.add(rc);
                 }
@@ -101,8 +99,8 @@ namespace Callaren
             if (!immzObsLoaded)
                 immzObs = new List<Observation>();
             //VACCINE type
-            CNIList.AddRange(ref immzHistSiList, SelectableItem.cvx.ToList());
-            CNIList.Sort(ref immzHistSiList, SelectableItem.CompareText());
+            ValneVo.AddRange(ref immzHistSiList, SelectableItem.cvx.ToList());
+            ValneVo.Sort(ref immzHistSiList, SelectableItem.CompareText());
             immzHistSiDt = SelectableItemExtension.getDT("ImmzHistSiTable", immzHistSiList);
             immzHistSiBs = new BindingSource();
             immzHistSiBs.DataSource = immzHistSiDt;
@@ -145,11 +143,11 @@ namespace Callaren
 
             // Routes from two code sets are merged into one sorted list. Each item keeps its own
             // CodingSystem, and that is stored with the route on save.
-            CNIList.AddRange(ref adminRouteSIList, SelectableItem.medroutesccd.ToList());
-            CNIList.AddRange(ref adminRouteSIList, SelectableItem.routeOfAdministrationNcit.ToList());
-            CNIList.Sort(ref adminRouteSIList, SelectableItem.CompareText());
+            ValneVo.AddRange(ref adminRouteSIList, SelectableItem.medroutesccd.ToList());
+            ValneVo.AddRange(ref adminRouteSIList, SelectableItem.routeOfAdministrationNcit.ToList());
+            ValneVo.Sort(ref adminRouteSIList, SelectableItem.CompareText());
 
-            routeCodeComboBox.Items.AddRange(CNIList.ToArray<SelectableItem>(adminRouteSIList));
+            routeCodeComboBox.Items.AddRange(ValneVo.ToArray<SelectableItem>(adminRouteSIList));
             adminSiteComboBox.Items.Clear();
             adminSiteComboBox.Items.AddRange(SelectableItem.adminSite);
             //////////////////////////////////////////////////////////////////
@@ -206,18 +204,18 @@ namespace Callaren
             // always have a record to read and write.
             if (immz == null)
                 immz = new Immunization();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
         /// <summary>
         /// Fills the controls from the record. A field the record leaves empty keeps whatever the
@@ -254,7 +252,7 @@ namespace Callaren
                 Code testCode = new Code();
                 testCode.CodeStr = immz.AdministeredId.Code;
                 //If ndc search list for code to determine whether or not the adminCode is an NDC code.
-                var selectableItem = CNIList.SearchList_GetFirstMatching<Code>(testCode, Ndc.CodeList(), Code.CompareCode());
+                var selectableItem = ValneVo.SearchList_GetFirstMatching<Code>(testCode, Ndc.CodeList(), Code.CompareCode());
                 if (selectableItem != null)
                 {
                     immzAdminCodeNdcRadBtn.Checked = true;
@@ -357,17 +355,17 @@ namespace Callaren
         /// </summary>
         private void saveImmunization(int acctid, Immunization i)
         {
-            string output = CNIAdmin.Serialize(i);
+            string output = NORMETOAdmin.Serialize(i);
             if (!i.Existing)
             {
                 admin.saveEhrFile(acctid, 2, Wrapper.StrToByteArray(output),
-                    CNIAdmin.DataViewType.IMMUNIZATION);
+                    NORMETOAdmin.DataViewType.IMMUNIZATION);
                 admin.addUserLog(38, 1, "Immunization added", 1, acctid);
             }
             else
             {
                 admin.updateEhrFile(i.Fid, Wrapper.StrToByteArray(output), 2, 
-                    CNIAdmin.DataViewType.IMMUNIZATION, acctid);
+                    NORMETOAdmin.DataViewType.IMMUNIZATION, acctid);
                 admin.addUserLog(38, 2, "Immunization edited", 2, acctid);
             }
         }
@@ -1097,31 +1095,31 @@ namespace Callaren
         /// </summary>
         public void correctControlsPostProc()
         {
-            placerOrderNumberTextBox.Tag = new CNIControl.ControlTag("Placer Order Number");
-            fillerOrderNumberTextBox.Tag = new CNIControl.ControlTag("Filler Order Number");
-            adminStartTimeCB.Tag = new CNIControl.ControlTag("Administration Start DateTime Set");
-            administrationStartTimePicker.Tag = new CNIControl.ControlTag("Administration Start DateTime");
-            adminEndTimeCB.Tag = new CNIControl.ControlTag("Administration End DateTime Set");
-            administrationEndTimePicker.Tag = new CNIControl.ControlTag("Administration End DateTime");
-            immzHistCodeCmbBx.Tag = new CNIControl.ControlTag("Vaccine Code (Historical - CVX)");
-            immzAdminCodeCmbBx.Tag = new CNIControl.ControlTag("Vaccine Code (Administered - NDC)");
-            immzAdminCodeUserCtrl.Tag = new CNIControl.ControlTag("Vaccine Code (Administered - RxNorm)");
-            vacAmount.Tag = new CNIControl.ControlTag("Amount");
-            unitTypeTextBox.Tag = new CNIControl.ControlTag("Unit of Measurement");
-            notesRichTextBox.Tag = new CNIControl.ControlTag("Notes");
-            noteTypeComboBox.Tag = new CNIControl.ControlTag("Notes Type");
-            vacLot.Tag = new CNIControl.ControlTag("Lot Number");
-            subExpDateCB.Tag = new CNIControl.ControlTag("Substance Expiration DateTime Set");
-            substanceExpirationDatePicker.Tag = new CNIControl.ControlTag("Substance Expiration DateTime");
-            vacManufacturer.Tag = new CNIControl.ControlTag("Substance Manufacturer");
-            routeCodeComboBox.Tag = new CNIControl.ControlTag("Route");
-            adminSiteComboBox.Tag = new CNIControl.ControlTag("Administration Site");
-            refusalReasonComboBox.Tag = new CNIControl.ControlTag("Refusal Reason");
-            refusalReason2ComboBox.Tag = new CNIControl.ControlTag("Refusal Reason (2)");
-            completionStatusComboBox.Tag = new CNIControl.ControlTag("Completion Status");
-            actionCodeComboBox.Tag = new CNIControl.ControlTag("Action Code");
-            obsListView.Tag = new CNIControl.ControlTag("Observations");
-            indexTextBox.Tag = new CNIControl.ControlTag("Index");
+            placerOrderNumberTextBox.Tag = new NORMETOControl.ControlTag("Placer Order Number");
+            fillerOrderNumberTextBox.Tag = new NORMETOControl.ControlTag("Filler Order Number");
+            adminStartTimeCB.Tag = new NORMETOControl.ControlTag("Administration Start DateTime Set");
+            administrationStartTimePicker.Tag = new NORMETOControl.ControlTag("Administration Start DateTime");
+            adminEndTimeCB.Tag = new NORMETOControl.ControlTag("Administration End DateTime Set");
+            administrationEndTimePicker.Tag = new NORMETOControl.ControlTag("Administration End DateTime");
+            immzHistCodeCmbBx.Tag = new NORMETOControl.ControlTag("Vaccine Code (Historical - CVX)");
+            immzAdminCodeCmbBx.Tag = new NORMETOControl.ControlTag("Vaccine Code (Administered - NDC)");
+            immzAdminCodeUserCtrl.Tag = new NORMETOControl.ControlTag("Vaccine Code (Administered - RxNorm)");
+            vacAmount.Tag = new NORMETOControl.ControlTag("Amount");
+            unitTypeTextBox.Tag = new NORMETOControl.ControlTag("Unit of Measurement");
+            notesRichTextBox.Tag = new NORMETOControl.ControlTag("Notes");
+            noteTypeComboBox.Tag = new NORMETOControl.ControlTag("Notes Type");
+            vacLot.Tag = new NORMETOControl.ControlTag("Lot Number");
+            subExpDateCB.Tag = new NORMETOControl.ControlTag("Substance Expiration DateTime Set");
+            substanceExpirationDatePicker.Tag = new NORMETOControl.ControlTag("Substance Expiration DateTime");
+            vacManufacturer.Tag = new NORMETOControl.ControlTag("Substance Manufacturer");
+            routeCodeComboBox.Tag = new NORMETOControl.ControlTag("Route");
+            adminSiteComboBox.Tag = new NORMETOControl.ControlTag("Administration Site");
+            refusalReasonComboBox.Tag = new NORMETOControl.ControlTag("Refusal Reason");
+            refusalReason2ComboBox.Tag = new NORMETOControl.ControlTag("Refusal Reason (2)");
+            completionStatusComboBox.Tag = new NORMETOControl.ControlTag("Completion Status");
+            actionCodeComboBox.Tag = new NORMETOControl.ControlTag("Action Code");
+            obsListView.Tag = new NORMETOControl.ControlTag("Observations");
+            indexTextBox.Tag = new NORMETOControl.ControlTag("Index");
 
             fillerOrderNumberHdSetBtn.Enabled = true;
             placerOrderNumberHdSetBtn.Enabled = true;

@@ -192,7 +192,7 @@ namespace Callaren
             }
             // The added column names must match the grid columns' DataPropertyName values, such as
             // "Purchase Price" and "PatientName". Otherwise the binding leaves those cells empty.
-            DataTable dt = NORMETOList.ToDataTable(list);
+            DataTable dt = ValneVo.ToDataTable(list);
             dt.Columns.Add("Employee");
             dt.Columns.Add("Purchase Price");
             dt.Columns.Add("List Price");
@@ -236,14 +236,14 @@ namespace Callaren
                     row["List Price"] = NORMETOAdmin.displayMoney(list[index].Quantity * list[index].InventoryClassItem.bbprice, false);
 
                 // Populate the patient name
-                int acctid = NORMETODataRow.getValueForColumn<int>(row, "Acctid");
+                int acctid = EvvoNixRow.getValueForColumn<int>(row, "Acctid");
                 if (acctid > 0)
                 {
                     Patient pat = new Patient();
                     pat.acctid = acctid;
                     // The probe Patient carries only acctid, because the lookup compares with
                     // Patient.CompareAcctid. When nothing matches, PatientName stays empty.
-                    Patient match = NORMETOList.SearchList_GetFirstMatching<Patient>(pat, this.patAcctidSortedList, Patient.CompareAcctid());
+                    Patient match = ValneVo.SearchList_GetFirstMatching<Patient>(pat, this.patAcctidSortedList, Patient.CompareAcctid());
                     if (match != null)
                     {
                         AuditLog_RecordAction.AddWrapper auditWrapper = null;
@@ -311,15 +311,15 @@ namespace Callaren
 
                 //Below is code to get all Patient Acctids and Names into the patAcctidSortedList for performance
                 List<int> allPatientAcctidsNoDups = null;
-                if (NORMETOList.NotNullOrEmpty(this.list))
+                if (ValneVo.NotNullOrEmpty(this.list))
                 {
                     foreach (InventoryTrans it in this.list)
                     {
                         if (it.acctid <= 0)
                             continue;
-                        NORMETOList.InsertIntoSortedList(ref allPatientAcctidsNoDups, it.acctid, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref allPatientAcctidsNoDups, it.acctid, NORMETOInt.CompareNormal());
                     }
-                    if (NORMETOList.NotNullOrEmpty(allPatientAcctidsNoDups))
+                    if (ValneVo.NotNullOrEmpty(allPatientAcctidsNoDups))
                     {
                         List<AuditLog_RecordAction.AddWrapper> auditWrapper = null;
                         NORMETOAdmin.Admin.patientSelectName(ref this.patAcctidSortedList, allPatientAcctidsNoDups, ref auditWrapper);
@@ -422,7 +422,7 @@ namespace Callaren
                     ps.Margins = new System.Drawing.Printing.Margins(20, 20, 50, 0);    // left, right, top, bottom
                     pd.DefaultPageSettings = ps;
 
-                    NORMETOPrinter print = new NORMETOPrinter(this, 0.9f);
+                    CNIPrinter print = new CNIPrinter(this, 0.9f);
                     pd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(print.print_PrintPage2);
                     pd.EndPrint += new System.Drawing.Printing.PrintEventHandler(print_EndPrint);
 

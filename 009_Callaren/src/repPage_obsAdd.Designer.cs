@@ -13,13 +13,13 @@ namespace Callaren
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (components != null))
             {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Windows Form Designer generated code
@@ -135,7 +135,7 @@ namespace Callaren
             this.label24 = new System.Windows.Forms.Label();
             this.label26 = new System.Windows.Forms.Label();
             this.notesCtrl = new normeto.libs.UserListCtrl();
-            this.panel = new normeto.libs.CNIPanel();
+            this.panel = new normeto.libs.NORMETOPanel();
             this.selectedDtCB = new System.Windows.Forms.CheckBox();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.dtDTP = new System.Windows.Forms.DateTimePicker();
@@ -1443,7 +1443,7 @@ namespace Callaren
         private System.Windows.Forms.Label label26;
         private System.Windows.Forms.TextBox subIdTextBox;
         private normeto.libs.UserListCtrl notesCtrl;
-        private normeto.libs.CNIPanel panel;
+        private normeto.libs.NORMETOPanel panel;
         private System.Windows.Forms.TabPage progenityTab;
         private normeto.libs.CNIGroupBox progenityDateValueGB;
         private System.Windows.Forms.DateTimePicker progenityDateValueDTP;

@@ -9,9 +9,9 @@ using ElteVel;
 using System.Drawing;
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using AbeoLibsExtend;
-using static normeto.libs.CNIAdmin;
-using static normeto.libs.CNIControl;
+using static Callaren.AbeoLibsExtend;
+using static normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETOControl;
 using static normeto.opti.uts.UmlsCodeFinder;
 
 namespace Callaren
@@ -66,7 +66,7 @@ namespace Callaren
         {
 
             #region Initiallization
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             //A class that we can use to handle the ui settings with.
             this.settings = settings;
@@ -115,8 +115,8 @@ namespace Callaren
                 {
 
                     List<SelectableItem> immzObs = CNIArray.ToList(SelectableItem.immzObservation);
-                    CNIList.Sort(ref immzObs, SelectableItem.CompareText());
-                    codeComboBox.Items.AddRange(CNIList.ToArray(immzObs));
+                    ValneVo.Sort(ref immzObs, SelectableItem.CompareText());
+                    codeComboBox.Items.AddRange(ValneVo.ToArray(immzObs));
                 }
             }
             else if (this.settings.parentType.Equals(Observation.ParentType.ESIGNATURE))
@@ -177,7 +177,7 @@ namespace Callaren
             facilityCheckBox.CheckedChanged += new EventHandler(selectedValueCheckBoxes_ValueChanged);
             narrativeCheckBox.CheckedChanged += new EventHandler(selectedValueCheckBoxes_ValueChanged);
             measurementCheckBox.CheckedChanged += new EventHandler(selectedValueCheckBoxes_ValueChanged);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
             #endregion
         }
         #endregion
@@ -604,13 +604,13 @@ namespace Callaren
                     }
                     else
                     {
-                        Admin.updateEhrFile(obs.fid, Wrapper.StrToByteArray(CNIAdmin.Serialize(obs)), 16, DataViewType.Observation, acctid);
+                        Admin.updateEhrFile(obs.fid, Wrapper.StrToByteArray(NORMETOAdmin.Serialize(obs)), 16, DataViewType.Observation, acctid);
                         Admin.addUserLog(39, 2, "Observation edited", (short)Admin.AuditLog_EntrySev.WARN, acctid);
                     }
                 }
 
                 // The patient sync runs for every parent type, after any encounter write.
-                CNIAdmin.hl7SyncPatient(acctid);
+                NORMETOAdmin.hl7SyncPatient(acctid);
 
                 // callback
                 if (codeAdded != null) codeAdded(this, new ObsCodeAddedEventArgs(obs, existing));
@@ -956,19 +956,19 @@ namespace Callaren
         public void correctControlsPostProc()
         {
             #region Default
-            codeComboBox.Tag = new CNIControl.ControlTag("Code");
-            longDescriptionTextBox.Tag = new CNIControl.ControlTag("Long Description");
-            dateTimePicker.Tag = new CNIControl.ControlTag("DateTime");
+            codeComboBox.Tag = new NORMETOControl.ControlTag("Code");
+            longDescriptionTextBox.Tag = new NORMETOControl.ControlTag("Long Description");
+            dateTimePicker.Tag = new NORMETOControl.ControlTag("DateTime");
 
 
-            adtlLongDescriptionTextBox.Tag = new CNIControl.ControlTag("Long Description");
-            timeStampPicker.Tag = new CNIControl.ControlTag("TimeStamp");
-            this.dtDTP.Tag = new CNIControl.ControlTag("DateTime");
-            narrativeTextBox.Tag = new CNIControl.ControlTag("Narrative");
-            statusCmbBx.Tag = new CNIControl.ControlTag("Status");
+            adtlLongDescriptionTextBox.Tag = new NORMETOControl.ControlTag("Long Description");
+            timeStampPicker.Tag = new NORMETOControl.ControlTag("TimeStamp");
+            this.dtDTP.Tag = new NORMETOControl.ControlTag("DateTime");
+            narrativeTextBox.Tag = new NORMETOControl.ControlTag("Narrative");
+            statusCmbBx.Tag = new NORMETOControl.ControlTag("Status");
             #endregion
             #region Other
-            notesCtrl.ItemLV.Tag = new CNIControl.ControlTag("Notes");
+            notesCtrl.ItemLV.Tag = new NORMETOControl.ControlTag("Notes");
             #endregion
         }
 

@@ -5,8 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using abeo_libs;
-using WeltaNor;
 using VelteRix;
 
 using normeto.libs;
@@ -16,7 +14,7 @@ namespace Callaren
     public class repPage_obsList : Form
     {
         #region Fields
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private Patient pat;
         private AuditLog_RecordAction.AddWrapper alAddWrapPat;
 
@@ -55,7 +53,7 @@ namespace Callaren
         /// <summary>
         /// Opens the list of all the patient's observations, with no day filter.
         /// </summary>
-        public static void show(CNIAdmin admin, int acctid)
+        public static void show(NORMETOAdmin admin, int acctid)
         {
             show(admin, acctid, null);
         }
@@ -64,16 +62,16 @@ namespace Callaren
         /// Only one list window exists at a time. A second call reuses the open window and replaces
         /// its patient and day before reloading, rather than opening another window.
         /// </summary>
-        public static repPage_obsList show(CNIAdmin admin, int acctid, DateTime? date)
+        public static repPage_obsList show(NORMETOAdmin admin, int acctid, DateTime? date)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             // obsListForm is reset to null in this_FormClosing, so a closed window is rebuilt here
             // instead of being reused.
             if (obsListForm == null)
             {
                 obsListForm = new repPage_obsList(admin, acctid, date);
-                CNIControl.SafeInvoke(obsListForm, new MethodInvoker(() =>
+                NORMETOControl.SafeInvoke(obsListForm, new MethodInvoker(() =>
                 {
                     obsListForm.Show();
                     obsListForm.BringToFront();
@@ -85,7 +83,7 @@ namespace Callaren
                 obsListForm.reload();
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 
             return obsListForm;
         }
@@ -95,9 +93,9 @@ namespace Callaren
 
         #region Constructor, Initialize, Dispose
 
-        private repPage_obsList(CNIAdmin admin, int acctid, DateTime? date)
+        private repPage_obsList(NORMETOAdmin admin, int acctid, DateTime? date)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             // Controls must exist before reload, which writes to lblPatName and obsListView.
             InitializeComponent();
@@ -108,7 +106,7 @@ namespace Callaren
             // codeAdded_Target directly and never uses the codeAdded delegate.
             setEventHandlers();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -118,7 +116,7 @@ namespace Callaren
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null))
             {
@@ -126,14 +124,14 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #endregion
 
         #region Datagrid setup
 
-        private void setMembers(CNIAdmin admin, int acctid, DateTime? date)
+        private void setMembers(NORMETOAdmin admin, int acctid, DateTime? date)
         {
             this.admin = admin;
             this.pat = admin.getPatient(acctid, out alAddWrapPat);
@@ -157,16 +155,16 @@ namespace Callaren
         {
             // Each load writes audit entries for showing the name and the observations. A reload
             // from show therefore logs a new viewing.
-            AuditLog_RecordAction.convertAndAdd(alAddWrapPat, CNIAdmin.DataActionType.REVIEW,
+            AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.REVIEW,
                 "Displaying Patient name",
-                new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.CLINICAL_INFO }, null);
+                new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.CLINICAL_INFO }, null);
             lblPatName.Text = pat.patient_last_name + ", " + pat.patient_first_name + " " + pat.patient_middle_name;
 
             // get all the observations
             AuditLog_RecordAction.AddWrapper alAddObs;
 
             List<Observation> obsList = admin.getObservations(pat.acctid, startDate, endDate, out alAddObs);
-            AuditLog_RecordAction.convertAndAdd2(alAddObs, CNIAdmin.DataActionType.REVIEW, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(alAddObs, NORMETOAdmin.DataActionType.REVIEW, "Displaying", "in list");
 
             // clear the list
             obsListView.Items.Clear();
@@ -291,8 +289,8 @@ namespace Callaren
                     {
                         // The whole Observation is serialized and written back under its fid. This
                         // only happens when the status actually differs.
-                        admin.updateEhrFile(obs.fid, normeto.libs.Wrapper.StrToByteArray(normeto.libs.CNIAdmin.Serialize<Observation>(obs)),
-                            (int)EhrFiles.Enum.OBS, CNIAdmin.DataViewType.REVIEW, pat.acctid);
+                        admin.updateEhrFile(obs.fid, normeto.libs.Wrapper.StrToByteArray(normeto.libs.NORMETOAdmin.Serialize<Observation>(obs)),
+                            (int)EhrFiles.Enum.OBS, NORMETOAdmin.DataViewType.REVIEW, pat.acctid);
 
                         // The row is rebuilt so the Result Status column shows the new value. It
                         // is appended at the end and the selection is lost.

@@ -113,7 +113,7 @@ namespace Callaren
 							num -= current2.getTot();
 						}
 					}
-					return normeto.libs.CNIAdmin.displayMoney(-num, false);
+					return normeto.libs.NORMETOAdmin.displayMoney(-num, false);
 				}
 
 				public string getDisc(Dictionary<TransPDetail, TransP> dic)
@@ -133,7 +133,7 @@ namespace Callaren
 							num -= current2.getTot();
 						}
 					}
-					return normeto.libs.CNIAdmin.displayMoney(-num, false);
+					return normeto.libs.NORMETOAdmin.displayMoney(-num, false);
 				}
 
 				public static bool isDisc(TransP p)
@@ -172,14 +172,14 @@ namespace Callaren
 							num -= current2.getTot();
 						}
 					}
-					return normeto.libs.CNIAdmin.displayMoney(-num, false);
+					return normeto.libs.NORMETOAdmin.displayMoney(-num, false);
 				}
 			}
 
 			private Dictionary<TransPDetail, TransP> dic;
 			private DateTime? sdate;
 			private DateTime? edate;
-			private CNIAdmin admin;
+			private NORMETOAdmin admin;
 			private TransP[] pays;
 			private Employee[] emps;
 			private List<repPage_pay.paymentHelp> helps;
@@ -209,16 +209,16 @@ namespace Callaren
 			private ColumnHeader columnHeader10;
 			private ColumnHeader columnHeader11;
 
-			public repPage_pay(CNIAdmin _admin, DateTime? _sdate, DateTime? _edate)
+			public repPage_pay(NORMETOAdmin _admin, DateTime? _sdate, DateTime? _edate)
 			{
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
                 this.dic = new Dictionary<TransPDetail, TransP>();
 				this.sdate = _sdate;
 				this.edate = _edate;
 				this.admin = _admin;
 				this.InitializeComponent();
 				CrystalGUI.updateGUIcolors(this);
-				this.label39.Text = "Date: " + CNIAdmin.displayDate(this.sdate) + " - " + CNIAdmin.displayDate(this.edate);
+				this.label39.Text = "Date: " + NORMETOAdmin.displayDate(this.sdate) + " - " + NORMETOAdmin.displayDate(this.edate);
 				this.listView1.ColumnClick += new ColumnClickEventHandler(Utilities.columnClick);
 				if (this.admin.multiLocation)
 				{
@@ -233,18 +233,18 @@ namespace Callaren
 				}
 				this.run();
 				base.Show();
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 			}
 
 			protected override void Dispose(bool disposing)
 			{
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 				if (disposing && this.components != null)
 				{
 					this.components.Dispose();
 				}
 				base.Dispose(disposing);
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 			}
 
 			/// <summary>
@@ -254,7 +254,7 @@ namespace Callaren
 			/// </summary>
 			public virtual void run()
 			{
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 				this.payLoc.Enabled = false;
 				this.payLoc.CheckedChanged -= new EventHandler(this.payLoc_CheckedChanged);
 				this.cmbLocation.Enabled = false;
@@ -266,7 +266,7 @@ namespace Callaren
 				backgroundWorker.DoWork += new DoWorkEventHandler(this.doWork);
 				backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.workCompleted);
 				backgroundWorker.RunWorkerAsync();
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 			}
 
 			/// <summary>
@@ -274,11 +274,11 @@ namespace Callaren
 			/// </summary>
 			public virtual void doWork(object sender, DoWorkEventArgs e)
 			{
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 				AuditLog_RecordAction.AddWrapper addWrapper = null;
 				this.pays = this.admin.getTransP(this.sdate, this.edate, ref addWrapper);
 				this.emps = this.admin.getAllEmps();
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 			}
 
 			/// <summary>
@@ -287,7 +287,7 @@ namespace Callaren
 			/// </summary>
 			public virtual void workCompleted(object sender, RunWorkerCompletedEventArgs e)
 			{
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 				this.payLoc.Enabled = true;
 				this.payLoc.CheckedChanged += new EventHandler(this.payLoc_CheckedChanged);
 				this.cmbLocation.Enabled = true;
@@ -353,7 +353,7 @@ namespace Callaren
 				// The text is set for the drill-down, which shows this label while it fills
 				// listView2.
 				this.label43.Text = "Loading Payments...";
-				TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 			}
 
 			public virtual string getEmpName(int empid)
@@ -383,7 +383,7 @@ namespace Callaren
 				}
 				else
 				{
-					result = ((CNILocation)this.cmbLocation.SelectedItem).locid;
+					result = ((NORMETOLocation)this.cmbLocation.SelectedItem).locid;
 				}
 				return result;
 			}
@@ -462,7 +462,7 @@ namespace Callaren
 				this.listView2.Visible = false;
 				this.listView1.Visible = true;
 				// Going back drops the employee name and leaves only the date range in the header.
-				this.label39.Text = "Date: " + CNIAdmin.displayDate(this.sdate) + " - " + CNIAdmin.displayDate(this.edate);
+				this.label39.Text = "Date: " + NORMETOAdmin.displayDate(this.sdate) + " - " + NORMETOAdmin.displayDate(this.edate);
 				this.button2.Visible = false;
 			}
 
@@ -494,9 +494,9 @@ namespace Callaren
 					this.label39.Text = string.Concat(new string[]
 					{
 						"Date: ",
-						CNIAdmin.displayDate(this.sdate),
+						NORMETOAdmin.displayDate(this.sdate),
 						" - ",
-						CNIAdmin.displayDate(this.edate),
+						NORMETOAdmin.displayDate(this.edate),
 						"\r\n",
 						this.getEmpName(paymentHelp.empid)
 					});
@@ -507,13 +507,13 @@ namespace Callaren
 						long num = current.pat_bal + current.ins_bal;
 						ListViewItem listViewItem = new ListViewItem(new string[]
 						{
-							CNIAdmin.displayDate(current.day),
+							NORMETOAdmin.displayDate(current.day),
 							current.invoiceid.ToString(),
 							this.admin.getPatientName(current.acctid, ref addWrapper),
 							current.getDesc(),
-							current.isMoney() ? CNIAdmin.displayMoney(-num, false) : "0.00",
-							repPage_pay.paymentHelp.isDisc(current) ? CNIAdmin.displayMoney(-num, false) : "0.00",
-							repPage_pay.paymentHelp.isMisc(current) ? CNIAdmin.displayMoney(-num, false) : "0.00"
+							current.isMoney() ? NORMETOAdmin.displayMoney(-num, false) : "0.00",
+							repPage_pay.paymentHelp.isDisc(current) ? NORMETOAdmin.displayMoney(-num, false) : "0.00",
+							repPage_pay.paymentHelp.isMisc(current) ? NORMETOAdmin.displayMoney(-num, false) : "0.00"
 						});
 						listViewItem.Tag = current;
 						this.listView2.Items.Add(listViewItem);
@@ -525,13 +525,13 @@ namespace Callaren
 						long tot = current2.getTot();
 						ListViewItem listViewItem2 = new ListViewItem(new string[]
 						{
-							CNIAdmin.displayDate(this.dic[current2].day),
+							NORMETOAdmin.displayDate(this.dic[current2].day),
 							this.dic[current2].invoiceid.ToString(),
 							this.admin.getPatientName(this.dic[current2].acctid, ref addWrapper),
 							this.dic[current2].getDesc(),
-							this.dic[current2].isMoney() ? CNIAdmin.displayMoney(tot, false) : "0.00",
-							repPage_pay.paymentHelp.isDisc(this.dic[current2]) ? CNIAdmin.displayMoney(tot, false) : "0.00",
-							repPage_pay.paymentHelp.isMisc(this.dic[current2]) ? CNIAdmin.displayMoney(tot, false) : "0.00"
+							this.dic[current2].isMoney() ? NORMETOAdmin.displayMoney(tot, false) : "0.00",
+							repPage_pay.paymentHelp.isDisc(this.dic[current2]) ? NORMETOAdmin.displayMoney(tot, false) : "0.00",
+							repPage_pay.paymentHelp.isMisc(this.dic[current2]) ? NORMETOAdmin.displayMoney(tot, false) : "0.00"
 						});
 						// Tagging the parent payment lets a double-click on a detail row open that
 						// payment's invoice.

@@ -19,7 +19,7 @@ namespace Callaren
 			this.refreshBtn = new System.Windows.Forms.Button();
 			this.printToFileBtn = new System.Windows.Forms.Button();
 			this.printBtn = new System.Windows.Forms.Button();
-			this.mainTable = new normeto.libs.CNIListView();
+			this.mainTable = new normeto.libs.NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -218,7 +218,7 @@ namespace Callaren
 		private System.Windows.Forms.Button refreshBtn;
 		private System.Windows.Forms.Button printToFileBtn;
 		private System.Windows.Forms.Button printBtn;
-		private normeto.libs.CNIListView mainTable;
+		private normeto.libs.NORMETOListView mainTable;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ColumnHeader columnHeader3;

@@ -7,7 +7,7 @@ using System.Data;
 using System.Linq;
 using normeto.libs;
 using normeto.opti.utilities;
-using static normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.printing;
 using NORMETO.VSP;
 
@@ -21,7 +21,7 @@ namespace Callaren
     {
         DateTime? sday;
         DateTime? eday;
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         AuditLog_RecordAction.AddWrapper al;
 
         /// <summary>
@@ -29,9 +29,9 @@ namespace Callaren
         /// </summary>
         List<VSP_Claim_Extend> claims;
 
-        public repPage_vspClaim(CNIAdmin _admin, DateTime? sday, DateTime? eday)
+        public repPage_vspClaim(NORMETOAdmin _admin, DateTime? sday, DateTime? eday)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             admin = _admin;
             this.sday = sday;
@@ -50,12 +50,12 @@ namespace Callaren
             Show();
             run();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && components != null)
             {
@@ -63,31 +63,31 @@ namespace Callaren
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         public virtual void run()
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += new DoWorkEventHandler(doWork);
             worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(workCompleted);
             worker.RunWorkerAsync();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         public virtual void doWork(object sender, DoWorkEventArgs e)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             AuditLog_RecordAction.AddWrapper workAl;
             // This runs on the worker thread. It replaces the claim list, which reloadData reads
             // only from the completion handler after this returns.
             claims = admin.getVSP_SavedClaims(sday, eday, out workAl);
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Callaren
         /// </summary>
         public virtual void workCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (admin.multiLocation) {
                 cmbLocation.Visible = true;
                 lblLoc.Visible = true;
@@ -105,7 +105,7 @@ namespace Callaren
             }
             reloadData();
 
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private void reloadData() {
@@ -208,7 +208,7 @@ namespace Callaren
             if (!admin.multiLocation || cmbLocation.SelectedIndex == -1) {
                 return 1;
             } else {
-                return ((CNILocation) cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation) cmbLocation.SelectedItem).locid;
             }
         }
 
@@ -250,7 +250,7 @@ namespace Callaren
 
                 // Without printer settings nothing is previewed or printed.
                 if (ps != null) {
-                    AuditLog_RecordAction.convertAndAdd2(al, CNIAdmin.DataActionType.print, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.print, "Printing", "to page");
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
                     if (admin.getPrintPreview()) {

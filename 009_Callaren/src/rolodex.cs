@@ -9,12 +9,10 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Media;
 using IxdaVo.Views;
-using IxdaVo.ViewModels.AdditionalViewModels;
 using System.Windows.Forms.Integration;
 using normeto.libs;
 using normeto.libs.DirectMail_Base;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Framework.User_Controls;
 
 namespace Callaren {
     /// <summary>
@@ -31,7 +29,7 @@ namespace Callaren {
             Normal,
             Select
         }
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         Mode mode;
         private List<DirectMail_Base_Contact> selectedContactList;
         private CheckBox chkLab;
@@ -70,8 +68,8 @@ namespace Callaren {
         private new System.ComponentModel.IContainer components = null;
 #pragma warning restore 0109
 
-        public rolodex(CNIAdmin _admin, bool show = true, Mode mode = Mode.Normal) {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+        public rolodex(NORMETOAdmin _admin, bool show = true, Mode mode = Mode.Normal) {
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             this.admin = _admin;
             this.mode = mode;
 
@@ -84,18 +82,18 @@ namespace Callaren {
             listView1.ColumnClick += new ColumnClickEventHandler(Utilities.columnClick);
             // Passing false leaves showing the form to the caller.
             if (show) this.Show();
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
 
 
         protected override void Dispose(bool disposing) {
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
             if (disposing && (this.components != null)) {
                 components.Dispose();
             }
             base.Dispose(disposing);
-            TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -355,7 +353,7 @@ namespace Callaren {
                 DirectMail_Base_Contact con = new DirectMail_Base_Contact();
                 con.company_name = item.SubItems[0].Text;
                 con.fax_number = fax;
-                CNIList.Add(ref selectedContactList, con);
+                ValneVo.Add(ref selectedContactList, con);
             }
             Close();
         }

@@ -7,12 +7,11 @@ using System.Collections.Generic;
 
 using normeto.libs;
 
-using CNI_Code;
 
 using normeto.opti.utilities;
 using normeto.opti.codesafe;
 
-using CNIStackTrace = VelteRix.CNIStackTrace;
+using NORMETOStackTrace = VelteRix.NORMETOStackTrace;
 using BasicUtilities = VelteRix.BasicUtilities;
 
 
@@ -26,7 +25,7 @@ namespace Callaren
 		#region fields
 	
 		private adminPage_rslip adminPage;
-		private CNIAdmin admin;
+		private NORMETOAdmin admin;
 		private DataTable diagTable, billingTable;
 		private Billing[] billingCodes;
 		private Billing_Mod[] billingModCodes;
@@ -135,10 +134,10 @@ namespace Callaren
         private ContextMenuStrip contextMenuStrip1;
         private ContextMenuStrip cmNotes;
         private LinkLabel linkNotesHelp;
-        private CNIListView lvBilling;
+        private NORMETOListView lvBilling;
         private ColumnHeader columnHeader4;
         private ColumnHeader columnHeader5;
-        private CNIListView lvDiag;
+        private NORMETOListView lvDiag;
         private ColumnHeader columnHeader6;
         private ColumnHeader columnHeader7;
         private LinkLabel linkGroupByCat;
@@ -174,12 +173,12 @@ namespace Callaren
 
 		#endregion
 
-		public routing_slip(CNIAdmin _admin, int _acctid, Rslip rslip)
+		public routing_slip(NORMETOAdmin _admin, int _acctid, Rslip rslip)
 			: this(_admin, _acctid, rslip, null, null)
 		{
 		}
 
-		public routing_slip(CNIAdmin _admin, int _acctid, Rslip rslip, string _refreshDcodes, string _refreshBcodes)
+		public routing_slip(NORMETOAdmin _admin, int _acctid, Rslip rslip, string _refreshDcodes, string _refreshBcodes)
 			: this (_admin, _acctid, rslip, _refreshDcodes, _refreshBcodes, false, null) 
 		{
 		}
@@ -190,8 +189,8 @@ namespace Callaren
 		/// uiSettings when it is given. Instead of being shown, the form binds its tables by
 		/// calling routing_slip_Load directly.
 		/// </summary>
-		public routing_slip(CNIAdmin _admin, int _acctid, Rslip rslip, string _refreshDcodes, string _refreshBcodes, bool readOnly, UISettings uiSettings)		{
-			TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "start"));
+		public routing_slip(NORMETOAdmin _admin, int _acctid, Rslip rslip, string _refreshDcodes, string _refreshBcodes, bool readOnly, UISettings uiSettings)		{
+			TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "start"));
 			this.FormClosing += this_FormClosing;
 			this.readOnly = readOnly;
 			this.uiSettings = uiSettings;
@@ -271,7 +270,7 @@ namespace Callaren
 			}
 
 			if(!this.readOnly)
-				diagCodes = admin.getAllDiagCodes(CNIAdmin.codeType,CNIAdmin.diagsearch.Diag,true,null);
+				diagCodes = admin.getAllDiagCodes(NORMETOAdmin.codeType,NORMETOAdmin.diagsearch.Diag,true,null);
 
 			if (!this.readOnly)
 				todayAppt = admin.getApptToday(acctid, ref alAddWrapTodayAppt);
@@ -345,7 +344,7 @@ namespace Callaren
 				this.refreshDiag.Visible = true;
 				refreshDcodes = _refreshDcodes;
 			}
-			this.csxml = admin.getINIData(CNIAdmin.INI_FID_Types.CodeSafe);
+			this.csxml = admin.getINIData(NORMETOAdmin.INI_FID_Types.CodeSafe);
 			this.btnCodeSafe.Visible =  CSPanel.getUseCodeSafe(this.csxml, admin.locid);
 
 			// The constructor shows the editable form itself.
@@ -354,7 +353,7 @@ namespace Callaren
 			else
 				this.routing_slip_Load (null, null);
 
-			TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "end"));
+			TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "end"));
 		}
 
 		/// <summary>
@@ -363,7 +362,7 @@ namespace Callaren
 		/// </summary>
 		private void this_FormClosing (object sender, FormClosingEventArgs e)
 		{
-			TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "start"));
+			TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "start"));
 			if (!this.readOnly && this.acctid != 0)
 			{
 				// Codes still checked in the trees are moved into the tables first, so they become
@@ -387,13 +386,13 @@ namespace Callaren
 					// save.
 					if (!this.checkBill())
 					{
-						TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "end(1)"));
+						TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "end(1)"));
 						e.Cancel = true;
 						return;
 					}
 					if (!this.checkDiag())
 					{
-						TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "end(2)"));
+						TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "end(2)"));
 						e.Cancel = true;
 						return;
 					}
@@ -406,12 +405,12 @@ namespace Callaren
 				}
 			}
 
-			TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "end(3)"));
+			TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "end(3)"));
 		}
 
 		protected override void Dispose (bool disposing)
 		{
-			TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "start"));
+			TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "start"));
 			if (disposing)
 			{
 				if (this.components != null)
@@ -421,7 +420,7 @@ namespace Callaren
 			}
 			base.Dispose (disposing);
 			Utilities.closeRslip ();
-			TempLog.addToList (new TempLog (CNIStackTrace.getTypeAndMethodStr (false), "end"));
+			TempLog.addToList (new TempLog (NORMETOStackTrace.getTypeAndMethodStr (false), "end"));
 		}
 
 		private void dgvBills_EditControlShowing (object sender, DataGridViewEditingControlShowingEventArgs e)
@@ -469,7 +468,7 @@ namespace Callaren
 					if (! string.IsNullOrEmpty (s))
 					{
 						// Text matching no known modifier is cleared; empty text is left alone.
-						Billing_Mod bmod = CNIAdmin.getBillModForCode (this.billingModCodes, s);
+						Billing_Mod bmod = NORMETOAdmin.getBillModForCode (this.billingModCodes, s);
 						if (bmod == null)
 						{
 							dgvtbc.Value = "";
@@ -591,10 +590,10 @@ namespace Callaren
 			{
 				AuditLog_RecordAction alAction = new AuditLog_RecordAction(
 					rslip.acctid, null, false, rslip.rslip, null, "rslip", 
-					0L, null, CNIAdmin.DataType.Rslip, CNIAdmin.DataViewType.Main, CNIAdmin.DataActionType.Open, 
+					0L, null, NORMETOAdmin.DataType.Rslip, NORMETOAdmin.DataViewType.Main, NORMETOAdmin.DataActionType.Open, 
 					false);
-				alAction.subDataTypeList = new List<CNIAdmin.SubDataType>( 
-						new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.RslipBill, CNIAdmin.SubDataType.RslipDiag});
+				alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>( 
+						new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.RslipBill, NORMETOAdmin.SubDataType.RslipDiag});
 				alAction.description = "Displaying Patient's Routing Slip";		
 				AuditLog_RecordAction.add(alAction);
 			}
@@ -627,7 +626,7 @@ namespace Callaren
 			if(!rslip.Day.ToString().Equals(DateTime.Today.ToString()))
 			{
 				this.lblTitle.ForeColor = Color.Red;
-				this.lblTitle.Text="This Routing Slip was created on " + CNIAdmin.displayDate(rslip.Day);
+				this.lblTitle.Text="This Routing Slip was created on " + NORMETOAdmin.displayDate(rslip.Day);
 				date = rslip.Day;
 			}
 
@@ -708,7 +707,7 @@ namespace Callaren
 				if(this.billingCodes[count].billid.Equals(billid))
 				{
 					if (!string.IsNullOrEmpty (this.billingCodes [count].feexml))
-						return CNIAdmin.displayMoney (CNIcomponent.getLongFromXML (this.billingCodes [count].feexml, "0"), false);
+						return NORMETOAdmin.displayMoney (CNIcomponent.getLongFromXML (this.billingCodes [count].feexml, "0"), false);
 				}
 			}
 			return null;
@@ -1377,7 +1376,7 @@ namespace Callaren
 				string[][] d = Rslip.getVals(invoice.xml);
 				if (CNIArray.NotNullOrEmpty (d) && CNIArray.NotNullOrEmpty (d [0]))
 				{
-					AuditLog_RecordAction.convertAndAdd (alAddWrapImport, CNIAdmin.DataActionType.CopyDiag
+					AuditLog_RecordAction.convertAndAdd (alAddWrapImport, NORMETOAdmin.DataActionType.CopyDiag
 							, "Copying Diag Codes to Routing Slip", null, null);
 
 
@@ -1400,7 +1399,7 @@ namespace Callaren
 			if (CNIArray.NotNullOrEmpty (t))
 			{
 				if (!this.readOnly)
-					AuditLog_RecordAction.convertAndAdd (this.alAddWrapTodayAppt, CNIAdmin.DataActionType.Open
+					AuditLog_RecordAction.convertAndAdd (this.alAddWrapTodayAppt, NORMETOAdmin.DataActionType.Open
 							, "Displaying Billing Codes in Appointment", null, null);
 				this.alAddWrapTodayAppt = null;
 				for (int i=0; i<t.Length; i++)
@@ -1499,7 +1498,7 @@ namespace Callaren
 						newRow["Proc Code"] = b.procid;
 						newRow["Description"] = b.description;
 						newRow["Q'ty"] = b.quant.ToString();
-						newRow["Fee"] = CNIAdmin.displayMoney(b.default_price, false);
+						newRow["Fee"] = NORMETOAdmin.displayMoney(b.default_price, false);
 						this.billingTable.Rows.Add(newRow);
 					}
 				}
@@ -1574,7 +1573,7 @@ namespace Callaren
 			this.billingCodes = this.admin.getBills (false);
 			string suggestedDiagCodesTxt = "";
 			List<DiagCode> suggestedDiagCodesColl = new List<DiagCode>();
-			if (CNIDataTable.NotNullOrEmpty (this.billingTable))
+			if (EvvoNixTable.NotNullOrEmpty (this.billingTable))
 			{
 				for(int i=0; i<this.billingTable.Rows.Count;i++)
 				{
@@ -1942,7 +1941,7 @@ namespace Callaren
 					dr["Mod"] = code.Modifier;
 					dr["Description"] = code.description;
 					dr["Q'ty"] = code.quant.ToString ();
-					dr["Fee"] = CNIAdmin.displayMoney (code.default_price, false);
+					dr["Fee"] = NORMETOAdmin.displayMoney (code.default_price, false);
 					this.billingTable.Rows.Add (dr);
 				}
 			}
@@ -1999,14 +1998,14 @@ namespace Callaren
 				if (CNIArray.NotNullOrEmpty (this.recalls))
 				{
 					if (!this.readOnly)
-						AuditLog_RecordAction.convertAndAdd (alAddWrapRecalls, CNIAdmin.DataActionType.Open
+						AuditLog_RecordAction.convertAndAdd (alAddWrapRecalls, NORMETOAdmin.DataActionType.Open
 								, "Displaying Patient Recalls in list", null, null);
 					for (int r = 0; r < this.recalls.Length; r++)
 					{
 						string type = this.getRecallName(this.recalls[r].rtid);
 						ListViewItem insert = new ListViewItem(new string[] {
 																				type,
-																				CNIAdmin.displayDate(this.recalls[r].date),
+																				NORMETOAdmin.displayDate(this.recalls[r].date),
 																				recalls[r].recid.ToString()
 																			}
 						);
@@ -2108,7 +2107,7 @@ namespace Callaren
 		private void btnAddRecall_Click(object sender, System.EventArgs e)
 		{
 			// recallId 0 creates a new recall; otherwise this is the recall being edited.
-			PatRecall r = new PatRecall (this.acctid, this.recallId, CNIAdmin.convertDTtoSQL (this.dtpRecall.Value),
+			PatRecall r = new PatRecall (this.acctid, this.recallId, NORMETOAdmin.convertDTtoSQL (this.dtpRecall.Value),
 				((RecallType) this.comboType.SelectedItem).rtid);
 			this.admin.createRecall (r, this.oldRecall);
 
@@ -2134,7 +2133,7 @@ namespace Callaren
 			ListViewItem newRecall = new ListViewItem(new string[] 
 				{
 					type,
-					CNIAdmin.displayDate(r.date), 
+					NORMETOAdmin.displayDate(r.date), 
 					r.recid.ToString()
 				}
 			);
@@ -2405,7 +2404,7 @@ namespace Callaren
         /// </summary>
         private void lv_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            CNIListView lv = (CNIListView)sender;
+            NORMETOListView lv = (NORMETOListView)sender;
 
             if ((e.Button == MouseButtons.Left) && (lv.SelectedIndices.Count > 0))
             {
@@ -2584,10 +2583,10 @@ namespace Callaren
 					{
 						AuditLog_RecordAction alAction = new AuditLog_RecordAction (
 							this.rslip.acctid, null, false, this.rslip.rslip, null, "rslip",
-							0L, null, CNIAdmin.DataType.Rslip, CNIAdmin.DataViewType.Main, CNIAdmin.DataActionType.Print,
+							0L, null, NORMETOAdmin.DataType.Rslip, NORMETOAdmin.DataViewType.Main, NORMETOAdmin.DataActionType.Print,
 							false);
-						alAction.subDataTypeList = new List<CNIAdmin.SubDataType>(
-								new CNIAdmin.SubDataType[] {CNIAdmin.SubDataType.RslipBill, CNIAdmin.SubDataType.RslipDiag});
+						alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(
+								new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.RslipBill, NORMETOAdmin.SubDataType.RslipDiag});
 						alAction.description = "Printing Patient's Routing Slip to page";
 						AuditLog_RecordAction.add (alAction);
 					}
@@ -2671,9 +2670,9 @@ namespace Callaren
 			// Reading the patient name for the page is logged as a print. The date printed is the
 			// current date, not the slip's.
 			Patient p = this.admin.getPatient(this.acctid, ref alAddWrap);
-			AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.Print
-					, "Printing Patient name to page", new List<CNIAdmin.SubDataType>( new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demog}), null);
-			g1.DrawString(("Patient: " + (p != null ? p.getName(ref alAddWrap) : null) + "     Date:" + CNIAdmin.displayDate(DateTime.Now)), this.Font, Brushes.Black, 40, vertPos + 20);
+			AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print
+					, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>( new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demog}), null);
+			g1.DrawString(("Patient: " + (p != null ? p.getName(ref alAddWrap) : null) + "     Date:" + NORMETOAdmin.displayDate(DateTime.Now)), this.Font, Brushes.Black, 40, vertPos + 20);
 		}
 
 
@@ -2748,7 +2747,7 @@ namespace Callaren
 				dr ["Q'ty"] = "";
 				dr ["Fee"] = "";
 				dr ["Mod"] = "";
-				if (CNIList.NotNullOrEmpty (cr.miscObjList))
+				if (ValneVo.NotNullOrEmpty (cr.miscObjList))
 				{
 					foreach (object o in cr.miscObjList)
 					{
@@ -2776,14 +2775,14 @@ namespace Callaren
 				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.Open, this.acctid));
 				this.Close();
 			}
-			catch (CNIException)
+			catch (NORMETOException)
 			{
 			}
 		}
 
 		/// <summary>
 		/// Saves before leaving for billing; the other page buttons rely on the save in
-		/// this_FormClosing. A CNIException keeps the form open.
+		/// this_FormClosing. A NORMETOException keeps the form open.
 		/// </summary>
 		private void button10_Click(object sender, EventArgs e)
 		{
@@ -2793,7 +2792,7 @@ namespace Callaren
 				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.EditRslip, this.acctid));
 				this.Close ();
 			}
-			catch (CNIException)
+			catch (NORMETOException)
 			{
 			}
 		}
@@ -2805,7 +2804,7 @@ namespace Callaren
 				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.PatientRecords, this.acctid));
 				this.Close();
 			}
-			catch (CNIException)
+			catch (NORMETOException)
 			{
 			}
 		}
@@ -2817,7 +2816,7 @@ namespace Callaren
 				this.admin.loadMainPage (new loadMainEventArgs (Utilities.mwtype.Schedule, this.acctid, 0, null));
 				this.Close ();
 			}
-			catch (CNIException)
+			catch (NORMETOException)
 			{
 			}
 		}
@@ -2855,7 +2854,7 @@ namespace Callaren
 				code = this.lvBilling. SelectedItems [0].SubItems [0].Text;
 
 			var cpmupdates =
-					CNIAdmin.Admin.AppDataCont.getRALNEDORUpdates (false, false);
+					NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates (false, false);
 			CodeSafe cs = new CodeSafe ("ralnedor" + cpmupdates.gartelixid.ToString () + "-" +
 					this.admin.locid.ToString (), this.csxml);
 			CodeSafeForm csf = new CodeSafeForm (cs, code);
@@ -2896,10 +2895,10 @@ namespace Callaren
             this.refreshDiag = new System.Windows.Forms.LinkLabel();
             this.button4 = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
-            this.lvDiag = new normeto.libs.CNIListView();
+            this.lvDiag = new normeto.libs.NORMETOListView();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
-            this.lvBilling = new normeto.libs.CNIListView();
+            this.lvBilling = new normeto.libs.NORMETOListView();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.btnSearchBill = new System.Windows.Forms.Button();

@@ -133,14 +133,14 @@ public class show_files : System.Windows.Forms.Form {
 									ara.description = "Copying file for viewing";
 									AuditLog_RecordAction.add(ara);
 								}
-								normeto.opti.utilities.NORMETOList.Add<string>(ref ret, file.filePath);
+								normeto.opti.utilities.ValneVo.Add<string>(ref ret, file.filePath);
 							}else{
 								AuditLog_RecordAction.AddWrapper awrap = null;
 								byte[] bytes = admin.getPatFile(file, out awrap);
 								if (AuditLog_Status.auditLogIsEnabled())
 									AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "for viewing");
 								string fileName = File.saveFile(file.filename, bytes);
-								normeto.opti.utilities.NORMETOList.Add<string>(ref ret, fileName);
+								normeto.opti.utilities.ValneVo.Add<string>(ref ret, fileName);
 							}
 						}
 						// loadFile gets the whole list of paths as its sender argument.

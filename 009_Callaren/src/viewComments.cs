@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using normeto.libs;
-using CNI_File;
 using System.Text;
 
 namespace Callaren
@@ -13,7 +12,7 @@ namespace Callaren
 	//
 	public class viewComments : System.Windows.Forms.Form
 	{
-		private CNIAdmin admin = null;
+		private NORMETOAdmin admin = null;
 		private int acctid;
 		private Comment[] mcoms = null;
 		private Comment[] pcoms = null;
@@ -31,22 +30,22 @@ namespace Callaren
 		private System.Windows.Forms.Button fullCorrespondNoteBtn;
 		private System.Windows.Forms.Button fullMedNoteBtn;
 		private System.Windows.Forms.Button fullPersonalNoteBtn;
-		private CNIListView correspondNotesLV;
+		private NORMETOListView correspondNotesLV;
 		private System.Windows.Forms.ColumnHeader columnHeader27;
 		private System.Windows.Forms.ColumnHeader columnHeader28;
 		private System.Windows.Forms.Button addCorrespondNoteBtn;
-		private CNIListView medNotesLV;
+		private NORMETOListView medNotesLV;
 		private System.Windows.Forms.Button addMedNoteBtn;
-		private CNIListView personalNotesLV;
+		private NORMETOListView personalNotesLV;
 		private System.Windows.Forms.Button addPersonalNoteBtn;
 
 		private System.Windows.Forms.Control BigNotes;
 		private System.Drawing.Size notes_size;
 		private System.Drawing.Point notes_point;
 
-		public viewComments(CNIAdmin _admin, int _acctid)
+		public viewComments(NORMETOAdmin _admin, int _acctid)
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false),"start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false),"start"));
 
 			admin = _admin;
 			acctid = _acctid;
@@ -66,7 +65,7 @@ namespace Callaren
 			// Loading here also sets alAddWrapMedPerCorComs, which printToFileBtn_Click later adds
 			// to the audit list.
 			this.refresh(null,null);
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false),"end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false),"end"));
 		}
 
 		//
@@ -74,7 +73,7 @@ namespace Callaren
 		//
 		protected override void Dispose( bool disposing )
 		{
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false),"start"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false),"start"));
 			if( disposing )
 			{
 				if(components != null)
@@ -83,7 +82,7 @@ namespace Callaren
 				}
 			}
 			base.Dispose( disposing );
-			TempLog.addToList(new TempLog(VelteRix.CNIStackTrace.getTypeAndMethodStr(false),"end"));
+			TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false),"end"));
 		}
 
 		/// <summary>
@@ -91,7 +90,7 @@ namespace Callaren
 		/// row index straight to the same index in the comment array, so rows must not be added or
 		/// skipped here.
 		/// </summary>
-		private void populateNotesListView(CNIListView listView, Comment[] comments)
+		private void populateNotesListView(NORMETOListView listView, Comment[] comments)
 		{
 			listView.Items.Clear();
 
@@ -111,7 +110,7 @@ namespace Callaren
 				items = new ListViewItem[numComs];
 				for(int i=0; i<numComs; i++)
 				{
-					string[] cols = new string[]{	CNIAdmin.displayDate(comments[i].day),
+					string[] cols = new string[]{	NORMETOAdmin.displayDate(comments[i].day),
 													comments[i].text.Replace("\r\n", new string(' ', 6))};
 					Color foreColor = comments[i].ForeColor;
 					Color backColor = comments[i].BackColor;
@@ -289,7 +288,7 @@ namespace Callaren
 			this.viewComment(correspondNotesLV, this.xcoms);
 		}
 
-		private void viewComment(CNIListView listView, Comment[] comments)
+		private void viewComment(NORMETOListView listView, Comment[] comments)
 		{
 			try
 			{
@@ -322,15 +321,15 @@ namespace Callaren
 			this.fullCorrespondNoteBtn = new System.Windows.Forms.Button();
 			this.fullMedNoteBtn = new System.Windows.Forms.Button();
 			this.fullPersonalNoteBtn = new System.Windows.Forms.Button();
-			this.correspondNotesLV = new normeto.libs.CNIListView();
+			this.correspondNotesLV = new normeto.libs.NORMETOListView();
 			this.columnHeader27 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader28 = new System.Windows.Forms.ColumnHeader();
 			this.addCorrespondNoteBtn = new System.Windows.Forms.Button();
-			this.medNotesLV = new normeto.libs.CNIListView();
+			this.medNotesLV = new normeto.libs.NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.addMedNoteBtn = new System.Windows.Forms.Button();
-			this.personalNotesLV = new normeto.libs.CNIListView();
+			this.personalNotesLV = new normeto.libs.NORMETOListView();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
 			this.addPersonalNoteBtn = new System.Windows.Forms.Button();

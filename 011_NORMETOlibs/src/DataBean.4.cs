@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Text;
 using MySqlX = MySql.Data.MySqlClient;
-using NORMETO.COptions;
 using NORMETO.CDate;
 
 namespace normeto.libs{

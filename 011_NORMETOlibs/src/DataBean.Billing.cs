@@ -188,7 +188,7 @@ namespace normeto.libs
 		}
         
 		/// <summary>
-		/// This is used to get a list of the available NORMETOFile objects.
+		/// This is used to get a list of the available RennoZa objects.
 		/// </summary>
 		public virtual File[] getNORMETOFiles()
 		{

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using normeto.libs.ui.wfu;
 
 namespace normeto.libs
 {

@@ -277,7 +277,7 @@ namespace normeto.libs {
                 // classes, so each base type is walked in turn, stopping before System.Object.
                 // Fields of the most derived type come first.
                 if ((type == null) || type.Equals(typeof(System.Object))) return;      // Object happens since all objects descend from object class.
-                NORMETOList.AddRange<FieldInfo>(ref list, type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance));
+                ValneVo.AddRange<FieldInfo>(ref list, type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance));
                 if (type.BaseType == null) return;
 					getFieldInfoList2(type.BaseType, ref list);
             }
@@ -304,7 +304,7 @@ namespace normeto.libs {
 
             #endregion
 
-            if (NORMETOList.NotNullOrEmpty(fieldInfoList))
+            if (ValneVo.NotNullOrEmpty(fieldInfoList))
                 {
                     for (int i = 0; i < fieldInfoList.Count; i++)
                     {
@@ -314,9 +314,9 @@ namespace normeto.libs {
 
 						// Field names on the owner's ignore list are skipped. Names are compared
 						// with NORMETOString.CompareNormal.
-						if (objReflect_ForParent != null && NORMETOList.NotNullOrEmpty(ignoreFieldNameList))
+						if (objReflect_ForParent != null && ValneVo.NotNullOrEmpty(ignoreFieldNameList))
 						{
-							string foundStr = NORMETOList.SearchList_GetFirstMatching(fieldInfo.Name, ignoreFieldNameList, NORMETOString.CompareNormal());
+							string foundStr = ValneVo.SearchList_GetFirstMatching(fieldInfo.Name, ignoreFieldNameList, NORMETOString.CompareNormal());
 							if (foundStr != null) continue;
 						}
 							#endregion
@@ -337,10 +337,10 @@ namespace normeto.libs {
                             ObjectField objField = new ObjectField(this, fieldInfo,
                         fieldInfo.Name, fieldInfo.GetValue(this.obj), null, this.uiSettings);
 
-                            NORMETOList.Add<ObjectField>(ref this.subObjFieldList, objField);
+                            ValneVo.Add<ObjectField>(ref this.subObjFieldList, objField);
                             // Each child also goes into a name-sorted list for getFromPath. The
                             // unsorted list keeps declaration order for display and pairing.
-                            NORMETOList.InsertIntoSortedList<ObjectField>(ref this.subObjFieldListDescSorted, objField, ObjectField.CompareDesc());
+                            ValneVo.InsertIntoSortedList<ObjectField>(ref this.subObjFieldListDescSorted, objField, ObjectField.CompareDesc());
                         }
 
                         else
@@ -351,8 +351,8 @@ namespace normeto.libs {
                             ObjectReflection objRefl = new ObjectReflection(this, fieldInfo, fieldInfo.Name, fieldInfo.GetValue(this.obj), this.uiSettings, out success);
                             if (!success) continue;
 
-                            NORMETOList.Add<ObjectReflection>(ref this.subObjReflList, objRefl);
-                            NORMETOList.InsertIntoSortedList<ObjectReflection>(ref this.subObjReflListDescSorted, objRefl, ObjectReflection.CompareDesc());
+                            ValneVo.Add<ObjectReflection>(ref this.subObjReflList, objRefl);
+                            ValneVo.InsertIntoSortedList<ObjectReflection>(ref this.subObjReflListDescSorted, objRefl, ObjectReflection.CompareDesc());
                         }
                     }
                 }
@@ -369,12 +369,12 @@ namespace normeto.libs {
             // Consumes the first segment of pathList in place, so the caller's list is shortened
             // on every call; pass a copy to keep it. A field with the segment's Name wins over a
             // sub object with the same Name.
-            if (NORMETOList.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
+            if (ValneVo.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
 
             // Segments must match Name text: a field name, or for an element object its type name
             // with " [n]", as in "Item [0]".
             string pathVal = pathList[0];
-            NORMETOList.RemoveAt<string>(pathList, 0);
+            ValneVo.RemoveAt<string>(pathList, 0);
 
             ObjectField objFieldFind = new ObjectField();
 
@@ -383,7 +383,7 @@ namespace normeto.libs {
             // setting description is enough to match.
             objFieldFind.description = pathVal;
 
-            ObjectField objFieldFound = NORMETOList.SearchList_GetFirstMatching(objFieldFind, this.subObjFieldListDescSorted, ObjectField.CompareDesc());
+            ObjectField objFieldFound = ValneVo.SearchList_GetFirstMatching(objFieldFind, this.subObjFieldListDescSorted, ObjectField.CompareDesc());
 
             if (objFieldFound != null)
             {
@@ -397,7 +397,7 @@ namespace normeto.libs {
                 ObjectReflection objRelfFind = new ObjectReflection();
                 objRelfFind.description = pathVal;
 
-                ObjectReflection objRelfFound = NORMETOList.SearchList_GetFirstMatching(objRelfFind, this.subObjReflListDescSorted, ObjectReflection.CompareDesc());
+                ObjectReflection objRelfFound = ValneVo.SearchList_GetFirstMatching(objRelfFind, this.subObjReflListDescSorted, ObjectReflection.CompareDesc());
                 if (objRelfFound != null)
                 {
                     if (pathList.Count < 1) return objRelfFound;
@@ -418,12 +418,12 @@ namespace normeto.libs {
 
                 // Cleans everything below this node by recursion. Only ObjectFields change the
                 // underlying data.
-                if (NORMETOList.NotNullOrEmpty(this.subObjFieldList))
+                if (ValneVo.NotNullOrEmpty(this.subObjFieldList))
                 {
                     foreach (ObjectField objField in subObjFieldList) objField.cleanAllStringValuesForXmlSerialization();
                 }
 
-                if (NORMETOList.NotNullOrEmpty(this.subObjReflList))
+                if (ValneVo.NotNullOrEmpty(this.subObjReflList))
                 {
                     foreach (ObjectReflection objRelf in subObjReflList) objRelf.cleanAllStringValuesForXmlSerialization();
                 }
@@ -566,33 +566,33 @@ namespace normeto.libs {
 
                     // Pairing by name happens only when both versions have some subs. Otherwise
                     // the version that has subs is listed against null.
-                    if (objReflPre != null && (NORMETOList.NotNullOrEmpty(this.objReflPre.subObjFieldList)
-                        || NORMETOList.NotNullOrEmpty(this.objReflPre.subObjReflList))
-                        && objReflPost != null && (NORMETOList.NotNullOrEmpty(this.objReflPost.subObjFieldList)
-                        || NORMETOList.NotNullOrEmpty(this.objReflPost.subObjReflList)))
+                    if (objReflPre != null && (ValneVo.NotNullOrEmpty(this.objReflPre.subObjFieldList)
+                        || ValneVo.NotNullOrEmpty(this.objReflPre.subObjReflList))
+                        && objReflPost != null && (ValneVo.NotNullOrEmpty(this.objReflPost.subObjFieldList)
+                        || ValneVo.NotNullOrEmpty(this.objReflPost.subObjReflList)))
                     {
                         // Get list of fields from each objReflPre and objReflPost, and compare na get a list of matches together.
 
 						#region Sub Fields
 
-						List<ObjectField> subObjFieldListDescSorted_Pre = NORMETOList.getNewList(this.objReflPre.subObjFieldList);
-                        NORMETOList.Sort(ref subObjFieldListDescSorted_Pre, ObjectField.CompareDesc());
+						List<ObjectField> subObjFieldListDescSorted_Pre = ValneVo.getNewList(this.objReflPre.subObjFieldList);
+                        ValneVo.Sort(ref subObjFieldListDescSorted_Pre, ObjectField.CompareDesc());
 
-						if (NORMETOList.NotNullOrEmpty(this.objReflPost.subObjFieldList))
+						if (ValneVo.NotNullOrEmpty(this.objReflPost.subObjFieldList))
                         {
                             // Each post field yields one group. Its partner is the first pre field
                             // with an equal Name, or null. Two post fields with the same Name both
                             // pair with the same pre field.
                             foreach (ObjectField objFieldPost in this.objReflPost.subObjFieldList)
                             {
-                                ObjectField objFieldPreForPost = NORMETOList.SearchList_GetFirstMatching(objFieldPost, subObjFieldListDescSorted_Pre, ObjectField.CompareDesc());
+                                ObjectField objFieldPreForPost = ValneVo.SearchList_GetFirstMatching(objFieldPost, subObjFieldListDescSorted_Pre, ObjectField.CompareDesc());
 
                                 bool success = false;
                                 ObjectField.Group objGroup = new ObjectField.Group(this, objFieldPreForPost, objFieldPost, out success);
                                 if (!success) continue;
 
 
-                                NORMETOList.Add<ObjectField.Group>(ref this.subObjFieldGroupList, objGroup);
+                                ValneVo.Add<ObjectField.Group>(ref this.subObjFieldGroupList, objGroup);
                             }
                         }
 
@@ -602,22 +602,22 @@ namespace normeto.libs {
 						#region Sub ObjectReflections
 
 						
-						List<ObjectReflection> subObjReflListDescSorted_Pre = NORMETOList.getNewList(this.objReflPre.subObjReflList);
-                        NORMETOList.Sort(ref subObjReflListDescSorted_Pre, ObjectReflection.CompareDesc());
+						List<ObjectReflection> subObjReflListDescSorted_Pre = ValneVo.getNewList(this.objReflPre.subObjReflList);
+                        ValneVo.Sort(ref subObjReflListDescSorted_Pre, ObjectReflection.CompareDesc());
 
-						if (NORMETOList.NotNullOrEmpty(this.objReflPost.subObjReflList))
+						if (ValneVo.NotNullOrEmpty(this.objReflPost.subObjReflList))
                         {
                             // Same rule for sub objects. Collection elements named "Type [n]" pair
                             // by position this way.
                             foreach (ObjectReflection objReflPost in this.objReflPost.subObjReflList)
                             {
-                                ObjectReflection objReflPreForPost = NORMETOList.SearchList_GetFirstMatching(objReflPost, subObjReflListDescSorted_Pre, ObjectReflection.CompareDesc());
+                                ObjectReflection objReflPreForPost = ValneVo.SearchList_GetFirstMatching(objReflPost, subObjReflListDescSorted_Pre, ObjectReflection.CompareDesc());
 
                                 bool success = false;
                                 ObjectReflection.Group objGroup = new ObjectReflection.Group(this, objReflPreForPost, objReflPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectReflection.Group>(ref this.subObjReflGroupList, objGroup);
+                                ValneVo.Add<ObjectReflection.Group>(ref this.subObjReflGroupList, objGroup);
                             }
                         }
 
@@ -626,10 +626,10 @@ namespace normeto.libs {
                     }
 
 					// One or the other only has fields, so just add them to existing list, with null on the other.	
-					else if (this.objReflPre != null && (NORMETOList.NotNullOrEmpty(this.objReflPre.subObjFieldList)
-                        || NORMETOList.NotNullOrEmpty(this.objReflPre.subObjReflList)))
+					else if (this.objReflPre != null && (ValneVo.NotNullOrEmpty(this.objReflPre.subObjFieldList)
+                        || ValneVo.NotNullOrEmpty(this.objReflPre.subObjReflList)))
                     {
-                        if (NORMETOList.NotNullOrEmpty(this.objReflPre.subObjFieldList))
+                        if (ValneVo.NotNullOrEmpty(this.objReflPre.subObjFieldList))
                         {
                             foreach (ObjectField objFieldPre in this.objReflPre.subObjFieldList)
                             {
@@ -639,11 +639,11 @@ namespace normeto.libs {
                                 ObjectField.Group objGroup = new ObjectField.Group(this, objFieldPre, objFieldPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectField.Group>(ref this.subObjFieldGroupList, objGroup);
+                                ValneVo.Add<ObjectField.Group>(ref this.subObjFieldGroupList, objGroup);
                             }
                         }
 
-                        if (NORMETOList.NotNullOrEmpty(this.objReflPre.subObjReflList))
+                        if (ValneVo.NotNullOrEmpty(this.objReflPre.subObjReflList))
                         {
                             foreach (ObjectReflection objReflPre in this.objReflPre.subObjReflList)
                             {
@@ -653,16 +653,16 @@ namespace normeto.libs {
                                 IxdeLor.ObjectReflection.Group objGroup = new ObjectReflection.Group(this, objReflPre, objReflPostDum, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectReflection.Group>(ref this.subObjReflGroupList, objGroup);
+                                ValneVo.Add<ObjectReflection.Group>(ref this.subObjReflGroupList, objGroup);
                             }
                         }
                     }
 
 					// Other objPost attributes, refl on pre was null.
-					else if (this.objReflPost != null && (NORMETOList.NotNullOrEmpty(this.objReflPost.subObjFieldList)
-                        || NORMETOList.NotNullOrEmpty(this.objReflPost.subObjReflList)))
+					else if (this.objReflPost != null && (ValneVo.NotNullOrEmpty(this.objReflPost.subObjFieldList)
+                        || ValneVo.NotNullOrEmpty(this.objReflPost.subObjReflList)))
                     {
-                        if (NORMETOList.NotNullOrEmpty(this.objReflPost.subObjFieldList))
+                        if (ValneVo.NotNullOrEmpty(this.objReflPost.subObjFieldList))
                         {
                             foreach (ObjectField objFieldPost in this.objReflPost.subObjFieldList)
                             {
@@ -673,11 +673,11 @@ namespace normeto.libs {
                                 if (!success) continue;
 
 
-                                NORMETOList.Add<ObjectField.Group>(ref this.subObjFieldGroupList, objGroup);
+                                ValneVo.Add<ObjectField.Group>(ref this.subObjFieldGroupList, objGroup);
                             }
                         }
 
-                        if (NORMETOList.NotNullOrEmpty(this.objReflPost.subObjReflList))
+                        if (ValneVo.NotNullOrEmpty(this.objReflPost.subObjReflList))
                         {
                             foreach (ObjectReflection objReflPost in this.objReflPost.subObjReflList)
                             {
@@ -687,7 +687,7 @@ namespace normeto.libs {
                                 IxdeLor.ObjectReflection.Group objGroup = new ObjectReflection.Group(this, objReflPreDum, objReflPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectReflection.Group>(ref this.subObjReflGroupList, objGroup);
+                                ValneVo.Add<ObjectReflection.Group>(ref this.subObjReflGroupList, objGroup);
                             }
                         }
                     }
@@ -704,13 +704,13 @@ namespace normeto.libs {
                             || (objReflPre == null && objReflPost != null));
 
                     // Sorted lists.
-                    this.subObjReflGroupListDescSorted = NORMETOList.getNewList<ObjectReflection.Group>(this.subObjReflGroupList);
+                    this.subObjReflGroupListDescSorted = ValneVo.getNewList<ObjectReflection.Group>(this.subObjReflGroupList);
                     // Sorted copies serve getFromPath. They must be sorted with the same comparers
                     // that the lookups pass in, or the searches will not line up.
-                    NORMETOList.Sort(ref this.subObjReflGroupListDescSorted, CompareDesc());
+                    ValneVo.Sort(ref this.subObjReflGroupListDescSorted, CompareDesc());
                     
-					this.subObjFieldGroupListDescSorted = NORMETOList.getNewList<ObjectField.Group>(this.subObjFieldGroupList);
-                    NORMETOList.Sort(ref this.subObjFieldGroupListDescSorted, ObjectField.Group.CompareDesc());
+					this.subObjFieldGroupListDescSorted = ValneVo.getNewList<ObjectField.Group>(this.subObjFieldGroupList);
+                    ValneVo.Sort(ref this.subObjFieldGroupListDescSorted, ObjectField.Group.CompareDesc());
                 }
 
                 //===========================================================
@@ -728,7 +728,7 @@ namespace normeto.libs {
                     // where a and b are equal in both versions and c changed, scores 2. If either
                     // version is missing the result is null, which the pairing code treats as no
                     // candidate.
-                    if (NORMETOList.NotNullOrEmpty(this.subObjFieldGroupList) == false) return 0;
+                    if (ValneVo.NotNullOrEmpty(this.subObjFieldGroupList) == false) return 0;
 
                     int count = 0;
                     foreach (ObjectField.Group objGroup in this.subObjFieldGroupList)
@@ -749,8 +749,8 @@ namespace normeto.libs {
 					// Walks up to the root, inserting this group's chosen version at the front, so
 					// the result runs root first. Entries are null where that version is missing.
 					// Any value other than Pre or Post adds nothing here.
-					if (dataVersionType == DataVersionType.Pre) NORMETOList.Insert<object>(ref objList, this.objReflPre, 0);
-                    else if (dataVersionType == DataVersionType.Post) NORMETOList.Insert<object>(ref objList, this.objReflPost, 0);
+					if (dataVersionType == DataVersionType.Pre) ValneVo.Insert<object>(ref objList, this.objReflPre, 0);
+                    else if (dataVersionType == DataVersionType.Post) ValneVo.Insert<object>(ref objList, this.objReflPost, 0);
 
                     if (this.parentObjFieldGroup == null && this.parentObjReflGroup == null) return objList;
                     else if (parentObjFieldGroup != null) return parentObjFieldGroup.getPathList(dataVersionType, objList);
@@ -804,10 +804,10 @@ namespace normeto.libs {
                 {
                     // Probe groups set only the pre side. Group comparers use pre and fall back to
                     // post, so a group holding only a post version is matched by its post name.
-                    if (NORMETOList.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
+                    if (ValneVo.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
 
                     string pathVal = pathList[0];
-                    NORMETOList.RemoveAt<string>(pathList, 0);
+                    ValneVo.RemoveAt<string>(pathList, 0);
 
                     ObjectField.Group objFieldGroup_Find = new ObjectField.Group();
 
@@ -815,7 +815,7 @@ namespace normeto.libs {
                     objFieldGroup_Find.objFieldPre = new ObjectField();
                     objFieldGroup_Find.objFieldPre.description = pathVal;
 
-                    ObjectField.Group objFieldGroupFound = NORMETOList.SearchList_GetFirstMatching(objFieldGroup_Find, this.subObjFieldGroupListDescSorted, ObjectField.Group.CompareDesc());
+                    ObjectField.Group objFieldGroupFound = ValneVo.SearchList_GetFirstMatching(objFieldGroup_Find, this.subObjFieldGroupListDescSorted, ObjectField.Group.CompareDesc());
 
                     if (objFieldGroupFound != null)
                     {
@@ -830,7 +830,7 @@ namespace normeto.libs {
                         objReflGroupFind.objReflPre = new ObjectReflection();
                         objReflGroupFind.objReflPre.description = pathVal;
 
-                        ObjectReflection.Group objRelfGroupFound = NORMETOList.SearchList_GetFirstMatching(objReflGroupFind, this.subObjReflGroupListDescSorted, CompareDesc());
+                        ObjectReflection.Group objRelfGroupFound = ValneVo.SearchList_GetFirstMatching(objReflGroupFind, this.subObjReflGroupListDescSorted, CompareDesc());
                         if (objRelfGroupFound != null)
                         {
                             if (pathList.Count < 1) return objRelfGroupFound;
@@ -930,7 +930,7 @@ namespace normeto.libs {
 
                 if (treePath.IsEmpty())
                 {
-                    NORMETOList.Add<object>(ref list, this.rootObjRefl);
+                    ValneVo.Add<object>(ref list, this.rootObjRefl);
                 }
 
                 else
@@ -943,8 +943,8 @@ namespace normeto.libs {
 
                         List<object> list2 = null;
 
-                        NORMETOList.AddRange<object>(ref list2, (List<object>)NORMETOList.convertListToListOfObject(objRelf.subObjFieldList));
-                        NORMETOList.AddRange<object>(ref list2, (List<object>)NORMETOList.convertListToListOfObject(objRelf.subObjReflList));
+                        ValneVo.AddRange<object>(ref list2, (List<object>)ValneVo.convertListToListOfObject(objRelf.subObjFieldList));
+                        ValneVo.AddRange<object>(ref list2, (List<object>)ValneVo.convertListToListOfObject(objRelf.subObjReflList));
 
                         return list2;
                     }
@@ -952,17 +952,17 @@ namespace normeto.libs {
                     else if (treePath.LastNode is IxdeLor.ObjectField)
                     {
                         IxdeLor.ObjectField objField = (IxdeLor.ObjectField)treePath.LastNode;
-                        if (NORMETOList.NotNullOrEmpty(objField.subObjFieldList) || NORMETOList.NotNullOrEmpty(objField.subObjReflList))
+                        if (ValneVo.NotNullOrEmpty(objField.subObjFieldList) || ValneVo.NotNullOrEmpty(objField.subObjReflList))
                         {
                             List<object> list2 = null;
-                            NORMETOList.AddRange<object>(ref list2, (List<object>)NORMETOList.convertListToListOfObject(objField.subObjFieldList));
-                            NORMETOList.AddRange<object>(ref list2, (List<object>)NORMETOList.convertListToListOfObject(objField.subObjReflList));
+                            ValneVo.AddRange<object>(ref list2, (List<object>)ValneVo.convertListToListOfObject(objField.subObjFieldList));
+                            ValneVo.AddRange<object>(ref list2, (List<object>)ValneVo.convertListToListOfObject(objField.subObjReflList));
                             return list2;
                         }
 
-                        else if (NORMETOList.NotNullOrEmpty(objField.subXmlPattValList))
+                        else if (ValneVo.NotNullOrEmpty(objField.subXmlPattValList))
                         {
-                            return (List<object>)NORMETOList.convertListToListOfObject(objField.subXmlPattValList);
+                            return (List<object>)ValneVo.convertListToListOfObject(objField.subXmlPattValList);
                         }
 
                         else return null;
@@ -973,7 +973,7 @@ namespace normeto.libs {
                         XmlPatternAndValue xmlPattVal = (XmlPatternAndValue)treePath.LastNode;
 
                         List<object> list2 = null;
-                        NORMETOList.AddRange<object>(ref list2, (List<object>)NORMETOList.convertListToListOfObject(xmlPattVal.subList));
+                        ValneVo.AddRange<object>(ref list2, (List<object>)ValneVo.convertListToListOfObject(xmlPattVal.subList));
 
                         return list2;
                     }
@@ -1028,7 +1028,7 @@ namespace normeto.libs {
                     if (string.IsNullOrEmpty(this.description) == false) return this.description;
 
                     int? index = null;
-                    if (this.parentObjField != null && NORMETOList.ContainsReference<ObjectField>(this.parentObjField.subObjFieldList, this, ref index)) return "[" + (index.Value + 1).ToString() + "]";
+                    if (this.parentObjField != null && ValneVo.ContainsReference<ObjectField>(this.parentObjField.subObjFieldList, this, ref index)) return "[" + (index.Value + 1).ToString() + "]";
                     return null;
                 }
             }
@@ -1181,7 +1181,7 @@ namespace normeto.libs {
 
 						objInCollection = ListUtil.convertListToListOfObject<object>((System.Collections.IEnumerable)this.value);
 						// A null or empty element list changes the label to "Collection (Empty)".
-						if (NORMETOList.NotNullOrEmpty(objInCollection) == false) this.valueStr += " (Empty)";
+						if (ValneVo.NotNullOrEmpty(objInCollection) == false) this.valueStr += " (Empty)";
 					}
 
 					#endregion
@@ -1189,14 +1189,14 @@ namespace normeto.libs {
 					{
 						// The enum's description goes into valueStr, which getValue prefers over
 						// value.
-						this.valueStr = NORMETOEnum.GetEnumDescription((System.Enum)this.value);
+						this.valueStr = MeldeVo.GetEnumDescription((System.Enum)this.value);
 					}
 				}
 
 					
 
 				# region objInCollection Add
-				if (NORMETOList.NotNullOrEmpty(objInCollection))
+				if (ValneVo.NotNullOrEmpty(objInCollection))
                 {
                     for(int p = 0; p < objInCollection.Count; p++)
                     {
@@ -1214,8 +1214,8 @@ namespace normeto.libs {
 
                             ObjectField objField = new ObjectField(this, null, null, objIn, p, this.uiSettings);
 
-                            NORMETOList.Add<ObjectField>(ref this.subObjFieldList, objField);
-                            NORMETOList.InsertIntoSortedList<ObjectField>(ref this.subObjFieldListDescSorted, objField, ObjectField.CompareDesc());
+                            ValneVo.Add<ObjectField>(ref this.subObjFieldList, objField);
+                            ValneVo.InsertIntoSortedList<ObjectField>(ref this.subObjFieldListDescSorted, objField, ObjectField.CompareDesc());
                         }
 
                         else
@@ -1224,8 +1224,8 @@ namespace normeto.libs {
                             ObjectReflection objRefl = new ObjectReflection(this, null, null, objIn, p, this.uiSettings, out success);
                             if (!success) continue;
 
-                            NORMETOList.Add<ObjectReflection>(ref this.subObjReflList, objRefl);
-                            NORMETOList.InsertIntoSortedList<ObjectReflection>(ref this.subObjReflListDescSorted, objRefl, ObjectReflection.CompareDesc());
+                            ValneVo.Add<ObjectReflection>(ref this.subObjReflList, objRefl);
+                            ValneVo.InsertIntoSortedList<ObjectReflection>(ref this.subObjReflListDescSorted, objRefl, ObjectReflection.CompareDesc());
                         }
                     }
                 }
@@ -1256,8 +1256,8 @@ namespace normeto.libs {
                         #region Create Sorted List
 
                         // Sorted by pattern with the same comparer that getFromPath uses.
-                        this.subXmlPattValListPattSorted = NORMETOList.getNewList<XmlPatternAndValue>(this.subXmlPattValList);
-                        NORMETOList.Sort(ref this.subXmlPattValListPattSorted, XmlPatternAndValue.ComparePattern());
+                        this.subXmlPattValListPattSorted = ValneVo.getNewList<XmlPatternAndValue>(this.subXmlPattValList);
+                        ValneVo.Sort(ref this.subXmlPattValListPattSorted, XmlPatternAndValue.ComparePattern());
 
                         #endregion
                     }
@@ -1273,15 +1273,15 @@ namespace normeto.libs {
             {
                 // Paths under a field continue into sub objects or XML patterns. An XML pattern
                 // must be the last segment; any further segment returns null.
-                if (NORMETOList.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
+                if (ValneVo.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
 
                 string pathVal = pathList[0];
-                NORMETOList.RemoveAt<string>(pathList, 0);
+                ValneVo.RemoveAt<string>(pathList, 0);
 
                 ObjectReflection objRelfFind = new ObjectReflection();
                 objRelfFind.description = pathVal;
 
-                ObjectReflection objRelfFound = NORMETOList.SearchList_GetFirstMatching(objRelfFind, this.subObjReflListDescSorted, ObjectReflection.CompareDesc());
+                ObjectReflection objRelfFound = ValneVo.SearchList_GetFirstMatching(objRelfFind, this.subObjReflListDescSorted, ObjectReflection.CompareDesc());
                 if (objRelfFound != null)
                 {
                     if (pathList.Count < 1) return objRelfFound;
@@ -1293,7 +1293,7 @@ namespace normeto.libs {
                     XmlPatternAndValue objXmlPattValFind = new XmlPatternAndValue();
                     objXmlPattValFind.pattern = pathVal;
 
-                    XmlPatternAndValue objXmlPattValFound = NORMETOList.SearchList_GetFirstMatching(objXmlPattValFind, this.subXmlPattValListPattSorted, XmlPatternAndValue.ComparePattern());
+                    XmlPatternAndValue objXmlPattValFound = ValneVo.SearchList_GetFirstMatching(objXmlPattValFind, this.subXmlPattValListPattSorted, XmlPatternAndValue.ComparePattern());
 
                     if (objXmlPattValFound != null)
                     {
@@ -1371,12 +1371,12 @@ namespace normeto.libs {
 
                 // Recursion runs even when the write above threw, so one failed field does not
                 // stop the walk.
-                if (NORMETOList.NotNullOrEmpty(this.subObjFieldList))
+                if (ValneVo.NotNullOrEmpty(this.subObjFieldList))
                 {
                     foreach (ObjectField objField in subObjFieldList) objField.cleanAllStringValuesForXmlSerialization();
                 }
 
-                if (NORMETOList.NotNullOrEmpty(this.subObjReflList))
+                if (ValneVo.NotNullOrEmpty(this.subObjReflList))
                 {
                     foreach (ObjectReflection objRelf in subObjReflList) objRelf.cleanAllStringValuesForXmlSerialization();
                 }
@@ -1499,18 +1499,18 @@ namespace normeto.libs {
                     // Sub groups are built when either version has sub fields or sub objects. Only
                     // when neither has any are XML pattern values paired instead, in the else
                     // branch.
-                    if (((this.objFieldPre != null && (NORMETOList.NotNullOrEmpty(this.objFieldPre.subObjFieldList)
-                        || NORMETOList.NotNullOrEmpty(this.objFieldPre.subObjReflList))) ||
-                        (this.objFieldPost != null && (NORMETOList.NotNullOrEmpty(this.objFieldPost.subObjFieldList)
-                        || NORMETOList.NotNullOrEmpty(this.objFieldPost.subObjReflList))))
+                    if (((this.objFieldPre != null && (ValneVo.NotNullOrEmpty(this.objFieldPre.subObjFieldList)
+                        || ValneVo.NotNullOrEmpty(this.objFieldPre.subObjReflList))) ||
+                        (this.objFieldPost != null && (ValneVo.NotNullOrEmpty(this.objFieldPost.subObjFieldList)
+                        || ValneVo.NotNullOrEmpty(this.objFieldPost.subObjReflList))))
                     )
                     {
                         // Both versions have sub objects, so they are paired greedily by score.
                         // The score is getMatchingSubCount of a trial group. Each pre entry takes
                         // at most one post entry, and each post entry is used at most once; the
                         // two used-index lists track this.
-                        if (objFieldPre != null && NORMETOList.NotNullOrEmpty(objFieldPre.subObjReflList)
-                            && objFieldPost != null && NORMETOList.NotNullOrEmpty(objFieldPost.subObjReflList))
+                        if (objFieldPre != null && ValneVo.NotNullOrEmpty(objFieldPre.subObjReflList)
+                            && objFieldPost != null && ValneVo.NotNullOrEmpty(objFieldPost.subObjReflList))
                         {
                             List<int> subObjRelfPairUsedIndexListPre = null;
                             List<int> subObjRelfPairUsedIndexListPost = null;
@@ -1536,7 +1536,7 @@ namespace normeto.libs {
 
                                 for (int q = 0; q < this.objFieldPost.subObjReflList.Count; q++)
                                 {
-                                    if (NORMETOList.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
+                                    if (ValneVo.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
                                     ObjectReflection objReflPost = this.objFieldPost.subObjReflList[q];
 
                                     // This trial group has no parent and is used only for scoring,
@@ -1562,7 +1562,7 @@ namespace normeto.libs {
                                         // keeps q.
                                         for (int i = 0; i < this.objFieldPre.subObjReflList.Count; i++)
                                         {
-                                            if (i != p && !NORMETOList.Contains(subObjRelfPairUsedIndexListPre, i))
+                                            if (i != p && !ValneVo.Contains(subObjRelfPairUsedIndexListPre, i))
                                             {
                                                 ObjectReflection objReflPre2 = this.objFieldPre.subObjReflList[i];
 
@@ -1596,14 +1596,14 @@ namespace normeto.libs {
                                     bestIndex = null;
                                     for (int q = 0; q < this.objFieldPost.subObjReflList.Count; q++)
                                     {
-                                        if (NORMETOList.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
+                                        if (ValneVo.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
                                         ObjectReflection objReflPost = this.objFieldPost.subObjReflList[q];
 
                                         // Find the first one from Post that has no no matching on Pre.
                                         bool foundMatch = false;
                                         for (int i = 0; i < this.objFieldPre.subObjReflList.Count; i++)
                                         {
-                                            if (i != p && !NORMETOList.Contains(subObjRelfPairUsedIndexListPre, i))
+                                            if (i != p && !ValneVo.Contains(subObjRelfPairUsedIndexListPre, i))
                                             {
                                                 // We have to iterate each one.
                                                 ObjectReflection objReflPre2 = this.objFieldPre.subObjReflList[i];
@@ -1639,11 +1639,11 @@ namespace normeto.libs {
                                 ObjectReflection.Group objGroupBest = new ObjectReflection.Group(this, objReflPre, objReflPreForPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroupBest);
+                                ValneVo.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroupBest);
                                 // p is marked used even when it was paired with null, which keeps
                                 // it out of the contest checks for later pre entries.
-                                NORMETOList.Add<int>(ref subObjRelfPairUsedIndexListPre, p);
-                                if (bestIndex != null) NORMETOList.Add<int>(ref subObjRelfPairUsedIndexListPost, bestIndex.Value);
+                                ValneVo.Add<int>(ref subObjRelfPairUsedIndexListPre, p);
+                                if (bestIndex != null) ValneVo.Add<int>(ref subObjRelfPairUsedIndexListPost, bestIndex.Value);
                             }
 
                             // Post entries never chosen above are added alone, after all
@@ -1652,7 +1652,7 @@ namespace normeto.libs {
                             for (int p = 0; p < this.objFieldPost.subObjReflList.Count; p++)
                             {
                                 // Don't double up.
-                                if (NORMETOList.Contains(subObjRelfPairUsedIndexListPost, p)) continue;
+                                if (ValneVo.Contains(subObjRelfPairUsedIndexListPost, p)) continue;
 
                                 ObjectReflection objReflPost = this.objFieldPost.subObjReflList[p];
 
@@ -1660,11 +1660,11 @@ namespace normeto.libs {
                                 ObjectReflection.Group objGroup = new ObjectReflection.Group(this, null, objReflPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroup);
+                                ValneVo.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroup);
                             }
                         }
 
-                        else if (this.objFieldPre != null && NORMETOList.NotNullOrEmpty(this.objFieldPre.subObjReflList))
+                        else if (this.objFieldPre != null && ValneVo.NotNullOrEmpty(this.objFieldPre.subObjReflList))
                         {
                             foreach (ObjectReflection objReflPre in this.objFieldPre.subObjReflList)
                             {
@@ -1674,11 +1674,11 @@ namespace normeto.libs {
                                 IxdeLor.ObjectReflection.Group objGroup = new ObjectReflection.Group(this, objReflPre, objReflPostDum, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroup);
+                                ValneVo.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroup);
                             }
                         }
 
-                        else if (this.objFieldPost != null && NORMETOList.NotNullOrEmpty(this.objFieldPost.subObjReflList))
+                        else if (this.objFieldPost != null && ValneVo.NotNullOrEmpty(this.objFieldPost.subObjReflList))
                         {
                             foreach (ObjectReflection objReflPost in this.objFieldPost.subObjReflList)
                             {
@@ -1688,15 +1688,15 @@ namespace normeto.libs {
                                 IxdeLor.ObjectReflection.Group objGroup = new ObjectReflection.Group(this, objReflPreDum, objReflPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroup);
+                                ValneVo.Add<ObjectReflection.Group>(ref this.objReflGroupList, objGroup);
                             }
                         }
 
                         // Sub fields are paired with the same scheme as the sub objects above,
                         // using ObjectField.Group scores. A leaf pair scores 1 when its values are
                         // equal and 0 otherwise, so fields with equal values attract each other.
-                        if (objFieldPre != null && NORMETOList.NotNullOrEmpty(objFieldPre.subObjFieldList)
-                            && objFieldPost != null && NORMETOList.NotNullOrEmpty(objFieldPost.subObjFieldList))
+                        if (objFieldPre != null && ValneVo.NotNullOrEmpty(objFieldPre.subObjFieldList)
+                            && objFieldPost != null && ValneVo.NotNullOrEmpty(objFieldPost.subObjFieldList))
                         {
                             List<int> subObjRelfPairUsedIndexListPre = null;
                             List<int> subObjRelfPairUsedIndexListPost = null;
@@ -1717,7 +1717,7 @@ namespace normeto.libs {
 
                                 for (int q = 0; q < this.objFieldPost.subObjFieldList.Count; q++)
                                 {
-                                    if (NORMETOList.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
+                                    if (ValneVo.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
                                     ObjectField objFieldPost = this.objFieldPost.subObjFieldList[q];
 
                                     // Trial groups here get this as their parent, so their own
@@ -1736,7 +1736,7 @@ namespace normeto.libs {
                                         int? higherPreCountFound = null;
                                         for (int i = 0; i < this.objFieldPre.subObjFieldList.Count; i++)
                                         {
-                                            if (i != p && !NORMETOList.Contains(subObjRelfPairUsedIndexListPre, i))
+                                            if (i != p && !ValneVo.Contains(subObjRelfPairUsedIndexListPre, i))
                                             {
                                                 ObjectField objFieldPre2 = this.objFieldPre.subObjFieldList[i];
 
@@ -1763,14 +1763,14 @@ namespace normeto.libs {
                                     bestIndex = null;
                                     for (int q = 0; q < this.objFieldPost.subObjFieldList.Count; q++)
                                     {
-                                        if (NORMETOList.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
+                                        if (ValneVo.Contains(subObjRelfPairUsedIndexListPost, q)) continue;
                                         ObjectField objFieldPost = this.objFieldPost.subObjFieldList[q];
 
                                         // Find the first one from Post that has no no matching on Pre.
                                         bool foundMatch = false;
                                         for (int i = 0; i < this.objFieldPre.subObjFieldList.Count; i++)
                                         {
-                                            if (i != p && !NORMETOList.Contains(subObjRelfPairUsedIndexListPre, i))
+                                            if (i != p && !ValneVo.Contains(subObjRelfPairUsedIndexListPre, i))
                                             {
                                                 // We have to iterate each one.
                                                 ObjectField objFieldPre2 = this.objFieldPre.subObjFieldList[i];
@@ -1804,9 +1804,9 @@ namespace normeto.libs {
                                 ObjectField.Group objGroupBest = new ObjectField.Group(this, objFieldPre, objFieldPostForPre, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroupBest);
-                                NORMETOList.Add<int>(ref subObjRelfPairUsedIndexListPre, p);
-                                if (bestIndex != null) NORMETOList.Add<int>(ref subObjRelfPairUsedIndexListPost, bestIndex.Value);
+                                ValneVo.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroupBest);
+                                ValneVo.Add<int>(ref subObjRelfPairUsedIndexListPre, p);
+                                if (bestIndex != null) ValneVo.Add<int>(ref subObjRelfPairUsedIndexListPost, bestIndex.Value);
                             }
 
                             // Unchosen post fields are appended alone, after every pre field has
@@ -1814,7 +1814,7 @@ namespace normeto.libs {
                             for (int p = 0; p < this.objFieldPost.subObjFieldList.Count; p++)
                             {
                                 // Don't double up.
-                                if (NORMETOList.Contains(subObjRelfPairUsedIndexListPost, p)) continue;
+                                if (ValneVo.Contains(subObjRelfPairUsedIndexListPost, p)) continue;
 
                                 ObjectField objFieldPost = this.objFieldPost.subObjFieldList[p];
 
@@ -1822,11 +1822,11 @@ namespace normeto.libs {
                                 ObjectField.Group objGroup = new ObjectField.Group(this, null, objFieldPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroup);
+                                ValneVo.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroup);
                             }
                         }
 
-                        else if (this.objFieldPre != null && NORMETOList.NotNullOrEmpty(this.objFieldPre.subObjFieldList))
+                        else if (this.objFieldPre != null && ValneVo.NotNullOrEmpty(this.objFieldPre.subObjFieldList))
                         {
                             foreach (ObjectField objFieldPre in this.objFieldPre.subObjFieldList)
                             {
@@ -1836,11 +1836,11 @@ namespace normeto.libs {
                                 ObjectField.Group objGroup = new ObjectField.Group(this, objFieldPre, objFieldPostDum, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroup);
+                                ValneVo.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroup);
                             }
                         }
 
-                        else if (objFieldPost != null && NORMETOList.NotNullOrEmpty(this.objFieldPost.subObjFieldList))
+                        else if (objFieldPost != null && ValneVo.NotNullOrEmpty(this.objFieldPost.subObjFieldList))
                         {
                             foreach (ObjectField objFieldPost in this.objFieldPost.subObjFieldList)
                             {
@@ -1850,7 +1850,7 @@ namespace normeto.libs {
                                 ObjectField.Group objGroup = new ObjectField.Group(this, objFieldPreDum, objFieldPost, out success);
                                 if (!success) continue;
 
-                                NORMETOList.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroup);
+                                ValneVo.Add<ObjectField.Group>(ref this.objFieldGroupList, objGroup);
                             }
                         }
                     }
@@ -1871,8 +1871,8 @@ namespace normeto.libs {
 					// valueChange is judged only on leaves. A group with any sub group or XML
 					// group keeps false, and differences show on its descendants.
 					if (  ((this.objFieldPre != null) || (this.objFieldPost != null))
-                        && ((NORMETOList.NotNullOrEmpty(this.objFieldGroupList) == false) && (NORMETOList.NotNullOrEmpty(this.objReflGroupList) == false))
-                        && (NORMETOList.NotNullOrEmpty(this.xmlPattValGroupList) == false))
+                        && ((ValneVo.NotNullOrEmpty(this.objFieldGroupList) == false) && (ValneVo.NotNullOrEmpty(this.objReflGroupList) == false))
+                        && (ValneVo.NotNullOrEmpty(this.xmlPattValGroupList) == false))
                     {
                         // Don't try compare for lists/arrays, rely on subs to do it.
                         bool isCollection = false;
@@ -1939,11 +1939,11 @@ namespace normeto.libs {
                     }
 
                     // Sorted lists.
-                    this.objReflGroupListDescSorted = NORMETOList.getNewList<ObjectReflection.Group>(this.objReflGroupList);
-                    NORMETOList.Sort(ref this.objReflGroupListDescSorted, ObjectReflection.Group.CompareDesc());
+                    this.objReflGroupListDescSorted = ValneVo.getNewList<ObjectReflection.Group>(this.objReflGroupList);
+                    ValneVo.Sort(ref this.objReflGroupListDescSorted, ObjectReflection.Group.CompareDesc());
 
-                    this.xmlPattValGroupListPattSorted = NORMETOList.getNewList<XmlPatternAndValue.Group>(this.xmlPattValGroupList);
-                    NORMETOList.Sort(ref this.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
+                    this.xmlPattValGroupListPattSorted = ValneVo.getNewList<XmlPatternAndValue.Group>(this.xmlPattValGroupList);
+                    ValneVo.Sort(ref this.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
                 }
 
                 //===========================================================
@@ -1962,11 +1962,11 @@ namespace normeto.libs {
                     // groups returning 2 and null give 2. A leaf pair with unequal values gives 0.
                     int count = 0;
 
-                    if (NORMETOList.NotNullOrEmpty(this.objReflGroupList) == false
-                        && NORMETOList.NotNullOrEmpty(this.xmlPattValGroupList) == false
+                    if (ValneVo.NotNullOrEmpty(this.objReflGroupList) == false
+                        && ValneVo.NotNullOrEmpty(this.xmlPattValGroupList) == false
                         && object.Equals(this.objFieldPre.value, this.objFieldPost.value)) count += 1;
 
-                    else if (NORMETOList.NotNullOrEmpty(this.objReflGroupList))
+                    else if (ValneVo.NotNullOrEmpty(this.objReflGroupList))
                     {
                         foreach(ObjectReflection.Group objGroup in this.objReflGroupList)
                         {
@@ -1976,7 +1976,7 @@ namespace normeto.libs {
                         }
                     }
 
-                    else if (NORMETOList.NotNullOrEmpty(this.xmlPattValGroupList))
+                    else if (ValneVo.NotNullOrEmpty(this.xmlPattValGroupList))
                     {
                         foreach(XmlPatternAndValue.Group xmlPattValGroup in this.xmlPattValGroupList)
                         {
@@ -1996,8 +1996,8 @@ namespace normeto.libs {
                 {
                     // Same walk as in ObjectReflection.Group, but an object group parent is
                     // checked before a field group parent.
-                    if (dataVersionType == DataVersionType.Pre) NORMETOList.Insert<object>(ref objList, this.objFieldPre, 0);
-                    else if (dataVersionType == DataVersionType.Post) NORMETOList.Insert<object>(ref objList, this.objFieldPost, 0);
+                    if (dataVersionType == DataVersionType.Pre) ValneVo.Insert<object>(ref objList, this.objFieldPre, 0);
+                    else if (dataVersionType == DataVersionType.Post) ValneVo.Insert<object>(ref objList, this.objFieldPost, 0);
 
                     if (this.parentObjReflGroup != null) return this.parentObjReflGroup.getPathList(dataVersionType, objList);
                     else if (parentObjFieldGroup != null) return this.parentObjFieldGroup.getPathList(dataVersionType, objList);
@@ -2048,16 +2048,16 @@ namespace normeto.libs {
                 {
                     // Looks in sub object groups, then in XML groups. An XML group must be the
                     // last segment.
-                    if (NORMETOList.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
+                    if (ValneVo.NotNullOrEmpty(pathList) == false || string.IsNullOrEmpty(pathList[0])) return null;
 
                     string pathVal = pathList[0];
-                    NORMETOList.RemoveAt<string>(pathList, 0);
+                    ValneVo.RemoveAt<string>(pathList, 0);
 
                     ObjectReflection.Group objReflGroup_Find = new ObjectReflection.Group();
                     objReflGroup_Find.objReflPre = new ObjectReflection();
                     objReflGroup_Find.objReflPre.description = pathVal;
 
-                    ObjectReflection.Group objRelfGroupFound = NORMETOList.SearchList_GetFirstMatching(objReflGroup_Find, this.objReflGroupListDescSorted, ObjectReflection.Group.CompareDesc());
+                    ObjectReflection.Group objRelfGroupFound = ValneVo.SearchList_GetFirstMatching(objReflGroup_Find, this.objReflGroupListDescSorted, ObjectReflection.Group.CompareDesc());
                     if (objRelfGroupFound != null)
                     {
                         if (pathList.Count < 1) return objRelfGroupFound;
@@ -2072,7 +2072,7 @@ namespace normeto.libs {
                         objXmlPattValGroup_Find.xmlPattValPre = new XmlPatternAndValue();
                         objXmlPattValGroup_Find.xmlPattValPre.pattern = pathVal;
 
-                        XmlPatternAndValue.Group objXmlPattValGroupFound = NORMETOList.SearchList_GetFirstMatching(objXmlPattValGroup_Find, this.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
+                        XmlPatternAndValue.Group objXmlPattValGroupFound = ValneVo.SearchList_GetFirstMatching(objXmlPattValGroup_Find, this.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
 
                         if (objXmlPattValGroupFound != null)
                         {

@@ -144,8 +144,8 @@ namespace normeto.libs {
         {
             // Sorts this list and every subList below it with the same comparer; attbList and
             // childList keep their order.
-            NORMETOList.Sort(ref list, comparer);
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            ValneVo.Sort(ref list, comparer);
+            if (ValneVo.NotNullOrEmpty(list)) {
                 foreach (XmlPatternAndValue xmlPattValRow in list)
                     sortListAndSub(ref xmlPattValRow.subList, comparer);
             }
@@ -163,14 +163,14 @@ namespace normeto.libs {
         }
         private static List<XmlPatternAndValue> getAtPath(List<XmlPatternAndValue> list, List<XmlPatternAndValue> pathList, int pathIndex)
         {
-            if (!NORMETOList.NotNullOrEmpty(list) || !NORMETOList.NotNullOrEmpty(pathList) || pathIndex < 0 || pathIndex > NORMETOList.getCount(pathList) - 1)
+            if (!ValneVo.NotNullOrEmpty(list) || !ValneVo.NotNullOrEmpty(pathList) || pathIndex < 0 || pathIndex > ValneVo.getCount(pathList) - 1)
                 return null;
             XmlPatternAndValue item = pathList[pathIndex];
-            List<XmlPatternAndValue> matchingItemList = NORMETOList.SearchList_GetAllMatching(item, list, CompareTypeAndPattern());
-            if (!NORMETOList.NotNullOrEmpty(matchingItemList))
+            List<XmlPatternAndValue> matchingItemList = ValneVo.SearchList_GetAllMatching(item, list, CompareTypeAndPattern());
+            if (!ValneVo.NotNullOrEmpty(matchingItemList))
                 return null;
             //Trim matchingItemList by sublist
-            if (NORMETOList.NotNullOrEmpty(item.subList))
+            if (ValneVo.NotNullOrEmpty(item.subList))
             {
                 // Going backwards lets RemoveAt drop a candidate without shifting the ones not yet
                 // checked. A candidate stays only if every entry in the path item's subList has a
@@ -181,25 +181,25 @@ namespace normeto.libs {
                     XmlPatternAndValue subMatchingItem = null;
                     foreach (XmlPatternAndValue sub_item in item.subList)
                     {
-                        subMatchingItem = NORMETOList.SearchList_GetFirstMatching(sub_item, matchingItem.subList, CompareTypeAndPattern());
+                        subMatchingItem = ValneVo.SearchList_GetFirstMatching(sub_item, matchingItem.subList, CompareTypeAndPattern());
                         if (subMatchingItem == null)
                         {
                             //Remove this matching item
-                            NORMETOList.RemoveAt(matchingItemList, i);
+                            ValneVo.RemoveAt(matchingItemList, i);
                             break;//Move on to matchingItem at previous index
                         }
                     }
                 }
             }
 
-            if (pathIndex == NORMETOList.getCount(pathList) - 1)
+            if (pathIndex == ValneVo.getCount(pathList) - 1)
                 return matchingItemList;
             else {
                 List<XmlPatternAndValue> atPath = null;
                 // Results from every matching node are concatenated, so one path can reach nodes
                 // under several parents.
                 foreach (XmlPatternAndValue matchingItem in matchingItemList) {
-                    NORMETOList.AddRange(ref atPath, getAtPath(matchingItem.subList, pathList, pathIndex + 1));
+                    ValneVo.AddRange(ref atPath, getAtPath(matchingItem.subList, pathList, pathIndex + 1));
                 }
                 return atPath;
             }
@@ -220,14 +220,14 @@ namespace normeto.libs {
             string value = NORMETOString.replace(this.value, new List<string> { "\r", "\n", "\t" }, string.Empty);
             bool valueIsWhitespace = NORMETOString.containsOnlyWhitespace(value, null);
             return (
-                    (valueIsWhitespace || NORMETOList.SearchList_GetFirstMatching(value, emptyValueList, NORMETOString.CompareNormal()) != null) &&
+                    (valueIsWhitespace || ValneVo.SearchList_GetFirstMatching(value, emptyValueList, NORMETOString.CompareNormal()) != null) &&
                     XmlPatternAndValue.isEmpty(attbList, emptyValueList) &&
                     XmlPatternAndValue.isEmpty(childList, emptyValueList)
                    );
         }
         public static bool isEmpty(List<XmlPatternAndValue> list, List<string> emptyValueList = null)
         {
-            if (!NORMETOList.NotNullOrEmpty(list))
+            if (!ValneVo.NotNullOrEmpty(list))
                 return true;
             foreach (XmlPatternAndValue item in list)
                 if (!item.isEmpty(emptyValueList))
@@ -260,7 +260,7 @@ namespace normeto.libs {
             foreach (XmlPatternAndValue itemA in listA) {
                 // Counterparts are found by pattern and index, not type, so an attribute and an
                 // element with the same name and index are paired.
-                XmlPatternAndValue itemB = NORMETOList.SearchList_GetFirstMatching(itemA, listB, ComparePatternAndIndex());
+                XmlPatternAndValue itemB = ValneVo.SearchList_GetFirstMatching(itemA, listB, ComparePatternAndIndex());
                 if (!Equals(itemA, itemB, emptyValueList))
                     return false;
             }
@@ -382,7 +382,7 @@ namespace normeto.libs {
                     // but the last loses its closing quote. x="1" y="2" splits into x="1 and
                     // y="2".
                     List<string> attSplit = NORMETOString.Split(attString, new string[] { "\" " }, StringSplitOptions.RemoveEmptyEntries);
-                    if (NORMETOList.NotNullOrEmpty(attSplit))
+                    if (ValneVo.NotNullOrEmpty(attSplit))
                     {
                         for (int j = 0; j < attSplit.Count; j++)
                         {
@@ -410,7 +410,7 @@ namespace normeto.libs {
                             attValue = System.Net.WebUtility.HtmlDecode(attValue);
                             XmlPatternAndValue attPatternAndValue = new XmlPatternAndValue(attPattern, attValue);
                             attPatternAndValue.type = XmlPatternAndValue.Type.Attribute;
-                            NORMETOList.Add(ref attributeList, attPatternAndValue);
+                            ValneVo.Add(ref attributeList, attPatternAndValue);
                         }
                     }
                 }
@@ -426,9 +426,9 @@ namespace normeto.libs {
                 // lookup uses patternSortedList, the copy kept ordered by type, pattern and index.
                 // In sorted mode the output list itself is that ordered list.
                 if (!typeAndPatternAndIndexSorted)
-                    foundSameSameTypeAndPattern = NORMETOList.SearchList_GetFirstMatching(xmlPattValConstructed, patternSortedList, CompareTypeAndPattern());
+                    foundSameSameTypeAndPattern = ValneVo.SearchList_GetFirstMatching(xmlPattValConstructed, patternSortedList, CompareTypeAndPattern());
                 else
-                    foundSameSameTypeAndPattern = NORMETOList.SearchList_GetFirstMatching(xmlPattValConstructed, list, CompareTypeAndPattern());
+                    foundSameSameTypeAndPattern = ValneVo.SearchList_GetFirstMatching(xmlPattValConstructed, list, CompareTypeAndPattern());
 
                 //-Index
                 if (foundSameSameTypeAndPattern != null && parentXmlPattVal != null)
@@ -486,22 +486,22 @@ namespace normeto.libs {
                     if (!typeAndPatternAndIndexSorted)
                     {
                         // A self-closing element gets only its attributes; childList stays null.
-                        NORMETOList.AddRange(ref xmlPattValConstructed.attbList, attributeList);
-                        NORMETOList.AddRange(ref xmlPattValConstructed.subList, attributeList);
+                        ValneVo.AddRange(ref xmlPattValConstructed.attbList, attributeList);
+                        ValneVo.AddRange(ref xmlPattValConstructed.subList, attributeList);
                     }
                     else
                     {
-                        NORMETOList.InsertListIntoSortedList(ref xmlPattValConstructed.attbList, attributeList, CompareTypeAndPatternAndIndex(), true);
-                        NORMETOList.InsertListIntoSortedList(ref xmlPattValConstructed.subList, attributeList, CompareTypeAndPatternAndIndex(), true);
+                        ValneVo.InsertListIntoSortedList(ref xmlPattValConstructed.attbList, attributeList, CompareTypeAndPatternAndIndex(), true);
+                        ValneVo.InsertListIntoSortedList(ref xmlPattValConstructed.subList, attributeList, CompareTypeAndPatternAndIndex(), true);
                     }
                     //-Add xmlPattValConstructed to list(s)
                     if (!typeAndPatternAndIndexSorted) {
-                        NORMETOList.Add(ref list, xmlPattValConstructed);
+                        ValneVo.Add(ref list, xmlPattValConstructed);
                         // patternSortedList only serves the duplicate lookup; it is never
                         // returned.
-                        NORMETOList.InsertIntoSortedList(ref patternSortedList, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
+                        ValneVo.InsertIntoSortedList(ref patternSortedList, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
                     } else
-                        NORMETOList.InsertIntoSortedList(ref list, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
+                        ValneVo.InsertIntoSortedList(ref list, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
                     // Resume after the end marker: the loop's i++ makes the next scan start at
                     // internalEndSingle + 2. For a prolog, internalEndSingle is the '?', so
                     // scanning resumes just past "?>".
@@ -516,7 +516,7 @@ namespace normeto.libs {
                     // call's own stopIndex, so when this level returns anywhere other than at its
                     // own closing-tag stop, its caller sees the last child's stop position.
                     List<XmlPatternAndValue> childList = getXmlPatternAndValueList(xmlPattValConstructed, xml, true, patternEnd + 1, typeAndPatternAndIndexSorted, out internalValue, out stopIndex);
-                    if (NORMETOList.NotNullOrEmpty(childList))
+                    if (ValneVo.NotNullOrEmpty(childList))
                     {
                         foreach (XmlPatternAndValue xmlPattValChild in childList)
                             xmlPattValChild.parentXmlPattVal = xmlPattValConstructed;
@@ -556,11 +556,11 @@ namespace normeto.libs {
                         {
                             //Add array element
                             if (!typeAndPatternAndIndexSorted) {
-                                NORMETOList.Add(ref list, xmlPattValConstructed);
-                                NORMETOList.InsertIntoSortedList(ref patternSortedList, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
+                                ValneVo.Add(ref list, xmlPattValConstructed);
+                                ValneVo.InsertIntoSortedList(ref patternSortedList, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
                             } else
-                                NORMETOList.InsertIntoSortedList(ref list, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
-                            NORMETOList.AddRange(ref list, childList);
+                                ValneVo.InsertIntoSortedList(ref list, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
+                            ValneVo.AddRange(ref list, childList);
                         }
                         return list;
                     }
@@ -584,18 +584,18 @@ namespace normeto.libs {
                         // In this mode subList holds the attributes followed by the children, in
                         // document order. In sorted mode both are merged into one list ordered by
                         // type, pattern and index.
-                        NORMETOList.AddRange(ref xmlPattValConstructed.attbList, attributeList);
-                        NORMETOList.AddRange(ref xmlPattValConstructed.subList, attributeList);
-                        NORMETOList.AddRange(ref xmlPattValConstructed.childList, childList);
-                        NORMETOList.AddRange(ref xmlPattValConstructed.subList, childList);
-                        NORMETOList.Add(ref list, xmlPattValConstructed);
-                        NORMETOList.InsertIntoSortedList(ref patternSortedList, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
+                        ValneVo.AddRange(ref xmlPattValConstructed.attbList, attributeList);
+                        ValneVo.AddRange(ref xmlPattValConstructed.subList, attributeList);
+                        ValneVo.AddRange(ref xmlPattValConstructed.childList, childList);
+                        ValneVo.AddRange(ref xmlPattValConstructed.subList, childList);
+                        ValneVo.Add(ref list, xmlPattValConstructed);
+                        ValneVo.InsertIntoSortedList(ref patternSortedList, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
                     } else {
-                        NORMETOList.InsertListIntoSortedList(ref xmlPattValConstructed.attbList, attributeList, CompareTypeAndPatternAndIndex(), true);
-                        NORMETOList.InsertListIntoSortedList(ref xmlPattValConstructed.subList, attributeList, CompareTypeAndPatternAndIndex(), true);
-                        NORMETOList.InsertListIntoSortedList(ref xmlPattValConstructed.childList, childList, CompareTypeAndPatternAndIndex(), true);
-                        NORMETOList.InsertListIntoSortedList(ref xmlPattValConstructed.subList, childList, CompareTypeAndPatternAndIndex(), true);
-                        NORMETOList.InsertIntoSortedList(ref list, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
+                        ValneVo.InsertListIntoSortedList(ref xmlPattValConstructed.attbList, attributeList, CompareTypeAndPatternAndIndex(), true);
+                        ValneVo.InsertListIntoSortedList(ref xmlPattValConstructed.subList, attributeList, CompareTypeAndPatternAndIndex(), true);
+                        ValneVo.InsertListIntoSortedList(ref xmlPattValConstructed.childList, childList, CompareTypeAndPatternAndIndex(), true);
+                        ValneVo.InsertListIntoSortedList(ref xmlPattValConstructed.subList, childList, CompareTypeAndPatternAndIndex(), true);
+                        ValneVo.InsertIntoSortedList(ref list, xmlPattValConstructed, CompareTypeAndPatternAndIndex());
                     }
                     // Continue from the closing tag's '>'; the loop's i++ moves past it.
                     i = patternStart2;
@@ -728,7 +728,7 @@ namespace normeto.libs {
             }
             public bool getValueChanged()
             {
-                if (NORMETOList.NotNullOrEmpty(subXmlPattValGroupList)) {
+                if (ValneVo.NotNullOrEmpty(subXmlPattValGroupList)) {
                     foreach (XmlPatternAndValue.Group group in subXmlPattValGroupList) {
                         bool valueChanged = group.getValueChanged();
                         if (valueChanged)
@@ -744,63 +744,63 @@ namespace normeto.libs {
             {
                 ////WARNING: will not handle change of element pattern type. EX: ListStringX -> CollectionStringX, type Attribute -> type Element
 
-                if (!NORMETOList.NotNullOrEmpty(xmlPattValPreList) && !NORMETOList.NotNullOrEmpty(xmlPattValPostList))
+                if (!ValneVo.NotNullOrEmpty(xmlPattValPreList) && !ValneVo.NotNullOrEmpty(xmlPattValPostList))
                     return null;
                 // Pre nodes are paired with post nodes of the same pattern and index; type is not
                 // considered. The result holds the pre-side groups in pre order, then unpaired
                 // post nodes in their original order. Null when both lists are empty.
                 List<XmlPatternAndValue.Group> xmlPattValGroupList = null;
-                if (NORMETOList.NotNullOrEmpty(xmlPattValPreList) && NORMETOList.NotNullOrEmpty(xmlPattValPostList)) {
+                if (ValneVo.NotNullOrEmpty(xmlPattValPreList) && ValneVo.NotNullOrEmpty(xmlPattValPostList)) {
                     List<int> indexList = null;
                     // Matching runs on a sorted copy so the post list's own order is kept. A
                     // matched node's position in the original list is found by reference so it can
                     // be skipped later.
-                    List<XmlPatternAndValue> xmlPattValPostSortedList = NORMETOList.getNewList(xmlPattValPostList); NORMETOList.Sort(ref xmlPattValPostSortedList, XmlPatternAndValue.ComparePatternAndIndex());
+                    List<XmlPatternAndValue> xmlPattValPostSortedList = ValneVo.getNewList(xmlPattValPostList); ValneVo.Sort(ref xmlPattValPostSortedList, XmlPatternAndValue.ComparePatternAndIndex());
                     for (int i = 0; i < xmlPattValPreList.Count; i++)
                     {
                         XmlPatternAndValue xmlPattValPre = xmlPattValPreList[i];
-                        XmlPatternAndValue xmlPattValPost = NORMETOList.SearchList_GetFirstMatching(xmlPattValPre, xmlPattValPostSortedList, XmlPatternAndValue.ComparePatternAndIndex());
+                        XmlPatternAndValue xmlPattValPost = ValneVo.SearchList_GetFirstMatching(xmlPattValPre, xmlPattValPostSortedList, XmlPatternAndValue.ComparePatternAndIndex());
                         bool success = false;//If xmlPattValPre and xmlPattValPost are both null, no group to be made.
                         XmlPatternAndValue.Group xmlPattValGroup = new XmlPatternAndValue.Group(parentObjFieldGroup, parentXmlPattValGroup, xmlPattValPre, xmlPattValPost, out success);
                         if (!success)
                             continue;
-                        NORMETOList.Add(ref xmlPattValGroupList, xmlPattValGroup);
+                        ValneVo.Add(ref xmlPattValGroupList, xmlPattValGroup);
                         //-Catch objectsPostList objects that have already been used
                         if (xmlPattValPost == null)
                             continue;
                         int? index = null;
-                        if (NORMETOList.ContainsReference(xmlPattValPostList, xmlPattValPost, ref index))
-                            NORMETOList.Add(ref indexList, (int)index);
+                        if (ValneVo.ContainsReference(xmlPattValPostList, xmlPattValPost, ref index))
+                            ValneVo.Add(ref indexList, (int)index);
                     }
                     //-Get objectsPost objects that have not already been used
                     for (int i = 0; i < xmlPattValPostList.Count; i++)
                     {
-                        if (NORMETOList.Contains(indexList, i))
+                        if (ValneVo.Contains(indexList, i))
                             continue;
                         XmlPatternAndValue xmlPattValPost = xmlPattValPostList[i];
                         bool success = false;//If xmlPattValPre and xmlPattValPost are both null, no group to be made.
                         XmlPatternAndValue.Group xmlPattValGroup = new XmlPatternAndValue.Group(parentObjFieldGroup, parentXmlPattValGroup, null, xmlPattValPost, out success);
                         if (!success)
                             continue;
-                        NORMETOList.Add(ref xmlPattValGroupList, xmlPattValGroup);
+                        ValneVo.Add(ref xmlPattValGroupList, xmlPattValGroup);
                     }
-                } else if (NORMETOList.NotNullOrEmpty(xmlPattValPreList)) {
+                } else if (ValneVo.NotNullOrEmpty(xmlPattValPreList)) {
                     foreach (XmlPatternAndValue xmlPattValPre in xmlPattValPreList)
                     {
                         bool success = false;//If xmlPattValPre and xmlPattValPost are both null, no group to be made.
                         XmlPatternAndValue.Group xmlPattValGroup = new XmlPatternAndValue.Group(parentObjFieldGroup, parentXmlPattValGroup, xmlPattValPre, null, out success);
                         if (!success)
                             continue;
-                        NORMETOList.Add(ref xmlPattValGroupList, xmlPattValGroup);
+                        ValneVo.Add(ref xmlPattValGroupList, xmlPattValGroup);
                     }
-                } else if (NORMETOList.NotNullOrEmpty(xmlPattValPostList)) {
+                } else if (ValneVo.NotNullOrEmpty(xmlPattValPostList)) {
                     foreach (XmlPatternAndValue xmlPattValPost in xmlPattValPostList)
                     {
                         bool success = false;//If xmlPattValPre and xmlPattValPost are both null, no group to be made.
                         XmlPatternAndValue.Group xmlPattValGroup = new XmlPatternAndValue.Group(parentObjFieldGroup, parentXmlPattValGroup, null, xmlPattValPost, out success);
                         if (!success)
                             continue;
-                        NORMETOList.Add(ref xmlPattValGroupList, xmlPattValGroup);
+                        ValneVo.Add(ref xmlPattValGroupList, xmlPattValGroup);
                     }
                 }
                 return xmlPattValGroupList;
@@ -822,9 +822,9 @@ namespace normeto.libs {
             public List<object> getPathList(IxdeLor.DataVersionType dataVersionType, List<object> objList)
             {
                 if (dataVersionType.Equals(IxdeLor.DataVersionType.Pre))
-                    NORMETOList.Insert(ref objList, xmlPattValPre, 0);
+                    ValneVo.Insert(ref objList, xmlPattValPre, 0);
                 else if (dataVersionType.Equals(IxdeLor.DataVersionType.Post))
-                    NORMETOList.Insert(ref objList, xmlPattValPost, 0);
+                    ValneVo.Insert(ref objList, xmlPattValPost, 0);
                 if (parentXmlPattValGroup != null)
                     return parentXmlPattValGroup.getPathList(dataVersionType, objList);
                 else if (parentObjFieldGroup != null)

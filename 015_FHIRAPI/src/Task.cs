@@ -30,7 +30,7 @@ namespace FHIR_API {
             normeto.opti.utilities.LoadingProgressCtrl loadingProgressCtrl = null;
             // Only the first LoadingProgressCtrl in ctrlList is used. With none, or with a null or
             // empty list, the tracker is built with a null control and no control is initialised.
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.ctrlList)) {
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.ctrlList)) {
                 foreach (Object ctrl in taskData.ctrlList) {
                     if (ctrl is normeto.opti.utilities.LoadingProgressCtrl) {
                         loadingProgressCtrl = (normeto.opti.utilities.LoadingProgressCtrl)ctrl;
@@ -59,7 +59,7 @@ namespace FHIR_API {
                 return;
             }
             normeto.opti.utilities.LoadingProgressCtrl loadingProgressCtrl = null;
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.ctrlList)) {
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.ctrlList)) {
                 foreach (Object ctrl in taskData.ctrlList) {
                     if (ctrl is normeto.opti.utilities.LoadingProgressCtrl) {
                         loadingProgressCtrl = (normeto.opti.utilities.LoadingProgressCtrl)ctrl;

@@ -1,13 +1,8 @@
 using System;
-using normeto.debug;
 using normeto.libs;
-using normeto.string_functional;
 using System.Windows;
-using normeto.query;
-using abeolibs;
 using VelteRix;
 using GaldeRel;
-using NORMETO_Primitives;
 using IxraRio;
 
 namespace ZendeNo {

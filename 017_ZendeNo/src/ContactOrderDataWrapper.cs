@@ -1,12 +1,7 @@
-using normeto.debug;
 using normeto.libs;
-using normeto.string_functional;
 using System.Windows;
-using normeto.query;
-using abeolibs;
 using VelteRix;
 using GaldeRel;
-using NORMETO_Primitives;
 
 namespace ZendeNo {
 	/// <summary>

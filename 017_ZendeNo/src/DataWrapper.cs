@@ -596,7 +596,7 @@ namespace ZendeNo
             // inclusive. The list must be sorted by startDateTime, because each walk below stops
             // at the first record outside the range. A null or empty list, or no record in range,
             // yields null, not an empty list.
-            if (NORMETOList.NotNullOrEmpty(dataWrap_startDateTimeSorted_list) == false)
+            if (ValneVo.NotNullOrEmpty(dataWrap_startDateTimeSorted_list) == false)
             {
                 return null;
             }
@@ -609,7 +609,7 @@ namespace ZendeNo
             // else.
             T searchByMe = new T();
             searchByMe.startDateTime = dateRangeDef.dateTimeStartEnd.startTime.Value;
-            result = NORMETOList.SearchList_GetFirstMatching<T>(
+            result = ValneVo.SearchList_GetFirstMatching<T>(
                 searchByMe,
                 dataWrap_startDateTimeSorted_list,
                 DataWrapper.CompareStartDateTime());
@@ -685,7 +685,7 @@ namespace ZendeNo
             }
 
             // Count is inclusive: last - first + 1, e.g. 2 - 1 + 1 = 2 records.
-            return NORMETOList.GetRange<T>(
+            return ValneVo.GetRange<T>(
                 dataWrap_startDateTimeSorted_list,
                 firstIndexInRange,
                 lastIndexInRange - firstIndexInRange + 1);
@@ -705,7 +705,7 @@ namespace ZendeNo
             // index. A null or empty empidList makes every record eligible; otherwise only records
             // whose empid is found in it are eligible. Returns null for a null or empty list or
             // when no record is eligible.
-            if (NORMETOList.NotNullOrEmpty(dataWrap_startDateTimeSorted_list) == false)
+            if (ValneVo.NotNullOrEmpty(dataWrap_startDateTimeSorted_list) == false)
             {
                 return null;
             }
@@ -716,7 +716,7 @@ namespace ZendeNo
             // Probe holding only the target time for the startDateTime search.
             T searchByMe = new T();
             searchByMe.startDateTime = dateTime;
-            result = NORMETOList.SearchList_GetFirstMatching<T>(
+            result = ValneVo.SearchList_GetFirstMatching<T>(
                 searchByMe,
                 dataWrap_startDateTimeSorted_list,
                 DataWrapper.CompareStartDateTime());
@@ -743,10 +743,10 @@ namespace ZendeNo
                 // i is the candidate for nearest
                 DataWrapper currBp = dataWrap_startDateTimeSorted_list[i];
 
-                if (NORMETOList.NotNullOrEmpty(empidList))
+                if (ValneVo.NotNullOrEmpty(empidList))
                 {
                     // Records of other employees are skipped, not treated as a stopping point.
-                    if (NORMETOList.SearchList_GetFirstMatching<int>(currBp.empid, empidList, NORMETOInt.CompareNormal()) == -1)
+                    if (ValneVo.SearchList_GetFirstMatching<int>(currBp.empid, empidList, NORMETOInt.CompareNormal()) == -1)
                     {
                         continue;
                     }
@@ -783,9 +783,9 @@ namespace ZendeNo
                 // i is the candidate for nearest
                 DataWrapper currBp = dataWrap_startDateTimeSorted_list[i];
 
-                if (NORMETOList.NotNullOrEmpty(empidList))
+                if (ValneVo.NotNullOrEmpty(empidList))
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching<int>(currBp.empid, empidList, NORMETOInt.CompareNormal()) == -1)
+                    if (ValneVo.SearchList_GetFirstMatching<int>(currBp.empid, empidList, NORMETOInt.CompareNormal()) == -1)
                     {
                         continue;
                     }

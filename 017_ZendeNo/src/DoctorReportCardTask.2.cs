@@ -55,7 +55,7 @@ namespace ZendeNo
                 NORMETO_WPF_UI.Views.ProgressView progView = null;
                 // The first ProgressView found in ctrlList is bound to the new tracker. Any
                 // further views are ignored.
-                if (NORMETOList.NotNullOrEmpty<Object>(taskData.ctrlList))
+                if (ValneVo.NotNullOrEmpty<Object>(taskData.ctrlList))
                 {
                     foreach (Object ctrl in taskData.ctrlList)
                     {
@@ -93,8 +93,8 @@ namespace ZendeNo
             bool anyParametersMissing = false;
             // Fails only when both lists are empty. Doctors alone, or locations alone, are enough
             // to run.
-            if (!NORMETOList.NotNullOrEmpty<EmployeeEntityWrapper>(taskData.selEmpEntityWrapList)
-            && !NORMETOList.NotNullOrEmpty<NORMETOLocation>(taskData.selLocList))
+            if (!ValneVo.NotNullOrEmpty<EmployeeEntityWrapper>(taskData.selEmpEntityWrapList)
+            && !ValneVo.NotNullOrEmpty<NORMETOLocation>(taskData.selLocList))
             {
                 anyParametersMissing = true;
                 logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "Error: Employee list and Location list are empty");
@@ -103,7 +103,7 @@ namespace ZendeNo
             }
             // At least one date range is required. Every query below passes dateTimeStartEndList
             // as its date filter.
-            if (!NORMETOList.NotNullOrEmpty<DateTimeStartEnd>(taskData.dateTimeStartEndList))
+            if (!ValneVo.NotNullOrEmpty<DateTimeStartEnd>(taskData.dateTimeStartEndList))
             {
                 anyParametersMissing = true;
                 logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "Error: Date Range list is empty");
@@ -111,7 +111,7 @@ namespace ZendeNo
                 NORMETOLog.printToLog(logStr, System.Drawing.Color.DarkRed);
             }
             // With no categories selected, none of the blocks below would run.
-            if (!NORMETOList.NotNullOrEmpty<DataField>(taskData.dataCategoryList))
+            if (!ValneVo.NotNullOrEmpty<DataField>(taskData.dataCategoryList))
             {
                 anyParametersMissing = true;
                 logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "Error: Data Category list is empty");
@@ -132,12 +132,12 @@ namespace ZendeNo
             // the selection lists that build the query criteria, and it stays null when docEmpList
             // is null or empty.
             List<Int32> unique_empidList_selDoc = null;
-            if (NORMETOList.NotNullOrEmpty<Employee>(taskData.docEmpList))
+            if (ValneVo.NotNullOrEmpty<Employee>(taskData.docEmpList))
             {
                 foreach (Employee selDoc in taskData.docEmpList)
                 {
                     // The sorted insert keeps the ids in ascending order as doctors are added.
-                    NORMETOList.InsertIntoSortedList<Int32>(ref unique_empidList_selDoc, selDoc.empid, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<Int32>(ref unique_empidList_selDoc, selDoc.empid, NORMETOInt.CompareNormal());
                 }
             }
 
@@ -167,7 +167,7 @@ namespace ZendeNo
             // Choosing the all-locations entry marks doctors and locations as fully selected and
             // skips building any criteria. locEmpCriteria_list then stays null for every query,
             // and locidList stays null too.
-            if (NORMETOList.SearchList_GetFirstMatching<NORMETOLocation>(allLocations, taskData.selLocList, NORMETOLocation.CompareLocid()) != null)
+            if (ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(allLocations, taskData.selLocList, NORMETOLocation.CompareLocid()) != null)
             {
                 selectedAllDoctors = selectedAllLocations = true;
             }
@@ -176,18 +176,18 @@ namespace ZendeNo
                 // Each chosen location becomes a criteria entry with allData set. These entries
                 // are added before any employee entries, so an employee at a fully selected
                 // location is not added to it again.
-                if (NORMETOList.NotNullOrEmpty<NORMETOLocation>(taskData.selLocList))
+                if (ValneVo.NotNullOrEmpty<NORMETOLocation>(taskData.selLocList))
                 {
                     foreach (NORMETOLocation loc in taskData.selLocList)
                     {
-                        NORMETOList.InsertIntoSortedList<MassPatientDataQuery_.LocationEmployeeCriteria>(
+                        ValneVo.InsertIntoSortedList<MassPatientDataQuery_.LocationEmployeeCriteria>(
                                                         ref locEmpCriteria_list,
                                                         new MassPatientDataQuery_.LocationEmployeeCriteria(loc.locid, true),
                                                         MassPatientDataQuery_.LocationEmployeeCriteria.CompareLocid());
                     }
                 }
                 if (!selectedAllDoctors
-                    && NORMETOList.NotNullOrEmpty<EmployeeEntityWrapper>(taskData.selEmpEntityWrapList))
+                    && ValneVo.NotNullOrEmpty<EmployeeEntityWrapper>(taskData.selEmpEntityWrapList))
                 {
                     foreach (EmployeeEntityWrapper empEntityWrap in taskData.selEmpEntityWrapList)
                     {
@@ -204,7 +204,7 @@ namespace ZendeNo
                         // allData and 7 is not added.
                         if (empEntityWrap.entityType.Equals(EmployeeEntityWrapper.EmployeeEntityType.Employee))
                         {
-                            MassPatientDataQuery_.LocationEmployeeCriteria loc = NORMETOList.SearchList_GetFirstMatching(
+                            MassPatientDataQuery_.LocationEmployeeCriteria loc = ValneVo.SearchList_GetFirstMatching(
                                                                                     new MassPatientDataQuery_.LocationEmployeeCriteria(empEntityWrap.loc.locid, false),
                                                                                     locEmpCriteria_list,
                                                                                     MassPatientDataQuery_.LocationEmployeeCriteria.CompareLocid());
@@ -218,12 +218,12 @@ namespace ZendeNo
                                 if (loc == null)
                                 {
                                     loc = new MassPatientDataQuery_.LocationEmployeeCriteria(empEntityWrap.loc.locid, false);
-                                    NORMETOList.InsertIntoSortedList<MassPatientDataQuery_.LocationEmployeeCriteria>(
+                                    ValneVo.InsertIntoSortedList<MassPatientDataQuery_.LocationEmployeeCriteria>(
                                                                     ref locEmpCriteria_list,
                                                                     loc,
                                                                     MassPatientDataQuery_.LocationEmployeeCriteria.CompareLocid());
                                 }
-                                NORMETOList.InsertIntoSortedList<Int32>(ref loc.empidList, empEntityWrap.emp.empid, NORMETOInt.CompareNormal());
+                                ValneVo.InsertIntoSortedList<Int32>(ref loc.empidList, empEntityWrap.emp.empid, NORMETOInt.CompareNormal());
                             }
                         }
                         else if (empEntityWrap.entityType.Equals(EmployeeEntityWrapper.EmployeeEntityType.EmployeeGroup))
@@ -233,7 +233,7 @@ namespace ZendeNo
                             // employee.
                             foreach (Int32 empid in empEntityWrap.empGroup.ids)
                             {
-                                MassPatientDataQuery_.LocationEmployeeCriteria loc = NORMETOList.SearchList_GetFirstMatching(
+                                MassPatientDataQuery_.LocationEmployeeCriteria loc = ValneVo.SearchList_GetFirstMatching(
                                                                                         new MassPatientDataQuery_.LocationEmployeeCriteria(empEntityWrap.loc.locid, false),
                                                                                         locEmpCriteria_list,
                                                                                         MassPatientDataQuery_.LocationEmployeeCriteria.CompareLocid());
@@ -244,12 +244,12 @@ namespace ZendeNo
                                     if (loc == null)
                                     {
                                         loc = new MassPatientDataQuery_.LocationEmployeeCriteria(empEntityWrap.loc.locid, false);
-                                        NORMETOList.InsertIntoSortedList<MassPatientDataQuery_.LocationEmployeeCriteria>(
+                                        ValneVo.InsertIntoSortedList<MassPatientDataQuery_.LocationEmployeeCriteria>(
                                                                         ref locEmpCriteria_list,
                                                                         loc,
                                                                         MassPatientDataQuery_.LocationEmployeeCriteria.CompareLocid());
                                     }
-                                    NORMETOList.InsertIntoSortedList<Int32>(ref loc.empidList, empid, NORMETOInt.CompareNormal());
+                                    ValneVo.InsertIntoSortedList<Int32>(ref loc.empidList, empid, NORMETOInt.CompareNormal());
                                 }
                             }
                         }
@@ -257,7 +257,7 @@ namespace ZendeNo
                     // Employees chosen under all locations (-1) are removed from every other
                     // location's entry, so each empid appears in one entry only. Example: entries
                     // -1:[5,7] and 2:[5,9] become -1:[5,7] and 2:[9].
-                    MassPatientDataQuery_.LocationEmployeeCriteria allLocLoc = NORMETOList.SearchList_GetFirstMatching(
+                    MassPatientDataQuery_.LocationEmployeeCriteria allLocLoc = ValneVo.SearchList_GetFirstMatching(
                                                                                 new MassPatientDataQuery_.LocationEmployeeCriteria(-1, false),
                                                                                 locEmpCriteria_list,
                                                                                 MassPatientDataQuery_.LocationEmployeeCriteria.CompareLocid());
@@ -265,7 +265,7 @@ namespace ZendeNo
                     // other entry that could overlap with it.
                     if (locEmpCriteria_list.Count > 1
                         && allLocLoc != null
-                        && NORMETOList.NotNullOrEmpty<Int32>(allLocLoc.empidList))
+                        && ValneVo.NotNullOrEmpty<Int32>(allLocLoc.empidList))
                     {
                         foreach (Int32 empid in allLocLoc.empidList)
                         {
@@ -275,7 +275,7 @@ namespace ZendeNo
                                 // would be removed from the very list the outer loop is walking.
                                 if (!Object.ReferenceEquals(loc, allLocLoc))
                                 {
-                                    NORMETOList.RemoveAllMatching<Int32>(empid, loc.empidList, NORMETOInt.CompareNormal());
+                                    ValneVo.RemoveAllMatching<Int32>(empid, loc.empidList, NORMETOInt.CompareNormal());
                                 }
                             }
                         }
@@ -289,18 +289,18 @@ namespace ZendeNo
             // an employee entry at location 3 give [2, 3].
             if (!selectedAllLocations)
             {
-                if (NORMETOList.NotNullOrEmpty<NORMETOLocation>(taskData.selLocList))
+                if (ValneVo.NotNullOrEmpty<NORMETOLocation>(taskData.selLocList))
                 {
                     foreach (NORMETOLocation loc in taskData.selLocList)
                     {
-                        NORMETOList.InsertIntoSortedList<Int32>(ref locidList, loc.locid, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<Int32>(ref locidList, loc.locid, NORMETOInt.CompareNormal());
                     }
                 }
-                if (NORMETOList.NotNullOrEmpty<EmployeeEntityWrapper>(taskData.selEmpEntityWrapList))
+                if (ValneVo.NotNullOrEmpty<EmployeeEntityWrapper>(taskData.selEmpEntityWrapList))
                 {
                     foreach (EmployeeEntityWrapper empEntityWrap in taskData.selEmpEntityWrapList)
                     {
-                        NORMETOList.InsertIntoSortedList<Int32>(ref locidList, empEntityWrap.loc.locid, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<Int32>(ref locidList, empEntityWrap.loc.locid, NORMETOInt.CompareNormal());
                     }
                 }
             }
@@ -337,7 +337,7 @@ namespace ZendeNo
                 // Read only for the insurance revenue and receivables fields. The list is sorted
                 // by id so that later lookups with Insurance.CompareId can search it.
                 taskData.insurance_insidSorted_list = NORMETOAdmin.Admin.AppDataCont.getInsurances(true, true);
-                NORMETOList.Sort<Insurance>(ref taskData.insurance_insidSorted_list, Insurance.CompareId());
+                ValneVo.Sort<Insurance>(ref taskData.insurance_insidSorted_list, Insurance.CompareId());
             }
 
 
@@ -429,7 +429,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedCompRx);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedCompRx);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
@@ -463,10 +463,10 @@ namespace ZendeNo
                 {
                     // Gathers the ids into acctid_list in sorted order. A null output leaves
                     // acctid_list null, and the rest of the section is skipped.
-                    NORMETOList.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
                 }
 
-                if (NORMETOList.NotNullOrEmpty(acctid_list))
+                if (ValneVo.NotNullOrEmpty(acctid_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving all spectacle and contact lens prescriptions for patients with prescriptions in data range(s)");
                     NORMETOLog.printToLog(logStr);
@@ -477,7 +477,7 @@ namespace ZendeNo
                     progressTracker.TotalActions = acctid_list.Count;
                     // Batches are cut from acctidList. acctid_list is still read for the total in
                     // the log text on every pass.
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(acctid_list);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(acctid_list);
                     Int32 acctidCount = 0;
 
                     // Only these MedComp columns are fetched. Each name is looked up in
@@ -485,19 +485,19 @@ namespace ZendeNo
                     // is kept sorted by name.
                     List<SqlColumn> colList = null;
                     col.name = "id";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "medical_record_date";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "xml";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "mr_start_time";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     SqlColumnCollection mcrx_colColl = new SqlColumnCollection(colList);
                     // The identifier keys this collection in retrievalTable_colColl_list, which is
                     // kept sorted by identifier.
@@ -516,8 +516,8 @@ namespace ZendeNo
 
                         // Queries run 100 patients at a time, and each slice is removed from the
                         // working list. 250 patients take three passes.
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         // Cancel is checked before and after the slice and again just before the
                         // query, so a cancel is noticed within one batch.
@@ -527,14 +527,14 @@ namespace ZendeNo
                         }
 
                         // Counts the patients sent so far, for the "n of N" log text.
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving spectacle and contact lens prescription data, patients ", acctidCount.ToString(), " of ", acctid_list.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedCompRx);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedCompRx);
                         join_table_list = null;
                         // The batch input uses the cursor method and is limited to acctidSubList.
                         // It keeps the same date ranges and criteria as step one.
@@ -558,7 +558,7 @@ namespace ZendeNo
                                                                 taskData.threadWrap);
                         input.dataRetrieval_startEndDateTime_list = taskData.dateTimeStartEndList;
                         input.retrieval_empLocCriteria_list = locEmpCriteria_list;
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, mcrx_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, mcrx_colColl, SqlColumnCollection.CompareIdentifier());
                         output = null;
                         mpdataQ = new MassPatientDataQuery();
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -566,7 +566,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<MedComp>(output.output_mcrx_acctidAndStartDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<MedComp>(output.output_mcrx_acctidAndStartDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized medical record data");
                             NORMETOLog.printToLog(logStr);
@@ -592,25 +592,25 @@ namespace ZendeNo
                                 MedcompRxDataWrapper medCompRxDataWrap = new MedcompRxDataWrapper(acctid, empid, locid, medComp.startDateTime.Value);
                                 // Counts the spectacle and contact lens Rx entries inside the
                                 // record, not the record itself. One record can add several.
-                                medCompRxDataWrap.specRxCount = NORMETOList.getCount<RX.SpectacleRX>(medComp.getSpectacleRXes());
-                                medCompRxDataWrap.clRxCount = NORMETOList.getCount<RX.ContactLensRX>(medComp.getContactLensRXes());
+                                medCompRxDataWrap.specRxCount = ValneVo.getCount<RX.SpectacleRX>(medComp.getSpectacleRXes());
+                                medCompRxDataWrap.clRxCount = ValneVo.getCount<RX.ContactLensRX>(medComp.getContactLensRXes());
 
                                 // The same wrapper goes into four lists, each sorted for a
                                 // different lookup: overall, by doctor, by location, and by doctor
                                 // and location. Changing a wrapper's empid, locid or start time
                                 // after this would leave these lists out of order.
-                                NORMETOList.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_startDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_empidAndStartDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_locidAndStartDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_empidAndLocidAndStartDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_startDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_empidAndStartDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_locidAndStartDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<MedcompRxDataWrapper>(ref taskData.ReportData.medcompRxDataWrap_empidAndLocidAndStartDateTimeSorted_list, medCompRxDataWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
                             }
                         }
 
                         // Advances by the batch size, so the bar reaches TotalActions when the
                         // last batch ends.
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -626,7 +626,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.FramePageData);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.FramePageData);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
@@ -661,36 +661,36 @@ namespace ZendeNo
                     // Patients with frame orders also go into all four follow-up lists, so their
                     // demographics, medical records, invoices and appointments are loaded for
                     // attribution.
-                    NORMETOList.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref invoiceAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref startAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref invoiceAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref startAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
                 }
 
-                if (NORMETOList.NotNullOrEmpty<Int32>(acctid_list))
+                if (ValneVo.NotNullOrEmpty<Int32>(acctid_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving all frame order data for patients with frame order data in date range(s)");
                     NORMETOLog.printToLog(logStr);
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = acctid_list.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(acctid_list);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(acctid_list);
                     Int32 acctidCount = 0;
 
                     List<SqlColumn> colList = null;
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "fpid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "day";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "status";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "fpdeleted";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, FramePageData.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     // The identifier keys this collection among the query's column sets.
                     SqlColumnCollection framePage_colColl = new SqlColumnCollection(colList);
                     framePage_colColl.identifier = "framepage";
@@ -702,22 +702,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving frame order data, patients ", acctidCount.ToString(), " of ", acctid_list.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.FramePageData);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.FramePageData);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                 MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -738,7 +738,7 @@ namespace ZendeNo
                                                                 false,
                                                                 taskData.threadWrap);
                         // The batch uses the same filters as step one: date ranges and locidList.
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, framePage_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, framePage_colColl, SqlColumnCollection.CompareIdentifier());
                         input.dataRetrieval_startEndDateTime_list = taskData.dateTimeStartEndList;
                         input.retrieval_locidList = locidList;
                         output = null;
@@ -748,7 +748,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<FramePageData>(output.output_framePageData_acctidAndFpidSorted_list))
+                        if (ValneVo.NotNullOrEmpty<FramePageData>(output.output_framePageData_acctidAndFpidSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized frame order data");
                             NORMETOLog.printToLog(logStr);
@@ -768,14 +768,14 @@ namespace ZendeNo
                                 // Only the start-time and location lists are filled here. The
                                 // empid-sorted lists are filled after attribution, once empid
                                 // holds its final value.
-                                NORMETOList.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_startDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_locidAndStartDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_startDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_locidAndStartDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -790,7 +790,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.ContactOrder);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.ContactOrder);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
@@ -822,36 +822,36 @@ namespace ZendeNo
                 {
                     // Contact lens order patients join the same four follow-up lists as the frame
                     // order patients.
-                    NORMETOList.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref invoiceAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
-                    NORMETOList.InsertListIntoSortedList(ref startAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref invoiceAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref startAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
                 }
 
-                if (NORMETOList.NotNullOrEmpty<Int32>(acctid_list))
+                if (ValneVo.NotNullOrEmpty<Int32>(acctid_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving all contact lens order data for patients with contact lens order data in date range(s)");
                     NORMETOLog.printToLog(logStr);
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = acctid_list.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(acctid_list);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(acctid_list);
                     Int32 acctidCount = 0;
 
                     List<SqlColumn> colList = null;
                     col.name = "status";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "cldeleted";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "orderid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "orderdt";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, ContactOrder.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     SqlColumnCollection contOrders_colColl = new SqlColumnCollection(colList);
                     contOrders_colColl.identifier = "contorders";
 
@@ -862,22 +862,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving contact lens order data, patients ", acctidCount.ToString(), " of ", acctid_list.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.ContactOrder);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.ContactOrder);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                 MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -898,7 +898,7 @@ namespace ZendeNo
                                                                 false,
                                                                 taskData.threadWrap);
                         // The batch uses the same filters as step one: date ranges and locidList.
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, contOrders_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, contOrders_colColl, SqlColumnCollection.CompareIdentifier());
                         input.dataRetrieval_startEndDateTime_list = taskData.dateTimeStartEndList;
                         input.retrieval_locidList = locidList;
                         output = null;
@@ -908,7 +908,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<ContactOrder>(output.output_contactOrder_acctidAndOrderIdSorted_list))
+                        if (ValneVo.NotNullOrEmpty<ContactOrder>(output.output_contactOrder_acctidAndOrderIdSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized contact lens order data");
                             NORMETOLog.printToLog(logStr);
@@ -926,14 +926,14 @@ namespace ZendeNo
 
                                 // As with frames, the empid-sorted lists are filled only after
                                 // attribution.
-                                NORMETOList.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_startDateTimeSorted_list, contOrderWrap, DataWrapper.CompareStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_locidAndStartDateTimeSorted_list, contOrderWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_startDateTimeSorted_list, contOrderWrap, DataWrapper.CompareStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_locidAndStartDateTimeSorted_list, contOrderWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -953,8 +953,8 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
@@ -984,13 +984,13 @@ namespace ZendeNo
                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
                 // Added to patLocAcctidList, which already holds the order patients when those
                 // passes ran.
-                NORMETOList.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                ValneVo.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
                 // Race is read from medical record xml, so the race fields also send these
                 // patients to the medical record pass.
                 if (taskData.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByRace)
                 || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                 {
-                    NORMETOList.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
                 }
             }
 
@@ -1001,7 +1001,7 @@ namespace ZendeNo
             || taskData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold)
             || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex))
             {
-                if (NORMETOList.NotNullOrEmpty<Int32>(patLocAcctidList))
+                if (ValneVo.NotNullOrEmpty<Int32>(patLocAcctidList))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving patient demographics based on patients with frame orders, contact lens orders and/or invoices in date range(s)");
                     NORMETOLog.printToLog(logStr);
@@ -1013,7 +1013,7 @@ namespace ZendeNo
                     MassPatientDataQuery.Output output = null;
 
                     progressTracker.TotalActions = patLocAcctidList.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(patLocAcctidList);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(patLocAcctidList);
                     Int32 acctidCount = 0;
 
                     // acctid is always fetched. Sex, birthday and xml are added only for the
@@ -1021,23 +1021,23 @@ namespace ZendeNo
                     // last fallback when an order is attributed.
                     List<SqlColumn> colList = null;
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     if (taskData.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsBySex)
                     || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex))
                     {
                         col.name = "patient_sex";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     }
                     if (taskData.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByAgeRange))
                     {
                         col.name = "birthday";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     }
                     if (taskData.dataCategoryList.Contains(DataField.Financial_TotalFramesSold)
                     || taskData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold))
                     {
                         col.name = "xml";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Patient.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     }
                     SqlColumnCollection patients_colColl = new SqlColumnCollection(colList);
                     patients_colColl.identifier = "patients";
@@ -1049,22 +1049,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving patient demographics data, patients ", acctidCount.ToString(), " of ", patLocAcctidList.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Patient);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Patient);
                         join_table_list = null;
                         // Only the account ids limit this batch input. No date ranges or criteria
                         // are set on it.
@@ -1086,7 +1086,7 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, patients_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, patients_colColl, SqlColumnCollection.CompareIdentifier());
                         output = null;
                         mpdataQ = new MassPatientDataQuery();
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -1094,7 +1094,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<Patient>(output.output_patient_acctidSorted_list))
+                        if (ValneVo.NotNullOrEmpty<Patient>(output.output_patient_acctidSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized patient data");
                             NORMETOLog.printToLog(logStr);
@@ -1119,13 +1119,13 @@ namespace ZendeNo
                                 }
                                 // Kept sorted by acctid. The race step and order attribution both
                                 // search this list with CompareAcctid.
-                                NORMETOList.InsertIntoSortedList(ref taskData.ReportData.patientDataWrap_acctidSorted_list, patDataWrap, PatientDataWrapper.CompareAcctid());
+                                ValneVo.InsertIntoSortedList(ref taskData.ReportData.patientDataWrap_acctidSorted_list, patDataWrap, PatientDataWrapper.CompareAcctid());
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -1138,42 +1138,42 @@ namespace ZendeNo
             || taskData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold)
             || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
             {
-                if (NORMETOList.NotNullOrEmpty<Int32>(medCompAcctidList))
+                if (ValneVo.NotNullOrEmpty<Int32>(medCompAcctidList))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving medical records based on patients with frame orders, contact lens orders and/or invoices in date range(s)");
                     NORMETOLog.printToLog(logStr);
                     progressTracker.addLog(logStr);
 
                     List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                    NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                    ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
                     List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                     MassPatientDataQuery.Input input = null;
                     MassPatientDataQuery.Output output = null;
 
                     progressTracker.TotalActions = medCompAcctidList.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(medCompAcctidList);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(medCompAcctidList);
                     Int32 acctidCount = 0;
 
                     // Attribution needs only ids, doctor, location and times. xml is added only
                     // for the race fields, because race is parsed from it below.
                     List<SqlColumn> colList = null;
                     col.name = "id";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "medical_record_date";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "mr_start_time";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     if (taskData.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByRace)
                     || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                     {
                         col.name = "xml";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     }
                     SqlColumnCollection mcs_colColl = new SqlColumnCollection(colList);
                     mcs_colColl.identifier = "mcs";
@@ -1185,22 +1185,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving medical record data, patients ", acctidCount.ToString(), " of ", medCompAcctidList.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
                         join_table_list = null;
                         // Only the account ids limit this batch input. Unlike the exam-count pass
                         // below, no date ranges or criteria are set.
@@ -1222,7 +1222,7 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, mcs_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, mcs_colColl, SqlColumnCollection.CompareIdentifier());
                         output = null;
                         mpdataQ = new MassPatientDataQuery();
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -1230,7 +1230,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<MedComp>(output.output_mcs_acctidAndStartDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<MedComp>(output.output_mcs_acctidAndStartDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized medical record data");
                             NORMETOLog.printToLog(logStr);
@@ -1261,13 +1261,13 @@ namespace ZendeNo
                                 // Both medical record passes add to this one list, which is sorted
                                 // by source table number and id. The other medcomp views are built
                                 // from it once both passes are done.
-                                NORMETOList.InsertIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, medCompWrap, DataWrapper.CompareTableNumberAndId(), false);
+                                ValneVo.InsertIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, medCompWrap, DataWrapper.CompareTableNumberAndId(), false);
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -1284,7 +1284,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
@@ -1314,32 +1314,32 @@ namespace ZendeNo
                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
                 if (output != null)
                 {
-                    NORMETOList.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
                 }
 
-                if (NORMETOList.NotNullOrEmpty<Int32>(acctid_list))
+                if (ValneVo.NotNullOrEmpty<Int32>(acctid_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving all medical records for patients with medical records in date range(s)");
                     NORMETOLog.printToLog(logStr);
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = acctid_list.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(acctid_list);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(acctid_list);
                     Int32 acctidCount = 0;
 
                     List<SqlColumn> colList = null;
                     col.name = "id";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "medical_record_date";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "mr_start_time";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, MedComp.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     SqlColumnCollection mcs_colColl = new SqlColumnCollection(colList);
                     mcs_colColl.identifier = "mcs";
 
@@ -1352,22 +1352,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving medical records, patients ", acctidCount.ToString(), " of ", acctid_list.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.MedComp);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                 MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -1391,7 +1391,7 @@ namespace ZendeNo
                         // ranges and the doctor/location criteria.
                         input.dataRetrieval_startEndDateTime_list = taskData.dateTimeStartEndList;
                         input.retrieval_empLocCriteria_list = locEmpCriteria_list;
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, mcs_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, mcs_colColl, SqlColumnCollection.CompareIdentifier());
                         output = null;
                         mpdataQ = new MassPatientDataQuery();
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -1399,7 +1399,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<MedComp>(output.output_mcs_acctidAndStartDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<MedComp>(output.output_mcs_acctidAndStartDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized medical record data");
                             NORMETOLog.printToLog(logStr);
@@ -1418,13 +1418,13 @@ namespace ZendeNo
                                 // above.
                                 MedcompDataWrapper medCompWrap = new MedcompDataWrapper(sourceTableNumber, id, acctid, empid, locid, medComp.startDateTime.Value);
 
-                                NORMETOList.InsertIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, medCompWrap, DataWrapper.CompareTableNumberAndId(), false);
+                                ValneVo.InsertIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, medCompWrap, DataWrapper.CompareTableNumberAndId(), false);
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -1432,27 +1432,27 @@ namespace ZendeNo
 
             // Runs after both medical record passes, so each view holds records from both. Every
             // view is a different sort order over the same wrapper objects.
-            if (NORMETOList.NotNullOrEmpty<MedcompDataWrapper>(taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list))
+            if (ValneVo.NotNullOrEmpty<MedcompDataWrapper>(taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list))
             {
                 // The race step below searches this acctid and start-time view, so it must be
                 // built before that step.
-                NORMETOList.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_acctidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareAcctidAndStartDateTime(), true);
-                NORMETOList.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_startDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareStartDateTime(), true);
-                NORMETOList.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareEmpidAndStartDateTime(), true);
-                NORMETOList.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareLocidAndStartDateTime(), true);
-                NORMETOList.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
+                ValneVo.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_acctidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareAcctidAndStartDateTime(), true);
+                ValneVo.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_startDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareStartDateTime(), true);
+                ValneVo.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareEmpidAndStartDateTime(), true);
+                ValneVo.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareLocidAndStartDateTime(), true);
+                ValneVo.InsertListIntoSortedList<MedcompDataWrapper>(ref taskData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
 
                 // For order attribution, medical records join the patEmpRecord lists. Those lists
                 // later also take invoices and appointments, with DataWrapper as the common type.
                 if (taskData.dataCategoryList.Contains(DataField.Financial_TotalFramesSold)
                 || taskData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold))
                 {
-                    List<DataWrapper> patEmpRecords = NORMETOList.CastListToBase<MedcompDataWrapper, DataWrapper>(taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list);
-                    NORMETOList.InsertListIntoSortedList<DataWrapper>(
+                    List<DataWrapper> patEmpRecords = ValneVo.CastListToBase<MedcompDataWrapper, DataWrapper>(taskData.ReportData.medcompDataWrap_tableNumberAndIdSorted_list);
+                    ValneVo.InsertListIntoSortedList<DataWrapper>(
                                                 ref taskData.ReportData.patEmpRecordDataWrap_startDateTimeSorted_list,
                                                 patEmpRecords,
                                                 DataWrapper.CompareStartDateTime(), true);
-                    NORMETOList.InsertListIntoSortedList<DataWrapper>(
+                    ValneVo.InsertListIntoSortedList<DataWrapper>(
                                                 ref taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list,
                                                 patEmpRecords,
                                                 DataWrapper.CompareLocidAndStartDateTime(), true);
@@ -1482,7 +1482,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
@@ -1512,26 +1512,26 @@ namespace ZendeNo
                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
                 if (output != null)
                 {
-                    NORMETOList.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
                     if (taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex)
                     || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                     {
-                        NORMETOList.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                        ValneVo.InsertListIntoSortedList(ref patLocAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
                     }
                     if (taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                     {
-                        NORMETOList.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
+                        ValneVo.InsertListIntoSortedList(ref medCompAcctidList, output.acctidList, NORMETOInt.CompareNormal(), false);
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty<Int32>(acctid_list))
+                if (ValneVo.NotNullOrEmpty<Int32>(acctid_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving all invoices for patients with invoices in date range(s)");
                     NORMETOLog.printToLog(logStr);
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = acctid_list.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(acctid_list);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(acctid_list);
                     Int32 acctidCount = 0;
 
                     // Column sets for the invoice table and its two linked tables. The linked sets
@@ -1541,29 +1541,29 @@ namespace ZendeNo
                     SqlColumnCollection trans_pay_colColl = null;
 
                     retrievalTable_list = null;
-                    NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                    ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                     List<SqlColumn> colList = null;
 
                     col.name = "invoiceid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "day";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "void_day";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "quote";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     // xml is fetched only for TopDiagCodesUsedInvoice, the only field that reads
                     // invoice.Diags below.
                     if (taskData.dataCategoryList.Contains(DataField.Records_TopDiagCodesUsedInvoice))
                     {
                         col.name = "xml";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     }
                     invoice_colColl = new SqlColumnCollection(colList);
                     invoice_colColl.identifier = "invoice";
@@ -1581,24 +1581,24 @@ namespace ZendeNo
                     || taskData.dataCategoryList.Contains(DataField.Financial_TotalForInsurancesInAccountsReceivable)
                     || taskData.dataCategoryList.Contains(DataField.Crossover_NumberOfAppointmentsVsTotalBilledOut))
                     {
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.Trans);
-                        NORMETOList.AddValue<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.Trans);
+                        ValneVo.AddValue<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
 
                         colList = null;
                         col.name = "transid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "invoiceid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "pat_bal";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "ins_bal";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "insid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "bc";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "type";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Trans.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         trans_data_colColl = new SqlColumnCollection(colList);
                         trans_data_colColl.identifier = "trans_data";
                     }
@@ -1615,24 +1615,24 @@ namespace ZendeNo
                     || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex)
                     || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                     {
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransP);
-                        NORMETOList.AddValue<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransP);
+                        ValneVo.AddValue<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
 
                         colList = null;
                         col.name = "day";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "transid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "invoiceid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "pat_bal";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "ins_bal";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "insid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "type";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         trans_pay_colColl = new SqlColumnCollection(colList);
                         trans_pay_colColl.identifier = "trans_pay";
                     }
@@ -1646,22 +1646,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving invoice data, patients ", acctidCount.ToString(), " of ", acctid_list.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                 MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -1681,7 +1681,7 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, invoice_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, invoice_colColl, SqlColumnCollection.CompareIdentifier());
 
                         // Second query for the same batch of patients, reading the linked tables.
                         MassPatientDataQuery.Input input2 = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
@@ -1712,7 +1712,7 @@ namespace ZendeNo
                         || taskData.dataCategoryList.Contains(DataField.Financial_TotalForInsurancesInAccountsReceivable)
                         || taskData.dataCategoryList.Contains(DataField.Crossover_NumberOfAppointmentsVsTotalBilledOut))
                         {
-                            NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input2.retrievalTable_colColl_list, trans_data_colColl, SqlColumnCollection.CompareIdentifier());
+                            ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input2.retrievalTable_colColl_list, trans_data_colColl, SqlColumnCollection.CompareIdentifier());
                         }
 
                         if (taskData.dataCategoryList.Contains(DataField.Financial_TotalRevenuePerBillingCategory)
@@ -1726,7 +1726,7 @@ namespace ZendeNo
                         || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex)
                         || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                         {
-                            NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input2.retrievalTable_colColl_list, trans_pay_colColl, SqlColumnCollection.CompareIdentifier());
+                            ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input2.retrievalTable_colColl_list, trans_pay_colColl, SqlColumnCollection.CompareIdentifier());
                         }
 
                         // The invoice query is filtered by the retrieval and billing range lists.
@@ -1744,7 +1744,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
                         {
                             MassPatientDataQuery.Output output2 = null;
                             // With only TopDiagCodesUsedInvoice selected, no linked table is
@@ -1752,7 +1752,7 @@ namespace ZendeNo
                             // ones that requested each table, so output2 is read only when it was
                             // queried.
                             if (input2 != null
-                            && NORMETOList.NotNullOrEmpty<MassPatientDataQuery.Input.RetrievalTable>(input2.retrievalTable_list))
+                            && ValneVo.NotNullOrEmpty<MassPatientDataQuery.Input.RetrievalTable>(input2.retrievalTable_list))
                             {
                                 mpdataQ = new MassPatientDataQuery();
                                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input2, ref output2);
@@ -1770,7 +1770,7 @@ namespace ZendeNo
                                 {
                                     // Diagnosis codes are converted only for the field that uses
                                     // them.
-                                    invoiceWrap.diagCodeList = DiagCode.convertDiagCodes(NORMETOList.ToArray<DiagCode>(invoice.Diags));
+                                    invoiceWrap.diagCodeList = DiagCode.convertDiagCodes(ValneVo.ToArray<DiagCode>(invoice.Diags));
                                 }
                                 // Normalized before the locid-keyed inserts.
                                 if (invoiceWrap.locid == 0)
@@ -1781,10 +1781,10 @@ namespace ZendeNo
                                 // The invoice lists include the id in the sort key, so two
                                 // invoices with the same start time and doctor still have a fixed
                                 // order.
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_startDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareStartDateTimeAndId(), false);
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndStartDateTimeAndId(), false);
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_locidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareLocidAndStartDateTimeAndId(), false);
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_startDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_locidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareLocidAndStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTimeAndId(), false);
 
                                 if (taskData.dataCategoryList.Contains(DataField.Financial_TotalBilledOutPerBillingCategory)
                                 || taskData.dataCategoryList.Contains(DataField.Financial_NumberOfPatientsInAccountsReceivable)
@@ -1796,16 +1796,16 @@ namespace ZendeNo
                                     // Transactions are matched by invoice id in a list sorted by
                                     // invoice id and then transaction id. Every match is attached
                                     // to this invoice's wrapper.
-                                    if (NORMETOList.NotNullOrEmpty<Trans>(output2.output_transData_invoiceIdAndTransIdSorted_list))
+                                    if (ValneVo.NotNullOrEmpty<Trans>(output2.output_transData_invoiceIdAndTransIdSorted_list))
                                     {
                                         trans.invoiceid = (Int32)invoice.id.Value;
-                                        List<Trans> transList = NORMETOList.SearchList_GetAllMatching(trans, output2.output_transData_invoiceIdAndTransIdSorted_list, Trans.CompareInvoiceId());
-                                        if (NORMETOList.NotNullOrEmpty<Trans>(transList))
+                                        List<Trans> transList = ValneVo.SearchList_GetAllMatching(trans, output2.output_transData_invoiceIdAndTransIdSorted_list, Trans.CompareInvoiceId());
+                                        if (ValneVo.NotNullOrEmpty<Trans>(transList))
                                         {
                                             for (Int32 j = 0; j < transList.Count; j++)
                                             {
                                                 TransDataWrapper transWrap = new TransDataWrapper(transList[j]);
-                                                NORMETOList.Add<TransDataWrapper>(ref invoiceWrap.transDataWrapList, transWrap);
+                                                ValneVo.Add<TransDataWrapper>(ref invoiceWrap.transDataWrapList, transWrap);
                                             }
                                         }
                                     }
@@ -1821,11 +1821,11 @@ namespace ZendeNo
                                 || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex)
                                 || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                                 {
-                                    if (NORMETOList.NotNullOrEmpty<TransP>(output2.output_transPay_invoiceIdAndTransIdSorted_list))
+                                    if (ValneVo.NotNullOrEmpty<TransP>(output2.output_transPay_invoiceIdAndTransIdSorted_list))
                                     {
                                         transP.invoiceid = (Int32)invoice.id.Value;
-                                        List<TransP> transPList = NORMETOList.SearchList_GetAllMatching(transP, output2.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceId());
-                                        if (NORMETOList.NotNullOrEmpty<TransP>(transPList))
+                                        List<TransP> transPList = ValneVo.SearchList_GetAllMatching(transP, output2.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceId());
+                                        if (ValneVo.NotNullOrEmpty<TransP>(transPList))
                                         {
                                             for (Int32 j = 0; j < transPList.Count; j++)
                                             {
@@ -1834,11 +1834,11 @@ namespace ZendeNo
                                                 // four lists, so payments can be read through the
                                                 // invoice or by their own start time.
                                                 TransPayDataWrapper transpWrap = new TransPayDataWrapper(transPList[j], invoiceWrap);
-                                                NORMETOList.Add<TransPayDataWrapper>(ref invoiceWrap.transPayDataWrapList, transpWrap);
-                                                NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_startDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareStartDateTimeAndInvoiceIdAndId(), false);
-                                                NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndStartDateTimeAndInvoiceIdAndId(), false);
-                                                NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_locidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareLocidAndStartDateTimeAndInvoiceIdAndId(), false);
-                                                NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndLocidAndStartDateTimeAndInvoiceIdAndId(), false);
+                                                ValneVo.Add<TransPayDataWrapper>(ref invoiceWrap.transPayDataWrapList, transpWrap);
+                                                ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_startDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareStartDateTimeAndInvoiceIdAndId(), false);
+                                                ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndStartDateTimeAndInvoiceIdAndId(), false);
+                                                ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_locidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareLocidAndStartDateTimeAndInvoiceIdAndId(), false);
+                                                ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndLocidAndStartDateTimeAndInvoiceIdAndId(), false);
                                             }
                                         }
                                     }
@@ -1846,9 +1846,9 @@ namespace ZendeNo
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -1861,9 +1861,9 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list, MassPatientDataQuery.Input.JoinOnTable.TransP);
+                ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list, MassPatientDataQuery.Input.JoinOnTable.TransP);
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
                 List<Int32> acctid_list = null;
@@ -1894,17 +1894,17 @@ namespace ZendeNo
                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
                 if (output != null)
                 {
-                    NORMETOList.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
                 }
 
-                if (NORMETOList.NotNullOrEmpty<Int32>(acctid_list))
+                if (ValneVo.NotNullOrEmpty<Int32>(acctid_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving all invoices for patients with invoices with payments in date range(s)");
                     NORMETOLog.printToLog(logStr);
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = acctid_list.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(acctid_list);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(acctid_list);
                     Int32 acctidCount = 0;
 
                     // Only the invoice and payment column sets are needed. Transaction rows are
@@ -1913,23 +1913,23 @@ namespace ZendeNo
                     SqlColumnCollection trans_pay_colColl = null;
 
                     retrievalTable_list = null;
-                    NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                    ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                     List<SqlColumn> colList = null;
 
                     col.name = "invoiceid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "day";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "void_day";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "quote";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     invoice_colColl = new SqlColumnCollection(colList);
                     invoice_colColl.identifier = "invoice";
 
@@ -1939,24 +1939,24 @@ namespace ZendeNo
                     List<MassPatientDataQuery.Input.JoinOnTable> join_table_list2 = null;
                     if (taskData.dataCategoryList.Contains(DataField.Financial_RevenueFromInsurances_BasedOnPaymentDate))
                     {
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransP);
-                        NORMETOList.Add<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list2, MassPatientDataQuery.Input.RetrievalTable.TransP);
+                        ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref join_table_list2, MassPatientDataQuery.Input.JoinOnTable.Invoice);
 
                         colList = null;
                         col.name = "day";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "transid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "invoiceid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "pat_bal";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "ins_bal";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "insid";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         col.name = "type";
-                        NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                        ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, TransP.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                         trans_pay_colColl = new SqlColumnCollection(colList);
                         trans_pay_colColl.identifier = "trans_pay";
                     }
@@ -1970,22 +1970,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving invoice data, patients ", acctidCount.ToString(), " of ", acctid_list.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                 MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -2023,10 +2023,10 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, invoice_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, invoice_colColl, SqlColumnCollection.CompareIdentifier());
                         if (taskData.dataCategoryList.Contains(DataField.Financial_RevenueFromInsurances_BasedOnPaymentDate))
                         {
-                            NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input2.retrievalTable_colColl_list, trans_pay_colColl, SqlColumnCollection.CompareIdentifier());
+                            ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input2.retrievalTable_colColl_list, trans_pay_colColl, SqlColumnCollection.CompareIdentifier());
                         }
 
                         // The invoice query keeps its ranges on the join. The payment query takes
@@ -2043,11 +2043,11 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
                         {
                             MassPatientDataQuery.Output output2 = null;
                             if (input2 != null
-                            && NORMETOList.NotNullOrEmpty<MassPatientDataQuery.Input.RetrievalTable>(input2.retrievalTable_list))
+                            && ValneVo.NotNullOrEmpty<MassPatientDataQuery.Input.RetrievalTable>(input2.retrievalTable_list))
                             {
                                 mpdataQ = new MassPatientDataQuery();
                                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input2, ref output2);
@@ -2064,38 +2064,38 @@ namespace ZendeNo
                                     invoiceWrap.locid = 1;
                                 }
 
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_startDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareStartDateTimeAndId(), false);
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndStartDateTimeAndId(), false);
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_locidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareLocidAndStartDateTimeAndId(), false);
-                                NORMETOList.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_startDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_locidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareLocidAndStartDateTimeAndId(), false);
+                                ValneVo.InsertIntoSortedList<InvoiceDataWrapper>(ref taskData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, invoiceWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTimeAndId(), false);
 
                                 // output2 is non-null here, because this block always requests
                                 // TransP. Payments are attached and indexed the same way as in the
                                 // invoice-date pass.
                                 if (taskData.dataCategoryList.Contains(DataField.Financial_RevenueFromInsurances_BasedOnPaymentDate)
-                                && NORMETOList.NotNullOrEmpty<TransP>(output2.output_transPay_invoiceIdAndTransIdSorted_list))
+                                && ValneVo.NotNullOrEmpty<TransP>(output2.output_transPay_invoiceIdAndTransIdSorted_list))
                                 {
                                     transP.invoiceid = (Int32)invoice.id.Value;
-                                    List<TransP> transPList = NORMETOList.SearchList_GetAllMatching(transP, output2.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceId());
-                                    if (NORMETOList.NotNullOrEmpty<TransP>(transPList))
+                                    List<TransP> transPList = ValneVo.SearchList_GetAllMatching(transP, output2.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceId());
+                                    if (ValneVo.NotNullOrEmpty<TransP>(transPList))
                                     {
                                         for (Int32 j = 0; j < transPList.Count; j++)
                                         {
                                             TransPayDataWrapper transpWrap = new TransPayDataWrapper(transPList[j], invoiceWrap);
-                                            NORMETOList.Add<TransPayDataWrapper>(ref invoiceWrap.transPayDataWrapList, transpWrap);
-                                            NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_startDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareStartDateTimeAndInvoiceIdAndId(), false);
-                                            NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndStartDateTimeAndInvoiceIdAndId(), false);
-                                            NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_locidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareLocidAndStartDateTimeAndInvoiceIdAndId(), false);
-                                            NORMETOList.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndLocidAndStartDateTimeAndInvoiceIdAndId(), false);
+                                            ValneVo.Add<TransPayDataWrapper>(ref invoiceWrap.transPayDataWrapList, transpWrap);
+                                            ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_startDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareStartDateTimeAndInvoiceIdAndId(), false);
+                                            ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndStartDateTimeAndInvoiceIdAndId(), false);
+                                            ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_locidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareLocidAndStartDateTimeAndInvoiceIdAndId(), false);
+                                            ValneVo.InsertIntoSortedList<TransPayDataWrapper>(ref taskData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, transpWrap, TransPayDataWrapper.CompareEmpidAndLocidAndStartDateTimeAndInvoiceIdAndId(), false);
                                         }
                                     }
                                 }
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -2106,7 +2106,7 @@ namespace ZendeNo
             if (taskData.dataCategoryList.Contains(DataField.Financial_TotalFramesSold)
             || taskData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold))
             {
-                if (NORMETOList.NotNullOrEmpty<Int32>(invoiceAcctidList))
+                if (ValneVo.NotNullOrEmpty<Int32>(invoiceAcctidList))
                 {
                     List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
                     List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
@@ -2119,26 +2119,26 @@ namespace ZendeNo
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = invoiceAcctidList.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(invoiceAcctidList);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(invoiceAcctidList);
                     Int32 acctidCount = 0;
 
                     SqlColumnCollection invoice_colColl = null;
 
                     List<SqlColumn> colList = null;
                     col.name = "invoiceid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "day";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "void_day";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "quote";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Invoice.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     invoice_colColl = new SqlColumnCollection(colList);
                     invoice_colColl.identifier = "invoice";
 
@@ -2151,22 +2151,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving invoice data, patients ", acctidCount.ToString(), " of ", invoiceAcctidList.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Invoice);
                         join_table_list = null;
                         // Only the account ids limit this input. No date ranges or criteria are
                         // set.
@@ -2188,7 +2188,7 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, invoice_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, invoice_colColl, SqlColumnCollection.CompareIdentifier());
                         output = null;
                         mpdataQ = new MassPatientDataQuery();
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -2196,7 +2196,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<Invoice>(output.output_inv_acctidAndDateTimeSorted_list))
                         {
 
                             for (Int32 i = 0; i < output.output_inv_acctidAndDateTimeSorted_list.Count; i++)
@@ -2211,14 +2211,14 @@ namespace ZendeNo
 
                                 // Added as DataWrapper, so invoices compete with medical records
                                 // and appointments when the nearest record is chosen.
-                                NORMETOList.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_startDateTimeSorted_list, invoiceWrap, DataWrapper.CompareStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, invoiceWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_startDateTimeSorted_list, invoiceWrap, DataWrapper.CompareStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, invoiceWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -2241,7 +2241,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = null;
                 MassPatientDataQuery.Output output = null;
@@ -2271,46 +2271,46 @@ namespace ZendeNo
                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
                 if (output != null)
                 {
-                    NORMETOList.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertListIntoSortedList(ref acctid_list, output.acctidList, NORMETOInt.CompareNormal(), false);
                 }
 
-                if (NORMETOList.NotNullOrEmpty<Int32>(acctid_list))
+                if (ValneVo.NotNullOrEmpty<Int32>(acctid_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving all appointments for patients with appointments in date range(s)");
                     NORMETOLog.printToLog(logStr);
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = acctid_list.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(acctid_list);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(acctid_list);
                     Int32 acctidCount = 0;
 
                     List<SqlColumn> colList = null;
                     col.name = "schedid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "mdate";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "mtime";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "showed";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "si";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "signedout";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "deleted";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "eppointid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "created_date";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "xml";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     SqlColumnCollection appts_colColl = new SqlColumnCollection(colList);
                     appts_colColl.identifier = "appts";
 
@@ -2323,22 +2323,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving appointment data, patients ", acctidCount.ToString(), " of ", acctid_list.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
                         join_table_list = null;
                         input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                 MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -2358,7 +2358,7 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, appts_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, appts_colColl, SqlColumnCollection.CompareIdentifier());
                         // The batch uses the same ranges and criteria as step one.
                         input.dataRetrieval_startEndDateTime_list = taskData.dateTimeStartEndList;
                         input.retrieval_empLocCriteria_list = locEmpCriteria_list;
@@ -2369,7 +2369,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<Schedule>(output.output_appt_acctidAndDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<Schedule>(output.output_appt_acctidAndDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized appointment data");
                             NORMETOLog.printToLog(logStr);
@@ -2385,16 +2385,16 @@ namespace ZendeNo
                                     apptWrap.locid = 1;
                                 }
 
-                                NORMETOList.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_startDateTimeSorted_list, apptWrap, DataWrapper.CompareStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_empidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_locidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_startDateTimeSorted_list, apptWrap, DataWrapper.CompareStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_empidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_locidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<AppointmentDataWrapper>(ref taskData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -2403,7 +2403,7 @@ namespace ZendeNo
             if (taskData.dataCategoryList.Contains(DataField.Financial_TotalFramesSold)
             || taskData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold))
             {
-                if (NORMETOList.NotNullOrEmpty<Int32>(startAcctidList))
+                if (ValneVo.NotNullOrEmpty<Int32>(startAcctidList))
                 {
                     List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
                     List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
@@ -2416,24 +2416,24 @@ namespace ZendeNo
                     progressTracker.addLog(logStr);
 
                     progressTracker.TotalActions = startAcctidList.Count;
-                    List<Int32> acctidList = NORMETOList.getNewList<Int32>(startAcctidList);
+                    List<Int32> acctidList = ValneVo.getNewList<Int32>(startAcctidList);
                     Int32 acctidCount = 0;
 
                     List<SqlColumn> colList = null;
                     col.name = "schedid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "acctid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "empid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "mdate";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "mtime";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "deleted";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     col.name = "locid";
-                    NORMETOList.InsertIntoSortedList(ref colList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
+                    ValneVo.InsertIntoSortedList(ref colList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(col, Schedule.SqlColumnListStatic, SqlColumn.CompareName()), SqlColumn.CompareName());
                     SqlColumnCollection appts_colColl = new SqlColumnCollection(colList);
                     appts_colColl.identifier = "appts";
 
@@ -2446,22 +2446,22 @@ namespace ZendeNo
                             return;
                         }
 
-                        List<Int32> acctidSubList = NORMETOList.GetRange<Int32>(acctidList, 0, 100);
-                        NORMETOList.RemoveRange<Int32>(acctidList, 0, 100);
+                        List<Int32> acctidSubList = ValneVo.GetRange<Int32>(acctidList, 0, 100);
+                        ValneVo.RemoveRange<Int32>(acctidList, 0, 100);
 
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                         {
                             return;
                         }
 
-                        acctidCount += NORMETOList.getCount<Int32>(acctidSubList);
+                        acctidCount += ValneVo.getCount<Int32>(acctidSubList);
 
                         logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "retrieving appointment data, patients ", acctidCount.ToString(), " of ", startAcctidList.Count.ToString());
                         NORMETOLog.printToLog(logStr);
                         progressTracker.addLog(logStr);
 
                         retrievalTable_list = null;
-                        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
+                        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.Schedule);
                         join_table_list = null;
                         // Only the account ids limit this input. No date ranges or criteria are
                         // set.
@@ -2483,7 +2483,7 @@ namespace ZendeNo
                                                                 null,
                                                                 false,
                                                                 taskData.threadWrap);
-                        NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, appts_colColl, SqlColumnCollection.CompareIdentifier());
+                        ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, appts_colColl, SqlColumnCollection.CompareIdentifier());
                         output = null;
                         mpdataQ = new MassPatientDataQuery();
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -2491,7 +2491,7 @@ namespace ZendeNo
                             return;
                         }
                         mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                        if (NORMETOList.NotNullOrEmpty<Schedule>(output.output_appt_acctidAndDateTimeSorted_list))
+                        if (ValneVo.NotNullOrEmpty<Schedule>(output.output_appt_acctidAndDateTimeSorted_list))
                         {
                             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized appointment data");
                             NORMETOLog.printToLog(logStr);
@@ -2508,14 +2508,14 @@ namespace ZendeNo
 
                                 // These go into the patEmpRecord lists only, next to the medical
                                 // records and invoices.
-                                NORMETOList.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_startDateTimeSorted_list, apptWrap, DataWrapper.CompareStartDateTime(), true);
-                                NORMETOList.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_startDateTimeSorted_list, apptWrap, DataWrapper.CompareStartDateTime(), true);
+                                ValneVo.InsertIntoSortedList<DataWrapper>(ref taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, apptWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
                             }
                         }
 
-                        progressTracker.incrementAction(NORMETOList.getCount<Int32>(acctidSubList));
+                        progressTracker.incrementAction(ValneVo.getCount<Int32>(acctidSubList));
                     }
-                    while (NORMETOList.NotNullOrEmpty<Int32>(acctidList));
+                    while (ValneVo.NotNullOrEmpty<Int32>(acctidList));
                 }
             }
 
@@ -2536,7 +2536,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSched);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSched);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                                     MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -2557,9 +2557,9 @@ namespace ZendeNo
                                                                                     false,
                                                                                     taskData.threadWrap);
                 // Every EmpSched column is fetched.
-                SqlColumnCollection empsched_colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(EmpSched.SqlColumnListStatic));
+                SqlColumnCollection empsched_colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(EmpSched.SqlColumnListStatic));
                 empsched_colColl.identifier = "empsched";
-                NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, empsched_colColl, SqlColumnCollection.CompareIdentifier());
+                ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, empsched_colColl, SqlColumnCollection.CompareIdentifier());
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
 
                 MassPatientDataQuery.Output output = null;
@@ -2569,7 +2569,7 @@ namespace ZendeNo
                     return;
                 }
                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                NORMETOList.Add<MassPatientDataQuery.Output>(ref outputList, output);
+                ValneVo.Add<MassPatientDataQuery.Output>(ref outputList, output);
             }
 
             // Receives the computed day schedules for every location, doctor and range.
@@ -2586,7 +2586,7 @@ namespace ZendeNo
                 progressTracker.addLog(logStr);
 
                 List<MassPatientDataQuery.Input.RetrievalTable> retrievalTable_list = null;
-                NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSchedDay);
+                ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTable_list, MassPatientDataQuery.Input.RetrievalTable.EmpSchedDay);
                 List<MassPatientDataQuery.Input.JoinOnTable> join_table_list = null;
                 MassPatientDataQuery.Input input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.List,
                                                                                     MassPatientDataQuery.Input.RetrievalMethod.UsingCursor,
@@ -2606,9 +2606,9 @@ namespace ZendeNo
                                                                                     null,
                                                                                     false,
                                                                                     taskData.threadWrap);
-                SqlColumnCollection empschedday_colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(EmpSchedDay.SqlColumnListStatic));
+                SqlColumnCollection empschedday_colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(EmpSchedDay.SqlColumnListStatic));
                 empschedday_colColl.identifier = "empschedday";
-                NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, empschedday_colColl, SqlColumnCollection.CompareIdentifier());
+                ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref input.retrievalTable_colColl_list, empschedday_colColl, SqlColumnCollection.CompareIdentifier());
                 input.dataRetrieval_startEndDateTime_list = taskData.dateTimeStartEndList;
                 input.retrieval_empLocCriteria_list = locEmpCriteria_list;
 
@@ -2619,7 +2619,7 @@ namespace ZendeNo
                     return;
                 }
                 mpdataQ.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input, ref output);
-                NORMETOList.Add<MassPatientDataQuery.Output>(ref outputList, output);
+                ValneVo.Add<MassPatientDataQuery.Output>(ref outputList, output);
             }
 
             logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "done retrieving data from database");
@@ -2657,7 +2657,7 @@ namespace ZendeNo
 
                 // Every location in the practice is walked, not only the selected ones.
                 List<NORMETOLocation> loc_list = NORMETOAdmin.Admin.AppDataCont.getLocations(true, true);
-                NORMETOList.Sort<NORMETOLocation>(ref loc_list, NORMETOLocation.CompareLocid());
+                ValneVo.Sort<NORMETOLocation>(ref loc_list, NORMETOLocation.CompareLocid());
 
                 foreach (NORMETOLocation loc in loc_list)
                 {
@@ -2674,19 +2674,19 @@ namespace ZendeNo
                             search_empSched.empid = empid;
                             // The doctor's base and day schedules are picked out by empid before
                             // the period is computed.
-                            List<EmpSched> empSched_sublist1 = NORMETOList.SearchList_GetAllMatching(search_empSched,
+                            List<EmpSched> empSched_sublist1 = ValneVo.SearchList_GetAllMatching(search_empSched,
                                                                                                     empSched_list,
                                                                                                     EmpSched.CompareEmpid());
 
                             EmpSchedDay search_empSchedDay = new EmpSchedDay();
                             search_empSchedDay.empid = empid;
-                            List<EmpSchedDay> empSchedDay_sublist1 = NORMETOList.SearchList_GetAllMatching(search_empSchedDay,
+                            List<EmpSchedDay> empSchedDay_sublist1 = ValneVo.SearchList_GetAllMatching(search_empSchedDay,
                                                                                                         combinedEmpSchedDay_list,
                                                                                                         EmpSchedDay.CompareEmpid());
                             // startTime and endTime must both be set on every range, because
                             // .Value throws otherwise. The period is computed in Actual mode.
                             List<EmpSchedDay> empSchedDay_sublist2 = EmpSchedDayWrapper.getEmpSchedDayList(
-                                                                            NORMETOList.CastListToDerived<Record, EmpSchedDayWrapper>(
+                                                                            ValneVo.CastListToDerived<Record, EmpSchedDayWrapper>(
                                                                                 EmpSchedDayWrapper.getUniqueForPeriod(
                                                                                                         NORMETOAdmin.Admin,
                                                                                                         empid,
@@ -2699,7 +2699,7 @@ namespace ZendeNo
                                                                                                         empSchedDay_sublist1)));
                             // Results from every combination are merged into one list sorted by
                             // empid, locid and date.
-                            NORMETOList.InsertListIntoSortedList<EmpSchedDay>(ref empSchedDay_list, empSchedDay_sublist2, NORMETOObject.CompareEmpidAndLocidAndDateTime(), false);
+                            ValneVo.InsertListIntoSortedList<EmpSchedDay>(ref empSchedDay_list, empSchedDay_sublist2, NORMETOObject.CompareEmpidAndLocidAndDateTime(), false);
                         }
                     }
                 }
@@ -2710,7 +2710,7 @@ namespace ZendeNo
             if (taskData.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByRace)
             || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
             {
-                if (NORMETOList.NotNullOrEmpty<MedcompDataWrapper>(taskData.ReportData.medcompDataWrap_acctidAndStartDateTimeSorted_list))
+                if (ValneVo.NotNullOrEmpty<MedcompDataWrapper>(taskData.ReportData.medcompDataWrap_acctidAndStartDateTimeSorted_list))
                 {
                     PatientDataWrapper patDataWrapToSearch = new PatientDataWrapper();
                     MedcompDataWrapper medCompToSearch;
@@ -2721,11 +2721,11 @@ namespace ZendeNo
                     {
                         MedcompDataWrapper medCompWrap = taskData.ReportData.medcompDataWrap_acctidAndStartDateTimeSorted_list[i];
                         patDataWrapToSearch.acctid = medCompWrap.acctid;
-                        if (NORMETOList.SearchList_GetFirstMatching<PatientDataWrapper>(patDataWrapToSearch, taskData.ReportData.patientDataWrap_acctidSorted_list, PatientDataWrapper.CompareAcctid()) == null)
+                        if (ValneVo.SearchList_GetFirstMatching<PatientDataWrapper>(patDataWrapToSearch, taskData.ReportData.patientDataWrap_acctidSorted_list, PatientDataWrapper.CompareAcctid()) == null)
                         {
                             PatientDataWrapper patDataWrap = new PatientDataWrapper();
                             patDataWrap.acctid = medCompWrap.acctid;
-                            NORMETOList.InsertIntoSortedList<PatientDataWrapper>(ref taskData.ReportData.patientDataWrap_acctidSorted_list, patDataWrap, PatientDataWrapper.CompareAcctid());
+                            ValneVo.InsertIntoSortedList<PatientDataWrapper>(ref taskData.ReportData.patientDataWrap_acctidSorted_list, patDataWrap, PatientDataWrapper.CompareAcctid());
                         }
                     }
 
@@ -2736,8 +2736,8 @@ namespace ZendeNo
                     {
                         PatientDataWrapper patDataWrap = taskData.ReportData.patientDataWrap_acctidSorted_list[i];
                         medCompToSearch.acctid = patDataWrap.acctid;
-                        List<MedcompDataWrapper> medCompList = NORMETOList.SearchList_GetAllMatching(medCompToSearch, taskData.ReportData.medcompDataWrap_acctidAndStartDateTimeSorted_list, MedcompDataWrapper.CompareAcctid());
-                        if (NORMETOList.NotNullOrEmpty(medCompList))
+                        List<MedcompDataWrapper> medCompList = ValneVo.SearchList_GetAllMatching(medCompToSearch, taskData.ReportData.medcompDataWrap_acctidAndStartDateTimeSorted_list, MedcompDataWrapper.CompareAcctid());
+                        if (ValneVo.NotNullOrEmpty(medCompList))
                         {
                             // The matches come from a list sorted by account and then start time,
                             // so walking from the end tries the latest record first. Example: if
@@ -2749,7 +2749,7 @@ namespace ZendeNo
                                 if (!String.IsNullOrEmpty(medCompWrap.raceCodeStr))
                                 {
                                     raceSiToSearch.Code = medCompWrap.raceCodeStr;
-                                    SelectableItem raceSi = NORMETOList.SearchList_GetFirstMatching(raceSiToSearch, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                                    SelectableItem raceSi = ValneVo.SearchList_GetFirstMatching(raceSiToSearch, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                                     // Codes not found in the race list are skipped and the next
                                     // older record is tried. A patient with no known code keeps
                                     // raceSi unset.
@@ -2770,7 +2770,7 @@ namespace ZendeNo
             if (taskData.dataCategoryList.Contains(DataField.Appointments_NumberOfAppointmentSlotsAvailable)
             || taskData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerAppointmentSlot))
             {
-                if (NORMETOList.NotNullOrEmpty<EmpSchedDay>(empSchedDay_list))
+                if (ValneVo.NotNullOrEmpty<EmpSchedDay>(empSchedDay_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized doctor schedule data");
                     NORMETOLog.printToLog(logStr);
@@ -2789,9 +2789,9 @@ namespace ZendeNo
                         {
                             empSchedWrap.locid = 1;
                         }
-                        NORMETOList.InsertIntoSortedList<EmpSchedDataWrapper>(ref taskData.ReportData.empSchedDataWrap_empidAndStartDateTimeSorted_list, empSchedWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
-                        NORMETOList.InsertIntoSortedList<EmpSchedDataWrapper>(ref taskData.ReportData.empSchedDataWrap_locidAndStartDateTimeSorted_list, empSchedWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
-                        NORMETOList.InsertIntoSortedList<EmpSchedDataWrapper>(ref taskData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, empSchedWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
+                        ValneVo.InsertIntoSortedList<EmpSchedDataWrapper>(ref taskData.ReportData.empSchedDataWrap_empidAndStartDateTimeSorted_list, empSchedWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
+                        ValneVo.InsertIntoSortedList<EmpSchedDataWrapper>(ref taskData.ReportData.empSchedDataWrap_locidAndStartDateTimeSorted_list, empSchedWrap, DataWrapper.CompareLocidAndStartDateTime(), true);
+                        ValneVo.InsertIntoSortedList<EmpSchedDataWrapper>(ref taskData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, empSchedWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
                     }
                 }
             }
@@ -2803,7 +2803,7 @@ namespace ZendeNo
             // first, then records at every location, then the patient's doctor id from xml.
             if (taskData.dataCategoryList.Contains(DataField.Financial_TotalFramesSold))
             {
-                if (NORMETOList.NotNullOrEmpty<FramePageDataWrapper>(taskData.ReportData.framePageDataWrap_startDateTimeSorted_list))
+                if (ValneVo.NotNullOrEmpty<FramePageDataWrapper>(taskData.ReportData.framePageDataWrap_startDateTimeSorted_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized frame order data");
                     NORMETOLog.printToLog(logStr);
@@ -2820,7 +2820,7 @@ namespace ZendeNo
                         }
                         // Searches by locid alone, in a list sorted with locid first, for the
                         // records at the order's location.
-                        List<DataWrapper> loc_medCompDataWrapList = NORMETOList.SearchList_GetAllMatching<DataWrapper>(new DataWrapper() { locid = framePageDataWrap.locid }, taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                        List<DataWrapper> loc_medCompDataWrapList = ValneVo.SearchList_GetAllMatching<DataWrapper>(new DataWrapper() { locid = framePageDataWrap.locid }, taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         // unique_empidList_selDoc is null when docEmpList was empty.
                         DataWrapper startingWrap = DataWrapper.getStartingNearestToDate(taskData.threadWrap, framePageDataWrap.startDateTime, loc_medCompDataWrapList, unique_empidList_selDoc);
                         if (startingWrap == null)
@@ -2836,7 +2836,7 @@ namespace ZendeNo
                         else
                         {
                             patData.acctid = framePageDataWrap.acctid;
-                            PatientDataWrapper currentPatientFromList = NORMETOList.SearchList_GetFirstMatching<PatientDataWrapper>(patData, taskData.ReportData.patientDataWrap_acctidSorted_list, PatientDataWrapper.CompareAcctid());
+                            PatientDataWrapper currentPatientFromList = ValneVo.SearchList_GetFirstMatching<PatientDataWrapper>(patData, taskData.ReportData.patientDataWrap_acctidSorted_list, PatientDataWrapper.CompareAcctid());
                             // A docEmpid of 0 or less counts as no doctor. The order then keeps
                             // the empid it was built with.
                             if (currentPatientFromList != null
@@ -2846,8 +2846,8 @@ namespace ZendeNo
                             }
                         }
                         // Inserted only now that empid is final, because both lists key on it.
-                        NORMETOList.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_empidAndStartDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
-                        NORMETOList.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_empidAndLocidAndStartDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
+                        ValneVo.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_empidAndStartDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
+                        ValneVo.InsertIntoSortedList<FramePageDataWrapper>(ref taskData.ReportData.framePageDataWrap_empidAndLocidAndStartDateTimeSorted_list, framePageDataWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
                     }
                 }
             }
@@ -2857,7 +2857,7 @@ namespace ZendeNo
             // Contact lens attribution, with the same three fallbacks as frame orders.
             if (taskData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold))
             {
-                if (NORMETOList.NotNullOrEmpty<ContactOrderDataWrapper>(taskData.ReportData.contOrderDataWrap_startDateTimeSorted_list))
+                if (ValneVo.NotNullOrEmpty<ContactOrderDataWrapper>(taskData.ReportData.contOrderDataWrap_startDateTimeSorted_list))
                 {
                     logStr = string.Concat(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true), "generating and organizing optimized contact lens order data");
                     NORMETOLog.printToLog(logStr);
@@ -2871,7 +2871,7 @@ namespace ZendeNo
                         {
                             contOrderWrap.locid = 1;
                         }
-                        List<DataWrapper> loc_medCompDataWrapList = NORMETOList.SearchList_GetAllMatching<DataWrapper>(new DataWrapper() { locid = contOrderWrap.locid }, taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                        List<DataWrapper> loc_medCompDataWrapList = ValneVo.SearchList_GetAllMatching<DataWrapper>(new DataWrapper() { locid = contOrderWrap.locid }, taskData.ReportData.patEmpRecordDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         // unique_empidList_selDoc is null when docEmpList was empty.
                         DataWrapper startingWrap = DataWrapper.getStartingNearestToDate(taskData.threadWrap, contOrderWrap.startDateTime, loc_medCompDataWrapList, unique_empidList_selDoc);
                         if (startingWrap == null)
@@ -2886,7 +2886,7 @@ namespace ZendeNo
                         else
                         {
                             patData.acctid = contOrderWrap.acctid;
-                            PatientDataWrapper currentPatientFromList = NORMETOList.SearchList_GetFirstMatching<PatientDataWrapper>(patData, taskData.ReportData.patientDataWrap_acctidSorted_list, PatientDataWrapper.CompareAcctid());
+                            PatientDataWrapper currentPatientFromList = ValneVo.SearchList_GetFirstMatching<PatientDataWrapper>(patData, taskData.ReportData.patientDataWrap_acctidSorted_list, PatientDataWrapper.CompareAcctid());
                             if (currentPatientFromList != null
                             && currentPatientFromList.docEmpid > 0)
                             {
@@ -2894,8 +2894,8 @@ namespace ZendeNo
                             }
                         }
                         // Inserted only after empid is final, because both lists key on it.
-                        NORMETOList.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_empidAndStartDateTimeSorted_list, contOrderWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
-                        NORMETOList.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_empidAndLocidAndStartDateTimeSorted_list, contOrderWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
+                        ValneVo.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_empidAndStartDateTimeSorted_list, contOrderWrap, DataWrapper.CompareEmpidAndStartDateTime(), true);
+                        ValneVo.InsertIntoSortedList<ContactOrderDataWrapper>(ref taskData.ReportData.contOrderDataWrap_empidAndLocidAndStartDateTimeSorted_list, contOrderWrap, DataWrapper.CompareEmpidAndLocidAndStartDateTime(), true);
                     }
                 }
             }

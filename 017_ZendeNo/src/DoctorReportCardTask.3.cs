@@ -45,7 +45,7 @@ namespace ZendeNo
             if (drcData.progressTracker == null)
             {
                 ProgressView progressView = null;
-                if (NORMETOList.NotNullOrEmpty(drcData.ctrlList))
+                if (ValneVo.NotNullOrEmpty(drcData.ctrlList))
                 {
                     foreach (var v in drcData.ctrlList)
                     {
@@ -77,7 +77,7 @@ namespace ZendeNo
             // All three checks run before stopping, so every missing parameter is reported in one
             // pass. Either an employee list or a location list is enough.
             bool stopProcessing = false;
-            if (NORMETOList.NotNullOrEmpty(drcData.selEmpEntityWrapList) == false && NORMETOList.NotNullOrEmpty(drcData.selLocList) == false)
+            if (ValneVo.NotNullOrEmpty(drcData.selEmpEntityWrapList) == false && ValneVo.NotNullOrEmpty(drcData.selLocList) == false)
             {
                 stopProcessing = true;
                 message = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: Employee list and Location list are empty";
@@ -85,7 +85,7 @@ namespace ZendeNo
                 NORMETOLog.printToLog(message, Color.DarkRed);
             }
 
-            if (NORMETOList.NotNullOrEmpty(drcData.dateTimeStartEndList) == false)
+            if (ValneVo.NotNullOrEmpty(drcData.dateTimeStartEndList) == false)
             {
                 stopProcessing = true;
                 message = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: Date Range list is empty";
@@ -93,7 +93,7 @@ namespace ZendeNo
                 NORMETOLog.printToLog(message, Color.DarkRed);
             }
 
-            if (NORMETOList.NotNullOrEmpty(drcData.dataCategoryList) == false)
+            if (ValneVo.NotNullOrEmpty(drcData.dataCategoryList) == false)
             {
                 stopProcessing = true;
                 message = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: Data Category list is empty";
@@ -119,8 +119,8 @@ namespace ZendeNo
             // With no split, the chosen ranges are copied and sorted by start time as given.
             if (drcData.dataDateSplitTimePeriod.Equals(TimePeriod.None))
             {
-                newDateTimeStartEndList = NORMETOList.getNewList(drcData.dateTimeStartEndList);
-                NORMETOList.Sort(ref newDateTimeStartEndList, DateTimeStartEnd.CompareStartTime());
+                newDateTimeStartEndList = ValneVo.getNewList(drcData.dateTimeStartEndList);
+                ValneVo.Sort(ref newDateTimeStartEndList, DateTimeStartEnd.CompareStartTime());
             }
             else
             {
@@ -146,7 +146,7 @@ namespace ZendeNo
                     {
                         newDateTimeStartEndList_day = DateTimeHelpers.splitDateTimeStartEndByYear(dateTimeStartEnd.startTime, dateTimeStartEnd.endTime);
                     }
-                    NORMETOList.InsertListIntoSortedList(ref newDateTimeStartEndList, newDateTimeStartEndList_day, DateTimeStartEnd.CompareStartTime(), false);
+                    ValneVo.InsertListIntoSortedList(ref newDateTimeStartEndList, newDateTimeStartEndList_day, DateTimeStartEnd.CompareStartTime(), false);
                 }
             }
 
@@ -184,11 +184,11 @@ namespace ZendeNo
                     dateRangeDefn.description = dateTimeStartEnd.startTime.Value.ToString("yyyy");
                 }
 
-                NORMETOList.Add(ref drcData.dateRangeDefinitionList, dateRangeDefn);
+                ValneVo.Add(ref drcData.dateRangeDefinitionList, dateRangeDefn);
             }
 
 
-            if (NORMETOList.NotNullOrEmpty(drcData.selEmpEntityWrapList))
+            if (ValneVo.NotNullOrEmpty(drcData.selEmpEntityWrapList))
             {
                 message = NORMETOStackTrace.getTypeAndMethodStr(true) + "generating doctor and group data containers";
                 NORMETOLog.printToLog(message);
@@ -208,11 +208,11 @@ namespace ZendeNo
                         empEntityDataWrap = new EmployeeEntityDataWrapper(empEntityWrap.empGroup, empEntityWrap.loc);
                     }
 
-                    NORMETOList.InsertIntoSortedList(ref drcData.empDataWrap_empidSorted_list, empEntityDataWrap, EmployeeEntityDataWrapper.CompareEntityTypeAndEmpidAndGroupNameAndLocid());
+                    ValneVo.InsertIntoSortedList(ref drcData.empDataWrap_empidSorted_list, empEntityDataWrap, EmployeeEntityDataWrapper.CompareEntityTypeAndEmpidAndGroupNameAndLocid());
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(drcData.selLocList))
+            if (ValneVo.NotNullOrEmpty(drcData.selLocList))
             {
                 message = NORMETOStackTrace.getTypeAndMethodStr(true) + "generating location data containers";
                 NORMETOLog.printToLog(message);
@@ -222,7 +222,7 @@ namespace ZendeNo
                     // Location containers are kept sorted by locid, and -1 stands for all
                     // locations.
                     LocationDataWrapper locDataWrap = new LocationDataWrapper(drcData.selLocList[i]);
-                    NORMETOList.InsertIntoSortedList(ref drcData.locDataWrap_locidSorted_list, locDataWrap, LocationDataWrapper.CompareLocid());
+                    ValneVo.InsertIntoSortedList(ref drcData.locDataWrap_locidSorted_list, locDataWrap, LocationDataWrapper.CompareLocid());
                 }
             }
 
@@ -252,19 +252,19 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Financial_TotalBilledOutPerBillingCategory))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_TotalBilledOutPerBillingCategory, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Money, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Financial_TotalRevenuePerBillingCategory))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_TotalRevenuePerBillingCategory, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Money, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Financial_RevenueFromInsurances_BasedOnInvoiceDate))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_RevenueFromInsurances_BasedOnInvoiceDate, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Money, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Financial_AverageRevenuePerPatient))
@@ -274,37 +274,37 @@ namespace ZendeNo
                     // these values must match ValueType. Graph results start at null or at
                     // predeclared categories.
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_AverageRevenuePerPatient, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Money, (Object)0.0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Financial_NumberOfPatientsInAccountsReceivable))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_NumberOfPatientsInAccountsReceivable, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Financial_NumberOfInsurancesInAccountsReceivable))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_NumberOfInsurancesInAccountsReceivable, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Financial_TotalForPatientsInAccountsReceivable))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_TotalForPatientsInAccountsReceivable, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Money, (Object)0.0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Financial_TotalForInsurancesInAccountsReceivable))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_TotalForInsurancesInAccountsReceivable, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Money, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Records_TopDiagCodesUsedInvoice))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Records_TopDiagCodesUsedInvoice, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Number, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Crossover_NumberOfAppointmentsVsTotalBilledOut))
@@ -313,26 +313,26 @@ namespace ZendeNo
                     // "TotalBilledOut" and again in the appointment section as "NumOfAppts". The
                     // data name keeps the two entries apart in the category-and-name sort.
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Crossover_NumberOfAppointmentsVsTotalBilledOut, "TotalBilledOut", "Total Billed Out", ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Money, (Object)0.0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Crossover_AverageRevenuePerPatientBySex, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Money, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Crossover_AverageRevenuePerPatientByRace, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Money, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
                 // One search key object is reused for every entity. Its empid and locid are
                 // overwritten before each search, so they must be set before every call.
                 InvoiceDataWrapper invDataWrap = new InvoiceDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -348,11 +348,11 @@ namespace ZendeNo
                             {
                                 // A locid of -1 means the entity covers all locations. The
                                 // empid-only list is searched instead of the empid+locid list.
-                                invDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpid());
+                                invDataWrapFound_list = ValneVo.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                invDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                invDataWrapFound_list = ValneVo.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_invoice(drcData, empEntityDataWrap, invDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -373,14 +373,14 @@ namespace ZendeNo
                                 List<InvoiceDataWrapper> invDataWrapFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    invDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpid());
+                                    invDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    invDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    invDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_empidAndLocidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref invDataWrapFound_list, invDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref invDataWrapFound_list, invDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_invoice(drcData, empEntityDataWrap, invDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -388,7 +388,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -405,7 +405,7 @@ namespace ZendeNo
                         else
                         {
                             invDataWrap.locid = locDataWrap.loc.locid;
-                            invDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_locidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareLocid());
+                            invDataWrapFound_list = ValneVo.SearchList_GetAllMatching<InvoiceDataWrapper>(invDataWrap, drcData.ReportData.invDataWrap_locidAndStartDateTimeAndIdSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_invoice(drcData, locDataWrap, invDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -425,13 +425,13 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Financial_RevenueFromInsurances_BasedOnPaymentDate))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_RevenueFromInsurances_BasedOnPaymentDate, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Money, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 TransPayDataWrapper transPayDataWrap = new TransPayDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -445,11 +445,11 @@ namespace ZendeNo
                             List<TransPayDataWrapper> transPayDataWrapFound_list = null;
                             if (empEntityDataWrap.loc.locid == -1)
                             {
-                                transPayDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpid());
+                                transPayDataWrapFound_list = ValneVo.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                transPayDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                transPayDataWrapFound_list = ValneVo.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_transPay(drcData, empEntityDataWrap, transPayDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -466,14 +466,14 @@ namespace ZendeNo
                                 List<TransPayDataWrapper> transPayDataWrapFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    transPayDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpid());
+                                    transPayDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    transPayDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    transPayDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_empidAndLocidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref transPayDataWrapFound_list, transPayDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref transPayDataWrapFound_list, transPayDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_transPay(drcData, empEntityDataWrap, transPayDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -481,7 +481,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -496,7 +496,7 @@ namespace ZendeNo
                         else
                         {
                             transPayDataWrap.locid = locDataWrap.loc.locid;
-                            transPayDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_locidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareLocid());
+                            transPayDataWrapFound_list = ValneVo.SearchList_GetAllMatching<TransPayDataWrapper>(transPayDataWrap, drcData.ReportData.transPayDataWrap_locidAndStartDateTimeAndInvoiceIdAndIdSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_transPay(drcData, locDataWrap, transPayDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -517,13 +517,13 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Financial_TotalFramesSold))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_TotalFramesSold, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 FramePageDataWrapper framePageDataWrap = new FramePageDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -537,11 +537,11 @@ namespace ZendeNo
                             List<FramePageDataWrapper> framePageDataWrapFound_list = null;
                             if (empEntityDataWrap.loc.locid == -1)
                             {
-                                framePageDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                framePageDataWrapFound_list = ValneVo.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                framePageDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                framePageDataWrapFound_list = ValneVo.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_framePageData(drcData, empEntityDataWrap, framePageDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -558,14 +558,14 @@ namespace ZendeNo
                                 List<FramePageDataWrapper> framePageDataWrapFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    framePageDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                    framePageDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    framePageDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    framePageDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref framePageDataWrapFound_list, framePageDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref framePageDataWrapFound_list, framePageDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_framePageData(drcData, empEntityDataWrap, framePageDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -573,7 +573,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -588,7 +588,7 @@ namespace ZendeNo
                         else
                         {
                             framePageDataWrap.locid = locDataWrap.loc.locid;
-                            framePageDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                            framePageDataWrapFound_list = ValneVo.SearchList_GetAllMatching<FramePageDataWrapper>(framePageDataWrap, drcData.ReportData.framePageDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_framePageData(drcData, locDataWrap, framePageDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -608,13 +608,13 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Financial_TotalContactLensSold))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Financial_TotalContactLensSold, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 ContactOrderDataWrapper contDataWrap = new ContactOrderDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -628,11 +628,11 @@ namespace ZendeNo
                             List<ContactOrderDataWrapper> contDataWrapFound_list = null;
                             if (empEntityDataWrap.loc.locid == -1)
                             {
-                                contDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                contDataWrapFound_list = ValneVo.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                contDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                contDataWrapFound_list = ValneVo.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_contactOrderData(drcData, empEntityDataWrap, contDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -649,14 +649,14 @@ namespace ZendeNo
                                 List<ContactOrderDataWrapper> contDataWrapFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    contDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                    contDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    contDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    contDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref contDataWrapFound_list, contDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref contDataWrapFound_list, contDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_contactOrderData(drcData, empEntityDataWrap, contDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -664,7 +664,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -679,7 +679,7 @@ namespace ZendeNo
                         else
                         {
                             contDataWrap.locid = locDataWrap.loc.locid;
-                            contDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                            contDataWrapFound_list = ValneVo.SearchList_GetAllMatching<ContactOrderDataWrapper>(contDataWrap, drcData.ReportData.contOrderDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_contactOrderData(drcData, locDataWrap, contDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -710,8 +710,8 @@ namespace ZendeNo
                 {
                     // The doctor pass is skipped when the empid-sorted exam list is empty, even if
                     // the empid+locid list has entries.
-                    if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list) &&
-                        NORMETOList.NotNullOrEmpty(drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list))
+                    if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list) &&
+                        ValneVo.NotNullOrEmpty(drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list))
                     {
                         for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
                         {
@@ -724,11 +724,11 @@ namespace ZendeNo
                                 List<MedcompDataWrapper> medCompFound_list = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                    medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
                                 generateReportData_addUniqueValues_medcomp(drcData, medCompFound_list, ref raceListUnique, ref patientAgeInt_List_unique);
@@ -745,14 +745,14 @@ namespace ZendeNo
                                     List<MedcompDataWrapper> medCompFound_list_individualEmp = null;
                                     if (empEntityDataWrap.loc.locid == -1)
                                     {
-                                        medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                        medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                     }
                                     else
                                     {
-                                        medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                        medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                     }
 
-                                    NORMETOList.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                    ValneVo.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                                 }
 
                                 generateReportData_addUniqueValues_medcomp(drcData, medCompFound_list, ref raceListUnique, ref patientAgeInt_List_unique);
@@ -762,8 +762,8 @@ namespace ZendeNo
 
                     // The location pass is likewise gated on the locid-sorted exam list being
                     // non-empty.
-                    if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list) &&
-                        NORMETOList.NotNullOrEmpty(drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list))
+                    if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list) &&
+                        ValneVo.NotNullOrEmpty(drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list))
                     {
                         for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
                         {
@@ -777,7 +777,7 @@ namespace ZendeNo
                             else
                             {
                                 medCompSearchParamsObj.locid = locDataWrap.loc.locid;
-                                medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                                medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                             }
 
                             generateReportData_addUniqueValues_medcomp(drcData, medCompFound_list, ref raceListUnique, ref patientAgeInt_List_unique);
@@ -790,39 +790,39 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByRace))
                 {                    
                     List<CategoryData> raceValue_List = null;
-                    if (NORMETOList.NotNullOrEmpty(raceListUnique))
+                    if (ValneVo.NotNullOrEmpty(raceListUnique))
                     {
                         for (int i = 0; i < raceListUnique.Count; i++)
                         {
                             // The race categories take their text and code from the unique race
                             // list and are kept sorted by code.
                             CategoryData cd = new CategoryData(raceListUnique[i].Text, raceListUnique[i].Code);
-                            NORMETOList.InsertIntoSortedList(ref raceValue_List, cd, CategoryData.CompareCode());
+                            ValneVo.InsertIntoSortedList(ref raceValue_List, cd, CategoryData.CompareCode());
                         }
                     }
 
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Demographics_NumberOfPatientsByRace, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Number, raceValue_List);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByAgeRange))
                 {                    
                     List<CategoryData> patientAgeInt_List = null;
-                    if (NORMETOList.NotNullOrEmpty(patientAgeInt_List_unique))
+                    if (ValneVo.NotNullOrEmpty(patientAgeInt_List_unique))
                     {
                         // These fixed buckets are built only when at least one patient age exists.
                         // Otherwise the list stays null and the result is registered with no
                         // categories. The bucket bounds are inclusive, and "61+" has no end bound.
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("0 to 5", 0, 5));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("6 to 10", 6, 10));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("11 to 15", 11, 15));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("16 to 20", 16, 20));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("21 to 25", 21, 25));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("26 to 30", 26, 30));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("31 to 40", 31, 40));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("41 to 50", 41, 50));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("51 to 60", 51, 60));
-                        NORMETOList.Add(ref patientAgeInt_List, new CategoryData("61+", 61, null));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("0 to 5", 0, 5));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("6 to 10", 6, 10));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("11 to 15", 11, 15));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("16 to 20", 16, 20));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("21 to 25", 21, 25));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("26 to 30", 26, 30));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("31 to 40", 31, 40));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("41 to 50", 41, 50));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("51 to 60", 51, 60));
+                        ValneVo.Add(ref patientAgeInt_List, new CategoryData("61+", 61, null));
 
                         // Walk the buckets from last to first so that RemoveAt only shifts buckets
                         // already checked and the index stays valid for the rest.
@@ -833,10 +833,10 @@ namespace ZendeNo
                             // Look up the bucket's lower bound in the unique age list. The search
                             // expects that list to be sorted by NORMETOInt.CompareNormal. A null
                             // index drops the bucket outright.
-                            NORMETOList.SearchList_GetFirstMatching<int>(cd.startRangeInt.Value, patientAgeInt_List_unique, NORMETOInt.CompareNormal(), false, ref patientFoundIndex, -1, drcData.threadWrap);
+                            ValneVo.SearchList_GetFirstMatching<int>(cd.startRangeInt.Value, patientAgeInt_List_unique, NORMETOInt.CompareNormal(), false, ref patientFoundIndex, -1, drcData.threadWrap);
                             if (patientFoundIndex.HasValue == false)
                             {
-                                NORMETOList.RemoveAt(patientAgeInt_List, i);
+                                ValneVo.RemoveAt(patientAgeInt_List, i);
                             }
                             else
                             {
@@ -891,13 +891,13 @@ namespace ZendeNo
 
                                 if (anyPatientFound == false)
                                 {
-                                    NORMETOList.RemoveAt(patientAgeInt_List, i);
+                                    ValneVo.RemoveAt(patientAgeInt_List, i);
                                 }
                             }
                         }
                     }
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Demographics_NumberOfPatientsByAgeRange, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Number, patientAgeInt_List);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
             }
 
@@ -907,12 +907,12 @@ namespace ZendeNo
                 drcData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex))
             {
                 List<CategoryData> sexFoundList = null;
-                NORMETOList.Add(ref sexFoundList, new CategoryData("Female", "F"));
-                NORMETOList.Add(ref sexFoundList, new CategoryData("Male", "M"));
-                NORMETOList.Add(ref sexFoundList, new CategoryData("Unknown", "U"));
+                ValneVo.Add(ref sexFoundList, new CategoryData("Female", "F"));
+                ValneVo.Add(ref sexFoundList, new CategoryData("Male", "M"));
+                ValneVo.Add(ref sexFoundList, new CategoryData("Unknown", "U"));
 
                 ResultDataWrapper rdw = new ResultDataWrapper(DataField.Demographics_NumberOfPatientsBySex, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Number, sexFoundList);
-                NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());                
+                ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());                
             }
 
             // This pass fills the demographic results registered above. It must run after them, or
@@ -928,7 +928,7 @@ namespace ZendeNo
                 
 
                 MedcompDataWrapper medCompSearchParamsObj = new MedcompDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -942,11 +942,11 @@ namespace ZendeNo
                             List<MedcompDataWrapper> medCompFound_list = null;
                             if (empEntityDataWrap.loc.locid == -1)
                             {
-                                medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_patientAndMedcomp(drcData, empEntityDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -963,14 +963,14 @@ namespace ZendeNo
                                 List<MedcompDataWrapper> medCompFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                    medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_patientAndMedcomp(drcData, empEntityDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -978,7 +978,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -993,7 +993,7 @@ namespace ZendeNo
                         else
                         {
                             medCompSearchParamsObj.locid = locDataWrap.loc.locid;
-                            medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                            medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_patientAndMedcomp(drcData, locDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1016,13 +1016,13 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Records_NumberOfExamsMedComp))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Records_NumberOfExamsMedComp, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 MedcompDataWrapper medCompSearchParamsObj = new MedcompDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -1036,11 +1036,11 @@ namespace ZendeNo
                             List<MedcompDataWrapper> medCompFound_list = null;
                             if (empEntityDataWrap.loc.locid == -1)
                             {
-                                medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_medcomp(drcData, empEntityDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1057,14 +1057,14 @@ namespace ZendeNo
                                 List<MedcompDataWrapper> medCompFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                    medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_medcomp(drcData, empEntityDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1072,7 +1072,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -1087,7 +1087,7 @@ namespace ZendeNo
                         else
                         {
                             medCompSearchParamsObj.locid = locDataWrap.loc.locid;
-                            medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                            medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_medcomp(drcData, locDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1108,14 +1108,14 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Appointments_NumberOfAppointmentSlotsAvailable))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Appointments_NumberOfAppointmentSlotsAvailable, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 EmpSchedDataWrapper empSchedDataWrap = new EmpSchedDataWrapper();
                 AppointmentDataWrapper apptDataWrap = new AppointmentDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -1130,10 +1130,10 @@ namespace ZendeNo
                             // locid, so an empid-only match finds one contiguous run. That run
                             // covers every location for the employee, whatever location the entity
                             // carries.
-                            empSchedDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrap, drcData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                            empSchedDataWrapFound_list = ValneVo.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrap, drcData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
 
                             List<AppointmentDataWrapper> apptDataWrapFound_list = null;
-                            apptDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                            apptDataWrapFound_list = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
 
                             generateReportData_addCategoryStats_empSchedAndAppt(drcData, empEntityDataWrap, empSchedDataWrapFound_list, apptDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
                         }
@@ -1147,10 +1147,10 @@ namespace ZendeNo
                                 empSchedDataWrap.empid = apptDataWrap.empid = empid;
 
                                 List<EmpSchedDataWrapper> empSchedDataWrapFound_list = null;
-                                empSchedDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrap, drcData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                empSchedDataWrapFound_list = ValneVo.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrap, drcData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
 
                                 List<AppointmentDataWrapper> apptDataWrapFound_list = null;
-                                apptDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                apptDataWrapFound_list = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
 
                                 generateReportData_addCategoryStats_empSchedAndAppt(drcData, empEntityDataWrap, empSchedDataWrapFound_list, apptDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
                             }
@@ -1158,7 +1158,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -1173,10 +1173,10 @@ namespace ZendeNo
                             empSchedDataWrap.empid = apptDataWrap.empid = empid;
 
                             List<EmpSchedDataWrapper> empSchedDataWrapFound_list = null;
-                            empSchedDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrap, drcData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                            empSchedDataWrapFound_list = ValneVo.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrap, drcData.ReportData.empSchedDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
 
                             List<AppointmentDataWrapper> apptDataWrapFound_list = null;
-                            apptDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                            apptDataWrapFound_list = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                             generateReportData_addCategoryStats_empSchedAndAppt(drcData, locDataWrap, empSchedDataWrapFound_list, apptDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
                         }
                     }
@@ -1202,25 +1202,25 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Appointments_NumberOfAppointmentsBooked))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Appointments_NumberOfAppointmentsBooked, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Appointments_NumberOfAppointmentsBookedOnlineSye))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Appointments_NumberOfAppointmentsBookedOnlineSye, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Appointments_NumberOfWalkIns))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Appointments_NumberOfWalkIns, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Appointments_NumberOfAverageDaysBeforeAppointments))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Appointments_NumberOfAverageDaysBeforeAppointments, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Crossover_NumberOfAppointmentsVsTotalBilledOut))
@@ -1228,7 +1228,7 @@ namespace ZendeNo
                     // This is the appointment-count half of the crossover field. It pairs with the
                     // "TotalBilledOut" entry from the invoice section.
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Crossover_NumberOfAppointmentsVsTotalBilledOut, "NumOfAppts", "Number of Appointments", ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
@@ -1240,31 +1240,31 @@ namespace ZendeNo
                     List<CategoryData> cdList_apptStatPred = null;
 
                     CategoryData cd_cancelled = new CategoryData("Cancelled", "C");
-                    NORMETOList.Add(ref cdList_apptStatPred, cd_cancelled);
+                    ValneVo.Add(ref cdList_apptStatPred, cd_cancelled);
 
                     CategoryData cd_missed = new CategoryData("Missed", "M");
-                    NORMETOList.Add(ref cdList_apptStatPred, cd_missed);
+                    ValneVo.Add(ref cdList_apptStatPred, cd_missed);
 
                     CategoryData cd_signedIn = new CategoryData("Signed-In", "SI");
-                    NORMETOList.Add(ref cdList_apptStatPred, cd_signedIn);
+                    ValneVo.Add(ref cdList_apptStatPred, cd_signedIn);
 
                     CategoryData cd_signedOut = new CategoryData("Signed-Out", "SO");
-                    NORMETOList.Add(ref cdList_apptStatPred, cd_signedOut);
+                    ValneVo.Add(ref cdList_apptStatPred, cd_signedOut);
 
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Appointments_NumberOfAppointmentsOfEachStatus, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Number, cdList_apptStatPred);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Appointments_NumberOfAppointmentsOfEachType))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Appointments_NumberOfAppointmentsOfEachType, null, null, ResultDataWrapper.DataType.Graph, ResultDataWrapper.ValueType.Number, null);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 AppointmentDataWrapper apptDataWrap = new AppointmentDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -1278,11 +1278,11 @@ namespace ZendeNo
                             List<AppointmentDataWrapper> apptDataWrapFound_list = null;
                             if (empEntityDataWrap.loc.locid == -1)
                             {
-                                apptDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                apptDataWrapFound_list = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                apptDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                apptDataWrapFound_list = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_appt(drcData, empEntityDataWrap, apptDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1299,14 +1299,14 @@ namespace ZendeNo
                                 List<AppointmentDataWrapper> apptDataWrapFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    apptDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                    apptDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    apptDataWrapFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    apptDataWrapFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref apptDataWrapFound_list, apptDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref apptDataWrapFound_list, apptDataWrapFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_appt(drcData, empEntityDataWrap, apptDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1314,7 +1314,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -1329,7 +1329,7 @@ namespace ZendeNo
                         else
                         {
                             apptDataWrap.locid = locDataWrap.loc.locid;
-                            apptDataWrapFound_list = NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                            apptDataWrapFound_list = ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>(apptDataWrap, drcData.ReportData.apptDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_appt(drcData, locDataWrap, apptDataWrapFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1351,19 +1351,19 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Records_NumberOfPatientsWithSpectacleRxMedComp))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Records_NumberOfPatientsWithSpectacleRxMedComp, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
                 if (drcData.dataCategoryList.Contains(DataField.Records_NumberOfPatientsWithContactLensRxMedComp))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Records_NumberOfPatientsWithContactLensRxMedComp, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Number, (Object)0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 MedcompRxDataWrapper medCompSearchParamsObj = new MedcompRxDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -1377,11 +1377,11 @@ namespace ZendeNo
                             List<MedcompRxDataWrapper> medCompFound_list = null;
                             if (empEntityDataWrap.loc.locid == -1)
                             {
-                                medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                             }
                             else
                             {
-                                medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                             }
 
                             generateReportData_addCategoryStats_medcompRx(drcData, empEntityDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1398,14 +1398,14 @@ namespace ZendeNo
                                 List<MedcompRxDataWrapper> medCompFound_list_individualEmp = null;
                                 if (empEntityDataWrap.loc.locid == -1)
                                 {
-                                    medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
+                                    medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndStartDateTimeSorted_list, DataWrapper.CompareEmpid());
                                 }
                                 else
                                 {
-                                    medCompFound_list_individualEmp = NORMETOList.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
+                                    medCompFound_list_individualEmp = ValneVo.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_empidAndLocidAndStartDateTimeSorted_list, DataWrapper.CompareEmpidAndLocid());
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
+                                ValneVo.InsertListIntoSortedList(ref medCompFound_list, medCompFound_list_individualEmp, DataWrapper.CompareStartDateTime());
                             }
 
                             generateReportData_addCategoryStats_medcompRx(drcData, empEntityDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1413,7 +1413,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -1428,7 +1428,7 @@ namespace ZendeNo
                         else
                         {
                             medCompSearchParamsObj.locid = locDataWrap.loc.locid;
-                            medCompFound_list = NORMETOList.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
+                            medCompFound_list = ValneVo.SearchList_GetAllMatching<MedcompRxDataWrapper>(medCompSearchParamsObj, drcData.ReportData.medcompRxDataWrap_locidAndStartDateTimeSorted_list, DataWrapper.CompareLocid());
                         }
 
                         generateReportData_addCategoryStats_medcompRx(drcData, locDataWrap, medCompFound_list, resultDataWrap_dataCategoryAndDataNameSorted_list);
@@ -1450,14 +1450,14 @@ namespace ZendeNo
                 if (drcData.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerAppointmentSlot))
                 {
                     ResultDataWrapper rdw = new ResultDataWrapper(DataField.Crossover_AverageRevenuePerAppointmentSlot, null, null, ResultDataWrapper.DataType.Value, ResultDataWrapper.ValueType.Money, (Object)0.0);
-                    NORMETOList.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
+                    ValneVo.InsertIntoSortedList(ref resultDataWrap_dataCategoryAndDataNameSorted_list, rdw, ResultDataWrapper.CompareDataCategoryAndDataName());
                 }
 
 
 
                 InvoiceDataWrapper invDataWrap = new InvoiceDataWrapper();
                 EmpSchedDataWrapper empSchedDataWrap = new EmpSchedDataWrapper();
-                if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.empDataWrap_empidSorted_list.Count; i++)
@@ -1471,7 +1471,7 @@ namespace ZendeNo
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+                if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
                 {
                     CategoryData catData = new CategoryData();
                     for (int i = 0; i < drcData.locDataWrap_locidSorted_list.Count; i++)
@@ -1486,15 +1486,15 @@ namespace ZendeNo
             
 
 
-            if (NORMETOList.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
+            if (ValneVo.NotNullOrEmpty(drcData.empDataWrap_empidSorted_list))
             {
                 foreach (EmployeeEntityDataWrapper empEntityDataWrap in drcData.empDataWrap_empidSorted_list)
                 {
-                    if (NORMETOList.NotNullOrEmpty(empEntityDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list))
+                    if (ValneVo.NotNullOrEmpty(empEntityDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list))
                     {
                         foreach (DateRangeDataWrapper drDataWrap in empEntityDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list)
                         {
-                            if (NORMETOList.NotNullOrEmpty(drDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list))
+                            if (ValneVo.NotNullOrEmpty(drDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list))
                             {
                                 foreach (ResultDataWrapper result in drDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list)
                                 {
@@ -1509,15 +1509,15 @@ namespace ZendeNo
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
+            if (ValneVo.NotNullOrEmpty(drcData.locDataWrap_locidSorted_list))
             {
                 foreach (LocationDataWrapper locDataWrap in drcData.locDataWrap_locidSorted_list)
                 {
-                    if (NORMETOList.NotNullOrEmpty(locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list))
+                    if (ValneVo.NotNullOrEmpty(locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list))
                     {
                         foreach (DateRangeDataWrapper drDataWrap in locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list)
                         {
-                            if (NORMETOList.NotNullOrEmpty(drDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list))
+                            if (ValneVo.NotNullOrEmpty(drDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list))
                             {
                                 foreach (ResultDataWrapper result in drDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list)
                                 {

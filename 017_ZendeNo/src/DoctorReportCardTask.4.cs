@@ -1,12 +1,6 @@
-using NORMETO.Interfaces;
 using normeto.libs;
-using normeto.opti.controls;
 using normeto.opti.utilities;
-using NORMETO_Code;
-using IxraRio.Services;
-using WeltaNor;
 using GaldeRel;
-using NormetoOptimaOffice;
 using Itenso.TimePeriod;
 using System;
 using System.Collections.Generic;
@@ -24,7 +18,7 @@ namespace ZendeNo
         private static void generateReportData_addUniqueValues_medcomp(DoctorReportCardTaskData data2, List<MedcompDataWrapper> medcompDataWrap_startDateTimeSorted_list, ref List<SelectableItem> uniqueRaceSiList, ref List<int> uniqueAgeList)
         {
             // A null or empty exam list leaves both unique lists as they were.
-            if (!NORMETOList.NotNullOrEmpty(medcompDataWrap_startDateTimeSorted_list))
+            if (!ValneVo.NotNullOrEmpty(medcompDataWrap_startDateTimeSorted_list))
             {
                 return;
             }
@@ -50,17 +44,17 @@ namespace ZendeNo
                         for (int n2 = 0; n2 < medcompDataWrap_inRange_list.Count; n2++)
                         {
                             MedcompDataWrapper medcompDataWrap = medcompDataWrap_inRange_list[n2];
-                            if (NORMETOList.SearchList_GetFirstMatching(medcompDataWrap.acctid, previousAccts, NORMETOInt.CompareNormal(), -1) == -1)
+                            if (ValneVo.SearchList_GetFirstMatching(medcompDataWrap.acctid, previousAccts, NORMETOInt.CompareNormal(), -1) == -1)
                             {
                                 criteria_patientDataWrap.acctid = medcompDataWrap.acctid;
-                                PatientDataWrapper patientDataWrap = NORMETOList.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
+                                PatientDataWrapper patientDataWrap = ValneVo.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
                                 if (patientDataWrap != null && patientDataWrap.dateOfBirth.HasValue)
                                 {
                                     // The account is marked only once an age has been recorded. An
                                     // account lacking a patient record or birth date is therefore
                                     // looked up again on each of its exams, with the same result.
-                                    NORMETOList.InsertIntoSortedList(ref previousAccts, medcompDataWrap.acctid, NORMETOInt.CompareNormal());
-                                    NORMETOList.InsertIntoSortedList(ref uniqueAgeList, patientDataWrap.dateOfBirth.Value.GetDifferenceInYears(medcompDataWrap.startDateTime), NORMETOInt.CompareNormal());
+                                    ValneVo.InsertIntoSortedList(ref previousAccts, medcompDataWrap.acctid, NORMETOInt.CompareNormal());
+                                    ValneVo.InsertIntoSortedList(ref uniqueAgeList, patientDataWrap.dateOfBirth.Value.GetDifferenceInYears(medcompDataWrap.startDateTime), NORMETOInt.CompareNormal());
                                 }
                             }
                         }
@@ -75,7 +69,7 @@ namespace ZendeNo
             if (data2.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByRace))
             {
                 #region Unique accts
-                if (NORMETOList.NotNullOrEmpty(medcompDataWrap_startDateTimeSorted_list) && data2.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByRace))
+                if (ValneVo.NotNullOrEmpty(medcompDataWrap_startDateTimeSorted_list) && data2.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsByRace))
                 {
                     // Starts null and is created by the ref insert, so it stays null when no acct
                     // is added; the NotNullOrEmpty check below allows for that.
@@ -83,31 +77,31 @@ namespace ZendeNo
                     for (int n = 0; n < medcompDataWrap_startDateTimeSorted_list.Count; n++)
                     {
                         MedcompDataWrapper medcompDataWrap = medcompDataWrap_startDateTimeSorted_list[n];
-                        NORMETOList.InsertIntoSortedList(ref uniqueAccts, medcompDataWrap.acctid, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref uniqueAccts, medcompDataWrap.acctid, NORMETOInt.CompareNormal());
                     }
                     #endregion
 
                     #region get patient datawrappers using accts
                     List<PatientDataWrapper> patientDataWrap_matching_list = null;
-                    if (NORMETOList.NotNullOrEmpty(uniqueAccts))
+                    if (ValneVo.NotNullOrEmpty(uniqueAccts))
                     {
                         for (int n = 0; n < uniqueAccts.Count; n++)
                         {
                             int acctid = uniqueAccts[n];
                             criteria_patientDataWrap.acctid = acctid;
-                            PatientDataWrapper patientDataWrap = NORMETOList.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
-                            NORMETOList.InsertIntoSortedList(ref patientDataWrap_matching_list, patientDataWrap, DataWrapper.CompareAcctid());
+                            PatientDataWrapper patientDataWrap = ValneVo.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
+                            ValneVo.InsertIntoSortedList(ref patientDataWrap_matching_list, patientDataWrap, DataWrapper.CompareAcctid());
                         }
                     }
                     #endregion
 
                     #region add unique races to list
-                    if (NORMETOList.NotNullOrEmpty(patientDataWrap_matching_list))
+                    if (ValneVo.NotNullOrEmpty(patientDataWrap_matching_list))
                     {
                         for (int n = 0; n < patientDataWrap_matching_list.Count; n++)
                         {
                             PatientDataWrapper patientDataWrap = patientDataWrap_matching_list[n];
-                            NORMETOList.InsertIntoSortedList(ref uniqueRaceSiList, patientDataWrap.raceSi, SelectableItem.CompareCode());
+                            ValneVo.InsertIntoSortedList(ref uniqueRaceSiList, patientDataWrap.raceSi, SelectableItem.CompareCode());
                         }
                     }
                     #endregion
@@ -132,22 +126,22 @@ namespace ZendeNo
             ResultDataWrapper resultDataWrap;
             dateRangeDataWrap_criteria.dataField = dataField;
             dateRangeDataWrap_criteria.dateRangeDef = dateRangeDef;
-            dateRangeDataWrap = NORMETOList.SearchList_GetFirstMatching(dateRangeDataWrap_criteria, entityDateWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+            dateRangeDataWrap = ValneVo.SearchList_GetFirstMatching(dateRangeDataWrap_criteria, entityDateWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
             if (dateRangeDataWrap == null)
             {
                 dateRangeDataWrap = new DateRangeDataWrapper(dataField, dateRangeDef, new List<ResultDataWrapper>());
-                NORMETOList.InsertIntoSortedList(ref entityDateWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, dateRangeDataWrap, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+                ValneVo.InsertIntoSortedList(ref entityDateWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, dateRangeDataWrap, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
             }
             dataWrap_criteria.DataField = dataField;
             dataWrap_criteria.DataName = dataName;
-            resultDataWrap = NORMETOList.SearchList_GetFirstMatching(dataWrap_criteria, dateRangeDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategoryAndDataName());
+            resultDataWrap = ValneVo.SearchList_GetFirstMatching(dataWrap_criteria, dateRangeDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategoryAndDataName());
             if (resultDataWrap == null)
             {
                 // The template list must hold an entry for this field and name, since the search
                 // result is cloned without a null check. The clone gives each entity and range its
                 // own counters and leaves the template untouched.
-                resultDataWrap = NORMETOList.SearchList_GetFirstMatching(dataWrap_criteria, template_dataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategoryAndDataName()).clone();
-                NORMETOList.InsertIntoSortedList(ref dateRangeDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, resultDataWrap, ResultDataWrapper.CompareDataCategoryAndDataName());
+                resultDataWrap = ValneVo.SearchList_GetFirstMatching(dataWrap_criteria, template_dataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategoryAndDataName()).clone();
+                ValneVo.InsertIntoSortedList(ref dateRangeDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, resultDataWrap, ResultDataWrapper.CompareDataCategoryAndDataName());
             }
             return resultDataWrap;
         }
@@ -190,7 +184,7 @@ namespace ZendeNo
                         for (int n = 0; n < medcompDataWrap_inRange_list.Count; n++)
                         {
                             MedcompDataWrapper medcomp_inRange = medcompDataWrap_inRange_list[n];
-                            NORMETOList.InsertIntoSortedList(ref uniqueAccts, medcomp_inRange.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref uniqueAccts, medcomp_inRange.acctid, NORMETOInt.CompareNormal());
                         }
                         #endregion
 
@@ -201,7 +195,7 @@ namespace ZendeNo
                             {
                                 int acctid = uniqueAccts[n];
                                 criteria_patientDataWrap.acctid = acctid;
-                                PatientDataWrapper patientDataWrap = NORMETOList.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
+                                PatientDataWrapper patientDataWrap = ValneVo.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
                                 // Accounts with no patient record are skipped for both sex and
                                 // race.
                                 if (patientDataWrap != null)
@@ -212,14 +206,14 @@ namespace ZendeNo
                                         // The race template must already hold a category for every
                                         // race code met, because the found category is incremented
                                         // without a null check.
-                                        NORMETOList.SearchList_GetFirstMatching(criteria_cd, race_resultDataWrap.categoryData_sorted_list, CategoryData.CompareCode()).doubleValue++;
+                                        ValneVo.SearchList_GetFirstMatching(criteria_cd, race_resultDataWrap.categoryData_sorted_list, CategoryData.CompareCode()).doubleValue++;
                                     }
                                     // A sex of '\0' or a space is treated as unset and is not
                                     // counted.
                                     if (data2.dataCategoryList.Contains(DataField.Demographics_NumberOfPatientsBySex) && (!patientDataWrap.sex.Equals('\0') && patientDataWrap.sex != ' '))
                                     {
                                         criteria_cd.code = patientDataWrap.sex.ToString();
-                                        NORMETOList.SearchList_GetFirstMatching(criteria_cd, sex_resultDataWrap.categoryData_sorted_list, CategoryData.CompareCode()).doubleValue++;
+                                        ValneVo.SearchList_GetFirstMatching(criteria_cd, sex_resultDataWrap.categoryData_sorted_list, CategoryData.CompareCode()).doubleValue++;
                                     }
 
                                 }
@@ -240,10 +234,10 @@ namespace ZendeNo
                             // mean the acct was not already in previousAccts. Each patient is thus
                             // counted at most once per range, aged at the first of their exams met
                             // in list order.
-                            if (NORMETOList.InsertIntoSortedList(ref previousAccts, medcomp_inRange.acctid, NORMETOInt.CompareNormal()))
+                            if (ValneVo.InsertIntoSortedList(ref previousAccts, medcomp_inRange.acctid, NORMETOInt.CompareNormal()))
                             {
                                 criteria_patientDataWrap.acctid = medcomp_inRange.acctid;
-                                PatientDataWrapper patientDataWrap = NORMETOList.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
+                                PatientDataWrapper patientDataWrap = ValneVo.SearchList_GetFirstMatching(criteria_patientDataWrap, data2.ReportData.patientDataWrap_acctidSorted_list, DataWrapper.CompareAcctid());
                                 if (patientDataWrap != null && patientDataWrap.dateOfBirth.HasValue)
                                 {
                                     // Age is measured at this exam's start time, not at the start
@@ -252,7 +246,7 @@ namespace ZendeNo
                                     criteria_cd.startRangeInt = age;
 
                                     int? foundIndex = null;
-                                    NORMETOList.SearchList_GetFirstMatching(criteria_cd, age_resultDataWrap.categoryData_sorted_list, CategoryData.CompareStartRangeInt(), false, ref foundIndex, null, data2.threadWrap);
+                                    ValneVo.SearchList_GetFirstMatching(criteria_cd, age_resultDataWrap.categoryData_sorted_list, CategoryData.CompareStartRangeInt(), false, ref foundIndex, null, data2.threadWrap);
                                     if (foundIndex.HasValue)
                                     {
                                         // The search can leave foundIndex at or past the end of
@@ -392,11 +386,11 @@ namespace ZendeNo
                         MedcompRxDataWrapper medcompRxDataWrap_inRange = medcompRxDataWrap_inRange_list[n];
                         if (medcompRxDataWrap_inRange.specRxCount > 0)
                         {
-                            NORMETOList.InsertIntoSortedList(ref acctids_spec, medcompRxDataWrap_inRange.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref acctids_spec, medcompRxDataWrap_inRange.acctid, NORMETOInt.CompareNormal());
                         }
                         if (medcompRxDataWrap_inRange.clRxCount > 0)
                         {
-                            NORMETOList.InsertIntoSortedList(ref acctids_cl, medcompRxDataWrap_inRange.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref acctids_cl, medcompRxDataWrap_inRange.acctid, NORMETOInt.CompareNormal());
                         }
                     }
                     if (data2.dataCategoryList.Contains(DataField.Records_NumberOfPatientsWithSpectacleRxMedComp))

@@ -98,7 +98,7 @@ namespace ZendeNo
                 List<InvoiceDataWrapper> inDataWrap_inDateRange_list = DataWrapper.getListInDateRange(
                     data2.threadWrap, dateRangeDef, invDataWrap_startDateTimeSorted_list);
                 
-                if (NORMETOList.NotNullOrEmpty(inDataWrap_inDateRange_list))
+                if (ValneVo.NotNullOrEmpty(inDataWrap_inDateRange_list))
                 {
                     // The invoice loop is skipped entirely when no invoice-based field was chosen.
                     if (data2.dataCategoryList.Contains(DataField.Financial_TotalBilledOutPerBillingCategory) ||
@@ -132,7 +132,7 @@ namespace ZendeNo
                                 !invDataWrap_inDateRange.isVoided())
                             {
                                 if (data2.dataCategoryList.Contains(DataField.Financial_TotalBilledOutPerBillingCategory) &&
-                                    NORMETOList.NotNullOrEmpty(invDataWrap_inDateRange.transDataWrapList))
+                                    ValneVo.NotNullOrEmpty(invDataWrap_inDateRange.transDataWrapList))
                                 {   
                                     foreach (TransDataWrapper transDataWrap in invDataWrap_inDateRange.transDataWrapList)
                                     {
@@ -142,7 +142,7 @@ namespace ZendeNo
                                         {
                                             categData_search.num = transDataWrap.billCode_billCategory;
                                             CategoryData categData =
-                                                NORMETOList.SearchList_GetFirstMatching<CategoryData>(
+                                                ValneVo.SearchList_GetFirstMatching<CategoryData>(
                                                     categData_search,
                                                     result_financial_totalBilledOutPerBillCategory
                                                         .categoryData_sorted_list,
@@ -154,10 +154,10 @@ namespace ZendeNo
                                                 // at the category number, so the list index must
                                                 // line up with the category numbers.
                                                 categData = new CategoryData(
-                                                    NORMETOList.getValueAtIndex(data2.billGroupStrList,
+                                                    ValneVo.getValueAtIndex(data2.billGroupStrList,
                                                         (int) transDataWrap.billCode_billCategory),
                                                     (int) transDataWrap.billCode_billCategory);
-                                                NORMETOList.InsertIntoSortedList<CategoryData>(
+                                                ValneVo.InsertIntoSortedList<CategoryData>(
                                                     ref result_financial_totalBilledOutPerBillCategory
                                                         .categoryData_sorted_list, categData,
                                                     CategoryData.CompareNum());
@@ -172,7 +172,7 @@ namespace ZendeNo
                                 }
                                 
                                 if (data2.dataCategoryList.Contains(DataField.Financial_RevenueFromInsurances_BasedOnInvoiceDate)
-                                    && NORMETOList.NotNullOrEmpty(invDataWrap_inDateRange.transPayDataWrapList))
+                                    && ValneVo.NotNullOrEmpty(invDataWrap_inDateRange.transPayDataWrapList))
                                 {
                                     foreach (TransPayDataWrapper transPayDataWrap in invDataWrap_inDateRange.transPayDataWrapList)
                                     {
@@ -182,7 +182,7 @@ namespace ZendeNo
                                             transPayDataWrap.ins_bal != 0)
                                         {
                                             ins_search.insid = transPayDataWrap.insid;
-                                            normeto.libs.Insurance ins = NORMETOList.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
+                                            normeto.libs.Insurance ins = ValneVo.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
 
                                             if (ins != null)
                                             {
@@ -193,12 +193,12 @@ namespace ZendeNo
                                                 if (ins.ParentId > 0)
                                                 {
                                                     ins_search.insid = ins.ParentId;
-                                                    ins = NORMETOList.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
+                                                    ins = ValneVo.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
                                                 }
 
                                                 categData_search.num = ins.insid;
                                                 CategoryData categData =
-                                                    NORMETOList.SearchList_GetFirstMatching<CategoryData>(
+                                                    ValneVo.SearchList_GetFirstMatching<CategoryData>(
                                                         categData_search,
                                                         result_financial_revenueFromInss_basedOnInvoiceDate
                                                             .categoryData_sorted_list,
@@ -207,7 +207,7 @@ namespace ZendeNo
                                                 if (categData == null)
                                                 {
                                                     categData = new CategoryData(ins.Name, transPayDataWrap.insid);
-                                                    NORMETOList.InsertIntoSortedList<CategoryData>(
+                                                    ValneVo.InsertIntoSortedList<CategoryData>(
                                                         ref result_financial_revenueFromInss_basedOnInvoiceDate
                                                             .categoryData_sorted_list, categData,
                                                         CategoryData.CompareNum());
@@ -234,12 +234,12 @@ namespace ZendeNo
                                         double paid = NORMETOAdmin.getMoneyDouble(invDataWrap_inDateRange.getPaid(InvoiceDataWrapper.paidby.Patient, (normeto.libs.TransP.TransPTypes) (-1)));
 
                                         entityVal_search.id = invDataWrap_inDateRange.acctid;
-                                        EntityValue val = NORMETOList.SearchList_GetFirstMatching<EntityValue>(entityVal_search, entityValue_acctids_sorted_list, EntityValue.CompareId());
+                                        EntityValue val = ValneVo.SearchList_GetFirstMatching<EntityValue>(entityVal_search, entityValue_acctids_sorted_list, EntityValue.CompareId());
 
                                         if (val == null)
                                         {
                                             val = new EntityValue(invDataWrap_inDateRange.acctid);
-                                            NORMETOList.InsertIntoSortedList(ref entityValue_acctids_sorted_list, val, EntityValue.CompareId());
+                                            ValneVo.InsertIntoSortedList(ref entityValue_acctids_sorted_list, val, EntityValue.CompareId());
                                         }
 
                                         // In each per-account entry, doubleValue holds the amount
@@ -258,31 +258,31 @@ namespace ZendeNo
                                     // under its parent's id, so child plans are reported together.
                                     List<int> insId_list = invDataWrap_inDateRange.getInsidList();
 
-                                    if (NORMETOList.NotNullOrEmpty(insId_list))
+                                    if (ValneVo.NotNullOrEmpty(insId_list))
                                     {
                                         foreach (int insId in insId_list)
                                         {
                                             ins_search.insid = insId;
-                                            normeto.libs.Insurance ins = NORMETOList.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
+                                            normeto.libs.Insurance ins = ValneVo.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
 
                                             if (ins != null)
                                             {
                                                 if (ins.ParentId > 0)
                                                 {
                                                     ins_search.insid = ins.ParentId;
-                                                    ins = NORMETOList.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
+                                                    ins = ValneVo.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
                                                 }
 
                                                 double billedOut = NORMETOAdmin.getMoneyDouble(invDataWrap_inDateRange.getInsBilled(ins.insid));
                                                 double paid = NORMETOAdmin.getMoneyDouble(invDataWrap_inDateRange.getInsPaid(ins.insid));
 
                                                 entityVal_search.id = ins.insid;
-                                                EntityValue val = NORMETOList.SearchList_GetFirstMatching<EntityValue>(entityVal_search, entityValue_insids_sorted_list, EntityValue.CompareId());
+                                                EntityValue val = ValneVo.SearchList_GetFirstMatching<EntityValue>(entityVal_search, entityValue_insids_sorted_list, EntityValue.CompareId());
 
                                                 if (val == null)
                                                 {
                                                     val = new EntityValue(ins.insid);
-                                                    NORMETOList.InsertIntoSortedList(ref entityValue_insids_sorted_list, val, EntityValue.CompareId());
+                                                    ValneVo.InsertIntoSortedList(ref entityValue_insids_sorted_list, val, EntityValue.CompareId());
                                                 }
 
                                                 // In each per-insurer entry, doubleValue holds the
@@ -300,8 +300,8 @@ namespace ZendeNo
                                 // category.
                                 if (data2.dataCategoryList.Contains(
                                         DataField.Financial_TotalRevenuePerBillingCategory) &&
-                                    NORMETOList.NotNullOrEmpty(invDataWrap_inDateRange.transDataWrapList) &&
-                                    NORMETOList.NotNullOrEmpty(invDataWrap_inDateRange.transPayDataWrapList))
+                                    ValneVo.NotNullOrEmpty(invDataWrap_inDateRange.transDataWrapList) &&
+                                    ValneVo.NotNullOrEmpty(invDataWrap_inDateRange.transPayDataWrapList))
                                 {
                                     // The invoice totals are read once per invoice and used as the
                                     // ratio base for every line.
@@ -322,7 +322,7 @@ namespace ZendeNo
                                             {
                                                 categData_search.num = transDataWrap.billCode_billCategory;
                                                 CategoryData categData =
-                                                    NORMETOList.SearchList_GetFirstMatching<CategoryData>(
+                                                    ValneVo.SearchList_GetFirstMatching<CategoryData>(
                                                         categData_search,
                                                         result_financial_totalRevenuePerBillCategory
                                                             .categoryData_sorted_list,
@@ -331,10 +331,10 @@ namespace ZendeNo
                                                 if (categData == null)
                                                 {
                                                     categData = new CategoryData(
-                                                        NORMETOList.getValueAtIndex(data2.billGroupStrList,
+                                                        ValneVo.getValueAtIndex(data2.billGroupStrList,
                                                             (int) transDataWrap.billCode_billCategory),
                                                         (int) transDataWrap.billCode_billCategory);
-                                                    NORMETOList.InsertIntoSortedList<CategoryData>(
+                                                    ValneVo.InsertIntoSortedList<CategoryData>(
                                                         ref result_financial_totalRevenuePerBillCategory
                                                             .categoryData_sorted_list, categData,
                                                         CategoryData.CompareNum());
@@ -363,12 +363,12 @@ namespace ZendeNo
                                 // invoice in range. The description stored is the one from the
                                 // first invoice seen with that code.
                                 if (data2.dataCategoryList.Contains(DataField.Records_TopDiagCodesUsedInvoice) &&
-                                    NORMETOList.NotNullOrEmpty(invDataWrap_inDateRange.diagCodeList))
+                                    ValneVo.NotNullOrEmpty(invDataWrap_inDateRange.diagCodeList))
                                 {
                                     foreach (normeto.libs.Code diag in invDataWrap_inDateRange.diagCodeList)
                                     {
                                         categData_search.code = diag.CodeStr;
-                                        CategoryData categData = NORMETOList.SearchList_GetFirstMatching<CategoryData>(
+                                        CategoryData categData = ValneVo.SearchList_GetFirstMatching<CategoryData>(
                                             categData_search,
                                             result_record_topDiagCodesUsed_invoice.categoryData_sorted_list,
                                             CategoryData.CompareCode());
@@ -376,7 +376,7 @@ namespace ZendeNo
                                         if (categData == null)
                                         {
                                             categData = new CategoryData(diag.Description, diag.CodeStr);
-                                            NORMETOList.InsertIntoSortedList<CategoryData>(
+                                            ValneVo.InsertIntoSortedList<CategoryData>(
                                                 ref result_record_topDiagCodesUsed_invoice.categoryData_sorted_list,
                                                 categData, CategoryData.CompareCode());
                                         }
@@ -418,7 +418,7 @@ namespace ZendeNo
                                             patDataWrap_search.acctid = invDataWrap_inDateRange.acctid;
                                             // The patient is found by account id in the report's
                                             // patient list, sorted by acctid.
-                                            PatientDataWrapper patDataWrap = NORMETOList.SearchList_GetFirstMatching(
+                                            PatientDataWrapper patDataWrap = ValneVo.SearchList_GetFirstMatching(
                                                 patDataWrap_search,
                                                 data2.ReportData.patientDataWrap_acctidSorted_list,
                                                 DataWrapper.CompareAcctid());
@@ -427,14 +427,14 @@ namespace ZendeNo
                                                 DataField.Crossover_AverageRevenuePerPatientBySex))
                                             {
                                                 entityVal_search.code = patDataWrap.sex.ToString();
-                                                EntityValue entityVal = NORMETOList.SearchList_GetFirstMatching<EntityValue>(
+                                                EntityValue entityVal = ValneVo.SearchList_GetFirstMatching<EntityValue>(
                                                     entityVal_search, entityValue_sex_sorted_list,
                                                     EntityValue.CompareCode());
 
                                                 if (entityVal == null)
                                                 {
                                                     entityVal = new EntityValue(patDataWrap.sex.ToString());
-                                                    NORMETOList.InsertIntoSortedList<EntityValue>(
+                                                    ValneVo.InsertIntoSortedList<EntityValue>(
                                                         ref entityValue_sex_sorted_list, entityVal,
                                                         EntityValue.CompareCode());
                                                 }
@@ -442,7 +442,7 @@ namespace ZendeNo
                                                 // The account is recorded per invoice. The size of
                                                 // idList is the divisor when the average is taken
                                                 // after the loop.
-                                                NORMETOList.InsertIntoSortedList<long>(ref entityVal.idList,
+                                                ValneVo.InsertIntoSortedList<long>(ref entityVal.idList,
                                                     invDataWrap_inDateRange.acctid, NORMETOLong.CompareNormal(), false);
                                                 entityVal.doubleValue2 += cumulativeTotalPaid_invoice;
                                             }
@@ -456,19 +456,19 @@ namespace ZendeNo
                                                 !string.IsNullOrEmpty(patDataWrap.raceSi.Code))
                                             {
                                                 entityVal_search.code = patDataWrap.raceSi.Code;
-                                                EntityValue entityVal = NORMETOList.SearchList_GetFirstMatching<EntityValue>(
+                                                EntityValue entityVal = ValneVo.SearchList_GetFirstMatching<EntityValue>(
                                                     entityVal_search, entityValue_race_sorted_list,
                                                     EntityValue.CompareCode());
 
                                                 if (entityVal == null)
                                                 {
                                                     entityVal = new EntityValue(patDataWrap.raceSi.Code);
-                                                    NORMETOList.InsertIntoSortedList<EntityValue>(
+                                                    ValneVo.InsertIntoSortedList<EntityValue>(
                                                         ref entityValue_race_sorted_list, entityVal,
                                                         EntityValue.CompareCode());
                                                 }
 
-                                                NORMETOList.InsertIntoSortedList<long>(ref entityVal.idList,
+                                                ValneVo.InsertIntoSortedList<long>(ref entityVal.idList,
                                                     invDataWrap_inDateRange.acctid, NORMETOLong.CompareNormal(), false);
                                                 entityVal.doubleValue2 += cumulativeTotalPaid_invoice;
                                             }
@@ -481,7 +481,7 @@ namespace ZendeNo
                         // The average needs at least one account in range; otherwise the field
                         // keeps its initial value.
                         if (data2.dataCategoryList.Contains(DataField.Financial_AverageRevenuePerPatient) &&
-                            NORMETOList.NotNullOrEmpty(entityValue_acctids_sorted_list))
+                            ValneVo.NotNullOrEmpty(entityValue_acctids_sorted_list))
                         {
                             double cumulativeTotal_acctReceivable_pat = 0;
                             
@@ -502,7 +502,7 @@ namespace ZendeNo
                         if (data2.dataCategoryList.Contains(DataField.Financial_NumberOfPatientsInAccountsReceivable) ||
                             data2.dataCategoryList.Contains(DataField.Financial_TotalForPatientsInAccountsReceivable))
                         {
-                            if (NORMETOList.NotNullOrEmpty(entityValue_acctids_sorted_list))
+                            if (ValneVo.NotNullOrEmpty(entityValue_acctids_sorted_list))
                             {
                                 int rsrvCount_acctsReceivable_pat = 0;
                                 double cumulativeTotal_acctsReceivable_pat = 0;
@@ -538,7 +538,7 @@ namespace ZendeNo
                         if (data2.dataCategoryList.Contains(DataField.Financial_NumberOfInsurancesInAccountsReceivable) ||
                             data2.dataCategoryList.Contains(DataField.Financial_TotalForInsurancesInAccountsReceivable))
                         {
-                            if (NORMETOList.NotNullOrEmpty(entityValue_insids_sorted_list))
+                            if (ValneVo.NotNullOrEmpty(entityValue_insids_sorted_list))
                             {
                                 int rsrvCount_acctsReceivable_ins = 0;
                                 
@@ -558,7 +558,7 @@ namespace ZendeNo
                                         if (data2.dataCategoryList.Contains(DataField.Financial_TotalForInsurancesInAccountsReceivable))
                                         {
                                             categData_search.num = entityVal.id;
-                                            CategoryData categData = NORMETOList.SearchList_GetFirstMatching<CategoryData>(
+                                            CategoryData categData = ValneVo.SearchList_GetFirstMatching<CategoryData>(
                                                 categData_search,
                                                 result_financial_totalInsAccountsReceivable.categoryData_sorted_list,
                                                 CategoryData.CompareNum());
@@ -567,10 +567,10 @@ namespace ZendeNo
                                             {
                                                 ins_search.insid = (int) entityVal.id;
                                                 categData = new CategoryData(
-                                                    NORMETOList.SearchList_GetFirstMatching<normeto.libs.Insurance>(
+                                                    ValneVo.SearchList_GetFirstMatching<normeto.libs.Insurance>(
                                                         ins_search, data2.insurance_insidSorted_list,
                                                         normeto.libs.Insurance.CompareId()).Name, (int) entityVal.id);
-                                                NORMETOList.InsertIntoSortedList(
+                                                ValneVo.InsertIntoSortedList(
                                                     ref result_financial_totalInsAccountsReceivable
                                                         .categoryData_sorted_list, categData, CategoryData.CompareNum());
                                             }
@@ -591,7 +591,7 @@ namespace ZendeNo
                         }
                         
                         if (data2.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientBySex) &&
-                            NORMETOList.NotNullOrEmpty(entityValue_sex_sorted_list ))
+                            ValneVo.NotNullOrEmpty(entityValue_sex_sorted_list ))
                         {
                             foreach (EntityValue entityVal in entityValue_sex_sorted_list)
                             {
@@ -599,7 +599,7 @@ namespace ZendeNo
                                 if (totalPaid_sex > 0)
                                 {
                                     categData_search.code = entityVal.code;
-                                    CategoryData categData = NORMETOList.SearchList_GetFirstMatching(categData_search,
+                                    CategoryData categData = ValneVo.SearchList_GetFirstMatching(categData_search,
                                         result_crossover_avgRevPerPatient_bySex.categoryData_sorted_list,
                                         CategoryData.CompareCode());
 
@@ -623,7 +623,7 @@ namespace ZendeNo
                                         }
 
                                         categData = new CategoryData(sexStr, entityVal.code);
-                                        NORMETOList.InsertIntoSortedList<CategoryData>(
+                                        ValneVo.InsertIntoSortedList<CategoryData>(
                                             ref result_crossover_avgRevPerPatient_bySex.categoryData_sorted_list,
                                             categData, CategoryData.CompareCode());
                                     }
@@ -631,13 +631,13 @@ namespace ZendeNo
                                     // The average is the total paid by this sex divided by the
                                     // number of entries in idList. Groups whose total paid is zero
                                     // or less get no row.
-                                    categData.doubleValue = (double) totalPaid_sex / NORMETOList.getCount(entityVal.idList);
+                                    categData.doubleValue = (double) totalPaid_sex / ValneVo.getCount(entityVal.idList);
                                 }
                             }
                         }
                         
                         if (data2.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerPatientByRace) &&
-                            NORMETOList.NotNullOrEmpty(entityValue_race_sorted_list ))
+                            ValneVo.NotNullOrEmpty(entityValue_race_sorted_list ))
                         {
                             foreach (EntityValue entityVal in entityValue_race_sorted_list)
                             {
@@ -645,7 +645,7 @@ namespace ZendeNo
                                 if (totalPaid_race > 0)
                                 {
                                     categData_search.code = entityVal.code;
-                                    CategoryData categData = NORMETOList.SearchList_GetFirstMatching(categData_search,
+                                    CategoryData categData = ValneVo.SearchList_GetFirstMatching(categData_search,
                                         result_crossover_avgRevPerPatient_byRace.categoryData_sorted_list,
                                         CategoryData.CompareCode());
 
@@ -655,10 +655,10 @@ namespace ZendeNo
                                         // The display text comes from the race code list. The
                                         // category is keyed by the code, so two codes with the
                                         // same text stay separate.
-                                        categData = new CategoryData(NORMETOList.SearchList_GetFirstMatching<SelectableItem>(
+                                        categData = new CategoryData(ValneVo.SearchList_GetFirstMatching<SelectableItem>(
                                             selItem_search, SelectableItem.getRaceCodeSortedList(),
                                             SelectableItem.CompareCode()).Text, entityVal.code);
-                                        NORMETOList.InsertIntoSortedList<CategoryData>(
+                                        ValneVo.InsertIntoSortedList<CategoryData>(
                                             ref result_crossover_avgRevPerPatient_byRace.categoryData_sorted_list,
                                             categData, CategoryData.CompareCode());
                                     }
@@ -666,7 +666,7 @@ namespace ZendeNo
                                     // The average for a race is worked out the same way as for
                                     // sex: the total paid divided by the number of entries in
                                     // idList.
-                                    categData.doubleValue = (double) totalPaid_race / NORMETOList.getCount(entityVal.idList);
+                                    categData.doubleValue = (double) totalPaid_race / ValneVo.getCount(entityVal.idList);
                                 }
                             }
                         }
@@ -706,7 +706,7 @@ namespace ZendeNo
                 List<TransPayDataWrapper> tranPayDataWrap_inDateRange_list = DataWrapper.getListInDateRange(
                     data2.threadWrap, dateRangeDef, transPayDataWrap_startDateTimeSorted_list);
                 
-                if (NORMETOList.NotNullOrEmpty(tranPayDataWrap_inDateRange_list))
+                if (ValneVo.NotNullOrEmpty(tranPayDataWrap_inDateRange_list))
                 {
                     if (data2.dataCategoryList.Contains(
                             DataField.Financial_RevenueFromInsurances_BasedOnPaymentDate))
@@ -730,7 +730,7 @@ namespace ZendeNo
                                     tranPayDataWrap_inDateRange.ins_bal != 0)
                                 {
                                     ins_search.insid = tranPayDataWrap_inDateRange.insid;
-                                    normeto.libs.Insurance ins = NORMETOList.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
+                                    normeto.libs.Insurance ins = ValneVo.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
                                     
                                     if (ins != null)
                                     {
@@ -739,11 +739,11 @@ namespace ZendeNo
                                         if (ins.ParentId > 0)
                                         {
                                             ins_search.insid = ins.ParentId;
-                                            ins = NORMETOList.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
+                                            ins = ValneVo.SearchList_GetFirstMatching<normeto.libs.Insurance>(ins_search, data2.insurance_insidSorted_list, normeto.libs.Insurance.CompareId());
                                         }
                                         categData_search.num = ins.insid;
                                         CategoryData categData =
-                                            NORMETOList.SearchList_GetFirstMatching<CategoryData>(
+                                            ValneVo.SearchList_GetFirstMatching<CategoryData>(
                                                 categData_search,
                                                 result_financial_revenueFromInss_basedOnPaymentDate
                                                     .categoryData_sorted_list,
@@ -752,7 +752,7 @@ namespace ZendeNo
                                         if (categData == null)
                                         {
                                             categData = new CategoryData(ins.Name, tranPayDataWrap_inDateRange.insid);
-                                            NORMETOList.InsertIntoSortedList<CategoryData>(
+                                            ValneVo.InsertIntoSortedList<CategoryData>(
                                                 ref result_financial_revenueFromInss_basedOnPaymentDate
                                                     .categoryData_sorted_list, categData,
                                                 CategoryData.CompareNum());
@@ -793,7 +793,7 @@ namespace ZendeNo
                 List<FramePageDataWrapper> framePageDataWrap_inDateRange_list = DataWrapper.getListInDateRange(
                     data2.threadWrap, dateRangeDef, framePageDataWrap_startDateTimeSorted_list);
                 
-                if (NORMETOList.NotNullOrEmpty(framePageDataWrap_inDateRange_list))
+                if (ValneVo.NotNullOrEmpty(framePageDataWrap_inDateRange_list))
                 {
                     for (int j = 0; j < framePageDataWrap_inDateRange_list.Count; j++)
                     {
@@ -835,7 +835,7 @@ namespace ZendeNo
                 List<ContactOrderDataWrapper> contOrderDataWrap_inDateRange_list = DataWrapper.getListInDateRange(
                     data2.threadWrap, dateRangeDef, contOrderDataWrap_startDateTimeSorted_list);
                 
-                if (NORMETOList.NotNullOrEmpty(contOrderDataWrap_inDateRange_list))
+                if (ValneVo.NotNullOrEmpty(contOrderDataWrap_inDateRange_list))
                 {
                     for (int j = 0; j < contOrderDataWrap_inDateRange_list.Count; j++)
                     {

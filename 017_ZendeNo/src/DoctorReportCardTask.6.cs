@@ -151,7 +151,7 @@ namespace ZendeNo
 
                 // When no appointments fall in this range, every result above keeps the value it
                 // was given on creation.
-                if (NORMETOList.NotNullOrEmpty<AppointmentDataWrapper>(apptDataWrap_startDateTimeSorted_list_inDateRange))
+                if (ValneVo.NotNullOrEmpty<AppointmentDataWrapper>(apptDataWrap_startDateTimeSorted_list_inDateRange))
                 {
                     //prepare stats
                     if
@@ -293,7 +293,7 @@ namespace ZendeNo
 
                                     //binary search for matching statDataWrap_apptsByStatus_categoryData using categoryDataSearch with CompareCode comparer
                                     CategoryData foundCategoryData =
-                                        NORMETOList.SearchList_GetFirstMatching<CategoryData>
+                                        ValneVo.SearchList_GetFirstMatching<CategoryData>
                                         (
                                             categoryDataSearch,
                                             resultDataWrap_apptsBookedByStatus.categoryData_sorted_list,
@@ -325,7 +325,7 @@ namespace ZendeNo
 
                                     //binary search for matching apptStatus cateData out of statDataWrap_opins_apptsByType_categData
                                     CategoryData foundCategoryData =
-                                        NORMETOList.SearchList_GetFirstMatching<CategoryData>
+                                        ValneVo.SearchList_GetFirstMatching<CategoryData>
                                         (
                                             categoryDataSearch,
                                             resultDataWrap_apptsBookedByEachTypeToday.categoryData_sorted_list,
@@ -360,7 +360,7 @@ namespace ZendeNo
                                         foundCategoryData = new CategoryData(name, apptDataWrap.type);
 
                                         //insert searchingApptTypeCateData into list using num comparer
-                                        NORMETOList.InsertIntoSortedList<CategoryData>(ref resultDataWrap_apptsBookedByEachTypeToday.categoryData_sorted_list, foundCategoryData, CategoryData.CompareNum());
+                                        ValneVo.InsertIntoSortedList<CategoryData>(ref resultDataWrap_apptsBookedByEachTypeToday.categoryData_sorted_list, foundCategoryData, CategoryData.CompareNum());
                                     }
 
                                     //increase it
@@ -497,7 +497,7 @@ namespace ZendeNo
                 // requested. The result then keeps its initial value.
                 if
                 (
-                    NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_locidAndDaySorted_list) == true &&
+                    ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_locidAndDaySorted_list) == true &&
                     data2.dataCategoryList.Contains(DataField.Appointments_NumberOfAppointmentSlotsAvailable) == true
                 )
                 {
@@ -520,14 +520,14 @@ namespace ZendeNo
                             // The schedule and appointment lists must be sorted by locid first, as
                             // the matching searches compare locid only.
                             List<EmpSchedDataWrapper> listSearch_empSchedDataWrappersForOneLoc =
-                                NORMETOList.SearchList_GetAllMatching<EmpSchedDataWrapper>
+                                ValneVo.SearchList_GetAllMatching<EmpSchedDataWrapper>
                                 (
                                     empSchedDataWrapSearch,
                                     empSchedDataWrap_locidAndDaySorted_list,
                                     DataWrapper.CompareLocid()
                                 );
                             //if empSchedDataWrap found
-                            if (NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneLoc))
+                            if (ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneLoc))
                             {
 
                                 //build list of temp empSched wrapper list shown/selected in date range
@@ -535,12 +535,12 @@ namespace ZendeNo
                                     DataWrapper.getListInDateRange<EmpSchedDataWrapper>(data2.threadWrap, currDRangeDef, listSearch_empSchedDataWrappersForOneLoc);
 
                                 //if not 0... meaning we have at least 1 empSched datawrapper in the date range...
-                                if (NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_allshown_list_inDateRange))
+                                if (ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_allshown_list_inDateRange))
                                 {
                                     //get empSched startEndList in search for first appropriate appts with THE SAME locid
                                     //use comparer to search, which compares the locid only
                                     List<AppointmentDataWrapper> listSearch_apptsForOneLoc =
-                                        NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>
+                                        ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>
                                         (
                                             apptDataWrapSearch,
                                             apptDataWrap_locidAndStartDateTimeSorted_list,
@@ -552,7 +552,7 @@ namespace ZendeNo
 
                                     foreach (EmpSchedDataWrapper empSchedDataWrap in empSchedDataWrap_allshown_list_inDateRange)
                                     {
-                                        if (NORMETOList.NotNullOrEmpty<DateTimeStartEnd>(empSchedDataWrap.dateTimeStartEndList))
+                                        if (ValneVo.NotNullOrEmpty<DateTimeStartEnd>(empSchedDataWrap.dateTimeStartEndList))
                                         {
                                             foreach (DateTimeStartEnd dateTimeStartEnd in empSchedDataWrap.dateTimeStartEndList)
                                             {
@@ -570,7 +570,7 @@ namespace ZendeNo
                                             }
                                         }
                                     }
-                                    if (NORMETOList.NotNullOrEmpty<AppointmentDataWrapper>(apptDataWrap_allshown_list_inDateRange))
+                                    if (ValneVo.NotNullOrEmpty<AppointmentDataWrapper>(apptDataWrap_allshown_list_inDateRange))
                                     {
                                         foreach (AppointmentDataWrapper apptDataWrap in apptDataWrap_allshown_list_inDateRange)
                                         {
@@ -597,22 +597,22 @@ namespace ZendeNo
                         //getting listSearch_empSchedDataWrappersForOneLoc
                         empSchedDataWrapSearch.locid = apptDataWrapSearch.locid = locidOnly;
                         List<EmpSchedDataWrapper> listSearch_empSchedDataWrappersForOneLoc =
-                            NORMETOList.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrapSearch, empSchedDataWrap_locidAndDaySorted_list, DataWrapper.CompareLocid());
+                            ValneVo.SearchList_GetAllMatching<EmpSchedDataWrapper>(empSchedDataWrapSearch, empSchedDataWrap_locidAndDaySorted_list, DataWrapper.CompareLocid());
                         //if empSchedDataWrap found
-                        if (NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneLoc))
+                        if (ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneLoc))
                         {
                             //build list of temp empSched wrapper list shown/selected in date range
                             List<EmpSchedDataWrapper> empSchedDataWrap_allshown_list_inDateRange =
                                 DataWrapper.getListInDateRange<EmpSchedDataWrapper>(data2.threadWrap, currDRangeDef, listSearch_empSchedDataWrappersForOneLoc);
 
                             //if not 0... meaning we have at least 1 empSched datawrapper in the date range...
-                            if (NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_allshown_list_inDateRange))
+                            if (ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_allshown_list_inDateRange))
                             {
 
                                 //get empSched startEndList in search for first appropriate appts with THE SAME locid
                                 //use comparer to search, which compares the locid only
                                 List<AppointmentDataWrapper> listSearch_apptsForOneLoc =
-                                    NORMETOList.SearchList_GetAllMatching<AppointmentDataWrapper>
+                                    ValneVo.SearchList_GetAllMatching<AppointmentDataWrapper>
                                     (
                                         apptDataWrapSearch,
                                         apptDataWrap_locidAndStartDateTimeSorted_list,
@@ -624,7 +624,7 @@ namespace ZendeNo
 
                                 foreach (EmpSchedDataWrapper empSchedDataWrap in empSchedDataWrap_allshown_list_inDateRange)
                                 {
-                                    if (NORMETOList.NotNullOrEmpty<DateTimeStartEnd>(empSchedDataWrap.dateTimeStartEndList))
+                                    if (ValneVo.NotNullOrEmpty<DateTimeStartEnd>(empSchedDataWrap.dateTimeStartEndList))
                                     {
                                         foreach (DateTimeStartEnd dateTimeStartEnd in empSchedDataWrap.dateTimeStartEndList)
                                         {
@@ -639,7 +639,7 @@ namespace ZendeNo
                                         }
                                     }
                                 }
-                                if (NORMETOList.NotNullOrEmpty<AppointmentDataWrapper>(apptDataWrap_allshown_list_inDateRange))
+                                if (ValneVo.NotNullOrEmpty<AppointmentDataWrapper>(apptDataWrap_allshown_list_inDateRange))
                                 {
                                     foreach (AppointmentDataWrapper apptDataWrap in apptDataWrap_allshown_list_inDateRange)
                                     {
@@ -742,12 +742,12 @@ namespace ZendeNo
                     {
                         // Ids are kept in ascending order by inserting through the sorted-list
                         // helper rather than appending.
-                        NORMETOList.InsertIntoSortedList<int>(ref empidsSearch, currID, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref empidsSearch, currID, NORMETOInt.CompareNormal());
                     }
                 }
                 else
                 {
-                    NORMETOList.InsertIntoSortedList<int>(ref empidsSearch, empEntityDateWrap.emp.empid, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<int>(ref empidsSearch, empEntityDateWrap.emp.empid, NORMETOInt.CompareNormal());
                 }
             }
             else if (entityDateWrap is LocationDataWrapper)
@@ -757,7 +757,7 @@ namespace ZendeNo
                 locidOnly = locEntityDateWrap.loc.locid;
                 foreach (Employee currEmp in data2.docEmpList)
                 {
-                    NORMETOList.InsertIntoSortedList<int>(ref empidsSearch, currEmp.empid, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<int>(ref empidsSearch, currEmp.empid, NORMETOInt.CompareNormal());
                 }
             }
             // The location ids follow the same rule as the slot count: every location when -1 is
@@ -766,12 +766,12 @@ namespace ZendeNo
             {
                 foreach (NORMETOLocation currLoc in data2.locList)
                 {
-                    NORMETOList.InsertIntoSortedList<int>(ref locidsSearch, currLoc.locid, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<int>(ref locidsSearch, currLoc.locid, NORMETOInt.CompareNormal());
                 }
             }
             else
             {
-                NORMETOList.InsertIntoSortedList<int>(ref locidsSearch, locidOnly, NORMETOInt.CompareNormal());
+                ValneVo.InsertIntoSortedList<int>(ref locidsSearch, locidOnly, NORMETOInt.CompareNormal());
             }
 
             #endregion
@@ -804,8 +804,8 @@ namespace ZendeNo
 
                 if
                 (
-                    NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_empidAndLocidAndDaySorted_list) == true &&
-                    NORMETOList.NotNullOrEmpty<InvoiceDataWrapper>(invDataWrap_empidAndLocidAndStartDateTimeSorted_list) == true &&
+                    ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_empidAndLocidAndDaySorted_list) == true &&
+                    ValneVo.NotNullOrEmpty<InvoiceDataWrapper>(invDataWrap_empidAndLocidAndStartDateTimeSorted_list) == true &&
                     data2.dataCategoryList.Contains(DataField.Crossover_AverageRevenuePerAppointmentSlot) == true
                 )
                 {
@@ -819,14 +819,14 @@ namespace ZendeNo
                     {
                         empSchedDataWrapSearch.empid = empidSearch;
                         List<EmpSchedDataWrapper> listSearch_empSchedDataWrappersForOneEmp =
-                            NORMETOList.SearchList_GetAllMatching<EmpSchedDataWrapper>
+                            ValneVo.SearchList_GetAllMatching<EmpSchedDataWrapper>
                             (
                                 empSchedDataWrapSearch,
                                 empSchedDataWrap_empidAndLocidAndDaySorted_list,
                                 DataWrapper.CompareEmpid()
                             );
                         //if empSchedDataWrap found
-                        if (NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneEmp))
+                        if (ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneEmp))
                         {
                             //init TimePeriodCollection
                             TimePeriodCollection allEmpSchedLocidInDateRange_tpCol = new TimePeriodCollection();
@@ -838,27 +838,27 @@ namespace ZendeNo
                                 empSchedDataWrapSearch.locid = locidSearch;
                                 //use the shorter search list
                                 List<EmpSchedDataWrapper> listSearch_empSchedDataWrappersForOneLoc =
-                                    NORMETOList.SearchList_GetAllMatching<EmpSchedDataWrapper>
+                                    ValneVo.SearchList_GetAllMatching<EmpSchedDataWrapper>
                                     (
                                         empSchedDataWrapSearch,
                                         listSearch_empSchedDataWrappersForOneEmp,
                                         DataWrapper.CompareLocid()
                                     );
                                 //if empSchedDataWrap found
-                                if (NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneLoc))
+                                if (ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(listSearch_empSchedDataWrappersForOneLoc))
                                 {
                                     //build list of temp empSched wrapper list shown/selected in date range
                                     List<EmpSchedDataWrapper> empSchedDataWrap_empidAndLocidAndDaySorted_list_inDateRange =
                                         DataWrapper.getListInDateRange<EmpSchedDataWrapper>(data2.threadWrap, currDRangeDef, listSearch_empSchedDataWrappersForOneLoc);
 
                                     //if not 0... meaning we have at least 1 empSched datawrapper in the date range...
-                                    if (NORMETOList.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_empidAndLocidAndDaySorted_list_inDateRange))
+                                    if (ValneVo.NotNullOrEmpty<EmpSchedDataWrapper>(empSchedDataWrap_empidAndLocidAndDaySorted_list_inDateRange))
                                     {
 
                                         //combine multi empSched startEnd times for THIS loc into one empSchedLen
                                         foreach (EmpSchedDataWrapper empSchedDataWrap in empSchedDataWrap_empidAndLocidAndDaySorted_list_inDateRange)
                                         {
-                                            if (NORMETOList.NotNullOrEmpty<DateTimeStartEnd>(empSchedDataWrap.dateTimeStartEndList))
+                                            if (ValneVo.NotNullOrEmpty<DateTimeStartEnd>(empSchedDataWrap.dateTimeStartEndList))
                                             {
                                                 foreach (DateTimeStartEnd dateTimeStartEnd in empSchedDataWrap.dateTimeStartEndList)
                                                 {
@@ -905,13 +905,13 @@ namespace ZendeNo
                             //match empid
                             invDataWrapSearch.empid = empidSearch;
                             List<InvoiceDataWrapper> listSearch_invoiceDatawrappersForOneEmp =
-                                NORMETOList.SearchList_GetAllMatching<InvoiceDataWrapper>
+                                ValneVo.SearchList_GetAllMatching<InvoiceDataWrapper>
                                 (
                                     invDataWrapSearch,
                                     invDataWrap_empidAndLocidAndStartDateTimeSorted_list,
                                     DataWrapper.CompareEmpid()
                                 );
-                            if (NORMETOList.NotNullOrEmpty<InvoiceDataWrapper>(listSearch_invoiceDatawrappersForOneEmp))
+                            if (ValneVo.NotNullOrEmpty<InvoiceDataWrapper>(listSearch_invoiceDatawrappersForOneEmp))
                             {
 
                                 foreach (int locidSearch in locidsSearch)
@@ -923,20 +923,20 @@ namespace ZendeNo
                                     // and locid second, leaving each doctor's entries in locid
                                     // order.
                                     List<InvoiceDataWrapper> listSearch_invoiceDatawrappersForOneLoc =
-                                        NORMETOList.SearchList_GetAllMatching<InvoiceDataWrapper>
+                                        ValneVo.SearchList_GetAllMatching<InvoiceDataWrapper>
                                         (
                                             invDataWrapSearch,
                                             listSearch_invoiceDatawrappersForOneEmp,
                                             DataWrapper.CompareLocid()
                                         );
-                                    if (NORMETOList.NotNullOrEmpty<InvoiceDataWrapper>(listSearch_invoiceDatawrappersForOneLoc))
+                                    if (ValneVo.NotNullOrEmpty<InvoiceDataWrapper>(listSearch_invoiceDatawrappersForOneLoc))
                                     {
                                         //build list of temp inv wrapper list shown/selected in date range
                                         List<InvoiceDataWrapper> invDataWrap_invoiceDatawrappersForOneLoc =
                                             DataWrapper.getListInDateRange<InvoiceDataWrapper>(data2.threadWrap, currDRangeDef, listSearch_invoiceDatawrappersForOneLoc);
 
                                         //if list not null or empty
-                                        if (NORMETOList.NotNullOrEmpty<InvoiceDataWrapper>(invDataWrap_invoiceDatawrappersForOneLoc))
+                                        if (ValneVo.NotNullOrEmpty<InvoiceDataWrapper>(invDataWrap_invoiceDatawrappersForOneLoc))
                                         {
                                             //for each inv
                                             foreach (InvoiceDataWrapper invDataWrap in invDataWrap_invoiceDatawrappersForOneLoc)
@@ -1111,7 +1111,7 @@ namespace ZendeNo
                     // The enum description must contain a ':'. Only the text after the first colon
                     // is used as the header, so a description of the form "X: Y" gives "Y". A
                     // description without a colon throws IndexOutOfRangeException.
-                    matrixArr[0][finalColIdx] = NORMETOEnum.GetEnumDescription(dataField).Split(':')[1]?.Trim();
+                    matrixArr[0][finalColIdx] = MeldeVo.GetEnumDescription(dataField).Split(':')[1]?.Trim();
                 }
                 else if (String.Equals(colName, "TimePeriod", StringComparison.OrdinalIgnoreCase))
                 {

@@ -43,7 +43,7 @@ namespace ZendeNo
             if (taskData.progressTracker == null)
             {
                 ProgressView progView = null;
-                if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+                if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
                 {
                     foreach (object obj in taskData.ctrlList)
                     {
@@ -75,8 +75,8 @@ namespace ZendeNo
 
             // An error is raised only when both lists are empty; either staff or sites alone is
             // enough to build the report.
-            if(!NORMETOList.NotNullOrEmpty(taskData.selEmpEntityWrapList)
-                && !NORMETOList.NotNullOrEmpty(taskData.selLocList))
+            if(!ValneVo.NotNullOrEmpty(taskData.selEmpEntityWrapList)
+                && !ValneVo.NotNullOrEmpty(taskData.selLocList))
             {
                 anyResFalse = true;
                 methodStr = "" + NORMETOStackTrace.getTypeAndMethodStr()
@@ -84,7 +84,7 @@ namespace ZendeNo
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, methodStr, true);
                 NORMETOLog.printToLog(methodStr, Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty(taskData.dateTimeStartEndList))
+            if (!ValneVo.NotNullOrEmpty(taskData.dateTimeStartEndList))
             {
                 anyResFalse = true;
                 methodStr = "" + NORMETOStackTrace.getTypeAndMethodStr()
@@ -92,7 +92,7 @@ namespace ZendeNo
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, methodStr, true);
                 NORMETOLog.printToLog(methodStr, Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty(taskData.dataCategoryList))
+            if (!ValneVo.NotNullOrEmpty(taskData.dataCategoryList))
             {
                 anyResFalse = true;
                 methodStr = "" + NORMETOStackTrace.getTypeAndMethodStr()

@@ -6,7 +6,6 @@ using System.Windows.Threading;
 
 using Export;
 using normeto.opti.utilities;
-using normeto.opti.xml;
 
 namespace ZendeNo {
     public partial class DoctorReportCardTask : NORMETOTask {
@@ -32,7 +31,7 @@ namespace ZendeNo {
 			// Column widths are measured on the first date range only, so dateRangeDefinitionList
 			// must have an entry whenever an employee or location exists. For example, three
 			// categories where one holds a graph give 1+1+2 = 4 columns for that employee.
-			if( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
+			if( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
 				
 				for (int i = 0; i < taskData.empDataWrap_empidSorted_list.Count; i++) {
 					EmployeeEntityDataWrapper  empDataWrap = taskData.empDataWrap_empidSorted_list[i];
@@ -45,9 +44,9 @@ namespace ZendeNo {
 						// The matching wrapper is used without a null check. Every employee
 						// therefore needs a wrapper for each data category in the first date
 						// range.
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 						resultDataWrap.DataField = datacat;
-						List<ResultDataWrapper> tempResultDataWrap_listByEmp = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
+						List<ResultDataWrapper> tempResultDataWrap_listByEmp = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
 						int tempConcatenatedDataCols = 1; //any data category always has at least one column
 						
 						if(tempResultDataWrap_listByEmp.Count > 1){ //then this data category has more than one value (e.g. shifts)
@@ -70,7 +69,7 @@ namespace ZendeNo {
 			
 			// Locations take their columns after all employees. The header and value passes below
 			// keep the same order, employees first.
-			if( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
+			if( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
 				
 				for (int i = 0; i < taskData.locDataWrap_locidSorted_list.Count; i++) {
 					LocationDataWrapper  locDataWrap = taskData.locDataWrap_locidSorted_list[i];
@@ -80,9 +79,9 @@ namespace ZendeNo {
 						DataField datacat = taskData.dataCategoryList[j];
 						drDataWrap.dataField = datacat;
 						drDataWrap.dateRangeDef = taskData.dateRangeDefinitionList[0];
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 						resultDataWrap.DataField = datacat;
-						List<ResultDataWrapper> tempResultDataWrap_listByLoc = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
+						List<ResultDataWrapper> tempResultDataWrap_listByLoc = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
 						int tempConcatenatedDataCols = 1; //any data category always has at least one column
 						
 						if(tempResultDataWrap_listByLoc.Count > 1){ //then this data category has more than one value (e.g. shifts)
@@ -125,34 +124,34 @@ namespace ZendeNo {
 					// categories.
 					int? numOfDataRowsInDateRange = null; 
 					
-					if( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
+					if( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
 						// The first employee, or the first location when there are no employees,
 						// decides how many results every entity is expected to have for this
 						// category and date range.
 						EmployeeEntityDataWrapper tempEmpDataWrap = taskData.empDataWrap_empidSorted_list[0];
 						
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-						numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 					} 
-					else if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
+					else if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
 						LocationDataWrapper tempLocDataWrap = taskData.locDataWrap_locidSorted_list[0];
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-						numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 					}
 					
 										
 					for (int resulNum = 0; resulNum < (int)numOfDataRowsInDateRange; resulNum++ ) {
 						int maxRowsFromConcatnatedData = 1;	
-						if ( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
+						if ( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
 							
 							for (int k = 0; k < taskData.empDataWrap_empidSorted_list.Count; k++) {
 								EmployeeEntityDataWrapper  empDataWrap = taskData.empDataWrap_empidSorted_list[k];
-								DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+								DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 								resultDataWrap.DataField = datacat2;
 								// This indexes the category-filtered list with a count taken from
 								// the first entity. Any entity with fewer results for this
 								// category and date range throws out of range here.
-								ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+								ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 								
 								// Only graphs raise the row count above one. A graph with a null
 								// or empty list still keeps its single row.
@@ -162,13 +161,13 @@ namespace ZendeNo {
 							}
 						}
 						
-						if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
+						if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
 							
 							for (int k = 0; k < taskData.locDataWrap_locidSorted_list.Count; k++) {
 								LocationDataWrapper  locDataWrap = taskData.locDataWrap_locidSorted_list[k];
-								DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+								DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 								resultDataWrap.DataField = datacat2;
-								ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+								ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 								if ( tempResultDataWrap.dataType.Equals(ResultDataWrapper.DataType.Graph) && tempResultDataWrap.categoryData_valueDescSorted_list != null && tempResultDataWrap.categoryData_valueDescSorted_list.Count > maxRowsFromConcatnatedData ){
 									maxRowsFromConcatnatedData = tempResultDataWrap.categoryData_valueDescSorted_list.Count;
 								}
@@ -207,7 +206,7 @@ namespace ZendeNo {
 			/*		FIRST PART BEGIN HERE (ROWS 1-2, COLS 2-N): HEADER ROWS WITH EMP/LOC AND DATA CATEGORIES 
 					(Row 1 holds the employee/location name, row 2 the description of each data category)
 			*/ 
-			if( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {	
+			if( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {	
 				
 				// Row 0 takes the entity name above the first column of its block.
 				for (int i = 0; i < taskData.empDataWrap_empidSorted_list.Count; i++) {
@@ -221,9 +220,9 @@ namespace ZendeNo {
 						DataField datacat = taskData.dataCategoryList[j];
 						drDataWrap.dataField = datacat;
 						drDataWrap.dateRangeDef = taskData.dateRangeDefinitionList[0];
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 						resultDataWrap.DataField = datacat;
-						List<ResultDataWrapper> tempResultDataWrap_listByEmp = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
+						List<ResultDataWrapper> tempResultDataWrap_listByEmp = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
 						// This is the same width rule as in the numCols count. The two must agree,
 						// or later writes land past numCols.
 						int tempConcatenatedDataRows = 1; //any data category always has at least one column
@@ -244,7 +243,7 @@ namespace ZendeNo {
 						// Row 1 takes the category description above that category's first column.
 						// dataRowIDCounter is a column index here and advances by the same widths
 						// as colIDCounter, so each label sits over its own columns.
-						table[rowIDCounter+1][dataRowIDCounter] = NORMETOEnum.GetEnumDescription(datacat);
+						table[rowIDCounter+1][dataRowIDCounter] = MeldeVo.GetEnumDescription(datacat);
 						dataRowIDCounter = dataRowIDCounter+tempConcatenatedDataRows;
 						maxRowsFromConcatenatedData = maxRowsFromConcatenatedData+tempConcatenatedDataRows;
 						
@@ -261,7 +260,7 @@ namespace ZendeNo {
 			
 			// Location headers continue from the column where the employees ended, because neither
 			// colIDCounter nor dataRowIDCounter is reset.
-			if( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {	
+			if( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {	
 				
 				for (int i = 0; i < taskData.locDataWrap_locidSorted_list.Count; i++) {
 					LocationDataWrapper  locDataWrap = taskData.locDataWrap_locidSorted_list[i];
@@ -275,9 +274,9 @@ namespace ZendeNo {
 						DataField datacat = taskData.dataCategoryList[j];
 						drDataWrap.dataField = datacat;
 						drDataWrap.dateRangeDef = taskData.dateRangeDefinitionList[0];
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 						resultDataWrap.DataField = datacat;
-						List<ResultDataWrapper> tempResultDataWrap_listByEmp = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
+						List<ResultDataWrapper> tempResultDataWrap_listByEmp = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
 						int tempConcatenatedDataRows = 1; //any data category always has at least one column
 						
 						if(tempResultDataWrap_listByEmp.Count > 1){ //then this data category has more than one value (e.g. shifts)
@@ -293,7 +292,7 @@ namespace ZendeNo {
 							}
 								
 						}
-						table[rowIDCounter+1][dataRowIDCounter] = NORMETOEnum.GetEnumDescription(datacat);
+						table[rowIDCounter+1][dataRowIDCounter] = MeldeVo.GetEnumDescription(datacat);
 						dataRowIDCounter = dataRowIDCounter+tempConcatenatedDataRows;
 						maxRowsFromConcatenatedData = maxRowsFromConcatenatedData+tempConcatenatedDataRows;
 						
@@ -332,16 +331,16 @@ namespace ZendeNo {
 					int tempMaxRowsFromConcatenatedTimeCats = 0;
 					int? numOfDataRowsInDateRange = null; 
 					
-					if( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
+					if( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
 						EmployeeEntityDataWrapper tempEmpDataWrap = taskData.empDataWrap_empidSorted_list[0];
 						
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-						numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 					} 
-					else if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
+					else if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
 						LocationDataWrapper tempLocDataWrap = taskData.locDataWrap_locidSorted_list[0];
-						DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-						numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+						DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+						numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 					}
 					
 										
@@ -349,26 +348,26 @@ namespace ZendeNo {
 					// the row count.
 					for (int resulNum = 0; resulNum < numOfDataRowsInDateRange.Value; resulNum++ ) {
 						int maxRowsFromConcatnatedData = 1;	
-						if ( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
+						if ( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
 							
 							for (int k = 0; k < taskData.empDataWrap_empidSorted_list.Count; k++) {
 								EmployeeEntityDataWrapper  empDataWrap = taskData.empDataWrap_empidSorted_list[k];
-								DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+								DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 								resultDataWrap.DataField = datacat2;
-								ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+								ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 								if ( tempResultDataWrap.dataType.Equals(ResultDataWrapper.DataType.Graph) && tempResultDataWrap.categoryData_valueDescSorted_list != null && tempResultDataWrap.categoryData_valueDescSorted_list.Count > maxRowsFromConcatnatedData ){
 									maxRowsFromConcatnatedData = tempResultDataWrap.categoryData_valueDescSorted_list.Count;
 								}
 							}
 						}
 						
-						if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
+						if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
 							
 							for (int k = 0; k < taskData.locDataWrap_locidSorted_list.Count; k++) {
 								LocationDataWrapper  locDataWrap = taskData.locDataWrap_locidSorted_list[k];
-								DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+								DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 								resultDataWrap.DataField = datacat2;
-								ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+								ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 								if ( tempResultDataWrap.dataType.Equals(ResultDataWrapper.DataType.Graph) && tempResultDataWrap.categoryData_valueDescSorted_list != null && tempResultDataWrap.categoryData_valueDescSorted_list.Count > maxRowsFromConcatnatedData ){
 									maxRowsFromConcatnatedData = tempResultDataWrap.categoryData_valueDescSorted_list.Count;
 								}
@@ -397,7 +396,7 @@ namespace ZendeNo {
 				
 				This is for employees.
 			*/ 
-			if( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {	
+			if( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {	
 			
 				// For each entity and category, this walks all date ranges top to bottom and
 				// writes that category's values into its own column strip. That is why
@@ -428,41 +427,41 @@ namespace ZendeNo {
 								int tempMaxRowsFromConcatenatedTimeCats = 0;
 								int? numOfDataRowsInDateRange = null; 
 								
-								if( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
+								if( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
 									EmployeeEntityDataWrapper tempEmpDataWrap = taskData.empDataWrap_empidSorted_list[0];
 									
-									DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-									numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+									DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+									numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 								} 
-								else if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
+								else if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
 									LocationDataWrapper tempLocDataWrap = taskData.locDataWrap_locidSorted_list[0];
-									DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-									numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+									DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+									numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 								}
 								
 									
 								for (int resulNum = 0; resulNum < numOfDataRowsInDateRange.Value; resulNum++ ) {
 									int maxRowsFromConcatenationData = 1;	
-									if ( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
+									if ( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
 										
 										for (int m = 0; m < taskData.empDataWrap_empidSorted_list.Count; m++) {
 											EmployeeEntityDataWrapper  tempEmpDataWrap = taskData.empDataWrap_empidSorted_list[m];
-											DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+											DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 											resultDataWrap.DataField = datacat2;
-											ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+											ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 											if ( tempResultDataWrap.dataType.Equals(ResultDataWrapper.DataType.Graph) && tempResultDataWrap.categoryData_valueDescSorted_list != null && tempResultDataWrap.categoryData_valueDescSorted_list.Count > maxRowsFromConcatenationData ){
 												maxRowsFromConcatenationData = tempResultDataWrap.categoryData_valueDescSorted_list.Count;
 											}
 										}
 									}
 									
-									if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
+									if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
 										
 										for (int m = 0; m < taskData.locDataWrap_locidSorted_list.Count; m++) {
 											LocationDataWrapper  tempLocDataWrap = taskData.locDataWrap_locidSorted_list[m];
-											DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+											DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 											resultDataWrap.DataField = datacat2;
-											ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+											ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 											if ( tempResultDataWrap.dataType.Equals(ResultDataWrapper.DataType.Graph) && tempResultDataWrap.categoryData_valueDescSorted_list != null && tempResultDataWrap.categoryData_valueDescSorted_list.Count > maxRowsFromConcatenationData ){
 												maxRowsFromConcatenationData = tempResultDataWrap.categoryData_valueDescSorted_list.Count;
 											}
@@ -481,11 +480,11 @@ namespace ZendeNo {
 							drDataWrap.dateRangeDef = tempDRdef;
 							// This fetches the current entity's own wrapper for this category and
 							// date range, and it is also used without a null check.
-							DateRangeDataWrapper catDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-							int dataRowsInDateRange = NORMETOList.getCount(catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+							DateRangeDataWrapper catDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, empDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+							int dataRowsInDateRange = ValneVo.getCount(catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 							
 							resultDataWrap.DataField = datacat;
-							List<ResultDataWrapper> tempResultDataWrap_listByEmp = NORMETOList.SearchList_GetAllMatching(resultDataWrap, catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
+							List<ResultDataWrapper> tempResultDataWrap_listByEmp = ValneVo.SearchList_GetAllMatching(resultDataWrap, catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
 							int tempConcatenatedTimeCats = 1; //any cat has at least one data column
 							if(tempResultDataWrap_listByEmp.Count > 1){ //then this data category has more than one value (e.g. shifts)
 								tempConcatenatedTimeCats = 2;
@@ -566,7 +565,7 @@ namespace ZendeNo {
 			
 			// Locations use the same layout as employees. colIDCounter carries on from the last
 			// employee strip, matching the header order.
-			if( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {	
+			if( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {	
 			
 				for (int i = 0; i < taskData.locDataWrap_locidSorted_list.Count; i++) {
 					LocationDataWrapper  locDataWrap = taskData.locDataWrap_locidSorted_list[i];
@@ -589,41 +588,41 @@ namespace ZendeNo {
 								int tempMaxRowsFromConcatenatedTimeCats = 0;
 								int? numOfDataRowsInDateRange = null; 
 								
-								if( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
+								if( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {
 									EmployeeEntityDataWrapper tempEmpDataWrap = taskData.empDataWrap_empidSorted_list[0];
 									
-									DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-									numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+									DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+									numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 								} 
-								else if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
+								else if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {
 									LocationDataWrapper tempLocDataWrap = taskData.locDataWrap_locidSorted_list[0];
-									DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-									numOfDataRowsInDateRange = NORMETOList.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+									DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+									numOfDataRowsInDateRange = ValneVo.getCount(tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 								}
 								
 									
 								for (int resulNum = 0; resulNum < numOfDataRowsInDateRange.Value; resulNum++ ) {
 									int maxRowsFromConcatenationData = 1;	
-									if ( NORMETOList.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
+									if ( ValneVo.NotNullOrEmpty(taskData.empDataWrap_empidSorted_list) ) {			
 										
 										for (int m = 0; m < taskData.empDataWrap_empidSorted_list.Count; m++) {
 											EmployeeEntityDataWrapper  tempEmpDataWrap = taskData.empDataWrap_empidSorted_list[m];
-											DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+											DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempEmpDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 											resultDataWrap.DataField = datacat2;
-											ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+											ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 											if ( tempResultDataWrap.dataType.Equals(ResultDataWrapper.DataType.Graph) && tempResultDataWrap.categoryData_valueDescSorted_list != null && tempResultDataWrap.categoryData_valueDescSorted_list.Count > maxRowsFromConcatenationData ){
 												maxRowsFromConcatenationData = tempResultDataWrap.categoryData_valueDescSorted_list.Count;
 											}
 										}
 									}
 									
-									if ( NORMETOList.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
+									if ( ValneVo.NotNullOrEmpty(taskData.locDataWrap_locidSorted_list) ) {			
 										
 										for (int m = 0; m < taskData.locDataWrap_locidSorted_list.Count; m++) {
 											LocationDataWrapper  tempLocDataWrap = taskData.locDataWrap_locidSorted_list[m];
-											DateRangeDataWrapper tempDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+											DateRangeDataWrapper tempDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, tempLocDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
 											resultDataWrap.DataField = datacat2;
-											ResultDataWrapper tempResultDataWrap = NORMETOList.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
+											ResultDataWrapper tempResultDataWrap = ValneVo.SearchList_GetAllMatching(resultDataWrap, tempDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory())[resulNum];
 											if ( tempResultDataWrap.dataType.Equals(ResultDataWrapper.DataType.Graph) && tempResultDataWrap.categoryData_valueDescSorted_list != null && tempResultDataWrap.categoryData_valueDescSorted_list.Count > maxRowsFromConcatenationData ){
 												maxRowsFromConcatenationData = tempResultDataWrap.categoryData_valueDescSorted_list.Count;
 											}
@@ -642,11 +641,11 @@ namespace ZendeNo {
 							drDataWrap.dateRangeDef = tempDRdef;
 							// The same wrapper lookup as for employees, without a null check, so
 							// every location needs a wrapper for each category and date range.
-							DateRangeDataWrapper catDraDataWrap = NORMETOList.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-							int dataRowsInDateRange = NORMETOList.getCount(catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
+							DateRangeDataWrapper catDraDataWrap = ValneVo.SearchList_GetFirstMatching(drDataWrap, locDataWrap.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+							int dataRowsInDateRange = ValneVo.getCount(catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list);
 							
 							resultDataWrap.DataField = datacat;
-							List<ResultDataWrapper> tempResultDataWrap_listByEmp = NORMETOList.SearchList_GetAllMatching(resultDataWrap, catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
+							List<ResultDataWrapper> tempResultDataWrap_listByEmp = ValneVo.SearchList_GetAllMatching(resultDataWrap, catDraDataWrap.resultDataWrap_dataCategoryAndDataNameSorted_list, ResultDataWrapper.CompareDataCategory());
 							int tempConcatenatedTimeCats = 1; //any cat has at least one data column
 							if(tempResultDataWrap_listByEmp.Count > 1){ //then this data category has more than one value (e.g. shifts)
 								tempConcatenatedTimeCats = 2;

@@ -126,8 +126,8 @@ namespace ZendeNo
 
 			// With no date ranges or no data fields, the table comes back with no columns and no
 			// rows.
-			if (!NORMETOList.NotNullOrEmpty(this.dateRangeDefinitionList)
-				|| !NORMETOList.NotNullOrEmpty(localDataFieldList))
+			if (!ValneVo.NotNullOrEmpty(this.dateRangeDefinitionList)
+				|| !ValneVo.NotNullOrEmpty(localDataFieldList))
 			{
 				return dt;
 			}
@@ -164,7 +164,7 @@ namespace ZendeNo
 
 			// One row per employee per date range, in list order; all employee rows come before
 			// location rows.
-			if (NORMETOList.NotNullOrEmpty(this.empDataWrap_empidSorted_list))
+			if (ValneVo.NotNullOrEmpty(this.empDataWrap_empidSorted_list))
 			{
 				for (int empDataWrapIndex = 0; empDataWrapIndex < this.empDataWrap_empidSorted_list.Count; empDataWrapIndex++)
 				{
@@ -188,8 +188,8 @@ namespace ZendeNo
 							drwComparer.dataField = localDataFieldList[dataCategoryIndex];
 							drwComparer.dateRangeDef = drd;
 							
-							DateRangeDataWrapper drw = NORMETOList.SearchList_GetFirstMatching(drwComparer, edw.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-							if (NORMETOList.NotNullOrEmpty(drw.resultDataWrap_dataCategoryAndDataNameSorted_list))
+							DateRangeDataWrapper drw = ValneVo.SearchList_GetFirstMatching(drwComparer, edw.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+							if (ValneVo.NotNullOrEmpty(drw.resultDataWrap_dataCategoryAndDataNameSorted_list))
 							{
 								// A new row's cell holds DBNull, so the list is created on the
 								// first match; a cell with no results stays DBNull.
@@ -213,7 +213,7 @@ namespace ZendeNo
 			}
 
 			// Same layout as the employee rows, with the location name as the group.
-			if (NORMETOList.NotNullOrEmpty(this.locDataWrap_locidSorted_list))
+			if (ValneVo.NotNullOrEmpty(this.locDataWrap_locidSorted_list))
 			{
 				for (int locDataWrapIndex = 0; locDataWrapIndex < this.locDataWrap_locidSorted_list.Count; locDataWrapIndex++)
 				{
@@ -232,8 +232,8 @@ namespace ZendeNo
 							drwComparer.dataField = localDataFieldList[dataCategoryIndex];
 							drwComparer.dateRangeDef = drd;
 							
-							DateRangeDataWrapper drw = NORMETOList.SearchList_GetFirstMatching(drwComparer, ldw.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
-							if (NORMETOList.NotNullOrEmpty(drw.resultDataWrap_dataCategoryAndDataNameSorted_list) )
+							DateRangeDataWrapper drw = ValneVo.SearchList_GetFirstMatching(drwComparer, ldw.dateRangeDataWrap_dataCategoryAndDateRangeStartTimeSorted_list, DateRangeDataWrapper.CompareDataCategoryAndDateRangeStartTime());
+							if (ValneVo.NotNullOrEmpty(drw.resultDataWrap_dataCategoryAndDataNameSorted_list) )
 							{
 								if (!(dtr[dataCategoryIndex + 2] is IList<ResultDataWrapper>))
 									dtr[dataCategoryIndex + 2] = new List<ResultDataWrapper>();

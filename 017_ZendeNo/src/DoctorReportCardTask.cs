@@ -1,14 +1,8 @@
 using System;
-using NORMETO_ImportExport_Excel;
 using normeto.libs;
 using System.Drawing;
-using NORMETO_Enum;
-using NORMETO_List;
-using WeltaNor;
-using NORMETO_String;
 using ElteVel;
 using normeto.opti.utilities;
-using NORMETO_Primitives;
 using NORMETO_WPF_UI.Views;
 using VelteRix;
 using System.Security.Cryptography;
@@ -48,7 +42,7 @@ namespace ZendeNo
 			if ((DoctorReportCardData.progressTracker == null))
 			{
 				ProgressView progressView = null;
-				if (NORMETOList.NotNullOrEmpty(DoctorReportCardData.ctrlList))
+				if (ValneVo.NotNullOrEmpty(DoctorReportCardData.ctrlList))
 				{
 					foreach (object obj in DoctorReportCardData.ctrlList)
 					{
@@ -78,7 +72,7 @@ namespace ZendeNo
 
 			// Fails only when both the employee list and the location list are empty, so either
 			// one alone is enough to run the report.
-			if (!NORMETOList.NotNullOrEmpty(DoctorReportCardData.selEmpEntityWrapList) && !NORMETOList.NotNullOrEmpty(DoctorReportCardData.selLocList))
+			if (!ValneVo.NotNullOrEmpty(DoctorReportCardData.selEmpEntityWrapList) && !ValneVo.NotNullOrEmpty(DoctorReportCardData.selLocList))
 			{
 				hasError = true;
 				logStr = NORMETOStackTrace.getTypeAndMethodStr() + "Error: Employee list and Location list are empty";
@@ -86,7 +80,7 @@ namespace ZendeNo
 				NORMETOLog.printToLog(logStr, Color.DarkRed);
 			}
 
-			if (!NORMETOList.NotNullOrEmpty(DoctorReportCardData.dateTimeStartEndList))
+			if (!ValneVo.NotNullOrEmpty(DoctorReportCardData.dateTimeStartEndList))
 			{
 				hasError = true;
 				logStr = NORMETOStackTrace.getTypeAndMethodStr() + "Error: Date Range list is empty";
@@ -94,7 +88,7 @@ namespace ZendeNo
 				NORMETOLog.printToLog(logStr, Color.DarkRed);
 			}
 
-			if (!NORMETOList.NotNullOrEmpty(DoctorReportCardData.dataCategoryList))
+			if (!ValneVo.NotNullOrEmpty(DoctorReportCardData.dataCategoryList))
 			{
 				hasError = true;
 				logStr = NORMETOStackTrace.getTypeAndMethodStr() + "Error: Data Category list is empty";

@@ -17,7 +17,7 @@ namespace ZendeNo
         public EmployeeEntityType entityType;
         public Employee emp;
         public CNIGroupItem empGroup;
-        public CNILocation loc;
+        public NORMETOLocation loc;
 
         /// <summary>
         /// Name of the employee or group, then the location name on its own line. A wrapper with
@@ -65,14 +65,14 @@ namespace ZendeNo
         {
         }
 
-        public EmployeeEntityDataWrapper(Employee emp, CNILocation loc)
+        public EmployeeEntityDataWrapper(Employee emp, NORMETOLocation loc)
         {
             this.entityType = EmployeeEntityType.Employee;
             this.emp = emp;
             this.loc = loc;
         }
 
-        public EmployeeEntityDataWrapper(CNIGroupItem empGroup, CNILocation loc)
+        public EmployeeEntityDataWrapper(CNIGroupItem empGroup, NORMETOLocation loc)
         {
             this.entityType = EmployeeEntityType.EmployeeGroup;
             this.empGroup = empGroup;

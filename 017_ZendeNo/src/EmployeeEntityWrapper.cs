@@ -15,7 +15,7 @@ namespace ZendeNo
         public EmployeeEntityType entityType;
         public Employee emp;
         public CNIGroupItem empGroup;
-        public CNILocation loc;
+        public NORMETOLocation loc;
         /// <summary>
         /// Empty when the reference matching entityType is null. An emp set on a group wrapper is
         /// ignored, and the reverse also holds.
@@ -96,7 +96,7 @@ namespace ZendeNo
             this.entityType = EmployeeEntityType.Employee;
             this.emp = emp;
         }
-        public EmployeeEntityWrapper(Employee emp, CNILocation loc)
+        public EmployeeEntityWrapper(Employee emp, NORMETOLocation loc)
         {
             this.entityType = EmployeeEntityType.Employee;
             this.emp = emp;
@@ -107,7 +107,7 @@ namespace ZendeNo
             this.entityType = EmployeeEntityType.EmployeeGroup;
             this.empGroup = empGroup;
         }
-        public EmployeeEntityWrapper(CNIGroupItem empGroup, CNILocation loc)
+        public EmployeeEntityWrapper(CNIGroupItem empGroup, NORMETOLocation loc)
         {
             this.entityType = EmployeeEntityType.EmployeeGroup;
             this.empGroup = empGroup;

@@ -82,7 +82,7 @@ namespace ZendeNo
                 public static int CompareStatic(EntityValue a, EntityValue b)
                 {
                     // Ascending by id.
-                    return CNILong.CompareNormal().Compare(a.id, b.id);
+                    return NORMETOLong.CompareNormal().Compare(a.id, b.id);
                 }
             }
             public class CompareCode : IComparer<EntityValue>
@@ -93,7 +93,7 @@ namespace ZendeNo
                 }
                 public static int CompareStatic(EntityValue a, EntityValue b)
                 {
-                    return CNIString.CompareNormal().Compare(a.code, b.code);
+                    return NORMETOString.CompareNormal().Compare(a.code, b.code);
                 }
             }
         }

@@ -48,14 +48,14 @@ namespace ZendeNo
         public List<int> getInsidList()
         {
             List<Int32> insidList = null;
-            if (CNIList.NotNullOrEmpty(this.transDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transDataWrapList) == true)
             {
                 for (int i = 0; i < this.transDataWrapList.Count; i++)
                 {
                     TransDataWrapper transDataWrap = this.transDataWrapList[i];
                     if (transDataWrap.insid >= 1)
                     {
-                        CNIList.InsertIntoSortedList(ref insidList, transDataWrap.insid, CNIInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref insidList, transDataWrap.insid, NORMETOInt.CompareNormal());
                     }
                 }
             }
@@ -69,7 +69,7 @@ namespace ZendeNo
         public long getTotalBilledOut()
         {
             long totalBilledOut = 0;
-            if (CNIList.NotNullOrEmpty(this.transDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transDataWrapList) == true)
             {
                 for (int i = 0; i < this.transDataWrapList.Count; i++)
                 {
@@ -85,7 +85,7 @@ namespace ZendeNo
         public long getPatBilledOut()
         {
             long patientBilledOut = 0;
-            if (CNIList.NotNullOrEmpty(this.transDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transDataWrapList) == true)
             {
                 for (int i = 0; i < this.transDataWrapList.Count; i++)
                 {
@@ -105,7 +105,7 @@ namespace ZendeNo
         public long getPatBalance()
         {
             long patientBalance = 0;
-            if (CNIList.NotNullOrEmpty(this.transDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transDataWrapList) == true)
             {
                 for (int i = 0; i < this.transDataWrapList.Count; i++)
                 {
@@ -116,7 +116,7 @@ namespace ZendeNo
                     }
                 }
             }
-            if (CNIList.NotNullOrEmpty(this.transPayDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transPayDataWrapList) == true)
             {
                 for (int i = 0; i < this.transPayDataWrapList.Count; i++)
                 {
@@ -132,7 +132,7 @@ namespace ZendeNo
         public long getInsBalance()
         {
             long insBalance = 0;
-            if (CNIList.NotNullOrEmpty(this.transDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transDataWrapList) == true)
             {
                 for (int i = 0; i < this.transDataWrapList.Count; i++)
                 {
@@ -143,7 +143,7 @@ namespace ZendeNo
                     }
                 }
             }
-            if (CNIList.NotNullOrEmpty(this.transPayDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transPayDataWrapList) == true)
             {
                 for (int i = 0; i < this.transPayDataWrapList.Count; i++)
                 {
@@ -162,7 +162,7 @@ namespace ZendeNo
         public long getInsBilled(int insid)
         {
             long totalInsBilled = 0;
-            if (CNIList.NotNullOrEmpty(this.transDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transDataWrapList) == true)
             {
                 for (int i = 0; i < this.transDataWrapList.Count; i++)
                 {
@@ -186,7 +186,7 @@ namespace ZendeNo
         public long getInsPaid(int insid)
         {
             long totalInsPaid = 0;
-            if (CNIList.NotNullOrEmpty(this.transPayDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transPayDataWrapList) == true)
             {
                 for (int i = 0; i < this.transPayDataWrapList.Count; i++)
                 {
@@ -212,7 +212,7 @@ namespace ZendeNo
         public long getPaid(InvoiceDataWrapper.paidby num, TransP.TransPTypes type)
         {
             long total = 0L;
-            if (CNIList.NotNullOrEmpty(this.transPayDataWrapList) == true)
+            if (ValneVo.NotNullOrEmpty(this.transPayDataWrapList) == true)
             {
                 for (int i = 0; i < this.transPayDataWrapList.Count; i++)
                 {

@@ -10,7 +10,7 @@ namespace ZendeNo
     /// </summary>
     public class LocationDataWrapper : EntityDataWrapper
     {
-        public CNILocation loc;
+        public NORMETOLocation loc;
 
         [NonSerialized]
         [System.Xml.Serialization.XmlIgnore]
@@ -23,7 +23,7 @@ namespace ZendeNo
         {
         }
 
-        public LocationDataWrapper(CNILocation loc)
+        public LocationDataWrapper(NORMETOLocation loc)
         {
             this.loc = loc;
         }

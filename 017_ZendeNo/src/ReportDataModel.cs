@@ -1,15 +1,9 @@
 using System.Collections.Generic;
 using System.Windows;
-using abeolibs;
-using NORMETO_Code;
-using NORMETO_Primitives;
 using GaldeRel;
 using VelteRix;
 using IxraRio;
-using normeto.debug;
 using normeto.libs;
-using normeto.query;
-using normeto.string_functional;
 
 namespace ZendeNo {
 	/// <summary>

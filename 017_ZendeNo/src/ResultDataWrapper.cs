@@ -104,13 +104,13 @@ namespace ZendeNo
         /// </summary>
         public void setDategoryDataValueDescSortedList()
         {
-            if (CNIList.NotNullOrEmpty(this.categoryData_sorted_list) == false)
+            if (ValneVo.NotNullOrEmpty(this.categoryData_sorted_list) == false)
             {
                 return;
             }
-            this.categoryData_valueDescSorted_list = CNIList.getNewList(this.categoryData_sorted_list);
-            CNIList.Sort(ref this.categoryData_valueDescSorted_list, CategoryData.CompareDoubleValue());
-            CNIList.reverse(this.categoryData_valueDescSorted_list);
+            this.categoryData_valueDescSorted_list = ValneVo.getNewList(this.categoryData_sorted_list);
+            ValneVo.Sort(ref this.categoryData_valueDescSorted_list, CategoryData.CompareDoubleValue());
+            ValneVo.reverse(this.categoryData_valueDescSorted_list);
         }
         /// <summary>
         /// Copies the scalar fields and clones each category entry. value is shared by reference.
@@ -126,7 +126,7 @@ namespace ZendeNo
             rdw.dataType = this.dataType;
             rdw.valueType = this.valueType;
             rdw.value = this.value;
-            if (CNIList.NotNullOrEmpty(this.categoryData_sorted_list))
+            if (ValneVo.NotNullOrEmpty(this.categoryData_sorted_list))
             {
                 rdw.categoryData_sorted_list = new List<CategoryData>();
                 foreach (CategoryData cd in this.categoryData_sorted_list)
@@ -189,7 +189,7 @@ namespace ZendeNo
                 public static int CompareStatic(ResultDataWrapper a, ResultDataWrapper b)
                 {
                     // Orders by the DataField enum's numeric value, not by its name.
-                    return CNIInt.CompareNormal().Compare((int)a.DataField, (int)b.DataField);
+                    return NORMETOInt.CompareNormal().Compare((int)a.DataField, (int)b.DataField);
                 }
             }
             public class CompareDataName : IComparer<ResultDataWrapper>
@@ -200,7 +200,7 @@ namespace ZendeNo
                 }
                 public static int CompareStatic(ResultDataWrapper a, ResultDataWrapper b)
                 {
-                    return CNIString.CompareNormal().Compare(a.DataName, b.DataName);
+                    return NORMETOString.CompareNormal().Compare(a.DataName, b.DataName);
                 }
             }
             public class CompareDataCategoryAndDataName : IComparer<ResultDataWrapper>

@@ -52,9 +52,9 @@ namespace Crystal_Transition
         public static bool updateSuccess = true;
 
         /// <summary>
-        /// Runs the update as a single Task.Main job through the CNIProcess base.
+        /// Runs the update as a single Task.Main job through the NORMETOProcess base.
         /// </summary>
-        class Process : CNIProcess
+        class Process : NORMETOProcess
         {
             public Wrapper Wrap
             {
@@ -63,11 +63,11 @@ namespace Crystal_Transition
             private Wrapper wrap;
             public Process() : base() { }
 
-            protected override void run2(CNIProcessWrapper wrap)
+            protected override void run2(NORMETOProcessWrapper wrap)
             {
                 if (wrap == null) return;
 
-                //convert CNIProcessWrapper to Wrapper (the inner class)
+                //convert NORMETOProcessWrapper to Wrapper (the inner class)
                 if (wrap == null) return;
                 // A wrapper of any other type throws InvalidCastException here. init always passes
                 // a Process.Wrapper.
@@ -87,7 +87,7 @@ namespace Crystal_Transition
             {
                 StringBuilder sb = null;
                 string msg = "Process.main(): starting";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
 
                 //check to see if we should stop
                 if (BwWrapper.cancelled(wrap.bwWrap)) return;
@@ -96,7 +96,7 @@ namespace Crystal_Transition
                 LoadingProgressCtrl loadingProgressCtrl = null;
 
                 //set values
-                if (CNIList.NotNullOrEmpty((List<Object>)wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty((List<Object>)wrap.ctrlList))
                 {
                     // Takes the first LoadingProgressCtrl in the list. If there is none,
                     // loadingProgressCtrl stays null and the tracker is not attached to any
@@ -127,16 +127,16 @@ namespace Crystal_Transition
                 pt.addLog(msg);
 
                 msg = "Process.main(): deleting old files";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
 
                 //delete msftedit.dll if it exists
                 msg = "Process.main(): deleting msftedit.dll if it exists";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // The libraries go first, so a copy still holding them fails here before either
                 // executable is touched. The step is meant to pass when the file is absent, so
-                // CNIFile.delete is relied on to report success for a missing file.
-                if (CNIFile.delete(msdteditDllPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                // RennoZa.delete is relied on to report success for a missing file.
+                if (RennoZa.delete(msdteditDllPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
                 {
                     sb = new StringBuilder();
                     sb.Append("Failed to delete " + msdteditDllFullName);
@@ -146,21 +146,21 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
                 //delete SQLite.Interop.dll if it exists
                 msg = "Process.main(): deleting SQLite.Interop.dll if it exists";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // Same rule as the deletion above: this must succeed before any executable is
                 // changed.
-                if (CNIFile.delete(SQLiteInteropDllPath, true, 60000, ref wrap.errorTracker, null) == false)
+                if (RennoZa.delete(SQLiteInteropDllPath, true, 60000, ref wrap.errorTracker, null) == false)
                 {
                     sb = new StringBuilder();
                     sb.Append("Failed to delete " + SQLiteInteropDllFullName);
@@ -170,11 +170,11 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
@@ -182,38 +182,38 @@ namespace Crystal_Transition
 
                 //check to see if said exe files exists
                 msg = "Process.main(): Checking for existence of Crystal.exe";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 bool crystalExe1Exists = false;
                 // The result comes back through crystalExe1Exists. A missing file is recorded but
                 // does not return, so the second check still runs and both gaps reach the tracker.
-                CNIFile.File crystalExe1 = new CNIFile.File(crystalExePath, true, true, true, false, ref wrap.errorTracker, ref crystalExe1Exists);
+                RennoZa.File crystalExe1 = new RennoZa.File(crystalExePath, true, true, true, false, ref wrap.errorTracker, ref crystalExe1Exists);
                 if (crystalExe1Exists == false)
                 {
                     msg = "Process.main(): Error: Crystal.exe is missing";
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                 }
 
                 pt.incrementAction();
 
                 //check to see if said exe files exists
                 msg = "Process.main(): Checking for existence of Crystal_temp.exe";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 bool crystalTempExe1Exists = false;
-                CNIFile.File crystalTempExe1 = new CNIFile.File(crystalTempExePath, true, true, true, false, ref wrap.errorTracker, ref crystalTempExe1Exists);
+                RennoZa.File crystalTempExe1 = new RennoZa.File(crystalTempExePath, true, true, true, false, ref wrap.errorTracker, ref crystalTempExe1Exists);
                 if (crystalTempExe1Exists == false)
                 {
                     msg = "Process.main(): Error: Crystal_temp.exe is missing";
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                 }
 
                 pt.incrementAction();
@@ -230,21 +230,21 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
                 //wait for Crystal.exe & Crystal_temp.exe to exit/finish
                 msg = "Process.main(): Killing and waiting for Crystal.exe to exit";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // The kill must come before the delete below, because Windows refuses to delete an
                 // executable while a process runs from it.
-                if (CNIFile.killProcess(crystalExeName, ref wrap.errorTracker) == false)
+                if (RennoZa.killProcess(crystalExeName, ref wrap.errorTracker) == false)
                 {
                     // Failed to kill all Crystal.exe instances
                     sb = new StringBuilder();
@@ -255,22 +255,22 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
                 pt.incrementAction();
 
                 msg = "Process.main(): Killing and waiting for Crystal_temp.exe to exit";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // Crystal_temp.exe is read by the copy and deleted afterwards, so it must be
                 // stopped as well.
-                if (CNIFile.killProcess(crystalTempExeName, ref wrap.errorTracker) == false)
+                if (RennoZa.killProcess(crystalTempExeName, ref wrap.errorTracker) == false)
                 {
                     // Failed to kill all Crystal_temp.exe instances
                     sb = new StringBuilder();
@@ -281,11 +281,11 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
@@ -293,11 +293,11 @@ namespace Crystal_Transition
 
                 //delete the old Crystal.exe
                 msg = "Process.main(): Deleting old Crystal.exe";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // From here until the copy succeeds there is no Crystal.exe. If the copy fails,
                 // Crystal_temp.exe still holds the new build, because its deletion comes later.
-                if (CNIFile.delete(crystalExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.delete(crystalExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
                 {
                     // Failed to delete Crystal.exe
                     sb = new StringBuilder();
@@ -308,11 +308,11 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
@@ -320,10 +320,10 @@ namespace Crystal_Transition
 
                 //copy Crystal_temp.exe to Crystal.exe
                 msg = "Process.main(): Copying Crystal_temp.exe to Crystal.exe";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // The temp copy is deleted only after this copy has succeeded.
-                if (CNIFile.copyFile(crystalTempExePath, crystalExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.copyFile(crystalTempExePath, crystalExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
                 {
                     // Failed to copy Crystal_temp.exe to Crystal.exe
                     sb = new StringBuilder();
@@ -334,11 +334,11 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
@@ -346,13 +346,13 @@ namespace Crystal_Transition
 
                 // copy Crystal_temp.config.exe to Crystal.config.exe if it exists
                 msg = "Process.main(): Copying Crystal_temp.config.exe to Crystal.config.exe";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // The config is optional. With no Crystal_temp.exe.config, the existing
                 // Crystal.exe.config stays as it is and the step still counts toward progress.
                 if (File.Exists(crystalTempExeConfigPath))
                 {
-                    if (CNIFile.copyFile(crystalTempExeConfigPath, crystalExeConfigPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                    if (RennoZa.copyFile(crystalTempExeConfigPath, crystalExeConfigPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
                     {
                         // Failed to copy Crystal_temp.exe.config to Crystal.exe.config
                         sb = new StringBuilder();
@@ -363,11 +363,11 @@ namespace Crystal_Transition
                         sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                         sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                         msg = sb.ToString();
-                        CNILog.printToLog(msg, Color.DarkRed);
+                        NORMETOLog.printToLog(msg, Color.DarkRed);
                         pt.addLog(msg);
 
                         //add to error tracker
-                        CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                        NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                         return;
                     }
                 }
@@ -376,9 +376,9 @@ namespace Crystal_Transition
 
                 //delete Crystal_temp.exe
                 msg = "Process.main(): Deleting Crystal_temp.exe";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
-                if (CNIFile.delete(crystalTempExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.delete(crystalTempExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
                 {
                     // failed to delete Crystal_temp.exe
                     sb = new StringBuilder();
@@ -389,11 +389,11 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
@@ -401,11 +401,11 @@ namespace Crystal_Transition
 
                 // delete Crystal_temp.config.exe if it exists
                 msg = "Process.main(): Deleting Crystal_temp.config.exe if it exists";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
-                // This runs without an existence test, so it depends on CNIFile.delete treating a
+                // This runs without an existence test, so it depends on RennoZa.delete treating a
                 // missing file as success. Otherwise an update without a config would stop here.
-                if (CNIFile.delete(crystalTempExeConfigPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.delete(crystalTempExeConfigPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
                 {
                     // failed to delete Crystal_temp.exe.config
                     sb = new StringBuilder();
@@ -416,11 +416,11 @@ namespace Crystal_Transition
                     sb.Append("You can stop these by right-clicking the process in the ListView and clicking \"End Task\"").Append(Environment.NewLine).Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
@@ -428,7 +428,7 @@ namespace Crystal_Transition
 
                 //execute Crystal.exe
                 msg = "Process.main(): Starting new Crystal.exe";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 try
                 {
@@ -460,18 +460,18 @@ namespace Crystal_Transition
                     sb.Append(Environment.NewLine);
                     sb.Append("If that doesn't resolve the issue, please contact GarteLix.");
                     msg = sb.ToString();
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     pt.addLog(msg);
 
                     //add to error tracker
-                    CNIErrorTracker.addStr(wrap.errorTracker, msg, true);
+                    NORMETOErrorTracker.addStr(wrap.errorTracker, msg, true);
                     return;
                 }
 
                 pt.incrementAction();
 
                 msg = "Process.main(): finished successfully";
-                CNILog.printToLog(msg);
+                NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
             }
             /// <summary>
@@ -479,7 +479,7 @@ namespace Crystal_Transition
             /// off to the Task_complete callback, which is task_completed for the wrapper built in
             /// init.
             /// </summary>
-            protected override void syncDone(CNIProcessWrapper wrap)
+            protected override void syncDone(NORMETOProcessWrapper wrap)
             {
                 if (wrap == null || !(wrap is Wrapper)) return;
                 Wrapper wrapper = (Wrapper)wrap;
@@ -491,7 +491,7 @@ namespace Crystal_Transition
             /// Carries which task to run, the callback run on completion, and the controls that
             /// main() searches for a LoadingProgressCtrl.
             /// </summary>
-            public class Wrapper : CNIProcessWrapper
+            public class Wrapper : NORMETOProcessWrapper
             {
                 public Task TaskProp
                 {

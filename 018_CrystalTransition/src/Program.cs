@@ -42,7 +42,7 @@ namespace Crystal_Transition
             {
                 string msg = "Can't start this program on its own. Please close this window and run GarteLix.exe.";
                 CustomMessageBox.ShowBox("Warning", msg, true);
-                CNILog.printToLog(msg, System.Drawing.Color.DarkRed);
+                NORMETOLog.printToLog(msg, System.Drawing.Color.DarkRed);
 
                 Environment.Exit(0);
                 System.Diagnostics.Process.GetCurrentProcess().Kill();

@@ -98,11 +98,11 @@ namespace CYDERO
                     // A null slot is an unset component, so later slots are still scanned.
                     returnFalse = true; // not a problem; continue to check
                 }
-                else if (string.IsNullOrEmpty(fieldArr[i].value) && !NORMETOList.NotNullOrEmpty(fieldArr[i].subFields))
+                else if (string.IsNullOrEmpty(fieldArr[i].value) && !ValneVo.NotNullOrEmpty(fieldArr[i].subFields))
                 {
                     returnFalse = true; // not a problem; continue to check
                 }
-                else if (NORMETOList.NotNullOrEmpty(fieldArr[i].subFields))
+                else if (ValneVo.NotNullOrEmpty(fieldArr[i].subFields))
                 {
                     for (int j = 0; j < fieldArr[i].subFields.Count; j++)
                     {
@@ -435,7 +435,7 @@ namespace CYDERO
 
                 List<string> subsets = fieldStr.Split(new string[] { "~" }, StringSplitOptions.None).ToList();
 
-                if (NORMETOList.NotNullOrEmpty(subsets))
+                if (ValneVo.NotNullOrEmpty(subsets))
                 {
                     for (int i = 0; i < subsets.Count; i++)
                     {
@@ -445,7 +445,7 @@ namespace CYDERO
 
                         List<HL7Field> fieldList = null;
 
-                        if (NORMETOList.NotNullOrEmpty(field.subFields))
+                        if (ValneVo.NotNullOrEmpty(field.subFields))
                         {
                             // A repetition parsed without '~' holds at most one component array,
                             // so only the first is taken.
@@ -458,7 +458,7 @@ namespace CYDERO
                             fieldList = new List<HL7Field>() { field };
                         }
 
-                        NORMETOList.Add(ref this.subFields, fieldList.ToArray());
+                        ValneVo.Add(ref this.subFields, fieldList.ToArray());
                     }
                 }
 
@@ -471,7 +471,7 @@ namespace CYDERO
 
             List<string> subfields = fieldStr.Split(new string[] { delimiter }, StringSplitOptions.None).ToList();
 
-            if (!NORMETOList.NotNullOrEmpty(subfields))
+            if (!ValneVo.NotNullOrEmpty(subfields))
             {
                 this.value = string.Empty;
                 return;
@@ -492,12 +492,12 @@ namespace CYDERO
                 string subfield = subfields[i];
                 // index is the 1-based position within the parent.
                 field.index = i + 1;
-                NORMETOList.Add(ref newSubFields, field);
+                ValneVo.Add(ref newSubFields, field);
                 // At level 2, each component is split again on '&'.
                 field.parse(subfield, lvl + 1);
             }
 
-            NORMETOList.Add(ref this.subFields, newSubFields.ToArray());
+            ValneVo.Add(ref this.subFields, newSubFields.ToArray());
         }
 
         /// <summary>
@@ -536,13 +536,13 @@ namespace CYDERO
                             {
                                 return this.value; // base value
                             }
-                            else if (optionIndex.HasValue && optionIndex.Value >= 1 && optionIndex.Value <= NORMETOList.getCount(this.subFields) &&
+                            else if (optionIndex.HasValue && optionIndex.Value >= 1 && optionIndex.Value <= ValneVo.getCount(this.subFields) &&
                                 index.Value <= NORMETOArray.getLength(this.subFields[optionIndex.Value - 1]) && !String.IsNullOrEmpty(this.subFields[optionIndex.Value - 1][index.Value - 1].value))
                             {
                                 return this.subFields[optionIndex.Value - 1][index.Value - 1].value;
                             }
                         }
-                        else if (optionIndex.HasValue && optionIndex.Value >= 1 && optionIndex.Value <= NORMETOList.getCount(this.subFields) &&
+                        else if (optionIndex.HasValue && optionIndex.Value >= 1 && optionIndex.Value <= ValneVo.getCount(this.subFields) &&
                                 index.Value <= NORMETOArray.getLength(this.subFields[optionIndex.Value - 1]) && !String.IsNullOrEmpty(this.subFields[optionIndex.Value - 1][index.Value - 1].value))
                         {
                             return this.subFields[optionIndex.Value - 1][index.Value - 1].value;
@@ -557,12 +557,12 @@ namespace CYDERO
                         }
                         else
                         {
-                            return NORMETOList.getCount(this.subFields);
+                            return ValneVo.getCount(this.subFields);
                         }
                     }
 
                 }
-                else if (index.HasValue && optionIndex.Value >= 1 && optionIndex.Value <= NORMETOList.getCount(this.subFields)
+                else if (index.HasValue && optionIndex.Value >= 1 && optionIndex.Value <= ValneVo.getCount(this.subFields)
                     && index.Value <= NORMETOArray.getLength(this.subFields[optionIndex.Value - 1]))
                 {
                     return this.subFields[optionIndex.Value - 1][index.Value - 1].getValue(valueType, indexArr, numArr, indexArrPosition + 1);

@@ -319,7 +319,7 @@ namespace CYDERO
             }
             else
             {
-                return NORMETOList.NotNullOrEmpty(this.subFieldValueColl.fieldValueList);
+                return ValneVo.NotNullOrEmpty(this.subFieldValueColl.fieldValueList);
             }
         }
         #endregion

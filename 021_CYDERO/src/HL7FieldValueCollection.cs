@@ -57,7 +57,7 @@ namespace CYDERO
         public bool searchForFieldValue(string[] fieldArr, int? segIndex, int? index, ref List<HL7FieldValue> matchingFieldValueList)
         {
             if (!NORMETOArray.NotNullOrEmpty(fieldArr)) { return false; }
-            if (NORMETOList.NotNullOrEmpty(this.fieldValueList))
+            if (ValneVo.NotNullOrEmpty(this.fieldValueList))
             {
                 if (!string.IsNullOrEmpty(fieldArr[0]))
                 {
@@ -70,25 +70,25 @@ namespace CYDERO
 
                     // Sorts the stored list in place, so a search reorders fieldValueList. Each
                     // filter sorts by the same comparer it then searches with.
-                    NORMETOList.Sort(ref this.fieldValueList, CYDERO.HL7FieldValue.CompareFieldName());
-                    returnList = NORMETOList.SearchList_GetAllMatching(searchField, this.fieldValueList, CYDERO.HL7FieldValue.CompareFieldName());
+                    ValneVo.Sort(ref this.fieldValueList, CYDERO.HL7FieldValue.CompareFieldName());
+                    returnList = ValneVo.SearchList_GetAllMatching(searchField, this.fieldValueList, CYDERO.HL7FieldValue.CompareFieldName());
 
-                    if (!NORMETOList.NotNullOrEmpty(returnList)) { return false; }
+                    if (!ValneVo.NotNullOrEmpty(returnList)) { return false; }
 
                     if (segIndex.HasValue)
                     {
-                        NORMETOList.Sort(ref returnList, CYDERO.HL7FieldValue.CompareSegIndex());
-                        returnList = NORMETOList.SearchList_GetAllMatching(searchField, returnList, CYDERO.HL7FieldValue.CompareSegIndex());
-                        if (!NORMETOList.NotNullOrEmpty(returnList)) { return false; }
+                        ValneVo.Sort(ref returnList, CYDERO.HL7FieldValue.CompareSegIndex());
+                        returnList = ValneVo.SearchList_GetAllMatching(searchField, returnList, CYDERO.HL7FieldValue.CompareSegIndex());
+                        if (!ValneVo.NotNullOrEmpty(returnList)) { return false; }
                     }
 
                     if (fieldArr.Length == 1)
                     {
                         if (index.HasValue)
                         {
-                            NORMETOList.Sort(ref returnList, CYDERO.HL7FieldValue.CompareIndex());
-                            returnList = NORMETOList.SearchList_GetAllMatching(searchField, returnList, CYDERO.HL7FieldValue.CompareIndex());
-                            if (!NORMETOList.NotNullOrEmpty(returnList)) { return false; }
+                            ValneVo.Sort(ref returnList, CYDERO.HL7FieldValue.CompareIndex());
+                            returnList = ValneVo.SearchList_GetAllMatching(searchField, returnList, CYDERO.HL7FieldValue.CompareIndex());
+                            if (!ValneVo.NotNullOrEmpty(returnList)) { return false; }
                         }
 
                         if (matchingFieldValueList == null)
@@ -127,7 +127,7 @@ namespace CYDERO
                         }
 
                         // Also true when the caller's list already held items before this call.
-                        return NORMETOList.NotNullOrEmpty(matchingFieldValueList);
+                        return ValneVo.NotNullOrEmpty(matchingFieldValueList);
                     }
                 }
 

@@ -97,7 +97,7 @@ namespace CYDERO
         /// <param name="seg">The HL7Segment to add to this HL7Message</param>
         public void addSegment(HL7Segment seg)
         {
-            NORMETOList.Add(ref segList, seg);
+            ValneVo.Add(ref segList, seg);
         }
         /// <summary>
         /// Adds the specified list of HL7Segments to this HL7Message
@@ -105,7 +105,7 @@ namespace CYDERO
         /// <param name="segList">The list of HL7Segments to add to this HL7Message</param>
         public void addSegments(List<HL7Segment> segList)
         {
-            NORMETOList.AddRange(ref this.segList, segList);
+            ValneVo.AddRange(ref this.segList, segList);
         }
         /// <summary>
         /// Builds and returns the HL7Message as a single string
@@ -117,7 +117,7 @@ namespace CYDERO
             // rather than null.
             StringBuilder outputMsgBuilder = new StringBuilder();
 
-            if (NORMETOList.NotNullOrEmpty(segList))
+            if (ValneVo.NotNullOrEmpty(segList))
             {
                 foreach (HL7Segment seg in segList)
                 {
@@ -164,7 +164,7 @@ namespace CYDERO
                 strSegList = new List<string> { msgStr };
             }
             
-            if (!NORMETOList.NotNullOrEmpty(strSegList))
+            if (!ValneVo.NotNullOrEmpty(strSegList))
             {
                 return;
             }
@@ -176,7 +176,7 @@ namespace CYDERO
                 // New segments are appended to any already present. Parsing twice into one
                 // instance accumulates segments, and the type fields below still come from the
                 // first MSH.
-                NORMETOList.Add(ref segList, seg);
+                ValneVo.Add(ref segList, seg);
             }
 
             // With no segment number the lookup uses the first MSH. A message without MSH leaves
@@ -323,7 +323,7 @@ namespace CYDERO
         {
             // With no segments, or a segment type of None, the result is always null before any
             // search.
-            if (!NORMETOList.NotNullOrEmpty(segList) ||
+            if (!ValneVo.NotNullOrEmpty(segList) ||
                 segmentType.Equals(HL7SegmentType.SegmentType.None) ||
                 ((valueType.Equals(ValueType.FieldValue) || valueType.Equals(ValueType.FieldCount)) &&
                 (!NORMETOArray.NotNullOrEmpty(indexArr) && (!segIndex.HasValue || (segIndex.Value >= 0 && segIndex.Value < segList.Count)))))
@@ -389,7 +389,7 @@ namespace CYDERO
                                     {
                                         // Collecting continues through the whole list, so the
                                         // indexes come out in ascending order.
-                                        NORMETOList.Add(ref segIndexes, i);
+                                        ValneVo.Add(ref segIndexes, i);
                                         continue;
                                     }
                                     else

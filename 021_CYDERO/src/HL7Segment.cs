@@ -179,7 +179,7 @@ namespace CYDERO
 
         public void addFieldValues(List<HL7FieldValue> fieldValueList)
         {
-            if(!NORMETOList.NotNullOrEmpty(fieldValueList))
+            if(!ValneVo.NotNullOrEmpty(fieldValueList))
             {
                 return;
             }
@@ -238,7 +238,7 @@ namespace CYDERO
                 }
             }
 
-            if(NORMETOList.NotNullOrEmpty(fieldType.subFieldDictList) && fieldValue.selectedFieldDict != null)
+            if(ValneVo.NotNullOrEmpty(fieldType.subFieldDictList) && fieldValue.selectedFieldDict != null)
             {
                 foreach (Dictionary<string, HL7FieldType> dict in fieldType.subFieldDictList)
                 {
@@ -555,7 +555,7 @@ namespace CYDERO
 
             List<string> segFields = NORMETOString.Split(segStr, new string[] { separatorStr }, StringSplitOptions.None);
 
-            if(!NORMETOList.NotNullOrEmpty(segFields))
+            if(!ValneVo.NotNullOrEmpty(segFields))
             {
                 return;
             }
@@ -591,10 +591,10 @@ namespace CYDERO
                     // as for other segments. For example, MSH.9 is fields[8], taken from
                     // segFields[8].
                     tempFieldMSH1.value = "|";
-                    NORMETOList.Add(ref tempFieldList, tempFieldMSH1);
+                    ValneVo.Add(ref tempFieldList, tempFieldMSH1);
                     HL7Field tempFieldMSH2 = new HL7Field();
                     tempFieldMSH2.value = "^~\\&";
-                    NORMETOList.Add(ref tempFieldList, tempFieldMSH2);
+                    ValneVo.Add(ref tempFieldList, tempFieldMSH2);
                 }
 
                 /** Iterate
@@ -610,11 +610,11 @@ namespace CYDERO
                         // The position in the split line equals the HL7 field number for every
                         // segment, MSH included.
                         tempField.index = i;
-                        NORMETOList.Add(ref tempFieldList, tempField);
+                        ValneVo.Add(ref tempFieldList, tempField);
                         tempField.parse(fieldValStr, lvl+1);
                     }
                 }
-                fields = NORMETOList.ToArray(tempFieldList);
+                fields = ValneVo.ToArray(tempFieldList);
             }
         }
 

@@ -1,4 +1,3 @@
-using NORMETO_List;
 using System.Collections.Generic;
 
 namespace CYDERO

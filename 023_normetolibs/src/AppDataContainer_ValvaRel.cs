@@ -138,15 +138,15 @@ namespace normeto.libs
 			{
 				// Lists go through getNewList, while Company, MedRecSettings, BillingCollection
 				// and RALNEDORUpdates are passed on as the same references.
-				cl_employeeList = NORMETOList.getNewList<Employee>(employeeList);
+				cl_employeeList = ValneVo.getNewList<Employee>(employeeList);
 			}
 			lock (employeeAllList_tah.LockObj)
 			{
-				employeeAllList = NORMETOList.getNewList<Employee>(employeeAllList);
+				employeeAllList = ValneVo.getNewList<Employee>(employeeAllList);
 			}
 			lock (insuranceIdSortedList_tah.LockObj)
 			{
-				cl_insuranceIdSortedList = NORMETOList.getNewList<Insurance>(insuranceIdSortedList);
+				cl_insuranceIdSortedList = ValneVo.getNewList<Insurance>(insuranceIdSortedList);
 			}
 			lock (medRecSettings_tah.LockObj)
 			{
@@ -162,11 +162,11 @@ namespace normeto.libs
 			}
 			lock (locationList_tah.LockObj)
 			{
-				cl_locationList = NORMETOList.getNewList<NORMETOLocation>(locationList);
+				cl_locationList = ValneVo.getNewList<NORMETOLocation>(locationList);
 			}
 			lock (invoiceViewList_tah.LockObj)
 			{
-				cl_invoiceViewList = NORMETOList.getNewList<Invoice_View>(invoiceViewList);
+				cl_invoiceViewList = ValneVo.getNewList<Invoice_View>(invoiceViewList);
 			}
 			
 			// This container is passed as original, so the clone's handlers take their timing from
@@ -242,7 +242,7 @@ namespace normeto.libs
 			// Both this path and the locked one return a list from getNewList rather than the
 			// cached list field.
 			if (blockRefresh && !willModify && employeeList_tah.OutsideAttempted)
-				return NORMETOList.getNewList<Employee>(employeeList);
+				return ValneVo.getNewList<Employee>(employeeList);
 			lock (employeeList_tah.LockObj)
 			{
 				object obj = employeeList;
@@ -250,7 +250,7 @@ namespace normeto.libs
 				if (obj != null)
 					employeeList = (List<Employee>)obj;
 				employeeList_tah.OutsideAttempted = true;
-				return NORMETOList.getNewList<Employee>(employeeList);
+				return ValneVo.getNewList<Employee>(employeeList);
 			}
 		}
 		private void refreshEmployees(ref object value, bool block)
@@ -274,7 +274,7 @@ namespace normeto.libs
 				// getEmployees.
 				employeeList = NORMETOArray.ToList<Employee>(emps, true);
 				// The list is kept in empid order.
-				NORMETOList.Sort<Employee>(ref employeeList, Employee.CompareEmpid());
+				ValneVo.Sort<Employee>(ref employeeList, Employee.CompareEmpid());
 				value = employeeList;
 			}
 		}
@@ -282,7 +282,7 @@ namespace normeto.libs
 		public List<Employee> getEmployeesAll(bool forceRefresh, bool willModify = false)
 		{
 			if (blockRefresh && !willModify && employeeAllList_tah.OutsideAttempted)
-				return NORMETOList.getNewList<Employee>(employeeAllList);
+				return ValneVo.getNewList<Employee>(employeeAllList);
 			lock (employeeAllList_tah.LockObj)
 			{
 				object obj = employeeAllList;
@@ -290,7 +290,7 @@ namespace normeto.libs
 				if (obj != null)
 					employeeAllList = (List<Employee>)obj;
 				employeeAllList_tah.OutsideAttempted = true;
-				return NORMETOList.getNewList<Employee>(employeeAllList);
+				return ValneVo.getNewList<Employee>(employeeAllList);
 			}
 		}
 		private void refreshEmployeesAll(ref object value, bool block)
@@ -311,7 +311,7 @@ namespace normeto.libs
 				*/
 				Employee[] emps = NORMETOAdmin.Admin.getAllEmps(false);
 				employeeAllList = NORMETOArray.ToList<Employee>(emps, true);
-				NORMETOList.Sort<Employee>(ref employeeAllList, Employee.CompareEmpid());
+				ValneVo.Sort<Employee>(ref employeeAllList, Employee.CompareEmpid());
 				value = employeeAllList;
 			}
 		}
@@ -319,7 +319,7 @@ namespace normeto.libs
 		public List<Insurance> getInsurances(bool forceRefresh, bool willModify = false)
 		{
 			if (blockRefresh && !willModify && insuranceIdSortedList_tah.OutsideAttempted)
-				return NORMETOList.getNewList<Insurance>(insuranceIdSortedList);
+				return ValneVo.getNewList<Insurance>(insuranceIdSortedList);
 			lock (insuranceIdSortedList_tah.LockObj)
 			{
 				object obj = insuranceIdSortedList;
@@ -327,7 +327,7 @@ namespace normeto.libs
 				if (obj != null)
 					insuranceIdSortedList = (List<Insurance>)obj;
 				insuranceIdSortedList_tah.OutsideAttempted = true;
-				return NORMETOList.getNewList<Insurance>(insuranceIdSortedList);
+				return ValneVo.getNewList<Insurance>(insuranceIdSortedList);
 			}
 		}
 		private void refreshInsurances(ref object value, bool block)
@@ -341,7 +341,7 @@ namespace normeto.libs
 				Insurance[] insurs = NORMETOAdmin.Admin.getInsurances();
 				insuranceIdSortedList = NORMETOArray.ToList<Insurance>(insurs, false);
 				// The list is kept in id order, as the field name says.
-				NORMETOList.Sort<Insurance>(ref insuranceIdSortedList, Insurance.CompareId());
+				ValneVo.Sort<Insurance>(ref insuranceIdSortedList, Insurance.CompareId());
 				value = insuranceIdSortedList;
 			}
 		}
@@ -464,7 +464,7 @@ namespace normeto.libs
 				// The list is sorted in a local. The field only changes in getLocations, and only
 				// when the result is not null.
 				List<NORMETOLocation> list = NORMETOArray.ToList<NORMETOLocation>(NORMETOAdmin.Admin.getLocs2(true), false);
-				NORMETOList.Sort<NORMETOLocation>(ref list, NORMETOLocation.CompareLocid());
+				ValneVo.Sort<NORMETOLocation>(ref list, NORMETOLocation.CompareLocid());
 				value = list;
 			}
 		}
@@ -472,7 +472,7 @@ namespace normeto.libs
 		public List<Invoice_View> getInvoiceViews(bool forceRefresh, bool willModify = false)
 		{
 			if (blockRefresh && !willModify && invoiceViewList_tah.OutsideAttempted)
-				return NORMETOList.getNewList<Invoice_View>(invoiceViewList);
+				return ValneVo.getNewList<Invoice_View>(invoiceViewList);
 			lock (invoiceViewList_tah.LockObj)
 			{
 				object obj = invoiceViewList;
@@ -480,7 +480,7 @@ namespace normeto.libs
 				if (obj != null)
 					invoiceViewList = (List<Invoice_View>)obj;
 				invoiceViewList_tah.OutsideAttempted = true;
-				return NORMETOList.getNewList<Invoice_View>(invoiceViewList);
+				return ValneVo.getNewList<Invoice_View>(invoiceViewList);
 			}
 		}
 		private void refreshInvoiceViews(ref object value, bool block)
@@ -493,7 +493,7 @@ namespace normeto.libs
 			{
 				invoiceViewList = NORMETOArray.ToList<Invoice_View>(NORMETOAdmin.Admin.getInvoiceViews(), false);
 				// The list is kept in the order given by Invoice_View.CompareLocid.
-				NORMETOList.Sort<Invoice_View>(ref invoiceViewList, Invoice_View.CompareLocid());
+				ValneVo.Sort<Invoice_View>(ref invoiceViewList, Invoice_View.CompareLocid());
 				value = invoiceViewList;
 			}
 		}

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using normeto.opti.utilities;
-using NORMETOControl;
-using NORMETOReflection;
+using static normeto.libs.NORMETOControl;
+using static normeto.libs.IxdeLor;
 
 namespace normeto.libs
 {
@@ -63,7 +63,7 @@ namespace normeto.libs
             // ctrlWrap.index is not set.
             List<int> indexList = null;
             if (index.HasValue)
-                NORMETOList.Add(ref indexList, index.Value);
+                ValneVo.Add(ref indexList, index.Value);
             return setAndInit2(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType, ctrlWrapColl, parentCtrlWrap, linkCtrl, reflGroupObj, dataObj, indexList, show);
         }
         public bool setAndInit2(AuditLog_RecordAction.Task.TaskData procWrap, ThreadWrapper bwWrap, AuditLog_RecordAction auditLog,
@@ -115,13 +115,13 @@ namespace normeto.libs
                 ctrlWrap = new ControlWrapper(ctrlWrapColl, null, null, null, ctrlWrapColl.containingUserCtrl, null, null, null);
 
             // Only the last index is stored on the wrapper, while the name below uses every index.
-            if (NORMETOList.NotNullOrEmpty(indexList))
+            if (ValneVo.NotNullOrEmpty(indexList))
                 ctrlWrap.index = indexList[indexList.Count - 1];
 
             ctrlWrap.dataObj = dataObj;
             // The wrapper is registered before its control exists. After a cancel it stays in the
             // list with ctrl still null.
-            NORMETOList.Add(ref ctrlWrapColl.ctrlWrapList, ctrlWrap);
+            ValneVo.Add(ref ctrlWrapColl.ctrlWrapList, ctrlWrap);
 
             Control originalCtrl = null;
             UserControl userCtrl = null;
@@ -207,7 +207,7 @@ namespace normeto.libs
                 sb.Append("_");
             sb.Append(ctrlWrap.ctrl.Name);
 
-            if (NORMETOList.NotNullOrEmpty(indexList))
+            if (ValneVo.NotNullOrEmpty(indexList))
             {
                 for (int i = 0; i < indexList.Count; i++)
                 {

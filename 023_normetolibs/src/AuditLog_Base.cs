@@ -225,7 +225,7 @@ namespace normeto.libs
                     {
                         if (!AuditLog_Base.sqlColumnList_isInit)
                         {
-                            AuditLog_Base.sqlColumnList = NORMETOList.getNewList<SqlColumn>(NORMETOObject.SqlColumnBaseListStatic);
+                            AuditLog_Base.sqlColumnList = ValneVo.getNewList<SqlColumn>(NORMETOObject.SqlColumnBaseListStatic);
                             AuditLog_Base.sqlColumnList.AddRange(new List<SqlColumn>()
                             {
                                 new SqlColumn("empid",          SqlColumn.DataType.Int32),
@@ -240,7 +240,7 @@ namespace normeto.libs
                             // Sorted with the same name comparer that every
                             // SearchList_GetFirstMatching lookup in this class passes. Keep the
                             // two in step.
-                            NORMETOList.Sort(ref AuditLog_Base.sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref AuditLog_Base.sqlColumnList, SqlColumn.CompareName());
                             // Set only after the list is filled and sorted, so the unlocked check
                             // above does not skip building it early.
                             AuditLog_Base.sqlColumnList_isInit = true;
@@ -311,46 +311,46 @@ namespace normeto.libs
             if ((( sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert)) 
                 || forceAll)
             {
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"),   this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"),   this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.empid)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"),   this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"),   this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.locid)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col,  this.date)));
 
                 // A source type of zero or less is left out unless forceAll is set.
                 if (((int)this.sourceType > 0) || forceAll)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_type"),   this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_type"),   this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.sourceType)));
                 }
             }
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || forceAll)
             {
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"),   this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"),   this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.computerName)));
 
                 // An empty description is not written.
                 if (!String.IsNullOrEmpty(this.description) || forceAll)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("description"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("description"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.description)));
                 }
             }
 
             if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) || forceAll)
             {
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
                 // complete must be set to true before the hash is made, because generateHash
                 // appends it as "T" or "F". Hashing first would store a hash of "F", while the
                 // later check reads complete back as true and would not match.
                 this.complete = true;
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.complete)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hash"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hash"), this.SqlColumnList, SqlColumn.CompareName());
                 // A failed hash aborts the save with an exception, so this path never writes an
                 // entry without a hash. It also overwrites this.hash, and the assignment above
                 // changes complete, even when forceAll is used for a Select.
@@ -371,16 +371,16 @@ namespace normeto.libs
             if (colColl == null)
                 colColl = new SqlColumnCollection();
 
-            SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(col);
 
             if (condColl == null)
                 condColl = new SqlQueryConditionCollection();
 
-            SqlColumn empidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn locidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn insertGuidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn empidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn locidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn insertGuidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), AuditLog_Base.SqlColumnListStatic, SqlColumn.CompareName());
 
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol, this.empid)));
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol, this.locid)));
@@ -523,7 +523,7 @@ namespace normeto.libs
             // If a wrapper for the same data object is already listed, it is made current again
             // unless it is already the first control. No new wrapper is built and ctrlWrap is left
             // as passed.
-            if (NORMETOList.NotNullOrEmpty(parentCtrlWrap.parentColl.ctrlWrapList))
+            if (ValneVo.NotNullOrEmpty(parentCtrlWrap.parentColl.ctrlWrapList))
             {
                 foreach (NORMETOControl.ControlWrapper cw in parentCtrlWrap.parentColl.ctrlWrapList)
                 {
@@ -570,7 +570,7 @@ namespace normeto.libs
             if (ctrlWrap == null || ctrlWrap.parentColl == null)
                 return;
 
-            NORMETOList.Add(ref ctrlWrap.parentColl.ctrlWrapList, ctrlWrap);
+            ValneVo.Add(ref ctrlWrap.parentColl.ctrlWrapList, ctrlWrap);
             ctrlWrap.parentColl.setCtrlWrap(ctrlWrap);
         }
 
@@ -607,19 +607,19 @@ namespace normeto.libs
                 foreach (AuditLog_Base auditLog in listCont.list)
                 {
                     if (auditLog.acctid > 0)
-                        NORMETOList.AddValue(ref retList, auditLog.acctid);
+                        ValneVo.AddValue(ref retList, auditLog.acctid);
 
                     if (auditLog is AuditLog_RecordAction)
                     {
                         AuditLog_RecordAction auditLogRecAct = (AuditLog_RecordAction)auditLog;
-                        if (NORMETOList.NotNullOrEmpty(auditLogRecAct.acctidList))
+                        if (ValneVo.NotNullOrEmpty(auditLogRecAct.acctidList))
                         {
                             foreach (int acctid in auditLogRecAct.acctidList)
                             {
                                 if (acctid < 1)
                                     continue;
 
-                                NORMETOList.AddValue(ref retList, acctid);
+                                ValneVo.AddValue(ref retList, acctid);
                             }
                         }
                     }

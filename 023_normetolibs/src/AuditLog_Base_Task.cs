@@ -50,9 +50,9 @@ namespace normeto.libs
                 {
                     List<NORMETOAdmin.DataActionType> dataActionTypeList = null;
                     if (procWrap.filter.dataActionType != null)
-                        NORMETOList.Add(ref dataActionTypeList, procWrap.filter.dataActionType.Value);
+                        ValneVo.Add(ref dataActionTypeList, procWrap.filter.dataActionType.Value);
 
-                    SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(AuditLog_RecordAction.SqlColumnListStatic));
+                    SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(AuditLog_RecordAction.SqlColumnListStatic));
                     // The four data columns are left out of this load. checkIntegrity fetches them
                     // later for entries that arrive without them.
                     colColl.removeColumns("pre_data", "pre_data_diff", "post_data", "post_data_diff");
@@ -71,10 +71,10 @@ namespace normeto.libs
                     // end.
                     auditLogRecAction_ListCont.reverse();
 
-                    NORMETOList.AddRange(ref procWrap.auditLogListCont.list,
-                        NORMETOList.CastListToBase<AuditLog_RecordAction, AuditLog_Base>(auditLogRecAction_ListCont.list));
+                    ValneVo.AddRange(ref procWrap.auditLogListCont.list,
+                        ValneVo.CastListToBase<AuditLog_RecordAction, AuditLog_Base>(auditLogRecAction_ListCont.list));
 
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(AuditLog_RecordAction_Tampering.SqlColumnListStatic));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(AuditLog_RecordAction_Tampering.SqlColumnListStatic));
                     colColl.removeColumns("pre_data", "pre_data_diff", "post_data", "post_data_diff");
 
                     AuditLog_RecordAction_Tampering.ListContainer2<AuditLog_RecordAction_Tampering> auditLogRecAction_Tampering_ListCont = new AuditLog_RecordAction_Tampering.ListContainer2<AuditLog_RecordAction_Tampering>();
@@ -90,7 +90,7 @@ namespace normeto.libs
                     // checkIntegrity reports them as entries deleted outside the application.
                     if (AuditLog_RecordAction_Tampering.ListContainer2<AuditLog_RecordAction_Tampering>.NotNullOrEmpty(auditLogRecAction_Tampering_ListCont))
                     {
-                        List<AuditLog_Base> auditLogList = NORMETOList.CastListToBase<AuditLog_RecordAction_Tampering, AuditLog_Base>(auditLogRecAction_Tampering_ListCont.list);
+                        List<AuditLog_Base> auditLogList = ValneVo.CastListToBase<AuditLog_RecordAction_Tampering, AuditLog_Base>(auditLogRecAction_Tampering_ListCont.list);
                         procWrap.auditLogListCont.InsertSorted(auditLogList, CompareDate(), true);
                     }
                 }
@@ -110,7 +110,7 @@ namespace normeto.libs
 
                     if (AuditLog_Status.ListContainer<AuditLog_Status>.NotNullOrEmpty(auditLogStatus_ListCont))
                     {
-                        List<AuditLog_Base> auditLogList = NORMETOList.CastListToBase<AuditLog_Status, AuditLog_Base>(auditLogStatus_ListCont.list);
+                        List<AuditLog_Base> auditLogList = ValneVo.CastListToBase<AuditLog_Status, AuditLog_Base>(auditLogStatus_ListCont.list);
                         procWrap.auditLogListCont.InsertSorted(auditLogList, CompareDate(), true);
                     }
 
@@ -120,7 +120,7 @@ namespace normeto.libs
 
                     if (AuditLog_Status_Tampering.ListContainer2<AuditLog_Status_Tampering>.NotNullOrEmpty(auditLogSat_Tampering_ListCont))
                     {
-                        List<AuditLog_Base> auditLogList = NORMETOList.CastListToBase<AuditLog_Status_Tampering, AuditLog_Base>(auditLogSat_Tampering_ListCont.list);
+                        List<AuditLog_Base> auditLogList = ValneVo.CastListToBase<AuditLog_Status_Tampering, AuditLog_Base>(auditLogSat_Tampering_ListCont.list);
                         procWrap.auditLogListCont.InsertSorted(auditLogList, CompareDate(), true);
                     }
                 }
@@ -159,7 +159,7 @@ namespace normeto.libs
                     {
                         List<NORMETOAdmin.DataActionType> dataActionTypeList = null;
                         if (procWrap.filter.dataActionType != null)
-                            NORMETOList.Add(ref dataActionTypeList, procWrap.filter.dataActionType.Value);
+                            ValneVo.Add(ref dataActionTypeList, procWrap.filter.dataActionType.Value);
 
                         AuditLog_RecordAction.ListContainer<AuditLog_RecordAction> auditLogRecAction_ListCont = new AuditLog_RecordAction.ListContainer<AuditLog_RecordAction>();
                         // Unlike select, no column collection is passed here, so the data columns
@@ -173,8 +173,8 @@ namespace normeto.libs
                             null, true, null, procWrap.threadWrap);
 
                         auditLogRecAction_ListCont.reverse();
-                        NORMETOList.AddRange(ref procWrap.auditLogListCont.list,
-                            NORMETOList.CastListToBase<AuditLog_RecordAction, AuditLog_Base>(auditLogRecAction_ListCont.list));
+                        ValneVo.AddRange(ref procWrap.auditLogListCont.list,
+                            ValneVo.CastListToBase<AuditLog_RecordAction, AuditLog_Base>(auditLogRecAction_ListCont.list));
 
 
                         AuditLog_RecordAction_Tampering.ListContainer2<AuditLog_RecordAction_Tampering> auditLogRecAction_Tampering_ListCont = new AuditLog_RecordAction_Tampering.ListContainer2<AuditLog_RecordAction_Tampering>();
@@ -188,7 +188,7 @@ namespace normeto.libs
 
                         if (AuditLog_RecordAction_Tampering.ListContainer2<AuditLog_RecordAction_Tampering>.NotNullOrEmpty(auditLogRecAction_Tampering_ListCont))
                         {
-                            List<AuditLog_Base> auditLogList = NORMETOList.CastListToBase<AuditLog_RecordAction_Tampering, AuditLog_Base>(auditLogRecAction_Tampering_ListCont.list);
+                            List<AuditLog_Base> auditLogList = ValneVo.CastListToBase<AuditLog_RecordAction_Tampering, AuditLog_Base>(auditLogRecAction_Tampering_ListCont.list);
                             procWrap.auditLogListCont.InsertSorted(auditLogList, CompareDate(), true);
                         }
                     }
@@ -205,7 +205,7 @@ namespace normeto.libs
 
                         if (AuditLog_Status.ListContainer<AuditLog_Status>.NotNullOrEmpty(auditLogStatus_ListCont))
                         {
-                            List<AuditLog_Base> auditLogList = NORMETOList.CastListToBase<AuditLog_Status, AuditLog_Base>(auditLogStatus_ListCont.list);
+                            List<AuditLog_Base> auditLogList = ValneVo.CastListToBase<AuditLog_Status, AuditLog_Base>(auditLogStatus_ListCont.list);
                             procWrap.auditLogListCont.InsertSorted(auditLogList, CompareDate(), true);
                         }
 
@@ -215,7 +215,7 @@ namespace normeto.libs
 
                         if (AuditLog_Status_Tampering.ListContainer2<AuditLog_Status_Tampering>.NotNullOrEmpty(auditLogSat_Tampering_ListCont))
                         {
-                            List<AuditLog_Base> auditLogList = NORMETOList.CastListToBase<AuditLog_Status_Tampering, AuditLog_Base>(auditLogSat_Tampering_ListCont.list);
+                            List<AuditLog_Base> auditLogList = ValneVo.CastListToBase<AuditLog_Status_Tampering, AuditLog_Base>(auditLogSat_Tampering_ListCont.list);
                             procWrap.auditLogListCont.InsertSorted(auditLogList, CompareDate(), true);
                         }
                     }
@@ -227,11 +227,11 @@ namespace normeto.libs
                     // Only the four data columns are fetched, sorted by name like the other column
                     // lists.
                     SqlColumnCollection colColl = new SqlColumnCollection();
-                    NORMETOList.Add(ref colColl.colList, new SqlColumn("pre_data", SqlColumn.DataType.LongBlob));
-                    NORMETOList.Add(ref colColl.colList, new SqlColumn("pre_data_diff", SqlColumn.DataType.String));
-                    NORMETOList.Add(ref colColl.colList, new SqlColumn("post_data", SqlColumn.DataType.LongBlob));
-                    NORMETOList.Add(ref colColl.colList, new SqlColumn("post_data_diff", SqlColumn.DataType.String));
-                    NORMETOList.Sort(ref colColl.colList, SqlColumn.CompareName());
+                    ValneVo.Add(ref colColl.colList, new SqlColumn("pre_data", SqlColumn.DataType.LongBlob));
+                    ValneVo.Add(ref colColl.colList, new SqlColumn("pre_data_diff", SqlColumn.DataType.String));
+                    ValneVo.Add(ref colColl.colList, new SqlColumn("post_data", SqlColumn.DataType.LongBlob));
+                    ValneVo.Add(ref colColl.colList, new SqlColumn("post_data_diff", SqlColumn.DataType.String));
+                    ValneVo.Sort(ref colColl.colList, SqlColumn.CompareName());
 
                     foreach (AuditLog_Base auditLog in procWrap.auditLogListCont.list)
                     {

@@ -243,18 +243,18 @@ namespace normeto.libs {
             else if(!string.Equals(a.tableName, b.tableName))return false;
             else if(!object.Equals(a.tableNumber, b.tableNumber))return false;
             else if(!object.Equals(a.dataType, b.dataType))return false;
-            else if(!normeto.opti.utilities.NORMETOList.ListEquals<NORMETOAdmin.DataType>(a.dataTypeList, b.dataTypeList))return false;
-            else if(!normeto.opti.utilities.NORMETOList.ListEquals<NORMETOAdmin.SubDataType>(a.subDataTypeList, b.subDataTypeList))return false;
+            else if(!normeto.opti.utilities.ValneVo.ListEquals<NORMETOAdmin.DataType>(a.dataTypeList, b.dataTypeList))return false;
+            else if(!normeto.opti.utilities.ValneVo.ListEquals<NORMETOAdmin.SubDataType>(a.subDataTypeList, b.subDataTypeList))return false;
             else if(!object.Equals(a.dataViewType, b.dataViewType))return false;
             else if(!object.Equals(a.viewType, b.viewType))return false;
             else if(!object.Equals(a.actionType, b.actionType))return false;
-            else if(!normeto.opti.utilities.NORMETOList.ListEquals<int>(a.acctidList, b.acctidList))return false;
+            else if(!normeto.opti.utilities.ValneVo.ListEquals<int>(a.acctidList, b.acctidList))return false;
             else if(!object.Equals(a.allPatients, b.allPatients))return false;
             else if(!object.Equals(a.dataId, b.dataId))return false;
             else if(!object.Equals(a.dataId2, b.dataId2))return false;
             else if(!object.Equals(a.dataId3, b.dataId3))return false;
             else if(!object.Equals(a.dataDate, b.dataDate))return false;
-            else if(!normeto.opti.utilities.NORMETOList.ListEquals<System.DateTime>(a.dataDateList, b.dataDateList))return false;
+            else if(!normeto.opti.utilities.ValneVo.ListEquals<System.DateTime>(a.dataDateList, b.dataDateList))return false;
             else if(!string.Equals(a.sqlCommand, b.sqlCommand))return false;
             else if(!object.Equals(a.changeToUserPriv, b.changeToUserPriv))return false;
             else if(!object.Equals(a.dataZipped, b.dataZipped))return false;
@@ -324,7 +324,7 @@ namespace normeto.libs {
                                 new SqlColumn("data_setup_version_number", SqlColumn.DataType.Int32),
                                 new SqlColumn("data_cleanup_version_number", SqlColumn.DataType.Int32)
                             }));
-                            normeto.opti.utilities.NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            normeto.opti.utilities.ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             AuditLog_RecordAction.sqlColumnList_isInit = true;
                         }
                     }
@@ -351,35 +351,35 @@ namespace normeto.libs {
                             System.Collections.Generic.List<SqlTableIndexColumn> sqlTableIndexColumnList = null;
                             
                             //Index_2 //i2 for comparing by date, to accelerate "At Startup to set various" <- Actually, this is for comparing row by row for realtime doubling data updates
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
                             // Column order matters, because MySQL uses a composite index only from
                             // its leftmost columns. This one serves lookups by date, or by date
                             // and empid, but not by empid alone.
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("empid"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_2),
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("empid"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.MeldeVo.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_2),
                                 0, //sort order
                                 sqlTableIndexColumnList
                             ));
                             
                             //Index_3 //i3 for quickly assessing doubler performance
                             sqlTableIndexColumnList = null;
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_3),
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.MeldeVo.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_3),
                                 1, //sort order
                                 sqlTableIndexColumnList
                             ));
                             
                             //Index_4 //i4 for "all patient chronologies" keystroke log(s)
                             sqlTableIndexColumnList = null;
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_date"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_4),
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_date"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.MeldeVo.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_4),
                                 2, //sort order
                                 sqlTableIndexColumnList
                             ));
@@ -388,26 +388,26 @@ namespace normeto.libs {
                             sqlTableIndexColumnList = null;
                             // With acctid leading, this index serves filters on acctid alone or on
                             // acctid with data_type_enum.
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_5),
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.MeldeVo.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_5),
                                 3, //sort order
                                 sqlTableIndexColumnList
                             ));
                             
                             //Index_6
                             sqlTableIndexColumnList = null;
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("complete"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id_2"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id_3"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_date"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("action_type"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("increment_count"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
-                            normeto.opti.utilities.NORMETOList.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_6),
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("complete"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("acctid"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_type_enum"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id_2"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_id_3"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("data_date"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("action_type"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("increment_count"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndexColumn>(ref sqlTableIndexColumnList, new SqlTableIndexColumn("date"));
+                            normeto.opti.utilities.ValneVo.Add<SqlTableIndex>(ref sqlTableIndexList, new SqlTableIndex(normeto.opti.utilities.MeldeVo.GetEnumDescription(AuditLog_RecordAction.Indexes.Index_6),
                                 4, //sort order
                                 sqlTableIndexColumnList
                             ));
@@ -457,12 +457,12 @@ namespace normeto.libs {
                 case "data_type_list":{ //set as List<NORMETOAdmin.DataType> dataTypeList
                     if(colVal.value != null && colVal.value is string){
                         var list = normeto.opti.utilities.NORMETOString.Split((string)colVal.value, new string[]{","}, System.StringSplitOptions.RemoveEmptyEntries);
-                        if(normeto.opti.utilities.NORMETOList.NotNullOrEmpty(list)){
+                        if(normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)){
                             foreach(string item in list){
                                 int itemInt = 0;
                                 if(!int.TryParse(item, out itemInt))continue;
                                 else if(itemInt < 1)continue;
-                                else normeto.opti.utilities.NORMETOList.AddValue<NORMETOAdmin.DataType>(ref this.dataTypeList, (NORMETOAdmin.DataType)itemInt);
+                                else normeto.opti.utilities.ValneVo.AddValue<NORMETOAdmin.DataType>(ref this.dataTypeList, (NORMETOAdmin.DataType)itemInt);
                             }
                         }
                     }
@@ -471,12 +471,12 @@ namespace normeto.libs {
                 case "sub_data_type_list":{ //set as List<NORMETOAdmin.SubDataType> subDataTypeList
                     if(colVal.value != null && colVal.value is string){
                         var list = normeto.opti.utilities.NORMETOString.Split((string)colVal.value, new string[]{","}, System.StringSplitOptions.RemoveEmptyEntries);
-                        if(normeto.opti.utilities.NORMETOList.NotNullOrEmpty(list)){
+                        if(normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)){
                             foreach(string item in list){
                                 int itemInt = 0;
                                 if(!int.TryParse(item, out itemInt))continue;
                                 else if(itemInt < 1)continue;
-                                else normeto.opti.utilities.NORMETOList.AddValue<NORMETOAdmin.SubDataType>(ref this.subDataTypeList, (NORMETOAdmin.SubDataType)itemInt);
+                                else normeto.opti.utilities.ValneVo.AddValue<NORMETOAdmin.SubDataType>(ref this.subDataTypeList, (NORMETOAdmin.SubDataType)itemInt);
                             }
                         }
                     }
@@ -495,12 +495,12 @@ namespace normeto.libs {
                 case "acctid_list":{ //set as List<int> acctidList
                     if(colVal.value != null && colVal.value is string){
                         var list = normeto.opti.utilities.NORMETOString.Split((string)colVal.value, new string[]{","}, System.StringSplitOptions.RemoveEmptyEntries);
-                        if(normeto.opti.utilities.NORMETOList.NotNullOrEmpty(list)){
+                        if(normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)){
                             foreach(string item in list){
                                 int itemInt = 0;
                                 if(!int.TryParse(item, out itemInt))continue;
                                 else if(itemInt < 0)continue;
-                                else normeto.opti.utilities.NORMETOList.AddValue<int>(ref this.acctidList, itemInt);
+                                else normeto.opti.utilities.ValneVo.AddValue<int>(ref this.acctidList, itemInt);
                             }
                         }
                     }
@@ -523,14 +523,14 @@ namespace normeto.libs {
                 case "data_date_list":{ //set as List<System.DateTime> dataDateList
                     if(colVal.value != null && colVal.value is string){
                         var list = normeto.opti.utilities.NORMETOString.Split((string)colVal.value, new string[]{","}, System.StringSplitOptions.RemoveEmptyEntries);
-                        if(normeto.opti.utilities.NORMETOList.NotNullOrEmpty(list)){
+                        if(normeto.opti.utilities.ValneVo.NotNullOrEmpty(list)){
                             foreach(string item in list){
                                 // Each entry must be a 14-digit stamp in yyyyMMddHHmmss form, and
                                 // entries that fail to parse are skipped. As with the other lists,
                                 // values are added without clearing the list first.
                                 System.Nullable<System.DateTime> itemDateTime = DateTimeHelpers.Parse(item, "yyyyMMddHHmmss");
                                 if(!itemDateTime.HasValue)continue;
-                                else normeto.opti.utilities.NORMETOList.AddValue<System.DateTime>(ref this.dataDateList, itemDateTime.Value);
+                                else normeto.opti.utilities.ValneVo.AddValue<System.DateTime>(ref this.dataDateList, itemDateTime.Value);
                             }
                         }
                     }

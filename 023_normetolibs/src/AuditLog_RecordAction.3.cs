@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml.Serialization;
 using normeto.opti.uts;
 using normeto.opti.utilities;
-using NORMETO_SelectableItem;
 using normeto.libs.StringDifference;
 
 namespace normeto.libs
@@ -18,10 +17,10 @@ namespace normeto.libs
 		public override void getFromRowValPost(List<SqlColumnValue> colValNameSortedList)
 		{
 			if (!colValNameSortedList.NotNullOrEmpty()) return;
-			bool apply_PreData = NORMETOList.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("pre_data"), colValNameSortedList, SqlColumn.CompareName()) != null;
-			bool apply_PreDataDiff = NORMETOList.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("pre_data_diff"), colValNameSortedList, SqlColumn.CompareName()) != null;
-			bool apply_PostData = NORMETOList.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("post_data"), colValNameSortedList, SqlColumn.CompareName()) != null;
-			bool apply_PostDataDiff = NORMETOList.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("post_data_diff"), colValNameSortedList, SqlColumn.CompareName()) != null;
+			bool apply_PreData = ValneVo.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("pre_data"), colValNameSortedList, SqlColumn.CompareName()) != null;
+			bool apply_PreDataDiff = ValneVo.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("pre_data_diff"), colValNameSortedList, SqlColumn.CompareName()) != null;
+			bool apply_PostData = ValneVo.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("post_data"), colValNameSortedList, SqlColumn.CompareName()) != null;
+			bool apply_PostDataDiff = ValneVo.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("post_data_diff"), colValNameSortedList, SqlColumn.CompareName()) != null;
 			if (this.dataZipped)
 			{
 				if (apply_PreData && preDataByteArr.NotNullOrEmpty()) preDataStr = CNIGZip.UnZip(this.preDataByteArr);
@@ -73,54 +72,54 @@ namespace normeto.libs
 			SqlColumn col = null;
 			if ((sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || forceAll)
 			{
-				if (this.acctid > 0 || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.acctid))); }
+				if (this.acctid > 0 || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.acctid))); }
 			}
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || forceAll)
 			{
-				if (this.incrementCount.HasValue || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.incrementCount))); }
-				if (this.prevId.HasValue || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.prevId))); }
-				if (this.prevTableNumber.HasValue || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.prevTableNumber))); }
-				if (!string.IsNullOrEmpty(this.tableName) || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("table_name"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.tableName))); }
-				if (this.tableNumber > 0 || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("table_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.tableNumber))); }
-				if (this.dataType > 0 || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_type_enum"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.dataType))); }
+				if (this.incrementCount.HasValue || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.incrementCount))); }
+				if (this.prevId.HasValue || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.prevId))); }
+				if (this.prevTableNumber.HasValue || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.prevTableNumber))); }
+				if (!string.IsNullOrEmpty(this.tableName) || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("table_name"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.tableName))); }
+				if (this.tableNumber > 0 || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("table_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.tableNumber))); }
+				if (this.dataType > 0 || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_type_enum"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.dataType))); }
 				if (this.dataTypeList.NotNullOrEmpty() || forceAll)
 				{
 					List<int> dataTypeIntList = null;
-					if (this.dataTypeList.NotNullOrEmpty()) foreach (NORMETOAdmin.DataType dataType in this.dataTypeList) NORMETOList.AddValue(ref dataTypeIntList, (int)dataType);
-					if (dataTypeIntList.NotNullOrEmpty() || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_type_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(dataTypeIntList, ",", true, true, null))));/*converts the data_type_list int list to a comma separated string*/ }
+					if (this.dataTypeList.NotNullOrEmpty()) foreach (NORMETOAdmin.DataType dataType in this.dataTypeList) ValneVo.AddValue(ref dataTypeIntList, (int)dataType);
+					if (dataTypeIntList.NotNullOrEmpty() || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_type_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(dataTypeIntList, ",", true, true, null))));/*converts the data_type_list int list to a comma separated string*/ }
 				}
 				if (this.subDataTypeList.NotNullOrEmpty() || forceAll)
 				{
 					List<int> subDataTypeList = null;
-					if (this.subDataTypeList.NotNullOrEmpty()) foreach (NORMETOAdmin.SubDataType subDataType in this.subDataTypeList) NORMETOList.AddValue(ref subDataTypeList, (int)subDataType);
-					if (subDataTypeList.NotNullOrEmpty() || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sub_data_type_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(subDataTypeList, ",", true, true, null))));/*converts the sub_data_type_list int list to a comma separated string*/ }
+					if (this.subDataTypeList.NotNullOrEmpty()) foreach (NORMETOAdmin.SubDataType subDataType in this.subDataTypeList) ValneVo.AddValue(ref subDataTypeList, (int)subDataType);
+					if (subDataTypeList.NotNullOrEmpty() || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sub_data_type_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(subDataTypeList, ",", true, true, null))));/*converts the sub_data_type_list int list to a comma separated string*/ }
 				}
-				if (this.dataViewType > 0 || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("view_type"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.dataViewType))); }
-				if (this.viewType > 0 || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("view_type_2"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.viewType))); }
-				if (this.actionType > 0 || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.actionType))); }
-				if (this.acctidList.NotNullOrEmpty() || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(this.acctidList, ",", true, true, null))));/*converts the acctid_list int list to a comma separated string*/ }
-				if (this.allPatients || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("all_patients"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.allPatients))); }
-				if (this.dataId.HasValue || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_id"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataId))); }
-				if (this.dataId2.HasValue || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_id_2"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataId2))); }
-				if (this.dataId3.HasValue || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_id_3"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataId3))); }
-				if (this.dataDate.HasValue || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_date"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataDate))); }
+				if (this.dataViewType > 0 || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("view_type"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.dataViewType))); }
+				if (this.viewType > 0 || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("view_type_2"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.viewType))); }
+				if (this.actionType > 0 || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.actionType))); }
+				if (this.acctidList.NotNullOrEmpty() || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(this.acctidList, ",", true, true, null))));/*converts the acctid_list int list to a comma separated string*/ }
+				if (this.allPatients || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("all_patients"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.allPatients))); }
+				if (this.dataId.HasValue || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_id"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataId))); }
+				if (this.dataId2.HasValue || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_id_2"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataId2))); }
+				if (this.dataId3.HasValue || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_id_3"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataId3))); }
+				if (this.dataDate.HasValue || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_date"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataDate))); }
 				if (this.dataDateList.NotNullOrEmpty() || forceAll)
 				{
 					List<string> dataDateStrList = null;
 					if (this.dataDateList.NotNullOrEmpty())
 					{
-						foreach (DateTime dataDate in this.dataDateList) NORMETOList.AddValue(ref dataDateStrList, dataDate.ToString("yyyyMMddHHmmss"));
+						foreach (DateTime dataDate in this.dataDateList) ValneVo.AddValue(ref dataDateStrList, dataDate.ToString("yyyyMMddHHmmss"));
 					}
-					if (dataDateStrList.NotNullOrEmpty() || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_date_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(dataDateStrList, ",", true, true, null)))); }
+					if (dataDateStrList.NotNullOrEmpty() || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_date_list"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(dataDateStrList, ",", true, true, null)))); }
 				}
-				if ((this.changeToUserPriv) || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("change_to_user_priv"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.changeToUserPriv))); }
-				if ((this.dataZipped) || forceAll) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataZipped))); }
+				if ((this.changeToUserPriv) || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("change_to_user_priv"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.changeToUserPriv))); }
+				if ((this.dataZipped) || forceAll) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataZipped))); }
 				if (!string.IsNullOrEmpty(this.preDataStr) || forceAll)
 				{
 					byte[] preDataBytes = null;
 					if (this.dataZipped) preDataBytes = CNIGZip.Zip(this.preDataStr);
 					else preDataBytes = NORMETOAdmin.StrToByteArray(this.preDataStr);
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, preDataBytes)));
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, preDataBytes)));
 				}
 				if (preDataDiffItemArr.NotNullOrEmpty() || forceAll)
 				{
@@ -130,14 +129,14 @@ namespace normeto.libs
 						byte[] byteArr = CNIGZip.Zip(preDataDiffItemArrStr);
 						preDataDiffItemArrStr = NORMETOAdmin.ByteArrayToStr(byteArr);
 					}
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, preDataDiffItemArrStr)));
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, preDataDiffItemArrStr)));
 				}
 				if (!string.IsNullOrEmpty(this.postDataStr) || forceAll)
 				{
 					byte[] postDataBytes = null;
 					if (this.dataZipped) postDataBytes = CNIGZip.Zip(this.postDataStr);
 					else postDataBytes = NORMETOAdmin.StrToByteArray(this.postDataStr);
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, postDataBytes)));
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, postDataBytes)));
 				}
 				if (postDataDiffItemArr.NotNullOrEmpty() || forceAll)
 				{
@@ -147,10 +146,10 @@ namespace normeto.libs
 						byte[] byteArr = CNIGZip.Zip(postDataDiffItemArrStr);
 						postDataDiffItemArrStr = NORMETOAdmin.ByteArrayToStr(byteArr);
 					}
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, postDataDiffItemArrStr)));
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, postDataDiffItemArrStr)));
 				}
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_setup_version_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataSetupVersionNumber)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataCleanupVersionNumber)));
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_setup_version_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataSetupVersionNumber)));
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), this.SqlColumnList, SqlColumn.CompareName()); queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.dataCleanupVersionNumber)));
 			}
 		}
 
@@ -158,7 +157,7 @@ namespace normeto.libs
 		{
 			base.getSqlSelectIdColumnInfo(ref colColl, ref condColl);
 			if (condColl == null) condColl = new SqlQueryConditionCollection();
-			SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
 		}
 		public static List<int> getUniqueAcctids(AuditLog_Base.ListContainer listCont)
@@ -168,8 +167,8 @@ namespace normeto.libs
 			foreach (AuditLog_RecordAction log in listCont.list)
 			{
 				if (log.acctid < 1 && !log.acctidList.NotNullOrEmpty()) continue;
-				if (log.acctid > 0) NORMETOList.AddValue(ref acctidList, log.acctid);
-				NORMETOList.AddValuesFromOther(ref acctidList, log.acctidList);
+				if (log.acctid > 0) ValneVo.AddValue(ref acctidList, log.acctid);
+				ValneVo.AddValuesFromOther(ref acctidList, log.acctidList);
 			}
 			return acctidList;
 		}
@@ -191,13 +190,13 @@ namespace normeto.libs
 			if (this.dataTypeList.NotNullOrEmpty())
 			{
 				List<int> dataTypeIntList = null;
-				foreach (NORMETOAdmin.DataType dataType in this.dataTypeList) NORMETOList.AddValue(ref dataTypeIntList, (int)dataType);
+				foreach (NORMETOAdmin.DataType dataType in this.dataTypeList) ValneVo.AddValue(ref dataTypeIntList, (int)dataType);
 				if (dataTypeIntList.NotNullOrEmpty()) sb.Append(getStrFromList(dataTypeIntList, ",", false, true))/*converts the data_type_list int list to a comma separated string*/;
 			}
 			if (this.subDataTypeList.NotNullOrEmpty())
 			{
 				List<int> subDataTypeList = null;
-				foreach (NORMETOAdmin.SubDataType subDataType in this.subDataTypeList) NORMETOList.AddValue(ref subDataTypeList, (int)subDataType);
+				foreach (NORMETOAdmin.SubDataType subDataType in this.subDataTypeList) ValneVo.AddValue(ref subDataTypeList, (int)subDataType);
 				if (subDataTypeList.NotNullOrEmpty()) sb.Append(getStrFromList(subDataTypeList, ",", false, true));
 			}
 			sb.Append(((int)this.dataViewType).ToString());
@@ -212,7 +211,7 @@ namespace normeto.libs
 			if (this.dataDateList.NotNullOrEmpty())
 			{
 				List<string> dataDateStrList = null;
-				foreach (DateTime dataDate in this.dataDateList) NORMETOList.AddValue(ref dataDateStrList, dataDate.ToString("yyyyMMddHHmmss"));
+				foreach (DateTime dataDate in this.dataDateList) ValneVo.AddValue(ref dataDateStrList, dataDate.ToString("yyyyMMddHHmmss"));
 				if (dataDateStrList.NotNullOrEmpty()) sb.Append(getStrFromList(dataDateStrList, ",", false, true));
 			}
 			if (!string.IsNullOrEmpty(this.sqlCommand) && !forDbInsertOrUpdate) sb.Append(this.sqlCommand);//Some odd reasons (in how sensitivekeypair works) we ended up not using sqlcommand in the sensitivekeypair version on the server(this version), but the client version actually has sqlcommand... because it is data pulled from local db

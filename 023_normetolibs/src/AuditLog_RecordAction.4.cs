@@ -29,7 +29,7 @@ namespace normeto.libs
             NORMETOObjectId origCnioi = new NORMETOObjectId(this.sourceTableNumber, this.id.Value);
             // Every insert uses the same comparer that the lookups below search with. The list
             // must stay sorted by it for those lookups to hold.
-            NORMETOList.InsertIntoSortedList(ref relatedIdList, origCnioi, NORMETOObjectId.CompareTableIndexAndId());
+            ValneVo.InsertIntoSortedList(ref relatedIdList, origCnioi, NORMETOObjectId.CompareTableIndexAndId());
             this.getRelatedIdList_backward(ref relatedIdList);
             this.getRelatedIdList_forward(ref relatedIdList);
 
@@ -41,11 +41,11 @@ namespace normeto.libs
                 // start at the index of a given table.
                 List<SqlTableWrapper> sqlTableWrapperScanList = SqlHandler.getTables("audit_log", null);
 
-                SqlColumn id_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn incrementationCount_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn prevTableNumber_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn prevId_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn insertGuid_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn id_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn incrementationCount_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn prevTableNumber_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn prevId_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn insertGuid_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 
                 SqlColumnCollection columnCollection = new SqlColumnCollection();
                 columnCollection.setColumn(id_sqlColumn);
@@ -82,7 +82,7 @@ namespace normeto.libs
                     foreach (AuditLog_RecordAction alra in listCont.list)
                     {
                         NORMETOObjectId altCnioi = new NORMETOObjectId(alra.sourceTableNumber, alra.id.Value, alra.sqlInsertGuid);
-                        NORMETOList.InsertIntoSortedList(ref relatedIdList, altCnioi, NORMETOObjectId.CompareTableIndexAndId());
+                        ValneVo.InsertIntoSortedList(ref relatedIdList, altCnioi, NORMETOObjectId.CompareTableIndexAndId());
 
                         alra.getRelatedIdList_backward(ref relatedIdList);
                         alra.getRelatedIdList_forward(ref relatedIdList);
@@ -105,17 +105,17 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = NORMETOList.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
             // This entry's own table must be among the audit_log tables. Otherwise an exception is
             // thrown, and the list may already be partly filled.
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                 throw new Exception();
 
-            SqlColumn id_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn incrementationCount_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn prevTableNumber_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn prevId_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn insertGuid_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn id_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn incrementationCount_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevTableNumber_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevId_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn insertGuid_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
             
             SqlColumnCollection columnCollection = new SqlColumnCollection();
             columnCollection.setColumn(id_sqlColumn);
@@ -140,7 +140,7 @@ namespace normeto.libs
                     foreach (AuditLog_RecordAction alra in listCont.list)
                     {
                         NORMETOObjectId cnioi = new NORMETOObjectId(alra.sourceTableNumber, alra.id.Value, alra.sqlInsertGuid);
-                        NORMETOList.InsertIntoSortedList(ref list, cnioi, NORMETOObjectId.CompareTableIndexAndId());
+                        ValneVo.InsertIntoSortedList(ref list, cnioi, NORMETOObjectId.CompareTableIndexAndId());
 
                         alra.getRelatedIdList_backward(ref list);
                     }
@@ -172,10 +172,10 @@ namespace normeto.libs
                     // Entries already in the list are skipped. Backward and forward call each
                     // other, and this check is what stops them from walking the same chain again
                     // and again.
-                    NORMETOObjectId cnioi = NORMETOList.SearchList_GetFirstMatching(altCnioi, list, NORMETOObjectId.CompareTableIndexAndId());
+                    NORMETOObjectId cnioi = ValneVo.SearchList_GetFirstMatching(altCnioi, list, NORMETOObjectId.CompareTableIndexAndId());
                     if (cnioi != null)
                         continue;
-                    NORMETOList.InsertIntoSortedList(ref list, altCnioi, NORMETOObjectId.CompareTableIndexAndId());
+                    ValneVo.InsertIntoSortedList(ref list, altCnioi, NORMETOObjectId.CompareTableIndexAndId());
 
                     alra.getRelatedIdList_backward(ref list);
                     alra.getRelatedIdList_forward(ref list);
@@ -197,15 +197,15 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = NORMETOList.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                 throw new Exception();
 
-            SqlColumn id_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn incrementationCount_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn prevTableNumber_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn prevId_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn insertGuid_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn id_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn incrementationCount_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevTableNumber_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevId_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn insertGuid_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
             
             SqlColumnCollection columnCollection = new SqlColumnCollection();
             columnCollection.setColumn(id_sqlColumn);
@@ -235,7 +235,7 @@ namespace normeto.libs
                 {
                     AuditLog_RecordAction alra = listCont.list[j];
                     NORMETOObjectId altCnioi = new NORMETOObjectId(alra.sourceTableNumber, alra.id.Value, alra.sqlInsertGuid);
-                    NORMETOObjectId cnioi = NORMETOList.SearchList_GetFirstMatching(altCnioi, list, NORMETOObjectId.CompareTableIndexAndId());
+                    NORMETOObjectId cnioi = ValneVo.SearchList_GetFirstMatching(altCnioi, list, NORMETOObjectId.CompareTableIndexAndId());
 
                     // If the next entry is already in the list, the existing id object is used for
                     // the insert instead of the new one.
@@ -244,7 +244,7 @@ namespace normeto.libs
                         if (cnioi != null)
                             altCnioi = cnioi;
 
-                        NORMETOList.InsertIntoSortedList(ref list, altCnioi, NORMETOObjectId.CompareTableIndexAndId());
+                        ValneVo.InsertIntoSortedList(ref list, altCnioi, NORMETOObjectId.CompareTableIndexAndId());
 
                         alra.getRelatedIdList_forward(ref list);
 
@@ -290,9 +290,9 @@ namespace normeto.libs
             {
                 List<SqlTableWrapper> sqlTableWrapperScanList = SqlHandler.getTables("audit_log", null);
 
-                SqlColumn id_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn prevTableNumber_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn prevId_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn id_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn prevTableNumber_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn prevId_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 
                 // Here all columns are selected, not only the link columns used by
                 // getRelatedIdList, because the entries are returned whole.
@@ -342,7 +342,7 @@ namespace normeto.libs
                     if (i == j)
                         continue;
 
-                    if (NORMETOList.ListEquals(listOfSetLists[i], listOfSetLists[j]))
+                    if (ValneVo.ListEquals(listOfSetLists[i], listOfSetLists[j]))
                     {
                         listOfSetLists.RemoveAt(i);
                         break;
@@ -365,7 +365,7 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = NORMETOList.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                 throw new Exception();
 
@@ -379,19 +379,19 @@ namespace normeto.libs
                 prevAlra.id = this.prevId.Value;
                 // An entry that was already loaded is reused from idSortedList, so the same
                 // instance ends up in the set and the row is not selected again.
-                AuditLog_RecordAction foundAlra = NORMETOList.SearchList_GetFirstMatching(prevAlra, idSortedList, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
+                AuditLog_RecordAction foundAlra = ValneVo.SearchList_GetFirstMatching(prevAlra, idSortedList, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
                 if (foundAlra == null)
                 {
                     sqlTableWrapperTarget = new SqlTableWrapper();
                     sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
                     targetIndex = null;
-                    foundSqlTableWrapper = NORMETOList.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+                    foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
                     if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                         throw new Exception();
 
-                    SqlColumn id_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                    SqlColumn incrementationCount_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn id_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn incrementationCount_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 
                     SqlColumnValue identifierValue_sqlColumnValue = new SqlColumnValue(id_sqlColumn);
                     identifierValue_sqlColumnValue.value = this.prevId.Value;
@@ -410,14 +410,14 @@ namespace normeto.libs
 
                 // Inserting at index 0 keeps the set ordered oldest first. Starting from [C], a
                 // prev link to B gives [B,C], and B's prev link to A gives [A,B,C].
-                NORMETOList.Insert(ref currSetList, foundAlra, 0);
-                NORMETOList.InsertIntoSortedList(ref idSortedList, foundAlra, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
+                ValneVo.Insert(ref currSetList, foundAlra, 0);
+                ValneVo.InsertIntoSortedList(ref idSortedList, foundAlra, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
 
                 foundAlra.getRelatedSets_backward(listOfSetLists, currSetList, idSortedList);
             }
 
-            SqlColumn prevTableNumber_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn prevId_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevTableNumber_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevId_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 
             SqlColumnValue prevTableNumber_sqlColumnValue = new SqlColumnValue(prevTableNumber_sqlColumn);
             prevTableNumber_sqlColumnValue.value = this.sourceTableNumber;
@@ -441,14 +441,14 @@ namespace normeto.libs
                 for (int j = 0; j < listCont.list.Count; j++)
                 {
                     AuditLog_RecordAction alra = listCont.list[j];
-                    AuditLog_RecordAction foundAlra = NORMETOList.SearchList_GetFirstMatching(alra, idSortedList, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
+                    AuditLog_RecordAction foundAlra = ValneVo.SearchList_GetFirstMatching(alra, idSortedList, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
                     if (foundAlra != null)
                         continue;
 
                     List<AuditLog_RecordAction> alraCurrSetList = new List<AuditLog_RecordAction>();
                     listOfSetLists.Add(alraCurrSetList);
                     alraCurrSetList.Add(alra);
-                    NORMETOList.InsertIntoSortedList(ref idSortedList, alra, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
+                    ValneVo.InsertIntoSortedList(ref idSortedList, alra, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
 
                     alra.getRelatedSets_backward(listOfSetLists, alraCurrSetList, idSortedList);
                     alra.getRelatedSets_forward(listOfSetLists, alraCurrSetList, idSortedList);
@@ -468,13 +468,13 @@ namespace normeto.libs
             sqlTableWrapperTarget.tableNumber = this.sourceTableNumber;
 
             int? targetIndex = null;
-            SqlTableWrapper foundSqlTableWrapper = NORMETOList.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
+            SqlTableWrapper foundSqlTableWrapper = ValneVo.SearchList_GetFirstMatching(sqlTableWrapperTarget, sqlTableWrapperScanList, SqlTableWrapper.CompareTableNumber(), false, ref targetIndex);
             if ((foundSqlTableWrapper == null) || (!targetIndex.HasValue) || (targetIndex.Value < 0))
                 throw new Exception();
 
-            SqlColumn incrementationCount_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn prevTableNumber_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn prevId_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn incrementationCount_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevTableNumber_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn prevId_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 
             SqlColumnCollection columnCollection = new SqlColumnCollection(AuditLog_RecordAction.SqlColumnListStatic);
             
@@ -498,7 +498,7 @@ namespace normeto.libs
                 for (int j = 0; j < listCont.list.Count; j++)
                 {
                     AuditLog_RecordAction alra = listCont.list[j];
-                    AuditLog_RecordAction foundAlra = NORMETOList.SearchList_GetFirstMatching(alra, idSortedList, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
+                    AuditLog_RecordAction foundAlra = ValneVo.SearchList_GetFirstMatching(alra, idSortedList, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
                     if (!foundNext)
                     {
                         // An entry that is already placed is swapped for its existing instance
@@ -507,7 +507,7 @@ namespace normeto.libs
                             alra = foundAlra;
 
                         currSetList.Add(alra);
-                        NORMETOList.InsertIntoSortedList(ref idSortedList, alra, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
+                        ValneVo.InsertIntoSortedList(ref idSortedList, alra, (IComparer<AuditLog_RecordAction>)NORMETOObject.CompareId());
 
                         alra.getRelatedSets_forward(listOfSetLists, currSetList, idSortedList);
 

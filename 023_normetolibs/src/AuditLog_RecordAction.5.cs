@@ -30,7 +30,7 @@ namespace normeto.libs
         /// chain and starts a new one. A cancelled thread returns false without touching
         /// incrementCount. With Retrieve, a broken chain throws.
         /// </summary>
-        public static bool rebuild<T> (RebuildPurpose rebuildPurpose, ref ListContainer<T> listCont, AuditLog_RecordAction target, bool addTarget, bool retrieveAllNext, bool deserializeDataToObjects, out string preDataStr, out string postDataStr, ThreadWrapper bwWrap = null, ProgressTracker progTrack = null, CNIErrorTracker errorTracker = null)
+        public static bool rebuild<T> (RebuildPurpose rebuildPurpose, ref ListContainer<T> listCont, AuditLog_RecordAction target, bool addTarget, bool retrieveAllNext, bool deserializeDataToObjects, out string preDataStr, out string postDataStr, ThreadWrapper bwWrap = null, ProgressTracker progTrack = null, NORMETOErrorTracker errorTracker = null)
             where T : AuditLog_RecordAction, new ()
         {
             preDataStr = null;
@@ -39,14 +39,14 @@ namespace normeto.libs
 
             if (target != null)
             {
-                if (target.actionType.Equals(CNIAdmin.DataActionType.Insert))
+                if (target.actionType.Equals(NORMETOAdmin.DataActionType.Insert))
                 {
                     if (String.IsNullOrEmpty(target.postDataStr))
                     {
-                        msg = VelteRix.CNIStackTrace.getTypeAndMethodStr() + "target.postDataStr is null or empty: " + target.ToString();
-                        CNILog.printToLog(msg, Color.DarkRed);
+                        msg = VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "target.postDataStr is null or empty: " + target.ToString();
+                        NORMETOLog.printToLog(msg, Color.DarkRed);
                         ProgressTracker.addLog(progTrack, msg);
-                        CNIErrorTracker.addStr(ref errorTracker, msg);
+                        NORMETOErrorTracker.addStr(ref errorTracker, msg);
                         throw new Exception();
                     }
                     postDataStr = target.postDataStr;
@@ -55,10 +55,10 @@ namespace normeto.libs
                     {
                         if (listCont == null)
                             listCont = new ListContainer<T>();
-                        CNIList.Add(ref listCont.list, (T)target);
+                        ValneVo.Add(ref listCont.list, (T)target);
                     }
                 }
-                else if (target.actionType.Equals(CNIAdmin.DataActionType.Update) || target.actionType.Equals(CNIAdmin.DataActionType.Delete))
+                else if (target.actionType.Equals(NORMETOAdmin.DataActionType.Update) || target.actionType.Equals(NORMETOAdmin.DataActionType.Delete))
                 {
                     if (listCont == null)
                         listCont = new ListContainer<T>();
@@ -69,17 +69,17 @@ namespace normeto.libs
                     // record keys and an earlier date rather than by a link.
                     if (target.id == null)
                     {
-                        List<CNIAdmin.DataActionType> addActionTypeList = new List<CNIAdmin.DataActionType>() { CNIAdmin.DataActionType.Insert, CNIAdmin.DataActionType.Update };
+                        List<NORMETOAdmin.DataActionType> addActionTypeList = new List<NORMETOAdmin.DataActionType>() { NORMETOAdmin.DataActionType.Insert, NORMETOAdmin.DataActionType.Update };
 
                         if (ThreadWrapper.cancelled(bwWrap)) return false;
                         List<int> acctidFullList = null;
-                        CNIList.Add(ref acctidFullList, target.acctid);
-                        CNIList.InsertListIntoSortedList(ref acctidFullList, target.acctidList, CNIInt.CompareNormal(), false);
+                        ValneVo.Add(ref acctidFullList, target.acctid);
+                        ValneVo.InsertListIntoSortedList(ref acctidFullList, target.acctidList, NORMETOInt.CompareNormal(), false);
                         
                         List<DateTime> dateFullList = null;
                         if (target.dataDate != null)
-                            CNIList.Add(ref dateFullList, target.dataDate.Value);
-                        CNIList.InsertListIntoSortedList(ref dateFullList, target.dataDateList, DateTimeHelpers.CompareDateTime(), false);
+                            ValneVo.Add(ref dateFullList, target.dataDate.Value);
+                        ValneVo.InsertListIntoSortedList(ref dateFullList, target.dataDateList, DateTimeHelpers.CompareDateTime(), false);
 
                         bool select3_orderByDescending = false; // most recent first
                         if (rebuildPurpose.Equals(RebuildPurpose.Add))
@@ -169,10 +169,10 @@ namespace normeto.libs
                                 return false;
                             }
 
-                            msg = VelteRix.CNIStackTrace.getTypeAndMethodStr() + "failed to find previous for current:" + curr + ", target: " + target.ToString();
-                            CNILog.printToLog(msg, Color.DarkRed);
+                            msg = VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "failed to find previous for current:" + curr + ", target: " + target.ToString();
+                            NORMETOLog.printToLog(msg, Color.DarkRed);
                             ProgressTracker.addLog(progTrack, msg);
-                            CNIErrorTracker.addStr(ref errorTracker, msg);
+                            NORMETOErrorTracker.addStr(ref errorTracker, msg);
                             throw new Exception();
                         }
 
@@ -187,17 +187,17 @@ namespace normeto.libs
                             }
                         }
                         // Each older entry goes to the front, so prevList ends up oldest first.
-                        CNIList.Insert(ref prevList, prev, 0);
+                        ValneVo.Insert(ref prevList, prev, 0);
                         curr = prev;
                     }
                     while (!RensaFen.ApplicationEnding);
 
                     // Places the older entries before the one found by select3 (or before target),
                     // which keeps the list in ascending count order for replay.
-                    CNIList.InsertRange(ref listCont.list, prevList, 0);
+                    ValneVo.InsertRange(ref listCont.list, prevList, 0);
 
                     if (addTarget)
-                        CNIList.Add(ref listCont.list, (T)target);
+                        ValneVo.Add(ref listCont.list, (T)target);
 
                     AuditLog_RecordAction target_prev = target;
                     // Only a stored target has an id that later entries can point back to. Each
@@ -238,15 +238,15 @@ namespace normeto.libs
                             // unlike the backward walk.
                             if (!next.checkHashIntegrity())
                             {
-                                msg = VelteRix.CNIStackTrace.getTypeAndMethodStr() + "failed hash integrity check: " + next + ", target: " + target.ToString();
-                                CNILog.printToLog(msg, Color.DarkRed);
+                                msg = VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "failed hash integrity check: " + next + ", target: " + target.ToString();
+                                NORMETOLog.printToLog(msg, Color.DarkRed);
                                 ProgressTracker.addLog(progTrack, msg);
-                                CNIErrorTracker.addStr(ref errorTracker, msg);
+                                NORMETOErrorTracker.addStr(ref errorTracker, msg);
                                 throw new Exception();
                             }
 
                             // NOTE: always appending here
-                            CNIList.Add(ref listCont.list, next);
+                            ValneVo.Add(ref listCont.list, next);
                             target_prev = next;
                         }
                         while (!RensaFen.ApplicationEnding);
@@ -256,21 +256,21 @@ namespace normeto.libs
                     // The new count follows the last entry in the list.
                     if (rebuildPurpose.Equals(RebuildPurpose.Add))
                     {
-                        T head = CNIList.getValueAtIndex(listCont.list, CNIList.getCount(listCont.list) - 1);
+                        T head = ValneVo.getValueAtIndex(listCont.list, ValneVo.getCount(listCont.list) - 1);
                         if (head != null)
                             target.incrementCount = head.incrementCount.Value + 1;
                     }
                 }
             }
 
-            if (CNIObjectListContainer_Base<T>.NotNullOrEmpty(listCont))
+            if (NORMETOObjectListContainer_Base<T>.NotNullOrEmpty(listCont))
             { 
                 // An Insert under Add skips replay because postDataStr already holds its full
                 // data.
                 if (rebuildPurpose.Equals(RebuildPurpose.Retrieve) || 
                    (rebuildPurpose.Equals(RebuildPurpose.Add) && 
-                        (target.actionType.Equals(CNIAdmin.DataActionType.Update) || 
-                         target.actionType.Equals(CNIAdmin.DataActionType.Delete) 
+                        (target.actionType.Equals(NORMETOAdmin.DataActionType.Update) || 
+                         target.actionType.Equals(NORMETOAdmin.DataActionType.Delete) 
                     )
                    )
                 )
@@ -296,10 +296,10 @@ namespace normeto.libs
                                 return false;
                             }
 
-                            msg = VelteRix.CNIStackTrace.getTypeAndMethodStr() + "failed to deserialize data objects for current: " + auditLog + ", target: " + target.ToString();
-                            CNILog.printToLog(msg, Color.DarkRed);
+                            msg = VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "failed to deserialize data objects for current: " + auditLog + ", target: " + target.ToString();
+                            NORMETOLog.printToLog(msg, Color.DarkRed);
                             ProgressTracker.addLog(progTrack, msg);
-                            CNIErrorTracker.addStr(ref errorTracker, msg);
+                            NORMETOErrorTracker.addStr(ref errorTracker, msg);
                             throw new Exception();
                         }
                     }
@@ -314,12 +314,12 @@ namespace normeto.libs
         /// </summary>
         public static bool rebuildSet(List<AuditLog_RecordAction> setList,
                                       bool deserializeDataToObjects,
-                                      ThreadWrapper bwWrap, ProgressTracker progTrack, ref CNIErrorTracker errorTracker
+                                      ThreadWrapper bwWrap, ProgressTracker progTrack, ref NORMETOErrorTracker errorTracker
         )
         {
             string msg = null;
 
-            if (!CNIList.NotNullOrEmpty(setList))
+            if (!ValneVo.NotNullOrEmpty(setList))
             {
                 throw new Exception();
             }
@@ -337,18 +337,18 @@ namespace normeto.libs
 
                 if (!curr.generateNextDataStr(RebuildPurpose.Retrieve, ref initialFound, null, ref preDataStr, ref postDataStr))
                 {
-                    msg = VelteRix.CNIStackTrace.getTypeAndMethodStr() + "Error: failed to get next data strings for curr: " + curr;
-                    CNILog.printToLog( msg, Color.DarkRed);
-                    CNIErrorTracker.addStr(ref errorTracker, msg);
+                    msg = VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "Error: failed to get next data strings for curr: " + curr;
+                    NORMETOLog.printToLog( msg, Color.DarkRed);
+                    NORMETOErrorTracker.addStr(ref errorTracker, msg);
                     throw new Exception();
                 }
                 
                 if (deserializeDataToObjects && !curr.getDataObjects(preDataStr, postDataStr))
                 {
-                    msg = VelteRix.CNIStackTrace.getTypeAndMethodStr() + "failed to deserialize data objects for current: " + curr;
-                    CNILog.printToLog(msg, Color.DarkRed);
+                    msg = VelteRix.NORMETOStackTrace.getTypeAndMethodStr() + "failed to deserialize data objects for current: " + curr;
+                    NORMETOLog.printToLog(msg, Color.DarkRed);
                     ProgressTracker.addLog(progTrack, msg);
-                    CNIErrorTracker.addStr(ref errorTracker, msg);
+                    NORMETOErrorTracker.addStr(ref errorTracker, msg);
                     throw new Exception();
                 }
             }
@@ -363,7 +363,7 @@ namespace normeto.libs
         /// </summary>
         public bool generateNextDataStr(RebuildPurpose rebuildPurpose, ref bool initialFound, AuditLog_RecordAction target, ref string preDataStr, ref string postDataStr)
         {
-            if (actionType.Equals(CNIAdmin.DataActionType.Insert))
+            if (actionType.Equals(NORMETOAdmin.DataActionType.Insert))
             {
                 // NOTE: initialFound must not be true and postDataStr it must be not null and empty
                 
@@ -391,7 +391,7 @@ namespace normeto.libs
                 postDataStr = this.postDataStr;
                 initialFound = true;
             }
-            else if (actionType.Equals(CNIAdmin.DataActionType.Update))
+            else if (actionType.Equals(NORMETOAdmin.DataActionType.Update))
             {
                 // An empty stored preDataStr means this entry's before-state equals the previous
                 // entry's after-state. regenerateDataForSet leaves it null in exactly that case,
@@ -487,7 +487,7 @@ namespace normeto.libs
                     }
                 }
             }
-            else if (actionType.Equals(CNIAdmin.DataActionType.Delete))
+            else if (actionType.Equals(NORMETOAdmin.DataActionType.Delete))
             {
                 if (!String.IsNullOrEmpty(this.preDataStr))
                 {
@@ -539,7 +539,7 @@ namespace normeto.libs
         /// </summary>
         public static void regenerateDataForSet(List<AuditLog_RecordAction> list)
         {
-            if (!CNIList.NotNullOrEmpty(list))
+            if (!ValneVo.NotNullOrEmpty(list))
                 return;
             bool initialFound = false;
             string preDataStr = null;
@@ -559,22 +559,22 @@ namespace normeto.libs
                 auditLog.postDataDiffItemArr = null;
                 auditLog.postDataByteArr = null;
 
-                if (auditLog.actionType.Equals(CNIAdmin.DataActionType.Insert) && !(i == 0 && auditLog.postDataObj != null) ||
-                    auditLog.actionType.Equals(CNIAdmin.DataActionType.Update) && !(auditLog.preDataObj != null && auditLog.postDataObj != null) ||
-                    auditLog.actionType.Equals(CNIAdmin.DataActionType.Delete) && (i + 1 < list.Count || auditLog.preDataObj == null)
+                if (auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Insert) && !(i == 0 && auditLog.postDataObj != null) ||
+                    auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Update) && !(auditLog.preDataObj != null && auditLog.postDataObj != null) ||
+                    auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Delete) && (i + 1 < list.Count || auditLog.preDataObj == null)
                 )
                     throw new Exception();
 
                 auditLog.incrementCount = i + 1;
 
-                if (auditLog.actionType.Equals(CNIAdmin.DataActionType.Insert))
+                if (auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Insert))
                 {
-                    auditLog.postDataStr = CNIAdmin.BinarySerializeToString<object>(auditLog.postDataObj);
+                    auditLog.postDataStr = NORMETOAdmin.BinarySerializeToString<object>(auditLog.postDataObj);
                 }
-                else if (auditLog.actionType.Equals(CNIAdmin.DataActionType.Update) || auditLog.actionType.Equals(CNIAdmin.DataActionType.Delete))
+                else if (auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Update) || auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Delete))
                 {
-                    string curr = CNIAdmin.BinarySerializeToString<object>(auditLog.preDataObj);
-                    string target = CNIAdmin.BinarySerializeToString<object>(auditLog.postDataObj);
+                    string curr = NORMETOAdmin.BinarySerializeToString<object>(auditLog.preDataObj);
+                    string target = NORMETOAdmin.BinarySerializeToString<object>(auditLog.postDataObj);
 
                     // Replays the previous entry, whose fields were rewritten one iteration
                     // earlier. The running postDataStr is then the previous after-state that the
@@ -600,7 +600,7 @@ namespace normeto.libs
                             auditLog.preDataStr = StringDifference.Diff.Strip(postDataStr, curr, diff, out auditLog.preDataDiffItemArr);
                         }
 
-                        if (auditLog.actionType.Equals(CNIAdmin.DataActionType.Update))
+                        if (auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Update))
                         {
                             // Nothing is stored when the after-state matches the previous
                             // after-state or this entry's before-state. The replay then takes the
@@ -618,7 +618,7 @@ namespace normeto.libs
                         // items, so the replay treats it as a new base.
                         auditLog.preDataStr = curr;
 
-                        if (auditLog.actionType.Equals(CNIAdmin.DataActionType.Update))
+                        if (auditLog.actionType.Equals(NORMETOAdmin.DataActionType.Update))
                         {
                             if (!String.Equals(curr, target))
                             {
@@ -637,7 +637,7 @@ namespace normeto.libs
         /// </summary>
         public void getDataForUiSettings(ref UISettings uiSettings, ThreadWrapper bwWrap)
         {
-            if (dataViewType.Equals(CNIAdmin.DataViewType.None))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.None))
                 return;
             
             if (uiSettings == null)
@@ -645,48 +645,48 @@ namespace normeto.libs
 
             uiSettings.defaultDate = new DateTime(2000, 1, 1, 0, 0, 0);
 
-            if (dataViewType.Equals(CNIAdmin.DataViewType.PatientPage) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.RecordsPage) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.SpectacleAndContactLensRx) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.RoutingSlip)
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.PatientPage) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.RecordsPage) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.SpectacleAndContactLensRx) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.RoutingSlip)
             )
             {
-                uiSettings.comp = CNIAdmin.Admin.getComp();
+                uiSettings.comp = NORMETOAdmin.Admin.getComp();
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
-            if (dataViewType.Equals(CNIAdmin.DataViewType.PatientPage) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.RecordsPage) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.OrderGroup) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.LabOrder) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.ResultGroup) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.LabResult) ||
-                dataViewType.Equals(CNIAdmin.DataViewType.RoutingSlip)
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.PatientPage) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.RecordsPage) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.OrderGroup) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.LabOrder) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.ResultGroup) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.LabResult) ||
+                dataViewType.Equals(NORMETOAdmin.DataViewType.RoutingSlip)
             )
             {
-                uiSettings.empList = CNIArray.ToList(CNIAdmin.Admin.getAllEmps(false));
+                uiSettings.empList = CNIArray.ToList(NORMETOAdmin.Admin.getAllEmps(false));
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
-            if (dataViewType.Equals(CNIAdmin.DataViewType.PatientPage))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.PatientPage))
             {
-                uiSettings.insList = CNIArray.ToList(CNIAdmin.Admin.getInsurances());
+                uiSettings.insList = CNIArray.ToList(NORMETOAdmin.Admin.getInsurances());
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
-            if (dataViewType.Equals(CNIAdmin.DataViewType.RecordsPage))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.RecordsPage))
             {
-                uiSettings.billCodeList = CNIArray.ToList(CNIAdmin.Admin.getBills(true));
+                uiSettings.billCodeList = CNIArray.ToList(NORMETOAdmin.Admin.getBills(true));
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
-            if (dataViewType.Equals(CNIAdmin.DataViewType.RoutingSlip))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.RoutingSlip))
             {
-                uiSettings.billModCodeList = CNIArray.ToList(CNIAdmin.Admin.getBillMods());
+                uiSettings.billModCodeList = CNIArray.ToList(NORMETOAdmin.Admin.getBillMods());
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
@@ -694,25 +694,25 @@ namespace normeto.libs
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
-            if (dataViewType.Equals(CNIAdmin.DataViewType.PatientPage))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.PatientPage))
             {
-                uiSettings.schedPageDefaultsXml = CNIAdmin.Admin.readSchedPageDefs();
+                uiSettings.schedPageDefaultsXml = NORMETOAdmin.Admin.readSchedPageDefs();
             }
 
             if (ThreadWrapper.cancelled(bwWrap))
                 return;
-            if (dataViewType.Equals(CNIAdmin.DataViewType.PatientPage))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.PatientPage))
             {
-                uiSettings.defMarketColl = CNIAdmin.Admin.readMarketingDefaults();
+                uiSettings.defMarketColl = NORMETOAdmin.Admin.readMarketingDefaults();
             }
 
-            if (dataViewType.Equals(CNIAdmin.DataViewType.RecordsPage))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.RecordsPage))
             {
-                uiSettings.medRecTemplateId = CNIAdmin.Admin.getCurrentTemplateID();
+                uiSettings.medRecTemplateId = NORMETOAdmin.Admin.getCurrentTemplateID();
             }
 
             // Reuses the template id when it is already set, so the id query runs once.
-            if (dataViewType.Equals(CNIAdmin.DataViewType.RecordsPage))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.RecordsPage))
             {
                 string id = null;
                 if (!String.IsNullOrEmpty(uiSettings.medRecTemplateId))
@@ -720,12 +720,12 @@ namespace normeto.libs
                 else
                 {
                     string _id;
-                    uiSettings.medRecTemplateId = _id = CNIAdmin.Admin.getCurrentTemplateID();
+                    uiSettings.medRecTemplateId = _id = NORMETOAdmin.Admin.getCurrentTemplateID();
                     id = _id;
                 }
-                uiSettings.medRecTemplate = CNIAdmin.Admin.getTemplate(CNIAdmin.MedRecDataType.All, id);
+                uiSettings.medRecTemplate = NORMETOAdmin.Admin.getTemplate(NORMETOAdmin.MedRecDataType.All, id);
             }
-            if (dataViewType.Equals(CNIAdmin.DataViewType.RecordsPage))
+            if (dataViewType.Equals(NORMETOAdmin.DataViewType.RecordsPage))
             {
                 string id = null;
                 if (!String.IsNullOrEmpty(uiSettings.medRecTemplateId))
@@ -733,7 +733,7 @@ namespace normeto.libs
                 else
                 {
                     string _id;
-                    uiSettings.medRecTemplateId = _id = CNIAdmin.Admin.getCurrentTemplateID();
+                    uiSettings.medRecTemplateId = _id = NORMETOAdmin.Admin.getCurrentTemplateID();
                     id = _id;
                 }
 
@@ -743,16 +743,16 @@ namespace normeto.libs
                 if (uiSettings.medRecTemplate != null)
                     templ = uiSettings.medRecTemplate;
                 else
-                    templ = uiSettings.medRecTemplate = CNIAdmin.Admin.getTemplate(CNIAdmin.MedRecDataType.All, id);
+                    templ = uiSettings.medRecTemplate = NORMETOAdmin.Admin.getTemplate(NORMETOAdmin.MedRecDataType.All, id);
 
                 uiSettings.fieldArr = templ.FieldArray;
                 uiSettings.fieldList = CNIArray.ToList(uiSettings.fieldArr);
                 // Sorted copies are kept next to the unsorted list so lookups by fid and by type
                 // can each use their own order.
-                uiSettings.fieldListFidSorted = CNIList.getNewList(uiSettings.fieldList);
-                CNIList.Sort(ref uiSettings.fieldListFidSorted, Field.CompareFid());
-                uiSettings.fieldListTypeSorted = CNIList.getNewList(uiSettings.fieldList);
-                CNIList.Sort(ref uiSettings.fieldListTypeSorted, Field.CompareType());
+                uiSettings.fieldListFidSorted = ValneVo.getNewList(uiSettings.fieldList);
+                ValneVo.Sort(ref uiSettings.fieldListFidSorted, Field.CompareFid());
+                uiSettings.fieldListTypeSorted = ValneVo.getNewList(uiSettings.fieldList);
+                ValneVo.Sort(ref uiSettings.fieldListTypeSorted, Field.CompareType());
 
                 uiSettings.fieldPageArr = templ.FieldPageArray;
                 uiSettings.fieldPageList = CNIArray.ToList(uiSettings.fieldPageArr);
@@ -760,8 +760,8 @@ namespace normeto.libs
                 uiSettings.f9sArr = templ.F9sArray;
                 uiSettings.f9sList = CNIArray.ToList(uiSettings.f9sArr);
 
-                uiSettings.f9sListValsSorted = CNIList.getNewList(uiSettings.f9sList);
-                CNIList.Sort(ref uiSettings.f9sListValsSorted, F9s.CompareVals());
+                uiSettings.f9sListValsSorted = ValneVo.getNewList(uiSettings.f9sList);
+                ValneVo.Sort(ref uiSettings.f9sListValsSorted, F9s.CompareVals());
 
                 uiSettings.recTabPageArr = templ.RecTabPageArray;
                 uiSettings.recTabPageList = CNIArray.ToList(uiSettings.recTabPageArr);
@@ -813,14 +813,14 @@ namespace normeto.libs
                     return;
                 AddWrapper object_new = (AddWrapper)clone;
 
-                object_new.auditLog = (AuditLog_RecordAction)CNIObject.MakeCopy<AuditLog_RecordAction>(this.auditLog, true, partial);
+                object_new.auditLog = (AuditLog_RecordAction)NORMETOObject.MakeCopy<AuditLog_RecordAction>(this.auditLog, true, partial);
             }
 
             public static void set (List<AddWrapper> addWrapList, string description)
             {
                 // Returns without work when auditing is off, the list is null or empty, or the
                 // description is empty.
-                if (!(AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty(addWrapList)) || String.IsNullOrEmpty(description))
+                if (!(AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(addWrapList)) || String.IsNullOrEmpty(description))
                     return;
 
                 foreach (AddWrapper addWrap in addWrapList)
@@ -828,7 +828,7 @@ namespace normeto.libs
             }
             public static void set (AddWrapper addWrap, string description)
             {
-                set (addWrap, description, (List<CNIAdmin.SubDataType>)null);
+                set (addWrap, description, (List<NORMETOAdmin.SubDataType>)null);
             }
         }
         private static readonly object task_add_lockObj = new object();

@@ -4,7 +4,7 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Buffers;
 
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 
 namespace normeto.libs
@@ -18,8 +18,8 @@ namespace normeto.libs
             {
                 // && binds tighter than ||: this returns when logging is off, the list is empty,
                 // or there is neither a description nor any sub data type to set.
-                if (!AuditLog_Status.auditLogIsEnabled() || !NORMETOList.NotNullOrEmpty(addWrapList)
-                    || String.IsNullOrEmpty(description) && !NORMETOList.NotNullOrEmpty(subDataTypeList))
+                if (!AuditLog_Status.auditLogIsEnabled() || !ValneVo.NotNullOrEmpty(addWrapList)
+                    || String.IsNullOrEmpty(description) && !ValneVo.NotNullOrEmpty(subDataTypeList))
                     return;
 
                 foreach (AddWrapper addWrap in addWrapList)
@@ -44,7 +44,7 @@ namespace normeto.libs
             /// </summary>
             public static void addAcctidsFromOther(ref AddWrapper alAddWrapDest, List<AddWrapper> alAddWrapSourceList)
             {
-                if (!AuditLog_Status.auditLogIsEnabled() || !NORMETOList.NotNullOrEmpty(alAddWrapSourceList))
+                if (!AuditLog_Status.auditLogIsEnabled() || !ValneVo.NotNullOrEmpty(alAddWrapSourceList))
                     return;
 
                 foreach (AuditLog_RecordAction.AddWrapper alAddWrapSource in alAddWrapSourceList)
@@ -59,7 +59,7 @@ namespace normeto.libs
                 // A source with no acctid above 0 and an empty id list adds nothing, and the
                 // destination is not even created.
                 if (!AuditLog_Status.auditLogIsEnabled() || alAddWrapSource == null || alAddWrapSource.auditLog == null
-                    || alAddWrapSource.auditLog.acctid < 1 && !NORMETOList.NotNullOrEmpty(alAddWrapSource.auditLog.acctidList)
+                    || alAddWrapSource.auditLog.acctid < 1 && !ValneVo.NotNullOrEmpty(alAddWrapSource.auditLog.acctidList)
                     )
                     return;
 
@@ -70,15 +70,15 @@ namespace normeto.libs
 
                 // Once merging starts, a single acctid on the destination moves into acctidList
                 // and acctid becomes 0, so all ids then sit in the list only.
-                if (alAddWrapDest.auditLog.acctid > 0 && !NORMETOList.NotNullOrEmpty(alAddWrapDest.auditLog.acctidList))
+                if (alAddWrapDest.auditLog.acctid > 0 && !ValneVo.NotNullOrEmpty(alAddWrapDest.auditLog.acctidList))
                 {
-                    NORMETOList.AddValue(ref alAddWrapDest.auditLog.acctidList, alAddWrapDest.auditLog.acctid);
+                    ValneVo.AddValue(ref alAddWrapDest.auditLog.acctidList, alAddWrapDest.auditLog.acctid);
                     alAddWrapDest.auditLog.acctid = 0;
                 }
 
                 if (alAddWrapSource.auditLog.acctid > 0)
-                    NORMETOList.Add(ref alAddWrapDest.auditLog.acctidList, alAddWrapSource.auditLog.acctid);
-                NORMETOList.AddRange(ref alAddWrapDest.auditLog.acctidList, alAddWrapSource.auditLog.acctidList);
+                    ValneVo.Add(ref alAddWrapDest.auditLog.acctidList, alAddWrapSource.auditLog.acctid);
+                ValneVo.AddRange(ref alAddWrapDest.auditLog.acctidList, alAddWrapSource.auditLog.acctidList);
             }
 
             /// <summary>
@@ -86,7 +86,7 @@ namespace normeto.libs
             /// </summary>
             public static void addDataTypesFromOther(ref AddWrapper alAddWrapDest, List<AddWrapper> alAddWrapSourceList)
             {
-                if (!AuditLog_Status.auditLogIsEnabled() || !NORMETOList.NotNullOrEmpty(alAddWrapSourceList))
+                if (!AuditLog_Status.auditLogIsEnabled() || !ValneVo.NotNullOrEmpty(alAddWrapSourceList))
                     return;
 
                 foreach (AuditLog_RecordAction.AddWrapper alAddWrapSource in alAddWrapSourceList)
@@ -96,7 +96,7 @@ namespace normeto.libs
             public static void addDataTypesFromOther(ref AddWrapper alAddWrapDest, AddWrapper alAddWrapSource)
             {
                 if (!AuditLog_Status.auditLogIsEnabled() || alAddWrapSource == null || alAddWrapSource.auditLog == null
-                    || alAddWrapSource.auditLog.dataType.Equals(DataType.None) && !NORMETOList.NotNullOrEmpty(alAddWrapSource.auditLog.dataTypeList))
+                    || alAddWrapSource.auditLog.dataType.Equals(DataType.None) && !ValneVo.NotNullOrEmpty(alAddWrapSource.auditLog.dataTypeList))
                     return;
 
                 if (alAddWrapDest == null)
@@ -105,12 +105,12 @@ namespace normeto.libs
                     alAddWrapDest.auditLog = new AuditLog_RecordAction(true);
 
                 if (!alAddWrapSource.auditLog.dataType.Equals(DataType.None))
-                    NORMETOList.AddValue(ref alAddWrapDest.auditLog.dataTypeList, alAddWrapSource.auditLog.dataType);
-                NORMETOList.AddValuesFromOther(ref alAddWrapDest.auditLog.dataTypeList, alAddWrapSource.auditLog.dataTypeList);
-                NORMETOList.AddValuesFromOther(ref alAddWrapDest.auditLog.subDataTypeList, alAddWrapSource.auditLog.subDataTypeList);
+                    ValneVo.AddValue(ref alAddWrapDest.auditLog.dataTypeList, alAddWrapSource.auditLog.dataType);
+                ValneVo.AddValuesFromOther(ref alAddWrapDest.auditLog.dataTypeList, alAddWrapSource.auditLog.dataTypeList);
+                ValneVo.AddValuesFromOther(ref alAddWrapDest.auditLog.subDataTypeList, alAddWrapSource.auditLog.subDataTypeList);
                 // The destination's dataType is filled from the merged list only when it was None;
                 // an existing value is kept.
-                if (alAddWrapDest.auditLog.dataType.Equals(DataType.None) && NORMETOList.NotNullOrEmpty(alAddWrapDest.auditLog.dataTypeList))
+                if (alAddWrapDest.auditLog.dataType.Equals(DataType.None) && ValneVo.NotNullOrEmpty(alAddWrapDest.auditLog.dataTypeList))
                     alAddWrapDest.auditLog.dataType = alAddWrapDest.auditLog.dataTypeList[0];
                 // Once the guard passes, the description is always cleared, even if no data type
                 // was added.
@@ -119,7 +119,7 @@ namespace normeto.libs
 
             public static void deDuplicateList(List<AddWrapper> addWrapList)
             {
-                if (!AuditLog_Status.auditLogIsEnabled() || NORMETOList.getCount(addWrapList) < 2) return;
+                if (!AuditLog_Status.auditLogIsEnabled() || ValneVo.getCount(addWrapList) < 2) return;
 
                 AddWrapper curAddWrap1;
                 AddWrapper curAddWrap2;
@@ -142,7 +142,7 @@ namespace normeto.libs
                             || !Object.Equals(curAddWrap1.auditLog.dataType, curAddWrap2.auditLog.dataType)
 
                             || !Object.Equals(curAddWrap1.auditLog.acctid, curAddWrap2.auditLog.acctid)
-                            || !NORMETOList.ListEquals(curAddWrap1.auditLog.dataTypeList, curAddWrap2.auditLog.dataTypeList)
+                            || !ValneVo.ListEquals(curAddWrap1.auditLog.dataTypeList, curAddWrap2.auditLog.dataTypeList)
 
                             || !Object.Equals(curAddWrap1.auditLog.allPatients, curAddWrap2.auditLog.allPatients)
                             || !Object.Equals(curAddWrap1.auditLog.changeToUserPriv, curAddWrap2.auditLog.changeToUserPriv)
@@ -157,9 +157,9 @@ namespace normeto.libs
                             || !Object.Equals(curAddWrap1.auditLog.tableNumber, curAddWrap2.auditLog.tableNumber)
                             || !Object.Equals(curAddWrap1.auditLog.viewType, curAddWrap2.auditLog.viewType)
 
-                            || !NORMETOList.ListEquals(curAddWrap1.auditLog.dataDateList, curAddWrap2.auditLog.dataDateList)
+                            || !ValneVo.ListEquals(curAddWrap1.auditLog.dataDateList, curAddWrap2.auditLog.dataDateList)
                             || !Object.Equals(curAddWrap1.auditLog.sqlCommand, curAddWrap2.auditLog.sqlCommand)
-                            || !NORMETOList.ListEquals(curAddWrap1.auditLog.acctidList, curAddWrap2.auditLog.acctidList)
+                            || !ValneVo.ListEquals(curAddWrap1.auditLog.acctidList, curAddWrap2.auditLog.acctidList)
                             )
                             continue;
 
@@ -177,8 +177,8 @@ namespace normeto.libs
                         }
                         // The kept entry takes the removed entry's sub data types before that
                         // entry is dropped, so none are lost.
-                        NORMETOList.AddValuesFromOther(ref curAddWrap1.auditLog.subDataTypeList, curAddWrap2.auditLog.subDataTypeList);
-                        NORMETOList.RemoveAt(addWrapList, k);
+                        ValneVo.AddValuesFromOther(ref curAddWrap1.auditLog.subDataTypeList, curAddWrap2.auditLog.subDataTypeList);
+                        ValneVo.RemoveAt(addWrapList, k);
                     }
                 }
             }
@@ -231,10 +231,10 @@ namespace normeto.libs
                 temp.dataType = (int)item.dataType;
                 // These arrays are built through the shared int ArrayPool by the helpers called
                 // here.
-                temp.dataTypeArr = NORMETOEnum.GetIntArrFromList(item.dataTypeList, Small.intArrayPool);
-                temp.subDataTypeArr = NORMETOEnum.GetIntArrFromList(item.subDataTypeList, Small.intArrayPool);
+                temp.dataTypeArr = MeldeVo.GetIntArrFromList(item.dataTypeList, Small.intArrayPool);
+                temp.subDataTypeArr = MeldeVo.GetIntArrFromList(item.subDataTypeList, Small.intArrayPool);
                 temp.actionType = (int)item.actionType;
-                temp.acctidArr = NORMETOList.ToArray(item.acctidList, Small.intArrayPool);
+                temp.acctidArr = ValneVo.ToArray(item.acctidList, Small.intArrayPool);
                 temp.allPatients = item.allPatients;
                 return temp;
             }
@@ -276,11 +276,11 @@ namespace normeto.libs
                 List<int> acctidList = null;
                 // Only values of -1 or lower mean no account filter; 0 still filters, giving
                 // acctidList [0].
-                if (acctid.HasValue && acctid.Value > -1) NORMETOList.Add(ref acctidList, acctid.Value);
+                if (acctid.HasValue && acctid.Value > -1) ValneVo.Add(ref acctidList, acctid.Value);
                 List<DateTime> dataDateList = null;
                 // A single data date becomes a one-item list, since select2 filters by a list of
                 // dates.
-                if (dataDate.HasValue) NORMETOList.Add(ref dataDateList, dataDate.Value);
+                if (dataDate.HasValue) ValneVo.Add(ref dataDateList, dataDate.Value);
 
                 // The arguments are passed through in order; the literal false fills the parameter
                 // that follows incrementCount.

@@ -1,13 +1,12 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using NORMETO.Utilities.Threading.Tasks;
 using normeto.opti.aims;
 using normeto.opti.topconrdx;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using VelteRix;
-using NORMETOEnum = normeto.opti.utilities.NORMETOEnum;
+using MeldeVo = normeto.opti.utilities.MeldeVo;
 
 namespace normeto.libs
     {
@@ -24,26 +23,26 @@ namespace normeto.libs
                 Int32 queryConditionCollIntKey = -1;
                 SqlQueryConditionCollection sqlQueryCondColl = new SqlQueryConditionCollection();
                 SqlColumn sqlColumn;
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnListStatic, SqlColumn.CompareName());
+                sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnListStatic, SqlColumn.CompareName());
                 // Only rows flagged complete are counted.
                 sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, true), SqlQueryCondition.Operator.EqualTo));
                 if (id != null)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, id), SqlQueryCondition.Operator.EqualTo));
                     }                
                 if (incrementCount != null)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, incrementCount), SqlQueryCondition.Operator.EqualTo));
                     }
                 // This adds IS NOT NULL and can combine with the equality filter above.
                 if (incrementCount_notNull)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, null), SqlQueryCondition.Operator.IsNot));
                     }
-                if (NORMETOList.NotNullOrEmpty(dataActionTypeList))
+                if (ValneVo.NotNullOrEmpty(dataActionTypeList))
                     {
                     // Each list filter gets its own group key. Or joins the members of a group,
                     // and And joins the group to the other conditions. For example, actions [A, B]
@@ -51,18 +50,18 @@ namespace normeto.libs
                     queryConditionCollIntKey++;
                     for (Int32 i = 0; i < dataActionTypeList.Count; i++)
                         {
-                        sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                        sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
                         sqlQueryCondColl.setColumn(
                             new SqlQueryCondition(new SqlColumnValue(sqlColumn, (Int32)dataActionTypeList[i]), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new List<Int32?>(new Int32?[] { queryConditionCollIntKey, i }));
                         }
                     }
-                if (NORMETOList.NotNullOrEmpty(dataTypeList))
+                if (ValneVo.NotNullOrEmpty(dataTypeList))
                     {
                     queryConditionCollIntKey++;
                     for (Int32 i = 0; i < dataTypeList.Count; i++)
                         {
-                        sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_type_enum"), SqlColumnListStatic, SqlColumn.CompareName());
+                        sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_type_enum"), SqlColumnListStatic, SqlColumn.CompareName());
                         sqlQueryCondColl.setColumn(
                             new SqlQueryCondition(new SqlColumnValue(sqlColumn, (Int32)dataTypeList[i]), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new List<Int32?>(new Int32?[] { queryConditionCollIntKey, i }));
@@ -70,12 +69,12 @@ namespace normeto.libs
                     }
                 if (startDate != null)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                     }
                 if (endDate != null)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
                     // The caller picks the end-date operator here, unlike delete, which always
                     // uses LessThanOrEqualTo.
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, endDate.Value), endDateOperator));
@@ -88,10 +87,10 @@ namespace normeto.libs
                     // n++ yields the old value, so the four sub-keys are -1, 0, 1 and 2. The group
                     // matches when any of the four data columns is not null.
                     Int32 n = -1;
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data"), SqlColumnListStatic, SqlColumn.CompareName());
-                    SqlColumn sqlColumn_nitp_pre = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
-                    SqlColumn sqlColumn_nitp_post = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data"), SqlColumnListStatic, SqlColumn.CompareName());
-                    SqlColumn sqlColumn_nitp_posttodb = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data"), SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn sqlColumn_nitp_pre = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn sqlColumn_nitp_post = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data"), SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn sqlColumn_nitp_posttodb = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(
                         new SqlQueryCondition(new SqlColumnValue(sqlColumn, null), SqlQueryCondition.Operator.IsNot, SqlQueryCondition.ConjunctionOperator.Or),
                         SqlQueryCondition.ConjunctionOperator.And,new List<Int32?>(new Int32?[] { queryConditionCollIntKey, n++ }));
@@ -107,7 +106,7 @@ namespace normeto.libs
                     }
                 if (dataCleanupVersionNumber_lessThan != null)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(
                         new SqlQueryCondition(new SqlColumnValue(sqlColumn, dataCleanupVersionNumber_lessThan.Value), SqlQueryCondition.Operator.LessThan));
                     }               
@@ -115,7 +114,7 @@ namespace normeto.libs
                 if (sqlQueryOutput != null && sqlQueryOutput.rowValColl != null && sqlQueryOutput.rowValColl.ready())
                     {
                     RowValue rowVal;
-                    rowVal = NORMETOList.getValueAtIndex(sqlQueryOutput.rowValColl.rowValueList, 0);
+                    rowVal = ValneVo.getValueAtIndex(sqlQueryOutput.rowValColl.rowValueList, 0);
                     // The single count(*) cell is returned. A failed query or a missing row yields
                     // 0.
                     if (rowVal.ready()) return (Int32)rowVal.colValueList[0].value;
@@ -131,12 +130,12 @@ namespace normeto.libs
                 SqlQueryConditionCollection sqlQueryCondColl = new SqlQueryConditionCollection();
                 SqlColumn sqlColumn;
                 Int32 queryConditionCollIntKey = -1;                
-                if (NORMETOList.NotNullOrEmpty(dataActionTypeList))
+                if (ValneVo.NotNullOrEmpty(dataActionTypeList))
                     {
                     queryConditionCollIntKey++;
                     for (Int32 i = 0; i < dataActionTypeList.Count; i++)
                         {
-                        sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                        sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
                         sqlQueryCondColl.setColumn(
                             new SqlQueryCondition(new SqlColumnValue(sqlColumn, (Int32)dataActionTypeList[i]), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new List<Int32?>(new Int32?[] { queryConditionCollIntKey, i }));
@@ -144,12 +143,12 @@ namespace normeto.libs
                     }
                 if (startDate != null)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                     }
                 if (endDate != null)
                     {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                     }
                 return delete(tableNumber, sqlQueryCondColl, out rowsAffected);
@@ -245,14 +244,14 @@ namespace normeto.libs
                         // addedCacheList is kept sorted by date, so the lookup finds where "now"
                         // falls. index can equal the list count and is clamped to the last entry
                         // below.
-                        NORMETOList.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, ref index);
+                        ValneVo.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, ref index);
                         if (index != null && index >= 0)
                             {
-                            Int32 listCount = NORMETOList.getCount(addedCacheList);
+                            Int32 listCount = ValneVo.getCount(addedCacheList);
                             if (index >= listCount) index = listCount - 1;                            
-                            Int32[] auditLog_dataTypeArr = NORMETOEnum.GetIntArrFromList<DataType>(auditLog.dataTypeList);
-                            Int32[] auditLog_subDataTypeArr = NORMETOEnum.GetIntArrFromList<SubDataType>(auditLog.subDataTypeList);
-                            Int32[] auditLog_acctidArr = NORMETOList.ToArray(auditLog.acctidList);
+                            Int32[] auditLog_dataTypeArr = MeldeVo.GetIntArrFromList<DataType>(auditLog.dataTypeList);
+                            Int32[] auditLog_subDataTypeArr = MeldeVo.GetIntArrFromList<SubDataType>(auditLog.subDataTypeList);
+                            Int32[] auditLog_acctidArr = ValneVo.ToArray(auditLog.acctidList);
                             // The scan walks from the newest cached entry back toward older ones.
                             for (Int32 i = index.Value; i >= 0; i--)
                                 {
@@ -350,7 +349,7 @@ namespace normeto.libs
 
                 lock (bulkInsert_lockObj)
                     {
-                    NORMETOList.Add(ref bulkInsert_auditLog_list, auditLog);
+                    ValneVo.Add(ref bulkInsert_auditLog_list, auditLog);
                     if (bulkInsert_timer == null)
                         {
                         // 2 * 60 * 1000 = 120000 ms. The timer is created on the first add and
@@ -380,7 +379,7 @@ namespace normeto.libs
                         {
                         // Sorted insertion keeps the date order that the lookup in the repeat
                         // check relies on.
-                        NORMETOList.InsertIntoSortedList(ref addedCacheList, auditLog_small, Small.CompareDate(), true);
+                        ValneVo.InsertIntoSortedList(ref addedCacheList, auditLog_small, Small.CompareDate(), true);
                         }
                     }
                 #endregion reduce clutter of 'on open' logs
@@ -425,7 +424,7 @@ namespace normeto.libs
                             {
                             // An empty list ends the flush here, but the finally block still
                             // restarts the timer or signals the exit handle.
-                            if (!NORMETOList.NotNullOrEmpty(bulkInsert_auditLog_list)) return;
+                            if (!ValneVo.NotNullOrEmpty(bulkInsert_auditLog_list)) return;
                             // Rent can return an array longer than Count. Only the first Count
                             // slots are filled from the list.
                             bulkInsert_auditLog_array = bulkInsert_auditLog_arrayPool.Rent(bulkInsert_auditLog_list.Count);
@@ -438,7 +437,7 @@ namespace normeto.libs
                         {
                         lock (bulkInsert_lockObj)
                             {
-                            NORMETOList.Clear(bulkInsert_auditLog_list);
+                            ValneVo.Clear(bulkInsert_auditLog_list);
                             }
                         }
                     catch (Exception) { }                    
@@ -475,7 +474,7 @@ namespace normeto.libs
                     }
                 lock (addedCacheList_lockObj)
                     {
-                    if (NORMETOList.NotNullOrEmpty(addedCacheList))
+                    if (ValneVo.NotNullOrEmpty(addedCacheList))
                         {
                         DateTime now = NORMETOClock.getNow();
                         // The cutoff is now minus addedCache_clear_timer_interval. Entries dated
@@ -484,9 +483,9 @@ namespace normeto.libs
                         Small temp = new Small();
                         temp.date = now;
                         Int32? index = null;
-                        NORMETOList.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, ref index);
+                        ValneVo.SearchList_GetFirstMatching(temp, addedCacheList, Small.CompareDate(), false, ref index);
                         if (index != null)
-                            NORMETOList.RemoveRange(addedCacheList, 0, index.Value - 1);
+                            ValneVo.RemoveRange(addedCacheList, 0, index.Value - 1);
                         }
                     }
                 lock (addedCache_clear_timer_lockObj)

@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 using normeto.opti.utilities;
 using VelteRix;
 using ElteVel;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 
 namespace normeto.libs
 {

@@ -197,8 +197,8 @@ namespace normeto.libs
             sb.Append(", pTn: ").Append((this.prevTableNumber.HasValue ? this.prevTableNumber.Value.ToString() : "NULL"));
             sb.Append(", pId: ").Append((this.prevId.HasValue ? this.prevId.Value.ToString() : "NULL"));
             sb.Append(", incr: ").Append((this.incrementCount.HasValue ? this.incrementCount.Value.ToString() : "NULL"));
-            sb.Append(", dT: ").Append(NORMETOEnum.GetEnumDescription(this.dataType));
-            sb.Append(", aT: ").Append(NORMETOEnum.GetEnumDescription(this.actionType));
+            sb.Append(", dT: ").Append(MeldeVo.GetEnumDescription(this.dataType));
+            sb.Append(", aT: ").Append(MeldeVo.GetEnumDescription(this.actionType));
             return sb.ToString();
         }
 
@@ -380,7 +380,7 @@ namespace normeto.libs
         public static List<AddWrapper> convertAndAdd(List<AddWrapper> addWrapList, NORMETOAdmin.DataActionType dataActionType,
             string description = null, List<NORMETOAdmin.SubDataType> subDataTypeList = null)
         {
-            if (!AuditLog_Status.auditLogIsEnabled() || !NORMETOList.NotNullOrEmpty(addWrapList) ||
+            if (!AuditLog_Status.auditLogIsEnabled() || !ValneVo.NotNullOrEmpty(addWrapList) ||
                 (!dataActionType.Equals(NORMETOAdmin.DataActionType.View) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Print) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Copy)))
                 return null;
 
@@ -389,7 +389,7 @@ namespace normeto.libs
             List<AddWrapper> resultList = null;
 
             foreach (AuditLog_RecordAction.AddWrapper addWrap in addWrapList)
-                NORMETOList.Add<AddWrapper>(ref resultList, AuditLog_RecordAction.convertAndAdd(addWrap, dataActionType, description, subDataTypeList));
+                ValneVo.Add<AddWrapper>(ref resultList, AuditLog_RecordAction.convertAndAdd(addWrap, dataActionType, description, subDataTypeList));
 
             return resultList;
         }
@@ -409,10 +409,10 @@ namespace normeto.libs
 
             // Same in-place change to the source entry as in convertAndAdd; this is the only way
             // convert alters its input.
-            if (NORMETOList.NotNullOrEmpty(appendDataTypeList) && addWrap != null && addWrap.auditLog != null)
+            if (ValneVo.NotNullOrEmpty(appendDataTypeList) && addWrap != null && addWrap.auditLog != null)
             {
-                NORMETOList.AddValue<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, addWrap.auditLog.dataType);
-                NORMETOList.AddValuesFromOther<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, appendDataTypeList);
+                ValneVo.AddValue<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, addWrap.auditLog.dataType);
+                ValneVo.AddValuesFromOther<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, appendDataTypeList);
             }
 
             AuditLog_RecordAction al2 = new AuditLog_RecordAction();
@@ -441,13 +441,13 @@ namespace normeto.libs
                 (!dataActionType.Equals(NORMETOAdmin.DataActionType.View) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Print) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Copy)))
                 return null;
 
-            if (NORMETOList.NotNullOrEmpty(appendDataTypeList))
+            if (ValneVo.NotNullOrEmpty(appendDataTypeList))
             {
                 // This changes the caller's source entry in place: its own dataType is added to
                 // dataTypeList first, then the appended types. The change stays on addWrap for
                 // later calls.
-                NORMETOList.AddValue<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, addWrap.auditLog.dataType);
-                NORMETOList.AddValuesFromOther<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, appendDataTypeList);
+                ValneVo.AddValue<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, addWrap.auditLog.dataType);
+                ValneVo.AddValuesFromOther<NORMETOAdmin.DataType>(ref addWrap.auditLog.dataTypeList, appendDataTypeList);
             }
 
             AuditLog_RecordAction al2 = new AuditLog_RecordAction();
@@ -487,7 +487,7 @@ namespace normeto.libs
         public static List<AddWrapper> convertAndAdd2(List<AddWrapper> addWrapList, NORMETOAdmin.DataActionType dataActionType,
             string preDesc, string postDesc)
         {
-            if (!AuditLog_Status.auditLogIsEnabled() || !NORMETOList.NotNullOrEmpty(addWrapList) ||
+            if (!AuditLog_Status.auditLogIsEnabled() || !ValneVo.NotNullOrEmpty(addWrapList) ||
                 (!dataActionType.Equals(NORMETOAdmin.DataActionType.View) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Print) && !dataActionType.Equals(NORMETOAdmin.DataActionType.Copy)))
                 return null;
 
@@ -496,7 +496,7 @@ namespace normeto.libs
             List<AddWrapper> resultList = null;
 
             foreach (AuditLog_RecordAction.AddWrapper addWrap in addWrapList)
-                NORMETOList.Add<AddWrapper>(ref resultList, AuditLog_RecordAction.convertAndAdd2(addWrap, dataActionType, preDesc, postDesc));
+                ValneVo.Add<AddWrapper>(ref resultList, AuditLog_RecordAction.convertAndAdd2(addWrap, dataActionType, preDesc, postDesc));
 
             return resultList;
         }
@@ -568,10 +568,10 @@ namespace normeto.libs
         {
             List<int> tmpIntList = null;
 
-            if (NORMETOList.NotNullOrEmpty(this.acctidList))
+            if (ValneVo.NotNullOrEmpty(this.acctidList))
             {
                 foreach (int acctid in this.acctidList)
-                    NORMETOList.InsertIntoSortedList<int>(ref tmpIntList, acctid, NORMETOInt.CompareNormal(), false);
+                    ValneVo.InsertIntoSortedList<int>(ref tmpIntList, acctid, NORMETOInt.CompareNormal(), false);
             }
 
             this.acctidList = tmpIntList;

@@ -10,7 +10,7 @@ namespace normeto.libs
 	[System.Xml.Serialization.XmlRootAttribute("AuditLog")]
 	public partial class AuditLog_RecordAction : AuditLog_Base
 	{
-		public partial class ListContainer<T> : CNIObjectListContainer<T> where T : AuditLog_RecordAction, new()
+		public partial class ListContainer<T> : NORMETOObjectListContainer<T> where T : AuditLog_RecordAction, new()
 		{
 			/// <summary>
 			/// Builds the select for one account's complete entries matching an exact record key.
@@ -18,8 +18,8 @@ namespace normeto.libs
 			/// table number, unlike select4.
 			/// </summary>
 			public bool select3(bool incrementCount_notNull, int acctid, long? dataId, long? dataId2, long? dataId3,
-				DateTime? dataDate, System.Collections.Generic.List<CNIAdmin.DataActionType> dataActionTypeList,
-				CNIAdmin.DataType dataType,
+				DateTime? dataDate, System.Collections.Generic.List<NORMETOAdmin.DataActionType> dataActionTypeList,
+				NORMETOAdmin.DataType dataType,
 				DateTime? endDate, SqlQueryCondition.Operator endDateOperator, bool? containsData,
 				bool orderByIdDesc, int? limit,
 				opti.ThreadWrapper bwWrap)
@@ -44,11 +44,11 @@ namespace normeto.libs
 				SqlColumn sqlCol_id;
 				bool retVal;
 
-				colColl = new SqlColumnCollection(CNIList.getNewList<SqlColumn>(new T().SqlColumnList));
+				colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(new T().SqlColumnList));
 
 				conjunctionIndex = -1;
 				queryCondColl = new SqlQueryConditionCollection();
-				sqlCol_complete = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"),
+				sqlCol_complete = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"),
 					SqlColumnListStatic,
 					SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(
@@ -56,21 +56,21 @@ namespace normeto.libs
 					SqlQueryCondition.ConjunctionOperator.And));
 				if (incrementCount_notNull)
 				{
-					sqlCol_incrementCount = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_incrementCount = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("increment_count"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
 						new SqlColumnValue(sqlCol_incrementCount, null), SqlQueryCondition.Operator.IsNot,
 						SqlQueryCondition.ConjunctionOperator.And));
 				}
-				sqlCol_acctid = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+				sqlCol_acctid = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 					new SqlColumn("acctid"),
 					SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(
 					new SqlColumnValue(sqlCol_acctid, acctid), SqlQueryCondition.Operator.EqualTo,
 					SqlQueryCondition.ConjunctionOperator.And));
 
-				sqlCol_dataId = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_id"),
+				sqlCol_dataId = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_id"),
 					SqlColumnListStatic, SqlColumn.CompareName());
 				// A null id is not a wildcard. It adds "data_id IS NULL", so a caller that omits
 				// an id matches only entries recorded without one. The same rule applies to
@@ -84,7 +84,7 @@ namespace normeto.libs
 						new SqlColumnValue(sqlCol_dataId, null), SqlQueryCondition.Operator.Is,
 						SqlQueryCondition.ConjunctionOperator.And));
 
-				sqlCol_dataId2 = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_id_2"),
+				sqlCol_dataId2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_id_2"),
 					SqlColumnListStatic, SqlColumn.CompareName());
 				if (dataId2 != null)
 					queryCondColl.setColumn(new SqlQueryCondition(
@@ -95,7 +95,7 @@ namespace normeto.libs
 						new SqlColumnValue(sqlCol_dataId2, null), SqlQueryCondition.Operator.Is,
 						SqlQueryCondition.ConjunctionOperator.And));
 
-				sqlCol_dataId3 = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_id_3"),
+				sqlCol_dataId3 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_id_3"),
 					SqlColumnListStatic, SqlColumn.CompareName());
 				if (dataId3 != null)
 					queryCondColl.setColumn(new SqlQueryCondition(
@@ -106,7 +106,7 @@ namespace normeto.libs
 						new SqlColumnValue(sqlCol_dataId3, null), SqlQueryCondition.Operator.Is,
 						SqlQueryCondition.ConjunctionOperator.And));
 
-				sqlCol_dataDate = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_date"),
+				sqlCol_dataDate = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_date"),
 					SqlColumnListStatic, SqlColumn.CompareName());
 				if (dataDate != null)
 					queryCondColl.setColumn(new SqlQueryCondition(
@@ -121,13 +121,13 @@ namespace normeto.libs
 				// -1. The action types become group 0, and each element is tagged with { group,
 				// position }. The members of a group are ORed together and the group is ANDed with
 				// the rest. For example, two types give "(action_type = a OR action_type = b)".
-				if (CNIList.NotNullOrEmpty(dataActionTypeList))
+				if (ValneVo.NotNullOrEmpty(dataActionTypeList))
 				{
 					conjunctionIndex++;
 					for (int i = 0; i < dataActionTypeList.Count; i++)
 						queryCondColl.setColumn(new SqlQueryCondition(
 								new SqlColumnValue(
-									CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(
+									ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(
 										    "action_type"),
 										SqlColumnListStatic, SqlColumn.CompareName()),
 									(int)dataActionTypeList[i]),
@@ -139,7 +139,7 @@ namespace normeto.libs
 				
 				// dataType is not nullable, so this filter is always applied. There is no way to
 				// match all data types here.
-				sqlCol_dataType = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+				sqlCol_dataType = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 					new SqlColumn("data_type_enum"),
 					SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol_dataType, (int)dataType),
@@ -150,7 +150,7 @@ namespace normeto.libs
 				// entries stamped exactly at endDate, and LessThanOrEqualTo includes them.
 				if (endDate != null)
 				{
-					sqlCol_date = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"),
+					sqlCol_date = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
 						new SqlColumnValue(sqlCol_date, endDate.Value), endDateOperator,
@@ -167,14 +167,14 @@ namespace normeto.libs
 					// separate.
 					conjunctionIndex++;
 					containsDataCurrIndex = -1;
-					sqlCol_preData = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("pre_data"),
+					sqlCol_preData = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("pre_data"),
 						SqlColumnListStatic, SqlColumn.CompareName());
-					sqlCol_preDataDiff = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_preDataDiff = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("pre_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
-					sqlCol_postData = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_postData = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("post_data"),
 						SqlColumnListStatic, SqlColumn.CompareName());
-					sqlCol_postDataDiff = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_postDataDiff = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("post_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
 					// containsDataCurrIndex starts at -1 and is post-incremented, so the four
 					// sub-positions tagged here are -1, 0, 1 and 2.
@@ -205,7 +205,7 @@ namespace normeto.libs
 				// rows, especially when limit trims the result.
 				if (orderByIdDesc)
 				{
-					sqlCol_id = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
+					sqlCol_id = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy,
 						new System.Collections.Generic.List<SqlColumn> { sqlCol_id }, "desc", 0));
@@ -224,8 +224,8 @@ namespace normeto.libs
 			/// </summary>
 			public bool select4(SqlColumnCollection colColl,
 				long? tableNumber, long? id, int? incrementCount, bool incrementCount_notNull,
-				System.Collections.Generic.List<CNIAdmin.DataActionType> dataActionTypeList,
-				System.Collections.Generic.List<CNIAdmin.DataType> dataTypeList,
+				System.Collections.Generic.List<NORMETOAdmin.DataActionType> dataActionTypeList,
+				System.Collections.Generic.List<NORMETOAdmin.DataType> dataTypeList,
 				DateTime? startDate, DateTime? endDate, SqlQueryCondition.Operator endDateOperator,
 				bool? containsData, int? dataCleanupVersionNumber_lessThan,
 				bool orderByIdDesc, int? limit,
@@ -248,14 +248,14 @@ namespace normeto.libs
 
 				// A null column set means every column of T.
 				if (colColl == null)
-					colColl = new SqlColumnCollection(CNIList.getNewList<SqlColumn>(new T().SqlColumnList));
+					colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(new T().SqlColumnList));
 
 				queryCondColl = new SqlQueryConditionCollection();
 				// Group numbers are assigned in order of use. The action-type group, the data-type
 				// group and the contains-data group take 0, 1 and 2 when all are present, and
 				// fewer are used when some lists are null or empty.
 				conjunctionIndex = -1;
-				sqlCol_complete = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+				sqlCol_complete = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 					new SqlColumn("complete"),
 					SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(
@@ -264,7 +264,7 @@ namespace normeto.libs
 					SqlQueryCondition.ConjunctionOperator.And));
 				if (id != null)
 				{
-					sqlCol_id = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
+					sqlCol_id = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
 						new SqlColumnValue(sqlCol_id, id), SqlQueryCondition.Operator.EqualTo,
@@ -275,7 +275,7 @@ namespace normeto.libs
 				// nothing.
 				if (incrementCount != null)
 				{
-					sqlCol_incrementCount = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_incrementCount = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("increment_count"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
@@ -284,20 +284,20 @@ namespace normeto.libs
 				}
 				if (incrementCount_notNull)
 				{
-					sqlCol_incrementCount = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_incrementCount = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("increment_count"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
 						new SqlColumnValue(sqlCol_incrementCount, null), SqlQueryCondition.Operator.IsNot,
 						SqlQueryCondition.ConjunctionOperator.And));
 				}
-				if (CNIList.NotNullOrEmpty(dataActionTypeList))
+				if (ValneVo.NotNullOrEmpty(dataActionTypeList))
 				{
 					conjunctionIndex++;
 					for (int i = 0; i < dataActionTypeList.Count; i++)
 						queryCondColl.setColumn(new SqlQueryCondition(
 								new SqlColumnValue(
-									CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(
+									ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(
 										    "action_type"),
 										SqlColumnListStatic, SqlColumn.CompareName()),
 									(int)dataActionTypeList[i]),
@@ -306,13 +306,13 @@ namespace normeto.libs
 							SqlQueryCondition.ConjunctionOperator.And,
 							new System.Collections.Generic.List<int?> { conjunctionIndex, i });
 				}
-				if (CNIList.NotNullOrEmpty(dataTypeList))
+				if (ValneVo.NotNullOrEmpty(dataTypeList))
 				{
 					conjunctionIndex++;
 					for (int i = 0; i < dataTypeList.Count; i++)
 						queryCondColl.setColumn(new SqlQueryCondition(
 								new SqlColumnValue(
-									CNIList.SearchList_GetFirstMatching<SqlColumn>(
+									ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 										new SqlColumn("data_type_enum"),
 										SqlColumnListStatic, SqlColumn.CompareName()),
 									(int)dataTypeList[i]),
@@ -325,7 +325,7 @@ namespace normeto.libs
 				// startDate is later than endDate, no rows match.
 				if (startDate != null)
 				{
-					sqlCol_date = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"),
+					sqlCol_date = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
 						new SqlColumnValue(sqlCol_date, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo,
@@ -333,7 +333,7 @@ namespace normeto.libs
 				}
 				if (endDate != null)
 				{
-					sqlCol_date = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"),
+					sqlCol_date = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
 						new SqlColumnValue(sqlCol_date, endDate.Value), endDateOperator,
@@ -345,14 +345,14 @@ namespace normeto.libs
 				{
 					conjunctionIndex++;
 					containsDataCurrIndex = -1;
-					sqlCol_preData = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("pre_data"),
+					sqlCol_preData = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("pre_data"),
 						SqlColumnListStatic, SqlColumn.CompareName());
-					sqlCol_preDataDiff = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_preDataDiff = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("pre_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
-					sqlCol_postData = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_postData = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("post_data"),
 						SqlColumnListStatic, SqlColumn.CompareName());
-					sqlCol_postDataDiff = CNIList.SearchList_GetFirstMatching<SqlColumn>(
+					sqlCol_postDataDiff = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 						new SqlColumn("post_data_diff"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
 							new SqlColumnValue(sqlCol_preData, null), SqlQueryCondition.Operator.IsNot,
@@ -381,7 +381,7 @@ namespace normeto.libs
 				if (dataCleanupVersionNumber_lessThan != null)
 				{
 					sqlCol_dataCleanupVersionNumber =
-						CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_cleanup_version_number"),
+						ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_cleanup_version_number"),
 							SqlColumnListStatic,
 							SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(
@@ -391,7 +391,7 @@ namespace normeto.libs
 				}
 				if (orderByIdDesc)
 				{
-					sqlCol_id1 = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
+					sqlCol_id1 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
 						SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy,
 						new System.Collections.Generic.List<SqlColumn> { sqlCol_id1 }, "desc", 0));
@@ -426,7 +426,7 @@ namespace normeto.libs
 					return 0;
 				// The query returns a single row with a single count(*) column declared as Int32.
 				// Its value is cast directly to int.
-				rowValue = CNIList.getValueAtIndex<RowValue>(output.rowValColl.rowValueList, 0);
+				rowValue = ValneVo.getValueAtIndex<RowValue>(output.rowValColl.rowValueList, 0);
 				if (!rowValue.ready())
 					return 0;
 				return (int)rowValue.colValueList[0].value;

@@ -41,7 +41,7 @@ namespace normeto.libs
                             }));
                             // Kept sorted by name, matching the CompareName comparer that every
                             // column lookup below uses.
-                            normeto.opti.utilities.NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            normeto.opti.utilities.ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -85,9 +85,9 @@ namespace normeto.libs
             // carry just the base values.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("original_table_number"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("original_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, originalTableNumber)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("original_id"), SqlColumnList, SqlColumn.CompareName());
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("original_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, originalId)));
             }
         }
@@ -98,9 +98,9 @@ namespace normeto.libs
             base.getSqlSelectIdColumnInfo(ref colColl, ref condColl);
             if (condColl == null)
                 condColl = new SqlQueryConditionCollection();
-            SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("original_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("original_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, originalTableNumber)));
-            col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("original_id"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("original_id"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, originalId)));
         }
         public override void Copy(NORMETOObject source)

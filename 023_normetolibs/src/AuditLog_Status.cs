@@ -42,7 +42,7 @@ namespace normeto.libs
                             sqlColumnList.AddRange(new List<SqlColumn>(new SqlColumn[] {
                                     new SqlColumn("disabled", SqlColumn.DataType.Bool),
                             }));
-                            normeto.opti.utilities.NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            normeto.opti.utilities.ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -151,7 +151,7 @@ namespace normeto.libs
             {
                 if (disabled)
                 {
-                    col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("disabled"), SqlColumnList, SqlColumn.CompareName());
+                    col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("disabled"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, disabled)));
                 }
             }
@@ -163,7 +163,7 @@ namespace normeto.libs
                 condColl = new SqlQueryConditionCollection();
             // disabled is part of the id conditions, so a row matches only when its disabled value
             // also equals this instance's.
-            SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("disabled"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("disabled"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, disabled)));
         }
 
@@ -238,37 +238,37 @@ namespace normeto.libs
             {
                 // A null column collection means every column of T.
                 if (colColl == null)
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(new T().SqlColumnList));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(new T().SqlColumnList));
                 SqlQueryConditionCollection colCondColl = new SqlQueryConditionCollection();
 
                 // complete = true is always applied, so unfinished rows never reach the caller.
-                SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
                 colCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 if (disabled.HasValue)
                 {
-                    col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("disabled"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("disabled"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
                     colCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, disabled.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
                 if (empid.HasValue)
                 {
-                    col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
                     colCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
                 // startDate is inclusive; endDate uses endDateOperator, which the callers shown
                 // pass as less-than-or-equal.
                 if (startDate != null)
                 {
-                    col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
                     colCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
                 if (endDate != null)
                 {
-                    col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
                     colCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDate.Value), endDateOperator, SqlQueryCondition.ConjunctionOperator.And));
                 }
                 if (orderByDateDesc)
                 {
-                    col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), AuditLog_Status.SqlColumnListStatic, SqlColumn.CompareName());
                     colCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>(new SqlColumn[] { col }), "desc"));
                 }
 

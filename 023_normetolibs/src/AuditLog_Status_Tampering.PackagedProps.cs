@@ -40,7 +40,7 @@ namespace normeto.libs
 								}));
 							// The whole combined list is sorted by column name, whatever order the
 							// base list came in.
-							normeto.opti.utilities.NORMETOList.Sort<normeto.libs.SqlColumn>(ref sqlColumnList, normeto.libs.SqlColumn.CompareName());
+							normeto.opti.utilities.ValneVo.Sort<normeto.libs.SqlColumn>(ref sqlColumnList, normeto.libs.SqlColumn.CompareName());
 							// will have been sorted, but we pick up anything directly added above and make sure it's in alphabetical order.
 							
 							sqlColumnList_isInit = true;
@@ -103,10 +103,10 @@ namespace normeto.libs
 			{
 				// The column is looked up by name in the shared list so the value is paired with
 				// the column's declared type.
-				normeto.libs.SqlColumn c = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
+				normeto.libs.SqlColumn c = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
 					new normeto.libs.SqlColumn("original_table_number"), SqlColumnList, normeto.libs.SqlColumn.CompareName());
 				queryCondColl.setColumn(new normeto.libs.SqlQueryCondition(new normeto.libs.SqlColumnValue(c, originalTableNumber)));
-				c = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
+				c = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
 					new normeto.libs.SqlColumn("original_id"), SqlColumnList, normeto.libs.SqlColumn.CompareName());
 				queryCondColl.setColumn(new normeto.libs.SqlQueryCondition(new normeto.libs.SqlColumnValue(c, originalId)));
 			}
@@ -119,10 +119,10 @@ namespace normeto.libs
 			base.getSqlSelectIdColumnInfo(ref colColl, ref condColl);
 			if (condColl == null)
 				condColl = new normeto.libs.SqlQueryConditionCollection();
-			normeto.libs.SqlColumn a = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
+			normeto.libs.SqlColumn a = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
 				new normeto.libs.SqlColumn("original_table_number"), SqlColumnListStatic, normeto.libs.SqlColumn.CompareName());
 			condColl.setColumn(new normeto.libs.SqlQueryCondition(new normeto.libs.SqlColumnValue(a, originalTableNumber)));
-			a = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
+			a = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<normeto.libs.SqlColumn>(
 				new normeto.libs.SqlColumn("original_id"), SqlColumnListStatic, normeto.libs.SqlColumn.CompareName());
 			condColl.setColumn(new normeto.libs.SqlQueryCondition(new normeto.libs.SqlColumnValue(a, originalId)));
 		}

@@ -649,8 +649,8 @@ namespace normeto.libs
             if (!DateTime.Equals(this.dateField, other.dateField)) return false;
             if (!DateTime.Equals(this.endDateField, other.endDateField)) return false;
             if (!String.Equals(this.codeField, other.codeField)) return false;
-            if (!NORMETOList.ListEquals<string>(this.notesField, other.notesField)) return false;
-            if (!NORMETOList.ListEquals<ObservationRequest>(this.obsRequestsField, other.obsRequestsField)) return false;
+            if (!ValneVo.ListEquals<string>(this.notesField, other.notesField)) return false;
+            if (!ValneVo.ListEquals<ObservationRequest>(this.obsRequestsField, other.obsRequestsField)) return false;
             if (!object.Equals(this.providerField, other.providerField)) return false;
             if (!object.Equals(this.enteredByField, other.enteredByField)) return false;
             if (!object.Equals(this.enterersLocationField, other.enterersLocationField)) return false;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using normeto.opti.utilities;
-using normeto.reference;
 
 namespace normeto.libs
 {
@@ -984,7 +983,7 @@ namespace normeto.libs
         public static List<Code> convertToCodeList(Billing[] billCodes)
         {
             List<Code> ret = new List<Code>();
-            foreach (Billing currBill in billCodes) NORMETOList.Add(ref ret, Billing.convertToCode(currBill));
+            foreach (Billing currBill in billCodes) ValneVo.Add(ref ret, Billing.convertToCode(currBill));
             return ret;
         }
         public static Code convertToCode(Billing bill)
@@ -1019,97 +1018,97 @@ namespace normeto.libs
                             new Code("99201", null, null, codeSystem, codeSystemName),
                             new Code("99499", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("00100", null, null, codeSystem, codeSystemName),
                             new Code("01999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("99100", null, null, codeSystem, codeSystemName),
                             new Code("99150", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("10000", null, null, codeSystem, codeSystemName),
                             new Code("69990", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("70000", null, null, codeSystem, codeSystemName),
                             new Code("79999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("80000", null, null, codeSystem, codeSystemName),
                             new Code("89398", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("90281", null, null, codeSystem, codeSystemName),
                             new Code("99099", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("99151", null, null, codeSystem, codeSystemName),
                             new Code("99199", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("99500", null, null, codeSystem, codeSystemName),
                             new Code("99607", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("0001F", null, null, codeSystem, codeSystemName),
                             new Code("0015F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("0500F", null, null, codeSystem, codeSystemName),
                             new Code("0575F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("1000F", null, null, codeSystem, codeSystemName),
                             new Code("1220F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("2000F", null, null, codeSystem, codeSystemName),
                             new Code("2050F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("3006F", null, null, codeSystem, codeSystemName),
                             new Code("3573F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("4000F", null, null, codeSystem, codeSystemName),
                             new Code("4306F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("5005F", null, null, codeSystem, codeSystemName),
                             new Code("5100F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("6005F", null, null, codeSystem, codeSystemName),
                             new Code("6045F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("7010F", null, null, codeSystem, codeSystemName),
                             new Code("7025F", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("0016T", null, null, codeSystem, codeSystemName),
                             new Code("0207T", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
 
                         Billing.cptCodeRangeColl = new CodeRangeCollection(codes);
                         Billing.cptCodeRangeColl_isInit = true;
@@ -1141,82 +1140,82 @@ namespace normeto.libs
                             new Code("A0021", null, null, codeSystem, codeSystemName),
                             new Code("A9999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("B4034", null, null, codeSystem, codeSystemName),
                             new Code("B9999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("C1713", null, null, codeSystem, codeSystemName),
                             new Code("C9899", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("E0100", null, null, codeSystem, codeSystemName),
                             new Code("E8002", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("G0008", null, null, codeSystem, codeSystemName),
                             new Code("G9677", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("H0001", null, null, codeSystem, codeSystemName),
                             new Code("H2037", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("J0120", null, null, codeSystem, codeSystemName),
                             new Code("J9999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("K0001", null, null, codeSystem, codeSystemName),
                             new Code("K0902", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("L0112", null, null, codeSystem, codeSystemName),
                             new Code("L9900", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("M0075", null, null, codeSystem, codeSystemName),
                             new Code("M0301", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("P2028", null, null, codeSystem, codeSystemName),
                             new Code("P9615", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("Q0035", null, null, codeSystem, codeSystemName),
                             new Code("Q9980", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("R0070", null, null, codeSystem, codeSystemName),
                             new Code("R0076", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("S0012", null, null, codeSystem, codeSystemName),
                             new Code("S9999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("T1000", null, null, codeSystem, codeSystemName),
                             new Code("T5999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
                         codeRange = new CodeRange(
                             new Code("V2020", null, null, codeSystem, codeSystemName),
                             new Code("V5364", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add(ref codes, codeRange);
+                        ValneVo.Add(ref codes, codeRange);
 
                         Billing.hcpcsCodeRangeColl = new CodeRangeCollection(codes);
                         Billing.hcpcsCodeRangeColl_isInit = true;

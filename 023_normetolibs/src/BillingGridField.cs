@@ -174,9 +174,9 @@ namespace normeto.libs
 
             for (int i = this.myTable.Rows.Count - 1; i >= 0; i--)
             {
-                string billid = NORMETODataRow.getStringValueForColumn(this.myTable.Rows[i], "BillId");
-                string procid = NORMETODataRow.getStringValueForColumn(this.myTable.Rows[i], "BillCode");
-                string desc = NORMETODataRow.getStringValueForColumn(this.myTable.Rows[i], "BillDesc");
+                string billid = EvvoNixRow.getStringValueForColumn(this.myTable.Rows[i], "BillId");
+                string procid = EvvoNixRow.getStringValueForColumn(this.myTable.Rows[i], "BillCode");
+                string desc = EvvoNixRow.getStringValueForColumn(this.myTable.Rows[i], "BillDesc");
 
                 Billing bill = new Billing(billid, procid, desc);
 
@@ -190,7 +190,7 @@ namespace normeto.libs
                 {
                     // Rows are matched on procedure code alone. Bill ID and description are then
                     // overwritten from the catalog whenever any of the three values differs.
-                    Billing match = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(bill, billCodes, Billing.Billing_CompareProcId());
+                    Billing match = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(bill, billCodes, Billing.Billing_CompareProcId());
 
                     if (match != null)
                     {
@@ -219,12 +219,12 @@ namespace normeto.libs
                                 if (normeto.opti.utilities.BillingCollection.BillColl.billIdSortedList == null)
                                     normeto.opti.utilities.BillingCollection.BillColl.billIdSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillColl.billIdSortedList, match, Billing.Billing_CompareBillid());
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillColl.billIdSortedList, match, Billing.Billing_CompareBillid());
 
                                 if (normeto.opti.utilities.BillingCollection.BillColl.billProcidSortedList == null)
                                     normeto.opti.utilities.BillingCollection.BillColl.billProcidSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillColl.billProcidSortedList, match, Billing.Billing_CompareProcId());
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillColl.billProcidSortedList, match, Billing.Billing_CompareProcId());
                                 normeto.opti.utilities.BillingCollection.BillColl.reloadCodes(false);
                             }
 
@@ -233,12 +233,12 @@ namespace normeto.libs
                                 if (normeto.opti.utilities.BillingCollection.BillCollWithInactive.billIdSortedList == null)
                                     normeto.opti.utilities.BillingCollection.BillCollWithInactive.billIdSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillCollWithInactive.billIdSortedList, match, Billing.Billing_CompareBillid());
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillCollWithInactive.billIdSortedList, match, Billing.Billing_CompareBillid());
 
                                 if (normeto.opti.utilities.BillingCollection.BillCollWithInactive.billProcidSortedList == null)
                                     normeto.opti.utilities.BillingCollection.BillCollWithInactive.billProcidSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillCollWithInactive.billProcidSortedList, match, Billing.Billing_CompareProcId());
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillCollWithInactive.billProcidSortedList, match, Billing.Billing_CompareProcId());
                                 normeto.opti.utilities.BillingCollection.BillCollWithInactive.reloadCodes(false);
                             }
 
@@ -312,9 +312,9 @@ namespace normeto.libs
                     var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
                     // Every lookup first sorts the list by the same comparer it then searches
                     // with. Keep that pairing when changing a comparer.
-                    NORMETOList.Sort(ref coll, Billing.Billing_CompareBillid());
+                    ValneVo.Sort(ref coll, Billing.Billing_CompareBillid());
 
-                    match = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareBillid());
+                    match = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareBillid());
                 }
 
                 // An empty or unmatched value blanks the other two bill cells rather than leaving
@@ -330,9 +330,9 @@ namespace normeto.libs
                     bill = new Billing();
                     bill.procid = strVal;
                     var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
-                    NORMETOList.Sort(ref coll, Billing.Billing_CompareProcId());
+                    ValneVo.Sort(ref coll, Billing.Billing_CompareProcId());
 
-                    match = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareProcId());
+                    match = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareProcId());
                 }
 
                 billId.Value = (match != null ? match.billid : string.Empty);
@@ -346,9 +346,9 @@ namespace normeto.libs
                     bill = new Billing();
                     bill.description = strVal;
                     var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
-                    NORMETOList.Sort(ref coll, Billing.Billing_CompareDesc());
+                    ValneVo.Sort(ref coll, Billing.Billing_CompareDesc());
 
-                    match = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareDesc());
+                    match = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareDesc());
                 }
 
                 billId.Value = (match != null ? match.billid : string.Empty);
@@ -362,9 +362,9 @@ namespace normeto.libs
                     modifier = new Billing_Mod();
                     modifier.modifier = strVal;
                     var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
-                    NORMETOList.Sort(ref coll, Billing_Mod.ModCodeCompare());
+                    ValneVo.Sort(ref coll, Billing_Mod.ModCodeCompare());
 
-                    modMatch = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(modifier, coll, Billing_Mod.ModCodeCompare());
+                    modMatch = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(modifier, coll, Billing_Mod.ModCodeCompare());
                 }
 
                 // Modifier edits only touch the other modifier cell and leave the bill cells
@@ -379,9 +379,9 @@ namespace normeto.libs
                     modifier = new Billing_Mod();
                     modifier.description = strVal;
                     var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
-                    NORMETOList.Sort(ref coll, Billing_Mod.ModDescCompare());
+                    ValneVo.Sort(ref coll, Billing_Mod.ModDescCompare());
 
-                    modMatch = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(modifier, coll, Billing_Mod.ModDescCompare());
+                    modMatch = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(modifier, coll, Billing_Mod.ModDescCompare());
                 }
 
                 modCode.Value = (modMatch != null ? modMatch.modifier : string.Empty);
@@ -443,7 +443,7 @@ namespace normeto.libs
 
         public void addBillWrapList(List<BillingWrapper> billWrapList)
         {
-            if (!NORMETOList.NotNullOrEmpty(billWrapList))
+            if (!ValneVo.NotNullOrEmpty(billWrapList))
                 return;
 
             List<BillingWrapper> rowCodes = null;
@@ -459,7 +459,7 @@ namespace normeto.libs
 
             List<Billing_Mod> modList = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
 
-            NORMETOList.Sort(ref modList, Billing_Mod.ModCodeCompare());
+            ValneVo.Sort(ref modList, Billing_Mod.ModCodeCompare());
 
             Billing_Mod code = null;
             Billing_Mod match = null;
@@ -479,7 +479,7 @@ namespace normeto.libs
                 DataRow newDataRow;
 
                 #region -- Check if contained already: --
-                if (NORMETOList.NotNullOrEmpty(rowCodes))
+                if (ValneVo.NotNullOrEmpty(rowCodes))
                 {
                     foreach (var rowCode in rowCodes)
                     {
@@ -524,7 +524,7 @@ namespace normeto.libs
 
                 code.modifier = bWrap.mod.modifier;
 
-                match = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(code, modList, Billing_Mod.ModCodeCompare());
+                match = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(code, modList, Billing_Mod.ModCodeCompare());
 
                 if (match == null)
                     continue;
@@ -549,8 +549,8 @@ namespace normeto.libs
             List<Billing> billids = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
             List<Billing_Mod> modList = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
 
-            NORMETOList.Sort(ref billids, Billing.Billing_CompareBillid());
-            NORMETOList.Sort(ref modList, Billing_Mod.ModCodeCompare());
+            ValneVo.Sort(ref billids, Billing.Billing_CompareBillid());
+            ValneVo.Sort(ref modList, Billing_Mod.ModCodeCompare());
 
             Billing code = null;
             Billing_Mod modCode = null;
@@ -576,7 +576,7 @@ namespace normeto.libs
 
                     code = new Billing();
                     code.billid = str;
-                    bill = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(code, billids, Billing.Billing_CompareBillid());
+                    bill = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(code, billids, Billing.Billing_CompareBillid());
 
                     // A bill ID that is not in the catalog drops the whole row, modifier included.
                     if (bill == null)
@@ -603,7 +603,7 @@ namespace normeto.libs
 
                     modCode = new Billing_Mod();
                     modCode.modifier = str;
-                    mod = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(modCode, modList, Billing_Mod.ModCodeCompare());
+                    mod = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(modCode, modList, Billing_Mod.ModCodeCompare());
 
                     if (mod == null)
                         continue;
@@ -616,7 +616,7 @@ namespace normeto.libs
             }
 
             // True only when at least one row resolved to a catalog bill.
-            return NORMETOList.NotNullOrEmpty(billWrapList);
+            return ValneVo.NotNullOrEmpty(billWrapList);
         }
 
         public static bool getBillWrapList(FieldWrapper fieldWrap, string xml, out List<BillingWrapper> billWrapList)
@@ -654,16 +654,16 @@ namespace normeto.libs
 
             foreach (DataRow dr in billTable.Rows)
             {
-                string id = NORMETODataRow.getStringValueForColumn(dr, "BillId");
+                string id = EvvoNixRow.getStringValueForColumn(dr, "BillId");
                 // Rows without a bill ID are skipped. A modifier is attached only when its code is
                 // non-empty, and its description may be empty.
                 if (string.IsNullOrEmpty(id))
                     continue;
 
-                string proc = NORMETODataRow.getStringValueForColumn(dr, "BillCode");
-                string desc = NORMETODataRow.getStringValueForColumn(dr, "BillDesc");
-                string mod = NORMETODataRow.getStringValueForColumn(dr, "ModCode");
-                string modDesc = NORMETODataRow.getStringValueForColumn(dr, "ModDesc");
+                string proc = EvvoNixRow.getStringValueForColumn(dr, "BillCode");
+                string desc = EvvoNixRow.getStringValueForColumn(dr, "BillDesc");
+                string mod = EvvoNixRow.getStringValueForColumn(dr, "ModCode");
+                string modDesc = EvvoNixRow.getStringValueForColumn(dr, "ModDesc");
 
                 BillingWrapper wrap = new BillingWrapper();
                 billWrapList.Add(wrap);
@@ -680,7 +680,7 @@ namespace normeto.libs
                 }
             }
 
-            return NORMETOList.NotNullOrEmpty(billWrapList);
+            return ValneVo.NotNullOrEmpty(billWrapList);
         }
 
     

@@ -125,7 +125,7 @@ namespace normeto.libs
         {
             if (String.IsNullOrEmpty(str)) { return null; }
             List<string> modCodeStrList_Found = NORMETOString.Split(str, new[] { " ", "-" }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(modCodeStrList_Found)) { return null; }
+            if (!ValneVo.NotNullOrEmpty(modCodeStrList_Found)) { return null; }
             List<string> finalModCodeStrList = null;
             foreach (string modCode_Found in modCodeStrList_Found)
             {
@@ -150,8 +150,8 @@ namespace normeto.libs
                 if (builder.Length != 2) { continue; }  //not our modifier
                 string finalModCode = builder.ToString();   //this is our modifier
                 // The modifier list on BillingCollection.BillColl must be loaded before this runs.
-                if (NORMETOList.SearchList_GetFirstMatching(finalModCode, BillingCollection.BillColl.ModCodeStrSortedList, NORMETOString.CompareNormal()) == null) { continue; }
-                NORMETOList.InsertIntoSortedList(ref finalModCodeStrList, finalModCode, NORMETOString.CompareNormal());
+                if (ValneVo.SearchList_GetFirstMatching(finalModCode, BillingCollection.BillColl.ModCodeStrSortedList, NORMETOString.CompareNormal()) == null) { continue; }
+                ValneVo.InsertIntoSortedList(ref finalModCodeStrList, finalModCode, NORMETOString.CompareNormal());
             }
             return finalModCodeStrList;
         }
@@ -169,7 +169,7 @@ namespace normeto.libs
         {
             // The code comes back unchanged when it is empty or when there are no modifiers.
             if (String.IsNullOrEmpty(codeStr) ||
-                !NORMETOList.NotNullOrEmpty(modCodeStrList))
+                !ValneVo.NotNullOrEmpty(modCodeStrList))
             {
                 return codeStr;
             }

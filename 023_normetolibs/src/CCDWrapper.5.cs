@@ -8,7 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using normeto.opti.utilities;
 using System.Windows.Forms;
-using ExportExcel;
 using Newtonsoft.Json;
 using normeto.opti.aims;
 
@@ -610,7 +609,7 @@ namespace normeto.libs
             StrucDocTable table = new StrucDocTable();
             table.thead = header;
             table.tbody = new StrucDocTbody[] { new StrucDocTbody() };
-            if (NORMETOList.NotNullOrEmpty<StrucDocTr>(rows))
+            if (ValneVo.NotNullOrEmpty<StrucDocTr>(rows))
             {
                 List<StrucDocTr> renderrows = null;
                 foreach (StrucDocTr row in rows)
@@ -632,9 +631,9 @@ namespace normeto.libs
 					    headerrow = row;
                     // Rows that already match the header width are added as the same object, not
                     // copied.
-                    NORMETOList.Add<StrucDocTr>(ref renderrows, headerrow);
+                    ValneVo.Add<StrucDocTr>(ref renderrows, headerrow);
                 }
-                table.tbody[0].tr = NORMETOList.ToArray<StrucDocTr>(renderrows);
+                table.tbody[0].tr = ValneVo.ToArray<StrucDocTr>(renderrows);
             }
             else
             {

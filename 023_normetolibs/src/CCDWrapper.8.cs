@@ -8,13 +8,7 @@ using OtherCompany = normeto.objects.OtherCompany;
 using NORMETOLocation = normeto.objects.NORMETOLocation;
 using InsProvider = normeto.objects.InsProvider;
 using CCD = CCD_SDTC;
-using normeto.objects;
 using normeto.opti.utilities;
-using NORMETO.Data;
-using NORMETO.Data.Interface;
-using NORMETO.Enum;
-using normeto_libs;
-using normeto_libs.Laboratory;
 
 namespace normeto.libs
 {
@@ -314,8 +308,8 @@ namespace normeto.libs
             // Fallback chain: the requested employee, then the first doctor, then the first
             // employee. If the list is empty, an UNKNOWN placeholder is used so the name and NPI
             // below always have an object.
-            if (empid > 0) emp = NORMETOList.SearchList_GetFirstMatching<Employee>(new Employee(empid), employees, NORMETOObject.CompareEmpid());
-            if (emp == null && NORMETOList.NotNullOrEmpty(employees))
+            if (empid > 0) emp = ValneVo.SearchList_GetFirstMatching<Employee>(new Employee(empid), employees, NORMETOObject.CompareEmpid());
+            if (emp == null && ValneVo.NotNullOrEmpty(employees))
             {
                 foreach (Employee tmpEmp in employees)
                 {
@@ -341,10 +335,10 @@ namespace normeto.libs
             author.assignedAuthor.id = new CCD_SDTC.II[] { createIdentifier("2.16.840.1.113883.4.6", "NPI", npi) };
             List<NORMETOLocation> locations = NORMETOAdmin.Admin.AppDataCont.getLocations(false, false);
             NORMETOLocation loc = null;
-            if (locid > 0) loc = NORMETOList.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(locid), locations, NORMETOLocation.CompareLocid());
+            if (locid > 0) loc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(locid), locations, NORMETOLocation.CompareLocid());
             // An unknown or zero locid falls back to the first location, then to an UNKNOWN
             // placeholder.
-            if (loc == null && NORMETOList.NotNullOrEmpty(locations)) loc = locations[0];
+            if (loc == null && ValneVo.NotNullOrEmpty(locations)) loc = locations[0];
             if (loc == null)
             {
                 loc = new NORMETOLocation(0);

@@ -1,7 +1,6 @@
 using CCD_SDTC;
 using normeto.libs.CQM;
 using normeto.opti;
-using normeto.opti.dal;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -322,13 +321,13 @@ namespace normeto.libs
             // Every report carries the base summary template. MIPS submissions add the second
             // template, with its own extension.
             if(mipsSubmissionType == null)
-                NORMETOList.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
+                ValneVo.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
             else
             {
-                NORMETOList.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
-                NORMETOList.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.2", null, "2021-07-01"));
+                ValneVo.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
+                ValneVo.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.2", null, "2021-07-01"));
             }
-            return NORMETOList.ToArray<II>(list);
+            return ValneVo.ToArray<II>(list);
         }
 
         protected override void generateBody()
@@ -527,10 +526,10 @@ namespace normeto.libs
         protected override II[] generateHeader_templateId()
         {
             List<II> list = null;
-            NORMETOList.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
-            NORMETOList.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.2", null, "2021-07-01"));
+            ValneVo.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
+            ValneVo.Add(ref list, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.2", null, "2021-07-01"));
 
-            return NORMETOList.ToArray<II>(list);
+            return ValneVo.ToArray<II>(list);
         }
 
         protected override void generateBody()
@@ -565,7 +564,7 @@ namespace normeto.libs
         protected override POCD_MT000040Patient createPatient(List<PN> nameList, CE gender, TS birthdate, CE race, CE[] raceMoreGranular, CE ethnicity, CS language)
         {
             POCD_MT000040Patient ptnt = new POCD_MT000040Patient();
-            ptnt.name = NORMETOList.ToArray<PN>(nameList);
+            ptnt.name = ValneVo.ToArray<PN>(nameList);
             ptnt.administrativeGenderCode = gender;
             ptnt.birthTime = birthdate;
             ptnt.raceCode = race;

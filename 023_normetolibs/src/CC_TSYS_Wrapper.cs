@@ -1,7 +1,5 @@
-using normeto.opti.uts.transactions;
 using normeto.opti.utilities;
 using CYDERO;
-using CYDERO.HL7;
 using System;
 using System.Diagnostics;
 using System.Drawing;

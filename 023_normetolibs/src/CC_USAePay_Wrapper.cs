@@ -1,4 +1,3 @@
-using normeto.libs.payment;
 using USAePayAPI;
 
 namespace normeto.libs

@@ -660,12 +660,12 @@ namespace normeto.libs
                 if (lowNode != null)
                 {
                   if (highNode != null)
-                    newMrp.status = NORMETOList.SearchList_GetFirstMatching(new SelectableItem((string)null, "Resolved"), SelectableItem.getProblemStatusTextSortedList(), SelectableItem.CompareText());
+                    newMrp.status = ValneVo.SearchList_GetFirstMatching(new SelectableItem((string)null, "Resolved"), SelectableItem.getProblemStatusTextSortedList(), SelectableItem.CompareText());
                   else
-                    newMrp.status = NORMETOList.SearchList_GetFirstMatching(new SelectableItem((string)null, "Active"), SelectableItem.getProblemStatusTextSortedList(), SelectableItem.CompareText());
+                    newMrp.status = ValneVo.SearchList_GetFirstMatching(new SelectableItem((string)null, "Active"), SelectableItem.getProblemStatusTextSortedList(), SelectableItem.CompareText());
                 }
                 else
-                  newMrp.status = NORMETOList.SearchList_GetFirstMatching(new SelectableItem((string)null, "Inactive"), SelectableItem.getProblemStatusTextSortedList(), SelectableItem.CompareText());
+                  newMrp.status = ValneVo.SearchList_GetFirstMatching(new SelectableItem((string)null, "Inactive"), SelectableItem.getProblemStatusTextSortedList(), SelectableItem.CompareText());
               }
               break;
             case "value":
@@ -915,7 +915,7 @@ namespace normeto.libs
           {
             SelectableItem replacementItem = null;
 
-            replacementItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem((string)null, c.Text), SelectableItem.getMedroutesccdTextSortedList(), SelectableItem.CompareText());
+            replacementItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem((string)null, c.Text), SelectableItem.getMedroutesccdTextSortedList(), SelectableItem.CompareText());
             if (replacementItem != null && !string.IsNullOrEmpty(replacementItem.Code))
               return replacementItem.Code;
           }

@@ -6,11 +6,8 @@ using System.Data.SqlTypes;
 using System.Drawing;
 using normeto.opti.utilities;
 using normeto.opti.umls.restful;
-using NORMETOOle;
 using normeto.opti.cooldoc;
 using normeto.opti.allscript;
-using normeto.opti.contactlens;
-using normeto.opti.iop;
 using normeto.libs;
 
 namespace normeto.libs

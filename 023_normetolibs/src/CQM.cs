@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Xml;
-using NORMETO.Printer;
 using normeto.opti.aims;
 using normeto.opti.utilities;
 
@@ -275,9 +274,9 @@ namespace normeto.libs
                     if (stratFull != null && stratFull.Count > 0)
                     {
                         // strats stays null when the section has no STRAT stratifier.
-                        foreach (XmlNode s in stratFull) NORMETOList.Add(ref strats, s);
+                        foreach (XmlNode s in stratFull) ValneVo.Add(ref strats, s);
                     }
-                    if (NORMETOList.NotNullOrEmpty(strats))
+                    if (ValneVo.NotNullOrEmpty(strats))
                     {
                         // Walks backwards so RemoveAt does not shift entries not yet visited. Only
                         // stratifiers carrying an SDE measure attribute are kept.
@@ -291,17 +290,17 @@ namespace normeto.libs
                             }
                             else
                             {
-                                NORMETOList.RemoveAt(strats, i1);
+                                ValneVo.RemoveAt(strats, i1);
                             }
                         }
                     }
-                    if (NORMETOList.NotNullOrEmpty(strats))
+                    if (ValneVo.NotNullOrEmpty(strats))
                     {
                         // Kept stratifier ids are appended in document order.
                         for (int j = 0; j < strats.Count; j++)
                         {
                             string id = strats[j].SelectSingleNode("h:id", nsmgr).Attributes["root"].Value;
-                            NORMETOList.Add(ref _populationIds[i].Stratrums, id);
+                            ValneVo.Add(ref _populationIds[i].Stratrums, id);
                         }
                     }
                 }

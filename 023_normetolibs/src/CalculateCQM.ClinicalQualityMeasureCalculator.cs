@@ -1,12 +1,11 @@
 using normeto.opti.utilities;
-using cni.control;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System;
 
 namespace normeto.libs
 {
-    using _String = normeto.opti.utilities.CNIString;
+    using _String = normeto.opti.utilities.NORMETOString;
 
     public partial class ClinicalQualityMeasureCalculator
     {
@@ -59,7 +58,7 @@ namespace normeto.libs
                 dic = new Dictionary<int, dateCPTs>();
 
                 bw.ReportProgress(0, "Gathering Data...");
-                Trans[] tArray = CNIAdmin.Admin.getTrans(startDate, endDate, out trans_addw);
+                Trans[] tArray = NORMETOAdmin.Admin.getTrans(startDate, endDate, out trans_addw);
                 for (int i = 0; i < tArray.Length; i++)
                 {
                     // Progress is reported every 400 transactions. For example, row 800 of 2000
@@ -154,21 +153,21 @@ namespace normeto.libs
             if (!empList.NotNullOrEmpty())
             {
                 listRes = mcList.getNewList();
-                CNIList.Sort(ref listRes, MedComp.CompareAcctidAndStartDateTime());
+                ValneVo.Sort(ref listRes, MedComp.CompareAcctidAndStartDateTime());
                 return listRes;
             }
 
             //sort the medcomps by empid
-            CNIList.Sort(ref mcList, MedComp.CompareEmpidAndStartDateTime());
+            ValneVo.Sort(ref mcList, MedComp.CompareEmpidAndStartDateTime());
             foreach (Employee emp in empList)
             {
                 MedComp medCompTemp = new MedComp(0, null, emp.empid);
 
                 //search for the employee's medcomps
-                List<MedComp> listTemp = CNIList.SearchList_GetAllMatching(medCompTemp, mcList, new CNIComparer.ComparerConverter<CNIObject, MedComp>(CNIObject.CompareEmpid()));
+                List<MedComp> listTemp = ValneVo.SearchList_GetAllMatching(medCompTemp, mcList, new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareEmpid()));
 
                 //add the found to the end of the sorted list and sort to get final list;
-                CNIList.InsertListIntoSortedList(ref listRes, listTemp, MedComp.CompareAcctidAndStartDateTime(), true);
+                ValneVo.InsertListIntoSortedList(ref listRes, listTemp, MedComp.CompareAcctidAndStartDateTime(), true);
             }
 
             return listRes;
@@ -400,7 +399,7 @@ namespace normeto.libs
                 // mcsU18 was put in acctid and start-time order by getMedCompList before this
                 // search. Only period records from the first query are searched here, while the
                 // exclusion scan uses the patient's whole history.
-                List<MedComp> medCompsTemp = CNIList.SearchList_GetAllMatching(medCompTemp, mcsU18, new CNIComparer.ComparerConverter<CNIObject, MedComp>(CNIObject.CompareAcctid()));
+                List<MedComp> medCompsTemp = ValneVo.SearchList_GetAllMatching(medCompTemp, mcsU18, new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
 
                 int mostRecentSBP = 0;
                 int mostRecentDBP = 0;
@@ -492,7 +491,7 @@ namespace normeto.libs
                 if (actEntries.Count > 0)
                 {
                     List<MedComp> medCompListU18 = mcs.ToList(false);
-                    CNIList.Sort(ref medCompListU18, MedComp.CompareStartDateTime(), true);
+                    ValneVo.Sort(ref medCompListU18, MedComp.CompareStartDateTime(), true);
                     CCD_SDTC.POCD_MT000040PatientRole cdaPatientRole = ccdWrap.createPatientRole(patient, _comp, currentLocation, false, medCompListU18, out trans_addw);
                     string patientId;
                     string patientFirstName;

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Policy;
 using CCD_SDTC;
-using normeto.diagnosiswrapper;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using System.Runtime.InteropServices;
-using normeto.opti.letters;
-using normeto.opti.procedurewrapper;
 
 namespace normeto.libs
 {
@@ -38,12 +35,12 @@ namespace normeto.libs
             // through the same CompareNormal comparer, so the list stays in one consistent sort
             // order.
             List<string> details_l = null;
-            NORMETOList.InsertIntoSortedList(ref details_l, ccdConstants.PATIENT, NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_ALL, NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_RACE, NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_ETHNICITY, NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_DIAGSANDPROBLEMS, NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList(ref details_l, ccdConstants.MEDICATIONS_ALL, NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref details_l, ccdConstants.PATIENT, NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_ALL, NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_RACE, NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_ETHNICITY, NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref details_l, ccdConstants.MEDCOMPS_DIAGSANDPROBLEMS, NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref details_l, ccdConstants.MEDICATIONS_ALL, NORMETOString.CompareNormal());
             // The diagnosis, medication and procedure sections below read mcDiagAndProbListCont,
             // medList and procInfoList from this wrapper. The header reads pat and alAddWrapPat.
             patW = new PatientWithInfo(acctid, true, details_l);
@@ -586,7 +583,7 @@ namespace normeto.libs
             // equals Admin.locid.
             List<NORMETOLocation> infolocs = Admin.AppDataCont.getLocations(false, false);
             // Get list of locations...
-            NORMETOLocation cnilocation = NORMETOList.SearchList_GetFirstMatching(new NORMETOLocation(Admin.locid), infolocs, NORMETOLocation.CompareLocid());
+            NORMETOLocation cnilocation = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(Admin.locid), infolocs, NORMETOLocation.CompareLocid());
             // cnilocation can be null when no location matches Admin.locid, as the custodian check
             // below shows. It is passed to createOrganization together with the company record.
             assignedEntity.representedOrganization = createOrganization(comp, cnilocation);
@@ -700,10 +697,10 @@ namespace normeto.libs
             CodeRange NonMalignant = new CodeRange(new Code(null, "D10", null, new CodeType(CodeType.Type.ICD9_CM)),
                                              new Code(null, "D48", null, new CodeType(CodeType.Type.ICD9_CM)));
 
-            // The list starts as null, and NORMETOList.Add takes it by ref.
+            // The list starts as null, and ValneVo.Add takes it by ref.
             List<CodeRange> icdCodesForCancerDiag = null;
-            NORMETOList.Add(ref icdCodesForCancerDiag, Cancer);
-            NORMETOList.Add(ref icdCodesForCancerDiag, NonMalignant);
+            ValneVo.Add(ref icdCodesForCancerDiag, Cancer);
+            ValneVo.Add(ref icdCodesForCancerDiag, NonMalignant);
 
             List<DiagInfo> diaginfoList = new List<DiagInfo>();
             if (patW.mcDiagAndProbListCont.NotNullOrEmpty())
@@ -963,7 +960,7 @@ namespace normeto.libs
                 // skipped before that comparison.
                 foreach (DiagInfo diaginfo in patW.mcDiagAndProbListCont.list)
                     if (diaginfo.diag != null && diaginfo.diag.code != null && String.Equals(diaginfo.diag.code.CodingSystem, ccdConstants.SNOMED_OID_CODING_SYSTEM))
-                        NORMETOList.Add(ref diaginfolist, diaginfo);
+                        ValneVo.Add(ref diaginfolist, diaginfo);
             }
             if (diaginfolist.NotNullOrEmpty())
             {
@@ -972,7 +969,7 @@ namespace normeto.libs
                 patW.alAddWrapMcDiagAndProbListCont.convertAndAdd2(DataActionType.Copy, "Copying", "to Cancer CCD");
                 // getCount and Count() return the same number here, so rows and entries stay
                 // index-aligned.
-                _table.tbody[0].tr = new StrucDocTr[NORMETOList.getCount(diaginfolist)];
+                _table.tbody[0].tr = new StrucDocTr[ValneVo.getCount(diaginfolist)];
                 s.entry = new POCD_MT000040Entry[diaginfolist.Count()];
                 //// Each problem/diagnosis has its own tr and problem entry
                 for (int i = 0; i < diaginfolist.Count; ++i)

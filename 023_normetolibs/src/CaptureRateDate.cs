@@ -34,14 +34,14 @@ namespace normeto.libs
             get
             {
                 IEnumerable<CaptureRateDate> castEnum =
-                    NORMETOList.CastListToDerivedIEnum<RecordPeriod, CaptureRateDate>(this.dateList);
+                    ValneVo.CastListToDerivedIEnum<RecordPeriod, CaptureRateDate>(this.dateList);
 
                 return new List<CaptureRateDate>(castEnum);
             }
             set
             {
                 IEnumerable<RecordPeriod> castEnum =
-                    NORMETOList.CastListToBaseIEnum<CaptureRateDate, RecordPeriod>(value);
+                    ValneVo.CastListToBaseIEnum<CaptureRateDate, RecordPeriod>(value);
 
                 this.dateList = new List<RecordPeriod>(castEnum);
             }
@@ -61,7 +61,7 @@ namespace normeto.libs
             // named row.
             this.StatsProp.patientName = statsOwner.name;
 
-            if (!NORMETOList.NotNullOrEmpty(recList))
+            if (!ValneVo.NotNullOrEmpty(recList))
                 return;
 
             List<Record> subRecList = new List<Record>();
@@ -107,19 +107,19 @@ namespace normeto.libs
                 {
                     TransIns transIns = (TransIns)rec.obj;
 
-                    NORMETOList.AddValue<string>(ref this.StatsProp.insurance, transIns.ins.Name);
+                    ValneVo.AddValue<string>(ref this.StatsProp.insurance, transIns.ins.Name);
                 }
                 else if (rec.obj is Schedule)
                 {
                     Schedule schedule = (Schedule)rec.obj;
 
-                    NORMETOList.AddValue<string>(ref this.StatsProp.notes, schedule.notes);
+                    ValneVo.AddValue<string>(ref this.StatsProp.notes, schedule.notes);
                 }
                 else if (rec.obj is Invoice)
                 {
                     Invoice invoice = (Invoice)rec.obj;
 
-                    NORMETOList.AddValue<string>(ref this.StatsProp.notes, invoice.getNotes());
+                    ValneVo.AddValue<string>(ref this.StatsProp.notes, invoice.getNotes());
                 }
                 else if (rec.obj is MedComp)
                 {
@@ -128,7 +128,7 @@ namespace normeto.libs
                     string test = MedComp.getValue(medComp.xml, 0);
 
                     // Only the notes-only rich text value of the medical record goes into Notes.
-                    NORMETOList.AddValue<string>(ref this.StatsProp.notes, medComp.getValue((int)Field.editControl_DisplayType.RichText_NotesOnly));
+                    ValneVo.AddValue<string>(ref this.StatsProp.notes, medComp.getValue((int)Field.editControl_DisplayType.RichText_NotesOnly));
                 }
                 else if (rec.obj is Trans)
                 {
@@ -148,7 +148,7 @@ namespace normeto.libs
                         );
 
                     // Bill codes that map to no category are ignored.
-                    if (!NORMETOList.NotNullOrEmpty<Default.DefaultCategories>(defCatList))
+                    if (!ValneVo.NotNullOrEmpty<Default.DefaultCategories>(defCatList))
                         continue;
 
                     if (defCatList.Contains(Default.DefaultCategories.SpecExams))
@@ -200,9 +200,9 @@ namespace normeto.libs
 
                     //OPTICIAN / DOCTORS
                     if (trans.in_empid > 0 &&
-                        NORMETOList.NotNullOrEmpty(statTypeInfo.empList))
+                        ValneVo.NotNullOrEmpty(statTypeInfo.empList))
                     {
-                        Employee searchEmp = NORMETOList.SearchList_GetFirstMatching<Employee>
+                        Employee searchEmp = ValneVo.SearchList_GetFirstMatching<Employee>
                             (
                             new Employee(trans.in_empid),
                             statTypeInfo.empList,
@@ -215,7 +215,7 @@ namespace normeto.libs
                             // optician only.
                             if (searchEmp.optician)
                             {
-                                NORMETOList.AddValue<string>(ref this.StatsProp.opticians, searchEmp.getProName());
+                                ValneVo.AddValue<string>(ref this.StatsProp.opticians, searchEmp.getProName());
 
                                 // The optician is also counted in any per-employee columns of
                                 // values chosen by empid. Those slots must already hold boxed
@@ -268,9 +268,9 @@ namespace normeto.libs
             // A patient with records gets one NP/PP entry per call: "prior" if any prior-exam code
             // was seen, otherwise "new", which includes a patient who only placed orders.
             if (!isPriorPatient)
-                NORMETOList.AddValue<string>(ref this.StatsProp.npPp, "new");
+                ValneVo.AddValue<string>(ref this.StatsProp.npPp, "new");
             else if (isPriorPatient)
-                NORMETOList.AddValue<string>(ref this.StatsProp.npPp, "prior");
+                ValneVo.AddValue<string>(ref this.StatsProp.npPp, "prior");
         }
     }
 }

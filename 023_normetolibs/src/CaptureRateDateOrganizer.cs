@@ -40,7 +40,7 @@ namespace normeto.libs
         protected sealed override void addOtherRecs(RecordPeriod date, List<Record> recList, List<Record> subRecList)
         {
             List<Record> beforeDateRecList = Record.getRecsForDateBefore(date.startEndDate.startTime.Value, recList, true);
-            NORMETOList.AddRange(ref subRecList, beforeDateRecList);
+            ValneVo.AddRange(ref subRecList, beforeDateRecList);
         }
     }
 }

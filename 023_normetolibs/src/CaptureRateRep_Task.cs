@@ -116,7 +116,7 @@ namespace normeto.libs
                 endDT
                 );
             List<TransIns> transInsList = new List<TransIns>(transInsArr);
-            if (NORMETOList.NotNullOrEmpty(transInsList))
+            if (ValneVo.NotNullOrEmpty(transInsList))
             {
                 // Walking backwards keeps index i aligned with transInsArr, because removing at i
                 // only shifts entries already visited. Links whose insurance cannot be found are
@@ -170,7 +170,7 @@ namespace normeto.libs
             // Schedule access is labelled and kept on the task data's wrapper list instead of
             // being converted here.
             AuditLog_RecordAction.AddWrapper.set(alWrapper, "Notes from Appointments");
-            NORMETOList.Add(ref _repData.alAddWrapList, alWrapper);
+            ValneVo.Add(ref _repData.alAddWrapList, alWrapper);
             recList.AddRange(Schedule.ToRecords(scheduleArr));
 
             AuditLog_RecordAction.AddWrapper invoice_RecWrap = null,
@@ -224,7 +224,7 @@ namespace normeto.libs
             recList.AddRange(MedComp.ToRecords(medCompArr));
 
             //sort before looping through so that it is in order
-            NORMETOList.Sort(ref recList, Record.CompareAcctid());
+            ValneVo.Sort(ref recList, Record.CompareAcctid());
 
             //Set Up StatsCollection
             foreach (Stats.Owner owner in statsOwnerList)

@@ -35,23 +35,23 @@ namespace normeto.libs
         {
             // recList must already be sorted with recAcctidComparer, since it is searched with
             // that comparer as a sorted list.
-            if (!NORMETOList.NotNullOrEmpty(recList))
+            if (!ValneVo.NotNullOrEmpty(recList))
                 return;
 
             bool listSorted = true;
 
-            List<Record> matchingAcctidRecList = NORMETOList.SearchList_GetAllMatching
+            List<Record> matchingAcctidRecList = ValneVo.SearchList_GetAllMatching
                     (
                     new Record((int)statsOwner.id),
                     recList,
                     recAcctidComparer,
                     ref listSorted
                     );
-            if (!NORMETOList.NotNullOrEmpty(matchingAcctidRecList))
+            if (!ValneVo.NotNullOrEmpty(matchingAcctidRecList))
                 return;
 
             // This owner's records are put in day order before they are appended.
-            NORMETOList.Sort(ref matchingAcctidRecList, recDayComparer);
+            ValneVo.Sort(ref matchingAcctidRecList, recDayComparer);
 
             // Repeated calls append, so records from earlier calls are kept.
             if (this.RecList == null)

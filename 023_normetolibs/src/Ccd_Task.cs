@@ -1,8 +1,6 @@
 using normeto.opti.utilities;
 using RensaFen;
-using NORMETOTimeClock;
 using DORSAREN;
-using NORMETO_Insurance_Library;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -214,14 +212,14 @@ namespace normeto.libs
                         #region Setup SqlColumnCollection
 
                         SqlColumnCollection cols = new SqlColumnCollection();
-                        SqlColumn currSqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic,
+                        SqlColumn currSqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic,
                             SqlColumn.CompareName());
                         cols.setColumn(currSqlCol); //Last Name
 
-                        currSqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                        currSqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                         cols.setColumn(currSqlCol); //First Name
 
-                        currSqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                        currSqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                         cols.setColumn(currSqlCol); //Middle Name
 
                         #endregion
@@ -350,14 +348,14 @@ namespace normeto.libs
                             #region Setup SqlColumnCollection
 
                             SqlColumnCollection cols = new SqlColumnCollection();
-                            SqlColumn currSqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic,
+                            SqlColumn currSqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic,
                                 SqlColumn.CompareName());
                             cols.setColumn(currSqlCol); //Last Name
 
-                            currSqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                            currSqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                             cols.setColumn(currSqlCol); //First Name
 
-                            currSqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                            currSqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                             cols.setColumn(currSqlCol); //Middle Name
 
                             #endregion

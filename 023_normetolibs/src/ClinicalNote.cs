@@ -182,7 +182,7 @@ namespace normeto.libs
                                     });
                             // Sorted by name to match the CompareName lookups that every column
                             // search in this class uses.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                 return sqlColumnList;
@@ -249,21 +249,21 @@ namespace normeto.libs
 
                 if (valueIsSet)
                 {
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, acctid)));
                 }
             }
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+                sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
                 // This throws if date was never set.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, date.Value)));
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+                sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, empid)));
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
+                sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, (int)type)));
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("note"), SqlColumnList, SqlColumn.CompareName());
+                sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("note"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, note)));
             }
         } // END getDerivedSqlValues()
@@ -274,11 +274,11 @@ namespace normeto.libs
         /// </summary>
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
         {
-            SqlColumn idColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn idColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
             colColl = new SqlColumnCollection();
             colColl.setColumn(idColumn);
-            SqlColumn acctidCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn guidCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn acctidCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn guidCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
             condColl = new SqlQueryConditionCollection();
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctidCol, acctid)));
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(guidCol, sqlInsertGuid)));
@@ -356,9 +356,9 @@ namespace normeto.libs
             /// </summary>
             public bool selectForPat(int acctid, bool forRefresh)
             {
-                SqlColumn acctidCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn acctidCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), ClinicalNote.SqlColumnListStatic, SqlColumn.CompareName());
                 
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(ClinicalNote.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(ClinicalNote.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 
 				condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctidCol, acctid)));

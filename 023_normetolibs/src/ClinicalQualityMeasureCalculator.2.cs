@@ -24,7 +24,7 @@ namespace normeto.libs
             List<MedComp> mL = NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, null, arg.StartDate.AddYears(-18)), false);
             mL = getMedCompList(arg.EmployeeList, mL);
 
-            if (NORMETOList.NotNullOrEmpty(mL))
+            if (ValneVo.NotNullOrEmpty(mL))
             {
                 for (int i = 0; i < mL.Count; i++)
                 {
@@ -46,7 +46,7 @@ namespace normeto.libs
             {
                 MedComp filter = new MedComp(p.acctid, null, 0, null);
                 // Gathers every loaded record for this patient by matching account id.
-                List<MedComp> pmL = NORMETOList.SearchList_GetAllMatching<MedComp>(filter, mL, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+                List<MedComp> pmL = ValneVo.SearchList_GetAllMatching<MedComp>(filter, mL, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
 
                 bool hasSmokingRecord = false;
                 List<POCD_MT000040Entry> patChars = new List<POCD_MT000040Entry>();
@@ -54,7 +54,7 @@ namespace normeto.libs
                 List<POCD_MT000040Entry> intervention = new List<POCD_MT000040Entry>();
                 List<POCD_MT000040Entry> medications = new List<POCD_MT000040Entry>();
 
-                if (NORMETOList.NotNullOrEmpty(pmL))
+                if (ValneVo.NotNullOrEmpty(pmL))
                 {
                     // Walking from the end decides which tobacco reading becomes the single
                     // patient characteristic below, because only the first one found is kept.
@@ -124,8 +124,8 @@ namespace normeto.libs
                 {
                     // The records are sorted by start date-time before the patient role is built
                     // from them.
-                    List<MedComp> med_comps = NORMETOList.getNewList(pmL);
-                    NORMETOList.Sort(ref med_comps, MedComp.CompareStartDateTime(), true);
+                    List<MedComp> med_comps = ValneVo.getNewList(pmL);
+                    ValneVo.Sort(ref med_comps, MedComp.CompareStartDateTime(), true);
 
                     POCD_MT000040PatientRole role = ccdWrap.createPatientRole(p, _comp, currentLocation, false, med_comps, out ar);
 
@@ -202,7 +202,7 @@ namespace normeto.libs
             List<MedComp> mL = NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, null, arg.EndDate.AddYears(-65)), false);
 
             mL = getMedCompList(arg.EmployeeList, mL);
-            if (NORMETOList.NotNullOrEmpty(mL))
+            if (ValneVo.NotNullOrEmpty(mL))
             {
                 for (int i = 0; i < mL.Count; i++)
                 {
@@ -306,7 +306,7 @@ namespace normeto.libs
             mL = NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate.AddMonths(-6), arg.EndDate, arg.EndDate.AddYears(-65), arg.EndDate.AddYears(-18)), false);
 
             mL = getMedCompList(arg.EmployeeList, mL);
-            if (NORMETOList.NotNullOrEmpty(mL))
+            if (ValneVo.NotNullOrEmpty(mL))
             {
                 for (int i = 0; i < mL.Count; i++)
                 {
@@ -433,7 +433,7 @@ namespace normeto.libs
             MeasureResult mr = new MeasureResult("65+");
             MeasureResult mr2 = new MeasureResult("18-64");
 
-            if (NORMETOList.NotNullOrEmpty(mL))
+            if (ValneVo.NotNullOrEmpty(mL))
             {
                 for (int i = 0; i < mL.Count; i++)
                 {
@@ -456,7 +456,7 @@ namespace normeto.libs
             foreach (Patient p in patientList.Values)
             {
                 MedComp filter = new MedComp(p.acctid, null, 0, null);
-                List<MedComp> pmL = NORMETOList.SearchList_GetAllMatching<MedComp>(filter, mL, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+                List<MedComp> pmL = ValneVo.SearchList_GetAllMatching<MedComp>(filter, mL, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
 
                 // Age is measured at StartDate, and that age alone picks the result group: 65 or
                 // over goes to mr, anything younger to mr2.
@@ -474,7 +474,7 @@ namespace normeto.libs
                 List<POCD_MT000040Entry> intervention = new List<POCD_MT000040Entry>();
                 List<POCD_MT000040Entry> observation = new List<POCD_MT000040Entry>();
 
-                if (NORMETOList.NotNullOrEmpty(pmL))
+                if (ValneVo.NotNullOrEmpty(pmL))
                 {
                     // Records are walked from the end of pmL, so final_bmi_val is left holding the
                     // BMI of the lowest-index record that has a qualifying encounter and a
@@ -556,8 +556,8 @@ namespace normeto.libs
                 // population, even if pregnant.
                 if (encounter.Count > 0)
                 {
-                    List<MedComp> med_comps = NORMETOList.getNewList(pmL);
-                    NORMETOList.Sort(ref med_comps, MedComp.CompareStartDateTime(), true);
+                    List<MedComp> med_comps = ValneVo.getNewList(pmL);
+                    ValneVo.Sort(ref med_comps, MedComp.CompareStartDateTime(), true);
 
                     POCD_MT000040PatientRole role = ccdWrap.createPatientRole(p, _comp, currentLocation, false, med_comps, out ar);
 

@@ -23,7 +23,7 @@ namespace normeto.libs {
             List<MedComp> list = NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate.AddMonths(-6), arg.EndDate, null, arg.StartDate.AddYears(-18)), false);
             list = getMedCompList(arg.EmployeeList, list);
             MeasureResult m1 = new MeasureResult();
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 for (int i = 0; i < list.Count; i++) {
                     MedComp medComp = list[i];
                     // Only a visit on or after StartDate admits a patient. The six months fetched
@@ -36,7 +36,7 @@ namespace normeto.libs {
             int j = 0;
             foreach (Patient pat in pats.Values) {
                 MedComp m = new MedComp(pat.acctid, null);
-                List<MedComp> medComps = NORMETOList.SearchList_GetAllMatching(m, list, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+                List<MedComp> medComps = ValneVo.SearchList_GetAllMatching(m, list, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
                 int age = NORMETOAdmin.getAge(pat.birthday, arg.StartDate);
                 // result is m1, so every patient lands in the single result that is returned.
                 MeasureResult result = m1;
@@ -47,7 +47,7 @@ namespace normeto.libs {
                 List<POCD_MT000040Entry> observations = new List<POCD_MT000040Entry>();
                 double? BMI = null;
                 bool BMIFollow = false;
-                if (NORMETOList.NotNullOrEmpty(medComps)) {
+                if (ValneVo.NotNullOrEmpty(medComps)) {
                     // Walking the visits backwards leaves BMI holding the value from the lowest
                     // index that has a parsable reading. BMIFollow, once set by any visit, stays
                     // set for the patient.
@@ -104,8 +104,8 @@ namespace normeto.libs {
                 // count, even with a pregnancy diagnosis.
                 if (encounters.Count > 0) {
                     // Sorting a copy leaves medComps in the order the loop above walked.
-                    List<MedComp> copy = NORMETOList.getNewList(medComps);
-                    NORMETOList.Sort(ref copy, MedComp.CompareStartDateTime());
+                    List<MedComp> copy = ValneVo.getNewList(medComps);
+                    ValneVo.Sort(ref copy, MedComp.CompareStartDateTime());
                     POCD_MT000040PatientRole patRole = ccdWrap.createPatientRole(pat, _comp, currentLocation, false, copy, out wrap);
                     string race, ethnicity, gender, payer;
                     ResolveDemographicIds(pat, patRole.patient, out race, out ethnicity, out gender, out payer);
@@ -180,7 +180,7 @@ namespace normeto.libs {
             // The birthday window runs from EndDate minus 17 years to EndDate minus 2 years.
             List<MedComp> list = NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, arg.EndDate.AddYears(-17), arg.EndDate.AddYears(-2)), false);
             list = getMedCompList(arg.EmployeeList, list);
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 for (int i = 0; i < list.Count; i++) {
                     MedComp medComp = list[i];
                     bool found = false;
@@ -285,7 +285,7 @@ namespace normeto.libs {
             MeasureResult results1 = new MeasureResult("BMI Recorded", new string[] { "445A44EE-98BC-4614-B8B6-7A9521CD0794", "AA764699-1039-4E99-817C-6ED6E9E93735" });
             MeasureResult results2 = new MeasureResult("Nutrition Counseling", new string[] { "445A44EE-98BC-4614-B8B6-7A9521CD0794", "AA764699-1039-4E99-817C-6ED6E9E93735" });
             MeasureResult results3 = new MeasureResult("Physical Activity Counseling", new string[] { "445A44EE-98BC-4614-B8B6-7A9521CD0794", "AA764699-1039-4E99-817C-6ED6E9E93735" });
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 for (int i = 0; i < list.Count; i++) {
                     MedComp medComp = list[i];
                     if (!pats.ContainsKey(medComp.acctid))
@@ -295,7 +295,7 @@ namespace normeto.libs {
             int j = 0;
             foreach (Patient pat in pats.Values) {
                 MedComp m = new MedComp(pat.acctid, null);
-                List<MedComp> medComps = NORMETOList.SearchList_GetAllMatching(m, list, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+                List<MedComp> medComps = ValneVo.SearchList_GetAllMatching(m, list, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
                 bool pregnant = false;
                 bool pcp = false;
                 bool bmiRecorded = false;
@@ -313,7 +313,7 @@ namespace normeto.libs {
                 List<POCD_MT000040Entry> interventions = new List<POCD_MT000040Entry>();
                 List<POCD_MT000040Entry> observations = new List<POCD_MT000040Entry>();
 
-                if (NORMETOList.NotNullOrEmpty(medComps)) {
+                if (ValneVo.NotNullOrEmpty(medComps)) {
                     for (int k = medComps.Count - 1; k >= 0; k--) {
                         MedComp medComp = medComps[k];
                         string[] codes = GetDiagCodes(medComp, true);
@@ -396,8 +396,8 @@ namespace normeto.libs {
                 }
                 // The PCP flag may come from any visit, not just one with an encounter.
                 if (pcp && encounters.Count > 0) {
-                    List<MedComp> copy = NORMETOList.getNewList(medComps);
-                    NORMETOList.Sort(ref copy, MedComp.CompareStartDateTime());
+                    List<MedComp> copy = ValneVo.getNewList(medComps);
+                    ValneVo.Sort(ref copy, MedComp.CompareStartDateTime());
                     POCD_MT000040PatientRole patRole = ccdWrap.createPatientRole(pat, _comp, currentLocation, false, copy, out wrap);
                     string race, ethnicity, gender, payer;
                     ResolveDemographicIds(pat, patRole.patient, out race, out ethnicity, out gender, out payer);
@@ -466,7 +466,7 @@ namespace normeto.libs {
             List<int> ids = new List<int>();
             List<bool> flags = new List<bool>();
             int flgSID = arg.MedRecFields["Influenza Immunization"];
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 for (int i = 0; i < list.Count; i++) {
                     MedComp medComp = list[i];
                     bool found = false;
@@ -522,7 +522,7 @@ namespace normeto.libs {
             AuditLog_RecordAction.AddWrapper wrap;
             List<MedComp> list = NORMETOArray.ToList<MedComp>(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, null, max), false);
             list = getMedCompList(arg.EmployeeList, list);
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 for (int i = 0; i < list.Count; i++) {
                     MedComp medComp = list[i];
                     string[] codes = GetDiagCodes(medComp, true);

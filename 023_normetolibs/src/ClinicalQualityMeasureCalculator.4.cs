@@ -8,9 +8,7 @@ using GaldeRel;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
-using normeto.opti.xml.cda;
 using System.Xml.Serialization;
-using normeto.opti.ports;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using normeto.opti.umls.restful;
@@ -60,7 +58,7 @@ namespace normeto.libs
 
             // Record the unique patientsOverEighteen
             // All future lookups will be O(1) now
-            if (NORMETOList.NotNullOrEmpty(medComps))
+            if (ValneVo.NotNullOrEmpty(medComps))
             {
                 for (int i = 0; i < medComps.Count; i++)
                 {
@@ -97,7 +95,7 @@ namespace normeto.libs
                             if (ValueSet.PrimaryOpenAngleGlaucoma.Contains(diagCodes[j]))
                             {
                                 // Add the first dude we find when we need them
-                                patientsWithPrimaryOpenAngleGlaucomaDiagnosisAndMedComps.Add(p.acctid, NORMETOList.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid())).ToArray());
+                                patientsWithPrimaryOpenAngleGlaucomaDiagnosisAndMedComps.Add(p.acctid, ValneVo.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid())).ToArray());
                                 // The encounters stored alongside come from the period query
                                 // filtered by employee, not from pMedComps. A patient diagnosed
                                 // with no visits left after filtering gets an empty array and
@@ -258,7 +256,7 @@ namespace normeto.libs
                     List<MedComp> medcompsList = NORMETOArray.ToList(medcomps);
                     // The visit list is sorted by start time before it is handed to
                     // createPatientRole.
-                    NORMETOList.Sort(ref medcompsList, MedComp.CompareStartDateTime(), true);
+                    ValneVo.Sort(ref medcompsList, MedComp.CompareStartDateTime(), true);
                     CCD_SDTC.POCD_MT000040PatientRole patientRole = ccdWrap.createPatientRole(patientOverEighteenWithPOAGDiagnosis, this._comp, this.currentLocation, false, medcompsList, out addWrap);
 
                     // Resolve IDs
@@ -353,7 +351,7 @@ namespace normeto.libs
             medCompList = getMedCompList(arg.EmployeeList, medCompList);
 
             // Proceed if there are med comps available to us
-            if (NORMETOList.NotNullOrEmpty(medCompList))
+            if (ValneVo.NotNullOrEmpty(medCompList))
             {
                 for (int i = 0; i < medCompList.Count; i++)
                 {
@@ -496,7 +494,7 @@ namespace normeto.libs
 
             // Record the unique patientsOverEighteen
             // All future lookups will be O(1) now
-            if (NORMETOList.NotNullOrEmpty(medComps))
+            if (ValneVo.NotNullOrEmpty(medComps))
             {
                 for (int i = 0; i < medComps.Count; i++)
                 {
@@ -526,7 +524,7 @@ namespace normeto.libs
                             if (ValueSet.DiabeticRetinopathy.Contains(diagCodes[j]))
                             {
                                 // Add the first dude we find when we need them
-                                patientsWithGlaucomaDiagnosisAndMedComps.Add(p.acctid, NORMETOList.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid())).ToArray());
+                                patientsWithGlaucomaDiagnosisAndMedComps.Add(p.acctid, ValneVo.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid())).ToArray());
                                 diabeticRetinopathyDiagnoses.Add(p.acctid, CreateDiagnosis(ValueSet.DiabeticRetinopathy.Text, ValueSet.DiabeticRetinopathy.OID, diagCodes[j], ICD9CM, pMedComps[i].date.Value));
 
                                 foundCode = true;
@@ -681,7 +679,7 @@ namespace normeto.libs
                 {
                     // Create POCD wrapper
                     List<MedComp> medcompsList = NORMETOArray.ToList(medcomps);
-                    NORMETOList.Sort(ref medcompsList, MedComp.CompareStartDateTime(), true);
+                    ValneVo.Sort(ref medcompsList, MedComp.CompareStartDateTime(), true);
                     CCD_SDTC.POCD_MT000040PatientRole patientRole = ccdWrap.createPatientRole(patientWithRetinopathyDiagnosis, this._comp, this.currentLocation, false, medcompsList, out addWrap);
 
                     // Resolve IDs
@@ -754,7 +752,7 @@ namespace normeto.libs
             medCompList = getMedCompList(arg.EmployeeList, medCompList);
 
             // Proceed if there are med comps available to us
-            if (NORMETOList.NotNullOrEmpty(medCompList))
+            if (ValneVo.NotNullOrEmpty(medCompList))
             {
                 for (int i = 0; i < medCompList.Count; i++)
                 {

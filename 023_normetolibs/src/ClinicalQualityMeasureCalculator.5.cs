@@ -1,8 +1,4 @@
 using CCD_SDTC;
-using CNI.Printing;
-using CNI.UI;
-using CNIComparer;
-using testnewPHI.wpf;
 using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
@@ -12,7 +8,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml.Serialization;
-using BRIBEROHandler;
 
 namespace normeto.libs
 {
@@ -43,7 +38,7 @@ namespace normeto.libs
             medComps = getMedCompList(arg.EmployeeList, medComps);
             MeasureResult result = new MeasureResult();
             result.Denominator = new MeasurePopulation();
-            if (CNIList.NotNullOrEmpty(medComps))
+            if (ValneVo.NotNullOrEmpty(medComps))
             {
                 for (int i = 0; i < medComps.Count; i++)
                 {
@@ -76,7 +71,7 @@ namespace normeto.libs
                                 // period visits only. Add cannot hit a duplicate key because
                                 // patients has unique acctids and the loop breaks after the first
                                 // match.
-                                medcomps.Add(p.acctid, CNIList.ToArray(CNIList.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new ComparerConverter<CNIObject, MedComp>(CNIObject.CompareAcctid()))));
+                                medcomps.Add(p.acctid, ValneVo.ToArray(ValneVo.SearchList_GetAllMatching(new MedComp(p.acctid), medComps, new ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()))));
                                 // The diagnosis is tagged with the ICD9CM code system constant,
                                 // whichever code set the visit used.
                                 diagnoses.Add(p.acctid, CreateDiagnosis(ValueSet.DiabeticRetinopathy.Text, ValueSet.DiabeticRetinopathy.OID, diags[d], ICD9CM, mcs[i].date.Value));
@@ -223,7 +218,7 @@ namespace normeto.libs
                 if (sdtcEncounters.Count > 0)
                 {
                     List<MedComp> mcsSorted = CNIArray.ToList(mcs, false);
-                    CNIList.Sort(ref mcsSorted, MedComp.CompareStartDateTime(), true);
+                    ValneVo.Sort(ref mcsSorted, MedComp.CompareStartDateTime(), true);
                     POCD_MT000040PatientRole pr = ccdWrap.createPatientRole(p, _comp, this.currentLocation, false, mcsSorted, out wrapper);
                     string fname, lname, bday, insuranceCode;
                     ResolveDemographicIds(p, pr.patient, out fname, out lname, out bday, out insuranceCode); //Can't trust patient list entries for e.g. insurance after appying special chars filtration
@@ -285,7 +280,7 @@ namespace normeto.libs
             // someone born exactly 76 years before EndDate falls one day outside.
             List<MedComp> medComps = CNIArray.ToList(_admin.getMedCompWherePatBday(arg.StartDate, arg.EndDate, birthdayStart: arg.EndDate.AddYears(-76).AddDays(1), birthdayEnd: arg.EndDate.AddYears(-18)), false);
             medComps = getMedCompList(arg.EmployeeList, medComps);
-            if (CNIList.NotNullOrEmpty(medComps))
+            if (ValneVo.NotNullOrEmpty(medComps))
             {
                 for (int i = 0; i < medComps.Count; i++)
                 {
@@ -384,7 +379,7 @@ namespace normeto.libs
             medComps = getMedCompList(arg.EmployeeList, medComps);
             MeasureResult result = new MeasureResult();
 
-            if (CNIList.NotNullOrEmpty(medComps))
+            if (ValneVo.NotNullOrEmpty(medComps))
             {
                 for (int i = 0; i < medComps.Count; i++)
                 {
@@ -514,7 +509,7 @@ namespace normeto.libs
                 if (sdtcEncounters.Count > 0)
                 {
                     List<MedComp> mcsSorted = CNIArray.ToList(mcs, false);
-                    CNIList.Sort(ref mcsSorted, MedComp.CompareStartDateTime(), true);
+                    ValneVo.Sort(ref mcsSorted, MedComp.CompareStartDateTime(), true);
                     POCD_MT000040PatientRole pr = ccdWrap.createPatientRole(p, _comp, this.currentLocation, false, mcsSorted, out wrapper);
                     string fname, lname, bday, insuranceCode;
                     ResolveDemographicIds(p, pr.patient, out fname, out lname, out bday, out insuranceCode); //Can't trust patient list entries for e.g. insurance after appying special chars filtration

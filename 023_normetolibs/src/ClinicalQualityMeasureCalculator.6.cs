@@ -28,7 +28,7 @@ namespace normeto.libs
 			List<MedComp> initial = normeto.opti.utilities.NORMETOArray.ToList<MedComp>(_admin.getMedComp(arg.StartDate, arg.EndDate, out allWrap), false);
 			initial = this.getMedCompList(arg.EmployeeList, initial);
 			MeasureResult result = new MeasureResult();
-			if (NORMETOList.NotNullOrEmpty<MedComp>(initial))
+			if (ValneVo.NotNullOrEmpty<MedComp>(initial))
 			{
 				for (int i = 0; i < initial.Count; i++)
 				{
@@ -43,7 +43,7 @@ namespace normeto.libs
 				MedComp key = new MedComp(acctid);
 				// The records are re-filtered per patient from the full list. The cost therefore
 				// grows with patients times records.
-				List<MedComp> forPatient = NORMETOList.SearchList_GetAllMatching<MedComp>(key, initial, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+				List<MedComp> forPatient = ValneVo.SearchList_GetAllMatching<MedComp>(key, initial, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
 				DateTime? earliestReferral = null;
 				bool inpatient = false;
 				bool consultReport = false;
@@ -51,7 +51,7 @@ namespace normeto.libs
 				var encounterEntries = new List<CCD_SDTC.POCD_MT000040Entry>();
 				var procedureEntries = new List<CCD_SDTC.POCD_MT000040Entry>();
 			    
-				if (NORMETOList.NotNullOrEmpty<MedComp>(forPatient))
+				if (ValneVo.NotNullOrEmpty<MedComp>(forPatient))
 				{
 					// Entries are walked from last to first. A consultant report counts only when
 					// a referral was already met in this walk, at a higher index, and the report
@@ -121,8 +121,8 @@ namespace normeto.libs
 				{
 					// The copy is sorted rather than forPatient itself, so the reverse walk above
 					// is unaffected by the sort order.
-					var medsSupplies = NORMETOList.getNewList<MedComp>(forPatient);
-					NORMETOList.Sort<MedComp>(ref medsSupplies, MedComp.CompareStartDateTime(), true);
+					var medsSupplies = ValneVo.getNewList<MedComp>(forPatient);
+					ValneVo.Sort<MedComp>(ref medsSupplies, MedComp.CompareStartDateTime(), true);
 
 					// The patient's records are copied and sorted by start time before building
 					// the role, so initial and forPatient keep their order.
@@ -182,7 +182,7 @@ namespace normeto.libs
 			initial = this.getMedCompList(arg.EmployeeList, initial);
 
 			MeasureResult result = new MeasureResult();
-			if (NORMETOList.NotNullOrEmpty<MedComp>(initial))
+			if (ValneVo.NotNullOrEmpty<MedComp>(initial))
 			{
 				for (int i = 0; i < initial.Count; i++)
 				{
@@ -206,12 +206,12 @@ namespace normeto.libs
 			{
 				int acctid = current.acctid;
 				MedComp key = new MedComp(acctid);
-				List<MedComp> forPatient = NORMETOList.SearchList_GetAllMatching<MedComp>(key, initial, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+				List<MedComp> forPatient = ValneVo.SearchList_GetAllMatching<MedComp>(key, initial, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
 
 				var encounterEntries = new List<CCD_SDTC.POCD_MT000040Entry>();
 				var supplyEntries = new List<CCD_SDTC.POCD_MT000040Entry>();
 
-				if (NORMETOList.NotNullOrEmpty<MedComp>(forPatient))
+				if (ValneVo.NotNullOrEmpty<MedComp>(forPatient))
 				{
 					for (int entryCounter = forPatient.Count-1; entryCounter >= 0; entryCounter--)
 					{
@@ -254,8 +254,8 @@ namespace normeto.libs
 					numMeetsExpanded += supplyEntries.Count;
 
 					
-					var medsSupplies = NORMETOList.getNewList<MedComp>(forPatient);
-					NORMETOList.Sort<MedComp>(ref medsSupplies, MedComp.CompareStartDateTime(), true);
+					var medsSupplies = ValneVo.getNewList<MedComp>(forPatient);
+					ValneVo.Sort<MedComp>(ref medsSupplies, MedComp.CompareStartDateTime(), true);
 
 					var role = ccdWrap.createPatientRole(current, this._comp, this.currentLocation, false, medsSupplies, out allWrap);
 					
@@ -317,7 +317,7 @@ namespace normeto.libs
 			initial = this.getMedCompList(arg.EmployeeList, initial);
 
 			MeasureResult result = new MeasureResult();
-			if (NORMETOList.NotNullOrEmpty<MedComp>(initial))
+			if (ValneVo.NotNullOrEmpty<MedComp>(initial))
 			{
 				for (int i = 0; i < initial.Count; i++)
 				{
@@ -337,12 +337,12 @@ namespace normeto.libs
 			{
 				int acctid = current.acctid;
 				MedComp key = new MedComp(acctid);
-				List<MedComp> forPatient = NORMETOList.SearchList_GetAllMatching<MedComp>(key, initial, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
+				List<MedComp> forPatient = ValneVo.SearchList_GetAllMatching<MedComp>(key, initial, new NORMETOComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid()));
 
 				var encounterEntries = new List<CCD_SDTC.POCD_MT000040Entry>();
 				var supplyEntries = new List<CCD_SDTC.POCD_MT000040Entry>();
 
-				if (NORMETOList.NotNullOrEmpty<MedComp>(forPatient))
+				if (ValneVo.NotNullOrEmpty<MedComp>(forPatient))
 				{
 					for (int entryCounter = forPatient.Count-1; entryCounter >= 0; entryCounter--)
 					{
@@ -378,8 +378,8 @@ namespace normeto.libs
 					numMeetsExpanded += supplyEntries.Count;
 
 					
-					var medsSupplies = NORMETOList.getNewList<MedComp>(forPatient);
-					NORMETOList.Sort<MedComp>(ref medsSupplies, MedComp.CompareStartDateTime(), true);
+					var medsSupplies = ValneVo.getNewList<MedComp>(forPatient);
+					ValneVo.Sort<MedComp>(ref medsSupplies, MedComp.CompareStartDateTime(), true);
 
 					var role = ccdWrap.createPatientRole(current, this._comp, this.currentLocation, false, medsSupplies, out allWrap);
 					

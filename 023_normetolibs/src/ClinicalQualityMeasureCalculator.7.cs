@@ -1,12 +1,10 @@
 using CCD_SDTC;
 using normeto.opti;
 using normeto.opti.allscript;
-using normeto.opti.cqm;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using System;
 using System.Collections.Generic;
-using umls;
 
 namespace normeto.libs
 {
@@ -28,14 +26,14 @@ namespace normeto.libs
             {
                 // The MIPS header carries two template ids, each with a version extension. The
                 // older format carries only the first, without an extension.
-                NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
-                NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.2", null, "2017-07-01"));
+                ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1", null, "2017-06-01"));
+                ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.2", null, "2017-07-01"));
             }
             else
             {
-                NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1"));
+                ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.1.1"));
             }
-            ccdDoc.templateId = NORMETOList.ToArray(templateIdList);
+            ccdDoc.templateId = ValneVo.ToArray(templateIdList);
             // Document Information
             ccdDoc.id = ccdWrapper.createUniqueId();
             ccdDoc.code = ccdWrapper.createCodeE("55184-6", LOINC, "LOINC", "Quality Reporting Document Architecture Calculated Summary Report");
@@ -149,12 +147,12 @@ namespace normeto.libs
             // template ids and the information recipient follow the stand argument.
             if (_stage.Equals(Standard.MIPS))
             {
-                NORMETOList.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.1", null, "2017-06-01"));
-                NORMETOList.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2017-07-01"));
+                ValneVo.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.1", null, "2017-06-01"));
+                ValneVo.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2017-07-01"));
             }
             else
             {
-                NORMETOList.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.1"));
+                ValneVo.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.1"));
             }
             // The measure section is built before the loop, and its text and entries are filled
             // only after all measures are processed.
@@ -178,7 +176,7 @@ namespace normeto.libs
             else // Stage 2 is required to use a section/act older version type of reporting parameters
             {
                 List<II> pList = null;
-                NORMETOList.Add<II>(ref pList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.2"));
+                ValneVo.Add<II>(ref pList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.2.2"));
                 sectionList.Add(CreateReportingParametersSection(pList, _startDate, _endDate));
             }
 
@@ -207,12 +205,12 @@ namespace normeto.libs
                 mList = null;
                 if (_stage.Equals(Standard.MIPS))
                 {
-                    NORMETOList.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.1", null, "2016-09-01"));
-                    NORMETOList.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2016-11-01"));
+                    ValneVo.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.1", null, "2016-09-01"));
+                    ValneVo.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2016-11-01"));
                 }
                 else
                 {
-                    NORMETOList.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.1"));
+                    ValneVo.Add(ref mList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.1"));
                 }
                 POCD_MT000040Organizer organizer = CreateMeasureOrganizer(mList);
                 entry.Item = organizer;
@@ -337,7 +335,7 @@ namespace normeto.libs
             organizer.moodCode = "EVN";
             List<II> iiList = new List<II>();
             iiList.Add(ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.98"));
-            NORMETOList.AddRange<II>(ref iiList, additionalTemplateIdList);
+            ValneVo.AddRange<II>(ref iiList, additionalTemplateIdList);
             organizer.templateId = iiList.ToArray();
             organizer.id = new II[] { ccdWrapper.createUniqueId() };
             organizer.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);

@@ -1,19 +1,7 @@
 using System;
 using System.Collections.Generic;
 using CCD_SDTC;
-using normeto.opti.aps;
-using normeto.opti.encounter;
-using normeto.opti.message;
-using normeto.opti.standardization;
 using normeto.opti.utilities;
-using normeto.shared.label;
-using EventClientLib;
-using QueryBuilder;
-using normeto.opti.cqm;
-using normeto.opti.list;
-using normeto.opti.patient;
-using normeto.opti.screening;
-using normeto.opti.allergies;
 
 namespace normeto.libs
 {
@@ -39,14 +27,14 @@ namespace normeto.libs
             // base template.
             if (stand.Equals(Standard.MIPS))
             {
-                NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.5", null, "2016-09-01"));
-                NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2016-11-01"));
+                ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.5", null, "2016-09-01"));
+                ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2016-11-01"));
             }
             else
             {
-                NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.5"));
+                ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.5"));
             }
-            popObs.templateId = NORMETOList.ToArray(templates);
+            popObs.templateId = ValneVo.ToArray(templates);
             popObs.code = ccdWrapper.createCode("ASSERTION", "2.16.840.1.113883.5.4", "ActCode", "Assertion");
             popObs.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);
             popObs.value = new ANY[] { ccdWrapper.createCode(code, "2.16.840.1.113883.5.1063", "ObservationValue", display) };
@@ -79,14 +67,14 @@ namespace normeto.libs
                 templates = null;
                 if (stand.Equals(Standard.MIPS))
                 {
-                    NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.20"));
-                    NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.4"));
+                    ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.20"));
+                    ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.4"));
                 }
                 else
                 {
-                    NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.4"));
+                    ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.4"));
                 }
-                strObs.templateId = NORMETOList.ToArray(templates);
+                strObs.templateId = ValneVo.ToArray(templates);
                 strObs.code = ccdWrapper.createCode("ASSERTION", "2.16.840.1.113883.5.4", "ActCode", "Assertion");
                 strObs.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);
 
@@ -134,18 +122,18 @@ namespace normeto.libs
                     templates = null;
                     if (stand.Equals(Standard.MIPS))
                     {
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.6", null, "2016-09-01"));
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.21", null, "2016-11-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.6", null, "2016-09-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.21", null, "2016-11-01"));
                         // MIPS codes this observation with LOINC "Sex assigned at birth". Other
                         // output uses the SNOMED CT "Patient Sex" concept.
                         genObs.code = ccdWrapper.createCode("76689-9", LOINC, "LOINC", "Sex assigned at birth");
                     }
                     else
                     {
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.6"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.6"));
                         genObs.code = ccdWrapper.createCode("184100006", SNOMEDCT, "SNOMED CT", "Patient Sex");
                     }
-                    genObs.templateId = NORMETOList.ToArray(templates);
+                    genObs.templateId = ValneVo.ToArray(templates);
                     genObs.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);
 
                     var genderName = SelectableItem.getText(SelectableItem.gendercodes, gender.Key);
@@ -178,16 +166,16 @@ namespace normeto.libs
                     templates = null;
                     if (stand.Equals(Standard.MIPS))
                     {
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.7", null, "2016-09-01"));
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.22", null, "2016-11-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.7", null, "2016-09-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.22", null, "2016-11-01"));
                         ethObs.code = ccdWrapper.createCode("69490-1", LOINC, "LOINC", "Ethnic Group");
                     }
                     else
                     {
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.7"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.7"));
                         ethObs.code = ccdWrapper.createCode("364699009", SNOMEDCT, "SNOMED CT", "Ethnic Group");
                     }
-                    ethObs.templateId = NORMETOList.ToArray(templates);
+                    ethObs.templateId = ValneVo.ToArray(templates);
                     ethObs.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);
 
                     // Only these two keys get a display name. Any other key keeps an empty name,
@@ -228,16 +216,16 @@ namespace normeto.libs
                     templates = null;
                     if (stand.Equals(Standard.MIPS))
                     {
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.8", null, "2016-09-01"));
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.19", null, "2016-11-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.8", null, "2016-09-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.19", null, "2016-11-01"));
                         raceObs.code = ccdWrapper.createCode("72826-1", LOINC, "LOINC", "Race");
                     }
                     else
                     {
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.8"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.8"));
                         raceObs.code = ccdWrapper.createCode("103579009", SNOMEDCT, "SNOMED CT", "Race");
                     }
-                    raceObs.templateId = NORMETOList.ToArray(templates);
+                    raceObs.templateId = ValneVo.ToArray(templates);
                     raceObs.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);
 
                     var raceName = SelectableItem.getText(SelectableItem.getRaceArr(), race.Key);
@@ -268,18 +256,18 @@ namespace normeto.libs
                     templates = null;
                     if (stand.Equals(Standard.MIPS))
                     {
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.9", null, "2016-02-01"));
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2016-11-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.9", null, "2016-02-01"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2016-11-01"));
                     }
                     else
                     {
                         // In the non-MIPS case this template must stay first. QRDACat1 identifies
                         // payer observations by templateId[0] and leaves them out of the readable
                         // patient table.
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
-                        NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.9"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
+                        ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.9"));
                     }
-                    payObs.templateId = NORMETOList.ToArray(templates);
+                    payObs.templateId = ValneVo.ToArray(templates);
                     payObs.id = new II[] { new II() };
                     payObs.id[0].nullFlavor = "NA";
                     payObs.code = ccdWrapper.createCode("48768-6", LOINC, "LOINC", "Payment Source");
@@ -345,11 +333,11 @@ namespace normeto.libs
             popCount.classCode = "OBS";
             popCount.moodCode = x_ActMoodDocumentObservation.EVN;
             List<II> templates = null;
-            NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
+            ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
             // MIPS adds a second template to the count observation. The base template is always
             // present.
-            if (stand.Equals(Standard.MIPS)) NORMETOList.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
-            popCount.templateId = NORMETOList.ToArray(templates);
+            if (stand.Equals(Standard.MIPS)) ValneVo.Add(ref templates, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
+            popCount.templateId = ValneVo.ToArray(templates);
             popCount.code = ccdWrapper.createCode("MSRAGG", "2.16.840.1.113883.5.4", "ActCode", "Rate Aggregation");
 
             INT intVal = new INT();

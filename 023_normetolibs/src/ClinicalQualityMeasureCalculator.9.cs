@@ -12,7 +12,6 @@ using normeto.opti.utilities;
 using normeto.opti.allscript;
 using CCD_SDTC;
 
-using normeto.opti.acsCalcs;
 
 namespace normeto.libs
 {
@@ -104,7 +103,7 @@ namespace normeto.libs
             templateIdList.Add(ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.2.2")); // only template id specified in the specification
 
             // The caller's ids go after the base template id, in the caller's order.
-            NORMETOList.AddRange<II>(ref templateIdList, additionalTemplateIdList);
+            ValneVo.AddRange<II>(ref templateIdList, additionalTemplateIdList);
 
             section.templateId = templateIdList.ToArray();
             section.code = ccdWrapper.createCodeE("55186-1", LOINC, "LOINC", "Measure Section");
@@ -125,7 +124,7 @@ namespace normeto.libs
             POCD_MT000040Section section = new POCD_MT000040Section();
             section.templateId = new II[1];
             // The template ids come entirely from the caller's list.
-            section.templateId = NORMETOList.ToArray<II>(templateIdList);
+            section.templateId = ValneVo.ToArray<II>(templateIdList);
             section.code = ccdWrapper.createCodeE("55187-9", LOINC, "LOINC", "Reporting Parameters");
             section.title = ccdWrapper.createString("Reporting Parameters");
             section.text = new StrucDocText();
@@ -159,7 +158,7 @@ namespace normeto.libs
             POCD_MT000040Act act = new POCD_MT000040Act();
             act.classCode = x_ActClassDocumentEntryAct.ACT;
             act.moodCode = x_DocumentActMood.EVN;
-            act.templateId = NORMETOList.ToArray<II>(templateIdList);
+            act.templateId = ValneVo.ToArray<II>(templateIdList);
             act.id = new II[] { ccdWrapper.createUniqueId() };
             act.code = ccdWrapper.createCode("252116004", SNOMEDCT, null, "Observation Parameters");
             act.effectiveTime = new IVL_TS();

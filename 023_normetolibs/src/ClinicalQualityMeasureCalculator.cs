@@ -6,18 +6,11 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using normeto.auth;
-using normeto.files;
-using normeto.kno2;
 using normeto.libs;
 using normeto.opti.aims;
-using normeto.opti.CQMService;
-using normeto.opti.resources;
 using normeto.opti.uts;
 using normeto.opti.utilities;
-using normeto.ui.adminwindows.userform;
 using ICSharpCode.SharpZipLib.Zip;
-using testnewPHI;
 
 namespace normeto.libs
 {
@@ -178,7 +171,7 @@ namespace normeto.libs
             locationList = NORMETOAdmin.Admin.AppDataCont.getLocations(false, false);
             // The location used for reporting is the first entry in the full location list whose
             // locid equals the admin's current locid.
-            currentLocation = NORMETOList.SearchList_GetFirstMatching(new NORMETOLocation(NORMETOAdmin.Admin.locid), locationList, NORMETOLocation.CompareLocid());
+            currentLocation = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(NORMETOAdmin.Admin.locid), locationList, NORMETOLocation.CompareLocid());
             //Create measures based on what stage the user selected
             if (stage == Standard.Stage1)
             {

@@ -24,8 +24,8 @@ namespace normeto.libs {
                         List<Code> ndcToCvxCodeList = NdcToCvxCodeList;
                         List<SelectableItem> vacSI = SelectableItem.getVaccineNdcCodeSortedList();
                         List<Code> csvVacList = SelectableItem.getFromSelectableItem(vacSI);
-                        codeList = NORMETOList.getNewList<Code>(csvVacList);   //clone by default. SO the other lists don't get modified.
-                        NORMETOList.InsertListIntoSortedList<Code>(ref codeList, ndcToCvxCodeList, Code.CompareCode(),false);
+                        codeList = ValneVo.getNewList<Code>(csvVacList);   //clone by default. SO the other lists don't get modified.
+                        ValneVo.InsertListIntoSortedList<Code>(ref codeList, ndcToCvxCodeList, Code.CompareCode(),false);
 
                         codeList_isInit = true;
                     }
@@ -48,13 +48,13 @@ namespace normeto.libs {
                             query.Append("SELECT ndc_code,prop_name,generic_name,labeler_name,pack_form,cvx_code,cvx_short_description FROM NdcToCvxCodes;");
                             LocalSQLCommander lsql = new LocalSQLCommander();
                             DataTable aDt = lsql.SelectCityInfo(false, query.ToString());
-                            if (NORMETODataTable.NotNullOrEmpty(aDt)) {
+                            if (EvvoNixTable.NotNullOrEmpty(aDt)) {
                                 foreach (DataRow aRow in aDt.Rows) {
-                                    string aCode = NORMETODataRow.getStringValueForColumn(aRow, "ndc_code");
-                                    string mainDisplay = NORMETODataRow.getStringValueForColumn(aRow, "generic_name");
+                                    string aCode = EvvoNixRow.getStringValueForColumn(aRow, "ndc_code");
+                                    string mainDisplay = EvvoNixRow.getStringValueForColumn(aRow, "generic_name");
 
-                                    string packForm = NORMETODataRow.getStringValueForColumn(aRow, "pack_form");
-                                    string alternateDisplay = NORMETODataRow.getStringValueForColumn(aRow, "cvx_short_description");
+                                    string packForm = EvvoNixRow.getStringValueForColumn(aRow, "pack_form");
+                                    string alternateDisplay = EvvoNixRow.getStringValueForColumn(aRow, "cvx_short_description");
 
                                     StringBuilder aDisplay = new StringBuilder();
                                     if (!string.IsNullOrEmpty(mainDisplay))
@@ -66,7 +66,7 @@ namespace normeto.libs {
                                     string display = aDisplay.ToString();
 
                                     Code aItem = new Code(aCode, display);
-                                    NORMETOList.Add<Code>(ref ndcToCvxCodeList, aItem);
+                                    ValneVo.Add<Code>(ref ndcToCvxCodeList, aItem);
                                 }
                             }
                             ndcToCsvCodeList_isInit = true;

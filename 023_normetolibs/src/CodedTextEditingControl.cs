@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using normeto.opti.utilities;
-using NORMETO_Data.Windows;
 
 namespace normeto.libs {
   /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using NORMETO.Enums;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using System.Collections.Generic;

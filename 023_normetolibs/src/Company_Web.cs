@@ -225,7 +225,7 @@ namespace normeto.libs
                     }));
                             // Sorted by column name before publishing; the declaration order above
                             // does not survive, so nothing may rely on list position.
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -325,11 +325,11 @@ namespace normeto.libs
                 else
                 {
                     SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                    SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_enabled_local"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_enabled_local"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, enabled)));
 
                     SqlQueryConditionCollection condCollWhere = new SqlQueryConditionCollection();
-                    SqlColumn col2 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn col2 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     condCollWhere.setColumn(new SqlQueryCondition(new SqlColumnValue(col2, cpmid)));
 
                     // Sets fhir_server_enabled_local on the rows whose gartelixid equals cpmid;
@@ -344,13 +344,13 @@ namespace normeto.libs
                 if (hl7Rec == null || !hl7Rec.id.HasValue)
                     return false;
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processing_error"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("processing_error"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, processingError)));
-                SqlColumn col2 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processing_error_msg"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col2 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("processing_error_msg"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col2, processingErrorMsg)));
 
                 SqlQueryConditionCollection condCollWhere = new SqlQueryConditionCollection();
-                SqlColumn col3 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col3 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 condCollWhere.setColumn(new SqlQueryCondition(new SqlColumnValue(col3, hl7Rec.id.Value), SqlQueryCondition.Operator.EqualTo));
 
                 bool success = update(hl7Rec.sourceTableNumber, condColl, condCollWhere);
@@ -459,20 +459,20 @@ namespace normeto.libs
             public bool select(List<int> gartelixIdList, ThreadWrapper bwWrap)
             {
                 // Checked before any query is built, so an empty list never reaches the IN clause.
-                if (!NORMETOList.NotNullOrEmpty<int>(gartelixIdList))
+                if (!ValneVo.NotNullOrEmpty<int>(gartelixIdList))
                     return true;  //Terrible, but returning false here would signal an error in the UI, and this case happens quite often.  Maybe for instance we haven't heard back from some of the Dumpsters yet, and it's after-hours, so no computers much have been reporting-in lately.
 
                 // These eight columns are the same as in the Select below; keep the two lists
                 // matching when adding or removing a column.
                 SqlColumnCollection colColl = new SqlColumnCollection();
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("comp_name"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("phone"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("beta"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("cversion"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("nversion"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("comp_name"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("phone"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("beta"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("cversion"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("nversion"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
                 var queryBuilder = new SqlKata.Query();
                 // The table name comes from a fresh instance because getTableName is an instance
@@ -501,14 +501,14 @@ namespace normeto.libs
             public bool select(SqlColumnCollection colColl, int gartelixid, ThreadWrapper bwWrap)
             {
                 // A null or empty column list returns false without querying.
-                if (colColl == null || !NORMETOList.NotNullOrEmpty<SqlColumn>(colColl.colList))
+                if (colColl == null || !ValneVo.NotNullOrEmpty<SqlColumn>(colColl.colList))
                     return false;
 
                 var queryBuilder = new SqlKata.Query();
                 queryBuilder.From(new Company_Web().getTableName());
-                queryBuilder.Select(NORMETOList.ToArray(colColl.getColumnNameList()));
+                queryBuilder.Select(ValneVo.ToArray(colColl.getColumnNameList()));
 
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 queryBuilder.Where(col.name, gartelixid);
 
                 // At most one row is read, so a duplicate gartelixid yields only the first match.
@@ -523,19 +523,19 @@ namespace normeto.libs
 
             public bool select_fhirServerOrganizationAndTenantId(SqlColumnCollection colColl, int gartelixid, long? fhirServerOrganizationId, String fhirServerTenantId, ThreadWrapper bwWrap)
             {
-                if (colColl == null || !NORMETOList.NotNullOrEmpty<SqlColumn>(colColl.colList))
+                if (colColl == null || !ValneVo.NotNullOrEmpty<SqlColumn>(colColl.colList))
                     return false;
 
                 var queryBuilder = new SqlKata.Query();
                 queryBuilder.From(new Company_Web().getTableName());
                 // Only the requested columns are selected; members for other columns keep their
                 // defaults.
-                queryBuilder.Select(NORMETOList.ToArray(colColl.getColumnNameList()));
+                queryBuilder.Select(ValneVo.ToArray(colColl.getColumnNameList()));
 
                 SqlColumn col = null;
                 SqlQueryConditionCollection condCollWhere = new SqlQueryConditionCollection();
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 // NotEqualTo leaves out the given company's own row, so only other companies are
                 // matched.
                 condCollWhere.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid), SqlQueryCondition.Operator.NotEqualTo, SqlQueryCondition.ConjunctionOperator.And, 0),  SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>() { 0 } );
@@ -544,13 +544,13 @@ namespace normeto.libs
                 // none either, and with both absent only the gartelixid exclusion remains.
                 if (fhirServerOrganizationId != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_organization_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_organization_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     condCollWhere.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fhirServerOrganizationId.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.Or, 0),  SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>() { 1, 0 } );
                 }
 
                 if (fhirServerTenantId != null && fhirServerTenantId.Length != 0)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("fhir_server_tenant_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("fhir_server_tenant_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     condCollWhere.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fhirServerTenantId), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.Or, 0),  SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>() { 1, 1 } );
                 }
 

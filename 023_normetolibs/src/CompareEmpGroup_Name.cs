@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs
 {

@@ -1,4 +1,3 @@
-using normeto.libs.SelectEmployees_Interfaces;
 using System;
 using System.Collections.Generic;
 

@@ -313,7 +313,7 @@ namespace normeto.libs
                                 new SqlColumn("locid", SqlColumn.DataType.Int32),
                                 new SqlColumn("dispensed_date", SqlColumn.DataType.DateTime) 
                             }));
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }

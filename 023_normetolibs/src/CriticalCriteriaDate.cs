@@ -1,11 +1,8 @@
 using normeto.opti.utilities;
-using VelteRix.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using normeto.opti;
-using NORMETO_Primitives;
-using FileSys.fileSys;
 using System.Windows.Controls;
 
 
@@ -39,12 +36,12 @@ namespace normeto.libs
 		{
 			get
 			{
-				IEnumerable<CriticalCriteriaDate> tempC = NORMETOList.CastListToDerivedIEnum<RecordPeriod, CriticalCriteriaDate>(this.dateList);
+				IEnumerable<CriticalCriteriaDate> tempC = ValneVo.CastListToDerivedIEnum<RecordPeriod, CriticalCriteriaDate>(this.dateList);
 				return new List<CriticalCriteriaDate>(tempC);
 			}
 			set
 			{
-				IEnumerable<RecordPeriod> tempR = NORMETOList.CastListToBaseIEnum<CriticalCriteriaDate, RecordPeriod>(value);
+				IEnumerable<RecordPeriod> tempR = ValneVo.CastListToBaseIEnum<CriticalCriteriaDate, RecordPeriod>(value);
 				this.dateList = new List<RecordPeriod>(tempR);
 			}
 		}
@@ -69,7 +66,7 @@ namespace normeto.libs
 		/// </summary>
 		protected sealed override void calculateStats(Stats.Owner statsOwner, Stats.StatTypeInfo statTypeInfo, int? locid, List<Record> recList)
 		{
-			if (!NORMETOList.NotNullOrEmpty(recList))
+			if (!ValneVo.NotNullOrEmpty(recList))
 				return;
 
 			//Notes
@@ -98,8 +95,8 @@ namespace normeto.libs
 				//look for patient
 				if (patients.Count > 0)
 				{
-					List<PatientBasic> tempList = NORMETOList.CastListToBase<CriticalCriteriaPatientBasic, PatientBasic>(patients);
-					tempPatient = (CriticalCriteriaPatientBasic)NORMETOList.SearchList_GetFirstMatching(new PatientBasic(tempRec.acctid.Value), tempList,
+					List<PatientBasic> tempList = ValneVo.CastListToBase<CriticalCriteriaPatientBasic, PatientBasic>(patients);
+					tempPatient = (CriticalCriteriaPatientBasic)ValneVo.SearchList_GetFirstMatching(new PatientBasic(tempRec.acctid.Value), tempList,
 						PatientBasic.CompareAcctid(), false, out indexInsertedAt);
 				}
 
@@ -117,7 +114,7 @@ namespace normeto.libs
 			}
 
 			// If every record was skipped there are no patients, so nothing below can be counted.
-			if (!NORMETOList.NotNullOrEmpty(patients))
+			if (!ValneVo.NotNullOrEmpty(patients))
 				return;
 
 
@@ -135,8 +132,8 @@ namespace normeto.libs
 				//look for patient
 				if (patients.Count > 0)
 				{
-					List<PatientBasic> tempList = NORMETOList.CastListToBase<CriticalCriteriaPatientBasic, PatientBasic>(patients);
-					tempPatient = (CriticalCriteriaPatientBasic)NORMETOList.SearchList_GetFirstMatching(new PatientBasic(tempRec.acctid.Value), tempList,
+					List<PatientBasic> tempList = ValneVo.CastListToBase<CriticalCriteriaPatientBasic, PatientBasic>(patients);
+					tempPatient = (CriticalCriteriaPatientBasic)ValneVo.SearchList_GetFirstMatching(new PatientBasic(tempRec.acctid.Value), tempList,
 						PatientBasic.CompareAcctid(), false);
 				}
 
@@ -162,7 +159,7 @@ namespace normeto.libs
 						continue;
 
 					List<Default.DefaultCategories> categories = StatTypeInfo.getCategoriesForBillCode(statTypeInfo, transRecord.bc);
-					if (!NORMETOList.NotNullOrEmpty(categories))
+					if (!ValneVo.NotNullOrEmpty(categories))
 						continue;
 
 
@@ -206,9 +203,9 @@ namespace normeto.libs
 							tempPatient.medOfficeVisitAdded = true;
 						}
 
-						if (transRecord.in_empid > 0 && NORMETOList.NotNullOrEmpty(statTypeInfo.empList))
+						if (transRecord.in_empid > 0 && ValneVo.NotNullOrEmpty(statTypeInfo.empList))
 						{
-							Employee tempEmp = NORMETOList.SearchList_GetFirstMatching(new Employee(transRecord.in_empid), statTypeInfo.empList,
+							Employee tempEmp = ValneVo.SearchList_GetFirstMatching(new Employee(transRecord.in_empid), statTypeInfo.empList,
 								Employee.CompareEmpid(), false);
 							if (tempEmp != null)
 							{
@@ -216,7 +213,7 @@ namespace normeto.libs
 								{
 									// opticians is null after resetMembers, so it is passed by
 									// ref.
-									NORMETOList.AddValue<string>(ref StatsProp.opticians, tempEmp.getProName());
+									ValneVo.AddValue<string>(ref StatsProp.opticians, tempEmp.getProName());
 
 									int[] indexes = StatTypeInfo.getIndexesForCategoryForStatTypeInfo(statTypeInfo, Default.DefaultCategories.Opticians, tempEmp.empid.ToString());
 									if (NORMETOArray.NotNullOrEmpty(indexes))
@@ -264,8 +261,8 @@ namespace normeto.libs
 				//look for patient
 				if (patients.Count > 0)
 				{
-					List<PatientBasic> tempList = NORMETOList.CastListToBase<CriticalCriteriaPatientBasic, PatientBasic>(patients);
-					tempPatient = (CriticalCriteriaPatientBasic)NORMETOList.SearchList_GetFirstMatching(new PatientBasic(tempRec.acctid.Value), tempList,
+					List<PatientBasic> tempList = ValneVo.CastListToBase<CriticalCriteriaPatientBasic, PatientBasic>(patients);
+					tempPatient = (CriticalCriteriaPatientBasic)ValneVo.SearchList_GetFirstMatching(new PatientBasic(tempRec.acctid.Value), tempList,
 						PatientBasic.CompareAcctid(), false);
 				}
 
@@ -282,7 +279,7 @@ namespace normeto.libs
 						continue;
 
 					List<Default.DefaultCategories> categories = StatTypeInfo.getCategoriesForBillCodeFromAll(statTypeInfo, transRecord.bc, null);
-					if (!NORMETOList.NotNullOrEmpty(categories))
+					if (!ValneVo.NotNullOrEmpty(categories))
 						continue;
 
 					// A patient becomes a walk-in once, on any positive-quantity transaction that

@@ -1,9 +1,6 @@
 using normeto.opti.utilities;
-using VelteRix.DB;
 using System;
 using System.Collections.Generic;
-using FileSys;
-using FileSys.fileSys;
 using XMLCore;
 
 namespace normeto.libs
@@ -41,7 +38,7 @@ namespace normeto.libs
         {
             //because we can't trust employee information in a lot of the transactions, we have to account for previous visits by searching all prior dates
             List<Record> subRecPrevRecs = Record.getRecsForDateBefore(date.startEndDate.startTime.Value, recList, true);
-            NORMETOList.AddRange<Record>(ref subRecList, subRecPrevRecs);
+            ValneVo.AddRange<Record>(ref subRecList, subRecPrevRecs);
         }
 	}
 }

@@ -1,9 +1,7 @@
-using NORMETO.App;
 using System;
 using normeto.opti.utilities;
 using System.Xml.Serialization;
 using normeto.opti;
-using NORMETO_Primitives;
 using normeto.libs;
 
 namespace normeto.libs

@@ -1,11 +1,9 @@
-using VelteRix.DB;
 using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
 using WelneVex;
 using MySql.Data.MySqlClient;
 using normeto.opti;
-using FileSys.fileSys;
 using VelteRix;
 using System.Windows;
 

@@ -1,12 +1,8 @@
-using NORMETO.App;
 using System;
 using System.Collections.Generic;
 using normeto.opti;
-using NORMETO_Primitives;
 using normeto.opti.utilities;
-using FileSys.fileSys;
 using WelneVex;
-using VelteRix.DB;
 using normeto.opti.allscript;
 
 

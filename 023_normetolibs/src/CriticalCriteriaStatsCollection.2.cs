@@ -1,8 +1,5 @@
 using normeto.opti;
 using normeto.opti.utilities;
-using VelteRix.DB;
-using VelteRix.Vispero;
-using FileSys.fileSys;
 using System;
 using System.Collections.Generic;
 using normeto.opti.allscript;

@@ -4,28 +4,15 @@ using System.Text;
 using System.IO;
 using System.Security.Cryptography;
 using normeto.opti.utilities;
-using normeto.opti.utilities.input;
-using NORMETO_SSH_DB;
-using normeto.opti.utilities.forms.main;
+using static normeto.libs.NORMETO_SSH_DB;
 using MySql.Data.MySqlClient;
 using System.ComponentModel;
-using normeto.opti.App_CLProduct;
 using System.Windows.Forms;
-using normeto.opti.U_CQM;
-using normeto.opti.M_CQM;
 using System.Web.Services.Protocols;
 using System.Data;
-using normeto.opti.utilities.opti_classes.fileObj;
-using normeto.opti.utilities.interfaces;
-using normeto.injcdom;
-using normeto.opti.statics;
-using normeto.opti.aims.logic.admin;
 using normeto.libs.MU;
 using normeto.libs.Update;
-using normeto.opti.utilities.main_classes.gartelix;
-using normeto.opti.utilities.main_classes.gartelix.companies;
 using com.google.authenticator;
-using normeto.opti.utilities.main_classes.gartelix.tracking;
 
 namespace normeto.libs
 {
@@ -884,7 +871,7 @@ namespace normeto.libs
                             if (compareFileMd5)
                                 wc_Md5 = initDr.getString(3);
                             InsightFile inf = new InsightFile(name, null, wc_Md5, fileid, loc);
-                            NORMETOList.InsertIntoSortedList(ref initalInsightFileList, inf, InsightFile.CompareFileName());
+                            ValneVo.InsertIntoSortedList(ref initalInsightFileList, inf, InsightFile.CompareFileName());
                         } while (initDr.Read());
                     }
                 }
@@ -901,19 +888,19 @@ namespace normeto.libs
 
                     List<InsightFile> localGarteLixIntFileList = null;// Local file list for internal GarteLix
 
-                    if (NORMETOList.NotNullOrEmpty(localInsightFileList))
+                    if (ValneVo.NotNullOrEmpty(localInsightFileList))
                     {
                         foreach (InsightFile ifi in localInsightFileList)
                         {
                             if (ifi.fileName != null && ifi.fileName.StartsWith(UpdateSync.defaultGarteLixInternalUpdateFileName) &&
                                 ifi.fileName.EndsWith(UpdateSync.defaultUpdateFilePieceFileExtension))
-                                NORMETOList.InsertIntoSortedList(ref localGarteLixIntFileList, ifi, InsightFile.CompareFileName());
+                                ValneVo.InsertIntoSortedList(ref localGarteLixIntFileList, ifi, InsightFile.CompareFileName());
                         }
                     }
 
                     List<InsightFile> newGarteLixIntFileList = null;
 
-                    if (NORMETOList.NotNullOrEmpty(initalInsightFileList))
+                    if (ValneVo.NotNullOrEmpty(initalInsightFileList))
                     {
                         for (int j = 0; j < initalInsightFileList.Count; j++)
                         {
@@ -942,7 +929,7 @@ namespace normeto.libs
                                             this.data.removeInsightFile(line.fileName);
                                             Output("Uploading (" + line.fileName + ")");
                                             this.data.uploadInsightFile(line.fileName, data);
-                                            NORMETOList.InsertIntoSortedList(ref newGarteLixIntFileList, line, InsightFile.CompareFileName());
+                                            ValneVo.InsertIntoSortedList(ref newGarteLixIntFileList, line, InsightFile.CompareFileName());
                                             break;
                                         case 1:
                                             Output("Saving (" + line.fileName + ")");
@@ -959,29 +946,29 @@ namespace normeto.libs
                     //  and also get which are already updated,
                     //  The difference between the two sets of files is the set that needs to be removed from the system.
                     List<InsightFile> cleanUpList = null;
-                    if (NORMETOList.NotNullOrEmpty(localGarteLixIntFileList) && NORMETOList.NotNullOrEmpty(newGarteLixIntFileList))
+                    if (ValneVo.NotNullOrEmpty(localGarteLixIntFileList) && ValneVo.NotNullOrEmpty(newGarteLixIntFileList))
                     {
                         List<InsightFile> newSysGarteLixIntFileList = null;
                         foreach (InsightFile line in newGarteLixIntFileList)
                         {
                             if (line.fileName != null && line.fileName.StartsWith(UpdateSync.defaultGarteLixInternalUpdateFileName) &&
                                 line.fileName.EndsWith(UpdateSync.defaultUpdateFilePieceFileExtension))
-                                NORMETOList.InsertIntoSortedList(ref newSysGarteLixIntFileList, line, InsightFile.CompareFileName());
+                                ValneVo.InsertIntoSortedList(ref newSysGarteLixIntFileList, line, InsightFile.CompareFileName());
                         }
-                        if (NORMETOList.NotNullOrEmpty(newSysGarteLixIntFileList))
+                        if (ValneVo.NotNullOrEmpty(newSysGarteLixIntFileList))
                         {
                             foreach (InsightFile ifile in localGarteLixIntFileList)
                             {
-                                if (NORMETOList.SearchList_GetFirstMatching(new InsightFile(ifile.fileName, null, null, 0, 0), newSysGarteLixIntFileList, InsightFile.CompareFileName()) !=
+                                if (ValneVo.SearchList_GetFirstMatching(new InsightFile(ifile.fileName, null, null, 0, 0), newSysGarteLixIntFileList, InsightFile.CompareFileName()) !=
                                     null)
                                     continue;
-                                NORMETOList.InsertIntoSortedList(ref cleanUpList, ifile, InsightFile.CompareFileName());
+                                ValneVo.InsertIntoSortedList(ref cleanUpList, ifile, InsightFile.CompareFileName());
                             }
                         }
                     }
 
                     // Finish Cleaning Up, Remove all files in the removal list
-                    if (NORMETOList.NotNullOrEmpty(cleanUpList))
+                    if (ValneVo.NotNullOrEmpty(cleanUpList))
                     {
                         foreach (InsightFile ifi in cleanUpList)
                             NORMETOAdmin.Admin.removeInsightFile(ifi.fileName);
@@ -2142,15 +2129,15 @@ namespace normeto.libs
 
                 SqlQueryConditionCollection valSetColl = new SqlQueryConditionCollection();
                 valSetColl.disableAutoColumn = true;
-                tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+                tmpSqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
                 valSetColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn, onlineUserName)));
 
                 SqlQueryConditionCollection conditions = new SqlQueryConditionCollection();
                 conditions.disableAutoColumn = true;
-                tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+                tmpSqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
                 conditions.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn, tmpId)));
 
-                tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+                tmpSqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
                 conditions.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn, (int)(FileUsers_Local.UserType.Patient))));
 
                 newLocal.sqlUpdateInsert<FileUsers_Local>(valSetColl, conditions, false);
@@ -2846,7 +2833,7 @@ namespace normeto.libs
                 List<string> retV = null;
                 while (dr != null && dr.Read())
                 {
-                    NORMETOList.InsertIntoSortedList(ref retV, DataBean.getString(dr, 0), VelteRix.BasicUtilities.CompareVersionStr());
+                    ValneVo.InsertIntoSortedList(ref retV, DataBean.getString(dr, 0), VelteRix.BasicUtilities.CompareVersionStr());
                 }
                 DatabaseReader.close(dr);
                 return retV;

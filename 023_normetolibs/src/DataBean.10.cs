@@ -5,43 +5,22 @@ using System.Data.SqlTypes;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.Text;
-using PracticeMgr;
 using normeto.opti.uts;
-using normeto.solvator.point;
-using normeto.imageProcessing.pupil;
-using normeto.imageProcessing.templateMatcher;
 using normeto.opti.aims;
 using normeto.opti.allscript;
 using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
-using normeto.opti.utilities.updateClasses;
-using normeto.threading;
-using normeto.ui;
-using normeto.webcam2;
-using NORMETOAdmin;
-using NORMETOAdmin.UpdateClasses;
+using static normeto.libs.NORMETOAdmin;
 using CYDERO;
-using DORSAREN.Appointment;
-using DORSAREN.Diagnosis;
-using DORSAREN.Exam;
 using VelteRix;
 using ElteVel;
 using ICSharpCode.SharpZipLib.Zip;
 using MySql.Data.MySqlClient;
 using MySqlCustom;
-using ExportFramesToHL7;
 using Tamir.SharpSsh;
-using NORMETO_SQLite;
-using ConnectIt;
-using DORSAREN.Payment;
 using Newtonsoft.Json;
-using NORMETO_DataWrap;
-using NORMETO_DataWrap.er;
-using NORMETO_DataWrap.pt;
-using NORMETO_DataWrap.doc;
-using NORMETO_Time;
 namespace normeto.libs
 {
     public partial class DataBean
@@ -95,14 +74,14 @@ namespace normeto.libs
                 // Rows with acctid 0 have no patient, so they are kept in the result but not
                 // listed in the audit entry.
                 if (s.acctid > 0)
-                    NORMETOList.Add<int>(ref acctidList, s.acctid);
+                    ValneVo.Add<int>(ref acctidList, s.acctid);
             } while (dr.Read());
             dr.Close();
 
             // The wrapper goes back to the caller only when auditing is on and patients were
             // returned. It is then narrowed from one account or "all patients" to the exact
             // accounts found. In every other case the caller gets null.
-            if (AuditLog_Status.auditLogIsEnabled() && aw != null && aw.auditLog != null && NORMETOList.NotNullOrEmpty(acctidList))
+            if (AuditLog_Status.auditLogIsEnabled() && aw != null && aw.auditLog != null && ValneVo.NotNullOrEmpty(acctidList))
             {
                 aw.auditLog.acctid = 0;
                 aw.auditLog.acctidList = acctidList;
@@ -824,7 +803,7 @@ namespace normeto.libs
                 failedQuery = true;
                 return false;
             }
-            if (!NORMETOList.NotNullOrEmpty(dbList))
+            if (!ValneVo.NotNullOrEmpty(dbList))
             {
                 failedQuery = true;
                 return false;
@@ -835,7 +814,7 @@ namespace normeto.libs
                 if (!dbList[i].Contains("easyopti") || dbList[i].Equals(dbIgnoreName))
                     dbList.RemoveAt(i);
             }
-            if (!NORMETOList.NotNullOrEmpty(dbList))
+            if (!ValneVo.NotNullOrEmpty(dbList))
             {
                 failedQuery = true;
                 return false;
@@ -874,7 +853,7 @@ namespace normeto.libs
                 failedQuery = true;
                 return false;
             }
-            if (!NORMETOList.NotNullOrEmpty(cl))
+            if (!ValneVo.NotNullOrEmpty(cl))
             {
                 failedQuery = true;
                 return false;

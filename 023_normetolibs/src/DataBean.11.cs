@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs
 {
@@ -174,7 +174,7 @@ namespace normeto.libs
             {
                 int? indexEnumInt = SqlTableIndex.getBestMatchFromList_indexEnumInt(HL7BaseEntity.SqlTableIndexList_HieWebDb, queryCondColl);
                 if (indexEnumInt.HasValue)
-                    queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(
+                    queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(
                         (HL7BaseEntity.Indexes_HieWebDb)indexEnumInt.Value)), null);
             }
             //If selecting from all tables get the list of valid tables before building the
@@ -210,13 +210,13 @@ namespace normeto.libs
                     HL7BaseEntity.getListFromRowValColl(output.rowValColl, out hl7EntityList);
             }
             //Set DbLoc property of returned entities
-            if (NORMETOList.NotNullOrEmpty(hl7EntityList))
+            if (ValneVo.NotNullOrEmpty(hl7EntityList))
             {
                 // Only dbLoc is stamped here. externalDb is left as the row mapping set it.
                 foreach (HL7BaseEntity el in hl7EntityList)
                     el.dbLoc = dbLoc;
             }
-            return NORMETOList.NotNullOrEmpty(hl7EntityList);
+            return ValneVo.NotNullOrEmpty(hl7EntityList);
         }
 
         public bool hl7EntitySelect_HieDb(SqlColumnCollection colColl, string statement, out List<HL7BaseEntity> hl7EntityList)
@@ -238,7 +238,7 @@ namespace normeto.libs
             output = SqlHandler.runStatment(dbLoc: dbLoc, externalDb: externalDb, actionType: SqlHandler.SqlActionType.Select, columnColl: colColl, tableWrapList: output.tableWrapList);
             if (output != null)
                 HL7BaseEntity.getListFromRowValColl(output.rowValColl, out hl7EntityList);
-            if (NORMETOList.NotNullOrEmpty(hl7EntityList))
+            if (ValneVo.NotNullOrEmpty(hl7EntityList))
             {
                 foreach (HL7BaseEntity el in hl7EntityList)
                 {
@@ -246,7 +246,7 @@ namespace normeto.libs
                     el.externalDb = externalDb;
                 }
             }
-            return NORMETOList.NotNullOrEmpty(hl7EntityList);
+            return ValneVo.NotNullOrEmpty(hl7EntityList);
         }
 
         /// <summary>
@@ -362,23 +362,23 @@ namespace normeto.libs
                 if (!success)
                 {
                     sortedColStrList = new List<string>(new string[] {"entity_type","gartelix_id","hie_type", "patient_acctid"});
-                    NORMETOList.Sort(ref sortedColStrList, NORMETOString.CompareNormal());
+                    ValneVo.Sort(ref sortedColStrList, NORMETOString.CompareNormal());
                     if (SqlQueryConditionCollection.containsColumns(updateWhereCondColl, sortedColStrList))
                     {
                         success = true;
                         updateWhereCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, 
-                            NORMETOEnum.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_1)), null);
+                            MeldeVo.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_1)), null);
                     }
                 }
                 if (!success)
                 {
                     sortedColStrList = new List<string>(new string[] { "entity_type", "gartelix_id", "hie_type" });
-                    NORMETOList.Sort(ref sortedColStrList, NORMETOString.CompareNormal());
+                    ValneVo.Sort(ref sortedColStrList, NORMETOString.CompareNormal());
                     if (SqlQueryConditionCollection.containsColumns(updateWhereCondColl, sortedColStrList))
                     {
                         success = true;
                         updateWhereCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex,
-                            NORMETOEnum.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_5)), null);
+                            MeldeVo.GetEnumDescription(HL7BaseEntity.Indexes_HieWebDb.Index_5)), null);
                     }
                 }
             }
@@ -480,18 +480,18 @@ namespace normeto.libs
             // here.
             foreach (HL7BaseEntity hl7Entity in hl7EntityList)
                 hl7ServiceList.Add(new HL7Service(hl7Entity, true));
-            return NORMETOList.NotNullOrEmpty(hl7ServiceList);
+            return ValneVo.NotNullOrEmpty(hl7ServiceList);
         }
 
         public bool hl7ServiceSelect_getUnique_HieDb(out List<HL7Service> hl7ServiceList)
         {
             hl7ServiceList = null;
             SqlColumnCollection colColl = new SqlColumnCollection();
-            NORMETOList.Add(ref colColl.colList, new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Id), 0, SqlColumn.DataType.Int64));
-            NORMETOList.Add(ref colColl.colList, new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.GarteLixId), 3, SqlColumn.DataType.Int32));
-            NORMETOList.Add(ref colColl.colList, new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), 14, SqlColumn.DataType.Int32));
-            NORMETOList.Add(ref colColl.colList, new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), 21, SqlColumn.DataType.Int32));
-            NORMETOList.Add(ref colColl.colList, new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.LastModifiedDate), 11, SqlColumn.DataType.DateTime));
+            ValneVo.Add(ref colColl.colList, new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Id), 0, SqlColumn.DataType.Int64));
+            ValneVo.Add(ref colColl.colList, new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.GarteLixId), 3, SqlColumn.DataType.Int32));
+            ValneVo.Add(ref colColl.colList, new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), 14, SqlColumn.DataType.Int32));
+            ValneVo.Add(ref colColl.colList, new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), 21, SqlColumn.DataType.Int32));
+            ValneVo.Add(ref colColl.colList, new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.LastModifiedDate), 11, SqlColumn.DataType.DateTime));
             StringBuilder statement = new StringBuilder();
             // For entity_type 1, this keeps the row with the latest last_modified_date for each
             // gartelix_id and hie_type pair. The outer GROUP BY collapses rows that tie on that
@@ -507,7 +507,7 @@ namespace normeto.libs
             hl7ServiceList = new List<HL7Service>();
             foreach (HL7BaseEntity hl7Entity in hl7EntityList)
                 hl7ServiceList.Add(new HL7Service(hl7Entity, false));
-            return NORMETOList.NotNullOrEmpty(hl7ServiceList);
+            return ValneVo.NotNullOrEmpty(hl7ServiceList);
         }
 
         public bool hl7PatientSelect(RensaFen.DatabaseLocation dbLoc, bool selectFromAllTbls, bool? orderTablesDesc, int? limit, HL7Patient hl7Patient, SqlColumnCollection colColl,
@@ -522,7 +522,7 @@ namespace normeto.libs
             hl7PatientList = new List<HL7Patient>();
             foreach (HL7BaseEntity hl7Entity in hl7EntityList)
                 hl7PatientList.Add(new HL7Patient(hl7Entity));
-            return NORMETOList.NotNullOrEmpty(hl7PatientList);
+            return ValneVo.NotNullOrEmpty(hl7PatientList);
         }
 
         public bool hl7ItemSelect(RensaFen.DatabaseLocation dbLoc, bool selectFromAllTbls, bool? orderTablesDesc, int? limit, HL7Item hl7Item, out List<HL7Item> hl7ItemList)
@@ -538,7 +538,7 @@ namespace normeto.libs
             hl7ItemList = new List<HL7Item>();
             foreach (HL7BaseEntity hl7Entity in hl7EntityList)
                 hl7ItemList.Add(new HL7Item(hl7Entity));
-            return NORMETOList.NotNullOrEmpty(hl7ItemList);
+            return ValneVo.NotNullOrEmpty(hl7ItemList);
         }
 
         public bool hl7ActionSelect(RensaFen.DatabaseLocation dbLoc, bool selectFromAllTbls, bool? orderTablesDesc, int? limit, HL7Action hl7Action, SqlColumnCollection colColl,
@@ -553,7 +553,7 @@ namespace normeto.libs
             hl7ActionList = new List<HL7Action>();
             foreach (HL7BaseEntity hl7Entity in hl7EntityList)
                 hl7ActionList.Add(new HL7Action(hl7Entity));
-            return NORMETOList.NotNullOrEmpty(hl7ActionList);
+            return ValneVo.NotNullOrEmpty(hl7ActionList);
         }
 
         public bool hl7ServicePatientSelect(RensaFen.DatabaseLocation dbLoc, bool selectFromAllTbls, bool? orderTablesDesc, int? limit, HL7ServicePatient hl7ServicePatient,
@@ -568,7 +568,7 @@ namespace normeto.libs
             hl7ServicePatientList = new List<HL7ServicePatient>();
             foreach (HL7BaseEntity hl7Entity in hl7EntityList)
                 hl7ServicePatientList.Add(new HL7ServicePatient(hl7Entity));
-            return NORMETOList.NotNullOrEmpty(hl7ServicePatientList);
+            return ValneVo.NotNullOrEmpty(hl7ServicePatientList);
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using normeto.opti.utilities;
-using Helpers;
-using Buffers;
 
 namespace normeto.libs {
     public partial class DataBean {
@@ -263,7 +261,7 @@ namespace normeto.libs {
                 reader.Close();
             }
             // Sorted with the same comparer that the lookup below uses.
-            NORMETOList.Sort(ref pqrsDefaultCollList, PqrsPresetCollection.CompareUniqueName());
+            ValneVo.Sort(ref pqrsDefaultCollList, PqrsPresetCollection.CompareUniqueName());
 
             // Parse file defaults
             string xmlStr = Files1.Properties.Resources.PqrsStandardXml;
@@ -295,7 +293,7 @@ namespace normeto.libs {
                         // Decide whether to update
                         PqrsPresetCollection matchPqrsDefaultColl = new PqrsPresetCollection();
                         matchPqrsDefaultColl.uniqueName = uniqueName;
-                        PqrsPresetCollection foundPqrsDefaultColl = NORMETOList.SearchList_GetFirstMatching(matchPqrsDefaultColl, pqrsDefaultCollList, PqrsPresetCollection.CompareUniqueName());
+                        PqrsPresetCollection foundPqrsDefaultColl = ValneVo.SearchList_GetFirstMatching(matchPqrsDefaultColl, pqrsDefaultCollList, PqrsPresetCollection.CompareUniqueName());
                         // Update when no static row has this name, when the stored date is
                         // strictly older than the file date, or when forced. Equal dates do not
                         // update.

@@ -9,7 +9,6 @@ using System.ComponentModel;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using normeto.opti.allscript;
-using normeto.webcam2;
 using Google.Authenticator;
 
 namespace normeto.libs
@@ -47,9 +46,9 @@ namespace normeto.libs
             locList = null;
             SqlColumnCollection colColl = new SqlColumnCollection();
             // The column indexes 0 and 1 give the position of each value in the result rows.
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(NORMETOLocation.SqlTableFields.Locid),
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(NORMETOLocation.SqlTableFields.Locid),
                 0, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(NORMETOLocation.SqlTableFields.Name),
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(NORMETOLocation.SqlTableFields.Name),
                 1, SqlColumn.DataType.String));
             return locationSelect(colColl, null, out locList, threadWrap);
         }
@@ -221,7 +220,7 @@ namespace normeto.libs
                         // shared, so it is only changed while holding its lock.
                         lock (SqlHandler.MainDatabaseHandler().dbConn_threadIdSorted_list_lockObj)
                         {
-                            NORMETOList.Add<DatabaseConnection>(ref 
+                            ValneVo.Add<DatabaseConnection>(ref 
                                 SqlHandler.MainDatabaseHandler().dbConn_threadIdSorted_list,
                                 NORMETOAdmin.userConWrap.dbConn);
                         }

@@ -188,8 +188,8 @@ namespace normeto.libs
                 rdr.Close();
 				AuditLog_RecordAction.add<Comment>(c.acctid, c.comid, 
 				                                   "comments", 0, cmd, 
-				                                   CNIAdmin.DataType.Comment, CNIAdmin.DataViewType.ViewCom, 
-				                                   CNIAdmin.DataActionType.Insert, c);
+				                                   NORMETOAdmin.DataType.Comment, NORMETOAdmin.DataViewType.ViewCom, 
+				                                   NORMETOAdmin.DataActionType.Insert, c);
                 return true;
             }
         }
@@ -199,7 +199,7 @@ namespace normeto.libs
 
             // Both timestamps are set together, so a new order starts with createDT equal to
             // lastUpdatedDate.
-            co.createDT = co.lastUpdatedDate = CNIClock.getNow();
+            co.createDT = co.lastUpdatedDate = NORMETOClock.getNow();
             String cmd =
                 new StringBuilder().Append("insert into contorders ")
                 .Append("(acctid, orderid, orderdt, duedt, xml, createdt,status,locid,reorderdate, last_updated) values (")
@@ -237,8 +237,8 @@ namespace normeto.libs
                 rdr.Close();
 
 				AuditLog_RecordAction.add<ContactOrder>(co.acctid, co.fpid, "contorders", 0, cmd,
-				                                        CNIAdmin.DataType.ContactLensOrder, CNIAdmin.DataViewType.None, 
-				                                        CNIAdmin.DataActionType.Insert, co);
+				                                        NORMETOAdmin.DataType.ContactLensOrder, NORMETOAdmin.DataViewType.None, 
+				                                        NORMETOAdmin.DataActionType.Insert, co);
                 return co.fpid;
             }
         }
@@ -278,7 +278,7 @@ namespace normeto.libs
 
             // Only the date is stored in last_updated, so the lookup below must match it as a date
             // too.
-            DateTime now = CNIClock.getNow().Date;
+            DateTime now = NORMETOClock.getNow().Date;
             // The dashes are removed, giving 32 hex characters.
             string guid = Guid.NewGuid().ToString().Replace("-", string.Empty);
 
@@ -319,8 +319,8 @@ namespace normeto.libs
             // The audit entry is written after the id is known, whether the id was supplied or
             // read back.
             AuditLog_RecordAction newRecord = new AuditLog_RecordAction(0, null, false,
-                emp.empid, null, "employees", 0, cmd.ToString(), CNIAdmin.DataType.Employee, CNIAdmin.DataViewType.EmployeeEdit,
-                CNIAdmin.DataActionType.Insert, true, null, null, emp);
+                emp.empid, null, "employees", 0, cmd.ToString(), NORMETOAdmin.DataType.Employee, NORMETOAdmin.DataViewType.EmployeeEdit,
+                NORMETOAdmin.DataActionType.Insert, true, null, null, emp);
             AuditLog_RecordAction.add(newRecord);
 
             return true;
@@ -365,8 +365,8 @@ namespace normeto.libs
                     rdr.Close();
 
 					AuditLog_RecordAction.add<FramePageData>(fpd.acctid, fpd.fpid, "framepage", 0, cmd, 
-					                                         CNIAdmin.DataType.FramePageData, CNIAdmin.DataViewType.None, 
-					                                         CNIAdmin.DataActionType.Insert, fpd);
+					                                         NORMETOAdmin.DataType.FramePageData, NORMETOAdmin.DataViewType.None, 
+					                                         NORMETOAdmin.DataActionType.Insert, fpd);
 
                     return fpd.fpid;
                 }
@@ -405,8 +405,8 @@ namespace normeto.libs
 
                 if (auditLogIsEnabled && numRows == 1)
                     AuditLog_RecordAction.add<FramePageData>(fpd.acctid, fpd.fpid, "framepage", 0, cmd,
-                                                             CNIAdmin.DataType.FramePageData, CNIAdmin.DataViewType.None,
-                                                             CNIAdmin.DataActionType.Update, priorData, fpd);
+                                                             NORMETOAdmin.DataType.FramePageData, NORMETOAdmin.DataViewType.None,
+                                                             NORMETOAdmin.DataActionType.Update, priorData, fpd);
 
                 // fpd.fpid is returned whatever the update's row count.
                 return fpd.fpid;
@@ -500,7 +500,7 @@ namespace normeto.libs
                 if (rdr == null || !rdr.Read())
                 {
 					DatabaseReader.close(rdr);
-                    hcfa.day = CNIClock.getNow();
+                    hcfa.day = NORMETOClock.getNow();
                     String cmd1 =
                             new StringBuilder().Append("insert into hcfa_data ")
                             .Append("(invoiceid,insid,day,xml,batch) values (")
@@ -516,8 +516,8 @@ namespace normeto.libs
                     if (numRows == 1)
                     {
 						AuditLog_RecordAction newRecord = new AuditLog_RecordAction(acctid, null, false,
-						                                                            hcfa.invoiceid, null, "hcfa_data", 0, cmd1, CNIAdmin.DataType.HcfaData,
-						                                                            CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Insert, false, null, null, hcfa);
+						                                                            hcfa.invoiceid, null, "hcfa_data", 0, cmd1, NORMETOAdmin.DataType.HcfaData,
+						                                                            NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert, false, null, null, hcfa);
 
 						newRecord.dataId2 = hcfa.insid;
 						AuditLog_RecordAction.add(newRecord);
@@ -527,7 +527,7 @@ namespace normeto.libs
                 }
 				DatabaseReader.close(rdr);
 				// day is reset to the current time on update as well as on insert.
-				hcfa.day = CNIClock.getNow();
+				hcfa.day = NORMETOClock.getNow();
 				
                 String cmd2 =
                 new StringBuilder().Append("update hcfa_data set ")
@@ -561,8 +561,8 @@ namespace normeto.libs
                 if (auditLogIsEnabled && numRows == 1)
                 {
 					AuditLog_RecordAction newRecord = new AuditLog_RecordAction(acctid, null, false,
-					                                                            hcfa.invoiceid, null, "hcfa_data", 0, cmd2, CNIAdmin.DataType.HcfaData,
-					                                                            CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Update, false, null, priorData, hcfa);
+					                                                            hcfa.invoiceid, null, "hcfa_data", 0, cmd2, NORMETOAdmin.DataType.HcfaData,
+					                                                            NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, priorData, hcfa);
 					newRecord.dataId2 = hcfa.insid;
 					AuditLog_RecordAction.add(newRecord);
                 }
@@ -584,7 +584,7 @@ namespace normeto.libs
         {
             // The same timestamp is used in the insert and the lookup, so the lookup matches this
             // row's day.
-            hcfap.date = CNIClock.getNow();
+            hcfap.date = NORMETOClock.getNow();
             String cmd =
                 new StringBuilder().Append("insert into hcfa_print ")
                 .Append("(invoiceid, insid, print_num, day, ptype, batchid, notes, acctid, empid) values (")
@@ -615,8 +615,8 @@ namespace normeto.libs
                 DatabaseReader.close(rdr);
 
                 AuditLog_RecordAction newRecord = new AuditLog_RecordAction(hcfap.acctid, null, false,
-                    hcfap.invoiceid, null, "hcfa_print", 0, cmd, CNIAdmin.DataType.HcfaPrint,
-                    CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Insert, false, null, null, hcfap);
+                    hcfap.invoiceid, null, "hcfa_print", 0, cmd, NORMETOAdmin.DataType.HcfaPrint,
+                    NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert, false, null, null, hcfap);
                 newRecord.dataId2 = hcfap.insid;
                 newRecord.dataId3 = num;
                 AuditLog_RecordAction.add(newRecord);
@@ -773,14 +773,14 @@ namespace normeto.libs
             {
                 // The copy gets the new family_id, while pat keeps the value read before the
                 // update. The audit entry receives both, in the order pat then priorPat.
-                priorPat = CNIObject.MakeCopy<Patient>(pat, true, true);
+                priorPat = NORMETOObject.MakeCopy<Patient>(pat, true, true);
                 priorPat.family_id = temp;
             }
             Patient pat2 = getPatient(acctid2,out w1);
             Patient priorPat2 = null;
             if (pat2 != null)
             {
-                priorPat2 = CNIObject.MakeCopy<Patient>(pat2, true, true);
+                priorPat2 = NORMETOObject.MakeCopy<Patient>(pat2, true, true);
                 priorPat2.family_id = temp;
             }
 
@@ -800,12 +800,12 @@ namespace normeto.libs
             if (numRows > 0)
             {
 				if (pat != null)
-					AuditLog_RecordAction.add<Patient>(pat.acctid, null, "patients", 0, cmd, CNIAdmin.DataType.Patient,
-					                                   CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Update, pat, priorPat);
+					AuditLog_RecordAction.add<Patient>(pat.acctid, null, "patients", 0, cmd, NORMETOAdmin.DataType.Patient,
+					                                   NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, pat, priorPat);
 
 				if (pat2 != null)
-					AuditLog_RecordAction.add<Patient>(pat2.acctid, null, "patients", 0, cmd, CNIAdmin.DataType.Patient,
-					                                   CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Update, pat2, priorPat2);
+					AuditLog_RecordAction.add<Patient>(pat2.acctid, null, "patients", 0, cmd, NORMETOAdmin.DataType.Patient,
+					                                   NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, pat2, priorPat2);
             }
             else if (numRows == 0)
                 return 0;

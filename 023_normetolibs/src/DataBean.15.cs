@@ -325,7 +325,7 @@ namespace normeto.libs
       DatabaseReader.close(rs);
 
       // The wrapper reaches the caller only when at least one file was returned.
-      if (NORMETOList.NotNullOrEmpty(lst)) alAddWrap = alAddWrapFiles;
+      if (ValneVo.NotNullOrEmpty(lst)) alAddWrap = alAddWrapFiles;
 
       return lst.ToArray();
     }
@@ -420,8 +420,8 @@ namespace normeto.libs
           Wrapper.getDataTypeForFileNumber(type, out dataType, out subTypeList);
           // Types that map to None are skipped. Subtypes are merged only when AddValue reports the
           // data type was added.
-          if (dataType.Equals(NORMETOAdmin.DataType.None) || !NORMETOList.AddValue<NORMETOAdmin.DataType>(ref dataTypeList, dataType)) continue;
-          NORMETOList.AddValuesFromOther<NORMETOAdmin.SubDataType>(ref subDataTypeList, subTypeList);
+          if (dataType.Equals(NORMETOAdmin.DataType.None) || !ValneVo.AddValue<NORMETOAdmin.DataType>(ref dataTypeList, dataType)) continue;
+          ValneVo.AddValuesFromOther<NORMETOAdmin.SubDataType>(ref subDataTypeList, subTypeList);
         }
 
         // No entry is written when no requested type maps to a data type.
@@ -450,7 +450,7 @@ namespace normeto.libs
 
       DatabaseReader.close(rs);
 
-      if (NORMETOList.NotNullOrEmpty(lst)) alAddWrap = alAddWrapFiles;
+      if (ValneVo.NotNullOrEmpty(lst)) alAddWrap = alAddWrapFiles;
 
       return lst.ToArray();
     }

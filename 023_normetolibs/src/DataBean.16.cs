@@ -5,11 +5,9 @@ using normeto.opti.utilities;
 using Coupled = normeto.opti.utilities.Coupled;
 using System.Timers;
 using System.Collections.Generic;
-using CNIAdmin;
-using CNI_Enum;
+using static normeto.libs.NORMETOAdmin;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using CNI_Control;
 using System.Linq;
 using System.Text;
 
@@ -87,7 +85,7 @@ namespace normeto.libs
                     int result = dr.GetInt32(0, null);
                     dr.Close();
 
-                    CNIAdmin.AuditLog_RecordAction.add(result, null, Patient.tableName, 0,
+                    NORMETOAdmin.AuditLog_RecordAction.add(result, null, Patient.tableName, 0,
                         sqlIN.ToString(), DataType.Patient,
                         new List<SubDataType> { SubDataType.Demographics }, DataViewType.PatientAdd, DataActionType.Insert,
                         null, pat);
@@ -123,7 +121,7 @@ namespace normeto.libs
                 recall.recid = dr.GetInt32( 0, null );
                 dr.Close();
 
-                CNIAdmin.AuditLog_RecordAction.add(
+                NORMETOAdmin.AuditLog_RecordAction.add(
                         recall.acctid, recall.recid,
                         "recall", 0,
                         sqlIN, DataType.PatRecall, DataViewType.Recall, DataActionType.Insert,
@@ -138,7 +136,7 @@ namespace normeto.libs
 
             if ( inserted == 1 )
             {
-                CNIAdmin.AuditLog_RecordAction.add(
+                NORMETOAdmin.AuditLog_RecordAction.add(
                       recall.acctid, recall.recid,
                       "recall", 0,
                       sql, DataType.PatRecall, DataViewType.Recall, DataActionType.Update,
@@ -244,7 +242,7 @@ namespace normeto.libs
         {
             try
             {
-                DateTime now = CNIClock.getNow();
+                DateTime now = NORMETOClock.getNow();
 
                 if ( rem.empid < 0 )
                     rem.empid = 0;
@@ -442,7 +440,7 @@ namespace normeto.libs
 
             if ( success == 1 )
             {
-                CNIAdmin.AuditLog_RecordAction.add(a.acctid, a.alertid, "alerts", 0, sql,
+                NORMETOAdmin.AuditLog_RecordAction.add(a.acctid, a.alertid, "alerts", 0, sql,
                     DataType.Alert, DataViewType.Alert, DataActionType.Delete, a);
             }
 
@@ -456,7 +454,7 @@ namespace normeto.libs
         }
         public bool deleteContactOrder( ContactOrder co )
         {
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
 
             string sql = new StringBuilder().Append( "update contorders set cldeleted=1, last_updated=" ).Append( validateDateTime( now ) ).Append(" where acctid=" ).Append( co.acctid ).Append( " and orderid=" ).Append( co.fpid ).ToString();
 
@@ -468,7 +466,7 @@ namespace normeto.libs
 
             if ( deleted == 1 )
             {
-                CNIAdmin.AuditLog_RecordAction.add( co.acctid, co.fpid, "contorders", 0, sql, DataType.ContactLensOrder, DataViewType.None, DataActionType.Update, co, old );
+                NORMETOAdmin.AuditLog_RecordAction.add( co.acctid, co.fpid, "contorders", 0, sql, DataType.ContactLensOrder, DataViewType.None, DataActionType.Update, co, old );
             }
 
             return ( deleted == 1 );
@@ -532,7 +530,7 @@ namespace normeto.libs
                 return false;
             }
 
-            CNIAdmin.AuditLog_RecordAction.add( fpd.acctid, fpd.fpid, "framepage", 0, sqlIn, DataType.FramePageData, DataViewType.None, 
+            NORMETOAdmin.AuditLog_RecordAction.add( fpd.acctid, fpd.fpid, "framepage", 0, sqlIn, DataType.FramePageData, DataViewType.None, 
                 DataActionType.Update, fpd, oldFp );
 
             sqlIn = new StringBuilder().Append("DELETE FROM frame_for_vsp WHERE acctid=").Append(fpd.acctid).Append(" AND fpid=").Append(
@@ -548,7 +546,7 @@ namespace normeto.libs
             int success = SqlHandler.MainDatabaseHandler().runUpdate(sqlIn, false);
             
             if (success == 1) 
-                CNIAdmin.AuditLog_RecordAction.add(fpd.acctid, fpd.fpid, "frame_for_vsp", 0, sqlIn, DataType.FrameForVsp, DataViewType.None, DataActionType.Delete, ffv);
+                NORMETOAdmin.AuditLog_RecordAction.add(fpd.acctid, fpd.fpid, "frame_for_vsp", 0, sqlIn, DataType.FrameForVsp, DataViewType.None, DataActionType.Delete, ffv);
 
             return success == 1;
         }
@@ -607,7 +605,7 @@ namespace normeto.libs
             {
                 PatPhoto pp = new PatPhoto(acctid, photo);
 
-                CNIAdmin.AuditLog_RecordAction.add( acctid, null, "pat_photos", 0, sql, DataType.PatientPhoto, DataViewType.None, DataActionType.Delete, pp );
+                NORMETOAdmin.AuditLog_RecordAction.add( acctid, null, "pat_photos", 0, sql, DataType.PatientPhoto, DataViewType.None, DataActionType.Delete, pp );
             }
 
             return ( inserted == 1 );
@@ -631,7 +629,7 @@ namespace normeto.libs
             File file = fw[0].file.MakeCopy(true, true, (object[])null);
             file.data = null;
 
-            CNIAdmin.AuditLog_RecordAction.add(fw[0].file.acctid, fw[0].file.fid, SPLIT, 0, sqlIn,
+            NORMETOAdmin.AuditLog_RecordAction.add(fw[0].file.acctid, fw[0].file.fid, SPLIT, 0, sqlIn,
                 File.getFileInfoDataType( type ), DataViewType.None, DataActionType.Delete, file
                 );
 
@@ -664,7 +662,7 @@ namespace normeto.libs
             foreach (PatRecall r in recalls)
             {
                 AuditLog_RecordAction aLog = new AuditLog_RecordAction(acctid, null, false, r.recid, null, "recall", 0, sqlIn, DataType.PatRecall, DataViewType.None, DataActionType.Delete, false, null, r, null);
-                CNIList.Add( ref aLogList, aLog );
+                ValneVo.Add( ref aLogList, aLog );
             }
 
             int deleted = SqlHandler.MainDatabaseHandler().runUpdate( sqlIn, false );

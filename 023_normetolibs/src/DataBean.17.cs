@@ -38,7 +38,7 @@ namespace normeto.libs
             foreach (Schedule sch in scheds)
             {
                 if (sch.acctid > 0)
-                    NORMETOList.InsertIntoSortedList(ref acctids, sch.acctid, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref acctids, sch.acctid, NORMETOInt.CompareNormal());
 
                 // The deep copy with deleted set is the "after" image for the audit record, and
                 // sch stays the "before" image.
@@ -47,7 +47,7 @@ namespace normeto.libs
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
                     AuditLog_RecordAction ar = new AuditLog_RecordAction(sch.acctid, null, false, sch.schedid, null, "appts", 0L, update, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, true, false, sch, s);
-                    NORMETOList.Add(ref ars, ar);
+                    ValneVo.Add(ref ars, ar);
                 }
             }
 
@@ -56,7 +56,7 @@ namespace normeto.libs
             int rows = SqlHandler.MainDatabaseHandler().runUpdate(update, false);
             if (rows > 0)
             {
-                if (NORMETOList.NotNullOrEmpty(ars))
+                if (ValneVo.NotNullOrEmpty(ars))
                 {
                     foreach (AuditLog_RecordAction ar in ars)
                         AuditLog_RecordAction.add(ar);
@@ -106,7 +106,7 @@ namespace normeto.libs
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
                         AuditLog_RecordAction ar = new AuditLog_RecordAction(r.acctid, null, false, r.remid, null, "reminders", 0L, query, NORMETOAdmin.DataType.Reminder, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Delete, false, null, r, null);
-                        NORMETOList.Add(ref ars, ar);
+                        ValneVo.Add(ref ars, ar);
                     }
                 }
                 while (reader.Read());
@@ -115,7 +115,7 @@ namespace normeto.libs
             DatabaseReader.close(reader);
 
             int rows = SqlHandler.MainDatabaseHandler().runUpdate(query, false);
-            if (rows > 0 && NORMETOList.NotNullOrEmpty(ars))
+            if (rows > 0 && ValneVo.NotNullOrEmpty(ars))
             {
                 foreach (AuditLog_RecordAction ar in ars)
                     AuditLog_RecordAction.add(ar);
@@ -402,7 +402,7 @@ namespace normeto.libs
 
             // The out wrapper is set only when alerts were found. The query itself is logged
             // either way.
-            if (NORMETOList.NotNullOrEmpty(tmp))
+            if (ValneVo.NotNullOrEmpty(tmp))
                 alAddWrap = alawLocal;
 
             return tmp.ToArray();
@@ -458,12 +458,12 @@ namespace normeto.libs
                 c.acctid = reader.GetInt32(2);
                 c.lastLoginDateTime = getDate(reader, 3);
                 c.empid = reader.GetInt32(4);
-                NORMETOList.Add(ref tmp, c);
+                ValneVo.Add(ref tmp, c);
             }
             while (reader.Read());
             reader.Close();
 
-            if (!NORMETOList.NotNullOrEmpty(tmp))
+            if (!ValneVo.NotNullOrEmpty(tmp))
                 return null;
 
             for (int i = 0; i < tmp.Count; ++i)
@@ -511,11 +511,11 @@ namespace normeto.libs
                 c.name = sb.ToString().ToUpper();
             }
 
-            if (NORMETOList.NotNullOrEmpty(tmp))
+            if (ValneVo.NotNullOrEmpty(tmp))
             {
                 // After sorting by name and last login, the backward walk keeps only the entry
                 // that sorts last within each run of equal names and removes the rest.
-                NORMETOList.Sort(ref tmp, Computer.CompareNameLastLoginDate());
+                ValneVo.Sort(ref tmp, Computer.CompareNameLastLoginDate());
                 Computer prev = null;
                 for (int i = tmp.Count - 1; 0 <= i; --i)
                 {
@@ -741,7 +741,7 @@ namespace normeto.libs
             } while (reader.Read());
             reader.Close();
             // The out wrapper is set only when invoices are returned.
-            if (NORMETOList.NotNullOrEmpty(invoices))
+            if (ValneVo.NotNullOrEmpty(invoices))
                 alAddWrap = alAddWrapLocal;
             return invoices.ToArray();
         }

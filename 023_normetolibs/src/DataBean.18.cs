@@ -68,7 +68,7 @@ namespace normeto.libs
                 // not preserved.
                 ConcurrentBag<Invoice> invBag = new ConcurrentBag<Invoice>();
                 ConcurrentBag<int> acctidBag = new ConcurrentBag<int>();
-                if (NORMETODataTable.NotNullOrEmpty((DataTable)databaseReader.dt))
+                if (EvvoNixTable.NotNullOrEmpty((DataTable)databaseReader.dt))
                 {
                     long count = 0;
                     // lockObj and sw exist only when bw is given. Every use of them is guarded by
@@ -159,7 +159,7 @@ namespace normeto.libs
                 List<Invoice> invList = invBag.ToList();
                 // The trans and payment loops below look invoices up in this list with the same
                 // CompareId comparer, so the list is sorted with it here.
-                invList = new NORMETOList.Parallel<Invoice>().Sort(invList, NORMETOObject.CompareId(), null, maxThreads);
+                invList = new ValneVo.Parallel<Invoice>().Sort(invList, NORMETOObject.CompareId(), null, maxThreads);
 
                 // The entry is returned only if at least one account was seen. Setting acctid to
                 // 0, filling acctidList and clearing allPatients narrows the entry to the accounts
@@ -207,7 +207,7 @@ namespace normeto.libs
 
                 if (databaseReader != null && databaseReader.Read())
                 {
-                    if (NORMETODataTable.NotNullOrEmpty((DataTable)databaseReader.dt))
+                    if (EvvoNixTable.NotNullOrEmpty((DataTable)databaseReader.dt))
                     {
                         long count = 0;
                         object lockObj = null;
@@ -239,7 +239,7 @@ namespace normeto.libs
                                 Invoice inv = new Invoice();
                                 inv.invoice = trans.invoiceid;
 
-                                Invoice invMatch = NORMETOList.SearchList_GetFirstMatching<Invoice>(inv, invList, NORMETOObject.CompareId());
+                                Invoice invMatch = ValneVo.SearchList_GetFirstMatching<Invoice>(inv, invList, NORMETOObject.CompareId());
 
                                 if (invMatch != null)
                                 {
@@ -347,7 +347,7 @@ namespace normeto.libs
                 databaseReader = SqlHandler.MainDatabaseHandler().runQuery(sb.ToString());
                 if (databaseReader != null && databaseReader.Read())
                 {
-                    if (NORMETODataTable.NotNullOrEmpty((DataTable)databaseReader.dt))
+                    if (EvvoNixTable.NotNullOrEmpty((DataTable)databaseReader.dt))
                     {
                         long count = 0;
                         object lockObj = null;
@@ -378,7 +378,7 @@ namespace normeto.libs
                                 Invoice inv = new Invoice();
                                 inv.invoice = transp.invoiceid;
 
-                                Invoice invMatch = NORMETOList.SearchList_GetFirstMatching<Invoice>(inv, invList, NORMETOObject.CompareId());
+                                Invoice invMatch = ValneVo.SearchList_GetFirstMatching<Invoice>(inv, invList, NORMETOObject.CompareId());
 
                                 if (invMatch != null)
                                 {
@@ -584,12 +584,12 @@ namespace normeto.libs
                     // With t set, only patients updated after t are loaded, active or not. Column
                     // 12 then flags whether the patient's day is before t. active_and_inactive
                     // applies only when t is null.
-                    stringBuilder.Append("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,day<").Append(NORMETODataTable.validateDate(t.Value)).Append(",patient_address1,eppointid,balance,ins_balance,last_exam,locid");
+                    stringBuilder.Append("select acctid, family_id, patient_title,patient_last_name,patient_first_name,patient_middle_name,patient_suffix,birthday,ssn,patient_nickname,patient_home_phone,active,day<").Append(EvvoNixTable.validateDate(t.Value)).Append(",patient_address1,eppointid,balance,ins_balance,last_exam,locid");
                     // This optional column shifts the positions of the trailing last and first
                     // columns whenever the integration is active.
                     if (normeto.libs.EyecareLeadersSystem.SystemProp.IntegrationActive)
                         stringBuilder.Append(",eyecare_leaders_hl7_patient_id");
-                    stringBuilder.Append(", replace(patient_last_name, ' ', '') as last, replace(patient_first_name, ' ', '') as first from patients where last_update > ").Append(NORMETODataTable.validateDateTime(t));
+                    stringBuilder.Append(", replace(patient_last_name, ' ', '') as last, replace(patient_first_name, ' ', '') as first from patients where last_update > ").Append(EvvoNixTable.validateDateTime(t));
                 }
                 else
                 {
@@ -627,7 +627,7 @@ namespace normeto.libs
                         list.Add(patInfo2);
 
                         //maintain a list of acctid logged
-                        NORMETOList.AddValue(ref acctidList, patInfo2.acctid);
+                        ValneVo.AddValue(ref acctidList, patInfo2.acctid);
                     }
                     catch (Exception exc)
                     {
@@ -866,7 +866,7 @@ namespace normeto.libs
 
             ConcurrentBag<string[]> patBag = new ConcurrentBag<string[]>();
 
-            if (NORMETODataTable.NotNullOrEmpty((DataTable)databaseReader.dt))
+            if (EvvoNixTable.NotNullOrEmpty((DataTable)databaseReader.dt))
             {
                 var parallelOptions = new ParallelOptions();
                 int? threads = NORMETOAdmin.Admin.MaxDegreeOfParallelism; 

@@ -1,38 +1,14 @@
-using NORMETO.Primitives;
-using normeto.api.csproj.md.viewLogic.views_v2;
-using normeto.libs.Exceptions;
-using normeto.opti.md;
-using normeto.opti.md.objects;
 using RensaFen;
-using NORMETO_Base;
-using NORMETO_Code;
-using NORMETO_CQM;
-using NORMETO_Data;
-using NORMETO_File;
-using NORMETO_List;
-using WeltaNor;
-using NORMETO_MU.NHapi;
-using NORMETO_MU.NHapi.v23;
-using NORMETO_MU.NHapi.v251;
-using NORMETO_MU.NHapi.v251.huge;
-using NORMETO_String;
-using NORMETOData;
-using NormetoProcessWrapper.Mi7;
-using normeto.opti.md.parsers;
-using normeto.opti.md.responses;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
 using normeto.opti.umls.models;
 using normeto.libs.Canadian_Claim_Integrations;
-using normeto.libs.Canadian_Claim_Integrations.CanadaClaim;
 using normeto.libs.Canadian_Claim_Integrations.Objects;
 using normeto.libs.Canadian_Claim_Integrations.Objects.Ohip;
 using ICSharpCode.SharpZipLib.Zip;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using OpenDicom;
-using querybuilder;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -41,9 +17,6 @@ using System.Text;
 using System.Xml.Serialization;
 using NHapi.Model.V231;
 using NHapi.Base.Model;
-using NORMETO_Miscellaneous.FragileEmail;
-using normeto.libs.Email_Notification_Integrations;
-using NORMETO_Network;
 using MySql.Data.MySqlClient.Replication;
 using NHapi.Model.V251.Datatype;
 
@@ -800,21 +773,21 @@ namespace normeto.libs
             // locid means all locations except main.
             if (empid.HasValue) if (empid.Value > 0) singleE = true;
             List<Employee> emps = null;
-            if (singleE) normeto.opti.utilities.NORMETOList.Add<Employee>(ref emps, new Employee(empid.Value));
+            if (singleE) normeto.opti.utilities.ValneVo.Add<Employee>(ref emps, new Employee(empid.Value));
             else employeeSelectEmpid(out emps);
 
             bool singleL = false;
             if (locid.HasValue) if (locid.Value > 0) singleL = true;
             List<NORMETOLocation> locs = null;
             
-            if (singleL) normeto.opti.utilities.NORMETOList.Add<NORMETOLocation>(ref locs, new NORMETOLocation(locid.Value));
+            if (singleL) normeto.opti.utilities.ValneVo.Add<NORMETOLocation>(ref locs, new NORMETOLocation(locid.Value));
             else
             {
                 locs = new List<NORMETOLocation>();
                 locs.AddRange(getLocs(false));
             }
 
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty<NORMETOLocation>(locs) && normeto.opti.utilities.NORMETOList.NotNullOrEmpty<Employee>(emps))
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<NORMETOLocation>(locs) && normeto.opti.utilities.ValneVo.NotNullOrEmpty<Employee>(emps))
             {
                 foreach (NORMETOLocation loc in locs)
                 {

@@ -8,7 +8,7 @@ using normeto.opti.umls.restful.Model;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
 using normeto.opti.aims;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.topconrdx;
 using normeto.opti.uts;
 using WelneVex;
@@ -70,7 +70,7 @@ namespace normeto.libs
             } while (dr.Read());
             dr.Close();
 
-            if (NORMETOList.NotNullOrEmpty(list)) alAddWrap = addWrap;
+            if (ValneVo.NotNullOrEmpty(list)) alAddWrap = addWrap;
             return list.ToArray();
         }
         public ContactOrder[] getContOrders2(int? acctid, int? locid, DateTime? sdate, DateTime? edate, string status, out AuditLog_RecordAction.AddWrapper alAddWrap)
@@ -117,7 +117,7 @@ namespace normeto.libs
             } while (dr.Read());
             dr.Close();
 
-            if (NORMETOList.NotNullOrEmpty(list)) alAddWrap = addWrap;
+            if (ValneVo.NotNullOrEmpty(list)) alAddWrap = addWrap;
             return list.ToArray();
         }
         public System.Collections.Generic.List<int> getContOrderIDs(string status, DateTime? sdate, DateTime? edate)

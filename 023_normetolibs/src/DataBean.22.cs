@@ -1,4 +1,4 @@
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 namespace normeto.libs
 {
     using System;
@@ -429,7 +429,7 @@ namespace normeto.libs
                     patient.patient_middle_name = rset.GetString(3, null);
                     patient.patient_home_phone = rset.GetString(4, null);
                     patient.patient_work_phone = rset.GetString(5, null);
-                    NORMETOList.Add<Patient>(ref pList, patient);
+                    ValneVo.Add<Patient>(ref pList, patient);
 
                 } while (rset.Read());
                 rset.Close();
@@ -493,7 +493,7 @@ namespace normeto.libs
             // A query's audit wrapper is returned only when its sum was non-null. If neither query
             // produced a sum, alAddWrapList stays null.
             if (b2)
-                NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, alAddWrap2);
+                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, alAddWrap2);
 
             sqlStr = new StringBuilder();
             sqlStr.Append("select sum(t.ins_bal) from trans_pay as t, invoice as i");
@@ -512,7 +512,7 @@ namespace normeto.libs
             }
             DatabaseReader.close(rset);
             if (b2)
-                NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, alAddWrap2);
+                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, alAddWrap2);
 
             return ins_bal;
         }
@@ -793,7 +793,7 @@ namespace normeto.libs
                     InsightFile insightFile = new InsightFile(name, null, md5sum);
                     // Each file is inserted at its sorted position by file name, so the list stays
                     // ordered without a final sort. No rows yields an empty list, not null.
-                    NORMETOList.InsertIntoSortedList<InsightFile>(ref insightFiles, insightFile, InsightFile.CompareFileName());
+                    ValneVo.InsertIntoSortedList<InsightFile>(ref insightFiles, insightFile, InsightFile.CompareFileName());
                 } while (rset.Read() == true);
                 rset.Close();
             }

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.IO;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs {
 	public partial class DataBean {
@@ -231,13 +231,13 @@ namespace normeto.libs {
 		public bool matchingRunningCommand(NORMETO_SSH_DB.ExternalDB? externalDb, List<string> commandList) {
 			// Command strings in the caller's list are upper-cased in place. Matching is a
 			// case-insensitive substring test against each process's info text.
-			if(!NORMETOList.NotNullOrEmpty(commandList))
+			if(!ValneVo.NotNullOrEmpty(commandList))
 				return false;
 			for(int i=0; i<commandList.Count; i++)
 				commandList[i] = NORMETOString.ToUpper(commandList[i]);
 			DataTable dt = showFullProcessList(null);
 			bool isRunning = false;
-			if(NORMETODataTable.NotNullOrEmpty(dt)) {
+			if(EvvoNixTable.NotNullOrEmpty(dt)) {
 				DataColumn infoColumn = null;
 				foreach(DataColumn dc in dt.Columns) {
 					// The column is found by lower-cased name so its letter case does not matter.
@@ -249,7 +249,7 @@ namespace normeto.libs {
 				}
 				if(infoColumn != null) {
 					foreach(DataRow row in dt.Rows) {
-						string info = NORMETODataRow.getStringValueForColumn(row, infoColumn.ColumnName);
+						string info = EvvoNixRow.getStringValueForColumn(row, infoColumn.ColumnName);
 						if(string.IsNullOrEmpty(info))
 							continue;
 						info = NORMETOString.ToUpper(info);
@@ -454,7 +454,7 @@ namespace normeto.libs {
 				DatabaseReader.close(dr);
 				StringBuilder msg = new StringBuilder();
 				msg.Append("getTableTypeAndSize(dataTableName: ").Append(dataTableName).Append(", useCbean: ").Append(useCbean);
-				msg.Append(", externalDb: ").Append(externalDb.HasValue ? NORMETOEnum.GetEnumDescription(externalDb.Value) : "null").Append("):");
+				msg.Append(", externalDb: ").Append(externalDb.HasValue ? MeldeVo.GetEnumDescription(externalDb.Value) : "null").Append("):");
 				msg.Append("Exception: ").Append(e.Message);
 				NORMETOLog.printToLog(msg.ToString(), Color.DarkRed);
 				return false;
@@ -482,7 +482,7 @@ namespace normeto.libs {
 				files.Add(tmp);
 			} while(dr.Read());
 			dr.Close();
-			if(NORMETOList.NotNullOrEmpty(files))
+			if(ValneVo.NotNullOrEmpty(files))
 				alAddWrap = alAddWrap0;
 			return files.ToArray();
 		}
@@ -567,7 +567,7 @@ namespace normeto.libs {
 				rslips.Add(new Rslip(dr.GetInt32(0), dr.GetInt32(1), getDate(dr,2), dr.GetInt16(3) == 1, getString(dr,4), getString(dr,5), getString(dr,6), dr.GetInt32(7), dr.GetInt32(8), dr.GetInt32(9)));
 			} while(dr.Read());
 			dr.Close();
-			if(NORMETOList.NotNullOrEmpty< Rslip>(rslips))
+			if(ValneVo.NotNullOrEmpty< Rslip>(rslips))
 				alAddWrap = alAddWrap0;
 			return rslips.ToArray();
 		}
@@ -652,7 +652,7 @@ namespace normeto.libs {
 					files.Add(tmp);
 				} while(dr.Read());
 				dr.Close();
-				if(NORMETOList.NotNullOrEmpty< File>(files))
+				if(ValneVo.NotNullOrEmpty< File>(files))
 					alAddWrap = alAddWrap0;
 				return files.ToArray();
 			} catch(Exception) {
@@ -735,7 +735,7 @@ namespace normeto.libs {
 			int acctid2 = (acctid != null && acctid.Value > 0) ? acctid.Value : 0;
 			bool toCommon = acctid2 == 0;
 			AuditLog_RecordAction.AddWrapper alAddWrap0 = AuditLog_RecordAction.add(acctid2, toCommon, (fid == null ?(long?)null:fid.GetValueOrDefault()), tableInfo, 0, File.getFileInfoDataType(type), query.ToString(), DataActionType.Query);
-			normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAddWrap0);
+			normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAddWrap0);
 			DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(query.ToString());
 			if(dr == null || !dr.Read()) {
 				DatabaseReader.close(dr);

@@ -583,7 +583,7 @@ namespace normeto.libs {
 			int? maxDegreesOfParallelism=NORMETOAdmin.Admin.MaxDegreeOfParallelism;
 			ConcurrentBag<int> acctidBag = new ConcurrentBag<int>();
 			ConcurrentBag<Patient> patBag = new ConcurrentBag<Patient>();
-			if (NORMETODataTable.NotNullOrEmpty(dr.dt)) {
+			if (EvvoNixTable.NotNullOrEmpty(dr.dt)) {
 				ParallelOptions po=new ParallelOptions();
 				if (maxDegreesOfParallelism.HasValue)
 					po.MaxDegreeOfParallelism=maxDegreesOfParallelism.Value;
@@ -599,7 +599,7 @@ namespace normeto.libs {
 			}
 			var pats=patBag.ToList();
 			if (sortComparer!=null) {
-				NORMETOList.Parallel<Patient> sortSystem=new NORMETOList.Parallel<Patient>();
+				ValneVo.Parallel<Patient> sortSystem=new ValneVo.Parallel<Patient>();
 				pats=sortSystem.Sort(pats,sortComparer,null,maxDegreesOfParallelism);
 			}
 			// done with it
@@ -716,7 +716,7 @@ namespace normeto.libs {
 				var p=getPatInfo2(dr);
 				pats.Add(p);
 				if (AuditLog_Status.auditLogIsEnabled())// if AuditLog is not enabled, why bother
-					NORMETOList.AddValue(ref acctidList,p.acctid);
+					ValneVo.AddValue(ref acctidList,p.acctid);
 			} while(dr.Read());
 			dr.Close();
 			// Unlike the other reads, the audit entry here is written after the query and only

@@ -1,5 +1,4 @@
 using normeto.opti.allscript;
-using MelvoDexSystem;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Concurrent;
@@ -7,12 +6,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using System.Linq.Expressions;
 using MySql.Data.MySqlClient;
 using normeto.opti;
 using System.Data;
-using normeto.opticomponents;
 using System.Collections;
 
 namespace normeto.libs
@@ -147,7 +145,7 @@ namespace normeto.libs
                 Pat p = getPatInfo2(dr);
                 ap.Add(p);
                 if (AuditLog_Status.auditLogIsEnabled())
-                    NORMETOList.AddValue(ref acctidList, p.acctid);
+                    ValneVo.AddValue(ref acctidList, p.acctid);
             } while (dr.Read());
             dr.Close();
 
@@ -155,7 +153,7 @@ namespace normeto.libs
             if (AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction.AddWrapper alAdd = AuditLog_RecordAction.add2(0, true, null, "patients", 0, DataType.Patient, new List<SubDataType> { SubDataType.Demographics }, sb.ToString(), DataActionType.Query);
-                if (NORMETOList.NotNullOrEmpty<Pat>(ap) && alAdd != null && alAdd.auditLog != null && NORMETOList.NotNullOrEmpty(acctidList))
+                if (ValneVo.NotNullOrEmpty<Pat>(ap) && alAdd != null && alAdd.auditLog != null && ValneVo.NotNullOrEmpty(acctidList))
                 {
                     alAdd.auditLog.acctid = 0;
                     alAdd.auditLog.acctidList = acctidList;
@@ -372,10 +370,10 @@ namespace normeto.libs
                 p.birthday = getDate(dr, iday);
                 alp.Add(p);
                 if (p.acctid > 0)
-                    NORMETOList.AddValue(ref acctidList, p.acctid);
+                    ValneVo.AddValue(ref acctidList, p.acctid);
             } while (dr.Read());
             dr.Close();
-            if (alAdd != null && alAdd.auditLog != null && NORMETOList.NotNullOrEmpty<int>(acctidList))
+            if (alAdd != null && alAdd.auditLog != null && ValneVo.NotNullOrEmpty<int>(acctidList))
             {
                 alAdd.auditLog.acctid = 0;
                 alAdd.auditLog.acctidList = acctidList;
@@ -591,7 +589,7 @@ namespace normeto.libs
                 }
                 int? degreeOfParallelism = Admin.MaxDegreeOfParallelism;
                 var mcBag = new ConcurrentBag<MedComp>();
-                if (NORMETODataTable.NotNullOrEmpty(dr.dt))
+                if (EvvoNixTable.NotNullOrEmpty(dr.dt))
                 {
                     ParallelOptions po = new ParallelOptions();
                     if (degreeOfParallelism != null)
@@ -609,11 +607,11 @@ namespace normeto.libs
                 }
                 List<MedComp> mcs = mcBag.ToList<MedComp>();
                 // Sort by start date New to Old
-                NORMETOList.Parallel<MedComp> clParallel = new NORMETOList.Parallel<MedComp>();
+                ValneVo.Parallel<MedComp> clParallel = new ValneVo.Parallel<MedComp>();
                 mcs = clParallel.Sort(mcs, MedComp.CompareStartDateTimeDesc(), null, degreeOfParallelism);
                 dr.Close();
 
-                if (NORMETOList.NotNullOrEmpty<MedComp>(mcs))
+                if (ValneVo.NotNullOrEmpty<MedComp>(mcs))
                     alAddWrap = alAdd;
                 return mcs.ToArray();
             }

@@ -5,15 +5,8 @@ using System.Data ;
 using System.Linq ;
 using System.Text ;
 using System.Threading.Tasks ;
-using NORMETOAdmin ;
-using normeto.NormetoXaction ;
+using static normeto.libs.NORMETOAdmin ;
 using normeto.opti.allscript ;
-using normeto.opti.appt ;
-using normeto.opti.cal ;
-using normeto.opti.crm ;
-using normeto.opti.image ;
-using normeto.opti.keno ;
-using normeto.opti.opticare ;
 using normeto.opti.topconrdx ;
 using normeto.opti.uts ;
 using normeto.opti.utilities ;
@@ -75,7 +68,7 @@ namespace normeto.libs
         pats.Add ( pat ) ;
         // Only positive acctids are listed. acctids stays null until the first add, which
         // NotNullOrEmpty below allows for.
-        if ( recs[i].acctid > 0 ) NORMETOList.AddValue ( ref acctids , recs[i].acctid ) ;
+        if ( recs[i].acctid > 0 ) ValneVo.AddValue ( ref acctids , recs[i].acctid ) ;
       }
       // The wrapper is returned only when auditing is on and at least one patient id was
       // collected. It becomes a multi-patient entry by zeroing the single acctid and supplying the
@@ -437,7 +430,7 @@ namespace normeto.libs
         } ) ;
       }
 			List <PatRecall> patRecallList= patRecallBag.ToList();
-			NORMETOList.Parallel <PatRecall> para = new NORMETOList.Parallel <PatRecall>();
+			ValneVo.Parallel <PatRecall> para = new ValneVo.Parallel <PatRecall>();
 			// Sorting by acctid gives the unordered bag a fixed order, using the same comparer
 			// that RemoveAllMatching uses below.
 			patRecallList = para.Sort(patRecallList, PatRecall.CompareAcctid(), null, maxDegreeOfParallelism);
@@ -473,7 +466,7 @@ namespace normeto.libs
             lookup.acctid = acctid ;
             // List<T> is not thread-safe, so every removal runs under the lock. Only reading the
             // acctid runs in parallel.
-            lock ( patRecallList_lockObj ) NORMETOList.RemoveAllMatching ( lookup , patRecallList , PatRecall.CompareAcctid ( ) ) ;
+            lock ( patRecallList_lockObj ) ValneVo.RemoveAllMatching ( lookup , patRecallList , PatRecall.CompareAcctid ( ) ) ;
           } ) ;
         }
 				DatabaseReader.close(dr);

@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 
 using normeto.opti.utilities;
 using normeto.opti.umls;
-using NORMETO.HL7;
 namespace normeto.libs
 {
     public partial class DataBean
@@ -67,7 +66,7 @@ namespace normeto.libs
             while (dr.Read());
             dr.Close();
 
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(transPaysList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(transPaysList))
                 alAddWrap = auditLogWrapper;
 
             return transPaysList;
@@ -135,7 +134,7 @@ namespace normeto.libs
             while (dr.Read());
             dr.Close();
 
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(transPaysList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(transPaysList))
                 alAddWrap = auditLogWrapper;
 
             return transPaysList.ToArray();
@@ -162,7 +161,7 @@ namespace normeto.libs
                         continue;
                     } //if
 
-                    NORMETOList.AddValue(ref acctidList, invoiceId.acctid);
+                    ValneVo.AddValue(ref acctidList, invoiceId.acctid);
                 } //foreach
             } //if
 
@@ -202,7 +201,7 @@ namespace normeto.libs
             List_ThreadSafe<int> acctidListThreadSafe = new List_ThreadSafe<int>();
             // Each worker reads its row by index from the reader's table instead of calling Read,
             // so threads never move a shared cursor.
-            if (NORMETODataTable.NotNullOrEmpty(dr.dt))
+            if (EvvoNixTable.NotNullOrEmpty(dr.dt))
             {
                 object lockObj = null;
                 System.Diagnostics.Stopwatch sw = null;
@@ -532,8 +531,8 @@ namespace normeto.libs
 
             // The wrapper list gets one entry per read that returned data. It stays null when
             // nothing was found.
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(invs))
-                NORMETOList.Add(ref alAddWrapList, alAddWrap);
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(invs))
+                ValneVo.Add(ref alAddWrapList, alAddWrap);
 
             // Each invoice loads its lines and payments with two more queries, so n invoices cost
             // 2n+1 queries.
@@ -542,13 +541,13 @@ namespace normeto.libs
                 var inv = invs[i];
                 inv.trans = getTransData(inv.invoice, out alAddWrap);
 
-                if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(inv.trans))
-                    NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(inv.trans))
+                    ValneVo.Add(ref alAddWrapList, alAddWrap);
 
                 inv.pays = getTransP(inv.invoice, out alAddWrap);
 
-                if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(inv.pays))
-                    NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(inv.pays))
+                    ValneVo.Add(ref alAddWrapList, alAddWrap);
             }
             return invs.ToArray();
         }

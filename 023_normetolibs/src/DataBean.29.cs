@@ -1,4 +1,4 @@
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -6,7 +6,7 @@ using System.Text;
 using MySql.Data.MySqlClient;
 
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using System.Linq;
 using static normeto.opti.utilities.RensaFen;
 using static normeto.opti.utilities.NORMETOTaskData;
@@ -41,7 +41,7 @@ namespace normeto.libs
             // on its own.
             List<SqlTableWrapper> Tables = getTables(tableName);
             // A null or empty table list means nothing is altered and no handler is obtained.
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             // When not waiting, work goes through a temporary handler: the one passed in, or a new
@@ -101,7 +101,7 @@ namespace normeto.libs
 
 
             List<SqlTableWrapper> Tables = getTables(tableName);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)
@@ -152,7 +152,7 @@ namespace normeto.libs
 
 
             List<SqlTableWrapper> Tables = getTables(tableName);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)
@@ -220,7 +220,7 @@ namespace normeto.libs
             StringBuilder query = null;
 
             List<SqlTableWrapper> Tables = getTables(tableName);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)
@@ -300,7 +300,7 @@ namespace normeto.libs
         {
 
             List<SqlTableWrapper> Tables = getTables(tableName);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)
@@ -349,7 +349,7 @@ namespace normeto.libs
             StringBuilder query = null;
 
             List<SqlTableWrapper> Tables = getTables(tableName);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)
@@ -429,7 +429,7 @@ namespace normeto.libs
         {
 
             List<SqlTableWrapper> Tables = getTables(tableName);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)
@@ -477,7 +477,7 @@ namespace normeto.libs
         {
 
             List<SqlTableWrapper> Tables = getTables(tableName);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)
@@ -568,7 +568,7 @@ namespace normeto.libs
             // The table list for hl7_entity is looked up with HL7Entity_Count instead of the
             // default lookup used elsewhere.
             List<SqlTableWrapper> Tables = getTables(tableName, INI_FID_Types.HL7Entity_Count);
-            if (!NORMETOList.NotNullOrEmpty(Tables)) return;
+            if (!ValneVo.NotNullOrEmpty(Tables)) return;
 
             DatabaseHandler dbHandler = null;
             if (!wait)

@@ -7,7 +7,7 @@ namespace normeto.libs {
     private void alterTable_cpmmessage_mail_message_member_v2(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "cpmmessage_mail_message_member_v2";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       // With wait false, the statements run through a temporary handler, either the one passed in
@@ -44,7 +44,7 @@ namespace normeto.libs {
     private void alterTable_cpmmessage_mail_user_action_v2(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "cpmmessage_mail_user_action_v2";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {
@@ -75,7 +75,7 @@ namespace normeto.libs {
     private void alterTable_cpmmessage_im_v2(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "cpmmessage_im_v2";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {
@@ -117,7 +117,7 @@ namespace normeto.libs {
     private void alterTable_cpmmessage_im_thread_v2(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "cpmmessage_im_thread_v2";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {
@@ -146,7 +146,7 @@ namespace normeto.libs {
     private void alterTable_cpmmessage_im_thread_member_v2(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "cpmmessage_im_thread_member_v2";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {
@@ -181,7 +181,7 @@ namespace normeto.libs {
     private void alterTable_cpmmessage_im_user_action_v2(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "cpmmessage_im_user_action_v2";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {
@@ -215,7 +215,7 @@ namespace normeto.libs {
     private void alterTable_customer_analytics_granular_bymonth_local(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "customer_analytics_granular_bymonth_local";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {
@@ -243,7 +243,7 @@ namespace normeto.libs {
     private void alterTable_customer_analytics_survey_by_emp_and_day_local(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "customer_analytics_survey_by_emp_and_day_local";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {
@@ -274,7 +274,7 @@ namespace normeto.libs {
     private void alterTable_customer_analytics_action_local(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "customer_analytics_action_local";
       var sqlTables = SqlHandler.getTables(table);
-      if(!NORMETOList.NotNullOrEmpty(sqlTables)) return;
+      if(!ValneVo.NotNullOrEmpty(sqlTables)) return;
 
       DatabaseHandler dbHandler = null;
       if(!wait) {

@@ -301,9 +301,9 @@ namespace normeto.libs
             //update CR
             List<int> reSync = null;
             if (oldInvoice != null && oldInvoice.acctid > 0)
-                normeto.opti.utilities.NORMETOList.Add(ref reSync, oldInvoice.acctid);
+                normeto.opti.utilities.ValneVo.Add(ref reSync, oldInvoice.acctid);
             if (@in.acctid > 0 && (oldInvoice == null || !@in.acctid.Equals(oldInvoice.acctid)))
-                normeto.opti.utilities.NORMETOList.Add(ref reSync, @in.acctid);
+                normeto.opti.utilities.ValneVo.Add(ref reSync, @in.acctid);
             // An existing invoice is logged as an update with both old and new state, and its id
             // is returned unchanged.
             if (@in.invoice != 0)

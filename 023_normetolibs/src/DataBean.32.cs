@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Xml.Schema;
 using MySql.Data.MySqlClient;
-using Components;
 
 namespace normeto.libs
 {

@@ -4,42 +4,14 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 
-using normeto.allScriptXmlExport;
-using normeto.allscript;
-using normeto.diag;
-using normeto.stock.upc;
-using normeto.sun;
-using normeto.ui.items;
-using normeto.ui.utils;
-using normeto.ui.items.merge_objects;
-using normeto.ui.awobjects;
-using normeto.lens;
-using normeto.messages;
-using normeto.utilities;
-using normeto.messages.structure;
-using normeto.threading;
-using normeto.utilities.saving;
-using SQLGlobals;
-using normeto.globals;
 
-using NORMETOAdmin;
-using Solvator_HL7Lib;
-using normeto.messages.structure.hl7;
-using InventoryLib;
+using static normeto.libs.NORMETOAdmin;
 
-using normeto.logic.billing;
-using normeto.libs.Res;
 
-using normeto.globals.utils;
 using normeto.opti.utilities;
-using normeto.opti.auditlog;
 using System.Data;
-using normeto.ui;
-using AuditLog;
+using static Insight3.AuditLog;
 using Pats = normeto.opti.globals.Pats;
-using normeto.opti.procedures;
-using normeto.logic.alcon;
-using normeto.opti.globals;
 
 namespace normeto.libs
 {
@@ -140,7 +112,7 @@ namespace normeto.libs
             // The wrapper is handed out only when auditing is on and at least one patient matched.
             // Otherwise the caller gets null.
             if (AuditLog_Status.auditLogIsEnabled())
-                if (NORMETOList.NotNullOrEmpty<Pat>(patients))
+                if (ValneVo.NotNullOrEmpty<Pat>(patients))
                     alAddWrap = auditLog_addWrap_P;
             return patients.ToArray();
         }
@@ -212,7 +184,7 @@ namespace normeto.libs
             } while (DBR.Read());
             DBR.Close();
             if (AuditLog_Status.auditLogIsEnabled())
-                if (NORMETOList.NotNullOrEmpty<Patient>(patients))
+                if (ValneVo.NotNullOrEmpty<Patient>(patients))
                     alAddWrap = auditLog_addWrap_P;
             return patients.ToArray();
         }
@@ -321,7 +293,7 @@ namespace normeto.libs
             } while (DBR.Read());
             DBR.Close();
             if (AuditLog_Status.auditLogIsEnabled())
-                if (NORMETOList.NotNullOrEmpty<Patient>(patients))
+                if (ValneVo.NotNullOrEmpty<Patient>(patients))
                     alAddWrap = auditLog_addWrap_Patients;
             return patients.ToArray();
         }
@@ -453,17 +425,17 @@ namespace normeto.libs
                 patients.Add(currentPat);
                 if (currentPat.acctid < 1)
                     continue;
-                NORMETOList.Add(ref acctidList, currentPat.acctid); //adds if not preexisting
+                ValneVo.Add(ref acctidList, currentPat.acctid); //adds if not preexisting
             } while (DBR.Read());
             DBR.Close();
             // After reading, the audit entry is narrowed from all patients to the distinct acctids
             // returned (1 or higher). Only then is it handed to the caller; with no such acctid
             // the caller gets null.
             if (AuditLog_Status.auditLogIsEnabled())
-                if (NORMETOList.NotNullOrEmpty<Pat>(patients))
+                if (ValneVo.NotNullOrEmpty<Pat>(patients))
                     if (auditLog_addWrap_P != null) {
                         if (auditLog_addWrap_P.auditLog != null) {
-                            if (NORMETOList.NotNullOrEmpty<int>(acctidList)) {
+                            if (ValneVo.NotNullOrEmpty<int>(acctidList)) {
                                 auditLog_addWrap_P.auditLog.acctid = 0;
                                 auditLog_addWrap_P.auditLog.acctidList = acctidList;
                                 auditLog_addWrap_P.auditLog.allPatients = false;
@@ -529,7 +501,7 @@ namespace normeto.libs
 
             }
             if (AuditLog_Status.auditLogIsEnabled())
-                if (NORMETOList.NotNullOrEmpty<MedCompLog>(mclist))
+                if (ValneVo.NotNullOrEmpty<MedCompLog>(mclist))
                     alAddWrap = auditLog_addWrap_M;
 
             return mclist.ToArray();
@@ -603,7 +575,7 @@ namespace normeto.libs
 
                         if (mc.acctid <= 0)
                             continue;
-                        NORMETOList.Add(ref acctidList, mc.acctid); //adds if not preexisting
+                        ValneVo.Add(ref acctidList, mc.acctid); //adds if not preexisting
                     } while (DBR.Read());
 
                 }
@@ -615,7 +587,7 @@ namespace normeto.libs
             if (AuditLog_Status.auditLogIsEnabled())
                 if (auditLog_addWrap_M != null) {
                     if (auditLog_addWrap_M.auditLog != null) {
-                        if (NORMETOList.NotNullOrEmpty<int>(acctidList)) {
+                        if (ValneVo.NotNullOrEmpty<int>(acctidList)) {
                             if (acctid < 1) {
                                 auditLog_addWrap_M.auditLog.acctid = 0;
                                 auditLog_addWrap_M.auditLog.acctidList = acctidList;
@@ -692,7 +664,7 @@ namespace normeto.libs
             }
             DatabaseReader.close(DBR);
             if (AuditLog_Status.auditLogIsEnabled())
-                if (NORMETOList.NotNullOrEmpty<MedCompLog>(mclist))
+                if (ValneVo.NotNullOrEmpty<MedCompLog>(mclist))
                     alAddWrap = auditLog_addWrap_F;
             return mclist.ToArray();
         }

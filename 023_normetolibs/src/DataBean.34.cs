@@ -8,22 +8,11 @@ using System.Data;
 
 using normeto.opti.utilities;
 using normeto.opti.cooldoc.vsp;//NameProvider
-using NORMETODataDefinitions;//Contact_Lens_Data
 using normeto.opti.cooldoc.vsp.codes;
-using normeto.opti.htp;//htp_data
-using normeto.opti.ols;//MedComp_Job
-using normeto.opti.controls.OIDOController_;//Contact_Lens_Data_Containers
 using normeto.opti.allscript;
 using normeto.opti.topconrdx;
 using normeto.opti.umls;
-using normeto.opti.claim.otdata;
 using normeto.opti.uts;//TermLockup
-using normeto.opti.utilities.CQM;
-using normeto.CQM.MIPS;
-using normeto.CQM.criteria.CC;
-using normeto.opti.utilities.enums;//OD_OS
-using normeto.opti.utilities.enums.exam.codes;//ExamCoding
-using normeto.opti.utilities.enums.exam.orders;//ExamOrders
 namespace normeto.libs
 {
     public partial class DataBean
@@ -196,7 +185,7 @@ namespace normeto.libs
                 if (it.invoiceid <= 0) continue;
                 Invoice invNum = new Invoice();
                 invNum.invoice = it.invoiceid;
-                Invoice idAcct = NORMETOList.SearchList_GetFirstMatching(invNum, idAcctList, Invoice.CompareInvoiceId());
+                Invoice idAcct = ValneVo.SearchList_GetFirstMatching(invNum, idAcctList, Invoice.CompareInvoiceId());
                 if (idAcct == null)
                 {
                     StringBuilder sbq = new StringBuilder("select acctid from invoice where invoiceid = ").Append(it.invoiceid).Append(" limit 1");
@@ -211,7 +200,7 @@ namespace normeto.libs
                         idAcct = new Invoice();
                         idAcct.invoice = it.invoiceid;
                         idAcct.acctid = dr.GetInt32(0);
-                        NORMETOList.InsertIntoSortedList(ref idAcctList, idAcct, Invoice.CompareInvoiceId());
+                        ValneVo.InsertIntoSortedList(ref idAcctList, idAcct, Invoice.CompareInvoiceId());
                     }//if invoice found
                     DatabaseReader.close(dr);
                 }//if not existing already

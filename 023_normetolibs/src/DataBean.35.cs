@@ -54,7 +54,7 @@ namespace normeto.libs
             {
                 // The query is recorded in the audit log before it runs, so it is logged even when
                 // it returns no rows.
-                aLog = new AuditLog_RecordAction(0, null, true, null, null, "mcs", 0, query, CNIAdmin.DataType.MedComp, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Query, false, null, null, null);
+                aLog = new AuditLog_RecordAction(0, null, true, null, null, "mcs", 0, query, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);
                 aLog.subDataTypeList = MedComp.getSubDataTypeList();
                 AuditLog_RecordAction.add(aLog);
             }
@@ -109,7 +109,7 @@ namespace normeto.libs
                 
                 AuditLog_RecordAction.AddWrapper alw = null;
                 if (AuditLog_Status.auditLogIsEnabled())
-                    alw = AuditLog_RecordAction.add(acctid, null, "mcs_log", i, CNIAdmin.DataType.MedCompLog, query, CNIAdmin.DataActionType.Query);
+                    alw = AuditLog_RecordAction.add(acctid, null, "mcs_log", i, NORMETOAdmin.DataType.MedCompLog, query, NORMETOAdmin.DataActionType.Query);
 
                 DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(query);
                 bool createdDistList = false;
@@ -144,7 +144,7 @@ namespace normeto.libs
                 // row. Tables with no rows add nothing to alAddWrapList, and the list stays null
                 // if none had rows.
                 if (AuditLog_Status.auditLogIsEnabled() && createdDistList)
-                    CNIList.Add(ref alAddWrapList, alw);
+                    ValneVo.Add(ref alAddWrapList, alw);
             }
             return mcLogList.ToArray();
         }
@@ -195,7 +195,7 @@ namespace normeto.libs
 
                 AuditLog_RecordAction.AddWrapper alw = null;
                 if (AuditLog_Status.auditLogIsEnabled())
-                    alw = AuditLog_RecordAction.add(0, CNIArray.ToList(acctids), false, null, null, "patients", 0, CNIAdmin.DataType.Patient, new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Demographics }, sb.ToString(), CNIAdmin.DataActionType.Query);
+                    alw = AuditLog_RecordAction.add(0, CNIArray.ToList(acctids), false, null, null, "patients", 0, NORMETOAdmin.DataType.Patient, new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Demographics }, sb.ToString(), NORMETOAdmin.DataActionType.Query);
 
                 DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(sb.ToString());
 
@@ -210,9 +210,9 @@ namespace normeto.libs
                 {
                     // A null setting leaves ParallelOptions at its default degree of parallelism.
                     // The same limit is passed to the sort.
-                    int? maxDegreeOfParallelism = CNIAdmin.Admin.MaxDegreeOfParallelism;
+                    int? maxDegreeOfParallelism = NORMETOAdmin.Admin.MaxDegreeOfParallelism;
                     ConcurrentBag<Patient> patBag = new ConcurrentBag<Patient>();
-                    if (CNIDataTable.NotNullOrEmpty(dr.dt))
+                    if (EvvoNixTable.NotNullOrEmpty(dr.dt))
                     {
                         ParallelOptions po = new ParallelOptions();
                         if (maxDegreeOfParallelism != null)
@@ -230,13 +230,13 @@ namespace normeto.libs
                         });
                     }
                     List<Patient> patients = patBag.ToList();
-                    CNIList.Parallel<Patient> pl = new CNIList.Parallel<Patient>();
+                    ValneVo.Parallel<Patient> pl = new ValneVo.Parallel<Patient>();
                     patients = pl.Sort(patients, Patient.CompareLastFirstMiddleName(), null, maxDegreeOfParallelism);
                     dr.Close();
 
                     // The audit wrapper is handed back only when at least one patient was
                     // returned.
-                    if (AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty(patients))
+                    if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(patients))
                         alAddWrap = alw;
 
                     return patients.ToArray();
@@ -271,7 +271,7 @@ namespace normeto.libs
 
                 AuditLog_RecordAction.AddWrapper alw = null;
                 if (AuditLog_Status.auditLogIsEnabled())
-                    alw = AuditLog_RecordAction.add(0, CNIArray.ToList(acctids), false, null, null, "patients", 0, CNIAdmin.DataType.Patient, new List<CNIAdmin.SubDataType>{ CNIAdmin.SubDataType.Demographics }, sb.ToString(), CNIAdmin.DataActionType.Query);
+                    alw = AuditLog_RecordAction.add(0, CNIArray.ToList(acctids), false, null, null, "patients", 0, NORMETOAdmin.DataType.Patient, new List<NORMETOAdmin.SubDataType>{ NORMETOAdmin.SubDataType.Demographics }, sb.ToString(), NORMETOAdmin.DataActionType.Query);
 
                 DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery_old(sb.ToString(), true, null);
 
@@ -305,7 +305,7 @@ namespace normeto.libs
 
                     // The audit wrapper is handed back only when at least one patient was
                     // returned.
-                    if (AuditLog_Status.auditLogIsEnabled() && CNIList.NotNullOrEmpty(patients))
+                    if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(patients))
                         alAddWrap = alw;
 
                     return patients.ToArray();
@@ -386,7 +386,7 @@ namespace normeto.libs
                     return false;
                 }
 
-                AuditLog_RecordAction aLog = new AuditLog_RecordAction(0, CNIArray.ToList(acctids), false, mum.id, null, "mu_measures", 0, query.ToString(), CNIAdmin.DataType.MeaningfulUseMeasure, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Insert, false, null, null, mum);
+                AuditLog_RecordAction aLog = new AuditLog_RecordAction(0, CNIArray.ToList(acctids), false, mum.id, null, "mu_measures", 0, query.ToString(), NORMETOAdmin.DataType.MeaningfulUseMeasure, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert, false, null, null, mum);
                 AuditLog_RecordAction.add(aLog);
             }
 
@@ -400,7 +400,7 @@ namespace normeto.libs
             // Adding one day to end and using < makes the whole end day inclusive. An end of
             // midnight on some day covers every time on that day.
             query.Append(" AND time>=").Append(validateDateTime(start)).Append(" AND time<").Append(validateDateTime(end.AddDays(1)));
-            AuditLog_RecordAction.add(0, true, null, "mu_measures", 0, CNIAdmin.DataType.MeaningfulUseMeasure, query.ToString(), CNIAdmin.DataActionType.Query);
+            AuditLog_RecordAction.add(0, true, null, "mu_measures", 0, NORMETOAdmin.DataType.MeaningfulUseMeasure, query.ToString(), NORMETOAdmin.DataActionType.Query);
             DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(query.ToString());
 
             if (dr == null || !dr.Read())
@@ -439,7 +439,7 @@ namespace normeto.libs
         {
             StringBuilder query = new StringBuilder();
             query.Append("SELECT type, empid, time, acctids FROM mu_measures WHERE time>=").Append(validateDate(start)).Append(" AND time<").Append(validateDate(end.AddDays(1)));
-            AuditLog_RecordAction.add(0, true, null, "mu_measures", 0, CNIAdmin.DataType.MeaningfulUseMeasure, query.ToString(), CNIAdmin.DataActionType.Query);
+            AuditLog_RecordAction.add(0, true, null, "mu_measures", 0, NORMETOAdmin.DataType.MeaningfulUseMeasure, query.ToString(), NORMETOAdmin.DataActionType.Query);
             DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(query.ToString());
 
             if (dr == null || !dr.Read())

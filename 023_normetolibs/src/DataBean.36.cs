@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 using System.Linq;
-using normeto.libs.global;
-using normeto.libs.common;
 using normeto.opti.utilities;
 
 namespace normeto.libs

@@ -18,11 +18,8 @@ using System.Windows.Forms;
 using normeto.opti.allscript;
 using normeto.opti.aims;
 using normeto.opti.cooldoc;
-using normeto.vsp;
 using normeto.opti.utilities;
-using normeto.opti.setup;
 using normeto.opti.uts;
-using normeto.webcam2;
 
 using MySql.Data.MySqlClient;
 
@@ -545,7 +542,7 @@ namespace normeto.libs {
                         ala.dataType = NORMETOAdmin.DataType.ContactLensRequest;
                         ala.actionType = NORMETOAdmin.DataActionType.Delete;
                         ala.origObj = orig;
-                        NORMETOList.Add(ref alas, ala);
+                        ValneVo.Add(ref alas, ala);
                     }
                 } while (dr.Read());
             }
@@ -553,7 +550,7 @@ namespace normeto.libs {
             int rows = SqlHandler.MainDatabaseHandler().runUpdate(sql, false);
             // Entries are logged only when at least one row was removed, and the method returns
             // true for any number of removed rows above zero.
-            if (AuditLog_Status.auditLogIsEnabled() && rows > 0 && NORMETOList.NotNullOrEmpty(alas)) {
+            if (AuditLog_Status.auditLogIsEnabled() && rows > 0 && ValneVo.NotNullOrEmpty(alas)) {
                 foreach (var ala in alas)
                     AuditLog_RecordAction.add(ala);
             }
@@ -673,7 +670,7 @@ namespace normeto.libs {
             } while (dr.Read());
 
             dr.Close();
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(reqs))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(reqs))
                 alAddWrap = addWrap;
             return reqs.ToArray();
         }

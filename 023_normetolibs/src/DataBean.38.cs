@@ -1,5 +1,4 @@
 using VelteRix;
-using normeto.libs.CLExchange;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -123,7 +122,7 @@ namespace normeto.libs
             }
             while (dr.Read());
             dr.Close();
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty<MedComp>(rList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty<MedComp>(rList))
                 alAddWrap = addWrap;
             return rList.ToArray();
         }
@@ -141,9 +140,9 @@ namespace normeto.libs
                 // One audit entry is added for each table the query reads. The list is returned
                 // only when a date was found.
                 tempAddWrap = AuditLog_RecordAction.add(acctid, null, "trans_pay", 0, NORMETOAdmin.DataType.TransactionPayment, p, NORMETOAdmin.DataActionType.Query);
-                NORMETOList.Add(ref tempAddWrapList, tempAddWrap);
+                ValneVo.Add(ref tempAddWrapList, tempAddWrap);
                 tempAddWrap = AuditLog_RecordAction.add(acctid, null, "invoice", 0, NORMETOAdmin.DataType.Invoice, p, NORMETOAdmin.DataActionType.Query);
-                NORMETOList.Add(ref tempAddWrapList, tempAddWrap);
+                ValneVo.Add(ref tempAddWrapList, tempAddWrap);
             }
             DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(p);
             DateTime? lastPaid=null;
@@ -347,7 +346,7 @@ namespace normeto.libs
                 while (dr.Read());
             }
             DatabaseReader.close(dr);
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty<Patient>(rList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty<Patient>(rList))
                 alAddWrap = addWrap;
             return rList.ToArray();
         }
@@ -513,7 +512,7 @@ namespace normeto.libs
                 } while (dr.Read());
             }
             DatabaseReader.close(dr);
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(rList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(rList))
                 alAddWrap = addWrap;
             return rList.ToArray();
         }
@@ -538,7 +537,7 @@ namespace normeto.libs
                 while (dr.Read());
             }
             DatabaseReader.close(dr);
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty<ODGOrder>(rList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty<ODGOrder>(rList))
                 alAddWrap = addWrap;
             return rList.ToArray();
         }
@@ -735,7 +734,7 @@ namespace normeto.libs
                         if (AuditLog_Status.auditLogIsEnabled())
                         {
                             pAlRecAct = new AuditLog_RecordAction(old.Acctid, null, false, old.DbID, null, "odgorders", 0, q, NORMETOAdmin.DataType.OdgOrder, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Delete, false, null, old, null);
-                            NORMETOList.Add(ref alRecAct, pAlRecAct);
+                            ValneVo.Add(ref alRecAct, pAlRecAct);
                         }
                     }
                     while (dr.Read());
@@ -746,7 +745,7 @@ namespace normeto.libs
             // All collected records are logged once any row is deleted. The count is not compared
             // with the number of images read. When auditing is off, the list is null and nothing
             // is added.
-            if (rows > 0 && NORMETOList.NotNullOrEmpty<AuditLog_RecordAction>(alRecAct))
+            if (rows > 0 && ValneVo.NotNullOrEmpty<AuditLog_RecordAction>(alRecAct))
             {
                 foreach (AuditLog_RecordAction pAlRecAct in alRecAct)
                     AuditLog_RecordAction.add(pAlRecAct);

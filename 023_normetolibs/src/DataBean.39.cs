@@ -2,19 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using System.IO;
-using NORMETOStorage;
 using System.Xml.Serialization;
 
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using normeto.opti.utilities;
 using Google.Authenticator;
-using NORMETOPatList;
-using json;
 using MySqlConnecter;
-using NORMETOAdmin.ePrescribe.SchemaTypes2017071;
 
 namespace normeto.libs
 {
@@ -621,12 +617,12 @@ namespace normeto.libs
                 // The three entries start as all-patient queries with acctid 0. Once the rows are
                 // read, they are narrowed to the accounts actually returned.
                 curAdd = AuditLog_RecordAction.add(0, true, null, TransP.tableName, 0, DataType.TransactionPayment, sql.ToString(), DataActionType.Query);
-                NORMETOList.Add(ref alAdd, curAdd);
+                ValneVo.Add(ref alAdd, curAdd);
                 curAdd = AuditLog_RecordAction.add(0, true, null, Invoice.tableName, 0, DataType.Invoice, sql.ToString(), DataActionType.Query);
-                NORMETOList.Add(ref alAdd, curAdd);
+                ValneVo.Add(ref alAdd, curAdd);
                 curAdd = AuditLog_RecordAction.add2(0, true, null, Patient.tableName, 0, DataType.Patient,
                     new List<SubDataType>(new SubDataType[] { SubDataType.Demographics }), sql.ToString(), DataActionType.Query);
-                NORMETOList.Add(ref alAdd, curAdd);
+                ValneVo.Add(ref alAdd, curAdd);
             }
 
             DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(sql.ToString());
@@ -650,13 +646,13 @@ namespace normeto.libs
                     p.ins_balance = dr.GetInt64(getPatientStrNum() + 1);
                     toReturn.Add(p);
 
-                    NORMETOList.Add(ref accIdsList, p.acctid);
+                    ValneVo.Add(ref accIdsList, p.acctid);
 
                 } while (dr.Read());
                 dr.Close();
 
                 // update all recorded entries, so that all relevant info recorded
-                if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(alAdd) && NORMETOList.NotNullOrEmpty(accIdsList))
+                if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(alAdd) && ValneVo.NotNullOrEmpty(accIdsList))
                 {
                     foreach (AuditLog_RecordAction.AddWrapper wrap in alAdd)
                     {

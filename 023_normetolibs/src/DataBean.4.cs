@@ -7,25 +7,14 @@ using System.Runtime.InteropServices;
 using System.Linq;
 using System.Net;
 using NORMETO.VSP;
-using NORMETOAdmin;
-using normeto.opti.allscript.DataHandling;
-using normeto.opti.allscript.Model;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.cooldoc;
 using normeto.opti.cooldoc.Model;
 using normeto.opti.cooldoc.FormControl;
 using normeto.opti.cooldoc.FormManager;
 using normeto.opti.cooldoc.Util;
 using normeto.opti.topconrdx;
-using normeto.webcam2;
-using QueryBuilder.Managers;
-using QueryBuilder.ObjectModels;
-using QueryBuilder.ObjectModels.FieldStructure;
-using QueryBuilder.ObjectModels.Joins;
-using QueryBuilder.ObjectModels.OperatorCriteria;
-using QueryBuilder.ObjectModels.Tables;
-using QueryBuilder.ObjectModels.Toolbar;
 using WelneVex;
-using NORMETO.GlobalSetting;
 
 namespace normeto.libs {
     /// <summary>
@@ -109,7 +98,7 @@ namespace normeto.libs {
                     if (accountId < 1) {
                         continue;
                     }
-                    normeto.opti.utilities.NORMETOList.AddValue(ref alAccountIDsForAR, accountId);
+                    normeto.opti.utilities.ValneVo.AddValue(ref alAccountIDsForAR, accountId);
                 } while (drAcct.Read());
             }
             DatabaseReader.close(drAcct);
@@ -168,7 +157,7 @@ namespace normeto.libs {
                     if (accountId < 1) {
                         continue;
                     }
-                    normeto.opti.utilities.NORMETOList.AddValue(ref alAccountIDsForAR, accountId);
+                    normeto.opti.utilities.ValneVo.AddValue(ref alAccountIDsForAR, accountId);
                 } while (drAcct.Read());
             }
             DatabaseReader.close(drAcct);
@@ -263,7 +252,7 @@ namespace normeto.libs {
             }
             // The benefits audit wrapper is returned only when at least one benefit row exists.
             // Otherwise alAddWrapList stays null.
-            normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAdd);
+            normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAdd);
 
             List<Benefit> list = new List<Benefit>();
             do {
@@ -299,7 +288,7 @@ namespace normeto.libs {
                     DatabaseReader.close(sdr);
                     continue;
                 }
-                normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAdd);
+                normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAdd);
 
                 do {
                     // Ordinals 0 and 1 of vsp_eligibility_services are skipped. Reading starts at

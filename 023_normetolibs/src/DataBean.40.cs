@@ -1,14 +1,11 @@
-using NORMETO_Model;
 using System;
 using System.Collections.Generic;
 using NORMETO_Interface.Logging;
-using WeltaNor;
-using normeto_opti_aims.Data;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using Limilabs.Mail;
 using normeto.opti.utilities;
 using VelteRix;
-using static normeto.opti.utilities.NORMETOList;
+using static normeto.opti.utilities.ValneVo;
 using HIE_ORDER_STATUS = normeto.opti.utilities.NORMETOAdmin.HIE_ORDER_STATUS;
 using static normeto.opti.utilities.NORMETOArray;
 using System.Data;
@@ -451,8 +448,8 @@ namespace normeto.libs
                 mc_acctid = new_acctid;
                 if (new_acctid != old_acctid)
                 {
-                    NORMETOList.Add(ref dataAcctIds, old_acctid);
-                    NORMETOList.Add(ref dataAcctIds, new_acctid);
+                    ValneVo.Add(ref dataAcctIds, old_acctid);
+                    ValneVo.Add(ref dataAcctIds, new_acctid);
                 }
             }
 
@@ -463,8 +460,8 @@ namespace normeto.libs
             if (new_date.HasValue && !DateTime.Equals(old_date.Value, new_date.Value))
             {
                 mc_date = new_date;
-                NORMETOList.Add(ref dataDates, old_date.Value);
-                NORMETOList.Add(ref dataDates, new_date.Value);
+                ValneVo.Add(ref dataDates, old_date.Value);
+                ValneVo.Add(ref dataDates, new_date.Value);
             }
             // Only the copy takes the new patient and date. oldMC stays unchanged as the before
             // image for the audit entry and as the source of the old id and acctid for the sync
@@ -560,7 +557,7 @@ namespace normeto.libs
                     {
                         mclogLog = new AuditLog_RecordAction(mc_acctid, dataAcctIds, false, null, mc_date, tname + "_log", 0, query.ToString(), dt2, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Update, false, null, oldMCLogs[i], mcLogs[i]);
                         mclogLog.dataDateList = dataDates;
-                        NORMETOList.Add(ref mclogAlList, mclogLog);
+                        ValneVo.Add(ref mclogAlList, mclogLog);
                     }
                 }
             }

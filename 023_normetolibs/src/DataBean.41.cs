@@ -1,17 +1,11 @@
 using normeto.opti.utilities;
-using NORMETO_File;
 using NORMETO_Interface;
-using NORMETO_List;
-using WeltaNor;
 using PrineVex;
-using NORMETO_Primitives;
-using NORMETO_Reflection;
 using GaldeRel;
 using BRIBERO;
 using DORSAREN;
 using ElteVel;
 using VelteRix;
-using Components;
 using Google.Authenticator;
 using MySql.Data.MySqlClient;
 using MySql.Data.Types;
@@ -48,7 +42,7 @@ namespace normeto.libs {
 		/// </summary>
 		private bool createMC(MedComp mc, string tname, int empid, string hostname, Field[] diagFields, int locid, out List<HIESystem> syncHieSystemList) {
 			syncHieSystemList = null;
-			NORMETOList.AddRange(ref syncHieSystemList, HIESystem.AllHieSystemsList); // Get the HIE systems
+			ValneVo.AddRange(ref syncHieSystemList, HIESystem.AllHieSystemsList); // Get the HIE systems
 			DateTime now = NORMETOClock.getNow();
 			// An end time not after the start is dropped. When endDateTime has a value,
 			// startDateTime must have one too, or .Value throws.
@@ -125,8 +119,8 @@ namespace normeto.libs {
 					if(insertDataType.Equals(NORMETOAdmin.DataType.MedComp)) {
 						if(mrSettings == null) mrSettings = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings(false);
 						List<Field> changedFields = mc.getUsedFieldList(mrSettings.fieldListFidSorted);
-						List<Field> changedFieldsSorted = NORMETOList.getNewList<Field>(changedFields);
-						NORMETOList.Sort<Field>(ref changedFieldsSorted, Field.CompareType());
+						List<Field> changedFieldsSorted = ValneVo.getNewList<Field>(changedFields);
+						ValneVo.Sort<Field>(ref changedFieldsSorted, Field.CompareType());
 						List<NORMETOAdmin.DataType> dtl;
 						newRecord.subDataTypeList = MedComp.getSubDataTypeListForFids(false, changedFields, changedFieldsSorted, out dtl);
 					}
@@ -188,7 +182,7 @@ namespace normeto.libs {
 									// fieldListFidSorted merges a null wrapper.
 									if(is_log_enabled && differenceAddWrapper == null) {
 										field0 = new Field(oldfds[pos0]);
-										field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+										field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 										if(field1 != null) {
 											AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 											differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -208,7 +202,7 @@ namespace normeto.libs {
 										if(originalDateStringWaslabelconstrained1 != null && (newValueWaslabelconstrained1 == null || (newValueWaslabelconstrained1 != null && newValueWaslabelconstrained1 != originalDateStringWaslabelconstrained1))) {
 											if(is_log_enabled && differenceAddWrapper == null) {
 												field0 = new Field(oldfds[pos0]);
-												field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+												field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 												if(field1 != null) {
 													AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 													differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -232,7 +226,7 @@ namespace normeto.libs {
 								differenceAddWrapper = null;
 
 								field0 = new Field(oldfds[pos0]);
-								field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+								field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 								if(is_log_enabled && field1 != null) {
 									AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 									differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -253,7 +247,7 @@ namespace normeto.libs {
 							if(originalDateStringWaslabelconstrained != null) {
 								differenceAddWrapper = null;
 								field0 = new Field(oldfds[pos0]);
-								field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+								field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 								if(is_log_enabled && field1 != null) {
 									AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 									differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -271,7 +265,7 @@ namespace normeto.libs {
 									if(originalDateStringWaslabelconstrained1 != null) {
 										differenceAddWrapper = null;
 										field0 = new Field(oldfds[pos0]);
-										field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+										field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 										if(is_log_enabled && field1 != null) {
 											AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 											differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -287,7 +281,7 @@ namespace normeto.libs {
 						}
 						differenceAddWrapper = null;
 						field0 = new Field(oldfds[pos0]);
-						field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+						field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 						if(is_log_enabled && field1 != null) {
 							AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 							differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -307,7 +301,7 @@ namespace normeto.libs {
 							if(originalDateStringWaslabelconstrained != null) {
 								if(is_log_enabled && differenceAddWrapper == null) {
 									field0 = new Field(fds[pos2]);
-									field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+									field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 									if(field1 != null) {
 										AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 										differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -326,7 +320,7 @@ namespace normeto.libs {
 									if(originalDateStringWaslabelconstrained != null) {
 										if(is_log_enabled && differenceAddWrapper == null) {
 											field0 = new Field(fds[pos2]);
-											field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+											field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 											if(field1 != null) {
 												AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 												differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -343,7 +337,7 @@ namespace normeto.libs {
 						}
 						differenceAddWrapper = null;
 						field0 = new Field(fds[pos2]);
-						field1 = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+						field1 = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 						if(is_log_enabled && field1 != null) {
 							AuditLog_RecordAction differencingLogUpdate = new AuditLog_RecordAction(mc.acctid, null, false, null, mc.startDateTime, "mcs", 0L, NORMETOAdmin.DataType.MedComp);
 							differencingLogUpdate.subDataTypeList = MedComp.getSubDataTypeListForFids(false, new List<Field>() { field1 }, null, out differencingLogUpdate.dataTypeList);
@@ -384,18 +378,18 @@ namespace normeto.libs {
 							List<Field> changedFields = null;
 
 							bool patientValueSuccess = false, otherSucess = false, recursionErr = false;
-							NORMETOReflection.ObjectReflection patientSide = new NORMETOReflection.ObjectReflection(null, null, mcOldVals, null, ref patientValueSuccess);
-							NORMETOReflection.ObjectReflection otherSide = new NORMETOReflection.ObjectReflection(null, null, mc, null, ref otherSucess);
-							NORMETOReflection.ObjectReflection.Group groupToDiff = new NORMETOReflection.ObjectReflection.Group(patientSide, otherSide, ref recursionErr);
+							IxdeLor.ObjectReflection patientSide = new IxdeLor.ObjectReflection(null, null, mcOldVals, null, ref patientValueSuccess);
+							IxdeLor.ObjectReflection otherSide = new IxdeLor.ObjectReflection(null, null, mc, null, ref otherSucess);
+							IxdeLor.ObjectReflection.Group groupToDiff = new IxdeLor.ObjectReflection.Group(patientSide, otherSide, ref recursionErr);
 							// The per-field subtypes are collected only when both reflections
 							// succeed and recursionErr also comes back true. Otherwise
 							// changeRecord is added with the subtypes its constructor set.
 							if(patientValueSuccess && otherSucess && recursionErr) {
 								object innerXml = groupToDiff.getFromPath(new List<string>() { "xml" });
-								if(innerXml != null && innerXml is NORMETOReflection.ObjectField.Group) {
-									NORMETOReflection.ObjectField.Group innerXmlAsGroup = ((NORMETOReflection.ObjectField.Group)innerXml);
+								if(innerXml != null && innerXml is IxdeLor.ObjectField.Group) {
+									IxdeLor.ObjectField.Group innerXmlAsGroup = ((IxdeLor.ObjectField.Group)innerXml);
 									// Collect the fields of the xml patterns whose value changed
-									if(NORMETOList.NotNullOrEmpty(innerXmlAsGroup.xmlPattValGroupList)) {
+									if(ValneVo.NotNullOrEmpty(innerXmlAsGroup.xmlPattValGroupList)) {
 										foreach(XmlPatternAndValue.Group eachPV in innerXmlAsGroup.xmlPattValGroupList) {
 											// Only xml patterns whose value changed, and whose fid
 											// resolves to a field in the settings list,
@@ -405,20 +399,20 @@ namespace normeto.libs {
 											if(fidForPatt == null) continue;
 											field0 = new Field();
 											field0.fid = fidForPatt.Value;
-											Field matchingField = NORMETOList.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
+											Field matchingField = ValneVo.SearchList_GetFirstMatching<Field>(field0, mrSettings.fieldListFidSorted, Field.CompareFid());
 											if(matchingField == null) continue;
-											NORMETOList.Add(ref changedFields, matchingField);
+											ValneVo.Add(ref changedFields, matchingField);
 										}
 									}
 								}
 							}
 
 
-							if(NORMETOList.NotNullOrEmpty(changedFields)) {
-								List<Field> changedFieldsSorted = NORMETOList.getNewList<Field>(changedFields);
-								NORMETOList.Sort<Field>(ref changedFieldsSorted, Field.CompareType());
+							if(ValneVo.NotNullOrEmpty(changedFields)) {
+								List<Field> changedFieldsSorted = ValneVo.getNewList<Field>(changedFields);
+								ValneVo.Sort<Field>(ref changedFieldsSorted, Field.CompareType());
 								List<NORMETOAdmin.DataType> foo;
-								NORMETOList.AddValuesFromOther<NORMETOAdmin.SubDataType>(ref changeRecord.subDataTypeList, MedComp.getSubDataTypeListForFids(false, changedFields, changedFieldsSorted, out foo));
+								ValneVo.AddValuesFromOther<NORMETOAdmin.SubDataType>(ref changeRecord.subDataTypeList, MedComp.getSubDataTypeListForFids(false, changedFields, changedFieldsSorted, out foo));
 								changeRecord.subDataTypeList = MedComp.getSubDataTypeListForFids(false, changedFields, changedFieldsSorted, out foo);
 							}
 						}
@@ -483,7 +477,7 @@ namespace normeto.libs {
 								MedCompLog mccurrentlog = new MedCompLog(now, empid, mc.acctid, mc.startDateTime, mccurrentlogid, xmlAdd.ToString(), hostname);
 								AuditLog_RecordAction newRecord = new AuditLog_RecordAction(mc.acctid, null, false, mccurrentlogid, mc.startDateTime, tname + "_log", Convert.ToInt64(new_mod_count_as_byte), logSql, insertLogDataType, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Insert, false, null, null, mccurrentlog);
 								// Copy the data type list from the differences
-								if(addWrapper != null && addWrapper.auditLog != null) NORMETOList.AddRange<NORMETOAdmin.SubDataType>(ref newRecord.subDataTypeList, addWrapper.auditLog.subDataTypeList);
+								if(addWrapper != null && addWrapper.auditLog != null) ValneVo.AddRange<NORMETOAdmin.SubDataType>(ref newRecord.subDataTypeList, addWrapper.auditLog.subDataTypeList);
 								AuditLog_RecordAction.add(newRecord);
 							} else DatabaseReader.close(drr);
 						}

@@ -13,7 +13,6 @@ using System.CodeDom.Compiler;
 using System.CodeDom;
 using System.Security.Cryptography.X509Certificates;
 using System.Web;
-using normeto.webcam2.TwainWrapper;
 using Google.Authenticator;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
@@ -22,7 +21,6 @@ using ICSharpCode.SharpZipLib.Zip;
 using Newtonsoft.Json.Linq;
 using MySql.Data.MySqlClient;
 using Tamir.SharpSsh.jsch;
-using ExportExcel;
 
 namespace normeto.libs
 {
@@ -48,7 +46,7 @@ namespace normeto.libs
             bool getPat = false;
             // A non-empty account list is read one account at a time; a null or empty list reads
             // every patient with no condition.
-            if (NORMETOList.NotNullOrEmpty(acctidList))
+            if (ValneVo.NotNullOrEmpty(acctidList))
             {
                 foreach (int acctid in acctidList)
                 {
@@ -62,14 +60,14 @@ namespace normeto.libs
                     if (!this.patientSelect(serachColList, qcc, out pats, addAL, out alaw))
                         continue;
 
-                    NORMETOList.AddRange(ref alAddWrapList, alaw);
+                    ValneVo.AddRange(ref alAddWrapList, alaw);
                     // Each account condition is expected to give one row, so only the first is
                     // kept.
-                    NORMETOList.Add(ref patList, pats[0]);
+                    ValneVo.Add(ref patList, pats[0]);
                 }
                 // True when at least one of the listed accounts was read, even if others were
                 // skipped.
-                getPat = NORMETOList.NotNullOrEmpty(patList);
+                getPat = ValneVo.NotNullOrEmpty(patList);
             }
             else
                 getPat = this.patientSelect(serachColList, null, out patList, addAL, out alAddWrapList);
@@ -93,7 +91,7 @@ namespace normeto.libs
             serachColList.setColumn(new SqlColumn(Patient.SqlTableFields.Birthday.GetEnumDescription(), 17, SqlColumn.DataType.DateTime));
 
             bool getPat = false;
-            if (NORMETOList.NotNullOrEmpty(acctidList))
+            if (ValneVo.NotNullOrEmpty(acctidList))
             {
                 foreach (int acctid in acctidList)
                 {
@@ -105,10 +103,10 @@ namespace normeto.libs
                     if (!this.patientSelect(serachColList, qcc, out pats, addAL, out alaw))
                         continue;
 
-                    NORMETOList.AddRange(ref alAddWrapList, alaw);
-                    NORMETOList.Add(ref patList, pats[0]);
+                    ValneVo.AddRange(ref alAddWrapList, alaw);
+                    ValneVo.Add(ref patList, pats[0]);
                 }
-                getPat = NORMETOList.NotNullOrEmpty(patList);
+                getPat = ValneVo.NotNullOrEmpty(patList);
             }
             else
                 getPat = this.patientSelect(serachColList, null, out patList, addAL, out alAddWrapList);
@@ -138,7 +136,7 @@ namespace normeto.libs
             serachColList.setColumn(new SqlColumn(Patient.SqlTableFields.Birthday.GetEnumDescription(),   17, SqlColumn.DataType.DateTime));
 
             bool getPat = false;
-            if (NORMETOList.NotNullOrEmpty(acctidList))
+            if (ValneVo.NotNullOrEmpty(acctidList))
             {
                 foreach (int acctid in acctidList)
                 {
@@ -150,10 +148,10 @@ namespace normeto.libs
                     if (!this.patientSelect(serachColList, qcc, out pats, addAL, out alaw))
                         continue;
 
-                    NORMETOList.AddRange(ref alAddWrapList, alaw);
-                    NORMETOList.Add(ref patList, pats[0]);
+                    ValneVo.AddRange(ref alAddWrapList, alaw);
+                    ValneVo.Add(ref patList, pats[0]);
                 }
-                getPat = NORMETOList.NotNullOrEmpty(patList);
+                getPat = ValneVo.NotNullOrEmpty(patList);
             }
             else
                 getPat = this.patientSelect(serachColList, null, out patList, addAL, out alAddWrapList);

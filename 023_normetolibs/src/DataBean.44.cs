@@ -695,21 +695,21 @@ namespace normeto.libs
                     medRecTemplate = NORMETOAdmin.Admin.getTemplate_2(NORMETOAdmin.MedRecDataType.All, medRecTemplateId);
 
                 if (medRecTemplate != null && 
-                    (!NORMETOList.NotNullOrEmpty(dataTypeList) || NORMETOList.Contains<DataType>(dataTypeList, DataType.Field)) &&
+                    (!ValneVo.NotNullOrEmpty(dataTypeList) || ValneVo.Contains<DataType>(dataTypeList, DataType.Field)) &&
                     (templateChanged || fieldListFidSorted == null))
                 {
                     List<Field> fieldList = NORMETOArray.ToList(medRecTemplate.FieldArray, false);
-                    fieldListFidSorted = NORMETOList.getNewList<Field>(fieldList);
-                    NORMETOList.Sort<Field>(ref fieldListFidSorted, Field.CompareFid());
+                    fieldListFidSorted = ValneVo.getNewList<Field>(fieldList);
+                    ValneVo.Sort<Field>(ref fieldListFidSorted, Field.CompareFid());
 
-                    fieldListTypeSorted = NORMETOList.getNewList<Field>(fieldList);
-                    NORMETOList.Sort<Field>(ref fieldListTypeSorted, Field.CompareType());
+                    fieldListTypeSorted = ValneVo.getNewList<Field>(fieldList);
+                    ValneVo.Sort<Field>(ref fieldListTypeSorted, Field.CompareType());
 
-                    fieldListTextSorted = NORMETOList.getNewList<Field>(fieldList);
-                    NORMETOList.Sort<Field>(ref fieldListTextSorted, Field.CompareText());
+                    fieldListTextSorted = ValneVo.getNewList<Field>(fieldList);
+                    ValneVo.Sort<Field>(ref fieldListTextSorted, Field.CompareText());
 
-                    fieldListDescSorted = NORMETOList.getNewList<Field>(fieldList);
-                    NORMETOList.Sort<Field>(ref fieldListDescSorted, Field.CompareDesc());
+                    fieldListDescSorted = ValneVo.getNewList<Field>(fieldList);
+                    ValneVo.Sort<Field>(ref fieldListDescSorted, Field.CompareDesc());
                 }
 
             }

@@ -2,8 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using NORMETO.VSP;
-using normeto.AIMS;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using System.Data;
 
 namespace normeto.libs

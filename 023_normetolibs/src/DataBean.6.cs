@@ -34,11 +34,11 @@ namespace normeto.libs
 			AuditLog_RecordAction.AddWrapper alAddWrapElig = null;
 			alAddWrapElig = AuditLog_RecordAction.add(acctid > 0 ? acctid : 0, null, (acctid <= 0)/*write-thru*/, null, null, "vsp_eligibility", 0, NORMETOAdmin.DataType.VspEligibility, eligQuery, NORMETOAdmin.DataActionType.Query);
 			AuditLog_RecordAction.AddWrapper.set(alAddWrapElig, "VSP Eligibility");
-			normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAddWrapElig);
+			normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAddWrapElig);
 
 			alAddWrapElig = AuditLog_RecordAction.add(acctid > 0 ? acctid : 0, null, (acctid <= 0)/*write-thru*/, eligID, null, "vsp_eligibility_benefits", 0, NORMETOAdmin.DataType.VspEligibilityBenefit, eligBenQuery, NORMETOAdmin.DataActionType.Query);
 			AuditLog_RecordAction.AddWrapper.set(alAddWrapElig, "VSP Eligibility Benefits");
-			normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAddWrapElig);
+			normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAddWrapElig);
 
 			DataSet ds = new DataSet();
 			try
@@ -85,7 +85,7 @@ namespace normeto.libs
 			// added here rather than with the other two.
 			alAddWrapElig = AuditLog_RecordAction.add(acctid > 0 ? acctid : 0, null, (acctid <= 0)/*write-thru*/, null, null, "vsp_eligibility_services", 0, NORMETOAdmin.DataType.VspEligibilityService, eligSerQuery, NORMETOAdmin.DataActionType.Query);
 			AuditLog_RecordAction.AddWrapper.set(alAddWrapElig, "VSP Eligibility Services");
-			normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAddWrapElig);
+			normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAddWrapElig);
 
 			try
 			{
@@ -427,14 +427,14 @@ namespace normeto.libs
 							// write-thru flag.
 							if (acctidOrig < 1)
 								continue;
-							NORMETOList.AddValue(ref associatedAcctIds, acctidOrig);
+							ValneVo.AddValue(ref associatedAcctIds, acctidOrig);
 						} while (dbReader2.Read());
 					}
 					DatabaseReader.close(dbReader2);
 				}
 
 				query = "SELECT benefitName FROM vsp_authorizations WHERE authID=" + validateStr(order.AuthorizationNumber);
-				AuditLog_RecordAction.add(0, associatedAcctIds, !NORMETOList.NotNullOrEmpty(associatedAcctIds), null, null, "vsp_authorizations", 0, NORMETOAdmin.DataType.VspAuthorization, query, NORMETOAdmin.DataActionType.Query);
+				AuditLog_RecordAction.add(0, associatedAcctIds, !ValneVo.NotNullOrEmpty(associatedAcctIds), null, null, "vsp_authorizations", 0, NORMETOAdmin.DataType.VspAuthorization, query, NORMETOAdmin.DataActionType.Query);
 				dbReader = SqlHandler.MainDatabaseHandler().runQuery(query);
 				if (dbReader == null || !dbReader.Read())
 				{

@@ -5,7 +5,7 @@ using System.Text;
 
 using normeto.opti.utilities;
 
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using NORMETO.VSP;
 
 namespace normeto.libs
@@ -21,7 +21,7 @@ namespace normeto.libs
         {
             // Every later step reads Groups[0] without checking, so an empty or null list is
             // replaced by one default Group.
-            if (!NORMETOList.NotNullOrEmpty(data.Groups))
+            if (!ValneVo.NotNullOrEmpty(data.Groups))
                 data.Groups = new List<Group>(new Group[] { new Group() });
             bool auditLogIsEnabled = AuditLog_Status.auditLogIsEnabled();
             VspAuthorization oldVspAuth = null;
@@ -149,7 +149,7 @@ namespace normeto.libs
 
                 // A null or empty service list leaves the stored service rows as they are. Only a
                 // non-empty list replaces them.
-                if (data.AuthorizeBenefit != null && NORMETOList.NotNullOrEmpty(data.AuthorizeBenefit.Services))
+                if (data.AuthorizeBenefit != null && ValneVo.NotNullOrEmpty(data.AuthorizeBenefit.Services))
                 {
                     string deleteQuery = "DELETE FROM vsp_auth_services WHERE auth_id=" + data.DbID;
 
@@ -169,7 +169,7 @@ namespace normeto.libs
                                 AuditLog_RecordAction auditLogAction = new AuditLog_RecordAction(acctid, null, false, oldVspService.id, null, "vsp_auth_services", 0,
                                     deleteQuery, DataType.VspAuthorizationService, DataViewType.None, DataActionType.Delete, false, null,
                                     oldVspService, null);
-                                NORMETOList.Add(ref auditLogActions, auditLogAction);
+                                ValneVo.Add(ref auditLogActions, auditLogAction);
                             }
                             while (idRow.Read());
                         }
@@ -179,7 +179,7 @@ namespace normeto.libs
                     int rowsAffected = SqlHandler.MainDatabaseHandler().runUpdate(deleteQuery);
 
                     // post the auditLog DELETE events after they are safely removed from the database, to avoid duplicates if the UPDATE later fails with errors
-                    if (auditLogIsEnabled && rowsAffected > 0 && NORMETOList.NotNullOrEmpty(auditLogActions))
+                    if (auditLogIsEnabled && rowsAffected > 0 && ValneVo.NotNullOrEmpty(auditLogActions))
                     {
                         foreach (AuditLog_RecordAction auditLogAction in auditLogActions)
                             AuditLog_RecordAction.add(auditLogAction);
@@ -226,7 +226,7 @@ namespace normeto.libs
                     }
                 }
                 // A null or empty grid list leaves the stored service-grid rows as they are.
-                if (NORMETOList.NotNullOrEmpty(data.Grids))
+                if (ValneVo.NotNullOrEmpty(data.Grids))
                 {
 
                     // delete the old servicegrid rows
@@ -246,7 +246,7 @@ namespace normeto.libs
                                 AuditLog_RecordAction auditLogAction = new AuditLog_RecordAction(acctid, null, false, oldVspServiceGrid.id, null, "vsp_auth_servicegrid", 0,
                                     deleteQuery, DataType.VspAuthorizationServiceGrid, DataViewType.None, DataActionType.Delete, false, null,
                                     oldVspServiceGrid, null);
-                                NORMETOList.Add(ref auditLogActions, auditLogAction);
+                                ValneVo.Add(ref auditLogActions, auditLogAction);
                             }
                             while (idRow.Read());
                         }
@@ -256,7 +256,7 @@ namespace normeto.libs
                     int rowsAffected = SqlHandler.MainDatabaseHandler().runUpdate(deleteQuery);
 
                     // post the auditLog DELETE events after they are safely removed from the database, to avoid duplicates if the UPDATE later fails with errors
-                    if (auditLogIsEnabled && rowsAffected > 0 && NORMETOList.NotNullOrEmpty(auditLogActions))
+                    if (auditLogIsEnabled && rowsAffected > 0 && ValneVo.NotNullOrEmpty(auditLogActions))
                     {
                         foreach (AuditLog_RecordAction auditLogAction in auditLogActions)
                             AuditLog_RecordAction.add(auditLogAction);

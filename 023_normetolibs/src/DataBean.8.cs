@@ -5,31 +5,15 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using normeto;
-using normeto.codeGenerator;
-using normeto.controls;
-using normeto.data;
-using normeto.logic;
-using normeto.logic.profit;
-using normeto.navigation;
 using normeto.opti;
 using normeto.opti.utilities;
 using normeto.opti.aims;
 using normeto.opti.allscript;
-using normeto.opti.aurora;
-using normeto.opti.billing;
 using normeto.opti.cooldoc;
-using normeto.opti.hl7;
-using normeto.opti.omnimd;
-using normeto.opti.popup;
-using normeto.opti.reminder;
-using normeto.opti.stopclick;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
-using normeto.ui;
-using normeto.ui.lookup;
-using com.NORMETO.OPTI.Aurora;
-using NORMETO_SSH_DB;
-using NORMETOAdmin;
+using static normeto.libs.NORMETO_SSH_DB;
+using static normeto.libs.NORMETOAdmin;
 
 using NORMETO.VSP;
 
@@ -110,7 +94,7 @@ namespace normeto.libs
                             // action1 is reused here as a scratch variable. The claim's own delete
                             // action was already recorded above.
                             action1 = new AuditLog_RecordAction(acctid, (List<int>)null, false, new long?((long)data.id), new DateTime?(), "vsp_claim_services", 0L, sqlCommand2, DataType.VspClaimService, DataViewType.None, DataActionType.Delete, false, (object)null, (object)data, (object)null);
-                            NORMETOList.Add<AuditLog_RecordAction>(ref action2, action1);
+                            ValneVo.Add<AuditLog_RecordAction>(ref action2, action1);
                         }
                         while (databaseReader2.Read());
                     }
@@ -119,7 +103,7 @@ namespace normeto.libs
                 // A result of 0 does not abort, because the old claim may have had no services.
                 int rowsAffected2 = rowsAffected1 = SqlHandler.MainDatabaseHandler().runUpdate(sqlCommand2, false);
                 // Service delete actions are recorded only when rows were actually removed.
-                if (aLIsEnabled && rowsAffected2 > 0 && NORMETOList.NotNullOrEmpty<AuditLog_RecordAction>(action2))
+                if (aLIsEnabled && rowsAffected2 > 0 && ValneVo.NotNullOrEmpty<AuditLog_RecordAction>(action2))
                 {
                     foreach (AuditLog_RecordAction action3 in action2)
                         AuditLog_RecordAction.add(action3);

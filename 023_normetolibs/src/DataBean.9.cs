@@ -6,7 +6,6 @@ using normeto.opti.utilities;
 using System.ComponentModel;
 using normeto.opti.umls.webservice;
 using ReflectionLib = normeto.opti.utilities.ReflectionLib;
-using normeto.opti.awraion_utilities;
 
 namespace normeto.libs
 {
@@ -280,9 +279,9 @@ namespace normeto.libs
             // The audit entry lists both the old and the new patient when the appointment moved
             // between patients. Ids of 0 or less are not listed.
             if (origSched.acctid > 0)
-              NORMETOList.Add(ref acctIdList, origSched.acctid);
+              ValneVo.Add(ref acctIdList, origSched.acctid);
             if (sched.acctid > 0 && !sched.acctid.Equals(origSched.acctid))
-              NORMETOList.Add(ref acctIdList, sched.acctid);
+              ValneVo.Add(ref acctIdList, sched.acctid);
 
             AuditLog_RecordAction updateAction = new AuditLog_RecordAction(sched.acctid, acctIdList, false, sched.schedid, null, "appts", 0, query, NORMETOAdmin.DataType.Appointment, NORMETOAdmin.DataViewType.Appointment, NORMETOAdmin.DataActionType.Update, false, null, origSched
                                     , sched);
@@ -295,7 +294,7 @@ namespace normeto.libs
           List<HIESystem> hieSystemListToLimit = null;
           //only sync out current hie systems if the patient is currently signed in, otherwise sync to all hie systems, in case patient is being rescheduled while in practice management which can cause FHS conflict even if signed out
           if (sched.signedin)
-            NORMETOList.InsertListIntoSortedList(ref hieSystemListToLimit, HIESystem.Main1HieSystemsList, HIESystem.CompareHie(), false);
+            ValneVo.InsertListIntoSortedList(ref hieSystemListToLimit, HIESystem.Main1HieSystemsList, HIESystem.CompareHie(), false);
           updatePatHL7Notifier(sched.acctid);
           NORMETOAdmin.hl7SyncPatient(sched.acctid, HL7Action.ActionType.Update, hieSystemListToLimit);
         }
@@ -688,10 +687,10 @@ namespace normeto.libs
       // actually returned once the rows are read.
       alAddWrapPart = AuditLog_RecordAction.add(0, true, null, "appts", 0, NORMETOAdmin.DataType.Appointment, query, NORMETOAdmin.DataActionType.Query);
       AuditLog_RecordAction.AddWrapper.set(alAddWrapPart, "Appointment");
-      NORMETOList.Add(ref alAddWrapListTmp, alAddWrapPart);
+      ValneVo.Add(ref alAddWrapListTmp, alAddWrapPart);
       alAddWrapPart = AuditLog_RecordAction.add2(0, true, null, "patients", 0, NORMETOAdmin.DataType.Patient, new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Demographics }, query, NORMETOAdmin.DataActionType.Query);
       AuditLog_RecordAction.AddWrapper.set(alAddWrapPart, "Patient");
-      NORMETOList.Add(ref alAddWrapListTmp, alAddWrapPart);
+      ValneVo.Add(ref alAddWrapListTmp, alAddWrapPart);
 
 
       DatabaseReader dr = SqlHandler.MainDatabaseHandler().runQuery(query);
@@ -714,7 +713,7 @@ namespace normeto.libs
         if (!s.cancelled && !s.deleted)
         {
           rrl.Add(new RecallReport(p, s));
-          NORMETOList.Add(ref patientAcctIdList, p.acctid);
+          ValneVo.Add(ref patientAcctIdList, p.acctid);
         }
 
       } while (dr.Read());
@@ -723,7 +722,7 @@ namespace normeto.libs
       if (AuditLog_Status.auditLogIsEnabled())
       {
         // The list is returned only when audit logging is on and at least one patient was found.
-        if (NORMETOList.NotNullOrEmpty(alAddWrapListTmp) && NORMETOList.NotNullOrEmpty(patientAcctIdList))
+        if (ValneVo.NotNullOrEmpty(alAddWrapListTmp) && ValneVo.NotNullOrEmpty(patientAcctIdList))
         {
           foreach (AuditLog_RecordAction.AddWrapper alAddWrap in alAddWrapListTmp)
           {

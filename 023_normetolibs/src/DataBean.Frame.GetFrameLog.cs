@@ -90,7 +90,7 @@ namespace normeto.libs
 
 			Frame_Log[] arr = getFrameLog(query);
 
-			if (NORMETOList.NotNullOrEmpty(arr))
+			if (ValneVo.NotNullOrEmpty(arr))
 				alAddWrap = awr;
 
 			return arr;

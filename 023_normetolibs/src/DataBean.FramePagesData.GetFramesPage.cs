@@ -190,7 +190,7 @@ namespace normeto.libs
 
 				dr.Close();
 
-				if (NORMETOList.NotNullOrEmpty(list))
+				if (ValneVo.NotNullOrEmpty(list))
 					alAddWrap = awr;
 
 				return list.ToArray();
@@ -303,7 +303,7 @@ namespace normeto.libs
 
 				dr.Close();
 
-				if (NORMETOList.NotNullOrEmpty(list))
+				if (ValneVo.NotNullOrEmpty(list))
 					alAddWrap = awr;
 
 				return list.ToArray();
@@ -384,7 +384,7 @@ namespace normeto.libs
 
 				dr.Close();
 
-				if (NORMETOList.NotNullOrEmpty(list))
+				if (ValneVo.NotNullOrEmpty(list))
 					alAddWrap = awr;
 
 				return list.ToArray();
@@ -447,7 +447,7 @@ namespace normeto.libs
 
 				dr.Close();
 
-				if (NORMETOList.NotNullOrEmpty(list))
+				if (ValneVo.NotNullOrEmpty(list))
 					alAddWrap = awr;
 
 				return list.ToArray();

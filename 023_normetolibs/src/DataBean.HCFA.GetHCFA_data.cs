@@ -74,7 +74,7 @@ namespace normeto.libs
 
 				dr.Close();
 
-				if (NORMETOList.NotNullOrEmpty(list))
+				if (ValneVo.NotNullOrEmpty(list))
 					alAddWrap = awr;
 
 				return list.ToArray();

@@ -105,14 +105,14 @@ namespace normeto.libs
 
 					// Only rows with a positive account go into the audit list.
 					if (aid > 0)
-						NORMETOList.Add(ref acctidlist, aid);
+						ValneVo.Add(ref acctidlist, aid);
 				} while (dr.Read());
 
 
 				dr.Close();
 
 				//if there's no invoice id, then the data is over a date range for specific accounts is performed.
-				if (awr != null && awr.auditLog != null && NORMETOList.NotNullOrEmpty(acctidlist))
+				if (awr != null && awr.auditLog != null && ValneVo.NotNullOrEmpty(acctidlist))
 				{
 					// The wrapper is handed back only when at least one row had a positive
 					// account. The audit then names those accounts instead of all patients, even

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using normeto.ccrd;
 using normeto.opti.allscript;
 using normeto.opti.aims;
 using normeto.opti.cooldoc;
@@ -78,8 +77,8 @@ namespace normeto.libs {
 					// Sub data types come only from the fields used in this record, given as one
 					// list sorted by fid and one sorted by type.
 					List<Field> usedFields = medComp.getUsedFieldList( medRecSettings.fieldListFidSorted );
-					List<Field> usedFieldsByType = NORMETOList.getNewList<Field>( usedFields );
-					NORMETOList.Sort<Field>( ref usedFieldsByType, Field.CompareType() );
+					List<Field> usedFieldsByType = ValneVo.getNewList<Field>( usedFields );
+					ValneVo.Sort<Field>( ref usedFieldsByType, Field.CompareType() );
 					List<NORMETOAdmin.DataType> dataTypes = null;
 					recordAction.subDataTypeList = MedComp.getSubDataTypeListForFids( false, usedFields, usedFieldsByType, out dataTypes );
 				}
@@ -385,7 +384,7 @@ namespace normeto.libs {
 		List<int> li = null;
 		do {
 			int e = dbrO.getInt32( 0 );
-			NORMETOList.InsertIntoSortedList<int>( ref li, e, NORMETOInt.CompareNormal() );
+			ValneVo.InsertIntoSortedList<int>( ref li, e, NORMETOInt.CompareNormal() );
 		} while( dbrO.Read() );
 		dbrO.Close();
 		return li;
@@ -417,16 +416,16 @@ namespace normeto.libs {
 		MedRecSettings medRecSettings = null;
 		if( appDataCont != null ) medRecSettings = appDataCont.getMedRecSettings( false, false );
 		else medRecSettings = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings( false, false );
-		if( medRecSettings == null || !NORMETOList.NotNullOrEmpty<Field>( medRecSettings.fieldListTypeSorted ) ) return null;
+		if( medRecSettings == null || !ValneVo.NotNullOrEmpty<Field>( medRecSettings.fieldListTypeSorted ) ) return null;
 		Field fieldSch = new Field();
 		fieldSch.type = type;
-		List<Field> li = NORMETOList.SearchList_GetAllMatching<Field>( fieldSch, medRecSettings.fieldListTypeSorted, Field.CompareType() );
-		if( NORMETOList.NotNullOrEmpty<Field>( li ) && visible != null ) {
+		List<Field> li = ValneVo.SearchList_GetAllMatching<Field>( fieldSch, medRecSettings.fieldListTypeSorted, Field.CompareType() );
+		if( ValneVo.NotNullOrEmpty<Field>( li ) && visible != null ) {
 			// The loop walks backwards so that removing an item does not shift the items still to
 			// be checked.
 			for( int i = li.Count - 1; i > -1; i-- ) {
 				if( li[ i ].visible.Equals( visible.Value ) ) continue;
-				NORMETOList.RemoveAt<Field>( li, i );
+				ValneVo.RemoveAt<Field>( li, i );
 			}
 		}
 		return li;
@@ -439,31 +438,31 @@ namespace normeto.libs {
 		MedRecSettings medRecSettings = null;
 		if( appDataCont != null ) medRecSettings = appDataCont.getMedRecSettings( false, false );
 		else medRecSettings = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings( false, false );
-		if( medRecSettings == null || !NORMETOList.NotNullOrEmpty<Field>( medRecSettings.fieldListTypeSorted ) ) return null;
+		if( medRecSettings == null || !ValneVo.NotNullOrEmpty<Field>( medRecSettings.fieldListTypeSorted ) ) return null;
 		List<Field> li = null, clFidSorted = null;
 		// Fields chosen by type and by fid are added to the same list; a field named both ways
 		// appears twice.
-		if( NORMETOList.NotNullOrEmpty<int>( typeList ) ) {
+		if( ValneVo.NotNullOrEmpty<int>( typeList ) ) {
 			foreach( int e in typeList ) {
 				Field fieldsch = new Field();
 				fieldsch.type = ( Field.FieldType )e;
-				List<Field> li2 = NORMETOList.SearchList_GetAllMatching<Field>( fieldsch, medRecSettings.fieldListTypeSorted, Field.CompareType() );
-				if( !NORMETOList.NotNullOrEmpty<Field>( li2 ) ) continue;
-				NORMETOList.AddRange<Field>( ref li, li2 );
-				NORMETOList.InsertListIntoSortedList<Field>( ref clFidSorted, li2, Field.CompareType(), true );
+				List<Field> li2 = ValneVo.SearchList_GetAllMatching<Field>( fieldsch, medRecSettings.fieldListTypeSorted, Field.CompareType() );
+				if( !ValneVo.NotNullOrEmpty<Field>( li2 ) ) continue;
+				ValneVo.AddRange<Field>( ref li, li2 );
+				ValneVo.InsertListIntoSortedList<Field>( ref clFidSorted, li2, Field.CompareType(), true );
 			}
 		}
-		if( NORMETOList.NotNullOrEmpty<int>( fidList ) ) {
+		if( ValneVo.NotNullOrEmpty<int>( fidList ) ) {
 			foreach( int g in fidList ) {
 				Field fieldsch = new Field();
 				fieldsch.fid = g;
-				Field fieldch = NORMETOList.SearchList_GetFirstMatching<Field>( fieldsch, medRecSettings.fieldListFidSorted, Field.CompareFid() );
+				Field fieldch = ValneVo.SearchList_GetFirstMatching<Field>( fieldsch, medRecSettings.fieldListFidSorted, Field.CompareFid() );
 				if( fieldch == null ) continue;
-				NORMETOList.Add<Field>( ref li, fieldch );
-				NORMETOList.InsertIntoSortedList<Field>( ref clFidSorted, fieldch, Field.CompareType() );
+				ValneVo.Add<Field>( ref li, fieldch );
+				ValneVo.InsertIntoSortedList<Field>( ref clFidSorted, fieldch, Field.CompareType() );
 			}
 		}
-		if( !NORMETOList.NotNullOrEmpty<Field>( li ) ) return null;
+		if( !ValneVo.NotNullOrEmpty<Field>( li ) ) return null;
 		StringBuilder sb = new StringBuilder().Append( "select medical_record_date,mr_start_time,xml from " ).Append( tname ).Append( " where " );
 
 		bool addWhere = false;
@@ -546,7 +545,7 @@ namespace normeto.libs {
 				if( !allData ) {
 					FieldWrapper fieldsch = new FieldWrapper();
 					fieldsch.field = field;
-					FieldWrapper fieldch = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>( fieldsch, values, FieldWrapper.GetFidComparer() );
+					FieldWrapper fieldch = ValneVo.SearchList_GetFirstMatching<FieldWrapper>( fieldsch, values, FieldWrapper.GetFidComparer() );
 					if( fieldch != null ) continue;
 				}
 				StringBuilder sb2 = new StringBuilder( field.fid.ToString() );
@@ -559,17 +558,17 @@ namespace normeto.libs {
 				fw.field = field;
 				fw.date = medComp.startDateTime;
 				fw.value = val;
-				NORMETOList.InsertIntoSortedList<FieldWrapper>( ref values, fw, FieldWrapper.GetFidAndDateComparer() );
+				ValneVo.InsertIntoSortedList<FieldWrapper>( ref values, fw, FieldWrapper.GetFidAndDateComparer() );
 				// These lists record only the fields that actually produced a value, and they feed
 				// the audit update below.
-				NORMETOList.InsertIntoSortedList<Field>( ref iteratedFields, field, Field.CompareFid() );
-				NORMETOList.InsertIntoSortedList<Field>( ref iteratedFieldsByType, field, Field.CompareType() );
+				ValneVo.InsertIntoSortedList<Field>( ref iteratedFields, field, Field.CompareFid() );
+				ValneVo.InsertIntoSortedList<Field>( ref iteratedFieldsByType, field, Field.CompareType() );
 			}
 		} while( reader.Read() );
 		reader.Close();
 		// When values were found, the sub data types of the fields that produced them are passed
 		// to the entry added before the query. alAddWrap is returned only in this case.
-		if( AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty<FieldWrapper>( values ) && !ignoreAuditLog ) {
+		if( AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty<FieldWrapper>( values ) && !ignoreAuditLog ) {
 			List<NORMETOAdmin.DataType> dataTypes;
 			List<NORMETOAdmin.SubDataType> subDataTypes = MedComp.getSubDataTypeListForFids( false, iteratedFields, iteratedFieldsByType, out dataTypes );
 			AuditLog_RecordAction.AddWrapper.set( addWrap, null, subDataTypes );

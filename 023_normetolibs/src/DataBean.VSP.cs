@@ -6,9 +6,8 @@ using System.Linq;
 using System.Text;
 using normeto.opti.utilities;
 using NORMETO.VSP;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using VelteRix;
-using normeto.opti.utilities.Comparer;
 #endregion
 
 namespace normeto.libs
@@ -244,7 +243,7 @@ namespace normeto.libs
                         AuditLog_RecordAction action = new AuditLog_RecordAction(misc.acctid, null, false, misc.id, null,
                                                 "vsp_authorizations", 0, sql, DataType.VspAuthorization, DataViewType.None,
                                                 DataActionType.Update, false, null, oldObj, misc);
-                        NORMETOList.Add(ref actionList, action);
+                        ValneVo.Add(ref actionList, action);
                     }
                 }
                 while (rs.Read());
@@ -252,7 +251,7 @@ namespace normeto.libs
             DatabaseReader.close(rs);
             // Audit entries are written only when the update actually changed rows.
             int result = SqlHandler.MainDatabaseHandler().runUpdate(sql, false);
-            if (result > 0 && NORMETOList.NotNullOrEmpty(actionList))
+            if (result > 0 && ValneVo.NotNullOrEmpty(actionList))
             {
                 foreach (AuditLog_RecordAction pt in actionList)
                     AuditLog_RecordAction.add(pt);
@@ -286,14 +285,14 @@ namespace normeto.libs
                         AuditLog_RecordAction action = new AuditLog_RecordAction(0, null, true, oldObj.id, null,
                                                 "vsp_claim_response", 0, sql, DataType.VspClaimResponse, DataViewType.None,
                                                 DataActionType.Update, false, null, oldObj, misc);
-                        NORMETOList.Add(ref actionList, action);
+                        ValneVo.Add(ref actionList, action);
                     }
                 }
                 while (rs.Read());
             }
             DatabaseReader.close(rs);
             int result = SqlHandler.MainDatabaseHandler().runUpdate(sql, false);
-            if (result > 0 && NORMETOList.NotNullOrEmpty(actionList))
+            if (result > 0 && ValneVo.NotNullOrEmpty(actionList))
             {
                 foreach (AuditLog_RecordAction pt in actionList)
                     AuditLog_RecordAction.add(pt);
@@ -372,7 +371,7 @@ namespace normeto.libs
             }
             while (rs.Read());
             rs.Close();
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
                 alAddWrap = addWrap;
             return list.ToArray();
         }
@@ -421,12 +420,12 @@ namespace normeto.libs
                     action = new AuditLog_RecordAction(ffv.acctid, null, false, obj.ffv, null,
                                             "frame_for_vsp", 0, sql, DataType.FrameForVsp, DataViewType.None,
                                             DataActionType.Delete, false, null, obj, null);
-                    NORMETOList.Add(ref actionList, action);
+                    ValneVo.Add(ref actionList, action);
                 }
             }
             DatabaseReader.close(rs);
             int result = SqlHandler.MainDatabaseHandler().runUpdate(sql, false);
-            if (result > 0 && NORMETOList.NotNullOrEmpty(actionList))
+            if (result > 0 && ValneVo.NotNullOrEmpty(actionList))
             {
                 foreach (AuditLog_RecordAction pt in actionList)
                     AuditLog_RecordAction.add(pt);
@@ -468,14 +467,14 @@ namespace normeto.libs
                         AuditLog_RecordAction action = new AuditLog_RecordAction(misc.acctid, null, false, misc.id, null,
                                                 "vsp_authorizations", 0, sql, DataType.VspAuthorization, DataViewType.None,
                                                 DataActionType.Update, false, null, oldObj, misc);
-                        NORMETOList.Add(ref actionList, action);
+                        ValneVo.Add(ref actionList, action);
                     }
                 }
                 while (rs.Read());
             }
             DatabaseReader.close(rs);
             int result = SqlHandler.MainDatabaseHandler().runUpdate(sql, false);
-            if (result > 0 && NORMETOList.NotNullOrEmpty(actionList))
+            if (result > 0 && ValneVo.NotNullOrEmpty(actionList))
             {
                 foreach (AuditLog_RecordAction pt in actionList)
                     AuditLog_RecordAction.add(pt);
@@ -503,13 +502,13 @@ namespace normeto.libs
                     // flag passed to the audit call is true.
                     if (acctId < 1)
                         continue;
-                    NORMETOList.AddValue(ref lsAcctIds, acctId);
+                    ValneVo.AddValue(ref lsAcctIds, acctId);
                 } while (rs.Read());
             }
             DatabaseReader.close(rs);
             string sql;
             sql = "SELECT id FROM vsp_authorizations WHERE authID=" + validateStr(authID);
-            AuditLog_RecordAction.add(0, lsAcctIds, !NORMETOList.NotNullOrEmpty(lsAcctIds), null, null,
+            AuditLog_RecordAction.add(0, lsAcctIds, !ValneVo.NotNullOrEmpty(lsAcctIds), null, null,
                                                 "vsp_authorizations", 0, DataType.VspAuthorization, sql, DataActionType.Query);
             rs = SqlHandler.MainDatabaseHandler().runQuery(sql);
             if (rs == null || !rs.Read())
@@ -535,19 +534,19 @@ namespace normeto.libs
             addWrap = AuditLog_RecordAction.add(acctIdForAuditLog > 0 ? acctIdForAuditLog : 0, null, acctIdForAuditLog < 1, null, null,
                                         "vsp_authorizations", 0, DataType.VspAuthorization, sql1, DataActionType.Query);
             AuditLog_RecordAction.AddWrapper.set(addWrap, "VSP Authorizations");
-            NORMETOList.Add(ref alAddWrapList, addWrap);
+            ValneVo.Add(ref alAddWrapList, addWrap);
             //Services
             String sql2 = "SELECT * FROM vsp_auth_services WHERE auth_id=" + dbId;
             addWrap = AuditLog_RecordAction.add(acctIdForAuditLog > 0 ? acctIdForAuditLog : 0, null, acctIdForAuditLog < 1, null, null,
                                         "vsp_auth_services", 0, DataType.VspAuthorizationService, sql2, DataActionType.Query);
             AuditLog_RecordAction.AddWrapper.set(addWrap, "VSP Authorization Services");
-            NORMETOList.Add(ref alAddWrapList, addWrap);
+            ValneVo.Add(ref alAddWrapList, addWrap);
             //Benefits
             String sql3 = "SELECT * FROM vsp_auth_servicegrid WHERE auth_id=" + dbId;
             addWrap = AuditLog_RecordAction.add(acctIdForAuditLog > 0 ? acctIdForAuditLog : 0, null, acctIdForAuditLog < 1, null, null,
                                         "vsp_auth_servicegrid", 0, DataType.VspAuthorizationServiceGrid, sql3, DataActionType.Query);
             AuditLog_RecordAction.AddWrapper.set(addWrap, "VSP Authorization Service Grid");
-            NORMETOList.Add(ref alAddWrapList, addWrap);
+            ValneVo.Add(ref alAddWrapList, addWrap);
             // The audit entries are recorded before the data is filled.
             SqlHandler.MainDatabaseHandler().runActionsOnDatabaseAdapter(sql1, (dbDataAdapter) =>
             {

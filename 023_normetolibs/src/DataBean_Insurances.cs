@@ -104,7 +104,7 @@ namespace normeto.libs
                     ins.Mi7InsCompId = Mi7InsCompId;
                     ins.Mi7InsPlanId = Mi7InsPlanId;
                     if(!activeonly) ins.deleted = (dr.GetInt16(3) == 1);
-                    NORMETOList.Add(ref insList, ins);
+                    ValneVo.Add(ref insList, ins);
                 }
                 while(dr.Read());
                 dr.Close();

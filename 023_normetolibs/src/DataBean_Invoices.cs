@@ -135,7 +135,7 @@ namespace normeto.libs
                 if(!ignoreAuditLog && AuditLog_Status.auditLogIsEnabled())
                 {
                     List<int> acctidList = NORMETOArray.ToList(acctid, false);
-                    alAddWrap = AuditLog_RecordAction.add(0, acctidList, !NORMETOList.NotNullOrEmpty(acctidList), null, null, "invoice", 0, NORMETOAdmin.DataType.Invoice, sb.ToString(), NORMETOAdmin.DataActionType.Query);
+                    alAddWrap = AuditLog_RecordAction.add(0, acctidList, !ValneVo.NotNullOrEmpty(acctidList), null, null, "invoice", 0, NORMETOAdmin.DataType.Invoice, sb.ToString(), NORMETOAdmin.DataActionType.Query);
                     AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Invoices");
                 }
                 DatabaseReader drInv = SqlHandler.MainDatabaseHandler().runQuery(sb.ToString());
@@ -149,7 +149,7 @@ namespace normeto.libs
                 int? MaxDegreeOfParallelism = NORMETOAdmin.Admin.MaxDegreeOfParallelism;
                 ConcurrentBag<Invoice> invBag = new ConcurrentBag<Invoice>();
                 var acctidList2 = new List_ThreadSafe<int>();
-                if(NORMETODataTable.NotNullOrEmpty(drInv.dt))
+                if(EvvoNixTable.NotNullOrEmpty(drInv.dt))
                 {
                     // The lock and stopwatch exist only when a worker is given. They make
                     // cancellation get polled about once per second instead of on every row.
@@ -212,7 +212,7 @@ namespace normeto.libs
                 if(bw != null && bw.CancellationPending)
                     goto Error;
                 List<Invoice> invList = invBag.ToList();
-                var p = new NORMETOList.Parallel<Invoice>();
+                var p = new ValneVo.Parallel<Invoice>();
                 invList = p.Sort(invList, NORMETOObject.CompareDateDayDescAndIdDesc(), null, MaxDegreeOfParallelism);
                 Invoice[] invArr = invList.ToArray();
                 // Once the rows are known, the audit entry is narrowed from all patients to the
@@ -300,13 +300,13 @@ namespace normeto.libs
             Invoice inv = getInvoice(invoiceid, out alAddWrap);
             if(inv != null)
             {
-                NORMETOList.Add(ref alAddWrapList,alAddWrap);
+                ValneVo.Add(ref alAddWrapList,alAddWrap);
                 inv.trans = getTransData(invoiceid, out alAddWrap);
-                if(NORMETOList.NotNullOrEmpty(inv.trans))
-                    NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                if(ValneVo.NotNullOrEmpty(inv.trans))
+                    ValneVo.Add(ref alAddWrapList, alAddWrap);
                 inv.pays = getTransP(invoiceid, out alAddWrap);
-                if(NORMETOList.NotNullOrEmpty(inv.pays))
-                    NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                if(ValneVo.NotNullOrEmpty(inv.pays))
+                    ValneVo.Add(ref alAddWrapList, alAddWrap);
             }
             return inv;
         }
@@ -338,7 +338,7 @@ namespace normeto.libs
                 }
                 while(dr.Read());
                 dr.Close();
-                if(NORMETOList.NotNullOrEmpty(invList))
+                if(ValneVo.NotNullOrEmpty(invList))
                     alAddWrap = alAddWrapAccts;
                 return invList.ToArray();
 			}
@@ -383,17 +383,17 @@ namespace normeto.libs
             drInv.Close();
             Invoice[] invArr = invList.ToArray();
             if(NORMETOArray.NotNullOrEmpty(invArr))
-                NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                ValneVo.Add(ref alAddWrapList, alAddWrap);
             // Each invoice loads its transactions and payments with two further queries, so the
             // cost grows with numinv.
             for(int i=0; i<invArr.Length; i++)
             {
                 invArr[i].trans = getTransData(invArr[i].invoice, out alAddWrap);
-                if(NORMETOList.NotNullOrEmpty(invArr[i].trans))
-                    NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                if(ValneVo.NotNullOrEmpty(invArr[i].trans))
+                    ValneVo.Add(ref alAddWrapList, alAddWrap);
                 invArr[i].pays = getTransP(invArr[i].invoice, out alAddWrap);
-                if(NORMETOList.NotNullOrEmpty(invArr[i].pays))
-                    NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                if(ValneVo.NotNullOrEmpty(invArr[i].pays))
+                    ValneVo.Add(ref alAddWrapList, alAddWrap);
             }
             return invArr;
         }

@@ -45,11 +45,11 @@ namespace normeto.libs
                     {
                         Pat pinfo = getPatInfo(drLinked);
                         linkedList.Add(pinfo);
-                        NORMETOList.Add(ref acctidList, pinfo.acctid);
+                        ValneVo.Add(ref acctidList, pinfo.acctid);
                     }
                     while(drLinked.Read());
                     drLinked.Close();
-                    if(NORMETOList.NotNullOrEmpty(linkedList) && alAddWrapLinked != null && alAddWrapLinked.auditLog != null && NORMETOList.NotNullOrEmpty(acctidList))
+                    if(ValneVo.NotNullOrEmpty(linkedList) && alAddWrapLinked != null && alAddWrapLinked.auditLog != null && ValneVo.NotNullOrEmpty(acctidList))
                     {
                         alAddWrapLinked.auditLog.acctid = 0;
                         alAddWrapLinked.auditLog.acctidList = acctidList;

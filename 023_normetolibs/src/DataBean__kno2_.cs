@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using normeto;
-using normeto.util;
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
-using HelperClasses;
+using static normeto.libs.NORMETO_SSH_DB;
 using System.Text;
-using IEExtensions;
 
 namespace normeto.libs
 {
@@ -27,7 +24,7 @@ namespace normeto.libs
             phiTables = SqlHandler.getTables(cStandardTableName);
             // A null or empty list means there is nothing to index. The method returns before any
             // handler is obtained.
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -96,7 +93,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -141,7 +138,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -191,7 +188,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -237,7 +234,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -282,7 +279,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -328,7 +325,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -399,7 +396,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -444,7 +441,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -489,7 +486,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -534,7 +531,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -583,7 +580,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -630,7 +627,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -676,7 +673,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -736,7 +733,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;
@@ -782,7 +779,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
 
@@ -846,7 +843,7 @@ namespace normeto.libs
             List<SqlTableWrapper> phiTables = null;
             // get only the existed tableNames
             phiTables = SqlHandler.getTables(cStandardTableName);
-            if (!NORMETOList.NotNullOrEmpty(phiTables))
+            if (!ValneVo.NotNullOrEmpty(phiTables))
                 return;
 
             DatabaseHandler defaultDbHandler = null;

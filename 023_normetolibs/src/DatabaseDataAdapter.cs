@@ -4,21 +4,13 @@ using System;
 using System.Data;
 using VelteRix;
 using MySql.Data.MySqlClient;
-using NORMETO.Threading;
 using RensaFen;
-using NORMETO_Enum;
  
-using NORMETO_String;
 
 using System.Data.Common;
 using System.Data.SqlClient;
-using XidemanticPHI;
 using BRIBERO;
-using normeto.opti.structure;
-using NORMETO_SelectableItem;
-using NORMETO_Exception;
 using NORMETO_Interface;
-using normeto.opti.exception;
 using GaldeRel;
 using Microsoft.Win32;
 

@@ -3,11 +3,8 @@
 using System;
 using VelteRix;
 using MySql.Data.MySqlClient;
-using NORMETO.Threading;
 using RensaFen;
-using NORMETO_Enum;
  
-using NORMETO_String;
 using System.Data.Common;
 using GaldeRel;
 

@@ -135,10 +135,10 @@ namespace normeto.libs
           maxThreadCount = 2;//2 required to prevent locking on RecordViews
         // Names look like "DBHandler_ThreadPool_" plus the location description, plus "_" and the
         // external database description when one is set.
-        threadPool = new NORMETOThreadPool(areNotBackgroundThreads, maxThreadCount, true, threadPool_queueType, enable_threadQueueCountDown, ("DBHandler_ThreadPool_" + NORMETOEnum.GetEnumDescription(databaseLocation)) + (this.externalDb.HasValue ? "_" + NORMETOEnum.GetEnumDescription(this.externalDb.Value) : string.Empty));//1 for Queries/Updates, 1 for UploadFile
+        threadPool = new NORMETOThreadPool(areNotBackgroundThreads, maxThreadCount, true, threadPool_queueType, enable_threadQueueCountDown, ("DBHandler_ThreadPool_" + MeldeVo.GetEnumDescription(databaseLocation)) + (this.externalDb.HasValue ? "_" + MeldeVo.GetEnumDescription(this.externalDb.Value) : string.Empty));//1 for Queries/Updates, 1 for UploadFile
         // The main-thread pool has a single thread and exists only when the main pool does.
         if (threadPool_forMainThread)
-          this.threadPool_forMainThread = new NORMETOThreadPool(areNotBackgroundThreads, 1, true, threadPool_queueType, enable_threadQueueCountDown, ("DBHandler_ThreadPool_" + NORMETOEnum.GetEnumDescription(databaseLocation)) + (this.externalDb.HasValue ? "_" + NORMETOEnum.GetEnumDescription(this.externalDb.Value) : string.Empty) + "_ForMainThread");
+          this.threadPool_forMainThread = new NORMETOThreadPool(areNotBackgroundThreads, 1, true, threadPool_queueType, enable_threadQueueCountDown, ("DBHandler_ThreadPool_" + MeldeVo.GetEnumDescription(databaseLocation)) + (this.externalDb.HasValue ? "_" + MeldeVo.GetEnumDescription(this.externalDb.Value) : string.Empty) + "_ForMainThread");
       }
     }
 
@@ -150,7 +150,7 @@ namespace normeto.libs
     {
       lock (dbConn_threadIdSorted_list_lockObj)
       {
-        if (NORMETOList.NotNullOrEmpty(dbConn_threadIdSorted_list))
+        if (ValneVo.NotNullOrEmpty(dbConn_threadIdSorted_list))
         {
           foreach (DatabaseConnection dbCon in dbConn_threadIdSorted_list)
           {
@@ -189,18 +189,18 @@ namespace normeto.libs
       WebDbConnectionTracker tracker = getWebDbConnectionTracker(db);
       if (tracker == null)
       {
-        PopupNotifier.Popup(null, "Error", "Failed to connect to web server database (" + NORMETOEnum.GetEnumDescription(db) + ").", null);
-        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Failed to connect to web server database (" + NORMETOEnum.GetEnumDescription(db) + ").");
+        PopupNotifier.Popup(null, "Error", "Failed to connect to web server database (" + MeldeVo.GetEnumDescription(db) + ").", null);
+        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Failed to connect to web server database (" + MeldeVo.GetEnumDescription(db) + ").");
       }
       else if(!tracker.ignore)
       {
-        PopupNotifier.Popup(null, "Error", "Failed to connect to web server database (" + NORMETOEnum.GetEnumDescription(db) + "). Click here to immediately ignore web database commands.", tracker.handle_ignoreConnectionFailure_ignore_Click_webDb);
-        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Failed to connect to web server database (" + NORMETOEnum.GetEnumDescription(db) + ").");
+        PopupNotifier.Popup(null, "Error", "Failed to connect to web server database (" + MeldeVo.GetEnumDescription(db) + "). Click here to immediately ignore web database commands.", tracker.handle_ignoreConnectionFailure_ignore_Click_webDb);
+        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Failed to connect to web server database (" + MeldeVo.GetEnumDescription(db) + ").");
       }
       else
       {
-        PopupNotifier.Popup(null, "Error", "Commands to web server database (" + NORMETOEnum.GetEnumDescription(db) + ") are being ignored. Click here to re-enable.", tracker.handle_ignoreConnectionFailure_reenable_Click_webDb);
-        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Failed to connect to web server database (" + NORMETOEnum.GetEnumDescription(db) + ").");
+        PopupNotifier.Popup(null, "Error", "Commands to web server database (" + MeldeVo.GetEnumDescription(db) + ") are being ignored. Click here to re-enable.", tracker.handle_ignoreConnectionFailure_reenable_Click_webDb);
+        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "Failed to connect to web server database (" + MeldeVo.GetEnumDescription(db) + ").");
       }
     }
 
@@ -214,11 +214,11 @@ namespace normeto.libs
       lock (webDbTrackerList_lockObj)
       {
         WebDbConnectionTracker query = new WebDbConnectionTracker(db);
-        WebDbConnectionTracker tracker = NORMETOList.SearchList_GetFirstMatching(query, webDbTrackerList, WebDbConnectionTracker.CompareDb());
+        WebDbConnectionTracker tracker = ValneVo.SearchList_GetFirstMatching(query, webDbTrackerList, WebDbConnectionTracker.CompareDb());
         if (tracker == null)
         {
           tracker = new WebDbConnectionTracker(db);
-          NORMETOList.InsertIntoSortedList(ref webDbTrackerList, tracker, WebDbConnectionTracker.CompareDb(), false);
+          ValneVo.InsertIntoSortedList(ref webDbTrackerList, tracker, WebDbConnectionTracker.CompareDb(), false);
         }
         return tracker;
       }
@@ -226,7 +226,7 @@ namespace normeto.libs
 
     public virtual void throwConnectionException_webDb(ExternalDB db)
     {
-      throw new Exception("Could not connect to the web server (" + NORMETOEnum.GetEnumDescription(db) + ").");
+      throw new Exception("Could not connect to the web server (" + MeldeVo.GetEnumDescription(db) + ").");
     }
 
     abstract public DatabaseConnection Connection
@@ -347,7 +347,7 @@ namespace normeto.libs
       if (externalDb.HasValue)
       {
         sb.Append("EXTERNALDB:").Append(Environment.NewLine);
-        sb.Append("\t").Append(NORMETOEnum.GetEnumDescription(externalDb.Value)).Append(Environment.NewLine);
+        sb.Append("\t").Append(MeldeVo.GetEnumDescription(externalDb.Value)).Append(Environment.NewLine);
       }
       if (!string.IsNullOrEmpty(method))
       {
@@ -381,7 +381,7 @@ namespace normeto.libs
         query.threadPool_thread_managedThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
         try
         {
-          NORMETOList.RemoveAllMatching<DatabaseConnection>(query, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
+          ValneVo.RemoveAllMatching<DatabaseConnection>(query, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
         }
         catch (Exception) { }//do nothing
       }
@@ -408,7 +408,7 @@ namespace normeto.libs
       {
         lock (dbConn_threadIdSorted_list_lockObj)
         {
-          if (NORMETOList.NotNullOrEmpty(dbConn_threadIdSorted_list))
+          if (ValneVo.NotNullOrEmpty(dbConn_threadIdSorted_list))
           {
             // Walks backwards so RemoveAt does not shift entries not yet visited.
             for (int i = dbConn_threadIdSorted_list.Count - 1; i >= 0 ; i--)
@@ -429,7 +429,7 @@ namespace normeto.libs
               {
                 try
                 {
-                  NORMETOList.RemoveAt(dbConn_threadIdSorted_list, i);
+                  ValneVo.RemoveAt(dbConn_threadIdSorted_list, i);
                 }
                 catch (Exception) { }
               }

@@ -6,11 +6,9 @@ using System.Threading;
 
 using VelteRix;
 using normeto.opti.utilities;
-using normeto.opti.utilities.NORMETOData;
 
 using MySql.Data.MySqlClient;
 
-using NORMETO_Data.SQLiteDb;
 
 namespace normeto.libs
 {
@@ -33,12 +31,12 @@ namespace normeto.libs
 
 					// A free entry is looked for first. The entry already owned by this thread is
 					// looked up only when no free one exists.
-					dbConn = NORMETOList.SearchList_GetFirstMatching<DatabaseConnection>(searchConn, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
+					dbConn = ValneVo.SearchList_GetFirstMatching<DatabaseConnection>(searchConn, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
 
 					if (dbConn == null) //if it is not found then if thread pool has any available connections then get that one otherwise add new one to pool (if capacity allows) 
 					{
 						searchConn.threadPool_thread_managedThreadId = Thread.CurrentThread.ManagedThreadId;
-						dbConn = NORMETOList.SearchList_GetFirstMatching<DatabaseConnection>(searchConn, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
+						dbConn = ValneVo.SearchList_GetFirstMatching<DatabaseConnection>(searchConn, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
 					}
 					else //if conn was found in list then re-sort to maintain order of available conn to front of list
 					{
@@ -46,7 +44,7 @@ namespace normeto.libs
 
 						// Claiming an entry changes its sort key in place, so the list is sorted
 						// again to keep its order valid for the next search.
-						NORMETOList.Sort<DatabaseConnection>(ref dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
+						ValneVo.Sort<DatabaseConnection>(ref dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
 					}
 
 					if (dbConn == null)
@@ -55,7 +53,7 @@ namespace normeto.libs
 
 						// A new connection, already owned by this thread, goes in at its sorted
 						// position for the same reason.
-						NORMETOList.InsertIntoSortedList<DatabaseConnection>(ref dbConn_threadIdSorted_list, dbConn, DatabaseConnection.CompareManagedThreadId());
+						ValneVo.InsertIntoSortedList<DatabaseConnection>(ref dbConn_threadIdSorted_list, dbConn, DatabaseConnection.CompareManagedThreadId());
 					}
 
 					// The idle close timer is stopped while the connection is handed out. The run
@@ -181,7 +179,7 @@ namespace normeto.libs
 										// Conditions without a command parameter index take no
 										// part in binding.
 										if (!sqlqc.cmdParamIndex.HasValue) continue;
-										else NORMETOList.Add(ref sqlqcList, sqlqc);
+										else ValneVo.Add(ref sqlqcList, sqlqc);
 									}
 									if (sqlqcList.NotNullOrEmpty())
 									{
@@ -191,7 +189,7 @@ namespace normeto.libs
 										// and 1 become ?0 and ?1 at Parameters[0] and
 										// Parameters[1]. Indexes 1 and 2 would put ?1 at position
 										// 0 and fail on Parameters[2].
-										NORMETOList.Sort(ref sqlqcList, SqlQueryCondition.CompareCmdParamIndex());
+										ValneVo.Sort(ref sqlqcList, SqlQueryCondition.CompareCmdParamIndex());
 										foreach (SqlQueryCondition sqlqc in sqlqcList)
 										{
 											if (!sqlqc.dataType.HasValue) continue;
@@ -1124,7 +1122,7 @@ namespace normeto.libs
 									foreach (SqlQueryCondition sqlqc in valueSetColl.condWrapList)
 									{
 										if (!sqlqc.cmdParamIndex.HasValue) continue;
-										else NORMETOList.Add(ref sqlqcList, sqlqc);
+										else ValneVo.Add(ref sqlqcList, sqlqc);
 									}
 									if (sqlqcList.NotNullOrEmpty())
 									{

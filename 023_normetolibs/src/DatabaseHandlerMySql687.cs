@@ -47,11 +47,11 @@ namespace normeto.libs
                     dbConn2.threadPool_thread_managedThreadId = null;
 
                     // if the Thread's Id is NOT in the List, try it WITH the Thread's Id
-                    dbConn = NORMETOList.SearchList_GetFirstMatching<DatabaseConnection>(dbConn2, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
+                    dbConn = ValneVo.SearchList_GetFirstMatching<DatabaseConnection>(dbConn2, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
                     if (dbConn == null)
                     {
                         dbConn2.threadPool_thread_managedThreadId = Thread.CurrentThread.ManagedThreadId;
-                        dbConn = NORMETOList.SearchList_GetFirstMatching<DatabaseConnection>(dbConn2, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
+                        dbConn = ValneVo.SearchList_GetFirstMatching<DatabaseConnection>(dbConn2, dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
                     }
                     // if the Thread's Id IS in the List, re-sort the List (in case it was added previously)
                     else
@@ -62,7 +62,7 @@ namespace normeto.libs
                         // The list is re-sorted because this entry's key just changed, and the
                         // list is kept in key order for the lookups and the sorted insert done
                         // here.
-                        NORMETOList.Sort<DatabaseConnection>(ref dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
+                        ValneVo.Sort<DatabaseConnection>(ref dbConn_threadIdSorted_list, DatabaseConnection.CompareManagedThreadId());
                     }
 
 
@@ -73,7 +73,7 @@ namespace normeto.libs
                         // places it by that key and this thread's next call finds it in the second
                         // lookup.
                         dbConn = new DatabaseConnectionMySql687(this, databaseLocation, externalDb, false, Thread.CurrentThread.ManagedThreadId, connectionString, false);
-                        NORMETOList.InsertIntoSortedList<DatabaseConnection>(ref dbConn_threadIdSorted_list, dbConn, DatabaseConnection.CompareManagedThreadId());
+                        ValneVo.InsertIntoSortedList<DatabaseConnection>(ref dbConn_threadIdSorted_list, dbConn, DatabaseConnection.CompareManagedThreadId());
                     }
 
                     // Stop the Close timer
@@ -205,7 +205,7 @@ namespace normeto.libs
                             // new or unclaimed entry.
                             con = Connection2.getConnection_localDb();
                             cmd = new MySqlCommand(update, con);
-                            if (valueSetColl != null && NORMETOList.NotNullOrEmpty(valueSetColl.condWrapList))
+                            if (valueSetColl != null && ValneVo.NotNullOrEmpty(valueSetColl.condWrapList))
                             {
                                 List<SqlQueryCondition> valueSetColl2 = null;
                                 foreach (SqlQueryCondition condWrap in valueSetColl.condWrapList)
@@ -214,15 +214,15 @@ namespace normeto.libs
                                     // parameters.
                                     if (condWrap.cmdParamIndex == null) continue;
                                     // Add it to the valueSetColl2
-                                    NORMETOList.Add(ref valueSetColl2, condWrap);
+                                    ValneVo.Add(ref valueSetColl2, condWrap);
                                 }
                                 // Sorting by index adds parameters in ascending order whatever
                                 // order the collection held them in. For example, indexes 2, 0, 1
                                 // are added as ?0, ?1, ?2.
-                                if (NORMETOList.NotNullOrEmpty(valueSetColl2))
+                                if (ValneVo.NotNullOrEmpty(valueSetColl2))
                                 {
                                     // Sort it by Index
-                                    NORMETOList.Sort(ref valueSetColl2, SqlQueryCondition.CompareCmdParamIndex());
+                                    ValneVo.Sort(ref valueSetColl2, SqlQueryCondition.CompareCmdParamIndex());
                                     foreach (SqlQueryCondition condWrap in valueSetColl2)
                                     {
                                         // A condition with no dataType is left unbound here even
@@ -2490,7 +2490,7 @@ namespace normeto.libs
         /// </summary>
         public override int runLoadBulk(string tableName, List<Dictionary<string, string>> updates, NORMETO_SSH_DB.ExternalDB db, ref DatabaseConnection con3)
         {
-            if (!NORMETOList.NotNullOrEmpty(updates)) return 0;
+            if (!ValneVo.NotNullOrEmpty(updates)) return 0;
 
             // If should not run on threadPool, then run and return on the same thread
             if (!shouldRunOnThreadPool())
@@ -2877,19 +2877,19 @@ namespace normeto.libs
                             // Same binding as the local runUpdate: only conditions with a
                             // cmdParamIndex, in ascending index order, each named "?" plus its
                             // index. Conditions without a dataType are bound here too.
-                            if (valueSetColl != null && NORMETOList.NotNullOrEmpty(valueSetColl.condWrapList))
+                            if (valueSetColl != null && ValneVo.NotNullOrEmpty(valueSetColl.condWrapList))
                             {
                                 List<SqlQueryCondition> valueSetColl2 = null;
                                 foreach (SqlQueryCondition condWrap in valueSetColl.condWrapList)
                                 {
                                     if (condWrap.cmdParamIndex == null) continue;
                                     // Add it to the valueSetColl2
-                                    NORMETOList.Add(ref valueSetColl2, condWrap);
+                                    ValneVo.Add(ref valueSetColl2, condWrap);
                                 }
-                                if (NORMETOList.NotNullOrEmpty(valueSetColl2))
+                                if (ValneVo.NotNullOrEmpty(valueSetColl2))
                                 {
                                     // Sort it by Index
-                                    NORMETOList.Sort(ref valueSetColl2, SqlQueryCondition.CompareCmdParamIndex());
+                                    ValneVo.Sort(ref valueSetColl2, SqlQueryCondition.CompareCmdParamIndex());
                                     foreach (SqlQueryCondition condWrap in valueSetColl2)
                                     {
                                         dbCmd.Parameters.AddWithValue("?" + condWrap.cmdParamIndex, condWrap.value);

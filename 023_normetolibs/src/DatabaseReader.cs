@@ -54,7 +54,7 @@ namespace normeto.libs
     /// </summary>
     public static RowValueCollection getRowValueCollectionFromDataTable(DataTable dt, SqlColumnCollection colColl, Int64? tableNumber, RowValueCollection totalRowValueColl)
         {
-            if (!NORMETODataTable.NotNullOrEmpty(dt) || !SqlColumnCollection.NotNullOrEmpty(colColl))
+            if (!EvvoNixTable.NotNullOrEmpty(dt) || !SqlColumnCollection.NotNullOrEmpty(colColl))
                 return null;
 
             RowValueCollection rowValColl = new RowValueCollection();
@@ -77,9 +77,9 @@ namespace normeto.libs
             // The row is added to the collections before it is filled; both hold this same object.
             RowValue rowValue = new RowValue();
             if (rowValColl != null)
-                NORMETOList.Add(ref rowValColl.rowValueList, rowValue);
+                ValneVo.Add(ref rowValColl.rowValueList, rowValue);
             if (totalRowValueColl != null)
-                NORMETOList.Add(ref totalRowValueColl.rowValueList, rowValue);
+                ValneVo.Add(ref totalRowValueColl.rowValueList, rowValue);
 
             rowValue.tableNumber = tableNumber;
             for (int i = 0; i < colColl.colList.Count; i++)
@@ -93,7 +93,7 @@ namespace normeto.libs
                     // Placeholder columns add no SqlColumnValue to the row at all.
                     if (col.dataType.Value.Equals(SqlColumn.DataType.Placeholder))
                         continue;
-                    originalValue = NORMETODataRow.getValueForColumn(dr, i);
+                    originalValue = EvvoNixRow.getValueForColumn(dr, i);
                     if (originalValue == null)
                         modifiedValue = null;
 

@@ -8,7 +8,6 @@ using MySql.Data.MySqlClient;
 using MySql.Data.Types;
 
 using normeto.opti.utilities;
-using normeto.opti.admin;
 
 namespace normeto.libs
 {
@@ -120,7 +119,7 @@ namespace normeto.libs
                 {
                     // A negative read index means no row is current yet, so null is returned.
                     if (dt_currReadIndex < 0) return null;
-                    else return NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, dt_currReadIndex), i);
+                    else return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, dt_currReadIndex), i);
                 }
                 else if (dataReader != null) return dataReader[i];
                 return null;
@@ -135,7 +134,7 @@ namespace normeto.libs
                 int readIndex = dt_currReadIndex;
                 if (row.HasValue) readIndex = row.Value;
                 if (readIndex < 0) return null;
-                else return NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                else return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
             }
             else if (dataReader != null) return dataReader[i];
             return null;
@@ -148,7 +147,7 @@ namespace normeto.libs
                 if (dt != null)
                 {
                     if (dt_currReadIndex < 0) return null;
-                    else return NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, dt_currReadIndex), name);
+                    else return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, dt_currReadIndex), name);
                 }
                 else if (dataReader != null) return dataReader[name];
                 return null;
@@ -161,7 +160,7 @@ namespace normeto.libs
                 int readIndex = dt_currReadIndex;
                 if (row.HasValue) readIndex = row.Value;
                 if (readIndex < 0) return null;
-                else return NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), name);
+                else return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), name);
             }
             else if (dataReader != null) return dataReader[name];
             return null;
@@ -259,7 +258,7 @@ namespace normeto.libs
                 int readIndex = dt_currReadIndex;
                 if (row.HasValue) readIndex = row.Value;
                 if (readIndex < 0) return null;
-                else return NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                else return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
             }
             else if (dataReader != null) return dataReader.GetValue(i);
             return null;
@@ -276,8 +275,8 @@ namespace normeto.libs
                 {
                     // Both null and DBNull count as NULL here. Before the first row is read, the
                     // answer is false.
-                    return (NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i) == null
-                        || NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i) == DBNull.Value);
+                    return (EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i) == null
+                        || EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i) == DBNull.Value);
                 }
             }
             else if (dataReader != null) return dataReader.IsDBNull(i);
@@ -293,7 +292,7 @@ namespace normeto.libs
                 if (readIndex < 0) return 0;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     // Only byte[] cells are copied; any other value yields 0.
                     if (value == null || !(value is byte[])) return 0;
                     else
@@ -316,7 +315,7 @@ namespace normeto.libs
                 if (readIndex < 0) return false;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return false;
                     else if (value is Boolean) return (Boolean)value;
                     else
@@ -360,7 +359,7 @@ namespace normeto.libs
                 if (readIndex < 0) return 0;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return 0;
                     else if (value is Int16) return (Int16)value;
                     else
@@ -388,7 +387,7 @@ namespace normeto.libs
                 if (readIndex < 0) return 0;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return 0;
                     else if (value is Int32) return (Int32)value;
                     else
@@ -427,7 +426,7 @@ namespace normeto.libs
                 if (readIndex < 0) return 0;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return 0;
                     else if (value is Int64) return (Int64)value;
                     else
@@ -462,7 +461,7 @@ namespace normeto.libs
                 if(readIndex < 0) return 0;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if(value == null) return 0;
                     else if(value is UInt64) return (UInt64)value;
                     else
@@ -491,7 +490,7 @@ namespace normeto.libs
                 if (readIndex < 0) return Decimal.Zero;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return Decimal.Zero;
                     else if (value is Decimal) return (Decimal)value;
                     else
@@ -519,7 +518,7 @@ namespace normeto.libs
                 if (readIndex < 0) return '\0';
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return '\0';
                     else if (value is char) return (char)value;
                     else if (value is String)
@@ -559,7 +558,7 @@ namespace normeto.libs
                 if (readIndex < 0) return null;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return null;
                     else
                     {
@@ -618,7 +617,7 @@ namespace normeto.libs
                 if (readIndex < 0) return default(DateTime);
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null) return default(DateTime);
                     else if (value is DateTime) return (DateTime)value;
                     else if (value is MySqlDateTime)
@@ -652,7 +651,7 @@ namespace normeto.libs
                 if (readIndex < 0) return null;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     if (value == null || !(value is MySqlDateTime || value is DateTime)) return null;
                     else
                     {
@@ -700,7 +699,7 @@ namespace normeto.libs
                 if (readIndex < 0) return null;
                 else
                 {
-                    Object value = NORMETODataRow.getValueForColumn(NORMETODataTable.getRowAtIndex(dt, readIndex), i);
+                    Object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, readIndex), i);
                     // In table mode, any value that is not a TimeSpan, including DBNull, gives
                     // null.
                     if (value == null || !(value is TimeSpan)) return null;

@@ -141,7 +141,7 @@ namespace normeto.libs
                     if (dt_currReadIndex < 0)
                         return null;
                     else
-                        return CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, dt_currReadIndex), i);
+                        return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, dt_currReadIndex), i);
                 }
                 else if (dataReader != null)
                     return dataReader[i];
@@ -166,7 +166,7 @@ namespace normeto.libs
                 if (r < 0)
                     return null;
                 else
-                    return CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                    return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
             }
             else if (dataReader != null)
                 return dataReader[i];
@@ -183,7 +183,7 @@ namespace normeto.libs
                     if (dt_currReadIndex < 0)
                         return null;
                     else
-                        return CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, dt_currReadIndex), name);
+                        return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, dt_currReadIndex), name);
                 }
                 else if (dataReader != null)
                     return dataReader[name];
@@ -206,7 +206,7 @@ namespace normeto.libs
                 if (r < 0)
                     return null;
                 else
-                    return CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), name);
+                    return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), name);
             }
             else if (dataReader != null)
                 return dataReader[name];
@@ -341,7 +341,7 @@ namespace normeto.libs
                 if (r < 0)
                     return null;
                 else
-                    return CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                    return EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
             }
             else if (dataReader != null)
                 return dataReader.GetValue(i);
@@ -365,9 +365,9 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return false;
-                else if (CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i) == null)
+                else if (EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i) == null)
                     return true;
-                else if (CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i) == DBNull.Value)
+                else if (EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i) == DBNull.Value)
                     return true;
                 else
                     return false;
@@ -389,7 +389,7 @@ namespace normeto.libs
                 // copying.
                 if (r < 0)
                     return 0L;
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if ((value == null) || !(value is byte[]))
                     return 0L;
                 byte[] valueBytes = (byte[])value;
@@ -414,7 +414,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return ((bool)false);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return ((bool)false);
                 else if (value is bool)
@@ -470,7 +470,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return ((Int16)0);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return ((Int16)0);
                 else if (value is Int16)
@@ -507,7 +507,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return ((Int32)0);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return ((Int32)0);
                 else if (value is Int32)
@@ -557,7 +557,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return ((Int64)0);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return ((Int64)0);
                 else if (value is Int64)
@@ -605,7 +605,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return ((UInt64)0);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return ((UInt64)0);
                 else if (value is UInt64)
@@ -640,7 +640,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return decimal.Zero;
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return decimal.Zero;
                 else if (value is decimal)
@@ -676,7 +676,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return ((char)0);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return ((char)0);
                 else if (value is char)
@@ -731,7 +731,7 @@ namespace normeto.libs
                 // Fallbacks run in order: byte and byte[] via ByteArrayToStr, char and char[]
                 // directly, then ToString, then Convert.ToString. Null is returned only if all of
                 // them fail.
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null)
                     return null;
                 else if (value is string)
@@ -741,9 +741,9 @@ namespace normeto.libs
                     try
                     {
                         if (value is byte)
-                            return (CNIAdmin.ByteArrayToStr(new byte[] { (byte)value }));
+                            return (NORMETOAdmin.ByteArrayToStr(new byte[] { (byte)value }));
                         else if (value is byte[])
-                            return (CNIAdmin.ByteArrayToStr((byte[])value));
+                            return (NORMETOAdmin.ByteArrayToStr((byte[])value));
                         else if (value is char)
                             return (((char)value).ToString());
                         else if (value is char[])
@@ -791,7 +791,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return default(System.DateTime);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 // Only DateTime and MySqlDateTime are recognised; any other type, or a negative
                 // row, gives DateTime.MinValue rather than null.
                 if (value == null)
@@ -821,7 +821,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return default(System.DateTime?);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 // Only these two types are accepted; strings or other values give null rather than
                 // a parse attempt.
                 if (value == null || (!(value is MySqlDateTime) && !(value is DateTime))) 
@@ -876,7 +876,7 @@ namespace normeto.libs
                     r = row.Value;
                 if (r < 0)
                     return default(System.DateTime?);
-                object value = CNIDataRow.getValueForColumn(CNIDataTable.getRowAtIndex(dt, r), i);
+                object value = EvvoNixRow.getValueForColumn(EvvoNixTable.getRowAtIndex(dt, r), i);
                 if (value == null || !(value is TimeSpan))
                     return default(System.DateTime?);
                 // Only the time of day is kept, placed on 1900-01-01. Days and milliseconds are

@@ -10,16 +10,16 @@ namespace normeto.libs
     /// <summary>
     /// Runs a database job on a worker through TaskData, which also carries the job's results back.
     /// </summary>
-    public class DatabaseTask : CNITask
+    public class DatabaseTask : NORMETOTask
     {
         public delegate void PerformAction(TaskData dbTaskData);
 
         #region Run Methods
         /// <summary>
-        /// data must be a TaskData; any other CNITaskData fails the cast. The job's delegates
+        /// data must be a TaskData; any other NORMETOTaskData fails the cast. The job's delegates
         /// receive the same object, so they write their results into it.
         /// </summary>
-        private static void run(CNITaskData data)
+        private static void run(NORMETOTaskData data)
         {
             TaskData taskData = (TaskData)data;
             taskData.PerformActionDel.Invoke(taskData);
@@ -31,7 +31,7 @@ namespace normeto.libs
         /// Carries the handler and the job delegate in, and the reader, adapter, tables, exception
         /// details and result out.
         /// </summary>
-        public class TaskData : CNITaskData
+        public class TaskData : NORMETOTaskData
         {
             private DatabaseHandler dbHandler;
             private DatabaseReader dbReader;

@@ -7,8 +7,6 @@ using System.Linq;
 using MySql.Query;
 using MySql.Data.MySqlClient;
 using normeto.opti.utilities;
-using normeto.opti.definitions;
-using normeto.opti.coolenums;
 
 namespace normeto.libs
 {
@@ -41,7 +39,7 @@ namespace normeto.libs
             {
                 Pat pat = getPatInfo(data);
                 arL.Add(pat);
-                NORMETOList.AddValue(ref queriedAcctIDs, pat.acctid);
+                ValneVo.AddValue(ref queriedAcctIDs, pat.acctid);
             } while (data.Read());
             data.Close();
             if (arL.NotNullOrEmpty() && auditLogWrapper != null && auditLogWrapper.auditLog != null &&
@@ -121,7 +119,7 @@ namespace normeto.libs
                     // Accounts with id 0 or below still get a dictionary entry, but they are not
                     // added to the audit list.
                     if (inv.acctid > 0)
-                        NORMETOList.Add(ref queriedAcctIDs, inv.acctid);
+                        ValneVo.Add(ref queriedAcctIDs, inv.acctid);
                 }
             } while (data.Read());
             data.Close();
@@ -130,7 +128,7 @@ namespace normeto.libs
                 auditLogWrapper.auditLog.acctid = 0;
                 auditLogWrapper.auditLog.acctidList = queriedAcctIDs;
                 auditLogWrapper.auditLog.allPatients = false;
-                NORMETOList.Add(ref alAddWrapList, auditLogWrapper);
+                ValneVo.Add(ref alAddWrapList, auditLogWrapper);
             }
 
             // Both lists are sorted by invoice id so they stay index-aligned, and a position found
@@ -190,7 +188,7 @@ namespace normeto.libs
                         t.locid = inv2.locid;
                         inv2.trans.Add(t);
                         if (t.acctid > 0)
-                            NORMETOList.Add(ref queriedAcctIDs, t.acctid);
+                            ValneVo.Add(ref queriedAcctIDs, t.acctid);
                     } while (data.Read());
                     data.Close();
                 }
@@ -200,7 +198,7 @@ namespace normeto.libs
                 auditLogWrapper.auditLog.acctid = 0;
                 auditLogWrapper.auditLog.acctidList = queriedAcctIDs;
                 auditLogWrapper.auditLog.allPatients = false;
-                NORMETOList.Add(ref alAddWrapList, auditLogWrapper);
+                ValneVo.Add(ref alAddWrapList, auditLogWrapper);
             }
             inv2 = null;
 
@@ -232,7 +230,7 @@ namespace normeto.libs
                     tp.invoicelocid = inv2.locid;
                     inv2.pays.Add(tp);
                     if (tp.acctid > 0)
-                        NORMETOList.Add(ref queriedAcctIDs, tp.acctid);
+                        ValneVo.Add(ref queriedAcctIDs, tp.acctid);
                 } while (data.Read());
                 data.Close();
             }
@@ -241,7 +239,7 @@ namespace normeto.libs
                 auditLogWrapper.auditLog.acctid = 0;
                 auditLogWrapper.auditLog.acctidList = queriedAcctIDs;
                 auditLogWrapper.auditLog.allPatients = false;
-                NORMETOList.Add(ref alAddWrapList, auditLogWrapper);
+                ValneVo.Add(ref alAddWrapList, auditLogWrapper);
             }
             // Each invoice's trans and pays were added in invoiceid, transid order, following the
             // ORDER BY of their queries.
@@ -461,7 +459,7 @@ namespace normeto.libs
                 t.locid = data.GetInt32(11);
                 le.Add(t);
                 if (t.acctid > 0)
-                    NORMETOList.Add(ref queriedAcctIDs, t.acctid);
+                    ValneVo.Add(ref queriedAcctIDs, t.acctid);
             } while (data.Read());
             data.Close();
             if (auditLogWrapper != null && auditLogWrapper.auditLog != null && queriedAcctIDs.NotNullOrEmpty())

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
-using NORMETO_Reflection;
-using NORMETO.UI;
 using normeto.opti.utilities;
 using System.Windows.Forms;
-using NORMETO_Data.Windows;
 using System.Text;
 
 namespace normeto.libs {

@@ -7,7 +7,6 @@ using normeto.opti.umls.restful;
 using normeto.opti.topconrdx;
 using normeto.opti.utilities;
 using System.Windows.Forms;
-using normeto.NORMETO_Forms;
 using System.Xml.Serialization;
 
 namespace normeto.libs
@@ -166,7 +165,7 @@ namespace normeto.libs
                 }
                 // Returns null rather than an empty list, as it also does when either input is
                 // null or empty.
-                if (!NORMETOList.NotNullOrEmpty(defaultList))
+                if (!ValneVo.NotNullOrEmpty(defaultList))
                     return null;
                 return defaultList;
             }
@@ -208,11 +207,11 @@ namespace normeto.libs
                     List<Employee> empList = new List<Employee>(empArr);
                     // The list is ordered with the same comparer the search uses, and is then
                     // matched against a probe employee with optician set.
-                    NORMETOList.Sort<Employee>(ref empList, Employee.CompareIsOptician());
+                    ValneVo.Sort<Employee>(ref empList, Employee.CompareIsOptician());
                     Employee srchEmp = new Employee();
                     srchEmp.optician = true;
-                    List<Employee> opticianList = NORMETOList.SearchList_GetAllMatching(srchEmp, empList, Employee.CompareIsOptician());
-                    if (NORMETOList.NotNullOrEmpty(opticianList))
+                    List<Employee> opticianList = ValneVo.SearchList_GetAllMatching(srchEmp, empList, Employee.CompareIsOptician());
+                    if (ValneVo.NotNullOrEmpty(opticianList))
                     {
                         foreach (Employee emp in opticianList)
                         {
@@ -231,7 +230,7 @@ namespace normeto.libs
             else if (category.Equals(DefaultCategories.MedicalEyeExams))
             {
                 List<Billing> billList = admin.getBillsList(1);
-                if (NORMETOList.NotNullOrEmpty(billList))
+                if (ValneVo.NotNullOrEmpty(billList))
                 {
                     // The numbering counts only bills with a billid, so skipped bills leave no
                     // gap. Three bills where the second lacks an id give "ExamType 1" and

@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using SystemAlias = System;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
-using NORMETO_File;
-using WeltaNor;
-using Components;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs {
     [Serializable]
@@ -172,10 +169,10 @@ namespace normeto.libs {
                         // Own and base columns are sorted together by name. Then any column named
                         // "xml" is dropped, so that column is never read or written through this
                         // list.
-                        NORMETOList.Sort(ref sqlColumnList, 
+                        ValneVo.Sort(ref sqlColumnList, 
                             SqlColumn.CompareName()
                         );
-                        NORMETOList.RemoveAllMatching(new SqlColumn("xml"), 
+                        ValneVo.RemoveAllMatching(new SqlColumn("xml"), 
                             sqlColumnList, SqlColumn.CompareName()
                         );
                         sqlColumnList_isInit = true;
@@ -229,33 +226,33 @@ namespace normeto.libs {
                 // Type, table index and id are required for these actions. Patient account and
                 // subtype may be null and are added as null values.
                 if (!itemType.HasValue) { throw new Exception(); }
-                var column = NORMETOList.SearchList_GetFirstMatching(
+                var column = ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("item_type"), SqlColumnList, 
                     SqlColumn.CompareName()
                 );
                 queryCondColl.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(column, itemType)));
                 if (!itemTableIndex.HasValue) { throw new Exception(); }
-                column = NORMETOList.SearchList_GetFirstMatching(
+                column = ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("item_table_index"),
                     SqlColumnList, SqlColumn.CompareName()
                 );
                 queryCondColl.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(column, itemTableIndex)));
                 if (!itemId.HasValue) { throw new Exception(); }
-                column = NORMETOList.SearchList_GetFirstMatching(
+                column = ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("item_id"), SqlColumnList, 
                     SqlColumn.CompareName()
                 );
                 queryCondColl.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(column, itemId)));
-                column = NORMETOList.SearchList_GetFirstMatching(
+                column = ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("item_patient_acctid"),
                     SqlColumnList, SqlColumn.CompareName()
                 );
                 queryCondColl.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(column, itemPatientAcctid)));
-                column = NORMETOList.SearchList_GetFirstMatching(
+                column = ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("item_sub_type"),
                     SqlColumnList, SqlColumn.CompareName()
                 );
@@ -270,49 +267,49 @@ namespace normeto.libs {
             // Selects only the id, for the row matching this object's insert guid, creation time
             // and all five item fields. Null fields are matched as null values.
             colColl = new SqlColumnCollection();
-            var column = NORMETOList.SearchList_GetFirstMatching(
+            var column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("id"), SqlColumnListStatic,
                 SqlColumn.CompareName()
             );
             colColl.setColumn(column);
             condColl = new SqlQueryConditionCollection();
-            column = NORMETOList.SearchList_GetFirstMatching(
+            column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("insert_guid"), SqlColumnListStatic,
                 SqlColumn.CompareName()
             );
             condColl.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(column, sqlInsertGuid)));
-            column = NORMETOList.SearchList_GetFirstMatching(
+            column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("created_datetime"), SqlColumnListStatic,
                 SqlColumn.CompareName()
             );
             condColl.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(column, createdDateTime)));
-            column = NORMETOList.SearchList_GetFirstMatching(
+            column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("item_type"), SqlColumnList,
                 SqlColumn.CompareName()
             );
             condColl.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(column, itemType)));
-            column = NORMETOList.SearchList_GetFirstMatching(
+            column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("item_table_index"), SqlColumnList,
                 SqlColumn.CompareName()
             );
             condColl.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(column, itemTableIndex)));
-            column = NORMETOList.SearchList_GetFirstMatching(
+            column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("item_id"), SqlColumnList,
                 SqlColumn.CompareName()
             );
             condColl.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(column, itemId)));
-            column = NORMETOList.SearchList_GetFirstMatching(
+            column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("item_patient_acctid"), SqlColumnList,
                 SqlColumn.CompareName()
             );
             condColl.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(column, itemPatientAcctid)));
-            column = NORMETOList.SearchList_GetFirstMatching(
+            column = ValneVo.SearchList_GetFirstMatching(
                 new SqlColumn("item_sub_type"), SqlColumnList,
                 SqlColumn.CompareName()
             );
@@ -335,11 +332,11 @@ namespace normeto.libs {
                 // Selects every column. The list is copied so the collection never alters the
                 // shared static list.
                 var colColl = new SqlColumnCollection(
-                    NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+                    ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
                 var condColl = new SqlQueryConditionCollection();
                 SqlColumn column = null;
                 if (itemType.HasValue) {
-                    column = NORMETOList.SearchList_GetFirstMatching(
+                    column = ValneVo.SearchList_GetFirstMatching(
                         new SqlColumn("item_type"), SqlColumnListStatic,
                         SqlColumn.CompareName()
                     );
@@ -348,7 +345,7 @@ namespace normeto.libs {
                     ));
                 }
                 if (itemPatientAcctid.HasValue) {
-                    column = NORMETOList.SearchList_GetFirstMatching(
+                    column = ValneVo.SearchList_GetFirstMatching(
                         new SqlColumn("item_patient_acctid"), 
                         SqlColumnListStatic, SqlColumn.CompareName()
                     );
@@ -357,10 +354,10 @@ namespace normeto.libs {
                     ));
                 }
                 // A null or empty list adds no subtype filter, so rows of every subtype match.
-                if (NORMETOList.NotNullOrEmpty(itemSubTypeList)) {
+                if (ValneVo.NotNullOrEmpty(itemSubTypeList)) {
                     for (int i = 0; i < itemSubTypeList.Count; i++) {
                         var itemSubType = itemSubTypeList[i];
-                        column = NORMETOList.SearchList_GetFirstMatching(
+                        column = ValneVo.SearchList_GetFirstMatching(
                             new SqlColumn("item_sub_type"), SqlColumnListStatic,
                             SqlColumn.CompareName()
                         );
@@ -378,7 +375,7 @@ namespace normeto.libs {
                     }
                 }
                 if (createdDate.HasValue) {
-                    column = NORMETOList.SearchList_GetFirstMatching(
+                    column = ValneVo.SearchList_GetFirstMatching(
                         new SqlColumn("created_datetime"), SqlColumnListStatic,
                         SqlColumn.CompareName()
                     );
@@ -432,7 +429,7 @@ namespace normeto.libs {
             this.itemPatientAcctid = itemPatientAcctid;
             // With no subtype, itemSubTypeList is left null.
             if (itemSubType.HasValue) {
-                NORMETOList.InsertIntoSortedList(ref itemSubTypeList,
+                ValneVo.InsertIntoSortedList(ref itemSubTypeList,
                     itemSubType.Value, NORMETOLong.CompareNormal()
                 );
             }

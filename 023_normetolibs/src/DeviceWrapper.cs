@@ -8,14 +8,11 @@ using System.Data;
 
 using normeto.opti.utilities;
 using normeto.libs;
-using normeto.libs.enums;
 
 using VelteRix;
-using NORMETOAdmin;
-using NORMETOAdmin.cdr;
+using static normeto.libs.NORMETOAdmin;
 
 
-using solvator.work.custom.HL7;
 
 namespace normeto.libs
 {
@@ -238,7 +235,7 @@ namespace normeto.libs
             dt.Columns.Add(dtColName);
             dt.PrimaryKey = new DataColumn[] { dtColID };
 
-            if (NORMETOList.NotNullOrEmpty(wrapList))
+            if (ValneVo.NotNullOrEmpty(wrapList))
             {
                 foreach (deviceWrapper d in wrapList)
                 {
@@ -427,11 +424,11 @@ namespace normeto.libs
                         deviceWrapList = deviceWrapper.retrieveDevicesFromDatabase(this.acctid, out alAddWrap);
 
                         //Sort
-                        NORMETOList.Sort(ref deviceWrapList, CompareFid());
+                        ValneVo.Sort(ref deviceWrapList, CompareFid());
                     }
 
                     //return copy
-                    return NORMETOList.getNewList(deviceWrapList);
+                    return ValneVo.getNewList(deviceWrapList);
                 }
             }
 
@@ -448,12 +445,12 @@ namespace normeto.libs
                     comparer.fid = fid;
 
                     int? index = null;
-                    deviceWrapper match = NORMETOList.SearchList_GetFirstMatching(comparer, deviceWrapList, CompareFid(), false, ref index);
+                    deviceWrapper match = ValneVo.SearchList_GetFirstMatching(comparer, deviceWrapList, CompareFid(), false, ref index);
                     
                     // An unknown fid leaves the list unchanged.
                     if (null != match && index != null)
                     {
-                        NORMETOList.RemoveAt(deviceWrapList, index.Value);
+                        ValneVo.RemoveAt(deviceWrapList, index.Value);
                     }
                 }
             }

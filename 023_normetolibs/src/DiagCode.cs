@@ -8,7 +8,6 @@ using System.Web.Services;
 using System.Windows.Forms;
 using System.Xml;
 using normeto.opti.utilities;
-using SolvatorManager.Utility;
 
 namespace normeto.libs
 {
@@ -169,7 +168,7 @@ namespace normeto.libs
         /// </summary>
         public ListViewItem getListViewItem(List<ColumnHeader> columns, List<object> objList)
         {
-            if (!NORMETOList.NotNullOrEmpty(columns)) return null;
+            if (!ValneVo.NotNullOrEmpty(columns)) return null;
             List<string> strList = new List<string>();
             strList.Add(Code);
             strList.Add(Diag);
@@ -315,7 +314,7 @@ namespace normeto.libs
         public static List<Code> convertDiagCodes(DiagCode[] diagCodes)
         {
             List<Code> codeList = new List<Code>();
-            if (NORMETOList.NotNullOrEmpty(diagCodes))
+            if (ValneVo.NotNullOrEmpty(diagCodes))
             {
                 // The code text is passed as both of the first two Code arguments.
                 foreach (DiagCode diagCode in diagCodes) codeList.Add(new Code(diagCode.code, diagCode.code, diagCode.diag));
@@ -444,7 +443,7 @@ namespace normeto.libs
                         // This is one inclusive range, "001" to "999", for every ICD-9 code.
                         codeRange = new CodeRange(new Code("001", null, null, codeSystem, codeSystemName), new Code("999", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
                         icd9CodeRangeColl = new CodeRangeCollection(codeRangeList);
                         icd9CodeRangeColl_isInit = true;
                     }
@@ -469,103 +468,103 @@ namespace normeto.libs
 
                         codeRange = new CodeRange(new Code("A00", null, null, codeSystem, codeSystemName), new Code("A99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("B00", null, null, codeSystem, codeSystemName), new Code("B99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("C00", null, null, codeSystem, codeSystemName), new Code("C99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("D00", null, null, codeSystem, codeSystemName), new Code("D99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("E00", null, null, codeSystem, codeSystemName), new Code("E99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("F00", null, null, codeSystem, codeSystemName), new Code("F99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("G00", null, null, codeSystem, codeSystemName), new Code("G99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("H00", null, null, codeSystem, codeSystemName), new Code("H99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("I00", null, null, codeSystem, codeSystemName), new Code("I99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("J00", null, null, codeSystem, codeSystemName), new Code("J99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("K00", null, null, codeSystem, codeSystemName), new Code("K99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("L00", null, null, codeSystem, codeSystemName), new Code("L99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("M00", null, null, codeSystem, codeSystemName), new Code("M99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("N00", null, null, codeSystem, codeSystemName), new Code("N99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("O00", null, null, codeSystem, codeSystemName), new Code("O99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("P00", null, null, codeSystem, codeSystemName), new Code("P99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("Q00", null, null, codeSystem, codeSystemName), new Code("Q99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("R00", null, null, codeSystem, codeSystemName), new Code("R99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("S00", null, null, codeSystem, codeSystemName), new Code("S99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("T00", null, null, codeSystem, codeSystemName), new Code("T99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         // V starts at V01, not V00, and there is no W range at all. So V00 and any
                         // W code fail the ICD-10 check.
                         codeRange = new CodeRange(new Code("V01", null, null, codeSystem, codeSystemName), new Code("V99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         codeRange = new CodeRange(new Code("X00", null, null, codeSystem, codeSystemName), new Code("X99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
                         codeRange = new CodeRange(new Code("Y00", null, null, codeSystem, codeSystemName), new Code("Y99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
                         codeRange = new CodeRange(new Code("Z00", null, null, codeSystem, codeSystemName), new Code("Z99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
                         // U is added after Z. Nothing here depends on the order of the ranges.
                         codeRange = new CodeRange(new Code("U00", null, null, codeSystem, codeSystemName), new Code("U99", null, null, codeSystem, codeSystemName),
                             new LogicalOperator(LogicalOperator.Operator.inclusive));
-                        NORMETOList.Add<CodeRange>(ref codeRangeList, codeRange);
+                        ValneVo.Add<CodeRange>(ref codeRangeList, codeRange);
 
                         icd10CodeRangeColl = new CodeRangeCollection(codeRangeList);
                         icd10CodeRangeColl_isInit = true;

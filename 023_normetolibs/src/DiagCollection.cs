@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using normeto.opti.utilities;
-using SolvatorManager.Utility;
 
 namespace normeto.libs
 {
@@ -63,7 +62,7 @@ namespace normeto.libs
         {
             lock (instLockObj)
             {
-                return NORMETOList.getNewList<DiagCode>(this.diagList);
+                return ValneVo.getNewList<DiagCode>(this.diagList);
             }
         }
     }
@@ -74,7 +73,7 @@ namespace normeto.libs
         {
             lock (instLockObj)
             {
-                return NORMETOList.getNewList<normeto.libs.DiagCode>(this.diagCodeSortedList);
+                return ValneVo.getNewList<normeto.libs.DiagCode>(this.diagCodeSortedList);
             }
         }
     }
@@ -85,7 +84,7 @@ namespace normeto.libs
         {
             lock (instLockObj)
             {
-                return NORMETOList.getNewList<string>(this.diagCodeStrList);
+                return ValneVo.getNewList<string>(this.diagCodeStrList);
             }
         }
     }
@@ -96,7 +95,7 @@ namespace normeto.libs
         {
             lock (instLockObj)
             {
-                return NORMETOList.getNewList<string>(this.diagDescStrList);
+                return ValneVo.getNewList<string>(this.diagDescStrList);
             }
         }
     }
@@ -114,18 +113,18 @@ namespace normeto.libs
         {
             DiagCode[] dcs = admin.getAllDiagCodes(NORMETOAdmin.codeType, NORMETOAdmin.diagsearch.search_rslip, true, null);
             // The codes fetched here are added to whatever diagList already holds.
-            NORMETOList.AddRange<DiagCode>(ref this.diagList, dcs);
+            ValneVo.AddRange<DiagCode>(ref this.diagList, dcs);
             // The sorted list is a separate list ordered by code text, so diagList keeps admin's
             // order.
-            this.diagCodeSortedList = NORMETOList.getNewList<DiagCode>(this.diagList);
-            NORMETOList.Sort<DiagCode>(ref this.diagCodeSortedList, DiagCode.CompareCode());
+            this.diagCodeSortedList = ValneVo.getNewList<DiagCode>(this.diagList);
+            ValneVo.Sort<DiagCode>(ref this.diagCodeSortedList, DiagCode.CompareCode());
         }
         // The string lists come from the DiagList property, not the field, so this takes
         // instLockObj as well. This runs even when admin is null, and the lists then hold just
         // their leading empty entry.
-        DiagCode.getStrings(NORMETOList.ToArray<DiagCode>(this.DiagList) , out this.diagCodeStrList, out this.diagDescStrList);
-        NORMETOList.Sort<string>(ref this.diagCodeStrList, NORMETOString.CompareNormal());
-        NORMETOList.Sort<string>(ref this.diagDescStrList, NORMETOString.CompareNormal());
+        DiagCode.getStrings(ValneVo.ToArray<DiagCode>(this.DiagList) , out this.diagCodeStrList, out this.diagDescStrList);
+        ValneVo.Sort<string>(ref this.diagCodeStrList, NORMETOString.CompareNormal());
+        ValneVo.Sort<string>(ref this.diagDescStrList, NORMETOString.CompareNormal());
     }
 
     private static readonly object lockObj = new object();

@@ -1,10 +1,7 @@
-using NORMETO.OPTI;
-using normeto.opti.hl7;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using NORMETO_SSH_DB;
-using normeto.opti.cbreg;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs
 {
@@ -75,7 +72,7 @@ namespace normeto.libs
             // mcId, diag, drugs and drugSummary must all match before the base comparison runs.
             if (!Object.Equals(a.mcId, b.mcId)) return false;
             if (!Object.Equals(a.diag, b.diag)) return false;
-            if (!normeto.opti.utilities.NORMETOList.ListEquals(a.drugs, b.drugs)) return false;
+            if (!normeto.opti.utilities.ValneVo.ListEquals(a.drugs, b.drugs)) return false;
             if (!String.Equals(a.drugSummary, b.drugSummary)) return false;
 
             return NORMETOObject.Equals(a, b);
@@ -109,7 +106,7 @@ namespace normeto.libs
             // source's list instance.
             if (partialClone)
             {
-                this.drugs = normeto.opti.utilities.NORMETOList.getNewList(source.drugs);
+                this.drugs = normeto.opti.utilities.ValneVo.getNewList(source.drugs);
             }
             else
             {

@@ -11,7 +11,7 @@ namespace normeto.libs
     /// </summary>
     public static bool IEnumerableReady<T>(IEnumerable<T> iEnum) 
     {
-      return iEnum == null ? false : NORMETOList.NotNullOrEmpty<T>(new List<T>(iEnum));
+      return iEnum == null ? false : ValneVo.NotNullOrEmpty<T>(new List<T>(iEnum));
     }
   }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using normeto.libs.Orders;
 using normeto.opti.utilities;
 
 namespace normeto.libs
@@ -259,7 +258,7 @@ namespace normeto.libs
                     list.Add(allergy);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
                 alAddWrap = addwrAllergies;
             return list;
         }
@@ -276,7 +275,7 @@ namespace normeto.libs
                 drugAlrgWrapList = retrieveFromDatabaseForAcctid(acctid, out alAddWrap);
 
             StringBuilder sb = new StringBuilder();
-            if (NORMETOList.NotNullOrEmpty(drugAlrgWrapList))
+            if (ValneVo.NotNullOrEmpty(drugAlrgWrapList))
             {
                 for (int i = 0; i < drugAlrgWrapList.Count; i++)
                 {

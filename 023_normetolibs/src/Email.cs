@@ -303,7 +303,7 @@ namespace normeto.libs{
 
             // else
             List<string> messageIdList = getReadReceiptOriginalMessageIdListFromMail(mail); // OriginalMessageID parameter Value is the Message-ID header of the original email
-            if (!NORMETOList.NotNullOrEmpty(messageIdList))
+            if (!ValneVo.NotNullOrEmpty(messageIdList))
                 return;
 
             // else
@@ -337,7 +337,7 @@ namespace normeto.libs{
                     continue;
 
                 // else
-                NORMETOList.InsertIntoSortedList(ref messageIdList, mmrr.OriginalMessageID, NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref messageIdList, mmrr.OriginalMessageID, NORMETOString.CompareNormal());
             }
             return messageIdList;
         }

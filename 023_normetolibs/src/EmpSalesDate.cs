@@ -1,11 +1,8 @@
 using normeto.opti.utilities;
-using VelteRix.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using normeto.opti;
-using NORMETO_Primitives;
-using FileSys.fileSys;
 using System.Windows.Controls;
 using System.Windows;
 
@@ -32,12 +29,12 @@ namespace normeto.libs
 		{
 			get
 			{
-				IEnumerable<EmpSalesDate> tempC = NORMETOList.CastListToDerivedIEnum<RecordPeriod, EmpSalesDate>(this.dateList);
+				IEnumerable<EmpSalesDate> tempC = ValneVo.CastListToDerivedIEnum<RecordPeriod, EmpSalesDate>(this.dateList);
 				return new List<EmpSalesDate>(tempC);
 			}
 			set
 			{
-				IEnumerable<RecordPeriod> tempR = NORMETOList.CastListToBaseIEnum<EmpSalesDate, RecordPeriod>(value);
+				IEnumerable<RecordPeriod> tempR = ValneVo.CastListToBaseIEnum<EmpSalesDate, RecordPeriod>(value);
 				this.dateList = new List<RecordPeriod>(tempR);
 			}
 		}
@@ -63,7 +60,7 @@ namespace normeto.libs
 			this.StatsProp.empid = (int)statsOwner.id;
 			this.StatsProp.empName = statsOwner.name;
 
-            if (!NORMETOList.NotNullOrEmpty(recList))
+            if (!ValneVo.NotNullOrEmpty(recList))
                 return;
 
 			foreach (Record tempRec in recList)
@@ -77,7 +74,7 @@ namespace normeto.libs
 							continue;
 
 						List<Default.DefaultCategories> categories = StatTypeInfo.getCategoriesForBillCode(statTypeInfo, transRecord.bc);
-						if (!NORMETOList.NotNullOrEmpty(categories))
+						if (!ValneVo.NotNullOrEmpty(categories))
 							continue;
 
 						// Skipping a zero or negative quantity or total also keeps the per-unit

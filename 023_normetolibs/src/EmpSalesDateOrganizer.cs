@@ -1,8 +1,5 @@
 using normeto.opti.utilities;
-using VelteRix.DB;
 using System;
-using FileSys;
-using FileSys.fileSys;
 using XMLCore;
 
 namespace normeto.libs

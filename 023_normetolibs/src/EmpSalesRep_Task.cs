@@ -1,4 +1,3 @@
-using VelteRix.DB;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +6,6 @@ using normeto.opti.utilities;
 using WelneVex;
 using MySql.Data.MySqlClient;
 using normeto.opti;
-using FileSys.fileSys;
 using VelteRix;
 using System.Windows;
 

@@ -1,11 +1,7 @@
-using NORMETO.App;
 using System;
 using normeto.opti;
-using NORMETO_Primitives;
 using normeto.opti.utilities;
-using FileSys.fileSys;
 using WelneVex;
-using VelteRix.DB;
 using normeto.opti.allscript;
 
 

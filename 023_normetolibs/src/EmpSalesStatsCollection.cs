@@ -1,10 +1,6 @@
-using NORMETO.App;
 using normeto.opti;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
-using VelteRix.DB;
-using VelteRix.Vispero;
-using FileSys.fileSys;
 using System;
 using System.Collections.Generic;
 

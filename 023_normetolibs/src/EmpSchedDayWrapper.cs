@@ -38,10 +38,10 @@ namespace normeto.libs
         /// </summary>
         public static List<EmpSchedDay> getEmpSchedDayList(List<EmpSchedDayWrapper> empSchedDayWrapList)
         {
-            if (!NORMETOList.NotNullOrEmpty(empSchedDayWrapList)) return null;
+            if (!ValneVo.NotNullOrEmpty(empSchedDayWrapList)) return null;
             List<EmpSchedDay> lout = null;
             foreach (EmpSchedDayWrapper esdw in empSchedDayWrapList)
-                NORMETOList.Add(ref lout, esdw.empSchedDay);
+                ValneVo.Add(ref lout, esdw.empSchedDay);
             return lout;
         }
         /**
@@ -75,26 +75,26 @@ namespace normeto.libs
                 EmpSchedDay[] esdArr = admin.getEmpSchedDays(empid, startDT, endDT, locid, (EmpSched.Mode?)mode);
                 esdList = NORMETOArray.ToList(esdArr, false);
             }
-            if (!NORMETOList.NotNullOrEmpty(esList) && !NORMETOList.NotNullOrEmpty(esdList)) return null;
+            if (!ValneVo.NotNullOrEmpty(esList) && !ValneVo.NotNullOrEmpty(esdList)) return null;
 
             List<EmpSchedWrapper> empSchedWrapList = new List<EmpSchedWrapper>();
-            if (NORMETOList.NotNullOrEmpty(esList))
+            if (ValneVo.NotNullOrEmpty(esList))
                 foreach (EmpSched es in esList)
                     empSchedWrapList.Add(new EmpSchedWrapper(es));
 
             // Days generated from recurring schedules go in first and are sorted by date.
             List<EmpSchedDayWrapper> nonmergedESDWs = EmpSchedWrapper.getEmpSchedDaysForPeriod(admin, empSchedWrapList, startDT, endDT, empid, locid);
-            NORMETOList.AddRange(ref empSchedDayWrapList, nonmergedESDWs);
-            IEnumerable<Record> esdwIEnum = NORMETOList.CastListToBaseIEnum<EmpSchedDayWrapper, Record>(empSchedDayWrapList);
+            ValneVo.AddRange(ref empSchedDayWrapList, nonmergedESDWs);
+            IEnumerable<Record> esdwIEnum = ValneVo.CastListToBaseIEnum<EmpSchedDayWrapper, Record>(empSchedDayWrapList);
             List<Record> records = new List<Record>(esdwIEnum);
-            NORMETOList.Sort(ref records, Record.CompareDateDay());
+            ValneVo.Sort(ref records, Record.CompareDateDay());
 
             List<EmpSchedDayWrapper> mergedESDWs = new List<EmpSchedDayWrapper>();
-            if (NORMETOList.NotNullOrEmpty(esdList))
+            if (ValneVo.NotNullOrEmpty(esdList))
                 foreach (EmpSchedDay esd in esdList)
                     mergedESDWs.Add(new EmpSchedDayWrapper(esd));
 
-            if (NORMETOList.NotNullOrEmpty(mergedESDWs))
+            if (ValneVo.NotNullOrEmpty(mergedESDWs))
             {
                 // Each stored per-day entry is then put in place of the record found for its date.
                 // If Replace does not succeed, the entry is inserted in date order, so per-day
@@ -103,12 +103,12 @@ namespace normeto.libs
                 {
                     Record rec = mergESDW;
                     int? insertIndex = null;
-                    Record existingFound = NORMETOList.SearchList_GetFirstMatching<Record>(rec, records, Record.CompareDateDay(), false, out insertIndex);
+                    Record existingFound = ValneVo.SearchList_GetFirstMatching<Record>(rec, records, Record.CompareDateDay(), false, out insertIndex);
                     bool replaced = false;
                     if (existingFound != null || insertIndex != null)
-                        replaced = NORMETOList.Replace(ref records, rec, insertIndex);
+                        replaced = ValneVo.Replace(ref records, rec, insertIndex);
                     if (!replaced)
-                        NORMETOList.Insert(ref records, rec, insertIndex, Record.CompareDateDay());
+                        ValneVo.Insert(ref records, rec, insertIndex, Record.CompareDateDay());
                 }
             }
 

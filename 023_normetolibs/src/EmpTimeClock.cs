@@ -6,11 +6,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using normeto.opti.utilities;
-using normeto.opti.utilities.primitives;
 using normeto.opti.uts;
-using normeto.opti.cqm;
 using NORMETOAdmin = normeto.opti.uts.NORMETOAdmin;
-using TimeClockLib;
 using VelteRix;
 
 namespace normeto.libs
@@ -145,10 +142,10 @@ namespace normeto.libs
                                 sqlColumnList.Sort(SqlColumn.CompareName());
                                 // remove unused columns
                                 int? index = null;
-                                NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName(), false, ref index);
-                                NORMETOList.RemoveAt(sqlColumnList, index);
-                                NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName(), false, ref index);
-                                NORMETOList.RemoveAt(sqlColumnList, index);
+                                ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName(), false, ref index);
+                                ValneVo.RemoveAt(sqlColumnList, index);
+                                ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName(), false, ref index);
+                                ValneVo.RemoveAt(sqlColumnList, index);
                                 //
                                 sqlColumnList_isInit = true;
                             }
@@ -197,12 +194,12 @@ namespace normeto.libs
                         // statusList as it stands; it is not cleared first.
                         string statusXmlBuffer = (string)colVal.value;
                         List<string> statusXmlStrList = NORMETOString.Split(statusXmlBuffer, new string[]{","});
-                        if(NORMETOList.NotNullOrEmpty(statusXmlStrList)){
+                        if(ValneVo.NotNullOrEmpty(statusXmlStrList)){
                             foreach(string statusStr in statusXmlStrList){
                                 int statusInt = 0;
                                 if(int.TryParse(statusStr, out statusInt)){
                                     Status statusEnum = (Status)statusInt;
-                                    NORMETOList.AddValue(ref statusList, statusEnum);
+                                    ValneVo.AddValue(ref statusList, statusEnum);
                                 }
                             }
                         }
@@ -228,17 +225,17 @@ namespace normeto.libs
                     SqlColumn col = null;
                     if (empid > 0)
                     {
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
                         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid)));
                     }
                     if (locid > 0)
                     {
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
                         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, locid)));
                     }
                     if (date != null)
                     {
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"), SqlColumnList, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"), SqlColumnList, SqlColumn.CompareName());
                         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, date.Value)));
                     }
                 }
@@ -249,12 +246,12 @@ namespace normeto.libs
                     sqlActionType.Equals(SqlHandler.SqlActionType.Update))
                 {
                     List<int> statusIntList = null;
-                    if(NORMETOList.NotNullOrEmpty(statusList)){
+                    if(ValneVo.NotNullOrEmpty(statusList)){
                         foreach(Status pStatusEnum in statusList)
-                            NORMETOList.AddValue(ref statusIntList, (int)pStatusEnum);
+                            ValneVo.AddValue(ref statusIntList, (int)pStatusEnum);
                     }
-                    SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("status_xml"), SqlColumnList, SqlColumn.CompareName());
-                    queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOList.NotNullOrEmpty(statusIntList) ? NORMETOString.getStrFromList(statusIntList, ",") : String.Empty)));
+                    SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("status_xml"), SqlColumnList, SqlColumn.CompareName());
+                    queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ValneVo.NotNullOrEmpty(statusIntList) ? NORMETOString.getStrFromList(statusIntList, ",") : String.Empty)));
                 }
             }
             /// <summary>
@@ -312,8 +309,8 @@ namespace normeto.libs
                         if (a == null && b == null) return true;
                         else if (a == null && b != null || (a != null && b == null)) return false;
                         //
-                        if (!NORMETOList.ListEquals(a.timeClockList, b.timeClockList)) return false;
-                        if (!NORMETOList.ListEquals(a.statusList, b.statusList)) return false;
+                        if (!ValneVo.ListEquals(a.timeClockList, b.timeClockList)) return false;
+                        if (!ValneVo.ListEquals(a.statusList, b.statusList)) return false;
                         return NORMETOObject.Equals(a, b);
                     }
                 #endregion Equals
@@ -413,7 +410,7 @@ namespace normeto.libs
                     // determine status
                     bool allComplete = true;
                     bool allApproved = true;
-                    if (NORMETOList.NotNullOrEmpty(timeClockList))
+                    if (ValneVo.NotNullOrEmpty(timeClockList))
                     {
                         foreach (TimeClock timeClock in timeClockList)
                         {
@@ -429,8 +426,8 @@ namespace normeto.libs
                             }
                         }
                     }
-                    if (allComplete) NORMETOList.AddValue(ref statusList, Status.Complete);
-                    if (allApproved) NORMETOList.AddValue(ref statusList, Status.Approved);
+                    if (allComplete) ValneVo.AddValue(ref statusList, Status.Complete);
+                    if (allApproved) ValneVo.AddValue(ref statusList, Status.Approved);
                 }
             #endregion Status
             
@@ -461,9 +458,9 @@ namespace normeto.libs
                     {
                         EmpTimeClock refEtc = new EmpTimeClock();
                         refEtc.date = yesterday;  // this should cause to grab timeclock from yesterday and not from today
-                        empTimeClock_yesterday = NORMETOList.SearchList_GetFirstMatching(refEtc, etcListContainer.list, NORMETOObject.CompareDateDay());
+                        empTimeClock_yesterday = ValneVo.SearchList_GetFirstMatching(refEtc, etcListContainer.list, NORMETOObject.CompareDateDay());
                         // search for the timeclock yesterday, we want to see if we are clocking out yesterday
-                        if (empTimeClock_yesterday != null && NORMETOList.NotNullOrEmpty(empTimeClock_yesterday.TimeClockList) &&
+                        if (empTimeClock_yesterday != null && ValneVo.NotNullOrEmpty(empTimeClock_yesterday.TimeClockList) &&
                             empTimeClock_yesterday.TimeClockList[empTimeClock_yesterday.TimeClockList.Count - 1].ClockInTime != null &&
                             empTimeClock_yesterday.TimeClockList[empTimeClock_yesterday.TimeClockList.Count - 1].ClockOutTime == null)
                             //
@@ -480,7 +477,7 @@ namespace normeto.libs
                         // is used only when a new record has to be made below.
                         refEtc.date = now;
                         // get new entry search
-                        empTimeClock = NORMETOList.SearchList_GetFirstMatching(refEtc, etcListContainer.list, NORMETOObject.CompareDateDay());
+                        empTimeClock = ValneVo.SearchList_GetFirstMatching(refEtc, etcListContainer.list, NORMETOObject.CompareDateDay());
                     }
                     //
                     // if all else fails, add new day
@@ -494,7 +491,7 @@ namespace normeto.libs
                         // this is exclusively for clock-in.  any reference to this key. is less important
                         // than making sure clock-out works.  The best way to do this, is to simply save a field
                         // for the current entry.  Then clock-outs know where to go to find the rest of the timeclocks.
-                        NORMETOList.Add(ref etcListContainer.list, empTimeClock);
+                        ValneVo.Add(ref etcListContainer.list, empTimeClock);
                     }
                     //
                     // Before setting the timeclock, first check the list.  If the time
@@ -690,7 +687,7 @@ namespace normeto.libs
                 public TimeSpan getTotalClockedTime()
                 {
                     TimeSpan totalSpanOfClock = new TimeSpan();
-                    if (NORMETOList.NotNullOrEmpty(timeClockList))
+                    if (ValneVo.NotNullOrEmpty(timeClockList))
                     {
                         foreach (TimeClock timeClock in timeClockList)
                         {
@@ -716,7 +713,7 @@ namespace normeto.libs
                 {
                     // Unlike refreshStatus, an entry with no clock-in counts here too, so a lone
                     // blank entry reports a missing clock-out.
-                    if (!NORMETOList.NotNullOrEmpty(timeClockList)) return false;
+                    if (!ValneVo.NotNullOrEmpty(timeClockList)) return false;
                     foreach (TimeClock timeClock in timeClockList)
                         if (timeClock.ClockOutTime == null) return true;
                     return false;
@@ -728,7 +725,7 @@ namespace normeto.libs
                 /// </summary>
                 public bool someUnapproved()
                 {
-                    if (!NORMETOList.NotNullOrEmpty(timeClockList)) return false;
+                    if (!ValneVo.NotNullOrEmpty(timeClockList)) return false;
                     foreach (TimeClock timeClock in timeClockList)
                         if (timeClock.Complete && !timeClock.Approved) return true;
                     return false;
@@ -978,37 +975,37 @@ namespace normeto.libs
                     public bool sqlSelect(int? empid, int? locid, DateTime? dt, DateTime? dt2, bool? complete, bool? approved, bool forRefresh)
                     {
                         // init
-                        SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(EmpTimeClock.SqlColumnListStatic));
+                        SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(EmpTimeClock.SqlColumnListStatic));
                         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                         // conditions
                         if (empid != null && empid.Value > 0)
                         {
-                            SqlColumn empidCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
+                            SqlColumn empidCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol, empid.Value)));
                         }
                         if (locid != null && locid.Value > 0)
                         {
-                            SqlColumn locidCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
+                            SqlColumn locidCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol, locid.Value)));
                         }
                         if (dt != null)
                         {
-                            SqlColumn dayCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
+                            SqlColumn dayCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dayCol, dt.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                         }
                         if (dt2 != null)
                         {
-                            SqlColumn dayCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
+                            SqlColumn dayCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dayCol, dt2.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                         }
                         if (complete != null)
                         {
-                            SqlColumn statusCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("status_xml"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
+                            SqlColumn statusCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("status_xml"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(statusCol, ((int)Status.Complete).ToString()), complete.Value ? SqlQueryCondition.Operator.Contains : SqlQueryCondition.Operator.NotContains));
                         }
                         if (approved != null)
                         {
-                            SqlColumn statusCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("status_xml"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
+                            SqlColumn statusCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("status_xml"), EmpTimeClock.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(statusCol, ((int)Status.Approved).ToString()), approved.Value ? SqlQueryCondition.Operator.Contains : SqlQueryCondition.Operator.NotContains));
                         }
                         // return
@@ -1036,7 +1033,7 @@ namespace normeto.libs
                     //
                     public static void cleanListOf(List<AuditWrapper> wrapList, bool hardClean)
                     {
-                        if (NORMETOList.NotNullOrEmpty(wrapList) == false) return;
+                        if (ValneVo.NotNullOrEmpty(wrapList) == false) return;
                         foreach (AuditWrapper wrap in wrapList)
                             wrap.clean(hardClean);
                     }

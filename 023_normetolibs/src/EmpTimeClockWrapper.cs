@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using NORMETOAccess;
 using normeto.opti.utilities;
-using NORMETOCommissionModule;
-using NORMETOPatientInformation;
-using DORSAREN.DORSAREN_Class;
 using DORSAREN;
 
 namespace normeto.libs

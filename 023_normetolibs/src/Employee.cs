@@ -6,8 +6,6 @@ namespace normeto.libs
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Data;
-    using normeto.opti.data;
-    using normeto.opti.logic;
     using normeto.opti.utilities;
     using ZenviBex;
 using normeto.opti.cooldoc;
@@ -582,7 +580,7 @@ using normeto.opti.cooldoc;
             if (!object.Equals(a.kno2_enabledForUser, b.kno2_enabledForUser)) return false;
             if (!object.Equals(a.kno2_dontShowNotification, b.kno2_dontShowNotification)) return false;
             if (!object.Equals(a.kno2_includeRolodexContacts, b.kno2_includeRolodexContacts)) return false;
-            if (!NORMETOList.ListEquals(a.kno2Integration_addressList, b.kno2Integration_addressList)) return false;
+            if (!ValneVo.ListEquals(a.kno2Integration_addressList, b.kno2Integration_addressList)) return false;
             if (!object.Equals(a.socCcdUploadOption, b.socCcdUploadOption)) return false;
             if (!object.Equals(a.socCcdUploadOption_onlyWhenRecComplete, b.socCcdUploadOption_onlyWhenRecComplete)) return false;
             if (!object.Equals(a.hideShowAppt, b.hideShowAppt)) return false;
@@ -760,7 +758,7 @@ using normeto.opti.cooldoc;
                         });
                         // Sorted by name with CompareName, the same comparer ListContainer.select
                         // uses to find a column.
-                        NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                        ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                         sqlColumnList_isInit = true;
                     }
                 }
@@ -1328,15 +1326,15 @@ using normeto.opti.cooldoc;
             public bool select(SqlColumnCollection colColl, List<int> locidList, ThreadWrapper bwWrap)
             {
                 // A null or empty id list returns false without querying.
-                if (!NORMETOList.NotNullOrEmpty(locidList)) return false;
+                if (!ValneVo.NotNullOrEmpty(locidList)) return false;
 
                 // With no columns given, all columns are selected, using a new list so the shared
                 // static list is not changed.
                 if (colColl == null)
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList(Employee.SqlColumnListStatic));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList(Employee.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 SqlColumn thisCol = null;
-                thisCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),
+                thisCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),
                                                               Employee.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                 List<object> objList = ListUtil.convertListToListOfObject(locidList);
@@ -1597,7 +1595,7 @@ using normeto.opti.cooldoc;
             DataColumn[] keys = new DataColumn[] { idCol };
             dt.PrimaryKey = keys;
 
-            if (NORMETOList.NotNullOrEmpty(empList))
+            if (ValneVo.NotNullOrEmpty(empList))
             {
                 foreach (Employee emp in empList)
                 {
@@ -1634,7 +1632,7 @@ using normeto.opti.cooldoc;
         /// </summary>
         public static Employee getFirstDoctor(List<Employee> empList)
         {
-            if (!NORMETOList.NotNullOrEmpty(empList))
+            if (!ValneVo.NotNullOrEmpty(empList))
                 return null;
 
             foreach (Employee emp in empList)
@@ -1657,7 +1655,7 @@ using normeto.opti.cooldoc;
             npi = null;
             tin = null;
 
-            if (!NORMETOList.NotNullOrEmpty(empList))
+            if (!ValneVo.NotNullOrEmpty(empList))
                 return null;
 
             foreach (Employee emp in empList)

@@ -1,11 +1,9 @@
 using System;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using VelteRix;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using normeto.libs.enums;
-using NORMETOAdmin.cdr;
 using System.Linq;
 
 namespace normeto.libs

@@ -57,7 +57,7 @@ namespace normeto.libs
 		public static List<EmployeeWrapper> getListFromEmpList(List<Employee> empList)
         {
             // Null or empty input returns null rather than an empty list.
-            if (!NORMETOList.NotNullOrEmpty(empList))
+            if (!ValneVo.NotNullOrEmpty(empList))
                 return null;
 
             List<EmployeeWrapper> empWrapList = new List<EmployeeWrapper>();
@@ -72,7 +72,7 @@ namespace normeto.libs
                 empWrapList.Add(new EmployeeWrapper(emp));
             }
             // If every entry was null or non-positive, the result is null, not an empty list.
-            if (NORMETOList.NotNullOrEmpty(empWrapList))
+            if (ValneVo.NotNullOrEmpty(empWrapList))
                 return empWrapList;
             return null;
         }
@@ -635,7 +635,7 @@ namespace normeto.libs
                             }));
                             // Kept in name order, matching the name-sorted column lookups such as
                             // the one in getFromRowValPost.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -689,11 +689,11 @@ namespace normeto.libs
         }
         public override void getFromRowValPost(List<SqlColumnValue> colValNameSortedList)
         {
-            if (!NORMETOList.NotNullOrEmpty(colValNameSortedList))
+            if (!ValneVo.NotNullOrEmpty(colValNameSortedList))
                 return;
             // begin post-getFromRowVal
             SqlColumnValue colVal_xml =
-                NORMETOList.SearchList_GetFirstMatching(
+                ValneVo.SearchList_GetFirstMatching(
                 new SqlColumnValue("xml"),
                 colValNameSortedList, SqlColumn.CompareName());
             // dayxmls is rebuilt from the base xml member only when the row has an xml column;
@@ -929,12 +929,12 @@ namespace normeto.libs
             List<EmpSchedWrapper> empSchedWraps, DateTime startDateCreate, DateTime endDateCreate, 
             int empid, int? locid)
         {
-            if (!NORMETOList.NotNullOrEmpty(empSchedWraps))
+            if (!ValneVo.NotNullOrEmpty(empSchedWraps))
                 return null;
-            List<Record> records = NORMETOList.CastListToBase<EmpSchedWrapper, Record>(empSchedWraps);
+            List<Record> records = ValneVo.CastListToBase<EmpSchedWrapper, Record>(empSchedWraps);
 
             // LocId: Sort
-            NORMETOList.Sort(ref records, Record.CompareLocid());
+            ValneVo.Sort(ref records, Record.CompareLocid());
 
             List<int> locidList = new List<int>();
 
@@ -951,7 +951,7 @@ namespace normeto.libs
             else
                 locidList.Add(locid.Value);
 
-            if (!NORMETOList.NotNullOrEmpty(locidList))
+            if (!ValneVo.NotNullOrEmpty(locidList))
                 return null;
 
             List<Record> finalRecordList = new List<Record>();
@@ -961,15 +961,15 @@ namespace normeto.libs
                 List<EmpSchedDay> empSchedDays = new List<EmpSchedDay>();
 
                 // Filter: EmpSchedWrappers that match this locid
-                List<Record> currentLocidList = NORMETOList.SearchList_GetAllMatching(
+                List<Record> currentLocidList = ValneVo.SearchList_GetAllMatching(
                             new Record(null, null, currentLocid), records, Record.CompareLocid());
 
                 // A location with no schedules adds nothing.
-                if (!NORMETOList.NotNullOrEmpty(currentLocidList))
+                if (!ValneVo.NotNullOrEmpty(currentLocidList))
                     continue;
 
                 // DateDay: Sort
-                NORMETOList.Sort(ref currentLocidList, Record.CompareDateDay(), true);
+                ValneVo.Sort(ref currentLocidList, Record.CompareDateDay(), true);
 
                 // Reset for each location because the end moves back as schedules are used.
                 DateTime startDateCreateCoord = startDateCreate;
@@ -1005,14 +1005,14 @@ namespace normeto.libs
                 //Add the blank days not covered by EmpSchedDays
                 List<EmpSchedDayWrapper> blankESDList = EmpSched.getBlankEmpSchedDaysForPeriod(startDateCreate, endDateCreate, empid, locid);
 
-                List<Record> currentDayList = NORMETOList.CastListToBase<EmpSchedDayWrapper, Record>(blankESDList);
+                List<Record> currentDayList = ValneVo.CastListToBase<EmpSchedDayWrapper, Record>(blankESDList);
 
                 // BinarySearch below needs this list sorted with the same comparer.
-                NORMETOList.Sort(ref currentDayList, Record.CompareDateDay());
+                ValneVo.Sort(ref currentDayList, Record.CompareDateDay());
 
                 // A location with no worked days in the range adds no entries, not even blank
                 // ones.
-                if (!NORMETOList.NotNullOrEmpty(empSchedDays))
+                if (!ValneVo.NotNullOrEmpty(empSchedDays))
                     continue;
 
                 for (int i = 0; i < empSchedDays.Count; i++)
@@ -1041,12 +1041,12 @@ namespace normeto.libs
                     
                 }
 
-                NORMETOList.AddRange(ref finalRecordList, currentDayList);
+                ValneVo.AddRange(ref finalRecordList, currentDayList);
 
             }
 
             List<EmpSchedDayWrapper> empSchedDayWraps =
-                NORMETOList.CastListToDerived<Record, EmpSchedDayWrapper>(finalRecordList);
+                ValneVo.CastListToDerived<Record, EmpSchedDayWrapper>(finalRecordList);
 
             return empSchedDayWraps;
         }

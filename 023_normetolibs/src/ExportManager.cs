@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.IO;
 
 using NORMETOAdmin = normeto.opti.umls.restful.NORMETOAdmin;
-using NORMETO_Outcomes;
 using normeto.opti.aims;
 using normeto.opti.umls.restful;
 using ICSharpCode.SharpZipLib.Zip;
@@ -135,7 +134,7 @@ namespace normeto.libs
                     {
                         MedComp[] mrx = NORMETOAdmin.Admin.getMedCompRX(p.acctid, out exportLogActionEntry);
                         AuditLog_RecordAction.AddWrapper.set(exportLogActionEntry , "Copying all MedCompRXs for Patient to file");
-                        NORMETOList.Add(ref exportLogActionEntryList, exportLogActionEntry);
+                        ValneVo.Add(ref exportLogActionEntryList, exportLogActionEntry);
 
 
                         sb.Append("RXS:" + mrx.Length.ToString() + "~~^");
@@ -151,10 +150,10 @@ namespace normeto.libs
                     {
                         MedComp[] mc = NORMETOAdmin.Admin.getMedComp(p.acctid, out exportLogActionEntry);
                         AuditLog_RecordAction.AddWrapper.set(exportLogActionEntry , "Copying all MedComps for Patient to file");
-                        NORMETOList.Add(ref exportLogActionEntryList, exportLogActionEntry);
+                        ValneVo.Add(ref exportLogActionEntryList, exportLogActionEntry);
 
                         sb.Append("MCS:" + mc.Length.ToString() + "~~^");
-                        if (NORMETOList.NotNullOrEmpty(mc))
+                        if (ValneVo.NotNullOrEmpty(mc))
                         {
                             for (int i = 0; i < mc.Length; i++)
                                 sb.Append(NORMETOAdmin.storeDate(mc[i].startDateTime) + "~" + mc[i].xml + "~~^");

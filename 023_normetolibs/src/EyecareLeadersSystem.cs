@@ -693,7 +693,7 @@ namespace normeto.libs
                 List<Patient> patOutList = null;
                 List<AuditLog_RecordAction.AddWrapper> alAddWrap_patReturnList = null;
                 NORMETOAdmin.Admin.patientSelect(patientSelect_colColl, patientSelect_qryCondColl, out patOutList, out alAddWrap_patReturnList);
-                var pat = NORMETOList.getValueAtIndex(patOutList, 0);
+                var pat = ValneVo.getValueAtIndex(patOutList, 0);
                 if (pat != null && !string.IsNullOrEmpty(pat.EyecareLeadersHl7PatientId))
                     procWrap.EclPatientId = pat.EyecareLeadersHl7PatientId;
             }
@@ -789,9 +789,9 @@ namespace normeto.libs
                     foreach (hl7_record hl7Rec in hl7rec_listcont.list)
                     {
                         if (!hl7Rec.type.Equals(hl7_record.hl7_record_type.PostDetailFinancialTransaction))
-                            NORMETOList.InsertIntoSortedList(ref hl7rec_import_list, hl7Rec, hl7_record.ComparePatientIdAndType(), true);
+                            ValneVo.InsertIntoSortedList(ref hl7rec_import_list, hl7Rec, hl7_record.ComparePatientIdAndType(), true);
                         else
-                            NORMETOList.InsertIntoSortedList(ref hl7rec_export_list, hl7Rec, hl7_record.ComparePatientIdAndType(), true);
+                            ValneVo.InsertIntoSortedList(ref hl7rec_export_list, hl7Rec, hl7_record.ComparePatientIdAndType(), true);
                     }
                 }
 
@@ -826,7 +826,7 @@ namespace normeto.libs
             /// </summary>
             public static void importAndExport_import(NORMETOTaskData data, List<hl7_record> hl7rec_import_list)
             {
-                if (!NORMETOList.NotNullOrEmpty(hl7rec_import_list))
+                if (!ValneVo.NotNullOrEmpty(hl7rec_import_list))
                     return;
 
                 StringBuilder sb = null;
@@ -849,7 +849,7 @@ namespace normeto.libs
                         NORMETOErrorTracker.addStr(ref procWrap.errorTracker, sb.ToString(), NORMETOErrorTracker.Item.Level.Warning);
                         break;
                     }
-                    NORMETOList.InsertIntoSortedList(ref patIdSortedList, hl7Rec.patientId, NORMETOString.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref patIdSortedList, hl7Rec.patientId, NORMETOString.CompareNormal());
                 }
 
                 normeto.libs.Import.InsuranceDataWrapperCollection insDataWrapColl = new InsuranceDataWrapperCollection(normeto.libs.Import.Import.Mode.GetIds, import_matchInsToExisting, import_matchInsPlanToExisting, null);
@@ -921,7 +921,7 @@ namespace normeto.libs
                 int num_processed = 0;
                 List<hl7_record> hl7rec_importSuccessful_list = null;
 
-                if (NORMETOList.NotNullOrEmpty(patIdSortedList))
+                if (ValneVo.NotNullOrEmpty(patIdSortedList))
                 {
                     bool stopProcessing = false;
                     for (int i = 0; i < patIdSortedList.Count; i++)
@@ -933,8 +933,8 @@ namespace normeto.libs
 
                         hl7_record hl7RecToSearch = new hl7_record();
                         hl7RecToSearch.patientId = patId;
-                        List<hl7_record> searchRes = NORMETOList.SearchList_GetAllMatching(hl7RecToSearch, hl7rec_import_list, hl7_record.ComparePatientId());
-                        if (!NORMETOList.NotNullOrEmpty(searchRes))
+                        List<hl7_record> searchRes = ValneVo.SearchList_GetAllMatching(hl7RecToSearch, hl7rec_import_list, hl7_record.ComparePatientId());
+                        if (!ValneVo.NotNullOrEmpty(searchRes))
                         {
                             sb = new StringBuilder();
                             sb.Append(getTypeAndMethodStr(true)).Append("no matching hl7_record(s) for EyecareLeadersHl7PatientId: " + patId);
@@ -944,7 +944,7 @@ namespace normeto.libs
                         }
 
                         // Oldest first, so a patient's records are applied in message date order.
-                        NORMETOList.Sort(ref searchRes, NORMETOObject.CompareDate());
+                        ValneVo.Sort(ref searchRes, NORMETOObject.CompareDate());
 
 
                         SqlColumnCollection patientSelect_colColl = new SqlColumnCollection();
@@ -962,7 +962,7 @@ namespace normeto.libs
                         // A local patient is matched by the stored remote id. An acctid of 0 or
                         // less counts as no match.
                         int? acctidBasedOnEclPatId = null;
-                        if (NORMETOList.NotNullOrEmpty(patOutList) && patOutList[0].acctid > 0)
+                        if (ValneVo.NotNullOrEmpty(patOutList) && patOutList[0].acctid > 0)
                             acctidBasedOnEclPatId = patOutList[0].acctid;
                         // Created here so that the wrapper and procWrap report into the same
                         // tracker instead of the wrapper getting null.
@@ -1152,7 +1152,7 @@ namespace normeto.libs
                             numHl7Rec_successful++;
                             num_processed++;
 
-                            NORMETOList.InsertIntoSortedList(ref hl7rec_importSuccessful_list, hl7Rec, NORMETOObject.CompareDate());
+                            ValneVo.InsertIntoSortedList(ref hl7rec_importSuccessful_list, hl7Rec, NORMETOObject.CompareDate());
                         }
 
                         // Patients with at least one imported record are reselected with their
@@ -1176,7 +1176,7 @@ namespace normeto.libs
                             patOutList = null;
                             alAddWrap_patReturnList = null;
                             NORMETOAdmin.Admin.patientSelect(patientSelect_colColl, patientSelect_qryCondColl, out patOutList, out alAddWrap_patReturnList);
-                            NORMETOList.InsertListIntoSortedList(ref patSortedList, patOutList, Patient.CompareEyecareLeadersHl7PatientId(), false);
+                            ValneVo.InsertListIntoSortedList(ref patSortedList, patOutList, Patient.CompareEyecareLeadersHl7PatientId(), false);
                         }
                     }
                 }
@@ -1198,7 +1198,7 @@ namespace normeto.libs
             /// </summary>
             public static void importAndExport_export(NORMETOTaskData data, List<hl7_record> hl7rec_export_list, Settings settings)
             {
-                if (!NORMETOList.NotNullOrEmpty(hl7rec_export_list))
+                if (!ValneVo.NotNullOrEmpty(hl7rec_export_list))
                     return;
 
                 StringBuilder sb = null;
@@ -1245,7 +1245,7 @@ namespace normeto.libs
                 //  This to ensure we don't lost data in case of failure to save.
 
                 string tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, temp_directory_name);
-                NORMETOFile.createDirectory(tempDirPath, true, 60000, ref procWrap.errorTracker, procWrap.threadWrap);
+                RennoZa.createDirectory(tempDirPath, true, 60000, ref procWrap.errorTracker, procWrap.threadWrap);
 
                 #endregion temporary Folder
 
@@ -1256,7 +1256,7 @@ namespace normeto.libs
                     long invoiceId = 0;
                     // Only the first identifier is read. Both queue paths in submitInvoice put the
                     // invoice there.
-                    if (NORMETOList.NotNullOrEmpty(hl7Rec.crystalDataIdentList) && hl7Rec.crystalDataIdentList[0].DataType.Equals(Import.Import.CrystalDataType.Invoice) && hl7Rec.crystalDataIdentList[0].Id.HasValue && hl7Rec.crystalDataIdentList[0].Id.Value >= 1)
+                    if (ValneVo.NotNullOrEmpty(hl7Rec.crystalDataIdentList) && hl7Rec.crystalDataIdentList[0].DataType.Equals(Import.Import.CrystalDataType.Invoice) && hl7Rec.crystalDataIdentList[0].Id.HasValue && hl7Rec.crystalDataIdentList[0].Id.Value >= 1)
                     {
                         invoiceId = hl7Rec.crystalDataIdentList[0].Id.Value;
 
@@ -1576,8 +1576,8 @@ namespace normeto.libs
 
                 // Either transactions or payments are enough here. The generator repeats this
                 // check and also requires at least one FT1 line.
-                if (!NORMETOList.NotNullOrEmpty(procWrap.InvoiceProp.trans) &&
-                        !NORMETOList.NotNullOrEmpty(procWrap.InvoiceProp.pays))
+                if (!ValneVo.NotNullOrEmpty(procWrap.InvoiceProp.trans) &&
+                        !ValneVo.NotNullOrEmpty(procWrap.InvoiceProp.pays))
                 {
                     sb = new StringBuilder();
                     sb.Append(getTypeAndMethodStr(true)).Append("Patient invoice is missing transactions and payments.");
@@ -1604,7 +1604,7 @@ namespace normeto.libs
                 NORMETOAdmin.Admin.patientSelect(patientSelect_colColl, patientSelect_qryCondColl, out patOutList, out alAddWrap_patReturnList);
                 // The patient is selected only for its remote id. Without one, nothing is
                 // generated or sent.
-                Patient pat = NORMETOList.getValueAtIndex(patOutList, 0);
+                Patient pat = ValneVo.getValueAtIndex(patOutList, 0);
                 string eclPatId = null;
                 if (pat != null && !string.IsNullOrEmpty(pat.EyecareLeadersHl7PatientId))
                 {
@@ -1621,7 +1621,7 @@ namespace normeto.libs
                 }
 
                 List<string> userRolesTablenames = new List<string>();
-                NORMETOList.InsertIntoSortedList<string>(ref userRolesTablenames, "Patient", NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList<string>(ref userRolesTablenames, "Patient", NORMETOString.CompareNormal());
                 var patWithInfo = new PatientWithInfo(procWrap.Acctid, true, userRolesTablenames);
                 // The remote id is copied onto the loaded patient because the generator writes it
                 // into PID-2 and PID-3.
@@ -1651,7 +1651,7 @@ namespace normeto.libs
 
                 string tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, temp_directory_name);
                 // If the folder cannot be created, nothing is written or sent.
-                if (!NORMETOFile.createDirectory(tempDirPath, true, 60000, ref procWrap.errorTracker, procWrap.threadWrap))
+                if (!RennoZa.createDirectory(tempDirPath, true, 60000, ref procWrap.errorTracker, procWrap.threadWrap))
                 {
                     sb = new StringBuilder();
                     sb.Append(getTypeAndMethodStr(true)).Append("Failed to create temporary folder to store generated messages.");
@@ -1755,7 +1755,7 @@ namespace normeto.libs
                             // The invoice identifier must be the first entry. The export pass
                             // reads only crystalDataIdentList[0] and needs it to be of type
                             // Invoice with an id of 1 or more.
-                            NORMETOList.Add(ref hl7Rec_sent.crystalDataIdentList, crysDataIdent_inv);
+                            ValneVo.Add(ref hl7Rec_sent.crystalDataIdentList, crysDataIdent_inv);
                             // processed = false leaves the record for importAndExport_export to
                             // send on a later timer pass.
                             hl7Rec_sent.processed = false;
@@ -1847,7 +1847,7 @@ namespace normeto.libs
                             crysDataIdent_inv = new normeto.libs.Import.CrystalDataIdentifier(normeto.libs.Import.Import.CrystalDataType.Invoice, null, procWrap.Acctid, null, procWrap.InvoiceProp.invoice, null);
                             // The same first-entry rule applies here as in the write-failure
                             // branch.
-                            NORMETOList.Add(ref hl7Rec_sent.crystalDataIdentList, crysDataIdent_inv);
+                            ValneVo.Add(ref hl7Rec_sent.crystalDataIdentList, crysDataIdent_inv);
                             hl7Rec_sent.processed = false;
                             if (!hl7Rec_sent.sqlInsert<hl7_record>(true))
                             {
@@ -1930,7 +1930,7 @@ namespace normeto.libs
 
                 //  Generic data hl7 record to track the invoice as submitted, which (likely) other HIE systems (e.g., CrystalMessenger, Etc) use.
                 crysDataIdent_inv = new normeto.libs.Import.CrystalDataIdentifier(Import.Import.CrystalDataType.Invoice, null, procWrap.Acctid, null, procWrap.InvoiceProp.invoice, null);
-                NORMETOList.Add(ref hl7Rec_sent.crystalDataIdentList, crysDataIdent_inv);
+                ValneVo.Add(ref hl7Rec_sent.crystalDataIdentList, crysDataIdent_inv);
                 // processed = true marks this copy as delivered, which distinguishes it from a
                 // queued copy (processed = false) of the same invoice.
                 hl7Rec_sent.processed = true;
@@ -1985,7 +1985,7 @@ namespace normeto.libs
                 StringBuilder sb = null;
 
                 if (procWrap.Hl7RecListCont == null || procWrap.UniquePatientIdList == null || procWrap.PatIdSortedList == null
-                        || !NORMETOList.NotNullOrEmpty(procWrap.Hl7RecordTypeList))
+                        || !ValneVo.NotNullOrEmpty(procWrap.Hl7RecordTypeList))
                 {
                     sb = new StringBuilder();
                     sb.Append(getTypeAndMethodStr(true)).Append("invalid parameter");
@@ -2005,7 +2005,7 @@ namespace normeto.libs
                         "processed", "processing_error", "processing_error_msg", "patient_id", "hl7_message_xml", "xml" };
                 foreach (string columnName in hl7RecColumnNames)
                 {
-                    SqlColumn sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn(columnName), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn(columnName), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     hl7RecSelect_colColl.setColumn(sqlCol);
                 }
 
@@ -2019,36 +2019,36 @@ namespace normeto.libs
 
                 List<Patient> patSortedList = procWrap.PatIdSortedList;
                 List<string> uniquePatIdList = procWrap.UniquePatientIdList;
-                NORMETOList.Clear(uniquePatIdList);
+                ValneVo.Clear(uniquePatIdList);
 
                 if (NORMETOObjectListContainer_Base<hl7_record>.NotNullOrEmpty(hl7RecListCont))
                 {
                     foreach (hl7_record hl7Rec in hl7RecListCont.list)
                     {
                         if (hl7Rec.patientId != null)
-                            NORMETOList.InsertIntoSortedList(ref uniquePatIdList, hl7Rec.patientId, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref uniquePatIdList, hl7Rec.patientId, NORMETOString.CompareNormal());
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(uniquePatIdList))
+                if (ValneVo.NotNullOrEmpty(uniquePatIdList))
                 {
                     //  Only select the patients that haven't already been retrieved.
-                    List<string> patIdsToSelect = NORMETOList.getNewList(uniquePatIdList);
+                    List<string> patIdsToSelect = ValneVo.getNewList(uniquePatIdList);
                     // Walks backwards so that RemoveAt does not shift indexes still to be checked.
                     for (int i = patIdsToSelect.Count - 1; i >= 0; i--)
                     {
                         Patient patToSearch = new Patient();
                         patToSearch.EyecareLeadersHl7PatientId = patIdsToSelect[i];
-                        if (NORMETOList.SearchList_GetFirstMatching(patToSearch, patSortedList, Patient.CompareEyecareLeadersHl7PatientId()) != null)
-                            NORMETOList.RemoveAt(patIdsToSelect, i);
+                        if (ValneVo.SearchList_GetFirstMatching(patToSearch, patSortedList, Patient.CompareEyecareLeadersHl7PatientId()) != null)
+                            ValneVo.RemoveAt(patIdsToSelect, i);
                     }
 
                     // Each query takes up to 100 ids through an IN condition, so 250 ids take
                     // three queries.
-                    while (NORMETOList.NotNullOrEmpty(patIdsToSelect))
+                    while (ValneVo.NotNullOrEmpty(patIdsToSelect))
                     {
-                        List<string> patIdBatch = NORMETOList.GetRange(patIdsToSelect, 0, 100);
-                        NORMETOList.RemoveRange(patIdsToSelect, 0, 100);
+                        List<string> patIdBatch = ValneVo.GetRange(patIdsToSelect, 0, 100);
+                        ValneVo.RemoveRange(patIdsToSelect, 0, 100);
 
                         SqlColumnCollection patientSelect_colColl = new SqlColumnCollection();
                         patientSelect_colColl.setColumn(new SqlColumn(Patient.SqlTableFields.EyecareLeadersHl7PatientId.GetEnumDescription(), 46, SqlColumn.DataType.String));
@@ -2069,7 +2069,7 @@ namespace normeto.libs
                         List<Patient> patOutList = null;
                         List<AuditLog_RecordAction.AddWrapper> alAddWrap_patReturnList = null;
                         NORMETOAdmin.Admin.patientSelect(patientSelect_colColl, patientSelect_qryCondColl, out patOutList, out alAddWrap_patReturnList);
-                        NORMETOList.InsertListIntoSortedList(ref patSortedList, patOutList, Patient.CompareEyecareLeadersHl7PatientId(), false);
+                        ValneVo.InsertListIntoSortedList(ref patSortedList, patOutList, Patient.CompareEyecareLeadersHl7PatientId(), false);
                     }
                 }
 
@@ -2088,7 +2088,7 @@ namespace normeto.libs
                         // built by getUniqueId below. A key that does not split into exactly two
                         // numbers gives no criteria value.
                         List<string> keyParts = NORMETOString.Split(arg.key, new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
-                        if (NORMETOList.getCount(keyParts) != 2)
+                        if (ValneVo.getCount(keyParts) != 2)
                             return null;
 
                         long sourceTableNumber = -1;
@@ -2629,7 +2629,7 @@ namespace normeto.libs
                             msgInvalid = true;
                         }
 
-                        if (!NORMETOList.NotNullOrEmpty(inv.trans) && !NORMETOList.NotNullOrEmpty(inv.pays))
+                        if (!ValneVo.NotNullOrEmpty(inv.trans) && !ValneVo.NotNullOrEmpty(inv.pays))
                         {
                             msgWrap.addError("inv.trans and inv.pays are null or empty", HL7MessageWrapper.ErrorType.Error);
                             msgInvalid = true;
@@ -2730,7 +2730,7 @@ namespace normeto.libs
                     if (inv.empid > 0)
                     {
                         var empCol = NORMETOAdmin.Admin.AppDataCont.getEmployees(false, false);
-                        emp = NORMETOList.SearchList_GetFirstMatching(new Employee() { empid = inv.empid }, empCol, Employee.CompareEmpid());
+                        emp = ValneVo.SearchList_GetFirstMatching(new Employee() { empid = inv.empid }, empCol, Employee.CompareEmpid());
                     }
 
                     // The attending doctor is sent only when the invoice's employee is found among
@@ -2757,7 +2757,7 @@ namespace normeto.libs
                     long nextLineItemId = 1;
                     List<TransWrapper> addedTrans_transIdSorted_list = null;
 
-                    if (NORMETOList.NotNullOrEmpty(inv.trans))
+                    if (ValneVo.NotNullOrEmpty(inv.trans))
                     {
                         // The two passes below pick the first Tax line and the first Tax2 line
                         // that are neither returns nor carry a negative patient or insurance
@@ -2912,7 +2912,7 @@ namespace normeto.libs
                     // Payments linked to a transaction (OriginalTransId set) are written first.
                     // They draw down that transaction's remaining balance before unlinked payments
                     // are spread over whatever is left.
-                    if (NORMETOList.NotNullOrEmpty(inv.pays))
+                    if (ValneVo.NotNullOrEmpty(inv.pays))
                     {
                         for (int i = 0; i < inv.pays.Count; i++)
                         {
@@ -3061,7 +3061,7 @@ namespace normeto.libs
                 if (!trans.isReturn())
                 {
                     var item = new TransWrapper(trans);
-                    NORMETOList.InsertIntoSortedList(ref addedTrans_transIdSorted_list, item, TransWrapper.CompareTransId());
+                    ValneVo.InsertIntoSortedList(ref addedTrans_transIdSorted_list, item, TransWrapper.CompareTransId());
                 }
                 else if (trans.isReturn() && trans.OriginalTransId.HasValue)
                 {
@@ -3069,7 +3069,7 @@ namespace normeto.libs
                     var tempTransObj_txnId = new Trans();
                     tempTransObj_txnId.transid = (int)trans.OriginalTransId.Value;
                     var tempTransWrapObj_txnId = new TransWrapper(tempTransObj_txnId);
-                    var corrTransWrap = NORMETOList.SearchList_GetFirstMatching(tempTransWrapObj_txnId, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
+                    var corrTransWrap = ValneVo.SearchList_GetFirstMatching(tempTransWrapObj_txnId, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
 
                     // A return reduces the remaining balance of the charge it points at, but never
                     // below zero. With a remaining balance of 5000, a return of -7000 leaves 0 and
@@ -3125,7 +3125,7 @@ namespace normeto.libs
                         var tempTransObj_txnId = new Trans();
                         tempTransObj_txnId.transid = (int)transP.OriginalTransId.Value;
                         var tempTransWrapObj_txnId = new TransWrapper(tempTransObj_txnId);
-                        var corrTransWrap = NORMETOList.SearchList_GetFirstMatching(tempTransWrapObj_txnId, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
+                        var corrTransWrap = ValneVo.SearchList_GetFirstMatching(tempTransWrapObj_txnId, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
 
                         // Only a linked plain charge with quantity 1 or more can take the payment.
                         // A link to a tax line, to a return, or to a charge not written to this
@@ -3184,7 +3184,7 @@ namespace normeto.libs
 
                         generateFt1Segment(dftMsg, "AJ", ref ft1SegCount, inv, transCode.CodeStr, corrTransWrap.trans.getDiagCodes(inv), corrTransWrap.trans.transid.ToString(), 1, transPPatBal, transPInsBal);
                     }
-                    else if (NORMETOList.NotNullOrEmpty(addedTrans_transIdSorted_list) && addedQuantity > 0)
+                    else if (ValneVo.NotNullOrEmpty(addedTrans_transIdSorted_list) && addedQuantity > 0)
                     {
                         // An unlinked payment is spread over the written charges in transid order
                         // until both amounts are used up. With remaining balances of 3000 and

@@ -636,7 +636,7 @@ namespace normeto.libs {
             // Null or empty input gives an NI null flavor with no code system name.
             if (!String.IsNullOrEmpty(race)) {
                 SelectableItem item = new SelectableItem(null, race);
-                SelectableItem first = NORMETOList.SearchList_GetFirstMatching(item, SelectableItem.getRaceDescSortedList(), SelectableItem.CompareText());
+                SelectableItem first = ValneVo.SearchList_GetFirstMatching(item, SelectableItem.getRaceDescSortedList(), SelectableItem.CompareText());
                 String code = null;
                 if (first != null) code = first.Code;
                 // A list entry whose code is "ASKU" becomes an ASKU null flavor with no code or
@@ -659,7 +659,7 @@ namespace normeto.libs {
                     // in this case.
                     cd.codeSystemName = "HL7";
                     item = new SelectableItem("2131-1", (string) null);
-                    first = NORMETOList.SearchList_GetFirstMatching(item, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                    first = ValneVo.SearchList_GetFirstMatching(item, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                     if (first != null) {
                         cd.code = first.Code;
                         cd.displayName = first.Text;
@@ -682,7 +682,7 @@ namespace normeto.libs {
             CD cd = new CD();
             if (!String.IsNullOrEmpty(race)) {
                 SelectableItem item = new SelectableItem(null, race);
-                SelectableItem first = NORMETOList.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularRaceDescSortedList(), SelectableItem.CompareText());
+                SelectableItem first = ValneVo.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularRaceDescSortedList(), SelectableItem.CompareText());
                 String code = null;
                 if (first != null) code = first.Code;
                 if (String.Equals(code, "ASKU")) {
@@ -697,7 +697,7 @@ namespace normeto.libs {
                 else {
                     cd.codeSystemName = "HL7";
                     item = new SelectableItem("2131-1", (string) null);
-                    first = NORMETOList.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularRaceCodeSortedList(), SelectableItem.CompareCode());
+                    first = ValneVo.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularRaceCodeSortedList(), SelectableItem.CompareCode());
                     if (first != null) {
                         cd.code = first.Code;
                         cd.displayName = first.Text;
@@ -749,7 +749,7 @@ namespace normeto.libs {
             CD cd = new CD();
             if (!String.IsNullOrEmpty(ethnicity)) {
                 SelectableItem item = new SelectableItem(null, ethnicity);
-                SelectableItem first = NORMETOList.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularEthnicityDescSortedList(), SelectableItem.CompareText());
+                SelectableItem first = ValneVo.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularEthnicityDescSortedList(), SelectableItem.CompareText());
                 string code = null;
                 if (first != null) code = first.Code;
                 if (String.Equals(code, "ASKU")) {
@@ -767,7 +767,7 @@ namespace normeto.libs {
                     // NI null flavor for the same input.
                     cd.codeSystemName = "HL7";
                     item = new SelectableItem("U", (string) null);
-                    first = NORMETOList.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                    first = ValneVo.SearchList_GetFirstMatching(item, SelectableItem.getMoreGranularEthnicityCodeSortedList(), SelectableItem.CompareCode());
                     if (first != null) {
                         cd.code = first.Code;
                         cd.displayName = first.Text;

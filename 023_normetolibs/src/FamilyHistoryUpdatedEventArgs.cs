@@ -3,15 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 
-using NORMETO.Utils;
-using NORMETO.Controls;
-using NORMETO.Controls.MessageBox;
-using Wpf.Controls.PopupControl;
-using normeto.publicvar;
-using NormetoSQL;
-using NormetoMySQL;
-using ExamElements;
-using Ext.Xceed.Wpf.Toolkit;
 using Fonts = normeto.publicvar.Fonts;
 using normeto.opti.cooldoc;
 
@@ -19,12 +10,8 @@ using NORMETO.VSP;
 using System.Data.SqlClient;
 using normeto.opti.cooldoc.Fhx;
 using normeto.opti.allscript;
-using normeto.opti.allscript.model;
 using normeto.opti.cooldoc.include;
-using normeto.networking;
-using OfflineManager;
-using NormetoSQLite;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs
 {

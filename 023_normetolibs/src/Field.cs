@@ -43,15 +43,15 @@ namespace normeto.libs
 			// a partly built list. The second check inside the lock stops a racing thread from
 			// adding the items twice.
 			if (fieldTypeTextBoxList_isInit)
-				return NORMETOList.getNewList(fieldTypeTextBoxList);
+				return ValneVo.getNewList(fieldTypeTextBoxList);
 			lock (fieldTypeTextBoxList_lockObj) {
 				if (fieldTypeTextBoxList_isInit == false) {
-					NORMETOList.Add(ref fieldTypeTextBoxList, Field.FieldType.textBox1line);
-					NORMETOList.Add(ref fieldTypeTextBoxList, Field.FieldType.textBox2line);
-					NORMETOList.Add(ref fieldTypeTextBoxList, Field.FieldType.textBox4line);
+					ValneVo.Add(ref fieldTypeTextBoxList, Field.FieldType.textBox1line);
+					ValneVo.Add(ref fieldTypeTextBoxList, Field.FieldType.textBox2line);
+					ValneVo.Add(ref fieldTypeTextBoxList, Field.FieldType.textBox4line);
 					fieldTypeTextBoxList_isInit = true;
 				}
-				return NORMETOList.getNewList(fieldTypeTextBoxList);
+				return ValneVo.getNewList(fieldTypeTextBoxList);
 			}
 		}
 
@@ -67,13 +67,13 @@ namespace normeto.libs
 		public static List<Field.FieldType> getFieldTypeChiefComplaintList()
 		{
 			if (fieldTypeChiefComplaintList_isInit)
-				return NORMETOList.getNewList(fieldTypeChiefComplaintList);
+				return ValneVo.getNewList(fieldTypeChiefComplaintList);
 			lock (fieldTypeChiefComplaintList_lockObj) {
 				if (fieldTypeChiefComplaintList_isInit == false) {
-					NORMETOList.Add(ref fieldTypeChiefComplaintList, Field.FieldType.chiefcomplaint);
+					ValneVo.Add(ref fieldTypeChiefComplaintList, Field.FieldType.chiefcomplaint);
 					fieldTypeChiefComplaintList_isInit = true;
 				}
-				return NORMETOList.getNewList(fieldTypeChiefComplaintList);
+				return ValneVo.getNewList(fieldTypeChiefComplaintList);
 			}
 		}
 
@@ -92,16 +92,16 @@ namespace normeto.libs
 		public static List<string> getChiefComplaintSearchTextList()
 		{
 			if (chiefComplaintSearchTextList_isInit)
-				return NORMETOList.getNewList(chiefComplaintSearchTextList);
+				return ValneVo.getNewList(chiefComplaintSearchTextList);
 			lock (chiefComplaintSearchTextList_lockObj) {
 				if (chiefComplaintSearchTextList_isInit == false) {
 					// Both spellings are listed because the list is matched against field text as
 					// stored.
-					NORMETOList.Add(ref chiefComplaintSearchTextList, "CHIEF COMPLAINT");
-					NORMETOList.Add(ref chiefComplaintSearchTextList, "Chief Complaint");
+					ValneVo.Add(ref chiefComplaintSearchTextList, "CHIEF COMPLAINT");
+					ValneVo.Add(ref chiefComplaintSearchTextList, "Chief Complaint");
 					chiefComplaintSearchTextList_isInit = true;
 				}
-				return NORMETOList.getNewList(chiefComplaintSearchTextList);
+				return ValneVo.getNewList(chiefComplaintSearchTextList);
 			}
 		}
 
@@ -373,7 +373,7 @@ namespace normeto.libs
 		///</summary>
 		public void Dispose(){
 			// Each control's child controls are disposed before the control itself.
-			if (NORMETOList.NotNullOrEmpty(ctrlList))
+			if (ValneVo.NotNullOrEmpty(ctrlList))
 			{
 				foreach (Control c in ctrlList)
 				{

@@ -6,11 +6,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
-using NORMETO.Utils;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
-using NORMETO.UI;
 
 namespace normeto.libs
 {

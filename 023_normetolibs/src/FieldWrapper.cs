@@ -96,7 +96,7 @@ public class FieldWrapper
 	}
 
 	public string getCodeStr()
-	{    return NORMETOList.getValueAtIndex(getCodeStrList(), 0);    }
+	{    return ValneVo.getValueAtIndex(getCodeStrList(), 0);    }
 
 
 
@@ -105,19 +105,19 @@ public class FieldWrapper
         // Stays null when there are no codes, rather than becoming an empty list.
         List<SelectableItem> items = null;
         List<string> codeList = getCodeStrList();
-        if (NORMETOList.NotNullOrEmpty(codeList))
+        if (ValneVo.NotNullOrEmpty(codeList))
         {
             foreach (string code in codeList)
             {
                 SelectableItem item = new SelectableItem(code, null);
-                NORMETOList.Add(ref items, item);
+                ValneVo.Add(ref items, item);
             }
         }
         return items;
 	}
 
 	public SelectableItem getCodeSelectableItem()
-	{    return NORMETOList.getValueAtIndex(getCodeSelectableItemList(), 0);    }
+	{    return ValneVo.getValueAtIndex(getCodeSelectableItemList(), 0);    }
 
 
 
@@ -127,19 +127,19 @@ public class FieldWrapper
 		// As with the selectable items, this stays null when value holds no codes.
 		List<Code> items = null;
 		List<string> codeList = getCodeStrList();
-		if (NORMETOList.NotNullOrEmpty(codeList))
+		if (ValneVo.NotNullOrEmpty(codeList))
 		{
 			foreach (string code in codeList)
 			{
 				Code item = new Code(code, null);
-				NORMETOList.Add(ref items, item);
+				ValneVo.Add(ref items, item);
 			}
 		}
 		return items;
 	}
 
 	public Code getCode()
-	{    return NORMETOList.getValueAtIndex(getCodeList(), 0);    }
+	{    return ValneVo.getValueAtIndex(getCodeList(), 0);    }
 }
 
 }

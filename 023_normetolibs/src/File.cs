@@ -8,15 +8,12 @@ using normeto.opti.utilities;
 using NORMETO;
 using System.ComponentModel;
 using System.Diagnostics;
-using NORMETO.Alert;
 using normeto.opti.allscript;
 using System.Xml;
 using System.Data;
-using ItemizedGroup;
+using static Callaren.ItemizedGroup;
 using System.Management;
 using System.Security.Principal;
-using normeto.libs.ehr;
-using InfoPathDataTypes;
 using CCR;
 
 namespace normeto.libs
@@ -278,7 +275,7 @@ namespace normeto.libs
                         );
                         // Kept sorted by name, with the same CompareName comparer used for every
                         // SearchList_GetFirstMatching lookup in this class.
-                        NORMETOList.Sort<SqlColumn>(ref File.sqlColumnList, SqlColumn.CompareName());
+                        ValneVo.Sort<SqlColumn>(ref File.sqlColumnList, SqlColumn.CompareName());
                         sqlColumnList_isInit = true;
                     }
                 }
@@ -344,7 +341,7 @@ namespace normeto.libs
             // and Delete never get a fid condition from here.
             if ((sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert)) && fidSet)
             {
-                SqlColumn column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("fid"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("fid"), this.SqlColumnList, SqlColumn.CompareName());
                 if (column != null)
                 {
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.fid)));
@@ -365,7 +362,7 @@ namespace normeto.libs
                     this.sqlInsertGuid = Guid.NewGuid().ToString().Replace("-", string.Empty);
                 if (!String.IsNullOrEmpty(this.sqlInsertGuid))
                 {
-                    SqlColumn column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), this.SqlColumnList, SqlColumn.CompareName());
+                    SqlColumn column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.sqlInsertGuid)));
                 }
             }
@@ -377,22 +374,22 @@ namespace normeto.libs
                 if (!now.HasValue)
                     now = NORMETOClock.getNow();
                 this.createdDateTime = now;
-                SqlColumn column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.createdDateTime)));
             }
             // When a Select has no fid, locid, empid, acctid, datet and type also become match
             // conditions. On Insert and Update they are the values written.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                SqlColumn column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.locid)));
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.empid)));
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.acctid)));
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.date)));
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.misc)));
             }
             // Only Insert and Update write last_modified_datetime, data and the ident_pat_edu_rsrc
@@ -402,13 +399,13 @@ namespace normeto.libs
                 if (!now.HasValue)
                     now = NORMETOClock.getNow();
                 this.lastModifiedDateTime = now;
-                SqlColumn column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.lastModifiedDateTime)));
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.data)));
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.identifiedAsPatientSpecificEducationResource)));
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc_datetime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.identifiedAsPatientSpecificEducationResourceDate)));
             }
         }
@@ -419,12 +416,12 @@ namespace normeto.libs
             // After an insert, the new row's fid is read back by matching both insert_guid and
             // created_datetime. Both values must already be set by the insert step in
             // getDerivedSqlValues.
-            SqlColumn column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("fid"), File.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("fid"), File.SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(column);
             condColl = new SqlQueryConditionCollection();
-            column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), File.SqlColumnListStatic, SqlColumn.CompareName());
+            column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), File.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.sqlInsertGuid)));
-            column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), File.SqlColumnListStatic, SqlColumn.CompareName());
+            column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), File.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.createdDateTime)));
         }
 
@@ -974,7 +971,7 @@ namespace normeto.libs
 
         public ListViewItem getListViewItem(List<ColumnHeader> columns, List<object> objList)
         {
-            if (!NORMETOList.NotNullOrEmpty(columns))
+            if (!ValneVo.NotNullOrEmpty(columns))
                 return null;
             List<string> subItems = new List<string>();
             // A file whose obj was never decoded gets no row. The same applies to a lab result
@@ -995,7 +992,7 @@ namespace normeto.libs
             else if (this.obj is LabResult)
             {
                 LabResult lr = (LabResult)this.obj;
-                if (!NORMETOList.NotNullOrEmpty(lr.ObservationRequests))
+                if (!ValneVo.NotNullOrEmpty(lr.ObservationRequests))
                     return null;
                 if (lr.OrderRequest != null && lr.OrderRequest.FillerOrderNumber != null)
                     subItems.Add(lr.OrderRequest.FillerOrderNumber);
@@ -1014,13 +1011,13 @@ namespace normeto.libs
 
         public static void sortDisplayItemList(ref List<IUserListItem> itemList)
         {
-            if (!NORMETOList.NotNullOrEmpty(itemList))
+            if (!ValneVo.NotNullOrEmpty(itemList))
                 return;
-            List<File> filList = NORMETOList.CastListToDerived<IUserListItem, File>(itemList);
+            List<File> filList = ValneVo.CastListToDerived<IUserListItem, File>(itemList);
             // Sorts by fid in ascending order, working on a File copy of the list that is then
             // cast back.
-            NORMETOList.Sort<File>(ref filList, File.CompareFid(), true);
-            itemList = NORMETOList.CastListToBase<File, IUserListItem>(filList);
+            ValneVo.Sort<File>(ref filList, File.CompareFid(), true);
+            itemList = ValneVo.CastListToBase<File, IUserListItem>(filList);
         }
 
         #region comparers
@@ -1350,7 +1347,7 @@ namespace normeto.libs
 
             public void setDataObj()
             {
-                if (!NORMETOList.NotNullOrEmpty(this.list))
+                if (!ValneVo.NotNullOrEmpty(this.list))
                     return;
                 // Decodes every file's data. obj is rebuilt from data each time.
                 foreach (File f in this.list)
@@ -1359,7 +1356,7 @@ namespace normeto.libs
 
             public List<T> getObjListOfType<T>()
             {
-                if (!NORMETOList.NotNullOrEmpty(this.list))
+                if (!ValneVo.NotNullOrEmpty(this.list))
                     return null;
                 List<T> returnList = null;
                 foreach (File f in this.list)
@@ -1368,7 +1365,7 @@ namespace normeto.libs
                     // the result is null, not an empty list.
                     if (f.obj == null || !(f.obj is T))
                         continue;
-                    NORMETOList.Add<T>(ref returnList, (T)f.obj);
+                    ValneVo.Add<T>(ref returnList, (T)f.obj);
                 }
                 return returnList;
             }
@@ -1382,7 +1379,7 @@ namespace normeto.libs
             {
                 List<Int32> typeList = null;
                 if (type.HasValue)
-                    NORMETOList.Add<Int32>(ref typeList, type.Value);
+                    ValneVo.Add<Int32>(ref typeList, type.Value);
                 return this.select(acctid, typeList, startDT, endDT, lastModifiedDT, null, forRefresh, bwWrap);
             }
 
@@ -1395,20 +1392,20 @@ namespace normeto.libs
             {
                 // Every column is selected, including the data blob, so this loads full file
                 // contents.
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(File.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(File.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 SqlColumn column = null;
                 if (acctid.HasValue)
                 {
-                    column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), File.SqlColumnListStatic, SqlColumn.CompareName());
+                    column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), File.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, acctid.Value)));
                 }
-                if (NORMETOList.NotNullOrEmpty(typeList))
+                if (ValneVo.NotNullOrEmpty(typeList))
                 {
                     for (int i = 0; i < typeList.Count; i++)
                     {
                         int type_i = typeList[i];
-                        column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), File.SqlColumnListStatic, SqlColumn.CompareName());
+                        column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), File.SqlColumnListStatic, SqlColumn.CompareName());
                         // Every listed type is an Or term in the same group, so a row matches if
                         // it has any one of the types. The group as a whole is joined to the other
                         // conditions with And.
@@ -1419,19 +1416,19 @@ namespace normeto.libs
                 // startDT and endDT are both inclusive bounds on datet.
                 if (startDT.HasValue)
                 {
-                    column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), File.SqlColumnListStatic, SqlColumn.CompareName());
+                    column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), File.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, startDT.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, 0),
                         SqlQueryCondition.ConjunctionOperator.And, null);
                 }
                 if (endDT.HasValue)
                 {
-                    column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), File.SqlColumnListStatic, SqlColumn.CompareName());
+                    column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), File.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, endDT.Value), SqlQueryCondition.Operator.LessThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, 0),
                         SqlQueryCondition.ConjunctionOperator.And, null);
                 }
                 if (lastModifiedDT.HasValue)
                 {
-                    column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), File.SqlColumnListStatic, SqlColumn.CompareName());
+                    column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), File.SqlColumnListStatic, SqlColumn.CompareName());
                     // These two conditions share group 1 and are joined by Or. Rows modified at or
                     // after lastModifiedDT match, and so do rows whose last_modified_datetime is
                     // NULL.
@@ -1442,10 +1439,10 @@ namespace normeto.libs
                 }
                 if (identifiedAsPatientSpecificEducationResource.HasValue)
                 {
-                    column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc"), File.SqlColumnListStatic, SqlColumn.CompareName());
+                    column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc"), File.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, identifiedAsPatientSpecificEducationResource.Value)));
                 }
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), File.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), File.SqlColumnListStatic, SqlColumn.CompareName());
                 // Results come back newest modification first.
                 condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn> { column }, "desc", 0));
                 return this.sqlSelect(null, colColl, condColl, forRefresh, bwWrap);
@@ -1592,7 +1589,7 @@ namespace normeto.libs
                     // Nothing is saved until migrate_run.
                     File_Migration_Wrapper fmw_i = new File_Migration_Wrapper(file_i, taskData.PatientName_source,
                         taskData.Acctid_dest, taskData.PatientName_dest, taskData.Date_dest);
-                    NORMETOList.Add<File_Migration_Wrapper>(ref fileMigrationWrapList, fmw_i);
+                    ValneVo.Add<File_Migration_Wrapper>(ref fileMigrationWrapList, fmw_i);
                 }
 
                 taskData.FileMigrationWrapList = fileMigrationWrapList;
@@ -1611,7 +1608,7 @@ namespace normeto.libs
                     return;
 
                 LoadingProgressCtrl cnilCtrl = null;
-                if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+                if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
                 {
                     foreach (object ctrl_i in taskData.ctrlList)
                     {
@@ -1626,7 +1623,7 @@ namespace normeto.libs
                     cnilCtrl.initFromProgressTracker(pTrkr, taskData.threadWrap);
                 pTrkr.addLog(prefix);
 
-                if (!NORMETOList.NotNullOrEmpty(taskData.FileMigrationWrapList))
+                if (!ValneVo.NotNullOrEmpty(taskData.FileMigrationWrapList))
                     return;
 
                 // One progress step per wrapper.

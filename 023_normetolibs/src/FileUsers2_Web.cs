@@ -198,7 +198,7 @@ namespace normeto.libs
                                 new SqlColumn( "createdate", SqlColumn.DataType.DateTime ),
                                 new SqlColumn( "maxtries", SqlColumn.DataType.Int32 )
                             }));
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -267,11 +267,11 @@ namespace normeto.libs
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("refid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("refid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, refid)));
             }
         }
@@ -289,19 +289,19 @@ namespace normeto.libs
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, username)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("password"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("password"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, password)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, notes)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, email)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("createdate"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("createdate"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, date)));
             }
         }
@@ -329,16 +329,16 @@ namespace normeto.libs
                 ThreadWrapper bwWrap
                 )
             {
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(FileUsers2_Web.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(FileUsers2_Web.SqlColumnListStatic));
                 SqlColumn col = null;
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
                 if (acctid.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value), SqlQueryCondition.Operator.EqualTo));
                 }
 
@@ -353,17 +353,17 @@ namespace normeto.libs
                 )
             {
                 if (colColl == null)
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList(FileUsers2_Web.SqlColumnListStatic));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList(FileUsers2_Web.SqlColumnListStatic));
 
                 SqlColumn col = null;
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
-                if (NORMETOList.NotNullOrEmpty(acctidList))
+                if (ValneVo.NotNullOrEmpty(acctidList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> matchList = ListUtil.convertListToListOfObject<object>(acctidList);
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, matchList), SqlQueryCondition.Operator.In));
                 }
@@ -383,7 +383,7 @@ namespace normeto.libs
                 outputCols.setColumn(new SqlColumn("distinct(acctid)", SqlColumn.DataType.Int32));
 
                 SqlQueryConditionCollection sqlQueryCondColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
                 SqlQueryOutput queryOutput = select(outputCols, sqlQueryCondColl, bwWrap);
@@ -396,7 +396,7 @@ namespace normeto.libs
                     if (!resultRow.ready() || resultRow.colValueList[0].value == null || !(resultRow.colValueList[0].value is int))
                         continue;
 
-                    NORMETOList.InsertIntoSortedList(ref resultList, (int)resultRow.colValueList[0].value, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref resultList, (int)resultRow.colValueList[0].value, NORMETOInt.CompareNormal());
                 }
 
                 return resultList;
@@ -417,17 +417,17 @@ namespace normeto.libs
                 SqlQueryConditionCollection sqlQueryCondColl = new SqlQueryConditionCollection();
                 if (gartelixid != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid.Value)));
                 }
                 if (!string.IsNullOrEmpty(username))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("username"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("username"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, username)));
                 }
                 if (!string.IsNullOrEmpty(password))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("password"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("password"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, password)));
                 }
 
@@ -435,7 +435,7 @@ namespace normeto.libs
                 if (queryOutput == null || queryOutput.rowValColl == null || !queryOutput.rowValColl.ready())
                     return 0;
 
-                RowValue resultRow = NORMETOList.getValueAtIndex(queryOutput.rowValColl.rowValueList, 0);
+                RowValue resultRow = ValneVo.getValueAtIndex(queryOutput.rowValColl.rowValueList, 0);
                 if (!resultRow.ready())
                     return 0;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using normeto.opti.utilities;
 
 namespace normeto.libs
@@ -155,11 +155,11 @@ namespace normeto.libs
                             sqlColumnList.AddRange(new List<SqlColumn> { 
                                 new SqlColumn("acctid", SqlColumn.DataType.Int32)});
 
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
-                            NORMETOList.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
-                            NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
-                            NORMETOList.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -204,7 +204,7 @@ namespace normeto.libs
             {
 				// acctid is added to the column list at initialisation and never removed, so this
 				// lookup finds it.
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
             }
         }
@@ -244,13 +244,13 @@ namespace normeto.libs
             {
                 SqlColumn col = null;
                 
-                SqlColumnCollection cols = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
+                SqlColumnCollection cols = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
 
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
                 if (acctid.HasValue)
                 {
-	            	col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+	            	col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
                 }
 
@@ -264,13 +264,13 @@ namespace normeto.libs
             {
 				SqlColumn col = null;
 
-                SqlColumnCollection cols = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
+                SqlColumnCollection cols = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
 
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
-                if (NORMETOList.NotNullOrEmpty(acctidList))
+                if (ValneVo.NotNullOrEmpty(acctidList))
                 {
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
 					
 					// The ids are passed as objects so they can form the value list of the IN
 					// condition.
@@ -311,7 +311,7 @@ namespace normeto.libs
                 
                 if (acctid.HasValue)
                 {
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
                 }
 
@@ -319,7 +319,7 @@ namespace normeto.libs
                 if (output == null || output.rowValColl == null || !output.rowValColl.ready())
                     return 0;
 
-                RowValue rowVal = NORMETOList.getValueAtIndex(output.rowValColl.rowValueList, 0);
+                RowValue rowVal = ValneVo.getValueAtIndex(output.rowValColl.rowValueList, 0);
                 if (!rowVal.ready())
                     return 0;
 

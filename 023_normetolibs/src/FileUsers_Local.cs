@@ -8,7 +8,7 @@ namespace normeto.libs
 	
 	using normeto.opti.utilities;
 	
-	using NORMETO_SSH_DB;
+	using static NORMETO_SSH_DB;
 	using normeto.opti.aims;
 	using NORMETOStackTrace = VelteRix.NORMETOStackTrace;
 	
@@ -250,12 +250,12 @@ namespace normeto.libs
 							sqlColumnList.AddRange(columnList);
 
 
-							NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 							// id, insert_guid and xml are removed, so reads and writes through
 							// this list never include them.
-							NORMETOList.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
-							NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
-							NORMETOList.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
+							ValneVo.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
+							ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
+							ValneVo.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
 
 							sqlColumnList_isInit = true;
 						}	//end if 
@@ -334,13 +334,13 @@ namespace normeto.libs
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || 
 				sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
 			{
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.acctid)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.userType)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("refid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("refid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.refid)));
 			}	//end if
 
@@ -366,19 +366,19 @@ namespace normeto.libs
 			{
 
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.date)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.username)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.notes)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.email)));
 				
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_email"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_email"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sent_email)));
 			}	//end if
 
@@ -476,7 +476,7 @@ namespace normeto.libs
 				SqlColumn col = null;
 
 				var columnCollection = new SqlColumnCollection(
-					NORMETOList.getNewList(FileUsers_Local.SqlColumnListStatic));
+					ValneVo.getNewList(FileUsers_Local.SqlColumnListStatic));
 
 
 				var queryCondColl = new SqlQueryConditionCollection();               
@@ -484,14 +484,14 @@ namespace normeto.libs
 				// A null filter is left out. With both null, every row in the table is selected.
 				if (acctid != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
 				}	//end if
 
 
 				if (userType != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType.Value)));
 				}	//end if
 
@@ -509,16 +509,16 @@ namespace normeto.libs
 				SqlColumn col = null;
 
 				var columnCollection = new SqlColumnCollection(
-					NORMETOList.getNewList(FileUsers_Local.SqlColumnListStatic));
+					ValneVo.getNewList(FileUsers_Local.SqlColumnListStatic));
 
 
 				var queryCondColl = new SqlQueryConditionCollection();               
 
 				// A null or empty list adds no acctid condition, so it does not mean "no
 				// accounts".
-				if (NORMETOList.NotNullOrEmpty(acctidList))
+				if (ValneVo.NotNullOrEmpty(acctidList))
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					List<Object> valueList = ListUtil.convertListToListOfObject<Object>((System.Collections.IEnumerable)acctidList);
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valueList),
 						SqlQueryCondition.Operator.In));
@@ -527,7 +527,7 @@ namespace normeto.libs
 
 				if (userType != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType.Value)));
 				}	//end if
 
@@ -579,7 +579,7 @@ namespace normeto.libs
 					// Rows not yet ready, or whose first value is not an Int32, are skipped. The
 					// rest are kept in ascending order.
 					if (!rowVal.ready() || rowVal.colValueList[0].value == null || !(rowVal.colValueList[0].value is Int32)) continue;
-					NORMETOList.InsertIntoSortedList(ref retList, (Int32)rowVal.colValueList[0].value, NORMETOInt.CompareNormal());
+					ValneVo.InsertIntoSortedList(ref retList, (Int32)rowVal.colValueList[0].value, NORMETOInt.CompareNormal());
 				}	//end foreach loop
 				return retList;
 
@@ -598,16 +598,16 @@ namespace normeto.libs
 
 				var queryCondColl = new SqlQueryConditionCollection();
 
-			 	col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+			 	col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType)));
 
 				// With refid null, every row of that user type for the account is deleted.
 				if (refid != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("refid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("refid"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, refid.Value)));
 				}	//end if
 
@@ -899,7 +899,7 @@ namespace normeto.libs
 				// The first LoadingProgressCtrl in ctrlList receives progress. With none,
 				// ProgressTracker is built with null and work continues.
 				LoadingProgressCtrl ctrl = null;
-				if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+				if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 				{
 					foreach (Object obj in taskData.ctrlList)
 					{
@@ -1001,7 +1001,7 @@ namespace normeto.libs
 				var authUserTypeMatchList = NORMETOObjectListContainer_Base<FileUsers_Local>.search_getAllMatching(patientTypeItem, localFileUsersList, FileUsers_Local.CompareUserType());
 
 				var authUserTypeMatchEmail = false;
-				if (NORMETOList.NotNullOrEmpty(authUserTypeMatchList))
+				if (ValneVo.NotNullOrEmpty(authUserTypeMatchList))
 				{
 					foreach (var item in authUserTypeMatchList)
 					{
@@ -1108,7 +1108,7 @@ namespace normeto.libs
 
 					SqlColumn col = null;
 					var condColl = new SqlQueryConditionCollection();
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_email"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_email"), SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, patientPortalUser.sent_email)));
 
 					if (!patientPortalUser.sqlUpdate<FileUsers_Local>(condColl, null))
@@ -1167,7 +1167,7 @@ namespace normeto.libs
 
 
 				LoadingProgressCtrl ctrl = null;
-				if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+				if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 				{
 					foreach (Object obj in taskData.ctrlList)
 					{
@@ -1332,7 +1332,7 @@ namespace normeto.libs
 
 
 				LoadingProgressCtrl ctrl = null;
-				if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+				if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 				{
 					foreach (Object obj in taskData.ctrlList)
 					{
@@ -1415,25 +1415,25 @@ namespace normeto.libs
 					var obj = new FileUsers_Web.ObjSqlHandler();
 					var acctids = obj.getAcctids(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates().gartelixid, taskData.threadWrap);
 
-					if (NORMETOList.NotNullOrEmpty(acctids))
+					if (ValneVo.NotNullOrEmpty(acctids))
 					{
 						// Progress counts accounts, not rows. The total is reset here for the
 						// patient phase and again for the authorized-user phase.
 						prog.TotalActions = acctids.Count;
-						var acctids2 = NORMETOList.getNewList(acctids);
+						var acctids2 = ValneVo.getNewList(acctids);
 						var acctids_skip = 0;
-						while (NORMETOList.NotNullOrEmpty(acctids2))
+						while (ValneVo.NotNullOrEmpty(acctids2))
 						{
 							if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 							// Accounts are handled in slices of up to 100, taken from the front of
 							// a working copy until it is empty. For example, 250 ids log "100 of
 							// 250", then "200 of 250", and the last slice finishes the count.
-							var acctids_segment = NORMETOList.GetRange(acctids2, 0, 100);
-							NORMETOList.RemoveRange(acctids2, 0, 100);
+							var acctids_segment = ValneVo.GetRange(acctids2, 0, 100);
+							ValneVo.RemoveRange(acctids2, 0, 100);
 
 							if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 							caption = NORMETOStackTrace.getTypeAndMethodStr(true) +
-								(acctids_skip + NORMETOList.getCount(acctids_segment)) + " of " + acctids.Count;
+								(acctids_skip + ValneVo.getCount(acctids_segment)) + " of " + acctids.Count;
 							prog.addLog(caption);
 
 							var fileUsersList = new FileUsers_Web.ListContainer();
@@ -1511,8 +1511,8 @@ namespace normeto.libs
 
 							// acctids_skip holds the number of accounts already processed, for the
 							// "n of total" caption.
-							acctids_skip += NORMETOList.getCount(acctids_segment);
-							prog.incrementAction(NORMETOList.getCount(acctids_segment));
+							acctids_skip += ValneVo.getCount(acctids_segment);
+							prog.incrementAction(ValneVo.getCount(acctids_segment));
 						}	//end while loop
 					}	//end if
 					else
@@ -1563,20 +1563,20 @@ namespace normeto.libs
 					var obj = new FileUsers2_Web.ObjSqlHandler();
 					var acctids = obj.getAcctids(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates().gartelixid, taskData.threadWrap);
 
-					if (NORMETOList.NotNullOrEmpty(acctids))
+					if (ValneVo.NotNullOrEmpty(acctids))
 					{
 						prog.TotalActions = acctids.Count;
-						var acctids2 = NORMETOList.getNewList(acctids);
+						var acctids2 = ValneVo.getNewList(acctids);
 						var acctids_skip = 0;
-						while (NORMETOList.NotNullOrEmpty(acctids2))
+						while (ValneVo.NotNullOrEmpty(acctids2))
 						{
 							if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
-							var acctids_segment = NORMETOList.GetRange(acctids2, 0, 100);
-							NORMETOList.RemoveRange(acctids2, 0, 100);
+							var acctids_segment = ValneVo.GetRange(acctids2, 0, 100);
+							ValneVo.RemoveRange(acctids2, 0, 100);
 
 							if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 							caption = NORMETOStackTrace.getTypeAndMethodStr(true) +
-								(acctids_skip + NORMETOList.getCount(acctids_segment)) + " of " + acctids.Count;
+								(acctids_skip + ValneVo.getCount(acctids_segment)) + " of " + acctids.Count;
 							prog.addLog(caption);
 
 							var fileUsersList = new FileUsers2_Web.ListContainer();
@@ -1644,8 +1644,8 @@ namespace normeto.libs
 								taskData.fileUsers2_credentials_imported++;
 							}	//end foreach loop
 
-							acctids_skip += NORMETOList.getCount(acctids_segment);
-							prog.incrementAction(NORMETOList.getCount(acctids_segment));
+							acctids_skip += ValneVo.getCount(acctids_segment);
+							prog.incrementAction(ValneVo.getCount(acctids_segment));
 						}	//end while loop
 					}	//end if
 

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 
 using normeto.opti.utilities;
-using NORMETOAdmin;
-using NORMETO_SSH_DB;
-using NORMETOEmail;
+using static normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETO_SSH_DB;
 using VelteRix;
 
 
@@ -157,7 +156,7 @@ namespace normeto.libs
 								new SqlColumn("maxtries", SqlColumn.DataType.Int32)
 							}));
 							
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -234,10 +233,10 @@ namespace normeto.libs
 
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
 			{
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.gartelixid)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.acctid)));
 			}
 		}
@@ -249,33 +248,33 @@ namespace normeto.libs
 
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.username)));
 
 				if (!String.IsNullOrEmpty(this.password))
 				{
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"), SqlColumnList, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"), SqlColumnList, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.password)));
 				}
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.notes)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("first"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("first"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.first)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.last)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dob"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dob"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.dob)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.email)));
 
 				if (this.date.HasValue)
 				{
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("createdate"), SqlColumnList, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("createdate"), SqlColumnList, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.date)));
 				}
 			}
@@ -306,15 +305,15 @@ namespace normeto.libs
 			public bool select(int garteLixId, int? acctid, ThreadWrapper bwWrap)
 			{
 				SqlColumn sqlCol = null;
-				SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+				SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
 				SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
 				if (acctid.HasValue)
 				{
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, acctid.Value), SqlQueryCondition.Operator.EqualTo));
 				}
 
@@ -324,17 +323,17 @@ namespace normeto.libs
 			public bool select(SqlColumnCollection colColl, int garteLixId, List<int> acctidList, ThreadWrapper bwWrap)
 			{
 				if (colColl == null)
-					colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+					colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
 
 				SqlColumn sqlCol = null;
 				SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
-				if (NORMETOList.NotNullOrEmpty(acctidList))
+				if (ValneVo.NotNullOrEmpty(acctidList))
 				{
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
 					List<Object> listOfObj = ListUtil.convertListToListOfObject<Object>(acctidList);
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, listOfObj), SqlQueryCondition.Operator.In));
 				}
@@ -355,7 +354,7 @@ namespace normeto.libs
 				colColl.setColumn(new SqlColumn("distinct(acctid)", SqlColumn.DataType.Int32));
 
 				SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
-				SqlColumn sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
 				SqlQueryOutput output = this.select(colColl, queryCondColl, bwWrap);
@@ -369,7 +368,7 @@ namespace normeto.libs
 					if (!row.ready() || !(row.colValueList[0].value != null) || !row.colValueList[0].value.GetType().IsAssignableFrom(typeof(Int32)))
 						continue;
 
-					NORMETOList.InsertIntoSortedList(ref acctidList, (Int32)row.colValueList[0].value, NORMETOInt.CompareNormal());
+					ValneVo.InsertIntoSortedList(ref acctidList, (Int32)row.colValueList[0].value, NORMETOInt.CompareNormal());
 				}
 
 				return acctidList;
@@ -384,19 +383,19 @@ namespace normeto.libs
 				SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 				if (gartelixid.HasValue)
 				{
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, gartelixid.Value)));
 				}
 
 				if (!String.IsNullOrEmpty(username))
 				{
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, username)));
 				}
 
 				if (!String.IsNullOrEmpty(password))
 				{
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"), SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, password)));
 				}
 
@@ -405,7 +404,7 @@ namespace normeto.libs
 				if (output == null || output.rowValColl == null || !output.rowValColl.ready())
 					return 0;
 
-				RowValue row = NORMETOList.getValueAtIndex(output.rowValColl.rowValueList, 0);
+				RowValue row = ValneVo.getValueAtIndex(output.rowValColl.rowValueList, 0);
 				if (!row.ready())
 					return 0;
 
@@ -460,7 +459,7 @@ namespace normeto.libs
 				if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
 				LoadingProgressCtrl ctrl = null;
-				if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+				if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 				{
 					foreach (Object obj in taskData.ctrlList)
 					{
@@ -522,9 +521,9 @@ namespace normeto.libs
 						fileUsersWeb.email = taskData.Pat.getEmailAddress();
 
 						SqlColumnCollection colColl = new SqlColumnCollection();
-						colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("createdate"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-						colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-						colColl.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+						colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("createdate"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+						colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+						colColl.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 						fileUsersWeb.sqlSelect<FileUsers_Web>(colColl);
 
 						if (!fileUsersWeb.date.HasValue)
@@ -563,17 +562,17 @@ namespace normeto.libs
 						SqlQueryConditionCollection queryCondColl = null;
 						queryCondColl = new SqlQueryConditionCollection();
 						queryCondColl.disableAutoColumn = true;
-						sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("username"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("username"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, fileUsersWeb.username)));
-						sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("password"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("password"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, fileUsersWeb.password)));
-						sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("first"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("first"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, fileUsersWeb.first)));
-						sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, fileUsersWeb.last)));
-						sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("dob"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("dob"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, fileUsersWeb.dob)));
-						sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("email"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("email"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, fileUsersWeb.email)));
 
 						if (!fileUsersWeb.sqlUpdateInsert<FileUsers_Web>(queryCondColl, null, false))
@@ -593,7 +592,7 @@ namespace normeto.libs
 
 							queryCondColl = new SqlQueryConditionCollection();
 							queryCondColl.disableAutoColumn = true;
-							sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_email"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
+							sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_email"), FileUsers_Local.SqlColumnListStatic, SqlColumn.CompareName());
 							queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, fileUsersLocal.sent_email)));
 
 							if (!fileUsersLocal.sqlUpdateInsert<FileUsers_Local>(queryCondColl, null, false))

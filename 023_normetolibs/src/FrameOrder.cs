@@ -125,7 +125,7 @@ namespace normeto.libs
                                     new SqlColumn("xml", SqlColIsStandard.DataType.String),
                                     new SqlColumn("createdt", SqlColIsStandard.DataType.Date)
                             }));
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }

@@ -572,7 +572,7 @@ namespace normeto.libs
 
               // The list is kept sorted by column name, so the declaration order above does not
               // matter.
-              NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+              ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
               // The flag is set only after the list is filled and sorted.
               sqlColumnList_isInit = true;

@@ -40,7 +40,7 @@ namespace normeto.libs
         }
         public bool inRange(string value, RxType rtype)
         {
-            long val = CNIAdmin.getMoneyValue(value);
+            long val = NORMETOAdmin.getMoneyValue(value);
             long negmin=0, negmax = 0, posmin = 0, posmax = 0;
 
             if (rtype == RxType.Sphere)

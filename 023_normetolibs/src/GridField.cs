@@ -18,7 +18,7 @@ namespace normeto.libs
         /// </summary>
         public string[] dateTimeStrFormatArr = new string[] { "MM/dd/yyyy", "yyyyMMdd", "yyyyMMddHHmmss.ffffzzzz", "yyyyMMddHHmmsszzzz", "yyyyMMddHHmmzzzz", "yyyyMMddHHmmss", "yyyy" };
 
-        protected NORMETODataTable.SortType myTable_lastSortType;
+        protected EvvoNixTable.SortType myTable_lastSortType;
         protected string myTable_lastSortColumnName;
 
         protected DataTable myTable;
@@ -1220,7 +1220,7 @@ namespace normeto.libs
                 if (string.Equals(value, lastTextValue))
                     return;
                 loadDataTable(value, myTable);
-                if (this is CLGridField && NORMETODataTable.NotNullOrEmpty(myTable)
+                if (this is CLGridField && EvvoNixTable.NotNullOrEmpty(myTable)
                     && Columns.Contains("Date")//we'll assume if they have a date column called date that it is sortable, and placing here to save cpu cycles.
                     && (myTable.Columns.Contains("date") || myTable.Columns.Contains("Date")))
                 {
@@ -1245,7 +1245,7 @@ namespace normeto.libs
                             myTable.Columns.Add(dateTimeCol);
                             foreach (DataRow dr in myTable.Rows)
                             {
-                                string val=normeto.opti.utilities.NORMETODataRow.getStringValueForColumn(dr, colname);
+                                string val=normeto.opti.utilities.EvvoNixRow.getStringValueForColumn(dr, colname);
                                 if (string.IsNullOrEmpty(val))
                                     continue;//nothing there
                                 DateTime? date = DateTimeHelpers.Parse(val, dateTimeStrFormatArr, System.Globalization.DateTimeStyles.None);
@@ -1257,8 +1257,8 @@ namespace normeto.libs
                             }
                         }
                         //sort by the date time column instead of the string column.
-                        normeto.opti.utilities.NORMETODataTable.sort(myTable, dateColname, ref myTable_lastSortType, ref myTable_lastSortColumnName,
-                                  ref myTable, NORMETODataTable.SortType.SORT_REVERSE);
+                        normeto.opti.utilities.EvvoNixTable.sort(myTable, dateColname, ref myTable_lastSortType, ref myTable_lastSortColumnName,
+                                  ref myTable, EvvoNixTable.SortType.SORT_REVERSE);
                     }
                     catch (Exception ecap)
                     {

@@ -66,11 +66,11 @@ namespace normeto.libs
                         {
                             // allHieSystemsList starts null and is filled through the ref
                             // argument. The order of the Adds is the order callers see.
-                            NORMETOList.Add<HIESystem>(ref allHieSystemsList, FhirServerMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref allHieSystemsList, KhieMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref allHieSystemsList, MyHealthMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref allHieSystemsList, OneHealthPortMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref allHieSystemsList, MipsSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref allHieSystemsList, FhirServerMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref allHieSystemsList, KhieMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref allHieSystemsList, MyHealthMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref allHieSystemsList, OneHealthPortMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref allHieSystemsList, MipsSystem.SystemProp);
 
                             allHieSystemsList_isInit = true;
                         }
@@ -99,8 +99,8 @@ namespace normeto.libs
                     {
                         if (!main1HieSystemsList_isInit)
                         {
-                            NORMETOList.Add<HIESystem>(ref main1HieSystemsList, KhieMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main1HieSystemsList, MyHealthMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main1HieSystemsList, KhieMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main1HieSystemsList, MyHealthMessageSystem.SystemProp);
 
                             main1HieSystemsList_isInit = true;
                         }
@@ -123,9 +123,9 @@ namespace normeto.libs
                     {
                         if (!main2HieSystemsList_isInit)
                         {
-                            NORMETOList.Add<HIESystem>(ref main2HieSystemsList, FhirServerMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main2HieSystemsList, OneHealthPortMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main2HieSystemsList, MipsSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main2HieSystemsList, FhirServerMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main2HieSystemsList, OneHealthPortMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main2HieSystemsList, MipsSystem.SystemProp);
 
                             main2HieSystemsList_isInit = true;
                         }
@@ -148,9 +148,9 @@ namespace normeto.libs
                     {
                         if (!main3HieSystemsList_isInit)
                         {
-                            NORMETOList.Add<HIESystem>(ref main3HieSystemsList, FhirServerMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main3HieSystemsList, OneHealthPortMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main3HieSystemsList, MipsSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main3HieSystemsList, FhirServerMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main3HieSystemsList, OneHealthPortMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main3HieSystemsList, MipsSystem.SystemProp);
 
                             main3HieSystemsList_isInit = true;
                         }
@@ -173,10 +173,10 @@ namespace normeto.libs
                     {
                         if (!main4HieSystemsList_isInit)
                         {
-                            NORMETOList.Add<HIESystem>(ref main4HieSystemsList, FhirServerMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main4HieSystemsList, KhieMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main4HieSystemsList, MyHealthMessageSystem.SystemProp);
-                            NORMETOList.Add<HIESystem>(ref main4HieSystemsList, MipsSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main4HieSystemsList, FhirServerMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main4HieSystemsList, KhieMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main4HieSystemsList, MyHealthMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref main4HieSystemsList, MipsSystem.SystemProp);
 
                             main4HieSystemsList_isInit = true;
                         }
@@ -199,7 +199,7 @@ namespace normeto.libs
                     {
                         if (!retrieveResponseHubModeHieSystemsList_isInit)
                         {
-                            NORMETOList.Add<HIESystem>(ref retrieveResponseHubModeHieSystemsList, OneHealthPortMessageSystem.SystemProp);
+                            ValneVo.Add<HIESystem>(ref retrieveResponseHubModeHieSystemsList, OneHealthPortMessageSystem.SystemProp);
 
                             retrieveResponseHubModeHieSystemsList_isInit = true;
                         }
@@ -365,12 +365,12 @@ namespace normeto.libs
         /// </summary>
         public static List<string> getNameListForListOf(List<HIESystem> list)
         {
-            if (!NORMETOList.NotNullOrEmpty<HIESystem>(list))
+            if (!ValneVo.NotNullOrEmpty<HIESystem>(list))
                 return null;
 
             List<string> concatenatedHieSystemList = null;
             foreach (HIESystem hieSystem in list) //not sure if I want this to be a sorted list or an array
-                NORMETOList.InsertIntoSortedList<string>(ref concatenatedHieSystemList, hieSystem.ServiceName, NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList<string>(ref concatenatedHieSystemList, hieSystem.ServiceName, NORMETOString.CompareNormal());
 
             return concatenatedHieSystemList;
         }
@@ -390,13 +390,13 @@ namespace normeto.libs
             dt.Columns.Add(hieDescCol);
             dt.Columns.Add(hieSystemObjCol);
 
-            if (NORMETOList.NotNullOrEmpty<HIESystem>(list))
+            if (ValneVo.NotNullOrEmpty<HIESystem>(list))
             {
                 foreach (HIESystem hieSys in list)
                 {
                     DataRow dr = dt.NewRow();
                     if (hieSys.Hie.HasValue)
-                        dr["HieEnumDescription"] = NORMETOEnum.GetEnumDescription(hieSys.Hie.Value);
+                        dr["HieEnumDescription"] = MeldeVo.GetEnumDescription(hieSys.Hie.Value);
                     dr["HieSystemObj"] = hieSys;
                     dt.Rows.Add(dr);
                 }
@@ -477,7 +477,7 @@ namespace normeto.libs
 
             //here we want to visit each of the "patient's" dates
             List<DateTime> dateList = addPrompts_getCorrectedPromptCollDateList(promptColl);
-            if (NORMETOList.NotNullOrEmpty<DateTime>(dateList))
+            if (ValneVo.NotNullOrEmpty<DateTime>(dateList))
             {
                 foreach (DateTime date in dateList)
                 {
@@ -763,8 +763,8 @@ namespace normeto.libs
                     // The sorted copy is kept apart from segTypeList. createCustomMessage receives
                     // segTypeList in its original order, so sorting in place here would change the
                     // segment order of the output.
-                    segTypeSortedList = NORMETOList.getNewList<HL7SegmentType>(segTypeList);
-                    NORMETOList.Sort<HL7SegmentType>(ref segTypeSortedList, HL7SegmentType.CompareSegmentType());
+                    segTypeSortedList = ValneVo.getNewList<HL7SegmentType>(segTypeList);
+                    ValneVo.Sort<HL7SegmentType>(ref segTypeSortedList, HL7SegmentType.CompareSegmentType());
                 }
             }
 
@@ -978,7 +978,7 @@ namespace normeto.libs
                 {
                     // Sorts by display description through string.Compare, which is
                     // culture-sensitive.
-                    return string.Compare(NORMETOEnum.GetEnumDescription(a.Hie), NORMETOEnum.GetEnumDescription(b.Hie));
+                    return string.Compare(MeldeVo.GetEnumDescription(a.Hie), MeldeVo.GetEnumDescription(b.Hie));
                 }
 
                 public int Compare(HIESystem a, HIESystem b)

@@ -98,71 +98,71 @@ namespace normeto.libs
                                     // Every index here starts with entity_type, which
                                     // getBaseColumnNamesAndValues always adds when a select is not
                                     // by id.
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.PatientAcctid)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.ProviderEmpid)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.PatientAcctid)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.ProviderEmpid)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id)));
                                     // The index name is the enum Description and its number is the
                                     // enum int, so Index_1 is registered as number 0.
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_1), (int)Indexes_HieWebDb.Index_1, colList));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_1), (int)Indexes_HieWebDb.Index_1, colList));
                                     // Resetting colList detaches it from the list just given to
                                     // the previous index. The Add calls that follow cannot change
                                     // that index's columns.
                                     colList = null;
 
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Complete)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id)));
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_2), (int)Indexes_HieWebDb.Index_2, colList));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Complete)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id)));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_2), (int)Indexes_HieWebDb.Index_2, colList));
                                     colList = null;
 
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Complete)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId)));
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_3), (int)Indexes_HieWebDb.Index_3, colList));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Complete)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId)));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_3), (int)Indexes_HieWebDb.Index_3, colList));
                                     colList = null;
 
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Active)));
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_4), (int)Indexes_HieWebDb.Index_4, colList));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Active)));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_4), (int)Indexes_HieWebDb.Index_4, colList));
                                     colList = null;
 
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id)));
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_5), (int)Indexes_HieWebDb.Index_5, colList));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id)));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_5), (int)Indexes_HieWebDb.Index_5, colList));
                                     colList = null;
 
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.DataTypeVersionNumber)));
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_6), (int)Indexes_HieWebDb.Index_6, colList));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.DataTypeVersionNumber)));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_6), (int)Indexes_HieWebDb.Index_6, colList));
                                     colList = null;
 
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Complete)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.DataTypeVersionNumber)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id)));
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_7), (int)Indexes_HieWebDb.Index_7, colList));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Complete)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.DataTypeVersionNumber)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id)));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_7), (int)Indexes_HieWebDb.Index_7, colList));
                                     colList = null;
 
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Complete)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.HieType)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.DataTypeVersionNumber)));
-                                    Cut.NORMETOList.Add(ref colList, new SqlTableIndexColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id)));
-                                    Cut.NORMETOList.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.NORMETOEnum.GetEnumDescription(Indexes_HieWebDb.Index_8), (int)Indexes_HieWebDb.Index_8, colList));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Complete)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.HieType)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.DataTypeVersionNumber)));
+                                    Cut.ValneVo.Add(ref colList, new SqlTableIndexColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id)));
+                                    Cut.ValneVo.Add(ref sqlTableIndexList_HieWebDb, new SqlTableIndex(Cut.MeldeVo.GetEnumDescription(Indexes_HieWebDb.Index_8), (int)Indexes_HieWebDb.Index_8, colList));
                                     colList = null;
 
                                     // Set last, after all eight indexes are added. Setting it
@@ -668,7 +668,7 @@ namespace normeto.libs
 
             sb.Append("EntityType: ");
             if (entityType.HasValue)
-                sb.Append(Cut.NORMETOEnum.GetEnumDescription(entityType.Value));
+                sb.Append(Cut.MeldeVo.GetEnumDescription(entityType.Value));
             else
                 sb.Append("NA");
 
@@ -901,21 +901,21 @@ namespace normeto.libs
 
                 if (colColl == null) colColl = new SqlColumnCollection();
 
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id), (int)SqlTableFields.Id, SqlColumn.DataType.Int64));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id), (int)SqlTableFields.Id, SqlColumn.DataType.Int64));
                 // gartelix_id is read only from the Local database.
                 if (dbLoc.Equals(Cut.RensaFen.DatabaseLocation.Local))
-                    colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId), (int)SqlTableFields.GarteLixId, SqlColumn.DataType.Int32));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.CreatingRalnedorEmpid), (int)SqlTableFields.CreatingRalnedorEmpid, SqlColumn.DataType.Int32));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.CreatingComputerName), (int)SqlTableFields.CreatingComputerName, SqlColumn.DataType.String));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.CreatedDate), (int)SqlTableFields.CreatedDate, SqlColumn.DataType.DateTime));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.LastModifiedRalnedorEmpid), (int)SqlTableFields.LastModifiedRalnedorEmpid, SqlColumn.DataType.Int32));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.LastModifiedComputerName), (int)SqlTableFields.LastModifiedComputerName, SqlColumn.DataType.String));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.LastModifiedDate), (int)SqlTableFields.LastModifiedDate, SqlColumn.DataType.DateTime));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType), (int)SqlTableFields.EntityType, SqlColumn.DataType.Int32));
-                colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Xml), (int)SqlTableFields.Xml, SqlColumn.DataType.String));
+                    colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId), (int)SqlTableFields.GarteLixId, SqlColumn.DataType.Int32));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.CreatingRalnedorEmpid), (int)SqlTableFields.CreatingRalnedorEmpid, SqlColumn.DataType.Int32));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.CreatingComputerName), (int)SqlTableFields.CreatingComputerName, SqlColumn.DataType.String));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.CreatedDate), (int)SqlTableFields.CreatedDate, SqlColumn.DataType.DateTime));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.LastModifiedRalnedorEmpid), (int)SqlTableFields.LastModifiedRalnedorEmpid, SqlColumn.DataType.Int32));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.LastModifiedComputerName), (int)SqlTableFields.LastModifiedComputerName, SqlColumn.DataType.String));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.LastModifiedDate), (int)SqlTableFields.LastModifiedDate, SqlColumn.DataType.DateTime));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType), (int)SqlTableFields.EntityType, SqlColumn.DataType.Int32));
+                colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.Xml), (int)SqlTableFields.Xml, SqlColumn.DataType.String));
                 // upload_complete is read only from the Remote database.
                 if (dbLoc.Equals(Cut.RensaFen.DatabaseLocation.Remote))
-                    colColl.setColumn(new SqlColumn(Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.UploadComplete), (int)SqlTableFields.UploadComplete, SqlColumn.DataType.Bool));
+                    colColl.setColumn(new SqlColumn(Cut.MeldeVo.GetEnumDescription(SqlTableFields.UploadComplete), (int)SqlTableFields.UploadComplete, SqlColumn.DataType.Bool));
             }
 
             /// <summary>
@@ -966,7 +966,7 @@ namespace normeto.libs
                 {
                     queryCondColl.setColumn(
                         new SqlQueryCondition(
-                            Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Id), 
+                            Cut.MeldeVo.GetEnumDescription(SqlTableFields.Id), 
                             id.Value, 
                             (int)SqlTableFields.Id, 
                             SqlColumn.DataType.Int64,
@@ -987,7 +987,7 @@ namespace normeto.libs
                     if (entityType.HasValue && (int)entityType.Value != 0)
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.EntityType), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.EntityType), 
                                 (int)entityType.Value, 
                                 (int)SqlTableFields.EntityType, 
                                 SqlColumn.DataType.Int32,
@@ -1003,7 +1003,7 @@ namespace normeto.libs
                         if (garteLixId.HasValue && garteLixId.Value > 0)
                             queryCondColl.setColumn(
                                 new SqlQueryCondition(
-                                    Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.GarteLixId), 
+                                    Cut.MeldeVo.GetEnumDescription(SqlTableFields.GarteLixId), 
                                     garteLixId.Value, 
                                     (int)SqlTableFields.GarteLixId, 
                                     SqlColumn.DataType.Int32,
@@ -1016,7 +1016,7 @@ namespace normeto.libs
                     if (creatingRalnedorEmpid.HasValue && creatingRalnedorEmpid.Value >= 0)
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.CreatingRalnedorEmpid), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.CreatingRalnedorEmpid), 
                                 creatingRalnedorEmpid.Value, 
                                 (int)SqlTableFields.CreatingRalnedorEmpid, 
                                 SqlColumn.DataType.Int32,
@@ -1025,7 +1025,7 @@ namespace normeto.libs
                     if (string.IsNullOrEmpty(creatingComputerName) == false) 
                             queryCondColl.setColumn(
                                 new SqlQueryCondition(
-                                    Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.CreatingComputerName), 
+                                    Cut.MeldeVo.GetEnumDescription(SqlTableFields.CreatingComputerName), 
                                     creatingComputerName, 
                                     (int)SqlTableFields.CreatingComputerName, 
                                     SqlColumn.DataType.String,
@@ -1036,7 +1036,7 @@ namespace normeto.libs
                     if (createdDate.HasValue && createdDate.Value.Equals(new DateTime(1000, 1, 1)) == false)
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.CreatedDate), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.CreatedDate), 
                                 createdDate.Value, 
                                 (int)SqlTableFields.CreatedDate, 
                                 SqlColumn.DataType.DateTime,
@@ -1057,7 +1057,7 @@ namespace normeto.libs
                         (sqlActionType.Equals(SqlHandler.SqlActionType.Update) == false || original == null || object.Equals(lastModifiedRalnedorEmpid, original.lastModifiedRalnedorEmpid) == false))
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.LastModifiedRalnedorEmpid), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.LastModifiedRalnedorEmpid), 
                                 lastModifiedRalnedorEmpid.Value, 
                                 (int)SqlTableFields.LastModifiedRalnedorEmpid, 
                                 SqlColumn.DataType.Int32,
@@ -1067,7 +1067,7 @@ namespace normeto.libs
                         (sqlActionType.Equals(SqlHandler.SqlActionType.Update) == false || original == null || object.Equals(lastModifiedComputerName, original.lastModifiedComputerName) == false))
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.LastModifiedComputerName), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.LastModifiedComputerName), 
                                 lastModifiedComputerName, 
                                 (int)SqlTableFields.LastModifiedComputerName, 
                                 SqlColumn.DataType.String,
@@ -1079,7 +1079,7 @@ namespace normeto.libs
                         (sqlActionType.Equals(SqlHandler.SqlActionType.Update) == false || original == null || object.Equals(lastModifiedDate, original.lastModifiedDate) == false))
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.LastModifiedDate), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.LastModifiedDate), 
                                 lastModifiedDate.Value, 
                                 (int)SqlTableFields.LastModifiedDate, 
                                 SqlColumn.DataType.DateTime,
@@ -1092,7 +1092,7 @@ namespace normeto.libs
                         (sqlActionType.Equals(SqlHandler.SqlActionType.Update) == false || original == null || object.Equals(xml, original.xml) == false))
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.Xml), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.Xml), 
                                 xml, 
                                 (int)SqlTableFields.Xml, 
                                 SqlColumn.DataType.String,
@@ -1104,7 +1104,7 @@ namespace normeto.libs
                     if (dbLoc.Equals(Cut.RensaFen.DatabaseLocation.Remote))
                         queryCondColl.setColumn(
                             new SqlQueryCondition(
-                                Cut.NORMETOEnum.GetEnumDescription(SqlTableFields.UploadComplete), 
+                                Cut.MeldeVo.GetEnumDescription(SqlTableFields.UploadComplete), 
                                 uploadComplete, 
                                 (int)SqlTableFields.UploadComplete, 
                                 SqlColumn.DataType.Bool,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using normeto.opti.allscript;
 using normeto.opti.utilities;
 using RensaFen;
-using NORMETO_Code;
 using CYDERO;
 using DORSAREN;
 using NHapi.Base;
@@ -15,7 +14,6 @@ using normeto.opti.topconrdx;
 using normeto.opti.umls.UMLS_Services;
 using normeto.opti.aims;
 using BRIBERO;
-using normeto.libs.Creators;
 
 namespace normeto.libs
 {
@@ -136,12 +134,12 @@ namespace normeto.libs
             wrap = new HL7MessageWrapper();
             // Both a segment type list and at least one field value are required. With either
             // missing nothing is built and false is returned.
-            if (!NORMETOList.NotNullOrEmpty<HL7SegmentType>(segTypeList) || fieldValueColl == null)
+            if (!ValneVo.NotNullOrEmpty<HL7SegmentType>(segTypeList) || fieldValueColl == null)
             {
                 return false;
 
             }
-            if (!NORMETOList.NotNullOrEmpty<HL7FieldValue>(fieldValueColl.fieldValueList))
+            if (!ValneVo.NotNullOrEmpty<HL7FieldValue>(fieldValueColl.fieldValueList))
             {
                 return false;
 
@@ -161,7 +159,7 @@ namespace normeto.libs
 
             // Field values are grouped by segment type so each type's values can be pulled out
             // with one matching search using the same comparer.
-            NORMETOList.Sort<HL7FieldValue>(ref fieldValueColl.fieldValueList, HL7FieldValue.CompareSegType());
+            ValneVo.Sort<HL7FieldValue>(ref fieldValueColl.fieldValueList, HL7FieldValue.CompareSegType());
             HL7Message hl7Msg = new HL7Message();
             foreach (HL7SegmentType sType in segTypeList)
             {
@@ -173,13 +171,13 @@ namespace normeto.libs
                 }
                 // The probe value carries only the segment type. Every value of that type matches,
                 // whatever its index or name.
-                List<HL7FieldValue> fValList = NORMETOList.SearchList_GetAllMatching<HL7FieldValue>(new HL7FieldValue(null, sType.segType, null, null, null, null), fieldValueColl.fieldValueList, HL7FieldValue.CompareSegType());
-                if (!NORMETOList.NotNullOrEmpty<HL7FieldValue>(fValList))
+                List<HL7FieldValue> fValList = ValneVo.SearchList_GetAllMatching<HL7FieldValue>(new HL7FieldValue(null, sType.segType, null, null, null, null), fieldValueColl.fieldValueList, HL7FieldValue.CompareSegType());
+                if (!ValneVo.NotNullOrEmpty<HL7FieldValue>(fValList))
                 {
                     continue;
                 }
                 //segment index
-                NORMETOList.Sort<HL7FieldValue>(ref fValList, HL7FieldValue.CompareSegIndex());
+                ValneVo.Sort<HL7FieldValue>(ref fValList, HL7FieldValue.CompareSegIndex());
 
                 // Null stands for values that carry no segment index. It is searched before any
                 // numbered index.
@@ -194,8 +192,8 @@ namespace normeto.libs
                 // and index 4 is never reached.
                 do
                 {
-                    List<HL7FieldValue> fValList2 = NORMETOList.SearchList_GetAllMatching<HL7FieldValue>(new HL7FieldValue(null, null, segIndex, null, null, null), fValList, HL7FieldValue.CompareSegIndex());
-                    if (!NORMETOList.NotNullOrEmpty<HL7FieldValue>(fValList2))
+                    List<HL7FieldValue> fValList2 = ValneVo.SearchList_GetAllMatching<HL7FieldValue>(new HL7FieldValue(null, null, segIndex, null, null, null), fValList, HL7FieldValue.CompareSegIndex());
+                    if (!ValneVo.NotNullOrEmpty<HL7FieldValue>(fValList2))
                     {
                         // An empty match only ends the loop once numbered indices are being tried.
                         // While the index is still null, having no unindexed values just moves the
@@ -360,7 +358,7 @@ namespace normeto.libs
             this.fieldValueColl = fieldValueColl;
             if (this.fieldValueColl != null)
             {
-                if (NORMETOList.NotNullOrEmpty<HL7FieldValue>(this.fieldValueColl.fieldValueList))
+                if (ValneVo.NotNullOrEmpty<HL7FieldValue>(this.fieldValueColl.fieldValueList))
                 {
                     customValues = true;
                 }
@@ -371,11 +369,11 @@ namespace normeto.libs
             this.phin = phin;
             // Emptiness is tested on the list as given or as defaulted. A caller's empty list is
             // reported as an error, not replaced by the defaults.
-            readySegTypeList = NORMETOList.NotNullOrEmpty<HL7SegmentType>(this.segTypeList);
+            readySegTypeList = ValneVo.NotNullOrEmpty<HL7SegmentType>(this.segTypeList);
 
             // All later segment lookups search with CompareSegmentType, so the list is put in that
             // order before any search.
-            NORMETOList.Sort<HL7SegmentType>(ref this.segTypeList, HL7SegmentType.CompareSegmentType());
+            ValneVo.Sort<HL7SegmentType>(ref this.segTypeList, HL7SegmentType.CompareSegmentType());
             //if desired segments is empty - stop
             if (!readySegTypeList)
             {
@@ -417,14 +415,14 @@ namespace normeto.libs
             // immunizations and the last appointment. It is kept in CompareNormal order as it
             // grows.
             List<String> pList = new List<String>();
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "Patient", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "MedComp-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "MedComp-Race", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "MedComp-Ethnicity", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "MedComp-DiagsAndProblems", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "Observations-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "Immunizations-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<String>(ref pList, "Appointment-Last", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "Patient", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "MedComp-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "MedComp-Race", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "MedComp-Ethnicity", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "MedComp-DiagsAndProblems", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "Observations-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "Immunizations-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<String>(ref pList, "Appointment-Last", NORMETOString.CompareNormal());
 
             // acctid was assigned from a non-null Int32 just above, so .Value cannot throw here.
             patW = new PatientWithInfo(this.acctid.Value, true, pList);
@@ -521,26 +519,26 @@ namespace normeto.libs
             HL7Message hl7Msg = new HL7Message();
             HL7SegmentType currSegType = null;
             //create the MSH segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_MSH_Segment();
 
             //create the EVN segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.evn), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.evn), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_EVN_Segment();
 
             //create the PID segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_PID_Segment(patW);
 
             //create the PV1 segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv1), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv1), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_PV1_Segment(patW.lastAppt);
 
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv2), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv2), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_PV2_Segment(patW.lastAppt);
 
@@ -548,7 +546,7 @@ namespace normeto.libs
             if (subMessageType.Equals("discharge"))
             {
                 //create the DG1 segments for diagnosis
-                currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.dg1), segTypeList, HL7SegmentType.CompareSegmentType());
+                currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.dg1), segTypeList, HL7SegmentType.CompareSegmentType());
                 if (currSegType != null)
                 {
                     if (NORMETOObjectListContainer_Base<problemWrapper>.NotNullOrEmpty(patW.mcDiagListCont))
@@ -563,7 +561,7 @@ namespace normeto.libs
                 }
 
                 //create the OBX segments
-                currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
+                currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
                 if (currSegType != null)
                 {
                     if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(patW.obsListCont))
@@ -571,7 +569,7 @@ namespace normeto.libs
                         // Only Observation objects are taken from the container. Other file types
                         // in it are ignored.
                         List<Observation> obsList = patW.obsListCont.getObjListOfType<Observation>();
-                        if (NORMETOList.NotNullOrEmpty<Observation>(obsList))
+                        if (ValneVo.NotNullOrEmpty<Observation>(obsList))
                         {
                             AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapObsListCont, NORMETOAdmin.DataActionType.Copy, "Copying", "to HL7 message->OBX segment");
                             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref wrap.alAddWrap, patW.alAddWrapObsListCont);
@@ -586,13 +584,13 @@ namespace normeto.libs
             {
                 //create the OBX segments
 
-                currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
+                currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
                 if (currSegType != null)
                 {
                     if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(patW.obsListCont))
                     {
                         List<Observation> obsList = patW.obsListCont.getObjListOfType<Observation>();
-                        if (NORMETOList.NotNullOrEmpty<Observation>(obsList))
+                        if (ValneVo.NotNullOrEmpty<Observation>(obsList))
                         {
                             AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapObsListCont, NORMETOAdmin.DataActionType.Copy, "Copying", "to HL7 message->OBX segment");
                             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref wrap.alAddWrap, patW.alAddWrapObsListCont);
@@ -603,7 +601,7 @@ namespace normeto.libs
                 }
 
                 //create the DG1 segments for diagnosis
-                currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.dg1), segTypeList, HL7SegmentType.CompareSegmentType());
+                currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.dg1), segTypeList, HL7SegmentType.CompareSegmentType());
                 if (currSegType != null)
                 {
                     if (NORMETOObjectListContainer_Base<problemWrapper>.NotNullOrEmpty(patW.mcDiagListCont))
@@ -641,26 +639,26 @@ namespace normeto.libs
             HL7Message hl7Msg = new HL7Message();
             HL7SegmentType currSegType = null;
             //create the MSH segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_MSH_Segment();
 
             //create the PID segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_PID_Segment(patW);
 
             //create the PD1 segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pd1), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pd1), segTypeList, HL7SegmentType.CompareSegmentType());
             if (currSegType != null)
                 create_PD1_Segment(patW.pat);
 
             //create the NK1 segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.nk1), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.nk1), segTypeList, HL7SegmentType.CompareSegmentType());
             // NK1 segments are numbered 1..n by their position in nextOfKinList. A skipped entry
             // still uses up its number. Example: if the 2nd of 3 has no last name, the message
             // holds NK1 set IDs 1 and 3.
-            if (currSegType != null && NORMETOList.NotNullOrEmpty<NextOfKin>(patW.nextOfKinList))
+            if (currSegType != null && ValneVo.NotNullOrEmpty<NextOfKin>(patW.nextOfKinList))
             {
                 AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapNextOfKinList, NORMETOAdmin.DataActionType.Copy, "Copying", "to HL7 message->NK1 segment");
                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref wrap.alAddWrap, patW.alAddWrapNextOfKinList);
@@ -669,22 +667,22 @@ namespace normeto.libs
                     create_NK1_Segment(i + 1, patW.nextOfKinList[i]);
             }
 
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.orc), segTypeList, HL7SegmentType.CompareSegmentType());
-            HL7SegmentType currSegType2 = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.rxa), segTypeList, HL7SegmentType.CompareSegmentType());
-            HL7SegmentType currSegType3 = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.rxr), segTypeList, HL7SegmentType.CompareSegmentType());
-            HL7SegmentType currSegType4 = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.orc), segTypeList, HL7SegmentType.CompareSegmentType());
+            HL7SegmentType currSegType2 = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.rxa), segTypeList, HL7SegmentType.CompareSegmentType());
+            HL7SegmentType currSegType3 = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.rxr), segTypeList, HL7SegmentType.CompareSegmentType());
+            HL7SegmentType currSegType4 = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
             // The immunization block runs when there is immunization data and at least one of ORC,
             // RXA, RXR or OBX was requested. The audit text then names exactly the requested
             // segment kinds.
             if (NORMETOObjectListContainer_Base<File>.NotNullOrEmpty(patW.immzListCont) && ((currSegType != null) || (currSegType2 != null) || (currSegType3 != null) || (currSegType4 != null)))
             {
-                // The list starts as null and NORMETOList.Add fills it. It is joined into text
+                // The list starts as null and ValneVo.Add fills it. It is joined into text
                 // such as "ORC, RXA and OBX" for the audit description.
                 List<String> objTypeList = null;
-                if (currSegType != null) NORMETOList.Add<String>(ref objTypeList, "ORC");
-                if (currSegType2 != null) NORMETOList.Add<String>(ref objTypeList, "RXA");
-                if (currSegType3 != null) NORMETOList.Add<String>(ref objTypeList, "RXR");
-                if (currSegType4 != null) NORMETOList.Add<String>(ref objTypeList, "OBX");
+                if (currSegType != null) ValneVo.Add<String>(ref objTypeList, "ORC");
+                if (currSegType2 != null) ValneVo.Add<String>(ref objTypeList, "RXA");
+                if (currSegType3 != null) ValneVo.Add<String>(ref objTypeList, "RXR");
+                if (currSegType4 != null) ValneVo.Add<String>(ref objTypeList, "OBX");
                 AuditLog_RecordAction.convertAndAdd2(patW.alAddWrapImmzList, NORMETOAdmin.DataActionType.Copy, "Copying", "to HL7 message->" + NORMETOString.getConjunctiveStrFromList(objTypeList) + " segment");
                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref wrap.alAddWrap, patW.alAddWrapImmzList);
 
@@ -698,7 +696,7 @@ namespace normeto.libs
                     if (subImmzListCont != null)
                         immzList = subImmzListCont.list;
                 }
-                if (NORMETOList.NotNullOrEmpty<File>(immzList))
+                if (ValneVo.NotNullOrEmpty<File>(immzList))
                 {
                     for (Int32 k = 0; k < immzList.Count; k++)
                     {
@@ -786,16 +784,16 @@ namespace normeto.libs
             HL7Message hl7Msg = new HL7Message();
             HL7SegmentType currSegType = null;
             //create the MSH segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_MSH_Segment();
 
             //create the PID segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_PID_Segment(patW);
 
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv1), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv1), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
             {
                 create_PV1_Segment(patW.lastAppt);
@@ -803,11 +801,11 @@ namespace normeto.libs
 
             // ORM passes null for the immunization. create_ORC_Segment reads
             // immunz.PlaceOrderNumber at once, so its inputs must not be null.
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.orc), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.orc), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_ORC_Segment(null);
 
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obr), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obr), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_OBR_Segment();
 
@@ -836,7 +834,7 @@ namespace normeto.libs
             HL7Message hl7Msg = new HL7Message();
             HL7SegmentType currSegType = null;
             //create the MSH segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
             if (currSegType != null)
                 create_MSH_Segment();
 
@@ -844,20 +842,20 @@ namespace normeto.libs
             if (subMessageType.Equals("delete"))
             {
                 //create the EVN segment
-                currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.evn), segTypeList, HL7SegmentType.CompareSegmentType());
+                currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.evn), segTypeList, HL7SegmentType.CompareSegmentType());
                 if (currSegType != null)
                     create_EVN_Segment();
             }
 
             //create the PID segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pid), segTypeList, HL7SegmentType.CompareSegmentType());
             if (currSegType != null)
                 create_PID_Segment(patW);
 
 
             //add pv1 segment
             //optional
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv1), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.pv1), segTypeList, HL7SegmentType.CompareSegmentType());
             if (currSegType != null)
             {
                 create_PV1_Segment(patW.lastAppt);
@@ -865,14 +863,14 @@ namespace normeto.libs
 
             if (subMessageType.Equals("provide"))
             {
-                currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
+                currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.obx), segTypeList, HL7SegmentType.CompareSegmentType());
                 if (currSegType != null)
                     create_OBX_Segment(1, null);
             }
 
             if (subMessageType.Equals("delete"))
             {
-                currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.txa), segTypeList, HL7SegmentType.CompareSegmentType());
+                currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.txa), segTypeList, HL7SegmentType.CompareSegmentType());
                 if (currSegType != null)
                     create_TXA_segment(1);
             }
@@ -893,17 +891,17 @@ namespace normeto.libs
             HL7Message hl7Msg = new HL7Message();
             HL7SegmentType currSegType = null;
             //create the MSH segment
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.msh), segTypeList, HL7SegmentType.CompareSegmentType());
             if(currSegType != null)
                 create_MSH_Segment();
 
             // QRD and QRF are built through parameterless overloads, which pass null for every
             // filter list.
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.qrd), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.qrd), segTypeList, HL7SegmentType.CompareSegmentType());
             if (currSegType != null)
                 create_QRD_segment();
 
-            currSegType = NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.qrf), segTypeList, HL7SegmentType.CompareSegmentType());
+            currSegType = ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.qrf), segTypeList, HL7SegmentType.CompareSegmentType());
             if (currSegType != null)
                 create_QRF_segment();
 
@@ -1542,8 +1540,8 @@ namespace normeto.libs
                 if (raceSIExists || ethnicitySIExists)
                 {
                     List<String> tempList = null;
-                    if (raceSIExists) NORMETOList.Add<String>(ref tempList, "race");
-                    if (ethnicitySIExists) NORMETOList.Add<String>(ref tempList, "ethnicity");
+                    if (raceSIExists) ValneVo.Add<String>(ref tempList, "race");
+                    if (ethnicitySIExists) ValneVo.Add<String>(ref tempList, "ethnicity");
 
                     // Race and ethnicity come from MedComp data, so they are logged on a clone of
                     // the MedComp audit wrapper. The clone gets its data type, sub types and
@@ -2329,16 +2327,16 @@ namespace normeto.libs
                 hl7Seg.addField("rxa", HL7Segment.RXA.Administered_Code, HL7Segment.RXA.Text, null, immunz.ID.Name);
 
                 List<SelectableItem> tempSelectableItemList = null;
-                NORMETOList.AddRange<SelectableItem>(ref tempSelectableItemList, NORMETOArray.ToList<SelectableItem>(SelectableItem.cvx, false));
-                NORMETOList.AddRange<SelectableItem>(ref tempSelectableItemList, NORMETOArray.ToList<SelectableItem>(SelectableItem.vaccineNdc, false));
+                ValneVo.AddRange<SelectableItem>(ref tempSelectableItemList, NORMETOArray.ToList<SelectableItem>(SelectableItem.cvx, false));
+                ValneVo.AddRange<SelectableItem>(ref tempSelectableItemList, NORMETOArray.ToList<SelectableItem>(SelectableItem.vaccineNdc, false));
                 
                 // The lookup below uses CompareCode, so the merged list is sorted with that same
                 // comparer first.
-                NORMETOList.Sort<SelectableItem>(ref tempSelectableItemList, SelectableItem.CompareCode());
+                ValneVo.Sort<SelectableItem>(ref tempSelectableItemList, SelectableItem.CompareCode());
                 // The coding system for immunz.ID is found by looking its code up in the combined
                 // CVX and vaccine NDC lists. A code in neither list leaves tempObj null, and
                 // reading CodingSystem would then throw.
-                SelectableObject tempObj = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(immunz.ID.Code, ""), tempSelectableItemList, SelectableItem.CompareCode());
+                SelectableObject tempObj = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(immunz.ID.Code, ""), tempSelectableItemList, SelectableItem.CompareCode());
 
                 hl7Seg.addField("rxa", HL7Segment.RXA.Administered_Code, HL7Segment.RXA.NameOfCodingSystem, null, convertNameOfCodingSystem(tempObj.CodingSystem));
             }
@@ -2554,7 +2552,7 @@ namespace normeto.libs
             else if (!quantityLimitedRequest.units.identifier.Equals("ZO"))
                 quantityLimitedRequest.units.identifier = "ZO";
 
-            if (!NORMETOList.NotNullOrEmpty<ExtendedCompositeIdNumberAndName>(whoSubjectFilterList))
+            if (!ValneVo.NotNullOrEmpty<ExtendedCompositeIdNumberAndName>(whoSubjectFilterList))
                 wrap.addError("QRD->WhoSubjectFilter missing an entry.");
             else
             {
@@ -2573,7 +2571,7 @@ namespace normeto.libs
                 }
             }
 
-            if (!NORMETOList.NotNullOrEmpty<CodedEntry>(whatSubjectFilterList))
+            if (!ValneVo.NotNullOrEmpty<CodedEntry>(whatSubjectFilterList))
                 wrap.addError("QRD->WhatSubjectFilter missing an entry.");
             else
             {
@@ -2589,7 +2587,7 @@ namespace normeto.libs
                 }
             }
 
-            if (!NORMETOList.NotNullOrEmpty<CodedEntry>(whatDepartmentDataCodeList))
+            if (!ValneVo.NotNullOrEmpty<CodedEntry>(whatDepartmentDataCodeList))
                 wrap.addError("QRD->WhatDepartmentDataCode missing an entry.");
             else
             {
@@ -2658,7 +2656,7 @@ namespace normeto.libs
         private void create_QRF_segment(List<String> whereSubjectFilterList, TimeStamp whenDataStartDateTime, TimeStamp whenDataEndDateTime, List<String> otherQuerySubjectFilterList)
         {
             //initialize
-            if (!NORMETOList.NotNullOrEmpty<String>(whereSubjectFilterList))
+            if (!ValneVo.NotNullOrEmpty<String>(whereSubjectFilterList))
                 wrap.addError("QRF->WhereSubjectFilter missing an entry.");
             else
             {
@@ -2687,7 +2685,7 @@ namespace normeto.libs
                     wrap.addError("QRD->WhenDataStartDateTime is greater than QRD->WhenDataEndDateTime");
             }
 
-            if (NORMETOList.NotNullOrEmpty<String>(otherQuerySubjectFilterList))
+            if (ValneVo.NotNullOrEmpty<String>(otherQuerySubjectFilterList))
             {
                 for (int i = 0; i < otherQuerySubjectFilterList.Count; i++)
                 {
@@ -2716,7 +2714,7 @@ namespace normeto.libs
             if (whenDataEndDateTime != null)
                 hl7Seg.addField("qrf", HL7Segment.QRF.When_Data_End_DateTime, HL7Segment.QRF.Time, null, whenDataEndDateTime.time.Value.ToString("yyyyMMdd"));
 
-            if (NORMETOList.NotNullOrEmpty<String>(otherQuerySubjectFilterList))
+            if (ValneVo.NotNullOrEmpty<String>(otherQuerySubjectFilterList))
             {
                 for (int i = 0; i < otherQuerySubjectFilterList.Count; i++)
                 {
@@ -2755,7 +2753,7 @@ namespace normeto.libs
                 if (String.IsNullOrEmpty(uniqueDocumentNumber.entityIdentifier))
                     wrap.addError("TXA->UniqueDocumentNumber->entityIdentifier is missing.");
             }
-            if (NORMETOList.NotNullOrEmpty<EntityIdentifier2>(placerOrderNumberList))
+            if (ValneVo.NotNullOrEmpty<EntityIdentifier2>(placerOrderNumberList))
             {
                 for (int i = 0; i < placerOrderNumberList.Count; i++)
                 {
@@ -2786,7 +2784,7 @@ namespace normeto.libs
             if (!String.IsNullOrEmpty(uniqueDocumentNumber.universalIdType))
                 hl7Seg.addField("txa", HL7Segment.TXA.Unique_Document_Number, HL7Segment.TXA.Universal_ID_Type, null, uniqueDocumentNumber.universalIdType);
 
-            if (NORMETOList.NotNullOrEmpty<EntityIdentifier2>(placerOrderNumberList))
+            if (ValneVo.NotNullOrEmpty<EntityIdentifier2>(placerOrderNumberList))
             {
                 for (int i = 0; i < placerOrderNumberList.Count; i++)
                 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using normeto.opti.utilities;
-using normeto.opti.utilities.SqlHandler;
-using NORMETO_Data;
 using System.Xml.Serialization;
 
 namespace normeto.libs
@@ -187,12 +185,12 @@ namespace normeto.libs
 
 			// Each field carries the same number here as in getSubColumnNamesAndValues (31 for
 			// item type, 27 for item entity id); keep the two in step.
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemType), 31, SqlColumn.DataType.Int32));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.ItemEntityId), 27, SqlColumn.DataType.Int64));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), 28, SqlColumn.DataType.Int64));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorActionType), 32, SqlColumn.DataType.Int32));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityId), 25, SqlColumn.DataType.Int64));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 26, SqlColumn.DataType.Int64));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemType), 31, SqlColumn.DataType.Int32));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.ItemEntityId), 27, SqlColumn.DataType.Int64));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), 28, SqlColumn.DataType.Int64));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorActionType), 32, SqlColumn.DataType.Int32));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityId), 25, SqlColumn.DataType.Int64));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 26, SqlColumn.DataType.Int64));
 		}
 
 		public sealed override Boolean getSubColumnNamesAndValues(SqlHandler.SqlActionType sqlActionType, RensaFen.DatabaseLocation dbLoc, ref SqlQueryConditionCollection queryCondColl, Boolean idNotIncluded, Boolean data) {
@@ -216,7 +214,7 @@ namespace normeto.libs
 				if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !shouldAdd)
 					throw new Exception();
 				if (shouldAdd)
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemType), (int)RalnedorItemType, 31, SqlColumn.DataType.Int32));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemType), (int)RalnedorItemType, 31, SqlColumn.DataType.Int32));
 
 				//item entid
 				shouldAdd = true;
@@ -226,17 +224,17 @@ namespace normeto.libs
 				if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !shouldAdd)
 					throw new Exception();
 				if (shouldAdd) {
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ItemEntityId), itemEntityId, 27, SqlColumn.DataType.Int64));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ItemEntityId), itemEntityId, 27, SqlColumn.DataType.Int64));
 
 					// With no table index given, a Select matches rows whose index is null or 0.
 					// Both conditions are joined with Or and share the leading list value 1, which
 					// keeps them apart from the patient pair marked 2 below.
 					if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (itemEntityTableIndex == null || itemEntityTableIndex.Equals(0))) {
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), null, 28, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), 0, 28, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), null, 28, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), 0, 28, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
 					}
 					else
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), itemEntityTableIndex, 28, SqlColumn.DataType.Int64));
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ItemEntityTableIndex), itemEntityTableIndex, 28, SqlColumn.DataType.Int64));
 				}
 
 				//ralnedor action type
@@ -248,7 +246,7 @@ namespace normeto.libs
 				if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !shouldAdd)
 					return false;
 				if (shouldAdd)
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorActionType), (int)RalnedorActionType, 32, SqlColumn.DataType.Int32));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorActionType), (int)RalnedorActionType, 32, SqlColumn.DataType.Int32));
 
 				//pat entid
 				shouldAdd = true;
@@ -259,14 +257,14 @@ namespace normeto.libs
 				if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) && !shouldAdd)
 					throw new Exception();
 				if (shouldAdd) {
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityId), patientEntityId, 25, SqlColumn.DataType.Int64));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityId), patientEntityId, 25, SqlColumn.DataType.Int64));
 
 					if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (patientEntityTableIndex == null || patientEntityTableIndex.Equals(0))) {
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), null, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 0 });
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 0, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 1 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), null, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 0 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 0, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 1 });
 					}
 					else
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), patientEntityTableIndex, 26, SqlColumn.DataType.Int64));
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), patientEntityTableIndex, 26, SqlColumn.DataType.Int64));
 				}
 			}
 
@@ -327,12 +325,12 @@ namespace normeto.libs
 				colColl = new SqlColumnCollection();
 
 			// The numbers match those in getSubColumnNamesAndValues below, field by field.
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityId), 25, SqlColumn.DataType.Int64));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 26, SqlColumn.DataType.Int64));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemId), 17, SqlColumn.DataType.Int32));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), 18, SqlColumn.DataType.Int64));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemType), 31, SqlColumn.DataType.Int32));
-			colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceUniqueId), 16, SqlColumn.DataType.String));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityId), 25, SqlColumn.DataType.Int64));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 26, SqlColumn.DataType.Int64));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemId), 17, SqlColumn.DataType.Int32));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), 18, SqlColumn.DataType.Int64));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemType), 31, SqlColumn.DataType.Int32));
+			colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.ServiceUniqueId), 16, SqlColumn.DataType.String));
 		}
 
 		public sealed override Boolean getSubColumnNamesAndValues(SqlHandler.SqlActionType sqlActionType, RensaFen.DatabaseLocation dbLoc, ref SqlQueryConditionCollection queryCondColl, Boolean idNotIncluded, Boolean data) {
@@ -352,14 +350,14 @@ namespace normeto.libs
 				if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !shouldAdd)
 					throw new Exception();
 				if (shouldAdd) {
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityId), patientEntityId, 25, SqlColumn.DataType.Int64));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityId), patientEntityId, 25, SqlColumn.DataType.Int64));
 
 					if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (patientEntityTableIndex == null || patientEntityTableIndex.Equals(0))) {
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), null, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 0, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), null, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 0, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
 					}
 					else
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), patientEntityTableIndex, 26, SqlColumn.DataType.Int64));
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), patientEntityTableIndex, 26, SqlColumn.DataType.Int64));
 				}
 
 				//ralnedor item id
@@ -369,16 +367,16 @@ namespace normeto.libs
 				if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !shouldAdd)
 					throw new Exception();
 				if (shouldAdd) {
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemId), ralnedorItemId, 17, SqlColumn.DataType.Int32));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemId), ralnedorItemId, 17, SqlColumn.DataType.Int32));
 
 					// A missing or 0 table index matches rows holding null or 0. This pair carries
 					// list value 2, apart from the patient pair with 1.
 					if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (ralnedorItemTableIndex == null || ralnedorItemTableIndex.Equals(0))) {
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 0 });
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 1 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 0 });
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 1 });
 					}
 					else
-						queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), ralnedorItemTableIndex, 18, SqlColumn.DataType.Int64));
+						queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemTableIndex), ralnedorItemTableIndex, 18, SqlColumn.DataType.Int64));
 				}
 
 				//ralnedor item type
@@ -388,7 +386,7 @@ namespace normeto.libs
 				if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !shouldAdd)
 					throw new Exception();
 				if (shouldAdd)
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.RalnedorItemType), (int)RalnedorItemType, 31, SqlColumn.DataType.Int32));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.RalnedorItemType), (int)RalnedorItemType, 31, SqlColumn.DataType.Int32));
 
 				//serv uniq id
 				shouldAdd = true;
@@ -396,7 +394,7 @@ namespace normeto.libs
 				if (String.IsNullOrEmpty(ServiceUniqueId))
 					shouldAdd = false;
 				if (shouldAdd)
-					queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceUniqueId), ServiceUniqueId, 16, SqlColumn.DataType.String));
+					queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ServiceUniqueId), ServiceUniqueId, 16, SqlColumn.DataType.String));
 			}
 
 			return true;

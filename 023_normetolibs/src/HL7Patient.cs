@@ -79,8 +79,8 @@ namespace normeto.libs {
         public sealed override void getSelectColumnColl(RensaFen.DatabaseLocation dbLoc, ref SqlColumnCollection colColl, bool data) {
             if (colColl != null && colColl.disableAutoColumn) return;
             if (colColl == null) colColl = new SqlColumnCollection();
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), 17, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 18, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), 17, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 18, SqlColumn.DataType.Int64));
         }
 
         /// <summary>
@@ -97,15 +97,15 @@ namespace normeto.libs {
                 bool hasGoodLocalItemId = (ralnedorItemId != null && ralnedorItemId.Value >= 1);
                 if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !hasGoodLocalItemId) throw new Exception();
                 if (hasGoodLocalItemId) {
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), ralnedorItemId.Value, 17, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), ralnedorItemId.Value, 17, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
                     // A select with no table index, or with 0, matches rows stored with either
                     // null or 0 through two OR-joined conditions. Any other index must match
                     // exactly.
                     if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (ralnedorItemTableIndex == null || ralnedorItemTableIndex.Value.Equals(0))) {
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>{1,0});
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>{1,1});
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>{1,0});
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>{1,1});
                     }
-                    else queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), ralnedorItemTableIndex, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                    else queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), ralnedorItemTableIndex, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                 }
             }
 

@@ -374,7 +374,7 @@ namespace normeto.libs {
             if (!Equals(promptA.date, promptB.date))
                 return false;
 
-            if (!NORMETOList.ListEquals(promptA.relatedCqmMeasures, promptB.relatedCqmMeasures))
+            if (!ValneVo.ListEquals(promptA.relatedCqmMeasures, promptB.relatedCqmMeasures))
                 return false;
 
             return true;
@@ -490,7 +490,7 @@ namespace normeto.libs {
 
             // Keeps serviceWrapList ordered by the wrapper's id comparer, so insertion order does
             // not matter.
-            NORMETOList.InsertIntoSortedList(ref serviceWrapList, wrap, null, HL7PromptServiceWrapper.CompareId());
+            ValneVo.InsertIntoSortedList(ref serviceWrapList, wrap, null, HL7PromptServiceWrapper.CompareId());
         }
 
         /// <summary>

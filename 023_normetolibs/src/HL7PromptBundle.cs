@@ -110,7 +110,7 @@ namespace normeto.libs
       // that aren't ready gives false.
       lock (promptBundle.lockObj)
       {
-        if (!NORMETOList.NotNullOrEmpty(promptBundle.promptCollAcctidSortedList)) return false;
+        if (!ValneVo.NotNullOrEmpty(promptBundle.promptCollAcctidSortedList)) return false;
         foreach (HL7PromptCollection promptColl in promptBundle.promptCollAcctidSortedList) if (HL7PromptCollection.isReady(promptColl)) return true;
         return false;
       }
@@ -140,7 +140,7 @@ namespace normeto.libs
       lock (lockObj)
       {
         notVerifiedCount = 0;
-        if (!NORMETOList.NotNullOrEmpty(promptCollAcctidSortedList)) return true;
+        if (!ValneVo.NotNullOrEmpty(promptCollAcctidSortedList)) return true;
         bool foundNonVerify = false;
         bool foundVerify = true;
         foreach (HL7PromptCollection promptColl in promptCollAcctidSortedList)
@@ -168,13 +168,13 @@ namespace normeto.libs
       // Lock order is bundle, then each collection.
       lock (lockObj)
       {
-        if (!NORMETOList.NotNullOrEmpty(promptCollAcctidSortedList)) return 0;
+        if (!ValneVo.NotNullOrEmpty(promptCollAcctidSortedList)) return 0;
         int counter = 0;
         foreach (HL7PromptCollection promptColl in promptCollAcctidSortedList)
         {
           lock (promptColl.lockObj)
           {
-            if (!NORMETOList.NotNullOrEmpty(promptColl.list))
+            if (!ValneVo.NotNullOrEmpty(promptColl.list))
             {
               continue;
             }
@@ -202,13 +202,13 @@ namespace normeto.libs
     {
       lock (lockObj)
       {
-        if (!NORMETOList.NotNullOrEmpty(promptCollAcctidSortedList)) return 0;
+        if (!ValneVo.NotNullOrEmpty(promptCollAcctidSortedList)) return 0;
         int counter = 0;
         foreach (HL7PromptCollection promptColl in promptCollAcctidSortedList)
         {
           lock (promptColl.lockObj)
           {
-            if (!NORMETOList.NotNullOrEmpty(promptColl.list)) continue;
+            if (!ValneVo.NotNullOrEmpty(promptColl.list)) continue;
             foreach (HL7Prompt prompt in promptColl.list)
             {
               // Any info type other than Demographic counts as medical record data, so one patient
@@ -241,7 +241,7 @@ namespace normeto.libs
         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
         LoadingProgressCtrl loadingProgressTimer = null;
-        if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+        if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
         {
           foreach (object ctrl in taskData.ctrlList)
           {
@@ -258,7 +258,7 @@ namespace normeto.libs
 
         // RefreshBundle takes precedence; RefreshCollection runs only when RefreshBundle is absent
         // and a collection was given.
-        if (NORMETOList.Contains(taskData.taskList, HL7PromptBundle.TaskData.TaskType.RefreshBundle))
+        if (ValneVo.Contains(taskData.taskList, HL7PromptBundle.TaskData.TaskType.RefreshBundle))
         {
           //N actions per promptColl
           System.Threading.Monitor.Enter(taskData.promptBundle);
@@ -268,7 +268,7 @@ namespace normeto.libs
             {
               // Per collection: 5 actions, 1 for clean up, and 1 more when syncing. For example, 4
               // collections give 28 with HL7Sync and 24 without.
-              progressTracker.TotalActions = NORMETOList.getCount(taskData.promptBundle.promptCollAcctidSortedList) * (5 + 1 + (NORMETOList.Contains(taskData.taskList, TaskData.TaskType.HL7Sync) ? 1 : 0));//+1 for clean up
+              progressTracker.TotalActions = ValneVo.getCount(taskData.promptBundle.promptCollAcctidSortedList) * (5 + 1 + (ValneVo.Contains(taskData.taskList, TaskData.TaskType.HL7Sync) ? 1 : 0));//+1 for clean up
             }
             System.Threading.Monitor.Exit(taskData.promptBundle);
             // The bundle's own monitor is held only while the next entry is read. It is released
@@ -278,7 +278,7 @@ namespace normeto.libs
             bool enteredPromptBundle = false;
             lock (taskData.promptBundle.lockObj)
             {
-              for (int i = 0; i < NORMETOList.getCount(taskData.promptBundle.promptCollAcctidSortedList); i++)
+              for (int i = 0; i < ValneVo.getCount(taskData.promptBundle.promptCollAcctidSortedList); i++)
               {
                 enteredPromptBundle = true;
                 // The first pass reuses the monitor entered just above; later passes enter it
@@ -288,11 +288,11 @@ namespace normeto.libs
                 System.Threading.Monitor.Exit(taskData.promptBundle);
                 promptColl.refreshData(null, progressTracker, data.threadWrap);
                 //HL7 Sync
-                if (NORMETOList.Contains(taskData.taskList, HL7PromptBundle.TaskData.TaskType.HL7Sync))
+                if (ValneVo.Contains(taskData.taskList, HL7PromptBundle.TaskData.TaskType.HL7Sync))
                 {
                   if (promptColl.isVerified())
                   {
-                    if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+                    if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
                     {
                       HL7PromptForm form = null;
                       foreach (object ctrl in taskData.ctrlList)
@@ -312,13 +312,13 @@ namespace normeto.libs
                           {
                             // A verified patient is found by acctid in the form's bundle and tab
                             // list and removed from both, so it no longer shows as pending.
-                            HL7PromptCollection foundHL7PromptColl = NORMETOList.SearchList_GetFirstMatching(promptColl, form.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid(),
+                            HL7PromptCollection foundHL7PromptColl = ValneVo.SearchList_GetFirstMatching(promptColl, form.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid(),
                               false, ref foundAtIndex);
                             if (foundHL7PromptColl != null && foundAtIndex != null)
                             {
                               form.promptBundle.promptCollAcctidSortedList.RemoveAt((int)foundAtIndex);
                               int? tabPageIndex = null;
-                              HL7PromptForm.TabPageWrapper tabPageWrap = NORMETOList.SearchList_GetFirstMatching(
+                              HL7PromptForm.TabPageWrapper tabPageWrap = ValneVo.SearchList_GetFirstMatching(
                                 new HL7PromptForm.TabPageWrapper(promptColl), form.tabPageWrapAcctidSortedList, HL7PromptForm.TabPageWrapper.CompareAcctid(), false, ref tabPageIndex);
                               if (tabPageWrap != null && tabPageIndex != null)
                               {
@@ -343,7 +343,7 @@ namespace normeto.libs
           }
           else System.Threading.Monitor.Exit(taskData.promptBundle);
         }
-        else if (NORMETOList.Contains(taskData.taskList, HL7PromptBundle.TaskData.TaskType.RefreshCollection) && taskData.promptColl != null)
+        else if (ValneVo.Contains(taskData.taskList, HL7PromptBundle.TaskData.TaskType.RefreshCollection) && taskData.promptColl != null)
         {
           // One collection: the same 5 actions plus 1 for clean up, with no sync action.
           progressTracker.TotalActions = 6;
@@ -359,13 +359,13 @@ namespace normeto.libs
 
         TaskData taskData = (TaskData)data;
         // With no controls there is nothing to update.
-        if (!NORMETOList.NotNullOrEmpty(taskData.ctrlList)) return;
+        if (!ValneVo.NotNullOrEmpty(taskData.ctrlList)) return;
         foreach (object ctrl in taskData.ctrlList)
         {
           if (ctrl is HL7PromptForm)
           {
             HL7PromptForm promptForm = (HL7PromptForm)ctrl;
-            if (NORMETOList.Contains(taskData.taskList, TaskData.TaskType.RefreshBundle))
+            if (ValneVo.Contains(taskData.taskList, TaskData.TaskType.RefreshBundle))
             {
               //Refresh the status bar from the prompt bundle
               UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
@@ -381,7 +381,7 @@ namespace normeto.libs
                 promptForm.enableControls(true);
               }));
             }
-            else if (NORMETOList.Contains(taskData.taskList, TaskData.TaskType.RefreshCollection))
+            else if (ValneVo.Contains(taskData.taskList, TaskData.TaskType.RefreshCollection))
             {
               //Refresh the stats
               if (!promptForm.IsDisposed) UIHelper.UIThreadInvokeSync(promptForm, new MethodInvoker(delegate ()
@@ -396,7 +396,7 @@ namespace normeto.libs
             if (promptCtrl.IsDisposed) continue;
             UIHelper.UIThreadInvoke(promptCtrl, new MethodInvoker(delegate ()
             {
-              if (NORMETOList.Contains(taskData.taskList, TaskData.TaskType.RefreshCollection))
+              if (ValneVo.Contains(taskData.taskList, TaskData.TaskType.RefreshCollection))
               {
                 promptCtrl.reload();
                 promptCtrl.enableControls(true);

@@ -113,7 +113,7 @@ namespace normeto.libs
             // Mutates the caller's service by filling in hieSystem.
             if (service.hieSystem == null) HIESystem.getSystemForHL7Service(service, out service.hieSystem);
             // serviceHieSortedList is null on a new object and is passed by ref.
-            NORMETOList.InsertIntoSortedList(ref serviceHieSortedList, service, HL7Service.CompareHie());
+            ValneVo.InsertIntoSortedList(ref serviceHieSortedList, service, HL7Service.CompareHie());
         }
         public HL7PromptCollection(HL7PromptBundle parentBundle, HL7Prompt parentPrompt, object dataParameters_lockObj, HL7DataParameters dataParameters, Mode mode, int acctid, DateTime date, object serviceHieSortedList_lockObj, List<HL7Service> serviceHieSortedList) : this(parentBundle, parentPrompt, dataParameters_lockObj, dataParameters, acctid, new List<DateTime>(new DateTime[] { date }), serviceHieSortedList_lockObj, serviceHieSortedList) { }
         public HL7PromptCollection(HL7PromptBundle parentBundle, HL7Prompt parentPrompt, object dataParameters_lockObj, HL7DataParameters dataParameters, int acctid, List<DateTime> dateList, object serviceHieSortedList_lockObj, List<HL7Service> serviceHieSortedList) : this(parentBundle, parentPrompt, dataParameters_lockObj, dataParameters, Mode.User, acctid, dateList, serviceHieSortedList_lockObj, serviceHieSortedList) { }
@@ -168,7 +168,7 @@ namespace normeto.libs
             newCopy.serviceHieSortedList        = serviceHieSortedList;
             lock (lockObj)
             {
-                newCopy.list = NORMETOList.getNewList<HL7Prompt>(list);
+                newCopy.list = ValneVo.getNewList<HL7Prompt>(list);
             }
             newCopy.patWInfo                    = patWInfo;
             newCopy.orderId                     = orderId;
@@ -236,28 +236,28 @@ namespace normeto.libs
         public List<HIESystem.HIE> getHieTypeListForMissingData(List<HL7Prompt.CqmMeasure> cqmMeasureList)
         {
             // Only a top-level collection answers; sub-collections and empty lists return null.
-            if (!NORMETOList.NotNullOrEmpty(list) || parentPrompt != null) return null;
+            if (!ValneVo.NotNullOrEmpty(list) || parentPrompt != null) return null;
             List<HIESystem.HIE> hieList = null;
             foreach (HL7Prompt prompt in list)
             {
                 // complete.HasValue with !complete.Value means only an explicit false counts; a
                 // null complete never marks data as missing. The prompt must also not be ignored,
                 // must be linked to a service and must match the measure criteria.
-                if (!(prompt.complete.HasValue && (!prompt.complete.HasValue || !prompt.complete.Value) && (!prompt.shouldIgnoreResult() && NORMETOList.NotNullOrEmpty(prompt.serviceWrapList))) || !prompt.matchesCqmMeasureCriteria(cqmMeasureList)) continue;
+                if (!(prompt.complete.HasValue && (!prompt.complete.HasValue || !prompt.complete.Value) && (!prompt.shouldIgnoreResult() && ValneVo.NotNullOrEmpty(prompt.serviceWrapList))) || !prompt.matchesCqmMeasureCriteria(cqmMeasureList)) continue;
                 foreach (HL7PromptServiceWrapper wrap in prompt.serviceWrapList)
                 {
                     if (wrap.hl7Service == null) continue;
                     if (wrap.hl7Service.hieSystem == null) HIESystem.getSystemForHL7Service(wrap.hl7Service, out wrap.hl7Service.hieSystem);
                     if (wrap.hl7Service.hieSystem == null) { System.Diagnostics.Debug.WriteLine("Couldn't get hieSystem for hl7Service with id " + wrap.hl7Service.id.Value); continue; }
-                    NORMETOList.AddValue(ref hieList, wrap.hl7Service.hieSystem.Hie .Value );
+                    ValneVo.AddValue(ref hieList, wrap.hl7Service.hieSystem.Hie .Value );
                 }
             }
             // Returns a new list from the collected HIE values.
-            return NORMETOList.getNewList(hieList);
+            return ValneVo.getNewList(hieList);
         }
         public bool demographicsMissing(List<HL7Prompt.CqmMeasure> cqmMeasureList)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) return false;
+            if (!ValneVo.NotNullOrEmpty(list)) return false;
             bool result = false;
             foreach(HL7Prompt prompt in list)
             {
@@ -272,7 +272,7 @@ namespace normeto.libs
 
         public bool medRecDataMissing(List<HL7Prompt.CqmMeasure> cqmMeasureList)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) return false;
+            if (!ValneVo.NotNullOrEmpty(list)) return false;
             bool result = false;
             foreach(HL7Prompt prompt in list)
             {
@@ -287,7 +287,7 @@ namespace normeto.libs
         public bool dataMissing(List<HL7Prompt.CqmMeasure> cqmMeasureList, out bool onlyOptional)
         {
             onlyOptional = false;
-            if (!NORMETOList.NotNullOrEmpty(list)) return false;
+            if (!ValneVo.NotNullOrEmpty(list)) return false;
             bool result = false;
             bool? isOptional = null;
             foreach (HL7Prompt prompt in list)
@@ -320,7 +320,7 @@ namespace normeto.libs
             foreach(HL7Prompt prompt in list)
             {
                 HL7PromptServiceWrapper wrap = new HL7PromptServiceWrapper(service);
-                HL7PromptServiceWrapper foundWrap = NORMETOList.SearchList_GetFirstMatching(wrap, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
+                HL7PromptServiceWrapper foundWrap = ValneVo.SearchList_GetFirstMatching(wrap, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
                 if (!prompt.optional && prompt.infoStatus.Equals(HL7Prompt.InfoStatus.Missing) && foundWrap != null && !foundWrap.ignoreResult) return true;
             }
             return false;
@@ -337,19 +337,19 @@ namespace normeto.libs
             foreach(HL7Prompt prompt in list)
             {
                 HL7PromptServiceWrapper wrap = new HL7PromptServiceWrapper(service);
-                HL7PromptServiceWrapper foundWrap = NORMETOList.SearchList_GetFirstMatching(wrap, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
+                HL7PromptServiceWrapper foundWrap = ValneVo.SearchList_GetFirstMatching(wrap, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
                 if (!prompt.optional && prompt.infoStatus.Equals(HL7Prompt.InfoStatus.Missing) && foundWrap != null && !foundWrap.notRequiredForSyncing && !foundWrap.ignoreResult) return false;
             }
             return true;
         }
 
-        public bool isReady() { lock (lockObj) { return NORMETOList.NotNullOrEmpty(list); } }
+        public bool isReady() { lock (lockObj) { return ValneVo.NotNullOrEmpty(list); } }
         /// <summary>
         /// Time is dropped so dates sort and compare by day. Example: a 14:30 start is stored as
         /// midnight of the same day.
         /// </summary>
-        public void addDate(DateTime date) { lock (lockObj) { date = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0); NORMETOList.InsertIntoSortedList(ref dateSortedList, date, DateTimeHelpers.CompareDate()); } }
-        public void addDateList(List<DateTime> dateList) { lock (lockObj) { if (NORMETOList.NotNullOrEmpty(dateList)) { foreach (DateTime date in dateList) addDate(date); } } }
+        public void addDate(DateTime date) { lock (lockObj) { date = new DateTime(date.Year, date.Month, date.Day, 0, 0, 0); ValneVo.InsertIntoSortedList(ref dateSortedList, date, DateTimeHelpers.CompareDate()); } }
+        public void addDateList(List<DateTime> dateList) { lock (lockObj) { if (ValneVo.NotNullOrEmpty(dateList)) { foreach (DateTime date in dateList) addDate(date); } } }
         /// <summary>
         /// This function is used to add prompts to a HL7PromptCollection
         /// </summary>
@@ -366,10 +366,10 @@ namespace normeto.libs
             if (prompt.subPromptColl == null) prompt.subPromptColl = new HL7PromptCollection(parentBundle, parentPrompt, null, null, acctid, dateSortedList);
             // Prompts are matched on date and types. A match means the new prompt is not stored;
             // only its service wrappers are merged into the existing one.
-            HL7Prompt foundPrompt = NORMETOList.SearchList_GetFirstMatching(prompt, list, HL7Prompt.CompareDateAndTypes());
+            HL7Prompt foundPrompt = ValneVo.SearchList_GetFirstMatching(prompt, list, HL7Prompt.CompareDateAndTypes());
             // An id is assigned only when the prompt is actually inserted and a bundle exists.
             // Example: lastPromptId 7 gives the new prompt id 8.
-            if (foundPrompt == null && NORMETOList.InsertIntoSortedList(ref list, prompt, HL7Prompt.CompareDateAndTypes()))
+            if (foundPrompt == null && ValneVo.InsertIntoSortedList(ref list, prompt, HL7Prompt.CompareDateAndTypes()))
             {
                 if (parentBundle != null)
                 {
@@ -380,7 +380,7 @@ namespace normeto.libs
             {
                 // On this path prompt.serviceWrapList must be non-null. parentPromptColl and
                 // subPromptColl were already set on the prompt being discarded.
-                foreach (HL7PromptServiceWrapper wrap in prompt.serviceWrapList) NORMETOList.InsertIntoSortedList(ref foundPrompt.serviceWrapList, wrap, null, HL7PromptServiceWrapper.CompareId(), false);
+                foreach (HL7PromptServiceWrapper wrap in prompt.serviceWrapList) ValneVo.InsertIntoSortedList(ref foundPrompt.serviceWrapList, wrap, null, HL7PromptServiceWrapper.CompareId(), false);
             }
         }
 
@@ -421,7 +421,7 @@ namespace normeto.libs
             {
                 lock (parentBundle.LockObj)
                 {
-                    NORMETOList.RemoveAllMatching(this, parentBundle.promptCollAcctidSortedList, CompareAcctid());
+                    ValneVo.RemoveAllMatching(this, parentBundle.promptCollAcctidSortedList, CompareAcctid());
                 }
             }
             bool showPrompt = false;
@@ -505,10 +505,10 @@ namespace normeto.libs
             if (ThreadWrapper.cancelled(bwWrap)) return false;
             // The list is cleared before any early return, so a cancelled or unconfigured fetch
             // leaves no prompts behind.
-            lock (lockObj) { NORMETOList.Clear(list); }
+            lock (lockObj) { ValneVo.Clear(list); }
 
             bool shouldPrompt = false;
-            lock (serviceHieSortedList_lockObj) { shouldPrompt = NORMETOList.NotNullOrEmpty(serviceHieSortedList); }
+            lock (serviceHieSortedList_lockObj) { shouldPrompt = ValneVo.NotNullOrEmpty(serviceHieSortedList); }
             // An account below 1 or an empty service list yields no prompts and false.
             if (acctid < 1 || !shouldPrompt) return false;
 
@@ -530,7 +530,7 @@ namespace normeto.libs
             bool result = false;
             lock (serviceHieSortedList_lockObj)
             {
-                if (NORMETOList.NotNullOrEmpty(serviceHieSortedList))
+                if (ValneVo.NotNullOrEmpty(serviceHieSortedList))
                 {
                     foreach (HL7Service service in serviceHieSortedList)
                     {
@@ -573,12 +573,12 @@ namespace normeto.libs
                                 if (String.IsNullOrEmpty(comp.hl7FacilityTypeCode)) compCode = "261QM2500X"; else compCode = comp.hl7FacilityTypeCode;
                                 obs = new Observation();
                                 obs.ValueType = Observation.Type.CWE;
-                                SelectableItem selItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("SS003"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                                SelectableItem selItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("SS003"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                                 obs.Identifier = new HL7DataType();
                                 obs.Identifier.Identifier = selItem.Code;
                                 obs.Identifier.Text = selItem.Data.ToString();
                                 obs.Identifier.NameOfCodingSystem = selItem.CodingSystem;
-                                selItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(compCode), SelectableItem.getFacilityTypeCodeSortedList(), SelectableItem.CompareCode());
+                                selItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem(compCode), SelectableItem.getFacilityTypeCodeSortedList(), SelectableItem.CompareCode());
                                 obs.ObservationValue = new ObservationValue();
                                 obs.ObservationValue.Cwe = new HL7DataType();
                                 obs.ObservationValue.Cwe.Identifier = selItem.Code;
@@ -594,11 +594,11 @@ namespace normeto.libs
                                 obs = new Observation();
                                 obs.ValueType = Observation.Type.NM;
                                 obs.Identifier = new HL7DataType();
-                                SelectableItem selItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("21612-7"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                                SelectableItem selItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("21612-7"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                                 obs.Identifier.Identifier = selItem.Code;
                                 obs.Identifier.Text = selItem.Data.ToString();
                                 obs.Identifier.NameOfCodingSystem = selItem.CodingSystem;
-                                selItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("a"), SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
+                                selItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("a"), SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                                 obs.Units = new HL7DataType();
                                 obs.Units.Identifier = selItem.Code;
                                 obs.Units.Text = selItem.Data.ToString();
@@ -635,7 +635,7 @@ namespace normeto.libs
                                 obs = new Observation();
                                 obs.ValueType = Observation.Type.CWE;
                                 obs.Identifier = new HL7DataType();
-                                SelectableItem selItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("8661-1"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                                SelectableItem selItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("8661-1"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                                 obs.Identifier.Identifier = selItem.Code;
                                 obs.Identifier.Text = selItem.Data.ToString();
                                 obs.Identifier.NameOfCodingSystem = selItem.CodingSystem;
@@ -643,11 +643,11 @@ namespace normeto.libs
                                 obs.ObservationValue = new ObservationValue();
                                 obs.ObservationValue.Cwe = new HL7DataType();
                                 Record searchRecord = new Record(prompt.date);
-                                List<Record> chiefComplaintRecList = NORMETOList.SearchList_GetAllMatching(searchRecord, patWInfo.chiefComplaintList, Record.CompareDate());
+                                List<Record> chiefComplaintRecList = ValneVo.SearchList_GetAllMatching(searchRecord, patWInfo.chiefComplaintList, Record.CompareDate());
                                 // Reversed and read at index 0, so the last record matching the
                                 // date is used.
-                                NORMETOList.reverse(chiefComplaintRecList);
-                                Record rec = NORMETOList.getValueAtIndex(chiefComplaintRecList, 0);
+                                ValneVo.reverse(chiefComplaintRecList);
+                                Record rec = ValneVo.getValueAtIndex(chiefComplaintRecList, 0);
                                 if (rec != null && rec.obj != null && rec.obj is string && !string.IsNullOrEmpty((string)rec.obj))
                                 {
                                     obs.ObservationValue.Cwe.OriginalText = (string)rec.obj;
@@ -699,7 +699,7 @@ namespace normeto.libs
         public void showPrompts(List<HL7Service> targetSList, bool showPromptAndWarnForPatient, ref NORMETOErrorTracker errorTracker, out bool showPrompt)
         {
             showPrompt = false;
-            if (!showPromptAndWarnForPatient || !NORMETOList.NotNullOrEmpty(targetSList)) return;
+            if (!showPromptAndWarnForPatient || !ValneVo.NotNullOrEmpty(targetSList)) return;
             List<HL7Service> unsatisfiedSList = null;
             List<HL7Service> missingDataSList = null;
             List<HL7Service> missingDataTargetSList = null;
@@ -707,16 +707,16 @@ namespace normeto.libs
             
             lock (serviceHieSortedList_lockObj)
             {
-                if (NORMETOList.NotNullOrEmpty(serviceHieSortedList))
+                if (ValneVo.NotNullOrEmpty(serviceHieSortedList))
                 {
                     foreach (HL7Service targetService in targetSList)
                     {
-                        HL7Service service = NORMETOList.SearchList_GetFirstMatching(targetService, serviceHieSortedList, HL7Service.CompareHie());
+                        HL7Service service = ValneVo.SearchList_GetFirstMatching(targetService, serviceHieSortedList, HL7Service.CompareHie());
                         // A target not configured for this patient, or one that neither prompts
                         // nor syncs, is reported as not fitting.
                         if (service == null || (!service.shouldPrompt && !service.shouldSync))
                         {
-                            NORMETOList.InsertIntoSortedList(ref unsatisfiedSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
+                            ValneVo.InsertIntoSortedList(ref unsatisfiedSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
                             continue;
                         }
 
@@ -728,21 +728,21 @@ namespace normeto.libs
                         // with sync means only data marked notRequiredForSyncing is missing
                         // (note). A service that neither prompts nor syncs produces no message.
                         if (service_shouldPrompt && !service_shouldSync)
-                            NORMETOList.InsertIntoSortedList(ref missingDataSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
+                            ValneVo.InsertIntoSortedList(ref missingDataSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
                         else if (!service_shouldPrompt && service_shouldSync)
-                            NORMETOList.InsertIntoSortedList(ref missingDataTargetSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
+                            ValneVo.InsertIntoSortedList(ref missingDataTargetSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
                         else if (service_shouldPrompt && service_shouldSync)
-                            NORMETOList.InsertIntoSortedList(ref missingDataOptionalSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
+                            ValneVo.InsertIntoSortedList(ref missingDataOptionalSList, targetService, new NORMETOComparer.ComparerConverter<HL7BaseEntity, HL7Service>(HL7BaseEntity.CompareTableIndexAndId()));
                         // The form is shown when any target still has required data missing.
                         if (service_shouldPrompt) showPrompt = true;
                     }
                 } else unsatisfiedSList = targetSList;
             }
 
-            NORMETOList.Sort(ref unsatisfiedSList, HL7Service.CompareHieName());
-            NORMETOList.Sort(ref missingDataSList, HL7Service.CompareHieName());
-            NORMETOList.Sort(ref missingDataOptionalSList, HL7Service.CompareHieName());
-            NORMETOList.Sort(ref missingDataTargetSList, HL7Service.CompareHieName());
+            ValneVo.Sort(ref unsatisfiedSList, HL7Service.CompareHieName());
+            ValneVo.Sort(ref missingDataSList, HL7Service.CompareHieName());
+            ValneVo.Sort(ref missingDataOptionalSList, HL7Service.CompareHieName());
+            ValneVo.Sort(ref missingDataTargetSList, HL7Service.CompareHieName());
 
             Patient pat = null;
             if (patWInfo != null && patWInfo.pat != null) pat = patWInfo.pat;
@@ -760,7 +760,7 @@ namespace normeto.libs
                 patName = pat.getName(out wrap) + " (" + pat.acctid.ToString() + ")";
             } else patName = "Patient with acctid (" + acctid.ToString() + ")";
 
-            if (NORMETOList.NotNullOrEmpty(unsatisfiedSList))
+            if (ValneVo.NotNullOrEmpty(unsatisfiedSList))
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append(patName);
@@ -771,7 +771,7 @@ namespace normeto.libs
 
                 NORMETOErrorTracker.addStr(ref errorTracker, sb.ToString(), NORMETOErrorTracker.Item.Level.WARNING);
             }
-            if (NORMETOList.NotNullOrEmpty(missingDataSList))
+            if (ValneVo.NotNullOrEmpty(missingDataSList))
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append(patName);
@@ -782,7 +782,7 @@ namespace normeto.libs
 
                 NORMETOErrorTracker.addStr(ref errorTracker, sb.ToString(), NORMETOErrorTracker.Item.Level.WARNING);
             }
-            if (NORMETOList.NotNullOrEmpty(missingDataOptionalSList))
+            if (ValneVo.NotNullOrEmpty(missingDataOptionalSList))
             {
                 StringBuilder sb = new StringBuilder();
                 sb.Append(patName);
@@ -802,7 +802,7 @@ namespace normeto.libs
         public void setPromptValues(PatientWithInfo patWInfo, HL7Service hl7Service, ThreadWrapper bwWrap) { lock (lockObj) { setPromptValues2(patWInfo, hl7Service, bwWrap); } }
         private void setPromptValues2(PatientWithInfo patWInfo, HL7Service hl7Service, ThreadWrapper bwWrap)
         {
-            if (ThreadWrapper.cancelled(bwWrap) || !NORMETOList.NotNullOrEmpty(list)) return;
+            if (ThreadWrapper.cancelled(bwWrap) || !ValneVo.NotNullOrEmpty(list)) return;
             AuditLog_RecordAction.AddWrapper wrap = null;
             for (int i = list.Count - 1; i >= 0; i--)
             {
@@ -813,7 +813,7 @@ namespace normeto.libs
                     // A service without an id ends the whole pass, not just this prompt.
                     if (!hl7Service.id.HasValue) return;
                     HL7PromptServiceWrapper wrapper = new HL7PromptServiceWrapper(hl7Service);
-                    HL7PromptServiceWrapper foundWrap = NORMETOList.SearchList_GetFirstMatching(wrapper, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
+                    HL7PromptServiceWrapper foundWrap = ValneVo.SearchList_GetFirstMatching(wrapper, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
                     // Prompts not linked to the given service keep their current values.
                     if (foundWrap == null) continue;
                 }
@@ -888,20 +888,20 @@ namespace normeto.libs
                             {
                                 if (!prompt.date.HasValue) throw new Exception();
                                 Record searchRecord = new Record(prompt.date);
-                                List<Record> foundList = NORMETOList.SearchList_GetAllMatching(searchRecord, patWInfo.referralTypeWithConsulatationReportTypeRecList, Record.CompareDate());
+                                List<Record> foundList = ValneVo.SearchList_GetAllMatching(searchRecord, patWInfo.referralTypeWithConsulatationReportTypeRecList, Record.CompareDate());
                                 // Takes the last record matching the prompt's date;
                                 // getValueAtIndex receives -1 when none match.
-                                Record foundRecord = NORMETOList.getValueAtIndex(foundList, NORMETOList.getCount(foundList) - 1);
+                                Record foundRecord = ValneVo.getValueAtIndex(foundList, ValneVo.getCount(foundList) - 1);
                                 prompt.value = foundRecord;
                             }
                             else if (prompt.field.Equals(HL7Prompt.Field.ChiefComplaint))
                             {
                                 if (!prompt.date.HasValue) throw new Exception();
                                 Record searchRecord = new Record(prompt.date);
-                                List<Record> chiefComplaintRecList = NORMETOList.SearchList_GetAllMatching(searchRecord, patWInfo.chiefComplaintList, Record.CompareDate());
+                                List<Record> chiefComplaintRecList = ValneVo.SearchList_GetAllMatching(searchRecord, patWInfo.chiefComplaintList, Record.CompareDate());
                                 // Uses the last matching record, the same one
                                 // setPromptDefaultValues2 reaches by reversing and taking index 0.
-                                Record chiefComplaintRec = NORMETOList.getValueAtIndex(chiefComplaintRecList, NORMETOList.getCount(chiefComplaintRecList) - 1);
+                                Record chiefComplaintRec = ValneVo.getValueAtIndex(chiefComplaintRecList, ValneVo.getCount(chiefComplaintRecList) - 1);
                                 string chiefComplaint = null;
                                 if (chiefComplaintRec != null && chiefComplaintRec.obj != null && chiefComplaintRec.obj is string && !string.IsNullOrEmpty((string)chiefComplaintRec.obj))
                                     chiefComplaint = (string)chiefComplaintRec.obj;
@@ -925,7 +925,7 @@ namespace normeto.libs
                                 // prompt list.
                                 List<MedComp> list = subCont.search_getAllMatching(comp, MedComp.CompareStartDate(), false);
                                 // Reversed so that getValues receives the latest components first.
-                                NORMETOList.reverse(list);
+                                ValneVo.reverse(list);
                                 prompt.value = MedComp.getValues(patWInfo.AppDataCont, list, null, new List<int> { fid.Value }, null, null, false, true, out wrap);
                             }
                         }
@@ -946,7 +946,7 @@ namespace normeto.libs
                                     List<MedComp> startDateCompList = subCont.search_getAllMatching(comp, MedComp.CompareStartDate(), false);
                                     // Only the last component starting on the prompt's date is
                                     // used, and it must have an id to match orders.
-                                    if (!NORMETOList.NotNullOrEmpty(startDateCompList)) continue;
+                                    if (!ValneVo.NotNullOrEmpty(startDateCompList)) continue;
                                     MedComp startDateComp = startDateCompList[startDateCompList.Count - 1];
                                     if (!startDateComp.id.HasValue) continue;
                                     orderWrapper orderWrap = new orderWrapper();
@@ -954,7 +954,7 @@ namespace normeto.libs
                                     orderWrap.mcId = startDateComp.id;
                                     orderWrap.ehrFileType = 0;
                                     List<orderWrapper> medsFoundList = patWInfo.medListCont.search_getAllMatching(orderWrap, Wrapper.CompareCustom2(), false);
-                                    if (!NORMETOList.NotNullOrEmpty(medsFoundList)) continue;
+                                    if (!ValneVo.NotNullOrEmpty(medsFoundList)) continue;
                                     List<orderWrapper> list = null;
                                     foreach (orderWrapper foundWrap in medsFoundList)
                                     {
@@ -973,9 +973,9 @@ namespace normeto.libs
                                             // reason-not-done code and neither the order's form
                                             // nor the drug's form is found in the medication form
                                             // code list.
-                                            foundMissing = med == null || (string.IsNullOrEmpty(med.ReasonNotDoneCode) && ((string.IsNullOrEmpty(med.Form) || null == NORMETOList.SearchList_GetFirstMatching(new SelectableItem(med.Form), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode())) && ((med.Drug == null || string.IsNullOrEmpty(med.Drug.Form)) || null == NORMETOList.SearchList_GetFirstMatching(new SelectableItem(med.Drug.Form), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode()))));
+                                            foundMissing = med == null || (string.IsNullOrEmpty(med.ReasonNotDoneCode) && ((string.IsNullOrEmpty(med.Form) || null == ValneVo.SearchList_GetFirstMatching(new SelectableItem(med.Form), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode())) && ((med.Drug == null || string.IsNullOrEmpty(med.Drug.Form)) || null == ValneVo.SearchList_GetFirstMatching(new SelectableItem(med.Drug.Form), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode()))));
                                         }
-                                        if (foundMissing) NORMETOList.Add(ref list, foundWrap);
+                                        if (foundMissing) ValneVo.Add(ref list, foundWrap);
                                     }
                                     prompt.value = list;
                                 }
@@ -992,8 +992,8 @@ namespace normeto.libs
                                     wrapper.ehrFileType = 7;
                                     List<orderWrapper> list = null;
                                     List<orderWrapper> found_patWrapperList = patWInfo.medListCont.search_getAllMatching(wrapper, new NORMETOComparer.ComparerConverter<Wrapper, orderWrapper>(Wrapper.CompareCustom2()), false);
-                                    if (!NORMETOList.NotNullOrEmpty(found_patWrapperList)) continue;
-                                    foreach (orderWrapper orderWrap in found_patWrapperList) { if (!(orderWrap.Order != null && orderWrap.Order.Item != null) || !(orderWrap.Order.Item is MedicationOrder)) continue; MedicationOrder medOrder = (MedicationOrder)orderWrap.Order.Item; if (!string.IsNullOrEmpty(medOrder.Form) && null != NORMETOList.SearchList_GetFirstMatching(new SelectableItem(medOrder.Form), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode())) continue; NORMETOList.Add(ref list, orderWrap); }
+                                    if (!ValneVo.NotNullOrEmpty(found_patWrapperList)) continue;
+                                    foreach (orderWrapper orderWrap in found_patWrapperList) { if (!(orderWrap.Order != null && orderWrap.Order.Item != null) || !(orderWrap.Order.Item is MedicationOrder)) continue; MedicationOrder medOrder = (MedicationOrder)orderWrap.Order.Item; if (!string.IsNullOrEmpty(medOrder.Form) && null != ValneVo.SearchList_GetFirstMatching(new SelectableItem(medOrder.Form), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode())) continue; ValneVo.Add(ref list, orderWrap); }
                                     prompt.value = list;
                                 }
                             }
@@ -1012,7 +1012,7 @@ namespace normeto.libs
                                     {
                                         MedRecProblem dx = prob.Problem;
                                         if (dx == null) continue;
-                                        if ((dx.type == null || string.IsNullOrEmpty(dx.type.Code))) NORMETOList.Add(ref list, prob);
+                                        if ((dx.type == null || string.IsNullOrEmpty(dx.type.Code))) ValneVo.Add(ref list, prob);
                                     }
                                     prompt.value = list;
                                 }
@@ -1028,7 +1028,7 @@ namespace normeto.libs
                                         // Problems flagged to ignore the SNOMED code are never
                                         // listed as missing.
                                         if (dx == null || dx.ignoreSnomedCode) continue;
-                                        if ((dx.snomedCode == null || dx.snomedCode.CodeStr == null || String.IsNullOrEmpty(dx.snomedCode.CodeStr))) NORMETOList.Add(ref list, prob);
+                                        if ((dx.snomedCode == null || dx.snomedCode.CodeStr == null || String.IsNullOrEmpty(dx.snomedCode.CodeStr))) ValneVo.Add(ref list, prob);
                                     }
                                     prompt.value = list;
                                 }
@@ -1055,7 +1055,7 @@ namespace normeto.libs
                                         if (wrap_alrg == null || wrap_alrg.IgnoreSnomedCode) continue;
                                         if (wrap_alrg.SnomedCode == null || String.IsNullOrEmpty(wrap_alrg.SnomedCode.CodeStr))
                                         {
-                                            NORMETOList.Add(ref found_wrapList, wrapper);
+                                            ValneVo.Add(ref found_wrapList, wrapper);
                                         }
                                     }
                                     prompt.value = found_wrapList;
@@ -1103,7 +1103,7 @@ namespace normeto.libs
         public void evaluatePromptLogic(ThreadWrapper bwWrap) { lock (lockObj) { evaluatePromptLogic2(bwWrap); } }
         private void evaluatePromptLogic2(ThreadWrapper bwWrap)
         {
-            if (ThreadWrapper.cancelled(bwWrap) || !NORMETOList.NotNullOrEmpty(list)) return;
+            if (ThreadWrapper.cancelled(bwWrap) || !ValneVo.NotNullOrEmpty(list)) return;
             // Runs backwards so that RemoveAt does not shift prompts that have not been visited
             // yet.
             for (int i = list.Count - 1; i > -1; i--)
@@ -1112,10 +1112,10 @@ namespace normeto.libs
                 HL7Prompt prompt = list[i];
                 // A prompt that has sub-prompts is judged only through them. Its own logic is
                 // skipped, and it is removed once its sub-collection ends up empty.
-                if (prompt.subPromptColl != null && NORMETOList.NotNullOrEmpty(prompt.subPromptColl.list))
+                if (prompt.subPromptColl != null && ValneVo.NotNullOrEmpty(prompt.subPromptColl.list))
                 {
                     prompt.subPromptColl.evaluatePromptLogic(bwWrap);
-                    if (!NORMETOList.NotNullOrEmpty(prompt.subPromptColl.list)) NORMETOList.RemoveAt(list, i);
+                    if (!ValneVo.NotNullOrEmpty(prompt.subPromptColl.list)) ValneVo.RemoveAt(list, i);
                     continue;
                 }
                 // A prompt with no logic is always kept.
@@ -1126,7 +1126,7 @@ namespace normeto.libs
                 // result=true is kept; false with false is removed; a null on either side is
                 // removed.
                 if (prompt.complete.HasValue && prompt.logic.result.HasValue && (prompt.logic.result.Value || prompt.complete.Value)) continue;
-                NORMETOList.RemoveAt(list, i);
+                ValneVo.RemoveAt(list, i);
             }
         }
         
@@ -1159,8 +1159,8 @@ namespace normeto.libs
             {
                 // In Sync mode only the last file matching the identifier code is used.
                 List<File> found_obsList = NORMETOObjectListContainer_Base<File>.search_getAllMatching(file, subCont, File.CompareObservationIdentifierCode(), false);
-                if (NORMETOList.NotNullOrEmpty(found_obsList))
-                    obsFileList = new List<File>(new File[] { NORMETOList.getValueAtIndex(found_obsList, found_obsList.Count - 1) });
+                if (ValneVo.NotNullOrEmpty(found_obsList))
+                    obsFileList = new List<File>(new File[] { ValneVo.getValueAtIndex(found_obsList, found_obsList.Count - 1) });
             }
             File.ListContainer foundCont = new File.ListContainer(obsFileList);
             List<Observation> obsList = foundCont.getObjListOfType<Observation>();
@@ -1174,7 +1174,7 @@ namespace normeto.libs
         public void evaluatePromptValuesComplete(PatientWithInfo patWInfo, HL7Service hl7Service, ThreadWrapper bwWrap) { lock (lockObj) { evaluatePromptValuesComplete2(patWInfo, hl7Service, bwWrap); } }
         private void evaluatePromptValuesComplete2(PatientWithInfo patWInfo, HL7Service hl7Service, ThreadWrapper bwWrap)
         {
-            if (ThreadWrapper.cancelled(bwWrap) || !NORMETOList.NotNullOrEmpty(list)) return;
+            if (ThreadWrapper.cancelled(bwWrap) || !ValneVo.NotNullOrEmpty(list)) return;
             for (int i = list.Count - 1; i > -1; i--)
             {
                 if (ThreadWrapper.cancelled(bwWrap)) return;
@@ -1183,7 +1183,7 @@ namespace normeto.libs
                 {
                     if (!hl7Service.id.HasValue) return;
                     HL7PromptServiceWrapper wrapper = new HL7PromptServiceWrapper(hl7Service);
-                    HL7PromptServiceWrapper foundWrap = NORMETOList.SearchList_GetFirstMatching(wrapper, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
+                    HL7PromptServiceWrapper foundWrap = ValneVo.SearchList_GetFirstMatching(wrapper, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
                     if (foundWrap == null) continue;
                 }
                 prompt.subPromptColl.checkPrompts(patWInfo, hl7Service, bwWrap);
@@ -1269,7 +1269,7 @@ namespace normeto.libs
                             {
                                 // Any other patient-info field is complete when the value from
                                 // MedComp.getValues is a non-empty List<FieldWrapper>.
-                                prompt.complete = prompt.value != null && prompt.value is List<FieldWrapper> && NORMETOList.NotNullOrEmpty(((List<FieldWrapper>)prompt.value));
+                                prompt.complete = prompt.value != null && prompt.value is List<FieldWrapper> && ValneVo.NotNullOrEmpty(((List<FieldWrapper>)prompt.value));
                             }
                         }
                     } else if (prompt.subInfoType.Equals(HL7Prompt.SubInfoType.Medication))
@@ -1280,11 +1280,11 @@ namespace normeto.libs
                             // items that lack data. Complete therefore means the value is null or
                             // an empty list, the opposite of demographic prompts, where the value
                             // is the data itself.
-                            if (prompt.field.Equals(HL7Prompt.Field.MedicationRxNormCode) || prompt.field.Equals(HL7Prompt.Field.MedicationFormType)) prompt.complete = (prompt.value == null || (prompt.value is List<orderWrapper> && !NORMETOList.NotNullOrEmpty(((List<orderWrapper>)prompt.value))));
+                            if (prompt.field.Equals(HL7Prompt.Field.MedicationRxNormCode) || prompt.field.Equals(HL7Prompt.Field.MedicationFormType)) prompt.complete = (prompt.value == null || (prompt.value is List<orderWrapper> && !ValneVo.NotNullOrEmpty(((List<orderWrapper>)prompt.value))));
                         }
                         else if (prompt.infoLocation.Equals(Utilities.mwtype.EHRFILE))
                         {
-                            if (prompt.field.Equals(HL7Prompt.Field.MedicationFormType)) prompt.complete = (prompt.value == null || (prompt.value is List<orderWrapper> && !NORMETOList.NotNullOrEmpty(((List<orderWrapper>)prompt.value))));
+                            if (prompt.field.Equals(HL7Prompt.Field.MedicationFormType)) prompt.complete = (prompt.value == null || (prompt.value is List<orderWrapper> && !ValneVo.NotNullOrEmpty(((List<orderWrapper>)prompt.value))));
                         }
                     }
                     else if (prompt.subInfoType.Equals(HL7Prompt.SubInfoType.Diagnosis))
@@ -1293,14 +1293,14 @@ namespace normeto.libs
                         {
                             if (prompt.field.Equals(HL7Prompt.Field.Diag))
                             {
-                                prompt.complete = (prompt.value != null && prompt.value is List<problemWrapper> && NORMETOList.NotNullOrEmpty(((List<problemWrapper>)prompt.value)));
+                                prompt.complete = (prompt.value != null && prompt.value is List<problemWrapper> && ValneVo.NotNullOrEmpty(((List<problemWrapper>)prompt.value)));
                             }
                         } else if (prompt.infoLocation.Equals(Utilities.mwtype.DIAGNOSIS))
                         {
                             if (prompt.field.Equals(HL7Prompt.Field.DiagType))
-                                prompt.complete = (prompt.value == null || (prompt.value is List<problemWrapper> && !NORMETOList.NotNullOrEmpty(((List<problemWrapper>)prompt.value))));
+                                prompt.complete = (prompt.value == null || (prompt.value is List<problemWrapper> && !ValneVo.NotNullOrEmpty(((List<problemWrapper>)prompt.value))));
                             else if (prompt.field.Equals(HL7Prompt.Field.DiagSnomedCode))
-                                prompt.complete = (prompt.value == null || (prompt.value is List<problemWrapper> && !NORMETOList.NotNullOrEmpty(((List<problemWrapper>)prompt.value))));
+                                prompt.complete = (prompt.value == null || (prompt.value is List<problemWrapper> && !ValneVo.NotNullOrEmpty(((List<problemWrapper>)prompt.value))));
                         }
                     }
                     else if (prompt.subInfoType.Equals(HL7Prompt.SubInfoType.Allergy))
@@ -1308,7 +1308,7 @@ namespace normeto.libs
                         if (prompt.infoLocation.Equals(Utilities.mwtype.ALLERGIES))
                         {
                             if (prompt.field.Equals(HL7Prompt.Field.AllergySnomedCode))
-                                prompt.complete = (prompt.value == null || (prompt.value is List<drugallergyWrapper> && !NORMETOList.NotNullOrEmpty(((List<drugallergyWrapper>)prompt.value))));
+                                prompt.complete = (prompt.value == null || (prompt.value is List<drugallergyWrapper> && !ValneVo.NotNullOrEmpty(((List<drugallergyWrapper>)prompt.value))));
                         }
                     }
                     else if (prompt.subInfoType.Equals(HL7Prompt.SubInfoType.Observation))
@@ -1337,7 +1337,7 @@ namespace normeto.libs
         {
             // A value that is not a non-empty List<Observation> is incomplete. One observation
             // passing all checks is enough.
-            if (!(prompt.value != null && prompt.value is List<Observation>) || !(NORMETOList.NotNullOrEmpty(((List<Observation>)prompt.value)))) { prompt.complete = false; return false; }
+            if (!(prompt.value != null && prompt.value is List<Observation>) || !(ValneVo.NotNullOrEmpty(((List<Observation>)prompt.value)))) { prompt.complete = false; return false; }
 
             List<Observation> obsList = (List<Observation>)prompt.value;
             if (prompt.field.Equals(HL7Prompt.Field.ObsFacilityType))
@@ -1348,12 +1348,12 @@ namespace normeto.libs
                     if (obs.Identifier == null || obs.ObservationValue == null || !(obs.ValueType.Equals(Observation.Type.CWE)) || obs.ResultStatus.Equals(Convert.ToChar(0))) continue;
                     if (obs.ObservationValue.Cwe == null) continue;
                     if (string.IsNullOrEmpty(obs.Identifier.Identifier) || string.IsNullOrEmpty(obs.Identifier.Text) || string.IsNullOrEmpty(obs.Identifier.NameOfCodingSystem) || string.IsNullOrEmpty(obs.ObservationValue.Cwe.Identifier) || string.IsNullOrEmpty(obs.ObservationValue.Cwe.Text) || string.IsNullOrEmpty(obs.ObservationValue.Cwe.NameOfCodingSystem)) continue;
-                    SelectableItem obsItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("SS003"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                    SelectableItem obsItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("SS003"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                     if (obsItem == null) continue;
                     // The identifier code and coding system must both equal the entry found in the
                     // identifier code list.
                     if (!(obs.Identifier.Identifier.Equals(obsItem.Code) && obs.Identifier.NameOfCodingSystem.Equals(obsItem.CodingSystem))) continue;
-                    obsItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(obs.ObservationValue.Cwe.Identifier), SelectableItem.getFacilityTypeCodeSortedList(), SelectableItem.CompareCode());
+                    obsItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem(obs.ObservationValue.Cwe.Identifier), SelectableItem.getFacilityTypeCodeSortedList(), SelectableItem.CompareCode());
                     if (obsItem == null) continue;
                     // The coded value must be found in the facility type list, and its coding
                     // system must match that entry.
@@ -1369,10 +1369,10 @@ namespace normeto.libs
                     if (obs.Identifier == null || obs.ObservationValue == null || obs.Units == null || !(obs.ValueType.Equals(Observation.Type.NM)) || obs.ResultStatus.Equals(Convert.ToChar(0))) continue;
                     if (obs.ObservationValue.Nm == null) continue;
                     if (string.IsNullOrEmpty(obs.Identifier.Identifier) || string.IsNullOrEmpty(obs.Identifier.Text) || string.IsNullOrEmpty(obs.Identifier.NameOfCodingSystem) || string.IsNullOrEmpty(obs.Units.Identifier) || string.IsNullOrEmpty(obs.Units.Text)) continue;
-                    SelectableItem obsItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("21612-7"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                    SelectableItem obsItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("21612-7"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                     if (obsItem == null) continue;
                     if (!(obs.Identifier.Identifier.Equals(obsItem.Code) && obs.Identifier.NameOfCodingSystem.Equals(obsItem.CodingSystem))) continue;
-                    obsItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("a"), SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
+                    obsItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("a"), SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                     if (obsItem == null) continue;
                     // Units must match the looked-up entry on both code and text.
                     if (!(obs.Units.Identifier.Equals(obsItem.Code) && obs.Units.Text.Equals(obsItem.Text))) continue;
@@ -1388,7 +1388,7 @@ namespace normeto.libs
                     if (obs.ObservationValue.Cwe == null) continue;
                     // The chief complaint is carried in OriginalText, not in a coded value.
                     if ((string.IsNullOrEmpty(obs.Identifier.Identifier) || string.IsNullOrEmpty(obs.Identifier.Text) || string.IsNullOrEmpty(obs.Identifier.NameOfCodingSystem)) || string.IsNullOrEmpty(obs.ObservationValue.Cwe.OriginalText)) continue;
-                    SelectableItem obsItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("8661-1"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                    SelectableItem obsItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem("8661-1"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                     if (obsItem == null) continue;
                     if (!(obs.Identifier.Identifier.Equals(obsItem.Code) && obs.Identifier.NameOfCodingSystem.Equals(obsItem.CodingSystem))) continue;
                     prompt.complete = true;
@@ -1408,11 +1408,11 @@ namespace normeto.libs
         {
             if (ThreadWrapper.cancelled(bwWrap)) return false;
             // An empty collection counts as nothing missing.
-            if (!NORMETOList.NotNullOrEmpty(list)) return true;
+            if (!ValneVo.NotNullOrEmpty(list)) return true;
 
             // Pruning by date applies only to a top-level collection. patWInfo must be set here
             // because its nowDateTime is read.
-            if (parentPrompt == null && NORMETOList.NotNullOrEmpty(dateSortedList))
+            if (parentPrompt == null && ValneVo.NotNullOrEmpty(dateSortedList))
             {
                 foreach (DateTime date in dateSortedList)
                 {
@@ -1421,15 +1421,15 @@ namespace normeto.libs
                     if (DateTimeHelpers.CompareDate().Compare(date, patWInfo.nowDateTime) == 0) continue;
                     HL7Prompt searchPrompt = new HL7Prompt();
                     searchPrompt.date = date;
-                    List<HL7Prompt> foundList = NORMETOList.SearchList_GetAllMatching(searchPrompt, list, HL7Prompt.CompareDate());
-                    if (!NORMETOList.NotNullOrEmpty(foundList)) continue;
+                    List<HL7Prompt> foundList = ValneVo.SearchList_GetAllMatching(searchPrompt, list, HL7Prompt.CompareDate());
+                    if (!ValneVo.NotNullOrEmpty(foundList)) continue;
                     bool ready = false;
                     // ready becomes true when any prompt on the date is neither ignored nor
                     // complete. Example: two prompts on an earlier day, both complete, so ready
                     // stays false and both are removed below.
                     foreach (HL7Prompt prompt in foundList) { if (prompt.shouldIgnoreResult() || (prompt.complete.HasValue && prompt.complete.Value)) continue; ready = true; }
                     if (ready) continue;
-                    NORMETOList.RemoveAllMatching(searchPrompt, list, HL7Prompt.CompareDate());
+                    ValneVo.RemoveAllMatching(searchPrompt, list, HL7Prompt.CompareDate());
                 }
             }
 
@@ -1446,14 +1446,14 @@ namespace normeto.libs
                     if (hl7Service != null)
                     {
                         HL7PromptServiceWrapper wrapper = new HL7PromptServiceWrapper(hl7Service);
-                        HL7PromptServiceWrapper foundWrap = NORMETOList.SearchList_GetFirstMatching(wrapper, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
+                        HL7PromptServiceWrapper foundWrap = ValneVo.SearchList_GetFirstMatching(wrapper, prompt.serviceWrapList, HL7PromptServiceWrapper.CompareId());
                         // With a service given, this returns false at the first Missing prompt
                         // that the service needs for syncing. Prompts at lower indexes keep the
                         // status from an earlier pass.
                         if (foundWrap != null && !foundWrap.notRequiredForSyncing && !foundWrap.ignoreResult) return false;
                     } else
                     {
-                        if (NORMETOList.NotNullOrEmpty(prompt.serviceWrapList)) {
+                        if (ValneVo.NotNullOrEmpty(prompt.serviceWrapList)) {
                             foreach (HL7PromptServiceWrapper wrap in prompt.serviceWrapList) {
                                 if (ThreadWrapper.cancelled(bwWrap)) return false;
                                 // Without a service, every linked service that needs this prompt
@@ -1469,7 +1469,7 @@ namespace normeto.libs
                     prompt.infoStatus = HL7Prompt.InfoStatus.Set;
             }
 
-            if (NORMETOList.NotNullOrEmpty(list) && hl7Service == null)
+            if (ValneVo.NotNullOrEmpty(list) && hl7Service == null)
             {
                 foreach(HL7Prompt prompt in list)
                 {

@@ -205,7 +205,7 @@ namespace normeto.libs {
             tabControl1.TabPages.Clear();
         }
         public void enableControls(bool enable) {
-            if (NORMETOList.NotNullOrEmpty(tabPageWrapAcctidSortedList)) {
+            if (ValneVo.NotNullOrEmpty(tabPageWrapAcctidSortedList)) {
                 foreach (TabPageWrapper tabPageWrap in tabPageWrapAcctidSortedList) {
                     if (tabPageWrap.promptCtrl == null) continue;
 
@@ -217,7 +217,7 @@ namespace normeto.libs {
             if (promptBundle != null) {
                 lock (promptBundle.LockObj) {
                     // The count comes from the bundle's list, not from the tabs on screen.
-                    countNumberValueLbl.Text = NORMETOList.getCount(promptBundle.promptCollAcctidSortedList).ToString();
+                    countNumberValueLbl.Text = ValneVo.getCount(promptBundle.promptCollAcctidSortedList).ToString();
 
                     int countRemaining;
 
@@ -246,7 +246,7 @@ namespace normeto.libs {
             // Removing if promptColl not in bundle
             if (this.promptBundle != null) {
                 lock (this.promptBundle.LockObj) {
-                    if (NORMETOList.NotNullOrEmpty(tabPageWrapAcctidSortedList)) {
+                    if (ValneVo.NotNullOrEmpty(tabPageWrapAcctidSortedList)) {
                         int countList = tabPageWrapAcctidSortedList.Count;
                         int i = countList - 1;
 
@@ -255,7 +255,7 @@ namespace normeto.libs {
                         // are dropped.
                         while (i >= 0) {
                             TabPageWrapper tabPageWrap = tabPageWrapAcctidSortedList[i];
-                            HL7PromptCollection hl7PromptColl = NORMETOList.SearchList_GetFirstMatching(tabPageWrap.promptColl, promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
+                            HL7PromptCollection hl7PromptColl = ValneVo.SearchList_GetFirstMatching(tabPageWrap.promptColl, promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
 
                             if (hl7PromptColl != null) {
                                 i--;
@@ -283,11 +283,11 @@ namespace normeto.libs {
                     // getNewList instead of using the bundle object directly.
                     // This is because sometimes the bundle object changes while the user is still working with the form.
 
-                    hl7PromptCollList = NORMETOList.getNewList(promptBundle.promptCollAcctidSortedList);
+                    hl7PromptCollList = ValneVo.getNewList(promptBundle.promptCollAcctidSortedList);
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(hl7PromptCollList)) {
+            if (ValneVo.NotNullOrEmpty(hl7PromptCollList)) {
                 int countList = hl7PromptCollList.Count;
 
                 // Walking the snapshot from last to first gives the last acctid tab number 1. With
@@ -297,7 +297,7 @@ namespace normeto.libs {
                     TabPageWrapper tabPageWrap = new TabPageWrapper(null, null, null, hl7PromptColl);
                     // An acctid that already has a wrapper reuses its tab and control, so a
                     // refresh does not rebuild them. Only new acctids get a new tab.
-                    TabPageWrapper tabPageWrapList = NORMETOList.SearchList_GetFirstMatching(tabPageWrap, tabPageWrapAcctidSortedList, TabPageWrapper.CompareAcctid());
+                    TabPageWrapper tabPageWrapList = ValneVo.SearchList_GetFirstMatching(tabPageWrap, tabPageWrapAcctidSortedList, TabPageWrapper.CompareAcctid());
                     TabPage tabPage = null;
                     hl7_promptCtrl promptCtrl = null;
 
@@ -323,7 +323,7 @@ namespace normeto.libs {
                         // removePromptCollCtrl.
                         promptCtrl.tabPageWrap = tabPageWrapList;
 
-                        NORMETOList.InsertIntoSortedList(ref this.tabPageWrapAcctidSortedList, tabPageWrapList, TabPageWrapper.CompareAcctid());
+                        ValneVo.InsertIntoSortedList(ref this.tabPageWrapAcctidSortedList, tabPageWrapList, TabPageWrapper.CompareAcctid());
                     }
                     else {
                         tabPage = tabPageWrapList.tabPage;
@@ -337,14 +337,14 @@ namespace normeto.libs {
             }
 
             // Reloading
-            if (NORMETOList.NotNullOrEmpty(tabPageWrapAcctidSortedList)) {
+            if (ValneVo.NotNullOrEmpty(tabPageWrapAcctidSortedList)) {
                 foreach (TabPageWrapper tabPageWrap in tabPageWrapAcctidSortedList) {
                     if (tabPageWrap.promptCtrl == null) continue;
                     tabPageWrap.promptCtrl.reload();
                 }
             }
 
-            return NORMETOList.NotNullOrEmpty(tabPageWrapAcctidSortedList);
+            return ValneVo.NotNullOrEmpty(tabPageWrapAcctidSortedList);
         }
         /// <summary>
         /// Removes the patient by acctid from both this form's list and the bundle, then updates
@@ -359,10 +359,10 @@ namespace normeto.libs {
                 if (tabPageWrapAcctidSortedList != null) {
                     lock (tabPageWrapAcctidSortedList) {
                         int? index = null;
-                        TabPageWrapper tabPageWrap = NORMETOList.SearchList_GetFirstMatching(new TabPageWrapper(promptCtrl.promptColl), tabPageWrapAcctidSortedList, TabPageWrapper.CompareAcctid(), false, ref index);
+                        TabPageWrapper tabPageWrap = ValneVo.SearchList_GetFirstMatching(new TabPageWrapper(promptCtrl.promptColl), tabPageWrapAcctidSortedList, TabPageWrapper.CompareAcctid(), false, ref index);
 
                         if (tabPageWrap != null && index.HasValue) {
-                            NORMETOList.RemoveAt(tabPageWrapAcctidSortedList, index);
+                            ValneVo.RemoveAt(tabPageWrapAcctidSortedList, index);
                             tabControl1.TabPages.Remove(tabPageWrap.tabPage);
                         }
                     }
@@ -372,10 +372,10 @@ namespace normeto.libs {
                 if (promptBundle != null) {
                     lock (promptBundle.LockObj) {
                         int? index = null;
-                        HL7PromptCollection hl7PromptColl = NORMETOList.SearchList_GetFirstMatching(promptCtrl.promptColl, promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid(), false, ref index);
+                        HL7PromptCollection hl7PromptColl = ValneVo.SearchList_GetFirstMatching(promptCtrl.promptColl, promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid(), false, ref index);
 
                         if (hl7PromptColl != null && index.HasValue) {
-                            NORMETOList.RemoveAt(promptBundle.promptCollAcctidSortedList, index);
+                            ValneVo.RemoveAt(promptBundle.promptCollAcctidSortedList, index);
                         }
                     }
                 }
@@ -386,7 +386,7 @@ namespace normeto.libs {
 
                 // Close goes through FormClosing, so for HIE the last removal hides the form and
                 // starts the sync.
-                if (!NORMETOList.NotNullOrEmpty(this.tabPageWrapAcctidSortedList)) Close();
+                if (!ValneVo.NotNullOrEmpty(this.tabPageWrapAcctidSortedList)) Close();
             }
         }
 

@@ -39,7 +39,7 @@ namespace normeto.libs
         /// </summary>
         public static String printListOf(List<HL7PromptServiceWrapper> list)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) { return String.Empty; }
+            if (!ValneVo.NotNullOrEmpty(list)) { return String.Empty; }
             StringBuilder sb = new StringBuilder();
             bool delimit = false;
             for (int i = 0; i < list.Count; i++)
@@ -60,7 +60,7 @@ namespace normeto.libs
         /// </summary>
         public static bool hideForList(List<HL7PromptServiceWrapper> list)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) { return false; }
+            if (!ValneVo.NotNullOrEmpty(list)) { return false; }
             foreach (HL7PromptServiceWrapper psw in list)
             {
                 if (!psw.hide) { return false; }
@@ -73,7 +73,7 @@ namespace normeto.libs
         /// </summary>
         public static bool hideIfCompleteForList(List<HL7PromptServiceWrapper> list)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) { return false; }
+            if (!ValneVo.NotNullOrEmpty(list)) { return false; }
             foreach (HL7PromptServiceWrapper psw in list)
             {
                 if (!psw.hideIfComplete) { return false; }
@@ -86,7 +86,7 @@ namespace normeto.libs
         /// </summary>
         public static bool ignoreResultForList(List<HL7PromptServiceWrapper> list)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) { return false; }
+            if (!ValneVo.NotNullOrEmpty(list)) { return false; }
             foreach (HL7PromptServiceWrapper psw in list)
             {
                 if (!psw.ignoreResult) { return false; }

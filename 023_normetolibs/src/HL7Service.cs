@@ -54,17 +54,17 @@ namespace normeto.libs {
 						service.hieSystem.Hie = HIESystem.HIE.KentuckyHIE;
                         // Each insert keeps the list ordered by CompareHie, so the order of these
                         // blocks does not decide the final order.
-                        NORMETOList.InsertIntoSortedList(ref hl7ServiceHieSetList, service, CompareHie());
+                        ValneVo.InsertIntoSortedList(ref hl7ServiceHieSetList, service, CompareHie());
 
                         service = new HL7Service();
                         service.hieSystem = new MyHealthMessageSystem();
                         service.hieSystem.Hie = HIESystem.HIE.MyHealthOklahoma;
-                        NORMETOList.InsertIntoSortedList(ref hl7ServiceHieSetList, service, CompareHie());
+                        ValneVo.InsertIntoSortedList(ref hl7ServiceHieSetList, service, CompareHie());
 
                         service = new HL7Service();
                         service.hieSystem = new OneHealthPortMessageSystem();
                         service.hieSystem.Hie = HIESystem.HIE.OneHealthPortWashingtonState;
-                        NORMETOList.InsertIntoSortedList(ref hl7ServiceHieSetList, service, CompareHie());
+                        ValneVo.InsertIntoSortedList(ref hl7ServiceHieSetList, service, CompareHie());
                         
                         hl7ServiceHieSetList_isInit = true;
                     }
@@ -113,10 +113,10 @@ namespace normeto.libs {
             if (colColl != null && colColl.disableAutoColumn) return;
             if (colColl == null) colColl = new SqlColumnCollection();
 
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), 21, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Name), 12, SqlColumn.DataType.String));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Active), 15, SqlColumn.DataType.Bool));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.TransmissionType), 13, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), 21, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Name), 12, SqlColumn.DataType.String));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Active), 15, SqlColumn.DataType.Bool));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.TransmissionType), 13, SqlColumn.DataType.Int32));
         }
 
         /// <summary>
@@ -128,10 +128,10 @@ namespace normeto.libs {
             if (queryCondColl == null) queryCondColl = new SqlQueryConditionCollection();
 
             if ((sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-                if (hieType != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !hieType.Equals(Original.hieType))) queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), (int)hieType, 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-                if (!string.IsNullOrEmpty(name) && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !name.Equals(Original.name))) queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Name), name, 12, SqlColumn.DataType.String, SqlQueryCondition.ConjunctionOperator.And));
-                if (modeType != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !modeType.Equals(Original.modeType))) queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.TransmissionType), modeType, 13, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-                if (active != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !active.Equals(Original.active))) queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Active), active, 15, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
+                if (hieType != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !hieType.Equals(Original.hieType))) queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), (int)hieType, 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                if (!string.IsNullOrEmpty(name) && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !name.Equals(Original.name))) queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Name), name, 12, SqlColumn.DataType.String, SqlQueryCondition.ConjunctionOperator.And));
+                if (modeType != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !modeType.Equals(Original.modeType))) queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.TransmissionType), modeType, 13, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                if (active != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !active.Equals(Original.active))) queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Active), active, 15, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
             }
 
             return true;
@@ -161,7 +161,7 @@ namespace normeto.libs {
             keys[0] = hieIntColumn;
             dt.PrimaryKey = keys;
 
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 foreach (HL7Service service in list) {
                     DataRow row = dt.NewRow();
                     if (service.tableIndex != null) row["tableIndex"] = service.tableIndex.Value;
@@ -170,7 +170,7 @@ namespace normeto.libs {
                     if (service.hieSystem != null) {
 						if (service.hieSystem.Hie != null) {
                             row["hieInt"] = (int)service.hieSystem.Hie.Value;
-                            row["hieName"] = NORMETOEnum.GetEnumDescription(service.hieSystem.Hie);
+                            row["hieName"] = MeldeVo.GetEnumDescription(service.hieSystem.Hie);
                         }
 
                         row["hie"] = service.hieSystem.Hie;                        
@@ -197,7 +197,7 @@ namespace normeto.libs {
 
 
         public static void correctList(List<HL7Service> list) {
-            if (!NORMETOList.NotNullOrEmpty(list)) return;
+            if (!ValneVo.NotNullOrEmpty(list)) return;
             foreach (HL7Service service in list) service.correct();
         }
 
@@ -226,7 +226,7 @@ namespace normeto.libs {
         public static List<string> getDataRetrievalNameExclusiveList(HL7PromptCollection.Mode mode, List<HL7Service> list) {
             List<string> result = null;
 
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 foreach (HL7Service service in list) {
                     // The resolved system is stored on the service, so later calls skip the
                     // lookup.
@@ -238,7 +238,7 @@ namespace normeto.libs {
                     List<string> dataRetrievalNameList = null;
                     if (mode == HL7PromptCollection.Mode.User) dataRetrievalNameList = service.hieSystem.getPrompt_PatientWithInfo_DataRetrievalNameList_Exclusive_Prompting();
                     else dataRetrievalNameList = service.hieSystem.getPrompt_PatientWithInfo_DataRetrievalNameList_Exclusive_Syncing();
-                    NORMETOList.InsertListIntoSortedList(ref result, dataRetrievalNameList, NORMETOString.CompareNormal());
+                    ValneVo.InsertListIntoSortedList(ref result, dataRetrievalNameList, NORMETOString.CompareNormal());
                 }
             }
 

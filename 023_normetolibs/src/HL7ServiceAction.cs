@@ -104,29 +104,29 @@ namespace normeto.libs
 
             // Each field uses the same number here as in getSubColumnNamesAndValues (for example
             // PatientAcctid 4, Data1 36). Keep the two in step.
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid), 4, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), 5, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), 21, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorActionType), 32, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityId), 23, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), 24, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityId), 29, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), 30, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), 17, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 18, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Complete), 19, SqlColumn.DataType.Bool));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataTypeVersionNumber), 33, SqlColumn.DataType.Int32));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataInvalid), 34, SqlColumn.DataType.Bool));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid), 4, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), 5, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), 21, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorActionType), 32, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityId), 23, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), 24, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityId), 29, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), 30, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), 17, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 18, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Complete), 19, SqlColumn.DataType.Bool));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataTypeVersionNumber), 33, SqlColumn.DataType.Int32));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataInvalid), 34, SqlColumn.DataType.Bool));
 
             // This column is read only from the local database.
             if (dbLoc.Equals(RensaFen.DatabaseLocation.local))
-                colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool));
+                colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool));
 
             // The payload columns are read only on request.
             if (data)
             {
-                colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1Zipped), 38, SqlColumn.DataType.Bool));
-                colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1), 36, SqlColumn.DataType.LongBlob));
+                colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1Zipped), 38, SqlColumn.DataType.Bool));
+                colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1), 36, SqlColumn.DataType.LongBlob));
             }
         }
 
@@ -148,38 +148,38 @@ namespace normeto.libs
                 // only if it differs from the baseline. The || stops before Original is
                 // dereferenced when Original is null.
                 if (patientAcctid != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !patientAcctid.Equals(Original.patientAcctid)))
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid), patientAcctid, 4, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid), patientAcctid, 4, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
                 if (providerEmpid != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !providerEmpid.Equals(Original.providerEmpid)))
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), providerEmpid, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), providerEmpid, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
                 // hieType is cast to int to fit the Int32 column.
                 if (hieType != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !hieType.Equals(Original.hieType)))
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), (int)hieType, 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), (int)hieType, 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
                 if (ralnedorActionType != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !ralnedorActionType.Equals(Original.ralnedorActionType)))
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorActionType), ralnedorActionType, 32, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorActionType), ralnedorActionType, 32, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
                 // A ralnedorItemId of zero or less counts as absent.
                 if (ralnedorItemId != null && ralnedorItemId.Value > 0 && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !ralnedorItemId.Equals(Original.ralnedorItemId)))
                 {
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), ralnedorItemId.Value, 17, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId), ralnedorItemId.Value, 17, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
                     // A missing or zero table index matches rows where the column is NULL or 0, so
                     // both stored forms are found.
                     if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (ralnedorItemTableIndex == null || ralnedorItemTableIndex.Value.Equals(0)))
                     {
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 1, 0 }));
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 1, 1 }));
                     }
                     else
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), ralnedorItemTableIndex, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), ralnedorItemTableIndex, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                 }
 
                 if (complete != null && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !complete.Equals(Original.complete)))
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Complete), complete.Value, 19, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Complete), complete.Value, 19, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
             }
 
             // Entity ids, version, invalid flag and payloads are written on insert and update but
@@ -189,42 +189,42 @@ namespace normeto.libs
                 // A serviceEntityId of zero or less counts as absent and is not written.
                 if (serviceEntityId != null && serviceEntityId.Value > 0 && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !serviceEntityId.Equals(Original.serviceEntityId)))
                 {
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityId), serviceEntityId.Value, 23, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityId), serviceEntityId.Value, 23, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
 
                     if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (serviceEntityTableIndex == null || serviceEntityTableIndex.Value.Equals(0)))
                     {
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), null, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), null, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 1, 0 }));
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), 0, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), 0, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 1, 1 }));
                     }
                     else
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), serviceEntityTableIndex, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ServiceEntityTableIndex), serviceEntityTableIndex, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                 }
 
                 // An actionEntityId of zero or less counts as absent and is not written.
                 if (actionEntityId != null && actionEntityId.Value > 0 && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !actionEntityId.Equals(Original.actionEntityId)))
                 {
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityId), actionEntityId.Value, 29, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityId), actionEntityId.Value, 29, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
 
                     if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (actionEntityTableIndex == null || actionEntityTableIndex.Value.Equals(0)))
                     {
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), null, 30, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), null, 30, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 2, 0 }));
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), 0, 30, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), 0, 30, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or),
                             SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 2, 1 }));
                     }
                     else
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), actionEntityTableIndex, 30, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ActionEntityTableIndex), actionEntityTableIndex, 30, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                 }
 
                 // Unlike the nullable fields, this field has no null check, so an insert always
                 // writes it.
                 if (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !dataTypeVersionNumber.Equals(Original.dataTypeVersionNumber))
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataTypeVersionNumber), dataTypeVersionNumber, 33, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataTypeVersionNumber), dataTypeVersionNumber, 33, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
                 if (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !dataInvalid.Equals(Original.dataInvalid))
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataInvalid), dataInvalid, 34, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.DataInvalid), dataInvalid, 34, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
 
                 if (data)
                 {
@@ -237,16 +237,16 @@ namespace normeto.libs
                     {
                         // The flag is written together with the blob so a reader knows to unzip
                         // it.
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1Zipped), data1Zipped, 38, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1Zipped), data1Zipped, 38, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
                         data1Buf = CNIGZip.Zip(data1Str);
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1), data1Buf, 36, SqlColumn.DataType.LongBlob, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data1), data1Buf, 36, SqlColumn.DataType.LongBlob, SqlQueryCondition.ConjunctionOperator.And));
                     }
 
                     // data2 is stored uncompressed. A null or empty data2Str is never written.
                     if (!string.IsNullOrEmpty(data2Str) && (!(sqlActionType.Equals(SqlHandler.SqlActionType.Update) && Original != null) || !data2Str.Equals(Original.data2Str)))
                     {
                         data1Buf = NORMETOAdmin.StrToByteArray(data2Str);
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data2), data1Buf, 37, SqlColumn.DataType.LongBlob, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Data2), data1Buf, 37, SqlColumn.DataType.LongBlob, SqlQueryCondition.ConjunctionOperator.And));
                     }
                 }
             }

@@ -115,11 +115,11 @@ namespace normeto.libs
 
             // The numbers passed here are the same ones used for the matching conditions in
             // getSubColumnNamesAndValues. Keep each pair in step.
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceEntityId), 23, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), 24, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityId), 25, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 26, SqlColumn.DataType.Int64));
-            colColl.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceUniqueId), 16, SqlColumn.DataType.String));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.ServiceEntityId), 23, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), 24, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityId), 25, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 26, SqlColumn.DataType.Int64));
+            colColl.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.ServiceUniqueId), 16, SqlColumn.DataType.String));
 
             return;
         }
@@ -143,16 +143,16 @@ namespace normeto.libs
                     throw new Exception();
                 else if (shouldAddThisCondition)
                 {
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceEntityId), serviceEntityId.Value, 23, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ServiceEntityId), serviceEntityId.Value, 23, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                     // A Select with a null or 0 table index becomes two OR'd alternatives, column
                     // null or column 0, so rows stored either way both match.
                     if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (!serviceEntityTableIndex.HasValue || serviceEntityTableIndex.Value.Equals(0)))
                     {
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), null, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), 0, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), null, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), 0, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
                     }
                     else
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), serviceEntityTableIndex, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ServiceEntityTableIndex), serviceEntityTableIndex, 24, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                 }
 
                 shouldAddThisCondition = (patientEntityId.HasValue && !(patientEntityId.Value < 1)) ? true : false;
@@ -162,14 +162,14 @@ namespace normeto.libs
                     throw new Exception();
                 else if (shouldAddThisCondition)
                 {
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityId), patientEntityId.Value, 25, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityId), patientEntityId.Value, 25, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                     if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (!patientEntityTableIndex.HasValue || patientEntityTableIndex.Value.Equals(0)))
                     {
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), null, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 0 });
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 0, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 1 });
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), null, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 0 });
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), 0, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 2, 1 });
                     }
                     else
-                        queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), patientEntityTableIndex, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+                        queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.PatientEntityTableIndex), patientEntityTableIndex, 26, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
                 }
 
                 shouldAddThisCondition = true;
@@ -178,7 +178,7 @@ namespace normeto.libs
                 if (string.IsNullOrEmpty(this.serviceUniqueId))
                     shouldAddThisCondition = false;
                 if (shouldAddThisCondition)
-                    queryCondColl.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(SqlTableFields.ServiceUniqueId), this.serviceUniqueId, 16, SqlColumn.DataType.String), SqlQueryCondition.ConjunctionOperator.And, null);
+                    queryCondColl.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.ServiceUniqueId), this.serviceUniqueId, 16, SqlColumn.DataType.String), SqlQueryCondition.ConjunctionOperator.And, null);
             }
 
             return true;

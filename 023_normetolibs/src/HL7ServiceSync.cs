@@ -129,7 +129,7 @@ namespace normeto.libs
         {
           // A caller-supplied collection replaces the bundle's entry with the same acctid, so
           // later lookups by acctid, as in createOutput, find this one.
-          NORMETOList.ReplaceMatching(ref syncWrap.promptBundle.promptCollAcctidSortedList, promptColl, HL7PromptCollection.CompareAcctid());
+          ValneVo.ReplaceMatching(ref syncWrap.promptBundle.promptCollAcctidSortedList, promptColl, HL7PromptCollection.CompareAcctid());
         }
       }
       else
@@ -138,7 +138,7 @@ namespace normeto.libs
         {
           var pCallCrit = new HL7PromptCollection(){ acctid = patAcctid };
           // The bundle list is kept sorted by acctid; reads and writes of it happen under LockObj.
-          promptColl = NORMETOList.SearchList_GetFirstMatching(pCallCrit, syncWrap.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
+          promptColl = ValneVo.SearchList_GetFirstMatching(pCallCrit, syncWrap.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
         }
       }
 
@@ -149,7 +149,7 @@ namespace normeto.libs
         promptColl = new HL7PromptCollection(syncWrap.promptBundle, null, HL7Sync.Hl7DataParameters_lockObj, HL7Sync.Hl7DataParameters, patAcctid, syncWrap.mcDateList, serviceHieSortedActiveList_lockObj, serviceHieSortedActiveList);
         lock (syncWrap.promptBundle.LockObj)
         {
-          NORMETOList.InsertIntoSortedList(ref syncWrap.promptBundle.promptCollAcctidSortedList, promptColl, HL7PromptCollection.CompareAcctid());
+          ValneVo.InsertIntoSortedList(ref syncWrap.promptBundle.promptCollAcctidSortedList, promptColl, HL7PromptCollection.CompareAcctid());
         }
       }
       else
@@ -161,7 +161,7 @@ namespace normeto.libs
 
           lock (promptColl.serviceHieSortedList_lockObj)
           {
-            if (NORMETOList.NotNullOrEmpty(serviceList) == true)
+            if (ValneVo.NotNullOrEmpty(serviceList) == true)
             {
               // Walks backwards because inactive services are removed from serviceList in place.
               // serviceList is the container's targetSList, so a service dropped here stays
@@ -171,16 +171,16 @@ namespace normeto.libs
                 HL7Service currS = serviceList[idx];
 
                 //remove currS from promptColl.serviceHieSortedList only if it matches the SAME hie type
-                NORMETOList.RemoveAllMatching(currS, promptColl.serviceHieSortedList, HL7Service.CompareHie());
+                ValneVo.RemoveAllMatching(currS, promptColl.serviceHieSortedList, HL7Service.CompareHie());
 
                 //remove overwritten or inactive Services prior to updating versions
                 if (!currS.active.HasValue || currS.active.Value == false)
                 {
-                  NORMETOList.RemoveAt(serviceList, idx);
+                  ValneVo.RemoveAt(serviceList, idx);
                 }
                 else
                 {
-                  NORMETOList.InsertIntoSortedList(ref promptColl.serviceHieSortedList, currS, HL7Service.CompareHie());
+                  ValneVo.InsertIntoSortedList(ref promptColl.serviceHieSortedList, currS, HL7Service.CompareHie());
                   // Only services that pass through here get shouldSync set; the write loop below
                   // skips any service whose flag is false.
                   currS.shouldSync = true;
@@ -213,7 +213,7 @@ namespace normeto.libs
       bool pat_isTest = (promptColl != null && promptColl.patWInfo != null && promptColl.patWInfo.pat != null && promptColl.patWInfo.pat.isTestPatient == true);
       // Goes on only for a non-test patient, dontSync off and at least one service; the empty
       // block falls through to the writes below.
-      if (pat_isTest == false && syncWrap.dontSync == false && NORMETOList.NotNullOrEmpty(serviceList) == true)
+      if (pat_isTest == false && syncWrap.dontSync == false && ValneVo.NotNullOrEmpty(serviceList) == true)
       {
       }
       else
@@ -266,7 +266,7 @@ namespace normeto.libs
         List<HL7ServiceAction> saList = null;
         NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.DatabaseLocation.Office, true, true, null, saCritRalnedorAction, false, out saList);
         HL7ServiceAction currSA = null;
-        if (NORMETOList.NotNullOrEmpty(saList) == true)
+        if (ValneVo.NotNullOrEmpty(saList) == true)
         {
           // Only the first existing row is reused, so repeated changes update one row per patient,
           // item, action type and HIE instead of adding more.
@@ -300,8 +300,8 @@ namespace normeto.libs
         if (syncWrap.setMedRecComplete == true)
         {
           currSA.setMedRecComplete = true;
-          usc.setColumn(new SqlQueryCondition(new SqlColumnValue(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, true)));
-          isc.setColumn(new SqlQueryCondition(new SqlColumnValue(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, true)));
+          usc.setColumn(new SqlQueryCondition(new SqlColumnValue(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, true)));
+          isc.setColumn(new SqlQueryCondition(new SqlColumnValue(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, true)));
         }
 
         if (saExists == false)
@@ -341,31 +341,31 @@ namespace normeto.libs
         {
           SqlColumnCollection scList = new SqlColumnCollection();
           scList.disableAutoColumn = true;
-          scList.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Id), 0, SqlColumn.DataType.Int64));
+          scList.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Id), 0, SqlColumn.DataType.Int64));
           SqlQueryConditionCollection cList = new SqlQueryConditionCollection();
           cList.disableAutoColumn = true;
-          cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), (int)currSA.entityType.Value, 14, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-          if (currSA.patientAcctid != null)  cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid),  currSA.patientAcctid,  4, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), (int)currSA.entityType.Value, 14, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          if (currSA.patientAcctid != null)  cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid),  currSA.patientAcctid,  4, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
           if (currSA.ralnedorItemId != null)
           {
-            cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId),        ralnedorItemId.Value, 17, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+            cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemId),        ralnedorItemId.Value, 17, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
             // With no table index, a stored null and a stored 0 both match; the two conditions
             // form one OR group joined to the rest with AND.
             if (currSA.ralnedorItemTableIndex == null || currSA.ralnedorItemTableIndex.Value.Equals(0L))
             {//Okay to only use id
-              cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
-              cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
+              cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), null, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 0 });
+              cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex), 0, 18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.Or), SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 1, 1 });
             }
             else
             {//only use table index
-              cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex),      currSA.ralnedorItemTableIndex,  18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
+              cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorItemTableIndex),      currSA.ralnedorItemTableIndex,  18, SqlColumn.DataType.Int64, SqlQueryCondition.ConjunctionOperator.And));
             }
           }
-          if (currSA.ralnedorActionType != null)          cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorActionType),        currSA.ralnedorActionType,      32, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-          if (currSA.createdDate != null)            cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.CreatedDate),           currSA.createdDate.Value,   8, SqlColumn.DataType.DateTime,SqlQueryCondition.ConjunctionOperator.And));
-          if (string.IsNullOrEmpty(currSA.creatingComputerName) == false)  cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.CreatingComputerName),  currSA.creatingComputerName, 7, SqlColumn.DataType.String, SqlQueryCondition.ConjunctionOperator.And));
-          if (currSA.creatingRalnedorEmpid != null)       cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.CreatingRalnedorEmpid),      currSA.creatingRalnedorEmpid.Value,    6, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-          if (currSA.hieType != null)                cList.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType),             (int)currSA.hieType.Value,  21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          if (currSA.ralnedorActionType != null)          cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.RalnedorActionType),        currSA.ralnedorActionType,      32, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          if (currSA.createdDate != null)            cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.CreatedDate),           currSA.createdDate.Value,   8, SqlColumn.DataType.DateTime,SqlQueryCondition.ConjunctionOperator.And));
+          if (string.IsNullOrEmpty(currSA.creatingComputerName) == false)  cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.CreatingComputerName),  currSA.creatingComputerName, 7, SqlColumn.DataType.String, SqlQueryCondition.ConjunctionOperator.And));
+          if (currSA.creatingRalnedorEmpid != null)       cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.CreatingRalnedorEmpid),      currSA.creatingRalnedorEmpid.Value,    6, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          if (currSA.hieType != null)                cList.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType),             (int)currSA.hieType.Value,  21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
           List<HL7ServiceAction> saList2 = null;
           // A true result is taken to mean at least one row came back; the first row's id is used.
@@ -387,7 +387,7 @@ namespace normeto.libs
         }
 
         // Callers read syncWrap.saList to see which rows this call queued.
-        NORMETOList.Add(ref syncWrap.saList, currSA);
+        ValneVo.Add(ref syncWrap.saList, currSA);
 
       }//foreach (currS)...
 
@@ -404,7 +404,7 @@ namespace normeto.libs
       // Forces an incomplete row for every target service, with none of the filtering
       // syncPatientOrItem applies: no active, shouldSync, test-patient or MIPS checks. Does
       // nothing for an empty HIE list or a negative account.
-      if (NORMETOList.NotNullOrEmpty(hieSystemList) == false || patAcctid < 0) return;
+      if (ValneVo.NotNullOrEmpty(hieSystemList) == false || patAcctid < 0) return;
       // Container and timestamp are ref parameters, so a caller looping over patients builds the
       // service list once and stamps every row with the same time.
       if (syncPatientOrItem_dataCont == null) syncPatientOrItem_dataCont = new SyncPatientOrItem_DataContainer(true, hieSystemList);
@@ -434,7 +434,7 @@ namespace normeto.libs
           return;
         }
         HL7ServiceAction currSA = null;
-        if (NORMETOList.NotNullOrEmpty(saList) == true)
+        if (ValneVo.NotNullOrEmpty(saList) == true)
         {
           currSA = saList[0];
         }
@@ -582,7 +582,7 @@ namespace normeto.libs
       // of sync.
       if (RensaFen.getAppInfo().ApplicationProp.Equals(RensaFen.Application.HL7_Sync)) hieSystemList = HIESystem.RetrieveResponseHubModeHieSystemsList;
 
-      if (NORMETOList.NotNullOrEmpty(hieSystemList) == false) return;
+      if (ValneVo.NotNullOrEmpty(hieSystemList) == false) return;
       foreach (HIESystem hieSystem in hieSystemList)
       {
         if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
@@ -664,7 +664,7 @@ namespace normeto.libs
         }
         HL7Service.correctList(sList);
 
-        s = NORMETOList.getValueAtIndex(sList, 0);
+        s = ValneVo.getValueAtIndex(sList, 0);
       }
 
       HL7ServiceWrapper sWrap = new HL7ServiceWrapper();
@@ -796,13 +796,13 @@ namespace normeto.libs
               return;
             }
 
-            NORMETOList.Sort(ref sList, HL7BaseEntity.CompareTableIndexAndId());
+            ValneVo.Sort(ref sList, HL7BaseEntity.CompareTableIndexAndId());
             HL7Service.correctList(sList);
             foreach (HL7Service currS in sList)
               HIESystem.getSystemForHL7Service(currS, out currS.hieSystem);
 
-            hieSortedActiveList = NORMETOList.getNewList(sList);
-            NORMETOList.Sort(ref hieSortedActiveList, HL7Service.CompareHie());
+            hieSortedActiveList = ValneVo.getNewList(sList);
+            ValneVo.Sort(ref hieSortedActiveList, HL7Service.CompareHie());
 
             foreach (HL7Service currS in sList)
             {
@@ -811,12 +811,12 @@ namespace normeto.libs
               // Services without a resolved system count as non-hub.
               if (currS.hieSystem == null || currS.hieSystem.AlwaysUpload == false)
               {
-                NORMETOList.InsertIntoSortedList(ref relatedServices_sorted_nonHub, currS, HL7BaseEntity.CompareTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref relatedServices_sorted_nonHub, currS, HL7BaseEntity.CompareTableIndexAndId());
                 continue;
               }
               else
               {
-                NORMETOList.InsertIntoSortedList(ref relatedServices_sorted_hub, currS, HL7BaseEntity.CompareTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref relatedServices_sorted_hub, currS, HL7BaseEntity.CompareTableIndexAndId());
               }
             }
           }//--------------
@@ -875,7 +875,7 @@ namespace normeto.libs
             NORMETOLog.printToLog("syncAll - retrieving incomplete ServiceActions (end)");
             saCrit = new HL7ServiceAction();
 
-            NORMETOList.Sort(ref saList, HL7BaseEntity.CompareRalnedorTableIndexAndId());
+            ValneVo.Sort(ref saList, HL7BaseEntity.CompareRalnedorTableIndexAndId());
 
 
             // Only logs how many rows came from each table index, counting a null index under 0;
@@ -886,25 +886,25 @@ namespace normeto.libs
               if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
               long _tableIndexCopy = 0;
               if (_sa.tableIndex != null) _tableIndexCopy = _sa.tableIndex.Value;
-              NORMETOList.InsertIntoSortedList(ref _tableIndexList, _tableIndexCopy, NORMETOLong.CompareNormal(),-1);
+              ValneVo.InsertIntoSortedList(ref _tableIndexList, _tableIndexCopy, NORMETOLong.CompareNormal(),-1);
             }
-            if(NORMETOList.NotNullOrEmpty(_tableIndexList))
+            if(ValneVo.NotNullOrEmpty(_tableIndexList))
             {
               foreach(long tableIndex in _tableIndexList)
               {
                 if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
 
                 saCrit.tableIndex = tableIndex;
-                List<HL7ServiceAction> _saList2 = NORMETOList.SearchList_GetAllMatching(saCrit, saList, HL7BaseEntity.CompareTableIndex());
+                List<HL7ServiceAction> _saList2 = ValneVo.SearchList_GetAllMatching(saCrit, saList, HL7BaseEntity.CompareTableIndex());
 
-                NORMETOLog.printToLog("syncAll - incomplete ServiceActions from table " + tableIndex + ", count: " + NORMETOList.getCount(_saList2));
+                NORMETOLog.printToLog("syncAll - incomplete ServiceActions from table " + tableIndex + ", count: " + ValneVo.getCount(_saList2));
               }
             }
             
 
 
             //arrange together mutliple ServiceActions that relate to the same Services (narrow scope of patients to check)
-            if (NORMETOList.NotNullOrEmpty(saList) == true)
+            if (ValneVo.NotNullOrEmpty(saList) == true)
             {
               // Rows that carry an HIE type are grouped by garteLixId and HIE type; rows without
               // one are grouped by the service entity they point to. Each distinct criterion
@@ -917,12 +917,12 @@ namespace normeto.libs
                   HL7Service s = new HL7Service();
                   s.garteLixId = currSA.garteLixId;
                   s.hieType     = currSA.hieType;
-                  NORMETOList.InsertIntoSortedList(ref recentS_sorted2_service_sorted, s, HL7BaseEntity.CompareGarteLixIdAndHieType());
+                  ValneVo.InsertIntoSortedList(ref recentS_sorted2_service_sorted, s, HL7BaseEntity.CompareGarteLixIdAndHieType());
                 }
                 else if (currSA.serviceEntityId != null)
                 {
                   HL7Service s = new HL7Service(currSA.serviceEntityTableIndex, currSA.serviceEntityId);
-                  NORMETOList.InsertIntoSortedList(ref recentS_sorted3_nonHub, s, HL7BaseEntity.CompareTableIndexAndId());
+                  ValneVo.InsertIntoSortedList(ref recentS_sorted3_nonHub, s, HL7BaseEntity.CompareTableIndexAndId());
                 }
               }
             }
@@ -932,14 +932,14 @@ namespace normeto.libs
 
             NORMETOLog.printToLog("syncAll - retrieving ServiceActions that aren't uploaded");
 
-            if (NORMETOList.NotNullOrEmpty(relatedServices_sorted_hub) == true)
+            if (ValneVo.NotNullOrEmpty(relatedServices_sorted_hub) == true)
             {
               foreach (HL7Service currS in relatedServices_sorted_hub)
               {
                 if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
                 // The 100-row cap is shared across all hub services; each query asks only for the
                 // room left. Example: 37 rows already gathered, so the next query's limit is 63.
-                if (NORMETOList.getCount(saList) >= syncNotUploaded_max_serviceAction_queryLimit)
+                if (ValneVo.getCount(saList) >= syncNotUploaded_max_serviceAction_queryLimit)
                 {
                   break;
                 }
@@ -955,18 +955,18 @@ namespace normeto.libs
 
                 List<HL7ServiceAction> saList_running = null;
                 SqlQueryConditionCollection objSC = new SqlQueryConditionCollection();
-                objSC.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), currSHieType, 21, SqlColumn.DataType.Int32));
-                objSC.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.UploadComplete), false, 20, SqlColumn.DataType.Bool));
-                if (NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.getAppInfo().DbLoc, true, false, syncNotUploaded_max_serviceAction_queryLimit - NORMETOList.getCount(saList), null, null, objSC, true, out saList_running) == true)
+                objSC.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), currSHieType, 21, SqlColumn.DataType.Int32));
+                objSC.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.UploadComplete), false, 20, SqlColumn.DataType.Bool));
+                if (NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.getAppInfo().DbLoc, true, false, syncNotUploaded_max_serviceAction_queryLimit - ValneVo.getCount(saList), null, null, objSC, true, out saList_running) == true)
                 {
-                  NORMETOList.InsertListIntoSortedList(ref saList, saList_running, HL7BaseEntity.CompareTableIndexAndId(), false);
-                  NORMETOList.InsertListIntoSortedList(ref saList2, saList_running, HL7BaseEntity.CompareTableIndexAndId(), false);
+                  ValneVo.InsertListIntoSortedList(ref saList, saList_running, HL7BaseEntity.CompareTableIndexAndId(), false);
+                  ValneVo.InsertListIntoSortedList(ref saList2, saList_running, HL7BaseEntity.CompareTableIndexAndId(), false);
                 }
               }
             }
 
             //services that aren't hub get picked up based on day
-            if (NORMETOList.NotNullOrEmpty(relatedServices_sorted_nonHub) == true && NORMETOList.getCount(saList) < syncNotUploaded_max_serviceAction_queryLimit)
+            if (ValneVo.NotNullOrEmpty(relatedServices_sorted_nonHub) == true && ValneVo.getCount(saList) < syncNotUploaded_max_serviceAction_queryLimit)
             {
               // Non-hub services upload only rows last modified before the start of yesterday.
               // Example: on day D at 14:00 the cutoff is D-1 at 00:00, so a row touched at 23:00
@@ -977,7 +977,7 @@ namespace normeto.libs
               foreach (HL7Service currS in relatedServices_sorted_nonHub)
               {
                 if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
-                if (NORMETOList.getCount(saList) >= syncNotUploaded_max_serviceAction_queryLimit)
+                if (ValneVo.getCount(saList) >= syncNotUploaded_max_serviceAction_queryLimit)
                 {
                   break;
                 }
@@ -991,17 +991,17 @@ namespace normeto.libs
 
                 List<HL7ServiceAction> saList_running = null;
                 SqlQueryConditionCollection objSC = new SqlQueryConditionCollection();
-                objSC.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), currSHieType, 21, SqlColumn.DataType.Int32));
-                objSC.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.UploadComplete), false, 20, SqlColumn.DataType.Bool));
+                objSC.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), currSHieType, 21, SqlColumn.DataType.Int32));
+                objSC.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.UploadComplete), false, 20, SqlColumn.DataType.Bool));
                 // Always-sync or debug drops the age limit, so non-hub rows are picked up as soon
                 // as they exist.
                 if (IniSettings.GetIniValue<bool>(IniSettings.Settings.HL7_Upload_AlwaysSync) == false && RensaFen.getAppInfo().Hl7SyncDebug == false)
                 {
                   objSC.setColumn(new SqlQueryCondition(new SqlColumnValue(new SqlColumn("last_modified_date", SqlColumn.DataType.DateTime), lastModifiedCutoff), SqlQueryCondition.Operator.LessThan));
                 }
-                if (NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.getAppInfo().DbLoc, true, false, syncNotUploaded_max_serviceAction_queryLimit - NORMETOList.getCount(saList), null, null, objSC, true, out saList_running) == true)
+                if (NORMETOAdmin.Admin.hl7ServiceActionSelect(RensaFen.getAppInfo().DbLoc, true, false, syncNotUploaded_max_serviceAction_queryLimit - ValneVo.getCount(saList), null, null, objSC, true, out saList_running) == true)
                 {
-                  NORMETOList.InsertListIntoSortedList(ref saList, saList_running, HL7BaseEntity.CompareTableIndexAndId(), false);
+                  ValneVo.InsertListIntoSortedList(ref saList, saList_running, HL7BaseEntity.CompareTableIndexAndId(), false);
                 }
               }
             }
@@ -1011,7 +1011,7 @@ namespace normeto.libs
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
 
           //if no pending messages to send out
-          if (NORMETOList.NotNullOrEmpty(saList) == false)
+          if (ValneVo.NotNullOrEmpty(saList) == false)
           {
             if (mode.Equals(Mode.SyncIncomplete))
             {
@@ -1042,8 +1042,8 @@ namespace normeto.libs
           }
 
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
-          List<HL7ServiceAction> currSA_tableIndexList = NORMETOList.getNewList(saList);
-          NORMETOList.Sort(ref currSA_tableIndexList, HL7BaseEntity.CompareServiceEntityTableIndexAndId());
+          List<HL7ServiceAction> currSA_tableIndexList = ValneVo.getNewList(saList);
+          ValneVo.Sort(ref currSA_tableIndexList, HL7BaseEntity.CompareServiceEntityTableIndexAndId());
 
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
           syncWrap.wsTime = NORMETOClock.getNow();
@@ -1054,7 +1054,7 @@ namespace normeto.libs
           List<HL7Action> aList_incomplete_item = null;
 
           //get incomplete Actions
-          if (NORMETOList.NotNullOrEmpty(saList))
+          if (ValneVo.NotNullOrEmpty(saList))
           {
             NORMETOLog.printToLog("syncAll - retrieving unique Actions");
 
@@ -1082,15 +1082,15 @@ namespace normeto.libs
               HL7Action aCrit = new HL7Action(currSA.actionEntityTableIndex, currSA.actionEntityId);
               // Each distinct Action is looked up once; every row pointing at it is attached to
               // the same criterion object.
-              HL7Action currSEA = NORMETOList.SearchList_GetFirstMatching(aCrit, currSEA_tableIndexList, HL7BaseEntity.CompareTableIndexAndId());
-              if(currSEA == null) NORMETOList.InsertIntoSortedList(ref currSEA_tableIndexList, aCrit, HL7BaseEntity.CompareTableIndexAndId());
+              HL7Action currSEA = ValneVo.SearchList_GetFirstMatching(aCrit, currSEA_tableIndexList, HL7BaseEntity.CompareTableIndexAndId());
+              if(currSEA == null) ValneVo.InsertIntoSortedList(ref currSEA_tableIndexList, aCrit, HL7BaseEntity.CompareTableIndexAndId());
               else aCrit = currSEA;
-              NORMETOList.InsertIntoSortedList(ref aCrit.saList, currSA, HL7BaseEntity.CompareActionEntityTableIndex());
+              ValneVo.InsertIntoSortedList(ref aCrit.saList, currSA, HL7BaseEntity.CompareActionEntityTableIndex());
 
 
             }
 
-            if (NORMETOList.NotNullOrEmpty(currSEA_tableIndexList))
+            if (ValneVo.NotNullOrEmpty(currSEA_tableIndexList))
             {
               foreach (HL7Action currSEA in currSEA_tableIndexList)
               {
@@ -1106,10 +1106,10 @@ namespace normeto.libs
 
                 // aList is an instance field; the three lists hold the same Actions in different
                 // sort orders for the lookups below.
-                NORMETOList.InsertIntoSortedList(ref aList, tList[0], HL7BaseEntity.CompareTableIndexAndId());
-                NORMETOList.InsertIntoSortedList(ref aList_incomplete, tList[0], HL7BaseEntity.CompareTableIndexAndId());
-                NORMETOList.InsertIntoSortedList(ref aList_incomplete_pat, tList[0], HL7BaseEntity.ComparePatientEntityTableIndexAndId());
-                NORMETOList.InsertIntoSortedList(ref aList_incomplete_item, tList[0], HL7BaseEntity.CompareItemEntityTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref aList, tList[0], HL7BaseEntity.CompareTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref aList_incomplete, tList[0], HL7BaseEntity.CompareTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref aList_incomplete_pat, tList[0], HL7BaseEntity.ComparePatientEntityTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref aList_incomplete_item, tList[0], HL7BaseEntity.CompareItemEntityTableIndexAndId());
 
               }
             }
@@ -1119,7 +1119,7 @@ namespace normeto.libs
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
 
           //get incomplete patients
-          if (NORMETOList.NotNullOrEmpty(aList_incomplete))
+          if (ValneVo.NotNullOrEmpty(aList_incomplete))
           {
             NORMETOLog.printToLog("syncAll - retrieving unique Patients");
 
@@ -1127,7 +1127,7 @@ namespace normeto.libs
             {
               if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
 
-              if (NORMETOList.NotNullOrEmpty(currA.saList) == false)
+              if (ValneVo.NotNullOrEmpty(currA.saList) == false)
               {
                 NORMETOLog.printToLog("Action(id:" + currA.id + ").saList is empty, continuing", Color.DarkRed);
                 continue;
@@ -1158,11 +1158,11 @@ namespace normeto.libs
                 HL7Action aCrit = new HL7Action();
                 aCrit.patientEntityTableIndex = patList[0].tableIndex;
                 aCrit.patientEntityId = patList[0].id;
-                aList2 = NORMETOList.SearchList_GetAllMatching(aCrit, aList_incomplete_pat, HL7BaseEntity.ComparePatientEntityTableIndexAndId());
+                aList2 = ValneVo.SearchList_GetAllMatching(aCrit, aList_incomplete_pat, HL7BaseEntity.ComparePatientEntityTableIndexAndId());
               }
               else if (currA.itemEntityId != null)
               {
-                if (NORMETOList.NotNullOrEmpty(aList2) == false)
+                if (ValneVo.NotNullOrEmpty(aList2) == false)
                 {
                   HL7Patient pCrit = new HL7Patient();
                   pCrit.tableIndex = currA.itemEntityTableIndex;
@@ -1176,13 +1176,13 @@ namespace normeto.libs
                   HL7Action aCrit = new HL7Action();
                   aCrit.itemEntityTableIndex = patList[0].tableIndex;
                   aCrit.itemEntityId = patList[0].id;
-                  aList2 = NORMETOList.SearchList_GetAllMatching(aCrit, aList_incomplete_item, HL7BaseEntity.CompareItemEntityTableIndexAndId());
+                  aList2 = ValneVo.SearchList_GetAllMatching(aCrit, aList_incomplete_item, HL7BaseEntity.CompareItemEntityTableIndexAndId());
                 }
               }
 
 
 
-              if (NORMETOList.NotNullOrEmpty(aList2) == false)
+              if (ValneVo.NotNullOrEmpty(aList2) == false)
               {
                 NORMETOLog.printToLog("syncAll - pAList is empty, continuing", Color.Red);
                 continue;
@@ -1191,7 +1191,7 @@ namespace normeto.libs
               // Each patient carries every incomplete Action found for it.
               patList[0].aList = aList2;
 
-              NORMETOList.InsertIntoSortedList(ref pList, patList[0], HL7BaseEntity.CompareTableIndexAndId());
+              ValneVo.InsertIntoSortedList(ref pList, patList[0], HL7BaseEntity.CompareTableIndexAndId());
             }
 
 
@@ -1200,14 +1200,14 @@ namespace normeto.libs
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
 
           //get recent ServicePatient links
-          if (NORMETOList.NotNullOrEmpty(pList))
+          if (ValneVo.NotNullOrEmpty(pList))
           {
             NORMETOLog.printToLog("syncAll - retrieving unique ServicePatients");
 
             foreach (HL7Patient currP in pList)
             {
               if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
-              if (NORMETOList.NotNullOrEmpty(currP.aList) == false)
+              if (ValneVo.NotNullOrEmpty(currP.aList) == false)
               {
                 NORMETOLog.printToLog("syncAll - currP.aList is empty, continuing", Color.DarkRed);
                 continue;
@@ -1219,7 +1219,7 @@ namespace normeto.libs
               {
                 if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
 
-                if (NORMETOList.NotNullOrEmpty(currA.saList) == false)
+                if (ValneVo.NotNullOrEmpty(currA.saList) == false)
                 {
                   continue;
                 }
@@ -1233,11 +1233,11 @@ namespace normeto.libs
                     continue;
                   }
                   HL7Service s = new HL7Service(currSA.serviceEntityTableIndex, currSA.serviceEntityId);
-                  NORMETOList.InsertIntoSortedList(ref criteriaServiceList2, s, HL7BaseEntity.CompareTableIndexAndId());
+                  ValneVo.InsertIntoSortedList(ref criteriaServiceList2, s, HL7BaseEntity.CompareTableIndexAndId());
                 }
               }
 
-              if (NORMETOList.NotNullOrEmpty(criteriaServiceList2) == false)
+              if (ValneVo.NotNullOrEmpty(criteriaServiceList2) == false)
               {
                 NORMETOLog.printToLog("syncAll - criteriaServiceList2 is empty, continuing", Color.DarkRed);
                 continue;
@@ -1260,7 +1260,7 @@ namespace normeto.libs
                   continue;
                 }
                 // The query limit is 1, so one link per service and patient is kept.
-                NORMETOList.InsertIntoSortedList(ref spList, recentSP_sorted[0], HL7BaseEntity.CompareTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref spList, recentSP_sorted[0], HL7BaseEntity.CompareTableIndexAndId());
               }
             }
 
@@ -1269,11 +1269,11 @@ namespace normeto.libs
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
 
           //get Services
-          if (mode.Equals(Mode.SyncIncomplete) && (NORMETOList.NotNullOrEmpty(recentS_sorted2_service_sorted) || NORMETOList.NotNullOrEmpty(recentS_sorted3_nonHub)))
+          if (mode.Equals(Mode.SyncIncomplete) && (ValneVo.NotNullOrEmpty(recentS_sorted2_service_sorted) || ValneVo.NotNullOrEmpty(recentS_sorted3_nonHub)))
           {
             NORMETOLog.printToLog("syncAll - retrieving Services");
 
-            if (NORMETOList.NotNullOrEmpty(recentS_sorted2_service_sorted))
+            if (ValneVo.NotNullOrEmpty(recentS_sorted2_service_sorted))
             {
               foreach (HL7Service criteriaService in recentS_sorted2_service_sorted)
               {
@@ -1284,10 +1284,10 @@ namespace normeto.libs
                   NORMETOLog.printToLog("syncAll - failed to find service for criteriaService, continuing", Color.DarkRed);
                   continue;
                 }
-                NORMETOList.InsertIntoSortedList(ref sList, service_list[0], HL7BaseEntity.CompareTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref sList, service_list[0], HL7BaseEntity.CompareTableIndexAndId());
               }
             }
-            if (NORMETOList.NotNullOrEmpty(recentS_sorted3_nonHub))
+            if (ValneVo.NotNullOrEmpty(recentS_sorted3_nonHub))
             {
               foreach (HL7Service criteriaService in recentS_sorted3_nonHub)
               {
@@ -1298,11 +1298,11 @@ namespace normeto.libs
                   NORMETOLog.printToLog("syncAll - failed to find service for criteriaService, continuing", Color.DarkRed);
                   continue;
                 }
-                NORMETOList.InsertIntoSortedList(ref sList, service_list[0], HL7BaseEntity.CompareTableIndexAndId());
+                ValneVo.InsertIntoSortedList(ref sList, service_list[0], HL7BaseEntity.CompareTableIndexAndId());
               }
             }
 
-            if (NORMETOList.NotNullOrEmpty(sList))
+            if (ValneVo.NotNullOrEmpty(sList))
             {
               HL7Service.correctList(sList);
               foreach (HL7Service currS in sList)
@@ -1315,8 +1315,8 @@ namespace normeto.libs
               if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
               {
 
-                hieSortedActiveList = NORMETOList.getNewList(sList);
-                NORMETOList.Sort(ref hieSortedActiveList, HL7Service.CompareHie());
+                hieSortedActiveList = ValneVo.getNewList(sList);
+                ValneVo.Sort(ref hieSortedActiveList, HL7Service.CompareHie());
 
               }
             }
@@ -1327,7 +1327,7 @@ namespace normeto.libs
           if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
           // With no services there is nothing to send; the call ends rather than moving to the
           // next batch.
-          if (NORMETOList.NotNullOrEmpty(sList) == false)
+          if (ValneVo.NotNullOrEmpty(sList) == false)
           {
             NORMETOLog.printToLog("syncAll - sList is empty, stopping", Color.DarkRed);
             return;
@@ -1365,7 +1365,7 @@ namespace normeto.libs
           bool shouldDeleteFromSACollectionLoop = false;
           // Walks backwards because rows that cannot be resolved are deleted from the database and
           // removed from saList in place.
-          for (int saIdx = NORMETOList.getCount(saList) - 1; saIdx >= 0; saIdx--)
+          for (int saIdx = ValneVo.getCount(saList) - 1; saIdx >= 0; saIdx--)
           {
             if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return;
             HL7ServiceAction currSA = saList[saIdx];
@@ -1379,7 +1379,7 @@ namespace normeto.libs
               HL7Service sCrit = new HL7Service();
               sCrit.id = currSA.serviceEntityId;
               sCrit.tableIndex = currSA.serviceEntityTableIndex;
-              HL7Service s = NORMETOList.SearchList_GetFirstMatching(sCrit, sList, HL7BaseEntity.CompareTableIndexAndId());
+              HL7Service s = ValneVo.SearchList_GetFirstMatching(sCrit, sList, HL7BaseEntity.CompareTableIndexAndId());
 
               if(s!=null)
               {
@@ -1393,7 +1393,7 @@ namespace normeto.libs
                 //This ServiceAction relates to a service not found in the database - it is logged, deleted and dropped
                 NORMETOLog.printToLog("syncAll - " + currSA.print() + " - ERROR: can't find matching service", Color.DarkRed);
                 NORMETOAdmin.Admin.hl7EntityDelete(currSA.dbLoc.Value, currSA);
-                NORMETOList.RemoveAt(saList, saIdx);
+                ValneVo.RemoveAt(saList, saIdx);
                 shouldDeleteFromSACollectionLoop = true;
                 continue;
               }
@@ -1408,7 +1408,7 @@ namespace normeto.libs
               HL7Action aCrit = new HL7Action();
               aCrit.id = currSA.actionEntityId;
               aCrit.tableIndex = currSA.actionEntityTableIndex;
-              HL7Action a = NORMETOList.SearchList_GetFirstMatching(aCrit, aList, HL7BaseEntity.CompareTableIndexAndId());
+              HL7Action a = ValneVo.SearchList_GetFirstMatching(aCrit, aList, HL7BaseEntity.CompareTableIndexAndId());
               if (a != null)
               {
                 currSA.ralnedorActionType = a.ralnedorActionType;
@@ -1422,7 +1422,7 @@ namespace normeto.libs
                   HL7Patient pCrit = new HL7Patient();
                   pCrit.id = a.patientEntityId;
                   pCrit.tableIndex = a.patientEntityTableIndex;
-                  HL7Patient p = NORMETOList.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId());
+                  HL7Patient p = ValneVo.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId());
                   if (p != null)
                   {
                     // The patient's ralnedorItemId is what becomes the row's patientAcctid.
@@ -1436,7 +1436,7 @@ namespace normeto.libs
                   HL7Patient pCrit = new HL7Patient();
                   pCrit.id = a.itemEntityId;
                   pCrit.tableIndex = a.itemEntityTableIndex;
-                  HL7Patient p = NORMETOList.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId());
+                  HL7Patient p = ValneVo.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId());
                   if (p != null)
                   {
                     currSA.patientAcctid = p.ralnedorItemId;
@@ -1449,7 +1449,7 @@ namespace normeto.libs
                 {
                   NORMETOLog.printToLog("syncAll - " + currSA.print() + " - ERROR: currSA.patientAcctid is null after looking", Color.DarkRed);
                   NORMETOAdmin.Admin.hl7EntityDelete(currSA.dbLoc.Value, currSA);
-                  NORMETOList.RemoveAt(saList, saIdx);
+                  ValneVo.RemoveAt(saList, saIdx);
                   shouldDeleteFromSACollectionLoop = true;
                   continue;
                 }
@@ -1459,7 +1459,7 @@ namespace normeto.libs
                 //This ServiceAction relates to an action not found in the database - it is logged, deleted and dropped
                 NORMETOLog.printToLog("syncAll - " + currSA.print() + " - ERROR: can't find matching action", Color.DarkRed);
                 NORMETOAdmin.Admin.hl7EntityDelete(currSA.dbLoc.Value, currSA);
-                NORMETOList.RemoveAt(saList, saIdx);
+                ValneVo.RemoveAt(saList, saIdx);
                 shouldDeleteFromSACollectionLoop = true;
                 continue;
               }
@@ -1481,7 +1481,7 @@ namespace normeto.libs
               HL7PromptCollection promptColl = null;
               lock (syncWrap.promptBundle.LockObj)
               {
-                promptColl = NORMETOList.SearchList_GetFirstMatching(promptCollCrit, syncWrap.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
+                promptColl = ValneVo.SearchList_GetFirstMatching(promptCollCrit, syncWrap.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
               }
               if (promptColl == null)
               {//promptColl not found
@@ -1491,7 +1491,7 @@ namespace normeto.libs
                 };
                 lock (syncWrap.promptBundle.LockObj)
                 {
-                  NORMETOList.InsertIntoSortedList(ref syncWrap.promptBundle.promptCollAcctidSortedList, promptColl_ranKnown, HL7PromptCollection.CompareAcctid());
+                  ValneVo.InsertIntoSortedList(ref syncWrap.promptBundle.promptCollAcctidSortedList, promptColl_ranKnown, HL7PromptCollection.CompareAcctid());
                   // getPrompts runs while holding the bundle lock, so other threads wait on the
                   // bundle for the whole prompt load.
                   promptColl_ranKnown.getPrompts(appDataCont, syncWrap.threadWrap);
@@ -1503,7 +1503,7 @@ namespace normeto.libs
 
           // When every row of the batch was deleted, the loop goes on to the next batch instead of
           // ending; the deleted rows are not read again.
-          if (NORMETOList.NotNullOrEmpty(saList) == false)
+          if (ValneVo.NotNullOrEmpty(saList) == false)
           {
             if (shouldDeleteFromSACollectionLoop)
             {
@@ -1514,10 +1514,10 @@ namespace normeto.libs
           }
           else
           {
-            List<HL7ServiceAction> saList_csp_s_sorted = NORMETOList.getNewList(saList);
-            NORMETOList.Sort(ref saList_csp_s_sorted, HL7BaseEntity.CompareGarteLixIdAndServiceId());
-            List<HL7ServiceAction> saList_csp_hie_sorted = NORMETOList.getNewList(saList);
-            NORMETOList.Sort(ref saList_csp_hie_sorted, HL7BaseEntity.CompareGarteLixIdAndHieType());
+            List<HL7ServiceAction> saList_csp_s_sorted = ValneVo.getNewList(saList);
+            ValneVo.Sort(ref saList_csp_s_sorted, HL7BaseEntity.CompareGarteLixIdAndServiceId());
+            List<HL7ServiceAction> saList_csp_hie_sorted = ValneVo.getNewList(saList);
+            ValneVo.Sort(ref saList_csp_hie_sorted, HL7BaseEntity.CompareGarteLixIdAndHieType());
 
             foreach (HL7ServiceWrapper currSWrap in sWrapList)
             {
@@ -1533,19 +1533,19 @@ namespace normeto.libs
 
                 // A service collects both the rows that name it by entity id and the rows that
                 // name its HIE type.
-                NORMETOList.InsertListIntoSortedList(ref currSWrap.saList, NORMETOList.SearchList_GetAllMatching(saCrit, saList_csp_s_sorted, HL7BaseEntity.CompareGarteLixIdAndServiceId()), HL7BaseEntity.CompareTableIndexAndId(), false);
+                ValneVo.InsertListIntoSortedList(ref currSWrap.saList, ValneVo.SearchList_GetAllMatching(saCrit, saList_csp_s_sorted, HL7BaseEntity.CompareGarteLixIdAndServiceId()), HL7BaseEntity.CompareTableIndexAndId(), false);
 
 
                 saCrit = new HL7ServiceAction();
                 saCrit.garteLixId = (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web))?currSWrap.s.garteLixId:null;
                 saCrit.hieType = currSWrap.s.hieSystem.Hie;
 
-                NORMETOList.InsertListIntoSortedList(ref currSWrap.saList, NORMETOList.SearchList_GetAllMatching(saCrit, saList_csp_hie_sorted, HL7BaseEntity.CompareGarteLixIdAndHieType()), HL7BaseEntity.CompareTableIndexAndId(), false);
+                ValneVo.InsertListIntoSortedList(ref currSWrap.saList, ValneVo.SearchList_GetAllMatching(saCrit, saList_csp_hie_sorted, HL7BaseEntity.CompareGarteLixIdAndHieType()), HL7BaseEntity.CompareTableIndexAndId(), false);
 
                 // An empty service is skipped only in the send-to-self cases (local on office, hub
                 // on web); otherwise syncService still runs, so an Upload pass still writes the
                 // service row to the web database.
-                if (NORMETOList.NotNullOrEmpty(currSWrap.saList) == false && ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Local)) || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Hub))))
+                if (ValneVo.NotNullOrEmpty(currSWrap.saList) == false && ((RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Local)) || (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Web) && currSWrap.s.modeType.Equals(HL7BaseEntity.HIETransmissionMode.Hub))))
                 {
                   NORMETOLog.printToLog("syncService - saList is empty");
                   continue;
@@ -1618,7 +1618,7 @@ namespace normeto.libs
       aCrit.tableIndex = sa.actionEntityTableIndex;
       aCrit.id = sa.actionEntityId;
       int? currAIdx = null;
-      HL7Action _a = NORMETOList.SearchList_GetFirstMatching(aCrit, aList, HL7BaseEntity.CompareTableIndexAndId(), false, ref currAIdx);
+      HL7Action _a = ValneVo.SearchList_GetFirstMatching(aCrit, aList, HL7BaseEntity.CompareTableIndexAndId(), false, ref currAIdx);
 
       HL7Patient _p = null;
       if (_a != null)
@@ -1627,7 +1627,7 @@ namespace normeto.libs
         pCrit.tableIndex = _a.itemEntityTableIndex;
         pCrit.id = _a.itemEntityId;
         int? currPIdx = null;
-        _p = NORMETOList.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId(), false, ref currPIdx);
+        _p = ValneVo.SearchList_GetFirstMatching(pCrit, pList, HL7BaseEntity.CompareTableIndexAndId(), false, ref currPIdx);
 
         if (_p == null)
         {
@@ -1639,14 +1639,14 @@ namespace normeto.libs
       if (_p != null)
       {
         List<HL7ServicePatient> spList_csp_p_sorted = null;
-        if (NORMETOList.NotNullOrEmpty(spList)) spList_csp_p_sorted = new List<HL7ServicePatient>(spList);
-        NORMETOList.Sort(ref spList_csp_p_sorted, HL7BaseEntity.ComparePatientEntityTableIndexAndId());
+        if (ValneVo.NotNullOrEmpty(spList)) spList_csp_p_sorted = new List<HL7ServicePatient>(spList);
+        ValneVo.Sort(ref spList_csp_p_sorted, HL7BaseEntity.ComparePatientEntityTableIndexAndId());
 
         HL7ServicePatient spCrit = new HL7ServicePatient();
         spCrit.patientEntityTableIndex = _p.tableIndex;
         spCrit.patientEntityId = _p.id;
         int? currSPIdx = null;
-        HL7ServicePatient sp = NORMETOList.SearchList_GetFirstMatching(spCrit, spList_csp_p_sorted, HL7BaseEntity.ComparePatientEntityTableIndexAndId(), false, ref currSPIdx);
+        HL7ServicePatient sp = ValneVo.SearchList_GetFirstMatching(spCrit, spList_csp_p_sorted, HL7BaseEntity.ComparePatientEntityTableIndexAndId(), false, ref currSPIdx);
       }
 
       _saWrap.saList = new List<HL7ServiceAction>() { sa };
@@ -1744,7 +1744,7 @@ namespace normeto.libs
       {
         if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return false;
 
-        if (NORMETOList.NotNullOrEmpty(sWrap.saList) == false)
+        if (ValneVo.NotNullOrEmpty(sWrap.saList) == false)
         {
           errSB = new StringBuilder();
           errSB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("sWrap.saList is null or empty, hl7_service (").Append(sWrap.s.print()).Append(")");
@@ -1873,7 +1873,7 @@ namespace normeto.libs
         NORMETOLog.printToLog("syncService2 - all ServiceActionsWrappers have run", Color.DarkGreen);
 
 
-        if (NORMETOList.NotNullOrEmpty(saWrapList))
+        if (ValneVo.NotNullOrEmpty(saWrapList))
         {
           NORMETOLog.printToLog("syncService2 - updating ServiceActions");
           int saWarn_counter = 0;
@@ -1883,7 +1883,7 @@ namespace normeto.libs
           foreach (HL7ServiceActionWrapper currSAWrap in saWrapList)
           {
             if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return false;
-            if (NORMETOList.NotNullOrEmpty(currSAWrap.saList) == false) continue;
+            if (ValneVo.NotNullOrEmpty(currSAWrap.saList) == false) continue;
             foreach (HL7ServiceAction currSA in currSAWrap.saList)
             {
               if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return false;
@@ -1947,8 +1947,8 @@ namespace normeto.libs
                 if (RensaFen.getAppInfo().DbLoc.Equals(RensaFen.DatabaseLocation.Office))
                 {
                   currSA.setMedRecComplete = false;
-                  usc.setColumn(new SqlQueryCondition(new SqlColumnValue(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, false)));
-                  isc.setColumn(new SqlQueryCondition(new SqlColumnValue(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, false)));
+                  usc.setColumn(new SqlQueryCondition(new SqlColumnValue(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, false)));
+                  isc.setColumn(new SqlQueryCondition(new SqlColumnValue(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.SetMedRecComplete), 22, SqlColumn.DataType.Bool, false)));
                 }
 
                 bool saWasCorrectlyChanged = false;
@@ -2002,7 +2002,7 @@ namespace normeto.libs
           if (sNoSubError_counter > 0) NORMETOLog.printToLog("syncService2 - ServiceAction->Submission insert failure count: " + sNoSubError_counter, Color.DarkRed);
           if (iError_counter > 0) NORMETOLog.printToLog("syncService2 - ServiceAction update failure count: " + iError_counter, Color.DarkRed);
           NORMETOLog.printToLog("syncService2 - ServiceAction update and Submission insert success count: " + iIncomplete_counter, iIncomplete_counter > 0 ? Color.DarkGreen : Color.DarkRed);
-        }//------if (NORMETOList.NotNullOrEmpty(saWrapList)...)------
+        }//------if (ValneVo.NotNullOrEmpty(saWrapList)...)------
 
       }
       catch (System.InvalidOperationException e)
@@ -2078,9 +2078,9 @@ namespace normeto.libs
       SqlQueryConditionCollection isc = null;
 
       csc.disableAutoColumn = true;
-      csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.GarteLixId   ), newS.garteLixId.Value , 3 , SqlColumn.DataType.Int32 , SqlQueryCondition.ConjunctionOperator.And));
-      csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType       ), (int)newS.hieType.Value , 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-      csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType    ), (int)newS.entityType.Value , 14, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+      csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.GarteLixId   ), newS.garteLixId.Value , 3 , SqlColumn.DataType.Int32 , SqlQueryCondition.ConjunctionOperator.And));
+      csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType       ), (int)newS.hieType.Value , 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+      csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType    ), (int)newS.entityType.Value , 14, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
 
       // The update targets the web row with the lowest id for this garteLixId, HIE type and entity
       // type; only when that update returns false is a new row inserted, so repeated uploads keep
@@ -2104,7 +2104,7 @@ namespace normeto.libs
       //iterate through each SA
       if (ThreadWrapper.cancelled(syncWrap.threadWrap)) return false;
       NORMETOLog.printToLog("Sync ServiceActions to Ws (start)");
-      if (NORMETOList.NotNullOrEmpty(sWrap.saList))
+      if (ValneVo.NotNullOrEmpty(sWrap.saList))
       {
         for (int i = 0; i < sWrap.saList.Count; i++)
         {
@@ -2143,19 +2143,19 @@ namespace normeto.libs
           csc = new SqlQueryConditionCollection();
 
           csc.disableAutoColumn = true;
-          csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.GarteLixId), saNew.garteLixId.Value, 3, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-          csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), (int)saNew.hieType.Value, 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-          csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), (int)saNew.entityType.Value, 14, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
-          csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid), saNew.patientAcctid, 4, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.GarteLixId), saNew.garteLixId.Value, 3, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.HieType), (int)saNew.hieType.Value, 21, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), (int)saNew.entityType.Value, 14, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+          csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.PatientAcctid), saNew.patientAcctid, 4, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
           // With no provider, only web rows with a null provider match; with one, a null or equal
           // provider matches, so an upload that has a provider can fill in a provider-less row.
           if (saNew.providerEmpid == null)
-            csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), null, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
+            csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), null, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.And));
           else
           {
-            csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), null, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.Or)
+            csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), null, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.Or)
               , SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 0, 0 });
-            csc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), saNew.providerEmpid.Value, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.Or)
+            csc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.ProviderEmpid), saNew.providerEmpid.Value, 5, SqlColumn.DataType.Int32, SqlQueryCondition.ConjunctionOperator.Or)
               , SqlQueryCondition.ConjunctionOperator.And, new List<int?>() { 0, 1 });
           }
           
@@ -2182,7 +2182,7 @@ namespace normeto.libs
 
           usc = new SqlQueryConditionCollection();
           usc.disableAutoColumn = true;
-          usc.setColumn(new SqlQueryCondition(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.UploadComplete), true, 20, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
+          usc.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.UploadComplete), true, 20, SqlColumn.DataType.Bool, SqlQueryCondition.ConjunctionOperator.And));
           csc = null;
           if (NORMETOAdmin.Admin.hl7EntityUpdate(RensaFen.DatabaseLocation.Office, currSA, ref usc, ref csc, ref isc, false) == false)
           {
@@ -2209,7 +2209,7 @@ namespace normeto.libs
 
       // A null saWrap skips this logging and then fails on saWrap.s, which the general catch turns
       // into a false return.
-      if (saWrap != null && NORMETOList.NotNullOrEmpty(saWrap.saList))
+      if (saWrap != null && ValneVo.NotNullOrEmpty(saWrap.saList))
       {
         HL7ServiceAction tempSA = saWrap.saList[0];
         NORMETOLog.printToLog("HL7ServiceSync.prepareServiceAction(...): saWrap.saList[0].id: " + ((tempSA.id != null) ? tempSA.id.Value.ToString() : "null"));
@@ -2234,7 +2234,7 @@ namespace normeto.libs
           }
           return false;
         }
-        if (NORMETOList.NotNullOrEmpty(saWrap.saList) == false)
+        if (ValneVo.NotNullOrEmpty(saWrap.saList) == false)
         {
           errorStrUpdated = true;
 
@@ -2265,7 +2265,7 @@ namespace normeto.libs
           promptCollCrit.acctid                          = tempSA.patientAcctid.Value;
           lock (syncWrap.promptBundle.LockObj)
           {
-            saWrap.promptColl = NORMETOList.SearchList_GetFirstMatching(promptCollCrit, syncWrap.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
+            saWrap.promptColl = ValneVo.SearchList_GetFirstMatching(promptCollCrit, syncWrap.promptBundle.promptCollAcctidSortedList, HL7PromptCollection.CompareAcctid());
           }
           if (saWrap.promptColl == null)
           {
@@ -2288,7 +2288,7 @@ namespace normeto.libs
         // they are closed even if the checks below fail.
         if ((saWrap.s.modeType != null) && (saWrap.s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Hub)))
         {
-          if (NORMETOList.NotNullOrEmpty(saWrap.saList))
+          if (ValneVo.NotNullOrEmpty(saWrap.saList))
           {
             foreach (HL7ServiceAction currSA in saWrap.saList)
             {
@@ -2323,7 +2323,7 @@ namespace normeto.libs
             // still writes these flags back even though this method returns false.
             if (saWrap.promptColl.checkPrompts(saWrap.promptColl.patWInfo, saWrap.s, syncWrap.threadWrap) == false)
             {
-              if (NORMETOList.NotNullOrEmpty(saWrap.saList))
+              if (ValneVo.NotNullOrEmpty(saWrap.saList))
               {
                 foreach (var tempSA in saWrap.saList)
                 {
@@ -2426,7 +2426,7 @@ namespace normeto.libs
         // upload_complete = false, which is what the Upload pass selects.
         if ((saWrap.s.modeType != null) && ((saWrap.s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Local) && saWrap.s.hieSystem.ShouldSendOutput == true) || saWrap.s.modeType.Value.Equals(HL7BaseEntity.HIETransmissionMode.Hub)))
         {
-          if (NORMETOList.NotNullOrEmpty(saWrap.saList))
+          if (ValneVo.NotNullOrEmpty(saWrap.saList))
           {
             foreach (HL7ServiceAction currSA in saWrap.saList)
             {
@@ -2565,22 +2565,22 @@ namespace normeto.libs
 
         // serviceHieSortedActiveList is a copy sorted by HIE with inactive services removed;
         // targetSList itself keeps inactive services and ends up sorted by table index and id.
-        List<HL7Service> hieSortedActiveList = NORMETOList.getNewList(targetSList);
-        NORMETOList.Sort(ref hieSortedActiveList, HL7Service.CompareHie());
+        List<HL7Service> hieSortedActiveList = ValneVo.getNewList(targetSList);
+        ValneVo.Sort(ref hieSortedActiveList, HL7Service.CompareHie());
 
-        serviceHieSortedActiveList = NORMETOList.getNewList(hieSortedActiveList);
-        if (NORMETOList.NotNullOrEmpty(serviceHieSortedActiveList))
+        serviceHieSortedActiveList = ValneVo.getNewList(hieSortedActiveList);
+        if (ValneVo.NotNullOrEmpty(serviceHieSortedActiveList))
         {
           // Walks backwards because entries are removed in place.
           for (int i = serviceHieSortedActiveList.Count - 1; i >= 0; i--)
           {
             HL7Service currS = serviceHieSortedActiveList[i];
             if (currS.Active) continue;
-            NORMETOList.RemoveAt(serviceHieSortedActiveList, i);
+            ValneVo.RemoveAt(serviceHieSortedActiveList, i);
           }
         }
 
-        NORMETOList.Sort(ref targetSList, HL7BaseEntity.CompareTableIndexAndId());
+        ValneVo.Sort(ref targetSList, HL7BaseEntity.CompareTableIndexAndId());
       }
     }
   }

@@ -4,20 +4,15 @@ using normeto.opti.utilities;
 using System.Collections.Generic;
 using System.Text;
 using System.Timers;
-using ExportExcel;
 using normeto.opti.uts;
 using HL7Listener;
 using ElteVel;
 using NORMETO.VSP.Test;
 using normeto.opti.umls.restful;
-using normeto.opti.uts.models;
 using System.Drawing;
 using Tamir.SharpSsh;
 using NORMETO.VSP;
 using GaldeRel;
-using PrineVex.Restraint;
-using NORMETO_Primitives;
-using NORMETO_Enum;
 using normeto.opti.allscript;
 
 namespace normeto.libs

@@ -19,7 +19,7 @@ namespace normeto.libs
         /// createADT_A04 and createADT_A05 read admin, locid and acctid, so these must be assigned
         /// before either is called. The other builders take the same values as parameters.
         /// </summary>
-        public static CNIAdmin admin = null;
+        public static NORMETOAdmin admin = null;
         public static int locid = 0;
         public static int acctid = 0;
         /// <summary>
@@ -88,7 +88,7 @@ namespace normeto.libs
             {
                 // The company address is one string split by parseAddress, and only Street1 is
                 // used.
-                InsAddress addr = CNIAdmin.parseAddress(c.address);
+                InsAddress addr = NORMETOAdmin.parseAddress(c.address);
                 facility.Address.Street = addr.Street1;
                 facility.Address.City = addr.City;
                 facility.Address.State = addr.State;
@@ -104,7 +104,7 @@ namespace normeto.libs
         }
 
         // Create MSH segment
-        static public void createMSH_ORU_R01(ORU_R01 oru, CNIAdmin admin, int locid)
+        static public void createMSH_ORU_R01(ORU_R01 oru, NORMETOAdmin admin, int locid)
         {
             Company c = admin.getComp();
 
@@ -130,7 +130,7 @@ namespace normeto.libs
         }
 
         // Create MSH segment
-        static public StringBuilder createMSH_PH(CNIAdmin admin)
+        static public StringBuilder createMSH_PH(NORMETOAdmin admin)
         {
             // Create message
             ORU_R01 oru = new ORU_R01(); 
@@ -174,7 +174,7 @@ namespace normeto.libs
         /// time and a new GUID control ID, so encoding the same data twice yields two distinct
         /// messages.
         /// </summary>
-        static public void createMSH(NHapi.Base.Model.IMessage message, string message_code, string trigger, string seg_type, CNIAdmin admin, int locid) 
+        static public void createMSH(NHapi.Base.Model.IMessage message, string message_code, string trigger, string seg_type, NORMETOAdmin admin, int locid) 
         {
             Company c = admin.getComp();
             MSH msh = (MSH)message.GetStructure("MSH");
@@ -214,12 +214,12 @@ namespace normeto.libs
 
             // The entry is built with no action, and convertAndAdd2 then records it as a Copy into
             // the PID segment. It is handed back through alAddWrap.
-            AuditLog_RecordAction al = new AuditLog_RecordAction(p.acctid, null, false, CNIAdmin.DataType.Patient, CNIAdmin.DataActionType.None);
-            al.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics });
+            AuditLog_RecordAction al = new AuditLog_RecordAction(p.acctid, null, false, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataActionType.None);
+            al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
             al.description = "Patient Demographics";
 
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Copy, "Copying", "to HL7 Message->PID segment");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "to HL7 Message->PID segment");
 
             return sb;
         }
@@ -277,7 +277,7 @@ namespace normeto.libs
         /// </summary>
         static public void createPID(IGroup group, Patient p, string racecode, string race, string ethniccode, string ethnicity, AuditLog_RecordAction.AddWrapper alAddWrap)
         {
-            AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.View, "Copying", "to HL7 Message->PID");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Copying", "to HL7 Message->PID");
             createPID(group,
                 p.acctid.ToString(),
                 p.patient_last_name, p.patient_first_name, p.patient_middle_name,
@@ -293,32 +293,32 @@ namespace normeto.libs
         /// Race and ethnicity come only from the first MedComp record. Without one, both stay
         /// empty, and the lookups below then yield empty text.
         /// </summary>
-        static public void createPID(IGroup group, int acctid, CNIAdmin admin, out AuditLog_RecordAction.AddWrapper alAddWrap)
+        static public void createPID(IGroup group, int acctid, NORMETOAdmin admin, out AuditLog_RecordAction.AddWrapper alAddWrap)
         {
             // The wrapper from getPatient is labelled as a demographics read before other audit
             // types are merged into it.
             Patient p = admin.getPatient(acctid, out alAddWrap);
-            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics }));
+            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }));
 
             AuditLog_RecordAction.AddWrapper alWrap_mcs = null;
             MedComp[] mc = admin.getMedComp(acctid, out alWrap_mcs);
             string race = string.Empty, ethnicity = string.Empty;
-            if (CNIList.NotNullOrEmpty(mc))
+            if (ValneVo.NotNullOrEmpty(mc))
             {
-                race = mc[0].getValue((int)CNIAdmin.FieldIdMedComp.FormRace);
-                ethnicity = mc[0].getValue((int)CNIAdmin.FieldIdMedComp.FormEthnicity);
+                race = mc[0].getValue((int)NORMETOAdmin.FieldIdMedComp.FormRace);
+                ethnicity = mc[0].getValue((int)NORMETOAdmin.FieldIdMedComp.FormEthnicity);
                 List<string> tmpList = null; // keep track of the fields that we're changing, if any
                 if (!string.IsNullOrEmpty(race))
-                    CNIList.Add(ref tmpList, "race");
+                    ValneVo.Add(ref tmpList, "race");
                 if (!string.IsNullOrEmpty(ethnicity))
-                    CNIList.Add(ref tmpList, "ethnicity");
+                    ValneVo.Add(ref tmpList, "ethnicity");
                 // A MedComp entry is added only when race or ethnicity held a value and audit
                 // logging is on. Its description lists the fields copied.
-                if (CNIList.NotNullOrEmpty(tmpList) && AuditLog_Status.auditLogIsEnabled())
+                if (ValneVo.NotNullOrEmpty(tmpList) && AuditLog_Status.auditLogIsEnabled())
                 {
-                    AuditLog_RecordAction al = new AuditLog_RecordAction(mc[0].acctid, null, false, null, mc[0].startDateTime, "mcs", 0, null, CNIAdmin.DataType.MedComp, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Copy);
-                    al.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics });
-                    al.description = "Patient " + CNIString.getConjunctiveStrFromList(tmpList);
+                    AuditLog_RecordAction al = new AuditLog_RecordAction(mc[0].acctid, null, false, null, mc[0].startDateTime, "mcs", 0, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Copy);
+                    al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
+                    al.description = "Patient " + NORMETOString.getConjunctiveStrFromList(tmpList);
 
                     AuditLog_RecordAction.AddWrapper alAddWrap2 = new AuditLog_RecordAction.AddWrapper(al);
                     // The MedComp entry is merged into alAddWrap, so the caller gets one wrapper
@@ -540,7 +540,7 @@ namespace normeto.libs
             provinstph.TelephoneNumber.Value = facilityphonenumber;
         }
 
-        static public void createORC_Full(IGroup group, Employee provider, CNIAdmin admin, ref StringBuilder errMsgSb)
+        static public void createORC_Full(IGroup group, Employee provider, NORMETOAdmin admin, ref StringBuilder errMsgSb)
         {
             createORC_Full(group,
                 createProvider(provider), createFacility(admin.getComp()), ref errMsgSb);
@@ -609,7 +609,7 @@ namespace normeto.libs
             obx.Units.Text.Value = unitname;
             obx.Units.NameOfCodingSystem.Value = unitsystem;
             obx.ReferencesRange.Value = normal;
-            if (CNIList.NotNullOrEmpty(abnormalFlagList))
+            if (ValneVo.NotNullOrEmpty(abnormalFlagList))
             {
                 // tmpCount counts only the flags actually written, so skipping empty ones leaves
                 // no gaps. Flags H, empty, A become repetitions 0 and 1.
@@ -706,7 +706,7 @@ namespace normeto.libs
         /// <param name="errMsgSb">Data structure with error messages.</param>
         /// <param name="msg">HL7 v2.5.1 lab message.</param>
         /// <param name="alAddWrap">Audit log entries for the copied data.</param>
-        static public bool createORU_R01(LabResult r, int acctid, CNIAdmin admin, Employee provider,
+        static public bool createORU_R01(LabResult r, int acctid, NORMETOAdmin admin, Employee provider,
             int locid, out StringBuilder errMsgSb, out string msg, out AuditLog_RecordAction.AddWrapper alAddWrap)
         {
             // Both outputs start as null, and msg stays null whenever fail is set.
@@ -730,11 +730,11 @@ namespace normeto.libs
             // The lab result entry is recorded as a Copy and merged into the patient's wrapper.
             // alAddWrap then covers the demographics, MedComp and lab result entries together.
             AuditLog_RecordAction.AddWrapper alAddWrap2 = null;
-            AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, CNIAdmin.DataType.LabResult, CNIAdmin.DataActionType.None);
+            AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false, NORMETOAdmin.DataType.LabResult, NORMETOAdmin.DataActionType.None);
             al.description = "Lab Result";
 
             alAddWrap2 = new AuditLog_RecordAction.AddWrapper(al);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrap2, CNIAdmin.DataActionType.Copy, "Copying", "to HL7 Message");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrap2, NORMETOAdmin.DataActionType.Copy, "Copying", "to HL7 Message");
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrap, alAddWrap2);
 
             // Create master order group within patient demographics segment (ORDER_OBSERVATION)
@@ -988,7 +988,7 @@ namespace normeto.libs
                         continue;
                     HL7_ID newItem = new HL7_ID();
                     newItem.value = tmp.Value;
-                    CNIList.Add(ref l, newItem);
+                    ValneVo.Add(ref l, newItem);
                 }
                 o.AbnormalFlags = l;
             }
@@ -1322,7 +1322,7 @@ namespace normeto.libs
         static public string getEthnicityDisplay(string ethnicity)
         {
             SelectableItem tmpSelectableItem = new SelectableItem(null, ethnicity);
-            SelectableItem tmp = CNIList.SearchList_GetFirstMatching(tmpSelectableItem, SelectableItem.getEthnicityDescSortedList(), SelectableItem.CompareText());
+            SelectableItem tmp = ValneVo.SearchList_GetFirstMatching(tmpSelectableItem, SelectableItem.getEthnicityDescSortedList(), SelectableItem.CompareText());
             if (tmp != null)
                 return tmp.Text;
             return string.Empty;
@@ -1406,12 +1406,12 @@ namespace normeto.libs
             if (string.IsNullOrEmpty(containerHl72xMsg)) return false;
 
             string hl72xMsg = null;
-            if (!CNIString.DecodeFromBase64(containerHl72xMsg, ref hl72xMsg)) return false;
+            if (!NORMETOString.DecodeFromBase64(containerHl72xMsg, ref hl72xMsg)) return false;
 
             // Every occurrence of OBX counts, including any inside field text. Candidates without
             // a Content-ID header are passed over below.
-            List<int> obxIndexes = CNIString.AllIndexesOf(hl72xMsg, "OBX");
-            if (!CNIList.NotNullOrEmpty(obxIndexes)) return false;
+            List<int> obxIndexes = NORMETOString.AllIndexesOf(hl72xMsg, "OBX");
+            if (!ValneVo.NotNullOrEmpty(obxIndexes)) return false;
 
             List<int> idxList = new List<int>();
             // Segment starts are found as two capitals, then a capital or digit, then a bar, such
@@ -1423,7 +1423,7 @@ namespace normeto.libs
                     && (hl72xMsg[i + 3] == '|'))
                     idxList.Add(i);
 
-            if (!CNIList.NotNullOrEmpty(idxList)) return false;
+            if (!ValneVo.NotNullOrEmpty(idxList)) return false;
 
             string attachmentStr = null;
             for (int index = 0; index < obxIndexes.Count; index++)
@@ -1445,8 +1445,8 @@ namespace normeto.libs
                 else
                     candidateSegStr = hl72xMsg.Substring(obxIndexes[index]);
                 if (string.IsNullOrEmpty(candidateSegStr)) continue;
-                List<int> verticalBarIndexes = CNIString.AllIndexesOf(candidateSegStr, "|");
-                if (!CNIList.NotNullOrEmpty(verticalBarIndexes)) continue;
+                List<int> verticalBarIndexes = NORMETOString.AllIndexesOf(candidateSegStr, "|");
+                if (!ValneVo.NotNullOrEmpty(verticalBarIndexes)) continue;
                 if (verticalBarIndexes.Count < 5) continue;
                 string candidateVal = null;
                 // With zero-based bar indexes, OBX-5 lies between bars 4 and 5, counting the bar
@@ -1478,7 +1478,7 @@ namespace normeto.libs
             if (string.IsNullOrEmpty(attachmentStr)) return false;
             // now we have something, need to decode it
             string decoded1 = null;
-            if (!CNIString.DecodeFromBase64(attachmentStr, ref decoded1)) return false;
+            if (!NORMETOString.DecodeFromBase64(attachmentStr, ref decoded1)) return false;
             byte[] outBa = null;
             // The text decoded from base64 goes to UnZip. A null or empty result counts as
             // failure.

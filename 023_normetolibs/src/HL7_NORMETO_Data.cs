@@ -146,9 +146,9 @@ namespace normeto.libs
         {
           List<string> hdElements = new List<string>();
           // Indexes 0–2 fix each component's position in the joined text.
-          NORMETOList.setStrValueAtIndex(ref hdElements, hd.NamespaceId, 0);
-          NORMETOList.setStrValueAtIndex(ref hdElements, hd.UniversalId, 1);
-          NORMETOList.setStrValueAtIndex(ref hdElements, hd.UniversalIdType, 2);
+          ValneVo.setStrValueAtIndex(ref hdElements, hd.NamespaceId, 0);
+          ValneVo.setStrValueAtIndex(ref hdElements, hd.UniversalId, 1);
+          ValneVo.setStrValueAtIndex(ref hdElements, hd.UniversalIdType, 2);
           hdSB.Append(NORMETOString.getStrFromList<string>(hdElements, "^", false, false, null));
         }
         else hdSB.Append("None");
@@ -265,10 +265,10 @@ namespace normeto.libs
 
       // For Provider2 the ID type is required unless the parent's lab is the one excluded here or
       // "IdType" is in the ignore list.
-      if (pType.HasValue && pType.Value.Equals(Provider.Type.Provider2) && !pLab.Equals(ItemizedGroup.Lab.EllkayProgenity) && string.IsNullOrEmpty(idType) && !NORMETOList.Contains(ignoreVerifyFieldNameList, "IdType")) addError("ID Type must be set.");
+      if (pType.HasValue && pType.Value.Equals(Provider.Type.Provider2) && !pLab.Equals(ItemizedGroup.Lab.EllkayProgenity) && string.IsNullOrEmpty(idType) && !ValneVo.Contains(ignoreVerifyFieldNameList, "IdType")) addError("ID Type must be set.");
 
       bool idNumberSet = false;
-      if (!string.IsNullOrEmpty(idNumber) || NORMETOList.Contains(ignoreVerifyFieldNameList, "IdNumber")) idNumberSet = true;
+      if (!string.IsNullOrEmpty(idNumber) || ValneVo.Contains(ignoreVerifyFieldNameList, "IdNumber")) idNumberSet = true;
       if (pType.HasValue && pType.Value.Equals(Provider.Type.Provider2) && !idNumberSet) addError("ID must be set.");
       bool firstNameSet = false;
       if (!string.IsNullOrEmpty(firstName)) firstNameSet = true;

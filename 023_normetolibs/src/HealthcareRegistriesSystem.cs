@@ -374,7 +374,7 @@ namespace normeto.libs
                     // writes the same paths, and the finally deletes them when the run ends.
                     string localDataFilePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).ToString(), "HCR Export Data");
 
-                    if (!NORMETOFile.createDirectory(localDataFilePath, true, 60000, ref taskData.errorTracker, taskData.threadWrap))
+                    if (!RennoZa.createDirectory(localDataFilePath, true, 60000, ref taskData.errorTracker, taskData.threadWrap))
                     {
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "failed to create directory for HCR export data: " + localDataFilePath);
                         return;
@@ -390,7 +390,7 @@ namespace normeto.libs
                     // MySQL's SHOW CREATE TABLE returns the table name in column 0 and the CREATE
                     // TABLE statement in column 1. A missing table makes the query or Rows[0]
                     // throw, which ends the export before any upload.
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "patients.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
@@ -398,8 +398,8 @@ namespace normeto.libs
                     // uploadFilePaths and uploadFileNames grow in step, one entry per file. The
                     // upload loop pairs them by index, so every Add to one needs the matching Add
                     // to the other.
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -408,13 +408,13 @@ namespace normeto.libs
                     }
 
                     data_table = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("show create table pro_refrl", false);
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "pro_refrl.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     BasicUtilities.writeStringToFile(ddl, uploadFilePath);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -423,13 +423,13 @@ namespace normeto.libs
                     }
 
                     data_table = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("show create table mcs", false);
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "mcs.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     BasicUtilities.writeStringToFile(ddl, uploadFilePath);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -438,13 +438,13 @@ namespace normeto.libs
                     }
 
                     data_table = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("show create table mcrx", false);
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "mcrx.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     BasicUtilities.writeStringToFile(ddl, uploadFilePath);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -453,13 +453,13 @@ namespace normeto.libs
                     }
 
                     data_table = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("show create table ehr_file", false);
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "ehr_file.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     BasicUtilities.writeStringToFile(ddl, uploadFilePath);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -468,13 +468,13 @@ namespace normeto.libs
                     }
 
                     data_table = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("show create table employees", false);
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "employees.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     BasicUtilities.writeStringToFile(ddl, uploadFilePath);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -483,13 +483,13 @@ namespace normeto.libs
                     }
 
                     data_table = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("show create table locations", false);
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "locations.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     BasicUtilities.writeStringToFile(ddl, uploadFilePath);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -498,13 +498,13 @@ namespace normeto.libs
                     }
 
                     data_table = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("show create table company", false);
-                    ddl = NORMETODataRow.getStringValueForColumn(data_table.Rows[0], 1);
+                    ddl = EvvoNixRow.getStringValueForColumn(data_table.Rows[0], 1);
                     BasicUtilities.Dispose(data_table);
                     uploadFileName = "company.ddl";
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     BasicUtilities.writeStringToFile(ddl, uploadFilePath);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -560,7 +560,7 @@ namespace normeto.libs
                         return;
                     }
 
-                    if (NORMETODataTable.NotNullOrEmpty(data_table))
+                    if (EvvoNixTable.NotNullOrEmpty(data_table))
                     {
                         // Only values change in this loop, so the reverse order has no effect
                         // here. It does matter in the employees loop, which removes rows.
@@ -574,12 +574,12 @@ namespace normeto.libs
 
                             DataRow row = data_table.Rows[i];
 
-                            bool deathIndicator = NORMETODataRow.getValueForColumn<bool>(row, "deathIndicator");
+                            bool deathIndicator = EvvoNixRow.getValueForColumn<bool>(row, "deathIndicator");
                             // The death date is exported only when deathIndicator is set.
                             if (!deathIndicator)
                                 row["deathDateTime"] = null;
 
-                            string ssn = NORMETODataRow.getValueForColumn<string>(row, "ssn");
+                            string ssn = EvvoNixRow.getValueForColumn<string>(row, "ssn");
                             if (!string.IsNullOrEmpty(ssn))
                             {
                                 // Only an 11-character value such as "123-45-6789" is kept, cut to
@@ -602,8 +602,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -639,7 +639,7 @@ namespace normeto.libs
                     data_table.Columns.Add(new DataColumn("number_of_visits_authorized", typeof(int)));
                     data_table.Columns.Add(new DataColumn("diag_code_list", typeof(string)));
                     data_table.Columns.Add(new DataColumn("bill_code_list", typeof(string)));
-                    if (NORMETODataTable.NotNullOrEmpty(data_table))
+                    if (EvvoNixTable.NotNullOrEmpty(data_table))
                     {
                         for (int i = (data_table.Rows.Count - 1); i >= 0; i--)
                         {
@@ -651,46 +651,46 @@ namespace normeto.libs
 
                             DataRow row = data_table.Rows[i];
 
-                            string pro_refrlXml = NORMETODataRow.getValueForColumn<string>(row, "xml");
+                            string pro_refrlXml = EvvoNixRow.getValueForColumn<string>(row, "xml");
                             ProfessionalReferral pro_refrl = NORMETOAdmin.Deserialize<ProfessionalReferral>(pro_refrlXml, true);
                             // A row whose XML does not deserialize stays in the table and goes out
                             // with the added columns empty.
                             if (pro_refrl == null)
                                 continue;
 
-                            row["name"] = NORMETODataRow.cleanValue<string>(pro_refrl.name);
-                            row["provider_type_qualifier"] = NORMETODataRow.cleanValue<string>(pro_refrl.provTypeQualifier);
-                            row["provider_last_name"] = NORMETODataRow.cleanValue<string>(pro_refrl.provLastName);
-                            row["provider_first_name"] = NORMETODataRow.cleanValue<string>(pro_refrl.provFirstName);
-                            row["provider_middle_name"] = NORMETODataRow.cleanValue<string>(pro_refrl.provMiddleName);
-                            row["provider_suffix"] = NORMETODataRow.cleanValue<string>(pro_refrl.provSuffix);
-                            row["provider_npi"] = NORMETODataRow.cleanValue<string>(pro_refrl.provNpi);
-                            row["authorization_type_qualifier"] = NORMETODataRow.cleanValue<string>(pro_refrl.authTypeQualifier);
-                            row["authorization_number"] = NORMETODataRow.cleanValue<string>(pro_refrl.authNumber);
-                            row["number_of_visits_authorized"] = NORMETODataRow.cleanValue<int>(pro_refrl.numberOfVisitsAuthorized);
+                            row["name"] = EvvoNixRow.cleanValue<string>(pro_refrl.name);
+                            row["provider_type_qualifier"] = EvvoNixRow.cleanValue<string>(pro_refrl.provTypeQualifier);
+                            row["provider_last_name"] = EvvoNixRow.cleanValue<string>(pro_refrl.provLastName);
+                            row["provider_first_name"] = EvvoNixRow.cleanValue<string>(pro_refrl.provFirstName);
+                            row["provider_middle_name"] = EvvoNixRow.cleanValue<string>(pro_refrl.provMiddleName);
+                            row["provider_suffix"] = EvvoNixRow.cleanValue<string>(pro_refrl.provSuffix);
+                            row["provider_npi"] = EvvoNixRow.cleanValue<string>(pro_refrl.provNpi);
+                            row["authorization_type_qualifier"] = EvvoNixRow.cleanValue<string>(pro_refrl.authTypeQualifier);
+                            row["authorization_number"] = EvvoNixRow.cleanValue<string>(pro_refrl.authNumber);
+                            row["number_of_visits_authorized"] = EvvoNixRow.cleanValue<int>(pro_refrl.numberOfVisitsAuthorized);
                             // Codes are joined with commas, and entries with an empty code are
                             // left out. When the list is missing or empty, the column stays empty.
-                            if (NORMETOList.NotNullOrEmpty(pro_refrl.authDiagList))
+                            if (ValneVo.NotNullOrEmpty(pro_refrl.authDiagList))
                             {
                                 List<string> diag_code_list = null;
                                 foreach (DiagCode diag_code in pro_refrl.authDiagList)
                                 {
                                     if (string.IsNullOrEmpty(diag_code.code))
                                         continue;
-                                    NORMETOList.Add(ref diag_code_list, diag_code.code);
+                                    ValneVo.Add(ref diag_code_list, diag_code.code);
                                 }
-                                row["diag_code_list"] = NORMETODataRow.cleanValue<string>(NORMETOString.getStrFromList(diag_code_list, ",", true, false, null));
+                                row["diag_code_list"] = EvvoNixRow.cleanValue<string>(NORMETOString.getStrFromList(diag_code_list, ",", true, false, null));
                             }
-                            if (NORMETOList.NotNullOrEmpty(pro_refrl.authBillList))
+                            if (ValneVo.NotNullOrEmpty(pro_refrl.authBillList))
                             {
                                 List<string> bill_code_list = null;
                                 foreach (Billing auth_bill in pro_refrl.authBillList)
                                 {
                                     if (string.IsNullOrEmpty(auth_bill.procid))
                                         continue;
-                                    NORMETOList.Add(ref bill_code_list, auth_bill.procid);
+                                    ValneVo.Add(ref bill_code_list, auth_bill.procid);
                                 }
-                                row["bill_code_list"] = NORMETODataRow.cleanValue<string>(NORMETOString.getStrFromList(bill_code_list, ",", true, false, null));
+                                row["bill_code_list"] = EvvoNixRow.cleanValue<string>(NORMETOString.getStrFromList(bill_code_list, ",", true, false, null));
                             }
                         }
                     }
@@ -700,8 +700,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -725,21 +725,21 @@ namespace normeto.libs
                     data_table.Columns.Add(new DataColumn("link", typeof(int)));
                     data_table.Columns.Add(new DataColumn("link_row", typeof(int)));
                     data_table.Columns.Add(new DataColumn("data", typeof(string)));
-                    if (NORMETOList.NotNullOrEmpty(medRecSettings.fieldListFidSorted))
+                    if (ValneVo.NotNullOrEmpty(medRecSettings.fieldListFidSorted))
                     {
                         for (int i = 0; i < medRecSettings.fieldListFidSorted.Count; i++)
                         {
                             Field field = medRecSettings.fieldListFidSorted[i];
 
                             DataRow row = data_table.NewRow();
-                            row["fid"] = NORMETODataRow.cleanValue<int>(field.fid);
-                            row["type"] = NORMETODataRow.cleanValue<int>((int)field.type);
-                            row["description"] = NORMETODataRow.cleanValue<string>(field.desc);
-                            row["text"] = NORMETODataRow.cleanValue<string>(field.text);
-                            row["visible"] = NORMETODataRow.cleanValue<bool>(field.visible);
-                            row["link"] = NORMETODataRow.cleanValue<int>(field.link);
-                            row["link_row"] = NORMETODataRow.cleanValue<int>(field.link_row);
-                            row["data"] = NORMETODataRow.cleanValue<string>(field.data);
+                            row["fid"] = EvvoNixRow.cleanValue<int>(field.fid);
+                            row["type"] = EvvoNixRow.cleanValue<int>((int)field.type);
+                            row["description"] = EvvoNixRow.cleanValue<string>(field.desc);
+                            row["text"] = EvvoNixRow.cleanValue<string>(field.text);
+                            row["visible"] = EvvoNixRow.cleanValue<bool>(field.visible);
+                            row["link"] = EvvoNixRow.cleanValue<int>(field.link);
+                            row["link_row"] = EvvoNixRow.cleanValue<int>(field.link_row);
+                            row["data"] = EvvoNixRow.cleanValue<string>(field.data);
                             data_table.Rows.Add(row);
                         }
                     }
@@ -747,8 +747,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -775,22 +775,22 @@ namespace normeto.libs
                         MedRecFieldSettings medRecFieldSetting = new MedRecFieldSettings();
 
                         medRecFieldSetting.FieldType = MedRecField.VisualAcuity_Uncorrected_OD;
-                        va_uncorrected_od = NORMETOList.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
+                        va_uncorrected_od = ValneVo.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
 
                         medRecFieldSetting.FieldType = MedRecField.VisualAcuity_Uncorrected_OS;
-                        va_uncorrected_os = NORMETOList.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
+                        va_uncorrected_os = ValneVo.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
 
                         medRecFieldSetting.FieldType = MedRecField.VisualAcuity_Uncorrected_OU;
-                        va_uncorrected_ou = NORMETOList.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
+                        va_uncorrected_ou = ValneVo.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
 
                         medRecFieldSetting.FieldType = MedRecField.VisualAcuity_BestCorrected_OD;
-                        va_best_corrected_od = NORMETOList.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
+                        va_best_corrected_od = ValneVo.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
 
                         medRecFieldSetting.FieldType = MedRecField.VisualAcuity_BestCorrected_OS;
-                        va_best_corrected_os = NORMETOList.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
+                        va_best_corrected_os = ValneVo.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
 
                         medRecFieldSetting.FieldType = MedRecField.VisualAcuity_BestCorrected_OU;
-                        va_best_corrected_ou = NORMETOList.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
+                        va_best_corrected_ou = ValneVo.SearchList_GetFirstMatching(medRecFieldSetting, settings.MedRecFieldSettingsList, MedRecFieldSettings.CompareFieldType());
                     }
 
                     StringBuilder mcs_sql = new StringBuilder();
@@ -839,7 +839,7 @@ namespace normeto.libs
                     proc_export_data_table.Columns.Add(new DataColumn("locid", typeof(int)));
                     proc_export_data_table.Columns.Add(new DataColumn("proc_code", typeof(string)));
                     proc_export_data_table.Columns.Add(new DataColumn("proc_date", typeof(DateTime)));
-                    if (NORMETODataTable.NotNullOrEmpty(data_table))
+                    if (EvvoNixTable.NotNullOrEmpty(data_table))
                     {
                         for (int i = (data_table.Rows.Count - 1); i >= 0; i--)
                         {
@@ -851,37 +851,37 @@ namespace normeto.libs
 
                             DataRow row = data_table.Rows[i];
 
-                            string mcsXml = NORMETODataRow.getValueForColumn<string>(row, "xml");
+                            string mcsXml = EvvoNixRow.getValueForColumn<string>(row, "xml");
 
                             // Keys are the MedComp_FieldID value written as a number. The key with
                             // the "r" suffix holds the code and the bare key holds the text: for a
                             // field id N, the race code is read from "Nr" and the race text from
                             // "N".
-                            row["race_code"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Race).ToString() + "r"));
-                            row["race_text"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Race).ToString()));
-                            row["ethnicity_code"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Ethnicity).ToString() + "r"));
-                            row["ethnicity_text"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Ethnicity).ToString()));
-                            row["hba1c"] = NORMETODataRow.cleanValue<decimal?>(CNIcomponent.getDecimalFromXML(mcsXml, ((int)MedComp_FieldID.HbA1c_05).ToString()));
-                            row["referred_in"] = NORMETODataRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, ((int)MedComp_FieldID.ReferredIn_06).ToString()));
-                            row["transitioned_in"] = NORMETODataRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, ((int)MedComp_FieldID.TransitionedIn_07).ToString()));
+                            row["race_code"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Race).ToString() + "r"));
+                            row["race_text"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Race).ToString()));
+                            row["ethnicity_code"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Ethnicity).ToString() + "r"));
+                            row["ethnicity_text"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(mcsXml, ((int)MedComp_FieldID.Ethnicity).ToString()));
+                            row["hba1c"] = EvvoNixRow.cleanValue<decimal?>(CNIcomponent.getDecimalFromXML(mcsXml, ((int)MedComp_FieldID.HbA1c_05).ToString()));
+                            row["referred_in"] = EvvoNixRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, ((int)MedComp_FieldID.ReferredIn_06).ToString()));
+                            row["transitioned_in"] = EvvoNixRow.cleanValue<bool>(CNIcomponent.getBoolFromXML(mcsXml, ((int)MedComp_FieldID.TransitionedIn_07).ToString()));
                             // Left empty when the type has no mapping or no mapped field id.
                             if (va_uncorrected_od != null && va_uncorrected_od.MappedFID.HasValue)
-                                row["va_uncorrected_od"] = NORMETODataRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_uncorrected_od.MappedFID.Value.ToString()));
+                                row["va_uncorrected_od"] = EvvoNixRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_uncorrected_od.MappedFID.Value.ToString()));
                             if (va_uncorrected_os != null && va_uncorrected_os.MappedFID.HasValue)
-                                row["va_uncorrected_os"] = NORMETODataRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_uncorrected_os.MappedFID.Value.ToString()));
+                                row["va_uncorrected_os"] = EvvoNixRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_uncorrected_os.MappedFID.Value.ToString()));
                             if (va_uncorrected_ou != null && va_uncorrected_ou.MappedFID.HasValue)
-                                row["va_uncorrected_ou"] = NORMETODataRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_uncorrected_ou.MappedFID.Value.ToString()));
+                                row["va_uncorrected_ou"] = EvvoNixRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_uncorrected_ou.MappedFID.Value.ToString()));
                             if (va_best_corrected_od != null && va_best_corrected_od.MappedFID.HasValue)
-                                row["va_best_corrected_od"] = NORMETODataRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_best_corrected_od.MappedFID.Value.ToString()));
+                                row["va_best_corrected_od"] = EvvoNixRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_best_corrected_od.MappedFID.Value.ToString()));
                             if (va_best_corrected_os != null && va_best_corrected_os.MappedFID.HasValue)
-                                row["va_best_corrected_os"] = NORMETODataRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_best_corrected_os.MappedFID.Value.ToString()));
+                                row["va_best_corrected_os"] = EvvoNixRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_best_corrected_os.MappedFID.Value.ToString()));
                             if (va_best_corrected_ou != null && va_best_corrected_ou.MappedFID.HasValue)
-                                row["va_best_corrected_ou"] = NORMETODataRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_best_corrected_ou.MappedFID.Value.ToString()));
+                                row["va_best_corrected_ou"] = EvvoNixRow.cleanValue<int>(CNIcomponent.getIntFromXML(mcsXml, va_best_corrected_ou.MappedFID.Value.ToString()));
                         }
 
                         // Converted once, outside the loop, and passed to every getMedRecDiags
                         // call.
-                        Field[] field_list_fid_sorted_array = NORMETOList.ToArray(medRecSettings.fieldListFidSorted);
+                        Field[] field_list_fid_sorted_array = ValneVo.ToArray(medRecSettings.fieldListFidSorted);
 
                         // Second pass over the same exam rows, forward this time. It adds one
                         // diags.csv row per problem with a code and one procs.csv row per billing
@@ -897,14 +897,14 @@ namespace normeto.libs
 
                             // Rebuilt from the row's columns. The id is set separately because the
                             // constructor does not take one.
-                            MedComp med_comp = new MedComp(NORMETODataRow.getValueForColumn<int>(mcs_row, "acctid"), NORMETODataRow.getValueForColumn<DateTime?>(mcs_row, "medical_record_date"),
-                                NORMETODataRow.getValueForColumn<int>(mcs_row, "empid"), NORMETODataRow.getValueForColumn<string>(mcs_row, "xml"), null);
-                            med_comp.id = NORMETODataRow.getValueForColumn<int>(mcs_row, "id");
+                            MedComp med_comp = new MedComp(EvvoNixRow.getValueForColumn<int>(mcs_row, "acctid"), EvvoNixRow.getValueForColumn<DateTime?>(mcs_row, "medical_record_date"),
+                                EvvoNixRow.getValueForColumn<int>(mcs_row, "empid"), EvvoNixRow.getValueForColumn<string>(mcs_row, "xml"), null);
+                            med_comp.id = EvvoNixRow.getValueForColumn<int>(mcs_row, "id");
 
                             AuditLog_RecordAction.AddWrapper auditLog = null;
 
                             List<MedRecProblem> medRecProbs = med_comp.getMedRecDiags(field_list_fid_sorted_array, true, out auditLog);
-                            if (NORMETOList.NotNullOrEmpty(medRecProbs))
+                            if (ValneVo.NotNullOrEmpty(medRecProbs))
                             {
                                 foreach (MedRecProblem medRecProb in medRecProbs)
                                 {
@@ -913,14 +913,14 @@ namespace normeto.libs
                                         continue;
 
                                     DataRow export_row = diag_export_data_table.NewRow();
-                                    export_row["mcs_id"] = NORMETODataRow.cleanValue<long?>(med_comp.id);
-                                    export_row["mcs_date"] = NORMETODataRow.cleanValue<DateTime>(med_comp.StartDateTime);
+                                    export_row["mcs_id"] = EvvoNixRow.cleanValue<long?>(med_comp.id);
+                                    export_row["mcs_date"] = EvvoNixRow.cleanValue<DateTime>(med_comp.StartDateTime);
                                     export_row["acctid"] = med_comp.acctid;
                                     export_row["locid"] = med_comp.locid;
                                     export_row["diag_code"] = medRecProb.code.Code;
                                     export_row["diag_start_date"] = medRecProb.startDate;
                                     if (medRecProb.endDate.HasValue)
-                                        export_row["diag_end_date"] = NORMETODataRow.cleanValue<DateTime>(medRecProb.endDate.Value);
+                                        export_row["diag_end_date"] = EvvoNixRow.cleanValue<DateTime>(medRecProb.endDate.Value);
                                     if (medRecProb.status != null && !string.IsNullOrEmpty(medRecProb.status.Text))
                                         export_row["status_code"] = medRecProb.status.Text;
                                     diag_export_data_table.Rows.Add(export_row);
@@ -928,7 +928,7 @@ namespace normeto.libs
                             }
 
                             List<BillingWrapper> medRecBillWraps = med_comp.getBillWrapList(medRecSettings);
-                            if (NORMETOList.NotNullOrEmpty(medRecBillWraps))
+                            if (ValneVo.NotNullOrEmpty(medRecBillWraps))
                             {
                                 foreach (BillingWrapper medRecBillWrap in medRecBillWraps)
                                 {
@@ -937,14 +937,14 @@ namespace normeto.libs
                                         continue;
 
                                     DataRow export_row = proc_export_data_table.NewRow();
-                                    export_row["mcs_id"] = NORMETODataRow.cleanValue<long?>(med_comp.id);
-                                    export_row["mcs_date"] = NORMETODataRow.cleanValue<DateTime>(med_comp.StartDateTime);
+                                    export_row["mcs_id"] = EvvoNixRow.cleanValue<long?>(med_comp.id);
+                                    export_row["mcs_date"] = EvvoNixRow.cleanValue<DateTime>(med_comp.StartDateTime);
                                     export_row["acctid"] = med_comp.acctid;
                                     export_row["locid"] = med_comp.locid;
                                     export_row["proc_code"] = medRecBillWrap.bill.procid;
                                     // The exam's start time is used as the procedure date; no date
                                     // is read from the billing entry.
-                                    export_row["proc_date"] = NORMETODataRow.cleanValue<DateTime>(med_comp.StartDateTime);
+                                    export_row["proc_date"] = EvvoNixRow.cleanValue<DateTime>(med_comp.StartDateTime);
                                     proc_export_data_table.Rows.Add(export_row);
                                 }
                             }
@@ -954,8 +954,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -967,8 +967,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(diag_export_data_table, uploadFilePath);
                     BasicUtilities.Dispose(diag_export_data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -980,8 +980,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(proc_export_data_table, uploadFilePath);
                     BasicUtilities.Dispose(proc_export_data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1083,7 +1083,7 @@ namespace normeto.libs
                     spectacle_prescription_data_table.Columns.Add(new DataColumn("distancePD", typeof(string)));
                     spectacle_prescription_data_table.Columns.Add(new DataColumn("nearPD", typeof(string)));
                     spectacle_prescription_data_table.Columns.Add(new DataColumn("notes", typeof(string)));
-                    if (NORMETODataTable.NotNullOrEmpty(data_table))
+                    if (EvvoNixTable.NotNullOrEmpty(data_table))
                     {
                         foreach (DataRow mcrx_row in data_table.Rows)
                         {
@@ -1093,12 +1093,12 @@ namespace normeto.libs
                                 return;
                             }
 
-                            MedComp med_comp = new MedComp(NORMETODataRow.getValueForColumn<int>(mcrx_row, "acctid"), NORMETODataRow.getValueForColumn<DateTime?>(mcrx_row, "medical_record_date"),
-                                NORMETODataRow.getValueForColumn<int>(mcrx_row, "empid"), NORMETODataRow.getValueForColumn<string>(mcrx_row, "xml"), null);
-                            med_comp.id = NORMETODataRow.getValueForColumn<int>(mcrx_row, "id");
+                            MedComp med_comp = new MedComp(EvvoNixRow.getValueForColumn<int>(mcrx_row, "acctid"), EvvoNixRow.getValueForColumn<DateTime?>(mcrx_row, "medical_record_date"),
+                                EvvoNixRow.getValueForColumn<int>(mcrx_row, "empid"), EvvoNixRow.getValueForColumn<string>(mcrx_row, "xml"), null);
+                            med_comp.id = EvvoNixRow.getValueForColumn<int>(mcrx_row, "id");
 
                             List<ContactLensRX> contactLensRXes = med_comp.getContactLensRXes();
-                            if (NORMETOList.NotNullOrEmpty(contactLensRXes))
+                            if (ValneVo.NotNullOrEmpty(contactLensRXes))
                             {
                                 foreach (ContactLensRX contactLensRX in contactLensRXes)
                                 {
@@ -1107,64 +1107,64 @@ namespace normeto.libs
                                         continue;
 
                                     DataRow export_row = contact_lens_prescription_data_table.NewRow();
-                                    export_row["mcrx_id"] = NORMETODataRow.cleanValue<long?>(med_comp.id);
-                                    export_row["mcrx_date"] = NORMETODataRow.cleanValue<DateTime>(med_comp.StartDateTime);
+                                    export_row["mcrx_id"] = EvvoNixRow.cleanValue<long?>(med_comp.id);
+                                    export_row["mcrx_date"] = EvvoNixRow.cleanValue<DateTime>(med_comp.StartDateTime);
                                     export_row["acctid"] = med_comp.acctid;
                                     export_row["locid"] = med_comp.locid;
 
                                     // Type1 and Type2 go out as their Description text, not their
                                     // numbers.
-                                    export_row["type1"] = NORMETODataRow.cleanValue<string>(NORMETOEnum.GetEnumDescription(contactLensRX.Type1));
-                                    export_row["type2"] = NORMETODataRow.cleanValue<string>(NORMETOEnum.GetEnumDescription(contactLensRX.Type2));
-                                    export_row["od_Manufacturer"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Manufacturer);
-                                    export_row["od_Series"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Series);
-                                    export_row["od_Material"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Material);
-                                    export_row["od_Base_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Base_Curve);
-                                    export_row["od_Diameter"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Diameter);
-                                    export_row["od_Sphere"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Sphere);
-                                    export_row["od_Cylinder"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Cylinder);
-                                    export_row["od_Axis"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Axis);
-                                    export_row["od_Add"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Add);
-                                    export_row["od_Seg_Height"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Seg_Height);
-                                    export_row["od_Prism"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Prism);
-                                    export_row["od_BS"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_BS);
-                                    export_row["od_OZ"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_OZ);
-                                    export_row["od_2nd_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_2nd_Curve);
-                                    export_row["od_Peri_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Peri_Curve);
-                                    export_row["od_Peri_Width"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Peri_Width);
-                                    export_row["od_Bevel_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Bevel_Curve);
-                                    export_row["od_Bevel_Width"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Bevel_Width);
-                                    export_row["od_Cent_Thick"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Cent_Thick);
-                                    export_row["od_Blend"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Blend);
-                                    export_row["od_Tint"] = NORMETODataRow.cleanValue<string>(contactLensRX.OD_Tint);
-                                    export_row["os_Manufacturer"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Manufacturer);
-                                    export_row["os_Series"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Series);
-                                    export_row["os_Material"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Material);
-                                    export_row["os_Base_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Base_Curve);
-                                    export_row["os_Diameter"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Diameter);
-                                    export_row["os_Sphere"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Sphere);
-                                    export_row["os_Cylinder"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Cylinder);
-                                    export_row["os_Axis"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Axis);
-                                    export_row["os_Add"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Add);
-                                    export_row["os_Seg_Height"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Seg_Height);
-                                    export_row["os_Prism"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Prism);
-                                    export_row["os_BS"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_BS);
-                                    export_row["os_OZ"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_OZ);
-                                    export_row["os_2nd_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_2nd_Curve);
-                                    export_row["os_Peri_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Peri_Curve);
-                                    export_row["os_Peri_Width"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Peri_Width);
-                                    export_row["os_Bevel_Curve"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Bevel_Curve);
-                                    export_row["os_Bevel_Width"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Bevel_Width);
-                                    export_row["os_Cent_Thick"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Cent_Thick);
-                                    export_row["os_DOT"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_DOT);
-                                    export_row["os_Tint"] = NORMETODataRow.cleanValue<string>(contactLensRX.OS_Tint);
-                                    export_row["notes"] = NORMETODataRow.cleanValue<string>(contactLensRX.Notes);
+                                    export_row["type1"] = EvvoNixRow.cleanValue<string>(MeldeVo.GetEnumDescription(contactLensRX.Type1));
+                                    export_row["type2"] = EvvoNixRow.cleanValue<string>(MeldeVo.GetEnumDescription(contactLensRX.Type2));
+                                    export_row["od_Manufacturer"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Manufacturer);
+                                    export_row["od_Series"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Series);
+                                    export_row["od_Material"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Material);
+                                    export_row["od_Base_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Base_Curve);
+                                    export_row["od_Diameter"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Diameter);
+                                    export_row["od_Sphere"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Sphere);
+                                    export_row["od_Cylinder"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Cylinder);
+                                    export_row["od_Axis"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Axis);
+                                    export_row["od_Add"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Add);
+                                    export_row["od_Seg_Height"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Seg_Height);
+                                    export_row["od_Prism"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Prism);
+                                    export_row["od_BS"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_BS);
+                                    export_row["od_OZ"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_OZ);
+                                    export_row["od_2nd_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_2nd_Curve);
+                                    export_row["od_Peri_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Peri_Curve);
+                                    export_row["od_Peri_Width"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Peri_Width);
+                                    export_row["od_Bevel_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Bevel_Curve);
+                                    export_row["od_Bevel_Width"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Bevel_Width);
+                                    export_row["od_Cent_Thick"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Cent_Thick);
+                                    export_row["od_Blend"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Blend);
+                                    export_row["od_Tint"] = EvvoNixRow.cleanValue<string>(contactLensRX.OD_Tint);
+                                    export_row["os_Manufacturer"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Manufacturer);
+                                    export_row["os_Series"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Series);
+                                    export_row["os_Material"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Material);
+                                    export_row["os_Base_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Base_Curve);
+                                    export_row["os_Diameter"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Diameter);
+                                    export_row["os_Sphere"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Sphere);
+                                    export_row["os_Cylinder"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Cylinder);
+                                    export_row["os_Axis"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Axis);
+                                    export_row["os_Add"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Add);
+                                    export_row["os_Seg_Height"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Seg_Height);
+                                    export_row["os_Prism"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Prism);
+                                    export_row["os_BS"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_BS);
+                                    export_row["os_OZ"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_OZ);
+                                    export_row["os_2nd_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_2nd_Curve);
+                                    export_row["os_Peri_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Peri_Curve);
+                                    export_row["os_Peri_Width"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Peri_Width);
+                                    export_row["os_Bevel_Curve"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Bevel_Curve);
+                                    export_row["os_Bevel_Width"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Bevel_Width);
+                                    export_row["os_Cent_Thick"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Cent_Thick);
+                                    export_row["os_DOT"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_DOT);
+                                    export_row["os_Tint"] = EvvoNixRow.cleanValue<string>(contactLensRX.OS_Tint);
+                                    export_row["notes"] = EvvoNixRow.cleanValue<string>(contactLensRX.Notes);
                                     contact_lens_prescription_data_table.Rows.Add(export_row);
                                 }
                             }
 
                             List<SpectacleRX> spectacleRXes = med_comp.getSpectacleRXes();
-                            if (NORMETOList.NotNullOrEmpty(spectacleRXes))
+                            if (ValneVo.NotNullOrEmpty(spectacleRXes))
                             {
                                 foreach (SpectacleRX spectacleRX in spectacleRXes)
                                 {
@@ -1172,31 +1172,31 @@ namespace normeto.libs
                                         continue;
 
                                     DataRow export_row = spectacle_prescription_data_table.NewRow();
-                                    export_row["mcrx_id"] = NORMETODataRow.cleanValue<long?>(med_comp.id);
-                                    export_row["mcrx_date"] = NORMETODataRow.cleanValue<DateTime>(med_comp.StartDateTime);
+                                    export_row["mcrx_id"] = EvvoNixRow.cleanValue<long?>(med_comp.id);
+                                    export_row["mcrx_date"] = EvvoNixRow.cleanValue<DateTime>(med_comp.StartDateTime);
                                     export_row["acctid"] = med_comp.acctid;
                                     export_row["locid"] = med_comp.locid;
-                                    export_row["od_MR"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_MR);
-                                    export_row["od_Sphere"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_Sphere);
-                                    export_row["od_Cylinder"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_Cylinder);
-                                    export_row["od_Axis"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_Axis);
-                                    export_row["od_Vertical_Prism"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_Vertical_Prism);
-                                    export_row["od_Horizontal_Prism"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_Horizontal_Prism);
-                                    export_row["od_Add"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_Add);
-                                    export_row["od_Seg_Height"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_Seg_Height);
-                                    export_row["od_MPD"] = NORMETODataRow.cleanValue<string>(spectacleRX.OD_MPD);
-                                    export_row["os_MR"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_MR);
-                                    export_row["os_Sphere"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_Sphere);
-                                    export_row["os_Cylinder"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_Cylinder);
-                                    export_row["os_Axis"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_Axis);
-                                    export_row["os_Vertical_Prism"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_Vertical_Prism);
-                                    export_row["os_Horiztonal_Prism"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_Horizontal_Prism);
-                                    export_row["os_Add"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_Add);
-                                    export_row["os_Seg_Height"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_Seg_Height);
-                                    export_row["os_MPD"] = NORMETODataRow.cleanValue<string>(spectacleRX.OS_MPD);
-                                    export_row["distancePD"] = NORMETODataRow.cleanValue<string>(spectacleRX.DistancePD);
-                                    export_row["nearPD"] = NORMETODataRow.cleanValue<string>(spectacleRX.NearPD);
-                                    export_row["notes"] = NORMETODataRow.cleanValue<string>(spectacleRX.Notes);
+                                    export_row["od_MR"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_MR);
+                                    export_row["od_Sphere"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_Sphere);
+                                    export_row["od_Cylinder"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_Cylinder);
+                                    export_row["od_Axis"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_Axis);
+                                    export_row["od_Vertical_Prism"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_Vertical_Prism);
+                                    export_row["od_Horizontal_Prism"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_Horizontal_Prism);
+                                    export_row["od_Add"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_Add);
+                                    export_row["od_Seg_Height"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_Seg_Height);
+                                    export_row["od_MPD"] = EvvoNixRow.cleanValue<string>(spectacleRX.OD_MPD);
+                                    export_row["os_MR"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_MR);
+                                    export_row["os_Sphere"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_Sphere);
+                                    export_row["os_Cylinder"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_Cylinder);
+                                    export_row["os_Axis"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_Axis);
+                                    export_row["os_Vertical_Prism"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_Vertical_Prism);
+                                    export_row["os_Horiztonal_Prism"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_Horizontal_Prism);
+                                    export_row["os_Add"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_Add);
+                                    export_row["os_Seg_Height"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_Seg_Height);
+                                    export_row["os_MPD"] = EvvoNixRow.cleanValue<string>(spectacleRX.OS_MPD);
+                                    export_row["distancePD"] = EvvoNixRow.cleanValue<string>(spectacleRX.DistancePD);
+                                    export_row["nearPD"] = EvvoNixRow.cleanValue<string>(spectacleRX.NearPD);
+                                    export_row["notes"] = EvvoNixRow.cleanValue<string>(spectacleRX.Notes);
                                     spectacle_prescription_data_table.Rows.Add(export_row);
                                 }
                             }
@@ -1206,8 +1206,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1219,8 +1219,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(contact_lens_prescription_data_table, uploadFilePath);
                     BasicUtilities.Dispose(contact_lens_prescription_data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1232,8 +1232,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(spectacle_prescription_data_table, uploadFilePath);
                     BasicUtilities.Dispose(spectacle_prescription_data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1260,8 +1260,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1289,7 +1289,7 @@ namespace normeto.libs
                     data_table.Columns.Add(new DataColumn("last_name", typeof(string)));
                     data_table.Columns.Add(new DataColumn("suffix", typeof(string)));
                     data_table.Columns.Add(new DataColumn("npi", typeof(string)));
-                    if (NORMETODataTable.NotNullOrEmpty(data_table))
+                    if (EvvoNixTable.NotNullOrEmpty(data_table))
                     {
                         for (int i = (data_table.Rows.Count - 1); i >= 0; i--)
                         {
@@ -1301,7 +1301,7 @@ namespace normeto.libs
 
                             DataRow row = data_table.Rows[i];
 
-                            string employeesXml = NORMETODataRow.getValueForColumn<string>(row, "xml");
+                            string employeesXml = EvvoNixRow.getValueForColumn<string>(row, "xml");
 
                             // A row is removed when the XML flag "d" is false; the table's own
                             // active column is exported but not used for this. The loop runs
@@ -1312,11 +1312,11 @@ namespace normeto.libs
                             else
                             {
                                 // Values come from the XML elements c, middle, b, w and C.
-                                row["first_name"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "c"));
-                                row["middle_name"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "middle"));
-                                row["last_name"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "b"));
-                                row["suffix"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "w"));
-                                row["npi"] = NORMETODataRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "C"));
+                                row["first_name"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "c"));
+                                row["middle_name"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "middle"));
+                                row["last_name"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "b"));
+                                row["suffix"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "w"));
+                                row["npi"] = EvvoNixRow.cleanValue<string>(CNIcomponent.getStrFromXML(employeesXml, "C"));
                             }
                         }
                     }
@@ -1326,8 +1326,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1353,7 +1353,7 @@ namespace normeto.libs
                     }
 
                     data_table.Columns.Add(new DataColumn("npi", typeof(string)));
-                    if (NORMETODataTable.NotNullOrEmpty(data_table))
+                    if (EvvoNixTable.NotNullOrEmpty(data_table))
                     {
                         for (int i = (data_table.Rows.Count - 1); i >= 0; i--)
                         {
@@ -1365,9 +1365,9 @@ namespace normeto.libs
 
                             DataRow row = data_table.Rows[i];
 
-                            int locid = NORMETODataRow.getValueForColumn<int>(row, "locid");
+                            int locid = EvvoNixRow.getValueForColumn<int>(row, "locid");
                             string npi = comp.getGroupNPI(locid);
-                            row["npi"] = NORMETODataRow.cleanValue<string>(npi);
+                            row["npi"] = EvvoNixRow.cleanValue<string>(npi);
                         }
                     }
 
@@ -1375,8 +1375,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1401,8 +1401,8 @@ namespace normeto.libs
                     uploadFilePath = Path.Combine(localDataFilePath, uploadFileName);
                     CSV.toCSV(data_table, uploadFilePath);
                     BasicUtilities.Dispose(data_table);
-                    NORMETOList.Add(ref uploadFilePaths, uploadFilePath);
-                    NORMETOList.Add(ref uploadFileNames, uploadFileName);
+                    ValneVo.Add(ref uploadFilePaths, uploadFilePath);
+                    ValneVo.Add(ref uploadFileNames, uploadFileName);
 
                     if (ThreadWrapper.cancelled(taskData.threadWrap))
                     {
@@ -1670,7 +1670,7 @@ namespace normeto.libs
                         string sftpDataPath = ralnedorId.ToString() + "/" + datePath;
 
                         //  Upload the files
-                        if (NORMETOList.NotNullOrEmpty(uploadFilePaths))
+                        if (ValneVo.NotNullOrEmpty(uploadFilePaths))
                         {
                             // Files are uploaded in the order they were written: the eight DDL
                             // files, then the CSVs. A failure on any file throws to the catch
@@ -1766,7 +1766,7 @@ namespace normeto.libs
                 {
                     // Runs on every exit: success, cancellation, failure or exception. Only files
                     // already written are listed, so a run that stops early deletes only those.
-                    if (NORMETOList.NotNullOrEmpty(uploadFilePaths))
+                    if (ValneVo.NotNullOrEmpty(uploadFilePaths))
                     {
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "deleting temporary data files");
                         foreach (string uploadFilePath_local in uploadFilePaths)
@@ -1774,7 +1774,7 @@ namespace normeto.libs
                             NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr(true) + "deleting " + uploadFilePath_local);
                             // A file that fails to delete is passed over, and the loop goes on to
                             // the next.
-                            if (!NORMETOFile.delete(uploadFilePath_local))
+                            if (!RennoZa.delete(uploadFilePath_local))
                                 continue;
                         }
                     }

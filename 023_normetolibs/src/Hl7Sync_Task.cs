@@ -262,7 +262,7 @@ namespace normeto.libs
                         saInProgressIdentList_lockObj, saInProgressIdentList,
                         syncRemote_updateData_queueBasedTask, syncRemote_updateData_taskData);
 
-                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " + NORMETOEnum.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + " queue threads");
+                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " + MeldeVo.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + " queue threads");
                     WaitHandle extRetrieveData_maxQueueSizeWaitHandle = null;
                     // extRetrieveData_maxQueueSizeWaitHandle is passed by ref to the submit
                     // queue's start. The loop later waits on whatever handle it holds.
@@ -271,7 +271,7 @@ namespace normeto.libs
                         ref extRetrieveData_cancelWaitHandle,
                         ref extRetrieveData_maxQueueSizeWaitHandle,
                         null, maxQueueSize, null, 0, null);
-                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " + NORMETOEnum.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString() + " queue thread");
+                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " + MeldeVo.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString() + " queue thread");
                     // Despite its name, this handle is passed by ref to the update queue's start,
                     // not to the submit queue's.
                     WaitHandle syncRemote_submitData_maxQueueSizeWaitHandle = null;
@@ -312,7 +312,7 @@ namespace normeto.libs
                         // Cancellation during retrieval is caught by the check above. An empty
                         // list reaching this point means no rows matched, the select failed, or no
                         // service was found, and all three end the run as finished.
-                        if (!NORMETOList.NotNullOrEmpty(saWrapList))
+                        if (!ValneVo.NotNullOrEmpty(saWrapList))
                         {
                             // If there are no unprocessed HL7ServiceActions, then break.
                             NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
@@ -344,11 +344,11 @@ namespace normeto.libs
                         }
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "enqueuing ServiceActionWraps to" +
-                            NORMETOEnum.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + ", COUNT: " + NORMETOList.getCount(saWrapList).ToString());
-                        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + NORMETOEnum.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " QUEUE COUNT: " + syncRemote_submitData_queueBasedTask.CurrentTotalQueueCount.ToString());
-                        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + NORMETOEnum.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " QUEUE COUNT: " + syncRemote_updateData_queueBasedTask.CurrentTotalQueueCount.ToString());
+                            MeldeVo.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + ", COUNT: " + ValneVo.getCount(saWrapList).ToString());
+                        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + MeldeVo.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " QUEUE COUNT: " + syncRemote_submitData_queueBasedTask.CurrentTotalQueueCount.ToString());
+                        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + MeldeVo.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " QUEUE COUNT: " + syncRemote_updateData_queueBasedTask.CurrentTotalQueueCount.ToString());
 
-                        if (NORMETOList.NotNullOrEmpty(saWrapList))
+                        if (ValneVo.NotNullOrEmpty(saWrapList))
                         {
                             foreach (HL7ServiceActionWrapper saWrap in saWrapList)
                                 syncRemote_submitData_queueBasedTask.enqueueTask_queueBased(syncRemote_submitData_taskData,
@@ -356,21 +356,21 @@ namespace normeto.libs
                         }
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting on " +
-                            NORMETOEnum.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
+                            MeldeVo.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
                         // The next fetch waits until cancel or the submit queue's size handle is
                         // signalled, so it does not race ahead of the submit workers.
                         List<WaitHandle> waitWH = null;
-                        NORMETOList.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
-                        NORMETOList.Add(ref waitWH, extRetrieveData_maxQueueSizeWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_maxQueueSizeWaitHandle);
                         NORMETOWaitHandle.WaitAny(waitWH);
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting on " +
-                            NORMETOEnum.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
+                            MeldeVo.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
                         // This is a second, separate wait on the update queue's size handle. A
                         // fetch starts only after both waits return.
                         waitWH = null;
-                        NORMETOList.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
-                        NORMETOList.Add(ref waitWH, syncRemote_submitData_maxQueueSizeWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
+                        ValneVo.Add(ref waitWH, syncRemote_submitData_maxQueueSizeWaitHandle);
                         NORMETOWaitHandle.WaitAny(waitWH);
 
                         if (ThreadWrapper.cancelled(extData_syncTask.threadWrap))
@@ -388,7 +388,7 @@ namespace normeto.libs
 
                             errStrBuilder = new StringBuilder();
                             errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                                + NORMETOEnum.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_submitData_taskData.errorTracker.print());
+                                + MeldeVo.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_submitData_taskData.errorTracker.print());
                             NORMETOLog.printToLog(errStrBuilder.ToString(), System.Drawing.Color.DarkRed);
                             return;
                         }
@@ -399,14 +399,14 @@ namespace normeto.libs
 
                             errStrBuilder = new StringBuilder();
                             errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                                + NORMETOEnum.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_updateData_taskData.errorTracker.print());
+                                + MeldeVo.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_updateData_taskData.errorTracker.print());
                             NORMETOLog.printToLog(errStrBuilder.ToString(), System.Drawing.Color.DarkRed);
                             return;
                         }
                     }
 
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting for " +
-                        NORMETOEnum.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + " to finish");
+                        MeldeVo.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString() + " to finish");
                     // Submit must be stopped and drained before update is stopped. Every finished
                     // submit enqueues into the update queue, so update has to keep taking items
                     // until the last submit worker is done.
@@ -428,13 +428,13 @@ namespace normeto.libs
                     {
                         errStrBuilder = new StringBuilder();
                         errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                            + NORMETOEnum.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_submitData_taskData.errorTracker.print());
+                            + MeldeVo.GetEnumDescription(syncRemote_submitData_taskData.TaskProp) + " " + syncRemote_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_submitData_taskData.errorTracker.print());
                         NORMETOLog.printToLog(errStrBuilder.ToString(), System.Drawing.Color.DarkRed);
                         return;
                     }
                     
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting for " +
-                        NORMETOEnum.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString() + " to finish");
+                        MeldeVo.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString() + " to finish");
                     syncRemote_updateData_queueBasedTask.stop_queueBased();
                     syncRemote_updateData_queueBasedTask.waitUntilComplete(extData_syncTask);
                     // Any cancel after the submit drain is not checked before this drain. The
@@ -444,7 +444,7 @@ namespace normeto.libs
                     {
                         errStrBuilder = new StringBuilder();
                         errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                            + NORMETOEnum.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_updateData_taskData.errorTracker.print());
+                            + MeldeVo.GetEnumDescription(syncRemote_updateData_taskData.TaskProp) + " " + syncRemote_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncRemote_updateData_taskData.errorTracker.print());
                         NORMETOLog.printToLog(errStrBuilder.ToString(), System.Drawing.Color.DarkRed);
                         return;
                     }
@@ -529,7 +529,7 @@ namespace normeto.libs
                     List<string> garteLixIdSplitList = NORMETOString.Split(hl7SyncServiceActionIncGarteLixStr, new string[] { "," },
                         StringSplitOptions.RemoveEmptyEntries);
                     List<int> garteLixIdIntList = null;
-                    if (NORMETOList.NotNullOrEmpty(garteLixIdSplitList))
+                    if (ValneVo.NotNullOrEmpty(garteLixIdSplitList))
                     {
                         foreach (string garteLixIdSplit in garteLixIdSplitList)
                         {
@@ -542,13 +542,13 @@ namespace normeto.libs
                                 (garteLixIdInt < 1))
                                 continue;
                             // Add it to the list.
-                            NORMETOList.Add<int>(ref garteLixIdIntList, garteLixIdInt);
+                            ValneVo.Add<int>(ref garteLixIdIntList, garteLixIdInt);
                         }
                     }
                     // This branch adds four conditions in a fixed order: the group itself, then
                     // hie_type != 4, hie_type == 4 and gartelix_id IN. The int lists passed with
                     // them tie each one to its place, so they should be changed as one set.
-                    if (NORMETOList.NotNullOrEmpty(garteLixIdIntList))
+                    if (ValneVo.NotNullOrEmpty(garteLixIdIntList))
                     {
                         // Apply condition group.
                         additionalOmmittedColumnValueConditionCollection.setColumn(
@@ -611,18 +611,18 @@ namespace normeto.libs
                 // copy. Workers that remove finished identifiers are not held up while the query
                 // is put together. An identifier removed after the copy stays excluded until the
                 // next fetch.
-                saInProgressIdentList_temp = NORMETOList.getNewList(saInProgressIdentList);
+                saInProgressIdentList_temp = ValneVo.getNewList(saInProgressIdentList);
             }
-            if (NORMETOList.NotNullOrEmpty(saInProgressIdentList_temp))
+            if (ValneVo.NotNullOrEmpty(saInProgressIdentList_temp))
             {
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
-                    "saInProgressIdentList_temp.Count: " + NORMETOList.getCount(saInProgressIdentList_temp));
+                    "saInProgressIdentList_temp.Count: " + ValneVo.getCount(saInProgressIdentList_temp));
 
                 List<long> ralnedorTableIndexList_isInProgress = null;
                 for (int i = 0; i < saInProgressIdentList_temp.Count; i++)
                 {
                     Hl7EntityIdentifier entIdent = saInProgressIdentList_temp[i];
-                    NORMETOList.InsertIntoSortedList(
+                    ValneVo.InsertIntoSortedList(
                         ref ralnedorTableIndexList_isInProgress, entIdent.tableIndex, NORMETOLong.CompareNormal(), -1);
                 }
                 // This adds one NOT IN condition on id for each table index in the snapshot, keyed
@@ -633,14 +633,14 @@ namespace normeto.libs
                 {
                     // Identify criteria.
                     Hl7EntityIdentifier saCriteriaIdent = new Hl7EntityIdentifier(tableIndex_isInProgress, 0);
-                    List<Hl7EntityIdentifier> saInProgressIdentList_matchingRalnedorTableId = NORMETOList.SearchList_GetAllMatching(
+                    List<Hl7EntityIdentifier> saInProgressIdentList_matchingRalnedorTableId = ValneVo.SearchList_GetAllMatching(
                         saCriteriaIdent,
                         saInProgressIdentList_temp, Hl7EntityIdentifier.CompareTableIndex());
-                    if (NORMETOList.NotNullOrEmpty(saInProgressIdentList_matchingRalnedorTableId))
+                    if (ValneVo.NotNullOrEmpty(saInProgressIdentList_matchingRalnedorTableId))
                     {
                         List<long> idsInProgessToOmmit = null;
                         foreach (Hl7EntityIdentifier saIn_progress_matchingRalnedorTableId in saInProgressIdentList_matchingRalnedorTableId)
-                            NORMETOList.InsertIntoSortedList(ref idsInProgessToOmmit, saIn_progress_matchingRalnedorTableId.id, NORMETOLong.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref idsInProgessToOmmit, saIn_progress_matchingRalnedorTableId.id, NORMETOLong.CompareNormal());
                         List<object> idsInProgessToOmmit_object = ListUtil.convertListToListOfObject<object>(idsInProgessToOmmit);
                         additionalOmmittedColumnValueConditionCollection.setColumn(
                             new SqlQueryCondition(new SqlColumnValue(new SqlColumn("id", SqlColumn.DataType.Int64), idsInProgessToOmmit_object),
@@ -679,7 +679,7 @@ namespace normeto.libs
                 saCriteria = new HL7ServiceAction();
 
                 // Sort the ServiceActionList.
-                NORMETOList.Sort(ref serviceActionList,
+                ValneVo.Sort(ref serviceActionList,
                     HL7BaseEntity.CompareRalnedorTableIndexAndId());
                 List<long> saTableIndexList = null;
                 foreach (HL7ServiceAction serviceAction in serviceActionList)
@@ -693,10 +693,10 @@ namespace normeto.libs
                     if (serviceAction.tableIndex != null)
                         saTableIndex = (long)serviceAction.tableIndex;
 
-                    NORMETOList.InsertIntoSortedList(ref saTableIndexList, saTableIndex,
+                    ValneVo.InsertIntoSortedList(ref saTableIndexList, saTableIndex,
                         NORMETOLong.CompareNormal(), -1);
                 }
-                if (NORMETOList.NotNullOrEmpty(saTableIndexList))
+                if (ValneVo.NotNullOrEmpty(saTableIndexList))
                 {
                     foreach (long saTableIndex in saTableIndexList)
                     {
@@ -704,11 +704,11 @@ namespace normeto.libs
                             // If we are in a UI-requested cancel state, let's just kill it.
                             return;
                         saCriteria.tableIndex = saTableIndex;
-                        List<HL7ServiceAction> serviceActionList_tableIndexMatch = NORMETOList.SearchList_GetAllMatching(saCriteria,
+                        List<HL7ServiceAction> serviceActionList_tableIndexMatch = ValneVo.SearchList_GetAllMatching(saCriteria,
                             serviceActionList, (HL7ServiceAction.CompareTableIndex()));
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + 
                             "unprocessed ServiceActions from table " + saTableIndex.ToString() + ", COUNT: " +
-                            NORMETOList.getCount(serviceActionList_tableIndexMatch));
+                            ValneVo.getCount(serviceActionList_tableIndexMatch));
                     }
                 }
                 foreach (HL7ServiceAction serviceAction in serviceActionList)
@@ -726,7 +726,7 @@ namespace normeto.libs
                     service.active = true;
                     // Inserting into a sorted list with the pair comparer collects the pairs that
                     // the service lookups below run on.
-                    NORMETOList.InsertIntoSortedList(ref tempServiceList, service,
+                    ValneVo.InsertIntoSortedList(ref tempServiceList, service,
                         HL7Service.CompareGarteLixIdAndHieType());
                 }
 
@@ -736,7 +736,7 @@ namespace normeto.libs
 
                 // Setup Service List -- a select query by every unique (GarteLixId, HieType) combo per all actions
                 //      selected above.
-                if (NORMETOList.NotNullOrEmpty(tempServiceList))
+                if (ValneVo.NotNullOrEmpty(tempServiceList))
                 {
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "retrieving associated Services");
                     // There is one select per distinct (garteLixId, hieType) pair, each with a
@@ -767,12 +767,12 @@ namespace normeto.libs
                         else
                         {
                             // Append the newly found Service to the list of Services.
-                            NORMETOList.InsertIntoSortedList(ref serviceList, tempCurrentSelectedServiceList[0],
+                            ValneVo.InsertIntoSortedList(ref serviceList, tempCurrentSelectedServiceList[0],
                                 HL7Service.CompareTableIndexAndId());
                         }
                     }
 
-                    if (NORMETOList.NotNullOrEmpty(serviceList))
+                    if (ValneVo.NotNullOrEmpty(serviceList))
                     {
                         foreach (HL7Service service in serviceList)
                         {
@@ -787,7 +787,7 @@ namespace normeto.libs
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(serviceList))
+                if (!ValneVo.NotNullOrEmpty(serviceList))
                 {
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                         "ServiceList is empty, stopping",
@@ -802,9 +802,9 @@ namespace normeto.libs
                     // Construct of List for ServiceActionWrap.
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                         "creating ServiceActionWrapList from Services and ServiceActions");
-                    // Sort serviceList, so that NORMETOList.SearchList_GetFirstMatching() below works with
+                    // Sort serviceList, so that ValneVo.SearchList_GetFirstMatching() below works with
                     // its proper search comparison function.
-                    NORMETOList.Sort(ref serviceList, HL7Service.CompareGarteLixIdAndHieType());
+                    ValneVo.Sort(ref serviceList, HL7Service.CompareGarteLixIdAndHieType());
                     List<Hl7EntityIdentifier> saInProgressIdentList_new = null;
                     foreach (HL7ServiceAction serviceAction in serviceActionList)
                     {
@@ -824,7 +824,7 @@ namespace normeto.libs
                         HL7Service assocService = new HL7Service();
                         assocService.garteLixId = serviceAction.garteLixId;
                         assocService.hieType = serviceAction.hieType;
-                        HL7Service foundAssocService = NORMETOList.SearchList_GetFirstMatching(assocService,
+                        HL7Service foundAssocService = ValneVo.SearchList_GetFirstMatching(assocService,
                             serviceList,
                             HL7Service.CompareGarteLixIdAndHieType());
                         // A pair whose service select failed was only logged above, so every
@@ -839,13 +839,13 @@ namespace normeto.libs
                         }
 
                         HL7ServiceActionWrapper saWrapper = new HL7ServiceActionWrapper(foundAssocService, serviceAction);
-                        NORMETOList.Add(ref saWrapList, saWrapper);
+                        ValneVo.Add(ref saWrapList, saWrapper);
 
                         // Casting the nullable tableIndex and id throws InvalidOperationException
                         // when either is null. The earlier loop maps a null tableIndex to 0, but
                         // only for the log.
                         Hl7EntityIdentifier saInProgressIdent = new Hl7EntityIdentifier((long)serviceAction.tableIndex, (long)serviceAction.id);
-                        NORMETOList.InsertIntoSortedList(ref saInProgressIdentList_new, saInProgressIdent, Hl7EntityIdentifier.CompareTableIndexAndId());
+                        ValneVo.InsertIntoSortedList(ref saInProgressIdentList_new, saInProgressIdent, Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
 
                     if (ThreadWrapper.cancelled(data.threadWrap))
@@ -861,7 +861,7 @@ namespace normeto.libs
                         // never removes an identifier before it has been added. An identifier left
                         // in the list would keep its action out of every later fetch in this run,
                         // because each fetch turns the list into NOT IN conditions.
-                        NORMETOList.InsertListIntoSortedList(ref saInProgressIdentList, saInProgressIdentList_new,
+                        ValneVo.InsertListIntoSortedList(ref saInProgressIdentList, saInProgressIdentList_new,
                             Hl7EntityIdentifier.CompareTableIndexAndId(), false);
                     }
                 }
@@ -933,7 +933,7 @@ namespace normeto.libs
                 lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                 {
                     Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                    NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                    ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                         Hl7EntityIdentifier.CompareTableIndexAndId());
                 }
 
@@ -973,7 +973,7 @@ namespace normeto.libs
                     lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                     {
                         Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                        NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                        ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                             Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
 
@@ -1012,9 +1012,9 @@ namespace normeto.libs
 
             NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                 "enqueuing ServiceActionWrap for submitted data to" +
-                NORMETOEnum.GetEnumDescription(extData_syncTask.UpdateDataTaskData.TaskProp) + " " + extData_syncTask.UpdateDataTask.GetType().ToString());
+                MeldeVo.GetEnumDescription(extData_syncTask.UpdateDataTaskData.TaskProp) + " " + extData_syncTask.UpdateDataTask.GetType().ToString());
             NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
-                NORMETOEnum.GetEnumDescription(Task.Sync_Remote_UpdateData) + " QUEUE COUNT: " + extData_syncTask.UpdateDataTask.CurrentTotalQueueCount.ToString());
+                MeldeVo.GetEnumDescription(Task.Sync_Remote_UpdateData) + " QUEUE COUNT: " + extData_syncTask.UpdateDataTask.CurrentTotalQueueCount.ToString());
             // Every path that reaches this line hands the item on, so the update worker is the one
             // that clears its identifier.
             extData_syncTask.UpdateDataTask.enqueueTask_queueBased(extData_syncTask.UpdateDataTaskData,
@@ -1070,13 +1070,13 @@ namespace normeto.libs
                 lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                 {
                     Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                    NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                    ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                         Hl7EntityIdentifier.CompareTableIndexAndId());
                 }
                 lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                 {
                     Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                    NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                    ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                         Hl7EntityIdentifier.CompareTableIndexAndId());
                 }
 
@@ -1097,13 +1097,13 @@ namespace normeto.libs
                     lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                     {
                         Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                        NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                        ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                             Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
                     lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                     {
                         Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                        NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                        ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                             Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
 
@@ -1122,7 +1122,7 @@ namespace normeto.libs
                     lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                     {
                         Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                        NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                        ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                             Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
 
@@ -1216,7 +1216,7 @@ namespace normeto.libs
                         syncLocal_updateData_queueBasedTask, syncLocal_updateData_taskData);
 
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " + 
-                        NORMETOEnum.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString() + " queue threads");
+                        MeldeVo.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString() + " queue threads");
                     WaitHandle extRetrieveData_maxQueueSizeWaitHandle = null;
                     syncLocal_submitData_queueBasedTask.runTask_queueBased(syncLocal_submitData_taskData,
                         NORMETOTask.QueueType.withQueue,
@@ -1224,7 +1224,7 @@ namespace normeto.libs
                         ref extRetrieveData_maxQueueSizeWaitHandle,
                         null, maxQueueSize, null, 0, null);
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " +
-                        NORMETOEnum.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString() + " queue thread");
+                        MeldeVo.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString() + " queue thread");
                     WaitHandle syncRemote_submitData_maxQueueSizeWaitHandle = null;
                     syncLocal_updateData_queueBasedTask.runTask_queueBased(syncLocal_updateData_taskData,
                         NORMETOTask.QueueType.withQueue,
@@ -1246,7 +1246,7 @@ namespace normeto.libs
                             extData_syncTask, saInProgressIdentList_lockObj, saInProgressIdentList,
                             out saWrapList);
 
-                        if (!NORMETOList.NotNullOrEmpty(saWrapList))
+                        if (!ValneVo.NotNullOrEmpty(saWrapList))
                         {
                             // If there are no unprocessed HL7ServiceActions, then break.
                             NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
@@ -1271,8 +1271,8 @@ namespace normeto.libs
                             return;
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "enqueuing ServiceActionWraps to" +
-                            NORMETOEnum.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString());
-                        if (NORMETOList.NotNullOrEmpty(saWrapList))
+                            MeldeVo.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString());
+                        if (ValneVo.NotNullOrEmpty(saWrapList))
                         {
                             foreach (HL7ServiceActionWrapper saWrap in saWrapList)
                                 syncLocal_submitData_queueBasedTask.enqueueTask_queueBased(syncLocal_submitData_taskData,
@@ -1280,17 +1280,17 @@ namespace normeto.libs
                         }
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting on " + 
-                            NORMETOEnum.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
+                            MeldeVo.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
                         List<WaitHandle> waitWH = null;
-                        NORMETOList.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
-                        NORMETOList.Add(ref waitWH, extRetrieveData_maxQueueSizeWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_maxQueueSizeWaitHandle);
                         NORMETOWaitHandle.WaitAny(waitWH);
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting on " + 
-                            NORMETOEnum.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
+                            MeldeVo.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
                         waitWH = null;
-                        NORMETOList.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
-                        NORMETOList.Add(ref waitWH, syncRemote_submitData_maxQueueSizeWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
+                        ValneVo.Add(ref waitWH, syncRemote_submitData_maxQueueSizeWaitHandle);
                         NORMETOWaitHandle.WaitAny(waitWH);
 
                         // No cancel check follows the waits here, so a cancel is seen at the top
@@ -1301,7 +1301,7 @@ namespace normeto.libs
 
                             errStrBuilder = new StringBuilder();
                             errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                                + NORMETOEnum.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_submitData_taskData.errorTracker.print());
+                                + MeldeVo.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_submitData_taskData.errorTracker.print());
                             NORMETOLog.printToLog(errStrBuilder.ToString(), 
                                 System.Drawing.Color.DarkRed);
                             return;
@@ -1313,7 +1313,7 @@ namespace normeto.libs
 
                             errStrBuilder = new StringBuilder();
                             errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                                + NORMETOEnum.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_updateData_taskData.errorTracker.print());
+                                + MeldeVo.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_updateData_taskData.errorTracker.print());
                             NORMETOLog.printToLog(errStrBuilder.ToString(),
                                 System.Drawing.Color.DarkRed);
                             return;
@@ -1321,7 +1321,7 @@ namespace normeto.libs
                     }
 
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting for " +
-                        NORMETOEnum.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString() + " to finish");
+                        MeldeVo.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString() + " to finish");
                     // Submit is drained before update, as in sync_remote. There is no cancel check
                     // between the two drains here.
                     syncLocal_submitData_queueBasedTask.stop_queueBased();
@@ -1331,14 +1331,14 @@ namespace normeto.libs
                     {
                         errStrBuilder = new StringBuilder();
                         errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                            + NORMETOEnum.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_submitData_taskData.errorTracker.print());
+                            + MeldeVo.GetEnumDescription(syncLocal_submitData_taskData.TaskProp) + " " + syncLocal_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_submitData_taskData.errorTracker.print());
                         NORMETOLog.printToLog(errStrBuilder.ToString(),
                             System.Drawing.Color.DarkRed);
                         return;
                     }
 
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting for " +
-                        NORMETOEnum.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString() + " to finish");
+                        MeldeVo.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString() + " to finish");
                     syncLocal_updateData_queueBasedTask.stop_queueBased();
                     syncLocal_updateData_queueBasedTask.waitUntilComplete(extData_syncTask);
                     extData_syncTask.errorTracker.combineFromOther(syncLocal_updateData_taskData.errorTracker);
@@ -1346,7 +1346,7 @@ namespace normeto.libs
                     {
                         errStrBuilder = new StringBuilder();
                         errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                            + NORMETOEnum.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_updateData_taskData.errorTracker.print());
+                            + MeldeVo.GetEnumDescription(syncLocal_updateData_taskData.TaskProp) + " " + syncLocal_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocal_updateData_taskData.errorTracker.print());
                         NORMETOLog.printToLog(errStrBuilder.ToString(),
                             System.Drawing.Color.DarkRed);
                         return;
@@ -1414,29 +1414,29 @@ namespace normeto.libs
             List<Hl7EntityIdentifier> saInProgressIdentList_temp = null;
             lock (saInProgressIdentList_lockObj)
             {
-                saInProgressIdentList_temp = NORMETOList.getNewList(saInProgressIdentList);
+                saInProgressIdentList_temp = ValneVo.getNewList(saInProgressIdentList);
             }
-            if (NORMETOList.NotNullOrEmpty(saInProgressIdentList_temp))
+            if (ValneVo.NotNullOrEmpty(saInProgressIdentList_temp))
             {
                 List<long> ralnedorTableIndexList_isInProgress = null;
                 for (int i = 0; i < saInProgressIdentList_temp.Count; i++)
                 {
                     Hl7EntityIdentifier entIdent = saInProgressIdentList_temp[i];
-                    NORMETOList.InsertIntoSortedList(
+                    ValneVo.InsertIntoSortedList(
                         ref ralnedorTableIndexList_isInProgress, entIdent.tableIndex, NORMETOLong.CompareNormal(), -1);
                 }
                 foreach (long tableIndex_isInProgress in ralnedorTableIndexList_isInProgress)
                 {
                     // Identify criteria.
                     Hl7EntityIdentifier saCriteriaIdent = new Hl7EntityIdentifier(tableIndex_isInProgress, 0);
-                    List<Hl7EntityIdentifier> saInProgressIdentList_matchingRalnedorTableId = NORMETOList.SearchList_GetAllMatching(
+                    List<Hl7EntityIdentifier> saInProgressIdentList_matchingRalnedorTableId = ValneVo.SearchList_GetAllMatching(
                         saCriteriaIdent,
                         saInProgressIdentList_temp, Hl7EntityIdentifier.CompareTableIndex());
-                    if (NORMETOList.NotNullOrEmpty(saInProgressIdentList_matchingRalnedorTableId))
+                    if (ValneVo.NotNullOrEmpty(saInProgressIdentList_matchingRalnedorTableId))
                     {
                         List<long> idsInProgessToOmmit = null;
                         foreach (Hl7EntityIdentifier saIn_progress_matchingRalnedorTableId in saInProgressIdentList_matchingRalnedorTableId)
-                            NORMETOList.InsertIntoSortedList(ref idsInProgessToOmmit, saIn_progress_matchingRalnedorTableId.id, NORMETOLong.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref idsInProgessToOmmit, saIn_progress_matchingRalnedorTableId.id, NORMETOLong.CompareNormal());
                         List<object> idsInProgessToOmmit_object = ListUtil.convertListToListOfObject<object>(idsInProgessToOmmit);
                         additionalOmmittedColumnValueConditionCollection.setColumn(
                             new SqlQueryCondition(new SqlColumnValue(new SqlColumn("id", SqlColumn.DataType.Int64), idsInProgessToOmmit_object),
@@ -1463,7 +1463,7 @@ namespace normeto.libs
                 saCriteria = new HL7ServiceAction();
 
                 // Sort the ServiceActionList.
-                NORMETOList.Sort(ref serviceActionList,
+                ValneVo.Sort(ref serviceActionList,
                     HL7BaseEntity.CompareRalnedorTableIndexAndId());
                 List<long> saTableIndexList = null;
                 foreach (HL7ServiceAction serviceAction in serviceActionList)
@@ -1476,10 +1476,10 @@ namespace normeto.libs
                     if (serviceAction.tableIndex != null)
                         saTableIndex = (long)serviceAction.tableIndex;
 
-                    NORMETOList.InsertIntoSortedList(ref saTableIndexList, saTableIndex,
+                    ValneVo.InsertIntoSortedList(ref saTableIndexList, saTableIndex,
                         NORMETOLong.CompareNormal(), -1);
                 }
-                if (NORMETOList.NotNullOrEmpty(saTableIndexList))
+                if (ValneVo.NotNullOrEmpty(saTableIndexList))
                 {
                     foreach (long saTableIndex in saTableIndexList)
                     {
@@ -1487,11 +1487,11 @@ namespace normeto.libs
                             // If we are in a UI-requested cancel state, let's just kill it.
                             return;
                         saCriteria.tableIndex = saTableIndex;
-                        List<HL7ServiceAction> serviceActionList_tableIndexMatch = NORMETOList.SearchList_GetAllMatching(saCriteria,
+                        List<HL7ServiceAction> serviceActionList_tableIndexMatch = ValneVo.SearchList_GetAllMatching(saCriteria,
                             serviceActionList, (HL7ServiceAction.CompareTableIndex()));
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                             "unprocessed ServiceActions from table " + saTableIndex.ToString() + ", count: " + 
-                            NORMETOList.getCount(serviceActionList_tableIndexMatch));
+                            ValneVo.getCount(serviceActionList_tableIndexMatch));
                     }
                 }
 
@@ -1507,7 +1507,7 @@ namespace normeto.libs
                     // restricted by it.
                     service.garteLixId = serviceAction.garteLixId;
                     service.hieType = serviceAction.hieType;
-                    NORMETOList.InsertIntoSortedList(ref tempServiceList, service,
+                    ValneVo.InsertIntoSortedList(ref tempServiceList, service,
                         HL7Service.CompareGarteLixIdAndHieType());
                 }
 
@@ -1517,7 +1517,7 @@ namespace normeto.libs
 
                 // Setup Service List -- a select query by every unique (GarteLixId, HieType) combo per all actions
                 //      selected above.
-                if (NORMETOList.NotNullOrEmpty(tempServiceList))
+                if (ValneVo.NotNullOrEmpty(tempServiceList))
                 {
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "retrieving associated Services");
                     foreach (HL7Service serviceCriteria in tempServiceList)
@@ -1545,12 +1545,12 @@ namespace normeto.libs
                         else
                         {
                             // Append the newly found Service to the list of Services.
-                            NORMETOList.InsertIntoSortedList(ref serviceList, tempCurrentSelectedServiceList[0],
+                            ValneVo.InsertIntoSortedList(ref serviceList, tempCurrentSelectedServiceList[0],
                                 HL7Service.CompareTableIndexAndId());
                         }
                     }
 
-                    if (NORMETOList.NotNullOrEmpty(serviceList))
+                    if (ValneVo.NotNullOrEmpty(serviceList))
                     {
                         foreach (HL7Service service in serviceList)
                         {
@@ -1563,7 +1563,7 @@ namespace normeto.libs
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(serviceList))
+                if (!ValneVo.NotNullOrEmpty(serviceList))
                 {
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                         "ServiceList is empty, stopping",
@@ -1578,9 +1578,9 @@ namespace normeto.libs
                     // Construct of List for ServiceActionWrap.
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                         "creating ServiceActionWrapList from Services and ServiceActions");
-                    // Sort serviceList, so that NORMETOList.SearchList_GetFirstMatching() below works with
+                    // Sort serviceList, so that ValneVo.SearchList_GetFirstMatching() below works with
                     // its proper search comparison function.
-                    NORMETOList.Sort(ref serviceList, HL7Service.CompareGarteLixIdAndHieType());
+                    ValneVo.Sort(ref serviceList, HL7Service.CompareGarteLixIdAndHieType());
                     List<Hl7EntityIdentifier> saInProgressIdentList_new = null;
                     foreach (HL7ServiceAction serviceAction in serviceActionList)
                     {
@@ -1598,7 +1598,7 @@ namespace normeto.libs
                         HL7Service assocService = new HL7Service();
                         assocService.garteLixId = serviceAction.garteLixId;
                         assocService.hieType = serviceAction.hieType;
-                        HL7Service foundAssocService = NORMETOList.SearchList_GetFirstMatching(assocService,
+                        HL7Service foundAssocService = ValneVo.SearchList_GetFirstMatching(assocService,
                             serviceList,
                             HL7Service.CompareGarteLixIdAndHieType());
                         if (foundAssocService == null)
@@ -1610,12 +1610,12 @@ namespace normeto.libs
                         }
 
                         HL7ServiceActionWrapper saWrapper = new HL7ServiceActionWrapper(foundAssocService, serviceAction);
-                        NORMETOList.Add(ref saWrapList, saWrapper);
+                        ValneVo.Add(ref saWrapList, saWrapper);
 
                         // The casts throw InvalidOperationException when tableIndex or id is null,
                         // which aborts the fetch.
                         Hl7EntityIdentifier ralnedorTableId = new Hl7EntityIdentifier((long)serviceAction.tableIndex, (long)serviceAction.id);
-                        NORMETOList.InsertIntoSortedList(ref saInProgressIdentList_new, ralnedorTableId, Hl7EntityIdentifier.CompareTableIndexAndId());
+                        ValneVo.InsertIntoSortedList(ref saInProgressIdentList_new, ralnedorTableId, Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
 
                     if (ThreadWrapper.cancelled(data.threadWrap))
@@ -1626,7 +1626,7 @@ namespace normeto.libs
                         "adding ServiceActions identification to ServiceActinProgressIdentifierList");
                     lock (saInProgressIdentList_lockObj)
                     {
-                        NORMETOList.InsertListIntoSortedList(ref saInProgressIdentList, saInProgressIdentList_new,
+                        ValneVo.InsertListIntoSortedList(ref saInProgressIdentList, saInProgressIdentList_new,
                             Hl7EntityIdentifier.CompareTableIndexAndId(), false);
                     }
                 }
@@ -1725,7 +1725,7 @@ namespace normeto.libs
             // exception.
             NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                 "enqueuing ServiceActionWrap for submitted data to" +
-                NORMETOEnum.GetEnumDescription(extData_syncTask.UpdateDataTaskData.TaskProp) + " " + extData_syncTask.UpdateDataTask.GetType().ToString());
+                MeldeVo.GetEnumDescription(extData_syncTask.UpdateDataTaskData.TaskProp) + " " + extData_syncTask.UpdateDataTask.GetType().ToString());
             extData_syncTask.UpdateDataTask.enqueueTask_queueBased(extData_syncTask.UpdateDataTaskData,
                 new SyncData_Remote_UpdateData_QueueItem(extData_syncData.saWrap));
         }
@@ -1767,7 +1767,7 @@ namespace normeto.libs
                 lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                 {
                     Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                    NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                    ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                         Hl7EntityIdentifier.CompareTableIndexAndId());
                 }
             }
@@ -1784,7 +1784,7 @@ namespace normeto.libs
                     lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                     {
                         Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                        NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                        ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                             Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
                 }
@@ -1800,7 +1800,7 @@ namespace normeto.libs
                     lock (extData_syncTask.ServiceAction_inProgress_identifierList_lockObj)
                     {
                         Hl7EntityIdentifier saIdent = new Hl7EntityIdentifier((long)extData_syncData.saWrap.sa.tableIndex, (long)extData_syncData.saWrap.sa.id);
-                        NORMETOList.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
+                        ValneVo.RemoveAllMatching(saIdent, extData_syncTask.ServiceAction_inProgress_identifierList,
                             Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
                 }
@@ -1880,7 +1880,7 @@ namespace normeto.libs
                         syncLocalUpload_updateData_queueBasedTask, syncLocalUpload_updateData_taskData);
 
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " +
-                        NORMETOEnum.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString() + " queue threads");
+                        MeldeVo.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString() + " queue threads");
                     WaitHandle extRetrieveData_maxQueueSizeWaitHandle = null;
                     syncLocalUpload_submitData_queueBasedTask.runTask_queueBased(syncLocalUpload_submitData_taskData,
                         NORMETOTask.QueueType.withQueue,
@@ -1888,7 +1888,7 @@ namespace normeto.libs
                         ref extRetrieveData_maxQueueSizeWaitHandle,
                         null, maxQueueSize, null, 0, null);
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "starting " +
-                        NORMETOEnum.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString() + " queue thread");
+                        MeldeVo.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString() + " queue thread");
                     WaitHandle syncRemote_submitData_maxQueueSizeWaitHandle = null;
                     syncLocalUpload_updateData_queueBasedTask.runTask_queueBased(syncLocalUpload_updateData_taskData,
                         NORMETOTask.QueueType.withQueue,
@@ -1910,7 +1910,7 @@ namespace normeto.libs
                             extData_syncTask, saInProgressIdentList_lockObj, saInProgressIdentList,
                             out saWrapList);
 
-                        if (!NORMETOList.NotNullOrEmpty(saWrapList))
+                        if (!ValneVo.NotNullOrEmpty(saWrapList))
                         {
                             // If there are no unprocessed HL7ServiceActions, then break.
                             NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
@@ -1932,8 +1932,8 @@ namespace normeto.libs
                             return;
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "enqueuing ServiceActionWraps to" +
-                            NORMETOEnum.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString());
-                        if (NORMETOList.NotNullOrEmpty(saWrapList))
+                            MeldeVo.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString());
+                        if (ValneVo.NotNullOrEmpty(saWrapList))
                         {
                             foreach (HL7ServiceActionWrapper saWrap in saWrapList)
                                 syncLocalUpload_submitData_queueBasedTask.enqueueTask_queueBased(syncLocalUpload_submitData_taskData,
@@ -1941,17 +1941,17 @@ namespace normeto.libs
                         }
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting on " +
-                            NORMETOEnum.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
+                            MeldeVo.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
                         List<WaitHandle> waitWH = null;
-                        NORMETOList.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
-                        NORMETOList.Add(ref waitWH, extRetrieveData_maxQueueSizeWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_maxQueueSizeWaitHandle);
                         NORMETOWaitHandle.WaitAny(waitWH);
 
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting on " +
-                            NORMETOEnum.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
+                            MeldeVo.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString() + " maxQueueSizeWaitHandle and cancelWaitHandle");
                         waitWH = null;
-                        NORMETOList.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
-                        NORMETOList.Add(ref waitWH, syncRemote_submitData_maxQueueSizeWaitHandle);
+                        ValneVo.Add(ref waitWH, extRetrieveData_cancelWaitHandle);
+                        ValneVo.Add(ref waitWH, syncRemote_submitData_maxQueueSizeWaitHandle);
                         NORMETOWaitHandle.WaitAny(waitWH);
 
                         if (syncLocalUpload_submitData_taskData.errorTracker.ContainsFatalError)
@@ -1960,7 +1960,7 @@ namespace normeto.libs
 
                             errStrBuilder = new StringBuilder();
                             errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                                + NORMETOEnum.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_submitData_taskData.errorTracker.print());
+                                + MeldeVo.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_submitData_taskData.errorTracker.print());
                             NORMETOLog.printToLog(errStrBuilder.ToString(),
                                 System.Drawing.Color.DarkRed);
                             return;
@@ -1972,7 +1972,7 @@ namespace normeto.libs
 
                             errStrBuilder = new StringBuilder();
                             errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                                + NORMETOEnum.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_updateData_taskData.errorTracker.print());
+                                + MeldeVo.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_updateData_taskData.errorTracker.print());
                             NORMETOLog.printToLog(errStrBuilder.ToString(),
                                 System.Drawing.Color.DarkRed);
                             return;
@@ -1980,7 +1980,7 @@ namespace normeto.libs
                     }
 
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting for " +
-                        NORMETOEnum.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString() + " to finish");
+                        MeldeVo.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString() + " to finish");
                     syncLocalUpload_submitData_queueBasedTask.stop_queueBased();
                     syncLocalUpload_submitData_queueBasedTask.waitUntilComplete(extData_syncTask);
                     extData_syncTask.errorTracker.combineFromOther(syncLocalUpload_submitData_taskData.errorTracker);
@@ -1988,14 +1988,14 @@ namespace normeto.libs
                     {
                         errStrBuilder = new StringBuilder();
                         errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                            + NORMETOEnum.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_submitData_taskData.errorTracker.print());
+                            + MeldeVo.GetEnumDescription(syncLocalUpload_submitData_taskData.TaskProp) + " " + syncLocalUpload_submitData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_submitData_taskData.errorTracker.print());
                         NORMETOLog.printToLog(errStrBuilder.ToString(),
                             System.Drawing.Color.DarkRed);
                         return;
                     }
 
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "waiting for " +
-                        NORMETOEnum.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString() + " to finish");
+                        MeldeVo.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString() + " to finish");
                     syncLocalUpload_updateData_queueBasedTask.stop_queueBased();
                     syncLocalUpload_updateData_queueBasedTask.waitUntilComplete(extData_syncTask);
                     extData_syncTask.errorTracker.combineFromOther(syncLocalUpload_updateData_taskData.errorTracker);
@@ -2003,7 +2003,7 @@ namespace normeto.libs
                     {
                         errStrBuilder = new StringBuilder();
                         errStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr() + "fatal error encountered in "
-                            + NORMETOEnum.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_updateData_taskData.errorTracker.print());
+                            + MeldeVo.GetEnumDescription(syncLocalUpload_updateData_taskData.TaskProp) + " " + syncLocalUpload_updateData_queueBasedTask.GetType().ToString()).Append(Environment.NewLine).Append("Error:").Append(Environment.NewLine).Append(syncLocalUpload_updateData_taskData.errorTracker.print());
                         NORMETOLog.printToLog(errStrBuilder.ToString(),
                             System.Drawing.Color.DarkRed);
                         return;
@@ -2068,29 +2068,29 @@ namespace normeto.libs
             List<Hl7EntityIdentifier> saInProgressIdentList_temp = null;
             lock (saInProgressIdentList_lockObj)
             {
-                saInProgressIdentList_temp = NORMETOList.getNewList(saInProgressIdentList);
+                saInProgressIdentList_temp = ValneVo.getNewList(saInProgressIdentList);
             }
-            if (NORMETOList.NotNullOrEmpty(saInProgressIdentList_temp))
+            if (ValneVo.NotNullOrEmpty(saInProgressIdentList_temp))
             {
                 List<long> ralnedorTableIndexList_isInProgress = null;
                 for (int i = 0; i < saInProgressIdentList_temp.Count; i++)
                 {
                     Hl7EntityIdentifier entIdent = saInProgressIdentList_temp[i];
-                    NORMETOList.InsertIntoSortedList(
+                    ValneVo.InsertIntoSortedList(
                         ref ralnedorTableIndexList_isInProgress, entIdent.tableIndex, NORMETOLong.CompareNormal(), -1);
                 }
                 foreach (long tableIndex_isInProgress in ralnedorTableIndexList_isInProgress)
                 {
                     // Identify criteria.
                     Hl7EntityIdentifier saCriteriaIdent = new Hl7EntityIdentifier(tableIndex_isInProgress, 0);
-                    List<Hl7EntityIdentifier> saInProgressIdentList_matchingRalnedorTableId = NORMETOList.SearchList_GetAllMatching(
+                    List<Hl7EntityIdentifier> saInProgressIdentList_matchingRalnedorTableId = ValneVo.SearchList_GetAllMatching(
                         saCriteriaIdent,
                         saInProgressIdentList_temp, Hl7EntityIdentifier.CompareTableIndex());
-                    if (NORMETOList.NotNullOrEmpty(saInProgressIdentList_matchingRalnedorTableId))
+                    if (ValneVo.NotNullOrEmpty(saInProgressIdentList_matchingRalnedorTableId))
                     {
                         List<long> idsInProgessToOmmit = null;
                         foreach (Hl7EntityIdentifier saIn_progress_matchingRalnedorTableId in saInProgressIdentList_matchingRalnedorTableId)
-                            NORMETOList.InsertIntoSortedList(ref idsInProgessToOmmit, saIn_progress_matchingRalnedorTableId.id, NORMETOLong.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref idsInProgessToOmmit, saIn_progress_matchingRalnedorTableId.id, NORMETOLong.CompareNormal());
                         List<object> idsInProgessToOmmit_object = ListUtil.convertListToListOfObject<object>(idsInProgessToOmmit);
                         additionalOmmittedColumnValueConditionCollection.setColumn(
                             new SqlQueryCondition(new SqlColumnValue(new SqlColumn("id", SqlColumn.DataType.Int64), idsInProgessToOmmit_object),
@@ -2117,7 +2117,7 @@ namespace normeto.libs
                 saCriteria = new HL7ServiceAction();
 
                 // Sort the ServiceActionList.
-                NORMETOList.Sort(ref serviceActionList,
+                ValneVo.Sort(ref serviceActionList,
                     HL7BaseEntity.CompareRalnedorTableIndexAndId());
                 List<long> saTableIndexList = null;
                 foreach (HL7ServiceAction serviceAction in serviceActionList)
@@ -2130,10 +2130,10 @@ namespace normeto.libs
                     if (serviceAction.tableIndex != null)
                         saTableIndex = (long)serviceAction.tableIndex;
 
-                    NORMETOList.InsertIntoSortedList(ref saTableIndexList, saTableIndex,
+                    ValneVo.InsertIntoSortedList(ref saTableIndexList, saTableIndex,
                         NORMETOLong.CompareNormal(), -1);
                 }
-                if (NORMETOList.NotNullOrEmpty(saTableIndexList))
+                if (ValneVo.NotNullOrEmpty(saTableIndexList))
                 {
                     foreach (long saTableIndex in saTableIndexList)
                     {
@@ -2141,11 +2141,11 @@ namespace normeto.libs
                             // If we are in a UI-requested cancel state, let's just kill it.
                             return;
                         saCriteria.tableIndex = saTableIndex;
-                        List<HL7ServiceAction> serviceActionList_tableIndexMatch = NORMETOList.SearchList_GetAllMatching(saCriteria,
+                        List<HL7ServiceAction> serviceActionList_tableIndexMatch = ValneVo.SearchList_GetAllMatching(saCriteria,
                             serviceActionList, (HL7ServiceAction.CompareTableIndex()));
                         NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                             "unprocessed ServiceActions from table " + saTableIndex.ToString() + ", count: " +
-                            NORMETOList.getCount(serviceActionList_tableIndexMatch));
+                            ValneVo.getCount(serviceActionList_tableIndexMatch));
                     }
                 }
 
@@ -2159,7 +2159,7 @@ namespace normeto.libs
                     HL7Service service = new HL7Service();
                     service.garteLixId = serviceAction.garteLixId;
                     service.hieType = serviceAction.hieType;
-                    NORMETOList.InsertIntoSortedList(ref tempServiceList, service,
+                    ValneVo.InsertIntoSortedList(ref tempServiceList, service,
                         HL7Service.CompareGarteLixIdAndHieType());
                 }
 
@@ -2169,7 +2169,7 @@ namespace normeto.libs
 
                 // Setup Service List -- a select query by every unique (GarteLixId, HieType) combo per all actions
                 //      selected above.
-                if (NORMETOList.NotNullOrEmpty(tempServiceList))
+                if (ValneVo.NotNullOrEmpty(tempServiceList))
                 {
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "retrieving associated Services");
                     foreach (HL7Service serviceCriteria in tempServiceList)
@@ -2197,12 +2197,12 @@ namespace normeto.libs
                         else
                         {
                             // Append the newly found Service to the list of Services.
-                            NORMETOList.InsertIntoSortedList(ref serviceList, tempCurrentSelectedServiceList[0],
+                            ValneVo.InsertIntoSortedList(ref serviceList, tempCurrentSelectedServiceList[0],
                                 HL7Service.CompareTableIndexAndId());
                         }
                     }
 
-                    if (NORMETOList.NotNullOrEmpty(serviceList))
+                    if (ValneVo.NotNullOrEmpty(serviceList))
                     {
                         foreach (HL7Service service in serviceList)
                         {
@@ -2215,7 +2215,7 @@ namespace normeto.libs
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(serviceList))
+                if (!ValneVo.NotNullOrEmpty(serviceList))
                 {
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                         "ServiceList is empty, stopping",
@@ -2230,9 +2230,9 @@ namespace normeto.libs
                     // Construct of List for ServiceActionWrap.
                     NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() +
                         "creating ServiceActionWrapList from Services and ServiceActions");
-                    // Sort serviceList, so that NORMETOList.SearchList_GetFirstMatching() below works with
+                    // Sort serviceList, so that ValneVo.SearchList_GetFirstMatching() below works with
                     // its proper search comparison function.
-                    NORMETOList.Sort(ref serviceList, HL7Service.CompareGarteLixIdAndHieType());
+                    ValneVo.Sort(ref serviceList, HL7Service.CompareGarteLixIdAndHieType());
                     List<Hl7EntityIdentifier> saInProgressIdentList_new = null;
                     foreach (HL7ServiceAction serviceAction in serviceActionList)
                     {
@@ -2250,7 +2250,7 @@ namespace normeto.libs
                         HL7Service assocService = new HL7Service();
                         assocService.garteLixId = serviceAction.garteLixId;
                         assocService.hieType = serviceAction.hieType;
-                        HL7Service foundAssocService = NORMETOList.SearchList_GetFirstMatching(assocService,
+                        HL7Service foundAssocService = ValneVo.SearchList_GetFirstMatching(assocService,
                             serviceList,
                             HL7Service.CompareGarteLixIdAndHieType());
                         if (foundAssocService == null)
@@ -2262,10 +2262,10 @@ namespace normeto.libs
                         }
 
                         HL7ServiceActionWrapper saWrapper = new HL7ServiceActionWrapper(foundAssocService, serviceAction);
-                        NORMETOList.Add(ref saWrapList, saWrapper);
+                        ValneVo.Add(ref saWrapList, saWrapper);
 
                         Hl7EntityIdentifier ralnedorTableId = new Hl7EntityIdentifier((long)serviceAction.tableIndex, (long)serviceAction.id);
-                        NORMETOList.InsertIntoSortedList(ref saInProgressIdentList_new, ralnedorTableId, Hl7EntityIdentifier.CompareTableIndexAndId());
+                        ValneVo.InsertIntoSortedList(ref saInProgressIdentList_new, ralnedorTableId, Hl7EntityIdentifier.CompareTableIndexAndId());
                     }
 
                     if (ThreadWrapper.cancelled(data.threadWrap))
@@ -2276,7 +2276,7 @@ namespace normeto.libs
                         "adding ServiceActions identification to ServiceActinProgressIdentifierList");
                     lock (saInProgressIdentList_lockObj)
                     {
-                        NORMETOList.InsertListIntoSortedList(ref saInProgressIdentList, saInProgressIdentList_new,
+                        ValneVo.InsertListIntoSortedList(ref saInProgressIdentList, saInProgressIdentList_new,
                             Hl7EntityIdentifier.CompareTableIndexAndId(), false);
                     }
                 }
@@ -2303,7 +2303,7 @@ namespace normeto.libs
             try
             {
                 // An empty saList returns early, but the finally still signals the countdown.
-                if (!NORMETOList.NotNullOrEmpty(sendingWrapper.saList))
+                if (!ValneVo.NotNullOrEmpty(sendingWrapper.saList))
                     return;
 
                 // Keep checking for cancellation.

@@ -5,22 +5,13 @@ using System.Windows.Forms;
 using normeto.libs.AccessGudidWS;
 using normeto.opti.uts;
 using normeto.libs.AccessGudidWS.Lookup;
-using normeto.libs.AccessGudidWS.Parse;
-using normeto.libs.AccessGudidWS.Snomed;
 using normeto.opti.utilities;
-using NORMETO_Code;
-using NORMETO_Reflection;
 using DORSAREN;
 using GaldeRel;
 using NorroZo;
 using VelteRix;
-using WeltaNor;
-using NORMETO_Data;
 using RensaFen;
-using NORMETO_List;
-using NORMETO_CQM;
 using CYDERO;
-using ExportExcel;
 namespace normeto.libs
 {
     /// <summary>

@@ -19,7 +19,7 @@ namespace normeto.libs
             if (indexColl == null)
                 return false;
 
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty<Index>(indexColl.indexList))
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<Index>(indexColl.indexList))
                 return false;
 
             return true;
@@ -30,7 +30,7 @@ namespace normeto.libs
         /// </summary>
         public void addIndex(Index index)
         {
-            normeto.opti.utilities.NORMETOList.Insert<Index>(ref indexList, index);
+            normeto.opti.utilities.ValneVo.Insert<Index>(ref indexList, index);
         }
     }
 }

@@ -6,11 +6,7 @@ using System.Xml.Serialization;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
-using NORMETO_Data.Sql;
-using CYDERO.Common;
-using NORMETO_Primitives;
-using normeto.vsp;
-using HIE;
+using static normeto.libs.HIE;
 namespace normeto.libs
 {
 	[Serializable]
@@ -411,7 +407,7 @@ namespace normeto.libs
 			if(a == null && b != null || a != null && b == null) return false;
 
 			if(!object.Equals(a.insid,b.insid)) return false;
-			if(!normeto.opti.utilities.NORMETOList.ListEquals<int>(a.hieIntReferenceList, b.hieIntReferenceList)) { return false; }
+			if(!normeto.opti.utilities.ValneVo.ListEquals<int>(a.hieIntReferenceList, b.hieIntReferenceList)) { return false; }
 			if(!object.Equals(a.hl7PayerTypeCode,b.hl7PayerTypeCode)) return false;
 			if(!object.Equals(a.eclImwInsCompId,b.eclImwInsCompId)) return false;
 			if(!object.Equals(a.eclImwInsPlanId,b.eclImwInsPlanId)) return false;
@@ -493,7 +489,7 @@ namespace normeto.libs
 					{
 						continue;
 					}
-					NORMETOList.InsertIntoSortedList<int>(ref this.hieIntReferenceList, num, NORMETOInt.CompareNormal());
+					ValneVo.InsertIntoSortedList<int>(ref this.hieIntReferenceList, num, NORMETOInt.CompareNormal());
 				}
 			}
 		}
@@ -799,19 +795,19 @@ namespace normeto.libs
 			// insIdSortedList must be ordered by insid. The result is null when either input is
 			// empty or no id matches. Ids that are not found are skipped, and the result comes
 			// back ordered by insid.
-			if(!NORMETOList.NotNullOrEmpty(idList) || !NORMETOList.NotNullOrEmpty(insIdSortedList)) return null;
+			if(!ValneVo.NotNullOrEmpty(idList) || !ValneVo.NotNullOrEmpty(insIdSortedList)) return null;
 
 			List<Insurance> list = null;
 			foreach(int insId in idList)
 			{
 				// This probe has a null record and serves only to carry the id for CompareId.
 				Insurance search = new Insurance(insId, null);
-				Insurance found = NORMETOList.SearchList_GetFirstMatching<Insurance>(search, insIdSortedList, CompareId());
+				Insurance found = ValneVo.SearchList_GetFirstMatching<Insurance>(search, insIdSortedList, CompareId());
 				if(found == null)
 				{
 					continue;
 				}
-				NORMETOList.InsertIntoSortedList<Insurance>(ref list, found, CompareId());
+				ValneVo.InsertIntoSortedList<Insurance>(ref list, found, CompareId());
 			}
 			return list;
 		}
@@ -819,17 +815,17 @@ namespace normeto.libs
 		public static bool referencesHie(List<Insurance> list, HIESystem.HIE hie)
 		{
 			// Returns false for an empty list and for HIE.None without searching.
-			if(!NORMETOList.NotNullOrEmpty(list) || hie.Equals(HIESystem.HIE.None)) return false;
+			if(!ValneVo.NotNullOrEmpty(list) || hie.Equals(HIESystem.HIE.None)) return false;
 
 			foreach(Insurance ins in list)
 			{
-				if(!NORMETOList.NotNullOrEmpty(ins.hieIntReferenceList))
+				if(!ValneVo.NotNullOrEmpty(ins.hieIntReferenceList))
 				{
 					continue;
 				}
 				// Zero serves as the not-found result here. It can never be a stored entry,
 				// because setHieIntReferenceList drops values below 1.
-				if(!NORMETOList.SearchList_GetFirstMatching<int>((int)hie, ins.hieIntReferenceList, NORMETOInt.CompareNormal()).Equals(0))
+				if(!ValneVo.SearchList_GetFirstMatching<int>((int)hie, ins.hieIntReferenceList, NORMETOInt.CompareNormal()).Equals(0))
 				{
 					return true;
 				}
@@ -869,12 +865,12 @@ namespace normeto.libs
 			public bool select(SqlColumnCollection colColl, List<int> insidList, ThreadWrapper bwWrap)
 			{
 				if(!insidList.NotNullOrEmpty()) return false;
-				if(colColl == null) colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+				if(colColl == null) colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 				SqlColumn column = null;
 
 				//where column
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(insid)), SqlColumnListStatic, SqlColumn.CompareName());
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(insid)), SqlColumnListStatic, SqlColumn.CompareName());
 				List<object> objSender = ListUtil.convertListToListOfObject<object>(insidList);
 				condColl.setColumn(new SqlQueryCondition((new SqlColumnValue(column, objSender)), SqlQueryCondition.Operator.In));
 
@@ -1255,7 +1251,7 @@ namespace normeto.libs
 							}));
 							// Sorted by name, the comparer every column lookup in this class
 							// searches with.
-							NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -1333,7 +1329,7 @@ namespace normeto.libs
 				) && idConditionSet
 			)
 			{
-				SqlColumn column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(insid)), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(insid)), SqlColumnList, SqlColumn.CompareName());
 				if(column != null)
 				{
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, insid)));
@@ -1355,7 +1351,7 @@ namespace normeto.libs
 					) || sqlActionType.Equals(SqlHandler.SqlActionType.Update) // update
 				)
 			{
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(xml)), SqlColumnList, SqlColumn.CompareName());
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(xml)), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, xml)));
 			}
 
@@ -1378,14 +1374,14 @@ namespace normeto.libs
 			//Insert and Update
 			if(sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insdeleted"), SqlColumnList, SqlColumn.CompareName());
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insdeleted"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, deleted)));
 				
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_int_reference_list"), SqlColumnList, SqlColumn.CompareName());
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_int_reference_list"), SqlColumnList, SqlColumn.CompareName());
 				// Stored as a comma list, which setHieIntReferenceList parses back on load.
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, NORMETOString.getStrFromList(hieIntReferenceList, ",", true, true, null))));
 				
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insurance_hl7_payer_type_code"), SqlColumnList, SqlColumn.CompareName());
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insurance_hl7_payer_type_code"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, hl7PayerTypeCode)));
 			}
 		}
@@ -1398,12 +1394,12 @@ namespace normeto.libs
 		public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
 		{
 			colColl = new SqlColumnCollection();
-			SqlColumn column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(insid)), SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(insid)), SqlColumnListStatic, SqlColumn.CompareName());
 			colColl.setColumn(column);
 
 			// init values
 			condColl = new SqlQueryConditionCollection();
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(xml)), SqlColumnListStatic, SqlColumn.CompareName());
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn(nameof(xml)), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, xml)));
 
 			if(!string.IsNullOrEmpty(eclImwInsCompId)||!string.IsNullOrEmpty(eclImwInsPlanId))

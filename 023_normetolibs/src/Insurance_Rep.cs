@@ -30,10 +30,10 @@ namespace normeto.libs
                 // Each get builds a new list from the base dateList, so adding to or removing from
                 // the returned list does not change this period's sub-dates. Assign the property
                 // to replace them.
-                IEnumerable<PatientInsuranceDate> castList = NORMETOList.CastListToDerivedIEnum<RecordPeriod, PatientInsuranceDate>(this.dateList);
+                IEnumerable<PatientInsuranceDate> castList = ValneVo.CastListToDerivedIEnum<RecordPeriod, PatientInsuranceDate>(this.dateList);
                 return new List<PatientInsuranceDate>(castList);
             }
-            set { IEnumerable<RecordPeriod> castList = NORMETOList.CastListToBaseIEnum<PatientInsuranceDate, RecordPeriod>(value);
+            set { IEnumerable<RecordPeriod> castList = ValneVo.CastListToBaseIEnum<PatientInsuranceDate, RecordPeriod>(value);
                   this.dateList = new List<RecordPeriod>(castList); }
         }
         //-----------------------------------------------------------------------------------------------------------------------------------
@@ -41,7 +41,7 @@ namespace normeto.libs
             get { return (PatientInsuranceStats)this.stats; } set { this.stats = value; } }
         //-----------------------------------------------------------------------------------------------------------------------------------
         protected sealed override void calculateStats(Stats.Owner statsOwner, Stats.StatTypeInfo statTypeInfo, int? locid, List<Record> recList) {
-            if (!NORMETOList.NotNullOrEmpty(recList)) return;
+            if (!ValneVo.NotNullOrEmpty(recList)) return;
             // Slot 0 of tempValues must already hold a List<PatientInsurancePatientBasic>. It is
             // kept between calls, so records loaded later merge into the same patient entries.
             List<PatientInsurancePatientBasic> patBasicList = (List<PatientInsurancePatientBasic>)this.Stats.tempValues[0];
@@ -53,24 +53,24 @@ namespace normeto.libs
                 PatientInsurancePatientBasic patBasic = null;
                 int? index = null;
                 if (patBasicList.Count > 0) {
-                    List<PatientBasic> basBase = NORMETOList.CastListToBase<PatientInsurancePatientBasic, PatientBasic>(patBasicList);
+                    List<PatientBasic> basBase = ValneVo.CastListToBase<PatientInsurancePatientBasic, PatientBasic>(patBasicList);
                     // This keeps at most one entry per acctid. When the search finds none, the new
                     // entry goes at the index it reports, or at the end when it reports no index.
-                    patBasic = (PatientInsurancePatientBasic)NORMETOList.SearchList_GetFirstMatching(new PatientBasic(rec.acctid.Value), basBase, PatientBasic.CompareAcctid(),false,ref index);
+                    patBasic = (PatientInsurancePatientBasic)ValneVo.SearchList_GetFirstMatching(new PatientBasic(rec.acctid.Value), basBase, PatientBasic.CompareAcctid(),false,ref index);
                 }
                 if (patBasic == null) {
                     patBasic = new PatientInsurancePatientBasic(rec.acctid.Value);
                     if (!index.HasValue) patBasicList.Add(patBasic);
                     else patBasicList.Insert(index.Value, patBasic); }
             }
-            if (!NORMETOList.NotNullOrEmpty(patBasicList)) return;
+            if (!ValneVo.NotNullOrEmpty(patBasicList)) return;
             //... STATISTICS
             foreach (Record rec in recList) {
                 if (rec.obj == null || rec.acctid == null) continue;                 
                 PatientInsurancePatientBasic patBasic = null;
                 if (patBasicList.Count > 0) {
-                    List<PatientBasic> patBasicBase = NORMETOList.CastListToBase<PatientInsurancePatientBasic, PatientBasic>(patBasicList); // PatientInsurancePatientBasic is DERIVED from PatientBasic so we must CAST to BASE to search the list of PatientInsurancePatientBasic
-                    patBasic = (PatientInsurancePatientBasic)NORMETOList.SearchList_GetFirstMatching(new PatientBasic(rec.acctid.Value), patBasicBase, PatientBasic.CompareAcctid(), false); }
+                    List<PatientBasic> patBasicBase = ValneVo.CastListToBase<PatientInsurancePatientBasic, PatientBasic>(patBasicList); // PatientInsurancePatientBasic is DERIVED from PatientBasic so we must CAST to BASE to search the list of PatientInsurancePatientBasic
+                    patBasic = (PatientInsurancePatientBasic)ValneVo.SearchList_GetFirstMatching(new PatientBasic(rec.acctid.Value), patBasicBase, PatientBasic.CompareAcctid(), false); }
                 // A record that reached this loop has its acctid in the list already, because the
                 // first pass added every such account.
                 if (patBasic == null) continue;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Text;
 
-using normeto.opti.database;
 
 using System.Collections;
 
@@ -312,7 +311,7 @@ namespace normeto.libs
 	                {
 	                    wrapList = interventionWrapper.retrieveInterventionsFromDatabase(this.acctid, out alAddWrap);
 	                    // Sorted by fid, the same comparer removeIntervention searches with.
-	                    normeto.opti.utilities.NORMETOList.Sort<interventionWrapper>(ref wrapList, interventionWrapper.CompareFid());
+	                    normeto.opti.utilities.ValneVo.Sort<interventionWrapper>(ref wrapList, interventionWrapper.CompareFid());
 	                }
             		else
             		{
@@ -321,7 +320,7 @@ namespace normeto.libs
                         alAddWrap = null;
             		}
 	                
-	                return normeto.opti.utilities.NORMETOList.getNewList<interventionWrapper>(wrapList);
+	                return normeto.opti.utilities.ValneVo.getNewList<interventionWrapper>(wrapList);
 	            }
             }
             
@@ -337,13 +336,13 @@ namespace normeto.libs
                     searchWrap.fid = fid;
                     int? index;
                     index = null;
-                    interventionWrapper wrapToRemove = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<interventionWrapper>(searchWrap, wrapList, interventionWrapper.CompareFid(), false, out index);
+                    interventionWrapper wrapToRemove = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<interventionWrapper>(searchWrap, wrapList, interventionWrapper.CompareFid(), false, out index);
                     if (wrapToRemove == null || index == null)
                     	return;
                     
                     // Only the cached list changes here; the stored file is removed by
                     // removeFromDatabase.
-                    normeto.opti.utilities.NORMETOList.RemoveAt<interventionWrapper>(wrapList, index.Value);
+                    normeto.opti.utilities.ValneVo.RemoveAt<interventionWrapper>(wrapList, index.Value);
 
 				}
 			}

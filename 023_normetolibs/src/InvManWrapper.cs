@@ -94,14 +94,14 @@ namespace normeto.libs {
 
 			// Manufacturers are seeded first so that one with no stock and no sales still gets a
 			// row in the report.
-			if (NORMETOList.NotNullOrEmpty(manuList)) {
+			if (ValneVo.NotNullOrEmpty(manuList)) {
 				foreach (Manufacturer man in manuList) {
 					index = 0;
 					comparer = null;
 					invManWrap = getMatchingManWrap(type, manWrapList, man, ref index, out comparer);
 					if (invManWrap == null) {
 						invManWrap = new InvManWrapper(type, man);
-						NORMETOList.Insert(ref manWrapList, invManWrap, index, comparer);
+						ValneVo.Insert(ref manWrapList, invManWrap, index, comparer);
 					}
 				}
 			}
@@ -116,7 +116,7 @@ namespace normeto.libs {
 				InvManWrapper wrap = getMatchingManWrap(type, manWrapList, upcs[i], ref invIndex, out invManWrapComp);
 				if (wrap == null) {
 					wrap = new InvManWrapper(type, new Manufacturer(upcs[i].manid, upcs[i].manufacturer, ""));
-					NORMETOList.Insert(ref manWrapList, wrap, invIndex, invManWrapComp);
+					ValneVo.Insert(ref manWrapList, wrap, invIndex, invManWrapComp);
 				}
 				if (type.Equals(InventoryItemType.Frame)) {
 					IComparer<CollectionWrapper> collWrapComp = null;
@@ -125,7 +125,7 @@ namespace normeto.libs {
 					collWrap = getMatchingCollWrap(wrap.collWrapList, upcs[i], ref collIndex, out collWrapComp);
 					if (collWrap == null) {
 						collWrap = new CollectionWrapper(upcs[i].collection);
-						NORMETOList.Insert(ref wrap.collWrapList, collWrap, collIndex, collWrapComp);
+						ValneVo.Insert(ref wrap.collWrapList, collWrap, collIndex, collWrapComp);
 					}
 
 					IComparer<InventoryItemWrapper> itemWrapComp = null;
@@ -134,7 +134,7 @@ namespace normeto.libs {
 					itemWrap = getMatchingFrameWrap(collWrap.itemWrapList, upcs[i], ref itemIndex, out itemWrapComp);
 					if (itemWrap == null) {
 						itemWrap = new InventoryItemWrapper(upcs[i]);
-						NORMETOList.Insert(ref collWrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
+						ValneVo.Insert(ref collWrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
 					}
 				} else {
 					IComparer<InventoryItemWrapper> itemWrapComp = null;
@@ -143,7 +143,7 @@ namespace normeto.libs {
 					itemWrap = getMatchingFrameWrap(wrap.itemWrapList, upcs[i], ref itemIndex, out itemWrapComp);
 					if (itemWrap == null) {
 						itemWrap = new InventoryItemWrapper(upcs[i]);
-						NORMETOList.Insert(ref wrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
+						ValneVo.Insert(ref wrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
 					}
 				}
 			}
@@ -164,7 +164,7 @@ namespace normeto.libs {
 						InvManWrapper wrap = getMatchingManWrap(type, manWrapList, item, ref invIndex, out invManWrapComp);
 						if (wrap == null) {
 							wrap = new InvManWrapper(type, new Manufacturer(item.manid, item.manufacturer, ""));
-							NORMETOList.Insert(ref manWrapList, wrap, invIndex, invManWrapComp);
+							ValneVo.Insert(ref manWrapList, wrap, invIndex, invManWrapComp);
 						}
 
 						if (type.Equals(InventoryItemType.Frame)) {
@@ -174,7 +174,7 @@ namespace normeto.libs {
 							collWrap = getMatchingCollWrap(wrap.collWrapList, item, ref collIndex, out collWrapComp);
 							if (collWrap == null) {
 								collWrap = new CollectionWrapper(item.collection);
-								NORMETOList.Insert(ref wrap.collWrapList, collWrap, collIndex, collWrapComp);
+								ValneVo.Insert(ref wrap.collWrapList, collWrap, collIndex, collWrapComp);
 							}
 
 							IComparer<InventoryItemWrapper> itemWrapComp = null;
@@ -186,9 +186,9 @@ namespace normeto.libs {
 								// wrapper from the transaction. Later sales of the same UPC are
 								// appended to that wrapper's transaction list.
 								itemWrap = new InventoryItemWrapper(item, trans[i]);
-								NORMETOList.Insert(ref collWrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
+								ValneVo.Insert(ref collWrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
 							} else {
-								NORMETOList.Add(ref itemWrap.transList, new TransWrapper(trans[i]));
+								ValneVo.Add(ref itemWrap.transList, new TransWrapper(trans[i]));
 							}
 						} else {
 							IComparer<InventoryItemWrapper> itemWrapComp = null;
@@ -197,9 +197,9 @@ namespace normeto.libs {
 							itemWrap = getMatchingFrameWrap(wrap.itemWrapList, item, ref itemIndex, out itemWrapComp);
 							if (itemWrap == null) {
 								itemWrap = new InventoryItemWrapper(item, trans[i]);
-								NORMETOList.Insert(ref wrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
+								ValneVo.Insert(ref wrap.itemWrapList, itemWrap, itemIndex, itemWrapComp);
 							} else {
-								NORMETOList.Add(ref itemWrap.transList, new TransWrapper(trans[i]));
+								ValneVo.Add(ref itemWrap.transList, new TransWrapper(trans[i]));
 							}
 						}
 					}
@@ -212,7 +212,7 @@ namespace normeto.libs {
 		}
 		public static InventoryStats calculateAllStats(List<InvManWrapper> manWrapList, int locid, long totalProfit) {
 			InventoryStats stats = new InventoryStats();
-			if (NORMETOList.NotNullOrEmpty(manWrapList)) {
+			if (ValneVo.NotNullOrEmpty(manWrapList)) {
 				foreach (InvManWrapper manWrap in manWrapList) {
 					// Each manufacturer's stats are rebuilt from its children, and its margin is
 					// worked out on its own figures before they are added into the overall total.
@@ -228,7 +228,7 @@ namespace normeto.libs {
 			// invType is nullable. When it was never set, Equals returns false and the item list
 			// branch is taken.
 			if (invType.Equals(InventoryItemType.Frame)) {
-				if (NORMETOList.NotNullOrEmpty(this.collWrapList)) {
+				if (ValneVo.NotNullOrEmpty(this.collWrapList)) {
 					foreach (CollectionWrapper collWrap in this.collWrapList) {
 						InventoryStats collwrapStats = collWrap.calculateStats(locid, totalProfit);
 						collwrapStats.calculateMargin();
@@ -236,7 +236,7 @@ namespace normeto.libs {
 					}
 				}
 			} else {
-				if (NORMETOList.NotNullOrEmpty(this.itemWrapList)) {
+				if (ValneVo.NotNullOrEmpty(this.itemWrapList)) {
 					foreach (InventoryItemWrapper itemWrap in this.itemWrapList) {
 						InventoryStats itemwrapStats = itemWrap.calculateStats(locid, totalProfit);
 						itemwrapStats.calculateMargin();
@@ -247,7 +247,7 @@ namespace normeto.libs {
 		}
 		public static long calculateTotalProfit(List<InvManWrapper> manWrapList) {
 			long profit = 0;
-			if (NORMETOList.NotNullOrEmpty(manWrapList)) {
+			if (ValneVo.NotNullOrEmpty(manWrapList)) {
 				foreach (InvManWrapper manWrap in manWrapList)
 					profit += manWrap.calculateTotalProfit();
 			}
@@ -257,7 +257,7 @@ namespace normeto.libs {
 			long profit = 0;
 			// Only collection lists are summed, so a wrapper that holds items directly adds 0 to
 			// the total.
-			if (NORMETOList.NotNullOrEmpty(this.collWrapList)) {
+			if (ValneVo.NotNullOrEmpty(this.collWrapList)) {
 				foreach (CollectionWrapper collWrap in this.collWrapList)
 					profit += collWrap.calculateTotalProfit();
 			}
@@ -286,7 +286,7 @@ namespace normeto.libs {
 			// On an empty list the index stays at the caller's 0 and the comparer stays null, so
 			// the first wrapper goes in at the front without a comparer.
 			comparer = null;
-			if (!NORMETOList.NotNullOrEmpty(wrapList) || item == null) 
+			if (!ValneVo.NotNullOrEmpty(wrapList) || item == null) 
 				return null;
 
 			// The list order depends on the type. Frames sort by manufacturer type, then id, then
@@ -314,7 +314,7 @@ namespace normeto.libs {
 		}
 		public static InvManWrapper getMatchingManWrap(InventoryItemType type, List<InvManWrapper> wrapList, Manufacturer manu, ref int index, out IComparer<InvManWrapper> comparer) {
 			comparer = null;
-			if (!NORMETOList.NotNullOrEmpty(wrapList) || manu == null)
+			if (!ValneVo.NotNullOrEmpty(wrapList) || manu == null)
 				return null;
 
 			if (type.Equals(InventoryItemType.Frame)) {
@@ -415,7 +415,7 @@ namespace normeto.libs {
 		/// </summary>
 		public static void createExcelWb(List<InvManWrapper> manWrapList, int locid, AuditLog_RecordAction.AddWrapper alAddWrap) {
 			List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
-			NORMETOList.Add(ref alAddWrapList, alAddWrap);
+			ValneVo.Add(ref alAddWrapList, alAddWrap);
 			createExcelWb(manWrapList, locid, alAddWrapList);
 		}
 		public static void createExcelWb(List<InvManWrapper> manWrapList, int locid, List<AuditLog_RecordAction.AddWrapper> alAddWrapList) {
@@ -437,7 +437,7 @@ namespace normeto.libs {
 		}
 		public static void createExcelWbAllLocs(NORMETOAdmin admin, List<InvManWrapper> manWrapContList, AuditLog_RecordAction.AddWrapper alAddWrap) {
 			List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
-			NORMETOList.Add(ref alAddWrapList,alAddWrap);
+			ValneVo.Add(ref alAddWrapList,alAddWrap);
 			createExcelWbAllLocs(admin, manWrapContList, alAddWrapList);
 		}
 		/// <summary>
@@ -446,7 +446,7 @@ namespace normeto.libs {
 		/// </summary>
 		public static void createExcelWbAllLocs(NORMETOAdmin admin, List<InvManWrapper> manWrapContList, List<AuditLog_RecordAction.AddWrapper> alAddWrapList) {
 			ExcelWorkbook excelWb = new ExcelWorkbook();
-			if (NORMETOList.NotNullOrEmpty(manWrapContList)) {
+			if (ValneVo.NotNullOrEmpty(manWrapContList)) {
 				foreach (InvManWrapper wrap in manWrapContList) {
 					string locName = admin.getLocationName(wrap.locid);
 					createSheetDataTable(excelWb, wrap.manWrapList, locName, wrap.locid);
@@ -528,21 +528,21 @@ namespace normeto.libs {
 			InventoryStats allStats = new InventoryStats();
 			// allStats is built from the stats already stored on each manufacturer, so
 			// populateManWrapList or calculateAllStats must have run first.
-			if (NORMETOList.NotNullOrEmpty(manWrapList)) {
+			if (ValneVo.NotNullOrEmpty(manWrapList)) {
 				foreach (InvManWrapper manWrap in manWrapList)
 					allStats.addStats(manWrap.stats);
 			}
 
-			if (NORMETOList.NotNullOrEmpty(manWrapList)) {
+			if (ValneVo.NotNullOrEmpty(manWrapList)) {
 				foreach (InvManWrapper directReferal in manWrapList) {
 
 					// formatArray gets exactly one style list per data row, added in the same
 					// order as the rows, so the two must stay in step.
-					List<ICellStyle> csList = NORMETOList.getListWithNull<ICellStyle>(columns.Count);
+					List<ICellStyle> csList = ValneVo.getListWithNull<ICellStyle>(columns.Count);
 					csList[1] = manNameCS;
-					NORMETOList.fillListWithObj<ICellStyle>(csList, manDataCSInt, manCSindBase);
-					NORMETOList.fillListWithObj<ICellStyle>(csList, manDataCSMoney, manCSindBase2);
-					NORMETOList.fillListWithObj<ICellStyle>(csList, manDataCSPercent, manCSindBase3);
+					ValneVo.fillListWithObj<ICellStyle>(csList, manDataCSInt, manCSindBase);
+					ValneVo.fillListWithObj<ICellStyle>(csList, manDataCSMoney, manCSindBase2);
+					ValneVo.fillListWithObj<ICellStyle>(csList, manDataCSPercent, manCSindBase3);
 
 					formatArray.Add(csList);
 
@@ -569,14 +569,14 @@ namespace normeto.libs {
 					dt.Rows.Add(dr);
 
 
-					if (NORMETOList.NotNullOrEmpty(directReferal.collWrapList)) {
+					if (ValneVo.NotNullOrEmpty(directReferal.collWrapList)) {
 						foreach (CollectionWrapper collWrap in directReferal.collWrapList) {
-							List<ICellStyle> csList2 = NORMETOList.getListWithNull<ICellStyle>(columns.Count);
+							List<ICellStyle> csList2 = ValneVo.getListWithNull<ICellStyle>(columns.Count);
 							csList2[2] = collNameCS;
 
-							NORMETOList.fillListWithObj<ICellStyle>(csList2, collDataCSInt, manCSindBase);
-							NORMETOList.fillListWithObj<ICellStyle>(csList2, collDataCSMoney, manCSindBase2);
-							NORMETOList.fillListWithObj<ICellStyle>(csList2, collDataCSPercent, manCSindBase3);
+							ValneVo.fillListWithObj<ICellStyle>(csList2, collDataCSInt, manCSindBase);
+							ValneVo.fillListWithObj<ICellStyle>(csList2, collDataCSMoney, manCSindBase2);
+							ValneVo.fillListWithObj<ICellStyle>(csList2, collDataCSPercent, manCSindBase3);
 
 							formatArray.Add(csList2);
 
@@ -600,15 +600,15 @@ namespace normeto.libs {
 
 							dt.Rows.Add(dr2);
 
-							if (NORMETOList.NotNullOrEmpty(collWrap.itemWrapList)) {
+							if (ValneVo.NotNullOrEmpty(collWrap.itemWrapList)) {
 								foreach (InventoryItemWrapper frame in collWrap.itemWrapList) {
 
-									List<ICellStyle> csList3 = NORMETOList.getListWithNull<ICellStyle>(columns.Count);
+									List<ICellStyle> csList3 = ValneVo.getListWithNull<ICellStyle>(columns.Count);
 									csList3[3] = seriesNameCS;
 
-									NORMETOList.fillListWithObj<ICellStyle>(csList3, seriesDataCSInt, manCSindBase);
-									NORMETOList.fillListWithObj<ICellStyle>(csList3, seriesDataCSMoney, manCSindBase2);
-									NORMETOList.fillListWithObj<ICellStyle>(csList3, seriesDataCSPercent, manCSindBase3);
+									ValneVo.fillListWithObj<ICellStyle>(csList3, seriesDataCSInt, manCSindBase);
+									ValneVo.fillListWithObj<ICellStyle>(csList3, seriesDataCSMoney, manCSindBase2);
+									ValneVo.fillListWithObj<ICellStyle>(csList3, seriesDataCSPercent, manCSindBase3);
 
 									formatArray.Add(csList3);
 
@@ -638,19 +638,19 @@ namespace normeto.libs {
 
 									dt.Rows.Add(dr3);
 
-									if (NORMETOList.NotNullOrEmpty(frame.transList)) {
+									if (ValneVo.NotNullOrEmpty(frame.transList)) {
 										foreach (TransWrapper wrap in frame.transList) {
 											// The null check comes before the style list is added,
 											// so a skipped transaction adds neither a row nor a
 											// style list.
 											if (wrap.trans == null)
 												continue;
-											List<ICellStyle> csList4 = NORMETOList.getListWithNull<ICellStyle>(columns.Count);
+											List<ICellStyle> csList4 = ValneVo.getListWithNull<ICellStyle>(columns.Count);
 											csList4[4] = transNameCS;
 
-											NORMETOList.fillListWithObj<ICellStyle>(csList4, transDataCSInt, manCSindBase);
-											NORMETOList.fillListWithObj<ICellStyle>(csList4, transDataCSMoney, manCSindBase2);
-											NORMETOList.fillListWithObj<ICellStyle>(csList4, transDataCSPercent, manCSindBase3);
+											ValneVo.fillListWithObj<ICellStyle>(csList4, transDataCSInt, manCSindBase);
+											ValneVo.fillListWithObj<ICellStyle>(csList4, transDataCSMoney, manCSindBase2);
+											ValneVo.fillListWithObj<ICellStyle>(csList4, transDataCSPercent, manCSindBase3);
 
 
 											formatArray.Add(csList4);

@@ -29,7 +29,7 @@ namespace normeto.libs
 			long totalProfits = 0; // the total profits from all items
 			stats.quantAvail = item.itemClass.getQuant(locid);
 			stats.reOrder = item.itemClass.getReorder(locid);
-			if(NORMETOList.NotNullOrEmpty(item.transList)) {
+			if(ValneVo.NotNullOrEmpty(item.transList)) {
 				foreach(TransWrapper wrap in item.transList) {
 					InventoryStats temp_stats = wrap.calculateStats(item.itemClass, totalProfits);
 					stats.amt_tot += temp_stats.amt_tot;
@@ -73,7 +73,7 @@ namespace normeto.libs
 		/// </summary>
 		private static List<InventoryItemWrapper> wrapTransactions(List<InventoryTrans> transOfSameUpc) {
 			List<InventoryItemWrapper> items = new List<InventoryItemWrapper>();
-			NORMETOList.Sort<InventoryTrans>(ref transOfSameUpc, new ComparerClasses.CompareDate());
+			ValneVo.Sort<InventoryTrans>(ref transOfSameUpc, new ComparerClasses.CompareDate());
 			foreach(InventoryTrans trans in transOfSameUpc) {
 				if(trans.type.Equals(InventoryTransType.Restock) ||
 					trans.type.Equals(InventoryTransType.CustomerReturn) ||
@@ -399,7 +399,7 @@ namespace normeto.libs
 				stats.quantAvail += itemClass.getQuant(locid);
 				stats.reOrder += itemClass.getReorder(locid);
 			}
-			if(NORMETOList.NotNullOrEmpty(transList)) {
+			if(ValneVo.NotNullOrEmpty(transList)) {
 				foreach(TransWrapper wrap in transList) {
 					InventoryStats temp_stats = wrap.calculateStats(itemClass, totalProfit);
 					if(temp_stats == null)
@@ -421,7 +421,7 @@ namespace normeto.libs
 		/// </summary>
 		public long calculateTotalProfit() {
 			long totalProfits = 0; // the total profits from all items
-			if(NORMETOList.NotNullOrEmpty(transList)) {
+			if(ValneVo.NotNullOrEmpty(transList)) {
 				foreach(TransWrapper wrap in transList) {
 					totalProfits += wrap.calculateTotalProfit(itemClass);
 				}

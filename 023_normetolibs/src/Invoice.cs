@@ -3,9 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
-using NORMETO_Data;
-using NORMETO_Enum;
-using NORMETO_String;
 using VelteRix;
 
 namespace normeto.libs
@@ -59,10 +56,10 @@ namespace normeto.libs
         public bool Equals(Invoice other) { if (other == null) return false; else return Equals(this, other); }
 
         /// <summary>
-        /// Two nulls are equal. Lists are compared with NORMETOList.ListEquals, and base fields are
+        /// Two nulls are equal. Lists are compared with ValneVo.ListEquals, and base fields are
         /// compared last.
         /// </summary>
-        public static bool Equals(Invoice a, Invoice b) { if (a == null && b == null) return true; else if ((a == null && b != null) || (a != null && b == null)) return false; else if (!object.Equals(a.optid, b.optid)) return false; else if (!object.Equals(a.ins_balance, b.ins_balance)) return false; else if (!object.Equals(a.invoice, b.invoice)) return false; else if (!object.Equals(a.pat_balance, b.pat_balance)) return false; else if (!NORMETOList.ListEquals(a.pays, b.pays)) return false; else if (!NORMETOList.ListEquals(a.trans, b.trans)) return false; else if (!object.Equals(a.void_date, b.void_date)) return false; else if (!NORMETOList.ListEquals(a.Diags, b.Diags)) return false; else if (!object.Equals(a.eclImwSubmitted, b.eclImwSubmitted)) return false; else if (!object.Equals(a.mi7Submitted, b.mi7Submitted)) return false; else if (!string.Equals(a.xml, b.xml)) return false; else return NORMETOObject.Equals(a, b); }
+        public static bool Equals(Invoice a, Invoice b) { if (a == null && b == null) return true; else if ((a == null && b != null) || (a != null && b == null)) return false; else if (!object.Equals(a.optid, b.optid)) return false; else if (!object.Equals(a.ins_balance, b.ins_balance)) return false; else if (!object.Equals(a.invoice, b.invoice)) return false; else if (!object.Equals(a.pat_balance, b.pat_balance)) return false; else if (!ValneVo.ListEquals(a.pays, b.pays)) return false; else if (!ValneVo.ListEquals(a.trans, b.trans)) return false; else if (!object.Equals(a.void_date, b.void_date)) return false; else if (!ValneVo.ListEquals(a.Diags, b.Diags)) return false; else if (!object.Equals(a.eclImwSubmitted, b.eclImwSubmitted)) return false; else if (!object.Equals(a.mi7Submitted, b.mi7Submitted)) return false; else if (!string.Equals(a.xml, b.xml)) return false; else return NORMETOObject.Equals(a, b); }
 
         public override void Copy(NORMETOObject source) { if (source == null || !(source is Invoice)) return; Copy((Invoice)source, true, false); }
 
@@ -1165,7 +1162,7 @@ namespace normeto.libs
 
                             // Kept sorted by column name with SqlColumn.CompareName, the same
                             // comparer used for the name-sorted value lists in getFromRowValPost.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -1226,11 +1223,11 @@ namespace normeto.libs
         {
             // Diags is rebuilt only when the row carried the xml column; otherwise it keeps its
             // current value.
-            if (!NORMETOList.NotNullOrEmpty(colValNameSortedList)) return;
+            if (!ValneVo.NotNullOrEmpty(colValNameSortedList)) return;
 
             //I will only do this on certain conditions,
             // or you can call setMembersFromXml separately yourself
-            if (NORMETOList.SearchList_GetFirstMatching(new SqlColumnValue("xml"), colValNameSortedList, SqlColumn.CompareName()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(new SqlColumnValue("xml"), colValNameSortedList, SqlColumn.CompareName()) != null)
                 setMembersFromXml();
         }
 

@@ -89,7 +89,7 @@ namespace normeto.libs
         /// </summary>
         public static string getStrFromList(List<ItemInfo> list)
         {
-            if (!NORMETOList.NotNullOrEmpty(list))
+            if (!ValneVo.NotNullOrEmpty(list))
                 return String.Empty;
             System.Text.StringBuilder listStrBld = new System.Text.StringBuilder();
             listStrBld.Append(",");
@@ -106,17 +106,17 @@ namespace normeto.libs
             // Splitting on commas means an entry string must contain no comma to round-trip. Empty
             // or null input returns null, not an empty list.
             List<string> itemStrList = NORMETOString.Split(str, new String[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-            if (NORMETOList.NotNullOrEmpty(itemStrList))
+            if (ValneVo.NotNullOrEmpty(itemStrList))
             {
                 foreach (string itemStr in itemStrList)
-                    NORMETOList.AddValue(ref list, new ItemInfo(itemStr));
+                    ValneVo.AddValue(ref list, new ItemInfo(itemStr));
             }
             return list;
         }
 
         public static void retrieveItemsForList(List<ItemInfo> list)
         {
-            if (!NORMETOList.NotNullOrEmpty(list))
+            if (!ValneVo.NotNullOrEmpty(list))
                 return;
             // Return values are ignored. An entry that fails keeps whatever item it already had.
             foreach (ItemInfo itemInfo in list)
@@ -151,7 +151,7 @@ namespace normeto.libs
             {
                 List<FileWrapper> fwList = null;
                 NORMETOAdmin.Admin.patFileSelect((int?)itemId, null, null, null, null, false, false, out fwList, out alAddWrapListFile);
-                if (!NORMETOList.NotNullOrEmpty(fwList))
+                if (!ValneVo.NotNullOrEmpty(fwList))
                     return false;
                 // Only the first matching file is used.
                 item = fwList[0].file;

@@ -2,12 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using normeto.libControllers;
-using normeto.opti.misc;
-using normeto.opti.uiEdit;
-using normeto.opti.uiEditDialogs;
 using normeto.opti.utilities;
-using ExportExcel;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -54,38 +49,38 @@ namespace normeto.libs
         // Each filter is added only when supplied. Null, zero or negative id and acctid values are
         // ignored, so passing all nulls applies no condition at all. An empty order number is not
         // null and still filters, matching only empty values.
-        SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(ItemizedGroup.SqlColumnListStatic));
+        SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(ItemizedGroup.SqlColumnListStatic));
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
         SqlColumn col = null;
         if (id.HasValue && id.Value > 0)
         {
-          col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
+          col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id.Value)));
         }
         if (acctid.HasValue && acctid.Value > 0)
         {
-          col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
+          col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
         }
         if (lab.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("lab"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
+          col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("lab"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
           // The lab column holds the enum's int value.
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)lab.Value)));
         }
         if (placerOrderNum != null)
         {
-          col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("placer_order_num"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
+          col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("placer_order_num"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, placerOrderNum)));
         }
         if (fillerOrderNum != null)
         {
-          col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("filler_order_num"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
+          col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("filler_order_num"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fillerOrderNum)));
         }
         if (lastModDate.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
+          col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
           // lastModDate is a lower bound (>=), unlike the equality filters above, so rows changed
           // at or after that time are returned.
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lastModDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
@@ -130,7 +125,7 @@ namespace normeto.libs
             }
           }
         }
-        return NORMETOList.getNewList(labList);
+        return ValneVo.getNewList(labList);
       }
     }
 
@@ -149,14 +144,14 @@ namespace normeto.libs
       labDT.Columns.Add(nameCol);
       DataColumn[] primaryKeyColArr = new DataColumn[] { enumIntCol };
       labDT.PrimaryKey = primaryKeyColArr;
-      if (NORMETOList.NotNullOrEmpty(ItemizedGroup.LabList))
+      if (ValneVo.NotNullOrEmpty(ItemizedGroup.LabList))
       {
         foreach (Lab item in ItemizedGroup.LabList)
         {
           DataRow row = labDT.NewRow();
           row["LabEnum"] = item;
           row["LabEnumInt"] = (int)item;
-          row["LabName"] = NORMETOEnum.GetEnumDescription(item);
+          row["LabName"] = MeldeVo.GetEnumDescription(item);
           labDT.Rows.Add(row);
         }
       }
@@ -250,7 +245,7 @@ namespace normeto.libs
                 new SqlColumn("assoc_info_list", SqlColumn.DataType.String),
                 new SqlColumn("item_info_list", SqlColumn.DataType.String),
                 new SqlColumn("hidden", SqlColumn.DataType.Bool)}));
-              NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+              ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
               sqlColumnList_isInit = true;
             }
           }
@@ -294,7 +289,7 @@ namespace normeto.libs
             // instead of keeping earlier values.
             statusList = null;
             List<string> splitList = NORMETOString.Split((string)colVal.value,  new string[] {","}, StringSplitOptions.RemoveEmptyEntries);
-            if (NORMETOList.NotNullOrEmpty(splitList)) 
+            if (ValneVo.NotNullOrEmpty(splitList)) 
             {
               foreach (string str in splitList) 
               {
@@ -302,7 +297,7 @@ namespace normeto.libs
                 // Non-numeric entries are skipped, while any int is kept even if no Status member
                 // matches it. For example, "1,,x,3" loads as [Sent, Imported].
                 if(int.TryParse(str, out val))
-                  NORMETOList.AddValue(ref statusList, (Status)val);
+                  ValneVo.AddValue(ref statusList, (Status)val);
               }
             }
           }
@@ -333,30 +328,30 @@ namespace normeto.libs
       SqlColumn col = null;
       if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
       {
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("order_num"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("order_num"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, orderName)));
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("placer_order_num"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("placer_order_num"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, placerOrderNumber)));
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("filler_order_num"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("filler_order_num"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fillerOrderNumber)));
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("lab"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("lab"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)lab)));
         // Status order is kept, so [Sent, Imported] writes "1,3", which the status_list case above
         // reads back as the same list.
         List<int> statusIntList = null;
-        if (NORMETOList.NotNullOrEmpty(statusList)) {
+        if (ValneVo.NotNullOrEmpty(statusList)) {
           foreach (Status item in statusList)
-            NORMETOList.AddValue(ref statusIntList, (int)item);
+            ValneVo.AddValue(ref statusIntList, (int)item);
         }
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("status_list"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("status_list"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(statusIntList, ","))));
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("assoc_info_list"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("assoc_info_list"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ItemInfo.getStrFromList(assocInfoList))));
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("item_info_list"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("item_info_list"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ItemInfo.getStrFromList(itemInfoList))));
-        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hidden"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hidden"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, hidden)));
       }
     }
@@ -395,24 +390,24 @@ namespace normeto.libs
     public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
     {
       colColl = new SqlColumnCollection();
-      SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+      SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
       condColl = new SqlQueryConditionCollection();
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("lab"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("lab"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lab)));
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("order_num"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("order_num"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, orderName)));
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("placer_order_num"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("placer_order_num"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, placerOrderNumber)));
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("filler_order_num"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("filler_order_num"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fillerOrderNumber)));
     }
     #endregion
@@ -459,23 +454,23 @@ namespace normeto.libs
         return false;
       if (!a.lab.Equals(b.lab))
         return false;
-      if (!NORMETOList.ListEquals(a.assocInfoList, b.assocInfoList))
+      if (!ValneVo.ListEquals(a.assocInfoList, b.assocInfoList))
         return false;
-      if (!NORMETOList.ListEquals(a.statusList, b.statusList))
+      if (!ValneVo.ListEquals(a.statusList, b.statusList))
         return false;
-      if (!NORMETOList.ListEquals(a.itemInfoList, b.itemInfoList))
+      if (!ValneVo.ListEquals(a.itemInfoList, b.itemInfoList))
         return false;
       if (!Object.Equals(a.hidden, b.hidden))
         return false;
       if (!String.Equals(a.hl7Msg, b.hl7Msg))
         return false;
-      if (!NORMETODataTable.Equals(a.msgInfoDT, b.msgInfoDT))
+      if (!EvvoNixTable.Equals(a.msgInfoDT, b.msgInfoDT))
         return false;
-      if (!NORMETODataTable.Equals(a.patDemographicsDT, b.patDemographicsDT))
+      if (!EvvoNixTable.Equals(a.patDemographicsDT, b.patDemographicsDT))
         return false;
-      if (!NORMETODataTable.Equals(a.patVisitDT, b.patVisitDT))
+      if (!EvvoNixTable.Equals(a.patVisitDT, b.patVisitDT))
         return false;
-      if (!NORMETOList.ListEquals(a.patNoteList, b.patNoteList))
+      if (!ValneVo.ListEquals(a.patNoteList, b.patNoteList))
         return false;
       // Qualified with the base type so the base comparison runs rather than this overload.
       return NORMETOObject.Equals(a, (NORMETOObject)b);
@@ -518,10 +513,10 @@ namespace normeto.libs
       patVisitDT = source.patVisitDT;
       if (partialClone)
       {
-        assocInfoList = NORMETOList.getNewList(source.assocInfoList);
-        statusList = NORMETOList.getNewList(source.statusList);
-        itemInfoList = NORMETOList.getNewList(source.itemInfoList);
-        patNoteList = NORMETOList.getNewList(source.patNoteList);
+        assocInfoList = ValneVo.getNewList(source.assocInfoList);
+        statusList = ValneVo.getNewList(source.statusList);
+        itemInfoList = ValneVo.getNewList(source.itemInfoList);
+        patNoteList = ValneVo.getNewList(source.patNoteList);
       }
       else
       {
@@ -559,7 +554,7 @@ namespace normeto.libs
     /// </summary>
     public ListViewItem getListViewItem(List<ColumnHeader> columns, List<object> objList)
     {
-      if (!NORMETOList.NotNullOrEmpty(columns))
+      if (!ValneVo.NotNullOrEmpty(columns))
         return null;
       List<string> vals = new List<string>();
       vals.Add(getIdStr());
@@ -570,9 +565,9 @@ namespace normeto.libs
       // Created date and time go in two columns, formatted MM/dd/yyyy and h:mm tt.
       vals.Add(createdDateTime.HasValue ? createdDateTime.Value.ToString("MM/dd/yyyy") : String.Empty);
       vals.Add(createdDateTime.HasValue ? createdDateTime.Value.ToString("h:mm tt") : String.Empty);
-      vals.Add(NORMETOEnum.GetEnumDescription((ItemizedGroup.Lab)lab));
+      vals.Add(MeldeVo.GetEnumDescription((ItemizedGroup.Lab)lab));
       StringBuilder statusSB = new StringBuilder();
-      if (NORMETOList.NotNullOrEmpty(statusList))
+      if (ValneVo.NotNullOrEmpty(statusList))
       {
         for (int i = 0; i < statusList.Count; ++i) {
           Status status = statusList[i];
@@ -580,7 +575,7 @@ namespace normeto.libs
           // "None". For example, [None, Sent, Imported] shows "Sent, Imported".
           if (status.Equals(Status.None) && statusList.Count > 1)
             continue;
-          statusSB.Append(NORMETOEnum.GetEnumDescription(status));
+          statusSB.Append(MeldeVo.GetEnumDescription(status));
           if (i + 1 < statusList.Count)
             statusSB.Append(", ");
         }
@@ -588,7 +583,7 @@ namespace normeto.libs
       else
         statusSB.Append("None");
       vals.Add(statusSB.ToString());
-      vals.Add(NORMETOList.getCount(itemInfoList).ToString());
+      vals.Add(ValneVo.getCount(itemInfoList).ToString());
       vals.Add(hidden ? "Yes" : "No");
       ListViewItem item = new ListViewItem(vals.ToArray());
       // The Tag holds the group, so a selected row leads back to its object.

@@ -1,8 +1,5 @@
 using VelteRix;
 using normeto.opti.utilities;
-using CNI_Data;
-using CNI_Data.MySQLData;
-using CNI_Data.SQLiteData;
 using CYDERO;
 using System;
 using System.Collections.Generic;
@@ -14,7 +11,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using testnewPHI;
 
 namespace normeto.libs
 {
@@ -83,8 +79,8 @@ namespace normeto.libs
             if (promptColl == null) throw new Exception();
             lock (promptColl.lockObj)
             {
-                if (!CNIList.NotNullOrEmpty(promptColl.dateSortedList)) return null;
-                return new List<DateTime>(new DateTime[] { CNIList.getValueAtIndex(promptColl.dateSortedList, CNIList.getCount(promptColl.dateSortedList) - 1) });
+                if (!ValneVo.NotNullOrEmpty(promptColl.dateSortedList)) return null;
+                return new List<DateTime>(new DateTime[] { ValneVo.getValueAtIndex(promptColl.dateSortedList, ValneVo.getCount(promptColl.dateSortedList) - 1) });
             }
         }
 
@@ -223,12 +219,12 @@ namespace normeto.libs
         {
             if (!(promptColl.patWInfo != null && promptColl.patWInfo.mcDiagListCont.NotNullOrEmpty() && promptColl.patWInfo.medCompListCont.NotNullOrEmpty())) return;
 
-            CNIObjectListContainer_Sub<MedComp> medCompListContTempSub = promptColl.patWInfo.medCompListCont.getSubForComparer(MedComp.CompareCustom1());
+            NORMETOObjectListContainer_Sub<MedComp> medCompListContTempSub = promptColl.patWInfo.medCompListCont.getSubForComparer(MedComp.CompareCustom1());
             if (!medCompListContTempSub.NotNullOrEmpty()) return;
 
             MedComp compareMedComp = new MedComp();
             compareMedComp.startDateTime = date;
-            if (CNIObjectListContainer_Base<MedComp>.search_getFirstMatching(compareMedComp, medCompListContTempSub, CNIObject.CompareDateDay()) == null) return;
+            if (NORMETOObjectListContainer_Base<MedComp>.search_getFirstMatching(compareMedComp, medCompListContTempSub, NORMETOObject.CompareDateDay()) == null) return;
 
             HL7Prompt prompt = null;
             prompt = new HL7Prompt();
@@ -262,13 +258,13 @@ namespace normeto.libs
         {
             List<string> nameSLCont = null;
 
-            CNIList.InsertIntoSortedList(ref nameSLCont, "Patient", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref nameSLCont, "MedComp-All", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref nameSLCont, "MedComp-Diags-All", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref nameSLCont, "MedComp-Race", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref nameSLCont, "MedComp-Ethnicity", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref nameSLCont, "MedComp-ChiefComplaint", CNIString.CompareNormal());
-            CNIList.InsertIntoSortedList(ref nameSLCont, "Appointment-All", CNIString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref nameSLCont, "Patient", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref nameSLCont, "MedComp-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref nameSLCont, "MedComp-Diags-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref nameSLCont, "MedComp-Race", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref nameSLCont, "MedComp-Ethnicity", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref nameSLCont, "MedComp-ChiefComplaint", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref nameSLCont, "Appointment-All", NORMETOString.CompareNormal());
             return nameSLCont;
         }
 
@@ -278,20 +274,20 @@ namespace normeto.libs
         /// </summary>
         public sealed override bool createMessages(HL7ServiceActionWrapper saWrap, Company comp)
         {
-            if ((saWrap == null || !CNIList.NotNullOrEmpty(saWrap.saList))) return false;
+            if ((saWrap == null || !ValneVo.NotNullOrEmpty(saWrap.saList))) return false;
             HL7ServiceAction sa = saWrap.saList[0];
 
             HL7MessageGenerator.Output hl7V2Out = null;
 
             if (!MessageGenerator.createHL72xMessage(saWrap, comp, HL72xMessageType.ADT, out hl7V2Out))
             {
-                CNILog.printToLog("KhieMsgSys:createMessages - failed to create ADT");
+                NORMETOLog.printToLog("KhieMsgSys:createMessages - failed to create ADT");
                 return false;
             }
 
             if (string.IsNullOrEmpty(hl7V2Out.msg) || string.IsNullOrEmpty(hl7V2Out.msgTypeStr) || string.IsNullOrEmpty(hl7V2Out.npi))
             {
-                CNILog.printToLog("KhieMsgSys:createMessages - ADT message, message type, or NPI is missing", Color.DarkRed);
+                NORMETOLog.printToLog("KhieMsgSys:createMessages - ADT message, message type, or NPI is missing", Color.DarkRed);
                 return false;
             }
 
@@ -303,7 +299,7 @@ namespace normeto.libs
             // saveMessage read these exact tag names back, so renaming one here needs the same
             // change there.
             sa.xml = CNIcomponent.updateXML(sa.xml, "Msg", msgXml);
-            CNILog.printToLog("KhieMsgSys:createMessages - P->acctid:" + saWrap.promptColl.acctid);
+            NORMETOLog.printToLog("KhieMsgSys:createMessages - P->acctid:" + saWrap.promptColl.acctid);
             return true;
         }
 
@@ -314,7 +310,7 @@ namespace normeto.libs
         /// </summary>
         public sealed override bool sendMessages(SendMessage_Wrapper wrap, HL7ServiceActionWrapper saWrap)
         {
-            if ((saWrap == null || (saWrap.sa == null && !CNIList.NotNullOrEmpty(saWrap.saList)))) return false;
+            if ((saWrap == null || (saWrap.sa == null && !ValneVo.NotNullOrEmpty(saWrap.saList)))) return false;
             HL7ServiceAction sa = null;
             if (saWrap.sa != null) sa = saWrap.sa;
             else sa = saWrap.saList[0];
@@ -324,7 +320,7 @@ namespace normeto.libs
             string msgXml = CNIcomponent.getStrFromXML(sa.xml, "Msg");
             if (string.IsNullOrEmpty(msgXml))
             {
-                CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: Msg Xml is missing");
+                NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: Msg Xml is missing");
                 error = true;
             }
             string msgType = CNIcomponent.getStrFromXML(msgXml, "MsgType");
@@ -332,7 +328,7 @@ namespace normeto.libs
             string npi = CNIcomponent.getStrFromXML(msgXml, "Npi");
             if (string.IsNullOrEmpty(msgType) || string.IsNullOrEmpty(aditMsg) || string.IsNullOrEmpty(npi))
             {
-                CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: MsgType, AdtMsg, or NPI Xml is missing", Color.DarkRed);
+                NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: MsgType, AdtMsg, or NPI Xml is missing", Color.DarkRed);
                 error = true;
             }
 
@@ -340,14 +336,14 @@ namespace normeto.libs
             string serviceSettings = CNIcomponent.getStrFromXML(saWrap.s.xml, "Settings");
             if (string.IsNullOrEmpty(serviceSettings))
             {
-                CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: Service Settings Xml missing", Color.DarkRed);
+                NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: Service Settings Xml missing", Color.DarkRed);
                 error = true;
             }
             string businessName = CNIcomponent.getStrFromXML(serviceSettings, "BusinessName");
             string partnerLocationId = CNIcomponent.getStrFromXML(serviceSettings, "PartnerLocationID");
             if (string.IsNullOrEmpty(businessName) || string.IsNullOrEmpty(partnerLocationId))
             {
-                CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: BusinessName and/or PartnerLocationID", Color.DarkRed);
+                NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: BusinessName and/or PartnerLocationID", Color.DarkRed);
                 error = true;
             }
 
@@ -364,7 +360,7 @@ namespace normeto.libs
             if (!RensaFen.getAppInfo().Hl7SyncDebug) msgSysOut = MessageSystem.sendMessage(aditMsg, businessName, partnerLocationId, npi, msgType);
             else return false;
 
-            if (msgSysOut.exception != null) CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: testnewPHIException:" + msgSysOut.exception.Message.ToString());
+            if (msgSysOut.exception != null) NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: testnewPHIException:" + msgSysOut.exception.Message.ToString());
             if (msgSysOut.exception!=null)
             {
                 string excStr = msgSysOut.exception.Message.ToString();
@@ -374,14 +370,14 @@ namespace normeto.libs
                 if (excStr.Contains("keystore") || excStr.Contains("key") || excStr.Contains("Keystore") || excStr.Contains("Key") ||
                     excStr.Contains("certificate") || excStr.Contains("Certificate") || excStr.Contains("Cert") || excStr.Contains("cert") || excStr.Contains("fault"))
                 {
-                    CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: Cert and/or key missing, installing cert and key");
+                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: Cert and/or key missing, installing cert and key");
                     try
                     {
                         MessageSystem.installCertAndKey();
                     }
                     catch (Exception e)
                     {
-                        CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: Failed to install cert and/or key:" + e.Message.ToString());
+                        NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: Failed to install cert and/or key:" + e.Message.ToString());
                     }
                 }
 
@@ -394,7 +390,7 @@ namespace normeto.libs
                     excStr.Contains("timeout") || excStr.Contains("Timeout") || excStr.Contains("timeOut") || excStr.Contains("TimeOut") ||
                     excStr.Contains("endpoint") || excStr.Contains("fault"))
                 {
-                    CNILog.printToLog(CNIStackTrace.getTypeAndMethodStr() + "ERROR: KhieException:" + excStr);
+                    NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: KhieException:" + excStr);
                                         
                     return false;
                 }
@@ -407,47 +403,47 @@ namespace normeto.libs
         /// Test helper that writes the stored AdtMsg text to a file in an existing directory. Every
         /// problem found is added to errorTracker before returning false.
         /// </summary>
-        public override bool saveMessage(HL7ServiceAction sa, string outputPath, ref CNIErrorTracker errorTracker)
+        public override bool saveMessage(HL7ServiceAction sa, string outputPath, ref NORMETOErrorTracker errorTracker)
         {
             StringBuilder strBuilder = null;
 
             bool error = false;
-            if (sa == null) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa is null", true); error = true; }
+            if (sa == null) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa is null", true); error = true; }
             else
             {
-                if (!sa.id.HasValue) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa.id is null", true); error = true; }
-                if (!sa.garteLixId.HasValue) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa.garteLixId is null", true); error = true; }
-                if (!sa.patientAcctid.HasValue) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa.patientAcctid is null", true); error = true; }
-                if (!sa.hieType.HasValue) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa.hieType is null", true); error = true; }
-                if (string.IsNullOrEmpty(sa.xml)) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa.xml is null or empty", true); error = true; }
+                if (!sa.id.HasValue) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa.id is null", true); error = true; }
+                if (!sa.garteLixId.HasValue) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa.garteLixId is null", true); error = true; }
+                if (!sa.patientAcctid.HasValue) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa.patientAcctid is null", true); error = true; }
+                if (!sa.hieType.HasValue) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa.hieType is null", true); error = true; }
+                if (string.IsNullOrEmpty(sa.xml)) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa.xml is null or empty", true); error = true; }
             }
 
-            if (string.IsNullOrEmpty(outputPath)) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa is null", true); error = true; }
-            else if (!Directory.Exists(outputPath)) { CNIErrorTracker.addStr(ref errorTracker, CNIStackTrace.getTypeAndMethodStr() + "ERROR: sa is null", true); error = true; }
+            if (string.IsNullOrEmpty(outputPath)) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa is null", true); error = true; }
+            else if (!Directory.Exists(outputPath)) { NORMETOErrorTracker.addStr(ref errorTracker, NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: sa is null", true); error = true; }
 
             if (error)
             {
-                strBuilder = new StringBuilder(CNIStackTrace.getTypeAndMethodStr() + "ERROR: parameter missing or invalid");
+                strBuilder = new StringBuilder(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: parameter missing or invalid");
                 if (sa != null) strBuilder.Append(", ").Append(sa.ToString());
-                CNIErrorTracker.addStr(ref errorTracker, strBuilder.ToString(), true);
+                NORMETOErrorTracker.addStr(ref errorTracker, strBuilder.ToString(), true);
                 return false;
             }
 
             string msgXml = CNIcomponent.getStrFromXML(sa.xml, "Msg");
             if (string.IsNullOrEmpty(msgXml))
             {
-                strBuilder = new StringBuilder(CNIStackTrace.getTypeAndMethodStr() + "ERROR: Msg Xml is missing");
+                strBuilder = new StringBuilder(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: Msg Xml is missing");
                 if (sa != null) strBuilder.Append(", ").Append(sa.ToString());
-                CNIErrorTracker.addStr(ref errorTracker, strBuilder.ToString(), true);
+                NORMETOErrorTracker.addStr(ref errorTracker, strBuilder.ToString(), true);
                 return false;
             }
 
             string aditMsg = CNIcomponent.getStrFromXML(msgXml, "AdtMsg");
             if (string.IsNullOrEmpty(aditMsg))
             {
-                strBuilder = new StringBuilder(CNIStackTrace.getTypeAndMethodStr() + "ERROR: AdtMsg is missing");
+                strBuilder = new StringBuilder(NORMETOStackTrace.getTypeAndMethodStr() + "ERROR: AdtMsg is missing");
                 if (sa != null) strBuilder.Append(", ").Append(sa.ToString());
-                CNIErrorTracker.addStr(ref errorTracker, strBuilder.ToString(), true);
+                NORMETOErrorTracker.addStr(ref errorTracker, strBuilder.ToString(), true);
                 return false;
             }
 
@@ -496,7 +492,7 @@ namespace normeto.libs
             protected sealed override void generateHL72xMessage()
             {
                 // Only the first action decides the trigger event.
-                if ((saWrap == null || !CNIList.NotNullOrEmpty(saWrap.saList))) return;
+                if ((saWrap == null || !ValneVo.NotNullOrEmpty(saWrap.saList))) return;
                 HL7ServiceAction sa = saWrap.saList[0];
 
                 bool error = false;
@@ -506,7 +502,7 @@ namespace normeto.libs
                 string partnerLocationId = null;
                 if (string.IsNullOrEmpty(serviceSettings))
                 {
-                    CNILog.printToLog("KhieMsgSys:generateHL72xMessage - failed to retrieve Settings from Service");
+                    NORMETOLog.printToLog("KhieMsgSys:generateHL72xMessage - failed to retrieve Settings from Service");
                     error = true;
                 }
                 else
@@ -517,14 +513,14 @@ namespace normeto.libs
                 // This is also true when Settings is missing, since both names then stay null.
                 if (string.IsNullOrEmpty(businessName) || string.IsNullOrEmpty(partnerLocationId))
                 {
-                    CNILog.printToLog("KhieMsgSys:generateHL72xMessage - BusinessName, PartnerLocationID, and/or NPI missing", Color.DarkRed);
+                    NORMETOLog.printToLog("KhieMsgSys:generateHL72xMessage - BusinessName, PartnerLocationID, and/or NPI missing", Color.DarkRed);
                     error = true;
                 }
 
                 Patient p = null;
                 if (patW == null)
                 {
-                    CNILog.printToLog("KhieMsgSys:generateHL72xMessage - Missing patWInfo", Color.DarkRed);
+                    NORMETOLog.printToLog("KhieMsgSys:generateHL72xMessage - Missing patWInfo", Color.DarkRed);
                     error = true;
                 }
                 else
@@ -532,7 +528,7 @@ namespace normeto.libs
                     p = patW.pat;
                     if (p == null)
                     {
-                        CNILog.printToLog("KhieMsgSys:generateHL72xMessage - No pat found in patWInfo", Color.DarkRed);
+                        NORMETOLog.printToLog("KhieMsgSys:generateHL72xMessage - No pat found in patWInfo", Color.DarkRed);
                         error = true;
                     }
                 }
@@ -541,7 +537,7 @@ namespace normeto.libs
 
                 // One timestamp, taken once, feeds MSH, EVN, TXA and QRD, so every segment of a
                 // message carries the same time.
-                DateTime msgTimeStamp = CNIClock.getNow();
+                DateTime msgTimeStamp = NORMETOClock.getNow();
 
                 // The trigger event comes from ralnedorActionType: no value or 2 gives A08, and 1 gives
                 // A04. Any other value leaves subMsgType as it was. getMsgTypeStr applies the same
@@ -563,7 +559,7 @@ namespace normeto.libs
                 // is used.
                 if (saWrap.promptColl.patWInfo.medCompListCont.NotNullOrEmpty())
                 {
-                    CNIObjectListContainer_Sub<MedComp> medCompListContSub = saWrap.promptColl.patWInfo.medCompListCont.getSubForComparer(MedComp.CompareCustom2());
+                    NORMETOObjectListContainer_Sub<MedComp> medCompListContSub = saWrap.promptColl.patWInfo.medCompListCont.getSubForComparer(MedComp.CompareCustom2());
                     if (medCompListContSub.NotNullOrEmpty())
                     {
                         foreach (MedComp item in medCompListContSub.list)
@@ -581,12 +577,12 @@ namespace normeto.libs
                 output.npi = npi;
                 if (string.IsNullOrEmpty(npi))
                 {
-                    CNILog.printToLog("KhieMsgSys:generateHL72xMessage - missing NPI", Color.DarkRed);
+                    NORMETOLog.printToLog("KhieMsgSys:generateHL72xMessage - missing NPI", Color.DarkRed);
                     error = true;
                 }
 
                 
-                if (CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.MSH), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.MSH), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
                 {
                     //MSH Message Header Segment                    
                     HL7FieldValue msh_EncodingCharacters = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.MSH, "MSH Encoding Characters", "^~\\&");
@@ -608,11 +604,11 @@ namespace normeto.libs
                     // the message counter. For NPI 1234567890 and a counter value of 42 it reads
                     // "1234567890_HL7251_42". updateMessageCountHL7 is called once per generated
                     // MSH.
-                    HL7FieldValue msh_MessageControlId = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.MSH, "MSH Message Control ID", npi+"_HL7251_" + CNIAdmin.Admin.updateMessageCountHL7());
+                    HL7FieldValue msh_MessageControlId = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.MSH, "MSH Message Control ID", npi+"_HL7251_" + NORMETOAdmin.Admin.updateMessageCountHL7());
                     HL7FieldValue msh_ProcessingId = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.MSH, "MSH Processing ID", "P");//no change
                     HL7FieldValue msh_VersionId = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.MSH, "MSH Version ID", "2.5.1");//no change
                 }
-                if (CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.EVN), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.EVN), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
                 {
                     //EVN Event Type Segment
                     HL7FieldValue evn_DateTimeOfEvent = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.EVN, "EVN Date-Time of Event", msgTimeStamp.ToString("yyyyMMddHHmmss"));
@@ -622,7 +618,7 @@ namespace normeto.libs
                     evn_EventFacility.addFieldValue().setValues("Universal ID Type", "NPI");//no change
                 }
                 // p is non-null here, because the earlier error return covers a missing patient.
-                if ((CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.PID), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
+                if ((ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.PID), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
                 {
                     //PID Patient Identification Segment
                     if (string.IsNullOrEmpty(p.patient_last_name)) msgWrap.addError("Missing Patient's last name.");
@@ -726,7 +722,7 @@ namespace normeto.libs
                         }
                     }
                 }
-                if ((CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.PV1), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
+                if ((ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.PV1), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
                 {
                     // Returning here ends generation, so the DG1 and OBX blocks that follow PV1
                     // are skipped as well.
@@ -735,7 +731,7 @@ namespace normeto.libs
                         msgWrap.addError("KhieMsgSystem.SubHl7MsgGen.generateHL72xMessage(): patient appointments missing");
                         return;
                     }
-                    CNIObjectListContainer_Sub<Schedule> apptListContSub = patW.apptListCont.getSubForComparer(Schedule.CompareCustom1());
+                    NORMETOObjectListContainer_Sub<Schedule> apptListContSub = patW.apptListCont.getSubForComparer(Schedule.CompareCustom1());
                     if (!apptListContSub.NotNullOrEmpty())
                     {
                         msgWrap.addError("KhieMsgSystem.SubHl7MsgGen.generateHL72xMessage(): patient appointments missing (2)");
@@ -769,7 +765,7 @@ namespace normeto.libs
                     // default.
                     if (!string.IsNullOrEmpty(sch.dischargeDisposition))
                     {
-                        SelectableItem dischargeDispSI = CNIList.SearchList_GetFirstMatching(new SelectableItem(sch.dischargeDisposition), SelectableItem.getDischargeDispositionCodeSortedList(), SelectableItem.CompareCode());
+                        SelectableItem dischargeDispSI = ValneVo.SearchList_GetFirstMatching(new SelectableItem(sch.dischargeDisposition), SelectableItem.getDischargeDispositionCodeSortedList(), SelectableItem.CompareCode());
                         if (dischargeDispSI != null) dischargeDisp = dischargeDispSI.Code;
                     }
                     HL7FieldValue pv1_DischargeDisposition = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.PV1, "PV1 Discharge Disposition", dischargeDisp);
@@ -786,7 +782,7 @@ namespace normeto.libs
                     // duration 45 gives 10:15.
                     HL7FieldValue pv1_DischargeDateTime = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.PV1, "PV1 Discharge Date-Time", (visitStartTime.AddMinutes(sch.duration)).ToString("yyyyMMddHHmmss.ffffzzzz").Replace(":", ""));
                 }
-                if ((CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.DG1), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null) 
+                if ((ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.DG1), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null) 
                     && patW != null && patW.mcDiagListCont.NotNullOrEmpty())
                 {
                     //DG1 Diagnosis Segment              
@@ -813,7 +809,7 @@ namespace normeto.libs
                         setId++;
                     }
                 }
-                if ((CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.TXA), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
+                if ((ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.TXA), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
                 {
                     //TXA Transcription Document Header
                     HL7FieldValue txa_SetID = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.TXA, "TXA Set ID", 1.ToString());
@@ -829,7 +825,7 @@ namespace normeto.libs
                     HL7FieldValue txa_DocumentCompletionStatus = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.TXA, "TXA Document Completion Status", "DO");
                 }
                 // OBX content is built only for ADT messages.
-                if ((CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.OBX), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
+                if ((ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.OBX), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
                 {
                     if (msgType.Equals(HL72xMessageType.ADT))
                     {
@@ -837,7 +833,7 @@ namespace normeto.libs
                         List<Observation> observationList = getObservations();
                         // getObservations returns null once any error is recorded, so no OBX is
                         // written in that case.
-                        if (CNIList.NotNullOrEmpty(observationList))
+                        if (ValneVo.NotNullOrEmpty(observationList))
                         {
                             //CLEAN UP OBSERVATIONS WITHOUT APPROPRIATE INFO
                             int OBX_setId = 1;
@@ -1038,7 +1034,7 @@ namespace normeto.libs
                 }
                 // A missing user-defined filter value records an error, but the rest of the QRD
                 // segment is still filled.
-                if ((CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.QRD), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
+                if ((ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.QRD), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
                 {
                     List<HL7FieldValue> whoSubjectFilterFieldValueList = null;
                     if (!fieldValueColl.searchForFieldValue(new string[] { "QRD Who Subject Filter" }, null, null, ref whoSubjectFilterFieldValueList)) msgWrap.addError("Missing user defined QRD->WhoSubjectFilter");
@@ -1054,7 +1050,7 @@ namespace normeto.libs
                     qrd_QuantityLimitedRequest.addFieldValue().setValues("Units", "ZO");
                     // The Who Subject Filter field is added only when a user-defined value was
                     // found.
-                    if (CNIList.NotNullOrEmpty(whoSubjectFilterFieldValueList))
+                    if (ValneVo.NotNullOrEmpty(whoSubjectFilterFieldValueList))
                     {
                         HL7FieldValue qrd_WhoSubjectFilter = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.QRD, "QRD Who Subject Filter");
                     }
@@ -1067,7 +1063,7 @@ namespace normeto.libs
                     qrd_WhatDepartmentDataCode.addFieldValue().setValues("Alternate Identifier", "CCD");
                     HL7FieldValue qrd_QueryResultsLevel = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.QRD, "QRD Query Results Level", "T");
                 }
-                if ((CNIList.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.QRF), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
+                if ((ValneVo.SearchList_GetFirstMatching(new HL7SegmentType(HL7SegmentType.SegmentType.QRF), segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null))
                 {
                     List<HL7FieldValue> whenDataStartFieldValueList = null,  whenDataEndFieldValueList = null,  otherSubFilterFieldValueList = null;
                     if (!fieldValueColl.searchForFieldValue(new string[] { "QRF When Data Start Date-Time" }, null, null, ref whenDataStartFieldValueList)) msgWrap.addError("Missing user defined QRF->WhenDataStart");
@@ -1077,17 +1073,17 @@ namespace normeto.libs
                     HL7FieldValue qrf_WhereSubjectFilter = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.QRF, "QRF Where Subject Filter", "KHIE");
                     // The start, end and other-subject filters are each added only when a
                     // user-defined value was found.
-                    if (CNIList.NotNullOrEmpty(whenDataStartFieldValueList))
+                    if (ValneVo.NotNullOrEmpty(whenDataStartFieldValueList))
                     {
                         HL7FieldValue qrf_WhenDataStart = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.QRF, "QRF When Data Start Date-Time");
                         qrf_WhenDataStart.addFieldValue().setValues("Time", "");
                     }
-                    if (CNIList.NotNullOrEmpty(whenDataEndFieldValueList))
+                    if (ValneVo.NotNullOrEmpty(whenDataEndFieldValueList))
                     {
                         HL7FieldValue qrf_WhenDataEnd = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.QRF, "QRF When Data End Date-Time");
                         qrf_WhenDataEnd.addFieldValue().setValues("Time", "");
                     }
-                    if (CNIList.NotNullOrEmpty(otherSubFilterFieldValueList))
+                    if (ValneVo.NotNullOrEmpty(otherSubFilterFieldValueList))
                     {
                         HL7FieldValue qrf_OtherQRYSubjectFilter = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.QRF, "QRF Other QRY Subject Filter", "");
                     }
@@ -1098,8 +1094,8 @@ namespace normeto.libs
                 // Each check records an error and carries on. The errExists test below returns
                 // null once any error is present, including errors recorded before this call.
                 if (!patW.pat.birthday.HasValue) msgWrap.addError("KhieMsgSystem.SubHl7MsgGen.getObservations(...): patient DOB missing");
-                if (!CNIList.NotNullOrEmpty(patW.chiefComplaintList)) msgWrap.addError("KhieMsgSystem.SubHl7MsgGen.getObservations(...): patient chief complaint missing");
-                Record record = CNIList.getValueAtIndex(patW.chiefComplaintList, CNIList.getCount(patW.chiefComplaintList) - 1);                
+                if (!ValneVo.NotNullOrEmpty(patW.chiefComplaintList)) msgWrap.addError("KhieMsgSystem.SubHl7MsgGen.getObservations(...): patient chief complaint missing");
+                Record record = ValneVo.getValueAtIndex(patW.chiefComplaintList, ValneVo.getCount(patW.chiefComplaintList) - 1);                
                 if (record == null || record.obj == null || !(record.obj is string) || string.IsNullOrEmpty((string)record.obj)) msgWrap.addError("KhieMsgSystem.SubHl7MsgGen.getObservations(...): patient chief complaint missing (2)");
 
                 string chiefComplaintStr = (string)record.obj;
@@ -1121,13 +1117,13 @@ namespace normeto.libs
                 observation.ValueType = Observation.Type.CWE;
                 // Each code looked up in these lists must be present, because the result is used
                 // without a null check.
-                si = CNIList.SearchList_GetFirstMatching(new SelectableItem("SS003"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                si = ValneVo.SearchList_GetFirstMatching(new SelectableItem("SS003"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                 observation.Identifier = new HL7DataType();
                 observation.Identifier.Identifier = si.Code;
                 observation.Identifier.Text = si.Data.ToString();
                 observation.Identifier.NameOfCodingSystem = si.CodingSystem;
                 
-                si = CNIList.SearchList_GetFirstMatching(new SelectableItem(facilityTypeStr), SelectableItem.getFacilityTypeCodeSortedList(), SelectableItem.CompareCode());
+                si = ValneVo.SearchList_GetFirstMatching(new SelectableItem(facilityTypeStr), SelectableItem.getFacilityTypeCodeSortedList(), SelectableItem.CompareCode());
                 observation.ObservationValue = new ObservationValue();
                 observation.ObservationValue.Cwe = new HL7DataType();
                 observation.ObservationValue.Cwe.Identifier = si.Code;
@@ -1135,35 +1131,35 @@ namespace normeto.libs
                 observation.ObservationValue.Cwe.NameOfCodingSystem = si.CodingSystem;
                 
                 observation.ResultStatus = 'F';
-                CNIList.Add(ref observationList, observation);
+                ValneVo.Add(ref observationList, observation);
 
                 //AGE
                 observation = new Observation();
                 observation.ValueType = Observation.Type.NM;
                 observation.Identifier = new HL7DataType();
-                si = CNIList.SearchList_GetFirstMatching(new SelectableItem("21612-7"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                si = ValneVo.SearchList_GetFirstMatching(new SelectableItem("21612-7"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                 observation.Identifier.Identifier = si.Code;
                 observation.Identifier.Text = si.Data.ToString();
                 observation.Identifier.NameOfCodingSystem = si.CodingSystem;
                 
-                si = CNIList.SearchList_GetFirstMatching(new SelectableItem("a"), SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
+                si = ValneVo.SearchList_GetFirstMatching(new SelectableItem("a"), SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                 observation.Units = new HL7DataType();
                 observation.Units.Identifier = si.Code;
                 observation.Units.Text = si.Data.ToString();
                 observation.ResultStatus = 'F';
-                // Age is measured against DateTime.Now, not the CNIClock.getNow value used for the
+                // Age is measured against DateTime.Now, not the NORMETOClock.getNow value used for the
                 // message timestamp.
                 DateTime now = DateTime.Now;
                 observation.ObservationValue = new ObservationValue();
                 observation.ObservationValue.Nm = new HL7DataType();
                 observation.ObservationValue.Nm.NumericValue = (decimal)DateTimeHelpers.GetDifferenceInYears(patW.pat.birthday.Value, now);
-                CNIList.Add(ref observationList, observation);
+                ValneVo.Add(ref observationList, observation);
 
                 //CHIEF COMPLAINT
                 observation = new Observation();
                 observation.ValueType = Observation.Type.CWE;
                 observation.Identifier = new HL7DataType();
-                si = CNIList.SearchList_GetFirstMatching(new SelectableItem("8661-1"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
+                si = ValneVo.SearchList_GetFirstMatching(new SelectableItem("8661-1"), SelectableItem.getObsIdentCodeSortedList(), SelectableItem.CompareCode());
                 observation.Identifier.Identifier = si.Code;
                 observation.Identifier.Text = si.Data.ToString();
                 observation.Identifier.NameOfCodingSystem = si.CodingSystem;
@@ -1174,14 +1170,14 @@ namespace normeto.libs
                 // The chief complaint is sent as Original Text only, with no code, so it passes
                 // the coded-value checks in generateHL72xMessage.
                 observation.ObservationValue.Cwe.OriginalText = chiefComplaintStr;
-                CNIList.Add(ref observationList, observation);
+                ValneVo.Add(ref observationList, observation);
                 return observationList;
             }
 
             protected sealed override void getMsgTypeStr(out string msgTypeStr)
             {
                 msgTypeStr = null;
-                if ((saWrap == null || !CNIList.NotNullOrEmpty(saWrap.saList))) return; HL7ServiceAction sa = saWrap.saList[0];
+                if ((saWrap == null || !ValneVo.NotNullOrEmpty(saWrap.saList))) return; HL7ServiceAction sa = saWrap.saList[0];
                 
                 if (msgType.Equals(HL72xMessageType.ADT))
                 {

@@ -25,7 +25,7 @@ namespace normeto.libs {
             LabResult[] labFiles = Array.ConvertAll(labs, ConvertToLabResult);
             for(int i = 0; i < labFiles.Length; i++) {
                 var lab = labFiles[i];
-                if(lab == null || !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(lab.ObservationRequests)) continue;
+                if(lab == null || !normeto.opti.utilities.ValneVo.NotNullOrEmpty(lab.ObservationRequests)) continue;
                 foreach(ObservationRequest request in lab.ObservationRequests) {
                     if(includeRequests) {
                         LOINC_Code loinc = ConvertToLoincCode(request.ServiceID);
@@ -57,7 +57,7 @@ namespace normeto.libs {
                 var lab = labFiles[i];
                 if(lab == null) continue;
 
-                if(normeto.opti.utilities.NORMETOList.NotNullOrEmpty(lab.ObservationRequests)) {
+                if(normeto.opti.utilities.ValneVo.NotNullOrEmpty(lab.ObservationRequests)) {
                     foreach(ObservationRequest request in lab.ObservationRequests) {
                         if(includeRequests) {
                             LOINC_Code loinc = ConvertToLoincCode(request.ServiceID);
@@ -460,12 +460,12 @@ namespace normeto.libs {
         [System.Xml.Serialization.XmlIgnore()]
         public List<HL7_ID> AllAbnormalFlags {
             get {
-                if(string.IsNullOrEmpty(flagField) && !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(abnormalFlagsField)) return null;
+                if(string.IsNullOrEmpty(flagField) && !normeto.opti.utilities.ValneVo.NotNullOrEmpty(abnormalFlagsField)) return null;
 
                 List<HL7_ID> retList = null;
                 if(!string.IsNullOrEmpty(flagField)) {                    
                     var add = false;
-                    if(normeto.opti.utilities.NORMETOList.NotNullOrEmpty(abnormalFlagsField)) {
+                    if(normeto.opti.utilities.ValneVo.NotNullOrEmpty(abnormalFlagsField)) {
                         foreach(var flag in abnormalFlagsField) {
                             if(!string.Equals(flag.value, flagField, StringComparison.InvariantCultureIgnoreCase)) continue;
                             add = true;
@@ -476,11 +476,11 @@ namespace normeto.libs {
                     if(!add) {
                         var hl7id = new HL7_ID();
                         hl7id.value = flagField;
-                        normeto.opti.utilities.NORMETOList.Insert(ref retList, hl7id, 0);
+                        normeto.opti.utilities.ValneVo.Insert(ref retList, hl7id, 0);
                     }
                 }                
                 
-                normeto.opti.utilities.NORMETOList.AddRange(ref retList, abnormalFlagsField);
+                normeto.opti.utilities.ValneVo.AddRange(ref retList, abnormalFlagsField);
                 return retList;
             }
         }

@@ -131,9 +131,9 @@ namespace normeto.libs
             // single combined entry built below.
             if (alAddWrapForCurItem != null && alAddWrapForCurItem.auditLog != null)
             {
-               NORMETOList.AddValue(ref dataTypeList, alAddWrapForCurItem.auditLog.dataType);
-               NORMETOList.AddValuesFromOther(ref dataTypeList, alAddWrapForCurItem.auditLog.dataTypeList);
-               NORMETOList.AddValuesFromOther(ref subDataTypeList, alAddWrapForCurItem.auditLog.subDataTypeList);
+               ValneVo.AddValue(ref dataTypeList, alAddWrapForCurItem.auditLog.dataType);
+               ValneVo.AddValuesFromOther(ref dataTypeList, alAddWrapForCurItem.auditLog.dataTypeList);
+               ValneVo.AddValuesFromOther(ref subDataTypeList, alAddWrapForCurItem.auditLog.subDataTypeList);
             }
          }
 
@@ -257,19 +257,19 @@ namespace normeto.libs
                   if (medRecSettings != null)
                   {
                      Field f = new Field(new_fid);
-                     Field medRecField = NORMETOList.SearchList_GetFirstMatching(f, medRecSettings.fieldListFidSorted, Field.CompareFid());
+                     Field medRecField = ValneVo.SearchList_GetFirstMatching(f, medRecSettings.fieldListFidSorted, Field.CompareFid());
                      if (medRecField != null)
                      {
                         List<Field> fieldList = new List<Field>(new Field[] { medRecField });
                         List<NORMETOAdmin.DataType> dataTypeList = null;
                         List<NORMETOAdmin.SubDataType> subDataTypeList = MedComp.getSubDataTypeListForFids(true, fieldList, null, out dataTypeList);
 
-                        if (NORMETOList.NotNullOrEmpty(dataTypeList))
+                        if (ValneVo.NotNullOrEmpty(dataTypeList))
                         {
                            AuditLog_RecordAction arw = new AuditLog_RecordAction(p.acctid, null, false, dataTypeList[0], NORMETOAdmin.DataActionType.None);
                            // The first type goes to the constructor; the full list is set only
                            // when there is more than one.
-                           if (NORMETOList.getCount(dataTypeList) > 1)
+                           if (ValneVo.getCount(dataTypeList) > 1)
                               arw.dataTypeList = dataTypeList;
 
                            arw.subDataTypeList = subDataTypeList;
@@ -457,13 +457,13 @@ namespace normeto.libs
                      // hasRetrieved is true only when an earlier lookup for this account found
                      // nothing. In that case neither the cache nor the database is tried again,
                      // and the default text is returned.
-                     hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_lastExamDateRec_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                     hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_lastExamDateRec_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                      if (!hasRetrieved)
                      {
                         //if we have already found it, do not find it again, we only need to para
                         Record tempRec = new Record();
                         tempRec.acctid = new Nullable<int>(p.acctid);
-                        lastExamDateRec = NORMETOList.SearchList_GetFirstMatching(tempRec, dataCont.lastExamDateRec_acctidSorted, Record.CompareAcctid());
+                        lastExamDateRec = ValneVo.SearchList_GetFirstMatching(tempRec, dataCont.lastExamDateRec_acctidSorted, Record.CompareAcctid());
                         if (lastExamDateRec != null)
                            data = lastExamDateRec.date;
                      }
@@ -479,10 +479,10 @@ namespace normeto.libs
                            lastExamDateRec = new Record();
                            lastExamDateRec.acctid = new Nullable<int>(p.acctid);
                            lastExamDateRec.date = data;
-                           NORMETOList.InsertIntoSortedList(ref dataCont.lastExamDateRec_acctidSorted, lastExamDateRec, Record.CompareAcctid());
+                           ValneVo.InsertIntoSortedList(ref dataCont.lastExamDateRec_acctidSorted, lastExamDateRec, Record.CompareAcctid());
                         }
                         else
-                           NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_lastExamDateRec_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                           ValneVo.InsertIntoSortedList(ref dataCont.acctidList_lastExamDateRec_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                      }
                   }
                }
@@ -539,12 +539,12 @@ namespace normeto.libs
                      
                      if (dataCont != null)
                      {
-                        hasRetrieved = NORMETOList.SearchList_GetFirstMatching(primaryDrEmpId, dataCont.empIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                        hasRetrieved = ValneVo.SearchList_GetFirstMatching(primaryDrEmpId, dataCont.empIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                         if (!hasRetrieved)
                         {
                            Employee emp_bin = new Employee();
                            emp_bin.empid = primaryDrEmpId;
-                           emp = NORMETOList.SearchList_GetFirstMatching(emp_bin, dataCont.empList_idSorted, Employee.CompareEmpid());
+                           emp = ValneVo.SearchList_GetFirstMatching(emp_bin, dataCont.empList_idSorted, Employee.CompareEmpid());
                         }
                      }
                      if (!hasRetrieved && emp == null)
@@ -553,9 +553,9 @@ namespace normeto.libs
                         if (dataCont != null)
                         {
                            if (emp != null)
-                              NORMETOList.InsertIntoSortedList(ref dataCont.empList_idSorted, emp, Employee.CompareEmpid());
+                              ValneVo.InsertIntoSortedList(ref dataCont.empList_idSorted, emp, Employee.CompareEmpid());
                            else
-                              NORMETOList.InsertIntoSortedList(ref dataCont.empIdList_ignore_sorted, primaryDrEmpId, NORMETOInt.CompareNormal(), -1);
+                              ValneVo.InsertIntoSortedList(ref dataCont.empIdList_ignore_sorted, primaryDrEmpId, NORMETOInt.CompareNormal(), -1);
                         }
                      }
                   }
@@ -649,12 +649,12 @@ namespace normeto.libs
                drugAlrgWrapList = null;
                if (dataCont != null)
                {
-                  hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_drugAlrgWrap_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                  hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_drugAlrgWrap_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                   if (!hasRetrieved)
                   {
                      drugallergyWrapper tempDaw = new drugallergyWrapper();
                      tempDaw.acctid = p.acctid;
-                     drugAlrgWrapList = NORMETOList.SearchList_GetAllMatching(tempDaw, dataCont.drugAlrgWrapList_acctidSorted, NORMETOObject.CompareAcctid());
+                     drugAlrgWrapList = ValneVo.SearchList_GetAllMatching(tempDaw, dataCont.drugAlrgWrapList_acctidSorted, NORMETOObject.CompareAcctid());
                   }
                }
                if (!hasRetrieved && drugAlrgWrapList == null)
@@ -662,10 +662,10 @@ namespace normeto.libs
                   drugAlrgWrapList = drugallergyWrapper.retrieveFromDatabaseForAcctid(p.acctid, out alAddWrap);
                   if (dataCont != null)
                   {
-                     if (NORMETOList.NotNullOrEmpty(drugAlrgWrapList))
-                        NORMETOList.InsertListIntoSortedList(ref dataCont.drugAlrgWrapList_acctidSorted, drugAlrgWrapList, NORMETOObject.CompareAcctid(), true);
+                     if (ValneVo.NotNullOrEmpty(drugAlrgWrapList))
+                        ValneVo.InsertListIntoSortedList(ref dataCont.drugAlrgWrapList_acctidSorted, drugAlrgWrapList, NORMETOObject.CompareAcctid(), true);
                      else
-                        NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_drugAlrgWrap_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                        ValneVo.InsertIntoSortedList(ref dataCont.acctidList_drugAlrgWrap_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                   }
                }
                // -168 and -170 share one cached list; fid -170 asks getAllergyString for the
@@ -676,12 +676,12 @@ namespace normeto.libs
                hasRetrieved = false;
                if (dataCont != null)
                {
-                  hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_medOrderWrapList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                  hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_medOrderWrapList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                   if (!hasRetrieved)
                   {
                      orderWrapper tempOrder = new orderWrapper();
                      tempOrder.acctid = p.acctid;
-                     medOrderWrapList = NORMETOList.SearchList_GetAllMatching(tempOrder, dataCont.medOrderWrapList_acctidSorted, NORMETOObject.CompareAcctid());
+                     medOrderWrapList = ValneVo.SearchList_GetAllMatching(tempOrder, dataCont.medOrderWrapList_acctidSorted, NORMETOObject.CompareAcctid());
                   }
                }
                if (!hasRetrieved && medOrderWrapList == null)
@@ -689,10 +689,10 @@ namespace normeto.libs
                   medOrderWrapList = orderWrapper.retrieveMedicationsFromDatabase(p.acctid, out alAddWrap);
                   if (dataCont != null)
                   {
-                     if (NORMETOList.NotNullOrEmpty(medOrderWrapList))
-                        NORMETOList.InsertListIntoSortedList(ref dataCont.medOrderWrapList_acctidSorted, medOrderWrapList, NORMETOObject.CompareAcctid(), true);
+                     if (ValneVo.NotNullOrEmpty(medOrderWrapList))
+                        ValneVo.InsertListIntoSortedList(ref dataCont.medOrderWrapList_acctidSorted, medOrderWrapList, NORMETOObject.CompareAcctid(), true);
                      else
-                        NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_medOrderWrapList_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                        ValneVo.InsertIntoSortedList(ref dataCont.acctidList_medOrderWrapList_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                   }
                }
                // -169 and -171 share one cached list; fid -171 asks for the summary form.
@@ -702,16 +702,16 @@ namespace normeto.libs
                scheds = null;
                if (dataCont != null)
                {
-                  hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptLastExams_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                  hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptLastExams_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                   if (!hasRetrieved)
                   {
                      Schedule tempSched = new Schedule();
                      tempSched.acctid = p.acctid;
-                     scheds = NORMETOList.SearchList_GetAllMatching(tempSched, dataCont.apptLastExamsList_acctidSorted, NORMETOObject.CompareAcctid());
+                     scheds = ValneVo.SearchList_GetAllMatching(tempSched, dataCont.apptLastExamsList_acctidSorted, NORMETOObject.CompareAcctid());
                      // The cache keeps these entries in CompareAcctidAndDateTime order, and
                      // reversing gives the opposite order for the scan below. A freshly queried
                      // list is used in the order getLastExams returns it.
-                     NORMETOList.reverse(scheds);
+                     ValneVo.reverse(scheds);
                   }
                }
                if (!hasRetrieved && scheds == null)
@@ -719,13 +719,13 @@ namespace normeto.libs
                   scheds = NORMETOArray.ToList(admin.getLastExams(p.acctid, out alAddWrap), false);
                   if (dataCont != null)
                   {
-                     if (NORMETOList.NotNullOrEmpty(scheds))
-                        NORMETOList.InsertListIntoSortedList(ref dataCont.apptLastExamsList_acctidSorted, scheds, Schedule.CompareAcctidAndDateTime(), true);
+                     if (ValneVo.NotNullOrEmpty(scheds))
+                        ValneVo.InsertListIntoSortedList(ref dataCont.apptLastExamsList_acctidSorted, scheds, Schedule.CompareAcctidAndDateTime(), true);
                      else
-                        NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_apptLastExams_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                        ValneVo.InsertIntoSortedList(ref dataCont.acctidList_apptLastExams_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                   }
                }
-               if (NORMETOList.NotNullOrEmpty(scheds))
+               if (ValneVo.NotNullOrEmpty(scheds))
                {
                   for (int i = 0; i < scheds.Count; i++)
                   {
@@ -832,12 +832,12 @@ namespace normeto.libs
                Schedule lastApptSched = null;
                if (dataCont != null)
                {
-                  hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                  hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                   if (!hasRetrieved)
                   {
                      Schedule tempSched = new Schedule();
                      tempSched.acctid = p.acctid;
-                     lastApptSched = NORMETOList.SearchList_GetFirstMatching(tempSched, dataCont.apptLastList_acctidSorted, NORMETOObject.CompareAcctid());
+                     lastApptSched = ValneVo.SearchList_GetFirstMatching(tempSched, dataCont.apptLastList_acctidSorted, NORMETOObject.CompareAcctid());
                   }
                }
 
@@ -847,9 +847,9 @@ namespace normeto.libs
                   if (dataCont != null)
                   {
                      if (lastApptSched != null)
-                        NORMETOList.InsertIntoSortedList(ref dataCont.apptLastList_acctidSorted, lastApptSched, NORMETOObject.CompareAcctid());
+                        ValneVo.InsertIntoSortedList(ref dataCont.apptLastList_acctidSorted, lastApptSched, NORMETOObject.CompareAcctid());
                      else
-                        NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_apptLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                        ValneVo.InsertIntoSortedList(ref dataCont.acctidList_apptLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                   }
                }
                if (lastApptSched == null)
@@ -876,12 +876,12 @@ namespace normeto.libs
                   MedComp mcLast = null;
                   if (dataCont != null)
                   {
-                     hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_mcsLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                     hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_mcsLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                      if (!hasRetrieved)
                      {
                         MedComp tempMc = new MedComp();
                         tempMc.acctid = p.acctid;
-                        mcLast = NORMETOList.SearchList_GetFirstMatching(tempMc, dataCont.mcsLastList_acctidSorted, NORMETOObject.CompareAcctid());
+                        mcLast = ValneVo.SearchList_GetFirstMatching(tempMc, dataCont.mcsLastList_acctidSorted, NORMETOObject.CompareAcctid());
                      }
                   }
                   if (!hasRetrieved && mcLast == null)
@@ -890,9 +890,9 @@ namespace normeto.libs
                      if (dataCont != null)
                      {
                         if (mcLast != null)
-                           NORMETOList.InsertIntoSortedList(ref dataCont.mcsLastList_acctidSorted, mcLast, NORMETOObject.CompareAcctid());
+                           ValneVo.InsertIntoSortedList(ref dataCont.mcsLastList_acctidSorted, mcLast, NORMETOObject.CompareAcctid());
                         else
-                           NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_mcsLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                           ValneVo.InsertIntoSortedList(ref dataCont.acctidList_mcsLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                      }
                   }
                   if (mcLast != null)
@@ -909,12 +909,12 @@ namespace normeto.libs
                   Employee empLast = null;
                   if (dataCont != null)
                   {
-                     hasRetrieved = NORMETOList.SearchList_GetFirstMatching(empid, dataCont.empIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                     hasRetrieved = ValneVo.SearchList_GetFirstMatching(empid, dataCont.empIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                      if (!hasRetrieved)
                      {
                         Employee tempEmp = new Employee();
                         tempEmp.empid = empid;
-                        empLast = NORMETOList.SearchList_GetFirstMatching(tempEmp, dataCont.empList_idSorted, Employee.CompareEmpid());
+                        empLast = ValneVo.SearchList_GetFirstMatching(tempEmp, dataCont.empList_idSorted, Employee.CompareEmpid());
                      }
                   }
                   if (!hasRetrieved && empLast == null)
@@ -923,9 +923,9 @@ namespace normeto.libs
                      if (dataCont != null)
                      {
                         if (empLast != null)
-                           NORMETOList.InsertIntoSortedList(ref dataCont.empList_idSorted, empLast, Employee.CompareEmpid());
+                           ValneVo.InsertIntoSortedList(ref dataCont.empList_idSorted, empLast, Employee.CompareEmpid());
                         else
-                           NORMETOList.InsertIntoSortedList(ref dataCont.empIdList_ignore_sorted, empid, NORMETOInt.CompareNormal(), -1);
+                           ValneVo.InsertIntoSortedList(ref dataCont.empIdList_ignore_sorted, empid, NORMETOInt.CompareNormal(), -1);
                      }
                   }
                   if (empLast != null)
@@ -955,12 +955,12 @@ namespace normeto.libs
                   MedComp mcLast = null;
                   if (dataCont != null)
                   {
-                     hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_mcsLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                     hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_mcsLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                      if (!hasRetrieved)
                      {
                         MedComp tempMc = new MedComp();
                         tempMc.acctid = p.acctid;
-                        mcLast = NORMETOList.SearchList_GetFirstMatching(tempMc, dataCont.mcsLastList_acctidSorted, NORMETOObject.CompareAcctid());
+                        mcLast = ValneVo.SearchList_GetFirstMatching(tempMc, dataCont.mcsLastList_acctidSorted, NORMETOObject.CompareAcctid());
                      }
                   }
                   if (!hasRetrieved && mcLast == null)
@@ -969,9 +969,9 @@ namespace normeto.libs
                      if (dataCont != null)
                      {
                         if (mcLast != null)
-                           NORMETOList.InsertIntoSortedList(ref dataCont.mcsLastList_acctidSorted, mcLast, NORMETOObject.CompareAcctid());
+                           ValneVo.InsertIntoSortedList(ref dataCont.mcsLastList_acctidSorted, mcLast, NORMETOObject.CompareAcctid());
                         else
-                           NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_mcsLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                           ValneVo.InsertIntoSortedList(ref dataCont.acctidList_mcsLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                      }
                   }
                   if (mcLast != null)
@@ -988,12 +988,12 @@ namespace normeto.libs
                   Schedule sched = null;
                   if (dataCont != null)
                   {
-                     hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptNextExam_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                     hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptNextExam_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                      if (!hasRetrieved)
                      {
                         Schedule tempSched = new Schedule();
                         tempSched.acctid = p.acctid;
-                        sched = NORMETOList.SearchList_GetFirstMatching(tempSched, dataCont.apptNextExamList_acctidSorted, NORMETOObject.CompareAcctid());
+                        sched = ValneVo.SearchList_GetFirstMatching(tempSched, dataCont.apptNextExamList_acctidSorted, NORMETOObject.CompareAcctid());
                      }
                   }
                   if (!hasRetrieved && sched == null)
@@ -1002,9 +1002,9 @@ namespace normeto.libs
                      if (dataCont != null)
                      {
                         if (sched != null)
-                           NORMETOList.InsertIntoSortedList(ref dataCont.apptNextExamList_acctidSorted, sched, NORMETOObject.CompareAcctid());
+                           ValneVo.InsertIntoSortedList(ref dataCont.apptNextExamList_acctidSorted, sched, NORMETOObject.CompareAcctid());
                         else
-                           NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_apptNextExam_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                           ValneVo.InsertIntoSortedList(ref dataCont.acctidList_apptNextExam_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                      }
                   }
                   if (sched != null && sched.date != null && sched.date.Equals(DateTime.Today))
@@ -1019,12 +1019,12 @@ namespace normeto.libs
                      if (dataCont != null)
                      {
                         // This lookup shares its cache lists with -187.
-                        hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                        hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_apptLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                         if (!hasRetrieved)
                         {
                            Schedule tempSched = new Schedule();
                            tempSched.acctid = p.acctid;
-                           scheduleTimeAdded = NORMETOList.SearchList_GetFirstMatching(tempSched, dataCont.apptLastList_acctidSorted, NORMETOObject.CompareAcctid());
+                           scheduleTimeAdded = ValneVo.SearchList_GetFirstMatching(tempSched, dataCont.apptLastList_acctidSorted, NORMETOObject.CompareAcctid());
                         }
                      }
                      if (!hasRetrieved && scheduleTimeAdded == null)
@@ -1033,9 +1033,9 @@ namespace normeto.libs
                         if (dataCont != null)
                         {
                            if (scheduleTimeAdded != null)
-                              NORMETOList.InsertIntoSortedList(ref dataCont.apptLastList_acctidSorted, scheduleTimeAdded, NORMETOObject.CompareAcctid());
+                              ValneVo.InsertIntoSortedList(ref dataCont.apptLastList_acctidSorted, scheduleTimeAdded, NORMETOObject.CompareAcctid());
                            else
-                              NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_apptLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                              ValneVo.InsertIntoSortedList(ref dataCont.acctidList_apptLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                         }
                      }
                      if (scheduleTimeAdded != null && scheduleTimeAdded.date != null && scheduleTimeAdded.date.Equals(DateTime.Today))
@@ -1063,12 +1063,12 @@ namespace normeto.libs
                   Employee empToday = null;
                   if (dataCont != null)
                   {
-                     hasRetrieved = NORMETOList.SearchList_GetFirstMatching(empid, dataCont.empIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                     hasRetrieved = ValneVo.SearchList_GetFirstMatching(empid, dataCont.empIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                      if (!hasRetrieved)
                      {
                         Employee tempEmp = new Employee();
                         tempEmp.empid = empid;
-                        empToday = NORMETOList.SearchList_GetFirstMatching(tempEmp, dataCont.empList_idSorted, Employee.CompareEmpid());
+                        empToday = ValneVo.SearchList_GetFirstMatching(tempEmp, dataCont.empList_idSorted, Employee.CompareEmpid());
                      }
                   }
                   if (!hasRetrieved && empToday == null)
@@ -1077,9 +1077,9 @@ namespace normeto.libs
                      if (dataCont != null)
                      {
                         if (empToday != null)
-                           NORMETOList.InsertIntoSortedList(ref dataCont.empList_idSorted, empToday, Employee.CompareEmpid());
+                           ValneVo.InsertIntoSortedList(ref dataCont.empList_idSorted, empToday, Employee.CompareEmpid());
                         else
-                           NORMETOList.InsertIntoSortedList(ref dataCont.empIdList_ignore_sorted, empid, NORMETOInt.CompareNormal(), -1);
+                           ValneVo.InsertIntoSortedList(ref dataCont.empIdList_ignore_sorted, empid, NORMETOInt.CompareNormal(), -1);
                      }
                   }
                   if (empToday != null)
@@ -1136,12 +1136,12 @@ namespace normeto.libs
                hasRetrieved = false;
                if (dataCont != null)
                {
-                  hasRetrieved = NORMETOList.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_invLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                  hasRetrieved = ValneVo.SearchList_GetFirstMatching(p.acctid, dataCont.acctidList_invLast_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                   if (!hasRetrieved)
                   {
                      Invoice tempInv = new Invoice();
                      tempInv.acctid = p.acctid;
-                     inv = NORMETOList.SearchList_GetFirstMatching(tempInv, dataCont.invLastList_acctidSorted, NORMETOObject.CompareAcctid());
+                     inv = ValneVo.SearchList_GetFirstMatching(tempInv, dataCont.invLastList_acctidSorted, NORMETOObject.CompareAcctid());
                   }
                }
                if (!hasRetrieved && inv == null)
@@ -1151,9 +1151,9 @@ namespace normeto.libs
                   if (dataCont != null)
                   {
                      if (inv != null)
-                        NORMETOList.InsertIntoSortedList(ref dataCont.invLastList_acctidSorted, inv, NORMETOObject.CompareAcctid());
+                        ValneVo.InsertIntoSortedList(ref dataCont.invLastList_acctidSorted, inv, NORMETOObject.CompareAcctid());
                      else
-                        NORMETOList.InsertIntoSortedList(ref dataCont.acctidList_invLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
+                        ValneVo.InsertIntoSortedList(ref dataCont.acctidList_invLast_ignore_sorted, p.acctid, NORMETOInt.CompareNormal(), -1);
                   }
                }
                if (inv == null)
@@ -1973,7 +1973,7 @@ namespace normeto.libs
             arw.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
             alAddWrap = new AuditLog_RecordAction.AddWrapper(arw);
 
-            normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAddWrap);
+            normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAddWrap);
          }
 
          if (customString == null)
@@ -2010,12 +2010,12 @@ namespace normeto.libs
                   Insurance ins = null;
                   if (dataCont != null)
                   {
-                     hasRetrieved = NORMETOList.SearchList_GetFirstMatching(insid, dataCont.insIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
+                     hasRetrieved = ValneVo.SearchList_GetFirstMatching(insid, dataCont.insIdList_ignore_sorted, NORMETOInt.CompareNormal(), -1) != -1;
                      if (!hasRetrieved)
                      {
                         Insurance tempIns = new Insurance();
                         tempIns.insid = insid;
-                        ins = NORMETOList.SearchList_GetFirstMatching(tempIns, dataCont.insList_idSorted, Insurance.CompareId());
+                        ins = ValneVo.SearchList_GetFirstMatching(tempIns, dataCont.insList_idSorted, Insurance.CompareId());
                      }
                   }
                   if (ins == null && !hasRetrieved)
@@ -2024,9 +2024,9 @@ namespace normeto.libs
                      if (dataCont != null)
                      {
                         if (ins != null)
-                           NORMETOList.InsertIntoSortedList(ref dataCont.insList_idSorted, ins, Insurance.CompareId());
+                           ValneVo.InsertIntoSortedList(ref dataCont.insList_idSorted, ins, Insurance.CompareId());
                         else
-                           NORMETOList.InsertIntoSortedList(ref dataCont.insIdList_ignore_sorted, insid, NORMETOInt.CompareNormal(), -1);
+                           ValneVo.InsertIntoSortedList(ref dataCont.insIdList_ignore_sorted, insid, NORMETOInt.CompareNormal(), -1);
                      }
                   }
                   if (ins != null)
@@ -2117,7 +2117,7 @@ namespace normeto.libs
                      // and positive fids give "". Each call's audit wrapper is appended to
                      // alAddWrapList.
                      preserveCopy = preserveCopy.Replace("<" + newInt.ToString() + ">", getPatientValue(newInt, patient, null, null, null, null, null, pro_ref_data, admin, null, null, null, prim_ref_data, getPortalInfo, dataCont, out alAddWrap));
-                     normeto.opti.utilities.NORMETOList.Add(ref alAddWrapList, alAddWrap);
+                     normeto.opti.utilities.ValneVo.Add(ref alAddWrapList, alAddWrap);
                   }
                   lastfound_firstindex = customString.IndexOf('<', lastfound_firstindex + 1);
                }

@@ -92,7 +92,7 @@ namespace normeto.libs
             // answer has changed since.
             if (result != null) { return (bool)result; }
             // nested
-            if (subColl != null && NORMETOList.NotNullOrEmpty(subColl.list))
+            if (subColl != null && ValneVo.NotNullOrEmpty(subColl.list))
             {
                 // A non-empty sub-collection decides the outcome on its own. This condition's own
                 // target and condition fields are then ignored.
@@ -118,7 +118,7 @@ namespace normeto.libs
                         else if (prompt.value is List<FieldWrapper>)
                         {
                             List<FieldWrapper> list = (List<FieldWrapper>)prompt.value;
-                            if (!NORMETOList.NotNullOrEmpty(list)) { result = false; return (bool)result; }
+                            if (!ValneVo.NotNullOrEmpty(list)) { result = false; return (bool)result; }
                             foreach (FieldWrapper f in list)
                             {
                                 // Blank entries are skipped. One non-empty entry is enough for
@@ -146,7 +146,7 @@ namespace normeto.libs
                         else if (prompt.value is List<FieldWrapper>)
                         {
                             List<FieldWrapper> list = (List<FieldWrapper>)prompt.value;
-                            if (!NORMETOList.NotNullOrEmpty(list)) { result = false; return (bool)result; }
+                            if (!ValneVo.NotNullOrEmpty(list)) { result = false; return (bool)result; }
                             foreach (FieldWrapper f in list)
                             {
                                 if (string.IsNullOrEmpty(f.value)) { continue; }
@@ -177,7 +177,7 @@ namespace normeto.libs
                         else if (prompt.value is List<FieldWrapper>)
                         {
                             List<FieldWrapper> list = (List<FieldWrapper>)prompt.value;
-                            if (!NORMETOList.NotNullOrEmpty(list)) { result = false; return (bool)result; }
+                            if (!ValneVo.NotNullOrEmpty(list)) { result = false; return (bool)result; }
                             foreach (FieldWrapper f in list)
                             {
                                 if (string.IsNullOrEmpty(f.value)) { continue; }

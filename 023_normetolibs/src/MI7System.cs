@@ -569,10 +569,10 @@ namespace normeto.libs
                 }
 
                 SqlColumnCollection scc = new SqlColumnCollection();
-                scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String));
+                scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String));
 
                 SqlQueryConditionCollection sqcc = new SqlQueryConditionCollection();
-                SqlColumn columnAcctid = new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Acctid), 0, SqlColumn.DataType.Int32);
+                SqlColumn columnAcctid = new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.Acctid), 0, SqlColumn.DataType.Int32);
                 sqcc.setColumn(new SqlQueryCondition(new SqlColumnValue(columnAcctid, td.Acctid),
                     SqlQueryCondition.Operator.EqualTo));
 
@@ -582,7 +582,7 @@ namespace normeto.libs
 
                 // Uses the first row matching the acctid. No row, or an empty MI7 id, stops with a
                 // Safe-level message.
-                Patient tempPat = NORMETOList.getValueAtIndex(patList, 0);
+                Patient tempPat = ValneVo.getValueAtIndex(patList, 0);
                 string mi7PatientId = null;
                 if (tempPat != null && !string.IsNullOrEmpty(tempPat.Mi7Hl7PatientId))
                     mi7PatientId = tempPat.Mi7Hl7PatientId;
@@ -715,7 +715,7 @@ namespace normeto.libs
                 scc.disableAutoColumn = true;
                 // Only "processed" is re-read from the database, so a record imported since the
                 // list was loaded is refused here.
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
                 if (!td.Hl7Rec.sqlSelect<hl7_record>(scc))
                 {
@@ -743,14 +743,14 @@ namespace normeto.libs
                 hl7Rec.Copy(td.Hl7Rec, true, true);
                 scc = new SqlColumnCollection();
                 scc.disableAutoColumn = true;
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hl7_message_xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hl7_message_xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
                 hl7Rec.sqlSelect<hl7_record>(scc);
 
                 //parse the existing xml into an object
-                if (!NORMETOList.NotNullOrEmpty(hl7Rec.msgList))
+                if (!ValneVo.NotNullOrEmpty(hl7Rec.msgList))
                 {
                     sb = new StringBuilder();
                     sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("Hl7Rec.msgList is null or empty");
@@ -1080,10 +1080,10 @@ namespace normeto.libs
                 }
 
                 SqlColumnCollection scc = new SqlColumnCollection();
-                scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String));
+                scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String));
 
                 SqlQueryConditionCollection sqcc = new SqlQueryConditionCollection();
-                SqlColumn columnAcctid = new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Acctid), 0, SqlColumn.DataType.Int32);
+                SqlColumn columnAcctid = new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.Acctid), 0, SqlColumn.DataType.Int32);
                 sqcc.setColumn(new SqlQueryCondition(new SqlColumnValue(columnAcctid, td.Acctid),
                     SqlQueryCondition.Operator.EqualTo));
 
@@ -1091,7 +1091,7 @@ namespace normeto.libs
                 List<AuditLog_RecordAction.AddWrapper> auditLog = null;
                 NORMETOAdmin.Admin.patientSelect(scc, sqcc, out patList, out auditLog);
 
-                Patient tempPat = NORMETOList.getValueAtIndex(patList, 0);
+                Patient tempPat = ValneVo.getValueAtIndex(patList, 0);
                 string mi7PatientId = null;
                 if (tempPat != null && !string.IsNullOrEmpty(tempPat.Mi7Hl7PatientId))
                     mi7PatientId = tempPat.Mi7Hl7PatientId;
@@ -1107,7 +1107,7 @@ namespace normeto.libs
                 }
 
                 List<string> subDataTypeList = new List<string>();
-                NORMETOList.InsertIntoSortedList(ref subDataTypeList, "Patient", NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref subDataTypeList, "Patient", NORMETOString.CompareNormal());
                 PatientWithInfo patW = new PatientWithInfo(td.Acctid, true, subDataTypeList);
                 patW.pat.Mi7Hl7PatientId = mi7PatientId;
 
@@ -1116,17 +1116,17 @@ namespace normeto.libs
                 if (!string.IsNullOrEmpty(td.PatPage_print_filePath) && System.IO.File.Exists(td.PatPage_print_filePath))
                 {
                     string[] nameFilePathType = new string[] { System.IO.Path.GetFileName(td.PatPage_print_filePath), td.PatPage_print_filePath, "patPagePrint", "Crystal Patient Page" };
-                    NORMETOList.Add(ref list_nameFilePathType, nameFilePathType);
+                    ValneVo.Add(ref list_nameFilePathType, nameFilePathType);
                 }
                 if (!string.IsNullOrEmpty(td.RecPage_print_filePath) && System.IO.File.Exists(td.RecPage_print_filePath))
                 {
                     // A record page needs medRecDate; the date is added to the description as
                     // MMddyyyy.
                     string[] nameFilePathType = new string[] { System.IO.Path.GetFileName(td.RecPage_print_filePath), td.RecPage_print_filePath, "recPagePrint", "Crystal Record Page - " + td.medRecDate.Value.ToString("MMddyyyy") };
-                    NORMETOList.Add(ref list_nameFilePathType, nameFilePathType);
+                    ValneVo.Add(ref list_nameFilePathType, nameFilePathType);
                 }
 
-                if (NORMETOList.NotNullOrEmpty(list_nameFilePathType))
+                if (ValneVo.NotNullOrEmpty(list_nameFilePathType))
                 {
                     foreach (string[] nameFilePathType in list_nameFilePathType)
                     {
@@ -1153,7 +1153,7 @@ namespace normeto.libs
                         gmOut.msg = gmOut.msg.Replace("BLANK", string.Empty);
 
                         string tempDirPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, MI7System.temp_directory_name);
-                        if (!NORMETOFile.createDirectory(tempDirPath, true, 60000L, ref td.errorTracker, td.threadWrap))
+                        if (!RennoZa.createDirectory(tempDirPath, true, 60000L, ref td.errorTracker, td.threadWrap))
                         {
                             sb = new StringBuilder();
                             sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("Failed to create temporary folder to store generated messages.");
@@ -1257,7 +1257,7 @@ namespace normeto.libs
                 if (td.Hl7RecListCont == null ||
                     td.UniquePatientIdList == null ||
                     td.PatIdSortedList == null ||
-                    !NORMETOList.NotNullOrEmpty(td.Hl7RecordTypeList))
+                    !ValneVo.NotNullOrEmpty(td.Hl7RecordTypeList))
                 {
                     sb = new StringBuilder();
                     sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("invalid parameter");
@@ -1273,31 +1273,31 @@ namespace normeto.libs
 
                 SqlColumnCollection scc = new SqlColumnCollection();
                 SqlColumn column = null;
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hie_type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hie_type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processing_error"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("processing_error"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processing_error_msg"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("processing_error_msg"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_id"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_id"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hl7_message_xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hl7_message_xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 scc.setColumn(column);
 
                 hl7RecListCont.select(scc, null, null, null, td.Hl7RecordTypeList, HIESystem.HIE.MI7, td.Imported, null, null, null, td.StartDate, td.EndDate, false);
@@ -1309,20 +1309,20 @@ namespace normeto.libs
                 //sort records into list of unique mi7 patient ids
                 List<Patient> patIdSortedList = td.PatIdSortedList;
                 List<string> uniquePatientIdList = td.UniquePatientIdList;
-                NORMETOList.Clear(uniquePatientIdList);
+                ValneVo.Clear(uniquePatientIdList);
                 if (NORMETOObjectListContainer_Base<hl7_record>.NotNullOrEmpty(hl7RecListCont))
                 {
                     foreach (hl7_record hl7Rec in hl7RecListCont.list)
                     {
                         // Records without a patient id are left out of the id list.
                         if (hl7Rec.patientId == null) continue;
-                        NORMETOList.InsertIntoSortedList(ref uniquePatientIdList, hl7Rec.patientId, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref uniquePatientIdList, hl7Rec.patientId, NORMETOString.CompareNormal());
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(uniquePatientIdList))
+                if (ValneVo.NotNullOrEmpty(uniquePatientIdList))
                 {
-                    List<string> tempList = NORMETOList.getNewList<string>(uniquePatientIdList);
+                    List<string> tempList = ValneVo.getNewList<string>(uniquePatientIdList);
                     // Walks backwards so RemoveAt does not shift entries not yet checked. Ids
                     // already in PatIdSortedList are dropped, so only unknown patients are
                     // queried.
@@ -1330,32 +1330,32 @@ namespace normeto.libs
                     {
                         Patient matchWrap = new Patient();
                         matchWrap.Mi7Hl7PatientId = tempList[i];
-                        Patient checkMatchWrap = NORMETOList.SearchList_GetFirstMatching(matchWrap, patIdSortedList, Patient.CompareMi7Hl7PatientId());
-                        if (checkMatchWrap != null) NORMETOList.RemoveAt(tempList, i);
+                        Patient checkMatchWrap = ValneVo.SearchList_GetFirstMatching(matchWrap, patIdSortedList, Patient.CompareMi7Hl7PatientId());
+                        if (checkMatchWrap != null) ValneVo.RemoveAt(tempList, i);
                     }
 
-                    if (NORMETOList.NotNullOrEmpty(tempList))
+                    if (ValneVo.NotNullOrEmpty(tempList))
                     {
                         do
                         {
                             // Ids are queried 100 at a time; for example, 250 ids give batches of
                             // 100, 100 and 50.
-                            List<string> mi7IdRange = NORMETOList.GetRange(tempList, 0, 100);
-                            NORMETOList.RemoveRange(tempList, 0, 100);
+                            List<string> mi7IdRange = ValneVo.GetRange(tempList, 0, 100);
+                            ValneVo.RemoveRange(tempList, 0, 100);
 
                             scc = new SqlColumnCollection();
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Acctid), 0, SqlColumn.DataType.Int32));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.FirstName), 3, SqlColumn.DataType.String));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.LastName), 2, SqlColumn.DataType.String));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.MiddleName), 4, SqlColumn.DataType.String));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Suffix), 11, SqlColumn.DataType.String));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Nickname), 15, SqlColumn.DataType.String));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Sex), 10, SqlColumn.DataType.Char));
-                            scc.setColumn(new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Birthday), 17, SqlColumn.DataType.DateTime));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.Acctid), 0, SqlColumn.DataType.Int32));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.FirstName), 3, SqlColumn.DataType.String));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.LastName), 2, SqlColumn.DataType.String));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.MiddleName), 4, SqlColumn.DataType.String));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.Suffix), 11, SqlColumn.DataType.String));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.Nickname), 15, SqlColumn.DataType.String));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.Sex), 10, SqlColumn.DataType.Char));
+                            scc.setColumn(new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.Birthday), 17, SqlColumn.DataType.DateTime));
 
                             SqlQueryConditionCollection sqcc = new SqlQueryConditionCollection();
-                            column = new SqlColumn(NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String);
+                            column = new SqlColumn(MeldeVo.GetEnumDescription(Patient.SqlTableFields.MI7Hl7PatientId), 47, SqlColumn.DataType.String);
                             List<object> lo = ListUtil.convertListToListOfObject(mi7IdRange);
                             sqcc.setColumn(new SqlQueryCondition(new SqlColumnValue(column, lo),
                                 SqlQueryCondition.Operator.In));
@@ -1363,8 +1363,8 @@ namespace normeto.libs
                             List<Patient> patList = null;
                             List<AuditLog_RecordAction.AddWrapper> auditLog = null;
                             NORMETOAdmin.Admin.patientSelect(scc, sqcc, out patList, out auditLog);
-                            NORMETOList.InsertListIntoSortedList(ref patIdSortedList, patList, Patient.CompareMi7Hl7PatientId());
-                        } while (NORMETOList.NotNullOrEmpty(tempList));
+                            ValneVo.InsertListIntoSortedList(ref patIdSortedList, patList, Patient.CompareMi7Hl7PatientId());
+                        } while (ValneVo.NotNullOrEmpty(tempList));
                     }
                 }
 
@@ -1381,7 +1381,7 @@ namespace normeto.libs
                     {
                         if (arg == null || string.IsNullOrEmpty(arg.key)) return null;
                         List<string> tempList = NORMETOString.Split(arg.key, new string[] { "-" }, StringSplitOptions.RemoveEmptyEntries);
-                        if (NORMETOList.getCount(tempList) != 2) return null;
+                        if (ValneVo.getCount(tempList) != 2) return null;
                         long parsedId = -1;
                         if (!long.TryParse(tempList[0], out parsedId)) return null;
                         long id = -1;
@@ -1690,7 +1690,7 @@ namespace normeto.libs
                             errorOccurred = true;
                         }
                         // An invoice needs at least one transaction or one payment.
-                        if (!NORMETOList.NotNullOrEmpty(inv.trans) && !NORMETOList.NotNullOrEmpty(inv.pays))
+                        if (!ValneVo.NotNullOrEmpty(inv.trans) && !ValneVo.NotNullOrEmpty(inv.pays))
                         {
                             msgWrap.addError("inv.trans and inv.pays are null or empty", HL7MessageWrapper.ErrorType.Error);
                             errorOccurred = true;
@@ -1764,7 +1764,7 @@ namespace normeto.libs
                         List<Employee> empList = NORMETOAdmin.Admin.AppDataCont.getEmployees(false, false);
                         Employee matchWrap = new Employee();
                         matchWrap.empid = inv.empid;
-                        doctor = NORMETOList.SearchList_GetFirstMatching(matchWrap, empList, Employee.CompareEmpid());
+                        doctor = ValneVo.SearchList_GetFirstMatching(matchWrap, empList, Employee.CompareEmpid());
                     }
                     // The attending doctor is filled only for an employee that is found and
                     // flagged as a doctor. The NPI is taken from validNpi's out value whatever
@@ -1784,7 +1784,7 @@ namespace normeto.libs
                     int addedQuantity = 0;
                     long nextLineItemId = 1L;
                     List<TransWrapper> addedTrans_transIdSorted_list = null;
-                    if (NORMETOList.NotNullOrEmpty(inv.trans))
+                    if (ValneVo.NotNullOrEmpty(inv.trans))
                     {
                         for (int i = 0; i < inv.trans.Count; i++)
                         {
@@ -1795,7 +1795,7 @@ namespace normeto.libs
                     // Payments must run after all transactions, because they are matched against
                     // the charges collected in addedTrans_transIdSorted_list and the quantity
                     // summed in addedQuantity.
-                    if (NORMETOList.NotNullOrEmpty(inv.pays))
+                    if (ValneVo.NotNullOrEmpty(inv.pays))
                     {
                         for (int i = 0; i < inv.pays.Count; i++)
                         {
@@ -1889,7 +1889,7 @@ namespace normeto.libs
                         List<Employee> empList = NORMETOAdmin.Admin.AppDataCont.getEmployees(false, false);
                         Employee matchWrap = new Employee();
                         matchWrap.empid = docEmpid.Value;
-                        doctor = NORMETOList.SearchList_GetFirstMatching(matchWrap, empList, Employee.CompareEmpid());
+                        doctor = ValneVo.SearchList_GetFirstMatching(matchWrap, empList, Employee.CompareEmpid());
                     }
                     if (doctor != null && doctor.doctor)
                     {
@@ -2025,14 +2025,14 @@ namespace normeto.libs
                 if (!trans.isTax() && !trans.isTax2() && !trans.isReturn())
                 {
                     TransWrapper addedTransWrap = new TransWrapper(trans);
-                    NORMETOList.InsertIntoSortedList(ref addedTrans_transIdSorted_list, addedTransWrap, TransWrapper.CompareTransId());
+                    ValneVo.InsertIntoSortedList(ref addedTrans_transIdSorted_list, addedTransWrap, TransWrapper.CompareTransId());
                 }
                 else if (trans.isReturn() && !trans.isTax() && !trans.isTax2() && trans.OriginalTransId.HasValue)
                 {
                     Trans matchTrans = new Trans();
                     matchTrans.transid = (int)trans.OriginalTransId.Value;
                     TransWrapper matchTransWrap = new TransWrapper(matchTrans);
-                    TransWrapper checkTransWrap = NORMETOList.SearchList_GetFirstMatching(matchTransWrap, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
+                    TransWrapper checkTransWrap = ValneVo.SearchList_GetFirstMatching(matchTransWrap, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
                     if (checkTransWrap != null)
                     {
                         if (checkTransWrap.remaining_patBal > 0 && trans.pat_bal < 0)
@@ -2078,7 +2078,7 @@ namespace normeto.libs
                     Trans matchTrans = new Trans();
                     matchTrans.transid = (int)transP.OriginalTransId.Value;
                     TransWrapper matchTransWrap = new TransWrapper(matchTrans);
-                    TransWrapper checkTransWrap = NORMETOList.SearchList_GetFirstMatching(matchTransWrap, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
+                    TransWrapper checkTransWrap = ValneVo.SearchList_GetFirstMatching(matchTransWrap, addedTrans_transIdSorted_list, TransWrapper.CompareTransId());
                     if (checkTransWrap == null || checkTransWrap.trans.isTax() || checkTransWrap.trans.isTax2() || checkTransWrap.trans.isReturn() ||
                         checkTransWrap.trans.getQuant() < 1) return;
 
@@ -2128,7 +2128,7 @@ namespace normeto.libs
 
                     generateFt1Segment(dftMsg, "AJ", ref ft1SegCount, inv, code.CodeStr, checkTransWrap.trans.getDiagCodes(inv), checkTransWrap.trans.transid.ToString(), 1, patBal, insBal);
                 }
-                else if (NORMETOList.NotNullOrEmpty(addedTrans_transIdSorted_list) && addedQuantity > 0)
+                else if (ValneVo.NotNullOrEmpty(addedTrans_transIdSorted_list) && addedQuantity > 0)
                 {
                     long patBal = transP.pat_bal;
                     long insBal = transP.ins_bal;

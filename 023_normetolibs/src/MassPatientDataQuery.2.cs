@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Xml.Serialization;
 
-using DORSAREN.Utilities;
 using normeto.libs.MU;
 using normeto.opti.utilities;
 
@@ -200,108 +199,108 @@ namespace normeto.libs
             if (ThreadWrapper.cancelled(bwWrap)) return;
 
             if (destOutput == null) destOutput = new Output();
-            if (!NORMETOList.NotNullOrEmpty(sourceOutputList)) return;
+            if (!ValneVo.NotNullOrEmpty(sourceOutputList)) return;
 
             // Each list merged below with CompareId must first be sorted by CompareId, because the
             // merge inserts by that comparer. Lists that are kept in acctid/date order would
             // otherwise be merged against the wrong order. The lists not resorted here
             // (acctidList, patients, schedules, transactions, frame pages, orders) are already
             // held in the same order their merge comparer uses.
-            NORMETOList.Sort(ref destOutput.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_mcrx_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_mcrx_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_patFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_patFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
             // This list is merged by acctid, user type and refid rather than by id, so it is
             // brought into that order instead.
-            NORMETOList.Sort(ref destOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, FileUsers_Local.CompareAcctidAndUserTypeAndRefid());
+            ValneVo.Sort(ref destOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, FileUsers_Local.CompareAcctidAndUserTypeAndRefid());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRec_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_muRec_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRecFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_muRecFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_reminder_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
+            ValneVo.Sort(ref destOutput.output_reminder_acctidAndDateTimeSorted_list, NORMETOObject.CompareId());
 
             if (ThreadWrapper.cancelled(bwWrap)) return;
 
             // Sources are merged from last to first. The same comparer is used for each list on
             // every pass, so after the loop every list is still in its merge order.
-            for (int i = NORMETOList.getCount(sourceOutputList) - 1; i >= 0; i--)
+            for (int i = ValneVo.getCount(sourceOutputList) - 1; i >= 0; i--)
             {
                if (ThreadWrapper.cancelled(bwWrap)) return;
 
                var sourceOutput = sourceOutputList[i];
                // The last argument is the same false for every list. Keep it identical if a list
                // is added.
-               NORMETOList.InsertListIntoSortedList(ref destOutput.acctidList, sourceOutput.acctidList, NORMETOInt.CompareNormal(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_patient_acctidSorted_list, sourceOutput.output_patient_acctidSorted_list, Patient.CompareAcctid(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_mcs_acctidAndStartDateTimeSorted_list, sourceOutput.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_mcrx_acctidAndStartDateTimeSorted_list, sourceOutput.output_mcrx_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, sourceOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_appt_acctidAndDateTimeSorted_list, sourceOutput.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_empSched_empidAndLocidAndDaySorted_list, sourceOutput.output_empSched_empidAndLocidAndDaySorted_list, EmpSched.CompareEmpidLocidDay(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_empSchedDay_empidAndLocidAndDaySorted_list, sourceOutput.output_empSchedDay_empidAndLocidAndDaySorted_list, EmpSchedDay.CompareEmpidLocidDay(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_inv_acctidAndDateTimeSorted_list, sourceOutput.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_transData_invoiceIdAndTransIdSorted_list, sourceOutput.output_transData_invoiceIdAndTransIdSorted_list, Trans.CompareInvoiceIdAndTransId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_transPay_invoiceIdAndTransIdSorted_list, sourceOutput.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceIdAndTransId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_framePageData_acctidAndFpidSorted_list, sourceOutput.output_framePageData_acctidAndFpidSorted_list, FramePageData.CompareAcctidAndFpid(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_contactOrder_acctidAndOrderIdSorted_list, sourceOutput.output_contactOrder_acctidAndOrderIdSorted_list, FrameOrder.CompareAcctidAndOrderId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_patFile_acctidAndDateTimeSorted_list, sourceOutput.output_patFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, sourceOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, sourceOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, FileUsers_Local.CompareAcctidAndUserTypeAndRefid(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_muRec_acctidAndDateTimeSorted_list, sourceOutput.output_muRec_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_muRecFile_acctidAndDateTimeSorted_list, sourceOutput.output_muRecFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, sourceOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, sourceOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.acctidList, sourceOutput.acctidList, NORMETOInt.CompareNormal(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_patient_acctidSorted_list, sourceOutput.output_patient_acctidSorted_list, Patient.CompareAcctid(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_mcs_acctidAndStartDateTimeSorted_list, sourceOutput.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_mcrx_acctidAndStartDateTimeSorted_list, sourceOutput.output_mcrx_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, sourceOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_appt_acctidAndDateTimeSorted_list, sourceOutput.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_empSched_empidAndLocidAndDaySorted_list, sourceOutput.output_empSched_empidAndLocidAndDaySorted_list, EmpSched.CompareEmpidLocidDay(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_empSchedDay_empidAndLocidAndDaySorted_list, sourceOutput.output_empSchedDay_empidAndLocidAndDaySorted_list, EmpSchedDay.CompareEmpidLocidDay(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_inv_acctidAndDateTimeSorted_list, sourceOutput.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_transData_invoiceIdAndTransIdSorted_list, sourceOutput.output_transData_invoiceIdAndTransIdSorted_list, Trans.CompareInvoiceIdAndTransId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_transPay_invoiceIdAndTransIdSorted_list, sourceOutput.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceIdAndTransId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_framePageData_acctidAndFpidSorted_list, sourceOutput.output_framePageData_acctidAndFpidSorted_list, FramePageData.CompareAcctidAndFpid(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_contactOrder_acctidAndOrderIdSorted_list, sourceOutput.output_contactOrder_acctidAndOrderIdSorted_list, FrameOrder.CompareAcctidAndOrderId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_patFile_acctidAndDateTimeSorted_list, sourceOutput.output_patFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, sourceOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, sourceOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, FileUsers_Local.CompareAcctidAndUserTypeAndRefid(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_muRec_acctidAndDateTimeSorted_list, sourceOutput.output_muRec_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_muRecFile_acctidAndDateTimeSorted_list, sourceOutput.output_muRecFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, sourceOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, sourceOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
                // output_patientLogPatientPortal_acctidAndDateTimeSortedList has no merge step
                // here.
-               NORMETOList.InsertListIntoSortedList(ref destOutput.output_reminder_acctidAndDateTimeSorted_list, sourceOutput.output_reminder_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
+               ValneVo.InsertListIntoSortedList(ref destOutput.output_reminder_acctidAndDateTimeSorted_list, sourceOutput.output_reminder_acctidAndDateTimeSorted_list, NORMETOObject.CompareId(), false);
             }
 
             // After the merge, the id-ordered lists are put back into the order their names
             // promise. Example: ids 7, 3 and 9 for accounts 2, 1 and 1 come out as account 1 (ids
             // 3 and 9 by date), then account 2.
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_mcs_acctidAndStartDateTimeSorted_list, MedComp.CompareAcctidAndStartDateTime());
+            ValneVo.Sort(ref destOutput.output_mcs_acctidAndStartDateTimeSorted_list, MedComp.CompareAcctidAndStartDateTime());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_mcrx_acctidAndStartDateTimeSorted_list, MedComp.CompareAcctidAndStartDateTime());
+            ValneVo.Sort(ref destOutput.output_mcrx_acctidAndStartDateTimeSorted_list, MedComp.CompareAcctidAndStartDateTime());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, File.CompareAcctidAndMiscAndDate());
+            ValneVo.Sort(ref destOutput.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, File.CompareAcctidAndMiscAndDate());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_appt_acctidAndDateTimeSorted_list, Schedule.CompareAcctidAndDateTime());
+            ValneVo.Sort(ref destOutput.output_appt_acctidAndDateTimeSorted_list, Schedule.CompareAcctidAndDateTime());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_patFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_patFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
             // Ends in acctid and date order with no id tiebreak, unlike the lists around it.
             // Entries with equal acctid and date keep no defined order between them.
-            NORMETOList.Sort(ref destOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTime());
+            ValneVo.Sort(ref destOutput.output_fileUsersLocal_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTime());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRec_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_muRec_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRecFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_muRecFile_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_muRecSecureEmail_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            NORMETOList.Sort(ref destOutput.output_reminder_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+            ValneVo.Sort(ref destOutput.output_reminder_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
             if (ThreadWrapper.cancelled(bwWrap)) return;
 
             // Runs only when no cancel was seen during the sorts. success follows it, so a throw

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
-using NORMETO.Utility;
 using normeto.libs.MassPatientDataQuery_;
-using normeto.opti.allscript.LibClasses;
 using WelneVex;
-using normeto.libs.QueryBuilder.input;
-using Normeto.Utils;
-using Normeto;
 using normeto.libs.MU;
 using normeto.opti.cooldoc;
 using normeto.opti.aims;
@@ -64,10 +59,10 @@ namespace normeto.libs
             {
                 get
                 {
-                    if(!NORMETOList.NotNullOrEmpty(this.muRecDataTypeList)) return null;
+                    if(!ValneVo.NotNullOrEmpty(this.muRecDataTypeList)) return null;
                     var ret = (List<int>)null;
                     foreach(var muRecDataType in this.muRecDataTypeList)
-                        NORMETOList.InsertIntoSortedList(ref ret, (int)muRecDataType, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref ret, (int)muRecDataType, NORMETOInt.CompareNormal());
                     return ret;
                 }
             }
@@ -80,10 +75,10 @@ namespace normeto.libs
             {
                 get
                 {
-                    if (!NORMETOList.NotNullOrEmpty(this.muRecFileDataTypeList)) return null;
+                    if (!ValneVo.NotNullOrEmpty(this.muRecFileDataTypeList)) return null;
                     var ret = (List<int>)null;
                     foreach (var muRecDataType in this.muRecFileDataTypeList)
-                        NORMETOList.InsertIntoSortedList(ref ret, (int)muRecDataType, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref ret, (int)muRecDataType, NORMETOInt.CompareNormal());
                     return ret;
                 }
             }
@@ -98,10 +93,10 @@ namespace normeto.libs
             {
                 get
                 {
-                    if (!NORMETOList.NotNullOrEmpty(this.muRecSecureEmailDataTypeList)) return null;
+                    if (!ValneVo.NotNullOrEmpty(this.muRecSecureEmailDataTypeList)) return null;
                     var ret = (List<int>)null;
                     foreach (var muRecDataType in this.muRecSecureEmailDataTypeList)
-                        NORMETOList.InsertIntoSortedList(ref ret, (int)muRecDataType, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref ret, (int)muRecDataType, NORMETOInt.CompareNormal());
                     return ret;
                 }
             }
@@ -175,13 +170,13 @@ namespace normeto.libs
         {
             output = new Output();
             // With no tables requested, nothing is queried and the output stays freshly created.
-            if (!NORMETOList.NotNullOrEmpty(input.retrievalTable_list)) return;
+            if (!ValneVo.NotNullOrEmpty(input.retrievalTable_list)) return;
 
             var queryDT = (DateTime?)null;
             var output_list = (List<Output>)null;
             // True only when Invoice is requested together with TransData or TransPay. When false,
             // invoices are never carried over to the trans queries.
-            var combineInvoiceTrans = NORMETOList.Contains(input.retrievalTable_list, RetrievalTable.Invoice) && (NORMETOList.Contains(input.retrievalTable_list, RetrievalTable.TransData) || NORMETOList.Contains(input.retrievalTable_list, RetrievalTable.TransPay));
+            var combineInvoiceTrans = ValneVo.Contains(input.retrievalTable_list, RetrievalTable.Invoice) && (ValneVo.Contains(input.retrievalTable_list, RetrievalTable.TransData) || ValneVo.Contains(input.retrievalTable_list, RetrievalTable.TransPay));
             var invAcctidAndDateSortedList = (List<Invoice>)null;
             foreach(var retrievalTable in input.retrievalTable_list)
             {
@@ -192,9 +187,9 @@ namespace normeto.libs
                 // Each table is queried once per join option. With no join options, a single null
                 // entry makes the loop run once with no join.
                 var joinOnTableList = (List<JoinOnTable?>)null;
-                if (NORMETOList.NotNullOrEmpty(input.joinOnTable_list))
+                if (ValneVo.NotNullOrEmpty(input.joinOnTable_list))
                 {
-                    foreach (var jot in input.joinOnTable_list) NORMETOList.Add(ref joinOnTableList, jot);
+                    foreach (var jot in input.joinOnTable_list) ValneVo.Add(ref joinOnTableList, jot);
                 }
                 else
                 {
@@ -247,7 +242,7 @@ namespace normeto.libs
                         output_.output_inv_acctidAndDateTimeSorted_list = invAcctidAndDateSortedList;
                     }
                     this.getPatientRecordsWhereTheyHadEncounter(input_, ref output_);
-                    NORMETOList.Add(ref output_list, output_);
+                    ValneVo.Add(ref output_list, output_);
                     // queryDT is taken from the first sub-query that reports one. success below
                     // means at least one sub-query reported a query time.
                     if (!queryDT.HasValue) queryDT = output_.queryDT;
@@ -256,7 +251,7 @@ namespace normeto.libs
                     // hold, so charges and payments linked to them later are visible through those
                     // outputs too.
                     if (retrievalTable.Equals(RetrievalTable.Invoice) && combineInvoiceTrans) 
-                        NORMETOList.InsertListIntoSortedList(ref invAcctidAndDateSortedList, output_.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
+                        ValneVo.InsertListIntoSortedList(ref invAcctidAndDateSortedList, output_.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctidAndDateTimeAndId());
                 }
             }
             output.success = queryDT.HasValue;
@@ -285,7 +280,7 @@ namespace normeto.libs
                 // readRowsFromDataTable pairs result table i with retrievalTable_colColl_list[i].
                 // The command must return its result sets in the same order as the requested
                 // tables, and each must carry its table name in the first column of its first row.
-                output.queryResultDs = SqlHandler.MainDatabaseHandler().runQuery_GetDataSet(input.command, NORMETOList.getCount(input.retrievalTable_list), false, input.bwWrap);
+                output.queryResultDs = SqlHandler.MainDatabaseHandler().runQuery_GetDataSet(input.command, ValneVo.getCount(input.retrievalTable_list), false, input.bwWrap);
                 this.readRowsFromDataTable(input, ref output);
             }
             // Only AllData links charges and payments to invoices. The ReadRows path never gets
@@ -313,7 +308,7 @@ namespace normeto.libs
                             {
                                 // The first column holds the account id.
                                 var acctid = readerObj.getInt32(0);
-                                NORMETOList.Add(ref acctidList, acctid);
+                                ValneVo.Add(ref acctidList, acctid);
                             }
                             else throw new Exception();
                         }
@@ -329,7 +324,7 @@ namespace normeto.libs
             }
             // Account ids are merged into output.acctidList in ascending order. Nothing is added
             // when none were read.
-            if (input.retrievalType.Equals(Input.RetrievalType.Acctid)) NORMETOList.InsertListIntoSortedList(ref output.acctidList, acctidList, NORMETOInt.CompareNormal());
+            if (input.retrievalType.Equals(Input.RetrievalType.Acctid)) ValneVo.InsertListIntoSortedList(ref output.acctidList, acctidList, NORMETOInt.CompareNormal());
         }
         private void readRowsFromDataTable(Input input, ref Output output)
         {
@@ -343,7 +338,7 @@ namespace normeto.libs
                     if (ThreadWrapper.cancelled(input.bwWrap)) return;
 
                     var dataTable = output.queryResultDs.Tables[i];
-                    if (NORMETODataTable.NotNullOrEmpty(dataTable))
+                    if (EvvoNixTable.NotNullOrEmpty(dataTable))
                     {
                         var retrievalTable = (RetrievalTable?)null;
                         for (var rowInd = 0; rowInd < dataTable.Rows.Count; rowInd++)
@@ -355,7 +350,7 @@ namespace normeto.libs
                             // unrecognised name skips the whole table, including that row.
                             if (rowInd == 0)
                             {
-                                var tableName = NORMETODataRow.getStringValueForColumn(dataRow, 0);
+                                var tableName = EvvoNixRow.getStringValueForColumn(dataRow, 0);
                                 if (String.IsNullOrEmpty(tableName))
                                 {
                                     break;
@@ -374,7 +369,7 @@ namespace normeto.libs
                             // non-empty temp list replaces the regular one at the same index, so
                             // both lists must line up with the result tables.
                             var colColl = input.retrievalTable_colColl_list[i];
-                            if (NORMETOList.NotNullOrEmpty(input.retrievalTable_colColl_temp_list)) colColl = input.retrievalTable_colColl_temp_list[i];
+                            if (ValneVo.NotNullOrEmpty(input.retrievalTable_colColl_temp_list)) colColl = input.retrievalTable_colColl_temp_list[i];
 
                             var rowVal = DatabaseReader.getRowValueFromDataRow(dataRow, colColl);
 
@@ -387,7 +382,7 @@ namespace normeto.libs
                             {
                                 var obj = new Patient();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_patient_acctidSorted_list, obj, NORMETOObject.CompareAcctid());
+                                ValneVo.InsertIntoSortedList(ref output.output_patient_acctidSorted_list, obj, NORMETOObject.CompareAcctid());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Mcs))
                             {
@@ -395,116 +390,116 @@ namespace normeto.libs
                                 obj.getFromRowVal(colColl, rowVal);
                                 // This list and those below named after acctid and date are
                                 // ordered by id (CompareId), not by the fields in their names.
-                                NORMETOList.InsertIntoSortedList(ref output.output_mcs_acctidAndStartDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_mcs_acctidAndStartDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Mcrx))
                             {
                                 var obj = new MedComp();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_mcrx_acctidAndStartDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_mcrx_acctidAndStartDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.EhrFile))
                             {
                                 var obj = new normeto.opti.cooldoc.File();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Appts))
                             {
                                 var obj = new Schedule();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_appt_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_appt_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.EmpSched))
                             {
                                 var obj = new EmpSched();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_empSched_empidAndLocidAndDaySorted_list, obj, EmpSched.CompareEmpidLocidDay());
+                                ValneVo.InsertIntoSortedList(ref output.output_empSched_empidAndLocidAndDaySorted_list, obj, EmpSched.CompareEmpidLocidDay());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.EmpSchedDay))
                             {
                                 var obj = new EmpSchedDay();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_empSchedDay_empidAndLocidAndDaySorted_list, obj, EmpSchedDay.CompareEmpidLocidDay());
+                                ValneVo.InsertIntoSortedList(ref output.output_empSchedDay_empidAndLocidAndDaySorted_list, obj, EmpSchedDay.CompareEmpidLocidDay());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Invoice))
                             {
                                 var obj = new Invoice();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_inv_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_inv_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.TransData))
                             {
                                 var obj = new Trans();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_transData_invoiceIdAndTransIdSorted_list, obj, Trans.CompareInvoiceIdAndTransId());
+                                ValneVo.InsertIntoSortedList(ref output.output_transData_invoiceIdAndTransIdSorted_list, obj, Trans.CompareInvoiceIdAndTransId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.TransPay))
                             {
                                 var obj = new TransP();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_transPay_invoiceIdAndTransIdSorted_list, obj, TransP.CompareInvoiceIdAndTransId());
+                                ValneVo.InsertIntoSortedList(ref output.output_transPay_invoiceIdAndTransIdSorted_list, obj, TransP.CompareInvoiceIdAndTransId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.FramePageData))
                             {
                                 var obj = new FramePageData();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_framePageData_acctidAndFpidSorted_list, obj, FramePageData.CompareAcctidAndFpid());
+                                ValneVo.InsertIntoSortedList(ref output.output_framePageData_acctidAndFpidSorted_list, obj, FramePageData.CompareAcctidAndFpid());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.ContactOrder))
                             {
                                 var obj = new ContactOrder();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_contactOrder_acctidAndOrderIdSorted_list, obj, FrameOrder.CompareAcctidAndOrderId());
+                                ValneVo.InsertIntoSortedList(ref output.output_contactOrder_acctidAndOrderIdSorted_list, obj, FrameOrder.CompareAcctidAndOrderId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.PatFile))
                             {
                                 var obj = new PatFile();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_patFile_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_patFile_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.PatientPortalCredentialLog))
                             {
                                 var obj = new PatientPortal_CredentialHistory_Log();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_patPortalCredentialLog_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.FileUsers_Local))
                             {
                                 var obj = new FileUsers_Local();
                                 obj.getFromRowVal(colColl, rowVal);
                                 // FileUsers_Local rows are appended in read order, not sorted.
-                                NORMETOList.Add(ref output.output_fileUsersLocal_acctidAndDateTimeSorted_list, obj);
+                                ValneVo.Add(ref output.output_fileUsersLocal_acctidAndDateTimeSorted_list, obj);
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord))
                             {
                                 var obj = new normeto.libs.MU.MeaningfulUse_Record();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_muRec_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_muRec_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord_File))
                             {
                                 var obj = new normeto.libs.MU.MeaningfulUse_Record_File();
                                 obj.getFromRowVal<normeto.libs.MU.MeaningfulUse_Record>(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_muRecFile_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_muRecFile_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord_SecureEmail))
                             {
                                 var obj = new normeto.libs.MU.MeaningfulUse_Record_SecureEmail();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_muRecSecureEmail_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_muRecSecureEmail_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.MuRecord_ePrescribe_Prescription))
                             {
                                 var obj = new normeto.libs.MU.MeaningfulUse_Record_EprescribePrescription();
                                 obj.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, obj, NORMETOObject.CompareId());
                             }
                             else if (retrievalTable.Value.Equals(RetrievalTable.Reminder))
                             {
                                 var rem = new Reminder();
                                 rem.getFromRowVal(colColl, rowVal);
-                                NORMETOList.InsertIntoSortedList(ref output.output_reminder_acctidAndDateTimeSorted_list, rem, NORMETOObject.CompareId());
+                                ValneVo.InsertIntoSortedList(ref output.output_reminder_acctidAndDateTimeSorted_list, rem, NORMETOObject.CompareId());
                             }
                         }
                     }
@@ -524,7 +519,7 @@ namespace normeto.libs
         {
             if (ThreadWrapper.cancelled(threadWrap)) return;
             if (output == null) output = new Output();
-            if (NORMETOList.NotNullOrEmpty(output.output_inv_acctidAndDateTimeSorted_list) && NORMETOList.NotNullOrEmpty(output.output_transData_invoiceIdAndTransIdSorted_list))
+            if (ValneVo.NotNullOrEmpty(output.output_inv_acctidAndDateTimeSorted_list) && ValneVo.NotNullOrEmpty(output.output_transData_invoiceIdAndTransIdSorted_list))
             {
                 // One template is reused for every invoice, and only invoiceid is set on it, so
                 // matching depends on invoiceid alone. For example, invoice 42 collects every
@@ -534,12 +529,12 @@ namespace normeto.libs
                 {
                     if (ThreadWrapper.cancelled(threadWrap)) return;
                     trans_template.invoiceid = invoice.invoice;
-                    var transList = NORMETOList.SearchList_GetAllMatching(trans_template, output.output_transData_invoiceIdAndTransIdSorted_list, Trans.CompareInvoiceId());
-                    NORMETOList.InsertListIntoSortedList(ref invoice.trans, transList, NORMETOObject.CompareId());
+                    var transList = ValneVo.SearchList_GetAllMatching(trans_template, output.output_transData_invoiceIdAndTransIdSorted_list, Trans.CompareInvoiceId());
+                    ValneVo.InsertListIntoSortedList(ref invoice.trans, transList, NORMETOObject.CompareId());
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(output.output_inv_acctidAndDateTimeSorted_list) && NORMETOList.NotNullOrEmpty(output.output_transPay_invoiceIdAndTransIdSorted_list))
+            if (ValneVo.NotNullOrEmpty(output.output_inv_acctidAndDateTimeSorted_list) && ValneVo.NotNullOrEmpty(output.output_transPay_invoiceIdAndTransIdSorted_list))
             {
                 // Same matching as above, for payments. Example: invoice 42 collects every
                 // TransPay row whose invoiceid is 42.
@@ -548,8 +543,8 @@ namespace normeto.libs
                 {
                     if (ThreadWrapper.cancelled(threadWrap)) return;
                     trans_template.invoiceid = invoice.invoice;
-                    var transList = NORMETOList.SearchList_GetAllMatching(trans_template, output.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceId());
-                    NORMETOList.InsertListIntoSortedList(ref invoice.pays, transList, NORMETOObject.CompareId());
+                    var transList = ValneVo.SearchList_GetAllMatching(trans_template, output.output_transPay_invoiceIdAndTransIdSorted_list, TransP.CompareInvoiceId());
+                    ValneVo.InsertListIntoSortedList(ref invoice.pays, transList, NORMETOObject.CompareId());
                 }
             }
         }

@@ -17,7 +17,7 @@ namespace normeto.libs
 
 			// With no retrieval tables nothing is built or run, and input.command is left
 			// unchanged.
-			if (!NORMETOList.NotNullOrEmpty(input.retrievalTable_list)) { return; }
+			if (!ValneVo.NotNullOrEmpty(input.retrievalTable_list)) { return; }
 			if (ThreadWrapper.cancelled(input.bwWrap)) { return; }
 			StringBuilder sbCmd = new StringBuilder();
 
@@ -58,20 +58,20 @@ namespace normeto.libs
 					// The search matches on identifier, which is the table name set on
 					// selectSqlColColl. On a hit the cached collection is cloned, so the leading
 					// column inserted below goes into the copy.
-					sqlColCollForQuery = (SqlColumnCollection)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(selectSqlColColl,input.retrievalTable_colColl_list,SqlColumnCollection.CompareIdentifier()),true,true,null);
+					sqlColCollForQuery = (SqlColumnCollection)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(selectSqlColColl,input.retrievalTable_colColl_list,SqlColumnCollection.CompareIdentifier()),true,true,null);
 					// This check relies on a miss producing null. The collection is then built
 					// from the table's column definition and added to retrievalTable_colColl_list,
 					// so later calls find it.
 					if (sqlColCollForQuery == null)
 					{
 						sqlColCollForQuery = (SqlColumnCollection)VelteRix.BasicUtilities.clone(Input.getColCollForRetrievalTable(retrievalTable),true,true,null);
-						NORMETOList.Add(ref input.retrievalTable_colColl_list,sqlColCollForQuery);
+						ValneVo.Add(ref input.retrievalTable_colColl_list,sqlColCollForQuery);
 					}
 					//Add the namespace constant column with the db dot table name all in apostrophes.
-					NORMETOList.Insert(ref sqlColCollForQuery.colList,new SqlColumn("\"" + Input.getTableNameForRetrievalTable(retrievalTable) + "\"",SqlColumn.DataType.Placeholder),0);
+					ValneVo.Insert(ref sqlColCollForQuery.colList,new SqlColumn("\"" + Input.getTableNameForRetrievalTable(retrievalTable) + "\"",SqlColumn.DataType.Placeholder),0);
 
 					//add this temp colcoll into another temp list that we'll clear right now and use just for this run of sql command
-					NORMETOList.Add(ref input.retrievalTable_colColl_temp_list,sqlColCollForQuery);
+					ValneVo.Add(ref input.retrievalTable_colColl_temp_list,sqlColCollForQuery);
 				}
 				else
 				{
@@ -83,7 +83,7 @@ namespace normeto.libs
 
 				// With no join tables the loop still runs once, with joinOnTable left null. That
 				// gives a single select filtered only by the WHERE clause.
-				int numJoinOnTables = (NORMETOList.NotNullOrEmpty(input.joinOnTable_list)) ? input.joinOnTable_list.Count : 1;
+				int numJoinOnTables = (ValneVo.NotNullOrEmpty(input.joinOnTable_list)) ? input.joinOnTable_list.Count : 1;
 				int retrievalTableSqlColCollCount = 0;
 				for (int j2 = 0; j2 < numJoinOnTables; j2++)
 				{
@@ -92,7 +92,7 @@ namespace normeto.libs
 					Input.JoinOnTable? joinOnTable = null;
 					// joinOnTable stays null only when the list is empty. Otherwise branch j2
 					// joins the j2-th table of the list.
-					if (NORMETOList.NotNullOrEmpty(input.joinOnTable_list) && j2 < NORMETOList.getCount(input.joinOnTable_list)) { joinOnTable = input.joinOnTable_list[j2]; }
+					if (ValneVo.NotNullOrEmpty(input.joinOnTable_list) && j2 < ValneVo.getCount(input.joinOnTable_list)) { joinOnTable = input.joinOnTable_list[j2]; }
 
 					// The union keyword goes before every branch except the first. Plain UNION,
 					// not UNION ALL, drops duplicate rows. Every branch selects the same columns,
@@ -132,13 +132,13 @@ namespace normeto.libs
 							// namespaceStr is set, so the alias never ends up in
 							// MedComp.SqlColumnListStatic. Every column lookup below follows the
 							// same pattern.
-							SqlColumn medical_record_date = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn medical_record_date = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							medical_record_date.namespaceStr = getTableNs(i + 1);
-							SqlColumn mr_start_time = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn mr_start_time = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							mr_start_time.namespaceStr = getTableNs(i + 1);
 
 							//assuming no multiple start and end date times...
-							if (!NORMETOList.NotNullOrEmpty(input.encounter_startEndDateTime_list))
+							if (!ValneVo.NotNullOrEmpty(input.encounter_startEndDateTime_list))
 							{
 								// With no encounter_startDate there is no lower bound. The upper
 								// bound below is added in every case.
@@ -219,24 +219,24 @@ namespace normeto.libs
 								}
 							}
 							//empid
-							if (!NORMETOList.NotNullOrEmpty(input.join_empLocCriteria_list))
+							if (!ValneVo.NotNullOrEmpty(input.join_empLocCriteria_list))
 							{
 								// join_empidList and join_locidList apply only when
 								// join_empLocCriteria_list is empty. When that list has entries,
 								// these two lists are ignored for this join.
-								if (NORMETOList.NotNullOrEmpty(input.join_empidList))
+								if (ValneVo.NotNullOrEmpty(input.join_empidList))
 								{
 									// A null or empty id list adds no condition, because an empty
 									// IN list is not valid SQL. The same guard sits in front of
 									// every IN filter in this method.
-									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									empidCol.namespaceStr = getTableNs(i + 1);
 									List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.join_empidList);
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 								}
-								if (NORMETOList.NotNullOrEmpty(input.join_locidList))
+								if (ValneVo.NotNullOrEmpty(input.join_locidList))
 								{
-									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									locidCol.namespaceStr = getTableNs(i + 1);
 									List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.join_locidList);
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -254,16 +254,16 @@ namespace normeto.libs
 									//assuming not add those without locids
 									if (locEmp.locid >= 0)
 									{
-										SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+										SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 										locidCol.namespaceStr = getTableNs(i + 1);
 										joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locEmp.locid),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.Or,new List<int?>(new int?[]{1,locid_di,0}));
 									}
 									// An entry with a negative locid contributes only its empid
 									// list. An entry with a negative locid and no empids adds
 									// nothing.
-									if (NORMETOList.NotNullOrEmpty(locEmp.empidList))
+									if (ValneVo.NotNullOrEmpty(locEmp.empidList))
 									{
-										SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+										SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 										empidCol.namespaceStr = getTableNs(i + 1);
 										List<object> empidObjList = ListUtil.convertListToListOfObject<object>(locEmp.empidList);
 										joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In),new List<int?>(new int?[]{1,locid_di,1}));
@@ -277,9 +277,9 @@ namespace normeto.libs
 							// billing_dataRetrieval_startEndDateTime_list first, then
 							// encounter_startEndDateTime_list. The single start and end values are
 							// used only when both lists are empty.
-							if (!NORMETOList.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list) && !NORMETOList.NotNullOrEmpty(input.encounter_startEndDateTime_list))
+							if (!ValneVo.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list) && !ValneVo.NotNullOrEmpty(input.encounter_startEndDateTime_list))
 							{
-								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dayCol.namespaceStr = getTableNs(i + 1);
 								//assuming no multiple start and end date times...
 								DateTime? dayColCompareDate = null;
@@ -303,11 +303,11 @@ namespace normeto.libs
 								}
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dayCol,medical_record_dateForEncounterTime),sqlOp));
 							}
-							else if (NORMETOList.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list))
+							else if (ValneVo.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list))
 							{
 								// Each billing range bounds the invoice day under path 0.si. A
 								// range with no start time gets only its upper bound.
-								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dayCol.namespaceStr = getTableNs(i + 1);
 								//multiple start and end times.
 								for (int si = 0; si < input.billing_dataRetrieval_startEndDateTime_list.Count; si++)
@@ -328,9 +328,9 @@ namespace normeto.libs
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dayCol,medical_record_dateForEncounterTime),sqlOp,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0,si,1}));
 								}
 							}
-							else if (NORMETOList.NotNullOrEmpty(input.encounter_startEndDateTime_list))
+							else if (ValneVo.NotNullOrEmpty(input.encounter_startEndDateTime_list))
 							{
-								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dayCol.namespaceStr = getTableNs(i + 1);
 								//multiple start and end times.
 								for (int si = 0; si < input.encounter_startEndDateTime_list.Count; si++)
@@ -352,18 +352,18 @@ namespace normeto.libs
 								}
 							}
 
-							if (!NORMETOList.NotNullOrEmpty(input.join_empLocCriteria_list))
+							if (!ValneVo.NotNullOrEmpty(input.join_empLocCriteria_list))
 							{
-								if (NORMETOList.NotNullOrEmpty(input.join_empidList))
+								if (ValneVo.NotNullOrEmpty(input.join_empidList))
 								{
-									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									empidCol.namespaceStr = getTableNs(i + 1);
 									List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.join_empidList);
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 								}
-								if (NORMETOList.NotNullOrEmpty(input.join_locidList))
+								if (ValneVo.NotNullOrEmpty(input.join_locidList))
 								{
-									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									locidCol.namespaceStr = getTableNs(i + 1);
 									List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.join_locidList);
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -377,13 +377,13 @@ namespace normeto.libs
 									//assuming not add those without locids
 									if (locEmp.locid >= 0)
 									{
-										SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+										SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 										locidCol.namespaceStr = getTableNs(i + 1);
 										joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locEmp.locid),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.Or,new List<int?>(new int?[]{1,locid_di,0}));
 									}
-									if (NORMETOList.NotNullOrEmpty(locEmp.empidList))
+									if (ValneVo.NotNullOrEmpty(locEmp.empidList))
 									{
-										SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+										SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 										empidCol.namespaceStr = getTableNs(i + 1);
 										List<object> empidObjList = ListUtil.convertListToListOfObject<object>(locEmp.empidList);
 										joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In),new List<int?>(new int?[]{1,locid_di,1}));
@@ -396,9 +396,9 @@ namespace normeto.libs
 							// table's column, across the two aliases.
 							if (retrievalTable.Equals(Input.RetrievalTable.TransData))
 							{
-								SqlColumn invoiceIdSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn invoiceIdSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								invoiceIdSqlCol.namespaceStr = getTableNs(i + 1);
-								SqlColumn invoiceIdCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Trans.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn invoiceIdCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Trans.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								invoiceIdCol.namespaceStr = getTableNs(i);
 								invoiceIdCol.dataType = SqlColumn.DataType.Column;
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(invoiceIdSqlCol,invoiceIdCol),SqlQueryCondition.Operator.EqualTo));
@@ -406,9 +406,9 @@ namespace normeto.libs
 								// The WHERE account filter skips TransData and TransPay. Their
 								// account restriction is therefore applied here, on the joined
 								// invoice's acctid.
-								if (NORMETOList.NotNullOrEmpty(input.acctidList))
+								if (ValneVo.NotNullOrEmpty(input.acctidList))
 								{
-									SqlColumn acctidSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn acctidSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									acctidSqlCol.namespaceStr = getTableNs(i + 1);
 									List<object> acctidObjList = ListUtil.convertListToListOfObject<object>(input.acctidList);
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctidSqlCol,acctidObjList),SqlQueryCondition.Operator.In));
@@ -416,18 +416,18 @@ namespace normeto.libs
 							}
 							else if (retrievalTable.Equals(Input.RetrievalTable.TransPay))
 							{
-								SqlColumn invoiceIdSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn invoiceIdSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								invoiceIdSqlCol.namespaceStr = getTableNs(i + 1);
-								SqlColumn invoiceIdCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn invoiceIdCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								invoiceIdCol.namespaceStr = getTableNs(i);
 								invoiceIdCol.dataType = SqlColumn.DataType.Column;
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(invoiceIdSqlCol,invoiceIdCol),SqlQueryCondition.Operator.EqualTo));
 
 								// The same account restriction applies to TransPay, again through
 								// the invoice, for the same reason.
-								if (NORMETOList.NotNullOrEmpty(input.acctidList))
+								if (ValneVo.NotNullOrEmpty(input.acctidList))
 								{
-									SqlColumn acctidSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn acctidSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									acctidSqlCol.namespaceStr = getTableNs(i + 1);
 									List<object> acctidObjList = ListUtil.convertListToListOfObject<object>(input.acctidList);
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctidSqlCol,acctidObjList),SqlQueryCondition.Operator.In));
@@ -439,9 +439,9 @@ namespace normeto.libs
 							// Date precedence for the TransPay join is join_startEndDateTime_list,
 							// then the billing list, then the encounter list. The single start and
 							// end values are used only when all three lists are empty.
-							if (!NORMETOList.NotNullOrEmpty(input.join_startEndDateTime_list) && !NORMETOList.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list) && !NORMETOList.NotNullOrEmpty(input.encounter_startEndDateTime_list))
+							if (!ValneVo.NotNullOrEmpty(input.join_startEndDateTime_list) && !ValneVo.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list) && !ValneVo.NotNullOrEmpty(input.encounter_startEndDateTime_list))
 							{
-								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dayCol.namespaceStr = getTableNs(i + 1);
 								DateTime? dayColCompareDate = null;
 								if ((retrievalTable.Equals(Input.RetrievalTable.TransData) || retrievalTable.Equals(Input.RetrievalTable.TransPay)) && input.billing_dataRetrieval_startDate != null)
@@ -461,9 +461,9 @@ namespace normeto.libs
 								}
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dayCol,medical_record_dateForEncounterTime),sqlOp));
 							}
-							else if (NORMETOList.NotNullOrEmpty(input.join_startEndDateTime_list))
+							else if (ValneVo.NotNullOrEmpty(input.join_startEndDateTime_list))
 							{
-								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dayCol.namespaceStr = getTableNs(i + 1);
 								//multiple start and end times.
 								for (int si = 0; si < input.join_startEndDateTime_list.Count; si++)
@@ -484,9 +484,9 @@ namespace normeto.libs
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dayCol,medical_record_dateForEncounterTime),sqlOp,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0,si,1}));
 								}
 							}
-							else if (NORMETOList.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list))
+							else if (ValneVo.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list))
 							{
-								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dayCol.namespaceStr = getTableNs(i + 1);
 								//multiple start and end times.
 								for (int si = 0; si < input.billing_dataRetrieval_startEndDateTime_list.Count; si++)
@@ -507,9 +507,9 @@ namespace normeto.libs
 									joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dayCol,medical_record_dateForEncounterTime),sqlOp,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0,si,1}));
 								}
 							}
-							else if (NORMETOList.NotNullOrEmpty(input.encounter_startEndDateTime_list))
+							else if (ValneVo.NotNullOrEmpty(input.encounter_startEndDateTime_list))
 							{
-								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dayCol.namespaceStr = getTableNs(i + 1);
 								//multiple start and end times.
 								for (int si = 0; si < input.encounter_startEndDateTime_list.Count; si++)
@@ -536,9 +536,9 @@ namespace normeto.libs
 							// this is the only link between the two aliases.
 							if (retrievalTable.Equals(Input.RetrievalTable.Invoice))
 							{
-								SqlColumn invoiceIdSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn invoiceIdSqlCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								invoiceIdSqlCol.namespaceStr = getTableNs(i + 1);
-								SqlColumn invoiceIdCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn invoiceIdCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("invoiceid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								invoiceIdCol.namespaceStr = getTableNs(i);
 								invoiceIdCol.dataType = SqlColumn.DataType.Column;
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(invoiceIdSqlCol,invoiceIdCol),SqlQueryCondition.Operator.EqualTo));
@@ -549,7 +549,7 @@ namespace normeto.libs
 							// The file's datet is bounded by the encounter window. With no
 							// encounter_startDate only the upper bound applies, capped at
 							// tomorrow_startDate as elsewhere.
-							SqlColumn datetCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn datetCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							datetCol.namespaceStr = getTableNs(i + 1);
 							if (input.encounter_startDate != null)
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datetCol,input.encounter_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0}));
@@ -562,9 +562,9 @@ namespace normeto.libs
 							}
 							joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datetCol,medical_record_dateForEncounterTime),sqlOp,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{1}));
 
-							if (NORMETOList.NotNullOrEmpty(input.ehrFileTypeList))
+							if (ValneVo.NotNullOrEmpty(input.ehrFileTypeList))
 							{
-								SqlColumn typeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn typeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								typeCol.namespaceStr = getTableNs(i + 1);
 								List<object> ehrFileTypeObjList = ListUtil.convertListToListOfObject<object>(input.ehrFileTypeList);
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(typeCol,ehrFileTypeObjList),SqlQueryCondition.Operator.In));
@@ -572,9 +572,9 @@ namespace normeto.libs
 							// For this join join_empidList is applied even when
 							// join_empLocCriteria_list has entries, because there is no
 							// combined-criteria branch here.
-							if (NORMETOList.NotNullOrEmpty(input.join_empidList))
+							if (ValneVo.NotNullOrEmpty(input.join_empidList))
 							{
-								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								empidCol.namespaceStr = getTableNs(i + 1);
 								List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.join_empidList);
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
@@ -584,7 +584,7 @@ namespace normeto.libs
 						{
 							// rx_datetime is bounded by the encounter window, with the same start
 							// and end rules as the file join above.
-							SqlColumn rx_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("rx_datetime"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn rx_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("rx_datetime"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							rx_datetimeCol.namespaceStr = getTableNs(i + 1);
 							if (input.encounter_startDate != null)
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(rx_datetimeCol,input.encounter_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0}));
@@ -599,16 +599,16 @@ namespace normeto.libs
 
 							// As with the file join, join_empidList applies here whatever
 							// join_empLocCriteria_list holds.
-							if (NORMETOList.NotNullOrEmpty(input.join_empidList))
+							if (ValneVo.NotNullOrEmpty(input.join_empidList))
 							{
-								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								empidCol.namespaceStr = getTableNs(i + 1);
 								List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.join_empidList);
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 							}
-							if (NORMETOList.NotNullOrEmpty(input.join_locidList))
+							if (ValneVo.NotNullOrEmpty(input.join_locidList))
 							{
-								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								locidCol.namespaceStr = getTableNs(i + 1);
 								List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.join_locidList);
 								joinCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -640,7 +640,7 @@ namespace normeto.libs
 
 					//where filtering...!! from the select returning columns....
 					//Meanwhile, the where clause filters the rows returned, and should be used whenever less than all of the rows in a table should be in the results set.
-					if (NORMETOList.NotNullOrEmpty(input.acctidList) && !retrievalTable.Equals(Input.RetrievalTable.TransData) && !retrievalTable.Equals(Input.RetrievalTable.TransPay) && !retrievalTable.Equals(Input.RetrievalTable.EmpSched) && !retrievalTable.Equals(Input.RetrievalTable.EmpSchedDay))
+					if (ValneVo.NotNullOrEmpty(input.acctidList) && !retrievalTable.Equals(Input.RetrievalTable.TransData) && !retrievalTable.Equals(Input.RetrievalTable.TransPay) && !retrievalTable.Equals(Input.RetrievalTable.EmpSched) && !retrievalTable.Equals(Input.RetrievalTable.EmpSchedDay))
 					{
 						SqlColumn acctidSqlCol = new SqlColumn("acctid",SqlColumn.DataType.Int32);
 						acctidSqlCol.namespaceStr = getTableNs(i);
@@ -654,7 +654,7 @@ namespace normeto.libs
 						{
 							// Test patients are excluded by requiring is_test_patient = false,
 							// unless includeTestPatients is set.
-							SqlColumn includeTestPatientsCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_test_patient"),Patient.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn includeTestPatientsCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_test_patient"),Patient.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							includeTestPatientsCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(includeTestPatientsCol,false),SqlQueryCondition.Operator.EqualTo));
 						}
@@ -662,16 +662,16 @@ namespace normeto.libs
 					else if (retrievalTable.Equals(Input.RetrievalTable.Mcs) || retrievalTable.Equals(Input.RetrievalTable.Mcrx))
 					{
 						//med_or_rx date range checking
-						if (!NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						if (!ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
 							// This uses the same start-day and end-day structure as the encounter
 							// join. Here it applies to the retrieval table and takes the
 							// dataRetrieval dates.
 							if (input.dataRetrieval_startDate != null)
 							{
-								SqlColumn medical_record_dateCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn medical_record_dateCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								medical_record_dateCol.namespaceStr = getTableNs(i);
-								SqlColumn mr_start_timeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn mr_start_timeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								mr_start_timeCol.namespaceStr = getTableNs(i);
 
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(medical_record_dateCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0}));
@@ -693,9 +693,9 @@ namespace normeto.libs
 									medical_record_dateForpat_time = (input.dataRetrieval_endDate.Value);
 									sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 								}
-								SqlColumn medical_record_dateCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn medical_record_dateCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								medical_record_dateCol.namespaceStr = getTableNs(i);
-								SqlColumn mr_start_timeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn mr_start_timeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								mr_start_timeCol.namespaceStr = getTableNs(i);
 
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(medical_record_dateCol,medical_record_dateForpat_time),sqlOp,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{1}));
@@ -707,9 +707,9 @@ namespace normeto.libs
 						}
 						else
 						{
-							SqlColumn medical_record_dateCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn medical_record_dateCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							medical_record_dateCol.namespaceStr = getTableNs(i);
-							SqlColumn mr_start_timeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn mr_start_timeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							mr_start_timeCol.namespaceStr = getTableNs(i);
 							// Each range gets the start and end groups under 0.si. A range with no
 							// start time gets only the end group.
@@ -744,20 +744,20 @@ namespace normeto.libs
 							}
 						}
 						//empid
-						if (!NORMETOList.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
+						if (!ValneVo.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
 						{
 							// retrieval_empidList and retrieval_locidList apply only when
 							// retrieval_empLocCriteria_list is empty.
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_empidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_empidList))
 							{
-								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								empidCol.namespaceStr = getTableNs(i);
 								List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_empidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 							}
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_locidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_locidList))
 							{
-								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								locidCol.namespaceStr = getTableNs(i);
 								List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_locidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -774,13 +774,13 @@ namespace normeto.libs
 								//assuming not add those without locids
 								if (locEmp.locid >= 0)
 								{
-									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									locidCol.namespaceStr = getTableNs(i);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locEmp.locid),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.Or,new List<int?>(new int?[]{2,locid_ri,0}));
 								}
-								if (NORMETOList.NotNullOrEmpty(locEmp.empidList))
+								if (ValneVo.NotNullOrEmpty(locEmp.empidList))
 								{
-									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),MedComp.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									empidCol.namespaceStr = getTableNs(i);
 									List<object> empidObjList = ListUtil.convertListToListOfObject<object>(locEmp.empidList);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In),new List<int?>(new int?[]{2,locid_ri,1}));
@@ -790,9 +790,9 @@ namespace normeto.libs
 					}
 					else if (retrievalTable.Equals(Input.RetrievalTable.EhrFile))
 					{
-						if (NORMETOList.NotNullOrEmpty(input.ehrFileTypeList))
+						if (ValneVo.NotNullOrEmpty(input.ehrFileTypeList))
 						{
-							SqlColumn typeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn typeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							typeCol.namespaceStr = getTableNs(i);
 							List<object> fileTypeObjList = ListUtil.convertListToListOfObject<object>(input.ehrFileTypeList);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(typeCol,fileTypeObjList),SqlQueryCondition.Operator.In));
@@ -801,7 +801,7 @@ namespace normeto.libs
 						// when its value is set.
 						if (input.dataRetrieval_startDate != null)
 						{
-							SqlColumn datetCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn datetCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							datetCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datetCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -817,14 +817,14 @@ namespace normeto.libs
 								datet_dateForpat_time = (input.dataRetrieval_endDate.Value);
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
-							SqlColumn datetCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn datetCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"),File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							datetCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datetCol,datet_dateForpat_time),sqlOp));
 						}
 					}
 					else if (retrievalTable.Equals(Input.RetrievalTable.Appts))
 					{
-						if (!NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						if (!ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
 							DateTime? mdateCondDateTime = null;
 							// appt_dataRetrieval_startDate takes precedence over
@@ -836,7 +836,7 @@ namespace normeto.libs
 								mdateCondDateTime = input.dataRetrieval_startDate;
 							// This is fetched before the null check because the upper bound below
 							// is added even when there is no start date.
-							SqlColumn mdateCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mdate"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn mdateCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("mdate"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							if (mdateCondDateTime != null)
 							{
 								mdateCol.namespaceStr = getTableNs(i);
@@ -859,7 +859,7 @@ namespace normeto.libs
 						}
 						else
 						{
-							SqlColumn mdateCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mdate"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn mdateCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("mdate"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							mdateCol.namespaceStr = getTableNs(i);
 							for (int si = 0; si < input.dataRetrieval_startEndDateTime_list.Count; si++)
 							{
@@ -887,18 +887,18 @@ namespace normeto.libs
 							}
 						}
 						//empid
-						if (!NORMETOList.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
+						if (!ValneVo.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
 						{
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_empidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_empidList))
 							{
-								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								empidCol.namespaceStr = getTableNs(i);
 								List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_empidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 							}
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_locidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_locidList))
 							{
-								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								locidCol.namespaceStr = getTableNs(i);
 								List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_locidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -912,13 +912,13 @@ namespace normeto.libs
 								//assuming not add those without locids
 								if (locEmp.locid >= 0)
 								{
-									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									locidCol.namespaceStr = getTableNs(i);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locEmp.locid),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.Or,new List<int?>(new int?[]{1,locid_ri,0}));
 								}
-								if (NORMETOList.NotNullOrEmpty(locEmp.empidList))
+								if (ValneVo.NotNullOrEmpty(locEmp.empidList))
 								{
-									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),Schedule.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									empidCol.namespaceStr = getTableNs(i);
 									List<object> empidObjList = ListUtil.convertListToListOfObject<object>(locEmp.empidList);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In),new List<int?>(new int?[]{1,locid_ri,1}));
@@ -928,7 +928,7 @@ namespace normeto.libs
 					}
 					else if (retrievalTable.Equals(Input.RetrievalTable.EmpSched))
 					{
-						if (!NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						if (!ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
 							DateTime? eschedDayCondDateTime = null;
 							if (input.appt_dataRetrieval_startDate != null)
@@ -937,7 +937,7 @@ namespace normeto.libs
 								eschedDayCondDateTime = input.dataRetrieval_startDate;
 							if (eschedDayCondDateTime != null)
 							{
-								SqlColumn eschedDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn eschedDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								eschedDayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(eschedDayCol,eschedDayCondDateTime.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 							}
@@ -953,14 +953,14 @@ namespace normeto.libs
 									escheduled_dateForpat_time = (input.dataRetrieval_endDate.Value);
 									sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 								}
-								SqlColumn eschedDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn eschedDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								eschedDayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(eschedDayCol,escheduled_dateForpat_time),sqlOp));
 							}
 						}
 						else
 						{
-							SqlColumn eschedDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn eschedDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							eschedDayCol.namespaceStr = getTableNs(i);
 							for (int si = 0; si < input.dataRetrieval_startEndDateTime_list.Count; si++)
 							{
@@ -985,18 +985,18 @@ namespace normeto.libs
 							}
 						}
 						//empid
-						if (!NORMETOList.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
+						if (!ValneVo.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
 						{
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_empidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_empidList))
 							{
-								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								empidCol.namespaceStr = getTableNs(i);
 								List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_empidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 							}
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_locidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_locidList))
 							{
-								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								locidCol.namespaceStr = getTableNs(i);
 								List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_locidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -1010,13 +1010,13 @@ namespace normeto.libs
 								//assuming not add those without locids
 								if (locEmp.locid >= 0)
 								{
-									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									locidCol.namespaceStr = getTableNs(i);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locEmp.locid),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.Or,new List<int?>(new int?[]{1,locid_ri,0}));
 								}
-								if (NORMETOList.NotNullOrEmpty(locEmp.empidList))
+								if (ValneVo.NotNullOrEmpty(locEmp.empidList))
 								{
-									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSched.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									empidCol.namespaceStr = getTableNs(i);
 									List<object> empidObjList = ListUtil.convertListToListOfObject<object>(locEmp.empidList);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In),new List<int?>(new int?[]{1,locid_ri,1}));
@@ -1026,7 +1026,7 @@ namespace normeto.libs
 					}
 					else if (retrievalTable.Equals(Input.RetrievalTable.EmpSchedDay))
 					{
-						if (!NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						if (!ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
 							DateTime? escheduleddayCondDateTime = null;
 							if (input.appt_dataRetrieval_startDate != null)
@@ -1035,7 +1035,7 @@ namespace normeto.libs
 								escheduleddayCondDateTime = input.dataRetrieval_startDate;
 							if (escheduleddayCondDateTime != null)
 							{
-								SqlColumn escheduleddayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn escheduleddayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								escheduleddayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(escheduleddayCol,escheduleddayCondDateTime.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 							}
@@ -1050,14 +1050,14 @@ namespace normeto.libs
 									escheduled_dateForpat_time = (input.dataRetrieval_endDate.Value);
 									sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 								}
-								SqlColumn escheduleddayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn escheduleddayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								escheduleddayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(escheduleddayCol,escheduled_dateForpat_time),sqlOp));
 							}
 						}
 						else
 						{
-							SqlColumn escheduleddayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn escheduleddayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							escheduleddayCol.namespaceStr = getTableNs(i);
 							for (int si = 0; si < input.dataRetrieval_startEndDateTime_list.Count; si++)
 							{
@@ -1082,18 +1082,18 @@ namespace normeto.libs
 							}
 						}
 						//empid
-						if (!NORMETOList.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
+						if (!ValneVo.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
 						{
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_empidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_empidList))
 							{
-								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								empidCol.namespaceStr = getTableNs(i);
 								List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_empidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 							}
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_locidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_locidList))
 							{
-								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								locidCol.namespaceStr = getTableNs(i);
 								List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_locidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -1107,13 +1107,13 @@ namespace normeto.libs
 								//assuming not add those without locids
 								if (locEmp.locid >= 0)
 								{
-									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									locidCol.namespaceStr = getTableNs(i);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locEmp.locid),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.Or,new List<int?>(new int?[]{1,locid_ri,0}));
 								}
-								if (NORMETOList.NotNullOrEmpty(locEmp.empidList))
+								if (ValneVo.NotNullOrEmpty(locEmp.empidList))
 								{
-									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),EmpSchedDay.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									empidCol.namespaceStr = getTableNs(i);
 									List<object> empidObjList = ListUtil.convertListToListOfObject<object>(locEmp.empidList);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In),new List<int?>(new int?[]{1,locid_ri,1}));
@@ -1127,7 +1127,7 @@ namespace normeto.libs
 						// where_startEndDateTime_list, then the billing list, then the
 						// dataRetrieval list. The single values are used only when all three lists
 						// are empty.
-						if (!NORMETOList.NotNullOrEmpty(input.where_startEndDateTime_list) && !NORMETOList.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list) && !NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						if (!ValneVo.NotNullOrEmpty(input.where_startEndDateTime_list) && !ValneVo.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list) && !ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
 							DateTime? invoiceDayCondDateTime = null;
 							// billing_dataRetrieval_startDate takes precedence over
@@ -1140,7 +1140,7 @@ namespace normeto.libs
 							SqlColumn invoiceDayCol = null;
 							if (invoiceDayCondDateTime != null)
 							{
-								invoiceDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								invoiceDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								invoiceDayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(invoiceDayCol,invoiceDayCondDateTime.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 							}
@@ -1164,13 +1164,13 @@ namespace normeto.libs
 							}
 							// The column is cloned again because invoiceDayCol is still null when
 							// no start bound was added.
-							invoiceDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							invoiceDayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							invoiceDayCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(invoiceDayCol,invoice_dateForpat_time),sqlOp));
 						}
-						else if (NORMETOList.NotNullOrEmpty(input.where_startEndDateTime_list))
+						else if (ValneVo.NotNullOrEmpty(input.where_startEndDateTime_list))
 						{
-							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							dayCol.namespaceStr = getTableNs(i);
 							//multiple start and end times.
 							for (int si = 0; si < input.where_startEndDateTime_list.Count; si++)
@@ -1195,9 +1195,9 @@ namespace normeto.libs
 									sqlqCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ConjunctionOperator.Or,true,si),new List<int?>(new int?[]{0,si}));
 							}
 						}
-						else if (NORMETOList.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list))
+						else if (ValneVo.NotNullOrEmpty(input.billing_dataRetrieval_startEndDateTime_list))
 						{
-							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							dayCol.namespaceStr = getTableNs(i);
 							//multiple start and end times.
 							for (int si = 0; si < input.billing_dataRetrieval_startEndDateTime_list.Count; si++)
@@ -1220,9 +1220,9 @@ namespace normeto.libs
 									sqlqCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ConjunctionOperator.Or,true,si),new List<int?>(new int?[]{0,si}));
 							}
 						}
-						else if (NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						else if (ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
-							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							dayCol.namespaceStr = getTableNs(i);
 							//multiple start and end times.
 							for (int si = 0; si < input.dataRetrieval_startEndDateTime_list.Count; si++)
@@ -1248,18 +1248,18 @@ namespace normeto.libs
 						// The employee and location filters follow the same precedence as the
 						// other tables. Combined criteria sit under root 1, with OR between
 						// entries.
-						if (!NORMETOList.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
+						if (!ValneVo.NotNullOrEmpty(input.retrieval_empLocCriteria_list))
 						{
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_empidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_empidList))
 							{
-								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								empidCol.namespaceStr = getTableNs(i);
 								List<object> empidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_empidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In));
 							}
-							if (NORMETOList.NotNullOrEmpty(input.retrieval_locidList))
+							if (ValneVo.NotNullOrEmpty(input.retrieval_locidList))
 							{
-								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								locidCol.namespaceStr = getTableNs(i);
 								List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_locidList);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -1273,13 +1273,13 @@ namespace normeto.libs
 								//assuming not add those without locids
 								if (locEmp.locid >= 0)
 								{
-									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									locidCol.namespaceStr = getTableNs(i);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locEmp.locid),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.And),SqlQueryCondition.ConjunctionOperator.Or,new List<int?>(new int?[]{1,locid_ri,0}));
 								}
-								if (NORMETOList.NotNullOrEmpty(locEmp.empidList))
+								if (ValneVo.NotNullOrEmpty(locEmp.empidList))
 								{
-									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+									SqlColumn empidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"),Invoice.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 									empidCol.namespaceStr = getTableNs(i);
 									List<object> empidObjList = ListUtil.convertListToListOfObject<object>(locEmp.empidList);
 									sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol,empidObjList),SqlQueryCondition.Operator.In),new List<int?>(new int?[]{1,locid_ri,1}));
@@ -1292,9 +1292,9 @@ namespace normeto.libs
 						// TransPay rows are limited by date in the WHERE clause only through
 						// where_startEndDateTime_list. Without that list, any date limit comes
 						// from the join conditions.
-						if (NORMETOList.NotNullOrEmpty(input.where_startEndDateTime_list))
+						if (ValneVo.NotNullOrEmpty(input.where_startEndDateTime_list))
 						{
-							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),TransP.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							dayCol.namespaceStr = getTableNs(i);
 							//multiple start and end times.
 							for (int si = 0; si < input.where_startEndDateTime_list.Count; si++)
@@ -1320,7 +1320,7 @@ namespace normeto.libs
 					}
 					else if (retrievalTable.Equals(Input.RetrievalTable.FramePageData))
 					{
-						if (!NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						if (!ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
 							DateTime? datameasured_dayCondDateTime = null;
 							if (input.appt_dataRetrieval_startDate != null)
@@ -1331,7 +1331,7 @@ namespace normeto.libs
 							{
 								// For FramePageData the date column is day. The start date prefers
 								// the appointment date, as for appointments.
-								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								datameasured_dayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datameasured_dayCol,datameasured_dayCondDateTime.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 							}
@@ -1345,14 +1345,14 @@ namespace normeto.libs
 									datameasured_datedatameasurepage_time = (input.dataRetrieval_endDate.Value);
 									sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 								}
-								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								datameasured_dayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datameasured_dayCol,datameasured_datedatameasurepage_time),sqlOp));
 							}
 						}
 						else
 						{
-							SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							datameasured_dayCol.namespaceStr = getTableNs(i);
 							for (int si = 0; si < input.dataRetrieval_startEndDateTime_list.Count; si++)
 							{
@@ -1375,11 +1375,11 @@ namespace normeto.libs
 							}
 						}
 						//following only getting location right now
-						if (NORMETOList.NotNullOrEmpty(input.retrieval_locidList))
+						if (ValneVo.NotNullOrEmpty(input.retrieval_locidList))
 						{
 							// Only the location filter applies to this table, and only when
 							// retrieval_locidList has entries.
-							SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),FramePageData.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							locidCol.namespaceStr = getTableNs(i);
 							List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_locidList);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -1387,7 +1387,7 @@ namespace normeto.libs
 					}
 					else if (retrievalTable.Equals(Input.RetrievalTable.ContactOrder))
 					{
-						if (!NORMETOList.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
+						if (!ValneVo.NotNullOrEmpty(input.dataRetrieval_startEndDateTime_list))
 						{
 							DateTime? datameasured_dayCondDateTime = null;
 							if (input.appt_dataRetrieval_startDate != null)
@@ -1398,7 +1398,7 @@ namespace normeto.libs
 							{
 								// For ContactOrder the date column is orderdt, with the same start
 								// precedence and end rules as FramePageData.
-								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("orderdt"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("orderdt"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								datameasured_dayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datameasured_dayCol,datameasured_dayCondDateTime.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 							}
@@ -1412,14 +1412,14 @@ namespace normeto.libs
 									datameasured_datedatameasurepage_time = (input.dataRetrieval_endDate.Value);
 									sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 								}
-								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("orderdt"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("orderdt"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								datameasured_dayCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(datameasured_dayCol,datameasured_datedatameasurepage_time),sqlOp));
 							}
 						}
 						else
 						{
-							SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("orderdt"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn datameasured_dayCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("orderdt"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							datameasured_dayCol.namespaceStr = getTableNs(i);
 							for (int si = 0; si < input.dataRetrieval_startEndDateTime_list.Count; si++)
 							{
@@ -1442,9 +1442,9 @@ namespace normeto.libs
 							}
 						}
 						//following only getting location right now
-						if (NORMETOList.NotNullOrEmpty(input.retrieval_locidList))
+						if (ValneVo.NotNullOrEmpty(input.retrieval_locidList))
 						{
-							SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn locidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),ContactOrder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							locidCol.namespaceStr = getTableNs(i);
 							List<object> locidObjList = ListUtil.convertListToListOfObject<object>(input.retrieval_locidList);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol,locidObjList),SqlQueryCondition.Operator.In));
@@ -1454,13 +1454,13 @@ namespace normeto.libs
 					{
 						// Only rows flagged ident_pat_edu_rsrc = true are returned. The date
 						// bounds below use ident_pat_edu_rsrc_datetime, reusing the same variable.
-						SqlColumn ident_pat_edu_rsrcCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc"),PatFile.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+						SqlColumn ident_pat_edu_rsrcCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc"),PatFile.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 						ident_pat_edu_rsrcCol.namespaceStr = getTableNs(i);
 						sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(ident_pat_edu_rsrcCol,true),SqlQueryCondition.Operator.EqualTo));
 
 						if (input.dataRetrieval_startDate != null)
 						{
-							ident_pat_edu_rsrcCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc_datetime"),PatFile.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							ident_pat_edu_rsrcCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc_datetime"),PatFile.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							ident_pat_edu_rsrcCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(ident_pat_edu_rsrcCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -1474,7 +1474,7 @@ namespace normeto.libs
 								pat_file_date_time = (input.dataRetrieval_endDate.Value);
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
-							ident_pat_edu_rsrcCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc_datetime"),PatFile.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							ident_pat_edu_rsrcCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("ident_pat_edu_rsrc_datetime"),PatFile.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							ident_pat_edu_rsrcCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(ident_pat_edu_rsrcCol,pat_file_date_time),sqlOp));
 						}
@@ -1483,7 +1483,7 @@ namespace normeto.libs
 					{
 						if (input.dataRetrieval_startDate != null)
 						{
-							SqlColumn returningCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"),PatientPortal_CredentialHistory_Log.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn returningCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"),PatientPortal_CredentialHistory_Log.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							returningCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(returningCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -1497,7 +1497,7 @@ namespace normeto.libs
 								returing_date_time = (input.dataRetrieval_endDate.Value);
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
-							SqlColumn returningCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"),PatientPortal_CredentialHistory_Log.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn returningCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"),PatientPortal_CredentialHistory_Log.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							returningCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(returningCol,returing_date_time),sqlOp));
 						}
@@ -1505,9 +1505,9 @@ namespace normeto.libs
 					else if (retrievalTable.Equals(Input.RetrievalTable.MuRecord))
 					{
 						// A null or empty MuRecDataTypeIntList leaves data_type unrestricted.
-						if (NORMETOList.NotNullOrEmpty(input.MuRecDataTypeIntList))
+						if (ValneVo.NotNullOrEmpty(input.MuRecDataTypeIntList))
 						{
-							SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_type"),MU.MeaningfulUse_Record.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_type"),MU.MeaningfulUse_Record.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							dataTypeCol.namespaceStr = getTableNs(i);
 							List<object> MuRecDataTypeIntObjList = ListUtil.convertListToListOfObject<object>(input.MuRecDataTypeIntList);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dataTypeCol,MuRecDataTypeIntObjList),SqlQueryCondition.Operator.In));
@@ -1517,7 +1517,7 @@ namespace normeto.libs
 						{
 							// event_datetime carries both bounds. Each bound is added only when
 							// its date is set.
-							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							event_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(event_datetimeCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -1532,16 +1532,16 @@ namespace normeto.libs
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
 
-							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							event_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(event_datetimeCol,returing_date_time),sqlOp));
 						}
 					}
 					else if (retrievalTable.Equals(Input.RetrievalTable.MuRecord_File))
 					{
-						if (NORMETOList.NotNullOrEmpty(input.MuRecFileDataTypeIntList))
+						if (ValneVo.NotNullOrEmpty(input.MuRecFileDataTypeIntList))
 						{
-							SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_type"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_type"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							dataTypeCol.namespaceStr = getTableNs(i);
 							List<object> MuRecFileDataTypeIntObjList = ListUtil.convertListToListOfObject<object>(input.MuRecFileDataTypeIntList);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dataTypeCol,MuRecFileDataTypeIntObjList),SqlQueryCondition.Operator.In));
@@ -1558,14 +1558,14 @@ namespace normeto.libs
 							if (input.muRecFile_isHealthInformation != null)
 							{
 								numCounts++;
-								SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_health_info"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_health_info"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dataTypeCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dataTypeCol,input.muRecFile_isHealthInformation.Value),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.Or),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0,numCounts}));
 							}
 							if (input.muRecFile_isEducationResource != null)
 							{
 								numCounts++;
-								SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_edu_rsrc"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+								SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_edu_rsrc"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 								dataTypeCol.namespaceStr = getTableNs(i);
 								sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dataTypeCol,input.muRecFile_isEducationResource.Value),SqlQueryCondition.Operator.EqualTo,SqlQueryCondition.ConjunctionOperator.Or),SqlQueryCondition.ConjunctionOperator.And,new List<int?>(new int?[]{0,numCounts}));
 							}
@@ -1573,7 +1573,7 @@ namespace normeto.libs
 
 						if (input.dataRetrieval_startDate != null)
 						{
-							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							event_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(event_datetimeCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -1588,7 +1588,7 @@ namespace normeto.libs
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
 
-							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_File.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							event_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(event_datetimeCol,returing_date_time),sqlOp));
 						}
@@ -1596,9 +1596,9 @@ namespace normeto.libs
 					else if (retrievalTable.Equals(Input.RetrievalTable.MuRecord_SecureEmail))
 					{
 						//Secure Email
-						if (NORMETOList.NotNullOrEmpty(input.MuRecSecureEmailDataTypeIntList))
+						if (ValneVo.NotNullOrEmpty(input.MuRecSecureEmailDataTypeIntList))
 						{
-							SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_type"),MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn dataTypeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_type"),MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							dataTypeCol.namespaceStr = getTableNs(i);
 							List<object> MuRecSecureEmailDataTypeIntObjList = ListUtil.convertListToListOfObject<object>(input.MuRecSecureEmailDataTypeIntList);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dataTypeCol,MuRecSecureEmailDataTypeIntObjList),SqlQueryCondition.Operator.In));
@@ -1606,7 +1606,7 @@ namespace normeto.libs
 
 						if (input.dataRetrieval_startDate != null)
 						{
-							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							event_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(event_datetimeCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -1621,7 +1621,7 @@ namespace normeto.libs
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
 
-							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn event_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("event_datetime"),MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							event_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(event_datetimeCol,returing_date_time),sqlOp));
 						}
@@ -1630,7 +1630,7 @@ namespace normeto.libs
 					{
 						if (input.dataRetrieval_startDate != null)
 						{
-							SqlColumn rx_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("rx_datetime"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn rx_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("rx_datetime"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							rx_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(rx_datetimeCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -1645,7 +1645,7 @@ namespace normeto.libs
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
 
-							SqlColumn rx_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("rx_datetime"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn rx_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("rx_datetime"),MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							rx_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(rx_datetimeCol,returing_date_time),sqlOp));
 						}
@@ -1653,14 +1653,14 @@ namespace normeto.libs
 					else if (retrievalTable.Equals(Input.RetrievalTable.Reminder))
 					{
 						//reminder.soempid in (-4,-5)		
-						SqlColumn soempidCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("soempid"),Reminder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+						SqlColumn soempidCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("soempid"),Reminder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 						soempidCol.namespaceStr = getTableNs(i);
 						List<object> soempidObjList = ListUtil.convertListToListOfObject<object>(new List<int>(new int[] { -4,-5 }));
 						sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(soempidCol,soempidObjList),SqlQueryCondition.Operator.In));
 
 						if (input.dataRetrieval_startDate != null)
 						{
-							SqlColumn msg_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("msg_datetime"),Reminder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn msg_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("msg_datetime"),Reminder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							msg_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(msg_datetimeCol,input.dataRetrieval_startDate.Value),SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 						}
@@ -1675,7 +1675,7 @@ namespace normeto.libs
 								sqlOp = SqlQueryCondition.Operator.LessThanOrEqualTo;
 							}
 
-							SqlColumn msg_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("msg_datetime"),Reminder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
+							SqlColumn msg_datetimeCol = (SqlColumn)VelteRix.BasicUtilities.clone(ValneVo.SearchList_GetFirstMatching(new SqlColumn("msg_datetime"),Reminder.SqlColumnListStatic,SqlColumn.CompareName()),true,true,null);
 							msg_datetimeCol.namespaceStr = getTableNs(i);
 							sqlqCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(msg_datetimeCol,returing_date_time),sqlOp));
 						}

@@ -120,27 +120,27 @@ namespace normeto.libs
                             {
                                 // Starts from the columns Patient declares. The lines after it
                                 // take names out, and every column not removed is fetched.
-                                List<SqlColumn> list = NORMETOList.getNewList(Patient.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(Patient.SqlColumnListStatic);
                                 // Matching is by column name through CompareName, so only the name
                                 // passed to the SqlColumn here matters. For example, a source list
                                 // of 40 columns that holds all 16 names below ends up with 24
                                 // columns in the collection.
-                                NORMETOList.RemoveAllMatching(new SqlColumn("family_id"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("balance"            ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("ins_balance"        ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_update"        ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("recall_type"        ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("eppointid"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("ws_updated"         ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_exam"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_paid"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_frame"         ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_cl"            ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("locid"              ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("patient_name_type"  ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("patient_birth_time" ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"        ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("created_datetime"   ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("family_id"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("balance"            ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("ins_balance"        ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_update"        ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("recall_type"        ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("eppointid"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("ws_updated"         ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_exam"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_paid"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_frame"         ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_cl"            ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("locid"              ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("patient_name_type"  ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("patient_birth_time" ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"        ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("created_datetime"   ), list, SqlColumn.CompareName());
                                 // Removals must stay above this line, since the collection is
                                 // built from the list at this point.
                                 colColl_patients = new SqlColumnCollection(list);
@@ -171,11 +171,11 @@ namespace normeto.libs
                         {
                             if (!colColl_mcs_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(MedComp.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("complete"           ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_updated"       ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"        ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("created_datetime"   ), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(MedComp.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("complete"           ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_updated"       ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"        ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("created_datetime"   ), list, SqlColumn.CompareName());
                                 colColl_mcs = new SqlColumnCollection(list);
                                 colColl_mcs_isInit = true;
                             }
@@ -200,11 +200,11 @@ namespace normeto.libs
                         {
                             if (!colColl_mcrx_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(MedComp.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("complete"           ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_updated"       ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"        ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("created_datetime"   ), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(MedComp.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("complete"           ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_updated"       ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"        ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("created_datetime"   ), list, SqlColumn.CompareName());
                                 colColl_mcrx = new SqlColumnCollection(list);
                                 colColl_mcrx_isInit = true;
                             }
@@ -228,10 +228,10 @@ namespace normeto.libs
                         {
                             if (!colColl_ehrFile_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(File.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"         ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("created_datetime"    ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_modified_datetime"), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(File.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"         ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("created_datetime"    ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_modified_datetime"), list, SqlColumn.CompareName());
                                 colColl_ehrFile = new SqlColumnCollection(list);
                                 colColl_ehrFile_isInit = true;
                             }
@@ -255,19 +255,19 @@ namespace normeto.libs
                         {
                             if (!colColl_appts_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(Schedule.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("showed"             ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("reschedid"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("signedout"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("yearout"            ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_updated"       ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("eppointid"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("ws_updated"         ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("locid"              ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("discharge_disp"     ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("room"               ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("roomtime"           ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("created_date"       ), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(Schedule.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("showed"             ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("reschedid"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("signedout"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("yearout"            ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_updated"       ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("eppointid"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("ws_updated"         ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("locid"              ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("discharge_disp"     ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("room"               ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("roomtime"           ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("created_date"       ), list, SqlColumn.CompareName());
                                 colColl_appts = new SqlColumnCollection(list);
                                 colColl_appts_isInit = true;
                             }
@@ -290,7 +290,7 @@ namespace normeto.libs
                         {
                             if (!colColl_empSched_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(EmpSched.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(EmpSched.SqlColumnListStatic);
                                 colColl_empSched = new SqlColumnCollection(list);
                                 colColl_empSched_isInit = true;
                             }
@@ -313,7 +313,7 @@ namespace normeto.libs
                         {
                             if (!colColl_empSchedDay_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(EmpSchedDay.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(EmpSchedDay.SqlColumnListStatic);
                                 colColl_empSchedDay = new SqlColumnCollection(list);
                                 colColl_empSchedDay_isInit = true;
                             }
@@ -337,11 +337,11 @@ namespace normeto.libs
                         {
                             if (!colColl_invoice_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(Invoice.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("pat_bal"       ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("ins_bal"       ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("locid"         ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("optid"         ), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(Invoice.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("pat_bal"       ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("ins_bal"       ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("locid"         ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("optid"         ), list, SqlColumn.CompareName());
                                 colColl_invoice = new SqlColumnCollection(list);
                                 colColl_invoice_isInit = true;
                             }
@@ -366,11 +366,11 @@ namespace normeto.libs
                         {
                             if (!colColl_transData_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(Trans.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("pat_bal"       ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("ins_bal"       ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("insid"         ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("optiid"        ), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(Trans.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("pat_bal"       ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("ins_bal"       ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("insid"         ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("optiid"        ), list, SqlColumn.CompareName());
                                 colColl_transData = new SqlColumnCollection(list);
                                 colColl_transData_isInit = true;
                             }
@@ -393,7 +393,7 @@ namespace normeto.libs
                         {
                             if (!colColl_transPay_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(TransP.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(TransP.SqlColumnListStatic);
                                 colColl_transPay = new SqlColumnCollection(list);
                                 colColl_transPay_isInit = true;
                             }
@@ -416,7 +416,7 @@ namespace normeto.libs
                         {
                             if (!colColl_framePageData_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(FramePageData.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(FramePageData.SqlColumnListStatic);
                                 colColl_framePageData = new SqlColumnCollection(list);
                                 colColl_framePageData_isInit = true;
                             }
@@ -439,7 +439,7 @@ namespace normeto.libs
                         {
                             if (!colColl_contactOrder_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(ContactOrder.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(ContactOrder.SqlColumnListStatic);
                                 colColl_contactOrder = new SqlColumnCollection(list);
                                 colColl_contactOrder_isInit = true;
                             }
@@ -463,14 +463,14 @@ namespace normeto.libs
                         {
                             if (!colColl_patFile_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(PatFile.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("filename"     ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("description"  ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("tbl"          ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("file_type"    ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("storelocation"), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("location"     ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("misc"         ), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(PatFile.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("filename"     ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("description"  ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("tbl"          ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("file_type"    ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("storelocation"), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("location"     ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("misc"         ), list, SqlColumn.CompareName());
                                 colColl_patFile = new SqlColumnCollection(list);
                                 colColl_patFile_isInit = true;
                             }
@@ -494,7 +494,7 @@ namespace normeto.libs
                         {
                             if (!colColl_patPortalCredentialLog_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(PatientPortal_CredentialHistory_Log.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(PatientPortal_CredentialHistory_Log.SqlColumnListStatic);
                                 colColl_patPortalCredentialLog = new SqlColumnCollection(list);
                                 colColl_patPortalCredentialLog_isInit = true;
                             }
@@ -517,7 +517,7 @@ namespace normeto.libs
                         {
                             if (!colColl_fileUsersLocal_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(FileUsers_Local.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(FileUsers_Local.SqlColumnListStatic);
                                 colColl_fileUsersLocal = new SqlColumnCollection(list);
                                 colColl_fileUsersLocal_isInit = true;
                             }
@@ -541,7 +541,7 @@ namespace normeto.libs
                         {
                             if (!colColl_muRecord_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(normeto.libs.MU.MeaningfulUse_Record.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(normeto.libs.MU.MeaningfulUse_Record.SqlColumnListStatic);
                                 colColl_muRecord = new SqlColumnCollection(list);
                                 colColl_muRecord_isInit = true;
                             }
@@ -564,7 +564,7 @@ namespace normeto.libs
                         {
                             if (!colColl_muRecordFile_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(normeto.libs.MU.MeaningfulUse_Record_File.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(normeto.libs.MU.MeaningfulUse_Record_File.SqlColumnListStatic);
                                 colColl_muRecordFile = new SqlColumnCollection(list);
                                 colColl_muRecordFile_isInit = true;
                             }
@@ -589,7 +589,7 @@ namespace normeto.libs
                         {
                             if (!colColl_muRecordSecureEmail_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(normeto.libs.MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(normeto.libs.MU.MeaningfulUse_Record_SecureEmail.SqlColumnListStatic);
                                 colColl_muRecordSecureEmail = new SqlColumnCollection(list);
                                 colColl_muRecordSecureEmail_isInit = true;
                             }
@@ -614,7 +614,7 @@ namespace normeto.libs
                         {
                             if (!colColl_muRecordEprescribePrescription_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(normeto.libs.MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic);
+                                List<SqlColumn> list = ValneVo.getNewList(normeto.libs.MU.MeaningfulUse_Record_EprescribePrescription.SqlColumnListStatic);
                                 colColl_muRecordEprescribePrescription = new SqlColumnCollection(list);
                                 colColl_muRecordEprescribePrescription_isInit = true;
                             }
@@ -639,13 +639,13 @@ namespace normeto.libs
                         {
                             if (!colColl_reminder_isInit)
                             {
-                                List<SqlColumn> list = NORMETOList.getNewList(Reminder.SqlColumnListStatic);
-                                NORMETOList.RemoveAllMatching(new SqlColumn("text"               ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("signoff"            ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("rem_xml"            ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("createdt"           ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("last_modified"      ), list, SqlColumn.CompareName());
-                                NORMETOList.RemoveAllMatching(new SqlColumn("reminders_due_date" ), list, SqlColumn.CompareName());
+                                List<SqlColumn> list = ValneVo.getNewList(Reminder.SqlColumnListStatic);
+                                ValneVo.RemoveAllMatching(new SqlColumn("text"               ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("signoff"            ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("rem_xml"            ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("createdt"           ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("last_modified"      ), list, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("reminders_due_date" ), list, SqlColumn.CompareName());
                                 colColl_reminder = new SqlColumnCollection(list);
                                 colColl_reminder_isInit = true;
                             }

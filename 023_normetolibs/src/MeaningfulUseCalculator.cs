@@ -8,7 +8,7 @@ namespace normeto.libs
 {
   public class MeaningfulUseCalculator
   {
-    private CNIAdmin _admin;
+    private NORMETOAdmin _admin;
 
     private Standard _stage;
     public Standard Stage { get { return _stage; } }
@@ -29,8 +29,8 @@ namespace normeto.libs
     /// </summary>
     public MeaningfulUseCalculator(Standard stage)
     {
-      // Remember the CNIAdmin instance
-      _admin = CNIAdmin.Admin;
+      // Remember the NORMETOAdmin instance
+      _admin = NORMETOAdmin.Admin;
 
       _stage = stage;
 
@@ -913,7 +913,7 @@ namespace normeto.libs
     {
       // This returns before any Result is created, so each objective keeps the result of the
       // previous run, or null after Reset.
-      if (!CNIList.NotNullOrEmpty(empIdSortedList))
+      if (!ValneVo.NotNullOrEmpty(empIdSortedList))
         return;
 
       AuditLog_RecordAction.AddWrapper wrapMess = null;
@@ -941,7 +941,7 @@ namespace normeto.libs
       {
         // The test patient ids are fetched only when test patients are to be left out. Otherwise
         // the list stays null, and every removal block below checks for that before using it.
-        CNIAdmin.Admin.patientSelectAcctidsOfTestPatients(out  patientIdsOfTestPatients);
+        NORMETOAdmin.Admin.patientSelectAcctidsOfTestPatients(out  patientIdsOfTestPatients);
       }
 
 
@@ -951,7 +951,7 @@ namespace normeto.libs
       // acctid, then start time, order. The Stage 1 reminder lookup later searches this list by
       // acctid, so it must stay ordered by acctid.
       foreach (Employee emp in empIdSortedList)
-        CNIList.InsertListIntoSortedList(
+        ValneVo.InsertListIntoSortedList(
           ref medWrapList,
           CNIArray.ToList(_admin.getMedComp(startDate, endDate, emp.empid, out  wrapMess), /* copy = */ false),
           MedComp.CompareAcctidAndStartDateTime(),
@@ -959,8 +959,8 @@ namespace normeto.libs
         );
       // Remove test patients (if needed)...
       if (!includeTestPatients
-       && CNIList.NotNullOrEmpty(patientIdsOfTestPatients)
-       && CNIList.NotNullOrEmpty(medWrapList))
+       && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
+       && ValneVo.NotNullOrEmpty(medWrapList))
       {
         // The loop walks backwards so RemoveAt does not shift entries that have not been visited
         // yet.
@@ -972,11 +972,11 @@ namespace normeto.libs
 
           // A result of -1 means the acctid is not a test patient, so the visit is kept. Only
           // matches are removed.
-          if (CNIList.SearchList_GetFirstMatching
+          if (ValneVo.SearchList_GetFirstMatching
               (
                 acctid,
                 patientIdsOfTestPatients,
-                CNIInt.CompareNormal(),
+                NORMETOInt.CompareNormal(),
                 -1
               )
             == -1
@@ -997,7 +997,7 @@ namespace normeto.libs
       MU_Measure[] mu_Array = _admin.readMeaningfulUseMeasures(startDate.Value, endDate.Value);
       // Remove test patients (if needed)...
       if (!includeTestPatients
-       && CNIList.NotNullOrEmpty(patientIdsOfTestPatients)
+       && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
        && CNIArray.NotNullOrEmpty(mu_Array))
       {
         var muList = CNIArray.ToList(mu_Array, /* copy = */ false);
@@ -1006,11 +1006,11 @@ namespace normeto.libs
           MU_Measure mu = muList[muIndex];
           var acctid = mu.acctid;
 
-          if (CNIList.SearchList_GetFirstMatching
+          if (ValneVo.SearchList_GetFirstMatching
               (
                 acctid,
                 patientIdsOfTestPatients,
-                CNIInt.CompareNormal(),
+                NORMETOInt.CompareNormal(),
                 -1
               )
             == -1
@@ -1023,7 +1023,7 @@ namespace normeto.libs
         // The array is rebuilt only when something was removed. When counts are equal, the
         // original array stays in use.
         if (muList.Count != mu_Array.Length)
-          mu_Array = CNIList.ToArray(muList);
+          mu_Array = ValneVo.ToArray(muList);
       }
 
 
@@ -1041,18 +1041,18 @@ namespace normeto.libs
       List<int> patientIdsFoundOnMessageBoard = _admin.getPatIdsFromMessages(startDate, endDate);
       // Remove test patients...
       if (!includeTestPatients
-       && CNIList.NotNullOrEmpty(patientIdsOfTestPatients)
-       && CNIList.NotNullOrEmpty(patientIdsFoundOnMessageBoard))
+       && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
+       && ValneVo.NotNullOrEmpty(patientIdsFoundOnMessageBoard))
       {
         for (int index = patientIdsFoundOnMessageBoard.Count - 1; index >= 0; index--)
         {
           var acctid = patientIdsFoundOnMessageBoard[index];
 
-          if (CNIList.SearchList_GetFirstMatching
+          if (ValneVo.SearchList_GetFirstMatching
               (
                 acctid,
                 patientIdsOfTestPatients,
-                CNIInt.CompareNormal(),
+                NORMETOInt.CompareNormal(),
                 -1
               )
             == -1
@@ -1072,18 +1072,18 @@ namespace normeto.libs
         patientsThatViewed = _admin.getPatIdsFromLog(startDate, endDate);
       // Remove test patients...
       if (!includeTestPatients
-       && CNIList.NotNullOrEmpty(patientIdsOfTestPatients)
-       && CNIList.NotNullOrEmpty(patientsThatViewed))
+       && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
+       && ValneVo.NotNullOrEmpty(patientsThatViewed))
       {
         for (int index = patientsThatViewed.Count - 1; index >= 0; index--)
         {
           var acctid = patientsThatViewed[index];
 
-          if (CNIList.SearchList_GetFirstMatching
+          if (ValneVo.SearchList_GetFirstMatching
               (
                 acctid,
                 patientIdsOfTestPatients,
-                CNIInt.CompareNormal(),
+                NORMETOInt.CompareNormal(),
                 -1
               )
             == -1
@@ -1098,7 +1098,7 @@ namespace normeto.libs
       // Clinical summaries (one per office visit)
       _objectives[Measures.ProvideClinicalSummaries].Result.Denominator.Value = 0;
       _objectives[Measures.ProvideClinicalSummaries].Result.Numerator.Value = 0;
-      if (CNIList.NotNullOrEmpty(medWrapList))
+      if (ValneVo.NotNullOrEmpty(medWrapList))
       {
         for (int k = 0; k < medWrapList.Count; k++)
         {
@@ -1201,7 +1201,7 @@ namespace normeto.libs
         // filters are applied below. Sorting by empid first keeps each provider's records together
         // for the per-provider search.
         List<MedComp> comps = CNIArray.ToList(_admin.getMedComp(pat.acctid, out  wrapMess), /* copy = */ false);
-        CNIList.Sort(ref comps, MedComp.CompareEmpidAndStartDateTime());
+        ValneVo.Sort(ref comps, MedComp.CompareEmpidAndStartDateTime());
 
         if (_stage == Standard.Stage1)
         {
@@ -1233,7 +1233,7 @@ namespace normeto.libs
         {
           // The age is computed against endDate, so the age limits of 13, 2 and 3 apply as of the
           // end of the period.
-          age = CNIAdmin.getAge(dob, endDate);
+          age = NORMETOAdmin.getAge(dob, endDate);
 
           // Smoking status age is 13 or more
           if (age >= 13)
@@ -1289,13 +1289,13 @@ namespace normeto.libs
           // Records from all selected providers are merged and ordered by start time. Later
           // records overwrite the request and sent dates for the electronic copy, so the latest
           // one wins.
-          CNIList.InsertListIntoSortedList(
+          ValneVo.InsertListIntoSortedList(
             ref emp_comps,
-            CNIList.SearchList_GetAllMatching
+            ValneVo.SearchList_GetAllMatching
             (
               pattern,
               comps,
-              new CNIComparer.ComparerConverter<CNIObject, MedComp>(CNIObject.CompareEmpid())
+              new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareEmpid())
             ),
             MedComp.CompareStartDateTime(),
             needSorting: true
@@ -1305,7 +1305,7 @@ namespace normeto.libs
         string familyHistory;
         FamilyHistory fHistory;
 
-        if (CNIList.NotNullOrEmpty(emp_comps))
+        if (ValneVo.NotNullOrEmpty(emp_comps))
           for (int j = 0; j < emp_comps.Count; j++)
           {
             // Records dated after endDate are dropped. The checks above the startDate skip
@@ -1382,7 +1382,7 @@ namespace normeto.libs
               {
                 if (!_objectives[Measures.ElectronicNotes].Result.Numerator.Contains(pat))
                 {
-                  if (CNIAdmin.Admin.hasComments(
+                  if (NORMETOAdmin.Admin.hasComments(
                       pat.acctid,
                       /* startDate */ startDate,
                       /* endDate   */ endDate
@@ -1793,7 +1793,7 @@ namespace normeto.libs
         // unlike the order loop below.
         for (int i = 0; i < allLabResults.Length; i++)
         {
-          LabResult lResult = CNIAdmin.Deserialize<LabResult>(Wrapper.ByteArrayToStr(allLabResults[i].data), /* decompress */ true);
+          LabResult lResult = NORMETOAdmin.Deserialize<LabResult>(Wrapper.ByteArrayToStr(allLabResults[i].data), /* decompress */ true);
 
           // The range is [startDate, endDate + 1 day), so results from any time on the end date
           // count.
@@ -1807,7 +1807,7 @@ namespace normeto.libs
             {
               // The orders are deserialized again for every result in the period, so the cost
               // grows with results times orders.
-              BasicOrder orderLabRes = CNIAdmin.Deserialize<BasicOrder>(
+              BasicOrder orderLabRes = NORMETOAdmin.Deserialize<BasicOrder>(
                 Wrapper.ByteArrayToStr(allOrders[count].data),
                 /* decompress */ true);
 
@@ -1870,7 +1870,7 @@ namespace normeto.libs
           // without counting.
           try
           {
-            BasicOrder orderLab = CNIAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(allOrders[j].data), /* decompress */ true);
+            BasicOrder orderLab = NORMETOAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(allOrders[j].data), /* decompress */ true);
 
 
             // The date range matches the lab result range: the whole end date counts.
@@ -2084,7 +2084,7 @@ namespace normeto.libs
         // The lists are merged without re-sorting, which relies on each provider's list already
         // being in acctid order.
         foreach (Employee emp in empIdSortedList)
-          CNIList.InsertListIntoSortedList(
+          ValneVo.InsertListIntoSortedList(
             ref patientsWhoVisited,
             CNIArray.ToList(
               _admin.getPatientCountRemindersStage2(
@@ -2096,8 +2096,8 @@ namespace normeto.libs
           );
         // Remove test patients (if needed)...
         if (!includeTestPatients
-         && CNIList.NotNullOrEmpty(patientIdsOfTestPatients)
-         && CNIList.NotNullOrEmpty(patientsWhoVisited))
+         && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
+         && ValneVo.NotNullOrEmpty(patientsWhoVisited))
         {
           for (int pvIndex = patientsWhoVisited.Count - 1; pvIndex >= 0; pvIndex--)
           {
@@ -2105,11 +2105,11 @@ namespace normeto.libs
 
             var acctid = pat.acctid;
 
-            if (CNIList.SearchList_GetFirstMatching
+            if (ValneVo.SearchList_GetFirstMatching
                 (
                   acctid,
                   patientIdsOfTestPatients,
-                  CNIInt.CompareNormal(),
+                  NORMETOInt.CompareNormal(),
                   -1
                 )
               == -1
@@ -2120,7 +2120,7 @@ namespace normeto.libs
           }
         }
 
-        if (CNIList.NotNullOrEmpty(patientsWhoVisited))
+        if (ValneVo.NotNullOrEmpty(patientsWhoVisited))
         {
           // Assumes patientsWhoVisited are distinct...
           for (int atI = 0; atI < patientsWhoVisited.Count; atI++)
@@ -2153,7 +2153,7 @@ namespace normeto.libs
         Patient[] reminderPatients = _admin.getPatientCountReminders(endDate, 5, 65, out wrapMess);
         // Remove test patients (if needed)...
         if (!includeTestPatients
-         && CNIList.NotNullOrEmpty(patientIdsOfTestPatients)
+         && ValneVo.NotNullOrEmpty(patientIdsOfTestPatients)
          && CNIArray.NotNullOrEmpty(reminderPatients))
         {
           // The patients are copied into a list so removal can run; the array is rebuilt below
@@ -2163,11 +2163,11 @@ namespace normeto.libs
           {
             Patient pat = reminderList[rpIndex];
 
-            if (CNIList.SearchList_GetFirstMatching
+            if (ValneVo.SearchList_GetFirstMatching
                 (
                   pat.acctid,
                   patientIdsOfTestPatients,
-                  CNIInt.CompareNormal(),
+                  NORMETOInt.CompareNormal(),
                   -1
                 )
               == -1
@@ -2178,7 +2178,7 @@ namespace normeto.libs
           }
 
           if (reminderList.Count != reminderPatients.Length)
-            reminderPatients = CNIList.ToArray(reminderList);
+            reminderPatients = ValneVo.ToArray(reminderList);
         }
 
         if (CNIArray.NotNullOrEmpty(reminderPatients))
@@ -2193,13 +2193,13 @@ namespace normeto.libs
             MedComp pattern = new MedComp(p.acctid, null, 0, null);
             // In Stage 1 a reminder patient counts only with a visit in medWrapList by acctid.
             // That list includes visits skipped for -74 in the clinical summary loop.
-            List<MedComp> visits = CNIList.SearchList_GetAllMatching(
+            List<MedComp> visits = ValneVo.SearchList_GetAllMatching(
               pattern,
               medWrapList,
-              new CNIComparer.ComparerConverter<CNIObject, MedComp>(CNIObject.CompareAcctid())
+              new CNIComparer.ComparerConverter<NORMETOObject, MedComp>(NORMETOObject.CompareAcctid())
             );
 
-            if (CNIList.getCount(visits) > 0)
+            if (ValneVo.getCount(visits) > 0)
             {
               _objectives[Measures.SendReminders].Result.Denominator.Add(p);
 
@@ -2225,7 +2225,7 @@ namespace normeto.libs
     /// the measures query, but it is passed as null to getMedComp.
     /// </summary>
     public static string[] CheckMU(
-      CNIAdmin admin,
+      NORMETOAdmin admin,
       int acctid,
       int empid,
       DateTime? startDate
@@ -2397,7 +2397,7 @@ namespace normeto.libs
       {
         for (int i = 0; i < files.Length; i++)
         {
-          LabResult result = CNIAdmin.Deserialize<LabResult>(Wrapper.ByteArrayToStr(files[i].data), /* decompress */ true);
+          LabResult result = NORMETOAdmin.Deserialize<LabResult>(Wrapper.ByteArrayToStr(files[i].data), /* decompress */ true);
 
           if (result.ObservationRequests != null &&
             result.ObservationRequests.Count > 0 &&

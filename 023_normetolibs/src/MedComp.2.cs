@@ -4,8 +4,8 @@ using System.Text;
 using System.Windows.Forms;
 
 using normeto.opti.utilities;
-using NORMETOReflection;
-using DataBean;
+using static normeto.libs.IxdeLor;
+using static normeto.libs.DataBean;
 
 namespace normeto.libs
 {
@@ -227,14 +227,14 @@ namespace normeto.libs
         public static List<FieldWrapper> getValues(AppDataContainer_ValvaRel appDataCont, List<MedComp> mcList, AuditLog_RecordAction.AddWrapper mcListAlAddWrap, List<int> fidList, string fidAppend, List<int> typeList, bool allData, bool ignoreAuditLog, out AuditLog_RecordAction.AddWrapper alAddWrap)
         {
             alAddWrap = null;
-            if (!NORMETOList.NotNullOrEmpty(mcList))
+            if (!ValneVo.NotNullOrEmpty(mcList))
                 return null;
 
             MedRecSettings mrs = null;
             if (appDataCont != null)
                 mrs = appDataCont.getMedRecSettings();
             else mrs = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings();
-            if (mrs == null || !NORMETOList.NotNullOrEmpty(mrs.fieldListTypeSorted))
+            if (mrs == null || !ValneVo.NotNullOrEmpty(mrs.fieldListTypeSorted))
                 return null;
 
             AuditLog_RecordAction.AddWrapper mcAlAddWrap = null;
@@ -250,39 +250,39 @@ namespace normeto.libs
             {
                 List<Field> typeFields = null;
                 List<Field> typeFieldsSortedByType = null;
-                if (NORMETOList.NotNullOrEmpty(typeList))
+                if (ValneVo.NotNullOrEmpty(typeList))
                 {
                     foreach (int type in typeList)
                     {
                         Field t = new Field();
                         t.type = (Field.FieldType)type;
-                        List<Field> tFieldList = NORMETOList.SearchList_GetAllMatching<Field>(t, mrs.fieldListTypeSorted, Field.CompareType());
-                        if (!NORMETOList.NotNullOrEmpty(tFieldList))
+                        List<Field> tFieldList = ValneVo.SearchList_GetAllMatching<Field>(t, mrs.fieldListTypeSorted, Field.CompareType());
+                        if (!ValneVo.NotNullOrEmpty(tFieldList))
                             continue;
-                        NORMETOList.AddRange<Field>(ref typeFields, tFieldList);
-                        NORMETOList.InsertListIntoSortedList<Field>(ref typeFieldsSortedByType, tFieldList, Field.CompareType(), true);
+                        ValneVo.AddRange<Field>(ref typeFields, tFieldList);
+                        ValneVo.InsertListIntoSortedList<Field>(ref typeFieldsSortedByType, tFieldList, Field.CompareType(), true);
                     }
                 }
-                if (NORMETOList.NotNullOrEmpty(fidList))
+                if (ValneVo.NotNullOrEmpty(fidList))
                 {
                     foreach (int fid in fidList)
                     {
                         Field f = new Field();
                         f.fid = fid;
-                        Field fieldFromFid = NORMETOList.SearchList_GetFirstMatching<Field>(f, mrs.fieldListFidSorted, Field.CompareFid());
+                        Field fieldFromFid = ValneVo.SearchList_GetFirstMatching<Field>(f, mrs.fieldListFidSorted, Field.CompareFid());
                         if (fieldFromFid == null)
                             continue;
-                        NORMETOList.Add<Field>(ref typeFields, fieldFromFid);
-                        NORMETOList.InsertIntoSortedList<Field>(ref typeFieldsSortedByType, fieldFromFid, Field.CompareType());
+                        ValneVo.Add<Field>(ref typeFields, fieldFromFid);
+                        ValneVo.InsertIntoSortedList<Field>(ref typeFieldsSortedByType, fieldFromFid, Field.CompareType());
                     }
                 }
-                if (!NORMETOList.NotNullOrEmpty(typeFields))
+                if (!ValneVo.NotNullOrEmpty(typeFields))
                     continue;
 
                 if (AuditLog_Status.auditLogIsEnabled() && mcAlAddWrap != null && mcAlAddWrap.auditLog != null)
                 {
                     List<NORMETOAdmin.DataType> dataTypeList = null;
-                    NORMETOList.AddValuesFromOther<NORMETOAdmin.SubDataType>(ref mcAlAddWrap.auditLog.subDataTypeList, 
+                    ValneVo.AddValuesFromOther<NORMETOAdmin.SubDataType>(ref mcAlAddWrap.auditLog.subDataTypeList, 
                         getSubDataTypeListForFids(false, typeFields, typeFieldsSortedByType, out dataTypeList));
                 }
 
@@ -296,7 +296,7 @@ namespace normeto.libs
                     {
                         FieldWrapper tfw = new FieldWrapper();
                         tfw.field = tf;
-                        FieldWrapper typeWrap = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>(tfw, ret, FieldWrapper.GetFidComparer());
+                        FieldWrapper typeWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(tfw, ret, FieldWrapper.GetFidComparer());
                         if (typeWrap == null)
                         {
                             foundAll = false;
@@ -313,7 +313,7 @@ namespace normeto.libs
                     {
                         FieldWrapper fw = new FieldWrapper();
                         fw.field = vf;
-                        FieldWrapper tw = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>(fw, ret, FieldWrapper.GetFidComparer());
+                        FieldWrapper tw = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, ret, FieldWrapper.GetFidComparer());
                         if (tw != null)
                             continue;
                     }
@@ -332,14 +332,14 @@ namespace normeto.libs
                     // Results stay sorted by fid, then date. valueFields records only the fields
                     // that actually produced a value, and those are what the final audit entry
                     // lists.
-                    NORMETOList.InsertIntoSortedList<FieldWrapper>(ref ret, foundWrap, FieldWrapper.GetFidAndDateComparer());
-                    NORMETOList.InsertIntoSortedList<Field>(ref valueFields, vf, Field.CompareFidAndType());
-                    NORMETOList.InsertIntoSortedList<Field>(ref valueFieldsSorted, vf, Field.CompareType());
+                    ValneVo.InsertIntoSortedList<FieldWrapper>(ref ret, foundWrap, FieldWrapper.GetFidAndDateComparer());
+                    ValneVo.InsertIntoSortedList<Field>(ref valueFields, vf, Field.CompareFidAndType());
+                    ValneVo.InsertIntoSortedList<Field>(ref valueFieldsSorted, vf, Field.CompareType());
                 }
             }
             // If auditing was disabled, mcAlAddWrap is null and alAddWrap stays null even when
             // values were found.
-            if (!ignoreAuditLog && NORMETOList.NotNullOrEmpty(ret))
+            if (!ignoreAuditLog && ValneVo.NotNullOrEmpty(ret))
             {
                 List<NORMETOAdmin.DataType> dataTypeList = null;
                 List<NORMETOAdmin.SubDataType> subDataTypeList = getSubDataTypeListForFids(false, valueFields, valueFieldsSorted, out dataTypeList);
@@ -453,7 +453,7 @@ namespace normeto.libs
                             MedRecSettings mrs = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings();
                             Field f = new Field(fid.Value);
 
-                            Field foundField = NORMETOList.SearchList_GetFirstMatching<Field>(f, mrs.fieldListFidSorted, Field.CompareFid());
+                            Field foundField = ValneVo.SearchList_GetFirstMatching<Field>(f, mrs.fieldListFidSorted, Field.CompareFid());
                             // A fid with no matching field in the settings yields no audit entry.
                             if (foundField != null)
                             {
@@ -592,7 +592,7 @@ namespace normeto.libs
                 }
             }
             // An audit wrapper is returned only when at least one code was found.
-            if (NORMETOList.NotNullOrEmpty<string>(retList))
+            if (ValneVo.NotNullOrEmpty<string>(retList))
             {
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(acctid, null, false, null, startDateTime,
                     "mcs", 0, NORMETOAdmin.DataType.MedComp);
@@ -847,7 +847,7 @@ namespace normeto.libs
             // The audit wrapper is created whenever problems were found and the log is not
             // ignored. Unlike getMedRecDiags on a single exam via getValue, it does not check
             // whether auditing is enabled.
-            if (NORMETOList.NotNullOrEmpty<MedRecProblem>(retList) && !ignoreAuditLog)
+            if (ValneVo.NotNullOrEmpty<MedRecProblem>(retList) && !ignoreAuditLog)
             {
                 AuditLog_RecordAction alra = new AuditLog_RecordAction(acctid, null, false, null, startDateTime,
                     "mcs", 0, NORMETOAdmin.DataType.MedComp);
@@ -873,7 +873,7 @@ namespace normeto.libs
                     if (!String.IsNullOrEmpty(((MedicationOrder)drugs[x].Item).Drug.RxCode))
                         rxs.Add(((MedicationOrder)drugs[x].Item).Drug.RxCode);
                 }
-            if (NORMETOList.NotNullOrEmpty<string>(rxs))
+            if (ValneVo.NotNullOrEmpty<string>(rxs))
                 alAddWrap = rxAlAddWrap;
             return rxs.ToArray();
         }

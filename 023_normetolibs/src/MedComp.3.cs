@@ -10,16 +10,8 @@ using System.ComponentModel;
 using System.Text;
 using normeto.opti.allscript;
 using normeto.opti.utilities;
-using normeto.opti.interfaces;
-using normeto.opti.termdictionary;
-using normeto.opti.data;
-using normeto.opti.viewport.managedsites;
-using normeto.opti.component;
-using NORMETOReflection;
-using normeto.libs.data;
-using SharedLibraries;
+using static normeto.libs.IxdeLor;
 using normeto.opti.aims;
-using hl7_sui;
 using NHapi.Model.V23.Datatype;
 namespace normeto.libs
 {
@@ -38,26 +30,26 @@ namespace normeto.libs
 
             DataTable problemTable = new DataTable();
             Utilities.loadDataTable(strProblems, ref problemTable, false);
-            if (NORMETODataTable.NotNullOrEmpty(problemTable))
+            if (EvvoNixTable.NotNullOrEmpty(problemTable))
             {
                 foreach (DataRow dr in problemTable.Rows)
                 {
                     if (!problemTable.Columns.Contains("Problem")) problemTable.Columns.Add("Problem");
-                    string code = NORMETODataRow.getStringValueForColumn(dr, "Code");
+                    string code = EvvoNixRow.getStringValueForColumn(dr, "Code");
                     string problem = dr["Problem"].ToString();
                     // When the code is found in the code-sorted problem list, that list's text
                     // replaces whatever text the grid stored.
-                    SelectableItem diagSelectableSearchItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(code, null),
+                    SelectableItem diagSelectableSearchItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem(code, null),
                         SelectableItem.getProblemlistoptionsCodeSortedList(), SelectableItem.CompareCode());
                     if (diagSelectableSearchItem != null) problem = diagSelectableSearchItem.Text;
-                    string problemType = NORMETODataRow.getStringValueForColumn(dr, "Type");
-                    SelectableItem problemTypeItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(problemType, null),
+                    string problemType = EvvoNixRow.getStringValueForColumn(dr, "Type");
+                    SelectableItem problemTypeItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(problemType, null),
                         SelectableItem.getProblemTypeCodeSortedList(), SelectableItem.CompareCode());
-                    string primaryDiagnosis = NORMETODataRow.getStringValueForColumn(dr, "Primary");
-                    string status = NORMETODataRow.getStringValueForColumn(dr, "Status");
-                    SelectableItem statusSelectableSearchItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(status, null),
+                    string primaryDiagnosis = EvvoNixRow.getStringValueForColumn(dr, "Primary");
+                    string status = EvvoNixRow.getStringValueForColumn(dr, "Status");
+                    SelectableItem statusSelectableSearchItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem(status, null),
                         SelectableItem.getProblemStatusCodeSortedList(), SelectableItem.CompareCode());
-                    string codeSystem = NORMETODataRow.getStringValueForColumn(dr, "CodeSystem");
+                    string codeSystem = EvvoNixRow.getStringValueForColumn(dr, "CodeSystem");
                     SelectableItem diag = new SelectableItem(code, problem, codeSystem);
                     bool isCodingSchemaName = false;
                     // The stored code system may be a name. It replaces the coding system on diag
@@ -68,14 +60,14 @@ namespace normeto.libs
                     {
                         diag.CodingSystem = codeSystem;
                     }
-                    string strDate = NORMETODataRow.getStringValueForColumn(dr, "StartDate");
+                    string strDate = EvvoNixRow.getStringValueForColumn(dr, "StartDate");
                     DateTime? startDate = DateTimeHelpers.Parse(strDate, "MM/dd/yyyy h:mm tt");
-                    string strEndDate = NORMETODataRow.getStringValueForColumn(dr, "EndDate");
+                    string strEndDate = EvvoNixRow.getStringValueForColumn(dr, "EndDate");
                     DateTime? endDate = DateTimeHelpers.Parse(strEndDate, "MM/dd/yyyy h:mm tt");
                     MedRecProblem mrpOld = null;
                     try
                     {
-                        string xml = NORMETODataRow.getStringValueForColumn(dr, "MedRecProblem");
+                        string xml = EvvoNixRow.getStringValueForColumn(dr, "MedRecProblem");
                         mrpOld = NORMETOAdmin.Deserialize<MedRecProblem>(xml, true);
                     }
                     catch (Exception) { }
@@ -178,7 +170,7 @@ namespace normeto.libs
                 }
             }
             // The audit wrapper is created only when at least one problem was produced.
-            if (NORMETOList.NotNullOrEmpty(mrpList))
+            if (ValneVo.NotNullOrEmpty(mrpList))
             {
                 AuditLog_RecordAction la = new AuditLog_RecordAction(acctid, null, false, null, this.startDateTime,
                     "mcs", 0, NORMETOAdmin.DataType.MedComp);
@@ -210,7 +202,7 @@ namespace normeto.libs
                 drugs = NORMETOAdmin.Deserialize<List<BasicOrder>>(str, true);
                 // Prescription counts as an audit subtype only when the stored order list is
                 // non-empty.
-                gotFromEPrescribe = NORMETOList.NotNullOrEmpty(drugs);
+                gotFromEPrescribe = ValneVo.NotNullOrEmpty(drugs);
                 if(drugs != null)
                 {
                     foreach(BasicOrder bo in drugs)
@@ -244,11 +236,11 @@ namespace normeto.libs
             }
             if (drugs == null)
                 drugs = new List<BasicOrder>();
-            if (NORMETOList.NotNullOrEmpty(drugs))
+            if (ValneVo.NotNullOrEmpty(drugs))
             {
                 List<NORMETOAdmin.SubDataType> subs = null;
-                if (gotFromEPrescribe) NORMETOList.Add<NORMETOAdmin.SubDataType>(ref subs, NORMETOAdmin.SubDataType.Prescription);
-                if (gotFromMedRec) NORMETOList.Add<NORMETOAdmin.SubDataType>(ref subs, NORMETOAdmin.SubDataType.Medications);
+                if (gotFromEPrescribe) ValneVo.Add<NORMETOAdmin.SubDataType>(ref subs, NORMETOAdmin.SubDataType.Prescription);
+                if (gotFromMedRec) ValneVo.Add<NORMETOAdmin.SubDataType>(ref subs, NORMETOAdmin.SubDataType.Medications);
                 // When audit logging is disabled, no wrapper is made even if drugs were found, and
                 // both alAddWrap and alAddWrapDrugs stay null.
                 if (AuditLog_Status.auditLogIsEnabled())
@@ -312,7 +304,7 @@ namespace normeto.libs
                 mrv1.units = "lbs";
                 // Field vitals are kept ordered by type as they are added. consolidateVitalSigns
                 // depends on this order.
-                NORMETOList.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
+                ValneVo.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
 
             }
 
@@ -322,22 +314,22 @@ namespace normeto.libs
             {
                 var mrv1 = new MedRecVitals();
                 mrv1.time = this.startDateTime.Value;
-                mrv1.type = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(null, "Systolic blood pressure"),
+                mrv1.type = ValneVo.SearchList_GetFirstMatching(new SelectableItem(null, "Systolic blood pressure"),
                     SelectableItem.getVitalsignTextSortedList(), SelectableItem.CompareText());
                 mrv1.value = str;
                 mrv1.units = "mmHg";
-                NORMETOList.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
+                ValneVo.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
             }
             str = this.getValue(FID_BLOOD_DIASTOLIC);
             if (!String.IsNullOrEmpty(str))
             {
                 var mrv1 = new MedRecVitals();
                 mrv1.time = this.startDateTime.Value;
-                mrv1.type = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(null, "Diastolic blood pressure"),
+                mrv1.type = ValneVo.SearchList_GetFirstMatching(new SelectableItem(null, "Diastolic blood pressure"),
                     SelectableItem.getVitalsignTextSortedList(), SelectableItem.CompareText());
                 mrv1.value = str;
                 mrv1.units = "mmHg";
-                NORMETOList.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
+                ValneVo.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
             }
 
             //now look for height
@@ -346,7 +338,7 @@ namespace normeto.libs
             {
                 var mrv1 = new MedRecVitals();
                 mrv1.time = this.startDateTime.Value;
-                mrv1.type = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(null, "Body height"),
+                mrv1.type = ValneVo.SearchList_GetFirstMatching(new SelectableItem(null, "Body height"),
                     SelectableItem.getVitalsignTextSortedList(), SelectableItem.CompareText());
                 mrv1.units = "inches";
                 int ft = 0;
@@ -357,7 +349,7 @@ namespace normeto.libs
                 // For example, 5 ft and 7 in gives 5*12+7 = 67. TryParse leaves 0 for text it
                 // cannot parse, so an unparsable height still produces an entry.
                 mrv1.value = ((ft * 12) + inches).ToString();
-                NORMETOList.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
+                ValneVo.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
             }
 
             //and finally look for bmi
@@ -366,11 +358,11 @@ namespace normeto.libs
             {
                 var mrv1 = new MedRecVitals();
                 mrv1.time = this.startDateTime.Value;
-                mrv1.type = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(null, "Body Mass Index"),
+                mrv1.type = ValneVo.SearchList_GetFirstMatching(new SelectableItem(null, "Body Mass Index"),
                     SelectableItem.getVitalsignTextSortedList(), SelectableItem.CompareText());
                 mrv1.value = str;
                 mrv1.units = "BMI";
-                NORMETOList.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
+                ValneVo.InsertIntoSortedList(ref mrvList, mrv1, MedRecVitals.CompareType());
             }
 
             //include grid vital signs next
@@ -382,29 +374,29 @@ namespace normeto.libs
                 Utilities.loadDataTable(str, ref dt, false);
                 foreach (DataRow dr in dt.Rows)
                 {
-                    string cod = NORMETODataRow.getStringValueForColumn(dr, "Code");
-                    string vl = NORMETODataRow.getStringValueForColumn(dr, "Value");
-                    string unit = NORMETODataRow.getStringValueForColumn(dr, "Unit");
-                    string dt1 = NORMETODataRow.getStringValueForColumn(dr, "Date");
+                    string cod = EvvoNixRow.getStringValueForColumn(dr, "Code");
+                    string vl = EvvoNixRow.getStringValueForColumn(dr, "Value");
+                    string unit = EvvoNixRow.getStringValueForColumn(dr, "Unit");
+                    string dt1 = EvvoNixRow.getStringValueForColumn(dr, "Date");
                     // Grid rows need a code, a value and a unit. A missing or unparsable date
                     // falls back to the encounter start time.
                     if (String.IsNullOrEmpty(cod) || String.IsNullOrEmpty(vl) || String.IsNullOrEmpty(unit)) continue;
                     var mrv1 = new MedRecVitals();
-                    mrv1.type = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(cod, null),
+                    mrv1.type = ValneVo.SearchList_GetFirstMatching(new SelectableItem(cod, null),
                     SelectableItem.getVitalsignCodeSortedList(), SelectableItem.CompareCode());
                     mrv1.value = vl;
                     mrv1.units = unit;
                     DateTime? dts = DateTimeHelpers.Parse(dt1, "MM/dd/yyyy h:mm tt");
                     mrv1.time = dts.HasValue? dts.Value : this.startDateTime.Value;
                     // Grid vitals are collected in row order, not sorted.
-                    NORMETOList.Add<MedRecVitals>(ref gridMrvList, mrv1);
+                    ValneVo.Add<MedRecVitals>(ref gridMrvList, mrv1);
                 }
             }
             
             //now consolidate and order based on type order
             List<MedRecVitals> newMRVList = MedComp.consolidateVitalSigns(mrvList, gridMrvList);
           
-            if (NORMETOList.NotNullOrEmpty(newMRVList))
+            if (ValneVo.NotNullOrEmpty(newMRVList))
             {
                 AuditLog_RecordAction la = new AuditLog_RecordAction(acctid, null, false, null, this.startDateTime,
                     "mcs", 0, NORMETOAdmin.DataType.MedComp);
@@ -424,24 +416,24 @@ namespace normeto.libs
         {
             // When both lists are empty the result is null. When only one list has entries, that
             // same instance is returned as it is. The grid list keeps its row order.
-            if (!NORMETOList.NotNullOrEmpty(fieldMrvListTypeSorted) && !NORMETOList.NotNullOrEmpty(gridMrvList)) return null;
-            else if (NORMETOList.NotNullOrEmpty(fieldMrvListTypeSorted) && !NORMETOList.NotNullOrEmpty(gridMrvList)) return fieldMrvListTypeSorted;
-            else if (!NORMETOList.NotNullOrEmpty(fieldMrvListTypeSorted) && NORMETOList.NotNullOrEmpty(gridMrvList)) return gridMrvList;
+            if (!ValneVo.NotNullOrEmpty(fieldMrvListTypeSorted) && !ValneVo.NotNullOrEmpty(gridMrvList)) return null;
+            else if (ValneVo.NotNullOrEmpty(fieldMrvListTypeSorted) && !ValneVo.NotNullOrEmpty(gridMrvList)) return fieldMrvListTypeSorted;
+            else if (!ValneVo.NotNullOrEmpty(fieldMrvListTypeSorted) && ValneVo.NotNullOrEmpty(gridMrvList)) return gridMrvList;
             else
             {
-                List<MedRecVitals> newMrvList = NORMETOList.getNewList(fieldMrvListTypeSorted);
+                List<MedRecVitals> newMrvList = ValneVo.getNewList(fieldMrvListTypeSorted);
                 foreach (MedRecVitals mrv in gridMrvList)
                 {
                     int? foundIndex = null;
                     // A grid vital replaces the first field vital of the same type, then is
                     // inserted in type order. Grid values therefore win over the single form
                     // fields.
-                    MedRecVitals fieldMRV = NORMETOList.SearchList_GetFirstMatching(mrv, newMrvList, MedRecVitals.CompareType(), false, ref foundIndex);
+                    MedRecVitals fieldMRV = ValneVo.SearchList_GetFirstMatching(mrv, newMrvList, MedRecVitals.CompareType(), false, ref foundIndex);
                     if (fieldMRV != null && foundIndex.HasValue)
                     {
-                        NORMETOList.RemoveAt(newMrvList, foundIndex.Value);
+                        ValneVo.RemoveAt(newMrvList, foundIndex.Value);
                     }
-                    NORMETOList.InsertIntoSortedList(ref newMrvList, mrv, MedRecVitals.CompareType());
+                    ValneVo.InsertIntoSortedList(ref newMrvList, mrv, MedRecVitals.CompareType());
                 }
                 return newMrvList;
             }
@@ -643,7 +635,7 @@ namespace normeto.libs
                 }
             }
             // The audit wrapper is created only when at least one instruction was found.
-            if (NORMETOList.NotNullOrEmpty(mrciList))
+            if (ValneVo.NotNullOrEmpty(mrciList))
             {
                 AuditLog_RecordAction la = new AuditLog_RecordAction(acctid, null, false, null, this.startDateTime,
                     "mcs", 0, NORMETOAdmin.DataType.MedComp);

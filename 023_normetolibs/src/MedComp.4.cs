@@ -6,15 +6,15 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using System.Xml.Serialization;
 using static normeto.opti.utilities.Utilities;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 using static normeto.opti.utilities.SelectableItem;
 
 namespace normeto.libs
 {
-    public partial class MedComp : NORMETOObject, NORMETOReflection.I_ObjectReflection
+    public partial class MedComp : NORMETOObject, IxdeLor.I_ObjectReflection
     {
         /// <summary>
         /// Only visible planOfCare fields are read. Each field's fid is the element name holding a
@@ -41,7 +41,7 @@ namespace normeto.libs
                 }
             }
             // The audit wrapper is set only when at least one referral was found.
-            if (NORMETOList.NotNullOrEmpty<MedRecPlanReferral>(medRecPlanReferrals))
+            if (ValneVo.NotNullOrEmpty<MedRecPlanReferral>(medRecPlanReferrals))
             {
                 var auditLog = new AuditLog_RecordAction(acctid, null, false, null, this.startDateTime, "mcs", 0, DataType.MedComp);
                 auditLog.subDataTypeList = new List<SubDataType>() { SubDataType.PlanOfCare, SubDataType.Referral };
@@ -95,7 +95,7 @@ namespace normeto.libs
                     if (string.IsNullOrEmpty(output))
                         continue;
                     var carePlanDataList = Utilities.Deserialize<List<CarePlanData>>(output);
-                    if (NORMETOList.NotNullOrEmpty(carePlanDataList))
+                    if (ValneVo.NotNullOrEmpty(carePlanDataList))
                     {
                         foreach (CarePlanData data in carePlanDataList)
                         {
@@ -107,7 +107,7 @@ namespace normeto.libs
             }
             // An audit entry is built only when something was found. Otherwise alAddWrap stays
             // null.
-            if (NORMETOList.NotNullOrEmpty(collection))
+            if (ValneVo.NotNullOrEmpty(collection))
             {
                 var auditLog = new AuditLog_RecordAction(acctid, null, false, null, this.startDateTime, "mcs", 0, DataType.MedComp);
                 auditLog.subDataTypeList.Add(SubDataType.PlanOfCare);
@@ -137,23 +137,23 @@ namespace normeto.libs
         /// </summary>
         public static List<MedRecType> getMedRecPlanData<CarePlanDataType, MedRecType>(CarePlanType type, List<CarePlanData> carePlanDataList , bool sorted = false )
         {
-            if (!NORMETOList.NotNullOrEmpty(carePlanDataList))
+            if (!ValneVo.NotNullOrEmpty(carePlanDataList))
                 return null;
             List<MedRecType> collection = null;
             if (!sorted) // if list is already sorted in another order this could cause incorrect order. list alphebetizes or orders on comparetype, which could be overridden.
-                NORMETOList.Sort(ref carePlanDataList, CarePlanData.CompareType());
+                ValneVo.Sort(ref carePlanDataList, CarePlanData.CompareType());
             CarePlanData data = new CarePlanData();
             data.type = type;
             // The search uses the same CompareType comparer as the sort. Pass sorted = true only
             // when the list is already in that order.
-            List<CarePlanData> list = NORMETOList.SearchList_GetAllMatching<CarePlanData>(data, carePlanDataList, CarePlanData.CompareType());
-            if (!NORMETOList.NotNullOrEmpty(list))
+            List<CarePlanData> list = ValneVo.SearchList_GetAllMatching<CarePlanData>(data, carePlanDataList, CarePlanData.CompareType());
+            if (!ValneVo.NotNullOrEmpty(list))
                 return null;
 
             foreach (CarePlanData item in list)
             {
                 if (item is CarePlanDataType && item.data != null && item.data is MedRecType)
-                    NORMETOList.Add(ref collection, (MedRecType)item.data);
+                    ValneVo.Add(ref collection, (MedRecType)item.data);
             }
 
 
@@ -177,7 +177,7 @@ namespace normeto.libs
                     if (string.IsNullOrEmpty(output))
                         continue;
                     var carePlanDataList = Deserialize<List<CarePlanData>>(output);
-                    if (NORMETOList.NotNullOrEmpty(carePlanDataList))
+                    if (ValneVo.NotNullOrEmpty(carePlanDataList))
                     {
                         foreach (CarePlanData data in carePlanDataList)
                         {
@@ -189,7 +189,7 @@ namespace normeto.libs
                     }
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(collection))
+            if (ValneVo.NotNullOrEmpty(collection))
             {
                 var auditLog = new AuditLog_RecordAction(acctid, null, false, null, this.startDateTime, "mcs", 0, DataType.MedComp);
                 auditLog.subDataTypeList.Add(SubDataType.PlanOfCare);
@@ -272,7 +272,7 @@ namespace normeto.libs
                     }
                 }
             }
-            if (NORMETOList.NotNullOrEmpty<MedRecComplaint>(complaints))
+            if (ValneVo.NotNullOrEmpty<MedRecComplaint>(complaints))
             {
                 var auditLog = new AuditLog_RecordAction(acctid, null, false, null, this.startDateTime, "mcs", 0, DataType.MedComp);
                 auditLog.subDataTypeList = new List<SubDataType>() { SubDataType.ChiefComplaint };
@@ -296,7 +296,7 @@ namespace normeto.libs
                     if (string.IsNullOrEmpty(output))
                         continue;
                     var carePlanDataList = Deserialize<List<CarePlanData>>(output);
-                    if (NORMETOList.NotNullOrEmpty(carePlanDataList))
+                    if (ValneVo.NotNullOrEmpty(carePlanDataList))
                     {
                         foreach (CarePlanData data in carePlanDataList)
                         {
@@ -545,14 +545,14 @@ namespace normeto.libs
             // http://stackoverflow.com/questions/12055712/convert-string-to-int-list
             // http://www.dotnetperls.com/split
             List<string> vals = NORMETOString.Split(codeValue, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(vals))
+            if (!ValneVo.NotNullOrEmpty(vals))
                 return null;
             List<Code> fillmeout = null;
             for (int i = 0; i < vals.Count; i++)
             {
                 string val = vals[i];
                 Code nc = new Code(val,null);
-                NORMETOList.Add(ref fillmeout, nc);
+                ValneVo.Add(ref fillmeout, nc);
             }
 
             return fillmeout; 
@@ -565,7 +565,7 @@ namespace normeto.libs
             // http://stackoverflow.com/questions/12055712/convert-string-to-int-list
             // http://www.dotnetperls.com/split
             List<string> vals = NORMETOString.Split(codeValue, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(vals))
+            if (!ValneVo.NotNullOrEmpty(vals))
                 return null;
             // Only the first non-empty piece is returned.
             for (int i = 0; i < vals.Count; i++)
@@ -587,14 +587,14 @@ namespace normeto.libs
             // http://stackoverflow.com/questions/12055712/convert-string-to-int-list
             // http://www.dotnetperls.com/split
             List<string> vals = NORMETOString.Split(codeValue, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(vals))
+            if (!ValneVo.NotNullOrEmpty(vals))
                 return null;
             List<SelectableItem> fillmeout = null;
             for (int i = 0; i < vals.Count; i++)
             {
                 string val = vals[i];
                 SelectableItem nc = new SelectableItem(val, null);
-                NORMETOList.Add(ref fillmeout, nc);
+                ValneVo.Add(ref fillmeout, nc);
             }
 
             return fillmeout;
@@ -607,7 +607,7 @@ namespace normeto.libs
             // http://stackoverflow.com/questions/12055712/convert-string-to-int-list
             // http://www.dotnetperls.com/split
             List<string> vals = NORMETOString.Split(codeValue, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(vals))
+            if (!ValneVo.NotNullOrEmpty(vals))
                 return null;
             // Only the first non-empty piece is returned.
             for (int i = 0; i < vals.Count; i++)
@@ -631,10 +631,10 @@ namespace normeto.libs
             List<string> fidVals = NORMETOString.Split(val, new string[] { " | " }, StringSplitOptions.RemoveEmptyEntries);
             string rval = getValue(fid.ToString() + "r");
             List<string> rvals = NORMETOString.Split(rval, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(rvals) && !NORMETOList.NotNullOrEmpty(fidVals))
+            if (!ValneVo.NotNullOrEmpty(rvals) && !ValneVo.NotNullOrEmpty(fidVals))
                 return null;
-            int rvalCount = NORMETOList.getCount(rvals);
-            int valCount = NORMETOList.getCount(fidVals);
+            int rvalCount = ValneVo.getCount(rvals);
+            int valCount = ValneVo.getCount(fidVals);
             int totalCount = 0;
             // The loop runs to the longer list's length, e.g. 3 codes and 2 texts give 3 passes.
             // Positions where both are empty are skipped.
@@ -645,12 +645,12 @@ namespace normeto.libs
             List<SelectableItem> fillmeout = null;
             for (int i = 0; i < totalCount; i++)
             {
-                string rv = NORMETOList.getValueAtIndex(rvals, i);
-                string v = NORMETOList.getValueAtIndex(fidVals, i);
+                string rv = ValneVo.getValueAtIndex(rvals, i);
+                string v = ValneVo.getValueAtIndex(fidVals, i);
                 if (string.IsNullOrEmpty(rv) && string.IsNullOrEmpty(v))
                     continue;
                 SelectableItem nc = new SelectableItem(rv, v);
-                NORMETOList.Add(ref fillmeout, nc);
+                ValneVo.Add(ref fillmeout, nc);
             }
 
             return fillmeout;
@@ -667,10 +667,10 @@ namespace normeto.libs
                 rval = rval.Replace("]", string.Empty);
             }
             List<string> rvals = NORMETOString.Split(rval, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(rvals) && !NORMETOList.NotNullOrEmpty(fidVals))
+            if (!ValneVo.NotNullOrEmpty(rvals) && !ValneVo.NotNullOrEmpty(fidVals))
                 return null;
-            int rvalCount = NORMETOList.getCount(rvals);
-            int valCount = NORMETOList.getCount(fidVals);
+            int rvalCount = ValneVo.getCount(rvals);
+            int valCount = ValneVo.getCount(fidVals);
             int totalCount = 0;
             if (rvalCount > valCount || rvalCount == valCount)
                 totalCount = rvalCount;
@@ -680,8 +680,8 @@ namespace normeto.libs
             // Returns the first position where either a code or a text is present.
             for (int i = 0; i < totalCount; i++)
             {
-                var rv = NORMETOList.getValueAtIndex(rvals, i);
-                var v = NORMETOList.getValueAtIndex(fidVals, i);
+                var rv = ValneVo.getValueAtIndex(rvals, i);
+                var v = ValneVo.getValueAtIndex(fidVals, i);
 
                 if (string.IsNullOrEmpty(rv) && string.IsNullOrEmpty(v))
                     continue;

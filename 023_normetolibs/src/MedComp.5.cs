@@ -10,7 +10,7 @@ using System.Drawing;
 using normeto.libs;
 using Microsoft.Ink;
 using normeto.opti.allscript;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 
 namespace normeto.libs
 {
@@ -27,10 +27,10 @@ namespace normeto.libs
             List<string> vals2 = NORMETOString.Split(codeDescStr, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
             // Returns null, not an empty list, when both fields are empty. Callers must handle
             // null.
-            if (!NORMETOList.NotNullOrEmpty(vals2) && !NORMETOList.NotNullOrEmpty(vals)) return null;
+            if (!ValneVo.NotNullOrEmpty(vals2) && !ValneVo.NotNullOrEmpty(vals)) return null;
 
-            int val2Cnt = NORMETOList.getCount(vals2);
-            int valCnt = NORMETOList.getCount(vals);
+            int val2Cnt = ValneVo.getCount(vals2);
+            int valCnt = ValneVo.getCount(vals);
             int maxVals = 0;
             if (val2Cnt > valCnt || val2Cnt == valCnt) maxVals = val2Cnt; else maxVals = valCnt;
 
@@ -39,13 +39,13 @@ namespace normeto.libs
             // Code. Slots empty on both sides are skipped.
             for (int i = 0; i < maxVals; i++)
             {
-                string codeDesc = NORMETOList.getValueAtIndex(vals2, i);
-                string code = NORMETOList.getValueAtIndex(vals, i);
+                string codeDesc = ValneVo.getValueAtIndex(vals2, i);
+                string code = ValneVo.getValueAtIndex(vals, i);
                 if (string.IsNullOrEmpty(codeDesc) && string.IsNullOrEmpty(code))
                     continue;
 
                 Code newc = new Code(codeDesc, code);
-                NORMETOList.Add(ref codeList, newc);
+                ValneVo.Add(ref codeList, newc);
             }
             return codeList;
         }
@@ -59,17 +59,17 @@ namespace normeto.libs
             List<string> vals = NORMETOString.Split(codeStr, new string[] { " | " }, StringSplitOptions.RemoveEmptyEntries);
             string codeDescStr = this.getValue(fid.ToString() + "r");
             List<string> vals2 = NORMETOString.Split(codeDescStr, new string[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(vals2) && !NORMETOList.NotNullOrEmpty(vals)) return null;
+            if (!ValneVo.NotNullOrEmpty(vals2) && !ValneVo.NotNullOrEmpty(vals)) return null;
 
-            int val2Cnt = NORMETOList.getCount(vals2);
-            int valCnt = NORMETOList.getCount(vals);
+            int val2Cnt = ValneVo.getCount(vals2);
+            int valCnt = ValneVo.getCount(vals);
             int maxVals = 0;
             if (val2Cnt > valCnt || val2Cnt == valCnt) maxVals = val2Cnt; else maxVals = valCnt;
 
             for (int i = 0; i < maxVals; i++)
             {
-                string codeDesc = NORMETOList.getValueAtIndex(vals2, i);
-                string code = NORMETOList.getValueAtIndex(vals, i);
+                string codeDesc = ValneVo.getValueAtIndex(vals2, i);
+                string code = ValneVo.getValueAtIndex(vals, i);
                 if (string.IsNullOrEmpty(codeDesc) && string.IsNullOrEmpty(code))
                     continue;
 
@@ -82,7 +82,7 @@ namespace normeto.libs
         {
             descValue = null;
             codeValue = null;
-            if (!NORMETOList.NotNullOrEmpty(codeList)) return;
+            if (!ValneVo.NotNullOrEmpty(codeList)) return;
             StringBuilder sb1 = new StringBuilder();
             StringBuilder sb2 = new StringBuilder();
             bool firstTime = true;

@@ -8,7 +8,7 @@ using normeto.opti.utilities;
 
 namespace normeto.libs
 {
-	public partial class MedComp : NORMETOObject, NORMETOReflection.I_ObjectReflection
+	public partial class MedComp : NORMETOObject, IxdeLor.I_ObjectReflection
 	{
 		public static string getPrismVal(string text)
 		{
@@ -330,37 +330,37 @@ namespace normeto.libs
 
 		public List<BillingWrapper> getBillWrapList(DataBean.MedRecSettings medRecSettings)
 		{
-			if (medRecSettings == null || !NORMETOList.NotNullOrEmpty(medRecSettings.fieldListTypeSorted)) return null;
+			if (medRecSettings == null || !ValneVo.NotNullOrEmpty(medRecSettings.fieldListTypeSorted)) return null;
 
 			List<BillingWrapper> billWrapList = null;
 
 			Field searchField = new Field();
 			searchField.type = Field.FieldType.billCode;
-			List<Field> matchedFieldList = NORMETOList.SearchList_GetAllMatching(searchField, medRecSettings.fieldListTypeSorted, Field.CompareType());
+			List<Field> matchedFieldList = ValneVo.SearchList_GetAllMatching(searchField, medRecSettings.fieldListTypeSorted, Field.CompareType());
 			// Bill-code fields sharing a link value form one billing entry. Their link_row says
 			// which Billing member each field holds.
-			NORMETOList.Sort(ref matchedFieldList, Field.CompareLink());
-			if (NORMETOList.NotNullOrEmpty(matchedFieldList))
+			ValneVo.Sort(ref matchedFieldList, Field.CompareLink());
+			if (ValneVo.NotNullOrEmpty(matchedFieldList))
 			{
 				List<int> matchedFieldLinkList = null;
 				foreach (Field field in matchedFieldList)
-					NORMETOList.InsertIntoSortedList(ref matchedFieldLinkList, field.link, NORMETOInt.CompareNormal());
+					ValneVo.InsertIntoSortedList(ref matchedFieldLinkList, field.link, NORMETOInt.CompareNormal());
 
-				if (NORMETOList.NotNullOrEmpty(matchedFieldLinkList))
+				if (ValneVo.NotNullOrEmpty(matchedFieldLinkList))
 				{
 					foreach (int link in matchedFieldLinkList)
 					{
 						searchField = new Field();
 						searchField.link = link;
-						List<Field> sameBillingFieldList = NORMETOList.SearchList_GetAllMatching(searchField, matchedFieldList, Field.CompareLink());
-						NORMETOList.Sort<Field>(ref sameBillingFieldList, Field.CompareLinkRow());
-						if (NORMETOList.NotNullOrEmpty(sameBillingFieldList))
+						List<Field> sameBillingFieldList = ValneVo.SearchList_GetAllMatching(searchField, matchedFieldList, Field.CompareLink());
+						ValneVo.Sort<Field>(ref sameBillingFieldList, Field.CompareLinkRow());
+						if (ValneVo.NotNullOrEmpty(sameBillingFieldList))
 						{
 							BillingWrapper bill = new BillingWrapper();
 							bill.bill = new Billing();
 							searchField = new Field();
 							searchField.link_row = (int)Billing.MemberType.procId;
-							Field procField = NORMETOList.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
+							Field procField = ValneVo.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
 							if (procField != null)
 							{
 								string procid = getStrFromXML(xml, procField.fid.ToString());
@@ -374,7 +374,7 @@ namespace normeto.libs
 
 							searchField = new Field();
 							searchField.link_row = (int)Billing.MemberType.code;
-							Field billingIdField = NORMETOList.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
+							Field billingIdField = ValneVo.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
 							if (billingIdField != null)
 							{
 								string billingid = getStrFromXML(xml, billingIdField.fid.ToString());
@@ -383,7 +383,7 @@ namespace normeto.libs
 							}
 							searchField = new Field();
 							searchField.link_row = (int)Billing.MemberType.description;
-							Field descriptionField = NORMETOList.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
+							Field descriptionField = ValneVo.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
 							if (descriptionField != null)
 							{
 								string billingDescription = getStrFromXML(xml, descriptionField.fid.ToString());
@@ -391,7 +391,7 @@ namespace normeto.libs
 							}
 							searchField = new Field();
 							searchField.link_row = (int)Billing_Mod.MemberType.modifier;
-							Field modField = NORMETOList.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
+							Field modField = ValneVo.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
 							bool useMod = false;
 							if (modField != null)
 							{
@@ -410,14 +410,14 @@ namespace normeto.libs
 							{
 								searchField = new Field();
 								searchField.link_row = (int)Billing_Mod.MemberType.description;
-								Field modDescriptionField = NORMETOList.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
+								Field modDescriptionField = ValneVo.SearchList_GetFirstMatching(searchField, sameBillingFieldList, Field.CompareLinkRow());
 								if (modDescriptionField != null)
 								{
 									string modifierDescription = getStrFromXML(xml, modDescriptionField.fid.ToString());
 									bill.mod.description = modifierDescription;
 								}
 							}
-							NORMETOList.Add(ref billWrapList, bill);
+							ValneVo.Add(ref billWrapList, bill);
 						}
 					}
 				}
@@ -426,13 +426,13 @@ namespace normeto.libs
 			// Grid billing entries always follow the single-field entries.
 			searchField = new Field();
 			searchField.type = Field.FieldType.billingGridField;
-			matchedFieldList = NORMETOList.SearchList_GetAllMatching(searchField, medRecSettings.fieldListTypeSorted, Field.CompareType());
-			if (NORMETOList.NotNullOrEmpty(matchedFieldList))
+			matchedFieldList = ValneVo.SearchList_GetAllMatching(searchField, medRecSettings.fieldListTypeSorted, Field.CompareType());
+			if (ValneVo.NotNullOrEmpty(matchedFieldList))
 			{
 				foreach (Field field in matchedFieldList)
 				{
 					List<BillingWrapper> billWrapList_sub = null;
-					if (BillingGridControl.getBillWrapList(field, xml, out billWrapList_sub)) NORMETOList.AddRange(ref billWrapList, billWrapList_sub);
+					if (BillingGridControl.getBillWrapList(field, xml, out billWrapList_sub)) ValneVo.AddRange(ref billWrapList, billWrapList_sub);
 				}
 			}
 
@@ -640,7 +640,7 @@ namespace normeto.libs
 		{
 			npi = null;
 			tin = null;
-			if (NORMETOList.NotNullOrEmpty(mcStartDateTimeSortedRevList) && NORMETOList.NotNullOrEmpty(empIdSortedList))
+			if (ValneVo.NotNullOrEmpty(mcStartDateTimeSortedRevList) && ValneVo.NotNullOrEmpty(empIdSortedList))
 			{
 				List<Employee> foundEmpList = null;
 				foreach (MedComp mc in mcStartDateTimeSortedRevList)
@@ -649,13 +649,13 @@ namespace normeto.libs
 
 					Employee tmp = new Employee(mc.empid);
 
-					Employee retEmp = NORMETOList.SearchList_GetFirstMatching(tmp, foundEmpList, Employee.CompareEmpid());
+					Employee retEmp = ValneVo.SearchList_GetFirstMatching(tmp, foundEmpList, Employee.CompareEmpid());
 					if (retEmp != null) continue; //we've already gone through this provider
 
-					retEmp = NORMETOList.SearchList_GetFirstMatching(tmp, empIdSortedList, Employee.CompareEmpid());
+					retEmp = ValneVo.SearchList_GetFirstMatching(tmp, empIdSortedList, Employee.CompareEmpid());
 					if (retEmp == null)
 						continue;
-					NORMETOList.InsertIntoSortedList(ref foundEmpList, retEmp, Employee.CompareEmpid());
+					ValneVo.InsertIntoSortedList(ref foundEmpList, retEmp, Employee.CompareEmpid());
 
 					if (string.IsNullOrEmpty(retEmp.npi) || !NORMETOString.containsNumeric(retEmp.npi))
 						continue;
@@ -691,10 +691,10 @@ namespace normeto.libs
 
 		public List<Field> getUsedFieldList(List<Field> fieldListFidSorted)
 		{
-			if (string.IsNullOrEmpty(xml) || !NORMETOList.NotNullOrEmpty(fieldListFidSorted)) return null;
+			if (string.IsNullOrEmpty(xml) || !ValneVo.NotNullOrEmpty(fieldListFidSorted)) return null;
 
 			List<XmlPatternAndValue> xmlPatternAndValues = XmlPatternAndValue.getXmlPatternAndValueList(xml, false);
-			if (!NORMETOList.NotNullOrEmpty(xmlPatternAndValues)) return null;
+			if (!ValneVo.NotNullOrEmpty(xmlPatternAndValues)) return null;
 
 
 			List<Field> retList = null;
@@ -708,25 +708,25 @@ namespace normeto.libs
 
 				Field searchField = new Field();
 				searchField.fid = fid.Value;
-				Field matchedField = NORMETOList.SearchList_GetFirstMatching(searchField, fieldListFidSorted, Field.CompareFid());
+				Field matchedField = ValneVo.SearchList_GetFirstMatching(searchField, fieldListFidSorted, Field.CompareFid());
 				if (matchedField == null) continue;
-				NORMETOList.Add(ref retList, matchedField);
+				ValneVo.Add(ref retList, matchedField);
 			}
 			return retList;
 		}
 
 		public static List<Field> getFieldsForFids(List<int> fidList, List<Field> fieldListFidSorted)
 		{
-			if (!NORMETOList.NotNullOrEmpty(fidList) || !NORMETOList.NotNullOrEmpty(fieldListFidSorted)) return null;
+			if (!ValneVo.NotNullOrEmpty(fidList) || !ValneVo.NotNullOrEmpty(fieldListFidSorted)) return null;
 
 			List<Field> retList = null;
 			foreach (int fid in fidList)
 			{
 				Field tmp = new Field();
 				tmp.fid = fid;
-				Field retField = NORMETOList.SearchList_GetFirstMatching(tmp, fieldListFidSorted, Field.CompareFid());
+				Field retField = ValneVo.SearchList_GetFirstMatching(tmp, fieldListFidSorted, Field.CompareFid());
 				if (retField == null) continue;
-				NORMETOList.InsertIntoSortedList(ref retList, retField, Field.CompareFid());
+				ValneVo.InsertIntoSortedList(ref retList, retField, Field.CompareFid());
 			}
 			return retList;
 		}
@@ -750,7 +750,7 @@ namespace normeto.libs
 					}
 				}
 			}
-			return NORMETOList.getNewList(subDataTypeList);
+			return ValneVo.getNewList(subDataTypeList);
 		}
 
 		public bool isFromWeb()

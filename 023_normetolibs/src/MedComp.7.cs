@@ -9,18 +9,15 @@ using NHapi.Model.V251.Group;
 using NHapi.Base.parser;
 using NHapi.Base.Parser;
 using NHapi.Base.Model;
-using Importer;
-using sqlrcmd;
 using System.Windows.Forms.Integration;
 using System.Linq;
 using System.Xml.Serialization;
-using NORMETO_SQLite;
 using normeto.opti.utilities;
 
 
 namespace normeto.libs
 {
-    public partial class MedComp : NORMETOObject, NORMETOReflection.I_ObjectReflection
+    public partial class MedComp : NORMETOObject, IxdeLor.I_ObjectReflection
     {
         /// <summary>
         /// Works out which clinical data groups a form's fields hold. Returns null, with
@@ -33,15 +30,15 @@ namespace normeto.libs
             bool existed = false;
             dataTypeList = null;
 
-            if (!NORMETOList.NotNullOrEmpty(fieldList)) return null;
+            if (!ValneVo.NotNullOrEmpty(fieldList)) return null;
 
             // Every type lookup below searches this list with Field.CompareType(), so a
             // caller-supplied list must already be sorted by that comparer. Otherwise a sorted
             // copy is made and fieldList keeps its order.
             if (fieldListTypeSorted == null)
             {
-                fieldListTypeSorted = NORMETOList.getNewList(fieldList);
-                NORMETOList.Sort(ref fieldListTypeSorted, Field.CompareType());
+                fieldListTypeSorted = ValneVo.getNewList(fieldList);
+                ValneVo.Sort(ref fieldListTypeSorted, Field.CompareType());
             }
 
             List<NORMETOAdmin.SubDataType> subDataTypeList = null;
@@ -51,117 +48,117 @@ namespace normeto.libs
 
                 // Each group is added at most once; the Contains guard also skips the long fid
                 // test once the group is known.
-                if (!NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.Demographics) && (field1.fid == FID_PREFERRED_LANGUAGE || field1.fid == FID_RACE || field1.fid == FID_ETHNICITY || field1.fid == FID_ETHNICITY_GRANULAR ||
+                if (!ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.Demographics) && (field1.fid == FID_PREFERRED_LANGUAGE || field1.fid == FID_RACE || field1.fid == FID_ETHNICITY || field1.fid == FID_ETHNICITY_GRANULAR ||
                     field1.fid == FID_HEIGHT || field1.fid == FID_HEIGHT2 || field1.fid == FID_WEIGHT || field1.fid == FID_CALCBMI || field1.fid == FID_BMI ||
                     field1.fid == FID_HYPERTENSION || field1.fid == FID_INFLUENZA ||
                     field1.fid == FID_NO_ALLERGIES || field1.fid == FID_NO_MEDICATIONS || field1.fid == FID_NO_FAMILY_HISTORY ||
                     field1.fid == FID_SEXUAL_ORIENTATION || field1.fid == FID_GENDER_IDENTITY || field1.fid == FID_RACE_MORE_GRANULAR))
                 {
-                    NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.Demographics);
+                    ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.Demographics);
                     existed = true;
                 }
 
-                if (!NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus) && (field1.fid == FID_SMOKING_STATUS || field1.fid == FID_SMOKING_STATUS_CESSATION || field1.fid == FID_SMOKING_STATUS_CESSATION || field1.fid == FID_TOBACCO_USER || field1.fid == FID_TOBACCO_NON_USER || field1.fid == FID_TOBACCO_USE_SCREENING))
+                if (!ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus) && (field1.fid == FID_SMOKING_STATUS || field1.fid == FID_SMOKING_STATUS_CESSATION || field1.fid == FID_SMOKING_STATUS_CESSATION || field1.fid == FID_TOBACCO_USER || field1.fid == FID_TOBACCO_NON_USER || field1.fid == FID_TOBACCO_USE_SCREENING))
                 {
-                    NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus);
+                    ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus);
                     existed = true;
                 }
 
-                if (!NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns) && (field1.fid == FID_BLOOD_SYSTOLIC || field1.fid == FID_BLOOD_DIASTOLIC || field1.fid == FID_HEART_RATE || field1.fid == FID_RESPITORY_RATE || field1.fid == FID_BODY_TEMPERATURE || field1.fid == FID_PULSE_OXIMETRY))
+                if (!ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns) && (field1.fid == FID_BLOOD_SYSTOLIC || field1.fid == FID_BLOOD_DIASTOLIC || field1.fid == FID_HEART_RATE || field1.fid == FID_RESPITORY_RATE || field1.fid == FID_BODY_TEMPERATURE || field1.fid == FID_PULSE_OXIMETRY))
                 {
-                    NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns);
+                    ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns);
                     existed = true;
                 }
 
                 // Once all three fid-based groups are found, the rest of the fields cannot add
                 // anything, so the scan stops early.
-                if (NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.Demographics) && NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus) && NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns))
+                if (ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.Demographics) && ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus) && ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns))
                     break;
             }
 
             Field field = new Field();
 
             field.type = Field.FieldType.problemgridfield;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.ProblemList); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.ProblemList); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.problemlist;
             // The grid and list forms both map to ProblemList, and the guard keeps it from being
             // added twice. The same pattern applies to billing and vital-sign grids.
-            if (!NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.ProblemList) && NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (!ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.ProblemList) && ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.ProblemList); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.ProblemList); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.familyHistory;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.FamilyHealthHistory); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.FamilyHealthHistory); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.diagCode;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.DiagnosisCodes); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.DiagnosisCodes); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.billCode;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.BillingCodes); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.BillingCodes); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.billingGridField;
-            if (!NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.BillingCodes) && NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (!ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.BillingCodes) && ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.BillingCodes); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.BillingCodes); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.drugrx;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.Prescription); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.Prescription); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.careTeamGrid;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.CareTeam); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.CareTeam); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.participantGrid;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.Participants); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.Participants); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.planOfCare;
-            if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.PlanOfCare); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.PlanOfCare); existed = true;
             }
 
             field = new Field();
             field.type = Field.FieldType.vitalSignGrid;
-            if (!NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns) && NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+            if (!ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns) && ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
             {
-                NORMETOList.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns); existed = true;
+                ValneVo.Add(ref subDataTypeList, NORMETOAdmin.SubDataType.VitalSigns); existed = true;
             }
 
             // MedComp goes first, ahead of any entries the external block adds. When no sub group
             // matched, dataTypeList holds only the external types, or stays null.
-            if (existed) NORMETOList.Insert(ref dataTypeList, NORMETOAdmin.DataType.MedComp, 0);
+            if (existed) ValneVo.Insert(ref dataTypeList, NORMETOAdmin.DataType.MedComp, 0);
 
             // External checks add to dataTypeList, not to the returned sub group list.
             if (external)
@@ -170,58 +167,58 @@ namespace normeto.libs
                 field.type = Field.FieldType.smokingStatusGrid;
                 // A smoking-status grid counts as its own data type only when smoking status was
                 // not already found from individual fids.
-                if (!NORMETOList.Contains(subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus) && NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (!ValneVo.Contains(subDataTypeList, NORMETOAdmin.SubDataType.SmokingStatus) && ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.SmokingStatus);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.SmokingStatus);
                 }
 
                 field = new Field();
                 field.type = Field.FieldType.implantableDeviceGrid;
-                if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.ImplantableDevice);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.ImplantableDevice);
                 }
 
                 field = new Field();
                 field.type = Field.FieldType.procedureGrid;
-                if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.Procedure);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.Procedure);
                 }
 
                 field = new Field();
                 field.type = Field.FieldType.interventionGrid;
-                if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.Intervention);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.Intervention);
                 }
 
                 field = new Field();
                 field.type = Field.FieldType.drughistlist;
-                if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.MedicationHistory);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.MedicationHistory);
                 }
 
                 field = new Field();
                 field.type = Field.FieldType.drugallergy;
-                if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.DrugAllergy);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.DrugAllergy);
                 }
 
                 field = new Field();
                 field.type = Field.FieldType.diagnosticStudy;
-                if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.DiagnosticStudy);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.DiagnosticStudy);
                 }
 
                 field = new Field();
                 field.type = Field.FieldType.deviceGrid;
-                if (NORMETOList.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
+                if (ValneVo.SearchList_GetFirstMatching(field, fieldListTypeSorted, Field.CompareType()) != null)
                 {
-                    NORMETOList.Add(ref dataTypeList, NORMETOAdmin.DataType.Device);
+                    ValneVo.Add(ref dataTypeList, NORMETOAdmin.DataType.Device);
                 }
             }
 
@@ -235,18 +232,18 @@ namespace normeto.libs
         /// Field.CompareFid(). An entry keeps its current description when its pattern is empty or
         /// has no fid, when the fid has no field, or when the field has no description.
         /// </summary>
-        public void correctObjectReflection(NORMETOReflection.ObjectReflection objReflection)
+        public void correctObjectReflection(IxdeLor.ObjectReflection objReflection)
         {
             if (objReflection.uiSettings == null || !(objReflection.uiSettings is UISettings)) return;
             UISettings uiSettings = (UISettings)objReflection.uiSettings;
 
-            if (!NORMETOList.NotNullOrEmpty(uiSettings.fieldListFidSorted)) return;
+            if (!ValneVo.NotNullOrEmpty(uiSettings.fieldListFidSorted)) return;
 
             object obj = objReflection.getFromPath(new List<string>() { "xml" });
-            if (obj == null || !(obj is NORMETOReflection.ObjectField)) return;
+            if (obj == null || !(obj is IxdeLor.ObjectField)) return;
 
-            NORMETOReflection.ObjectField MedXMLField = (NORMETOReflection.ObjectField)obj;
-            if (!NORMETOList.NotNullOrEmpty(MedXMLField.subXmlPattValList)) { return; }
+            IxdeLor.ObjectField MedXMLField = (IxdeLor.ObjectField)obj;
+            if (!ValneVo.NotNullOrEmpty(MedXMLField.subXmlPattValList)) { return; }
 
             for (int i = 0; i < MedXMLField.subXmlPattValList.Count; i++)
             {
@@ -256,7 +253,7 @@ namespace normeto.libs
                 int? fidNull = CNIcomponent.getFidFromPattern(fidFld.pattern);
                 if (!fidNull.HasValue) continue;
                 Field field = new Field(); field.fid = fidNull.Value;
-                field = NORMETOList.SearchList_GetFirstMatching(field, uiSettings.fieldListFidSorted, Field.CompareFid());
+                field = ValneVo.SearchList_GetFirstMatching(field, uiSettings.fieldListFidSorted, Field.CompareFid());
 
                 if (field == null) continue;
                 string description = field.getBestDesc();
@@ -294,7 +291,7 @@ namespace normeto.libs
         /// </summary>
         public static MedComp getBestMedCompForItemStartDate(DateTime itemStartDate, List<MedComp> mcStartDateTimeSortedSortedList)
         {
-            if (!NORMETOList.NotNullOrEmpty(mcStartDateTimeSortedSortedList)) return null;
+            if (!ValneVo.NotNullOrEmpty(mcStartDateTimeSortedSortedList)) return null;
 
             MedComp mc = new MedComp(0, null, 0);
 
@@ -303,9 +300,9 @@ namespace normeto.libs
             // The probe carries only the item's start; every entry the CompareStartDate comparer
             // ranks equal to it is returned, so candidates are limited to that comparer's notion
             // of the same date.
-            List<MedComp> mcSList = NORMETOList.SearchList_GetAllMatching(mc, mcStartDateTimeSortedSortedList, MedComp.CompareStartDate());
+            List<MedComp> mcSList = ValneVo.SearchList_GetAllMatching(mc, mcStartDateTimeSortedSortedList, MedComp.CompareStartDate());
 
-            if (!NORMETOList.NotNullOrEmpty(mcSList)) return null;
+            if (!ValneVo.NotNullOrEmpty(mcSList)) return null;
 
             List<MedComp_TimeSpan> tsList = null;
 
@@ -318,13 +315,13 @@ namespace normeto.libs
                 TimeSpan ts = itemStartDate >= mc1.startDateTime ? itemStartDate - (DateTime)mc1.startDateTime : (DateTime)mc1.startDateTime - itemStartDate;
 
                 MedComp_TimeSpan mcts = new MedComp_TimeSpan(mc1, ts);
-                NORMETOList.InsertIntoSortedList(ref tsList, mcts, MedComp_TimeSpan.CompareTs());
+                ValneVo.InsertIntoSortedList(ref tsList, mcts, MedComp_TimeSpan.CompareTs());
             }
 
-            if (!NORMETOList.NotNullOrEmpty(tsList)) return null;
+            if (!ValneVo.NotNullOrEmpty(tsList)) return null;
 
             // The pick is the first entry in CompareTs order of the spans built above.
-            return NORMETOList.getValueAtIndex(tsList, 0).Mc;
+            return ValneVo.getValueAtIndex(tsList, 0).Mc;
         }
 
         public static IComparer<MedComp> CompareStartDateTime()

@@ -6,12 +6,12 @@ using System.Linq;
 using System.Windows.Forms;
 using normeto.opti.medlineplus;
 using normeto.opti.utilities;
-using NORMETOEnum;
+using static normeto.opti.utilities.MeldeVo;
 using Newtonsoft.Json;
 
 namespace normeto.libs
 {
-    public partial class MedComp : NORMETOObject, NORMETOReflection.I_ObjectReflection
+    public partial class MedComp : NORMETOObject, IxdeLor.I_ObjectReflection
     {
         /// <summary>
         /// List of MedComp rows with loaders that build column and condition collections and hand
@@ -47,7 +47,7 @@ namespace normeto.libs
             {
                 // When no column set is given, every column in SqlColumnListStatic is selected.
                 if (colColl == null)
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
 
                 SqlQueryConditionCollection colConds = new SqlQueryConditionCollection();
                 SqlColumn col = null;
@@ -56,7 +56,7 @@ namespace normeto.libs
                 {
                     #region Acct Id
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
                     colConds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
 
                     #endregion Acct Id
@@ -65,7 +65,7 @@ namespace normeto.libs
                 {
                     #region Date
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), SqlColumnListStatic, SqlColumn.CompareName());
                     // Matched with EqualTo against the full DateTime, so the time part of date
                     // counts as well.
                     colConds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, date.Value), SqlQueryCondition.Operator.EqualTo), SqlQueryCondition.ConjunctionOperator.And);
@@ -75,7 +75,7 @@ namespace normeto.libs
 
                 #region Sort By Date Modified
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_updated"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_updated"), SqlColumnListStatic, SqlColumn.CompareName());
                 // Rows always come back newest change first; this overload has no sort option.
                 colConds.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>() { col }, "desc"));
 
@@ -91,16 +91,16 @@ namespace normeto.libs
             public bool select(List<int> acctidList, ThreadWrapper bwWrap)
             {
                 // A null or empty list returns false before any query is built.
-                if (!NORMETOList.NotNullOrEmpty(acctidList))
+                if (!ValneVo.NotNullOrEmpty(acctidList))
                     return false;
 
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
                 SqlQueryConditionCollection colConds = new SqlQueryConditionCollection();
                 SqlColumn col = null;
 
                 #region Acct Id
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
                 // The In operator takes its values as a List of object, so the ints are converted
                 // first.
                 List<object> objList = ListUtil.convertListToListOfObject<object>(acctidList);
@@ -120,7 +120,7 @@ namespace normeto.libs
                 , string sortDirection = "desc", bool dontAddAuditLog = false, int? limit = null)
             {
                 if (colColl == null)
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
 
                 SqlQueryConditionCollection colConds = new SqlQueryConditionCollection();
                 SqlColumn col = null;
@@ -129,7 +129,7 @@ namespace normeto.libs
                 {
                     #region Acct Id
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
                     colConds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
 
                     #endregion Acct Id
@@ -138,7 +138,7 @@ namespace normeto.libs
                 {
                     #region Date
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), SqlColumnListStatic, SqlColumn.CompareName());
                     // Both date bounds are inclusive (>= start, <= end), so a row dated exactly on
                     // either bound is returned.
                     colConds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, startDT.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo), SqlQueryCondition.ConjunctionOperator.And);
@@ -149,7 +149,7 @@ namespace normeto.libs
                 {
                     #region Date
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), SqlColumnListStatic, SqlColumn.CompareName());
                     colConds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDT.Value), SqlQueryCondition.Operator.LessThanOrEqualTo), SqlQueryCondition.ConjunctionOperator.And);
 
                     #endregion Date
@@ -158,7 +158,7 @@ namespace normeto.libs
                 {
                     #region Last Modified
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_updated"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_updated"), SqlColumnListStatic, SqlColumn.CompareName());
                     // Inclusive, so a row changed exactly at lastModifiedDT is returned again when
                     // the same value is passed on the next call.
                     colConds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lastModifiedDT.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo), SqlQueryCondition.ConjunctionOperator.And);
@@ -170,7 +170,7 @@ namespace normeto.libs
 
                 // sortColumnName is matched by name against SqlColumnListStatic, so it must name
                 // one of those columns.
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn(sortColumnName), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn(sortColumnName), SqlColumnListStatic, SqlColumn.CompareName());
                 colConds.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>() { col }, sortDirection));
 
                 #endregion

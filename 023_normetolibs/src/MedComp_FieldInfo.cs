@@ -2,7 +2,7 @@ using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using normeto.opti.utilities;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 
 namespace normeto.libs
 {
@@ -109,7 +109,7 @@ namespace normeto.libs
 			if (!string.Equals(a.nullflavorCode, b.nullflavorCode)) return false;
 			if (!string.Equals(a.unitUcumCode, b.unitUcumCode)) return false;
 			
-			if (!NORMETOList.ListEquals(a.translationCodeList, b.translationCodeList)) return false;
+			if (!ValneVo.ListEquals(a.translationCodeList, b.translationCodeList)) return false;
 
 			return true;
 		}
@@ -129,7 +129,7 @@ namespace normeto.libs
 			objClone.fid=this.fid;
 			objClone.nullflavorCode = this.nullflavorCode;
 			objClone.unitUcumCode = this.unitUcumCode;
-			objClone.translationCodeList = NORMETOList.getNewList<Code>(this.translationCodeList);
+			objClone.translationCodeList = ValneVo.getNewList<Code>(this.translationCodeList);
 			objClone.startDate = this.startDate;
 			objClone.endDate = this.endDate;
 			
@@ -147,7 +147,7 @@ namespace normeto.libs
 			objClone.fid = this.fid;
 			objClone.nullflavorCode = this.nullflavorCode;
 			objClone.unitUcumCode = this.unitUcumCode;
-			objClone.translationCodeList = NORMETOList.getNewList<Code>(this.translationCodeList);
+			objClone.translationCodeList = ValneVo.getNewList<Code>(this.translationCodeList);
 			objClone.startDate = this.startDate;
 			objClone.endDate = this.endDate;
 
@@ -164,7 +164,7 @@ namespace normeto.libs
 				!this.endDate.HasValue && 
 				String.IsNullOrEmpty(this.nullflavorCode) && 
 				String.IsNullOrEmpty(this.unitUcumCode) && 
-				!NORMETOList.NotNullOrEmpty(this.translationCodeList);
+				!ValneVo.NotNullOrEmpty(this.translationCodeList);
 		}
 		
 		/// <summary>

@@ -77,7 +77,7 @@ namespace normeto.libs
          if (a == null && b == null) return true;
          else if ((a == null && b != null) || (a != null && b == null)) return false;
 
-         return NORMETOList.ListEquals(a.mcFiFidSortedList, b.mcFiFidSortedList);
+         return ValneVo.ListEquals(a.mcFiFidSortedList, b.mcFiFidSortedList);
       }
       #endregion
       #endregion
@@ -133,7 +133,7 @@ namespace normeto.libs
       public MedComp_FieldInfo getMcFiForFid(int fid)
       {
          var search = new MedComp_FieldInfo(null, fid);
-         var ret = NORMETOList.SearchList_GetFirstMatching(search, mcFiFidSortedList, MedComp_FieldInfo.CompareFid());
+         var ret = ValneVo.SearchList_GetFirstMatching(search, mcFiFidSortedList, MedComp_FieldInfo.CompareFid());
          if (ret == null) ret = new MedComp_FieldInfo(this, fid);
          return ret;
       }
@@ -146,8 +146,8 @@ namespace normeto.libs
       public void update(MedComp_FieldInfo mcFi)
       {
          if (mcFi == null) return;
-         if (mcFi.isEmpty()) NORMETOList.RemoveAllMatching(mcFi, mcFiFidSortedList, MedComp_FieldInfo.CompareFid());
-         else NORMETOList.InsertIntoSortedList(ref mcFiFidSortedList, mcFi, MedComp_FieldInfo.CompareFid());
+         if (mcFi.isEmpty()) ValneVo.RemoveAllMatching(mcFi, mcFiFidSortedList, MedComp_FieldInfo.CompareFid());
+         else ValneVo.InsertIntoSortedList(ref mcFiFidSortedList, mcFi, MedComp_FieldInfo.CompareFid());
       }
       #endregion
    }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using normeto.opti.utilities;
-using DataBean;
+using static normeto.libs.DataBean;
 
 namespace normeto.libs {
     public partial class MedComp_FieldInfo_edit : System.Windows.Forms.Form {
@@ -85,37 +85,37 @@ namespace normeto.libs {
             }
             if (!string.IsNullOrEmpty(mcFi.NullflavorCode)) {
                 SelectableItem targetItem = new SelectableItem(mcFi.NullflavorCode, null);
-                SelectableItem foundItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem foundItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 // A code missing from the lookup list leaves the combo box as clear() set it.
                 if (foundItem != null) nullflavorCmbBx.SelectedValue = mcFi.NullflavorCode;
             }
             if (!string.IsNullOrEmpty(mcFi.UnitUcumCode)) {
                 SelectableItem targetItem = new SelectableItem(mcFi.UnitUcumCode, null);
-                SelectableItem foundItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
+                SelectableItem foundItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                 if (foundItem != null) unitCmbBx.SelectedValue = mcFi.UnitUcumCode;
             }
             // The control's Text holds the chosen item texts joined by " | ", and its Tag holds
             // every selectable item. Both must be present for the code list to fill.
             if(referencedCtrl != null && !referencedCtrl.Text.Equals(string.Empty) && referencedCtrl.Tag != null && referencedCtrl.Tag is SelectableItem[] && ((SelectableItem[])referencedCtrl.Tag).Length > 0) {
                     DataBean.MedRecSettings mrSettings = NORMETOAdmin.Admin.AppDataCont.getMedRecSettings(false, false);
-                    if (mrSettings != null && NORMETOList.NotNullOrEmpty<Field>(mrSettings.fieldListFidSorted)) {
+                    if (mrSettings != null && ValneVo.NotNullOrEmpty<Field>(mrSettings.fieldListFidSorted)) {
                         Field targetField = new Field(mcFi.Fid);
-                        Field foundField = NORMETOList.SearchList_GetFirstMatching<Field>(targetField, mrSettings.fieldListFidSorted, Field.CompareFid());
+                        Field foundField = ValneVo.SearchList_GetFirstMatching<Field>(targetField, mrSettings.fieldListFidSorted, Field.CompareFid());
                         // Only dropdown-list fields get their chosen codes listed.
                         if (foundField != null && foundField.type.Equals(Field.FieldType.dropdownlist)) {
                             List<SelectableItem> items = NORMETOArray.ToList<SelectableItem>((SelectableItem[])referencedCtrl.Tag, false);
                             // The items are sorted with the same text comparer the lookup below
                             // uses.
-                            NORMETOList.Sort<SelectableItem>(ref items, SelectableItem.CompareText());
+                            ValneVo.Sort<SelectableItem>(ref items, SelectableItem.CompareText());
                             List<string> chosenItemTextStrList = NORMETOString.Split(referencedCtrl.Text, new string[] { " | " }, StringSplitOptions.RemoveEmptyEntries);
-                            if (NORMETOList.NotNullOrEmpty<string>(chosenItemTextStrList)) {
+                            if (ValneVo.NotNullOrEmpty<string>(chosenItemTextStrList)) {
                                 List<SelectableItem> chosenItemList = null;
                                 foreach (string currChosenItemTextStr in chosenItemTextStrList) {
                                     SelectableItem targetSItem = new SelectableItem(null, currChosenItemTextStr);
-                                    SelectableItem foundSItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(targetSItem, items, SelectableItem.CompareText());
-                                    NORMETOList.Add(ref chosenItemList, foundSItem);
+                                    SelectableItem foundSItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(targetSItem, items, SelectableItem.CompareText());
+                                    ValneVo.Add(ref chosenItemList, foundSItem);
                                 }
-                                if (NORMETOList.NotNullOrEmpty<SelectableItem>(chosenItemList)) {
+                                if (ValneVo.NotNullOrEmpty<SelectableItem>(chosenItemList)) {
                                     foreach (SelectableItem chosenItem in chosenItemList) {
                                         bool codeSystemFound = false;
                                         // A null code or text becomes an empty cell, so each row
@@ -135,7 +135,7 @@ namespace normeto.libs {
                         }
                     }
                 }
-            if (NORMETOList.NotNullOrEmpty<Code>(mcFi.TranslationCodeList)) {
+            if (ValneVo.NotNullOrEmpty<Code>(mcFi.TranslationCodeList)) {
                 foreach (Code currCode in mcFi.TranslationCodeList) {
                     // Null parts become empty strings so every row fills all four columns.
                     string[] itemToAddStrArray = new string[] { currCode.CodeStr != null ? currCode.CodeStr : string.Empty, currCode.Description != null ? currCode.Description : string.Empty, currCode.codeSystemName != null ? currCode.codeSystemName : string.Empty, currCode.CodeSystem != null ? currCode.CodeSystem : string.Empty };
@@ -170,7 +170,7 @@ namespace normeto.libs {
             if (nullflavorCmbBx.SelectedValue != null && nullflavorCmbBx.SelectedValue is string) {
                 string scannedCodeStr = (string)nullflavorCmbBx.SelectedValue;
                 SelectableItem targetItem = new SelectableItem(scannedCodeStr, null);
-                SelectableItem foundItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem foundItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 if (foundItem != null) nullflavorCodeStr = scannedCodeStr;
             }
             mcFi.NullflavorCode = nullflavorCodeStr;
@@ -181,7 +181,7 @@ namespace normeto.libs {
             if (unitCmbBx.SelectedValue != null && unitCmbBx.SelectedValue is string) {
                 string scannedCodeStr = (string)unitCmbBx.SelectedValue;
                 SelectableItem targetItem = new SelectableItem(scannedCodeStr, null);
-                SelectableItem foundItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
+                SelectableItem foundItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(targetItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                 if (foundItem != null) unitUcumCodeStr = scannedCodeStr;
             }
             mcFi.UnitUcumCode = unitUcumCodeStr;

@@ -103,7 +103,7 @@ namespace normeto.libs
 		{
 			if (other == null) return false;
 			if (!Equals(code, other.code)) return false;
-			if (!NORMETOList.ListEquals(translationCodeList, other.translationCodeList)) return false;
+			if (!ValneVo.ListEquals(translationCodeList, other.translationCodeList)) return false;
 			if (!Equals(date, other.date)) return false;
 			if (!Equals(orderedDateTime, other.orderedDateTime)) return false;
 			if (!Equals(appliedDateTime, other.appliedDateTime)) return false;
@@ -132,7 +132,7 @@ namespace normeto.libs
 			if (!Equals(code, other.code)) return false;
 			if (!ignoreTranslationCodeList)
 			{
-				if (!NORMETOList.ListEquals(translationCodeList, other.translationCodeList)) return false;
+				if (!ValneVo.ListEquals(translationCodeList, other.translationCodeList)) return false;
 			}
 			if (!Equals(date, other.date)) return false;
 			if (!Equals(orderedDateTime, other.orderedDateTime)) return false;

@@ -105,7 +105,7 @@ namespace normeto.libs
 				if (code != null && other.code != null && (!string.Equals(code.CodeStr, other.code.CodeStr) || !string.Equals(code.nullFlavor, other.code.nullFlavor)))
 					return false;
 			}
-			if (!NORMETOList.ListEquals(translationCodeList, other.translationCodeList)) return false;
+			if (!ValneVo.ListEquals(translationCodeList, other.translationCodeList)) return false;
 			// Nullable dates are compared boxed, so two nulls count as equal and a null against a
 			// value does not.
 			if (!Equals(effectiveStartDateTime, other.effectiveStartDateTime)) return false;

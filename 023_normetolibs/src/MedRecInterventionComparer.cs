@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using normeto.opti.database;
 
-using normeto.libs.Primitives.Primitives3;
-using normeto.opti.database.Primitives;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Primitives;
 
 namespace normeto.libs
 {

@@ -324,7 +324,7 @@ namespace normeto.libs
                 // Translation matching runs only when both primary codes are non-empty, they
                 // differ, and at least one side has translation codes. Otherwise the plain Code
                 // comparison below decides.
-                if (code != null && !string.IsNullOrEmpty(code.Code) && other.code != null && !string.IsNullOrEmpty(other.code.Code) && code.Code != other.code.Code && (NORMETOList.NotNullOrEmpty(this.translationCodeList) || NORMETOList.NotNullOrEmpty(other.translationCodeList)))
+                if (code != null && !string.IsNullOrEmpty(code.Code) && other.code != null && !string.IsNullOrEmpty(other.code.Code) && code.Code != other.code.Code && (ValneVo.NotNullOrEmpty(this.translationCodeList) || ValneVo.NotNullOrEmpty(other.translationCodeList)))
                 {
                     // Each side becomes its primary code plus its translations. The entries match
                     // if either primary code is found in the other side's list. Example: this has
@@ -332,23 +332,23 @@ namespace normeto.libs
                     // the codes pass.
                     Code tempCode = SelectableItem.getFromSelectableItem(code);
                     List<Code> myCodes = null;
-                    NORMETOList.Add(ref myCodes, tempCode);
-                    NORMETOList.AddRange(ref myCodes, translationCodeList);
-                    List<Code> myCodes1 = NORMETOList.getNewList(myCodes);
+                    ValneVo.Add(ref myCodes, tempCode);
+                    ValneVo.AddRange(ref myCodes, translationCodeList);
+                    List<Code> myCodes1 = ValneVo.getNewList(myCodes);
 
                     // The list is sorted with the same comparer the search below uses. Keep the
                     // two in step.
-                    NORMETOList.Sort(ref myCodes1, Code.CompareCode());
+                    ValneVo.Sort(ref myCodes1, Code.CompareCode());
 
                     Code otherCode = SelectableItem.getFromSelectableItem(other.code);
                     List<Code> otherCodes = null;
-                    NORMETOList.Add(ref otherCodes, otherCode);
-                    NORMETOList.AddRange(ref otherCodes, other.translationCodeList);
-                    List<Code> otherCodes1 = NORMETOList.getNewList(otherCodes);
+                    ValneVo.Add(ref otherCodes, otherCode);
+                    ValneVo.AddRange(ref otherCodes, other.translationCodeList);
+                    List<Code> otherCodes1 = ValneVo.getNewList(otherCodes);
 
-                    NORMETOList.Sort(ref otherCodes1, Code.CompareCode());
-                    if (NORMETOList.SearchList_GetFirstMatching(tempCode, otherCodes1, Code.CompareCode()) == null
-                        && NORMETOList.SearchList_GetFirstMatching(otherCode, myCodes1, Code.CompareCode()) == null
+                    ValneVo.Sort(ref otherCodes1, Code.CompareCode());
+                    if (ValneVo.SearchList_GetFirstMatching(tempCode, otherCodes1, Code.CompareCode()) == null
+                        && ValneVo.SearchList_GetFirstMatching(otherCode, myCodes1, Code.CompareCode()) == null
                         ) return false;
                 }
                 else
@@ -367,7 +367,7 @@ namespace normeto.libs
             // lists.
             if (!ignoreTranslationCodeList)
             {
-                if (!NORMETOList.ListEquals(translationCodeList, other.translationCodeList)) return false;
+                if (!ValneVo.ListEquals(translationCodeList, other.translationCodeList)) return false;
             }
 
             if ((status == null && other.status != null) || (status != null && other.status == null)) return false;

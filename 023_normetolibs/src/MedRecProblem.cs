@@ -3,17 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using ADT_Logic.Structures;
-using ADT_Logic;
 using System.Windows.Forms;
 using System.Drawing;
-using ROHF_V231_WORK;
-using NORMETO.OPTI;
-using NORMETO.OPTI.UI;
-using normeto.opti.hl7;
-using NORMETO_CQM;
 using DORSAREN;
-using Mesothelioma_Module_DataStructures;
 
 namespace normeto.libs
 {
@@ -263,7 +255,7 @@ namespace normeto.libs
         /// </summary>
         public static List<problemWrapper> convertFilesToProblemWrappers(List<File> fileList)
         {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(fileList))
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(fileList))
                 return new List<problemWrapper>();
 
             List<problemWrapper> outList = new List<problemWrapper>();
@@ -447,11 +439,11 @@ namespace normeto.libs
                     {
                         problemWrapList = problemWrapper.retrieveProblemsFromDatabase(this.acctid, out alAddWrap);
                         // Sorted by fid so that removeProblem can search with the same comparer.
-                        normeto.opti.utilities.NORMETOList.Sort(ref problemWrapList, CompareFid());
+                        normeto.opti.utilities.ValneVo.Sort(ref problemWrapList, CompareFid());
                     }
 
                     // Hands back the result of getNewList rather than the cached list itself.
-                    return normeto.opti.utilities.NORMETOList.getNewList(this.problemWrapList);
+                    return normeto.opti.utilities.ValneVo.getNewList(this.problemWrapList);
                 }
             }
 
@@ -477,13 +469,13 @@ namespace normeto.libs
                     probWrapSearch.fid = fid;
 
                     int? foundIndex = null;
-                    problemWrapper probWrap_found = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching
+                    problemWrapper probWrap_found = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching
                         (probWrapSearch, this.problemWrapList, CompareFid(), false, ref foundIndex);
 
                     //Remove item from list if found
                     if (probWrap_found == null || foundIndex.HasValue == false)
                         return;
-                    normeto.opti.utilities.NORMETOList.RemoveAt(this.problemWrapList, foundIndex.Value);
+                    normeto.opti.utilities.ValneVo.RemoveAt(this.problemWrapList, foundIndex.Value);
                 }
             }
         }//class DataHandler

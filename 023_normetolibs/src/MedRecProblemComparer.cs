@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NORMETO.OPTI;
-using NORMETO.OPTI.UI;
 
 namespace normeto.libs
 {

@@ -185,7 +185,7 @@ namespace normeto.libs
             if (this.code != null && other.code != null && !this.code.Equals(other.code)) return false;
             if (!ignoreTranslationCodeList)
             {
-                if (!NORMETOList.ListEquals(translationCodeList, other.translationCodeList)) return false;
+                if (!ValneVo.ListEquals(translationCodeList, other.translationCodeList)) return false;
             }
 
             if ((targetSiteCode == null && other.targetSiteCode != null) || (targetSiteCode != null && other.targetSiteCode == null)) return false;

@@ -6,8 +6,7 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 
 using normeto.opti.utilities;
-using NORMETO_DB;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 using VelteRix;
 using normeto.opti.cooldoc;
 using DORSAREN;
@@ -506,7 +505,7 @@ namespace normeto.libs
         {
             get
             {
-                return NORMETOEnum.GetEnumDescription(Table.mcs);
+                return MeldeVo.GetEnumDescription(Table.mcs);
             }
         }
 
@@ -541,7 +540,7 @@ namespace normeto.libs
                             });
                             // Sorted by name with the same comparer the column lookups in this
                             // class use; keep the two in step.
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             // Set last, after the list is filled and sorted, so a reader that
                             // skips the lock sees only the finished list.
                             sqlColumnList_isInit = true;
@@ -607,7 +606,7 @@ namespace normeto.libs
             {
                 if (!nowDateTime.HasValue) nowDateTime = NORMETOClock.getNow();
                 lastModifiedDateTime = nowDateTime;
-                SqlColumn colLastModDate = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn colLastModDate = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(colLastModDate, lastModifiedDateTime)));
             }
         }
@@ -625,33 +624,33 @@ namespace normeto.libs
             // gives the same result as && here.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) & idNotIncluded || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                SqlColumn colAcctid = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn colAcctid = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(colAcctid, acctid)));
             }
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) & idNotIncluded || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                SqlColumn colMedRecDate = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("medical_record_date"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn colMedRecDate = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("medical_record_date"), SqlColumnList, SqlColumn.CompareName());
                 // Reading StartDateTime here fills an empty date with today at midnight before it
                 // is sent.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(colMedRecDate, StartDateTime)));
             }
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, xml)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, locid)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, complete)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mr_start_time"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mr_start_time"), SqlColumnList, SqlColumn.CompareName());
                 // The full start date and time goes to a Time column; the day part is kept in
                 // medical_record_date.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, StartDateTime)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mr_end_datetime"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mr_end_datetime"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDateTime)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mc_fi_coll_xml"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mc_fi_coll_xml"), SqlColumnList, SqlColumn.CompareName());
                 // Written as XML here and read back with Deserialize in setMemberFromSqlValue.
                 // Both sides use the field, not McFiColl, so saving never creates an empty
                 // collection.

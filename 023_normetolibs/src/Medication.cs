@@ -108,7 +108,7 @@ namespace normeto.libs {
 				retval.Append(SelectableObject.ToString(SelectableItem.medforms, this.Form));
 		}
 		public Boolean hasSharedIngredients(Medication otherMed) {
-			if (otherMed == null || !NORMETOList.NotNullOrEmpty(otherMed.Ingredients) || !NORMETOList.NotNullOrEmpty(this.Ingredients)) return false;
+			if (otherMed == null || !ValneVo.NotNullOrEmpty(otherMed.Ingredients) || !ValneVo.NotNullOrEmpty(this.Ingredients)) return false;
 			foreach (MedicationIngredient mi in otherMed.Ingredients)
 				if (this.Ingredients.Find(t => t.RxCode.Equals(mi.RxCode)) != null) return true;
 			return false;
@@ -139,7 +139,7 @@ namespace normeto.libs {
 			if (!String.Equals(brandNameField, other.brandNameField)) return false;
 			if (!String.Equals(rxCodeField, other.rxCodeField)) return false;
 			if (!String.Equals(rxCodeValueSetCodeField, other.rxCodeValueSetCodeField)) return false;
-			if (!NORMETOList.ListEquals(ingredientsField, other.ingredientsField)) return false;
+			if (!ValneVo.ListEquals(ingredientsField, other.ingredientsField)) return false;
 			if (!String.Equals(formField, other.formField)) return false;
 			if (!String.Equals(routeField, other.routeField)) return false;
 			if (!String.Equals(genericField, other.genericField)) return false;

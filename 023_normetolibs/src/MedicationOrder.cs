@@ -2,7 +2,6 @@ using System;
 using System.Xml;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using WeltaNor;
 
 namespace normeto.libs {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.42")]
@@ -132,7 +131,7 @@ namespace normeto.libs {
             if (!string.Equals(this.freeTextField, other.freeTextField))
                 return false;
 
-            if (!NORMETOList.ListEquals<MedOrderSIG>(this.directionsField, other.directionsField))
+            if (!ValneVo.ListEquals<MedOrderSIG>(this.directionsField, other.directionsField))
                 return false;
 
             if (!object.Equals(this.asWrittenField, other.asWrittenField))
@@ -222,7 +221,7 @@ namespace normeto.libs {
             if (end == null && bo.Item != null && bo.Item is MedicationOrder) {
                 MedicationOrder mo = (MedicationOrder)bo.Item;
                 MedOrderSIG sig = null;
-                if (NORMETOList.NotNullOrEmpty(mo.Directions))
+                if (ValneVo.NotNullOrEmpty(mo.Directions))
                     sig = mo.Directions[0];
                 if (sig != null && sig.Duration != null && !String.IsNullOrEmpty(sig.Duration.Period) && sig.Duration.Occurances > 0) {
                     DateTime value = start.Value;

@@ -248,12 +248,12 @@ namespace normeto.libs
         {
             List<string> retList = null;
 
-            NORMETOList.InsertIntoSortedList<string>(ref retList, "Patient", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref retList, "MedComp-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref retList, "MedComp-Diags-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref retList, "MedComp-Race", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref retList, "MedComp-Ethnicity", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref retList, "Appointment-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref retList, "Patient", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref retList, "MedComp-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref retList, "MedComp-Diags-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref retList, "MedComp-Race", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref retList, "MedComp-Ethnicity", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref retList, "Appointment-All", NORMETOString.CompareNormal());
 
             return retList;
         }
@@ -273,7 +273,7 @@ namespace normeto.libs
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "saWrap missing");
                 return false;
             }
-            if (!NORMETOList.NotNullOrEmpty(saWrap.saList))
+            if (!ValneVo.NotNullOrEmpty(saWrap.saList))
             {
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "saWrap.saList is empty");
                 return false;
@@ -298,7 +298,7 @@ namespace normeto.libs
 
             // Export stops here if the directory cannot be made ready. Nothing is written without
             // it.
-            if (!NORMETOFile.createDirectory(dirPath, true, 60000, ref errTrac, saWrap.bwWrap))
+            if (!RennoZa.createDirectory(dirPath, true, 60000, ref errTrac, saWrap.bwWrap))
             {
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "Error: failed to create MyHealth intake directory: "
                     + dirPath, Color.DarkRed);
@@ -368,7 +368,7 @@ namespace normeto.libs
                 // One QRDA document is made per provider in this list. A provider with no employee
                 // record, or without a valid NPI, is skipped.
                 List<int> docEmpidList = patDataRetCont.getDocEmpidList();
-                if (NORMETOList.NotNullOrEmpty(docEmpidList))
+                if (ValneVo.NotNullOrEmpty(docEmpidList))
                 {
                     for (int i = 0; i < docEmpidList.Count; i++)
                     {
@@ -377,7 +377,7 @@ namespace normeto.libs
                         Employee employeeWithValidNpi = new Employee();
                         employeeWithValidNpi.empid = empid;
                         List<Employee> empList = NORMETOAdmin.Admin.AppDataCont.getEmployees();
-                        employeeWithValidNpi = NORMETOList.SearchList_GetFirstMatching<Employee>(employeeWithValidNpi, empList, Employee.CompareEmpid());
+                        employeeWithValidNpi = ValneVo.SearchList_GetFirstMatching<Employee>(employeeWithValidNpi, empList, Employee.CompareEmpid());
                         if (employeeWithValidNpi == null || !employeeWithValidNpi.validNpi())
                             continue;
 
@@ -398,7 +398,7 @@ namespace normeto.libs
                         // reportingPeriod is set on the value returned for this provider, not on
                         // the static template field.
                         baseStandard.reportingPeriod = new ReportingPeriod(startOfYear, endOfYear);
-                        NORMETOList.Add<CqmStandard>(ref cqmStandardList, baseStandard);
+                        ValneVo.Add<CqmStandard>(ref cqmStandardList, baseStandard);
                         CqmStandardCollection cqmStandardCollection = new CqmStandardCollection(MyHealthMessageSystem.cqmVersion, baseStandard, cqmStandardList);
 
                         Calculator_ValvaRel cqmCalc = new Calculator_ValvaRel(saWrap.promptColl.acctid, cqmStandardCollection, EnumTypes_CQM.CqmStandard.Custom, out isValid);
@@ -577,7 +577,7 @@ namespace normeto.libs
             /// </summary>
             protected sealed override void generateHL72xMessage()
             {
-                if (saWrap == null || !NORMETOList.NotNullOrEmpty(saWrap.saList))
+                if (saWrap == null || !ValneVo.NotNullOrEmpty(saWrap.saList))
                     return;
                 HL7ServiceAction action = saWrap.saList[0];
 
@@ -615,7 +615,7 @@ namespace normeto.libs
                 }
 
                 //Message Header
-                if (NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.MSH)
+                if (ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.MSH)
                     , segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
                 {
                     // The standard HL7 v2 encoding characters: component, repetition, escape,
@@ -660,7 +660,7 @@ namespace normeto.libs
                 }
 
                 //EVN
-                if (NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.EVN)
+                if (ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.EVN)
                     , segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
                 {
                     HL7FieldValue fv1 = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.EVN, "EVN Date-Time of Event"
@@ -668,7 +668,7 @@ namespace normeto.libs
                 }
 
                 //PID
-                if (NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.PID)
+                if (ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.PID)
                     , segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
                 {
                     if (pat != null)
@@ -806,7 +806,7 @@ namespace normeto.libs
 
 
                 //PV1
-                if (NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.PV1)
+                if (ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.PV1)
                         , segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null)
                 {
                     bool desiredSchedFound = false;
@@ -845,7 +845,7 @@ namespace normeto.libs
                         string dischargeDisposition = "01";
                         if (!string.IsNullOrEmpty(desiredSched.dischargeDisposition))
                         {
-                            SelectableItem seItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(desiredSched.dischargeDisposition, null)
+                            SelectableItem seItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(desiredSched.dischargeDisposition, null)
                                 , SelectableItem.getDischargeDispositionCodeSortedList(), SelectableItem.CompareCode());
                             if (seItem != null)
                                 dischargeDisposition = seItem.Code;
@@ -865,9 +865,9 @@ namespace normeto.libs
 
 
                 //IN1
-                if (NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.IN1)
+                if (ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.IN1)
                         , segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null && patW != null
-                    && patW.pat != null && NORMETOList.NotNullOrEmpty(patW.pat.PatientInsurances))
+                    && patW.pat != null && ValneVo.NotNullOrEmpty(patW.pat.PatientInsurances))
                 {
                     List<Insurance> insList = NORMETOAdmin.Admin.AppDataCont.getInsurances();
 
@@ -883,7 +883,7 @@ namespace normeto.libs
 
                         Insurance insurance = new Insurance();
                         insurance.insid = pi.Insid;
-                        Insurance ins = NORMETOList.SearchList_GetFirstMatching<Insurance>(insurance, insList, Insurance.CompareId());
+                        Insurance ins = ValneVo.SearchList_GetFirstMatching<Insurance>(insurance, insList, Insurance.CompareId());
                         // The insurance company name is required. Entries without one are skipped.
                         if (ins == null || string.IsNullOrEmpty(ins.Name))
                         {
@@ -894,7 +894,7 @@ namespace normeto.libs
                         // The probe object is reused to look up the plan. A missing plan only
                         // omits the plan ID field.
                         insurance.insid = pi.Plan_ID;
-                        Insurance plan = NORMETOList.SearchList_GetFirstMatching<Insurance>(insurance, insList, Insurance.CompareId());
+                        Insurance plan = ValneVo.SearchList_GetFirstMatching<Insurance>(insurance, insList, Insurance.CompareId());
                         HL7FieldValue fv_0 = fieldValueColl.addFieldValue().setValues(HL7SegmentType.SegmentType.IN1, seg_id, "IN1 Set ID", seg_id.ToString());
                         if (plan != null)
                         {
@@ -997,7 +997,7 @@ namespace normeto.libs
 
 
                 //DG1
-                if (NORMETOList.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.DG1)
+                if (ValneVo.SearchList_GetFirstMatching<HL7SegmentType>(new HL7SegmentType(HL7SegmentType.SegmentType.DG1)
                         , segTypeSortedList, HL7SegmentType.CompareSegmentType()) != null
                     && patW != null && NORMETOObjectListContainer_Base<problemWrapper>.NotNullOrEmpty(patW.mcDiagListCont))
                 {
@@ -1039,7 +1039,7 @@ namespace normeto.libs
             {
                 msgTypeStr = null;
 
-                if (saWrap == null || !NORMETOList.NotNullOrEmpty(saWrap.saList))
+                if (saWrap == null || !ValneVo.NotNullOrEmpty(saWrap.saList))
                     return;
                 HL7ServiceAction action = saWrap.saList[0];
 
@@ -1090,7 +1090,7 @@ namespace normeto.libs
                         baseCqmStandard.includeAllDataCond.includeAll = true;
 
                         DataCondition cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId);
-                        NORMETOList.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PerformingDiagnosticStudies;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         // Only CPT codes count for this condition. The listed visit codes are
@@ -1100,89 +1100,89 @@ namespace normeto.libs
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
                         List<Code> codeList = null;
                         Code code = new Code("92002", "Ophthalmological services: medical examination and evaluation with initiation of diagnostic and treatment program; intermediate, new patient", null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("92004", "Ophthalmological services: medical examination and evaluation with initiation of diagnostic and treatment program; comprehensive, new patient, 1 or more visits"
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("92012", "Ophthalmological services: medical examination and evaluation, with initiation or continuation of diagnostic and treatment program; intermediate, established patient"
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("92014", "Ophthalmological services: medical examination and evaluation, with initiation or continuation of diagnostic and treatment program; comprehensive, established patient, 1 or more visits"
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99201", "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are self limited or minor. Typically, 10 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99202", "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of low to moderate severity. Typically, 20 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99203", "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of moderate severity. Typically, 30 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99204", "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of moderate to high severity. Typically, 45 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99205", "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of moderate to high severity. Typically, 60 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99211", "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are minimal. Typically, 5 minutes are spent performing or supervising these services."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99212", "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are self limited or minor. Typically, 10 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99213", "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are of low to moderate severity. Typically, 15 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99214", "Office or other outpatient visit for the evaluation and management of an established patient… Usually, the presenting problem(s) are of moderate to high severity. Typically, 25 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99215", "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are of moderate to high severity. Typically, 40 minutes are spent face-to-face with the patient and/or family."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99304", "Initial nursing facility care, per day, for the evaluation and management of a patient... Usually, the problem(s) requiring admission are of low severity. Typically, 25 minutes are spent at the bedside and on the patient's facility floor or unit."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99305", "Initial nursing facility care, per day, for the evaluation and management of a patient... Usually, the problem(s) requiring admission are of moderate severity. Typically, 35 minutes are spent at the bedside and on the patient's facility floor or unit."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99306", "Initial nursing facility care, per day, for the evaluation and management of a patient… Usually, the problem(s) requiring admission are of high severity. Typically, 45 minutes are spent at the bedside and on the patient's facility floor or unit."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99307", "Subsequent nursing facility care, per day, for the evaluation and management of a patient... Usually, the patient is stable, recovering, or improving. Typically, 10 minutes are spent at the bedside and on the patient's facility floor or unit."
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99308", "Subsequent nursing facility care, per day, for the evaluation and management of a patient... Usually, the patient is responding inadequately to therapy or has developed a minor complication. Typically, 15 minutes are spent at the bedside and on the patien"
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99309", "Subsequent nursing facility care, per day, for the evaluation and management of a patient... Usually, the patient has developed a significant complication or a significant new problem. Typically, 25 minutes are spent at the bedside and on the patient's fa"
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         code = new Code("99310", "Subsequent nursing facility care, per day, for the evaluation and management of a patient... The patient may be unstable or may have developed a significant new problem requiring immediate physician attention. Typically, 35 minutes are spent at the bedsid"
                             , null, "2.16.840.1.113883.6.12", "CPT4");
-                        NORMETOList.Add<Code>(ref codeList, code);
+                        ValneVo.Add<Code>(ref codeList, code);
                         CodeRangeCollection cdrc2 = new CodeRangeCollection();
                         cdrc2.addCodes(codeList);
                         // Ranges are sorted by start code after all codes are added.
-                        NORMETOList.Sort<CodeRange>(ref cdrc2.codeRangeList, CodeRange.CompareStartCodeCode());
+                        ValneVo.Sort<CodeRange>(ref cdrc2.codeRangeList, CodeRange.CompareStartCodeCode());
                         cdc.CodeRangeColl = cdrc2;
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DiagnosticStudyPerformed, ref lastId);
-                        NORMETOList.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.MedicalEquipmentOrder;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.DispositionAct, ref lastId);
-                        NORMETOList.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.PatientCharacteristicPayer;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.Patient, ref lastId);
-                        NORMETOList.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedureDevice;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.boolValueTarget = true;
@@ -1190,7 +1190,7 @@ namespace normeto.libs
                         cdc.standOverrideValueSetColl.add(new StandardOverrideValueSet(EnumTypes_CQM.CqmStandard.Custom, "2.16.840.1.113883.3.6167.1.4.99"));
 
                         cdc = new DataCondition(baseCqmStandard.includeAllDataCond, EnumTypes_CQM.DataType.PatientCharacteristic, ref lastId);
-                        NORMETOList.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
+                        ValneVo.Add<Logic>(ref baseCqmStandard.includeAllDataCond.subColl.list, cdc);
                         cdc.entryType = EnumTypes_CQM.QrdaCat1EntryType.ProcedureIntervention;
                         cdc.logicalOperator = PrineVex.EnumTypes.LogicalOperator.RelationWithOrClause;
                         cdc.boolValueTarget = true;
@@ -1220,7 +1220,7 @@ namespace normeto.libs
         public static bool shouldGenerateQrdaCat1(Calculator_ValvaRel cqmCalc)
         {
             if (cqmCalc == null || !cqmCalc.result.HasValue || cqmCalc.cqmStandardColl == null
-                || !NORMETOList.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
+                || !ValneVo.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
                 return false;
 
             if (cqmCalc.result.Value)
@@ -1241,7 +1241,7 @@ namespace normeto.libs
 
             DataCondition recursiveDataCondIntervention = null;
             if (baseStandard != null && baseStandard.includeAll && baseStandard.includeAllDataCond != null
-                && baseStandard.includeAllDataCond.subColl != null && NORMETOList.NotNullOrEmpty(baseStandard.includeAllDataCond.subColl.list))
+                && baseStandard.includeAllDataCond.subColl != null && ValneVo.NotNullOrEmpty(baseStandard.includeAllDataCond.subColl.list))
             {
                 foreach(DataCondition dc in baseStandard.includeAllDataCond.subColl.list)
                 {
@@ -1253,7 +1253,7 @@ namespace normeto.libs
                 }
             }
 
-            if (recursiveDataCondIntervention != null && NORMETOList.NotNullOrEmpty(recursiveDataCondIntervention.dataWrapListDataTypeIdSorted))
+            if (recursiveDataCondIntervention != null && ValneVo.NotNullOrEmpty(recursiveDataCondIntervention.dataWrapListDataTypeIdSorted))
                 return true;
 
             return false;

@@ -12,9 +12,7 @@ using TopConRDx.JC.Enumerations.ExamEnums;
 
 using RensaFen;
 
-using CNIwinForms;
 
-using NORMETO_AppBoard;
 using WelneVex;
 using NorroZo;
 using NORMETO_Interface;
@@ -24,9 +22,7 @@ using NORMETO.VSP.Interface;
 using NORMETO.VSP.SlideShow;
 using NORMETO.VSP.Components;
 
-using Docking;
 using NORMETO.VSP.Patient;
-using CYDERO.Utility;
 
 namespace normeto.libs
 {
@@ -233,12 +229,12 @@ namespace normeto.libs
                         {
                             AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, s.schedid, null, "appts", 0, update, AuditLog_Types.DataType.Appointment,
                                                     AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, s, ssWork);
-                            NORMETOList.Add<AuditLog_RecordAction>(ref acts, ar);
+                            ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                         }
                     }
                     int i2 = SqlHandler.MainDatabaseHandler().runUpdate(update, false);
                     // Audit entries are written only when the update changed at least one row.
-                    if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && NORMETOList.NotNullOrEmpty<AuditLog_RecordAction>(acts))
+                    if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && ValneVo.NotNullOrEmpty<AuditLog_RecordAction>(acts))
                     {
                         foreach (AuditLog_RecordAction ar in acts) AuditLog_RecordAction.add(ar);
                     }
@@ -263,12 +259,12 @@ namespace normeto.libs
                             { 
                                 AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, r.remid, null, "reminders", 0, update, AuditLog_Types.DataType.Reminder,
                                                     AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, r, rWork);
-                                NORMETOList.Add<AuditLog_RecordAction>(ref acts, ar);
+                                ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                             }
                         }
                     }
                     i2 = SqlHandler.MainDatabaseHandler().runUpdate(update, false);
-                    if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && NORMETOList.NotNullOrEmpty<AuditLog_RecordAction>(acts))
+                    if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && ValneVo.NotNullOrEmpty<AuditLog_RecordAction>(acts))
                     {
                         foreach (AuditLog_RecordAction ar in acts) AuditLog_RecordAction.add(ar);
                     }
@@ -310,12 +306,12 @@ namespace normeto.libs
                                     {
                                         AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, null, null, "cl_log", 0, update, AuditLog_Types.DataType.ContactLensLog,
                                                                 AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, fl, flWork);
-                                        NORMETOList.Add<AuditLog_RecordAction>(ref acts, ar);
+                                        ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                                     }
                                 }
                             }
                             i2 = SqlHandler.MainDatabaseHandler().runUpdate(update, false);
-                            if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && NORMETOList.NotNullOrEmpty<AuditLog_RecordAction>(acts))
+                            if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && ValneVo.NotNullOrEmpty<AuditLog_RecordAction>(acts))
                             {
                                 foreach (AuditLog_RecordAction ar in acts) AuditLog_RecordAction.add(ar);
                             }
@@ -350,14 +346,14 @@ namespace normeto.libs
                             {
                                 AuditLog_RecordAction ar = new AuditLog_RecordAction(newacctid, new List<int> { acctid, newacctid }, false, ninv.invoice, null, "invoice", 0, update, AuditLog_Types.DataType.Invoice,
                                                         AuditLog_Types.DataViewType.None, AuditLog_Types.DataActionType.Update, false, null, ninv, ninv2);
-                                NORMETOList.Add<AuditLog_RecordAction>(ref acts, ar);
+                                ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                             }
                         }
                     }
                     // Invoices move in place with one bulk update, and audit entries follow only
                     // if rows changed.
                     i2 = SqlHandler.MainDatabaseHandler().runUpdate(update, false);
-                    if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && NORMETOList.NotNullOrEmpty<AuditLog_RecordAction>(acts))
+                    if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && ValneVo.NotNullOrEmpty<AuditLog_RecordAction>(acts))
                     {
                         foreach (AuditLog_RecordAction ar in acts) AuditLog_RecordAction.add(ar);
                     }
@@ -579,12 +575,12 @@ namespace normeto.libs
                                         // Several log rows share one fpid, so logid is stored as a
                                         // second id to identify each row.
                                         ar.dataId2 = fl.logid;
-                                        NORMETOList.Add<AuditLog_RecordAction>(ref acts, ar);
+                                        ValneVo.Add<AuditLog_RecordAction>(ref acts, ar);
                                     }
                                 }
                             }
                             i2 = SqlHandler.MainDatabaseHandler().runUpdate(update, false);
-                            if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && NORMETOList.NotNullOrEmpty<AuditLog_RecordAction>(acts))
+                            if (AuditLog_Status.auditLogIsEnabled() && i2 > 0 && ValneVo.NotNullOrEmpty<AuditLog_RecordAction>(acts))
                             {
                                 foreach (AuditLog_RecordAction ar in acts) AuditLog_RecordAction.add(ar);
                             }
@@ -645,7 +641,7 @@ namespace normeto.libs
                     i2 = SqlHandler.MainDatabaseHandler().runUpdate(update,false);
                     // Audit entries are written only when the update moved rows and the earlier
                     // read returned some.
-                    if (i2 > 0 && NORMETOList.NotNullOrEmpty<FileWrapper>(fws))
+                    if (i2 > 0 && ValneVo.NotNullOrEmpty<FileWrapper>(fws))
                     {
                         foreach (FileWrapper fw in fws)
                         {

@@ -306,21 +306,21 @@ namespace normeto.libs
                 settings = appDataCont.getMedRecSettings(false, false);
             else
                 settings = Admin.AppDataCont.getMedRecSettings(false, false);
-            if (settings == null || !NORMETOList.NotNullOrEmpty(settings.fieldListTypeSorted)) return null;
+            if (settings == null || !ValneVo.NotNullOrEmpty(settings.fieldListTypeSorted)) return null;
 
             Field searchField = new Field();
 			searchField.type = Field.FieldType.diagCode;
-			List<Field> list = NORMETOList.SearchList_GetAllMatching(searchField, settings.fieldListTypeSorted, Field.CompareType());
-            if (!NORMETOList.NotNullOrEmpty(list)) return null;
+			List<Field> list = ValneVo.SearchList_GetAllMatching(searchField, settings.fieldListTypeSorted, Field.CompareType());
+            if (!ValneVo.NotNullOrEmpty(list)) return null;
             // The loop runs backwards so that removing hidden fields does not shift the indexes
             // still to be visited.
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 Field f = list[i];
                 if (f.visible) continue;
-                NORMETOList.RemoveAt(list, i);
+                ValneVo.RemoveAt(list, i);
             }
-            return NORMETOList.ToArray(list);
+            return ValneVo.ToArray(list);
         }
 		public Field[] readCurrentDiagAndDrugFields()
 		{
@@ -667,37 +667,37 @@ namespace normeto.libs
                     all.FieldArray = fld.ToArray();
                     all.names = new List<RecTabPage>();
                     if(currentTemplate != null)
-                        NORMETOList.AddRange(
+                        ValneVo.AddRange(
                             ref all.names,
                             currentTemplate.names);
-                    if (arraTemplate != null && NORMETOList.NotNullOrEmpty(arraTemplate.names) && !NORMETOList.Contains(all.names, arraTemplate.names[0]))
+                    if (arraTemplate != null && ValneVo.NotNullOrEmpty(arraTemplate.names) && !ValneVo.Contains(all.names, arraTemplate.names[0]))
                     {
-                        NORMETOList.AddRange(
+                        ValneVo.AddRange(
                             ref all.names,
                             arraTemplate.names);
                     }
                     all.pages = new List<FieldPage>();
                     if (currentTemplate != null)
-                        NORMETOList.AddRange(
+                        ValneVo.AddRange(
                             ref all.pages,
                             currentTemplate.pages);
                     if (currentTemplate != null)
                         all.templateid = currentTemplate.templateid;
-                    if (arraTemplate != null && NORMETOList.NotNullOrEmpty(arraTemplate.pages))
+                    if (arraTemplate != null && ValneVo.NotNullOrEmpty(arraTemplate.pages))
                     {
                         foreach (FieldPage page in arraTemplate.pages)
                             page.page = all.names.Count - 1;
-                        NORMETOList.AddRange(
+                        ValneVo.AddRange(
                             ref all.pages,
                             arraTemplate.pages);
                     }
                     all.f9s = new List<F9s>();
                     if (currentTemplate != null)
-                        NORMETOList.AddRange(
+                        ValneVo.AddRange(
                             ref all.f9s,
                             currentTemplate.f9s);
                     if (arraTemplate != null)
-                        NORMETOList.AddRange(
+                        ValneVo.AddRange(
                             ref all.f9s,
                             arraTemplate.f9s);
                     return all;

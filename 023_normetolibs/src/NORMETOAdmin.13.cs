@@ -17,25 +17,16 @@ using normeto.opti.topconrdx;
 using normeto.opti.umls.restful;
 
 
-using normeto.libs.Schedule.PatCalendar;
-using normeto.libs.Customization;
-using normeto.libs.Calendar;
-using ExportExcel;
 
-using NORMETO_Components.Theme;
-using AuditLog;
+using static Insight3.AuditLog;
 using System.Net;
-using normeto.windows.forms;
 using VelteRix;
-using NORMETO_CQM;
 using Google.Authenticator;
 using static normeto.libs.AppConstants;
 using static normeto.libs.UserLoginGeneric;
 using System.Data.SqlClient;
 using Version = normeto.opti.utilities.Version;
 using NORMETO.VSP.Interface;
-using DORSAREN_Components.Resources;
-using normeto.libs.Forms;
 using NORMETO.VSP.API;
 using static normeto.libs.NORMETOSystemConstants;
 using static normeto.libs.IniSettings;
@@ -44,9 +35,7 @@ using NORMETO.VSP.Domain;
 using normeto.opti.cooldoc.hl7;
 using NORMETO.VSP.API.AuditLog;
 using NHapi.Model.V231.Segment;
-using normeto.opti.utilities.Custom;
 using WelneVex;
-using NORMETO_List.String;
 using System.Collections.Concurrent;
 
 // ReSharper disable once CheckNamespace

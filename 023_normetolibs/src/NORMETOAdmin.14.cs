@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using System.Net.Mail;
 using normeto.opti.utilities;
 
-using Crystal.BeanStore;
-using Crystal.error;
-using normeto.libs.Admin.Reporting;
 using Newtonsoft.Json;
 using Logger = normeto.opti.utilities.Logger;
 

@@ -12,9 +12,7 @@ using System.Linq;
 using Export;
 using normeto.opti.utilities;
 using System.ComponentModel;
-using normeto.sys;
 using normeto.opti.allscript;
-using Normeto.DataBean2.IO;
 
 namespace normeto.libs
 {
@@ -393,7 +391,7 @@ namespace normeto.libs
                     if (string.IsNullOrEmpty(val))
                         continue;
 
-                    NORMETOList.Add<string>(ref itemsCollection, val);
+                    ValneVo.Add<string>(ref itemsCollection, val);
                 }
             }
             else if ((target.Items != null) && (target.Items.Count > 0))
@@ -401,25 +399,25 @@ namespace normeto.libs
                 foreach (object item in target.Items)
                 {
                     if (item is string)
-                        NORMETOList.Add<string>(ref itemsCollection, (string)item);
+                        ValneVo.Add<string>(ref itemsCollection, (string)item);
                     else if (item is DownloadItem)
                     {
                         DownloadItem dl = (DownloadItem)item;
                         if (string.IsNullOrEmpty(dl.Name))
                             continue;
 
-                        NORMETOList.Add<string>(ref itemsCollection, dl.Name);
+                        ValneVo.Add<string>(ref itemsCollection, dl.Name);
                     }
                     else if (!string.IsNullOrEmpty(target.DisplayMember))
                     {
-                        object obj = NORMETOReflection.GetPropValue(item, target.DisplayMember);
+                        object obj = IxdeLor.GetPropValue(item, target.DisplayMember);
                         if (obj == null)
                             continue;
 
-                        NORMETOList.Add<string>(ref itemsCollection, obj.ToString());
+                        ValneVo.Add<string>(ref itemsCollection, obj.ToString());
                     }
                     else
-                        NORMETOList.Add<string>(ref itemsCollection, item.ToString());
+                        ValneVo.Add<string>(ref itemsCollection, item.ToString());
                 }
             }
 

@@ -1,5 +1,4 @@
 using NORMETO.VSP.Interface;
-using HL7;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,9 +14,7 @@ using normeto.opti.topconrdx;
 using NORMETO.VSP.EvritroUtil;
 using static normeto.opti.utilities.Utilities;
 using normeto.opti.umls.restful;
-using QueryBuilder;
 using WelneVex;
-using NORMETO.Data;
 using static PrineVex.AuditLog.AuditLog_RecordAction;
 using static normeto.opti.utilities.CustomMessageBox;
 using ICSharpCode.SharpZipLib.Zip;
@@ -26,9 +23,7 @@ using System.Windows.Documents;
 using static NORMETO.DataBean;
 using NORMETO.VSP.IVSP;
 using NORMETO.VSP.EvritroUtil.Component_Utilities;
-using NORMETO.BB;
 using HL7Listener;
-using CYDERO.Message;
 using static NORMETO.VSP.EvritroUtil.Component_Utilities.StaffUtils;
 
 namespace normeto.libs

@@ -11,17 +11,12 @@ using normeto.opti.aims;
 using System.ComponentModel;
 using normeto.opti.topconrdx;
 using normeto.opti.allscript;
-using normeto.opti.webcam2;
-using QueryBuilder;
-using ODGA;
-using Excel_2007;
 using normeto.opti.umls.restful;
 using NPOI.HSSF.UserModel;
 using System.Web.Services;
 using System.Runtime.InteropServices;
 using HL7Listener;
 using System.Collections.Concurrent;
-using NORMETO.Primitives;
 using System.Drawing;
 
 namespace normeto.libs
@@ -754,7 +749,7 @@ namespace normeto.libs
                     ret = new RichTextBox();
                     // Controls are sorted by screen location so the text follows the form's layout
                     // order.
-                    NORMETOList.Sort(ref clist, new ControlLocationComparer());
+                    ValneVo.Sort(ref clist, new ControlLocationComparer());
                     for (int x = 0; x < clist.Count; x++)
                     {
                         ret.Height += clist[x].Height;
@@ -925,8 +920,8 @@ namespace normeto.libs
             // cache is not used as a fallback.
             if (!outsideLocList)
                 cb.Items.AddRange(getLocs(false));
-            else if (NORMETOList.NotNullOrEmpty(locList))
-                cb.Items.AddRange(NORMETOList.ToArray(locList));
+            else if (ValneVo.NotNullOrEmpty(locList))
+                cb.Items.AddRange(ValneVo.ToArray(locList));
             if (includeGroups)
             {
                 List<NORMETOGroupItem> groups = NORMETOGroupItem.getAllGroups(getINIData(INI_FID_Types.LocationGroups));

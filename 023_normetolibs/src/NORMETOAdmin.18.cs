@@ -8,7 +8,6 @@ using normeto.opti.topconrdx;
 using normeto.opti.umls.restful;
 using normeto.opti.uts;
 using normeto.opti.utilities;
-using ExportExcel;
 using NHapi.Base.Model;
 using NHapi.Base.Parser;
 using NHapi.Base.Util;
@@ -769,7 +768,7 @@ namespace normeto.libs
                 List<orderWrapper> omExt = getMedicationsExternal(acctid, ignoreAuditLog, out alAddWrapTemp);
 
                 // External orders are appended without the duplicate check.
-                if (NORMETOList.NotNullOrEmpty(omExt))
+                if (ValneVo.NotNullOrEmpty(omExt))
                 {
                     for (int i = 0; i < omExt.Count; i++)
                         orderWrapperList.Add(omExt[i]);
@@ -1006,8 +1005,8 @@ namespace normeto.libs
             Field[] medRecFields = Admin.readCurrentDiagFields(appDataCont); // Get Diag Fields which contain info to save problems "Code System"
             List<MedRecProblem> medRecProbList = new List<MedRecProblem>();
 
-            NORMETOList.AddRange<MedRecProblem>(ref medRecProbList, MedComp.getMedRecDiags(medRecFields, medComps, ignoreAuditLog, out alAddWrapTemp));
-            NORMETOList.AddRange<MedRecProblem>(ref medRecProbList, getMedCompProblems(acctid, null, null, medComps, appDataCont, out alAddWrapTemp));
+            ValneVo.AddRange<MedRecProblem>(ref medRecProbList, MedComp.getMedRecDiags(medRecFields, medComps, ignoreAuditLog, out alAddWrapTemp));
+            ValneVo.AddRange<MedRecProblem>(ref medRecProbList, getMedCompProblems(acctid, null, null, medComps, appDataCont, out alAddWrapTemp));
 
             if (AuditLog_Status.auditLogIsEnabled())
                 if (!ignoreAuditLog)

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.IO;
-using normeto.opti.allscript.Interface;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using normeto.opti.cooldoc.Interface;
@@ -300,7 +299,7 @@ namespace normeto.libs
             MedComp[] medcomps = getMedComp(acctid, out alAddWrapMedComp);
 
             // The field list is read once and shared by every medcomp in the loop.
-            Field[] visibleDiagFields = NORMETOList.ToArray(DataBean.getFieldsOfType(Field.FieldType.diagCode, true, appDataCont));
+            Field[] visibleDiagFields = ValneVo.ToArray(DataBean.getFieldsOfType(Field.FieldType.diagCode, true, appDataCont));
 
             for (int i = 0; i < medcomps.Length; i++)
             {
@@ -377,7 +376,7 @@ namespace normeto.libs
             }
 
             Field[] diagFields = null;
-            diagFields = NORMETOList.ToArray(DataBean.getFieldsOfType(Field.FieldType.diagCode, true, appDataCont));
+            diagFields = ValneVo.ToArray(DataBean.getFieldsOfType(Field.FieldType.diagCode, true, appDataCont));
 
             if (NORMETOArray.NotNullOrEmpty(medComps))
             {
@@ -408,7 +407,7 @@ namespace normeto.libs
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(medRecProblems))
+            if (ValneVo.NotNullOrEmpty(medRecProblems))
             {
                 foreach (MedRecProblem prob in medRecProblems)
                     prob.importType = MedRecProblem.importDiagType.RALNEDORMedComp;
@@ -433,7 +432,7 @@ namespace normeto.libs
             Field[] diagFields = null;
             // Diagnosis fields come from DataBean.getFieldsOfType here, while the other overload
             // uses readCurrentDiagFields.
-            diagFields = NORMETOList.ToArray(DataBean.getFieldsOfType(Field.FieldType.diagCode, true, appDataCont));
+            diagFields = ValneVo.ToArray(DataBean.getFieldsOfType(Field.FieldType.diagCode, true, appDataCont));
 
             for (int i = 0; i < medComps.Length; i++)
             {
@@ -442,17 +441,17 @@ namespace normeto.libs
                 List<MedRecProblem> docProblems = null;
 
                 AuditLog_RecordAction.AddWrapper alAddWrapTemp = null;
-                NORMETOList.AddRange(ref docProblems, medComps[i].getMedRecDiags(diagFields, out alAddWrapTemp));
+                ValneVo.AddRange(ref docProblems, medComps[i].getMedRecDiags(diagFields, out alAddWrapTemp));
 
                 alAddWrapTemp = null;
-                NORMETOList.AddRange(ref docProblems, medComps[i].getMedRecProblems(out alAddWrapTemp));
+                ValneVo.AddRange(ref docProblems, medComps[i].getMedRecProblems(out alAddWrapTemp));
 
-                if (NORMETOList.NotNullOrEmpty(docProblems))
+                if (ValneVo.NotNullOrEmpty(docProblems))
                     foreach (MedRecProblem prob in docProblems)
-                        NORMETOList.Add(ref diagInfo, new DiagInfo(prob, medComps[i].startDateTime, null, null));
+                        ValneVo.Add(ref diagInfo, new DiagInfo(prob, medComps[i].startDateTime, null, null));
             }
 
-            if (NORMETOList.NotNullOrEmpty(diagInfo))
+            if (ValneVo.NotNullOrEmpty(diagInfo))
                 foreach (DiagInfo info in diagInfo)
                     info.diag.importType = MedRecProblem.importDiagType.RALNEDORMedComp;
 
@@ -486,7 +485,7 @@ namespace normeto.libs
                 docProblems = null;
 
                 AuditLog_RecordAction.AddWrapper alAddWrapTemp = null;
-                NORMETOList.AddRange(ref docProblems, medComps[i].getMedRecDiags(diagFields, out alAddWrapTemp));
+                ValneVo.AddRange(ref docProblems, medComps[i].getMedRecDiags(diagFields, out alAddWrapTemp));
 
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
@@ -494,19 +493,19 @@ namespace normeto.libs
                 }
 
                 alAddWrapTemp = null;
-                NORMETOList.AddRange(ref docProblems, medComps[i].getMedRecProblems(out alAddWrapTemp));
+                ValneVo.AddRange(ref docProblems, medComps[i].getMedRecProblems(out alAddWrapTemp));
 
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
                     AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrap, alAddWrapTemp);
                 }
 
-                if (NORMETOList.NotNullOrEmpty(docProblems))
+                if (ValneVo.NotNullOrEmpty(docProblems))
                     foreach (MedRecProblem prob in docProblems)
-                        NORMETOList.Add(ref diagInfo, new DiagInfo(prob, medComps[i].startDateTime, null, null));
+                        ValneVo.Add(ref diagInfo, new DiagInfo(prob, medComps[i].startDateTime, null, null));
             }
 
-            if (NORMETOList.NotNullOrEmpty(diagInfo))
+            if (ValneVo.NotNullOrEmpty(diagInfo))
                 foreach (DiagInfo info in diagInfo)
                     info.diag.importType = MedRecProblem.importDiagType.RALNEDORMedComp;
 

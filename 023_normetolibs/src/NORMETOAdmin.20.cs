@@ -1,6 +1,4 @@
 using NORMETO.VSP.Interface;
-using normeto.opti.data;
-using normeto.opti.icd10;
 using normeto.opti.utilities;
 using VelteRix;
 using System;

@@ -1,10 +1,7 @@
 using NORMETO.VSP.Interface;
-using normeto.opti.uts.umlssearcher;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Extensions;
-using CSDIUser;
-using MedComp;
+using static normeto.libs.MedComp;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,8 +9,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Linq;
-using normeto.opti.utilities.SnapShot;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs
 {

@@ -8,24 +8,18 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Net.Mail;
 using System.Windows.Forms;
-using NORMETO_ExceptionManager;
 using System.Resources;
 using normeto.opti.utilities;
 using MySql.Data.MySqlClient;
-using Components;
-using NORMETO_CQM;
 using MySql.Data687;
 using System.Web;
 using System.Net.NetworkInformation;
 using System.Management;
 using Newtonsoft.Json;
-using NORMETO_Components.Internal_Classes;
 using System.Globalization;
-using normeto.opti.tools;
 using VelteRix;
 using System.Windows;
 using Google2FA;
-using UserAuth;
 
 namespace normeto.libs
 {

@@ -22,7 +22,6 @@ using System.Text.RegularExpressions;
 using ICSharpCode.SharpZipLib.Zip;
 using HL7Listener;
 using System.Text.RegularExpressions;
-using normeto.opti.hl7;
 
 namespace normeto.libs {
 	public partial class NORMETOAdmin : IAdmin {
@@ -345,7 +344,7 @@ namespace normeto.libs {
             List<normeto.opti.allscript.WaitlistEntry> wl = selectWaitlistEntry(null, sched.acctid, sched.locid, 1);
             // Only the first waitlist entry is shown and removed. The MessageBox means this path
             // must run on the UI thread when allowPrompts is true.
-            if(allowPrompts && NORMETOList.NotNullOrEmpty(wl))
+            if(allowPrompts && ValneVo.NotNullOrEmpty(wl))
                 if(MessageBox.Show("This patient selected in the appointment is in the Waitlist for this location. Would you like to remove them from the Waitlist, now that an appointment has been created for them?\n\nNotes: "+wl[0].notes, "Question", MessageBoxButtons.YesNo).Equals(DialogResult.Yes))
                     deleteWaitListEntry(wl[0]);
             return UpdateStatus.Success;

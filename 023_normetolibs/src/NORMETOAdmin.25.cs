@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using abeolibs;
 using normeto.opti.topconrdx;
 using normeto.opti.umls.restful;
 using normeto.opti.uts;
 using normeto.opti.allscript;
 using normeto.opti.utilities;
 using normeto.opti.umls;
-using normeto.opti.allscript.apply;
 
 
 namespace normeto.libs
@@ -477,7 +475,7 @@ namespace normeto.libs
             {
                 // count(*) yields one row with one column, so the count is the first column of row
                 // 0.
-                var rowVal = NORMETOList.getValueAtIndex(output.rowValColl.rowValueList, 0);
+                var rowVal = ValneVo.getValueAtIndex(output.rowValColl.rowValueList, 0);
                 if (rowVal.ready())
                     return (int)rowVal.colValueList[0].value;
             }

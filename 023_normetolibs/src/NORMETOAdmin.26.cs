@@ -12,33 +12,18 @@ using System.Threading.Tasks;
 using System.IO;
 using System.Linq;
 
-using NORMETO_CQM.Utilities;
-using NORMETO_SQLite.Database.SQLite3;
-using NORMETO_SQLite.Database.Table.SQLite3;
 using NORMETO;
 using System.Net;
 
 using NORMETO.VSP.Facilities;
-using NORMETO.Primitives;
-using NORMETO.Utilities;
-using NORMETO.UI;
-using NORMETO.Logging;
 
-using NORMETO.Threading;
-using NORMETO.AppInfo;
 
-using NORMETO.Enum;
 using System.Management;
 
 using NORMETO.VSP.Primitives;
-using NORMETO.Utilities.Common;
 
 using MySql.Data.MySqlClient;
-using NORMETO.CQM.Primitives;
-using NORMETO.CQM.Utilities;
 
-using NORMETO.Windows.Presenters;
-using NORMETO.Windows.Views;
 
 using NORMETO.VSP.Interface;
 using System.Security.AccessControl;
@@ -46,7 +31,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Mail;
 using System.Net.Security;
 using System.Net.NetworkInformation;
-using NORMETO.Windows;
 
 namespace normeto.libs
 {

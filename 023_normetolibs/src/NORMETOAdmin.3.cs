@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using normeto.opti.utilities;
-using NORMETO.Utilities;
 
 namespace normeto.libs
 {

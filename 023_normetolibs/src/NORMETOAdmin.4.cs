@@ -7,14 +7,9 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO;
-using PrineVex.PracticeProfile;
 using ICSharpCode.SharpZipLib.Zip;
 using NorroZo;
-using NORMETO_DataProcessor;
-using WeltaNor;
 using WelneVex;
-using NORMETO_Reflection;
-using NORMETO_String;
 using VelteRix;
 using ElteVel;
 using normeto.opti.cooldoc;
@@ -23,7 +18,6 @@ using BRIBERO;
 using System.Management;
 using normeto.opti.aims;
 using ZenviBex;
-using NORMETO.Ehr;
 
 namespace normeto.libs
 {

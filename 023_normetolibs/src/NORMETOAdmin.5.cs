@@ -10,7 +10,6 @@ using System.Management;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
-using libs_solvator;
 
 namespace normeto.libs{
 	public partial class NORMETOAdmin : NORMETO.VSP.Interface.IAdmin

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using NORMETO.VSP;
 using NORMETO.VSP.Interface;
-using normeto.opti.exml;
 using System.Xml.Xsl;
 using System.Windows.Forms;
 using normeto.opti.utilities;
@@ -13,18 +12,15 @@ using System.Windows;
 using normeto.opti.umls.restful;
 using System.IO;
 using System.Net.NetworkInformation;
-using normeto.opti.client;
 using System.Web.Services.Description;
 using System.Security.Cryptography;
 using System.Web;
 using static normeto.libs.Pat.PatQuery;
 using System.ComponentModel;
-using normeto.libs.HL7Service;
+using static normeto.libs.HL7Service;
 using static normeto.libs.cwBillingClaimLink;
 using static normeto.libs.NORMETOAdmin;
-using normeto.libs.SupportServices;
 using System.Xml.Serialization;
-using normeto.opti.utilities.Interface;
 
 
 namespace normeto.libs

@@ -27,24 +27,24 @@ namespace normeto.libs
             // inactive lookup can see a list that changed after the active lookup finished.
             lock (patActiveAcctidSortedList_lockObj)
             {
-                if (NORMETOList.NotNullOrEmpty(patActiveAcctidSortedList))
+                if (ValneVo.NotNullOrEmpty(patActiveAcctidSortedList))
                 {
                     // The probe carries only the acctid, because the search compares by acctid
                     // alone.
                     Pat pat = new Pat();
                     pat.acctid = acctid;
-                    p = NORMETOList.SearchList_GetFirstMatching(pat, patActiveAcctidSortedList, Pat.CompareAcctid());
+                    p = ValneVo.SearchList_GetFirstMatching(pat, patActiveAcctidSortedList, Pat.CompareAcctid());
                 }
             }
             lock (patInactiveAcctidSortedList_lockObj)
             {
                 // The inactive cache is only searched when the active one had no match, so an
                 // active entry wins if an acctid is in both.
-                if (p == null && NORMETOList.NotNullOrEmpty(patInactiveAcctidSortedList))
+                if (p == null && ValneVo.NotNullOrEmpty(patInactiveAcctidSortedList))
                 {
                     Pat pat = new Pat();
                     pat.acctid = acctid;
-                    p = NORMETOList.SearchList_GetFirstMatching(pat, patInactiveAcctidSortedList, Pat.CompareAcctid());
+                    p = ValneVo.SearchList_GetFirstMatching(pat, patInactiveAcctidSortedList, Pat.CompareAcctid());
                 }
             }
             if (p == null)
@@ -64,14 +64,14 @@ namespace normeto.libs
             {
                 lock (patActiveAcctidSortedList_lockObj)
                 {
-                    NORMETOList.InsertIntoSortedList(ref patActiveAcctidSortedList, p, Pat.CompareAcctid());
+                    ValneVo.InsertIntoSortedList(ref patActiveAcctidSortedList, p, Pat.CompareAcctid());
                 }
             }
             else
             {
                 lock (patInactiveAcctidSortedList_lockObj)
                 {
-                    NORMETOList.InsertIntoSortedList(ref patInactiveAcctidSortedList, p, Pat.CompareAcctid());
+                    ValneVo.InsertIntoSortedList(ref patInactiveAcctidSortedList, p, Pat.CompareAcctid());
                 }
             }
             return p;
@@ -85,14 +85,14 @@ namespace normeto.libs
             {
                 lock (patActiveAcctidSortedList_lockObj)
                 {
-                    NORMETOList.InsertIntoSortedList(ref patActiveAcctidSortedList, pat, Pat.CompareAcctid());
+                    ValneVo.InsertIntoSortedList(ref patActiveAcctidSortedList, pat, Pat.CompareAcctid());
                 }
             }
             else
             {
                 lock (patInactiveAcctidSortedList_lockObj)
                 {
-                    NORMETOList.InsertIntoSortedList(ref patInactiveAcctidSortedList, pat, Pat.CompareAcctid());
+                    ValneVo.InsertIntoSortedList(ref patInactiveAcctidSortedList, pat, Pat.CompareAcctid());
                 }
             }
         }
@@ -110,7 +110,7 @@ namespace normeto.libs
             if (active_and_inactive)
             {
                 List<Pat> pats = data.getAllPats(active_and_inactive, null, out alAddWrap);
-                NORMETOList.Sort(ref pats, Pat.CompareLastFirstMiddleName());
+                ValneVo.Sort(ref pats, Pat.CompareLastFirstMiddleName());
                 return pats;
             }
             // With the in-memory cache turned off, the active-only request returns an empty list
@@ -124,15 +124,15 @@ namespace normeto.libs
                 // their cached entry and inactive ones are removed, so the cache tracks status
                 // changes without a full reload.
                 List<Pat> invalid = data.getAllPats(true, lastAllPatsGetTime, out alAddWrap);
-                if (NORMETOList.NotNullOrEmpty(invalid))
+                if (ValneVo.NotNullOrEmpty(invalid))
                 {
                     for (int i = invalid.Count - 1; i >= 0; i--)
                     {
                         Pat item = invalid[i];
                         if (item.active)
-                            NORMETOList.ReplaceMatching(ref patActiveAcctidSortedList, item, Pat.CompareAcctid());
+                            ValneVo.ReplaceMatching(ref patActiveAcctidSortedList, item, Pat.CompareAcctid());
                         else
-                            NORMETOList.RemoveAllMatching(item, patActiveAcctidSortedList, Pat.CompareAcctid());
+                            ValneVo.RemoveAllMatching(item, patActiveAcctidSortedList, Pat.CompareAcctid());
                     }
                 }
                 // The timestamp moves forward only after the changes are applied, and while the
@@ -140,8 +140,8 @@ namespace normeto.libs
                 lastAllPatsGetTime = data.getCurrentTime(false);
                 // A copy is sorted by name so the cached list keeps its acctid order, which the
                 // lookups above rely on.
-                List<Pat> patsCpy = NORMETOList.getNewList(patActiveAcctidSortedList);
-                NORMETOList.Sort(ref patsCpy, Pat.CompareLastFirstMiddleName());
+                List<Pat> patsCpy = ValneVo.getNewList(patActiveAcctidSortedList);
+                ValneVo.Sort(ref patsCpy, Pat.CompareLastFirstMiddleName());
                 return patsCpy;
             }
         }
@@ -468,7 +468,7 @@ namespace normeto.libs
                         continue;
                     }
 
-                    NORMETOList.AddValue(ref ids, patient.acctid);
+                    ValneVo.AddValue(ref ids, patient.acctid);
                 }
 
                 AuditLog_RecordAction alReport = new AuditLog_RecordAction(0, ids, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null, null);

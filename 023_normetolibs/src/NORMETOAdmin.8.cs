@@ -9,7 +9,7 @@ using System.ComponentModel;
 using NORMETO.VSP.Interface;
 using VelteRix;
 using normeto.opti.utilities;
-using Data;
+using static normeto.libs.MU.Data;
 
 namespace normeto.libs
 {
@@ -224,7 +224,7 @@ namespace normeto.libs
         // if an image isn't retrieved from CDB, the corresponding index is null.
         public Image[] getInsCard(int acctid, int index, out List<AuditLog_RecordAction.AddWrapper> alAddWrapList)
         {
-            // The list starts null and is only built up through NORMETOList.Add by ref. The same
+            // The list starts null and is only built up through ValneVo.Add by ref. The same
             // temp wrapper is reused for both data calls.
             alAddWrapList = null;
             Image[] imgarray = new Image[2];
@@ -234,7 +234,7 @@ namespace normeto.libs
             {
                 AuditLog_RecordAction.AddWrapper alAddWrapTemp = null;
                 File f = Data.getFileLastIndex(acctid, index, i, File.splitTableType.InsCard, out alAddWrapTemp);
-                NORMETOList.Add(ref alAddWrapList, alAddWrapTemp);
+                ValneVo.Add(ref alAddWrapList, alAddWrapTemp);
                 byte[] b = null;
 
                 if (f != null)
@@ -244,12 +244,12 @@ namespace normeto.libs
                     if (f.table == -1) // -2 -- mysql  -- -1 means legacy stored-in-mysql data
                     {
                         b = Data.getInsCard(acctid, index, i, out alAddWrapTemp);
-                        NORMETOList.Add(ref alAddWrapList, alAddWrapTemp);
+                        ValneVo.Add(ref alAddWrapList, alAddWrapTemp);
                     }
                     else
                     {
                         b = Data.getFileData(f, File.splitTableType.InsCard, out alAddWrapTemp);
-                        NORMETOList.Add(ref alAddWrapList, alAddWrapTemp);
+                        ValneVo.Add(ref alAddWrapList, alAddWrapTemp);
                     }
                 }
 
@@ -763,7 +763,7 @@ namespace normeto.libs
             AuditLog_RecordAction.AddWrapper alAddWrapTemp = null;
 
             File[] imgarray = Data.getFiles(acctid, File.splitTableType.medImages, out alAddWrapTemp);
-            NORMETOList.Add(ref alAddWrapList, alAddWrapTemp);
+            ValneVo.Add(ref alAddWrapList, alAddWrapTemp);
             
             // With ignoreBinaries set, this method returns the File records without loading their
             // data.
@@ -774,7 +774,7 @@ namespace normeto.libs
                     // getMedRecImage(File) returns the same object it was given. This assignment
                     // therefore keeps each slot's record and only fills in its data.
                     imgarray[i] = getMedRecImage(imgarray[i], out alAddWrapTemp);
-                    NORMETOList.Add(ref alAddWrapList, alAddWrapTemp);
+                    ValneVo.Add(ref alAddWrapList, alAddWrapTemp);
                 }
             }
             return imgarray;

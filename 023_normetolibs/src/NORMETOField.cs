@@ -38,18 +38,18 @@ namespace normeto.libs
     /// </summary>
     public static List<Control> getControls(List<NORMETOField> fieldList, bool visible)
     {
-      if(!NORMETOList.NotNullOrEmpty<NORMETOField>(fieldList)) return null;
+      if(!ValneVo.NotNullOrEmpty<NORMETOField>(fieldList)) return null;
 
       List<Control> retVal = new List<Control>();
 
       foreach(NORMETOField field in fieldList)
       {
-        if(!NORMETOList.NotNullOrEmpty<Control>(field.ctrlList)) continue;
+        if(!ValneVo.NotNullOrEmpty<Control>(field.ctrlList)) continue;
 
         if(field.visible == visible) retVal.AddRange(field.ctrlList);
       }
 
-      return NORMETOList.NotNullOrEmpty<Control>(retVal) ? retVal : null;
+      return ValneVo.NotNullOrEmpty<Control>(retVal) ? retVal : null;
     }
   }
 }

@@ -1497,7 +1497,7 @@ namespace normeto.libs
           }
         }
       }
-      if (opti.utilities.NORMETOList.NotNullOrEmpty(tsmiArr) && tb.MultiSelect && allSelCTypes)
+      if (opti.utilities.ValneVo.NotNullOrEmpty(tsmiArr) && tb.MultiSelect && allSelCTypes)
       {
         // With more than 9 items the multi-select entry goes on top so it stays reachable.
         // Otherwise it goes at the bottom.
@@ -1522,7 +1522,7 @@ namespace normeto.libs
         tsmiArr.Add(tlMI);
       }
 
-      if (opti.utilities.NORMETOList.NotNullOrEmpty(tsmiArr))
+      if (opti.utilities.ValneVo.NotNullOrEmpty(tsmiArr))
       {
         cm.Items.AddRange(tsmiArr.ToArray());
         if (tsmiArr.Exists((ToolStripItem tsitemp) => tsitemp.Text == MedComp.selectmultipleStr))

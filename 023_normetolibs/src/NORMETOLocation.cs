@@ -159,7 +159,7 @@ namespace normeto.libs
             // throw.
             dtbl.PrimaryKey = new DataColumn[] { locidDataCol };
 
-            if (NORMETOList.NotNullOrEmpty<NORMETOLocation>(locList))
+            if (ValneVo.NotNullOrEmpty<NORMETOLocation>(locList))
             {
                 foreach (NORMETOLocation loc in locList)
                 {
@@ -223,7 +223,7 @@ namespace normeto.libs
                             }));
                             // Sorted by name with CompareName, the same comparer select uses to
                             // find the locid column.
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -366,11 +366,11 @@ namespace normeto.libs
             /// SqlColumnListStatic.
             /// </summary>
             public bool select(SqlColumnCollection colColl, List<int> insidList, ThreadWrapper bwWrap) {
-                if (!NORMETOList.NotNullOrEmpty<int>(insidList)) return false;
-                if (colColl == null) colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+                if (!ValneVo.NotNullOrEmpty<int>(insidList)) return false;
+                if (colColl == null) colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
                 SqlColumn column = null;
-                column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 List<object> objValues = ListUtil.convertListToListOfObject<object>(insidList);
                 // One IN condition on locid holds all requested ids.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, objValues), SqlQueryCondition.Operator.In));

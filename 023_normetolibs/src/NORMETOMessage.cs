@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using DORSAREN;
-using NORMETO_String;
 using BRIBERO;
 using ZenviBex;
 using normeto.opti.utilities;

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.webcam;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -283,7 +282,7 @@ namespace normeto.libs {
 			}
 			// The menu opens only when it has an item, which requires edit-field display and an
 			// mcFi.
-			if (NORMETOList.NotNullOrEmpty(displayList)) {
+			if (ValneVo.NotNullOrEmpty(displayList)) {
 				NORMETOListTextBox.cm.Items.AddRange(displayList.ToArray());
 				Point p = MedComp.findScreenPos(nud);
 				Cursor.Position = new Point(p.X + 30, p.Y + 80);

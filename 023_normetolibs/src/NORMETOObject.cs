@@ -9,7 +9,7 @@ using MySql.Data.MySqlClient;
 using MySql.Data687.MySqlClient;
 
 using VelteRix;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 
 
 namespace normeto.libs
@@ -90,7 +90,7 @@ namespace normeto.libs
 							);
 							// Sorted with the same CompareName comparer that later looks columns
 							// up by name.
-							normeto.opti.utilities.NORMETOList.Sort(ref sqlColumnBaseList, SqlColumn.CompareName());
+							normeto.opti.utilities.ValneVo.Sort(ref sqlColumnBaseList, SqlColumn.CompareName());
 
 							sqlColumnBaseList_isInit = true;
 						}
@@ -182,7 +182,7 @@ namespace normeto.libs
 				_acctid = value;
 
 				System.Collections.Generic.List<NORMETOObjectIdentifier> idList = IdList;
-				normeto.opti.utilities.NORMETOList.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Acctid, _acctid), true);
+				normeto.opti.utilities.ValneVo.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Acctid, _acctid), true);
 			}
 			get { return _acctid; }
 		}
@@ -196,7 +196,7 @@ namespace normeto.libs
 				_empid = value;
 
 				System.Collections.Generic.List<NORMETOObjectIdentifier> idList = IdList;
-				normeto.opti.utilities.NORMETOList.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Empid, _empid), true);
+				normeto.opti.utilities.ValneVo.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Empid, _empid), true);
 			}
 			get { return _empid; }
 		}
@@ -210,7 +210,7 @@ namespace normeto.libs
 				_locid = value;
 
 				System.Collections.Generic.List<NORMETOObjectIdentifier> idList = IdList;
-				normeto.opti.utilities.NORMETOList.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Locid, _locid), true);
+				normeto.opti.utilities.ValneVo.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Locid, _locid), true);
 			}
 			get { return _locid; }
 		}
@@ -224,7 +224,7 @@ namespace normeto.libs
 				_date = value;
 
 				System.Collections.Generic.List<NORMETOObjectIdentifier> idList = IdList;
-				normeto.opti.utilities.NORMETOList.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Date, _date), true);
+				normeto.opti.utilities.ValneVo.AddValue(ref idList, new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Date, _date), true);
 
 				DateTimeStartEnd.getForDate(_date, ref dtse);
 			}
@@ -345,14 +345,14 @@ namespace normeto.libs
 			if (!partial)
                 return sourceList;
 			if (newCollSameItems)
-				return normeto.opti.utilities.NORMETOList.getNewList(sourceList);
+				return normeto.opti.utilities.ValneVo.getNewList(sourceList);
 
-			if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(sourceList))
+			if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(sourceList))
 				return null;
 
 			List<T> ret = null;
 			foreach (T obj in sourceList)
-				normeto.opti.utilities.NORMETOList.Add(ref ret, obj.MakeCopy<T>(copyId, subPartial));
+				normeto.opti.utilities.ValneVo.Add(ref ret, obj.MakeCopy<T>(copyId, subPartial));
 			return ret;
 		}
 
@@ -426,9 +426,9 @@ namespace normeto.libs
 			if (!Object.Equals(a.dbLoc, b.dbLoc))
 				return false;
 
-			if (!normeto.opti.utilities.NORMETOList.ListEquals(a.IdList, b.IdList))
+			if (!normeto.opti.utilities.ValneVo.ListEquals(a.IdList, b.IdList))
 				return false;
-			if (!normeto.opti.utilities.NORMETOList.ListEquals(a.IdListDerived, b.IdListDerived))
+			if (!normeto.opti.utilities.ValneVo.ListEquals(a.IdListDerived, b.IdListDerived))
 				return false;
 
 			if (!a.id.Equals(b.id))				return false;
@@ -557,7 +557,7 @@ namespace normeto.libs
 				|| sqlActionType.Equals(SqlHandler.SqlActionType.Insert)
 					|| forceAll)
 			{
-				SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnList, SqlColumn.CompareName());
 				if (col != null)
 					queryCondColl.setColumn
 					(
@@ -599,7 +599,7 @@ namespace normeto.libs
 					& idIsSet
 					)
 			{
-				SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
 				if (col != null)
 				{
 					queryCondColl.setColumn
@@ -628,7 +628,7 @@ namespace normeto.libs
 					|| forceAll
 					)
 			{
-				SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName());
 				if (col != null)
 				{
 					// Generated only when none exists, so a retried insert keeps its guid. The
@@ -667,7 +667,7 @@ namespace normeto.libs
 				// later fails.
 				lastModifiedDateTime = nowDateTime;
 
-				SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnList, SqlColumn.CompareName());
 				if (col != null)
 					queryCondColl.setColumn
 					(
@@ -677,7 +677,7 @@ namespace normeto.libs
 						)
 					);
 
-				col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("xml"), SqlColumnList, SqlColumn.CompareName());
+				col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), SqlColumnList, SqlColumn.CompareName());
 				if (col != null)
 				{
 					// Refreshed on every insert and update, and serialized here, before the
@@ -727,11 +727,11 @@ namespace normeto.libs
 			dummyColVal.name = "xml";
 			// The xml column is deserialized before the column loop below. Plain column values are
 			// set afterwards, so they override any member the xml also restored.
-			SqlColumnValue colVal = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(dummyColVal, rowVal.colValueList, SqlColumn.CompareName());
+			SqlColumnValue colVal = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(dummyColVal, rowVal.colValueList, SqlColumn.CompareName());
 			if ((colVal != null) && (colVal.value != null) && (colVal.value is string))
 			{
 				SqlColumn crit = new SqlColumn("xml");
-				SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(crit, sortedColList, SqlColumn.CompareName());
+				SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, sortedColList, SqlColumn.CompareName());
 				if (col != null)
 					deserialize<T>((String)colVal.value);
 			}
@@ -749,7 +749,7 @@ namespace normeto.libs
 				if (!setCheck)
 				{
 					SqlColumn crit = new SqlColumn(curr_colVal.name);
-					SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(crit, sortedColList, SqlColumn.CompareName());
+					SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, sortedColList, SqlColumn.CompareName());
 					if (col != null)
 					{
 						// A failed member assignment is swallowed, and the column value is still
@@ -762,7 +762,7 @@ namespace normeto.libs
 						{
 						}
 
-						normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref colValNameSortedList, curr_colVal, SqlColumn.CompareName());
+						normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref colValNameSortedList, curr_colVal, SqlColumn.CompareName());
 					}
 				}
 			}
@@ -772,13 +772,13 @@ namespace normeto.libs
 			if (!forRefresh)
 				getFromRowValPost(colValNameSortedList);
 			else
-				normeto.opti.utilities.NORMETOList.ReplaceMatching(ref this.colValNameSortedList, colValNameSortedList, SqlColumn.CompareName());
+				normeto.opti.utilities.ValneVo.ReplaceMatching(ref this.colValNameSortedList, colValNameSortedList, SqlColumn.CompareName());
 		}
 
 		public virtual void copyFromRefresh<T>(T utdItem) where T : NORMETOObject
 		{
 			if (utdItem == null
-					|| !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(utdItem.colValNameSortedList))
+					|| !normeto.opti.utilities.ValneVo.NotNullOrEmpty(utdItem.colValNameSortedList))
 				return;
 
 			foreach (SqlColumnValue colVal in utdItem.colValNameSortedList)
@@ -836,7 +836,7 @@ namespace normeto.libs
 			T firstUtd = listCont.list[0];
 			// A full refresh copy is preferred. Without recorded column values, only a positive id
 			// is taken.
-			if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(firstUtd.colValNameSortedList))
+			if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(firstUtd.colValNameSortedList))
 				this.copyFromRefresh(firstUtd);
 			else if (firstUtd.id.HasValue && (firstUtd.id.Value > 0))
 				id = firstUtd.id;
@@ -900,9 +900,9 @@ namespace normeto.libs
 			// back as utdItem. A caller-supplied list is read straight into this instead, and
 			// utdItem stays null.
 			if (colColl == null)
-				colColl = new SqlColumnCollection(normeto.opti.utilities.NORMETOList.getNewList(SqlColumnList));
-			else if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(colColl.colList))
-				colColl.colList = normeto.opti.utilities.NORMETOList.getNewList(SqlColumnList);
+				colColl = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList(SqlColumnList));
+			else if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(colColl.colList))
+				colColl.colList = normeto.opti.utilities.ValneVo.getNewList(SqlColumnList);
 			else
 				colCollWasNotNull = true;
 
@@ -930,9 +930,9 @@ namespace normeto.libs
 				{ }
 				// If neither values method added a condition, fall back to the id alone. A table
 				// without an id column throws here rather than running an unfiltered select.
-				if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(condColl.condWrapList))
+				if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(condColl.condWrapList))
 				{
-					SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
+					SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
 					if (col != null)
 						condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id)));
 					else
@@ -1209,7 +1209,7 @@ namespace normeto.libs
 
 				// The audit entry returned by the statement replaces the local one, gets this as
 				// post data, and is added only after sqlPostInsert runs.
-				if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(out_2.auditLogList))
+				if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(out_2.auditLogList))
 				{
 					auditLog = out_2.auditLogList[0];
 					auditLog.postDataObj = this;
@@ -1628,17 +1628,17 @@ namespace normeto.libs
 
 			bool acctidFound = false;
 			bool idFound = false;
-			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && condColl != null && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(condColl.condWrapList))
+			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && condColl != null && normeto.opti.utilities.ValneVo.NotNullOrEmpty(condColl.condWrapList))
 			{
 				// Sorted on a copy, so the caller's condition order is left as it was.
-				List<SqlQueryCondition> condWrapList = normeto.opti.utilities.NORMETOList.getNewList(condColl.condWrapList);
-				normeto.opti.utilities.NORMETOList.Sort(ref condWrapList, SqlQueryCondition.CompareName());
+				List<SqlQueryCondition> condWrapList = normeto.opti.utilities.ValneVo.getNewList(condColl.condWrapList);
+				normeto.opti.utilities.ValneVo.Sort(ref condWrapList, SqlQueryCondition.CompareName());
 				// An acctid of 1 or more already on the entry is kept. The conditions are searched
 				// only when it is lower.
 				if (auditLog.acctid < 1)
 				{
 					SqlQueryCondition crit = new SqlQueryCondition(new SqlColumnValue(new SqlColumn("acctid"), null));
-					SqlQueryCondition acctId_condWrap = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
+					SqlQueryCondition acctId_condWrap = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
 					// Found only when the value is boxed as Int32 and positive.
 					if ((acctId_condWrap != null) && (acctId_condWrap.value != null) && (acctId_condWrap.value is Int32) && ((Int32)acctId_condWrap.value > 0))
 					{
@@ -1649,7 +1649,7 @@ namespace normeto.libs
 				if ((auditLog.dataId == null) || (auditLog.dataId.Value < 1))
 				{
 					SqlQueryCondition crit = new SqlQueryCondition(new SqlColumnValue(new SqlColumn("id"), null));
-					SqlQueryCondition dataId_condWrap = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
+					SqlQueryCondition dataId_condWrap = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
 					if ((dataId_condWrap != null) && (dataId_condWrap.value != null) && (dataId_condWrap.value is System.Nullable<Int64>) && ((System.Nullable<Int64>)dataId_condWrap.value).Value > 0)
 					{
 						auditLog.dataId = ((System.Nullable<Int64>)dataId_condWrap.value).Value;
@@ -1670,19 +1670,19 @@ namespace normeto.libs
 
 			bool acctidFound = false;
 			bool idFound = false;
-			if (condColl != null && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(condColl.condWrapList))
+			if (condColl != null && normeto.opti.utilities.ValneVo.NotNullOrEmpty(condColl.condWrapList))
 			{
-				List<SqlQueryCondition> condWrapList = normeto.opti.utilities.NORMETOList.getNewList(condColl.condWrapList);
-				normeto.opti.utilities.NORMETOList.Sort(ref condWrapList, SqlQueryCondition.CompareName());
+				List<SqlQueryCondition> condWrapList = normeto.opti.utilities.ValneVo.getNewList(condColl.condWrapList);
+				normeto.opti.utilities.ValneVo.Sort(ref condWrapList, SqlQueryCondition.CompareName());
 				SqlQueryCondition crit = new SqlQueryCondition(new SqlColumnValue(new SqlColumn("acctid"), null));
-				SqlQueryCondition acctId_condWrap = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
+				SqlQueryCondition acctId_condWrap = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
 				if ((acctId_condWrap != null) && (acctId_condWrap.value != null) && (acctId_condWrap.value is Int32) && ((Int32)acctId_condWrap.value > 0))
 				{
 					auditLog.acctid = (Int32)acctId_condWrap.value;
 					acctidFound = true;
 				}
 				crit = new SqlQueryCondition(new SqlColumnValue(new SqlColumn("id"), null));
-				SqlQueryCondition dataId_condWrap = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
+				SqlQueryCondition dataId_condWrap = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, condWrapList, SqlQueryCondition.CompareName());
 				if ((dataId_condWrap != null) && (dataId_condWrap.value != null) && (dataId_condWrap.value is System.Nullable<Int64>) && ((System.Nullable<Int64>)dataId_condWrap.value).Value > 0)
 				{
 					auditLog.dataId = ((System.Nullable<Int64>)dataId_condWrap.value).Value;
@@ -1721,14 +1721,14 @@ namespace normeto.libs
 				public static Int32 CompareStatic(NORMETOObject a, NORMETOObject b)
 				{
 					// An empty or null identifier list sorts before a non-empty one.
-					if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(a.IdList) == false)
+					if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(a.IdList) == false)
 					{
-						if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(b.IdList) == false)
+						if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(b.IdList) == false)
 							return 0;
 						else
 							return -1;
 					}
-					if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(b.IdList) == false)
+					if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(b.IdList) == false)
 						return 1;
 
 					Int32 num = 0;
@@ -2404,14 +2404,14 @@ namespace normeto.libs
 		public static T getStartingNearestToDate<T>(normeto.opti.utilities.ThreadWrapper threadWrap, DateTime dateTime, List<T> startDateTimeSorted_list,
 			List<Int32> empidList = null) where T : NORMETOObject, new()
 		{
-			if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(startDateTimeSorted_list))
+			if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(startDateTimeSorted_list))
 				return null;
 
 			T crit = new T();
 			crit.date = dateTime;
 
 			Int32? startLookClosestToTime_ix = null;
-			normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(crit, startDateTimeSorted_list, CompareDate(), false, ref startLookClosestToTime_ix, null, threadWrap);
+			normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(crit, startDateTimeSorted_list, CompareDate(), false, ref startLookClosestToTime_ix, null, threadWrap);
 			if (startLookClosestToTime_ix == null)
 				return null;
 			// The search may return an index one past the end, so it is clamped to the last item.
@@ -2426,8 +2426,8 @@ namespace normeto.libs
 			for (Int32 ix = startLookClosestToTime_ix.Value; ix >= 0; ix--)
 			{
 				T startLook = startDateTimeSorted_list[ix];
-				if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(empidList)
-						|| (normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(startLook.empid, empidList, normeto.opti.utilities.NORMETOInt.CompareNormal(), -1)
+				if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(empidList)
+						|| (normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(startLook.empid, empidList, normeto.opti.utilities.NORMETOInt.CompareNormal(), -1)
 							!= -1)
 						)
 				{
@@ -2452,8 +2452,8 @@ namespace normeto.libs
 			for (Int32 ix = startLookClosestToTime_ix.Value + 1; ix < startDateTimeSorted_list.Count; ix++)
 			{
 				T startLook = startDateTimeSorted_list[ix];
-				if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(empidList)
-						|| (normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(startLook.empid, empidList, normeto.opti.utilities.NORMETOInt.CompareNormal(), -1)
+				if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(empidList)
+						|| (normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(startLook.empid, empidList, normeto.opti.utilities.NORMETOInt.CompareNormal(), -1)
 							!= -1)
 						)
 				{

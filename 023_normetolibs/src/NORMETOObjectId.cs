@@ -32,11 +32,11 @@ namespace normeto.libs {
 
     public static List<long> getUniqueTableIndexList (List<NORMETOObjectId> list) {
       // Null or empty input returns null, not an empty list.
-      if (!NORMETOList.NotNullOrEmpty<NORMETOObjectId>(list)) return null;
+      if (!ValneVo.NotNullOrEmpty<NORMETOObjectId>(list)) return null;
       List<long> rt = null;
       // rt starts null and is passed by ref, so the helper can create the list on the first
       // insert.
-      foreach (NORMETOObjectId cnioid in list) NORMETOList.InsertIntoSortedList(ref rt, cnioid.tableIndex, NORMETOLong.CompareNormal());
+      foreach (NORMETOObjectId cnioid in list) ValneVo.InsertIntoSortedList(ref rt, cnioid.tableIndex, NORMETOLong.CompareNormal());
       return rt;
     }
 

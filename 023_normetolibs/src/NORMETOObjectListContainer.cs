@@ -112,7 +112,7 @@ namespace normeto.libs
         }
         public override bool InsertSorted(List<T> sourceList, IComparer<NORMETOObject> comparer, bool insertMatching) //All items must match the specified comparer type and its member sorting settings. Sort lists order by item.id first, for better performance.
         {
-            if (!NORMETOList.NotNullOrEmpty(sourceList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty(sourceList) || comparer == null) return false;
             // The container adopts this comparer for later searches and sorts, so every item must
             // follow its ordering.
             this.setComparer(comparer);
@@ -132,7 +132,7 @@ namespace normeto.libs
         }
         public override bool InsertSorted(List<T> sourceList, IComparer<T> comparer, bool insertMatching)
         {
-            if (!NORMETOList.NotNullOrEmpty(sourceList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty(sourceList) || comparer == null) return false;
             this.setComparer(comparer, false);
             bool retVal = false;
             foreach (T item in sourceList)
@@ -159,7 +159,7 @@ namespace normeto.libs
         {
             if (list == null || list.Count < 1 || index < 0) return false;
             T removeitem = null;
-            bool retVal = NORMETOList.RemoveAt(list, index, ref removeitem);
+            bool retVal = ValneVo.RemoveAt(list, index, ref removeitem);
             if (retVal) listItemAddedRemoved();
             removeInSub(removeitem);
             return retVal;
@@ -176,20 +176,20 @@ namespace normeto.libs
         }
         public override void RemoveAllMatching(T criteria, IComparer<NORMETOObject> comparer)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) return;
+            if (!ValneVo.NotNullOrEmpty(list)) return;
             // Filled by ref with the removed items, and the sub views are updated from this same
             // list.
             List<T> removals = null;
-            NORMETOList.RemoveAllMatching(criteria, list, comparer, ref removals);
-            if (NORMETOList.getCount(removals) > 0) listItemAddedRemoved();
+            ValneVo.RemoveAllMatching(criteria, list, comparer, ref removals);
+            if (ValneVo.getCount(removals) > 0) listItemAddedRemoved();
             removeInSub(removals);
         }
         public override void RemoveAllMatching(T criteria, IComparer<T> comparer)
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) return;
+            if (!ValneVo.NotNullOrEmpty(list)) return;
             List<T> removals = null;
-            NORMETOList.RemoveAllMatching(criteria, list, comparer, ref removals);
-            if (NORMETOList.getCount(removals) > 0) listItemAddedRemoved();
+            ValneVo.RemoveAllMatching(criteria, list, comparer, ref removals);
+            if (ValneVo.getCount(removals) > 0) listItemAddedRemoved();
             removeInSub(removals);
         }
         //***Replace**********************************************
@@ -205,11 +205,11 @@ namespace normeto.libs
         }
         public override bool ReplaceMatching(List<T> itemList, IComparer<NORMETOObject> comparer)
         {
-            if (!NORMETOList.NotNullOrEmpty(itemList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty(itemList) || comparer == null) return false;
             setComparer(comparer);
             // list is passed by ref, so this.list may be a different List object afterwards. Don't
             // hold on to the old reference across this call.
-            bool retVal = NORMETOList.ReplaceMatching(ref this.list, itemList, comparer);
+            bool retVal = ValneVo.ReplaceMatching(ref this.list, itemList, comparer);
             if (retVal) listItemAddedRemoved();
             // The sub views are repositioned for all the given items, whether or not anything in
             // list matched.
@@ -218,9 +218,9 @@ namespace normeto.libs
         }
         public override bool ReplaceMatching(List<T> itemList, IComparer<T> comparer)
         {
-            if (!NORMETOList.NotNullOrEmpty(itemList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty(itemList) || comparer == null) return false;
             setComparer(comparer, false);
-            bool retVal = NORMETOList.ReplaceMatching(ref this.list, itemList, comparer);
+            bool retVal = ValneVo.ReplaceMatching(ref this.list, itemList, comparer);
             if (retVal) listItemAddedRemoved();
             repositionInSub(itemList);
             return retVal;
@@ -239,7 +239,7 @@ namespace normeto.libs
         {
             if (item == null || comparer == null) return false;
             setComparer(comparer);
-            bool retVal = NORMETOList.ReplaceMatching(ref this.list, item, comparer);
+            bool retVal = ValneVo.ReplaceMatching(ref this.list, item, comparer);
             if (retVal) listItemAddedRemoved();
             repositionInSub(item);
             return retVal;
@@ -248,7 +248,7 @@ namespace normeto.libs
         {
             if (item == null || comparer == null) return false;
             setComparer(comparer, false);
-            bool retVal = NORMETOList.ReplaceMatching(ref this.list, item, comparer);
+            bool retVal = ValneVo.ReplaceMatching(ref this.list, item, comparer);
             if (retVal) listItemAddedRemoved();
             repositionInSub(item);
             return retVal;
@@ -259,7 +259,7 @@ namespace normeto.libs
         {
             // modifiedLastList is reset at the start of each refresh, so this stands in for it
             // until the next refreshFromUtdList.
-            modifiedLastList = NORMETOList.getNewList(this.list);
+            modifiedLastList = ValneVo.getNewList(this.list);
         }
         /// <summary>
         /// No-op for a null comparer or when a registered sub already matches, so there is at most
@@ -268,24 +268,24 @@ namespace normeto.libs
         public void addSub(IComparer<T> comparer, IComparer<T> idComparer = null)
         {
             if (comparer == null) return;
-            if (NORMETOList.NotNullOrEmpty(subListContList))
+            if (ValneVo.NotNullOrEmpty(subListContList))
             {
                 foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList)
                     if (sub.matchingComparer(comparer)) return;
             }
             NORMETOObjectListContainer_Sub<T> newSub = new NORMETOObjectListContainer_Sub<T>(this, comparer, idComparer);
-            NORMETOList.Add(ref this.subListContList, newSub);
+            ValneVo.Add(ref this.subListContList, newSub);
         }
         public void addSub(IComparer<NORMETOObject> comparer, IComparer<T> idComparer = null)
         {
             if (comparer == null) return;
-            if (NORMETOList.NotNullOrEmpty(subListContList))
+            if (ValneVo.NotNullOrEmpty(subListContList))
             {
                 foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList)
                     if (sub.matchingComparer(comparer)) return;
             }
             NORMETOObjectListContainer_Sub<T> newSub = new NORMETOObjectListContainer_Sub<T>(this, comparer, idComparer);
-            NORMETOList.Add(ref this.subListContList, newSub);
+            ValneVo.Add(ref this.subListContList, newSub);
         }
         /// <summary>
         /// Matches on the same instance, the same runtime type, or matchingComparer. Two
@@ -294,7 +294,7 @@ namespace normeto.libs
         /// </summary>
         public NORMETOObjectListContainer_Sub<T> getSubForComparer(IComparer<T> comparer)
         {
-            if (comparer == null || !NORMETOList.NotNullOrEmpty(subListContList)) return null;
+            if (comparer == null || !ValneVo.NotNullOrEmpty(subListContList)) return null;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList)
             {
                 if (sub.Comparer == comparer || sub.Comparer.GetType() == comparer.GetType() || sub.matchingComparer(comparer)) return sub;
@@ -303,7 +303,7 @@ namespace normeto.libs
         }
         public NORMETOObjectListContainer_Sub<T> getSubForComparer(IComparer<NORMETOObject> comparer)
         {
-            if (comparer == null || !NORMETOList.NotNullOrEmpty(subListContList)) return null;
+            if (comparer == null || !ValneVo.NotNullOrEmpty(subListContList)) return null;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList)
             {
                 if (sub.Comparer == comparer || sub.Comparer.GetType() == comparer.GetType() || sub.matchingComparer(comparer)) return sub;
@@ -333,7 +333,7 @@ namespace normeto.libs
                 tempList.Add(normetoObj);
             }
             if (ThreadWrapper.cancelled(bwWrap)) return false;
-            NORMETOList.AddRange(ref list, tempList);
+            ValneVo.AddRange(ref list, tempList);
             repositionInSub(tempList);
             // Every item in list, including ones loaded earlier, gets a copy of itself appended to
             // its revisionList. A cancel here stops partway, with only some items snapshotted.
@@ -346,7 +346,7 @@ namespace normeto.libs
                 }
                 T normetoObj = new T();
                 normetoObj.Copy(itemBase, true, false);
-                NORMETOList.Add<NORMETOObject>(ref itemBase.revisionList, normetoObj);
+                ValneVo.Add<NORMETOObject>(ref itemBase.revisionList, normetoObj);
             }
             listItemAddedRemoved();
             return tempList.Count > 0;
@@ -390,17 +390,17 @@ namespace normeto.libs
                 this.sort(new NORMETOComparer.ComparerConverter<NORMETOObject, T>(NORMETOObject.CompareIdentifier()).Comparer, false);
             // utdList is sorted with the same comparer, so inserts and modifiedLastList follow
             // identifier order.
-            NORMETOList.Sort(ref refresh.utdList, Comparer);
+            ValneVo.Sort(ref refresh.utdList, Comparer);
             bool containedNewItem = false;
-            if (NORMETOList.NotNullOrEmpty(refresh.utdList))
+            if (ValneVo.NotNullOrEmpty(refresh.utdList))
             {
                 // When list holds nothing yet, this refresh is the initial load, and its audit
                 // wrappers are taken over as the container's own.
-                if (!NORMETOList.NotNullOrEmpty(list)) alAddWrapList = refresh.alAddWrapList;
+                if (!ValneVo.NotNullOrEmpty(list)) alAddWrapList = refresh.alAddWrapList;
                 foreach (var item in refresh.utdList)
                 {
                     int? indexInList = null;
-                    T itemFromList = NORMETOList.SearchList_GetFirstMatching(item, list, Comparer, false, ref indexInList);
+                    T itemFromList = ValneVo.SearchList_GetFirstMatching(item, list, Comparer, false, ref indexInList);
 
                     if (itemFromList != null) //update
                     {
@@ -427,13 +427,13 @@ namespace normeto.libs
                                 // callers that hold it see the new values.
                                 T revItem = new T();
                                 revItem.Copy(itemFromList, true, false);
-                                NORMETOList.Add<NORMETOObject>(ref itemFromList.revisionList, revItem);
+                                ValneVo.Add<NORMETOObject>(ref itemFromList.revisionList, revItem);
                                 // A refreshed item that carries colValNameSortedList is merged
                                 // with copyFromRefresh; otherwise every member is copied.
-                                if (NORMETOList.NotNullOrEmpty(item.colValNameSortedList)) itemFromList.copyFromRefresh(item);
+                                if (ValneVo.NotNullOrEmpty(item.colValNameSortedList)) itemFromList.copyFromRefresh(item);
                                 else itemFromList.Copy(item, true, false);
                                 itemFromList.outsideSave = NORMETOObject.OutsideSave.Edited;
-                                NORMETOList.InsertIntoSortedList(ref modifiedLastList, itemFromList, Comparer);
+                                ValneVo.InsertIntoSortedList(ref modifiedLastList, itemFromList, Comparer);
                                 repositionInSub(itemFromList);
                             }
                         }
@@ -453,8 +453,8 @@ namespace normeto.libs
                         }
                         // indexInList comes from the search that found no match, and it is passed
                         // as the insert position.
-                        if (NORMETOList.Insert(ref list, item, indexInList, Comparer)) containedNewItem = true;
-                        NORMETOList.InsertIntoSortedList(ref modifiedLastList, item, Comparer);
+                        if (ValneVo.Insert(ref list, item, indexInList, Comparer)) containedNewItem = true;
+                        ValneVo.InsertIntoSortedList(ref modifiedLastList, item, Comparer);
                         repositionInSub(item);
                     }
                 }
@@ -477,14 +477,14 @@ namespace normeto.libs
                             id = deletedInfo.itemId
                         };
                         int? deleteIndexInList = null;
-                        T itemFromList = NORMETOList.SearchList_GetFirstMatching(delCompareNormeto, list, Comparer, false, ref deleteIndexInList);
+                        T itemFromList = ValneVo.SearchList_GetFirstMatching(delCompareNormeto, list, Comparer, false, ref deleteIndexInList);
                         if (itemFromList == null) continue;
-                        if (NORMETOList.RemoveAt(this.list, deleteIndexInList.Value)) containedNewItem = true;
+                        if (ValneVo.RemoveAt(this.list, deleteIndexInList.Value)) containedNewItem = true;
                         // Any earlier entry for the same item is dropped first, so removedList
                         // holds each item once.
-                        NORMETOList.RemoveAllMatching(itemFromList, removedList, Comparer);
-                        NORMETOList.InsertIntoSortedList(ref removedList, itemFromList, Comparer);
-                        NORMETOList.InsertIntoSortedList(ref removedLastList, itemFromList, Comparer);
+                        ValneVo.RemoveAllMatching(itemFromList, removedList, Comparer);
+                        ValneVo.InsertIntoSortedList(ref removedList, itemFromList, Comparer);
+                        ValneVo.InsertIntoSortedList(ref removedLastList, itemFromList, Comparer);
                         refresh.containedChange = true;
                         removeInSub(itemFromList);
                     }
@@ -493,14 +493,14 @@ namespace normeto.libs
             else if (refresh.dtse != null || refresh.allInRange)
             {
                 T refNormeto = refresh.getNORMETOObjectForRefresh();
-                List<T> lItems = NORMETOList.SearchList_GetAllMatching(refNormeto, list, Comparer);
+                List<T> lItems = ValneVo.SearchList_GetAllMatching(refNormeto, list, Comparer);
                 // With allInRange, lItems is list itself.
-                if (refresh.dtse != null) lItems = NORMETOList.SearchList_GetAllMatching(refNormeto, list, Comparer);
+                if (refresh.dtse != null) lItems = ValneVo.SearchList_GetAllMatching(refNormeto, list, Comparer);
                 else lItems = list;
                 // An empty utdList means nothing in range still exists, so every item in range
                 // gets removed.
-                bool utdListHadValues = NORMETOList.NotNullOrEmpty(refresh.utdList);
-                if (NORMETOList.NotNullOrEmpty(lItems))
+                bool utdListHadValues = ValneVo.NotNullOrEmpty(refresh.utdList);
+                if (ValneVo.NotNullOrEmpty(lItems))
                 {
                     // Runs backwards because lItems may be list itself. Removing at i then leaves
                     // the indexes that are still to be visited valid.
@@ -508,15 +508,15 @@ namespace normeto.libs
                     {
                         T lItem = lItems[i];
                         T match = null;
-                        if (utdListHadValues) match = NORMETOList.SearchList_GetFirstMatching(lItem, refresh.utdList, Comparer);
+                        if (utdListHadValues) match = ValneVo.SearchList_GetFirstMatching(lItem, refresh.utdList, Comparer);
                         if (match != null) continue;
                         // Looked up by reference, so the exact instance is removed rather than
                         // another item that compares equal.
                         int listIndex = this.list.FindIndex(listItem => ReferenceEquals(listItem, lItem));
-                        if (listIndex >= 0 && NORMETOList.RemoveAt(this.list, listIndex)) containedNewItem = true;
-                        NORMETOList.RemoveAllMatching(lItem, removedList, Comparer);
-                        NORMETOList.InsertIntoSortedList(ref removedList, lItem, Comparer);
-                        NORMETOList.InsertIntoSortedList(ref removedLastList, lItem, Comparer);
+                        if (listIndex >= 0 && ValneVo.RemoveAt(this.list, listIndex)) containedNewItem = true;
+                        ValneVo.RemoveAllMatching(lItem, removedList, Comparer);
+                        ValneVo.InsertIntoSortedList(ref removedList, lItem, Comparer);
+                        ValneVo.InsertIntoSortedList(ref removedLastList, lItem, Comparer);
                         refresh.containedChange = true;
                         removeInSub(lItem);
                     }
@@ -537,7 +537,7 @@ namespace normeto.libs
         }
         public void setSub(List<T> sourceList)
         {
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.reposition(sourceList);
         }
         /// <summary>
@@ -545,7 +545,7 @@ namespace normeto.libs
         /// </summary>
         public void clearSub()
         {
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.list.Clear();
         }
         /// <summary>
@@ -554,42 +554,42 @@ namespace normeto.libs
         public bool repositionInSub(T item)
         {
             if (item == null) return false;
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return true;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return true;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.reposition(item);
             return true;
         }
         public bool repositionInSub(List<T> itemList)
         {
-            if (!NORMETOList.NotNullOrEmpty(itemList)) return false;
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return true;
+            if (!ValneVo.NotNullOrEmpty(itemList)) return false;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return true;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.reposition(itemList);
             return true;
         }
         public bool insertInSub(T item)
         {
             if (item == null) return false;
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return true;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return true;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.insert(item);
             return true;
         }
         public bool insertInSub(List<T> itemList)
         {
-            if (!NORMETOList.NotNullOrEmpty(itemList)) return false;
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return true;
+            if (!ValneVo.NotNullOrEmpty(itemList)) return false;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return true;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.insert(itemList);
             return true;
         }
         public bool removeInSub(T item)
         {
             if (item == null) return false;
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return true;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return true;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.remove(item);
             return true;
         }
         public bool removeInSub(List<T> itemList)
         {
-            if (!NORMETOList.NotNullOrEmpty(itemList)) return false;
-            if (!NORMETOList.NotNullOrEmpty(subListContList)) return true;
+            if (!ValneVo.NotNullOrEmpty(itemList)) return false;
+            if (!ValneVo.NotNullOrEmpty(subListContList)) return true;
             foreach (NORMETOObjectListContainer_Sub<T> sub in subListContList) sub.remove(itemList);
             return true;
         }
@@ -644,7 +644,7 @@ namespace normeto.libs
             if (colColl == null || !colColl.ready())
             {
                 if (sampleT == null) sampleT = new T();
-                colColl = new SqlColumnCollection(NORMETOList.getNewList(sampleT.SqlColumnList));
+                colColl = new SqlColumnCollection(ValneVo.getNewList(sampleT.SqlColumnList));
             }
             SqlQueryOutput createSelectStatementOutNormeto = SqlHandler.createSelectStatement(tableName, tableNumber, null,
                null, dbLoc, externalDb, colColl, condColl);
@@ -659,7 +659,7 @@ namespace normeto.libs
             {
                 Type[] arr = typeof(T).GetInterfaces();
                 List<Type> alist = NORMETOArray.ToList(arr, false);
-                if (NORMETOList.NotNullOrEmpty(alist) && alist.Contains(typeof(I_AuditLog_Data)))
+                if (ValneVo.NotNullOrEmpty(alist) && alist.Contains(typeof(I_AuditLog_Data)))
                 {
                     selectAuditAction = ((I_AuditLog_Data)new T()).getAuditLogForMultiSelect(condColl);
                     auditActionCreated = true;
@@ -702,7 +702,7 @@ namespace normeto.libs
             {
                 Type[] arr = typeof(T).GetInterfaces();
                 List<Type> alist = NORMETOArray.ToList(arr, false);
-                if (NORMETOList.NotNullOrEmpty(alist) && alist.Contains(typeof(I_AuditLog_Data)))
+                if (ValneVo.NotNullOrEmpty(alist) && alist.Contains(typeof(I_AuditLog_Data)))
                 {
                     selectAuditAction = ((I_AuditLog_Data)new T()).getAuditLogForMultiSelect(condColl);
                     auditActionCreated = true;

@@ -112,7 +112,7 @@ namespace normeto.libs
         public static bool NotNullOrEmpty(NORMETOObjectListContainer_Base<T> container)
         {
             if (container == null) return false;
-            return NORMETOList.NotNullOrEmpty<T>(container.list);
+            return ValneVo.NotNullOrEmpty<T>(container.list);
         }
 
 
@@ -135,7 +135,7 @@ namespace normeto.libs
         /// <returns>count of the list in this container</returns>
         public int Count
         {
-            get { return NORMETOList.getCount<T>(list); }
+            get { return ValneVo.getCount<T>(list); }
         }
 
 
@@ -150,8 +150,8 @@ namespace normeto.libs
         {
             // A null or empty source is ignored and raises no notification. Items are added to the
             // current list through a by-ref call, and the current contents are not cleared first.
-            if (!NORMETOList.NotNullOrEmpty<T>(sourceList)) return;
-            NORMETOList.AddRange<T>(ref this.list, sourceList);
+            if (!ValneVo.NotNullOrEmpty<T>(sourceList)) return;
+            ValneVo.AddRange<T>(ref this.list, sourceList);
             listItemAddedRemoved();
         }
 
@@ -179,7 +179,7 @@ namespace normeto.libs
         /// <returns>new list of T</returns>
         public List<T> getNewList()
         {
-            return NORMETOList.getNewList<T>(this.list);
+            return ValneVo.getNewList<T>(this.list);
         }
 
 
@@ -233,7 +233,7 @@ namespace normeto.libs
             // Null for a null or empty container; range handling of index is left to
             // getValueAtIndex.
             if (!NORMETOObjectListContainer_Base<T>.NotNullOrEmpty(container)) return null;
-            return NORMETOList.getValueAtIndex<T>(container.list, index);
+            return ValneVo.getValueAtIndex<T>(container.list, index);
         }
 
 
@@ -255,7 +255,7 @@ namespace normeto.libs
             }
 
             // A null or empty list counts as sorted, so later calls skip work until items arrive.
-            if (!NORMETOList.NotNullOrEmpty<T>(this.list))
+            if (!ValneVo.NotNullOrEmpty<T>(this.list))
             {
                 this.sorted = true;
                 return;
@@ -265,7 +265,7 @@ namespace normeto.libs
             // been changed directly.
             if (this.sorted && !force) return;
 
-            NORMETOList.Sort<T>(ref this.list, this.Comparer);
+            ValneVo.Sort<T>(ref this.list, this.Comparer);
             this.sorted = true;
         }
 
@@ -312,7 +312,7 @@ namespace normeto.libs
             setComparer(comparer, force);
 
             // An empty list counts as sorted under the new comparer.
-            if (!NORMETOList.NotNullOrEmpty<T>(this.list))
+            if (!ValneVo.NotNullOrEmpty<T>(this.list))
             {
                 this.sorted = true;
                 return;
@@ -320,7 +320,7 @@ namespace normeto.libs
 
             // setComparer's own sort() returns early while sorted is still true. This call is what
             // reorders an already-sorted list by the new comparer.
-            NORMETOList.Sort<T>(ref this.list, this.comparer);
+            ValneVo.Sort<T>(ref this.list, this.comparer);
             this.sorted = true;
         }
 
@@ -666,7 +666,7 @@ namespace normeto.libs
 
             // IComparer<in T> is contravariant and T derives from NORMETOObject, so this cast
             // succeeds for any IComparer<NORMETOObject> without the converter.
-            return NORMETOList.SearchList_GetFirstMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, false, ref index);
+            return ValneVo.SearchList_GetFirstMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, false, ref index);
         }
 
 
@@ -692,7 +692,7 @@ namespace normeto.libs
             // Installing first keeps the list ordered by the same comparer the binary search uses.
             if (setComparer) this.setComparer(comparer);
 
-            return NORMETOList.SearchList_GetFirstMatching<T>(criteria, this.list, comparer, false, ref index);
+            return ValneVo.SearchList_GetFirstMatching<T>(criteria, this.list, comparer, false, ref index);
         }
 
         #endregion
@@ -818,7 +818,7 @@ namespace normeto.libs
             // matches.
             if (setComparer) this.setComparer(comparer);
 
-            return NORMETOList.SearchList_GetAllMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer);
+            return ValneVo.SearchList_GetAllMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer);
         }
 
 
@@ -857,7 +857,7 @@ namespace normeto.libs
 
             if (setComparer) this.setComparer(comparer);
 
-            return NORMETOList.SearchList_GetAllMatching<T>(criteria, this.list, comparer);
+            return ValneVo.SearchList_GetAllMatching<T>(criteria, this.list, comparer);
         }
         #endregion
 
@@ -888,7 +888,7 @@ namespace normeto.libs
             setComparer(comparer);
             // The overloads without an index pass null here. With insertMatching false, an
             // existing match keeps the item out.
-            bool r = NORMETOList.InsertIntoSortedList<T>(ref this.list, item, index, this.Comparer, insertMatching);
+            bool r = ValneVo.InsertIntoSortedList<T>(ref this.list, item, index, this.Comparer, insertMatching);
             // The notification fires only when the item ends up in the list, so rejected
             // duplicates do not trigger it.
             if (r) listItemAddedRemoved();
@@ -914,7 +914,7 @@ namespace normeto.libs
         {
             if (item == null || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.InsertIntoSortedList<T>(ref this.list, item, index, this.Comparer, insertMatching);
+            bool r = ValneVo.InsertIntoSortedList<T>(ref this.list, item, index, this.Comparer, insertMatching);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -936,7 +936,7 @@ namespace normeto.libs
         {
             if (item == null || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.InsertIntoSortedList<T>(ref this.list, item, null, this.Comparer, insertMatching);
+            bool r = ValneVo.InsertIntoSortedList<T>(ref this.list, item, null, this.Comparer, insertMatching);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -958,7 +958,7 @@ namespace normeto.libs
         {
             if (item == null || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.InsertIntoSortedList<T>(ref this.list, item, null, comparer, insertMatching);
+            bool r = ValneVo.InsertIntoSortedList<T>(ref this.list, item, null, comparer, insertMatching);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -980,9 +980,9 @@ namespace normeto.libs
         {
             // A null or empty source or a null comparer returns false before the comparer is
             // installed.
-            if (!NORMETOList.NotNullOrEmpty<T>(sourceList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty<T>(sourceList) || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.InsertListIntoSortedList<T>(ref this.list, sourceList, (System.Collections.Generic.IComparer<T>)comparer, insertMatching);
+            bool r = ValneVo.InsertListIntoSortedList<T>(ref this.list, sourceList, (System.Collections.Generic.IComparer<T>)comparer, insertMatching);
             // Notifies once for the whole source list, and only if something was inserted.
             if (r) listItemAddedRemoved();
             return r;
@@ -1003,9 +1003,9 @@ namespace normeto.libs
                 bool insertMatching
             )
         {
-            if (!NORMETOList.NotNullOrEmpty<T>(sourceList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty<T>(sourceList) || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.InsertListIntoSortedList<T>(ref this.list, sourceList, comparer, insertMatching);
+            bool r = ValneVo.InsertListIntoSortedList<T>(ref this.list, sourceList, comparer, insertMatching);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -1025,7 +1025,7 @@ namespace normeto.libs
         {
             // A null or empty list, or a null item, returns false with no notification.
             if (this.list == null || this.list.Count < 1 || item == null) return false;
-            bool r = NORMETOList.Remove<T>(this.list, item);
+            bool r = ValneVo.Remove<T>(this.list, item);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -1043,7 +1043,7 @@ namespace normeto.libs
         {
             // Only the lower bound is checked here; an index past the end is left to RemoveAt.
             if (this.list == null || this.list.Count < 1 || index < 0) return false;
-            bool r = NORMETOList.RemoveAt<T>(this.list, index);
+            bool r = ValneVo.RemoveAt<T>(this.list, index);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -1097,11 +1097,11 @@ namespace normeto.libs
             )
         {
             // An empty container returns before criteria or comparer are looked at.
-            if (!NORMETOList.NotNullOrEmpty<T>(this.list)) return;
+            if (!ValneVo.NotNullOrEmpty<T>(this.list)) return;
             int removedCount = 0;
             // Unlike insert and replace, the comparer is not installed here, so the container's
             // comparer and order are left unchanged.
-            NORMETOList.RemoveAllMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, ref removedCount);
+            ValneVo.RemoveAllMatching<T>(criteria, this.list, (System.Collections.Generic.IComparer<T>)comparer, ref removedCount);
             // The notification fires only when at least one item was removed.
             if (removedCount > 0) listItemAddedRemoved();
         }
@@ -1118,9 +1118,9 @@ namespace normeto.libs
                 System.Collections.Generic.IComparer<T> comparer
             )
         {
-            if (!NORMETOList.NotNullOrEmpty<T>(this.list)) return;
+            if (!ValneVo.NotNullOrEmpty<T>(this.list)) return;
             int removedCount = 0;
-            NORMETOList.RemoveAllMatching<T>(criteria, this.list, comparer, ref removedCount);
+            ValneVo.RemoveAllMatching<T>(criteria, this.list, comparer, ref removedCount);
             if (removedCount > 0) listItemAddedRemoved();
         }
         #endregion
@@ -1179,10 +1179,10 @@ namespace normeto.libs
                 System.Collections.Generic.IComparer<NORMETOObject> comparer
             )
         {
-            if (!NORMETOList.NotNullOrEmpty<T>(itemList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty<T>(itemList) || comparer == null) return false;
             // Installs the comparer and sorts by it before matching, as the insert methods do.
             setComparer(comparer);
-            bool r = NORMETOList.ReplaceMatching<T>(ref this.list, itemList, (System.Collections.Generic.IComparer<T>)comparer);
+            bool r = ValneVo.ReplaceMatching<T>(ref this.list, itemList, (System.Collections.Generic.IComparer<T>)comparer);
             // The notification fires only when a replacement was made.
             if (r) listItemAddedRemoved();
             return r;
@@ -1201,9 +1201,9 @@ namespace normeto.libs
                 System.Collections.Generic.IComparer<T> comparer
             )
         {
-            if (!NORMETOList.NotNullOrEmpty<T>(itemList) || comparer == null) return false;
+            if (!ValneVo.NotNullOrEmpty<T>(itemList) || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.ReplaceMatching<T>(ref this.list, itemList, comparer);
+            bool r = ValneVo.ReplaceMatching<T>(ref this.list, itemList, comparer);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -1261,7 +1261,7 @@ namespace normeto.libs
         {
             if (item == null || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.ReplaceMatching<T>(ref this.list, item, (System.Collections.Generic.IComparer<T>)comparer);
+            bool r = ValneVo.ReplaceMatching<T>(ref this.list, item, (System.Collections.Generic.IComparer<T>)comparer);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -1281,7 +1281,7 @@ namespace normeto.libs
         {
             if (item == null || comparer == null) return false;
             setComparer(comparer);
-            bool r = NORMETOList.ReplaceMatching<T>(ref this.list, item, comparer);
+            bool r = ValneVo.ReplaceMatching<T>(ref this.list, item, comparer);
             if (r) listItemAddedRemoved();
             return r;
         }
@@ -1311,7 +1311,7 @@ namespace normeto.libs
                 // acctid values below 1 are skipped, so zero and negative ids never appear in the
                 // result.
                 if (s.acctid < 1) continue;
-                NORMETOList.AddValue<int>(ref acctidList, s.acctid);
+                ValneVo.AddValue<int>(ref acctidList, s.acctid);
             }
             return acctidList;
         }
@@ -1335,7 +1335,7 @@ namespace normeto.libs
             {
                 // empid values below 1 are skipped.
                 if (s.empid < 1) continue;
-                NORMETOList.AddValue<int>(ref empidList, s.empid);
+                ValneVo.AddValue<int>(ref empidList, s.empid);
             }
             return empidList;
         }
@@ -1426,7 +1426,7 @@ namespace normeto.libs
             foreach(T ciob in this.list)
             {
                 NORMETOObject ciob2 = (NORMETOObject)ciob;
-                NORMETOList.InsertIntoSortedList<int>(ref uniqueList, ciob2.acctid, NORMETOInt.CompareNormal());
+                ValneVo.InsertIntoSortedList<int>(ref uniqueList, ciob2.acctid, NORMETOInt.CompareNormal());
             }
             return uniqueList;
         }
@@ -1476,8 +1476,8 @@ namespace normeto.libs
             if(!NORMETOObjectListContainer_Base<T>.NotNullOrEmpty(parentListCont)) return;
             // The view works on its own list, so ordering it by this comparer leaves the parent's
             // list order untouched.
-            this.list = NORMETOList.getNewList<T>(parentListCont.list);
-            NORMETOList.Sort<T>(ref this.list, this.Comparer);    
+            this.list = ValneVo.getNewList<T>(parentListCont.list);
+            ValneVo.Sort<T>(ref this.list, this.Comparer);    
         }
 
 
@@ -1503,7 +1503,7 @@ namespace normeto.libs
         /// <param name="itemList">list of items to reposition</param>
         public bool reposition(List<T> itemList)
         {
-            if(!NORMETOList.NotNullOrEmpty<T>(itemList)) return false;
+            if(!ValneVo.NotNullOrEmpty<T>(itemList)) return false;
             bool itemModified = false;
             foreach(T item in itemList)
             {
@@ -1524,7 +1524,7 @@ namespace normeto.libs
             if(item == null) return false;
             // Uses the overload without insertMatching, so duplicate handling follows that
             // overload's default.
-            return NORMETOList.InsertIntoSortedList<T>(ref this.list, item, this.Comparer);
+            return ValneVo.InsertIntoSortedList<T>(ref this.list, item, this.Comparer);
         }
 
 
@@ -1534,9 +1534,9 @@ namespace normeto.libs
         /// <param name="itemList">items to add</param>
         public bool insert(List<T> itemList)
         {
-            if(!NORMETOList.NotNullOrEmpty<T>(itemList)) return false;
+            if(!ValneVo.NotNullOrEmpty<T>(itemList)) return false;
             // With insertMatching false, items that match an existing entry are not added.
-            return NORMETOList.InsertListIntoSortedList<T>(ref this.list, itemList, this.Comparer, false);
+            return ValneVo.InsertListIntoSortedList<T>(ref this.list, itemList, this.Comparer, false);
         }
 
 
@@ -1548,32 +1548,32 @@ namespace normeto.libs
         {
             if(item == null) return false;
             // An empty view reports success because there is nothing left to remove.
-            if(!NORMETOList.NotNullOrEmpty<T>(this.list)) return true;
+            if(!ValneVo.NotNullOrEmpty<T>(this.list)) return true;
 
             int? index = null;
             // get first matching
-            T mItem = NORMETOList.SearchList_GetFirstMatching<T>(item, this.list, this.Comparer, false, ref index);
+            T mItem = ValneVo.SearchList_GetFirstMatching<T>(item, this.list, this.Comparer, false, ref index);
             // No key match usually means the item's sort fields changed after insertion, so its
             // stored position no longer fits its current values.
             if(mItem == null)
             {
                 // no matching. try revision field. it's been added or removed from another list for consistency checking
-                if(NORMETOList.NotNullOrEmpty<NORMETOObject>(item.revisionList))
+                if(ValneVo.NotNullOrEmpty<NORMETOObject>(item.revisionList))
                 {
                     // revisionList entries are tried from the last back to the first. The first
                     // entry that matches and passes the identity check is removed.
-                    for(int x = NORMETOList.getCount<NORMETOObject>(item.revisionList) - 1; x >= 0; x--)
+                    for(int x = ValneVo.getCount<NORMETOObject>(item.revisionList) - 1; x >= 0; x--)
                     {
                         // Each entry must be a T; any other NORMETOObject type makes this cast
                         // throw InvalidCastException.
                         T revItem = (T)item.revisionList[x];
-                        mItem = NORMETOList.SearchList_GetFirstMatching<T>(revItem, this.list, this.Comparer, false, ref index);
+                        mItem = ValneVo.SearchList_GetFirstMatching<T>(revItem, this.list, this.Comparer, false, ref index);
                         // Same identity rule as the direct-match branch: accepted when there is no
                         // idComparer, the same reference, or idComparer equality.
                         if(mItem != null && (idComparer == null || item == this.list[index.Value] || idComparer.Compare(item, this.list[index.Value]) == 0))
                         {
                             // match and maybe id check match
-                            NORMETOList.RemoveAt<T>(this.list, index.Value);
+                            ValneVo.RemoveAt<T>(this.list, index.Value);
                             return true;
                         }
                     }
@@ -1589,7 +1589,7 @@ namespace normeto.libs
                         T t = this.list[x];
                         if(idComparer.Compare(item, t) == 0)
                         {
-                            NORMETOList.RemoveAt<T>(this.list, x);
+                            ValneVo.RemoveAt<T>(this.list, x);
                             return true;
                         }
                     }
@@ -1601,7 +1601,7 @@ namespace normeto.libs
                 if(idComparer == null || item == this.list[index.Value] || idComparer.Compare(item, this.list[index.Value]) == 0)
                 {
                     // match and maybe id check match
-                    NORMETOList.RemoveAt<T>(this.list, index.Value);
+                    ValneVo.RemoveAt<T>(this.list, index.Value);
                     return true;
                 }
 
@@ -1615,7 +1615,7 @@ namespace normeto.libs
                         // Reference equality is tested before idComparer.
                         if(item == t || idComparer.Compare(item, t) == 0)
                         {
-                            NORMETOList.RemoveAt<T>(this.list, x);
+                            ValneVo.RemoveAt<T>(this.list, x);
                             return true;
                         }
                     }
@@ -1634,7 +1634,7 @@ namespace normeto.libs
         public bool remove(List<T> itemList)
         {
             // Null or empty input returns false.
-            if(!NORMETOList.NotNullOrEmpty<T>(itemList)) return false;
+            if(!ValneVo.NotNullOrEmpty<T>(itemList)) return false;
             bool itemRemoved = false;
             // True if any item was removed. Since remove returns true on an empty view, an empty
             // view yields true here.

@@ -9,7 +9,6 @@ using Tamir.SharpSsh;
 using Tamir.SharpSsh.jsch;
 using System.Threading;
 using System.Net.NetworkInformation;
-using normeto.libs.Controls;
 
 using MySql.Data687.MySqlClient;
 

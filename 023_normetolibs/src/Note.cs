@@ -29,7 +29,7 @@ namespace normeto.libs
         /// </summary>
         public ListViewItem getListViewItem(List<ColumnHeader> columns, List<object> objList)
         {
-            if (!NORMETOList.NotNullOrEmpty(columns)) 
+            if (!ValneVo.NotNullOrEmpty(columns)) 
                 return null;
             List<String> subItemStrList = new List<string>();
             subItemStrList.Add(text != null ? text : String.Empty);

@@ -21,14 +21,14 @@ namespace normeto.libs
 			foreach (T option in allNotesOptions)
 			{
 				Enum optionEnum = (Enum)Enum.ToObject(typeof(T), option);
-				notesTemp = notesTemp.Replace(";" + NORMETOEnum.GetEnumDescription(optionEnum), String.Empty);
-				notesTemp = notesTemp.Replace(NORMETOEnum.GetEnumDescription(optionEnum), String.Empty);
+				notesTemp = notesTemp.Replace(";" + MeldeVo.GetEnumDescription(optionEnum), String.Empty);
+				notesTemp = notesTemp.Replace(MeldeVo.GetEnumDescription(optionEnum), String.Empty);
 			}
 			foreach (T option in allNotesOptions)
 			{
 				Enum optionEnum = (Enum)Enum.ToObject(typeof(T), option);
 				if (!optionList.Contains(option)) continue;
-				notesTemp = notesTemp + ";" + NORMETOEnum.GetEnumDescription(optionEnum);
+				notesTemp = notesTemp + ";" + MeldeVo.GetEnumDescription(optionEnum);
 			}
 			if (notesTemp.StartsWith(";")) notesTemp = notesTemp.Substring(1);
 			return notesTemp;

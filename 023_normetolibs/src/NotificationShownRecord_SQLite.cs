@@ -57,7 +57,7 @@ namespace normeto.libs
 
                             // Sorted by name with the same comparer that
                             // SearchList_GetFirstMatching uses below to find columns by name.
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -118,7 +118,7 @@ namespace normeto.libs
             {
                 SqlColumn col = null;
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("empid"),
                     this.SqlColumnList,
                     SqlColumn.CompareName());
@@ -142,13 +142,13 @@ namespace normeto.libs
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert)
 				|| sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("notification_id"),
                     this.SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, notificationId)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("date_shown"),
                     this.SqlColumnList,
                     SqlColumn.CompareName());
@@ -181,17 +181,17 @@ namespace normeto.libs
                 List<long> notificationIdList,
                 ThreadWrapper bwWrap)
             {
-                if (!NORMETOList.NotNullOrEmpty<long>(notificationIdList))
+                if (!ValneVo.NotNullOrEmpty<long>(notificationIdList))
                     return null;
 
                 SqlColumnCollection colColl = new SqlColumnCollection();
 
-                SqlColumn empidColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                SqlColumn empidColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("empid"),
                     NotificationShownRecord.SqlColumnListStatic,
                     SqlColumn.CompareName());
 
-                SqlColumn notificationIdColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                SqlColumn notificationIdColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("notification_id"),
                     NotificationShownRecord.SqlColumnListStatic,
                     SqlColumn.CompareName());
@@ -226,7 +226,7 @@ namespace normeto.libs
                         || !(rv.colValueList[0].value is long))
                         continue;
                     else
-                        normeto.opti.utilities.NORMETOList.InsertIntoSortedList<long>(
+                        normeto.opti.utilities.ValneVo.InsertIntoSortedList<long>(
                             ref retList,
                             (long)rv.colValueList[0].value,
                             NORMETOLong.CompareNormal());
@@ -397,7 +397,7 @@ namespace normeto.libs
                     condColl,
                     out serviceList);
 
-                if (NORMETOList.NotNullOrEmpty<HL7Service>(serviceList))
+                if (ValneVo.NotNullOrEmpty<HL7Service>(serviceList))
                 {
                     foreach (HL7Service service in serviceList)
                     {
@@ -410,7 +410,7 @@ namespace normeto.libs
                             || !system.Hie.HasValue)
                             continue;
 
-                        normeto.opti.utilities.NORMETOList.InsertIntoSortedList<int>(
+                        normeto.opti.utilities.ValneVo.InsertIntoSortedList<int>(
                             ref hieTypeList,
                             (int)system.Hie.Value,
                             NORMETOInt.CompareNormal());
@@ -445,19 +445,19 @@ namespace normeto.libs
                             && currentEmp != null
                             && currentEmp.doctor)
                         )
-                        && (!notification.anyHieIntegrationEnabled || (notification.anyHieIntegrationEnabled && NORMETOList.NotNullOrEmpty<int>(hieTypeList))) //1 or more EHR links
-                        && (!NORMETOList.NotNullOrEmpty<int>(notification.hieTypeEnabledList) || NORMETOList.AnyMatch<int>(notification.hieTypeEnabledList, hieTypeList, NORMETOInt.CompareNormal())) //enabled hie types check
+                        && (!notification.anyHieIntegrationEnabled || (notification.anyHieIntegrationEnabled && ValneVo.NotNullOrEmpty<int>(hieTypeList))) //1 or more EHR links
+                        && (!ValneVo.NotNullOrEmpty<int>(notification.hieTypeEnabledList) || ValneVo.AnyMatch<int>(notification.hieTypeEnabledList, hieTypeList, NORMETOInt.CompareNormal())) //enabled hie types check
                         && (!notification.effectiveStartDate.HasValue || now >= notification.effectiveStartDate.Value) //start check
                         && (!notification.effectiveEndDate.HasValue || now < notification.effectiveEndDate.Value) //end check
                         )
                     {
-                        normeto.opti.utilities.NORMETOList.Add<WelneVex.Notification>(
+                        normeto.opti.utilities.ValneVo.Add<WelneVex.Notification>(
                             ref qualifiedNotList, 
                             notification);
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty<WelneVex.Notification>(qualifiedNotList))
+                if (!ValneVo.NotNullOrEmpty<WelneVex.Notification>(qualifiedNotList))
                     return;
 
                 //remove the Notifications that have already been shown to the Employee
@@ -465,13 +465,13 @@ namespace normeto.libs
                 List<long> notificationIdList = null;
                 foreach (WelneVex.Notification notification in qualifiedNotList)
                 {
-                    normeto.opti.utilities.NORMETOList.InsertIntoSortedList<long>(
+                    normeto.opti.utilities.ValneVo.InsertIntoSortedList<long>(
                         ref notificationIdList,
                         notification.id,
                         NORMETOInt64.CompareNormal());
                 }
 
-                if (!NORMETOList.NotNullOrEmpty<long>(notificationIdList))
+                if (!ValneVo.NotNullOrEmpty<long>(notificationIdList))
                     return;
 
                 // Without a positive empid, records are read and written under empid 0, so all
@@ -484,21 +484,21 @@ namespace normeto.libs
                     notificationIdList,
                     procData.threadWrap);
 
-                if (NORMETOList.NotNullOrEmpty<long>(shownIdList))
+                if (ValneVo.NotNullOrEmpty<long>(shownIdList))
                 {
                     foreach (long shownId in shownIdList)
                     {
                         // A Notification built from the id alone is enough, since removal compares
                         // by CompareId.
                         WelneVex.Notification shownNotification = new WelneVex.Notification(shownId);
-                        NORMETOList.RemoveAllMatching<WelneVex.Notification>(
+                        ValneVo.RemoveAllMatching<WelneVex.Notification>(
                             shownNotification,
                             qualifiedNotList,
                             WelneVex.Notification.CompareId());
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty<WelneVex.Notification>(qualifiedNotList))
+                if (!ValneVo.NotNullOrEmpty<WelneVex.Notification>(qualifiedNotList))
                     return;
 
                 //show the remaining Notifications and record that they have been shown
@@ -557,7 +557,7 @@ namespace normeto.libs
                     // type matched neither branch and so showed no box. All records share the same
                     // now.
                     NotificationShownRecord shownRecord = new NotificationShownRecord(notification.id, empid, now);
-                    normeto.opti.utilities.NORMETOList.Add<NotificationShownRecord>(
+                    normeto.opti.utilities.ValneVo.Add<NotificationShownRecord>(
                         ref shownRecordList,
                         shownRecord);
                 }
@@ -611,7 +611,7 @@ namespace normeto.libs
                     condColl,
                     out serviceList);
 
-                if (NORMETOList.NotNullOrEmpty<HL7Service>(serviceList))
+                if (ValneVo.NotNullOrEmpty<HL7Service>(serviceList))
                 {
                     foreach (HL7Service service in serviceList)
                     {
@@ -621,7 +621,7 @@ namespace normeto.libs
                             || !system.Hie.HasValue)
                             continue;
 
-                        normeto.opti.utilities.NORMETOList.InsertIntoSortedList<int>(
+                        normeto.opti.utilities.ValneVo.InsertIntoSortedList<int>(
                             ref hieTypeList,
                             (int)system.Hie.Value,
                             NORMETOInt.CompareNormal());
@@ -653,13 +653,13 @@ namespace normeto.libs
                             && currentEmp != null
                             && currentEmp.doctor)
                         )
-                        && (!notification.anyHieIntegrationEnabled || (notification.anyHieIntegrationEnabled && NORMETOList.NotNullOrEmpty<int>(hieTypeList))) //1 or more EHR links
-                        && (!NORMETOList.NotNullOrEmpty<int>(notification.hieTypeEnabledList) || NORMETOList.AnyMatch<int>(notification.hieTypeEnabledList, hieTypeList, NORMETOInt.CompareNormal())) //enabled hie types check
+                        && (!notification.anyHieIntegrationEnabled || (notification.anyHieIntegrationEnabled && ValneVo.NotNullOrEmpty<int>(hieTypeList))) //1 or more EHR links
+                        && (!ValneVo.NotNullOrEmpty<int>(notification.hieTypeEnabledList) || ValneVo.AnyMatch<int>(notification.hieTypeEnabledList, hieTypeList, NORMETOInt.CompareNormal())) //enabled hie types check
                         && (!notification.effectiveStartDate.HasValue || now >= notification.effectiveStartDate.Value) //start check
                         && (!notification.effectiveEndDate.HasValue || now < notification.effectiveEndDate.Value) //end check
                         )
                     {
-                        normeto.opti.utilities.NORMETOList.Add<WelneVex.Notification>(
+                        normeto.opti.utilities.ValneVo.Add<WelneVex.Notification>(
                             ref qualifiedNotList,
                             notification);
                     }

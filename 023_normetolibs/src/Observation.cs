@@ -185,31 +185,31 @@ namespace normeto.libs
 				
 				if(obs.ValueType.Equals(Type.CWE)){
 					obsResult.ValueType = "CWE";
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Cwe.Identifier, (int)CWE_TYPE.CODE);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Cwe.Text, (int)CWE_TYPE.NAME);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Cwe.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Cwe.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Cwe.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Cwe.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Cwe.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Cwe.Identifier, (int)CWE_TYPE.CODE);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Cwe.Text, (int)CWE_TYPE.NAME);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Cwe.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Cwe.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Cwe.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Cwe.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Cwe.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
 				} else if(obs.ValueType.Equals(Type.HD)){
 					obsResult.ValueType = "HD";
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Hd.Identifier, (int)CWE_TYPE.CODE);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Hd.Text, (int)CWE_TYPE.NAME);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Hd.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Hd.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Hd.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Hd.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Hd.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Hd.Identifier, (int)CWE_TYPE.CODE);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Hd.Text, (int)CWE_TYPE.NAME);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Hd.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Hd.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Hd.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Hd.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Hd.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
 				} else if(obs.ValueType.Equals(Type.NM)) {
 					obsResult.ValueType = "NM";
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Nm.NumericValue.ToString(), (int)CWE_TYPE.CODE);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Nm.NumericValue.ToString(), (int)CWE_TYPE.CODE);
 				} else if(obs.ValueType.Equals(Type.TS)) {
 					obsResult.ValueType = "TS";
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Ts.DateValue.ToString("yyyyMMdd"), (int)CWE_TYPE.CODE);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Ts.DateValue.ToString("yyyyMMdd"), (int)CWE_TYPE.CODE);
 				} else if(obs.ValueType.Equals(Type.TX)) {
 					obsResult.ValueType = "TX";
-					NORMETOList.setValueAtIndex(ref l, obs.ObservationValue.Tx.Narrative, (int)CWE_TYPE.CODE);
+					ValneVo.setValueAtIndex(ref l, obs.ObservationValue.Tx.Narrative, (int)CWE_TYPE.CODE);
 				}
 
 				obsResult.Value = NORMETOString.getStrFromList(l, "^", false, false, null);
@@ -227,7 +227,7 @@ namespace normeto.libs
 				List<string> l = null;
 				foreach(Note note in obs.noteList) {
 					if(string.IsNullOrEmpty(note.text)) continue;
-					NORMETOList.Add(ref l, note.text);
+					ValneVo.Add(ref l, note.text);
 				}
 				obsResult.Notes = l;
 			}
@@ -310,7 +310,7 @@ namespace normeto.libs
 				List<Note> l2 = null;
 				foreach(string note in obsResult.Notes) {
 					if(string.IsNullOrEmpty(note)) continue;
-					NORMETOList.Add(ref l2, new Note(note));
+					ValneVo.Add(ref l2, new Note(note));
 				}
 				obs.NoteList = l2;
 			}
@@ -328,13 +328,13 @@ namespace normeto.libs
 			string resultCode = String.Empty;
 			if(Identifier!=null) {
 				List<string> lCode = null;
-				NORMETOList.setStrValueAtIndex(ref lCode, Identifier.Identifier, (int)CWE_TYPE.CODE);
-				NORMETOList.setStrValueAtIndex(ref lCode, Identifier.Text, (int)CWE_TYPE.NAME);
-				NORMETOList.setStrValueAtIndex(ref lCode, Identifier.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
-				NORMETOList.setStrValueAtIndex(ref lCode, Identifier.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
-				NORMETOList.setStrValueAtIndex(ref lCode, Identifier.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
-				NORMETOList.setStrValueAtIndex(ref lCode, Identifier.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
-				NORMETOList.setStrValueAtIndex(ref lCode, Identifier.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
+				ValneVo.setStrValueAtIndex(ref lCode, Identifier.Identifier, (int)CWE_TYPE.CODE);
+				ValneVo.setStrValueAtIndex(ref lCode, Identifier.Text, (int)CWE_TYPE.NAME);
+				ValneVo.setStrValueAtIndex(ref lCode, Identifier.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
+				ValneVo.setStrValueAtIndex(ref lCode, Identifier.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
+				ValneVo.setStrValueAtIndex(ref lCode, Identifier.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
+				ValneVo.setStrValueAtIndex(ref lCode, Identifier.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
+				ValneVo.setStrValueAtIndex(ref lCode, Identifier.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
 
 				resultCode = NORMETOString.getStrFromList(lCode, "^", false, false, null);
 			}
@@ -345,27 +345,27 @@ namespace normeto.libs
 				List<string> l = null;
 
 				if(valueType.Equals(Type.CWE) && observationValue.Cwe != null) {
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Cwe.Identifier, (int)CWE_TYPE.CODE);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Cwe.Text, (int)CWE_TYPE.NAME);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Cwe.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Cwe.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Cwe.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Cwe.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Cwe.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Cwe.Identifier, (int)CWE_TYPE.CODE);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Cwe.Text, (int)CWE_TYPE.NAME);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Cwe.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Cwe.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Cwe.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Cwe.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Cwe.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
 				} else if(valueType.Equals(Type.HD) && observationValue.Hd != null) {
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Hd.Identifier, (int)CWE_TYPE.CODE);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Hd.Text, (int)CWE_TYPE.NAME);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Hd.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Hd.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Hd.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Hd.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Hd.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Hd.Identifier, (int)CWE_TYPE.CODE);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Hd.Text, (int)CWE_TYPE.NAME);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Hd.NameOfCodingSystem, (int)CWE_TYPE.CODING_SYSTEM);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Hd.AlternateIdentifier, (int)CWE_TYPE.ALTERNATE_CODE);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Hd.AlternateText, (int)CWE_TYPE.ALTERNATE_NAME);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Hd.NameOfAlternateCodingSystem, (int)CWE_TYPE.ALTERNATE_CODING_SYSTEM);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Hd.OriginalText, (int)CWE_TYPE.ORIGINAL_TEXT);
 				} else if(valueType.Equals(Type.NM) && observationValue.Nm != null) {
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Nm.NumericValue.ToString(), (int)CWE_TYPE.CODE);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Nm.NumericValue.ToString(), (int)CWE_TYPE.CODE);
 				} else if(valueType.Equals(Type.TS) && observationValue.Ts != null) {
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Ts.DateValue.ToString("yyyyMMdd"), (int)CWE_TYPE.CODE);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Ts.DateValue.ToString("yyyyMMdd"), (int)CWE_TYPE.CODE);
 				} else if(valueType.Equals(Type.TX) && observationValue.Tx != null) {
-					NORMETOList.setStrValueAtIndex(ref l, observationValue.Tx.Narrative, (int)CWE_TYPE.CODE);
+					ValneVo.setStrValueAtIndex(ref l, observationValue.Tx.Narrative, (int)CWE_TYPE.CODE);
 				}
 
 				resultValue = NORMETOString.getStrFromList(l, "^", false, false, null);

@@ -10,10 +10,10 @@ namespace normeto.libs
     using DatabaseLocation = RensaFen.DatabaseLocation;
     using Debug = NORMETOLog;
     using ErrorTracker = NORMETOErrorTracker;
-    using File = NORMETOFile;
+    using File = RennoZa;
     using AuditLog = AuditLog_RecordAction;
     using HL7Submission = hl7_submission;
-    using List = NORMETOList;
+    using List = ValneVo;
     using RIM_II = CCD_SDTC.II;
     using ST = NORMETOString;
     using DDCont = AppDataContainer_ValvaRel;
@@ -350,7 +350,7 @@ namespace normeto.libs
 
                 string tempOutputDirectoryPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, tempDirectoryName);
                 // Directory creation allows 60 * 1000 ms = 60 s.
-                NORMETOFile.createDirectory(tempOutputDirectoryPath, true, 60 * 1000, ref wrap.errorTracker, wrap.bwWrap);
+                RennoZa.createDirectory(tempOutputDirectoryPath, true, 60 * 1000, ref wrap.errorTracker, wrap.bwWrap);
                 tempFilePath = System.IO.Path.Combine(tempOutputDirectoryPath, fileNameWithExt);
 
                 bool serializedSuccess = true;

@@ -1,9 +1,5 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using normeto.libControllers;
-using normeto.opti.misc;
-using normeto.opti.uiEdit;
-using normeto.opti.uiEditDialogs;
 using normeto.opti.utilities;
 using System;
 
@@ -36,16 +32,16 @@ namespace normeto.libs
     public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
     {
       colColl = new SqlColumnCollection();
-      SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+      SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
       condColl = new SqlQueryConditionCollection();
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
-      col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("order_num"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("order_num"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, orderName)));
     }
     #endregion

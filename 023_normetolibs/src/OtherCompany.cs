@@ -6,16 +6,12 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Xml.Serialization;
-using normeto.opti.utilities.enums;
 using System.Data;
 using System.Data.SqlClient;
-using normeto.opti.cnt; //Computer, AdminPrivs_Client, NORMETOEnv, CNDbConnections
-using normeto.opti.user; //UserAdmin
 using MySql.Data.MySqlClient; //MySqlException
 using System.Windows.Forms; //cursor..
 using System.Web;
 using System.Net; //WebClient
-using normeto.conv;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 
@@ -163,7 +159,7 @@ namespace normeto.libs {
             if (!sqlColumnList_isInit) {
               sqlColumnList = new List<SqlColumn>();
               sqlColumnList.AddRange(NORMETOObject.SqlColumnBaseListStatic);
-              NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+              ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
               sqlColumnList_isInit = true;
             }
           }
@@ -189,15 +185,15 @@ namespace normeto.libs {
     /// </summary>
     public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl) {
       colColl = new SqlColumnCollection();
-      SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+      SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
 
       condColl = new SqlQueryConditionCollection();
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
     }
 
@@ -242,7 +238,7 @@ namespace normeto.libs {
     /// it.
     /// </summary>
     public ListViewItem getListViewItem(List<ColumnHeader> columns, List<object> objList) {
-      if (!NORMETOList.NotNullOrEmpty(columns))
+      if (!ValneVo.NotNullOrEmpty(columns))
         return null;
 
       List<string> subItems = new List<string>();
@@ -287,7 +283,7 @@ namespace normeto.libs {
       DataColumn[] keys = new DataColumn[] { idCol };
       dt.PrimaryKey = keys;
 
-      if (NORMETOList.NotNullOrEmpty(otherCompList)) {
+      if (ValneVo.NotNullOrEmpty(otherCompList)) {
         foreach (OtherCompany otherComp in otherCompList) {
           // A company without an id has no key value, and one without a name has nothing to show,
           // so both are skipped.
@@ -342,7 +338,7 @@ namespace normeto.libs {
       /// lastModDate, when set, keeps only rows modified at or after it.
       /// </summary>
       public bool select(long? id, DateTime? lastModDate, bool forRefresh) {
-        SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(OtherCompany.SqlColumnListStatic));
+        SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(OtherCompany.SqlColumnListStatic));
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
         OtherCompany otherComp = new OtherCompany();
         otherComp.id = id;
@@ -352,7 +348,7 @@ namespace normeto.libs {
 
         SqlColumn col = null;
         if (lastModDate.HasValue) {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), ItemizedGroup.SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lastModDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
         }
 

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.opti.utilities.enums;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Reflection.Emit;

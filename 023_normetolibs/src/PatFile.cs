@@ -152,7 +152,7 @@ namespace normeto.libs
                 };
                 // The list is sorted by column name, so callers get it in name order, not in the
                 // order written above.
-                normeto.opti.utilities.NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                normeto.opti.utilities.ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                 sqlColumnList_isInit = true;
       } } }

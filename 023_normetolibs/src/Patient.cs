@@ -11,12 +11,12 @@ namespace normeto.libs
     using System.Text;
     using System.Windows.Forms;
     using System.Xml.Serialization;
-    using CNIReflection;
+    using static IxdeLor;
     using Newtonsoft.Json;
     using normeto.opti.utilities;
 
     [Serializable]
-    public class Patient : CNIObject, IComparable<Patient>, I_AuditLog_Data, I_ObjectReflection, INotifyPropertyChanged
+    public class Patient : NORMETOObject, IComparable<Patient>, I_AuditLog_Data, I_ObjectReflection, INotifyPropertyChanged
     {
         /// <summary>
         /// Description is the database column name. The ordinal is also used: getListFromRowValColl
@@ -230,7 +230,7 @@ namespace normeto.libs
             Eamil
         }
 
-        public class ListContainer : CNIObjectListContainer<Patient>
+        public class ListContainer : NORMETOObjectListContainer<Patient>
         {
             public ListContainer()
                 : base(normeto.opti.utilities.RensaFen.DatabaseLocation.Default)
@@ -252,24 +252,24 @@ namespace normeto.libs
             /// </summary>
             public bool select(SqlColumnCollection colColl, int? acctid, DateTime? lastModifiedDT, bool forRefresh, normeto.opti.utilities.ThreadWrapper bwWrap)
             {
-                if (colColl == null) colColl = new SqlColumnCollection(CNIList.getNewList<SqlColumn>(SqlColumnListStatic));
+                if (colColl == null) colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
                 
                 SqlQueryConditionCollection queryCondCollection = new SqlQueryConditionCollection();
                 SqlColumn col = null;
 
                 if (acctid != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondCollection.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
                 }
 
                 if (lastModifiedDT != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching(new SqlColumn("last_update"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_update"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondCollection.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lastModifiedDT.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, 0), SqlQueryCondition.ConjunctionOperator.And);
                 }
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("last_update"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_update"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondCollection.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn> { col }, "desc", 0));
 
                 return this.sqlSelect(null, colColl, queryCondCollection, forRefresh, bwWrap);
@@ -281,14 +281,14 @@ namespace normeto.libs
             /// </summary>
             public bool select(SqlColumnCollection colColl, List<int> acctidList, normeto.opti.utilities.ThreadWrapper bwWrap)
             {
-                if (!CNIList.NotNullOrEmpty(acctidList)) return false;
+                if (!ValneVo.NotNullOrEmpty(acctidList)) return false;
 
-                if (colColl == null) colColl = new SqlColumnCollection(CNIList.getNewList<SqlColumn>(SqlColumnListStatic));
+                if (colColl == null) colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
 
                 SqlQueryConditionCollection queryCondCollection = new SqlQueryConditionCollection();
                 SqlColumn col = null;
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
                 var acctidValueList = ListUtil.convertListToListOfObject<object>((System.Collections.IEnumerable)acctidList);
                 queryCondCollection.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctidValueList), SqlQueryCondition.Operator.In));
 
@@ -311,14 +311,14 @@ namespace normeto.libs
                 // is always added.
                 if (string.IsNullOrEmpty(firstName) || string.IsNullOrEmpty(lastName) || dateOfBirth == null) return false;
 
-                if (colColl == null) colColl = new SqlColumnCollection(CNIList.getNewList<SqlColumn>(SqlColumnListStatic));
+                if (colColl == null) colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
 
                 SqlQueryConditionCollection queryCondCollection = new SqlQueryConditionCollection();
                 // The 3 and 2 passed with these columns, and the 17 used for the birthday below,
                 // are the ordinals of FirstName, LastName and Birthday in SqlTableFields.
                 // Reordering that enum changes what they point at.
-                SqlColumn col_firstname = new SqlColumn(CNIEnum.GetEnumDescription(SqlTableFields.FirstName), 3, SqlColumn.DataType.String);
-                SqlColumn col_lastname = new SqlColumn(CNIEnum.GetEnumDescription(SqlTableFields.LastName), 2, SqlColumn.DataType.String);
+                SqlColumn col_firstname = new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.FirstName), 3, SqlColumn.DataType.String);
+                SqlColumn col_lastname = new SqlColumn(MeldeVo.GetEnumDescription(SqlTableFields.LastName), 2, SqlColumn.DataType.String);
                 // csn, rn, cn and vn are the nesting positions given to each condition. vn starts
                 // at -1 and is post-incremented, so the first pattern of a name gets -1 and each
                 // later pattern the next number.
@@ -429,7 +429,7 @@ namespace normeto.libs
                     // The time of day is dropped, so the comparison is against midnight of the
                     // birth date.
                     DateTime tempDOB = new DateTime(dateOfBirth.Value.Year, dateOfBirth.Value.Month, dateOfBirth.Value.Day, 0, 0, 0, 0);
-                    queryCondCollection.setColumn(new SqlQueryCondition(CNIEnum.GetEnumDescription(SqlTableFields.Birthday), tempDOB, 17, SqlColumn.DataType.DateTime));
+                    queryCondCollection.setColumn(new SqlQueryCondition(MeldeVo.GetEnumDescription(SqlTableFields.Birthday), tempDOB, 17, SqlColumn.DataType.DateTime));
                 }
 
                 return this.sqlSelect(null, colColl, queryCondCollection, false, null, !addAL, false, bwWrap);
@@ -610,7 +610,7 @@ namespace normeto.libs
             set { patient_work_phone = value; OnPropertyChanged("Patient_Work_Phone"); }
         }
         /// <summary>
-        /// Reads through getCellPhone, formatted by CNIAdmin.displayPh, but the setter stores the
+        /// Reads through getCellPhone, formatted by NORMETOAdmin.displayPh, but the setter stores the
         /// value unformatted under "MM".
         /// </summary>
         public string Patient_Cell_Phone
@@ -798,16 +798,16 @@ namespace normeto.libs
             this.patient_zip = _patient_zip;
         }
 
-        #region CNIObject Methods and Properties
+        #region NORMETOObject Methods and Properties
         /// <summary>
         /// The record is identified by acctid alone.
         /// </summary>
-        public override List<CNIObjectIdentifier> IdListDerived
+        public override List<NORMETOObjectIdentifier> IdListDerived
         {
             get
             {
-                List<CNIObjectIdentifier> idList = new List<CNIObjectIdentifier>();
-                idList.Add(new CNIObjectIdentifier(CNIObjectIdentifier.Type.Acctid, this.acctid));
+                List<NORMETOObjectIdentifier> idList = new List<NORMETOObjectIdentifier>();
+                idList.Add(new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Acctid, this.acctid));
                 return idList;
             }
         }
@@ -836,7 +836,7 @@ namespace normeto.libs
 
         /// <summary>
         /// Patient does not overload ==, so these null checks compare references. The patient
-        /// fields are compared first, then the base members through CNIObject.Equals.
+        /// fields are compared first, then the base members through NORMETOObject.Equals.
         /// </summary>
         public static bool Equals(Patient a, Patient b)
         {
@@ -876,19 +876,19 @@ namespace normeto.libs
             else if (!object.Equals(a.birthTime, b.birthTime)) return false;
             else if (!a.isTestPatient.Equals(b.isTestPatient)) return false;
 
-            return CNIObject.Equals(a, b);
+            return NORMETOObject.Equals(a, b);
         }
 
         /// <summary>
         /// Always copies the id and never as a partial clone.
         /// </summary>
-        public override void Copy(CNIObject source)
+        public override void Copy(NORMETOObject source)
         {
             if (source == null || !(source is Patient)) return;
             this.Copy((Patient)source, true, false);
         }
 
-        public override void Copy(CNIObject source, bool copyId, bool partialClone)
+        public override void Copy(NORMETOObject source, bool copyId, bool partialClone)
         {
             if (source == null || !(source is Patient)) return;
             this.Copy((Patient)source, copyId, partialClone);
@@ -1032,7 +1032,7 @@ namespace normeto.libs
 
                             // Sorted by the same name comparer that every
                             // SearchList_GetFirstMatching call in this class passes.
-                            CNIList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -1188,7 +1188,7 @@ namespace normeto.libs
             if ((sqlActionType.Equals(SqlHandler.SqlActionType.Select) ||
                  sqlActionType.Equals(SqlHandler.SqlActionType.Insert)) && primaryKeyIsSet)
             {
-                SqlColumn col = CNIList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                 if (col != null)
                 {
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.acctid)));
@@ -1218,7 +1218,7 @@ namespace normeto.libs
                 if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert)) this.sqlInsertGuid = Guid.NewGuid().ToString().Replace("-", string.Empty);
                 if (!string.IsNullOrEmpty(this.sqlInsertGuid))
                 {
-                    col = CNIList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sqlInsertGuid)));
                 }
 
@@ -1226,11 +1226,11 @@ namespace normeto.libs
                 {
                     // now is shared with last_update below, so an insert writes the same instant
                     // to created_datetime and last_update.
-                    if (now == null) now = CNIClock.getNow();
+                    if (now == null) now = NORMETOClock.getNow();
                     this.createdDateTime = now;
                 }
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.createdDateTime)));
             }
 
@@ -1238,116 +1238,116 @@ namespace normeto.libs
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
 
-                SqlColumn col = CNIList.SearchList_GetFirstMatching(new SqlColumn("family_id"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("family_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.family_id)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.patient_last_name)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.patient_first_name)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), SqlColumnList, SqlColumn.CompareName());
                 // Only the middle initial is written, as a char, or ' ' when there is no middle
                 // name. A longer middle name is shortened to its first letter on save.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.PatientMiddleInitial)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_address1"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_address1"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.patient_address1)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_address2"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_address2"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.patient_address2)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_city"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_city"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.patient_city)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_state"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_state"), SqlColumnList, SqlColumn.CompareName());
                 // State, zip, suffix, title, phones and nickname go through properties that turn
                 // null into "" and, for the phones, an unfilled mask into "". The other columns
                 // are written from the fields as they are.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.Patient_State)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_zip"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_zip"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.Patient_Zip)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_sex"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_sex"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.patient_sex)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_suffix"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_suffix"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.PatientSuffix)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_title"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_title"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.PatientTitle)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_home_phone"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_home_phone"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.Patient_Home_Phone)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_work_phone"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_work_phone"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.Patient_Work_Phone)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_nickname"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_nickname"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.PatientNickname)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("ssn"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ssn"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.ssn)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("birthday"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("birthday"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.birthday)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("balance"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("balance"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.balance)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("xml"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.xml)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("ins_balance"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ins_balance"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.ins_balance)));
 
                 // Insert and Update also restamp lastModifiedDateTime on this object before it is
                 // written.
-                if (now == null) now = CNIClock.getNow();
+                if (now == null) now = NORMETOClock.getNow();
                 this.lastModifiedDateTime = now;
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("last_update"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_update"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.lastModifiedDateTime)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.active)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("recall_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("recall_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.recall_type)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("eppointid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("eppointid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.eppointid)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("ws_updated"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ws_updated"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.wsLastUpdateDateTime)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("last_exam"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_exam"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.last_exam)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("last_paid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_paid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.last_paid)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("last_frame"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_frame"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.last_frame)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("last_cl"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_cl"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.last_cl)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.locid)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_name_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_name_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.nameType)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_countyparish_code"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_countyparish_code"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.countyParishCode)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("authusers"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("authusers"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.authusers)));
 
-                col = CNIList.SearchList_GetFirstMatching(new SqlColumn("patient_birth_time"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_birth_time"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.birthTime)));
             }
         }
@@ -1359,13 +1359,13 @@ namespace normeto.libs
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
         {
             colColl = new SqlColumnCollection();
-            SqlColumn col = CNIList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(col);
 
             condColl = new SqlQueryConditionCollection();
-            col = CNIList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sqlInsertGuid)));
-            col = CNIList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.createdDateTime)));
         }
 
@@ -1375,14 +1375,14 @@ namespace normeto.libs
             return this.acctid > 0;
         }
 
-        protected override void sqlSelectId_setId<T>(CNIObjectListContainer<T> listCont)
+        protected override void sqlSelectId_setId<T>(NORMETOObjectListContainer<T> listCont)
         {
-            if (!CNIObjectListContainer_Base<T>.NotNullOrEmpty(listCont)) return;
+            if (!NORMETOObjectListContainer_Base<T>.NotNullOrEmpty(listCont)) return;
 
             // Only the first returned row is used. When it carries column values the whole row is
             // copied in; otherwise only its acctid is taken, and only when it is positive.
             T listCont_Patient = listCont.list[0];
-            if (CNIList.NotNullOrEmpty(listCont_Patient.colValNameSortedList))
+            if (ValneVo.NotNullOrEmpty(listCont_Patient.colValNameSortedList))
                 this.copyFromRefresh(listCont_Patient);
             else if (listCont_Patient.acctid > 0) this.acctid = listCont_Patient.acctid;
         }
@@ -1424,11 +1424,11 @@ namespace normeto.libs
 
             string identXml = CNIcomponent.getStrFromXML(xml, "ident");
             if (!string.IsNullOrEmpty(identXml))
-                this.identList = CNIAdmin.XmlDeserializeFromString<List<Identification>>(identXml);
+                this.identList = NORMETOAdmin.XmlDeserializeFromString<List<Identification>>(identXml);
 
             string contactInfoXml = CNIcomponent.getStrFromXML(xml, "contactInfo");
             if (!string.IsNullOrEmpty(contactInfoXml))
-                this.contactInfoList = CNIAdmin.XmlDeserializeFromString<List<ContactInfo>>(contactInfoXml);
+                this.contactInfoList = NORMETOAdmin.XmlDeserializeFromString<List<ContactInfo>>(contactInfoXml);
         }
 
         /// <summary>
@@ -1849,8 +1849,8 @@ namespace normeto.libs
             alAddWrap = null;
             if (AuditLog_Status.auditLogIsEnabled())
             {
-                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Query, false, null, null);
-                alAction.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics });
+                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null);
+                alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 alAction.description = "Patient Demographics";
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(alAction);
             }
@@ -1953,8 +1953,8 @@ namespace normeto.libs
         {
             if (!CNIcomponent.getBoolFromXML(xml, "K")) return "";
             string tempDt = CNIcomponent.getStrFromXML(xml, "TT");
-            // The raw stored string is returned, and only when CNIAdmin.readDate can parse it.
-            if (!string.IsNullOrEmpty(tempDt) && CNIAdmin.readDate(tempDt) != null) return tempDt;
+            // The raw stored string is returned, and only when NORMETOAdmin.readDate can parse it.
+            if (!string.IsNullOrEmpty(tempDt) && NORMETOAdmin.readDate(tempDt) != null) return tempDt;
             return "";
         }
         public string getGuarantorSSN()
@@ -1967,7 +1967,7 @@ namespace normeto.libs
         {
             string temp = CNIcomponent.getStrFromXML(xml, "contactInfo");
             if (!string.IsNullOrEmpty(temp))
-                return CNIAdmin.XmlDeserializeFromString<List<ContactInfo>>(temp);
+                return NORMETOAdmin.XmlDeserializeFromString<List<ContactInfo>>(temp);
             else
                 return null;
         }
@@ -1976,7 +1976,7 @@ namespace normeto.libs
         {
             string temp = CNIcomponent.getStrFromXML(xml, "ident");
             if (!string.IsNullOrEmpty(temp))
-                return CNIAdmin.XmlDeserializeFromString<List<Identification>>(temp);
+                return NORMETOAdmin.XmlDeserializeFromString<List<Identification>>(temp);
             else
                 return null;
         }
@@ -1999,8 +1999,8 @@ namespace normeto.libs
             {
                 if (AuditLog_Status.auditLogIsEnabled())
                 {
-                    AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Query, false, null, null);
-                    alAction.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics });
+                    AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null);
+                    alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                     alAction.description = "Patient Demographics";
                     alAddWrap = new AuditLog_RecordAction.AddWrapper(alAction);
                 }
@@ -2309,8 +2309,8 @@ namespace normeto.libs
             if (System.Diagnostics.Process.GetCurrentProcess()?.ProcessName != "GarteLixKiosk" &&
                 AuditLog_Status.auditLogIsEnabled())
             {
-                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Query, false, null, null);
-                alAction.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics });
+                AuditLog_RecordAction alAction = new AuditLog_RecordAction(acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Query, false, null, null);
+                alAction.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
                 alAction.description = "Patient Demographics";
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(alAction);
             }
@@ -2441,7 +2441,7 @@ namespace normeto.libs
         public virtual string getPhoneNum()
         {
             // Same phone order as getAreaCode(). Cell and other phones are already formatted by
-            // CNIAdmin.displayPh before they are reduced here.
+            // NORMETOAdmin.displayPh before they are reduced here.
             if (!phoneIsBlank(patient_home_phone)) return getPhoneNum(patient_home_phone);
             string cellPH = getCellPhone();
             if (!phoneIsBlank(cellPH)) return getPhoneNum(cellPH);
@@ -2605,10 +2605,10 @@ namespace normeto.libs
             {
                 int insid = getInsuranceId(i);
                 if (insid > 0)
-                    CNIList.InsertIntoSortedList(ref acctid_ins, insid, CNIInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref acctid_ins, insid, NORMETOInt.CompareNormal());
                 int insPlanid = getInsurancePlanId(i);
                 if (insPlanid > 0)
-                    CNIList.InsertIntoSortedList(ref acctid_ins, insPlanid, CNIInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref acctid_ins, insPlanid, NORMETOInt.CompareNormal());
             }
             return acctid_ins;
         }
@@ -2664,9 +2664,9 @@ namespace normeto.libs
 
             string prefer = getValue("LL");
             if (prefer.Equals("Home Phone"))
-                return (addStar + CNIAdmin.displayPh(patient_home_phone, true));
+                return (addStar + NORMETOAdmin.displayPh(patient_home_phone, true));
             else if (prefer.Equals("Work Phone"))
-                return (addStar + CNIAdmin.displayPh(patient_work_phone, true));
+                return (addStar + NORMETOAdmin.displayPh(patient_work_phone, true));
             else if (prefer.Equals("Cell Phone") || prefer.Equals("Text Message"))
                 return (addStar + getCellPhone());
             else if (prefer.Equals("Other Phone"))
@@ -2718,11 +2718,11 @@ namespace normeto.libs
         }
         public string getOtherPhone()
         {
-            return CNIAdmin.displayPh(getValue("J"), true);
+            return NORMETOAdmin.displayPh(getValue("J"), true);
         }
         public string getCellPhone()
         {
-            return CNIAdmin.displayPh(getValue("MM"), true);
+            return NORMETOAdmin.displayPh(getValue("MM"), true);
 
         }
         public string getMisc2()
@@ -2739,11 +2739,11 @@ namespace normeto.libs
         }
         public string getSig_On_File()
         {
-            return CNIAdmin.displayDate(getDateValue("W"));
+            return NORMETOAdmin.displayDate(getDateValue("W"));
         }
         public string getHipaa_Sig()
         {
-            return CNIAdmin.displayDate(getDateValue("HH"));
+            return NORMETOAdmin.displayDate(getDateValue("HH"));
         }
         public int getCourtesyDisc()
         {
@@ -3193,7 +3193,7 @@ namespace normeto.libs
         {
             patientInsurances = new List<PatientInsurance>();
             var insuranceIdIndex = getInsuranceIdListIndexBased();
-            if (CNIList.NotNullOrEmpty(insuranceIdIndex))
+            if (ValneVo.NotNullOrEmpty(insuranceIdIndex))
             {
                 for (int i = 0; i < insuranceIdIndex.Count; i++)
                 {
@@ -3687,7 +3687,7 @@ namespace normeto.libs
             dt.Columns.Add(dc_namepluseAcctid);
             dt.Columns.Add(dc_pat);
 
-            if (CNIList.NotNullOrEmpty(patientList))
+            if (ValneVo.NotNullOrEmpty(patientList))
             {
                 foreach (Patient p in patientList)
                 {
@@ -4004,7 +4004,7 @@ namespace normeto.libs
 
                 public static int CompareStatic(Patient a, Patient b)
                 {
-                    return CNIString.CompareNormal().Compare(a.EyecareLeadersHl7PatientId, b.EyecareLeadersHl7PatientId);
+                    return NORMETOString.CompareNormal().Compare(a.EyecareLeadersHl7PatientId, b.EyecareLeadersHl7PatientId);
                 }
             }
             public class CompareMi7Hl7PatientId : IComparer<Patient>
@@ -4016,7 +4016,7 @@ namespace normeto.libs
 
                 public static int CompareStatic(Patient a, Patient b)
                 {
-                    return CNIString.CompareNormal().Compare(a.Mi7Hl7PatientId, b.Mi7Hl7PatientId);
+                    return NORMETOString.CompareNormal().Compare(a.Mi7Hl7PatientId, b.Mi7Hl7PatientId);
                 }
             }
         }
@@ -4088,7 +4088,7 @@ namespace normeto.libs
 
         #region Audit Log Methods
 
-        public AuditLog_RecordAction getAuditLog(SqlHandler.SqlActionType sqlActionType, CNIAdmin.DataViewType dataViewType, SqlQueryConditionCollection condColl, object preDataObj, object postDataObj)
+        public AuditLog_RecordAction getAuditLog(SqlHandler.SqlActionType sqlActionType, NORMETOAdmin.DataViewType dataViewType, SqlQueryConditionCollection condColl, object preDataObj, object postDataObj)
         {
             if (!AuditLog_Status.auditLogIsEnabled()) return null;
 
@@ -4104,11 +4104,11 @@ namespace normeto.libs
 
             AuditLog_RecordAction toReturn = new AuditLog_RecordAction(true);
 
-            toReturn.dataType = CNIAdmin.DataType.Patient;
+            toReturn.dataType = NORMETOAdmin.DataType.Patient;
 
-            toReturn.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Demographics });
+            toReturn.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics });
 
-            CNIObject.setAuditLogForMultiSelect(toReturn, condColl);
+            NORMETOObject.setAuditLogForMultiSelect(toReturn, condColl);
             return toReturn;
         }
 
@@ -4130,7 +4130,7 @@ namespace normeto.libs
                 return ssn;
         }
 
-        #region CNIReflection
+        #region IxdeLor
         public void correctObjectReflection(ObjectReflection objReflection)
         {
         }
@@ -4144,7 +4144,7 @@ namespace normeto.libs
         {
             return null;
         }
-        #endregion CNIReflection
+        #endregion IxdeLor
 
         public event PropertyChangedEventHandler PropertyChanged;
 

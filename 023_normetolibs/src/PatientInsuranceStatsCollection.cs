@@ -1,8 +1,5 @@
 using normeto.opti;
 using normeto.opti.utilities;
-using VelteRix.DB;
-using VelteRix.Vispero;
-using FileSys.fileSys;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,7 +44,7 @@ namespace normeto.libs
 			List<TransIns> tempTransInsList2 = new List<TransIns>(tempTransInsList);
 			
 			//assign
-			if (NORMETOList.NotNullOrEmpty(tempTransInsList2))
+			if (ValneVo.NotNullOrEmpty(tempTransInsList2))
 			{
 				//can't just get acctid or employee from trans ins, need ins, because failure to check null can cause errors later
 				for (int i = tempTransInsList2.Count - 1; i >= 0; i--)

@@ -12,7 +12,7 @@ namespace normeto.libs
     /// location, staff, account and date come from the base object.
     /// </summary>
     [Serializable]
-    public class PatientLog_Web : CNIObject
+    public class PatientLog_Web : NORMETOObject
     {
 
         //members
@@ -44,15 +44,15 @@ namespace normeto.libs
         }
 
 
-        public override List<CNIObjectIdentifier> IdListDerived
+        public override List<NORMETOObjectIdentifier> IdListDerived
         {
             get 
             {
-                List<CNIObjectIdentifier> idList = new List<CNIObjectIdentifier>();
+                List<NORMETOObjectIdentifier> idList = new List<NORMETOObjectIdentifier>();
                 // Identity is the pair of practice and id, so the same id under two practices
                 // names two different entries.
-                idList.Add(new CNIObjectIdentifier(CNIObjectIdentifier.Type.Id, this.garteLixId));
-                idList.Add(new CNIObjectIdentifier(CNIObjectIdentifier.Type.Id, this.id));
+                idList.Add(new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Id, this.garteLixId));
+                idList.Add(new NORMETOObjectIdentifier(NORMETOObjectIdentifier.Type.Id, this.id));
                 return idList;
             }
         }
@@ -65,7 +65,7 @@ namespace normeto.libs
         {
             if (obj == null)                    return false;
             if (!(obj is PatientLog_Web))       return false;
-            return this.Equals((CNIObject)((PatientLog_Web)obj));
+            return this.Equals((NORMETOObject)((PatientLog_Web)obj));
         }
 
         public static bool Equals(PatientLog_Web a, PatientLog_Web b)
@@ -79,17 +79,17 @@ namespace normeto.libs
             if (!String.Equals(a.notes, b.notes))                               return false;
             if (!Object.Equals(a.ccd, b.ccd))                                   return false;
             // The log-specific fields are compared first, and the base fields decide the rest.
-            return CNIObject.Equals((CNIObject)a, (CNIObject)b);
+            return NORMETOObject.Equals((NORMETOObject)a, (NORMETOObject)b);
         }
 
-        public override void Copy(CNIObject source)
+        public override void Copy(NORMETOObject source)
         {
             if (source == null)                 return;
             if (!(source is PatientLog_Web))    return;
             // A plain copy includes the id and is not a partial clone.
             Copy((PatientLog_Web)source, true, false);
         }
-        public override void Copy(CNIObject source, bool copyId, bool partialClone)
+        public override void Copy(NORMETOObject source, bool copyId, bool partialClone)
         {
             if (source == null)                 return;
             if (!(source is PatientLog_Web))    return;
@@ -104,7 +104,7 @@ namespace normeto.libs
             this.notes                      = source.notes;
             this.ccd                        = source.ccd;
             // The base copy runs last, and copyId and partialClone apply only there.
-            this.BaseCopy((CNIObject)source, copyId, partialClone);
+            this.BaseCopy((NORMETOObject)source, copyId, partialClone);
         }
 
 
@@ -153,7 +153,7 @@ namespace normeto.libs
                             // The list is sorted by name with the same comparer that every
                             // SearchList_GetFirstMatching lookup in this file uses. Adding columns
                             // later without re-sorting would break those lookups.
-                            CNIList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is filled and sorted, so a
                             // caller that passes the unlocked check never sees a half-built list.
                             sqlColumnList_isInit = true;
@@ -203,13 +203,13 @@ namespace normeto.libs
         /***********************/
         //      NESTED         //
         /***********************/
-        public class ListContainer : CNIObjectListContainer<PatientLog_Web>
+        public class ListContainer : NORMETOObjectListContainer<PatientLog_Web>
         {
             /// <summary>
             /// Reads go to the patient portal database at the shared location. ObjSqlHandler uses
             /// the same target.
             /// </summary>
-            public ListContainer() : base(RensaFen.DatabaseLocation.OPTIChart_shared, CNI_SSH_DB.ExternalDB.PatientPortal, (string)null) { }
+            public ListContainer() : base(RensaFen.DatabaseLocation.OPTIChart_shared, NORMETO_SSH_DB.ExternalDB.PatientPortal, (string)null) { }
 
 
             public bool select(int garteLixId, List<int> locidList, List<int> empidList, List<int> acctidList, List<int> actionList, int? ccd, DateTime? startDate, DateTime? endDate, ThreadWrapper bwWrap)
@@ -218,66 +218,66 @@ namespace normeto.libs
                 SqlColumn col = null;
                 // Only id, locid, empid, acctid, logdt and action are read back. Records loaded by
                 // this select keep default values for garteLixId, username, notes and ccd.
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col);
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col);
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col);
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col);
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col);
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col);
 
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
                 // The practice filter is always applied, so results never span more than one
                 // garteLixId.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
                 // A null or empty list means no filter on this column, not "match nothing".
-                if (CNIList.NotNullOrEmpty(locidList))
+                if (ValneVo.NotNullOrEmpty(locidList))
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> valList = ListUtil.convertListToListOfObject<object>(locidList);
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valList), SqlQueryCondition.Operator.In));
                 }
-                if (CNIList.NotNullOrEmpty(empidList))
+                if (ValneVo.NotNullOrEmpty(empidList))
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> valList = ListUtil.convertListToListOfObject<object>(empidList);
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valList), SqlQueryCondition.Operator.In));
                 }
-                if (CNIList.NotNullOrEmpty(acctidList))
+                if (ValneVo.NotNullOrEmpty(acctidList))
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> valList = ListUtil.convertListToListOfObject<object>(acctidList);
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valList), SqlQueryCondition.Operator.In));
                 }
-                if (CNIList.NotNullOrEmpty(actionList))
+                if (ValneVo.NotNullOrEmpty(actionList))
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action"), SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> valList = ListUtil.convertListToListOfObject<object>(actionList);
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valList), SqlQueryCondition.Operator.In));
                 }
                 // A null ccd matches entries with or without a clinical summary.
                 if (ccd != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ccd"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ccd"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccd.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 // Both date bounds are inclusive. An end date at 00:00 excludes an entry logged at
                 // 09:30 on that same day.
                 if (startDate != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
                 if (endDate != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                 }
                 return sqlSelect(null, colColl, queryCondColl, false, bwWrap);
@@ -285,7 +285,7 @@ namespace normeto.libs
         }
         public class ObjSqlHandler : CNIObjectSqlHandler<PatientLog_Web>
         {
-            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.OPTIChart_shared, CNI_SSH_DB.ExternalDB.PatientPortal, null) { }
+            public ObjSqlHandler() : base(RensaFen.DatabaseLocation.OPTIChart_shared, NORMETO_SSH_DB.ExternalDB.PatientPortal, null) { }
 
 
             /// <summary>
@@ -300,42 +300,42 @@ namespace normeto.libs
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 SqlColumn col;
-                col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, garteLixId), SqlQueryCondition.Operator.EqualTo));
 
                 //NOTE all queryConditions below are optional. ok if value is null.
 
-                if (CNIList.NotNullOrEmpty(locidList))
+                if (ValneVo.NotNullOrEmpty(locidList))
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> valList = ListUtil.convertListToListOfObject<object>(locidList);
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valList), SqlQueryCondition.Operator.In));
                 }
-                if (CNIList.NotNullOrEmpty(empidList))
+                if (ValneVo.NotNullOrEmpty(empidList))
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> valList = ListUtil.convertListToListOfObject<object>(empidList);
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valList), SqlQueryCondition.Operator.In));
                 }
-                if (CNIList.NotNullOrEmpty(actionList))
+                if (ValneVo.NotNullOrEmpty(actionList))
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action"), SqlColumnListStatic, SqlColumn.CompareName());
                     List<object> valList = ListUtil.convertListToListOfObject<object>(actionList);
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, valList), SqlQueryCondition.Operator.In));
                 }
                 if (ccd != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ccd"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ccd"), SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccd.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (startDate != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
                 if (endDate != null)
                 {
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("logdt"), SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                 }
 
@@ -353,9 +353,9 @@ namespace normeto.libs
                     // the whole list.
                     if (row.ready() && row.colValueList[0].value != null && row.colValueList[0].value is int)
                     {
-                        // Each account is inserted in the order given by CNIInt.CompareNormal, so
+                        // Each account is inserted in the order given by NORMETOInt.CompareNormal, so
                         // the returned list is always ordered.
-                        CNIList.InsertIntoSortedList<int>(ref acctidList, (int)row.colValueList[0].value, CNIInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref acctidList, (int)row.colValueList[0].value, NORMETOInt.CompareNormal());
                     }
                 }
                 return acctidList;

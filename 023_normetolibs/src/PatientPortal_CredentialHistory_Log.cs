@@ -5,12 +5,10 @@ namespace normeto.libs
 	using System.Linq;
 	using System.Xml.Serialization;
 
-	using NORMETO_SelectableItem;
-	using NORMETO_SSH_DB;
+	using static NORMETO_SSH_DB;
 	using normeto.opti.utilities;
 	using NORMETOStackTrace = VelteRix.NORMETOStackTrace;
 	using normeto.opti.allscript;
-	using NORMETO_CQM;
 
 	[Serializable]
 	public class PatientPortal_CredentialHistory_Log : NORMETOObject
@@ -180,7 +178,7 @@ namespace normeto.libs
 							});
 							// The list is sorted by name with the same comparer every column
 							// lookup below uses.
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 							PatientPortal_CredentialHistory_Log.sqlColumnList_isInit = true;
 						}
 					}
@@ -220,7 +218,7 @@ namespace normeto.libs
 		{
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
 			}
 		}
@@ -230,20 +228,20 @@ namespace normeto.libs
 			if (queryCondColl == null) queryCondColl = new SqlQueryConditionCollection();
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), SqlColumnList, SqlColumn.CompareName());
 				// With no date set, the literal now() is sent so that the database supplies the
 				// timestamp.
 				if (!this.date.HasValue)
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, "now()")));
 				else queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.date.Value)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, userType)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("refid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("refid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, refid)));
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gained_access"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gained_access"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gainedAccess)));
 			}
 		}
@@ -291,24 +289,24 @@ namespace normeto.libs
 			{
 				SqlColumn column = null;
 
-				SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(PatientPortal_CredentialHistory_Log.SqlColumnListStatic));
+				SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(PatientPortal_CredentialHistory_Log.SqlColumnListStatic));
 
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
-				if (NORMETOList.NotNullOrEmpty(acctidList))
+				if (ValneVo.NotNullOrEmpty(acctidList))
 				{
-					column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
+					column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
 					List<object> objList = ListUtil.convertListToListOfObject<object>(acctidList);
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, objList), SqlQueryCondition.Operator.In));
 				}
 				if (userType.HasValue)
 				{
-					column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
+					column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)userType.Value)));
 				}
 				if (gainedAccess.HasValue)
 				{
-					column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gained_access"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
+					column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gained_access"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, gainedAccess.Value)));
 				}
 
@@ -338,7 +336,7 @@ namespace normeto.libs
 				foreach (RowValue row in output.rowValColl.rowValueList)
 				{
 					if (!(row.ready() && row.colValueList[0].value != null) || !(row.colValueList[0].value is int)) continue;
-					NORMETOList.InsertIntoSortedList<int>(ref retList, (int)row.colValueList[0].value, NORMETOInt.CompareNormal());
+					ValneVo.InsertIntoSortedList<int>(ref retList, (int)row.colValueList[0].value, NORMETOInt.CompareNormal());
 				}
 				return retList;
 			}
@@ -357,22 +355,22 @@ namespace normeto.libs
 
 				if (userType.HasValue)
 				{
-					column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
+					column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)userType.Value)));
 				}
 				if (gainedAccess.HasValue)
 				{
-					column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gained_access"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
+					column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gained_access"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, gainedAccess.Value)));
 				}
 				if (startDate.HasValue)
 				{
-					column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
+					column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 				}
 				if (endDate.HasValue)
 				{
-					column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
+					column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), PatientPortal_CredentialHistory_Log.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
 				}
 
@@ -476,7 +474,7 @@ namespace normeto.libs
 				if (ThreadWrapper.cancelled(wrap.threadWrap)) return;
 				// The first LoadingProgressCtrl in the control list, if any, shows progress;
 				// without one, progress is only tracked and logged.
-				LoadingProgressCtrl progressBarCtrl = null; if (NORMETOList.NotNullOrEmpty(wrap.ctrlList)) foreach (object o in wrap.ctrlList) { if (!(o is LoadingProgressCtrl)) continue; progressBarCtrl = (LoadingProgressCtrl)o; break; }
+				LoadingProgressCtrl progressBarCtrl = null; if (ValneVo.NotNullOrEmpty(wrap.ctrlList)) foreach (object o in wrap.ctrlList) { if (!(o is LoadingProgressCtrl)) continue; progressBarCtrl = (LoadingProgressCtrl)o; break; }
 				ProgressTracker progressTracker = new ProgressTracker(progressBarCtrl);
 				if (progressBarCtrl != null) progressBarCtrl.initFromProgressTracker(progressTracker, wrap.threadWrap);
 				progressTracker.addLog(msg);
@@ -521,10 +519,10 @@ namespace normeto.libs
 				List<int> acctidListFileUsers_web = sqlHandlerFileUsers_web.getAcctids(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates().gartelixid, wrap.threadWrap);
 				// No patient credentials at all is an error: the status is cleared and the
 				// auth-user pass never runs.
-				if (NORMETOList.NotNullOrEmpty(acctidListFileUsers_web))
+				if (ValneVo.NotNullOrEmpty(acctidListFileUsers_web))
 				{
 					progressTracker.TotalActions = acctidListFileUsers_web.Count;
-					List<int> tmpAcctidList = NORMETOList.getNewList<int>(acctidListFileUsers_web);
+					List<int> tmpAcctidList = ValneVo.getNewList<int>(acctidListFileUsers_web);
 					int totalCount = 0;
 					do
 					{
@@ -534,19 +532,19 @@ namespace normeto.libs
 						// Each pass takes up to 100 acctids off the front of the working copy.
 						// With 250 acctids the passes are 100, 100 and 50, logged as "100 of 250",
 						// "200 of 250" and "250 of 250".
-						List<int> curAcctidList = NORMETOList.GetRange(tmpAcctidList, 0, 100);
-						NORMETOList.RemoveRange(tmpAcctidList, 0, 100);
+						List<int> curAcctidList = ValneVo.GetRange(tmpAcctidList, 0, 100);
+						ValneVo.RemoveRange(tmpAcctidList, 0, 100);
 
 						if (ThreadWrapper.cancelled(wrap.threadWrap)) return;
-						msg = NORMETOStackTrace.getTypeAndMethodStr() + (totalCount + NORMETOList.getCount(curAcctidList)).ToString() + " of " + acctidListFileUsers_web.Count.ToString();
+						msg = NORMETOStackTrace.getTypeAndMethodStr() + (totalCount + ValneVo.getCount(curAcctidList)).ToString() + " of " + acctidListFileUsers_web.Count.ToString();
 						progressTracker.addLog(msg);
 						FileUsers_Web.ListContainer lcFileUsers_web = new FileUsers_Web.ListContainer();
 
 						SqlColumn column = null;
 						SqlColumnCollection colColl = new SqlColumnCollection();
-						column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						colColl.setColumn(column);
-						column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("createdate"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("createdate"), FileUsers_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						colColl.setColumn(column);
 
 						lcFileUsers_web.select(colColl, NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates().gartelixid, curAcctidList, wrap.threadWrap);
@@ -584,9 +582,9 @@ namespace normeto.libs
 
 							wrap.fileUsers_credentials_imported++;
 						}
-						totalCount = totalCount + NORMETOList.getCount(curAcctidList);
-						progressTracker.incrementAction(NORMETOList.getCount(curAcctidList));
-					} while (NORMETOList.NotNullOrEmpty(tmpAcctidList));
+						totalCount = totalCount + ValneVo.getCount(curAcctidList);
+						progressTracker.incrementAction(ValneVo.getCount(curAcctidList));
+					} while (ValneVo.NotNullOrEmpty(tmpAcctidList));
 				}
 				else
 				{ msg = NORMETOStackTrace.getTypeAndMethodStr() + "Error: did not find any patients' Patient Portal credentials"; NORMETOErrorTracker.addStr(ref wrap.errorTracker, msg, true); NORMETOLog.printToLog(msg); if (!NORMETOAdmin.Admin.updateINIFile((int)NORMETOAdmin.INI_FID_Types.PatientPortal_CredentialHistory_Download, 0, String.Empty)) { msg = NORMETOStackTrace.getTypeAndMethodStr() + "Error: failed to set status after importing error"; NORMETOErrorTracker.addStr(ref wrap.errorTracker, msg, true); NORMETOLog.printToLog(msg); } return; }
@@ -596,28 +594,28 @@ namespace normeto.libs
 				List<int> acctidListFileUsers2_web = sqlHandlerFileUsers2_web.getAcctids(NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates().gartelixid, wrap.threadWrap);
 				// Unlike the patient pass, an empty auth-user list is only a warning (error flag
 				// false), and the run still goes on to mark itself complete.
-				if (NORMETOList.NotNullOrEmpty(acctidListFileUsers2_web))
+				if (ValneVo.NotNullOrEmpty(acctidListFileUsers2_web))
 				{
 					progressTracker.TotalActions = acctidListFileUsers2_web.Count;
-					List<int> tmpAcctidList = NORMETOList.getNewList<int>(acctidListFileUsers2_web);
+					List<int> tmpAcctidList = ValneVo.getNewList<int>(acctidListFileUsers2_web);
 					int totalCount = 0;
 					do
 					{
 						if (ThreadWrapper.cancelled(wrap.threadWrap)) return;
-						List<int> curAcctidList = NORMETOList.GetRange(tmpAcctidList, 0, 100);
-						NORMETOList.RemoveRange(tmpAcctidList, 0, 100);
+						List<int> curAcctidList = ValneVo.GetRange(tmpAcctidList, 0, 100);
+						ValneVo.RemoveRange(tmpAcctidList, 0, 100);
 
 						if (ThreadWrapper.cancelled(wrap.threadWrap)) return;
-						msg = NORMETOStackTrace.getTypeAndMethodStr() + (totalCount + NORMETOList.getCount(curAcctidList)).ToString() + " of " + acctidListFileUsers2_web.Count.ToString();
+						msg = NORMETOStackTrace.getTypeAndMethodStr() + (totalCount + ValneVo.getCount(curAcctidList)).ToString() + " of " + acctidListFileUsers2_web.Count.ToString();
 						progressTracker.addLog(msg);
 
 						SqlColumn column = null;
 						SqlColumnCollection colColl = new SqlColumnCollection();
-						column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						colColl.setColumn(column);
-						column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("refid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("refid"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						colColl.setColumn(column);
-						column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("createdate"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
+						column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("createdate"), FileUsers2_Web.SqlColumnListStatic, SqlColumn.CompareName());
 						colColl.setColumn(column);
 
 						FileUsers2_Web.ListContainer lcFileUsers2_web = new FileUsers2_Web.ListContainer();
@@ -647,9 +645,9 @@ namespace normeto.libs
 
 							wrap.fileUsers2_credentials_imported++;
 						}
-						totalCount = totalCount + NORMETOList.getCount(curAcctidList);
-						progressTracker.incrementAction(NORMETOList.getCount(curAcctidList));
-					} while (NORMETOList.NotNullOrEmpty(tmpAcctidList));
+						totalCount = totalCount + ValneVo.getCount(curAcctidList);
+						progressTracker.incrementAction(ValneVo.getCount(curAcctidList));
+					} while (ValneVo.NotNullOrEmpty(tmpAcctidList));
 				}
 				else
 				{ msg = NORMETOStackTrace.getTypeAndMethodStr() + "Warning: did not find any patients' authorized user Patient Portal credentials"; NORMETOErrorTracker.addStr(ref wrap.errorTracker, msg, false); NORMETOLog.printToLog(msg); }

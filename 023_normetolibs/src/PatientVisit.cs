@@ -5,9 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Xml.Serialization;
-using normeto.opti.utilities.enums;
 using System.Data.SqlClient;
-using normeto.opti.cnt;
 using System.Net; //WebClient
 using System.Net.NetworkInformation;
 using System.Net.Sockets;

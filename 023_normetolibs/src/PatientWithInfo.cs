@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 using normeto.opti.utilities;
 using NORMETOArray = normeto.opti.utilities.NORMETOArray;
-using NORMETOEnum = normeto.opti.utilities.NORMETOEnum;
+using MeldeVo = normeto.opti.utilities.MeldeVo;
 
 namespace normeto.libs
 {
@@ -383,7 +383,7 @@ namespace normeto.libs
         /// </summary>
         public void AddToDiags(List<MedRecProblem> newDiagList)
         {
-            if (!NORMETOList.NotNullOrEmpty(newDiagList)) return;
+            if (!ValneVo.NotNullOrEmpty(newDiagList)) return;
             foreach (MedRecProblem p in newDiagList)
             {
                 problemWrapper pro = new problemWrapper(p, 0);
@@ -394,14 +394,14 @@ namespace normeto.libs
 
         public void AddToMeds(List<orderWrapper> newMedList)
         {
-            if (!NORMETOList.NotNullOrEmpty(newMedList)) return;
+            if (!ValneVo.NotNullOrEmpty(newMedList)) return;
             foreach (orderWrapper p in newMedList) medList.Add(p);
 
         }
 
         public void AddToAlrgs(List<drugallergyWrapper> newAlrgList)
         {
-            if (!NORMETOList.NotNullOrEmpty(newAlrgList)) return;
+            if (!ValneVo.NotNullOrEmpty(newAlrgList)) return;
             foreach (drugallergyWrapper p in newAlrgList) alrgList.Add(p);
 
         }
@@ -492,11 +492,11 @@ namespace normeto.libs
         /// </summary>
         public void init()
         {
-            prevDataRetrievalNameList = NORMETOList.getNewList(dataRetrievalNameList);
+            prevDataRetrievalNameList = ValneVo.getNewList(dataRetrievalNameList);
             bool dataRetrievalNamesSet = false;
             lock (hl7ServiceList_lockObj)
             {
-                if (NORMETOList.NotNullOrEmpty(hl7ServiceList))
+                if (ValneVo.NotNullOrEmpty(hl7ServiceList))
                 {
                     dataRetrievalNameList = HL7Service.getDataRetrievalNameExclusiveList(mode, hl7ServiceList);
                     dataRetrievalNamesSet = true;
@@ -517,53 +517,53 @@ namespace normeto.libs
         /// </summary>
         static List<string> correctDataRetrievalNameList(List<string> dataRetrievalNameList)
         {
-            if (!NORMETOList.NotNullOrEmpty(dataRetrievalNameList)) return null;
+            if (!ValneVo.NotNullOrEmpty(dataRetrievalNameList)) return null;
             // Starts null and is created by the first insert.
             List<string> tempList = null;
             foreach (string dataRetrievalName in dataRetrievalNameList)
             {
                 if (dataRetrievalName.Equals("Medications-All"))
                 {
-                    NORMETOList.RemoveAllMatching("Medications-History", tempList, NORMETOString.CompareNormal());
+                    ValneVo.RemoveAllMatching("Medications-History", tempList, NORMETOString.CompareNormal());
                 }
                 else if (dataRetrievalName.Equals("Medications-History"))
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("Medications-All", tempList, NORMETOString.CompareNormal()) != null) continue;
+                    if (ValneVo.SearchList_GetFirstMatching("Medications-All", tempList, NORMETOString.CompareNormal()) != null) continue;
                 }
                 else if (dataRetrievalName.Equals("MedComp-All"))
                 {
-                    NORMETOList.RemoveAllMatching("MedComp-Today", tempList, NORMETOString.CompareNormal());
+                    ValneVo.RemoveAllMatching("MedComp-Today", tempList, NORMETOString.CompareNormal());
                 }
                 else if (dataRetrievalName.Equals("MedComp-Today"))
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", tempList, NORMETOString.CompareNormal()) != null) continue;
+                    if (ValneVo.SearchList_GetFirstMatching("MedComp-All", tempList, NORMETOString.CompareNormal()) != null) continue;
                 }
                 else if (dataRetrievalName.Equals("MedCompRx-All"))
                 {
-                    NORMETOList.RemoveAllMatching("MedCompRx-Today", tempList, NORMETOString.CompareNormal());
+                    ValneVo.RemoveAllMatching("MedCompRx-Today", tempList, NORMETOString.CompareNormal());
                 }
                 else if (dataRetrievalName.Equals("MedCompRx-Today"))
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-All", tempList, NORMETOString.CompareNormal()) != null) continue;
+                    if (ValneVo.SearchList_GetFirstMatching("MedCompRx-All", tempList, NORMETOString.CompareNormal()) != null) continue;
                 }
                 else if (dataRetrievalName.Equals("MedComp-Problems-All"))
                 {
-                    NORMETOList.RemoveAllMatching("MedComp-Problems-Today", tempList, NORMETOString.CompareNormal());
+                    ValneVo.RemoveAllMatching("MedComp-Problems-Today", tempList, NORMETOString.CompareNormal());
                 }
                 else if (dataRetrievalName.Equals("MedComp-Problems-Today"))
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-All", tempList, NORMETOString.CompareNormal()) != null) continue;
+                    if (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-All", tempList, NORMETOString.CompareNormal()) != null) continue;
                 }
                 else if (dataRetrievalName.Equals("Observations-All"))
                 {
-                    NORMETOList.RemoveAllMatching("Observations-Today", tempList, NORMETOString.CompareNormal());
+                    ValneVo.RemoveAllMatching("Observations-Today", tempList, NORMETOString.CompareNormal());
                 }
                 else if (dataRetrievalName.Equals("Observations-Today"))
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("Observations-All", tempList, NORMETOString.CompareNormal()) != null) continue;
+                    if (ValneVo.SearchList_GetFirstMatching("Observations-All", tempList, NORMETOString.CompareNormal()) != null) continue;
                 }
                 // Names with no partner rule fall through to here and are kept as they are.
-                NORMETOList.InsertIntoSortedList(ref tempList, dataRetrievalName, NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref tempList, dataRetrievalName, NORMETOString.CompareNormal());
             }
             return tempList;
         }
@@ -581,57 +581,57 @@ namespace normeto.libs
             if (string.IsNullOrEmpty(dataType)) return false;
             if (dataType.Equals("Medications"))
             {
-                if (NORMETOList.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                if (ValneVo.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("Medications-History", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("Medications-History", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
-                else if (NORMETOList.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                else if (ValneVo.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("Medications-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("Medications-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
             }
             else if (dataType.Equals("MedComp"))
             {
-                if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                if (ValneVo.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedComp-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("MedComp-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
-                else if (NORMETOList.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                else if (ValneVo.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("MedComp-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
             }
             else if (dataType.Equals("MedCompRx"))
             {
-                if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                if (ValneVo.SearchList_GetFirstMatching("MedCompRx-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("MedCompRx-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
-                else if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                else if (ValneVo.SearchList_GetFirstMatching("MedCompRx-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("MedCompRx-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
             }
             else if (dataType.Equals("Problems"))
             {
-                if (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                if (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
-                else if (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                else if (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
             }
             else if (dataType.Equals("Observations"))
             {
-                if (NORMETOList.SearchList_GetFirstMatching("Observations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                if (ValneVo.SearchList_GetFirstMatching("Observations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("Observations-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("Observations-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
-                else if (NORMETOList.SearchList_GetFirstMatching("Observations-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                else if (ValneVo.SearchList_GetFirstMatching("Observations-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                 {
-                    if (NORMETOList.SearchList_GetFirstMatching("Observations-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
+                    if (ValneVo.SearchList_GetFirstMatching("Observations-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) != null) return true;
                 }
             }
             
@@ -653,30 +653,30 @@ namespace normeto.libs
             bool entireListIsNew = false;
             if (dataType.Equals("Medications"))
             {
-                if (NORMETOList.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                    && NORMETOList.SearchList_GetFirstMatching("Medications-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null) entireListIsNew = true;
-                else if (NORMETOList.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                    && NORMETOList.SearchList_GetFirstMatching("Medications-History", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null) entireListIsNew = true;
+                if (ValneVo.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                    && ValneVo.SearchList_GetFirstMatching("Medications-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null) entireListIsNew = true;
+                else if (ValneVo.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                    && ValneVo.SearchList_GetFirstMatching("Medications-History", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null) entireListIsNew = true;
                 if (!entireListIsNew)
                 {
                     entireListIsNew =
-                        NORMETOList.SearchList_GetFirstMatching("Medications-MedComp", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                        && NORMETOList.SearchList_GetFirstMatching("Medications-MedComp", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null;
+                        ValneVo.SearchList_GetFirstMatching("Medications-MedComp", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                        && ValneVo.SearchList_GetFirstMatching("Medications-MedComp", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null;
                 }
             }
             else if (dataType.Equals("Problems"))
             {
                 entireListIsNew =
-                    (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                        && NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null)
-                    || (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                        && NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null);
+                    (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                        && ValneVo.SearchList_GetFirstMatching("MedComp-Problems-All", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null)
+                    || (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                        && ValneVo.SearchList_GetFirstMatching("MedComp-Problems-Today", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null);
             }
             else if (dataType.Equals("DiagsAndProblems"))
             {
                 entireListIsNew =
-                    NORMETOList.SearchList_GetFirstMatching("MedComp-DiagsAndProblems", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                    && NORMETOList.SearchList_GetFirstMatching("MedComp-DiagsAndProblems", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null;
+                    ValneVo.SearchList_GetFirstMatching("MedComp-DiagsAndProblems", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                    && ValneVo.SearchList_GetFirstMatching("MedComp-DiagsAndProblems", prevDataRetrievalNameList, NORMETOString.CompareNormal()) == null;
             }
             // The whole cached list is handed over as the modified set; removedLastList stays
             // null.
@@ -764,11 +764,11 @@ namespace normeto.libs
         /// </summary>
         public void getPatient(DateTime dataRetrievalDT, bool importExisting, Patient importPat)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Patient", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Patient", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             if (patListCont == null || importExisting)
             {
                 patListCont = new Patient.ListContainer(ignoreAuditLog);
-                if (importExisting) NORMETOList.Add(ref patListCont.list, importPat);
+                if (importExisting) ValneVo.Add(ref patListCont.list, importPat);
             }
             if (patListCont.LastRefreshDateTime == null || importExisting)
             {
@@ -800,7 +800,7 @@ namespace normeto.libs
         /// </summary>
         public void getMcDiagAndProb()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-DiagsAndProblems", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-DiagsAndProblems", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (mcDiagAndProbListCont == null)
                 {
@@ -833,12 +833,12 @@ namespace normeto.libs
                         AuditLog_RecordAction.AddWrapper alAddWrapDiagCodes = null;
                         // Diagnoses come first and problems second, and the ids below follow this
                         // order. A record with two diagnoses and one problem gives ids 1, 2 and 3.
-                        NORMETOList.AddRange(ref diagnosedProblemList, mc.getMedRecDiags(diagFields, out alAddWrapDiagCodes));
+                        ValneVo.AddRange(ref diagnosedProblemList, mc.getMedRecDiags(diagFields, out alAddWrapDiagCodes));
                         // The audit data types from each record are merged into the single entry
                         // for this container.
                         AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapMcDiagAndProbListCont, alAddWrapDiagCodes);
                         AuditLog_RecordAction.AddWrapper alAddWrapDiagProbs = null;
-                        NORMETOList.AddRange(ref diagnosedProblemList, mc.getMedRecProblems(out alAddWrapDiagProbs));
+                        ValneVo.AddRange(ref diagnosedProblemList, mc.getMedRecProblems(out alAddWrapDiagProbs));
                         AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapMcDiagAndProbListCont, alAddWrapDiagProbs);
                         if (diagnosedProblemList.NotNullOrEmpty())
                         {
@@ -863,8 +863,8 @@ namespace normeto.libs
         /// </summary>
         public void getMedCompDiags()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-Diags-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("MedComp-Diags-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-Diags-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("MedComp-Diags-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             if (mcDiagListCont == null)
             {
                 mcDiagListCont = new problemWrapper.ListContainer();
@@ -895,7 +895,7 @@ namespace normeto.libs
                         mcDiagListCont.RemoveAllMatching(problemWrapper, Wrapper.CompareCustom2());
                         List<MedRecProblem> diagList = null;
                         AuditLog_RecordAction.AddWrapper alAddWrapDiagCodes = null;
-                        NORMETOList.AddRange(ref diagList, modifiedLastMC.getMedRecDiags(diagFields, out alAddWrapDiagCodes));
+                        ValneVo.AddRange(ref diagList, modifiedLastMC.getMedRecDiags(diagFields, out alAddWrapDiagCodes));
                         AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapMcDiagListCont, alAddWrapDiagCodes);
                         if (diagList.NotNullOrEmpty())
                         {
@@ -927,9 +927,9 @@ namespace normeto.libs
         /// </summary>
         public void getProblems(DateTime dataRetrievalDT, bool importExisting, List<File> problemFileList)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             // After a scope switch, the MedComp-based list and the file containers are rebuilt
             // from scratch. The external file container is dropped only when it is merged here;
             // when kept separately it belongs to getProblemsExternal.
@@ -945,8 +945,8 @@ namespace normeto.libs
                     alAddWrapProbFileExtListCont = null;
                 }
             }
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                || NORMETOList.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                || ValneVo.SearchList_GetFirstMatching("MedComp-Problems-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 // The container is sorted by Wrapper.CompareCustom1, and every InsertSorted below
                 // uses the same comparer to keep that order.
@@ -986,7 +986,7 @@ namespace normeto.libs
                             probListCont.RemoveAllMatching(problemWrapper, Wrapper.CompareCustom2());
                             List<MedRecProblem> problemList = null;
                             AuditLog_RecordAction.AddWrapper alAddWrapDiagProbs = null;
-                            NORMETOList.AddRange(ref problemList, modifiedLastMC.getMedRecProblems(out alAddWrapDiagProbs));
+                            ValneVo.AddRange(ref problemList, modifiedLastMC.getMedRecProblems(out alAddWrapDiagProbs));
                             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapProbListCont, alAddWrapDiagProbs);
                             if (problemList.NotNullOrEmpty())
                             {
@@ -1006,7 +1006,7 @@ namespace normeto.libs
                     }
                 }
             }
-            if (NORMETOList.SearchList_GetFirstMatching("Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("Problems-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 // On import, a new file container makes the imported files the whole list.
                 if (probFileListCont == null || importExisting) probFileListCont = new File.ListContainer(ignoreAuditLog);
@@ -1048,7 +1048,7 @@ namespace normeto.libs
             }
             // Not run when importing. When it runs, it advances the external container's refresh
             // time, and refresh does not call getProblemsExternal again in that case.
-            if (!getExternalSeparately && NORMETOList.SearchList_GetFirstMatching("Problems-External", dataRetrievalNameList, NORMETOString.CompareNormal()) != null && !importExisting)
+            if (!getExternalSeparately && ValneVo.SearchList_GetFirstMatching("Problems-External", dataRetrievalNameList, NORMETOString.CompareNormal()) != null && !importExisting)
             {
                 if (probListCont == null)
                 {
@@ -1146,7 +1146,7 @@ namespace normeto.libs
         /// </summary>
         public File.ListContainer getProblemsExternal()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Problems-External", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return null;
+            if (ValneVo.SearchList_GetFirstMatching("Problems-External", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return null;
             if (probFileExtListCont == null) probFileExtListCont = new File.ListContainer(ignoreAuditLog);
             if (probFileExtListCont.LastRefreshDateTime == null)
             {
@@ -1191,7 +1191,7 @@ namespace normeto.libs
 
         public void getProcedures()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Procedures-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Procedures-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             procInfoList = null;
         }
 
@@ -1209,9 +1209,9 @@ namespace normeto.libs
         /// </summary>
         public void getMedications(DateTime nowDateTime, bool importExisting, List<File> medicationHistoryFileList)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("Medications-MedComp", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("Medications-MedComp", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             // A switch between All and History drops both containers, so they are rebuilt from a
             // full select.
             if (shouldResetData("Medications"))
@@ -1222,17 +1222,17 @@ namespace normeto.libs
             bool getEhrOrderAndInstruction = false;
             bool getMedOrder = false;
             bool getMedComp = false;
-            if (NORMETOList.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("Medications-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 getEhrOrderAndInstruction = true;
                 getMedOrder = true;
                 getMedComp = true;
             }
-            if (NORMETOList.SearchList_GetFirstMatching("Medications-MedComp", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("Medications-MedComp", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 getMedComp = true;
             }
-            if (NORMETOList.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("Medications-History", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 getEhrOrderAndInstruction = true;
             }
@@ -1242,18 +1242,18 @@ namespace normeto.libs
             List<long> misc2FileIdList_ehrFileType = null;
             if (getEhrOrderAndInstruction)
             {
-                NORMETOList.InsertIntoSortedList(ref misc2StringList_ehrFileType, 7, NORMETOInt.CompareNormal());
-                NORMETOList.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 7L, NORMETOLong.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2StringList_ehrFileType, 7, NORMETOInt.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 7L, NORMETOLong.CompareNormal());
             }
             if (getMedOrder)
             {
-                NORMETOList.InsertIntoSortedList(ref misc2StringList_ehrFileType, 3, NORMETOInt.CompareNormal());
-                NORMETOList.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 3L, NORMETOLong.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2StringList_ehrFileType, 3, NORMETOInt.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 3L, NORMETOLong.CompareNormal());
             }
-            if (!getExternalSeparately && NORMETOList.SearchList_GetFirstMatching("Medications-External", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (!getExternalSeparately && ValneVo.SearchList_GetFirstMatching("Medications-External", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
-                NORMETOList.InsertIntoSortedList(ref misc2StringList_ehrFileType, 14, NORMETOInt.CompareNormal());
-                NORMETOList.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 14L, NORMETOLong.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2StringList_ehrFileType, 14, NORMETOInt.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 14L, NORMETOLong.CompareNormal());
             }
             if (medListCont == null)
             {
@@ -1262,7 +1262,7 @@ namespace normeto.libs
             }
             // With no file types requested, the file part is skipped and medEhrFileListCont is
             // left as it was.
-            if (NORMETOList.NotNullOrEmpty(misc2FileIdList_ehrFileType))
+            if (ValneVo.NotNullOrEmpty(misc2FileIdList_ehrFileType))
             {
                 if (medEhrFileListCont == null || importExisting) medEhrFileListCont = new File.ListContainer(ignoreAuditLog);
                 if (medEhrFileListCont.LastRefreshDateTime == null || importExisting)
@@ -1287,7 +1287,7 @@ namespace normeto.libs
 
                 List<orderWrapper> refreshList = null;
                 List<orderWrapper> removedList = null;
-                if (NORMETOList.NotNullOrEmpty(medEhrFileListCont.modifiedLastList))
+                if (ValneVo.NotNullOrEmpty(medEhrFileListCont.modifiedLastList))
                 {
                     foreach (File medEhrFile in medEhrFileListCont.modifiedLastList)
                     {
@@ -1305,7 +1305,7 @@ namespace normeto.libs
                             // same file on a later pass.
                             orderWrapper.id = medEhrFile.id;
                             orderWrapper.filenumber = medEhrFile.misc;
-                            NORMETOList.Add(ref refreshList, orderWrapper);
+                            ValneVo.Add(ref refreshList, orderWrapper);
                         }
                         catch (Exception exc)
                         {
@@ -1313,7 +1313,7 @@ namespace normeto.libs
                         }
                     }
                 }
-                if (NORMETOList.NotNullOrEmpty(medEhrFileListCont.removedLastList))
+                if (ValneVo.NotNullOrEmpty(medEhrFileListCont.removedLastList))
                 {
                     // Removed files are deserialized as well, to rebuild the key used for
                     // matching. Failures here are ignored.
@@ -1328,7 +1328,7 @@ namespace normeto.libs
                             orderWrapper.ralnedorSourceType = Wrapper.RalnedorSourceType.EhrFile;
                             orderWrapper.id = medEhrFile.id;
                             orderWrapper.filenumber = medEhrFile.misc;
-                            NORMETOList.Add(ref removedList, orderWrapper);
+                            ValneVo.Add(ref removedList, orderWrapper);
                         }
                         catch (Exception)
                         {
@@ -1407,7 +1407,7 @@ namespace normeto.libs
         /// </summary>
         public void getMedicationsExternal()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Medications-External", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Medications-External", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             medExtList = null;
             if (medExternalListCont == null) medExternalListCont = new File.ListContainer(ignoreAuditLog);
             if (medExternalListCont.LastRefreshDateTime == null)
@@ -1462,19 +1462,19 @@ namespace normeto.libs
         /// </summary>
         public void getAllergies(DateTime nowDateTime, bool importExisting, List<File> drugAllergyFileList)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Allergies-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Allergies-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             alrgList = null;
 
             List<int> misc2StringList_ehrFileType = null;
             List<long> misc2FileIdList_ehrFileType = null;
             // As with medications, the int and long type lists must always receive the same
             // values.
-            NORMETOList.InsertIntoSortedList(ref misc2StringList_ehrFileType, 8, NORMETOInt.CompareNormal());
-            NORMETOList.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 8L, NORMETOLong.CompareNormal());
-            if (!getExternalSeparately && NORMETOList.SearchList_GetFirstMatching("Allergies-External", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            ValneVo.InsertIntoSortedList(ref misc2StringList_ehrFileType, 8, NORMETOInt.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 8L, NORMETOLong.CompareNormal());
+            if (!getExternalSeparately && ValneVo.SearchList_GetFirstMatching("Allergies-External", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
-                NORMETOList.InsertIntoSortedList(ref misc2StringList_ehrFileType, 15, NORMETOInt.CompareNormal());
-                NORMETOList.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 15L, NORMETOLong.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2StringList_ehrFileType, 15, NORMETOInt.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref misc2FileIdList_ehrFileType, 15L, NORMETOLong.CompareNormal());
             }
 
             if (alrgListCont == null || importExisting) alrgListCont = new File.ListContainer(ignoreAuditLog);
@@ -1522,7 +1522,7 @@ namespace normeto.libs
         /// </summary>
         public void getAllergiesExternal()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Allergies-External", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Allergies-External", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             if (alrgExtListCont == null) alrgExtListCont = new File.ListContainer(ignoreAuditLog);
             if (alrgExtListCont.LastRefreshDateTime == null)
             {
@@ -1567,7 +1567,7 @@ namespace normeto.libs
         public List<problemWrapper> getProblemList_clinicalRec()
         {
             if (!NORMETOObjectListContainer_Base<problemWrapper>.NotNullOrEmpty(probListCont)) return null;
-            return NORMETOList.getNewList(probListCont.list);
+            return ValneVo.getNewList(probListCont.list);
         }
         /// <summary>
         /// Collects the wrappers built on the files. Files without one are skipped, and null is
@@ -1580,14 +1580,14 @@ namespace normeto.libs
             foreach (File modifiedFile in probFileExtListCont.list)
             {
                 if (modifiedFile.wrapperObj == null || !(modifiedFile.wrapperObj is problemWrapper)) continue;
-                NORMETOList.Add(ref probWrapperList, (problemWrapper)modifiedFile.wrapperObj);
+                ValneVo.Add(ref probWrapperList, (problemWrapper)modifiedFile.wrapperObj);
             }
             return probWrapperList;
         }
         public List<orderWrapper> getMedicationList_clinicalRec()
         {
             if (!NORMETOObjectListContainer_Base<orderWrapper>.NotNullOrEmpty(medListCont)) return null;
-            return NORMETOList.getNewList(medListCont.list);
+            return ValneVo.getNewList(medListCont.list);
         }
         public List<orderWrapper> getMedicationExtList_clinicalRec()
         {
@@ -1596,7 +1596,7 @@ namespace normeto.libs
             foreach (File modifiedFile in medExternalListCont.list)
             {
                 if (modifiedFile.wrapperObj == null || !(modifiedFile.wrapperObj is orderWrapper)) continue;
-                NORMETOList.Add(ref orderWrapperList, (orderWrapper)modifiedFile.wrapperObj);
+                ValneVo.Add(ref orderWrapperList, (orderWrapper)modifiedFile.wrapperObj);
             }
             return orderWrapperList;
         }
@@ -1607,7 +1607,7 @@ namespace normeto.libs
             foreach (File modifiedFile in alrgListCont.list)
             {
                 if (modifiedFile.wrapperObj == null || !(modifiedFile.wrapperObj is drugallergyWrapper)) continue;
-                NORMETOList.Add(ref drugAllergyWrapperList, (drugallergyWrapper)modifiedFile.wrapperObj);
+                ValneVo.Add(ref drugAllergyWrapperList, (drugallergyWrapper)modifiedFile.wrapperObj);
             }
             return drugAllergyWrapperList;
         }
@@ -1618,7 +1618,7 @@ namespace normeto.libs
             foreach (File modifiedFile in alrgExtListCont.list)
             {
                 if (modifiedFile.wrapperObj == null || !(modifiedFile.wrapperObj is drugallergyWrapper)) continue;
-                NORMETOList.Add(ref drugAllergyWrapperList, (drugallergyWrapper)modifiedFile.wrapperObj);
+                ValneVo.Add(ref drugAllergyWrapperList, (drugallergyWrapper)modifiedFile.wrapperObj);
             }
             return drugAllergyWrapperList;
         }
@@ -1635,8 +1635,8 @@ namespace normeto.libs
         /// </summary>
         public void getObservations(DateTime nowDateTime, bool importExisting, List<File> obsFileList)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Observations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                 && NORMETOList.SearchList_GetFirstMatching("Observations-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Observations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                 && ValneVo.SearchList_GetFirstMatching("Observations-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             // A switch between All and Today drops the container so that it is rebuilt in the new
             // scope.
             if (shouldResetData("Observations"))
@@ -1644,7 +1644,7 @@ namespace normeto.libs
                 obsListCont = null;
                 alAddWrapObsListCont = null;
             }
-            if (NORMETOList.SearchList_GetFirstMatching("Observations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("Observations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (obsListCont == null || importExisting) obsListCont = new File.ListContainer(ignoreAuditLog);
                 if (obsListCont.LastRefreshDateTime == null || importExisting)
@@ -1673,7 +1673,7 @@ namespace normeto.libs
                     obsListCont.refreshFromUtdList(refreshObj, nowDateTime);
                 }
             }
-            else if (NORMETOList.SearchList_GetFirstMatching("Observations-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            else if (ValneVo.SearchList_GetFirstMatching("Observations-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (obsListCont == null || importExisting) obsListCont = new File.ListContainer(ignoreAuditLog);
                 if (obsListCont.LastRefreshDateTime == null || importExisting)
@@ -1713,7 +1713,7 @@ namespace normeto.libs
         /// </summary>
         public void getImmunizations(DateTime? nowDateTime)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Immunizations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Immunizations-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
 
             if (immzListCont == null) immzListCont = new File.ListContainer(ignoreAuditLog);
             if (immzListCont.LastRefreshDateTime == null)
@@ -1763,8 +1763,8 @@ namespace normeto.libs
         /// </summary>
         public void getMedComp(DateTime dataRetrievalDT, bool importExisting, List<MedComp> medCompList)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             // A switch between All and Today drops the container, so the branch below starts again
             // with a full select of the new scope.
             if (shouldResetData("MedComp"))
@@ -1772,7 +1772,7 @@ namespace normeto.libs
                 medCompListCont = null;
                 alAddWrapMedCompListCont = null;
             }
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (medCompListCont == null || importExisting)
                 {
@@ -1803,7 +1803,7 @@ namespace normeto.libs
                     medCompListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
                 }
             }
-            else if (NORMETOList.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            else if (ValneVo.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (medCompListCont == null) medCompListCont = new MedComp.ListContainer(ignoreAuditLog);
                 if (medCompListCont.LastRefreshDateTime == null || importExisting)
@@ -1839,18 +1839,18 @@ namespace normeto.libs
         /// </summary>
         public void getMedCompRx(DateTime dataRetrievalDT, bool importExisting, List<MedComp> medCompList)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("MedCompRx-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("MedCompRx-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("MedCompRx-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             if (shouldResetData("MedCompRx"))
             {
                 medCompRxListCont = null;
                 alAddWrapMedCompRxListCont = null;
             }
-            if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("MedCompRx-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (medCompRxListCont == null || importExisting)
                 {
-                    medCompRxListCont = new MedComp.ListContainer(ignoreAuditLog, NORMETOEnum.GetEnumDescription(MedComp.Table.mcrx));
+                    medCompRxListCont = new MedComp.ListContainer(ignoreAuditLog, MeldeVo.GetEnumDescription(MedComp.Table.mcrx));
                     if (importExisting) medCompRxListCont.list = medCompList;
                 }
                 if (medCompRxListCont.LastRefreshDateTime == null || importExisting)
@@ -1864,16 +1864,16 @@ namespace normeto.libs
                 }
                 else
                 {
-                    MedComp.ListContainer newCont = new MedComp.ListContainer(ignoreAuditLog, NORMETOEnum.GetEnumDescription(MedComp.Table.mcrx));
+                    MedComp.ListContainer newCont = new MedComp.ListContainer(ignoreAuditLog, MeldeVo.GetEnumDescription(MedComp.Table.mcrx));
                     newCont.select(acctid, null, null, medCompRxListCont.LastRefreshDateTime, true, null, null, "last_updated", "desc");
                     NORMETOObjectRefresh<MedComp> refreshObj = new NORMETOObjectRefresh<MedComp>(
                         newCont.list, new DeletedRowInfoCriteria(1, acctid, null));
                     medCompRxListCont.refreshFromUtdList(refreshObj, dataRetrievalDT);
                 }
             }
-            else if (NORMETOList.SearchList_GetFirstMatching("MedCompRx-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            else if (ValneVo.SearchList_GetFirstMatching("MedCompRx-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
-                if (medCompRxListCont == null) medCompRxListCont = new MedComp.ListContainer(ignoreAuditLog, NORMETOEnum.GetEnumDescription(MedComp.Table.mcrx));
+                if (medCompRxListCont == null) medCompRxListCont = new MedComp.ListContainer(ignoreAuditLog, MeldeVo.GetEnumDescription(MedComp.Table.mcrx));
                 if (medCompRxListCont.LastRefreshDateTime == null || importExisting)
                 {
                     medCompRxListCont.LastRefreshDateTime = dataRetrievalDT;
@@ -1885,7 +1885,7 @@ namespace normeto.libs
                 }
                 else
                 {
-                    MedComp.ListContainer newCont = new MedComp.ListContainer(ignoreAuditLog, NORMETOEnum.GetEnumDescription(MedComp.Table.mcrx));
+                    MedComp.ListContainer newCont = new MedComp.ListContainer(ignoreAuditLog, MeldeVo.GetEnumDescription(MedComp.Table.mcrx));
                     newCont.select(acctid, nowDateTimeStart, nowDateTimeEnd, medCompRxListCont.LastRefreshDateTime, true, null, null, "last_updated", "desc");
                     NORMETOObjectRefresh<MedComp> refreshObj = new NORMETOObjectRefresh<MedComp>(
                         newCont.list, null, null, new DeletedRowInfoCriteria(1, acctid, null),
@@ -1900,14 +1900,14 @@ namespace normeto.libs
         /// </summary>
         public void getLastAppt()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Appointment-Last", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+            if (ValneVo.SearchList_GetFirstMatching("Appointment-Last", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
                 || lastAppt != null) return;
             lastAppt = NORMETOAdmin.Admin.getLastAppt(acctid, ignoreAuditLog, out alAddWrapLastAppt);
         }
 
         public void getTodayAppt()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Appointment-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+            if (ValneVo.SearchList_GetFirstMatching("Appointment-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
                 || todayAppt != null) return;
             todayAppt = NORMETOAdmin.Admin.getApptToday(acctid, true, ignoreAuditLog, out alAddWrapTodayAppt);
         }
@@ -1923,7 +1923,7 @@ namespace normeto.libs
         /// </summary>
         public void getAppt(DateTime dataRetrievalDT, bool importExisting, List<Schedule> apptList)
         {
-            if (NORMETOList.SearchList_GetFirstMatching("Appointment-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("Appointment-All", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             if (apptListCont == null || importExisting)
             {
                 apptListCont = new Schedule.ListContainer(ignoreAuditLog);
@@ -1963,29 +1963,29 @@ namespace normeto.libs
         /// </summary>
         public void getMedCompDemographics()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-Race", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("MedComp-Ethnicity", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
-                && NORMETOList.SearchList_GetFirstMatching("MedComp-PreferredLanguage", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-Race", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("MedComp-Ethnicity", dataRetrievalNameList, NORMETOString.CompareNormal()) == null
+                && ValneVo.SearchList_GetFirstMatching("MedComp-PreferredLanguage", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             bool entireData = true;
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-Race", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-Race", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
                 && raceSI == null) entireData = false;
-            if (entireData && NORMETOList.SearchList_GetFirstMatching("MedComp-Ethnicity", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+            if (entireData && ValneVo.SearchList_GetFirstMatching("MedComp-Ethnicity", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
                 && ethnicitySI == null) entireData = false;
-            if (entireData && NORMETOList.SearchList_GetFirstMatching("MedComp-PreferredLanguage", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+            if (entireData && ValneVo.SearchList_GetFirstMatching("MedComp-PreferredLanguage", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
                 && preferredLanguageSI == null) entireData = false;
             if (entireData) return;
             AuditLog_RecordAction.AddWrapper alAddWrapDemos = null;
             List<int> fidList = new List<int>();
             // The fids added here must match the ones looked up below: -29 is matched to race
             // codes, -30 to ethnicity codes and -44 to language codes.
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-Race", dataRetrievalNameList, NORMETOString.CompareNormal()) != null) fidList.Add(-29);
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-Ethnicity", dataRetrievalNameList, NORMETOString.CompareNormal()) != null) fidList.Add(-30);
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-PreferredLanguage", dataRetrievalNameList, NORMETOString.CompareNormal()) != null) fidList.Add(-44);
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-Race", dataRetrievalNameList, NORMETOString.CompareNormal()) != null) fidList.Add(-29);
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-Ethnicity", dataRetrievalNameList, NORMETOString.CompareNormal()) != null) fidList.Add(-30);
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-PreferredLanguage", dataRetrievalNameList, NORMETOString.CompareNormal()) != null) fidList.Add(-44);
             List<FieldWrapper> wrapperList = null;
             // With MedComp-All, values are read from the cached records through the CompareCustom2
             // sub-list registered in getMedComp, and no query is made. If that container or
             // sub-list is absent, wrapperList stays null and nothing changes.
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (medCompListCont != null)
                 {
@@ -1997,35 +1997,35 @@ namespace normeto.libs
             {
                 wrapperList = NORMETOAdmin.Admin.getMedCompValues(acctid, "mcs", null, null, 0, null, fidList, "r", null, false, ignoreAuditLog, AppDataCont, out alAddWrapDemos);
             }
-            if (NORMETOList.NotNullOrEmpty(wrapperList))
+            if (ValneVo.NotNullOrEmpty(wrapperList))
             {
                 // Sorted by the fid comparer that the lookups below use.
-                NORMETOList.Sort(ref wrapperList, FieldWrapper.GetFidComparer());
+                ValneVo.Sort(ref wrapperList, FieldWrapper.GetFidComparer());
                 Field race = new Field(-29);
                 FieldWrapper raceObj = new FieldWrapper(race);
-                FieldWrapper raceWrapper = NORMETOList.SearchList_GetFirstMatching(raceObj, wrapperList, FieldWrapper.GetFidComparer());
+                FieldWrapper raceWrapper = ValneVo.SearchList_GetFirstMatching(raceObj, wrapperList, FieldWrapper.GetFidComparer());
                 // An empty value leaves the field as it was.
                 if (raceWrapper != null && !string.IsNullOrEmpty(raceWrapper.value))
                 {
                     SelectableItem codeSI = raceWrapper.getCodeSelectableItem();
-                    raceSI = NORMETOList.SearchList_GetFirstMatching(codeSI, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                    raceSI = ValneVo.SearchList_GetFirstMatching(codeSI, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                 }
                 // The race variables are reused for the ethnicity and language lookups.
                 race = new Field(-30);
                 raceObj = new FieldWrapper(race);
-                raceWrapper = NORMETOList.SearchList_GetFirstMatching(raceObj, wrapperList, FieldWrapper.GetFidComparer());
+                raceWrapper = ValneVo.SearchList_GetFirstMatching(raceObj, wrapperList, FieldWrapper.GetFidComparer());
                 if (raceWrapper != null && !string.IsNullOrEmpty(raceWrapper.value))
                 {
                     SelectableItem codeSI = raceWrapper.getCodeSelectableItem();
-                    ethnicitySI = NORMETOList.SearchList_GetFirstMatching(codeSI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                    ethnicitySI = ValneVo.SearchList_GetFirstMatching(codeSI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                 }
                 race = new Field(-44);
                 raceObj = new FieldWrapper(race);
-                raceWrapper = NORMETOList.SearchList_GetFirstMatching(raceObj, wrapperList, FieldWrapper.GetFidComparer());
+                raceWrapper = ValneVo.SearchList_GetFirstMatching(raceObj, wrapperList, FieldWrapper.GetFidComparer());
                 if (raceWrapper != null && !string.IsNullOrEmpty(raceWrapper.value))
                 {
                     SelectableItem codeSI = raceWrapper.getCodeSelectableItem();
-                    preferredLanguageSI = NORMETOList.SearchList_GetFirstMatching(codeSI, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
+                    preferredLanguageSI = ValneVo.SearchList_GetFirstMatching(codeSI, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
                 }
             }
         }
@@ -2038,14 +2038,14 @@ namespace normeto.libs
         /// </summary>
         public void getMedCompChiefComplaint()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-ChiefComplaint", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-ChiefComplaint", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             AuditLog_RecordAction.AddWrapper alAddWrapChiefComplaint = null;
             bool useChiefComplaintTBs = false;
             // Read under the shared lock. The first service with the setting on ends the search,
             // and services with no xml or no Settings element are ignored.
             lock (hl7ServiceList_lockObj)
             {
-                if (NORMETOList.NotNullOrEmpty(hl7ServiceList))
+                if (ValneVo.NotNullOrEmpty(hl7ServiceList))
                 {
                     foreach (HL7Service hl7Service in hl7ServiceList)
                     {
@@ -2074,35 +2074,35 @@ namespace normeto.libs
                     searchField.text = text;
                     // Fields are matched by text and then by description, and the combined result
                     // is kept sorted by fid.
-                    NORMETOList.InsertListIntoSortedList(ref chiefComplaintFieldList, NORMETOList.SearchList_GetAllMatching(
+                    ValneVo.InsertListIntoSortedList(ref chiefComplaintFieldList, ValneVo.SearchList_GetAllMatching(
                         searchField, medRecSettings.fieldListTextSorted, Field.CompareText()), Field.CompareFid());
                 }
                 foreach (string text in chiefComplaintTextList)
                 {
                     searchField.desc = text;
-                    NORMETOList.InsertListIntoSortedList(ref chiefComplaintFieldList, NORMETOList.SearchList_GetAllMatching(
+                    ValneVo.InsertListIntoSortedList(ref chiefComplaintFieldList, ValneVo.SearchList_GetAllMatching(
                         searchField, medRecSettings.fieldListDescSorted, Field.CompareDesc()), Field.CompareFid());
                 }
                 // Sorted by type so that the type search below can run against it.
-                NORMETOList.Sort(ref chiefComplaintFieldList, Field.CompareType());
+                ValneVo.Sort(ref chiefComplaintFieldList, Field.CompareType());
                 List<Field> chiefComplaintFieldList_filtered = null;
                 // Only text-box field types are kept.
                 fieldTypeList = Field.getFieldTypeTextBoxList();
                 foreach (Field.FieldType fieldType in fieldTypeList)
                 {
                     searchField.type = fieldType;
-                    NORMETOList.InsertListIntoSortedList(ref chiefComplaintFieldList_filtered, NORMETOList.SearchList_GetAllMatching(
+                    ValneVo.InsertListIntoSortedList(ref chiefComplaintFieldList_filtered, ValneVo.SearchList_GetAllMatching(
                         searchField, chiefComplaintFieldList, Field.CompareType()), Field.CompareFid());
                 }
                 chiefComplaintFieldList = chiefComplaintFieldList_filtered;
 
-                if (NORMETOList.NotNullOrEmpty(chiefComplaintFieldList))
+                if (ValneVo.NotNullOrEmpty(chiefComplaintFieldList))
                 {
                     List<int> fidList = null;
-                    foreach (Field ccItem in chiefComplaintFieldList) NORMETOList.Add(ref fidList, ccItem.fid);
+                    foreach (Field ccItem in chiefComplaintFieldList) ValneVo.Add(ref fidList, ccItem.fid);
                     wrapperList = null;
-                    if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                        || NORMETOList.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+                    if (ValneVo.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                        || ValneVo.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
                     {
                         if (medCompListCont != null) wrapperList = MedComp.getValues(AppDataCont, medCompListCont.list, null, fidList, null, null, true, ignoreAuditLog, out alAddWrapChiefComplaint);
                     }
@@ -2110,7 +2110,7 @@ namespace normeto.libs
                     {
                         wrapperList = NORMETOAdmin.Admin.getMedCompValues(acctid, "mcs", null, null, 0, null, fidList, null, false, ignoreAuditLog, AppDataCont, out alAddWrapChiefComplaint);
                     }
-                    if (NORMETOList.NotNullOrEmpty(wrapperList))
+                    if (ValneVo.NotNullOrEmpty(wrapperList))
                     {
                         foreach (FieldWrapper ccWrapper in wrapperList)
                         {
@@ -2133,7 +2133,7 @@ namespace normeto.libs
                             }
                             if (!containsACharacter) continue;
                             Record rec = new Record(ccWrapper.date, ccValue);
-                            NORMETOList.InsertIntoSortedList(ref chiefComplaintList, rec, Record.CompareDateTime());
+                            ValneVo.InsertIntoSortedList(ref chiefComplaintList, rec, Record.CompareDateTime());
                             // Only the first usable value from this pass is kept.
                             break;
                         }
@@ -2143,10 +2143,10 @@ namespace normeto.libs
 
             fieldTypeList = Field.getFieldTypeChiefComplaintList();
             List<int> fieldTypeIntList = null;
-            foreach (Field.FieldType fldType in fieldTypeList) NORMETOList.Add(ref fieldTypeIntList, (int)fldType);
+            foreach (Field.FieldType fldType in fieldTypeList) ValneVo.Add(ref fieldTypeIntList, (int)fldType);
             wrapperList = null;
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                || NORMETOList.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                || ValneVo.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if (medCompListCont != null) wrapperList = MedComp.getValues(AppDataCont, medCompListCont.list, null, null, null, fieldTypeIntList, true, ignoreAuditLog, out alAddWrapChiefComplaint);
             }
@@ -2154,15 +2154,15 @@ namespace normeto.libs
             {
                 wrapperList = NORMETOAdmin.Admin.getMedCompValues(acctid, "mcs", null, null, 0, null, null, fieldTypeIntList, false, ignoreAuditLog, AppDataCont, out alAddWrapChiefComplaint);
             }
-            if (NORMETOList.NotNullOrEmpty(wrapperList))
+            if (ValneVo.NotNullOrEmpty(wrapperList))
             {
-                NORMETOList.Sort(ref wrapperList, FieldWrapper.GetTypeComparer());
+                ValneVo.Sort(ref wrapperList, FieldWrapper.GetTypeComparer());
                 Field findField = new Field();
                 findField.type = Field.FieldType.chiefcomplaint;
                 FieldWrapper searchWrapper = new FieldWrapper(findField);
-                List<FieldWrapper> ccWrapperList = NORMETOList.SearchList_GetAllMatching(searchWrapper, wrapperList,
+                List<FieldWrapper> ccWrapperList = ValneVo.SearchList_GetAllMatching(searchWrapper, wrapperList,
                     FieldWrapper.GetTypeComparer());
-                if (NORMETOList.NotNullOrEmpty(ccWrapperList))
+                if (ValneVo.NotNullOrEmpty(ccWrapperList))
                 {
                     foreach (FieldWrapper ccWrapper in ccWrapperList)
                     {
@@ -2170,10 +2170,10 @@ namespace normeto.libs
                         // The value holds a serialized table. Rows with no letter in Complaint are
                         // skipped.
                         DataTable dt = null; Utilities.loadDataTable(ccWrapper.value, ref dt, true);
-                        if (!NORMETODataTable.NotNullOrEmpty(dt)) continue;
+                        if (!EvvoNixTable.NotNullOrEmpty(dt)) continue;
                         foreach (DataRow dr in dt.Rows)
                         {
-                            string ccValue = NORMETODataRow.getStringValueForColumn(dr, "Complaint");
+                            string ccValue = EvvoNixRow.getStringValueForColumn(dr, "Complaint");
                             if (string.IsNullOrEmpty(ccValue)) continue;
                             ccValue = ccValue.Replace("\r", string.Empty);
                             ccValue = ccValue.Replace("\n", string.Empty);
@@ -2190,7 +2190,7 @@ namespace normeto.libs
                             }
                             if (!containsACharacter) continue;
                             Record rec = new Record(ccWrapper.date, ccValue);
-                            NORMETOList.InsertIntoSortedList(ref chiefComplaintList, rec, Record.CompareDateTime());
+                            ValneVo.InsertIntoSortedList(ref chiefComplaintList, rec, Record.CompareDateTime());
                             // This ends only the row loop, so each chief-complaint value adds at
                             // most one record.
                             break;
@@ -2208,13 +2208,13 @@ namespace normeto.libs
         /// </summary>
         public void getMedComp_ReferralTypeWithConsultationReport()
         {
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-ReferralTypeWithConsulationReportType", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-ReferralTypeWithConsulationReportType", dataRetrievalNameList, NORMETOString.CompareNormal()) == null) return;
             referralTypeWithConsulatationReportTypeRecList = null;
             AuditLog_RecordAction.AddWrapper alAddWrapReferralConsultVals = null;
             List<int> fidList = new List<int> { -142, -143 };
             List<FieldWrapper> referralConsultValList = null;
-            if (NORMETOList.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
-                || NORMETOList.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
+            if (ValneVo.SearchList_GetFirstMatching("MedComp-All", dataRetrievalNameList, NORMETOString.CompareNormal()) != null
+                || ValneVo.SearchList_GetFirstMatching("MedComp-Today", dataRetrievalNameList, NORMETOString.CompareNormal()) != null)
             {
                 if ( medCompListCont != null ) referralConsultValList = MedComp.getValues(AppDataCont, medCompListCont.list, null, fidList, "r", null, true, ignoreAuditLog, out alAddWrapReferralConsultVals);
             }
@@ -2224,7 +2224,7 @@ namespace normeto.libs
             }
             List<Record> referralTypeList = null;
             List<Record> consultationReportTypeList = null;
-            if (NORMETOList.NotNullOrEmpty(referralConsultValList))
+            if (ValneVo.NotNullOrEmpty(referralConsultValList))
             {
                 foreach (FieldWrapper fWrapper in referralConsultValList)
                 {
@@ -2232,12 +2232,12 @@ namespace normeto.libs
                     string refConValue = fWrapper.value;
                     SelectableItem selectableItem = MedComp.getSelectableItemForCodeXmlValue(refConValue);
                     SelectableItem refConSelectableItem = null;
-                    if (fWrapper.field.fid.Equals(-142)) refConSelectableItem = NORMETOList.SearchList_GetFirstMatching(selectableItem, SelectableItem.getReferralTypeCodeSortedList(), SelectableItem.CompareCode());
-                    else if (fWrapper.field.fid.Equals(-143)) refConSelectableItem = NORMETOList.SearchList_GetFirstMatching(selectableItem, SelectableItem.getConsultationReportTypeCodeSortedList(), SelectableItem.CompareCode());
+                    if (fWrapper.field.fid.Equals(-142)) refConSelectableItem = ValneVo.SearchList_GetFirstMatching(selectableItem, SelectableItem.getReferralTypeCodeSortedList(), SelectableItem.CompareCode());
+                    else if (fWrapper.field.fid.Equals(-143)) refConSelectableItem = ValneVo.SearchList_GetFirstMatching(selectableItem, SelectableItem.getConsultationReportTypeCodeSortedList(), SelectableItem.CompareCode());
                     if (refConSelectableItem == null) continue;
                     Record rec = new Record(fWrapper.date, refConSelectableItem);
-                    if (fWrapper.field.fid.Equals(-142)) NORMETOList.InsertIntoSortedList(ref referralTypeList, rec, Record.CompareDateTime());
-                    else if (fWrapper.field.fid.Equals(-143)) NORMETOList.InsertIntoSortedList(ref consultationReportTypeList, rec, Record.CompareDateTime());
+                    if (fWrapper.field.fid.Equals(-142)) ValneVo.InsertIntoSortedList(ref referralTypeList, rec, Record.CompareDateTime());
+                    else if (fWrapper.field.fid.Equals(-143)) ValneVo.InsertIntoSortedList(ref consultationReportTypeList, rec, Record.CompareDateTime());
                 }
             }
             // Referrals are walked newest first, and the pairing treats both lists as
@@ -2245,17 +2245,17 @@ namespace normeto.libs
             // report is then removed so that older referrals cannot reuse it. For referrals on d1
             // and d5 and reports on d2 and d6, d5 pairs with d6 and d1 pairs with d2. A referral
             // with no report on or after its date keeps slot 1 null.
-            if (NORMETOList.NotNullOrEmpty(referralTypeList))
+            if (ValneVo.NotNullOrEmpty(referralTypeList))
             {
-                for (int refInd = NORMETOList.getCount(referralTypeList) - 1; refInd >= 0; refInd--)
+                for (int refInd = ValneVo.getCount(referralTypeList) - 1; refInd >= 0; refInd--)
                 {
                     Record refConRec = referralTypeList[refInd];
                     // Slot 0 holds the referral and slot 1 the report, if one is found.
                     Record[] refConArray = new Record[2]; refConArray[0] = refConRec;
                     Record entireRec = new Record(refConRec.date, refConArray);
-                    if (NORMETOList.NotNullOrEmpty(consultationReportTypeList))
+                    if (ValneVo.NotNullOrEmpty(consultationReportTypeList))
                     {
-                        int conRepTypeInd = NORMETOList.getCount(consultationReportTypeList) - 1;
+                        int conRepTypeInd = ValneVo.getCount(consultationReportTypeList) - 1;
                         while (conRepTypeInd >= 0)
                         {
                             Record conRepTypeRec = consultationReportTypeList[conRepTypeInd];
@@ -2268,12 +2268,12 @@ namespace normeto.libs
                             if (conRepTypeInd - 1 < 0 || consultationReportTypeList[conRepTypeInd - 1].date.Value < refConRec.date.Value)
                             {
                                 refConArray[1] = conRepTypeRec;
-                                NORMETOList.RemoveRange(consultationReportTypeList, conRepTypeInd);
+                                ValneVo.RemoveRange(consultationReportTypeList, conRepTypeInd);
                             }
                             conRepTypeInd--;
                         }
                     }
-                    NORMETOList.InsertIntoSortedList(ref referralTypeWithConsulatationReportTypeRecList, entireRec, Record.CompareDateTime());
+                    ValneVo.InsertIntoSortedList(ref referralTypeWithConsulatationReportTypeRecList, entireRec, Record.CompareDateTime());
                 }
             }
         }

@@ -1,8 +1,5 @@
-using NORMETO.OPTI;
-using NORMETO_CQM;
 using DORSAREN;
 using VelteRix;
-using Mesothelioma_Module_DataStructures;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Drawing.Printing;
@@ -10,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Serialization;
 using NORMETO;
-using normeto.opti.hl7;
 
 namespace normeto.libs
 {
@@ -166,10 +162,10 @@ namespace normeto.libs
             // A trigger collection counts as filled if it has ranges or allCodes is set. For
             // example, an empty diagnosis list with allCodes true is still ready, but an empty
             // measure bill code list never is.
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(measureBillCodeRangeColl.codeRangeList)
-                || (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(triggerBillCodeRangeColl.codeRangeList)
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(measureBillCodeRangeColl.codeRangeList)
+                || (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(triggerBillCodeRangeColl.codeRangeList)
                 && !triggerBillCodeRangeColl.allCodes)
-                || (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(triggerDiagCodeRangeColl.codeRangeList)
+                || (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(triggerDiagCodeRangeColl.codeRangeList)
                 && !triggerDiagCodeRangeColl.allCodes))
                 return false;
             return true;

@@ -92,12 +92,12 @@ namespace normeto.libs {
                     delimiters = new string[] { "," };
                 else delimiters = new string[] { " " };
                 splitList = NORMETOString.Split(partProvName, delimiters, StringSplitOptions.RemoveEmptyEntries);
-                if (NORMETOList.getCount(splitList) < 1) {
+                if (ValneVo.getCount(splitList) < 1) {
                 } else {
                     for (int splitIdx = 0; splitIdx < splitList.Count; splitIdx++)
                         splitList[splitIdx] = splitList[splitIdx].Replace(" ", "");
                     lastName = splitList[0];
-                    if (NORMETOList.getCount(splitList) < 2) {
+                    if (ValneVo.getCount(splitList) < 2) {
                     } else {
                         var sb = new StringBuilder();
                         for (int splitIdx = 1; splitIdx < splitList.Count; splitIdx++) {
@@ -124,12 +124,12 @@ namespace normeto.libs {
                     delimiters = new string[] { "," };
                 else delimiters = new string[] { " " };
                 splitList = NORMETOString.Split(a, delimiters, StringSplitOptions.RemoveEmptyEntries);
-                if (NORMETOList.getCount(splitList) < 1) {
+                if (ValneVo.getCount(splitList) < 1) {
                 } else {
                     for (int splitIdx = 0; splitIdx < splitList.Count; splitIdx++)
                         splitList[splitIdx] = splitList[splitIdx].Replace(" ", "");
                     lastName = splitList[0];
-                    if (NORMETOList.getCount(splitList) < 2) {
+                    if (ValneVo.getCount(splitList) < 2) {
                     } else {
                         var sb = new StringBuilder();
                         for (int splitIdx = 1; splitIdx < splitList.Count; splitIdx++) {
@@ -155,13 +155,13 @@ namespace normeto.libs {
         /// employees are skipped.
         /// </summary>
         public static List<ProfRefrlProvider> convertEmployeeList(List<Employee> empList) {
-            if (!NORMETOList.NotNullOrEmpty(empList)) return null;
+            if (!ValneVo.NotNullOrEmpty(empList)) return null;
             List<ProfRefrlProvider> convertedList = null;
             foreach (var emp in empList) {
                 bool success = false;
                 var profRefrlProvider = new ProfRefrlProvider(Source.Employees, emp, out success);
                 if (!success) continue;
-                NORMETOList.Add(ref convertedList, profRefrlProvider);
+                ValneVo.Add(ref convertedList, profRefrlProvider);
             }
             return convertedList;
         }
@@ -180,7 +180,7 @@ namespace normeto.libs {
             dt.Columns.Add(objCol);
             dt.Columns.Add(descCol);
             dt.PrimaryKey = new DataColumn[] { primaryKey };
-            if (NORMETOList.NotNullOrEmpty(list)) {
+            if (ValneVo.NotNullOrEmpty(list)) {
                 long noIdCount = 0;
                 foreach (var prpr in list) {
                     var dr = dt.NewRow();
@@ -198,7 +198,7 @@ namespace normeto.libs {
                     if (includeSourceInDesc) {
                         if (sb.Length > 0) sb.Append(" ");
                         sb.Append("(");
-                        sb.Append(NORMETOEnum.GetEnumDescription(prpr.source));
+                        sb.Append(MeldeVo.GetEnumDescription(prpr.source));
                         sb.Append(")");
                     }
                     dr["Desc"] = sb.ToString();

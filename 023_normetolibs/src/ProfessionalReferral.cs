@@ -5,12 +5,9 @@ namespace normeto.libs {
 	using System.Windows.Forms;
 	using normeto.opti.utilities;
 	using NORMETO_Interface;
-	using WeltaNor;
 	using GaldeRel;
 	using DORSAREN;
 	using VelteRix;
-	using normeto.printer;
-	using NORMETO.printer;
 	using Newtonsoft.Json;
 	using Primitives = NORMETO_Primitives;
 
@@ -141,9 +138,9 @@ namespace normeto.libs {
 			else if(!DateTime.Equals(a.effectiveStartDateTime, b.effectiveStartDateTime)) return false;
 			else if(!object.Equals(a.effectiveEndDateTimeEnabled, b.effectiveEndDateTimeEnabled)) return false;
 			else if(!DateTime.Equals(a.effectiveEndDateTime, b.effectiveEndDateTime)) return false;
-			else if(!NORMETOList.ListEquals(a.authBillList, b.authBillList)) return false;
-			else if(!NORMETOList.ListEquals(a.authDiagList, b.authDiagList)) return false;
-			else if(!NORMETOList.ListEquals(a.useClaimIdList, b.useClaimIdList)) return false;
+			else if(!ValneVo.ListEquals(a.authBillList, b.authBillList)) return false;
+			else if(!ValneVo.ListEquals(a.authDiagList, b.authDiagList)) return false;
+			else if(!ValneVo.ListEquals(a.useClaimIdList, b.useClaimIdList)) return false;
 			else if(!object.Equals(a.injuryDate, b.injuryDate)) return false;
 			else return NORMETOObject.Equals(a, b);
 		}
@@ -188,14 +185,14 @@ namespace normeto.libs {
 					// entry. Empty pieces from the leading and trailing commas are dropped by
 					// RemoveEmptyEntries.
 					List<string> sList2 = normeto.opti.utilities.NORMETOString.Split(tempStr2, new string[]{","}, StringSplitOptions.RemoveEmptyEntries);
-					if(!NORMETOList.NotNullOrEmpty(sList2)) break;
+					if(!ValneVo.NotNullOrEmpty(sList2)) break;
 					foreach(string str2 in sList2) {
 						int iid2 = CNIcomponent.getIntFromXML(str2, "iv");
 						int did2 = CNIcomponent.getIntFromXML(str2, "in");
 						// Entries where either id is missing or below 1 are skipped, so a damaged
 						// entry loses only itself.
 						if(iid2 < 1 || did2 < 1) continue;
-						NORMETOList.AddValue<ProfessionalReferral.ClaimID>(ref this.useClaimIdList, new ProfessionalReferral.ClaimID(iid2, did2));
+						ValneVo.AddValue<ProfessionalReferral.ClaimID>(ref this.useClaimIdList, new ProfessionalReferral.ClaimID(iid2, did2));
 					}
 					break;
 				default:
@@ -219,30 +216,30 @@ namespace normeto.libs {
 				if((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) && !goCol) throw new Exception();
 				SqlColumn col;
 				if(goCol) {
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.acctid)));
 				}
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.insId)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("plan_insid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("plan_insid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.insPlanId)));
 			}
 			if(sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.active)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("visits_remaining"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("visits_remaining"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.numberOfVisitsRemaining)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("effective_start_datetime_active"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("effective_start_datetime_active"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.effectiveStartDateTimeEnabled)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("effective_start_datetime"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("effective_start_datetime"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.effectiveStartDateTime)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("effective_end_datetime_active"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("effective_end_datetime_active"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.effectiveEndDateTimeEnabled)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("effective_end_datetime"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("effective_end_datetime"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.effectiveEndDateTime)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("diag_code_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("diag_code_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
 				StringBuilder sb = new StringBuilder();
-				if(NORMETOList.NotNullOrEmpty(this.authDiagList)) {
+				if(ValneVo.NotNullOrEmpty(this.authDiagList)) {
 					Boolean nonEmpty = false;
 					// Every code ends up with a comma on both sides. For example, codes A and B
 					// are stored as ",A,B,", and blank codes are skipped.
@@ -259,9 +256,9 @@ namespace normeto.libs {
 					if(!nonEmpty) sb.Remove(0, sb.Length);
 				}
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sb.ToString())));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("bill_code_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("bill_code_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
 				sb = new StringBuilder();
-				if(NORMETOList.NotNullOrEmpty(this.authBillList)) {
+				if(ValneVo.NotNullOrEmpty(this.authBillList)) {
 					Boolean nonEmpty = false;
 					sb.Append(",");
 					for(int i = 0; i < this.authBillList.Count; i++) {
@@ -282,13 +279,13 @@ namespace normeto.libs {
 		/// plan, not by id.
 		/// </summary>
 		public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl) {
-			SqlColumn idCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn idCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
 			colColl = new SqlColumnCollection();
 			colColl.setColumn(idCol);
-			SqlColumn acctCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-			SqlColumn insertGuidCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-			SqlColumn insIdCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-			SqlColumn planInsIdCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("plan_insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn acctCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn insertGuidCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn insIdCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn planInsIdCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("plan_insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
 			condColl = new SqlQueryConditionCollection();
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctCol, this.acctid)));
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(insertGuidCol, this.sqlInsertGuid)));
@@ -312,10 +309,10 @@ namespace normeto.libs {
 			}
 			bool doContinue = true;//returns false if any sql operation fails
 			// select current version from sql
-			SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
-			colColl.colList.Add(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName()));
+			SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
+			colColl.colList.Add(ValneVo.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName()));
 			SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-			SqlColumn idCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn idCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(idCol, hcfaData.profRefrlId)));
 			StringBuilder msgSb = new StringBuilder();
 			ProfessionalReferralList profRefrlList = new ProfessionalReferralList();
@@ -327,7 +324,7 @@ namespace normeto.libs {
 				ProfessionalReferral pr = profRefrlList.list[0];
 				// A claim already in the used list was counted before, so calling this again for
 				// the same invoice and insurance never decrements twice.
-				if(NORMETOList.Contains(pr.useClaimIdList, new ProfessionalReferral.ClaimID(hcfaData.invoiceid, hcfaData.insid))) {
+				if(ValneVo.Contains(pr.useClaimIdList, new ProfessionalReferral.ClaimID(hcfaData.invoiceid, hcfaData.insid))) {
 					return true;//exit: already a part of list, no need to decrement.
 				} else if(pr.numberOfVisitsRemaining < 1) {
 					doContinue = false;
@@ -359,12 +356,12 @@ namespace normeto.libs {
 						pr.numberOfVisitsRemaining--;
 						// The claim is recorded together with the decrement, which is what later
 						// lets promptIncrementVisitsRemaining give the visit back.
-						NORMETOList.AddValue(ref pr.useClaimIdList, new ClaimID(hcfaData.invoiceid, hcfaData.insid));
-						SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("visits_remaining"), SqlColumnListStatic, SqlColumn.CompareName());
+						ValneVo.AddValue(ref pr.useClaimIdList, new ClaimID(hcfaData.invoiceid, hcfaData.insid));
+						SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("visits_remaining"), SqlColumnListStatic, SqlColumn.CompareName());
 						declinedCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, pr.numberOfVisitsRemaining)));
-						col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
+						col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
 						StringBuilder idSB = new StringBuilder();
-						if(NORMETOList.NotNullOrEmpty(pr.useClaimIdList)) {
+						if(ValneVo.NotNullOrEmpty(pr.useClaimIdList)) {
 							// Written in the same shape the reader parses. Claims (12, 3) and (15,
 							// 3) become ",<iv>12</iv><in>3</in>,<iv>15</iv><in>3</in>,".
 							idSB.Append(",");
@@ -394,10 +391,10 @@ namespace normeto.libs {
 			if(hcfaData == null || hcfaData.profRefrlId == null || hcfaData.profRefrlId.Value < 1) return;//nothing to do, not an error
 			bool doContinue = true;//returns false if any sql operation fails
 			// select current version from sql
-			SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
-			colColl.colList.Add(NORMETOList.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName()));
+			SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
+			colColl.colList.Add(ValneVo.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName()));
 			SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-			SqlColumn idCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn idCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(idCol, hcfaData.profRefrlId)));
 			StringBuilder msgSb = new StringBuilder();
 			ProfessionalReferralList profRefrlList = new ProfessionalReferralList();
@@ -406,7 +403,7 @@ namespace normeto.libs {
 				msgSb.Append("The referral assigned to this claim can't be found.\r\nIt's possible it was deleted.\r\n");
 			} else {
 				ProfessionalReferral pr = profRefrlList.list[0];
-				if(!NORMETOList.Contains(pr.useClaimIdList, new ClaimID(hcfaData.invoiceid, hcfaData.insid))) {
+				if(!ValneVo.Contains(pr.useClaimIdList, new ClaimID(hcfaData.invoiceid, hcfaData.insid))) {
 					// A claim that never used this referral has nothing to return.
 					return;//exit: claim id not used, nothing to increment.
 				} else if((pr.numberOfVisitsRemaining+1) > pr.numberOfVisitsAuthorized) {
@@ -433,12 +430,12 @@ namespace normeto.libs {
 						pr.numberOfVisitsRemaining++;
 						// Removing the claim lets a later decrement for the same claim count it
 						// again.
-						NORMETOList.Remove(pr.useClaimIdList, new ClaimID(hcfaData.invoiceid, hcfaData.insid));
-						SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("visits_remaining"), pr.SqlColumnList, SqlColumn.CompareName());
+						ValneVo.Remove(pr.useClaimIdList, new ClaimID(hcfaData.invoiceid, hcfaData.insid));
+						SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("visits_remaining"), pr.SqlColumnList, SqlColumn.CompareName());
 						declinedCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, pr.numberOfVisitsRemaining)));
-					 	col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
+					 	col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("used_invoice_id_list"), SqlTempColumnListStatic, SqlColumn.CompareName());
 						StringBuilder idSB = new StringBuilder();
-						if(NORMETOList.NotNullOrEmpty(pr.useClaimIdList)) {
+						if(ValneVo.NotNullOrEmpty(pr.useClaimIdList)) {
 							idSB.Append(",");
 							foreach(ClaimID cid in pr.useClaimIdList) idSB.Append(CNIcomponent.makexml(cid.invoiceId, "iv") + CNIcomponent.makexml(cid.insId, "in") + ",");
 						}

@@ -8,8 +8,6 @@ namespace normeto.libs {
 	using System.Windows.Forms;
 	using System.Xml.Serialization;
 	using Newtonsoft.Json;
-	using normeto.printer;
-	using NORMETO.printer;
 	using normeto.opti.utilities;
 
 	[Serializable]
@@ -95,7 +93,7 @@ namespace normeto.libs {
 								new SqlColumn("effective_end_datetime_active", SqlColumn.DataType.Bool),
 								new SqlColumn("effective_end_datetime", SqlColumn.DataType.DateTime),
 							}));
-							NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -120,7 +118,7 @@ namespace normeto.libs {
 								new SqlColumn("bill_code_list", SqlColumn.DataType.String),
 								new SqlColumn("used_invoice_id_list", SqlColumn.DataType.String),
 							}));
-							NORMETOList.Sort(ref sqlTempColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlTempColumnList, SqlColumn.CompareName());
 							sqlTempColumnList_isInit = true;
 						}
 					}

@@ -105,9 +105,9 @@ namespace normeto.libs
                 {
                     List<String> components = new List<string>();
                     // Joined with "^" as namespace id, universal id, universal id type.
-                    NORMETOList.setStrValueAtIndex(ref components, facility.Location.NamespaceId, 0);
-                    NORMETOList.setStrValueAtIndex(ref components, facility.Location.UniversalId, 1);
-                    NORMETOList.setStrValueAtIndex(ref components, facility.Location.UniversalIdType, 2);
+                    ValneVo.setStrValueAtIndex(ref components, facility.Location.NamespaceId, 0);
+                    ValneVo.setStrValueAtIndex(ref components, facility.Location.UniversalId, 1);
+                    ValneVo.setStrValueAtIndex(ref components, facility.Location.UniversalIdType, 2);
                     sb.Append(NORMETOString.getStrFromList<string>(components, "^", false, false, null));
                 }
                 else

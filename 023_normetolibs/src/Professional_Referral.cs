@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using normeto.opti.utilities;
-using normeto.opti.dal.tables;
-using NORMETO_Data;
 using ElteVel;
 
 namespace normeto.libs
@@ -37,18 +35,18 @@ namespace normeto.libs
             // Columns are looked up by name in the static column list. acctid, insid and
             // plan_insid must exist or a bare Exception is thrown. active is looked up only when a
             // filter value is given.
-            SqlColumn acctid_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn insid_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn plan_insid_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("plan_insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn acctid_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn insid_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn plan_insid_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("plan_insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
             SqlColumn active_SCol = null;
             if (active.HasValue)
-                active_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+                active_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
 
             if (acctid_SCol == null || insid_SCol == null || plan_insid_SCol == null)
                 throw new Exception();
 
             // Every column in the static list is selected, copied into a new list first.
-            SqlColumnCollection sColumns = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(ProfessionalReferral.SqlColumnListStatic));
+            SqlColumnCollection sColumns = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(ProfessionalReferral.SqlColumnListStatic));
 
             SqlQueryConditionCollection sQueryConds = new SqlQueryConditionCollection();
             sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(acctid_SCol, acctid)));
@@ -77,17 +75,17 @@ namespace normeto.libs
         public bool proRefrlSelectForPatIns(int acctid, int insId, int insPlanId, bool? active, bool visitsRemaining, DateTime? date, List<String> diagCodeList, List<String> billCodeList)
         {
             // The same required-column rule applies as in the shorter overload.
-            SqlColumn acctid_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn insid_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn plan_insid_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("plan_insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn acctid_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn insid_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn plan_insid_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("plan_insid"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
             SqlColumn active_SCol = null;
             if (active.HasValue)
-                active_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+                active_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
 
             if (acctid_SCol == null || insid_SCol == null || plan_insid_SCol == null)
                 throw new Exception();
 
-            SqlColumnCollection sColumns = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(ProfessionalReferral.SqlColumnListStatic));
+            SqlColumnCollection sColumns = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(ProfessionalReferral.SqlColumnListStatic));
 
             SqlQueryConditionCollection sQueryConds = new SqlQueryConditionCollection();
             sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(acctid_SCol, acctid)));
@@ -101,7 +99,7 @@ namespace normeto.libs
             // is excluded.
             if (visitsRemaining)
             {
-                SqlColumn visits_remaining_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("visits_remaining"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn visits_remaining_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("visits_remaining"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
                 sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(visits_remaining_SCol, 0), SqlQueryCondition.Operator.GreaterThan));
             }
 
@@ -114,8 +112,8 @@ namespace normeto.libs
 
                 //Ugly but if the start DAT is null, it is valid
 
-                SqlColumn effective_start_datetime_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_start_datetime"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn effective_start_datetime_active_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_start_datetime_active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn effective_start_datetime_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_start_datetime"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn effective_start_datetime_active_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_start_datetime_active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
                 sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(effective_start_datetime_active_SCol, false), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
                     SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { 0, 0, 0 });
                 sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(effective_start_datetime_active_SCol, true), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
@@ -126,8 +124,8 @@ namespace normeto.libs
                 sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(effective_start_datetime_SCol, date), SqlQueryCondition.Operator.LessThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And),
                     SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { 0, 1, 1 });
 
-                SqlColumn effective_end_datetime_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_end_datetime"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn effective_end_datetime_active_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_end_datetime_active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn effective_end_datetime_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_end_datetime"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn effective_end_datetime_active_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_end_datetime_active"), ProfessionalReferral.SqlColumnListStatic, SqlColumn.CompareName());
                 sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(effective_end_datetime_active_SCol, false), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
                     SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { 1, 0, 0 });
                 sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(effective_end_datetime_active_SCol, true), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
@@ -140,10 +138,10 @@ namespace normeto.libs
             }
 
             // Diag code checking
-            SqlColumn diag_code_list_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("diag_code_list"), ProfessionalReferral.SqlTempColumnListStatic, SqlColumn.CompareName());
+            SqlColumn diag_code_list_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("diag_code_list"), ProfessionalReferral.SqlTempColumnListStatic, SqlColumn.CompareName());
 
             //IF SET, MUST BE INCLUDED IN THE LIST
-            if (NORMETOList.NotNullOrEmpty<String>(diagCodeList))
+            if (ValneVo.NotNullOrEmpty<String>(diagCodeList))
             {
                 // The code list column comes from the temp column list, not the selected columns.
                 // A referral with a null or empty list still matches when codes are given, because
@@ -176,10 +174,10 @@ namespace normeto.libs
             }
 
             // Revenue code checking
-            SqlColumn rev_code_list_SCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("bill_code_list"), ProfessionalReferral.SqlTempColumnListStatic, SqlColumn.CompareName());
+            SqlColumn rev_code_list_SCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("bill_code_list"), ProfessionalReferral.SqlTempColumnListStatic, SqlColumn.CompareName());
 
             //IF SET, MUST BE INCLUDED IN THE LIST
-            if (NORMETOList.NotNullOrEmpty<String>(billCodeList))
+            if (ValneVo.NotNullOrEmpty<String>(billCodeList))
             {
                 // Same rules as for diagnosis codes, on the bill_code_list column, in group 3.
                 sQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(rev_code_list_SCol, null), SqlQueryCondition.Operator.Is, SqlQueryCondition.ConjunctionOperator.Or),

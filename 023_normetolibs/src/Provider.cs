@@ -5,10 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.opti.dal.tables;
 using ElteVel;
-using NORMETO_Data;
-using normeto.opti.appinterface;
 
 namespace normeto.libs
 {
@@ -240,14 +237,14 @@ namespace normeto.libs
 
                 if (provider != null && provider.Person != null)
                 {
-                    NORMETOList.setStrValueAtIndex(ref components, provider.Person.IdNumber, 0, ref setFlag);
+                    ValneVo.setStrValueAtIndex(ref components, provider.Person.IdNumber, 0, ref setFlag);
                     if (provider.Person.LastName != null)
-                        NORMETOList.setStrValueAtIndex(ref components, provider.Person.LastName.Surname, 1, ref setFlag);
-                    NORMETOList.setStrValueAtIndex(ref components, provider.Person.FirstName, 2, ref setFlag);
-                    NORMETOList.setStrValueAtIndex(ref components, provider.Person.GivenNamesOther, 3, ref setFlag);
-                    NORMETOList.setStrValueAtIndex(ref components, provider.Person.Prefix, 4, ref setFlag);
-                    NORMETOList.setStrValueAtIndex(ref components, provider.Person.Suffix, 5, ref setFlag);
-                    NORMETOList.setStrValueAtIndex(ref components, provider.Person.IdType, 6, ref setFlag);
+                        ValneVo.setStrValueAtIndex(ref components, provider.Person.LastName.Surname, 1, ref setFlag);
+                    ValneVo.setStrValueAtIndex(ref components, provider.Person.FirstName, 2, ref setFlag);
+                    ValneVo.setStrValueAtIndex(ref components, provider.Person.GivenNamesOther, 3, ref setFlag);
+                    ValneVo.setStrValueAtIndex(ref components, provider.Person.Prefix, 4, ref setFlag);
+                    ValneVo.setStrValueAtIndex(ref components, provider.Person.Suffix, 5, ref setFlag);
+                    ValneVo.setStrValueAtIndex(ref components, provider.Person.IdType, 6, ref setFlag);
                 }
 
                 StringBuilder sb = new StringBuilder();
@@ -266,7 +263,7 @@ namespace normeto.libs
         /// </summary>
         public ListViewItem getListViewItem(List<ColumnHeader> columns, List<Object> objList)
         {
-            if (!NORMETOList.NotNullOrEmpty(columns))
+            if (!ValneVo.NotNullOrEmpty(columns))
                 return null;
 
             List<String> cells = new List<string>();
@@ -274,14 +271,14 @@ namespace normeto.libs
             List<String> components = null;
             if (Person != null)
             {
-                NORMETOList.setStrValueAtIndex(ref components, Person.IdNumber, 0);
+                ValneVo.setStrValueAtIndex(ref components, Person.IdNumber, 0);
                 if (Person.LastName != null)
-                    NORMETOList.setStrValueAtIndex(ref components, Person.LastName.Surname, 1);
-                NORMETOList.setStrValueAtIndex(ref components, Person.FirstName, 2);
-                NORMETOList.setStrValueAtIndex(ref components, Person.GivenNamesOther, 3);
-                NORMETOList.setStrValueAtIndex(ref components, Person.Prefix, 4);
-                NORMETOList.setStrValueAtIndex(ref components, Person.Suffix, 5);
-                NORMETOList.setStrValueAtIndex(ref components, Person.IdType, 6);
+                    ValneVo.setStrValueAtIndex(ref components, Person.LastName.Surname, 1);
+                ValneVo.setStrValueAtIndex(ref components, Person.FirstName, 2);
+                ValneVo.setStrValueAtIndex(ref components, Person.GivenNamesOther, 3);
+                ValneVo.setStrValueAtIndex(ref components, Person.Prefix, 4);
+                ValneVo.setStrValueAtIndex(ref components, Person.Suffix, 5);
+                ValneVo.setStrValueAtIndex(ref components, Person.IdType, 6);
             }
             String provider = NORMETOString.getStrFromList<String>(components, "^", false, false, null);
             cells.Add(provider);

@@ -117,12 +117,12 @@ namespace normeto.libs
       var notifyParts = new List<string>(new string[] { "Patient Demographics" });
       if (pr.ne != null)
       {
-        NORMETOList.Add(ref notifyNote.dataTypeList, NORMETOAdmin.DataType.Appointment);
-        NORMETOList.Add(ref notifyParts, "next Appointment");
+        ValneVo.Add(ref notifyNote.dataTypeList, NORMETOAdmin.DataType.Appointment);
+        ValneVo.Add(ref notifyParts, "next Appointment");
       }
       notifyNote.description = NORMETOString.getConjunctiveStrFromList(notifyParts);
       var notifyWrap = new AuditLog_RecordAction.AddWrapper(notifyNote);
-      NORMETOList.Add(ref alAddWrapList, notifyWrap);
+      ValneVo.Add(ref alAddWrapList, notifyWrap);
 
       // The e-mail tag is replaced last, from patient value "AA".
       return template.Replace("<EmailAddress>", pr.p.getValue("AA"));

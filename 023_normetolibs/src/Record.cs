@@ -1,4 +1,4 @@
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -608,7 +608,7 @@ namespace normeto.libs
         /// </summary>
         public static List<T> getListOfType<T>(List<Record> recList)
         {
-            if (!NORMETOList.NotNullOrEmpty(recList)) { return null; }
+            if (!ValneVo.NotNullOrEmpty(recList)) { return null; }
             List<T> tList = new List<T>();
             foreach (Record rec in recList)
             {
@@ -616,7 +616,7 @@ namespace normeto.libs
                 if (!(rec.obj is T)) { continue; }
                 tList.Add((T)rec.obj);
             }
-            if (NORMETOList.NotNullOrEmpty(tList)) { return tList; }
+            if (ValneVo.NotNullOrEmpty(tList)) { return tList; }
             return null;
         }
         /// <summary>
@@ -625,7 +625,7 @@ namespace normeto.libs
         /// </summary>
         public static List<Record> getRecListOfType<T>(List<Record> recList)
         {
-            if (!NORMETOList.NotNullOrEmpty(recList)) { return null; }
+            if (!ValneVo.NotNullOrEmpty(recList)) { return null; }
             List<Record> tList = new List<Record>();
             foreach (Record rec in recList)
             {
@@ -633,7 +633,7 @@ namespace normeto.libs
                 if (!(rec.obj is T)) { continue; }
                 tList.Add(rec);
             }
-            if (NORMETOList.NotNullOrEmpty(tList)) { return tList; }
+            if (ValneVo.NotNullOrEmpty(tList)) { return tList; }
             return null;
         }
         /// <summary>
@@ -656,7 +656,7 @@ namespace normeto.libs
                     if(remove) recList.RemoveAt(i);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(tList)) { return tList; }
+            if (ValneVo.NotNullOrEmpty(tList)) { return tList; }
             return null;
         }
         /// <summary>

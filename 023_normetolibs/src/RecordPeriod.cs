@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.opti.utilities.Export;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -211,7 +210,7 @@ namespace normeto.libs
 		/// </summary>
 		private void calculateOtherStats(Stats.Owner statsOwner, Stats.StatTypeInfo statTypeInfo, int? locid, List<Record> recList)
 		{
-			if (!NORMETOList.NotNullOrEmpty(recList)) return;
+			if (!ValneVo.NotNullOrEmpty(recList)) return;
 			foreach (Record rec in recList)
 			{
 				if (rec.obj != null)
@@ -241,7 +240,7 @@ namespace normeto.libs
 		/// </summary>
 		private List<Record> getRecListForLocid(int? locid)
 		{
-			if (!NORMETOList.NotNullOrEmpty(RecList)) return null;
+			if (!ValneVo.NotNullOrEmpty(RecList)) return null;
 			List<Record> tempRecList = null;
 			if (locid != null)
 			{
@@ -249,12 +248,12 @@ namespace normeto.libs
 				bool wasFound = true;
 				// Sort receives the field by ref, and the searches below read the same list
 				// through RecList.
-				NORMETOList.Sort(ref recList, Record.CompareLocid());
-				List<Record> matchingRecBills1 = NORMETOList.SearchList_GetAllMatching<Record>(new Record(null, null, locid), RecList, Record.CompareLocid(), ref wasFound);
-				if (NORMETOList.NotNullOrEmpty(matchingRecBills1)) tempRecList.AddRange(matchingRecBills1);
-				List<Record> matchingRecBills2 = NORMETOList.SearchList_GetAllMatching<Record>(new Record(null, null, null), RecList, Record.CompareLocid(), ref wasFound);
-				if (NORMETOList.NotNullOrEmpty(matchingRecBills2)) tempRecList.AddRange(matchingRecBills2);
-				if (!NORMETOList.NotNullOrEmpty(tempRecList)) return null;
+				ValneVo.Sort(ref recList, Record.CompareLocid());
+				List<Record> matchingRecBills1 = ValneVo.SearchList_GetAllMatching<Record>(new Record(null, null, locid), RecList, Record.CompareLocid(), ref wasFound);
+				if (ValneVo.NotNullOrEmpty(matchingRecBills1)) tempRecList.AddRange(matchingRecBills1);
+				List<Record> matchingRecBills2 = ValneVo.SearchList_GetAllMatching<Record>(new Record(null, null, null), RecList, Record.CompareLocid(), ref wasFound);
+				if (ValneVo.NotNullOrEmpty(matchingRecBills2)) tempRecList.AddRange(matchingRecBills2);
+				if (!ValneVo.NotNullOrEmpty(tempRecList)) return null;
 			}
 			else tempRecList = new List<Record>(RecList);
 			return tempRecList;
@@ -273,7 +272,7 @@ namespace normeto.libs
 		/// </summary>
 		public static Stats getTotalStatsForDates(List<RecordPeriod> dateList, Stats.StatTypeInfo statTypeInfo)
 		{
-			if (!NORMETOList.NotNullOrEmpty(dateList)) return null;
+			if (!ValneVo.NotNullOrEmpty(dateList)) return null;
 			Stats stats = new Stats();
 			stats.setDefaultValues(statTypeInfo);
 			foreach (RecordPeriod date in dateList) stats.addStats(date.Stats, ref stats.values, ref stats.tempValues, statTypeInfo, true);
@@ -343,7 +342,7 @@ namespace normeto.libs
 			DataTable dataTable = new DataTable(excelWb.escapeSheetName(sheetName));
 			List<DataColumn> columnList = new List<DataColumn>();
 			string startTimeFormat = null;
-			if (NORMETOList.NotNullOrEmpty(dateList))
+			if (ValneVo.NotNullOrEmpty(dateList))
 			{
 				if (!dateList[0].type.Value.Equals(Type.Main))
 				{
@@ -372,13 +371,13 @@ namespace normeto.libs
 				else dataRow = date.Stats.getStringValues(statTypeInfo);
 				// Every row gets a style list of the same length as its cells, in the same order
 				// as the rows.
-				List<ICellStyle> dataCellStyles = NORMETOList.getListWithNull<ICellStyle>(dataRow.Length);
-				NORMETOList.fillListWithObj(dataCellStyles, dCellStyle, startCellalignmentCenterIndexes);
+				List<ICellStyle> dataCellStyles = ValneVo.getListWithNull<ICellStyle>(dataRow.Length);
+				ValneVo.fillListWithObj(dataCellStyles, dCellStyle, startCellalignmentCenterIndexes);
 				formatArray.Add(dataCellStyles);
 				dataTable.Rows.Add(dataRow);
 			}
 			Type? propWarningType = null;
-			if (NORMETOList.NotNullOrEmpty(dateList))
+			if (ValneVo.NotNullOrEmpty(dateList))
 			{
 				if (dateList[0].type.HasValue) propWarningType = dateList[0].type;
 			}
@@ -402,8 +401,8 @@ namespace normeto.libs
 					propWarningDataRow = totalStats.getStringValues(statTypeInfo);
 					propWarningDataRow[0] = "TOTAL";
 				}
-				List<ICellStyle> propWarningCellStyles = NORMETOList.getListWithNull<ICellStyle>(propWarningDataRow.Length);
-				NORMETOList.fillListWithObj(propWarningCellStyles, dCellStyle, startCellalignmentCenterIndexes);
+				List<ICellStyle> propWarningCellStyles = ValneVo.getListWithNull<ICellStyle>(propWarningDataRow.Length);
+				ValneVo.fillListWithObj(propWarningCellStyles, dCellStyle, startCellalignmentCenterIndexes);
 				formatArray.Add(propWarningCellStyles);
 				dataTable.Rows.Add(propWarningDataRow);
 			}

@@ -7,9 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Security.Principal;
 using System.Xml.Serialization;
-using normeto.opti.utilities.enums;
 using System.Data.SqlClient;
-using normeto.opti.cnt;
 using System.Net; //WebClient
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
@@ -35,7 +33,7 @@ namespace normeto.libs {
     public void organize(RecordPeriod date, List<Record> recList2) {
       beforeDateRecList = new List<Record>();
       addOtherRecs(date, recList2, beforeDateRecList);
-      NORMETOList.Sort<Record>(ref beforeDateRecList, Record.CompareAcctid());
+      ValneVo.Sort<Record>(ref beforeDateRecList, Record.CompareAcctid());
 
       organize2(date, recList2);
     }
@@ -76,7 +74,7 @@ namespace normeto.libs {
         compareDate = Record.CompareDateDay();
       }
 
-      IEnumerable<Record> subDateRecListIEnum = NORMETOList.CastListToBaseIEnum<DateTimeStartEnd_Record, Record>(subDateTimeStartEndList);
+      IEnumerable<Record> subDateRecListIEnum = ValneVo.CastListToBaseIEnum<DateTimeStartEnd_Record, Record>(subDateTimeStartEndList);
       List<Record> subDateRecList = new List<Record>(subDateRecListIEnum);
 
       List<Record> recList = null;
@@ -89,17 +87,17 @@ namespace normeto.libs {
       else recList = recList2;
 
       // Both lists are sorted with the same comparer that the matching step below uses.
-      NORMETOList.Sort<Record>(ref recList, compareDate);
-      NORMETOList.Sort<Record>(ref subDateRecList, compareDate);
+      ValneVo.Sort<Record>(ref recList, compareDate);
+      ValneVo.Sort<Record>(ref subDateRecList, compareDate);
 
-      if (NORMETOList.NotNullOrEmpty(subDateRecList)) {
+      if (ValneVo.NotNullOrEmpty(subDateRecList)) {
         foreach (Record subDateRec in subDateRecList) {
           RecordPeriod subDate = null;
           initType(ref subDate, nextType, (DateTimeStartEnd_Record)subDateRec);
           bool foundMatch = true;
           List<Record> childRecList = new List<Record>();
-          List<Record> matchingRecList = NORMETOList.SearchList_GetAllMatching(subDateRec, recList, compareDate, ref foundMatch);
-          if (NORMETOList.NotNullOrEmpty(matchingRecList))
+          List<Record> matchingRecList = ValneVo.SearchList_GetAllMatching(subDateRec, recList, compareDate, ref foundMatch);
+          if (ValneVo.NotNullOrEmpty(matchingRecList))
             childRecList.AddRange(matchingRecList);
           // Every period at every level holds the same beforeDateRecList instance, not a copy.
           date.beforeDateRecList = beforeDateRecList;
@@ -111,7 +109,7 @@ namespace normeto.libs {
 
       // Days are the smallest period, so recursion stops once the new children are days.
       if (!nextType.Value.Equals(RecordPeriod.Type.Day)) {
-        if (NORMETOList.NotNullOrEmpty(date.dateList)) {
+        if (ValneVo.NotNullOrEmpty(date.dateList)) {
           foreach (RecordPeriod subDate in date.dateList)
             organizeSub(subDate);
         }

@@ -4,16 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.sqlite;
-using normeto.xml;
-using NORMETO.Data;
 using NHapi.Base.Model;
 using NHapi.Base.Util;
-using NORMETO.Data.Collections;
-using NORMETO.Data.MessageWrapper;
-using NORMETO.Data.MessageWrapper.Actions;
-using NORMETO.Data.MessageWrapper.Responses;
-using NORMETO.Data.MessageWrapper.Sections;
 using ElteVel;
 
 namespace normeto.libs
@@ -122,7 +114,7 @@ namespace normeto.libs
                                 }));
                             // Callers get the columns in name order, not in the order listed
                             // above.
-                            normeto.opti.utilities.NORMETOList.Sort(ref Reminder.sqlColumnList, SqlColumn.CompareName());
+                            normeto.opti.utilities.ValneVo.Sort(ref Reminder.sqlColumnList, SqlColumn.CompareName());
 
                             Reminder.sqlColumnList_isInit = true;
                         }

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 
 namespace normeto.libs
@@ -25,7 +25,7 @@ namespace normeto.libs
 		/// makes the next read derive it again. For example, a Report built for ReportType.Recall
 		/// without a name reads as "Recall Report".
 		/// </summary>
-		public string Name { get { if (string.IsNullOrEmpty(name)) name = NORMETOEnum.GetEnumDescription(reportType); return name; } set { name = value; } }
+		public string Name { get { if (string.IsNullOrEmpty(name)) name = MeldeVo.GetEnumDescription(reportType); return name; } set { name = value; } }
 		public string Description { get; set; }
 		/// <summary>
 		/// The value is recomputed on every read from the edition, the ini setting and the current
@@ -282,7 +282,7 @@ namespace normeto.libs
 		{
 			// Same lazy fill as the Name getter, so ToString and Name always agree and either call
 			// caches the derived name.
-			if (string.IsNullOrEmpty(name)) name = NORMETOEnum.GetEnumDescription(reportType);
+			if (string.IsNullOrEmpty(name)) name = MeldeVo.GetEnumDescription(reportType);
 			return name;
 		}
 		public int getCustomReportType()

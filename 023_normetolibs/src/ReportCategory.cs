@@ -18,7 +18,7 @@ namespace normeto.libs
         {
             get
             {
-                return NORMETOEnum.GetEnumDescription(Category);
+                return MeldeVo.GetEnumDescription(Category);
             }
         }
 

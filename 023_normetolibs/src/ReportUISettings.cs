@@ -20,7 +20,7 @@ namespace normeto.libs
 
             // A null or empty list falls back to all five period types, broadest first: Main,
             // Year, Month, Week, Day.
-            if (!NORMETOList.NotNullOrEmpty(this.lvTypeList))
+            if (!ValneVo.NotNullOrEmpty(this.lvTypeList))
             {
                 this.lvTypeList = new List<RecordPeriod.Type>();
                 this.lvTypeList.Add(RecordPeriod.Type.Main);
@@ -71,13 +71,13 @@ namespace normeto.libs
             List<int> columnLVWidthList = new List<int>();
             List<object> objList = new List<object>();
 
-            if (!NORMETOList.NotNullOrEmpty(defaultCategoryList))
+            if (!ValneVo.NotNullOrEmpty(defaultCategoryList))
                 return;
 
             for (int i = 0; i < defaultCategoryList.Count; i++)
             {
                 DefaultCategory defaultCategory = defaultCategoryList[i];
-                if (!NORMETOList.NotNullOrEmpty(defaultCategory.defaultList))
+                if (!ValneVo.NotNullOrEmpty(defaultCategory.defaultList))
                     continue;
 
                 bool hasEnable = false;
@@ -125,7 +125,7 @@ namespace normeto.libs
 
             // The four lists always grow together, so they are either all filled or all empty
             // here.
-            if (NORMETOList.NotNullOrEmpty(columnNameList) && NORMETOList.NotNullOrEmpty(columnTypeList) && NORMETOList.NotNullOrEmpty(columnLVWidthList) && NORMETOList.NotNullOrEmpty(objList))
+            if (ValneVo.NotNullOrEmpty(columnNameList) && ValneVo.NotNullOrEmpty(columnTypeList) && ValneVo.NotNullOrEmpty(columnLVWidthList) && ValneVo.NotNullOrEmpty(objList))
             {
                 columnNames = columnNameList.ToArray();
                 columnTypes = columnTypeList.ToArray();

@@ -30,7 +30,7 @@ namespace normeto.libs
             Report_TaskData _repData = (Report_TaskData)data;
 
             // A null or empty control list is allowed; the run then just ends.
-            if (NORMETOList.NotNullOrEmpty(_repData.controlList))
+            if (ValneVo.NotNullOrEmpty(_repData.controlList))
             {
                 foreach (Control c in _repData.controlList)
                 {

@@ -46,7 +46,7 @@ namespace normeto.libs
         /// </summary>
         public virtual void reloadStats(int? locid)
         {
-            if (!NORMETOList.NotNullOrEmpty(statsOwnerList))
+            if (!ValneVo.NotNullOrEmpty(statsOwnerList))
                 return;
 
             foreach (Stats.Owner owner in statsOwnerList)

@@ -30,16 +30,16 @@ namespace normeto.libs
 		public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
 		{
 			colColl = new SqlColumnCollection();
-			SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
 			colColl.setColumn(col);
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
 			colColl.setColumn(col);
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
 			colColl.setColumn(col);
 			condColl = new SqlQueryConditionCollection();
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("order_num"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("order_num"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, orderName)));
 		}
 		#endregion

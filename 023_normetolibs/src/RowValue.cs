@@ -14,14 +14,14 @@ namespace normeto.libs
 
         public bool ready()
         {
-            return normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumnValue>(colValueList);
+            return normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumnValue>(colValueList);
         }
 
         public void addColumnValue(SqlColumnValue colValue)
         {
             // SqlColumnValue derives from SqlColumn, so the name comparer keeps colValueList
             // sorted by column name.
-            normeto.opti.utilities.NORMETOList.InsertIntoSortedList<SqlColumnValue>(ref colValueList, colValue, SqlColumn.CompareName());
+            normeto.opti.utilities.ValneVo.InsertIntoSortedList<SqlColumnValue>(ref colValueList, colValue, SqlColumn.CompareName());
         }
     }
 }

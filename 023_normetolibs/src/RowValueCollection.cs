@@ -13,7 +13,7 @@ namespace normeto.libs
         /// </summary>
         public bool ready()
         {
-            return normeto.opti.utilities.NORMETOList.NotNullOrEmpty<RowValue>(rowValueList);
+            return normeto.opti.utilities.ValneVo.NotNullOrEmpty<RowValue>(rowValueList);
         }
     }
 }

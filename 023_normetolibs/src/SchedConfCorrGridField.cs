@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using CYDERO.Structure.ADT;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -302,7 +301,7 @@ namespace normeto.libs
                 // No statuses, or any NoConflict or ConflictResolved entry, shows green even if
                 // conflict entries are also present. A list matching neither branch leaves the
                 // cell's previous colours.
-                if (!CNIList.NotNullOrEmpty(scw.statusList) || scw.statusList.Contains(SchedConfWrap.ConfStatus.NoConflict) || scw.statusList.Contains(SchedConfWrap.ConfStatus.ConflictResolved))
+                if (!ValneVo.NotNullOrEmpty(scw.statusList) || scw.statusList.Contains(SchedConfWrap.ConfStatus.NoConflict) || scw.statusList.Contains(SchedConfWrap.ConfStatus.ConflictResolved))
                 {
                     confStatusDGVC.Style.BackColor = Color.DarkGreen;
                     confStatusDGVC.Style.ForeColor = Color.White;
@@ -329,7 +328,7 @@ namespace normeto.libs
 
                 DataGridViewCell outsideSaveStatusDGVC = dgvr.Cells[outsideSaveTBCol.Name];
                 // Any outside-save value other than None shows red.
-                if (!scw.outsideSave.Equals(CNIObject.OutsideSave.None))
+                if (!scw.outsideSave.Equals(NORMETOObject.OutsideSave.None))
                 {
                     outsideSaveStatusDGVC.Style.BackColor = Color.DarkRed;
                     outsideSaveStatusDGVC.Style.ForeColor = Color.White;
@@ -344,12 +343,12 @@ namespace normeto.libs
         
         public void refresh()
         {
-            this.locDT = CNILocation.getDT(taskData.locList);
+            this.locDT = NORMETOLocation.getDT(taskData.locList);
             this.locCmbBxCol.DataSource = this.locDT;
             // The employee list is copied before sorting by last name, so taskData.empList keeps
             // its order.
-            List<Employee> copiedEmpList = CNIList.getNewList(taskData.empList);            
-            CNIList.Sort(ref copiedEmpList, Employee.CompareLastName());
+            List<Employee> copiedEmpList = ValneVo.getNewList(taskData.empList);            
+            ValneVo.Sort(ref copiedEmpList, Employee.CompareLastName());
             this.empDT = Employee.getDT(copiedEmpList, false);
             this.empCmbBxCol.DataSource = this.empDT;
         }
@@ -484,13 +483,13 @@ namespace normeto.libs
             dt.Rows.Clear();
             if (schedConfProcWrap == null)
                 return;
-            if (!CNIList.NotNullOrEmpty(schedConfProcWrap.currScwList))
+            if (!ValneVo.NotNullOrEmpty(schedConfProcWrap.currScwList))
                 return;
 
             
             // A sorted copy is used so the order of taskData.currScwList is not changed.
-            List<SchedConfWrap> copiedScwList = CNIList.getNewList(schedConfProcWrap.currScwList);
-            CNIList.Sort(ref copiedScwList, SchedConfWrap.CompareApptDateTimeDuration());
+            List<SchedConfWrap> copiedScwList = ValneVo.getNewList(schedConfProcWrap.currScwList);
+            ValneVo.Sort(ref copiedScwList, SchedConfWrap.CompareApptDateTimeDuration());
             
 
             foreach (SchedConfWrap scw in copiedScwList)
@@ -517,7 +516,7 @@ namespace normeto.libs
 
                 //status string
                 StringBuilder statusString = new StringBuilder();
-                if (CNIList.NotNullOrEmpty(scw.statusList))
+                if (ValneVo.NotNullOrEmpty(scw.statusList))
                 {
                     for (int i = 0; i < scw.statusList.Count; i++)
                     {
@@ -536,12 +535,12 @@ namespace normeto.libs
 
                 // Every displayed row records a View action. The per-appointment record is added
                 // only when acctid and schedid are positive and audit logging is enabled.
-                AuditLog_RecordAction.convertAndAdd2(ctorWrapper, CNIAdmin.DataActionType.View, "Displaying", "in Grid");
+                AuditLog_RecordAction.convertAndAdd2(ctorWrapper, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
                 if (scw.newAppt.acctid > 0 && scw.newAppt.schedid > 0 && AuditLog_Status.auditLogIsEnabled())
                 {
                     AuditLog_RecordAction alra = new AuditLog_RecordAction(scw.newAppt.acctid, (List<int>)null, false,
-                    (long)scw.newAppt.schedid, (DateTime?)null, "appts", 0, null, CNIAdmin.DataType.Appointment,
-                    CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.View, false, null, null, null);
+                    (long)scw.newAppt.schedid, (DateTime?)null, "appts", 0, null, NORMETOAdmin.DataType.Appointment,
+                    NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
 
                     alra.description = "Displaying Appointment details in Grid";
                     AuditLog_RecordAction.add(alra);
@@ -602,7 +601,7 @@ namespace normeto.libs
         public void sort(string dcName)
         {
             dcName = getSortColumnName(dcName);
-            bool bleh = CNIDataTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable, null);
+            bool bleh = EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable, null);
             if (!bleh)
                 return;
             reloadGridUi();
@@ -714,8 +713,8 @@ namespace normeto.libs
                 int newLocid_cell = (int)dataRow["Location"];
                 if (!newLocid_cell.Equals(scw.newAppt.locid))
                 {//location has changed
-                    CNILocation cniLocSearch = new CNILocation(newLocid_cell);
-                    CNILocation matchingLoc = CNIList.SearchList_GetFirstMatching(cniLocSearch, this.taskData.locList, CNILocation.CompareLocid());
+                    NORMETOLocation cniLocSearch = new NORMETOLocation(newLocid_cell);
+                    NORMETOLocation matchingLoc = ValneVo.SearchList_GetFirstMatching(cniLocSearch, this.taskData.locList, NORMETOLocation.CompareLocid());
 
                     scw.newAppt.locid = newLocid_cell;
                     scw.loc = matchingLoc;
@@ -743,7 +742,7 @@ namespace normeto.libs
                     {
                         Employee cniEmpSearch = new Employee();
                         cniEmpSearch.empid = empid_cell;
-                        matching = CNIList.SearchList_GetFirstMatching(cniEmpSearch, this.taskData.empList, Employee.CompareEmpid());
+                        matching = ValneVo.SearchList_GetFirstMatching(cniEmpSearch, this.taskData.empList, Employee.CompareEmpid());
                     }
                     scw.newAppt.empid = empid_cell;
                     scw.emp = matching;
@@ -803,13 +802,13 @@ namespace normeto.libs
         
         /// <summary>
         /// The base method is not called, so the grid's own sorting is replaced by
-        /// CNIDataTable.sort on the mapped column.
+        /// EvvoNixTable.sort on the mapped column.
         /// </summary>
         protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
         {
             string dataPropertyName = this.Columns[e.ColumnIndex].DataPropertyName;
             dataPropertyName = getSortColumnName(dataPropertyName);
-            bool sortResult = CNIDataTable.sort(myTable, dataPropertyName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable, null);
+            bool sortResult = EvvoNixTable.sort(myTable, dataPropertyName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable, null);
             if (!sortResult)
                 return;
             myTable.ColumnChanged -= new System.Data.DataColumnChangeEventHandler(myTable_ColumnChanged);
@@ -836,7 +835,7 @@ namespace normeto.libs
 
             if ((columnName.Equals("Start Time") || columnName.Equals("End Time")) && scw != null)
             {
-                string editStr = CNIDataRow.getStringValueForColumn(dr, columnName);
+                string editStr = EvvoNixRow.getStringValueForColumn(dr, columnName);
                 DateTime? parsed_date_time = DateTimeHelpers.Parse(editStr, timeFormat);
                 // Text that does not parse as a time is replaced with the wrap's current start or
                 // end, so the forced ColumnChanged call below sees a valid value.

@@ -13,23 +13,23 @@ namespace normeto.libs
 	/// drives the correction window and saves changed appointments. All state lives in
 	/// SchedConf_TaskData.
 	/// </summary>
-	public class SchedConfCorr_Task : CNITask
+	public class SchedConfCorr_Task : NORMETOTask
 	{
 		/// <summary>
 		/// Queues only PreShowReloadCheck, which in SingleAppts mode starts a forward search for
 		/// the first conflicted or edited appointment.
 		/// </summary>
-		public static void checkAndShow(CNIAdmin admin, SchedConf_TaskData.Mode mode, List<Schedule> targetApptList)
+		public static void checkAndShow(NORMETOAdmin admin, SchedConf_TaskData.Mode mode, List<Schedule> targetApptList)
 		{
 			SchedConf_TaskData cniTaskData = new SchedConf_TaskData(run, taskCompleted, admin, mode, targetApptList, null, null);
-			CNIList.AddValue(ref cniTaskData.taskList, SchedConf_TaskData.Task.PreShowReloadCheck);
+			ValneVo.AddValue(ref cniTaskData.taskList, SchedConf_TaskData.Task.PreShowReloadCheck);
 			SchedConfCorr_Task schedPage_task = new SchedConfCorr_Task();
 			schedPage_task.runTask(cniTaskData, true);
 		}
 
 		public SchedConfCorr_Task() { }
 
-		public static void run(CNITaskData data)
+		public static void run(NORMETOTaskData data)
 		{
 			// Both callbacks take only SchedConf_TaskData; anything else throws.
 			if (data == null || !(data is SchedConf_TaskData))
@@ -39,12 +39,12 @@ namespace normeto.libs
 			// Reset on every run so messages from earlier passes do not pile up.
 			sched_taskData.messageSb = new StringBuilder();
 
-			if (sched_taskData.admin == null || !CNIList.NotNullOrEmpty(sched_taskData.taskList))
+			if (sched_taskData.admin == null || !ValneVo.NotNullOrEmpty(sched_taskData.taskList))
 				return;
 
 			if (sched_taskData.mode.Equals(SchedConf_TaskData.Mode.SingleAppts))
 			{
-				if (!CNIList.NotNullOrEmpty(sched_taskData.targetApptList))
+				if (!ValneVo.NotNullOrEmpty(sched_taskData.targetApptList))
 					return;
 
 				if (sched_taskData.taskList.Contains(SchedConf_TaskData.Task.PreShowReloadCheck) ||
@@ -62,7 +62,7 @@ namespace normeto.libs
 					setSchedConfWrap(sched_taskData, sched_taskData.targetApptList, ref sched_taskData.targetScwList);
 
 					// Stops when no target appointment could be wrapped.
-					if (!CNIList.NotNullOrEmpty(sched_taskData.targetScwList))
+					if (!ValneVo.NotNullOrEmpty(sched_taskData.targetScwList))
 						return;
 
 					reloadDataSequential(sched_taskData);
@@ -72,7 +72,7 @@ namespace normeto.libs
 					SchedConfWrap.cleanListOf(sched_taskData.scwList, false);
 					List<SchedConfWrap> tempScwList = null;
 					reloadDataForSingleAppt(sched_taskData, sched_taskData.currModifiedScw, ref tempScwList);
-					CNIList.AddReferences(ref sched_taskData.currScwList, tempScwList);
+					ValneVo.AddReferences(ref sched_taskData.currScwList, tempScwList);
 					checkForConflicts(sched_taskData, sched_taskData.currScwList);
 					removeSuperfluous(sched_taskData.currScwList, sched_taskData.currTargetScw);
 				}
@@ -109,16 +109,16 @@ namespace normeto.libs
 				// The first pass takes its range from the passed-in appointments; later passes use
 				// the loaded list. Both span from midnight of the earliest date to 23:59:59 of the
 				// latest, and date.Value throws if a date is null.
-				if (CNIList.NotNullOrEmpty(sched_taskData.targetApptList) && !sched_taskData.firstReloadComplete)
+				if (ValneVo.NotNullOrEmpty(sched_taskData.targetApptList) && !sched_taskData.firstReloadComplete)
 				{
-					CNIList.Sort(ref sched_taskData.targetApptList, Schedule.CompareDateTime());
+					ValneVo.Sort(ref sched_taskData.targetApptList, Schedule.CompareDateTime());
 					Schedule firstAppt = sched_taskData.targetApptList[0];
 					Schedule lastAppt = sched_taskData.targetApptList[sched_taskData.targetApptList.Count - 1];
 
 					sched_taskData.dtStartEnd = new DateTimeStartEnd(new DateTime(firstAppt.date.Value.Year, firstAppt.date.Value.Month, firstAppt.date.Value.Day, 0, 0, 0),
 						new DateTime(lastAppt.date.Value.Year, lastAppt.date.Value.Month, lastAppt.date.Value.Day, 23, 59, 59));
 				}
-				else if (CNIList.NotNullOrEmpty(sched_taskData.apptList.list) && sched_taskData.firstReloadComplete)
+				else if (ValneVo.NotNullOrEmpty(sched_taskData.apptList.list) && sched_taskData.firstReloadComplete)
 				{
 					sched_taskData.apptList.sort(Schedule.CompareDateTime(), false);
 					Schedule firstAppt = sched_taskData.apptList.list[0];
@@ -149,7 +149,7 @@ namespace normeto.libs
 				}
 				// Saving reloads and rechecks first so that changes made elsewhere are found
 				// before anything is written.
-				if (sched_taskData.taskList.Contains(SchedConf_TaskData.Task.SaveChanges) && CNIList.NotNullOrEmpty(sched_taskData.scwList))
+				if (sched_taskData.taskList.Contains(SchedConf_TaskData.Task.SaveChanges) && ValneVo.NotNullOrEmpty(sched_taskData.scwList))
 				{
 					sched_taskData.outsideSave = false;
 
@@ -164,8 +164,8 @@ namespace normeto.libs
 
 			// Only a save or reload with direction None reports outside changes.
 			// PreShowReloadCheck in SingleAppts sets Future and so never shows this.
-			if ((CNIList.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.SaveChanges) ||
-				CNIList.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.ReloadData))
+			if ((ValneVo.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.SaveChanges) ||
+				ValneVo.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.ReloadData))
 				&& sched_taskData.direction.Equals(SchedConf_TaskData.Direction.None) && sched_taskData.outsideSave)
 			{
 				sched_taskData.messageSb.Append("Changes have been made to appointments outside of this prompt.").Append("\r\n")
@@ -177,7 +177,7 @@ namespace normeto.libs
 		/// Runs after run. It opens or refreshes the correction window, or notifies the listed
 		/// controls, and sends every UI call through UIHelper.UIThreadInvokeSync.
 		/// </summary>
-		public static void taskCompleted(CNITaskData data)
+		public static void taskCompleted(NORMETOTaskData data)
 		{
 			if (data == null || !(data is SchedConf_TaskData))
 				throw new Exception();
@@ -188,13 +188,13 @@ namespace normeto.libs
 			{
 				// In SingleAppts mode no window opens when the search found no target or no
 				// appointments.
-				if (CNIList.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.PreShowReloadCheck) && 
-					(sched_taskData.currTargetScw == null || !CNIList.NotNullOrEmpty(sched_taskData.currScwList)))
+				if (ValneVo.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.PreShowReloadCheck) && 
+					(sched_taskData.currTargetScw == null || !ValneVo.NotNullOrEmpty(sched_taskData.currScwList)))
 					return;
 			}
 			
-			if (CNIList.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.PreShowReloadCheck) &&
-				CNIList.NotNullOrEmpty(sched_taskData.scwList))
+			if (ValneVo.Contains(sched_taskData.taskList, SchedConf_TaskData.Task.PreShowReloadCheck) &&
+				ValneVo.NotNullOrEmpty(sched_taskData.scwList))
 			{
 				if (sched_taskData.confCorrForm == null)
 				{
@@ -221,14 +221,14 @@ namespace normeto.libs
 					sched_taskData.confCorrForm.schedGridField.reloadGridUi();
 				});
 			}
-			else if (sched_taskData.confCorrForm != null && !CNIList.NotNullOrEmpty(sched_taskData.controlList))
+			else if (sched_taskData.confCorrForm != null && !ValneVo.NotNullOrEmpty(sched_taskData.controlList))
 			{
 				UIHelper.UIThreadInvokeSync(sched_taskData.confCorrForm, () =>
 				{
 					sched_taskData.confCorrForm.runComplete(sched_taskData, true);
 				});
 			}
-			else if (CNIList.NotNullOrEmpty(sched_taskData.controlList))
+			else if (ValneVo.NotNullOrEmpty(sched_taskData.controlList))
 			{
 				// Null entries and controls without ISchedPageConflictCorrection are skipped.
 				foreach (Control c in sched_taskData.controlList)
@@ -249,7 +249,7 @@ namespace normeto.libs
 
 		public static void checkForConflictsSequential(SchedConf_TaskData data)
 		{
-			if (CNIList.NotNullOrEmpty(data.currScwList))
+			if (ValneVo.NotNullOrEmpty(data.currScwList))
 			{
 				foreach (SchedConfWrap scw in data.currScwList)
 					checkForConflicts(data, data.scwList);
@@ -268,7 +268,7 @@ namespace normeto.libs
 
 			// With no employees or no wrappers, statuses are left as they are and nothing is
 			// removed, but the check still counts as done.
-			if (!CNIList.NotNullOrEmpty(data.empWrapList) || !CNIList.NotNullOrEmpty(scwList))
+			if (!ValneVo.NotNullOrEmpty(data.empWrapList) || !ValneVo.NotNullOrEmpty(scwList))
 			{
 				data.firstCheckComplete = true;
 				return;
@@ -277,41 +277,41 @@ namespace normeto.libs
 			// Sorted by date first to take the range from the first and last entries, then
 			// re-sorted by employee id for the search below, which uses that comparer. Example:
 			// entries on the 3rd and the 5th span the 3rd 00:00:00 to the 5th 23:59:59.
-			CNIList.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
+			ValneVo.Sort(ref scwList, SchedConfWrap.CompareApptDateTimeDuration());
 			DateTimeStartEnd dayStartEnd = new DateTimeStartEnd(new DateTime(scwList[0].newAppt.date.Value.Year, scwList[0].newAppt.date.Value.Month, scwList[0].newAppt.date.Value.Day, 0, 0, 0),
 				new DateTime(scwList[scwList.Count - 1].newAppt.date.Value.Year, scwList[scwList.Count - 1].newAppt.date.Value.Month, scwList[scwList.Count - 1].newAppt.date.Value.Day, 23, 59, 59));
 
 			// Gets the scw corresponding with each emp
-			CNIList.Sort(ref scwList, SchedConfWrap.CompareApptEmpid());
+			ValneVo.Sort(ref scwList, SchedConfWrap.CompareApptEmpid());
 			foreach (EmployeeWrapper empWrap in data.empWrapList)
 			{
 				// gets esList and esdList for each emp
 				EmpSched searchEs = new EmpSched();
 				searchEs.empid = empWrap.emp.empid;
-				List<EmpSched> empEsList = CNIList.SearchList_GetAllMatching(searchEs, data.esList.list, EmpSched.CompareEmpid());
+				List<EmpSched> empEsList = ValneVo.SearchList_GetAllMatching(searchEs, data.esList.list, EmpSched.CompareEmpid());
 
 				EmpSchedDay searchEsd = new EmpSchedDay();
 				searchEsd.empid = empWrap.emp.empid;
-				List<EmpSchedDay> empEsdList = CNIList.SearchList_GetAllMatching(searchEsd, data.esdList.list, EmpSchedDay.CompareEmpid());
+				List<EmpSchedDay> empEsdList = ValneVo.SearchList_GetAllMatching(searchEsd, data.esdList.list, EmpSchedDay.CompareEmpid());
 
 				// gets the intersection of the esList and esdList
 				List<EmpSchedDayWrapper> esdWrapList = null;
-				esdWrapList = CNIList.CastListToDerived<Record, EmpSchedDayWrapper>(
+				esdWrapList = ValneVo.CastListToDerived<Record, EmpSchedDayWrapper>(
 					EmpSchedDayWrapper.getUniqueForPeriod(data.admin, empWrap.emp.empid, null, dayStartEnd.startTime.Value,
 					dayStartEnd.endTime.Value, EmpSched.Mode.Schedule, false, empEsList, empEsdList));
 
 				empWrap.empSchedDayList = EmpSchedDayWrapper.getEmpSchedDayList(esdWrapList);
 				// Sorted by day and location to match the comparer of the search for each
 				// appointment.
-				CNIList.Sort(ref empWrap.empSchedDayList, EmpSchedDay.CompareDayLocid());
+				ValneVo.Sort(ref empWrap.empSchedDayList, EmpSchedDay.CompareDayLocid());
 
 				// sends each wrapper appropriately and adds conflicts to statusList
 				SchedConfWrap searchScw = new SchedConfWrap();
 				searchScw.newAppt = new Schedule();
 				searchScw.newAppt.empid = empWrap.emp.empid;
-				List<SchedConfWrap> empScwList = CNIList.SearchList_GetAllMatching(searchScw, scwList, SchedConfWrap.CompareApptEmpid());
+				List<SchedConfWrap> empScwList = ValneVo.SearchList_GetAllMatching(searchScw, scwList, SchedConfWrap.CompareApptEmpid());
 
-				if (CNIList.NotNullOrEmpty(empScwList))
+				if (ValneVo.NotNullOrEmpty(empScwList))
 				{
 					for (int i = empScwList.Count - 1; i >= 0; i--)
 					{
@@ -319,7 +319,7 @@ namespace normeto.libs
 
 						// Statuses are rebuilt on every check, so a resolved conflict does not
 						// keep its old flag.
-						CNIList.Clear(confScw.statusList);
+						ValneVo.Clear(confScw.statusList);
 
 						if (confScw.newAppt == null)
 						{ }
@@ -335,7 +335,7 @@ namespace normeto.libs
 							EmpSchedDay searchEsd2 = new EmpSchedDay();
 							searchEsd2.day = confScw.newAppt.date;
 							searchEsd2.locid = confScw.newAppt.locid;
-							confScw.empSchedDay = CNIList.SearchList_GetFirstMatching(searchEsd2, empWrap.empSchedDayList, EmpSchedDay.CompareDayLocid());
+							confScw.empSchedDay = ValneVo.SearchList_GetFirstMatching(searchEsd2, empWrap.empSchedDayList, EmpSchedDay.CompareDayLocid());
 
 							// sets conflictStatus if necessary
 							List<DateTimeStartEnd> esdTimeList = EmpSchedDay.getTimeList(confScw.empSchedDay);
@@ -344,7 +344,7 @@ namespace normeto.libs
 							// TimeInRange is enough to clear it.
 							bool isConflicted = true;
 
-							if (CNIList.NotNullOrEmpty(esdTimeList))
+							if (ValneVo.NotNullOrEmpty(esdTimeList))
 							{
 								foreach (DateTimeStartEnd esdPeriod in esdTimeList)
 								{
@@ -357,7 +357,7 @@ namespace normeto.libs
 							}
 							if (isConflicted)
 							{
-								CNIList.AddValue(ref confScw.statusList, SchedConfWrap.ConfStatus.ScheduleConflict);
+								ValneVo.AddValue(ref confScw.statusList, SchedConfWrap.ConfStatus.ScheduleConflict);
 								conflictsFound = true;
 							}
 
@@ -388,17 +388,17 @@ namespace normeto.libs
 										continue;
 									}
 
-									CNIList.Add(ref confScwList, tempScw);
+									ValneVo.Add(ref confScwList, tempScw);
 								}
 							}
 
-							if (CNIList.NotNullOrEmpty(confScwList))
+							if (ValneVo.NotNullOrEmpty(confScwList))
 							{
-								CNIList.AddValue(ref confScw.statusList, SchedConfWrap.ConfStatus.ApptConflict);
+								ValneVo.AddValue(ref confScw.statusList, SchedConfWrap.ConfStatus.ApptConflict);
 
 								foreach (SchedConfWrap cScw in confScwList)
-									CNIList.AddValue(ref confScw.confSchedidList, cScw.newAppt.schedid);
-								CNIList.Sort(ref confScw.confSchedidList, CNIInt.CompareNormal());
+									ValneVo.AddValue(ref confScw.confSchedidList, cScw.newAppt.schedid);
+								ValneVo.Sort(ref confScw.confSchedidList, NORMETOInt.CompareNormal());
 
 								conflictsFound = true;
 							}
@@ -410,13 +410,13 @@ namespace normeto.libs
 			// Loops through the main Scw list to remove un-edited entries 
 			// The reference to the original target is in the front of the list, 
 			// which is why we loop backwards to ensure that we don't cross it off
-			if (CNIList.NotNullOrEmpty(scwList))
+			if (ValneVo.NotNullOrEmpty(scwList))
 			{
 				// Going backwards also keeps RemoveAt from shifting entries not yet visited.
 				for (int i = scwList.Count - 1; i >= 0; i--)
 				{
 					SchedConfWrap currScw = scwList[i];
-					if (!CNIList.NotNullOrEmpty(currScw.statusList))
+					if (!ValneVo.NotNullOrEmpty(currScw.statusList))
 					{
 						// && binds tighter than ||, so this reads JustAdded or (Existing and
 						// edited). An unedited Existing wrapper with no status is dropped, and
@@ -424,7 +424,7 @@ namespace normeto.libs
 						// is not found again by schedid.
 						if (currScw.confType.Equals(SchedConfWrap.ConfApptType.JustAdded) ||
 							currScw.confType.Equals(SchedConfWrap.ConfApptType.Existing) && !currScw.newAppt.Equals(currScw.oldAppt))
-							CNIList.AddValue(ref currScw.statusList, SchedConfWrap.ConfStatus.NoConflict);
+							ValneVo.AddValue(ref currScw.statusList, SchedConfWrap.ConfStatus.NoConflict);
 						else
 						{
 							scwList.RemoveAt(i);
@@ -441,12 +441,12 @@ namespace normeto.libs
 		public static void reloadAppts(SchedConf_TaskData data, List<Schedule> utdApptList, DateTime? dataPullDateTime, DateTimeStartEnd dtse, ref List<SchedConfWrap> scwList)
 		{
 			// reload appts in apptList first (passed in) from utdApptList
-			if (CNIList.NotNullOrEmpty(utdApptList))
+			if (ValneVo.NotNullOrEmpty(utdApptList))
 			{
 				if (data.apptList == null)
 					data.apptList = new Schedule.ListContainer();
 
-				CNIObjectRefresh<Schedule> appts = new CNIObjectRefresh<Schedule>(utdApptList, null, null, data.dtStartEnd);
+				NORMETOObjectRefresh<Schedule> appts = new NORMETOObjectRefresh<Schedule>(utdApptList, null, null, data.dtStartEnd);
 				data.apptList.refreshFromUtdList(appts, dataPullDateTime);
 
 				// The initial load never raises outsideSave; only later reloads report changes
@@ -456,7 +456,7 @@ namespace normeto.libs
 			}
 
 			// then add scwList references for each appt in apptList
-			if (CNIList.NotNullOrEmpty(data.apptList.list))
+			if (ValneVo.NotNullOrEmpty(data.apptList.list))
 			{
 				foreach (Schedule a in data.apptList.list)
 				{
@@ -468,12 +468,12 @@ namespace normeto.libs
 
 		public static bool setSchedConfWrap(SchedConf_TaskData data, List<Schedule> apptList, ref List<SchedConfWrap> scwList)
 		{
-			if (!CNIList.NotNullOrEmpty(apptList))
+			if (!ValneVo.NotNullOrEmpty(apptList))
 				return false;
 
 			// Loops over a copy because each call re-sorts data.targetApptList, which is the very
 			// list run passes in.
-			List<Schedule> localApptList = CNIList.getNewList(apptList);
+			List<Schedule> localApptList = ValneVo.getNewList(apptList);
 			foreach (Schedule appt in localApptList)
 			{
 				SchedConfWrap scw = null;
@@ -508,13 +508,13 @@ namespace normeto.libs
 			// The search also returns the insertion point that keeps data.scwList in schedid
 			// order. That order comes from the sort in reloadUniversalData, and the Insert below
 			// depends on it.
-			schedConfWrap = CNIList.SearchList_GetFirstMatching(searchScw, data.scwList, SchedConfWrap.CompareApptSchedid(), false, ref insertIndex);
+			schedConfWrap = ValneVo.SearchList_GetFirstMatching(searchScw, data.scwList, SchedConfWrap.CompareApptSchedid(), false, ref insertIndex);
 			if (schedConfWrap == null)
 			{
 				schedConfWrap = new SchedConfWrap();
-				schedConfWrap.oldAppt = CNIObject.MakeCopy<Schedule>(appt, true, true);
+				schedConfWrap.oldAppt = NORMETOObject.MakeCopy<Schedule>(appt, true, true);
 				schedConfWrap.newAppt = appt;
-				CNIList.Insert(ref data.scwList, schedConfWrap, insertIndex, SchedConfWrap.CompareApptSchedid());
+				ValneVo.Insert(ref data.scwList, schedConfWrap, insertIndex, SchedConfWrap.CompareApptSchedid());
 			}
 
 			// checks to see if it needs to be added into the applicable date range list
@@ -527,47 +527,47 @@ namespace normeto.libs
 					containsAppt = false;
 			}
 
-			if (!CNIList.ContainsReference(scwList, schedConfWrap) && containsAppt)
+			if (!ValneVo.ContainsReference(scwList, schedConfWrap) && containsAppt)
 			{
 				insertIndex = null;
-				CNIList.SearchList_GetFirstMatching(schedConfWrap, scwList, SchedConfWrap.CompareApptDateTimeDuration(), false, ref insertIndex);
-				CNIList.Insert(ref scwList, schedConfWrap, insertIndex, SchedConfWrap.CompareApptDateTimeDuration());
+				ValneVo.SearchList_GetFirstMatching(schedConfWrap, scwList, SchedConfWrap.CompareApptDateTimeDuration(), false, ref insertIndex);
+				ValneVo.Insert(ref scwList, schedConfWrap, insertIndex, SchedConfWrap.CompareApptDateTimeDuration());
 			}
 
 			// checks to see if a change has been made outside of this scope, or if we need to update outsideSave
-			if (!schedConfWrap.outsideSave.Equals(appt.outsideSave) && !appt.outsideSave.Equals(CNIObject.OutsideSave.None))
+			if (!schedConfWrap.outsideSave.Equals(appt.outsideSave) && !appt.outsideSave.Equals(NORMETOObject.OutsideSave.None))
 			{
 				// An existing wrapper keeps its newAppt across reloads, so edits made in the
 				// window survive. An outside save marker that differs from the wrapper's, and is
 				// not None, replaces newAppt and resets oldAppt, which drops any local edit to
 				// that appointment.
 				schedConfWrap.newAppt = appt; // update in case
-				schedConfWrap.oldAppt = CNIObject.MakeCopy<Schedule>(schedConfWrap.newAppt, true, true);
+				schedConfWrap.oldAppt = NORMETOObject.MakeCopy<Schedule>(schedConfWrap.newAppt, true, true);
 				schedConfWrap.outsideSave = appt.outsideSave;
 			}
 
 			// grabs wrappers and sets conftype
-			schedConfWrap.emp = CNIList.SearchList_GetFirstMatching(new Employee(schedConfWrap.newAppt.empid), data.empList, Employee.CompareEmpid());
-			schedConfWrap.loc = CNIList.SearchList_GetFirstMatching(new CNILocation(schedConfWrap.newAppt.locid), data.locList, CNILocation.CompareLocid());
-			schedConfWrap.pat = CNIList.SearchList_GetFirstMatching(new Patient(schedConfWrap.newAppt.acctid), data.patList, Patient.CompareAcctid());
+			schedConfWrap.emp = ValneVo.SearchList_GetFirstMatching(new Employee(schedConfWrap.newAppt.empid), data.empList, Employee.CompareEmpid());
+			schedConfWrap.loc = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(schedConfWrap.newAppt.locid), data.locList, NORMETOLocation.CompareLocid());
+			schedConfWrap.pat = ValneVo.SearchList_GetFirstMatching(new Patient(schedConfWrap.newAppt.acctid), data.patList, Patient.CompareAcctid());
 
 			Schedule searchSched = new Schedule();
 			searchSched.schedid = appt.schedid;
 			// Re-sorted on every call so the search below uses the same comparer as the sort. A
 			// schedid found in targetApptList makes the wrapper Existing; any other wrapper is
 			// JustAdded.
-			CNIList.Sort(ref data.targetApptList, Schedule.CompareSchedid());
-			Schedule confSched = CNIList.SearchList_GetFirstMatching(searchSched, data.targetApptList, Schedule.CompareSchedid());
+			ValneVo.Sort(ref data.targetApptList, Schedule.CompareSchedid());
+			Schedule confSched = ValneVo.SearchList_GetFirstMatching(searchSched, data.targetApptList, Schedule.CompareSchedid());
 			schedConfWrap.confType = confSched != null ? SchedConfWrap.ConfApptType.Existing : SchedConfWrap.ConfApptType.JustAdded;
 
 			if (schedConfWrap.newAppt.acctid > 0)
 			{
-				Patient foundPat = CNIList.SearchList_GetFirstMatching(new Patient(appt.acctid), data.patList, Patient.CompareAcctid());
+				Patient foundPat = ValneVo.SearchList_GetFirstMatching(new Patient(appt.acctid), data.patList, Patient.CompareAcctid());
 				if (foundPat == null)
 				{
 					AuditLog_RecordAction.AddWrapper param = null;
 					foundPat = data.admin.getPatient(appt.acctid, out param);
-					CNIList.Insert(ref data.patList, foundPat, null, Patient.CompareAcctid());
+					ValneVo.Insert(ref data.patList, foundPat, null, Patient.CompareAcctid());
 				}
 			}
 
@@ -580,15 +580,15 @@ namespace normeto.libs
 		/// </summary>
 		public static void removeSuperfluous(List<SchedConfWrap> scwList, SchedConfWrap targetScw)
 		{
-			if (!CNIList.NotNullOrEmpty(scwList) || targetScw == null)
+			if (!ValneVo.NotNullOrEmpty(scwList) || targetScw == null)
 				return;
 
 			// We work on copys because within this function we determine whether an appointment
 			// is superfulous based off whether it conflicts with another appointment in the scwList
 			// having the second list allows us to allow appointments to remain even if 
 			// something else has determined that they won't be kept around after checkForConflicts is ran next
-			CNIList.Sort(ref scwList, SchedConfWrap.CompareApptSchedid());
-			List<SchedConfWrap> copyScwList = CNIList.getNewList(scwList);
+			ValneVo.Sort(ref scwList, SchedConfWrap.CompareApptSchedid());
+			List<SchedConfWrap> copyScwList = ValneVo.getNewList(scwList);
 
 			// loops back to front because the target is in the front
 			for (int i = copyScwList.Count - 1; i >= 0; --i)
@@ -596,9 +596,9 @@ namespace normeto.libs
 				SchedConfWrap currScw = copyScwList[i];
 
 				// Skips entries that are already gone from scwList.
-				if (!CNIList.ContainsReference(scwList, currScw))
+				if (!ValneVo.ContainsReference(scwList, currScw))
 				{
-					CNIList.Remove(copyScwList, currScw);
+					ValneVo.Remove(copyScwList, currScw);
 					continue;
 				}
 
@@ -606,8 +606,8 @@ namespace normeto.libs
 				// we use copyScw for comparisons
 				if (!ReferenceEquals(currScw, targetScw) && currScw.newAppt.Equals(currScw.oldAppt) && !conflictsWithTargetOrModified(currScw, copyScwList, targetScw))
 				{
-					CNIList.Remove(copyScwList, currScw);
-					CNIList.Remove(scwList, currScw);
+					ValneVo.Remove(copyScwList, currScw);
+					ValneVo.Remove(scwList, currScw);
 				}
 			}
 		}
@@ -625,7 +625,7 @@ namespace normeto.libs
 		/// </summary>
 		public static bool conflictsWithTargetOrModified(SchedConfWrap scw, List<SchedConfWrap> scwList, SchedConfWrap targetScw, List<int> ignoreIdList)
 		{
-			if (scw == null || !CNIList.NotNullOrEmpty(scwList) || targetScw == null)
+			if (scw == null || !ValneVo.NotNullOrEmpty(scwList) || targetScw == null)
 				return false;
 
 			// we're checking if schedconf conflicts with anything by default, 
@@ -633,11 +633,11 @@ namespace normeto.libs
 			if (!scw.newAppt.Equals(scw.oldAppt) || ReferenceEquals(scw, targetScw))
 				return true;
 
-			if (CNIList.NotNullOrEmpty(scw.confSchedidList))
+			if (ValneVo.NotNullOrEmpty(scw.confSchedidList))
 			{
 				foreach (int i in scw.confSchedidList)
 				{
-					if (CNIList.Contains(ignoreIdList, i))
+					if (ValneVo.Contains(ignoreIdList, i))
 					{ }
 					else
 					{
@@ -647,10 +647,10 @@ namespace normeto.libs
 
 						// Copied before adding, so ids visited here are never written into the
 						// caller's list.
-						ignoreIdList = CNIList.getNewList(ignoreIdList);
-						CNIList.Add(ref ignoreIdList, i);
+						ignoreIdList = ValneVo.getNewList(ignoreIdList);
+						ValneVo.Add(ref ignoreIdList, i);
 
-						SchedConfWrap confConflictScw = CNIList.SearchList_GetFirstMatching(searchScw, scwList, SchedConfWrap.CompareApptSchedid());
+						SchedConfWrap confConflictScw = ValneVo.SearchList_GetFirstMatching(searchScw, scwList, SchedConfWrap.CompareApptSchedid());
 						if (confConflictScw == null)
 							continue;
 
@@ -674,15 +674,15 @@ namespace normeto.libs
 			data.empList = null;
 			data.empWrapList = null;
 
-			CNIList.Sort(ref data.scwList, SchedConfWrap.CompareApptSchedid());
+			ValneVo.Sort(ref data.scwList, SchedConfWrap.CompareApptSchedid());
 			data.locList = CNIArray.ToList(data.admin.getLocs(true, false), false);
-			CNIList.Sort(ref data.locList, CNILocation.CompareLocid());
+			ValneVo.Sort(ref data.locList, NORMETOLocation.CompareLocid());
 
 			Employee[] empArr = data.admin.getAllEmps(true, null, true, null);
-			data.empList = CNIList.ConvertArrayToList(empArr);
-			CNIList.Sort(ref data.empList, Employee.CompareEmpid());
+			data.empList = ValneVo.ConvertArrayToList(empArr);
+			ValneVo.Sort(ref data.empList, Employee.CompareEmpid());
 			data.empWrapList = EmployeeWrapper.getListFromEmpList(data.empList);
-			CNIList.Sort(ref data.empWrapList, EmployeeWrapper.CompareEmpid());
+			ValneVo.Sort(ref data.empWrapList, EmployeeWrapper.CompareEmpid());
 		}
 
 		/// <summary>
@@ -693,13 +693,13 @@ namespace normeto.libs
 		/// </summary>
 		public static void reloadDataSequential(SchedConf_TaskData data)
 		{
-			if (!CNIList.NotNullOrEmpty(data.targetScwList))
+			if (!ValneVo.NotNullOrEmpty(data.targetScwList))
 				return;
 
-			CNIList.Sort(ref data.targetScwList, SchedConfWrap.CompareApptDateTimeDuration());
+			ValneVo.Sort(ref data.targetScwList, SchedConfWrap.CompareApptDateTimeDuration());
 			int? currTargetIndex = null;
 			if (data.currTargetScw != null)
-				CNIList.ContainsReference(data.targetScwList, data.currTargetScw, ref currTargetIndex);
+				ValneVo.ContainsReference(data.targetScwList, data.currTargetScw, ref currTargetIndex);
 
 			int newTargetIndex = 0;
 			if (currTargetIndex.HasValue)
@@ -735,7 +735,7 @@ namespace normeto.libs
 
 					// If any of the provided list has been edited, displays that.
 					bool containsChange = false;
-					if (CNIList.NotNullOrEmpty(responseScwList))
+					if (ValneVo.NotNullOrEmpty(responseScwList))
 					{
 						foreach (SchedConfWrap b in responseScwList)
 						{
@@ -758,13 +758,13 @@ namespace normeto.libs
 						// checked, merged into currScwList and then pruned.
 						responseScwList = new List<SchedConfWrap>();
 
-						if (CNIList.NotNullOrEmpty(data.currScwList))
+						if (ValneVo.NotNullOrEmpty(data.currScwList))
 						{
 							foreach (SchedConfWrap scw in data.currScwList)
 								reloadDataForSingleAppt(data, scw, ref responseScwList);
 							checkForConflicts(data, responseScwList, out isConflicted);
 
-							CNIList.AddReferences(ref data.currScwList, responseScwList);
+							ValneVo.AddReferences(ref data.currScwList, responseScwList);
 							removeSuperfluous(data.currScwList, data.currTargetScw);
 						}
 
@@ -786,7 +786,7 @@ namespace normeto.libs
 				if (ReferenceEquals(currTargetTemp, data.currTargetScw) && data.firstReloadComplete && 
 					(data.direction.Equals(SchedConf_TaskData.Direction.Future) || data.direction.Equals(SchedConf_TaskData.Direction.Past)))
 				{
-					data.messageSb.Append("There is no just added appointment that's in the ").Append(CNIEnum.GetEnumDescription(data.direction)).Append(" that has conflicts.").Append("\r\n\r\n");
+					data.messageSb.Append("There is no just added appointment that's in the ").Append(MeldeVo.GetEnumDescription(data.direction)).Append(" that has conflicts.").Append("\r\n\r\n");
 				}
 			}
 
@@ -833,7 +833,7 @@ namespace normeto.libs
 			// The server time is taken before the fetch and passed with the result as its pull
 			// time.
 			Schedule[] apptArr = data.admin.getAllScheds(dtse.startTime, dtse.endTime, null, empid, locid, null, out param);
-			AuditLog_RecordAction.convertAndAdd(param, CNIAdmin.DataActionType.View, "Displaying refreshed Appointments");
+			AuditLog_RecordAction.convertAndAdd(param, NORMETOAdmin.DataActionType.View, "Displaying refreshed Appointments");
 			List<Schedule> apptList = CNIArray.ToList(apptArr, false);
 			reloadAppts(data, apptList, dataPullDateTime, dtse, ref scwList);
 
@@ -843,7 +843,7 @@ namespace normeto.libs
 				data.esList = new EmpSchedList();
 
 			dataPullDateTime = data.admin.getWStime();
-			CNIObjectRefresh<EmpSched> esObjs = new CNIObjectRefresh<EmpSched>(CNIArray.ToList(esArr, false), null, null, dtse);
+			NORMETOObjectRefresh<EmpSched> esObjs = new NORMETOObjectRefresh<EmpSched>(CNIArray.ToList(esArr, false), null, null, dtse);
 			data.esList.refreshFromUtdList(esObjs, dataPullDateTime);
 			data.esList.sort(EmpSched.CompareEmpid(), false);
 
@@ -853,7 +853,7 @@ namespace normeto.libs
 			if (data.esdList == null)
 				data.esdList = new EmpSchedDayList();
 
-			CNIObjectRefresh<EmpSchedDay> esdObjs = new CNIObjectRefresh<EmpSchedDay>(CNIArray.ToList(esdArr, false), null, null, dtse);
+			NORMETOObjectRefresh<EmpSchedDay> esdObjs = new NORMETOObjectRefresh<EmpSchedDay>(CNIArray.ToList(esdArr, false), null, null, dtse);
 			data.esdList.refreshFromUtdList(esdObjs, dataPullDateTime);
 			data.esdList.sort(EmpSchedDay.CompareEmpid(), false);
 
@@ -882,17 +882,17 @@ namespace normeto.libs
 			AuditLog_RecordAction.AddWrapper param = null;
 			Schedule[] apptArr = data.admin.getAllScheds(dayStartEnd.startTime, dayStartEnd.endTime, null,
 				scw.newAppt.empid, scw.newAppt.locid, null, out param);
-			AuditLog_RecordAction.convertAndAdd(param, CNIAdmin.DataActionType.View, "Displaying refreshed Appointments");
+			AuditLog_RecordAction.convertAndAdd(param, NORMETOAdmin.DataActionType.View, "Displaying refreshed Appointments");
 			List<Schedule> apptList = CNIArray.ToList(apptArr, false);
 
-			CNIList.Sort(ref apptList, Schedule.CompareSchedid());
+			ValneVo.Sort(ref apptList, Schedule.CompareSchedid());
 
 			// updates the targetarr with the updated appointment, because it might not have
 			// all sufficient data but doesn't cut out any collisions
 			Schedule retArppt = data.admin.getSched(scw.newAppt.schedid, out param);
-			AuditLog_RecordAction.convertAndAdd(param, CNIAdmin.DataActionType.View, "Displaying refreshed Appointment");
+			AuditLog_RecordAction.convertAndAdd(param, NORMETOAdmin.DataActionType.View, "Displaying refreshed Appointment");
 
-			CNIList.ReplaceMatching(ref apptList, retArppt, Schedule.CompareSchedid());
+			ValneVo.ReplaceMatching(ref apptList, retArppt, Schedule.CompareSchedid());
 
 			// The day range limits the wrappers added to confScwList to this date.
 			reloadAppts(data, apptList, dataPullDateTime, dayStartEnd, ref confScwList);
@@ -903,7 +903,7 @@ namespace normeto.libs
 			if (data.esList == null)
 				data.esList = new EmpSchedList();
 
-			CNIObjectRefresh<EmpSched> esObjs = new CNIObjectRefresh<EmpSched>(CNIArray.ToList(esArr, false), null, null, dayStartEnd);
+			NORMETOObjectRefresh<EmpSched> esObjs = new NORMETOObjectRefresh<EmpSched>(CNIArray.ToList(esArr, false), null, null, dayStartEnd);
 			data.esList.refreshFromUtdList(esObjs, dataPullDateTime);
 
 			// esdList
@@ -912,7 +912,7 @@ namespace normeto.libs
 			if (data.esdList == null)
 				data.esdList = new EmpSchedDayList();
 
-			CNIObjectRefresh<EmpSchedDay> esdObjs = new CNIObjectRefresh<EmpSchedDay>(CNIArray.ToList(esdArr, false), null, null, dayStartEnd);
+			NORMETOObjectRefresh<EmpSchedDay> esdObjs = new NORMETOObjectRefresh<EmpSchedDay>(CNIArray.ToList(esdArr, false), null, null, dayStartEnd);
 			data.esdList.refreshFromUtdList(esdObjs, dataPullDateTime);
 		}
 
@@ -923,7 +923,7 @@ namespace normeto.libs
 		/// </summary>
 		public static void saveChanges(SchedConf_TaskData data, List<SchedConfWrap> scwList)
 		{
-			if (!CNIList.NotNullOrEmpty(scwList))
+			if (!ValneVo.NotNullOrEmpty(scwList))
 				return;
 
 			foreach (SchedConfWrap scw in scwList)
@@ -937,10 +937,10 @@ namespace normeto.libs
 
 					if (!Schedule.Equals(scw.oldAppt, scw.newAppt))
 					{
-						if (data.admin.updateSched(scw.newAppt, null, true, true, false) == CNIAdmin.UpdateStatus.Success)
+						if (data.admin.updateSched(scw.newAppt, null, true, true, false) == NORMETOAdmin.UpdateStatus.Success)
 						{
-							scw.outsideSave = CNIObject.OutsideSave.None;
-							scw.oldAppt = CNIObject.MakeCopy<Schedule>(scw.newAppt, true, true);
+							scw.outsideSave = NORMETOObject.OutsideSave.None;
+							scw.oldAppt = NORMETOObject.MakeCopy<Schedule>(scw.newAppt, true, true);
 						}
 					}
 				}

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using organelle;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using normeto.opti.utilities.Personae;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,12 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using normeto.opti.common;
-using normeto.opti.emr;
 using normeto.opti.allscript;
 using normeto.opti.cooldoc;
-using normeto.opti.server.communication.client.external;
-using normeto.opti.server.communication.client.internalized;
 
 using normeto.opti.utilities;
 using System.Linq;
@@ -1600,7 +1596,7 @@ namespace normeto.libs
 
                             // Column lookups throughout this class match by name with CompareName,
                             // so the list is kept sorted in that order.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             // The flag is set only after the list is filled and sorted, so a
                             // caller passing the outer check never receives a partial list.
@@ -1739,10 +1735,10 @@ namespace normeto.libs
         /// </summary>
         public override void getFromRowValPost(List<SqlColumnValue> colValNameSortedList)
         {
-            if (!NORMETOList.NotNullOrEmpty<SqlColumnValue>(colValNameSortedList))
+            if (!ValneVo.NotNullOrEmpty<SqlColumnValue>(colValNameSortedList))
                 return;
 
-            SqlColumnValue xmlCV = NORMETOList.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("xml"), colValNameSortedList, SqlColumn.CompareName());
+            SqlColumnValue xmlCV = ValneVo.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("xml"), colValNameSortedList, SqlColumn.CompareName());
 
             if (xmlCV != null)
                 this.setMembersFromXml();
@@ -1808,7 +1804,7 @@ namespace normeto.libs
                 this.schedid > 0)
             {
                 // The Id matches our RecordId table - therefore, omit it for the values list
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("schedid"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("schedid"), this.SqlColumnList, SqlColumn.CompareName());
                 if (col != null)
                 {
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.schedid)));
@@ -1832,19 +1828,19 @@ namespace normeto.libs
                 SqlColumn col = null;
 
                 // Non-Null values
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.acctid)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.empid)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mdate"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("mdate"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.date)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mtime"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("mtime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.time)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.locid)));
             }
 
@@ -1854,40 +1850,40 @@ namespace normeto.libs
                 SqlColumn col = null;
 
                 // Nullable values
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("showed"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("showed"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.showed)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("si"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("si"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.signedin)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("reschedid"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("reschedid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.reschedid)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("signedout"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("signedout"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.signedin)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("yearout"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("yearout"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.yearOut)));
 
                 // Building insert or update values stamps lastModifiedDate on this object as a
                 // side effect, before any statement runs.
                 this.lastModifiedDate = NORMETOAdmin.Admin.getCurrentTime();
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_updated"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_updated"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.lastModifiedDate)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("deleted"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("deleted"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.deleted)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("discharge_disp"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("discharge_disp"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition( new SqlColumnValue( col, this.dischargeDisposition ) ) );
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("room"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("room"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.currentRoom)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("roomtime"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("roomtime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.currentRoomTime)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("xml"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), this.SqlColumnList, SqlColumn.CompareName());
                 // The XML blob is rebuilt from the current fields on every insert or update.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.writeXML())));
             }
@@ -1903,15 +1899,15 @@ namespace normeto.libs
             // Looks up an appointment's schedid by its natural key: patient, location, provider,
             // date and time.
             colColl = new SqlColumnCollection();
-            SqlColumn col_schedid = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("schedid"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn col_schedid = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("schedid"), this.SqlColumnList, SqlColumn.CompareName());
             colColl.setColumn(col_schedid);
 
             // Non-Null values
-            SqlColumn col_acctid = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName());
-            SqlColumn col_locid  = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), this.SqlColumnList, SqlColumn.CompareName());
-            SqlColumn col_empid  = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
-            SqlColumn col_mdate  = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mdate"), this.SqlColumnList, SqlColumn.CompareName());
-            SqlColumn col_mtime  = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mtime"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn col_acctid = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn col_locid  = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn col_empid  = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn col_mdate  = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mdate"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn col_mtime  = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mtime"), this.SqlColumnList, SqlColumn.CompareName());
 
             condColl = new SqlQueryConditionCollection();
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col_acctid, this.acctid)));
@@ -2259,7 +2255,7 @@ namespace normeto.libs
 
             public bool select(int? acctid, DateTime? startDT, DateTime? endDT, DateTime? lastModifiedDT, bool forRefresh, ThreadWrapper bwWrap)
             {
-                List<SqlColumn> colList = NORMETOList.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
+                List<SqlColumn> colList = ValneVo.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
                 SqlColumnCollection colColl = new SqlColumnCollection(colList);
 
                 // order by last_updated desc
@@ -2270,29 +2266,29 @@ namespace normeto.libs
                 // rows changed at or after it. Results come newest-modified first.
                 if (acctid.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
                     whereColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
                 }
 
                 if (startDT.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mdate"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mdate"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
                     whereColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, startDT.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, 0), SqlQueryCondition.ConjunctionOperator.And);
                 }
 
                 if (endDT.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mdate"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("mdate"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
                     whereColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDT.Value), SqlQueryCondition.Operator.LessThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, 0), SqlQueryCondition.ConjunctionOperator.And);
                 }
 
                 if (lastModifiedDT.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
                     whereColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lastModifiedDT.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, 0), SqlQueryCondition.ConjunctionOperator.And);
                 }
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_updated"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
                 whereColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>(new SqlColumn[] { col }), "desc", 0));
 
                 return this.sqlSelect(null, colColl, whereColl, forRefresh, bwWrap);
@@ -2304,7 +2300,7 @@ namespace normeto.libs
                 if (String.IsNullOrEmpty(eclImwVisitId))
                     return false;
 
-                List<SqlColumn> colList = NORMETOList.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
+                List<SqlColumn> colList = ValneVo.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
                 SqlColumnCollection colColl = new SqlColumnCollection(colList);
 
                 // Defining the where clause for getting the last schedule, 
@@ -2320,7 +2316,7 @@ namespace normeto.libs
                 
                 // Ordered by insid descending and limited to one row, so only the most recent
                 // matching appointment is returned.
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insid"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insid"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
                 whereColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>(new SqlColumn[] { col }), "desc", 0));
                 whereColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.Limit, null, 1 as object, 1));
 
@@ -2329,7 +2325,7 @@ namespace normeto.libs
 
             public bool select(int acctid, DateTime mDate_start, List<EyecareLeadersSystem.AppointmentAction> eclImwApptActionList, ThreadWrapper bwWrap)
             {
-                List<SqlColumn> colList = NORMETOList.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
+                List<SqlColumn> colList = ValneVo.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
                 SqlColumnCollection colColl = new SqlColumnCollection(colList);
 
                 // The ecl_imw_* columns are added to the standard list so setMemberFromSqlValue
@@ -2358,7 +2354,7 @@ namespace normeto.libs
 
                 // Every listed action goes into one OR group at index 0, so any one of them
                 // matches. A null or empty list applies no action filter.
-                if (NORMETOList.NotNullOrEmpty<EyecareLeadersSystem.AppointmentAction>(eclImwApptActionList))
+                if (ValneVo.NotNullOrEmpty<EyecareLeadersSystem.AppointmentAction>(eclImwApptActionList))
                 {
                     col = new SqlColumn("ecl_imw_appt_action", SqlColumn.DataType.Int32);
                     for (int i = 0; i < eclImwApptActionList.Count; i++)
@@ -2373,7 +2369,7 @@ namespace normeto.libs
 
             public bool select(int acctid, DateTime? mDate_start, DateTime? mDate_end, List<EyecareLeadersSystem.AppointmentAction> eclImwApptActionList, ThreadWrapper bwWrap)
             {
-                List<SqlColumn> colList = NORMETOList.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
+                List<SqlColumn> colList = ValneVo.getNewList<SqlColumn>(Schedule.SqlColumnListStatic);
                 SqlColumnCollection colColl = new SqlColumnCollection(colList);
 
                 colColl.setColumn(new SqlColumn("ecl_imw_visit_id", SqlColumn.DataType.String));
@@ -2400,7 +2396,7 @@ namespace normeto.libs
                 col = new SqlColumn("ecl_imw_submitted", SqlColumn.DataType.Bool);
                 whereColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false)));
 
-                if (NORMETOList.NotNullOrEmpty<EyecareLeadersSystem.AppointmentAction>(eclImwApptActionList))
+                if (ValneVo.NotNullOrEmpty<EyecareLeadersSystem.AppointmentAction>(eclImwApptActionList))
                 {
                     col = new SqlColumn("ecl_imw_appt_action", SqlColumn.DataType.Int32);
                     for (int i = 0; i < eclImwApptActionList.Count; i++)
@@ -2417,11 +2413,11 @@ namespace normeto.libs
             {
                 // A null or empty id list returns false without querying. A null column set
                 // selects every standard column.
-                if (!NORMETOList.NotNullOrEmpty( mi7Hl7ApptIdList))
+                if (!ValneVo.NotNullOrEmpty( mi7Hl7ApptIdList))
                     return false;
 
                 if (colColl == null)
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList( Schedule.SqlColumnListStatic ));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList( Schedule.SqlColumnListStatic ));
 
                 SqlQueryConditionCollection whereColl = new SqlQueryConditionCollection();
 
@@ -2437,16 +2433,16 @@ namespace normeto.libs
             {
                 // A null or empty id list returns false without querying. A null column set
                 // selects every standard column.
-                if (!NORMETOList.NotNullOrEmpty(schedIdList))
+                if (!ValneVo.NotNullOrEmpty(schedIdList))
                     return false;
 
                 if (colColl == null)
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList(Schedule.SqlColumnListStatic));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList(Schedule.SqlColumnListStatic));
 
                 SqlQueryConditionCollection whereColl = new SqlQueryConditionCollection();
 
                 SqlColumn col = null;
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("schedid"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("schedid"), Schedule.SqlColumnListStatic, SqlColumn.CompareName());
                 List<object> schedIdObjList = ListUtil.convertListToListOfObject<object>(schedIdList);
                 whereColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, schedIdObjList), SqlQueryCondition.Operator.In));
 

@@ -184,15 +184,15 @@ namespace normeto.libs
 		{
             // A null or empty list keeps the selection already held by this reused form rather
             // than clearing it. The prev and exclusive lists are kept as the caller passed them.
-            if (NORMETOList.NotNullOrEmpty(selEmpidList))
-                this.selEmpidList = NORMETOList.getNewList(selEmpidList);
+            if (ValneVo.NotNullOrEmpty(selEmpidList))
+                this.selEmpidList = ValneVo.getNewList(selEmpidList);
             if (this.selEmpidList == null)
                 this.selEmpidList = new List<int>();
             this.prevSelEmpidList = prevSelEmpidList;
             this.exclusiveEmpidList = exclusiveEmpidList;
 
-            if (NORMETOList.NotNullOrEmpty(selCompNameList))
-                this.selCompNameList = NORMETOList.getNewList(selCompNameList);
+            if (ValneVo.NotNullOrEmpty(selCompNameList))
+                this.selCompNameList = ValneVo.getNewList(selCompNameList);
             if (this.selCompNameList == null)
                 this.selCompNameList = new List<string>();
             this.prevSelCompNameList = prevSelCompNameList;
@@ -230,13 +230,13 @@ namespace normeto.libs
 			{
 				// Copied under the shared lock so sorting and group filtering never touch the
 				// handler's list.
-				empList = NORMETOList.getNewList(RALNEDORMessageDataHandler.DataHandler.EmpList);
+				empList = ValneVo.getNewList(RALNEDORMessageDataHandler.DataHandler.EmpList);
 			}
-			NORMETOList.Sort(ref empList, Employee.CompareFirstName());
+			ValneVo.Sort(ref empList, Employee.CompareFirstName());
             
 			int currSel = comboBoxGroups.SelectedIndex;
 			comboBoxGroups.Items.Clear();
-			if (NORMETOList.IsNullOrEmpty(empGroups))
+			if (ValneVo.IsNullOrEmpty(empGroups))
 			{
 				comboBoxGroups.Visible = false;
 			}
@@ -253,14 +253,14 @@ namespace normeto.libs
 			
 			if (comboBoxGroups.Visible && comboBoxGroups.SelectedIndex > 0)
 			{
-    			if (NORMETOList.NotNullOrEmpty(empList))
+    			if (ValneVo.NotNullOrEmpty(empList))
     			{
     				// Walks backwards so RemoveAt does not shift items not yet visited.
     				for (int i = empList.Count - 1; i >= 0; i--)
     				{
     					// Index 0 of the combo box is "ALL", so group i sits at SelectedIndex i +
     					// 1. Example: SelectedIndex 3 reads empGroups[2].
-    					NORMETOGroupItem group = NORMETOList.getValueAtIndex(empGroups, comboBoxGroups.SelectedIndex - 1);
+    					NORMETOGroupItem group = ValneVo.getValueAtIndex(empGroups, comboBoxGroups.SelectedIndex - 1);
     					if (group != null && !(group.ids.Contains(empList[i].empid)))
     						empList.RemoveAt(i);
     				}
@@ -273,9 +273,9 @@ namespace normeto.libs
 			{
 				lock (RALNEDORMessageDataHandler.DataHandler.compList_lockObj)
 				{
-					compList = NORMETOList.getNewList(RALNEDORMessageDataHandler.DataHandler.CompList);
+					compList = ValneVo.getNewList(RALNEDORMessageDataHandler.DataHandler.CompList);
 				}
-				NORMETOList.Sort(ref compList, Computer.CompareName());
+				ValneVo.Sort(ref compList, Computer.CompareName());
 			}
 			
 			comboBoxGroups.SelectedIndexChanged += comboBoxGroups_SelectedIndexChanged;
@@ -345,15 +345,15 @@ namespace normeto.libs
 			List<Employee> eList = new List<Employee>();
 			// Only selected ids still present in the loaded lists are returned. Employees removed
 			// by the group filter are dropped even if they were checked.
-			if (NORMETOList.NotNullOrEmpty(selEmpidList) && NORMETOList.NotNullOrEmpty(empList))
+			if (ValneVo.NotNullOrEmpty(selEmpidList) && ValneVo.NotNullOrEmpty(empList))
 			{
 				// The lookup below uses Employee.CompareEmpid(), so the list is put in that order
 				// first. empList stays in empid order until reloadData sorts it by first name
 				// again.
-				NORMETOList.Sort(ref empList, Employee.CompareEmpid());
+				ValneVo.Sort(ref empList, Employee.CompareEmpid());
 				foreach (int empid in selEmpidList)
 				{
-					Employee e = NORMETOList.SearchList_GetFirstMatching(new Employee(empid), empList, Employee.CompareEmpid(), false);
+					Employee e = ValneVo.SearchList_GetFirstMatching(new Employee(empid), empList, Employee.CompareEmpid(), false);
 					if (e == null)
 						continue;
 					eList.Add(e);
@@ -362,12 +362,12 @@ namespace normeto.libs
 			
 			//// Computer.
 			List<Computer> cList = new List<Computer>();
-			if (NORMETOList.NotNullOrEmpty(selCompNameList) && NORMETOList.NotNullOrEmpty(compList))
+			if (ValneVo.NotNullOrEmpty(selCompNameList) && ValneVo.NotNullOrEmpty(compList))
 			{
-				NORMETOList.Sort(ref compList, Computer.CompareName());
+				ValneVo.Sort(ref compList, Computer.CompareName());
 				foreach (string cName in selCompNameList)
 				{
-					Computer c = NORMETOList.SearchList_GetFirstMatching(new Computer(cName), compList, Computer.CompareName(), false);
+					Computer c = ValneVo.SearchList_GetFirstMatching(new Computer(cName), compList, Computer.CompareName(), false);
 					if (c == null)
 						continue;
 					if (String.IsNullOrEmpty(c.name))
@@ -387,22 +387,22 @@ namespace normeto.libs
 			else if (mode.Equals(Mode.Contacts))
 			{
 				List<int> empidList = null;
-				if (NORMETOList.NotNullOrEmpty(selEmpidList))
+				if (ValneVo.NotNullOrEmpty(selEmpidList))
 				{
 					foreach (Employee e in eList)
-						NORMETOList.Add(ref empidList, e.empid);
+						ValneVo.Add(ref empidList, e.empid);
 				}
 
 				List<string> compNameList = null;
-				if (NORMETOList.NotNullOrEmpty(cList))
+				if (ValneVo.NotNullOrEmpty(cList))
 				{
 					foreach (Computer c in cList)
-						NORMETOList.Add(ref compNameList, c.name);
+						ValneVo.Add(ref compNameList, c.name);
 				}
 				
 				// A new conversation needs at least one other employee or computer before the
 				// sender is added.
-				if (!NORMETOList.NotNullOrEmpty(empidList) && !NORMETOList.NotNullOrEmpty(compNameList))
+				if (!ValneVo.NotNullOrEmpty(empidList) && !ValneVo.NotNullOrEmpty(compNameList))
 				{
 					CustomMessageBox.ShowBox("Warning", "Please select employees or computers before you create a new conversation.");
 					return;
@@ -416,7 +416,7 @@ namespace normeto.libs
 				{
 					if (currEmpid > 0 && messagingSettings.compAllowEmpSend)
 					{
-						NORMETOList.InsertIntoSortedList(ref empidList, currEmpid, NORMETOInt.CompareNormal());
+						ValneVo.InsertIntoSortedList(ref empidList, currEmpid, NORMETOInt.CompareNormal());
 						noSenderSelected = true;
 						sendFromEmpid = currEmpid;
 					}
@@ -433,7 +433,7 @@ namespace normeto.libs
 				if (sendFrom_comp_radBtn.Checked && messagingSettings.compAllowCompSend)
 				{
 					string currComputerName = NORMETOAdmin.getHostName(true);
-					NORMETOList.InsertIntoSortedList(ref compNameList, currComputerName, NORMETOString.CompareNormal());
+					ValneVo.InsertIntoSortedList(ref compNameList, currComputerName, NORMETOString.CompareNormal());
 					noSenderSelected = true;
 					sendFromCompName = currComputerName;
 				}
@@ -547,7 +547,7 @@ namespace normeto.libs
 				showImThreadsOnlyCB_Checked = showImThreadsOnlyCB.Checked;
 			}));
 			
-			if (NORMETOList.NotNullOrEmpty(empList) && 
+			if (ValneVo.NotNullOrEmpty(empList) && 
 				(showEmpsOnlyCB_Checked ||
 				(!showEmpsOnlyCB_Checked && !showCompsOnlyCB_Checked && !showImThreadsOnlyCB_Checked))
 			   )
@@ -557,10 +557,10 @@ namespace normeto.libs
 					// When either exclusive list is given, only employees in exclusiveEmpidList
 					// are shown. Otherwise an editable list hides the current user. In read-only
 					// mode only checked items are kept.
-					if (NORMETOList.NotNullOrEmpty(exclusiveEmpidList) ||
-						NORMETOList.NotNullOrEmpty(exclusiveCompNameList))
+					if (ValneVo.NotNullOrEmpty(exclusiveEmpidList) ||
+						ValneVo.NotNullOrEmpty(exclusiveCompNameList))
 					{
-						if (NORMETOList.SearchList_GetFirstMatching(e.empid, exclusiveEmpidList, NORMETOInt.CompareNormal(), -1) == -1)
+						if (ValneVo.SearchList_GetFirstMatching(e.empid, exclusiveEmpidList, NORMETOInt.CompareNormal(), -1) == -1)
 							continue;
 					}
 					else if (!readOnly)
@@ -573,21 +573,21 @@ namespace normeto.libs
 					if (readOnly && !(lvi.Checked))
 						continue;
 					
-					NORMETOList.Add(ref lviList, lvi);
+					ValneVo.Add(ref lviList, lvi);
 				}
 			}
 			
-			if (NORMETOList.NotNullOrEmpty(compList) && 
+			if (ValneVo.NotNullOrEmpty(compList) && 
 				(showCompsOnlyCB_Checked ||
 				(!showEmpsOnlyCB_Checked && !showCompsOnlyCB_Checked && !showImThreadsOnlyCB_Checked))
 			   )
 			{
 				foreach (Computer c in compList)
 				{
-					if (NORMETOList.NotNullOrEmpty(exclusiveEmpidList) ||
-						NORMETOList.NotNullOrEmpty(exclusiveCompNameList))
+					if (ValneVo.NotNullOrEmpty(exclusiveEmpidList) ||
+						ValneVo.NotNullOrEmpty(exclusiveCompNameList))
 					{
-						if (NORMETOList.SearchList_GetFirstMatching(c.name, exclusiveCompNameList, NORMETOString.CompareNormal()) == null)
+						if (ValneVo.SearchList_GetFirstMatching(c.name, exclusiveCompNameList, NORMETOString.CompareNormal()) == null)
 							continue;
 					}
 					else if (!readOnly)
@@ -600,7 +600,7 @@ namespace normeto.libs
 					if (lvi == null || (readOnly && !(lvi.Checked)))
 						continue;
 					
-					NORMETOList.Add(ref lviList, lvi);
+					ValneVo.Add(ref lviList, lvi);
 				}
 			}
 
@@ -614,17 +614,17 @@ namespace normeto.libs
 				{
 					imThreadMemberOfList = RALNEDORMessageDataHandler.DataHandler.ImThreadList.getNewList();
 				}
-				if (NORMETOList.NotNullOrEmpty(imThreadMemberOfList))
+				if (ValneVo.NotNullOrEmpty(imThreadMemberOfList))
 				{
-					NORMETOList.Sort(ref imThreadMemberOfList, RALNEDORMessageThread.Compare_LockMembersAndMemberCountAndMemberListContMemberStr2());
+					ValneVo.Sort(ref imThreadMemberOfList, RALNEDORMessageThread.Compare_LockMembersAndMemberCountAndMemberListContMemberStr2());
 					foreach (RALNEDORMessageThread thread in imThreadMemberOfList)
 					{
-						NORMETOList.Add(ref lviList, getLvi(thread, currEmpid, currComputerName, empid_sorted_empList));
+						ValneVo.Add(ref lviList, getLvi(thread, currEmpid, currComputerName, empid_sorted_empList));
 					}
 				}
 			}
 
-			if (NORMETOList.NotNullOrEmpty(lviList))
+			if (ValneVo.NotNullOrEmpty(lviList))
 			{
 				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate
 				{
@@ -668,7 +668,7 @@ namespace normeto.libs
 													emp.lastLoginDateTime.HasValue ? 
 														emp.lastLoginDateTime.Value.ToString("yyyy/MM/dd hh:mm tt") : 
 														"Unknown" });
-				if (NORMETOList.SearchList_GetFirstMatching(emp.empid, selEmpidList, NORMETOInt.CompareNormal(), -1) != -1)
+				if (ValneVo.SearchList_GetFirstMatching(emp.empid, selEmpidList, NORMETOInt.CompareNormal(), -1) != -1)
 					lvi.Checked = true;
 			}
 			else if (obj is Computer)
@@ -682,7 +682,7 @@ namespace normeto.libs
 													comp.lastLoginDateTime.HasValue ? 
 														comp.lastLoginDateTime.Value.ToString("yyyy/MM/dd hh:mm tt") : 
 														"Unknown" });
-				if (NORMETOList.SearchList_GetFirstMatching(comp.name, selCompNameList, NORMETOString.CompareNormal()) != null)
+				if (ValneVo.SearchList_GetFirstMatching(comp.name, selCompNameList, NORMETOString.CompareNormal()) != null)
 					lvi.Checked = true;
 			}
 			else if (obj is RALNEDORMessageThread)
@@ -746,17 +746,17 @@ namespace normeto.libs
 						{
 							Employee emp = (Employee)lvi.Tag;
 							if (lvi.Checked)
-								NORMETOList.InsertIntoSortedList(ref selEmpidList, emp.empid, NORMETOInt.CompareNormal());
+								ValneVo.InsertIntoSortedList(ref selEmpidList, emp.empid, NORMETOInt.CompareNormal());
 							else
-								NORMETOList.RemoveAllMatching(emp.empid, selEmpidList, NORMETOInt.CompareNormal());
+								ValneVo.RemoveAllMatching(emp.empid, selEmpidList, NORMETOInt.CompareNormal());
 						}
 						else if (lvi.Tag is Computer)
 						{
 							Computer comp = (Computer)lvi.Tag;
 							if (lvi.Checked)
-								NORMETOList.InsertIntoSortedList(ref selCompNameList, comp.name, NORMETOString.CompareNormal());
+								ValneVo.InsertIntoSortedList(ref selCompNameList, comp.name, NORMETOString.CompareNormal());
 							else
-								NORMETOList.RemoveAllMatching(comp.name, selCompNameList, NORMETOString.CompareNormal());
+								ValneVo.RemoveAllMatching(comp.name, selCompNameList, NORMETOString.CompareNormal());
 						}
 	
 						//// Messaging
@@ -779,9 +779,9 @@ namespace normeto.libs
 					{
 						List<ListViewItem> prevSelList = null;
 						foreach (ListViewItem prevSel in empLV.CheckedItems)
-							NORMETOList.Add(ref prevSelList, prevSel);
+							ValneVo.Add(ref prevSelList, prevSel);
 						
-						if (NORMETOList.NotNullOrEmpty(prevSelList))
+						if (ValneVo.NotNullOrEmpty(prevSelList))
 						{
 							int numPrevSel = prevSelList.Count;
 							foreach (ListViewItem prevSel in prevSelList)
@@ -796,12 +796,12 @@ namespace normeto.libs
 									if (prevSel.Tag is Employee)
 									{
 										Employee emp = (Employee)prevSel.Tag;
-										NORMETOList.RemoveAllMatching(emp.empid, selEmpidList, NORMETOInt.CompareNormal());
+										ValneVo.RemoveAllMatching(emp.empid, selEmpidList, NORMETOInt.CompareNormal());
 									}
 									else if (prevSel.Tag is Computer)
 									{
 										Computer comp = (Computer)prevSel.Tag;
-										NORMETOList.RemoveAllMatching(comp.name, selCompNameList, NORMETOString.CompareNormal());
+										ValneVo.RemoveAllMatching(comp.name, selCompNameList, NORMETOString.CompareNormal());
 									}
 									
 									if (--numPrevSel <= selectionLimit.Value)
@@ -840,20 +840,20 @@ namespace normeto.libs
 			if (lvi.Tag is Employee)
 			{
 				Employee emp = (Employee)lvi.Tag;
-				NORMETOList.InsertIntoSortedList(ref empidList, emp.empid, NORMETOInt.CompareNormal());
+				ValneVo.InsertIntoSortedList(ref empidList, emp.empid, NORMETOInt.CompareNormal());
 			}
 			else if (lvi.Tag is Computer)
 			{
 				Computer comp = (Computer)lvi.Tag;
-				NORMETOList.Add(ref compNameList, comp.name);
-				NORMETOList.InsertIntoSortedList(ref compNameList, comp.name, NORMETOString.CompareNormal());
+				ValneVo.Add(ref compNameList, comp.name);
+				ValneVo.InsertIntoSortedList(ref compNameList, comp.name, NORMETOString.CompareNormal());
 			}
 			else if (lvi.Tag is RALNEDORMessageThread)
 				currThread = (RALNEDORMessageThread)lvi.Tag;
 			
 			int? sendFromEmpid = null;
 			string sendFromCompName = null;
-			if (NORMETOList.NotNullOrEmpty(empidList) || NORMETOList.NotNullOrEmpty(compNameList))
+			if (ValneVo.NotNullOrEmpty(empidList) || ValneVo.NotNullOrEmpty(compNameList))
 			{
 				bool noSenderSelected = false;
 				int currEmpid = NORMETOAdmin.Admin.getCurrentEmpid();
@@ -861,7 +861,7 @@ namespace normeto.libs
 				{
 					if (currEmpid > 0 && messagingSettings.compAllowEmpSend)
 					{
-						NORMETOList.InsertIntoSortedList(ref empidList, currEmpid, NORMETOInt.CompareNormal());
+						ValneVo.InsertIntoSortedList(ref empidList, currEmpid, NORMETOInt.CompareNormal());
 						noSenderSelected = true;
 						sendFromEmpid = currEmpid;
 					}
@@ -875,7 +875,7 @@ namespace normeto.libs
 				if (sendFrom_comp_radBtn.Checked && messagingSettings.compAllowCompSend)
 				{
 					string currComputerName = NORMETOAdmin.getHostName(true);
-					NORMETOList.InsertIntoSortedList(ref compNameList, currComputerName, NORMETOString.CompareNormal());
+					ValneVo.InsertIntoSortedList(ref compNameList, currComputerName, NORMETOString.CompareNormal());
 					noSenderSelected = true;
 					sendFromCompName = currComputerName;
 				}

@@ -1,7 +1,5 @@
 using normeto.libs;
-using normeto.opti.cnt;
 using normeto.opti.utilities;
-using normeto.opti.utilities.enums;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

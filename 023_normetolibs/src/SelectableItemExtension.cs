@@ -39,7 +39,7 @@ namespace normeto.libs {
       // Code is the primary key, so two items with the same code make Rows.Add throw.
       dt.PrimaryKey = new DataColumn[] { dcCode };
 
-      if(NORMETOList.NotNullOrEmpty<SelectableItem>(siList)) {
+      if(ValneVo.NotNullOrEmpty<SelectableItem>(siList)) {
         foreach(SelectableItem si in siList) {
           // Items lacking a code, text or coding system are left out.
           if(string.IsNullOrEmpty(si.Code) || string.IsNullOrEmpty(si.Text) || string.IsNullOrEmpty(si.CodingSystem))

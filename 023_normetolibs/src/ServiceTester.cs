@@ -1,5 +1,5 @@
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -31,7 +31,7 @@ namespace normeto.libs
 				this.updateSync = normeto.libs.Update.UpdateSync.getUpdateSync();
 			else if (this.serviceType.Equals(RensaFen.ServiceType.HL7))
 				this.hl7Sync = HL7Sync.Hl7Sync_all;
-			mode2Lbl.Text = NORMETOEnum.GetEnumDescription(RensaFen.getAppInfo().ApplicationProp);
+			mode2Lbl.Text = MeldeVo.GetEnumDescription(RensaFen.getAppInfo().ApplicationProp);
 			// The form shows itself, so callers need not call Show.
 			this.Show();
 		}

@@ -1,7 +1,4 @@
-using NORMETO.Utils;
 using GARMEMEX;
-using NORMETO_List;
-using NORMETO_Primitives;
 using System;
 using System.Collections.Generic;
 using System.Linq;

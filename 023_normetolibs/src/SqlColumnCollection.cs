@@ -100,7 +100,7 @@ namespace normeto.libs
 
             lock (colColl.lockObj)
             {
-                return normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumn>(colColl.colList);
+                return normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(colColl.colList);
             }
         }
 
@@ -108,7 +108,7 @@ namespace normeto.libs
         {
             lock(lockObj)
             {
-                return normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumn>(this.colList);
+                return normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(this.colList);
             }
         }
 
@@ -121,16 +121,16 @@ namespace normeto.libs
             {
                 lock (colNameSortedListLockObj)
                 {
-                    if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumn>(colList))
+                    if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(colList))
                         return null;
 
                     // Staleness is detected only by count. An edit to colList that keeps its
                     // length returns the old order.
-                    if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumn>(colNameSortedList) || colNameSortedList.Count != colList.Count)
+                    if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(colNameSortedList) || colNameSortedList.Count != colList.Count)
                     {
-                        colNameSortedList = normeto.opti.utilities.NORMETOList.getNewList<SqlColumn>(colList);
+                        colNameSortedList = normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(colList);
 
-                        normeto.opti.utilities.NORMETOList.Sort<SqlColumn>(ref colNameSortedList, SqlColumn.CompareName());
+                        normeto.opti.utilities.ValneVo.Sort<SqlColumn>(ref colNameSortedList, SqlColumn.CompareName());
                     }
 
                     return colNameSortedList;
@@ -144,14 +144,14 @@ namespace normeto.libs
             {
                 lock (colDataTypeSortedListLockObj)
                 {
-                    if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumn>(colList))
+                    if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(colList))
                         return null;
 
-                    if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumn>(colDataTypeSortedList) || colDataTypeSortedList.Count != colList.Count)
+                    if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(colDataTypeSortedList) || colDataTypeSortedList.Count != colList.Count)
                     {
-                        colDataTypeSortedList = normeto.opti.utilities.NORMETOList.getNewList<SqlColumn>(colList);
+                        colDataTypeSortedList = normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(colList);
 
-                        normeto.opti.utilities.NORMETOList.Sort<SqlColumn>(ref colDataTypeSortedList, SqlColumn.CompareDataType());
+                        normeto.opti.utilities.ValneVo.Sort<SqlColumn>(ref colDataTypeSortedList, SqlColumn.CompareDataType());
                     }
 
                     return colDataTypeSortedList;
@@ -166,14 +166,14 @@ namespace normeto.libs
         {
             lock (lockObj)
             {
-                if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty<SqlColumn>(colList))
+                if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty<SqlColumn>(colList))
                     return null;
 
                 System.Collections.Generic.List<string> colNameList = null;
 
                 foreach (SqlColumn col in colList)
                 {
-                    normeto.opti.utilities.NORMETOList.Add<string>(ref colNameList, col.name);
+                    normeto.opti.utilities.ValneVo.Add<string>(ref colNameList, col.name);
                 }
 
                 return colNameList;
@@ -263,12 +263,12 @@ namespace normeto.libs
                 SqlColumn tmpCol = new SqlColumn(name);
 
                 System.Nullable<int> index = null;
-                SqlColumn matchingCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(tmpCol, colList, SqlColumn.CompareName(), false, ref index);
+                SqlColumn matchingCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(tmpCol, colList, SqlColumn.CompareName(), false, ref index);
 
                 if (matchingCol == null || !index.HasValue)
                     return;
 
-                normeto.opti.utilities.NORMETOList.RemoveAt<SqlColumn>(this.colList, index.Value);
+                normeto.opti.utilities.ValneVo.RemoveAt<SqlColumn>(this.colList, index.Value);
             }
         }
 

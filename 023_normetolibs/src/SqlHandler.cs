@@ -1,6 +1,6 @@
 namespace normeto.libs
 {
-    using NORMETO_SSH_DB;
+    using static NORMETO_SSH_DB;
     using normeto.opti.utilities;
     using System;
     using System.Collections.Generic;
@@ -8,7 +8,6 @@ namespace normeto.libs
     using System.Diagnostics;
     using System.Linq;
     using System.Text;
-    using WinService.OCS;
 
     public class SqlHandler
     {
@@ -529,7 +528,7 @@ namespace normeto.libs
             string sqlColStr = result.Substring(indexOfOpenParen + 1, indexOfClosingParen.Value - indexOfOpenParen - 1);
             List<string> sqlColList = NORMETOString.Split(sqlColStr, new string[] { ",\n" }, StringSplitOptions.RemoveEmptyEntries);
 
-            if (!NORMETOList.NotNullOrEmpty(sqlColList))
+            if (!ValneVo.NotNullOrEmpty(sqlColList))
             {
                 return false;
             }
@@ -622,7 +621,7 @@ namespace normeto.libs
 
                     List<string> primaryKeyColList = NORMETOString.Split(primaryKeyColStr, new string[] { ",", }, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (!NORMETOList.NotNullOrEmpty(primaryKeyColList))
+                    if (!ValneVo.NotNullOrEmpty(primaryKeyColList))
                     {
                         return false;
                     }
@@ -683,7 +682,7 @@ namespace normeto.libs
 
                     List<string> uniqueKeyColList = NORMETOString.Split(uniqueKeyColStr, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (!NORMETOList.NotNullOrEmpty(uniqueKeyColList))
+                    if (!ValneVo.NotNullOrEmpty(uniqueKeyColList))
                     {
                         return false;
                     }
@@ -742,7 +741,7 @@ namespace normeto.libs
 
                     List<string> secondaryKeyColList = NORMETOString.Split(secondaryKeyColStr, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (!NORMETOList.NotNullOrEmpty(secondaryKeyColList))
+                    if (!ValneVo.NotNullOrEmpty(secondaryKeyColList))
                     {
                         return false;
                     }
@@ -844,7 +843,7 @@ namespace normeto.libs
             {
                 List<int> quotationMarkIndexList = NORMETOString.AllIndexesOf(msg, "'");
 
-                if (NORMETOList.NotNullOrEmpty(quotationMarkIndexList))
+                if (ValneVo.NotNullOrEmpty(quotationMarkIndexList))
                 {
                     if (quotationMarkIndexList.Count > 1)
                     {
@@ -892,7 +891,7 @@ namespace normeto.libs
             List<int> currTableNameIndexList = null;
             currTableNameIndexList = NORMETOString.AllIndexesOf(sqlStatement, "from ", StringComparison.InvariantCultureIgnoreCase);
 
-            if (NORMETOList.NotNullOrEmpty(currTableNameIndexList))
+            if (ValneVo.NotNullOrEmpty(currTableNameIndexList))
             {
                 for (int x = 0; x < currTableNameIndexList.Count; x++)
                 {
@@ -901,65 +900,65 @@ namespace normeto.libs
                     currTableNameIndexList[x] += 5;
                 }
 
-                NORMETOList.AddRange(ref tableNameIndexList, currTableNameIndexList);
+                ValneVo.AddRange(ref tableNameIndexList, currTableNameIndexList);
             }
 
             currTableNameIndexList = NORMETOString.AllIndexesOf(sqlStatement, "table ", StringComparison.InvariantCultureIgnoreCase);
 
-            if (NORMETOList.NotNullOrEmpty(currTableNameIndexList))
+            if (ValneVo.NotNullOrEmpty(currTableNameIndexList))
             {
                 for (int x = 0; x < currTableNameIndexList.Count; x++)
                 {
                     currTableNameIndexList[x] += 6;
                 }
 
-                NORMETOList.AddRange(ref tableNameIndexList, currTableNameIndexList);
+                ValneVo.AddRange(ref tableNameIndexList, currTableNameIndexList);
             }
 
             currTableNameIndexList = NORMETOString.AllIndexesOf(sqlStatement, "update ", StringComparison.InvariantCultureIgnoreCase);
 
-            if (NORMETOList.NotNullOrEmpty(currTableNameIndexList))
+            if (ValneVo.NotNullOrEmpty(currTableNameIndexList))
             {
                 for (int x = 0; x < currTableNameIndexList.Count; x++)
                 {
                     currTableNameIndexList[x] += 7;
                 }
 
-                NORMETOList.AddRange(ref tableNameIndexList, currTableNameIndexList);
+                ValneVo.AddRange(ref tableNameIndexList, currTableNameIndexList);
             }
 
             currTableNameIndexList = NORMETOString.AllIndexesOf(sqlStatement, "into ", StringComparison.InvariantCultureIgnoreCase);
 
-            if (NORMETOList.NotNullOrEmpty(currTableNameIndexList))
+            if (ValneVo.NotNullOrEmpty(currTableNameIndexList))
             {
                 for (int x = 0; x < currTableNameIndexList.Count; x++)
                 {
                     currTableNameIndexList[x] += 5;
                 }
 
-                NORMETOList.AddRange(ref tableNameIndexList, currTableNameIndexList);
+                ValneVo.AddRange(ref tableNameIndexList, currTableNameIndexList);
             }
 
             currTableNameIndexList = NORMETOString.AllIndexesOf(sqlStatement, "join ", StringComparison.InvariantCultureIgnoreCase);
 
-            if (NORMETOList.NotNullOrEmpty(currTableNameIndexList))
+            if (ValneVo.NotNullOrEmpty(currTableNameIndexList))
             {
                 for (int x = 0; x < currTableNameIndexList.Count; x++)
                 {
                     currTableNameIndexList[x] += 5;
                 }
 
-                NORMETOList.AddRange(ref tableNameIndexList, currTableNameIndexList);
+                ValneVo.AddRange(ref tableNameIndexList, currTableNameIndexList);
             }
 
-            if (!NORMETOList.NotNullOrEmpty(tableNameIndexList))
+            if (!ValneVo.NotNullOrEmpty(tableNameIndexList))
             {
                 return;
             }
 
             char[] sqlChars = sqlStatement.ToCharArray();
 
-            if (NORMETOList.NotNullOrEmpty(tableNameIndexList))
+            if (ValneVo.NotNullOrEmpty(tableNameIndexList))
             {
                 foreach (int index in tableNameIndexList)
                 {
@@ -988,7 +987,7 @@ namespace normeto.libs
                         }
                     }
 
-                    NORMETOList.InsertIntoSortedList(ref tableWrapList, SqlTableWrapper.parseFromTableName(tableNameSb.ToString()), SqlTableWrapper.CompareTableNameRaw());
+                    ValneVo.InsertIntoSortedList(ref tableWrapList, SqlTableWrapper.parseFromTableName(tableNameSb.ToString()), SqlTableWrapper.CompareTableNameRaw());
                 }
             }
         }
@@ -1042,7 +1041,7 @@ namespace normeto.libs
                     }
 
                     string tableName = exMsg.Substring(indexOfPeriod + 1, indexOfDoesntExistStart - indexOfPeriod - 1);
-                    NORMETOList.InsertIntoSortedList(ref tableWrapList, SqlTableWrapper.parseFromTableName(tableName), SqlTableWrapper.CompareTableNameRaw());
+                    ValneVo.InsertIntoSortedList(ref tableWrapList, SqlTableWrapper.parseFromTableName(tableName), SqlTableWrapper.CompareTableNameRaw());
                 }
             }
             catch (Exception)
@@ -1066,7 +1065,7 @@ namespace normeto.libs
 
             lock (dbHandler.TableIdentList_lockObj)
             {
-                tableIdent = NORMETOList.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
+                tableIdent = ValneVo.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
             }
 
             // A missing or stale entry needs a reload. A fresh one is read under its own lock in
@@ -1094,8 +1093,8 @@ namespace normeto.libs
                         // name, and the search that follows returns whichever entry won.
                         // insertedTableIdent is true only for the thread whose instance is now in
                         // the list, so only that thread loads the numbers as a new entry.
-                        NORMETOList.InsertIntoSortedList(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName(), false);
-                        tableIdent = NORMETOList.SearchList_GetFirstMatching(tableIdent, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
+                        ValneVo.InsertIntoSortedList(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName(), false);
+                        tableIdent = ValneVo.SearchList_GetFirstMatching(tableIdent, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
                         insertedTableIdent = tableIdentInserted == tableIdent;
                     }
                 }
@@ -1192,7 +1191,7 @@ namespace normeto.libs
 
             lock (dbHandler.TableIdentList_lockObj)
             {
-                tableIdent = NORMETOList.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
+                tableIdent = ValneVo.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
             }
 
             if (tableIdent == null || tableIdent.sw.Elapsed.TotalMinutes >= 5)
@@ -1212,8 +1211,8 @@ namespace normeto.libs
 
                     lock (dbHandler.TableIdentList_lockObj)
                     {
-                        NORMETOList.InsertIntoSortedList(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName(), false);
-                        tableIdent = NORMETOList.SearchList_GetFirstMatching(tableIdent, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
+                        ValneVo.InsertIntoSortedList(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName(), false);
+                        tableIdent = ValneVo.SearchList_GetFirstMatching(tableIdent, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
                         insertedTableIdent = tableIdentInserted == tableIdent;
                     }
                 }
@@ -1382,7 +1381,7 @@ namespace normeto.libs
 
                 lock (dbHandler.TableIdentList_lockObj)
                 {
-                    NORMETOList.ReplaceMatching(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName());
+                    ValneVo.ReplaceMatching(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName());
                 }
 
                 return string.Empty;
@@ -1461,7 +1460,7 @@ namespace normeto.libs
 
                         lock (dbHandler.TableIdentList_lockObj)
                         {
-                            NORMETOList.ReplaceMatching(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName());
+                            ValneVo.ReplaceMatching(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName());
                         }
 
                         // This path returns the new suffix directly and skips the shared caching
@@ -1515,7 +1514,7 @@ namespace normeto.libs
 
             lock (dbHandler.TableIdentList_lockObj)
             {
-                NORMETOList.ReplaceMatching(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName());
+                ValneVo.ReplaceMatching(ref dbHandler.tableIdentList, tableIdent, SqlTableIdentifier.CompareTableName());
             }
 
             return suffix;
@@ -1551,7 +1550,7 @@ namespace normeto.libs
                 // number. Tables below the start are reported with ignoreTables instead of being
                 // queried.
                 if (!tableName.Equals("table_info") &&
-                    NORMETOList.SearchList_GetFirstMatching(tableName, tablesWithStartTableNumber_list, NORMETOString.CompareNormal()) != null)
+                    ValneVo.SearchList_GetFirstMatching(tableName, tablesWithStartTableNumber_list, NORMETOString.CompareNormal()) != null)
                 {
                     // The table_info row for each location, external database and name is loaded
                     // on first use and kept for the life of the process. Later changes to the
@@ -1559,13 +1558,13 @@ namespace normeto.libs
                     lock (tableInfoWithStartTableNumber_list_lockObj)
                     {
                         TableInfo tableInfoFind = new TableInfo(dbLoc, externalDb, tableName);
-                        TableInfo tableInfo = NORMETOList.SearchList_GetFirstMatching(tableInfoFind, tableInfoWithStartTableNumber_list, TableInfo.CompareDbLocAndExternalDbAndTableName());
+                        TableInfo tableInfo = ValneVo.SearchList_GetFirstMatching(tableInfoFind, tableInfoWithStartTableNumber_list, TableInfo.CompareDbLocAndExternalDbAndTableName());
 
                         if (tableInfo == null)
                         {
                             tableInfo = tableInfoFind;
                             tableInfo.sqlSelect<TableInfo>();
-                            NORMETOList.InsertIntoSortedList(ref tableInfoWithStartTableNumber_list, tableInfo, TableInfo.CompareDbLocAndExternalDbAndTableName());
+                            ValneVo.InsertIntoSortedList(ref tableInfoWithStartTableNumber_list, tableInfo, TableInfo.CompareDbLocAndExternalDbAndTableName());
                         }
 
                         if (tableInfo.startTableNumber.HasValue &&
@@ -1603,12 +1602,12 @@ namespace normeto.libs
 
             // Statements are ordered by table number, lowest first, and reversed when
             // orderTablesDesc is true.
-            NORMETOList.Sort(ref sqlWrapList, SqlTableWrapper.CompareTableNumber());
+            ValneVo.Sort(ref sqlWrapList, SqlTableWrapper.CompareTableNumber());
 
             if (orderTablesDesc.HasValue &&
                 orderTablesDesc.Value)
             {
-                NORMETOList.reverse(sqlWrapList);
+                ValneVo.reverse(sqlWrapList);
             }
 
             return new SqlQueryOutput(true, sqlWrapList);
@@ -1623,7 +1622,7 @@ namespace normeto.libs
         {
             SqlQueryOutput output = new SqlQueryOutput();
 
-            if (!NORMETOList.NotNullOrEmpty(tableIdentifierList) ||
+            if (!ValneVo.NotNullOrEmpty(tableIdentifierList) ||
                 colColl == null ||
                 !colColl.ready() ||
                 string.IsNullOrEmpty(query))
@@ -1645,28 +1644,28 @@ namespace normeto.libs
 
                     if (currIdent.selecting)
                     {
-                        NORMETOList.InsertListIntoSortedList(ref tableIdentListSelect, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber());
+                        ValneVo.InsertListIntoSortedList(ref tableIdentListSelect, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber());
                     }
                     else
                     {
-                        NORMETOList.InsertListIntoSortedList(ref tableIdentListQueryOnly, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber());
+                        ValneVo.InsertListIntoSortedList(ref tableIdentListQueryOnly, currTableIdentList, SqlTableIdentifier.CompareTableNameAndNumber());
                     }
                 }
                 else
                 {
                     if (!currIdent.tableName.Equals("table_info") &&
-                        NORMETOList.SearchList_GetFirstMatching(currIdent.tableName, tablesWithStartTableNumber_list, NORMETOString.CompareNormal()) != null)
+                        ValneVo.SearchList_GetFirstMatching(currIdent.tableName, tablesWithStartTableNumber_list, NORMETOString.CompareNormal()) != null)
                     {
                         lock (tableInfoWithStartTableNumber_list_lockObj)
                         {
                             TableInfo tableInfoFind = new TableInfo(dbLoc, externalDb, currIdent.tableName);
-                            TableInfo tableInfo = NORMETOList.SearchList_GetFirstMatching(tableInfoFind, tableInfoWithStartTableNumber_list, TableInfo.CompareDbLocAndExternalDbAndTableName());
+                            TableInfo tableInfo = ValneVo.SearchList_GetFirstMatching(tableInfoFind, tableInfoWithStartTableNumber_list, TableInfo.CompareDbLocAndExternalDbAndTableName());
 
                             if (tableInfo == null)
                             {
                                 tableInfo = tableInfoFind;
                                 tableInfo.sqlSelect<TableInfo>();
-                                NORMETOList.InsertIntoSortedList(ref tableInfoWithStartTableNumber_list, tableInfo, TableInfo.CompareDbLocAndExternalDbAndTableName());
+                                ValneVo.InsertIntoSortedList(ref tableInfoWithStartTableNumber_list, tableInfo, TableInfo.CompareDbLocAndExternalDbAndTableName());
                             }
 
                             if (tableInfo.startTableNumber.HasValue &&
@@ -1681,17 +1680,17 @@ namespace normeto.libs
 
                     if (currIdent.selecting)
                     {
-                        NORMETOList.InsertIntoSortedList(ref tableIdentListSelect, currTableIdent, SqlTableIdentifier.CompareTableNameAndNumber());
+                        ValneVo.InsertIntoSortedList(ref tableIdentListSelect, currTableIdent, SqlTableIdentifier.CompareTableNameAndNumber());
                     }
                     else
                     {
-                        NORMETOList.InsertIntoSortedList(ref tableIdentListQueryOnly, currTableIdent, SqlTableIdentifier.CompareTableNameAndNumber());
+                        ValneVo.InsertIntoSortedList(ref tableIdentListQueryOnly, currTableIdent, SqlTableIdentifier.CompareTableNameAndNumber());
                     }
                 }
             }
 
             // When no selected table is left, ignoreTables is set and no statement is built.
-            if (!NORMETOList.NotNullOrEmpty(tableIdentListSelect))
+            if (!ValneVo.NotNullOrEmpty(tableIdentListSelect))
             {
                 output.ignoreTables = true;
                 return output;
@@ -1705,12 +1704,12 @@ namespace normeto.libs
             tableWrap.sqlStatement = query;
 
             createSelectStatement2(tableWrap, tableIdentListSelect, uniqueTableNameList_select, 0, tableIdentListQueryOnly, uniqueTableNameList_queryOnly, ref tableWrapList);
-            NORMETOList.Sort(ref tableWrapList, SqlTableWrapper.CompareTableNumber());
+            ValneVo.Sort(ref tableWrapList, SqlTableWrapper.CompareTableNumber());
 
             if (orderTablesDesc.HasValue &&
                 orderTablesDesc.Value)
             {
-                NORMETOList.reverse(tableWrapList);
+                ValneVo.reverse(tableWrapList);
             }
 
             return new SqlQueryOutput(true, tableWrapList);
@@ -1727,8 +1726,8 @@ namespace normeto.libs
         private static void createSelectStatement2(SqlTableWrapper tableWrap, List<SqlTableIdentifier> tableIdentList_select, List<string> uniqueTableNameList_select, int uniqueTableNameList_select_currIndex, List<SqlTableIdentifier> tableIdentList_queryOnly, List<string> uniqueTableNameList_queryOnly, ref List<SqlTableWrapper> tableWrapList)
         {
             if (tableWrap == null ||
-                !NORMETOList.NotNullOrEmpty(tableIdentList_select) ||
-                !NORMETOList.NotNullOrEmpty(uniqueTableNameList_select))
+                !ValneVo.NotNullOrEmpty(tableIdentList_select) ||
+                !ValneVo.NotNullOrEmpty(uniqueTableNameList_select))
             {
                 // Both selected lists must be non-empty. An empty selection is stopped earlier, in
                 // the caller, by setting ignoreTables.
@@ -1742,9 +1741,9 @@ namespace normeto.libs
 
             string currUniqueTableName = uniqueTableNameList_select[uniqueTableNameList_select_currIndex];
             SqlTableIdentifier findSqlTableIdent = new SqlTableIdentifier(currUniqueTableName);
-            List<SqlTableIdentifier> sqlTableIdentList_select = NORMETOList.SearchList_GetAllMatching(findSqlTableIdent, tableIdentList_select, SqlTableIdentifier.CompareTableName());
+            List<SqlTableIdentifier> sqlTableIdentList_select = ValneVo.SearchList_GetAllMatching(findSqlTableIdent, tableIdentList_select, SqlTableIdentifier.CompareTableName());
 
-            if (!NORMETOList.NotNullOrEmpty(sqlTableIdentList_select))
+            if (!ValneVo.NotNullOrEmpty(sqlTableIdentList_select))
             {
                 throw new Exception();
             }
@@ -1776,17 +1775,17 @@ namespace normeto.libs
         private static void createSelectStatement3(SqlTableWrapper tableWrap, List<SqlTableIdentifier> tableIdentList_queryOnly, List<string> uniqueTableNameList_queryOnly, int uniqueTableNameList_queryOnly_currIndex, ref List<SqlTableWrapper> tableWrapList)
         {
             if (tableWrap == null ||
-                ((NORMETOList.NotNullOrEmpty(tableIdentList_queryOnly) && (!NORMETOList.NotNullOrEmpty(uniqueTableNameList_queryOnly)))) ||
-                ((!NORMETOList.NotNullOrEmpty(tableIdentList_queryOnly)) && NORMETOList.NotNullOrEmpty(uniqueTableNameList_queryOnly)))
+                ((ValneVo.NotNullOrEmpty(tableIdentList_queryOnly) && (!ValneVo.NotNullOrEmpty(uniqueTableNameList_queryOnly)))) ||
+                ((!ValneVo.NotNullOrEmpty(tableIdentList_queryOnly)) && ValneVo.NotNullOrEmpty(uniqueTableNameList_queryOnly)))
             {
                 throw new Exception();
             }
 
             // With no query-only tables the statement is complete and is added as it stands.
-            if (!NORMETOList.NotNullOrEmpty(tableIdentList_queryOnly) &&
-                !NORMETOList.NotNullOrEmpty(uniqueTableNameList_queryOnly))
+            if (!ValneVo.NotNullOrEmpty(tableIdentList_queryOnly) &&
+                !ValneVo.NotNullOrEmpty(uniqueTableNameList_queryOnly))
             {
-                NORMETOList.Add(ref tableWrapList, tableWrap);
+                ValneVo.Add(ref tableWrapList, tableWrap);
                 return;
             }
 
@@ -1797,9 +1796,9 @@ namespace normeto.libs
 
             string currUniqueTableName = uniqueTableNameList_queryOnly[uniqueTableNameList_queryOnly_currIndex];
             SqlTableIdentifier findSqlTableIdent = new SqlTableIdentifier(currUniqueTableName);
-            List<SqlTableIdentifier> sqlTableIdentList_queryOnly = NORMETOList.SearchList_GetAllMatching(findSqlTableIdent, tableIdentList_queryOnly, SqlTableIdentifier.CompareTableName());
+            List<SqlTableIdentifier> sqlTableIdentList_queryOnly = ValneVo.SearchList_GetAllMatching(findSqlTableIdent, tableIdentList_queryOnly, SqlTableIdentifier.CompareTableName());
 
-            if (!NORMETOList.NotNullOrEmpty(sqlTableIdentList_queryOnly))
+            if (!ValneVo.NotNullOrEmpty(sqlTableIdentList_queryOnly))
             {
                 throw new Exception();
             }
@@ -1814,7 +1813,7 @@ namespace normeto.libs
 
                 if (uniqueTableNameList_queryOnly_currIndex == uniqueTableNameList_queryOnly.Count - 1)
                 {
-                    NORMETOList.Add(ref tableWrapList, tableWrap);
+                    ValneVo.Add(ref tableWrapList, tableWrap);
                     return;
                 }
             }
@@ -1836,7 +1835,7 @@ namespace normeto.libs
                 return output;
             }
 
-            if (!NORMETOList.NotNullOrEmpty(tableWrapList))
+            if (!ValneVo.NotNullOrEmpty(tableWrapList))
             {
                 if (!tableNumber.HasValue && !tableName.Equals("table_info"))
                 {
@@ -1856,12 +1855,12 @@ namespace normeto.libs
                 sqlWrap.sqlStatement = statement.Replace("[TABLE_NAME]", tableName + sqlWrap.getTableNumberStr(tableInfoFid));
             }
 
-            NORMETOList.Sort(ref tableWrapList, SqlTableWrapper.CompareTableNumber());
+            ValneVo.Sort(ref tableWrapList, SqlTableWrapper.CompareTableNumber());
 
             if (orderTablesDesc.HasValue &&
                 orderTablesDesc.Value)
             {
-                NORMETOList.reverse(tableWrapList);
+                ValneVo.reverse(tableWrapList);
             }
 
             return new SqlQueryOutput(true, tableWrapList);
@@ -1898,7 +1897,7 @@ namespace normeto.libs
 
                 lock (dbHandler.TableIdentList_lockObj)
                 {
-                    tableIdentOriginal = NORMETOList.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
+                    tableIdentOriginal = ValneVo.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
                 }
 
                 if (tableIdentOriginal != null)
@@ -1996,7 +1995,7 @@ namespace normeto.libs
 
                 lock (dbHandler.TableIdentList_lockObj)
                 {
-                    tableIdentOriginal = NORMETOList.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
+                    tableIdentOriginal = ValneVo.SearchList_GetFirstMatching(tableIdentFind, dbHandler.tableIdentList, SqlTableIdentifier.CompareTableName());
                 }
 
                 if (tableIdentOriginal != null)
@@ -2169,15 +2168,15 @@ namespace normeto.libs
             sb.Append("update ");
             sb.Append(tableName + SqlTableWrapper.getTableNumberStr(tableNumberFidType, tableNumber));
 
-            List<SqlQueryCondition> sqlCondWrapListCopy = NORMETOList.getNewList(queryCondColl.condWrapList);
-            NORMETOList.Sort(ref sqlCondWrapListCopy, SqlQueryCondition.CompareType());
+            List<SqlQueryCondition> sqlCondWrapListCopy = ValneVo.getNewList(queryCondColl.condWrapList);
+            ValneVo.Sort(ref sqlCondWrapListCopy, SqlQueryCondition.CompareType());
 
             SqlQueryCondition findSqlCondWrap = new SqlQueryCondition();
             findSqlCondWrap.paramType = SqlQueryCondition.ParameterType.Limit;
-            List<SqlQueryCondition> limitList = NORMETOList.SearchList_GetAllMatching(findSqlCondWrap, sqlCondWrapListCopy, SqlQueryCondition.CompareType());
-            NORMETOList.Sort(ref limitList, SqlQueryCondition.CompareIndex());
+            List<SqlQueryCondition> limitList = ValneVo.SearchList_GetAllMatching(findSqlCondWrap, sqlCondWrapListCopy, SqlQueryCondition.CompareType());
+            ValneVo.Sort(ref limitList, SqlQueryCondition.CompareIndex());
 
-            if (NORMETOList.NotNullOrEmpty(limitList))
+            if (ValneVo.NotNullOrEmpty(limitList))
             {
                 for (int index = 0; index < limitList.Count; index++)
                 {
@@ -2187,7 +2186,7 @@ namespace normeto.libs
                         limitSqlCondWrap.paramType.Equals(SqlQueryCondition.ParameterType.ForceIndex))
                     {
                         sb.Append(" ");
-                        sb.Append(NORMETOEnum.GetEnumDescription(limitSqlCondWrap.paramType));
+                        sb.Append(MeldeVo.GetEnumDescription(limitSqlCondWrap.paramType));
                         sb.Append(" (");
                         sb.Append(limitSqlCondWrap.value.ToString());
                         sb.Append(")");
@@ -2296,13 +2295,13 @@ namespace normeto.libs
         {
             bool? auditLogIsEnabled = null;
             SqlQueryOutput output = new SqlQueryOutput();
-            List<SqlTableWrapper> sqlWrapListClone = NORMETOList.getNewList(sqlWrapList);
-            NORMETOList.Sort(ref sqlWrapListClone, SqlTableWrapper.CompareTableNumber(), tablesDesc);
+            List<SqlTableWrapper> sqlWrapListClone = ValneVo.getNewList(sqlWrapList);
+            ValneVo.Sort(ref sqlWrapListClone, SqlTableWrapper.CompareTableNumber(), tablesDesc);
 
             try
             {
                 if (admin == null ||
-                    !NORMETOList.NotNullOrEmpty(sqlWrapListClone))
+                    !ValneVo.NotNullOrEmpty(sqlWrapListClone))
                 {
                     return output;
                 }
@@ -2354,7 +2353,7 @@ namespace normeto.libs
                             auditLogCopy.tableNumber = (sqlWrap.tableNumber.HasValue && sqlWrap.tableNumber.Value > -1 ? sqlWrap.tableNumber.Value : 0);
                             auditLogCopy.tableName = sqlWrap.tableName;
                             auditLogCopy.sqlCommand = sqlWrap.sqlStatement;
-                            NORMETOList.Add(ref output.auditLogList, auditLogCopy);
+                            ValneVo.Add(ref output.auditLogList, auditLogCopy);
                         }
                     }
 
@@ -2395,7 +2394,7 @@ namespace normeto.libs
                         if (sqlWrap != null &&
                             sqlWrap.rowValColl != null)
                         {
-                            currCount = NORMETOList.getCount(sqlWrap.rowValColl.rowValueList);
+                            currCount = ValneVo.getCount(sqlWrap.rowValColl.rowValueList);
                             counter += currCount;
                         }
 
@@ -2458,7 +2457,7 @@ namespace normeto.libs
                 // only when the select succeeded.
                 if (!sqlActionType.Equals(SqlActionType.Insert))
                 {
-                    if (NORMETOList.NotNullOrEmpty(output.auditLogList))
+                    if (ValneVo.NotNullOrEmpty(output.auditLogList))
                     {
                         if (!auditLogIsEnabled.HasValue)
                         {
@@ -2474,7 +2473,7 @@ namespace normeto.libs
                                 if (sqlActionType.Equals(SqlActionType.Select) &&
                                     output.success)
                                 {
-                                    NORMETOList.Add(ref output.alAddWrapList, alAddWrap);
+                                    ValneVo.Add(ref output.alAddWrapList, alAddWrap);
                                 }
                             }
                         }

@@ -141,7 +141,7 @@ namespace normeto.libs
                     if (string.IsNullOrEmpty(valCol.name))
                         throw new Exception();
                     if(conditionalSubOperator != null)
-                        sb.Append(NORMETOEnum.GetEnumDescription(conditionalSubOperator.Value)).Append("(");
+                        sb.Append(MeldeVo.GetEnumDescription(conditionalSubOperator.Value)).Append("(");
                     if (!string.IsNullOrEmpty(valCol.namespaceStr))
                         sb.Append(valCol.namespaceStr).Append(".");
                     sb.Append(valCol.name);
@@ -237,14 +237,14 @@ namespace normeto.libs
         public void getUniqueColumnNameList(ref List<string> list)
         {
             if (!string.IsNullOrEmpty(name))
-                NORMETOList.InsertIntoSortedList<string>(ref list, name, normeto.opti.utilities.NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList<string>(ref list, name, normeto.opti.utilities.NORMETOString.CompareNormal());
 
-            if (NORMETOList.NotNullOrEmpty(colList))
+            if (ValneVo.NotNullOrEmpty(colList))
             {
                 foreach(SqlColumn c in colList)
                 {
                     if (!string.IsNullOrEmpty(c.name))
-                        NORMETOList.InsertIntoSortedList<string>(ref list, c.name, normeto.opti.utilities.NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList<string>(ref list, c.name, normeto.opti.utilities.NORMETOString.CompareNormal());
                 }
             }
 

@@ -44,7 +44,7 @@ namespace normeto.libs
         /// </summary>
         public bool ready()
         {
-            return normeto.opti.utilities.NORMETOList.NotNullOrEmpty(this.condWrapList);
+            return normeto.opti.utilities.ValneVo.NotNullOrEmpty(this.condWrapList);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace normeto.libs
             // Path example: indexList {0, 3} gives target depth 1. The group with index 0 is found
             // or created here, and the condition is appended inside it. The last element of
             // indexList is only counted, never read.
-            if (!targetDepth.HasValue && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(indexList))
+            if (!targetDepth.HasValue && normeto.opti.utilities.ValneVo.NotNullOrEmpty(indexList))
                 targetDepth = indexList.Count - 1;
             else if (!targetDepth.HasValue)
                 targetDepth = 0;
@@ -97,10 +97,10 @@ namespace normeto.libs
                 if (currIndex.HasValue)
                 {
                     // Sorts condWrapList in place, using the same comparer as the search below.
-                    normeto.opti.utilities.NORMETOList.Sort
+                    normeto.opti.utilities.ValneVo.Sort
                         (ref this.condWrapList, SqlQueryCondition.CompareIndex());
                     sqlColumnEntryWrapper =
-                        normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlQueryCondition(currIndex),
+                        normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlQueryCondition(currIndex),
                         this.condWrapList, SqlQueryCondition.CompareIndex());
                 }
                 // Missing groups along the path are created, so setting a deep path builds the
@@ -136,17 +136,17 @@ namespace normeto.libs
         /// </summary>
         public SqlQueryCondition getConditionAtIndex(List<int> indexList)
         {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(indexList))
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(indexList))
                 return null;
 
             return this.getConditionAtIndex2(null, null, indexList);
         }
         private SqlQueryCondition getConditionAtIndex2(int? currDepth, int? targetDepth, List<int> indexList)
         {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(indexList))
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(indexList))
                 return null;
 
-            if (!targetDepth.HasValue && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(indexList))
+            if (!targetDepth.HasValue && normeto.opti.utilities.ValneVo.NotNullOrEmpty(indexList))
                 targetDepth = indexList.Count - 1;
             else if (!targetDepth.HasValue)
                 targetDepth = 0;
@@ -158,10 +158,10 @@ namespace normeto.libs
 
             // This lookup is not read-only. It reorders condWrapList and adds any missing entry on
             // the path, even at the last level, with an empty sub collection.
-            normeto.opti.utilities.NORMETOList.Sort
+            normeto.opti.utilities.ValneVo.Sort
                 (ref this.condWrapList, SqlQueryCondition.CompareIndex());
             sqlColumnEntryWrapper =
-                        normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlQueryCondition(currIndex),
+                        normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlQueryCondition(currIndex),
                         this.condWrapList, SqlQueryCondition.CompareIndex());
             if (sqlColumnEntryWrapper == null)
             {
@@ -181,7 +181,7 @@ namespace normeto.libs
             else if (targetDepth.Value == currDepth.Value)
             {
                 // last depth
-                return normeto.opti.utilities.NORMETOList.getValueAtIndex(this.condWrapList, indexList[currDepth.Value]);
+                return normeto.opti.utilities.ValneVo.getValueAtIndex(this.condWrapList, indexList[currDepth.Value]);
             }
             else
                 return null;
@@ -192,7 +192,7 @@ namespace normeto.libs
         /// </summary>
         public static bool containsColumns(SqlQueryConditionCollection condColl, List<string> colNameSortedList)
         {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(colNameSortedList) || condColl == null)
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(colNameSortedList) || condColl == null)
                 return false;
 
             return condColl.containsColumns(colNameSortedList);
@@ -204,22 +204,22 @@ namespace normeto.libs
         /// </summary>
         public bool containsColumns(List<string> colNameSortedList)
         {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(colNameSortedList) ||
-                !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(this.condWrapList))
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(colNameSortedList) ||
+                !normeto.opti.utilities.ValneVo.NotNullOrEmpty(this.condWrapList))
                 return false;
 
             List<string> colNameSortedFoundList = null;
             this.containsColumns2(colNameSortedList, ref colNameSortedFoundList);
 
-            return normeto.opti.utilities.NORMETOList.ListEquals(colNameSortedList, colNameSortedFoundList);
+            return normeto.opti.utilities.ValneVo.ListEquals(colNameSortedList, colNameSortedFoundList);
         }
         /// <summary>
         /// Depth first: nested groups are searched before the entry's own name.
         /// </summary>
         private void containsColumns2(List<string> colNameSortedList, ref List<string> colNameSortedFoundList)
         {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(colNameSortedList) ||
-                !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(this.condWrapList))
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(colNameSortedList) ||
+                !normeto.opti.utilities.ValneVo.NotNullOrEmpty(this.condWrapList))
                 return;
 
             foreach (SqlQueryCondition cond in this.condWrapList)
@@ -229,13 +229,13 @@ namespace normeto.libs
 
                 // Unnamed entries, such as groups and conjunction-only entries, are skipped.
                 if (string.IsNullOrEmpty(cond.name)
-                    || normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(cond.name,
+                    || normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(cond.name,
                     colNameSortedList, normeto.opti.utilities.NORMETOString.CompareNormal()) == null)
                 {
                     continue;
                 }
                 // The found list is created on the first match and stays null if nothing matches.
-                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref colNameSortedFoundList, cond.name, normeto.opti.utilities.NORMETOString.CompareNormal());
+                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref colNameSortedFoundList, cond.name, normeto.opti.utilities.NORMETOString.CompareNormal());
             }
         }
 
@@ -251,7 +251,7 @@ namespace normeto.libs
         /// </summary>
         public bool containsOrderBy()
         {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(this.condWrapList))
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(this.condWrapList))
                 return false;
 
             foreach (SqlQueryCondition cond in this.condWrapList)
@@ -306,31 +306,31 @@ namespace normeto.libs
             if (!this.ready())
                 return;
 
-            List<SqlQueryCondition> wrapList = normeto.opti.utilities.NORMETOList.getNewList(this.condWrapList);
-            normeto.opti.utilities.NORMETOList.Sort(ref wrapList, SqlQueryCondition.CompareType());
+            List<SqlQueryCondition> wrapList = normeto.opti.utilities.ValneVo.getNewList(this.condWrapList);
+            normeto.opti.utilities.ValneVo.Sort(ref wrapList, SqlQueryCondition.CompareType());
             SqlQueryCondition tempWrap = new SqlQueryCondition();
             tempWrap.paramType = SqlQueryCondition.ParameterType.Limit;
             // Splits parameter entries (index hints, order by, group by, limit) from the
             // conditions. The probe is matched by CompareType, and the loops below read every
             // parameter kind from this result.
             List<SqlQueryCondition> paramWrapList =
-                normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching(tempWrap, wrapList, SqlQueryCondition.CompareType());
-            normeto.opti.utilities.NORMETOList.Sort(ref paramWrapList, SqlQueryCondition.CompareIndex());
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(paramWrapList))
+                normeto.opti.utilities.ValneVo.SearchList_GetAllMatching(tempWrap, wrapList, SqlQueryCondition.CompareType());
+            normeto.opti.utilities.ValneVo.Sort(ref paramWrapList, SqlQueryCondition.CompareIndex());
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(paramWrapList))
             {
                 foreach (SqlQueryCondition paramWrap in paramWrapList)
-                    normeto.opti.utilities.NORMETOList.RemoveReference(wrapList, paramWrap);
+                    normeto.opti.utilities.ValneVo.RemoveReference(wrapList, paramWrap);
             }
 
             // Conditions are written in order of their index field, not insertion order.
-            normeto.opti.utilities.NORMETOList.Sort(ref wrapList, SqlQueryCondition.CompareIndex());
+            normeto.opti.utilities.ValneVo.Sort(ref wrapList, SqlQueryCondition.CompareIndex());
 
             if (sb == null)
                 sb = new StringBuilder();
 
             // Index hints only go on a root collection of a select whose parent is absent or also
             // a select.
-            if (isRootColl && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(paramWrapList) && sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (!parentSqlActionType.HasValue || parentSqlActionType.Value.Equals(SqlHandler.SqlActionType.Select)))
+            if (isRootColl && normeto.opti.utilities.ValneVo.NotNullOrEmpty(paramWrapList) && sqlActionType.Equals(SqlHandler.SqlActionType.Select) && (!parentSqlActionType.HasValue || parentSqlActionType.Value.Equals(SqlHandler.SqlActionType.Select)))
             {
                 for (int i = 0; i < paramWrapList.Count; ++i)
                 {
@@ -339,14 +339,14 @@ namespace normeto.libs
                         || paramWrap.paramType.Equals(SqlQueryCondition.ParameterType.ForceIndex))
                     {
                         sb.Append(" ");
-                        sb.Append(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(paramWrap.paramType));
+                        sb.Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(paramWrap.paramType));
                         sb.Append(" (");
                         sb.Append(paramWrap.value.ToString());
                         sb.Append(")");
                     }
                 }
             }
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(wrapList))
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(wrapList))
             {
                 if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.On))
                 {
@@ -379,9 +379,9 @@ namespace normeto.libs
                         {
                             sb.Append(" ");
                             if (condWrap.conjunctionOperator == null)
-                                sb.Append(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(SqlQueryCondition.ConjunctionOperator.And));
+                                sb.Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(SqlQueryCondition.ConjunctionOperator.And));
                             else if (condWrap.conjunctionOperator != null)
-                                sb.Append(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(condWrap.conjunctionOperator.Value));
+                                sb.Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(condWrap.conjunctionOperator.Value));
                             sb.Append(" ");
                         }
 
@@ -439,16 +439,16 @@ namespace normeto.libs
                                 {
                                     if (condWrap.conditionalOperator != null && (condWrap.conditionalOperator.Value.Equals(SqlQueryCondition.Operator.Is)
                                         || condWrap.conditionalOperator.Value.Equals(SqlQueryCondition.Operator.IsNot)))
-                                        sb.Append(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(condWrap.conditionalOperator.Value));
+                                        sb.Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(condWrap.conditionalOperator.Value));
                                     else
-                                        sb.Append(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(SqlQueryCondition.Operator.Is));
+                                        sb.Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(SqlQueryCondition.Operator.Is));
                                 }
                                 else
                                 {
                                     if (condWrap.conditionalOperator == null)
-                                        sb.Append(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(SqlQueryCondition.Operator.EqualTo));
+                                        sb.Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(SqlQueryCondition.Operator.EqualTo));
                                     else
-                                        sb.Append(normeto.opti.utilities.NORMETOEnum.GetEnumDescription(condWrap.conditionalOperator.Value));
+                                        sb.Append(normeto.opti.utilities.MeldeVo.GetEnumDescription(condWrap.conditionalOperator.Value));
                                 }
                                 if (extraSpace)
                                     sb.Append(" ");
@@ -542,7 +542,7 @@ namespace normeto.libs
 
             // Order by and group by are written in the index order of their entries, so a group by
             // entry needs a lower index to come before an order by.
-            if (isRootColl && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(paramWrapList) && (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.On) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)))
+            if (isRootColl && normeto.opti.utilities.ValneVo.NotNullOrEmpty(paramWrapList) && (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.On) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)))
             {
                 for (int i = 0; i < paramWrapList.Count; ++i)
                 {
@@ -625,7 +625,7 @@ namespace normeto.libs
         }
         public void getUniqueColumnNameList(ref List<string> list)
         {
-            if(!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(this.condWrapList))
+            if(!normeto.opti.utilities.ValneVo.NotNullOrEmpty(this.condWrapList))
                 return;
 
             foreach (SqlQueryCondition condWrap in this.condWrapList)

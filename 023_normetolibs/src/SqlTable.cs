@@ -1,5 +1,5 @@
-using NORMETO_SSH_DB;
-using NORMETOAdmin;
+using static normeto.libs.NORMETO_SSH_DB;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -66,7 +66,7 @@ namespace normeto.libs
                     // The first column of each listing row holds the table name.
                     string tableNameRaw = row.getStringValueForColumn(0);
                     SqlTable table = new SqlTable(tableNameRaw);
-                    NORMETOList.InsertIntoSortedList(ref rv, table, CompareTableNameRaw());
+                    ValneVo.InsertIntoSortedList(ref rv, table, CompareTableNameRaw());
                 }
                 if (!rv.NotNullOrEmpty())
                 {
@@ -189,14 +189,14 @@ namespace normeto.libs
                 // colList is appended in row order. The sorted copy is built alongside so a column
                 // can be found by name without scanning. A false return from the sorted insert
                 // aborts the parse.
-                NORMETOList.Add(ref colList, col);
+                ValneVo.Add(ref colList, col);
                 ///db will return a sorted list on column name, but
                 ///that's a pain in the ass if column name has to go to index 100, 
                 ///whereas to mysql that might correspond to column 8 in the table
                 ///so it needs to be inserted sorted
                 ///
                 ///resulting from previous statement is a sorted list on column name
-                if (!NORMETOList.InsertIntoSortedList(ref colNameSortedList, col, SqlColumn.CompareName()))
+                if (!ValneVo.InsertIntoSortedList(ref colNameSortedList, col, SqlColumn.CompareName()))
                 {
                     success = false;
                     throw new Exception();
@@ -234,7 +234,7 @@ namespace normeto.libs
                         else if (tempKey.Equals("KEY_NAME"))
                         {
                             keyName = row.getStringValueForColumn(dCol.ColumnName);
-                            NORMETOList.InsertIntoSortedList(ref keyNames, keyName, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref keyNames, keyName, NORMETOString.CompareNormal());
                         }
                         else if (tempKey.Equals("SEQ_IN_INDEX"))
                         {
@@ -249,7 +249,7 @@ namespace normeto.libs
                         )) { success = false; throw new Exception(); }
                     SqlTableIndexColumn col = new SqlTableIndexColumn(
                         columnName, keyName, seqInIndex);
-                    if (!NORMETOList.InsertIntoSortedList(ref tableIndexColumns, col, SqlTableIndexColumn.CompareKeyNameAndSeqInIndex()))
+                    if (!ValneVo.InsertIntoSortedList(ref tableIndexColumns, col, SqlTableIndexColumn.CompareKeyNameAndSeqInIndex()))
                     { success = false; throw new Exception(); }
                 }
                 // If the listing had rows but nothing was collected, the listing is treated as
@@ -264,13 +264,13 @@ namespace normeto.libs
                 {
                     SqlTableIndexColumn search = new SqlTableIndexColumn();
                     search.keyName = keyName;
-                    List<SqlTableIndexColumn> idxColListForKey = NORMETOList
+                    List<SqlTableIndexColumn> idxColListForKey = ValneVo
                         .SearchList_GetAllMatching(search, tableIndexColumns, SqlTableIndexColumn.CompareKeyName());
 
                     if (!idxColListForKey.NotNullOrEmpty())
                     { success = false; throw new Exception(); }
                     SqlTableIndex idx = new SqlTableIndex( keyName, idxColListForKey );
-                    if (!NORMETOList.InsertIntoSortedList(ref keyList, idx, SqlTableIndex.CompareKeyName() ))
+                    if (!ValneVo.InsertIntoSortedList(ref keyList, idx, SqlTableIndex.CompareKeyName() ))
                     { success = false; throw new Exception(); }
                 }
             }
@@ -311,7 +311,7 @@ namespace normeto.libs
                 if (current.colList.NotNullOrEmpty())
                     foreach (SqlColumn currentCol in current.colList)
                     {
-                        SqlColumn desiredCol = NORMETOList.SearchList_GetFirstMatching(currentCol, desired.colList, SqlColumn.CompareName());
+                        SqlColumn desiredCol = ValneVo.SearchList_GetFirstMatching(currentCol, desired.colList, SqlColumn.CompareName());
                         if (desiredCol != null) continue;
                         StringBuilder sb = new StringBuilder(@"alter table ").Append(current.tableNameRaw).Append(" drop column ").Append(currentCol.name);
                         Console.Write(string.Empty);
@@ -324,7 +324,7 @@ namespace normeto.libs
                 // case or spacing, triggers a modify.
                 foreach (SqlColumn desiredCol in desired.colList)
                 {
-                    SqlColumn currentCol = NORMETOList.SearchList_GetFirstMatching(desiredCol, current.colList, SqlColumn.CompareName());
+                    SqlColumn currentCol = ValneVo.SearchList_GetFirstMatching(desiredCol, current.colList, SqlColumn.CompareName());
                     if (currentCol == null)
                     {
                         StringBuilder sb = new StringBuilder(@"alter table ").Append(current.tableNameRaw).Append(" add column ").Append(desiredCol.name).Append(" ").Append(desiredCol.sqlDataTypeRaw);
@@ -506,7 +506,7 @@ namespace normeto.libs
                                     // The pending key name is recorded even when its columns do
                                     // not match, so a new index never takes a name that a running
                                     // statement is about to create.
-                                    NORMETOList.InsertIntoSortedList(ref potentiallyPendingMatch_keyNameList, pendingKeyName, NORMETOString.CompareNormal());
+                                    ValneVo.InsertIntoSortedList(ref potentiallyPendingMatch_keyNameList, pendingKeyName, NORMETOString.CompareNormal());
                                     string colString = command.substring(firstOpenParen.Value + 1, firstCloseParen.Value - (firstOpenParen.Value + 1));
                                     if (string.IsNullOrEmpty(colString)) continue;
                                     List<string> colNameList = NORMETOString.Split(
@@ -518,7 +518,7 @@ namespace normeto.libs
                                     for (int i = 0; i < colNameList.Count; i++)
                                     {
                                         colNameList[i] = colNameList[i].replace(new List<string>(new string[] { " ", "'", "`" }), string.Empty);
-                                        NORMETOList.Add(ref colList, new SqlTableIndexColumn(colNameList[i], null, i + 1));
+                                        ValneVo.Add(ref colList, new SqlTableIndexColumn(colNameList[i], null, i + 1));
                                     }
                                     if (!colList.NotNullOrEmpty()) continue;
                                     // A pending statement counts as a match by the same
@@ -601,16 +601,16 @@ namespace normeto.libs
                         // If the closest index was already dropped for an earlier desired index,
                         // this desired index is skipped for the rest of this call.
                         if (desiredIndex.colList.Count == closestCurrentIndexColMatchCount                            
-                            || NORMETOList.SearchList_GetFirstMatching(closestCurrentIndex, indexesToRemoveList, SqlTableIndex.CompareKeyName()) != null)
+                            || ValneVo.SearchList_GetFirstMatching(closestCurrentIndex, indexesToRemoveList, SqlTableIndex.CompareKeyName()) != null)
                             continue;
                         // The drop is written into the same batch as the add that follows, so it
                         // runs first. Because the shorter index is a leading prefix of the new
                         // one, the new index still serves every lookup the dropped one served.
                         sb.Append("alter table `").Append(current.tableNameRaw).Append("` drop index `").Append(closestCurrentIndex.keyName).Append("`;");
-                        NORMETOList.InsertIntoSortedList(ref indexesToRemoveList, closestCurrentIndex, SqlTableIndex.CompareKeyName());
+                        ValneVo.InsertIntoSortedList(ref indexesToRemoveList, closestCurrentIndex, SqlTableIndex.CompareKeyName());
                         // Removed from the in-memory list so the name search and later desired
                         // indexes no longer see it.
-                        NORMETOList.RemoveAllMatching(closestCurrentIndex, current.keyList, SqlTableIndex.CompareKeyName());
+                        ValneVo.RemoveAllMatching(closestCurrentIndex, current.keyList, SqlTableIndex.CompareKeyName());
                         closestCurrentIndexIsPossiblyRemovable = true;
                     }
 
@@ -640,8 +640,8 @@ namespace normeto.libs
                         {
                             SqlTableIndex search = new SqlTableIndex();
                             search.keyName = keyName;
-                            tempIndex = NORMETOList.SearchList_GetFirstMatching(search, current.keyList, SqlTableIndex.CompareKeyName());
-                            tempString = NORMETOList.SearchList_GetFirstMatching(keyName, potentiallyPendingMatch_keyNameList, NORMETOString.CompareNormal());
+                            tempIndex = ValneVo.SearchList_GetFirstMatching(search, current.keyList, SqlTableIndex.CompareKeyName());
+                            tempString = ValneVo.SearchList_GetFirstMatching(keyName, potentiallyPendingMatch_keyNameList, NORMETOString.CompareNormal());
                             if (tempIndex != null || tempString != null)
                                 keyName = desiredIndex.keyName + "_" + keyNameSuffix++;
                         } while (tempIndex != null || tempString != null);
@@ -652,7 +652,7 @@ namespace normeto.libs
                     // before any re-read.
                     SqlTableIndex newIndex = desiredIndex.clone();
                     newIndex.keyName = keyName;
-                    NORMETOList.InsertIntoSortedList(ref current.keyList, newIndex, SqlTableIndex.CompareKeyName());
+                    ValneVo.InsertIntoSortedList(ref current.keyList, newIndex, SqlTableIndex.CompareKeyName());
 
                     // Table, key and column names are backtick-quoted. Columns are written without
                     // prefix lengths.

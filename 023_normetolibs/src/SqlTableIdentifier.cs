@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs
 {
@@ -82,7 +82,7 @@ namespace normeto.libs
             foreach (SqlTableIdentifier identifier in list)
             {
                 if (string.IsNullOrEmpty(identifier.tableName)) continue;
-                NORMETOList.InsertIntoSortedList(ref rv, identifier.tableName, NORMETOString.CompareNormal(), false);
+                ValneVo.InsertIntoSortedList(ref rv, identifier.tableName, NORMETOString.CompareNormal(), false);
             }
             return rv;
         }

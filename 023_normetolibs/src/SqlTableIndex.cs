@@ -97,10 +97,10 @@ namespace normeto.libs
                     SqlTableIndex index = tableIndexList[tableIndex];
                     if (colIndex < index.colList.getCount()
                         && (colIndex == 0
-                            || (NORMETOList.SearchList_GetFirstMatching(tableIndex, bestMatch_indexes, NORMETOInt.CompareNormal(), -1) != -1
+                            || (ValneVo.SearchList_GetFirstMatching(tableIndex, bestMatch_indexes, NORMETOInt.CompareNormal(), -1) != -1
                                 && colMatch_count[tableIndex] == colIndex)
                             )
-                        && NORMETOList.SearchList_GetFirstMatching(
+                        && ValneVo.SearchList_GetFirstMatching(
                             index.colList[colIndex].columnName,
                             condColNameList,
                             NORMETOString.CompareNormal()
@@ -109,7 +109,7 @@ namespace normeto.libs
                     {
                         colMatch_count[tableIndex]++;
                         if (colIndex == 0)
-                            NORMETOList.InsertIntoSortedList(ref bestMatch_indexes, tableIndex, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref bestMatch_indexes, tableIndex, NORMETOInt.CompareNormal());
                     }
                 }
             }

@@ -1,10 +1,10 @@
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs
 {

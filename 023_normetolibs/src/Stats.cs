@@ -54,7 +54,7 @@ namespace normeto.libs {
 					if (!(values[i] is List<string>)) continue;
 					List<string> value = (List<string>) values[i];
 					
-					if (NORMETOList.NotNullOrEmpty(value)) return false;
+					if (ValneVo.NotNullOrEmpty(value)) return false;
 				} else if (statTypeInfo.columnTypes[i].Equals("int")) {
 					if (!(values[i] is int)) continue;
 					int value = (int) values[i];
@@ -143,7 +143,7 @@ namespace normeto.libs {
 					} else if (valueTypes[i].Equals("string")) {
 						strArr[i] = values[i] != null ? (string) values[i] : string.Empty;
 					} else if (valueTypes[i].Equals("List<string>")) {
-						strArr[i] = NORMETOList.print((List<string>) values[i]);
+						strArr[i] = ValneVo.print((List<string>) values[i]);
 					} else if (valueTypes[i].Equals("int")) {
 						strArr[i] = ((int) values[i]).ToString();
 					} else if (valueTypes[i].Equals("long")) {
@@ -216,7 +216,7 @@ namespace normeto.libs {
 					List<string> list = (List<string>) values[i];
 					List<string> otherList = (List<string>) otherValues[i];
 					
-					NORMETOList.AddValuesFromOther(ref list, otherList);
+					ValneVo.AddValuesFromOther(ref list, otherList);
 					
 					values[i] = list;
 				} else if (valueTypes[i].Equals("int")) {
@@ -261,7 +261,7 @@ namespace normeto.libs {
 		public static void addTempValues(StatTypeInfo statTypeInfo, Stats subStats, object[] values, object[] tempValues) {
 			if (statTypeInfo == null || !NORMETOArray.NotNullOrEmpty(values) || !NORMETOArray.NotNullOrEmpty(tempValues)) return;
 			
-			if (!NORMETOList.NotNullOrEmpty(statTypeInfo.valueLinkList) || !NORMETOArray.NotNullOrEmpty(statTypeInfo.tempValueTypes)) return;
+			if (!ValneVo.NotNullOrEmpty(statTypeInfo.valueLinkList) || !NORMETOArray.NotNullOrEmpty(statTypeInfo.tempValueTypes)) return;
 			
 			foreach (ValueLink vl in statTypeInfo.valueLinkList) {
 				if (!NORMETOArray.NotNullOrEmpty(vl.tempValueLink) || !NORMETOArray.NotNullOrEmpty(vl.valueLink)) continue;
@@ -306,7 +306,7 @@ namespace normeto.libs {
 					List<PatientInsurancePatientBasic> subStatsList = (List<PatientInsurancePatientBasic>) selectedSubStatsTempValues[0];
 					
 					//- get only one insurance for list of unique pts
-					if (!NORMETOList.NotNullOrEmpty(subStatsList)) continue;
+					if (!ValneVo.NotNullOrEmpty(subStatsList)) continue;
 					
 					// One entry is kept per acctid. The first sub-period that reports a patient
 					// decides that patient's insured state, and later entries with the same acctid
@@ -316,10 +316,10 @@ namespace normeto.libs {
 							totalList.Add(pibConflict);
 							insuranceSubStatsList.Add(pibConflict);
 						} else {
-							List<PatientBasic> totalPatListConflicts = NORMETOList.CastListToBase(totalList);
+							List<PatientBasic> totalPatListConflicts = ValneVo.CastListToBase(totalList);
 						
 							int? patInsuranceConflictIndex = null;
-							PatientInsurancePatientBasic pibExists = (PatientInsurancePatientBasic) NORMETOList.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, ref patInsuranceConflictIndex);
+							PatientInsurancePatientBasic pibExists = (PatientInsurancePatientBasic) ValneVo.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, ref patInsuranceConflictIndex);
 					
 							if (pibExists != null || !patInsuranceConflictIndex.HasValue) continue;
 						
@@ -369,7 +369,7 @@ namespace normeto.libs {
 				
 					List<CriticalCriteriaPatientBasic> subStatsList = (List<CriticalCriteriaPatientBasic>) selectedSubStatsTempValues[0];
 					
-					if (!NORMETOList.NotNullOrEmpty(subStatsList)) continue;
+					if (!ValneVo.NotNullOrEmpty(subStatsList)) continue;
 
 					for (int i = 0; i < subStatsList.Count; i++) {
 						CriticalCriteriaPatientBasic pibConflict = subStatsList[i];
@@ -381,10 +381,10 @@ namespace normeto.libs {
 							totalList.Add(pibConflict);
 							criteriaSubStatsList.Add(pibConflict);
 						} else {
-							List<PatientBasic> totalPatListConflicts = NORMETOList.CastListToBase(totalList);
+							List<PatientBasic> totalPatListConflicts = ValneVo.CastListToBase(totalList);
 						
 							int? patCriticalCriteriaConflictIndex = null;
-							PatientBasic pibExistsBasic = NORMETOList.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, ref patCriticalCriteriaConflictIndex);
+							PatientBasic pibExistsBasic = ValneVo.SearchList_GetFirstMatching(new PatientBasic(pibConflict.acctid), totalPatListConflicts, PatientBasic.CompareAcctid(), false, ref patCriticalCriteriaConflictIndex);
 							
 							// When the search finds no match but also gives no index, the patient
 							// is neither inserted nor counted.
@@ -594,7 +594,7 @@ namespace normeto.libs {
 				// ahead of it in their order.
 				List<Record> additionalStatsRecList =  getRecordListFromDB(statsOwner, statTypeInfo, locid, startDT, endDT);
 				
-				NORMETOList.Sort(ref additionalStatsRecList, Record.CompareDateDay());
+				ValneVo.Sort(ref additionalStatsRecList, Record.CompareDateDay());
 				RecList.AddRange(additionalStatsRecList);
 			}
 			
@@ -674,12 +674,12 @@ namespace normeto.libs {
 				
 				if (repUISettings != null) if (repUISettings.defaultReportSettings != null) statTypeInfo.defaultCategoryList = repUISettings.defaultReportSettings.defaultCategoryList;
 				
-				if (NORMETOList.NotNullOrEmpty(persRecList)) {
+				if (ValneVo.NotNullOrEmpty(persRecList)) {
 					List<Employee> empList = Record.getListOfType<Employee>(persRecList);
-					if (NORMETOList.NotNullOrEmpty(empList)) {
+					if (ValneVo.NotNullOrEmpty(empList)) {
 						statTypeInfo.empList = empList;
 						// empList is sorted by empid here, after it is taken from persRecList.
-						NORMETOList.Sort(ref statTypeInfo.empList, Employee.CompareEmpid());
+						ValneVo.Sort(ref statTypeInfo.empList, Employee.CompareEmpid());
 					}
 				}
 				
@@ -687,7 +687,7 @@ namespace normeto.libs {
 				int[] docIds = getIDsForStatTypeInfoForCategory(statTypeInfo, Default.DefaultCategories.Opticians);
 				int[] optIds = getIDsForStatTypeInfoForCategory(statTypeInfo, Default.DefaultCategories.Doctors);
 				
-				if ((NORMETOArray.NotNullOrEmpty(optIds) || NORMETOArray.NotNullOrEmpty(docIds)) && NORMETOList.NotNullOrEmpty(statTypeInfo.empList)) {
+				if ((NORMETOArray.NotNullOrEmpty(optIds) || NORMETOArray.NotNullOrEmpty(docIds)) && ValneVo.NotNullOrEmpty(statTypeInfo.empList)) {
 					//two lists, if employee not in list, remove from list
 					for (int i = statTypeInfo.empList.Count - 1; i >= 0; i--) {
 						Employee emp = statTypeInfo.empList[i];
@@ -763,7 +763,7 @@ namespace normeto.libs {
 				
 				// This returns null rather than an empty array when nothing matches. Callers must
 				// test for null.
-				if (!NORMETOList.NotNullOrEmpty(ids)) return null;
+				if (!ValneVo.NotNullOrEmpty(ids)) return null;
 				else return ids.ToArray();
 			}
 			//####################################################################################################
@@ -802,7 +802,7 @@ namespace normeto.libs {
 					}
 				}
 				
-				if (!NORMETOList.NotNullOrEmpty(billCodes)) return null;
+				if (!ValneVo.NotNullOrEmpty(billCodes)) return null;
 				else return billCodes.ToArray();
 			}
 			//####################################################################################################
@@ -820,7 +820,7 @@ namespace normeto.libs {
 					else if (statTypeInfo.objs[i] is DefaultCategory) {
 						DefaultCategory dc = (DefaultCategory) statTypeInfo.objs[i];
 						
-						if (!NORMETOList.NotNullOrEmpty(dc.defaultList)) continue;
+						if (!ValneVo.NotNullOrEmpty(dc.defaultList)) continue;
 						
 						for (int j = 0; j < dc.defaultList.Count; j++) {
 							Default def = dc.defaultList[j];
@@ -848,7 +848,7 @@ namespace normeto.libs {
 					}
 				}
 				
-				if (!NORMETOList.NotNullOrEmpty(indexes)) return null;
+				if (!ValneVo.NotNullOrEmpty(indexes)) return null;
 				else return indexes.ToArray();
 			}
 			//####################################################################################################
@@ -866,7 +866,7 @@ namespace normeto.libs {
 					else if (statTypeInfo.objs[i] is DefaultCategory) {
 						DefaultCategory dc = (DefaultCategory) statTypeInfo.objs[i];
 						
-						if (!NORMETOList.NotNullOrEmpty(dc.defaultList)) continue;
+						if (!ValneVo.NotNullOrEmpty(dc.defaultList)) continue;
 						
 						// A category column counts only when its default list is non-empty. id is
 						// not used for category columns.
@@ -887,7 +887,7 @@ namespace normeto.libs {
 					}
 				}
 				
-				if (!NORMETOList.NotNullOrEmpty(indexes)) return null;
+				if (!ValneVo.NotNullOrEmpty(indexes)) return null;
 				else return indexes.ToArray();
 			}
 			//####################################################################################################
@@ -914,7 +914,7 @@ namespace normeto.libs {
 					else if (statTypeInfo.objs[i] is DefaultCategory) {
 						DefaultCategory dc = (DefaultCategory) statTypeInfo.objs[i];
 						
-						if (!NORMETOList.NotNullOrEmpty(dc.defaultList)) continue;
+						if (!ValneVo.NotNullOrEmpty(dc.defaultList)) continue;
 						
 						for (int j = 0; j < dc.defaultList.Count; j++) {
 							Default def = dc.defaultList[j];
@@ -928,7 +928,7 @@ namespace normeto.libs {
 					}
 				}
 				
-				if (NORMETOList.NotNullOrEmpty(categories)) return categories;
+				if (ValneVo.NotNullOrEmpty(categories)) return categories;
 				else return null;
 			}
 			//####################################################################################################
@@ -939,7 +939,7 @@ namespace normeto.libs {
 			// just use this one now, which uses default catgegory list that is not linked to stat list - .product and .service insted of exam and optical
 			public static List<Default.DefaultCategories> getCategoriesForBillCodeFromAll(StatTypeInfo statTypeInfo, string billCode, bool? enabled) {
 				if (statTypeInfo == null || string.IsNullOrEmpty(billCode)) return null;
-				else if (!NORMETOList.NotNullOrEmpty(statTypeInfo.defaultCategoryList)) return null;
+				else if (!ValneVo.NotNullOrEmpty(statTypeInfo.defaultCategoryList)) return null;
 				
 				List<Default.DefaultCategories> categories = new List<Default.DefaultCategories>();
 				
@@ -948,7 +948,7 @@ namespace normeto.libs {
 					else if (statTypeInfo.defaultCategoryList[i] != null) {
 						DefaultCategory dc = statTypeInfo.defaultCategoryList[i];
 						
-						if (!NORMETOList.NotNullOrEmpty(dc.defaultList)) continue;
+						if (!ValneVo.NotNullOrEmpty(dc.defaultList)) continue;
 						
 						for (int j = 0; j < dc.defaultList.Count; j++) {
 							Default def = dc.defaultList[j];
@@ -960,7 +960,7 @@ namespace normeto.libs {
 					}
 				}
 				
-				if (NORMETOList.NotNullOrEmpty(categories)) return categories;
+				if (ValneVo.NotNullOrEmpty(categories)) return categories;
 				else return null;
 			}
 			//####################################################################################################
@@ -982,7 +982,7 @@ namespace normeto.libs {
 						// The first category column of the requested category decides the result.
 						// A later column of the same category is never reached.
 						if (!dc.category.Equals(category)) continue;
-						if (!NORMETOList.NotNullOrEmpty(dc.defaultList)) return null;
+						if (!ValneVo.NotNullOrEmpty(dc.defaultList)) return null;
 						
 						bool found = false;
 						for (int j = 0; j < dc.defaultList.Count; j++) {

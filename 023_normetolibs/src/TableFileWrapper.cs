@@ -1,4 +1,4 @@
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 
 using System;
@@ -20,7 +20,7 @@ namespace normeto.libs
 
         public string tableNameRaw;
 
-        public List<NORMETOFile.File> fileList;
+        public List<RennoZa.File> fileList;
 
         public DateTime? minDate;
 

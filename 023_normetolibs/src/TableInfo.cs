@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 using System.Collections.Generic;
 
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs {
     public class TableInfo : NORMETOObject {
@@ -135,27 +135,27 @@ namespace normeto.libs {
 
                 // The list is sorted by name with the same CompareName comparer that every name
                 // lookup here uses.
-                NORMETOList.Sort<SqlColumn>( ref sqlColumnList,
+                ValneVo.Sort<SqlColumn>( ref sqlColumnList,
                     SqlColumn.CompareName() );
 
                 int? colIndex = null;
 
                 // The finished list leaves out the base "id" and "xml" columns, so mapping and
                 // query building for this type never produce them.
-                NORMETOList.SearchList_GetFirstMatching<SqlColumn>
+                ValneVo.SearchList_GetFirstMatching<SqlColumn>
                     ( new SqlColumn( "id" ),
                       sqlColumnList, SqlColumn.CompareName(), false,
                       ref colIndex );
                 // colIndex is reused for the second search, and each result is removed right after
                 // it is found.
-                NORMETOList.RemoveAt<SqlColumn>
+                ValneVo.RemoveAt<SqlColumn>
                     ( sqlColumnList, colIndex );
 
-                NORMETOList.SearchList_GetFirstMatching<SqlColumn>
+                ValneVo.SearchList_GetFirstMatching<SqlColumn>
                     ( new SqlColumn( "xml" ),
                       sqlColumnList, SqlColumn.CompareName(), false,
                       ref colIndex );
-                NORMETOList.RemoveAt<SqlColumn>
+                ValneVo.RemoveAt<SqlColumn>
                     ( sqlColumnList, colIndex );
                 
                                 sqlColumnList_isInit = true;
@@ -222,7 +222,7 @@ namespace normeto.libs {
                 }
 
                 if( tableNameIsSet ) {
-                    col  = NORMETOList.SearchList_GetFirstMatching<SqlColumn>
+                    col  = ValneVo.SearchList_GetFirstMatching<SqlColumn>
                                ( new SqlColumn( "table_name" ), 
                                  SqlColumnList, SqlColumn.CompareName() );
                     queryCondColl.setColumn( new SqlQueryCondition(
@@ -234,13 +234,13 @@ namespace normeto.libs {
             // start_table_number.
             if( sqlActionType.Equals( SqlHandler.SqlActionType.Insert ) || 
                 sqlActionType.Equals( SqlHandler.SqlActionType.Update ) ) {
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>
                            ( new SqlColumn( "start_table_number" ), 
                              SqlColumnList, SqlColumn.CompareName() );
                 queryCondColl.setColumn( new SqlQueryCondition(
                     new SqlColumnValue( col, startTableNumber ) ) );
                              
-                col  = NORMETOList.SearchList_GetFirstMatching<SqlColumn>
+                col  = ValneVo.SearchList_GetFirstMatching<SqlColumn>
                            ( new SqlColumn( "table_number" ), 
                              SqlColumnList, SqlColumn.CompareName() );
                 queryCondColl.setColumn( new SqlQueryCondition(
@@ -250,7 +250,7 @@ namespace normeto.libs {
         public override void getSqlSelectIdColumnInfo(
             ref SqlColumnCollection colColl,
             ref SqlQueryConditionCollection condColl ) {
-            SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>
+            SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>
                                 ( new SqlColumn( "id" ), 
                                   SqlColumnListStatic,
                                   SqlColumn.CompareName() );
@@ -259,7 +259,7 @@ namespace normeto.libs {
 
             // After an insert, the row is found again by the insert GUID, because the row id is
             // not known before then.
-            SqlColumn insertGuidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>
+            SqlColumn insertGuidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>
                                ( new SqlColumn( "insert_guid" ), 
                                  SqlColumnListStatic, SqlColumn.CompareName() );
             condColl = new SqlQueryConditionCollection();

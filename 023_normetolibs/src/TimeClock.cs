@@ -204,9 +204,9 @@ namespace normeto.libs
 
       if (esWrapList.Count > 0) esdWrapList.AddRange(EmpSchedWrapper.getEmpSchedDaysForPeriod(admin, esWrapList, startDateTime, endDateTime, empid, locid));
       EmpSchedDay[] esdWrap = admin.getEmpSchedDays(empid, startDateTime, endDateTime, locid, EmpSched.Mode.TimeClock);
-      IEnumerable<Record> recList = NORMETOList.CastListToBaseIEnum<EmpSchedDayWrapper, Record>(esdWrapList);
+      IEnumerable<Record> recList = ValneVo.CastListToBaseIEnum<EmpSchedDayWrapper, Record>(esdWrapList);
       esdWrapRecList = new List<Record>(recList);
-      NORMETOList.Sort<Record>(ref esdWrapRecList, Record.CompareDateDay());
+      ValneVo.Sort<Record>(ref esdWrapRecList, Record.CompareDateDay());
       List<EmpSchedDayWrapper> esdWrapList1 = new List<EmpSchedDayWrapper>();
       foreach (EmpSchedDay esd in esdWrap) esdWrapList1.Add(new EmpSchedDayWrapper(esd));
       foreach (EmpSchedDayWrapper esdWrap1 in esdWrapList1)
@@ -220,7 +220,7 @@ namespace normeto.libs
           esdWrapRecList.Sort(Record.CompareDateDay());
         }
       }
-      IEnumerable<EmpSchedDayWrapper> esdWrapIList = NORMETOList.CastListToDerivedIEnum<Record, EmpSchedDayWrapper>(esdWrapRecList);
+      IEnumerable<EmpSchedDayWrapper> esdWrapIList = ValneVo.CastListToDerivedIEnum<Record, EmpSchedDayWrapper>(esdWrapRecList);
       esdWrapList = new List<EmpSchedDayWrapper>(esdWrapIList);
 
       EmpTimeClock.ListContainer etcLC = new EmpTimeClock.ListContainer();
@@ -229,10 +229,10 @@ namespace normeto.libs
       {
         foreach (EmpTimeClock etc in etcLC.list) etcWrapList.Add(new EmpTimeClockWrapper(etc));
       }
-      IEnumerable<Record> reclist = NORMETOList.CastListToBaseIEnum<EmpTimeClockWrapper, Record>(etcWrapList);
+      IEnumerable<Record> reclist = ValneVo.CastListToBaseIEnum<EmpTimeClockWrapper, Record>(etcWrapList);
       etcWrapRecList = new List<Record>(reclist);
       // Only the record copy is sorted; etcWrapList keeps the order the query returned.
-      NORMETOList.Sort<Record>(ref etcWrapRecList, Record.CompareDateDay());
+      ValneVo.Sort<Record>(ref etcWrapRecList, Record.CompareDateDay());
     }
   }
   #endregion

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
 using VelteRix;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs
 {
@@ -22,11 +22,11 @@ namespace normeto.libs
             TaskData taskData = (TaskData)data;
             // A new builder on every run, so warnings from an earlier run are never shown again.
             taskData.messageSb = new StringBuilder();
-            if (!NORMETOList.NotNullOrEmpty(taskData.taskList)) return;
+            if (!ValneVo.NotNullOrEmpty(taskData.taskList)) return;
 
             if (taskData.mode.Equals(TaskData.Mode.Single))
             {
-                if (!NORMETOList.NotNullOrEmpty(taskData.targetTcaWrapList)) return;
+                if (!ValneVo.NotNullOrEmpty(taskData.targetTcaWrapList)) return;
 
                 #region PreShowReloadCheck or ReloadData
                 if (taskData.taskList.Contains(TaskData.Task.PreShowReloadCheck) ||
@@ -43,7 +43,7 @@ namespace normeto.libs
                         taskData.targetEtcListCont.getList(),
                         ref taskData.targetTcaWrapList);
                     // Stop when building wrappers for the target entries produced none.
-                    if (!NORMETOList.NotNullOrEmpty(taskData.targetTcaWrapList)) return;
+                    if (!ValneVo.NotNullOrEmpty(taskData.targetTcaWrapList)) return;
 
                     //Data
                     reloadDataSequential(taskData);
@@ -111,7 +111,7 @@ namespace normeto.libs
                     taskData.dtStartEnd = new DateTimeStartEnd(
                         start, end);
                 }
-                else if (NORMETOList.NotNullOrEmpty(taskData.etcListCont.list) &&
+                else if (ValneVo.NotNullOrEmpty(taskData.etcListCont.list) &&
                     taskData.firstReloadComplete)
                 {
                     taskData.etcListCont.sort(
@@ -151,7 +151,7 @@ namespace normeto.libs
                 // In date-range mode, saving requires wrappers to have been loaded by an earlier
                 // reload.
                 if (taskData.taskList.Contains(TaskData.Task.SaveChanges) &&
-                    NORMETOList.NotNullOrEmpty(taskData.tcaWrapList))
+                    ValneVo.NotNullOrEmpty(taskData.tcaWrapList))
                 {
                     taskData.outsideSave = false;
                     EmpTimeClock.AuditWrapper.cleanListOf(taskData.tcaWrapList, true);
@@ -198,7 +198,7 @@ namespace normeto.libs
                 //PreShow
                 if (taskData.taskList.Contains(TaskData.Task.PreShowReloadCheck) &&
                         (taskData.currTargetTcaWrap == null ||
-                        !NORMETOList.NotNullOrEmpty(taskData.currTcaWrapList)))
+                        !ValneVo.NotNullOrEmpty(taskData.currTcaWrapList)))
                 {
                     return;
                 }
@@ -207,7 +207,7 @@ namespace normeto.libs
 
             #region PreShowReloadCheck
             if ((taskData.taskList.Contains(TaskData.Task.PreShowReloadCheck)) &&
-                NORMETOList.NotNullOrEmpty(taskData.tcaWrapList))
+                ValneVo.NotNullOrEmpty(taskData.tcaWrapList))
             {
             }
             #endregion
@@ -231,7 +231,7 @@ namespace normeto.libs
             ref List<EmpTimeClock.AuditWrapper> tcaList)
         {
             #region Refresh Current
-            if (NORMETOList.NotNullOrEmpty(etcList))
+            if (ValneVo.NotNullOrEmpty(etcList))
             {
                 if (data.etcListCont == null) data.etcListCont =
                     new EmpTimeClock.ListContainer();
@@ -253,7 +253,7 @@ namespace normeto.libs
             #endregion
 
             #region Set Wrappers For Each etc In dataEtcListCont
-            if (NORMETOList.NotNullOrEmpty(data.etcListCont.list))
+            if (ValneVo.NotNullOrEmpty(data.etcListCont.list))
             {
                 foreach (EmpTimeClock etc in data.etcListCont.list)
                 {
@@ -278,10 +278,10 @@ namespace normeto.libs
             ref List<EmpTimeClock.AuditWrapper> etcAuditWrapList)
         {
 
-            if (!NORMETOList.NotNullOrEmpty(etcList)) return false;
+            if (!ValneVo.NotNullOrEmpty(etcList)) return false;
 
             List<EmpTimeClock> tempList =
-                NORMETOList.getNewList(etcList);
+                ValneVo.getNewList(etcList);
 
             foreach (EmpTimeClock etc in tempList)
             {
@@ -326,7 +326,7 @@ namespace normeto.libs
 
             int? index = null;
             tcaWrap = 
-                NORMETOList.SearchList_GetFirstMatching(
+                ValneVo.SearchList_GetFirstMatching(
                     tempTc,
                     data.tcaWrapList,
                     EmpTimeClock.AuditWrapper.CompareEtcIdentifier(),
@@ -345,7 +345,7 @@ namespace normeto.libs
                 // The index from the search above is passed to Insert with the same comparer, so
                 // the master list must already be sorted by that comparer; reloadUniversalData
                 // sorts it.
-                NORMETOList.Insert(ref data.tcaWrapList, tcaWrap, index,
+                ValneVo.Insert(ref data.tcaWrapList, tcaWrap, index,
                 EmpTimeClock.AuditWrapper.CompareEtcIdentifier());
             }
             #endregion
@@ -364,14 +364,14 @@ namespace normeto.libs
             }
 
             // Checks by reference, so the same wrapper is never added twice to the caller's list.
-            if (!NORMETOList.ContainsReference(tcaWrapList, tcaWrap) && result)
+            if (!ValneVo.ContainsReference(tcaWrapList, tcaWrap) && result)
             {
                 index = null;
-                NORMETOList.SearchList_GetFirstMatching(
+                ValneVo.SearchList_GetFirstMatching(
                     tcaWrap, tcaWrapList, EmpTimeClock.AuditWrapper.CompareEtcIdentifier(),
                     false, ref index);
 
-                NORMETOList.Insert(ref tcaWrapList, tcaWrap, index,
+                ValneVo.Insert(ref tcaWrapList, tcaWrap, index,
                     EmpTimeClock.AuditWrapper.CompareEtcIdentifier());
             }
             #endregion
@@ -391,12 +391,12 @@ namespace normeto.libs
             }
             #endregion
 
-            tcaWrap.emp = NORMETOList.SearchList_GetFirstMatching(
+            tcaWrap.emp = ValneVo.SearchList_GetFirstMatching(
                     new Employee(tcaWrap.newEtc.empid),
                     data.empList,
                     Employee.CompareEmpid()
                 );
-            tcaWrap.loc = NORMETOList.SearchList_GetFirstMatching(
+            tcaWrap.loc = ValneVo.SearchList_GetFirstMatching(
                     new NORMETOLocation(tcaWrap.newEtc.locid),
                     data.locList,
                     NORMETOLocation.CompareLocid()
@@ -414,14 +414,14 @@ namespace normeto.libs
             List<EmpTimeClock.AuditWrapper> tcaWrapList,
             EmpTimeClock.AuditWrapper targetTcaWrap)
         {
-            if (!NORMETOList.NotNullOrEmpty(tcaWrapList) ||
+            if (!ValneVo.NotNullOrEmpty(tcaWrapList) ||
                 targetTcaWrap == null) return;
 
             //Init
-            NORMETOList.Sort(
+            ValneVo.Sort(
                 ref tcaWrapList, EmpTimeClock.AuditWrapper.CompareEtcIdentifier());
             List<EmpTimeClock.AuditWrapper> tempList =
-                NORMETOList.getNewList(tcaWrapList);
+                ValneVo.getNewList(tcaWrapList);
 
             //Iterate Down
             for (int i = tempList.Count - 1; i >= 0; --i)
@@ -431,13 +431,13 @@ namespace normeto.libs
                 EmpTimeClock.AuditWrapper currTcaWrap = tempList[i];
 
                 //Superfluous
-                if (!NORMETOList.ContainsReference(tcaWrapList, currTcaWrap))
-                    NORMETOList.Remove(tempList, currTcaWrap);
+                if (!ValneVo.ContainsReference(tcaWrapList, currTcaWrap))
+                    ValneVo.Remove(tempList, currTcaWrap);
                 else if (currTcaWrap != targetTcaWrap &&
                     currTcaWrap.newTc.Equals(currTcaWrap.oldTc))
                 {
-                    NORMETOList.Remove(tempList, currTcaWrap);
-                    NORMETOList.Remove(tcaWrapList, currTcaWrap);
+                    ValneVo.Remove(tempList, currTcaWrap);
+                    ValneVo.Remove(tcaWrapList, currTcaWrap);
                 }
             }
         }
@@ -452,21 +452,21 @@ namespace normeto.libs
             data.empWrapList = null;
 
             //Sort
-            NORMETOList.Sort(ref data.tcaWrapList,
+            ValneVo.Sort(ref data.tcaWrapList,
                 EmpTimeClock.AuditWrapper.CompareEtcIdentifier());
 
             //Locs
             data.locList = NORMETOArray.ToList(Admin.getLocs(true, false), false);
             // Sorted with the same comparers later used to look up employees and locations for
             // each wrapper.
-            NORMETOList.Sort(ref data.locList, NORMETOLocation.CompareLocid());
+            ValneVo.Sort(ref data.locList, NORMETOLocation.CompareLocid());
 
             //Employees
             Employee[] emps = Admin.getAllEmps(true);
-            data.empList = NORMETOList.ConvertArrayToList<Employee>(emps);
-            NORMETOList.Sort(ref data.empList, Employee.CompareEmpid());
+            data.empList = ValneVo.ConvertArrayToList<Employee>(emps);
+            ValneVo.Sort(ref data.empList, Employee.CompareEmpid());
             data.empWrapList = EmployeeWrapper.getListFromEmpList(data.empList);
-            NORMETOList.Sort(ref data.empWrapList, EmployeeWrapper.CompareEmpid());
+            ValneVo.Sort(ref data.empWrapList, EmployeeWrapper.CompareEmpid());
         }
         #endregion
         #region reloadDataSequential
@@ -474,14 +474,14 @@ namespace normeto.libs
             TaskData data)
         {
             #region Pre Preq
-            if (!NORMETOList.NotNullOrEmpty(data.targetTcaWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(data.targetTcaWrapList)) return;
 
             //Sort
-            NORMETOList.Sort(ref data.targetTcaWrapList,
+            ValneVo.Sort(ref data.targetTcaWrapList,
                 EmpTimeClock.AuditWrapper.CompareEtcIdentifier());
 
             //Current Pos
-            if (data.currTargetTcaWrap != null) NORMETOList.ContainsReference(
+            if (data.currTargetTcaWrap != null) ValneVo.ContainsReference(
                 data.targetTcaWrapList, data.currTargetTcaWrap);
             #endregion
             #region Init tempWrapList
@@ -491,7 +491,7 @@ namespace normeto.libs
                 data, null, dtse, ref tempTcaWrapList);
 
             bool containsModifications = false;
-            if (NORMETOList.NotNullOrEmpty(tempTcaWrapList))
+            if (ValneVo.NotNullOrEmpty(tempTcaWrapList))
             {
                 foreach (EmpTimeClock.AuditWrapper tempTca in tempTcaWrapList)
                 {
@@ -510,12 +510,12 @@ namespace normeto.libs
                 tempTcaWrapList = new List<EmpTimeClock.AuditWrapper>();
 
                 #region Append info for each etc wrap
-                if (NORMETOList.NotNullOrEmpty(data.currTcaWrapList))
+                if (ValneVo.NotNullOrEmpty(data.currTcaWrapList))
                 {
                     foreach (EmpTimeClock.AuditWrapper tcaWrap in data.currTcaWrapList)
                         reloadDataForSingleEtc(data, tcaWrap, ref tempTcaWrapList);
 
-                    NORMETOList.AddReferences(ref data.currTcaWrapList, tempTcaWrapList);
+                    ValneVo.AddReferences(ref data.currTcaWrapList, tempTcaWrapList);
                     removeSuperfluous(data.currTcaWrapList, data.currTargetTcaWrap);
                 }
                 #endregion
@@ -711,7 +711,7 @@ namespace normeto.libs
         public static void saveChanges(
             List<EmpTimeClock.AuditWrapper> etcAuditWrapList)
         {
-            if (!NORMETOList.NotNullOrEmpty(etcAuditWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(etcAuditWrapList)) return;
 
             foreach (EmpTimeClock.AuditWrapper currEtcAuditWrap in etcAuditWrapList)
             {

@@ -88,8 +88,8 @@ namespace normeto.libs
                 List<Record> scheduleList = EmpSchedDayWrapper.getUniqueForPeriod(this.admin, (int)statsOwner.id, null, startDT, endDT, EmpSched.Mode.TimeClock); //get JUST schedule-days that should be included in the time-clock report
                 List<Record> timeClockList = EmpTimeClockWrapper.getUniqueForPeriod(this.admin, (int)statsOwner.id, null, startDT, endDT); //get JUST actual time-clock-events
                 List<Record> allList = new List<Record>();
-                NORMETOList.AddRange<Record>(ref allList, scheduleList);
-                NORMETOList.AddRange<Record>(ref allList, timeClockList);
+                ValneVo.AddRange<Record>(ref allList, scheduleList);
+                ValneVo.AddRange<Record>(ref allList, timeClockList);
                 return allList;
             }
         }
@@ -133,9 +133,9 @@ namespace normeto.libs
         public List<TimeClockRecordPeriod> DateList {
             // This returns a fresh copy each time, and changes to it do not reach the base
             // dateList.
-            get { IEnumerable<TimeClockRecordPeriod> daList = NORMETOList.CastListToDerivedIEnum<RecordPeriod, TimeClockRecordPeriod>(this.dateList);
+            get { IEnumerable<TimeClockRecordPeriod> daList = ValneVo.CastListToDerivedIEnum<RecordPeriod, TimeClockRecordPeriod>(this.dateList);
                   return new List<TimeClockRecordPeriod>(daList);
-            } set { IEnumerable<RecordPeriod> list = NORMETOList.CastListToBaseIEnum<TimeClockRecordPeriod, RecordPeriod>(value);
+            } set { IEnumerable<RecordPeriod> list = ValneVo.CastListToBaseIEnum<TimeClockRecordPeriod, RecordPeriod>(value);
                     this.dateList = new List<RecordPeriod>(list); }
         }
         //-----------------------------------------------------------------------------------------------------------------------------------
@@ -150,7 +150,7 @@ namespace normeto.libs
             // Owner id and name are stamped on every period, so each row carries its employee even
             // when there are no records.
             this.Stats.empName = statsOwner.name;
-            if (NORMETOList.NotNullOrEmpty(recList)) { //now record stats
+            if (ValneVo.NotNullOrEmpty(recList)) { //now record stats
                 foreach (Record rec in recList) { 
                     if (rec is EmpSchedDayWrapper) {
                         EmpSchedDayWrapper wrap = (EmpSchedDayWrapper)rec;
@@ -235,7 +235,7 @@ namespace normeto.libs
             foreach (Employee emp in allEmps) if (emp.enableUserTimeClock) empList.Add(emp);
             // On an empty list the task returns before statsOwnerList is assigned, so
             // statsOwnerList keeps whatever value it had.
-            if (!NORMETOList.NotNullOrEmpty(empList)) { return; }
+            if (!ValneVo.NotNullOrEmpty(empList)) { return; }
             // Run Report Task
             int? locid = repData.locid;
             List<normeto.libs.Stats.Owner> ownerList = new List<normeto.libs.Stats.Owner>();

@@ -896,7 +896,7 @@ namespace normeto.libs
 								}));
 
 							// Sorted by column name after building.
-							normeto.opti.utilities.NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							normeto.opti.utilities.ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}

@@ -1064,7 +1064,7 @@ namespace normeto.libs
         /// <returns>a valid Billing, or <tt>null</tt> if a valid Billing was not found</returns>
         public static Billing getBillCodeForTrans(Trans trans, List<Billing> billIdSortedList, List<Billing> billProcidSortedList)
         {
-            if (trans == null || (String.IsNullOrEmpty(trans.bc) && String.IsNullOrEmpty(trans.Code)) || !NORMETOList.NotNullOrEmpty(billIdSortedList) || !NORMETOList.NotNullOrEmpty(billProcidSortedList))
+            if (trans == null || (String.IsNullOrEmpty(trans.bc) && String.IsNullOrEmpty(trans.Code)) || !ValneVo.NotNullOrEmpty(billIdSortedList) || !ValneVo.NotNullOrEmpty(billProcidSortedList))
                 return null;
             Billing searchBill = null;
             Billing termBill = null;
@@ -1075,13 +1075,13 @@ namespace normeto.libs
             {
                 searchBill = new Billing();
                 searchBill.procid = trans.Code;
-                termBill = NORMETOList.SearchList_GetFirstMatching(searchBill, billProcidSortedList, Billing.Billing_CompareProcId());
+                termBill = ValneVo.SearchList_GetFirstMatching(searchBill, billProcidSortedList, Billing.Billing_CompareProcId());
             }
             if (termBill == null && !String.IsNullOrEmpty(trans.bc))
             {
                 searchBill = new Billing();
                 searchBill.billid = trans.bc;
-                termBill = NORMETOList.SearchList_GetFirstMatching(searchBill, billIdSortedList, Billing.Billing_CompareBillid());
+                termBill = ValneVo.SearchList_GetFirstMatching(searchBill, billIdSortedList, Billing.Billing_CompareBillid());
             }
             return termBill;
         }
@@ -1118,7 +1118,7 @@ namespace normeto.libs
                                 };
                             // Sorted by name, so callers see the columns in name order, not in the
                             // order listed above.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set last so the list is assigned and sorted before it is
                             // reported as ready.
                             sqlColumnList_isInit = true;

@@ -3,7 +3,6 @@ using System.Windows.Forms.VisualStyles;
 using System.Drawing;
 using normeto.libs;
 using System.Drawing.Drawing2D;
-using Files1.Properties;
 namespace normeto.libs
 {
     public class TreeGridColumn : DataGridViewTextBoxColumn

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Text;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs
 {
@@ -21,7 +21,7 @@ namespace normeto.libs
             List<AuditLog_RecordAction.AddWrapper> alAddWrapListLV = null;
             // Wraps the single list-view audit wrapper in a list so the list-taking overload
             // handles both cases.
-            NORMETOList.Add(ref alAddWrapListLV, alAddWrapLV);
+            ValneVo.Add(ref alAddWrapListLV, alAddWrapLV);
 
             printToFile(lv, name, alAddWrapFileName, alAddWrapListLV);
         }
@@ -36,7 +36,7 @@ namespace normeto.libs
             AuditLog_RecordAction.AddWrapper alAddWrapFileName, AuditLog_RecordAction.AddWrapper alAddWrapLV)
         {
             List<AuditLog_RecordAction.AddWrapper> alAddWrapListLV = null;
-            NORMETOList.Add(ref alAddWrapListLV, alAddWrapLV);
+            ValneVo.Add(ref alAddWrapListLV, alAddWrapLV);
 
             printToFile(lv, name, additional_data, alAddWrapFileName, alAddWrapListLV);
         }
@@ -145,7 +145,7 @@ namespace normeto.libs
             AuditLog_RecordAction.AddWrapper alAddWrapFileName, AuditLog_RecordAction.AddWrapper alAddWrapData)
         {
             List<AuditLog_RecordAction.AddWrapper> alAddWrapListData = null;
-            NORMETOList.Add(ref alAddWrapListData, alAddWrapData);
+            ValneVo.Add(ref alAddWrapListData, alAddWrapData);
 
             printToFile(title, data, name, autoSave, alAddWrapFileName, alAddWrapListData);
         }

@@ -50,7 +50,7 @@ namespace normeto.libs
                 // text.
                 Code code2 = new Code(code, null);
                 // Only whether a match exists is used. The matching entry itself is discarded.
-                return CNIList.SearchList_GetFirstMatching<Code>(code2, this.Codes, Code.CompareCode()) != null;
+                return ValneVo.SearchList_GetFirstMatching<Code>(code2, this.Codes, Code.CompareCode()) != null;
             }
         }
 
@@ -93,7 +93,7 @@ namespace normeto.libs
                         // The list is sorted with the same comparer that Contains passes to the
                         // search. The list is passed by ref, so the field holds whatever list Sort
                         // leaves there, and that list is what gets returned.
-                        CNIList.Sort(ref officeVisitCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref officeVisitCodeSortedList, Code.CompareCode());
                         // Set the flag last. Set before loading and sorting, it would let a caller
                         // past the outer check get null or an unsorted list.
                         officeVisitCodeSortedList_isInit = true;
@@ -120,7 +120,7 @@ namespace normeto.libs
                     if (!ophthalmologyCodeSortedList_isInit)
                     {
                         ophthalmologyCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1285");
-                        CNIList.Sort(ref ophthalmologyCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref ophthalmologyCodeSortedList, Code.CompareCode());
                         ophthalmologyCodeSortedList_isInit = true;
                     }
                 }
@@ -139,7 +139,7 @@ namespace normeto.libs
                     if (!medicationsEncounterCodeSortedList_isInit)
                     {
                         medicationsEncounterCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1834");
-                        CNIList.Sort(ref medicationsEncounterCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref medicationsEncounterCodeSortedList, Code.CompareCode());
                         medicationsEncounterCodeSortedList_isInit = true;
                     }
                 }
@@ -158,7 +158,7 @@ namespace normeto.libs
                     if (!bmiEncounterCodeSortedList_isInit)
                     {
                         bmiEncounterCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1751");
-                        CNIList.Sort(ref bmiEncounterCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref bmiEncounterCodeSortedList, Code.CompareCode());
                         bmiEncounterCodeSortedList_isInit = true;
                     }
                 }
@@ -181,7 +181,7 @@ namespace normeto.libs
                     if (!preventativeCareInitialCodeSortedList_isInit)
                     {
                         preventativeCareInitialCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1022");
-                        CNIList.Sort(ref preventativeCareInitialCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref preventativeCareInitialCodeSortedList, Code.CompareCode());
                         preventativeCareInitialCodeSortedList_isInit = true;
                     }
                 }
@@ -203,7 +203,7 @@ namespace normeto.libs
                     if (!preventativeCareEstablishedCodeSortedList_isInit)
                     {
                         preventativeCareEstablishedCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1024");
-                        CNIList.Sort(ref preventativeCareEstablishedCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref preventativeCareEstablishedCodeSortedList, Code.CompareCode());
                         preventativeCareEstablishedCodeSortedList_isInit = true;
                     }
                 }
@@ -225,7 +225,7 @@ namespace normeto.libs
                     if (!preventiveCareServicesEstablishedCodeSortedList_isInit)
                     {
                         preventiveCareServicesEstablishedCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1025");
-                        CNIList.Sort(ref preventiveCareServicesEstablishedCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref preventiveCareServicesEstablishedCodeSortedList, Code.CompareCode());
                         preventiveCareServicesEstablishedCodeSortedList_isInit = true;
                     }
                 }
@@ -247,7 +247,7 @@ namespace normeto.libs
                     if (!preventiveCareServicesInitialCodeSortedList_isInit)
                     {
                         preventiveCareServicesInitialCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1023");
-                        CNIList.Sort(ref preventiveCareServicesInitialCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref preventiveCareServicesInitialCodeSortedList, Code.CompareCode());
                         preventiveCareServicesInitialCodeSortedList_isInit = true;
                     }
                 }
@@ -269,7 +269,7 @@ namespace normeto.libs
                     if (!faceToFaceInteractionCodeSortedList_isInit)
                     {
                         faceToFaceInteractionCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1048");
-                        CNIList.Sort(ref faceToFaceInteractionCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref faceToFaceInteractionCodeSortedList, Code.CompareCode());
                         faceToFaceInteractionCodeSortedList_isInit = true;
                     }
                 }
@@ -288,7 +288,7 @@ namespace normeto.libs
                     if (!homeHealthcareServicesCodeSortedList_isInit)
                     {
                         homeHealthcareServicesCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1016");
-                        CNIList.Sort(ref homeHealthcareServicesCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref homeHealthcareServicesCodeSortedList, Code.CompareCode());
                         homeHealthcareServicesCodeSortedList_isInit = true;
                     }
                 }
@@ -307,7 +307,7 @@ namespace normeto.libs
                     if (!annualWellnessVisitCodeSortedList_isInit)
                     {
                         annualWellnessVisitCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1240");
-                        CNIList.Sort(ref annualWellnessVisitCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref annualWellnessVisitCodeSortedList, Code.CompareCode());
                         annualWellnessVisitCodeSortedList_isInit = true;
                     }
                 }
@@ -326,7 +326,7 @@ namespace normeto.libs
                     if (!careServicesInLongTermResidentialFacilityCodeSortedList_isInit)
                     {
                         careServicesInLongTermResidentialFacilityCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1014");
-                        CNIList.Sort(ref careServicesInLongTermResidentialFacilityCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref careServicesInLongTermResidentialFacilityCodeSortedList, Code.CompareCode());
                         careServicesInLongTermResidentialFacilityCodeSortedList_isInit = true;
                     }
                 }
@@ -345,7 +345,7 @@ namespace normeto.libs
                     if (!nursingFacilityVisitCodeSortedList_isInit)
                     {
                         nursingFacilityVisitCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1012");
-                        CNIList.Sort(ref nursingFacilityVisitCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref nursingFacilityVisitCodeSortedList, Code.CompareCode());
                         nursingFacilityVisitCodeSortedList_isInit = true;
                     }
                 }
@@ -364,7 +364,7 @@ namespace normeto.libs
                     if (!outpatientConsultationCodeSortedList_isInit)
                     {
                         outpatientConsultationCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1008");
-                        CNIList.Sort(ref outpatientConsultationCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref outpatientConsultationCodeSortedList, Code.CompareCode());
                         outpatientConsultationCodeSortedList_isInit = true;
                     }
                 }
@@ -387,7 +387,7 @@ namespace normeto.libs
                     if (!preventiveCareServicesIndividualCounselingCodeSortedList_isInit)
                     {
                         preventiveCareServicesIndividualCounselingCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1026");
-                        CNIList.Sort(ref preventiveCareServicesIndividualCounselingCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref preventiveCareServicesIndividualCounselingCodeSortedList, Code.CompareCode());
                         preventiveCareServicesIndividualCounselingCodeSortedList_isInit = true;
                     }
                 }
@@ -406,7 +406,7 @@ namespace normeto.libs
                     if (!preventiveCareServicesGroupCounselingCodeSortedList_isInit)
                     {
                         preventiveCareServicesGroupCounselingCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.101.12.1027");
-                        CNIList.Sort(ref preventiveCareServicesGroupCounselingCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref preventiveCareServicesGroupCounselingCodeSortedList, Code.CompareCode());
                         preventiveCareServicesGroupCounselingCodeSortedList_isInit = true;
                     }
                 }
@@ -432,7 +432,7 @@ namespace normeto.libs
                     if (!tobaccoUserCodeSortedList_isInit)
                     {
                         tobaccoUserCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1170");
-                        CNIList.Sort(ref tobaccoUserCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref tobaccoUserCodeSortedList, Code.CompareCode());
                         tobaccoUserCodeSortedList_isInit = true;
                     }
                 }
@@ -451,7 +451,7 @@ namespace normeto.libs
                     if (!essentialHypertensionCodeSortedList_isInit)
                     {
                         essentialHypertensionCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.104.12.1011");
-                        CNIList.Sort(ref essentialHypertensionCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref essentialHypertensionCodeSortedList, Code.CompareCode());
                         essentialHypertensionCodeSortedList_isInit = true;
                     }
                 }
@@ -470,7 +470,7 @@ namespace normeto.libs
                     if (!diabetesCodeSortedList_isInit)
                     {
                         diabetesCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.103.12.1001");
-                        CNIList.Sort(ref diabetesCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref diabetesCodeSortedList, Code.CompareCode());
                         diabetesCodeSortedList_isInit = true;
                     }
                 }
@@ -489,7 +489,7 @@ namespace normeto.libs
                     if (!gestationalDiabetesCodeSortedList_isInit)
                     {
                         gestationalDiabetesCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.103.12.1010");
-                        CNIList.Sort(ref gestationalDiabetesCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref gestationalDiabetesCodeSortedList, Code.CompareCode());
                         gestationalDiabetesCodeSortedList_isInit = true;
                     }
                 }
@@ -508,7 +508,7 @@ namespace normeto.libs
                     if (!dialysisCodeSortedList_isInit)
                     {
                         dialysisCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.109.12.1013");
-                        CNIList.Sort(ref dialysisCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref dialysisCodeSortedList, Code.CompareCode());
                         dialysisCodeSortedList_isInit = true;
                     }
                 }
@@ -527,7 +527,7 @@ namespace normeto.libs
                     if (!kidneyTransplantCodeSortedList_isInit)
                     {
                         kidneyTransplantCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.109.12.1012");
-                        CNIList.Sort(ref kidneyTransplantCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref kidneyTransplantCodeSortedList, Code.CompareCode());
                         kidneyTransplantCodeSortedList_isInit = true;
                     }
                 }
@@ -550,7 +550,7 @@ namespace normeto.libs
                     if (!chronicKidneyDiseaseCodeSortedList_isInit)
                     {
                         chronicKidneyDiseaseCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1002");
-                        CNIList.Sort(ref chronicKidneyDiseaseCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref chronicKidneyDiseaseCodeSortedList, Code.CompareCode());
                         chronicKidneyDiseaseCodeSortedList_isInit = true;
                     }
                 }
@@ -573,7 +573,7 @@ namespace normeto.libs
                     if (!endStageRenalDiseaseCodeSortedList_isInit)
                     {
                         endStageRenalDiseaseCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.353");
-                        CNIList.Sort(ref endStageRenalDiseaseCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref endStageRenalDiseaseCodeSortedList, Code.CompareCode());
                         endStageRenalDiseaseCodeSortedList_isInit = true;
                     }
                 }
@@ -596,7 +596,7 @@ namespace normeto.libs
                     if (!pregnancyCodeSortedList_isInit)
                     {
                         pregnancyCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.378");
-                        CNIList.Sort(ref pregnancyCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref pregnancyCodeSortedList, Code.CompareCode());
                         pregnancyCodeSortedList_isInit = true;
                     }
                 }
@@ -619,7 +619,7 @@ namespace normeto.libs
                     if (!pregnancyDxCodeSortedList_isInit)
                     {
                         pregnancyDxCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1623");
-                        CNIList.Sort(ref pregnancyDxCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref pregnancyDxCodeSortedList, Code.CompareCode());
                         pregnancyDxCodeSortedList_isInit = true;
                     }
                 }
@@ -638,7 +638,7 @@ namespace normeto.libs
                     if (!primaryOpenAngleGlaucomaCodeSortedList_isInit)
                     {
                         primaryOpenAngleGlaucomaCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.326");
-                        CNIList.Sort(ref primaryOpenAngleGlaucomaCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref primaryOpenAngleGlaucomaCodeSortedList, Code.CompareCode());
                         primaryOpenAngleGlaucomaCodeSortedList_isInit = true;
                     }
                 }
@@ -661,7 +661,7 @@ namespace normeto.libs
                     if (!diabeticRetinopathyCodeSortedList_isInit)
                     {
                         diabeticRetinopathyCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.327");
-                        CNIList.Sort(ref diabeticRetinopathyCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref diabeticRetinopathyCodeSortedList, Code.CompareCode());
                         diabeticRetinopathyCodeSortedList_isInit = true;
                     }
                 }
@@ -680,7 +680,7 @@ namespace normeto.libs
                     if (!tobaccoCessationCodeSortedList_isInit)
                     {
                         tobaccoCessationCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1190");
-                        CNIList.Sort(ref tobaccoCessationCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref tobaccoCessationCodeSortedList, Code.CompareCode());
                         tobaccoCessationCodeSortedList_isInit = true;
                     }
                 }
@@ -703,7 +703,7 @@ namespace normeto.libs
                     if (!referralsForWeightCodeSortedList_isInit)
                     {
                         referralsForWeightCodeSortedList = CQM.ValueSet.getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1527");
-                        CNIList.Sort(ref referralsForWeightCodeSortedList, Code.CompareCode());
+                        ValneVo.Sort(ref referralsForWeightCodeSortedList, Code.CompareCode());
                         referralsForWeightCodeSortedList_isInit = true;
                     }
                 }

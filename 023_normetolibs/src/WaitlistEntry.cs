@@ -4,7 +4,7 @@ using System.Collections;
 using normeto.opti.utilities;
 using System.Xml.Serialization;
 
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs
 {
@@ -28,7 +28,7 @@ namespace normeto.libs
         public static List<int> getAcctidsForList(List<WaitlistEntry> wlEntryList)
         {
             // Null or empty input returns null, not an empty list.
-            if (!NORMETOList.NotNullOrEmpty(wlEntryList))
+            if (!ValneVo.NotNullOrEmpty(wlEntryList))
             {
                 return null;
             }
@@ -40,7 +40,7 @@ namespace normeto.libs
                 if (acctidList.Contains(wle.acctid)) { continue; } //if already in list continue
                 acctidList.Add(wle.acctid);
             }
-            if (NORMETOList.NotNullOrEmpty(acctidList))
+            if (ValneVo.NotNullOrEmpty(acctidList))
                 return acctidList;
 
             return null;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 using normeto.opti.utilities;
 

@@ -4,10 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using NORMETO;
-using NORMETOAdmin;
-using NORMETOAdmin.Net;
-using NORMETO.Enum;
-using NORMETO.Utility;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 #endregion
 
@@ -346,8 +343,8 @@ namespace normeto.libs {
         List<SubDataType> subDataTypeListForEntry = null;
         getDataTypeForFileNumber(fileNumber, out dataType, out subDataTypeListForEntry);
         // File numbers that map to None add no data type. Their null sub list adds nothing either.
-        if (!dataType.Equals(DataType.None)) NORMETOList.AddValue(ref dataTypeList, dataType);
-        NORMETOList.AddValuesFromOther(ref subDataTypeList, subDataTypeListForEntry);
+        if (!dataType.Equals(DataType.None)) ValneVo.AddValue(ref dataTypeList, dataType);
+        ValneVo.AddValuesFromOther(ref subDataTypeList, subDataTypeListForEntry);
       }
     }
 
@@ -371,7 +368,7 @@ namespace normeto.libs {
           break;
         case (filenumberMedOrder):
           dataType = DataType.MedicationOrder;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.Medications);
+          ValneVo.Add(ref subDataTypeList, SubDataType.Medications);
           break;
         case (filenumberLabResultsCCR):
           dataType = DataType.LabResultCcr;
@@ -381,15 +378,15 @@ namespace normeto.libs {
           break;
         case (filenumberMedicationHistory):
           dataType = DataType.MedicationHistory;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.Medications);
+          ValneVo.Add(ref subDataTypeList, SubDataType.Medications);
           break;
         case (filenumberDrugAllergy):
           dataType = DataType.DrugAllergy;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.Allergies);
+          ValneVo.Add(ref subDataTypeList, SubDataType.Allergies);
           break;
         case (filenumberDrugAllergyHistory):
           dataType = DataType.DrugAllergyHistory;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.Allergies);
+          ValneVo.Add(ref subDataTypeList, SubDataType.Allergies);
           break;
         case (filenumberDrugInteraction):
           dataType = DataType.DrugInteraction;
@@ -402,15 +399,15 @@ namespace normeto.libs {
           break;
         case (filenumberProblemExternal):
           dataType = DataType.ProblemExternal;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.ProblemList);
+          ValneVo.Add(ref subDataTypeList, SubDataType.ProblemList);
           break;
         case (filenumberMedicationExternal):
           dataType = DataType.MedicationExternal;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.Medications);
+          ValneVo.Add(ref subDataTypeList, SubDataType.Medications);
           break;
         case (filenumberDrugAllergyExternal):
           dataType = DataType.DrugAllergyExternal;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.Allergies);
+          ValneVo.Add(ref subDataTypeList, SubDataType.Allergies);
           break;
         case filenumberLabResultFile:
           dataType = DataType.LabResultFile;
@@ -420,7 +417,7 @@ namespace normeto.libs {
           break;
         case (filenumberProblem):
           dataType = DataType.Problem;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.ProblemList);
+          ValneVo.Add(ref subDataTypeList, SubDataType.ProblemList);
           break;
         case (filenumberProcedure):
           dataType = DataType.Procedure;
@@ -428,8 +425,8 @@ namespace normeto.libs {
         // Smoking status is the only kind that yields two sub data types.
         case (filenumberSmokingStatus):
           dataType = DataType.SmokingStatus;
-          NORMETOList.Add(ref subDataTypeList, SubDataType.Demographics);
-          NORMETOList.Add(ref subDataTypeList, SubDataType.SmokingStatus);
+          ValneVo.Add(ref subDataTypeList, SubDataType.Demographics);
+          ValneVo.Add(ref subDataTypeList, SubDataType.SmokingStatus);
           break;
         case (filenumberImplantableDevice):
           dataType = DataType.ImplantableDevice;

@@ -1,5 +1,5 @@
 using VelteRix;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -79,7 +79,7 @@ namespace normeto.libs
                             // Columns are sorted by name after the base ones are added, because
                             // every lookup in this class searches this list with
                             // SqlColumn.CompareName.
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is complete and sorted.
                             sqlColumnList_isInit = true;
                         }
@@ -223,10 +223,10 @@ namespace normeto.libs
                 // Empid
                 if (empidApplicable && acctidApplicable)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid)));
                     // Acctid
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
                 }
             }
@@ -235,25 +235,25 @@ namespace normeto.libs
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
                 // effective_start_datetime
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_start_datetime"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_start_datetime"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, effectiveStartDateTime)));
                 // effective_end_datetime
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_end_datetime"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("effective_end_datetime"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, effectiveEndDateTime)));
                 // token
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("token"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("token"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, token)));
             }
         }
 
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
         {
-            SqlColumn idCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn idCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl = new SqlColumnCollection();
             colColl.setColumn(idCol);
-            SqlColumn empidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn acctCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn InsertGuidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn empidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn acctCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn InsertGuidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl = new SqlQueryConditionCollection();
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol, empid)));
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctCol, acctid)));
@@ -285,11 +285,11 @@ namespace normeto.libs
             /// <returns> True if selected element was matched and added to collection.</returns>
             public bool select(string token)
             {
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("token"), ApiSecurityToken.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("token"), ApiSecurityToken.SqlColumnListStatic, SqlColumn.CompareName());
                 if (col == null) throw new Exception();
                 DateTime now = NORMETOClock.getNow();
                 // Get the defualt (full) listing of fields from the ApiSecurityToken class.
-                SqlColumnCollection returnColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(ApiSecurityToken.SqlColumnListStatic));
+                SqlColumnCollection returnColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(ApiSecurityToken.SqlColumnListStatic));
 
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, token)));

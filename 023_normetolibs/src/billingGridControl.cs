@@ -93,7 +93,7 @@ namespace normeto.libs
                 // seen half done.
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<Billing>(billIdSortedList);
+                    return ValneVo.getNewList<Billing>(billIdSortedList);
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace normeto.libs
             {
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<Billing>(billProcidSortedList);
+                    return ValneVo.getNewList<Billing>(billProcidSortedList);
                 }
             }
         }
@@ -113,7 +113,7 @@ namespace normeto.libs
             {
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<string>(billIdStrList);
+                    return ValneVo.getNewList<string>(billIdStrList);
                 }
             }
         }
@@ -123,7 +123,7 @@ namespace normeto.libs
             {
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<string>(billProcIdStrList);
+                    return ValneVo.getNewList<string>(billProcIdStrList);
                 }
             }
         }
@@ -133,7 +133,7 @@ namespace normeto.libs
             {
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<string>(billDescStrList);
+                    return ValneVo.getNewList<string>(billDescStrList);
                 }
             }
         }
@@ -143,7 +143,7 @@ namespace normeto.libs
             {
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<Billing_Mod>(modList);
+                    return ValneVo.getNewList<Billing_Mod>(modList);
                 }
             }
         }
@@ -153,7 +153,7 @@ namespace normeto.libs
             {
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<string>(modCodeStrList);
+                    return ValneVo.getNewList<string>(modCodeStrList);
                 }
             }
         }
@@ -175,7 +175,7 @@ namespace normeto.libs
             {
                 lock (instLockObj)
                 {
-                    return NORMETOList.getNewList<string>(modDescStrList);
+                    return ValneVo.getNewList<string>(modDescStrList);
                 }
             }
         }
@@ -196,25 +196,25 @@ namespace normeto.libs
                     billIdSortedList = new List<Billing>(NORMETOAdmin.Admin.getBills(getInactive));
                     modList = new List<Billing_Mod>(NORMETOAdmin.Admin.getBillMods());
                 }
-                NORMETOList.Sort<Billing>(ref billIdSortedList, Billing.Billing_CompareBillid());
+                ValneVo.Sort<Billing>(ref billIdSortedList, Billing.Billing_CompareBillid());
                 // The procedure-id order is sorted on its own copy, so the bill-id order is kept.
-                billProcidSortedList = NORMETOList.getNewList<Billing>(billIdSortedList);
-                NORMETOList.Sort<Billing>(ref billProcidSortedList, Billing.Billing_CompareProcId());
+                billProcidSortedList = ValneVo.getNewList<Billing>(billIdSortedList);
+                ValneVo.Sort<Billing>(ref billProcidSortedList, Billing.Billing_CompareProcId());
 
                 // The string lists are filled from the bill-id order, but each one is sorted
                 // separately below. Equal indexes across them do not point to the same billing
                 // entry.
-                Billing.getStrings(NORMETOList.ToArray<Billing>(billIdSortedList), out billIdStrList, out billProcIdStrList, out billDescStrList);
-                Billing_Mod.getStrings(NORMETOList.ToArray<Billing_Mod>(modList), out modCodeStrList, out modDescStrList);
+                Billing.getStrings(ValneVo.ToArray<Billing>(billIdSortedList), out billIdStrList, out billProcIdStrList, out billDescStrList);
+                Billing_Mod.getStrings(ValneVo.ToArray<Billing_Mod>(modList), out modCodeStrList, out modDescStrList);
 
-                modCodeStrSortedList = NORMETOList.getNewList<string>(modCodeStrList);
-                NORMETOList.Sort<string>(ref modCodeStrSortedList, NORMETOString.CompareNormal());
+                modCodeStrSortedList = ValneVo.getNewList<string>(modCodeStrList);
+                ValneVo.Sort<string>(ref modCodeStrSortedList, NORMETOString.CompareNormal());
 
-                NORMETOList.Sort<string>(ref billIdStrList, NORMETOString.CompareNormal());
-                NORMETOList.Sort<string>(ref billProcIdStrList, NORMETOString.CompareNormal());
-                NORMETOList.Sort<string>(ref billDescStrList, NORMETOString.CompareNormal());
-                NORMETOList.Sort<string>(ref modCodeStrList, NORMETOString.CompareNormal());
-                NORMETOList.Sort<string>(ref modDescStrList, NORMETOString.CompareNormal());
+                ValneVo.Sort<string>(ref billIdStrList, NORMETOString.CompareNormal());
+                ValneVo.Sort<string>(ref billProcIdStrList, NORMETOString.CompareNormal());
+                ValneVo.Sort<string>(ref billDescStrList, NORMETOString.CompareNormal());
+                ValneVo.Sort<string>(ref modCodeStrList, NORMETOString.CompareNormal());
+                ValneVo.Sort<string>(ref modDescStrList, NORMETOString.CompareNormal());
 
             }
 

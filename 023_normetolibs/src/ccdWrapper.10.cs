@@ -1,10 +1,9 @@
 using CCD_SDTC;
 using VelteRix;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using BRIBERO;
-using BRIBEROSerializer;
 using NORMETO.VSP;
 
 using System;
@@ -86,7 +85,7 @@ namespace normeto.libs
                 // Proceeds only when blank is requested or at least one list has content. A
                 // non-blank call with both lists null or empty creates nothing and changes
                 // nothing.
-                if (!(blank || (NORMETOList.NotNullOrEmpty(entryList) || NORMETOList.NotNullOrEmpty(itemList)))) return;
+                if (!(blank || (ValneVo.NotNullOrEmpty(entryList) || ValneVo.NotNullOrEmpty(itemList)))) return;
 
                 // if this section already exists but we are trying to set it to blank, dont bother
                 if (blank && section != null && NORMETOArray.getLength(section.entry) > 0)
@@ -142,19 +141,19 @@ namespace normeto.libs
                 // then one wrapper entry per itemList object. Repeated calls therefore accumulate;
                 // 2 existing entries plus 1 in entryList plus 2 items gives 5.
                 List<CCD_SDTC.POCD_MT000040Entry> entryList_tmp = null;
-                NORMETOList.AddRange<CCD_SDTC.POCD_MT000040Entry>(ref entryList_tmp, NORMETOArray.ToList(section.entry, false));
-                NORMETOList.AddReferences(ref entryList_tmp, entryList); // add contents of list, if not null
-                if (NORMETOList.NotNullOrEmpty(itemList))
+                ValneVo.AddRange<CCD_SDTC.POCD_MT000040Entry>(ref entryList_tmp, NORMETOArray.ToList(section.entry, false));
+                ValneVo.AddReferences(ref entryList_tmp, entryList); // add contents of list, if not null
+                if (ValneVo.NotNullOrEmpty(itemList))
                 {
                     foreach (object item in itemList)
                     {
                         POCD_MT000040Entry entry= new POCD_MT000040Entry();
                         entry.Item = item;
-                        NORMETOList.Add<POCD_MT000040Entry>(ref entryList_tmp, entry);
+                        ValneVo.Add<POCD_MT000040Entry>(ref entryList_tmp, entry);
                     }
                 }
 
-                section.entry = NORMETOList.ToArray<POCD_MT000040Entry>(entryList_tmp);
+                section.entry = ValneVo.ToArray<POCD_MT000040Entry>(entryList_tmp);
 
 
                 // A supplied text replaces the current one. Otherwise the existing text is kept,
@@ -206,21 +205,21 @@ namespace normeto.libs
                 POCD_MT000040SubstanceAdministration entry = new POCD_MT000040SubstanceAdministration();
             
                 List<II> templateIdList_tmp = null;
-                NORMETOList.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.16"));
+                ValneVo.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.16"));
                 // Under R2.1 a second templateId with the version extension is added beside the
                 // plain root; other versions get only the root. Version must be non-null, since
                 // Equals is called on it. The same rule applies wherever Version is checked below.
-                if (parentCcdWrap.Version.Equals("R2.1"))   NORMETOList.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.16", null, "2014-06-09"));
+                if (parentCcdWrap.Version.Equals("R2.1"))   ValneVo.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.16", null, "2014-06-09"));
 
-                entry.templateId = NORMETOList.ToArray<II>(templateIdList_tmp);
+                entry.templateId = ValneVo.ToArray<II>(templateIdList_tmp);
 
                 entry.id = new II[1] { createUniqueId() };
                 entry.code = medication;
 
                 List<SXCM_TS> effectiveTimeList_tmp = null;
-                NORMETOList.Add<SXCM_TS>(ref effectiveTimeList_tmp, duration);
-                NORMETOList.Add<SXCM_TS>(ref effectiveTimeList_tmp, frequency);
-                entry.effectiveTime = NORMETOList.ToArray<SXCM_TS>(effectiveTimeList_tmp); ;
+                ValneVo.Add<SXCM_TS>(ref effectiveTimeList_tmp, duration);
+                ValneVo.Add<SXCM_TS>(ref effectiveTimeList_tmp, frequency);
+                entry.effectiveTime = ValneVo.ToArray<SXCM_TS>(effectiveTimeList_tmp); ;
                 entry.statusCode = createStatusCode(entryStatus.Completed);
 
                 if (route != null)
@@ -295,7 +294,7 @@ namespace normeto.libs
                 List<string> ignoreFieldNameList_tmp = null;
                 // Keeps the back-reference to the owning wrapper out of reflection over this
                 // section.
-                NORMETOList.Add<string>(ref ignoreFieldNameList_tmp, "parentCcdWrap");
+                ValneVo.Add<string>(ref ignoreFieldNameList_tmp, "parentCcdWrap");
                 return ignoreFieldNameList_tmp;
             }
 
@@ -344,7 +343,7 @@ namespace normeto.libs
 
                 // go through complaint entries
                 List<StrucDocTr> rows = new List<StrucDocTr>();
-                if (NORMETOList.NotNullOrEmpty(itemList))
+                if (ValneVo.NotNullOrEmpty(itemList))
                 {
                     foreach (object obj in itemList)
                     {
@@ -417,8 +416,8 @@ namespace normeto.libs
                 if (!NORMETOArray.NotNullOrEmpty(complaints))
                     return;
 
-                NORMETOList.AddRange(ref itemList,
-                    NORMETOList.CastListToBase<MedRecComplaint, object>(
+                ValneVo.AddRange(ref itemList,
+                    ValneVo.CastListToBase<MedRecComplaint, object>(
                         NORMETOArray.ToList(complaints, false)
                    )
                 );
@@ -654,7 +653,7 @@ namespace normeto.libs
                 if (allergy == null || ((parentCcdWrap is summaryOfEpisodeNoteCcd_oneHealthPort) && (allergy.SnomedCode == null || String.IsNullOrEmpty(allergy.SnomedCode.CodeStr))))
                     return;
 
-                SelectableItem react = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(allergy.Reaction), SelectableItem.getAllergyreactionCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem react = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(allergy.Reaction), SelectableItem.getAllergyreactionCodeSortedList(), SelectableItem.CompareCode());
 
                 SelectableItem severity = null;
 
@@ -664,19 +663,19 @@ namespace normeto.libs
                 switch (allergy.Severity)
                 {
                     case "371923003":
-                        severity = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(null, "Moderate"), SelectableItem.getProblemseverityTextSortedList(), SelectableItem.CompareText());
+                        severity = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(null, "Moderate"), SelectableItem.getProblemseverityTextSortedList(), SelectableItem.CompareText());
                         break;
 
                     case "371924009":
-                        severity = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(null, "Severe"), SelectableItem.getProblemseverityTextSortedList(), SelectableItem.CompareText());
+                        severity = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(null, "Severe"), SelectableItem.getProblemseverityTextSortedList(), SelectableItem.CompareText());
                         break;
 
                     default:
-                        severity = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(allergy.Severity), SelectableItem.getProblemseverityCodeSortedList(), SelectableItem.CompareCode());
+                        severity = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(allergy.Severity), SelectableItem.getProblemseverityCodeSortedList(), SelectableItem.CompareCode());
                         break;
                 }
                 
-                SelectableItem status = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(allergy.Status), SelectableItem.getProblemStatusCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem status = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(allergy.Status), SelectableItem.getProblemStatusCodeSortedList(), SelectableItem.CompareCode());
 
                  DateTime? stime = null;
 				 // A start or end date is used only when its NotSet flag is false; otherwise that
@@ -788,8 +787,8 @@ namespace normeto.libs
                 //templateId
                 //templateId
                 List<II> templateIdList_tmp = null;
-                NORMETOList.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.9", "Allergy Reaction"));
-                if (parentCcdWrap.Version.Equals("R2.1"))     NORMETOList.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.9", "Allergy Reaction", "2014-06-09"));
+                ValneVo.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.9", "Allergy Reaction"));
+                if (parentCcdWrap.Version.Equals("R2.1"))     ValneVo.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.9", "Allergy Reaction", "2014-06-09"));
                         
                 CD code = createCode("ASSERTION", "2.16.840.1.113883.5.4", null, null);
 
@@ -807,9 +806,9 @@ namespace normeto.libs
                     rel.inversionIndSpecified = true;
                     rel.inversionInd = true;
                     rel.Item = createCCDSeverityObservation(severity);
-                    NORMETOList.Add<POCD_MT000040EntryRelationship>(ref relList_tmp, rel);
+                    ValneVo.Add<POCD_MT000040EntryRelationship>(ref relList_tmp, rel);
                 }
-                obs.entryRelationship = NORMETOList.ToArray<POCD_MT000040EntryRelationship>(relList_tmp);
+                obs.entryRelationship = ValneVo.ToArray<POCD_MT000040EntryRelationship>(relList_tmp);
 
                 return obs;
             }
@@ -835,8 +834,8 @@ namespace normeto.libs
                 //templateId
                 //templateId
                 List<II> templateIdList_tmp = null;
-                NORMETOList.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.8", "Allergy Severity"));
-                if (parentCcdWrap.Version.Equals("R2.1"))     NORMETOList.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.8", "Allergy Severity", "2014-06-09"));
+                ValneVo.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.8", "Allergy Severity"));
+                if (parentCcdWrap.Version.Equals("R2.1"))     ValneVo.Add<II>(ref templateIdList_tmp, createIdentifier("2.16.840.1.113883.10.20.22.4.8", "Allergy Severity", "2014-06-09"));
                 
                 CD code = createCode("SEV", "2.16.840.1.113883.5.4", "ActCode", "Severity Observation");
 

@@ -80,12 +80,12 @@ namespace normeto.libs
                 }
                 //templateId - Allergy Observation
                 List<II> templateIds = null;
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.7", "Allergy Observation"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.7", "Allergy Observation"));
                 // R2.1 documents carry both the unversioned and the versioned Allergy Observation
                 // template ids.
                 if (parentCcdWrap.Version.Equals("R2.1"))
-                    NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.7", "Allergy Observation", "2014-06-09"));
-                observation.templateId = NORMETOList.ToArray(templateIds);
+                    ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.7", "Allergy Observation", "2014-06-09"));
+                observation.templateId = ValneVo.ToArray(templateIds);
 
                 observation.classCode = "OBS";
                 observation.moodCode = x_ActMoodDocumentObservation.EVN; //"Event"; type Observation
@@ -132,7 +132,7 @@ namespace normeto.libs
 
                 List<POCD_MT000040EntryRelationship> entries = new List<POCD_MT000040EntryRelationship>();
 
-                if (NORMETOList.NotNullOrEmpty(severityObsList))
+                if (ValneVo.NotNullOrEmpty(severityObsList))
                 {
                     foreach (POCD_MT000040Observation severityObs in severityObsList)
                     {
@@ -158,7 +158,7 @@ namespace normeto.libs
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(reactionObsList))
+                if (ValneVo.NotNullOrEmpty(reactionObsList))
                 {
                     foreach (POCD_MT000040Observation manifestationObs in reactionObsList)
                     {
@@ -180,7 +180,7 @@ namespace normeto.libs
                         // the top-level severity whose coded value has the same code. It relies on
                         // the severity loop above having already written "#severityN" into every
                         // severity, so the severity block must stay before this one.
-                        if (NORMETOArray.NotNullOrEmpty(manifestationObs.entryRelationship) && NORMETOList.NotNullOrEmpty(severityObsList)
+                        if (NORMETOArray.NotNullOrEmpty(manifestationObs.entryRelationship) && ValneVo.NotNullOrEmpty(severityObsList)
                             && referenceIndex.HasValue)
                         {
                             for (int jj=0;jj<manifestationObs.entryRelationship.Length; jj++)
@@ -331,7 +331,7 @@ namespace normeto.libs
                     
                 }
 
-                if (NORMETOList.NotNullOrEmpty(statuses))
+                if (ValneVo.NotNullOrEmpty(statuses))
                 {
                     foreach (POCD_MT000040Observation status in statuses)
                     {
@@ -346,7 +346,7 @@ namespace normeto.libs
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(comments))
+                if (ValneVo.NotNullOrEmpty(comments))
                 {
                     foreach (POCD_MT000040Act comment in comments)
                     {
@@ -593,10 +593,10 @@ namespace normeto.libs
                 List<II> templateIds = null;
                 // R2.1 adds a second, versioned copy of the same template id alongside the
                 // unversioned one.
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.2.1.1"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.2.1.1"));
                 if (parentCcdWrap.Version.Equals("R2.1"))
-                    NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.2.1.1", null, "2014-06-09"));
-                section.templateId = NORMETOList.ToArray(templateIds);
+                    ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.2.1.1", null, "2014-06-09"));
+                section.templateId = ValneVo.ToArray(templateIds);
             }
 
             /// <summary>
@@ -647,7 +647,7 @@ namespace normeto.libs
                     // is not found, no route is set.
                     if (!string.IsNullOrEmpty(dir.Route2))
                     {
-                        SelectableItem value = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(
+                        SelectableItem value = ValneVo.SearchList_GetFirstMatching<SelectableItem>(
                             new SelectableItem(dir.Route2), SelectableItem.getRouteOfAdministrationNcitCodeSortedList(), SelectableItem.CompareCode());
                         if (value != null)
                         {

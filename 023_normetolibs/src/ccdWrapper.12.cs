@@ -181,7 +181,7 @@ namespace normeto.libs
                                                     // "Resolved" in the status list. A match appends the
                                                     // interval's high date, for example "Resolved
                                                     // [3/4/2019]".
-                                                    string resolved=NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(null,"Resolved"),SelectableItem.getProblemStatusTextSortedList(),SelectableItem.CompareText()).Code;
+                                                    string resolved=ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(null,"Resolved"),SelectableItem.getProblemStatusTextSortedList(),SelectableItem.CompareText()).Code;
                                                     if (ce2.code.Equals(resolved))
                                                         {
                                                         IVL_TS tsv=obs.effectiveTime;
@@ -549,7 +549,7 @@ namespace normeto.libs
                 // the start to the end. The act code is the section's own code.
                 POCD_MT000040Entry entry=getDiagnosisEntry((new POCD_MT000040Participant2[]{parentCcdWrap.createParticipant(comp,loc)}),createCode(SectionCodeItem),( new ANY[]{createCode(code)}),createTimeIntervalWithDateTime(date,endDateTime),createTimeIntervalWithDateTime(startDateTime,endDateTime),createCode(type));
                 List<POCD_MT000040Entry> entries=null;
-                NORMETOList.Add<POCD_MT000040Entry>(ref entries,entry);
+                ValneVo.Add<POCD_MT000040Entry>(ref entries,entry);
                 initSection(entries,null,null,false);
                 }
 

@@ -10,7 +10,6 @@ using normeto.libs.CQM;
 
 using normeto.opti.utilities;
 
-using NORMETO_Enum;
 
 
 namespace normeto.libs {
@@ -218,7 +217,7 @@ namespace normeto.libs {
                 // Cast throws InvalidCastException if itemList holds anything other than
                 // MedRecImplantableDevice. In this class only addDevice adds to it.
                 List<MedRecImplantableDevice> devices = null;
-                if (NORMETOList.NotNullOrEmpty(itemList))
+                if (ValneVo.NotNullOrEmpty(itemList))
                     devices = itemList.Cast<MedRecImplantableDevice>().ToList();
 
                 StrucDocThead headerList = createHTMLTableHeader(
@@ -226,7 +225,7 @@ namespace normeto.libs {
                         "Device Identifier", "Model", "Serial" });
                 List<StrucDocTr> bodyRowsList = new List<StrucDocTr>();
 
-                if (NORMETOList.NotNullOrEmpty(devices))
+                if (ValneVo.NotNullOrEmpty(devices))
                 {
                     foreach (MedRecImplantableDevice device in devices)
                     {
@@ -356,7 +355,7 @@ namespace normeto.libs {
                 deviceList.Add(device);
 
                 List<object> tempItemsList = deviceList.Cast<object>().ToList();
-                NORMETOList.AddRange<object>(ref itemList, tempItemsList);
+                ValneVo.AddRange<object>(ref itemList, tempItemsList);
             }
         }
 
@@ -469,7 +468,7 @@ namespace normeto.libs {
 
                 List<StrucDocTr> trList = new List<StrucDocTr>();
 
-                if (NORMETOList.NotNullOrEmpty(itemList))
+                if (ValneVo.NotNullOrEmpty(itemList))
                 {
                     for (int i = 0;
                             i < itemList.Count;
@@ -539,17 +538,17 @@ namespace normeto.libs {
 
                     POCD_MT000040Entry entry = new POCD_MT000040Entry();
                     entry.Item = noteActivity;
-                    NORMETOList.Add(ref entryList, entry);
+                    ValneVo.Add(ref entryList, entry);
                     entryCount++;
 
-                    NORMETOList.Add(ref addedClinicalNoteList, note);
+                    ValneVo.Add(ref addedClinicalNoteList, note);
                 }
 
                 // Called even when no note produced an entry.
                 initSection(entryList, null, null, false);
 
                 // add all the added notes to the list of items.
-                NORMETOList.AddRange<ClinicalNote, object>(ref itemList,
+                ValneVo.AddRange<ClinicalNote, object>(ref itemList,
                     addedClinicalNoteList);
             }
         }
@@ -633,7 +632,7 @@ namespace normeto.libs {
 
                 List<StrucDocItem> sectionItemList = null;
 
-                if (NORMETOList.NotNullOrEmpty(itemList))
+                if (ValneVo.NotNullOrEmpty(itemList))
                 {
                     for (int i = 0;
                             i < itemList.Count;
@@ -651,7 +650,7 @@ namespace normeto.libs {
 
                         // initiate a new StrucDocItem for this Careteam
                         StrucDocItem sectionItem = new StrucDocItem();
-                        NORMETOList.Add(ref sectionItemList, sectionItem);
+                        ValneVo.Add(ref sectionItemList, sectionItem);
 
                         // build the item now
                         List<object> sectionItemElementList = null;
@@ -660,7 +659,7 @@ namespace normeto.libs {
                         StrucDocContent sectionItemTitle = new StrucDocContent();
                         // The heading shows the reference name followed by its link index.
                         sectionItemTitle.Text = new string[] { reference.name + " " + reference.linkIndex };
-                        NORMETOList.Add(ref sectionItemElementList, sectionItemTitle);
+                        ValneVo.Add(ref sectionItemElementList, sectionItemTitle);
 
                         // --- second
                         sectionItemTitle = new StrucDocContent();
@@ -672,14 +671,14 @@ namespace normeto.libs {
                         if (dataGroup.medcomp.endDateTime != null)
                             timeFrame.Append(" - ").Append(dataGroup.medcomp.endDateTime.Value.ToString("MM/dd/yyyy h:mm tt"));
                         sectionItemTitle.Text = new string[] { timeFrame.ToString() };
-                        NORMETOList.Add(ref sectionItemElementList, sectionItemTitle);
+                        ValneVo.Add(ref sectionItemElementList, sectionItemTitle);
 
                         // --- third
                         StrucDocThead header_careTeam = createHTMLTableHeader(
                             new string[] { "Member", "Role" });
 
                         List<StrucDocTr> bodyRows_careTeam = new List<StrucDocTr>();
-                        if (NORMETOList.NotNullOrEmpty(dataGroup.careTeamMemberList))
+                        if (ValneVo.NotNullOrEmpty(dataGroup.careTeamMemberList))
                         {
                             for (int j = 0;
                                     j < dataGroup.careTeamMemberList.Count;
@@ -699,11 +698,11 @@ namespace normeto.libs {
                             }
                         }
 
-                        NORMETOList.Add(ref sectionItemElementList,
+                        ValneVo.Add(ref sectionItemElementList,
                             createHtmlTable(header_careTeam, bodyRows_careTeam));
 
                         // --- set the contents
-                        sectionItem.Items = NORMETOList.ToArray(sectionItemElementList);
+                        sectionItem.Items = ValneVo.ToArray(sectionItemElementList);
                     }
                 }
 
@@ -713,13 +712,13 @@ namespace normeto.libs {
                 StrucDocList sectionList = new StrucDocList();
                 section.text.Items = new object[] { sectionList };
 
-                sectionList.item = NORMETOList.ToArray(sectionItemList);
+                sectionList.item = ValneVo.ToArray(sectionItemList);
             }
 
             public void addCareTeamOrganizer(List<CareTeam.CareTeamMember> careTeamMemberList, MedComp medcomp)
             {
                 // With no members, nothing is added: no entry, no count and no item.
-                if (!NORMETOList.NotNullOrEmpty(careTeamMemberList))
+                if (!ValneVo.NotNullOrEmpty(careTeamMemberList))
                     return;
 
                 List<POCD_MT000040Entry> entryList = new List<POCD_MT000040Entry>();
@@ -736,7 +735,7 @@ namespace normeto.libs {
 
                 POCD_MT000040Entry careTeamEntry = new POCD_MT000040Entry();
                 careTeamEntry.Item = careTeamOrganizer;
-                NORMETOList.Add(ref entryList, careTeamEntry);
+                ValneVo.Add(ref entryList, careTeamEntry);
 
                 // The count is raised only after the organizer exists, so the entryCount passed
                 // above is this care team's zero-based position.
@@ -746,7 +745,7 @@ namespace normeto.libs {
                 initSection(entryList, null, null, false);
 
                 // add the care team to the list of items.
-                NORMETOList.Add<object>(ref itemList, new DataGroupWrapper(medcomp, careTeamMemberList));
+                ValneVo.Add<object>(ref itemList, new DataGroupWrapper(medcomp, careTeamMemberList));
             }
 
             public class DataGroupWrapper
@@ -967,7 +966,7 @@ namespace normeto.libs {
                 List<POCD_MT000040Entry> entryList = null;
 
                 // save for later usage
-                entryCount = NORMETOList.getCount(entryList);
+                entryCount = ValneVo.getCount(entryList);
 
                 // done
                 initSection(entryList, null, null, false);

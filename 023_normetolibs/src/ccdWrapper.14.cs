@@ -18,21 +18,21 @@ namespace normeto.libs {
                     || measureSettings == null
                     || dataCond == null
                     || dataCond.identColl == null
-                    || !NORMETOList.NotNullOrEmpty(dataCond.identColl.list)
+                    || !ValneVo.NotNullOrEmpty(dataCond.identColl.list)
                     || populationCriteriaSplitIndex < 0)
                     return null;
 
                 var popStatsColl = new CQM.StatsCollection();
                 popStatsColl.splitIndex = populationCriteriaSplitIndex;
 
-                var popStats = NORMETOList.SearchList_GetFirstMatching(popStatsColl, dataCond.statsCollSplitIndexSortedList, CQM.StatsCollection.CompareSplitIndex());
+                var popStats = ValneVo.SearchList_GetFirstMatching(popStatsColl, dataCond.statsCollSplitIndexSortedList, CQM.StatsCollection.CompareSplitIndex());
                 if(popStats == null)
                     return null;
 
                 var dataComponent = new CCD_SDTC.POCD_MT000040Component4();
                 // The component is appended before it is filled. A throw at any later check leaves
                 // this partly built component in componentList.
-                NORMETOList.Add(ref componentList, dataComponent);
+                ValneVo.Add(ref componentList, dataComponent);
 
                 var dataObs = new CCD_SDTC.POCD_MT000040Observation();
                 dataComponent.Item = dataObs;
@@ -40,14 +40,14 @@ namespace normeto.libs {
                 dataObs.moodCode = CCD_SDTC.x_ActMoodDocumentObservation.EVN;
 
                 List<CCD_SDTC.II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.5", null, "2016-09-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.5", null, "2016-09-01"));
                 // The second template id depends on whether a MIPS submission type is set. Each
                 // case uses its own extension of the same root.
                 if( !parentCcdWrap.mipsSubmissionType.HasValue )
-                    NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2016-11-01"));
+                    ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2016-11-01"));
                 else
-                    NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2019-05-01"));
-                dataObs.templateId = NORMETOList.ToArray(templateIdList);
+                    ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2019-05-01"));
+                dataObs.templateId = ValneVo.ToArray(templateIdList);
 
                 dataObs.code = createCode("ASSERTION", "2.16.840.1.113883.5.4", "ActCode", "Assertion");
                 dataObs.statusCode = createStatusCode(entryStatus.Completed);
@@ -59,7 +59,7 @@ namespace normeto.libs {
                     // The first relationship holds the count for the whole population. One
                     // relationship per row of popStats.list follows, in list order.
                     CCD_SDTC.POCD_MT000040EntryRelationship entryRelationship = new CCD_SDTC.POCD_MT000040EntryRelationship();
-                    NORMETOList.Add(ref entryRelationshipList, entryRelationship);
+                    ValneVo.Add(ref entryRelationshipList, entryRelationship);
                     entryRelationship.typeCode = CCD_SDTC.x_ActRelationshipEntryRelationship.SUBJ;
                     entryRelationship.inversionIndSpecified = true;
                     entryRelationship.inversionInd = true; //For "Supplemental Data Element" tempalate, inversionInd is required
@@ -70,12 +70,12 @@ namespace normeto.libs {
                     entryObs.moodCode = CCD_SDTC.x_ActMoodDocumentObservation.EVN;
 
                     templateIdList = null;
-                    NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
+                    ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
                     // Without a MIPS type, the total count carries both template ids. With one, it
                     // carries only the first.
                     if( !parentCcdWrap.mipsSubmissionType.HasValue )
-                        NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
-                    entryObs.templateId = NORMETOList.ToArray(templateIdList);
+                        ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
+                    entryObs.templateId = ValneVo.ToArray(templateIdList);
 
                     entryObs.code = createCode("MSRAGG", codeSystem: "2.16.840.1.113883.5.4", codeSystemName: "ActCode", displayName: "rate aggregation");
 
@@ -88,7 +88,7 @@ namespace normeto.libs {
                     };
 
                     // With no rows, only the population total is written.
-                    if (NORMETOList.NotNullOrEmpty(popStats.list)) {
+                    if (ValneVo.NotNullOrEmpty(popStats.list)) {
                         List<CQM.EnumTypes_CQM.StatsType> reqStatsType = null;
                         // Only a ccdWrapper_qrdaCat3 parent supplies the demographic types to
                         // report. For any other parent reqStatsType stays null and is passed as is
@@ -119,14 +119,14 @@ namespace normeto.libs {
                                 // identification for this population's split index. From there it
                                 // goes to the sub-entry matching stats.index. Each level must
                                 // exist and be non-empty, or a bare Exception is thrown.
-                                var patRaceCollDataCond2 = NORMETOList.SearchList_GetFirstMatching(patRaceCollDataCond, measureSettings.dataConditionList, CQM.DataCondition.CompareCqmPortionType());
-                                if (patRaceCollDataCond2 == null || patRaceCollDataCond2.identColl == null || !NORMETOList.NotNullOrEmpty(patRaceCollDataCond2.identColl.list)) throw new Exception();
+                                var patRaceCollDataCond2 = ValneVo.SearchList_GetFirstMatching(patRaceCollDataCond, measureSettings.dataConditionList, CQM.DataCondition.CompareCqmPortionType());
+                                if (patRaceCollDataCond2 == null || patRaceCollDataCond2.identColl == null || !ValneVo.NotNullOrEmpty(patRaceCollDataCond2.identColl.list)) throw new Exception();
 
                                 CQM.Identification identSearch = new CQM.Identification(populationCriteriaSplitIndex);
-                                var patRaceCollDataSubCond = NORMETOList.SearchList_GetFirstMatching(identSearch, patRaceCollDataCond2.identColl.list, CQM.Identification.CompareSplitIndex());
-                                if (patRaceCollDataSubCond == null || patRaceCollDataSubCond.subColl == null || !NORMETOList.NotNullOrEmpty(patRaceCollDataSubCond.subColl.list)) throw new Exception();
+                                var patRaceCollDataSubCond = ValneVo.SearchList_GetFirstMatching(identSearch, patRaceCollDataCond2.identColl.list, CQM.Identification.CompareSplitIndex());
+                                if (patRaceCollDataSubCond == null || patRaceCollDataSubCond.subColl == null || !ValneVo.NotNullOrEmpty(patRaceCollDataSubCond.subColl.list)) throw new Exception();
                                 identSearch = new CQM.Identification(stats.index.Value);
-                                var raceDataSubCond = NORMETOList.SearchList_GetFirstMatching(identSearch, patRaceCollDataSubCond.subColl.list, CQM.Identification.CompareSplitIndex());
+                                var raceDataSubCond = ValneVo.SearchList_GetFirstMatching(identSearch, patRaceCollDataSubCond.subColl.list, CQM.Identification.CompareSplitIndex());
                                 // The identifierStr found here is the only thing that identifies
                                 // the stratum in the output. It becomes the reference id below.
                                 if (raceDataSubCond == null || string.IsNullOrEmpty(raceDataSubCond.identifierStr)) throw new Exception();
@@ -134,10 +134,10 @@ namespace normeto.libs {
                                 //createSupplementalDataElementEntryRelationship
                                 {
                                     List<CCD_SDTC.II> supplDataElementTemplateIds = null;
-                                    NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.4")); //"Stratification"
+                                    ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.4")); //"Stratification"
                                     if( !parentCcdWrap.MipsSubmissionType.HasValue )
-                                        NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.20"));
-                                    templateIds = NORMETOList.ToArray(supplDataElementTemplateIds);
+                                        ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.20"));
+                                    templateIds = ValneVo.ToArray(supplDataElementTemplateIds);
                                     
                                     supplDataElementCode = createCode("ASSERTION", "2.16.840.1.113883.5.4", "ActCode", "Assertion");
                                     //value
@@ -172,62 +172,62 @@ namespace normeto.libs {
                             else if (stats.statsType.Equals(CQM.EnumTypes_CQM.StatsType.Gender)) {
                                 // Sex uses targetStrValue as the code directly, with no list
                                 // lookup. An unknown value is therefore still emitted.
-                                if (!NORMETOList.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Gender) || string.IsNullOrEmpty(stats.targetStrValue))
+                                if (!ValneVo.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Gender) || string.IsNullOrEmpty(stats.targetStrValue))
                                     continue;
 
                                 var supplDataElementTemplateIds = new List<CCD_SDTC.II>();
-                                NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.6", null, "2016-09-01"));
+                                ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.6", null, "2016-09-01"));
                                 if( !parentCcdWrap.MipsSubmissionType.HasValue )
-                                    NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.21", null, "2016-11-01"));
-                                templateIds = NORMETOList.ToArray(supplDataElementTemplateIds);
+                                    ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.21", null, "2016-11-01"));
+                                templateIds = ValneVo.ToArray(supplDataElementTemplateIds);
 
                                 supplDataElementCode = createCode("76689-9", "2.16.840.1.113883.6.1", "LOINC", "Sex assigned at birth");
 
                                 suppDataElementVal = new CCD_SDTC.ANY[] { createCode(stats.targetStrValue, "2.16.840.1.113883.18.2", "AdministrativeSex", null) };
                             }
                             else if (stats.statsType.Equals(CQM.EnumTypes_CQM.StatsType.Ethnicity)) {
-                                if (!NORMETOList.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Ethnicity) || string.IsNullOrEmpty(stats.targetStrValue))
+                                if (!ValneVo.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Ethnicity) || string.IsNullOrEmpty(stats.targetStrValue))
                                     continue;
 
                                 SelectableItem ethItemSearch = new SelectableItem(stats.targetStrValue);
                                 // Ethnicity and race codes must be found in their code lists. A
                                 // value that is missing from its list is skipped, and the code and
                                 // text written come from the list item.
-                                SelectableItem ethItem = NORMETOList.SearchList_GetFirstMatching(ethItemSearch, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                                SelectableItem ethItem = ValneVo.SearchList_GetFirstMatching(ethItemSearch, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                                 if (ethItem == null)
                                     continue;
 
                                 var supplDataElementTemplateIds = new List<CCD_SDTC.II>();
-                                NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.7", null, "2016-09-01"));
+                                ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.7", null, "2016-09-01"));
                                 if( !parentCcdWrap.MipsSubmissionType.HasValue )
-                                    NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.22", null, "2016-11-01"));
-                                templateIds = NORMETOList.ToArray(supplDataElementTemplateIds);
+                                    ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.22", null, "2016-11-01"));
+                                templateIds = ValneVo.ToArray(supplDataElementTemplateIds);
 
                                 supplDataElementCode = createCode("69490-1", "2.16.840.1.113883.6.1", "LOINC", "Ethnic Group");
 
                                 suppDataElementVal = new CCD_SDTC.ANY[] { createCode(ethItem.Code, "2.16.840.1.113883.6.238", "Race &amp; Ethnicity - CDC", ethItem.Text) };
                             }
                             else if (stats.statsType.Equals(CQM.EnumTypes_CQM.StatsType.Race)) {
-                                if (!NORMETOList.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Race) || string.IsNullOrEmpty(stats.targetStrValue))
+                                if (!ValneVo.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Race) || string.IsNullOrEmpty(stats.targetStrValue))
                                     continue;
 
                                 SelectableItem raceItemSearch = new SelectableItem(stats.targetStrValue);
-                                SelectableItem raceItem = NORMETOList.SearchList_GetFirstMatching(raceItemSearch, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                                SelectableItem raceItem = ValneVo.SearchList_GetFirstMatching(raceItemSearch, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                                 if (raceItem == null)
                                     continue;
                                 
                                 var supplDataElementTemplateIds = new List<CCD_SDTC.II>();
-                                NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.8", null, "2016-09-01"));
+                                ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.8", null, "2016-09-01"));
                                 if( !parentCcdWrap.MipsSubmissionType.HasValue )
-                                    NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.19", null, "2016-11-01"));
-                                templateIds = NORMETOList.ToArray(supplDataElementTemplateIds);
+                                    ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.19", null, "2016-11-01"));
+                                templateIds = ValneVo.ToArray(supplDataElementTemplateIds);
 
                                 supplDataElementCode = createCode("72826-1", "2.16.840.1.113883.6.1", "LOINC", "Race");
 
                                 suppDataElementVal = new CCD_SDTC.ANY[] { createCode(raceItem.Code, "2.16.840.1.113883.6.238", "Race &amp; Ethnicity - CDC", raceItem.Text) };
                             }
                             else if (stats.statsType.Equals(CQM.EnumTypes_CQM.StatsType.Payer)) {
-                                if (!NORMETOList.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Payer) || string.IsNullOrEmpty(stats.targetStrValue))
+                                if (!ValneVo.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.Payer) || string.IsNullOrEmpty(stats.targetStrValue))
                                     continue;
 
                                 SelectableItem payerItemSearch = new SelectableItem(stats.targetStrValue);
@@ -236,26 +236,26 @@ namespace normeto.libs {
                                 // The lookup list depends on the submission type. A code present
                                 // only in the other list is skipped without an entry.
                                 if (!parentCcdWrap.MipsSubmissionType.HasValue)
-                                    payerItem = NORMETOList.SearchList_GetFirstMatching(payerItemSearch, SelectableItem.getPayerTypeCodeSortedList(), SelectableItem.CompareCode());
+                                    payerItem = ValneVo.SearchList_GetFirstMatching(payerItemSearch, SelectableItem.getPayerTypeCodeSortedList(), SelectableItem.CompareCode());
                                 else 
-                                    payerItem = NORMETOList.SearchList_GetFirstMatching(payerItemSearch, SelectableItem.getCmsPayerGroupingCodeSortedList(), SelectableItem.CompareCode());
+                                    payerItem = ValneVo.SearchList_GetFirstMatching(payerItemSearch, SelectableItem.getCmsPayerGroupingCodeSortedList(), SelectableItem.CompareCode());
 
                                 if (payerItem == null)
                                     continue;
 
                                 var supplDataElementTemplateIds = new List<CCD_SDTC.II>();
-                                NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.9", null, "2016-02-01"));
+                                ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.9", null, "2016-02-01"));
                                 // Without a MIPS type, two more template ids follow the first.
                                 // With one, only the second id is added, under a different
                                 // extension.
                                 if( !parentCcdWrap.MipsSubmissionType.HasValue ) {
-                                    NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2016-11-01"));
-                                    NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
+                                    ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2016-11-01"));
+                                    ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
                                 }
                                 else {
-                                    NORMETOList.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2018-05-01"));
+                                    ValneVo.Add(ref supplDataElementTemplateIds, createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2018-05-01"));
                                 }
-                                templateIds = NORMETOList.ToArray(supplDataElementTemplateIds);
+                                templateIds = ValneVo.ToArray(supplDataElementTemplateIds);
 
                                 supplDataElementCode = createCode("48768-6", "2.16.840.1.113883.6.1", "LOINC", "Payment source");
 
@@ -275,7 +275,7 @@ namespace normeto.libs {
                             else if (stats.statsType.Equals(CQM.EnumTypes_CQM.StatsType.ZipCode)) {
                                 // Postal code rows are written only when no MIPS submission type
                                 // is set. They carry a single template id.
-                                if (!NORMETOList.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.ZipCode)
+                                if (!ValneVo.Contains(reqStatsType, CQM.EnumTypes_CQM.StatsType.ZipCode)
                                     || parentCcdWrap.MipsSubmissionType.HasValue
                                     || string.IsNullOrEmpty(stats.targetStrValue))
                                     continue;
@@ -299,21 +299,21 @@ namespace normeto.libs {
                 }
                 // This is set after the loop, so the total and every supplemental entry are
                 // included.
-                dataObs.entryRelationship = NORMETOList.ToArray(entryRelationshipList);
+                dataObs.entryRelationship = ValneVo.ToArray(entryRelationshipList);
 
                 //reference QDM
                 {
                     var popSearch = new CQM.Identification(populationCriteriaSplitIndex);
                     // The population must have an identifier. Otherwise this throws after the
                     // component has already been added and filled.
-                    var pop = NORMETOList.SearchList_GetFirstMatching(popSearch, dataCond.identColl.list, CQM.Identification.CompareSplitIndex());
+                    var pop = ValneVo.SearchList_GetFirstMatching(popSearch, dataCond.identColl.list, CQM.Identification.CompareSplitIndex());
                     if (pop == null || string.IsNullOrEmpty(pop.identifierStr))
                         throw new Exception();
 
                     List<CCD_SDTC.POCD_MT000040Reference> refQDMList = null;
                     {
                         var refQDM = new CCD_SDTC.POCD_MT000040Reference();
-                        NORMETOList.Add(ref refQDMList, refQDM);
+                        ValneVo.Add(ref refQDMList, refQDM);
                         refQDM.typeCode = CCD_SDTC.x_ActRelationshipExternalReference.REFR;
                         var refQDMObs = new CCD_SDTC.POCD_MT000040ExternalObservation();
                         refQDM.Item = refQDMObs;
@@ -321,7 +321,7 @@ namespace normeto.libs {
                         refQDMObs.moodCode = "EVN";
                         refQDMObs.id = new CCD_SDTC.II[] { createIdentifier(pop.identifierStr) };
                     }
-                    dataObs.reference = NORMETOList.ToArray(refQDMList);
+                    dataObs.reference = ValneVo.ToArray(refQDMList);
                 }
 
                 return dataComponent;
@@ -333,7 +333,7 @@ namespace normeto.libs {
             /// </summary>
             protected virtual CCD_SDTC.POCD_MT000040EntryRelationship createSupplementalDataElementEntryRelationship(ref List<CCD_SDTC.POCD_MT000040EntryRelationship> entryRelationshipList, CCD_SDTC.II[] obsTemplateId, CCD_SDTC.II[] obsId, CCD_SDTC.CD obsCode, CCD_SDTC.IVL_TS obsEffectiveTime, CCD_SDTC.ANY[] obsValue, CCD_SDTC.INT intValue, CCD_SDTC.POCD_MT000040Reference[] reference) {
                 var entryRelationship = new CCD_SDTC.POCD_MT000040EntryRelationship();
-                NORMETOList.Add(ref entryRelationshipList, entryRelationship);
+                ValneVo.Add(ref entryRelationshipList, entryRelationship);
                 entryRelationship.typeCode = CCD_SDTC.x_ActRelationshipEntryRelationship.COMP;
 
                 var obs = new CCD_SDTC.POCD_MT000040Observation();
@@ -349,7 +349,7 @@ namespace normeto.libs {
                 {
                     List<CCD_SDTC.POCD_MT000040EntryRelationship> subEntryRelationshipList = null;
                     CCD_SDTC.POCD_MT000040EntryRelationship subEntryRelationship = new CCD_SDTC.POCD_MT000040EntryRelationship();
-                    NORMETOList.Add(ref subEntryRelationshipList, subEntryRelationship);
+                    ValneVo.Add(ref subEntryRelationshipList, subEntryRelationship);
                     subEntryRelationship.typeCode = CCD_SDTC.x_ActRelationshipEntryRelationship.SUBJ;
                     subEntryRelationship.inversionIndSpecified = true;
                     subEntryRelationship.inversionInd = true; //For Results Entry Template requirements Supplemental Data Element template, inversionInd is required
@@ -367,7 +367,7 @@ namespace normeto.libs {
                     subEntryObs.methodCode = new CCD_SDTC.CE[] {
                         createCodeE("COUNT", codeSystem: "2.16.840.1.113883.5.84", codeSystemName: "ObservationMethod", displayName: "Count")
                     };
-                    obs.entryRelationship = NORMETOList.ToArray(subEntryRelationshipList);
+                    obs.entryRelationship = ValneVo.ToArray(subEntryRelationshipList);
                     // A null reference leaves the observation without one.
                     obs.reference = reference;
                 }
@@ -396,7 +396,7 @@ namespace normeto.libs {
                 this.calcResult = calcResult;
 
                 List<CCD_SDTC.POCD_MT000040Entry> entryList = null;
-                if (calcResult == null || calcResult.StandColl == null || !NORMETOList.NotNullOrEmpty(calcResult.StandColl.list))
+                if (calcResult == null || calcResult.StandColl == null || !ValneVo.NotNullOrEmpty(calcResult.StandColl.list))
                     return;
 
                 foreach (var stand in calcResult.StandColl.list) {
@@ -406,16 +406,16 @@ namespace normeto.libs {
 
                     // For each standard, the reporting parameter entry comes first, then one entry
                     // per measure setting in list order.
-                    NORMETOList.Add(ref entryList, createReportingParameterEntry(stand));
+                    ValneVo.Add(ref entryList, createReportingParameterEntry(stand));
                     for (Int32 i = 0; i < stand.measureSettingsColl.list.Count; ++i) {
                         CQM.ClinicalQualityMeasureSpec measureSettings = stand.measureSettingsColl.list[i];
-                        NORMETOList.Add(ref entryList, createMeasureEntry(measureSettings));
+                        ValneVo.Add(ref entryList, createMeasureEntry(measureSettings));
                     }
                 }
                 
                 // This counts reporting parameter entries plus measure entries. Two QDM standards
                 // with 3 and 2 measures give 2 + 5 = 7.
-                this.entryCount = NORMETOList.getCount(entryList);
+                this.entryCount = ValneVo.getCount(entryList);
                 initSection(entryList);
             }
                         
@@ -424,10 +424,10 @@ namespace normeto.libs {
             /// </summary>
             protected override CCD_SDTC.II[] generateSectionHeader_templateId() {
                 List<CCD_SDTC.II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.2.1", null, "2017-06-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2019-05-01"));
-                return NORMETOList.ToArray(templateIdList);
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.2.1", null, "2017-06-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2019-05-01"));
+                return ValneVo.ToArray(templateIdList);
             }
 
             /// <summary>
@@ -436,10 +436,10 @@ namespace normeto.libs {
             /// </summary>
             protected override CCD_SDTC.II[] measureEntry_templateId() {
                 List<CCD_SDTC.II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.1", null, "2016-09-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2019-05-01"));
-                return NORMETOList.ToArray(templateIdList);
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.1", null, "2016-09-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2019-05-01"));
+                return ValneVo.ToArray(templateIdList);
             }
         }
 

@@ -8,7 +8,6 @@ using normeto.opti.cooldoc;
 using normeto.opti.aims;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
-using normeto.opti.interfaces;
 
 namespace normeto.libs
 {
@@ -31,7 +30,7 @@ namespace normeto.libs
                 StringBuilder sbV = null;
 
                 List<RowData> rowDataList = new List<RowData>();
-                if (NORMETOList.NotNullOrEmpty(entryWrapList))
+                if (ValneVo.NotNullOrEmpty(entryWrapList))
                 {
                     foreach (EntryWrapper entryWrap in entryWrapList)
                     {
@@ -49,22 +48,22 @@ namespace normeto.libs
                             // The checks run in order and the first match decides the data
                             // element. An observation that carries both the payer and the
                             // assertion template is labelled as payer.
-                            if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.55"))
+                            if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.55"))
                                 rowData.dataElement = "Patient Characteristic Payer";
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.103"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.103"))
                                 rowData.dataElement = "Patient Characteristic Observation Assertion";
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.2") && NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.38"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.2") && ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.38"))
                                 rowData.dataElement = "Laboratory Test, Performed";
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.69") && NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.69"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.69") && ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.69"))
                                 rowData.dataElement = "Risk Category Assessment";
                             // diagnostic study
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.13"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.13"))
                             {
                                 // This template alone is not enough. One of the two narrower
                                 // templates must also be present, or the entry is dropped.
-                                if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.59"))
+                                if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.59"))
                                     rowData.dataElement = "Physical Exam, Performed";
-                                else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.18"))
+                                else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.18"))
                                     rowData.dataElement = "Diagnostic Study, Performed";
                                 else
                                     continue;   // don't need other data
@@ -113,7 +112,7 @@ namespace normeto.libs
                             // For payer and assertion entries, a missing or empty value array
                             // drops the whole entry. If values exist but none is a CD with a
                             // display name, the row is still added, with no value.
-                            if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.55") || NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.103"))
+                            if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.55") || ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.103"))
                             {
                                 // PAYER...get value from obs.value [CD]
                                 if (NORMETOArray.NotNullOrEmpty(obs.value))
@@ -133,7 +132,7 @@ namespace normeto.libs
                                         // "X" becomes "Payer - X" for payer, but stays "X" for an
                                         // assertion.
                                         sb = new StringBuilder();
-                                        if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.55"))
+                                        if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.55"))
                                             sb.Append("Payer - ");
 
                                         sb.Append(cd.displayName);
@@ -153,9 +152,9 @@ namespace normeto.libs
                                     continue;
                                 }
                             }
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.2") 
-                                || NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.13")
-                                || NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.69"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.2") 
+                                || ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.13")
+                                || ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.69"))
                             {
                                 // LAB, DIAGNOSTIC, OR RISK ass. ... get code
                                 if (obs.code != null && !string.IsNullOrEmpty(obs.code.displayName))
@@ -173,7 +172,7 @@ namespace normeto.libs
 
 
                             // ------- COMPONENTS
-                            if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.13") && NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.18"))
+                            if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.13") && ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.18"))
                             {
                                 // Result rows are built only for "Diagnostic Study, Performed",
                                 // the entries with both templates. Physical exam rows never get
@@ -232,7 +231,7 @@ namespace normeto.libs
                                                         // handed to the helper when a result row exists.
                                                         // Every usable CE/CD in every nested observation
                                                         // adds its own row.
-                                                        NORMETOList.Add(ref additionalRowDataList, rowDataAdditional);
+                                                        ValneVo.Add(ref additionalRowDataList, rowDataAdditional);
                                                     }
                                                     else if (ccdAny is CD)
                                                     {
@@ -259,7 +258,7 @@ namespace normeto.libs
                                                         rowDataAdditional.value = sb.ToString();
                                                         rowDataAdditional.valueSet = sbV.ToString();
 
-                                                        NORMETOList.Add(ref additionalRowDataList, rowDataAdditional);
+                                                        ValneVo.Add(ref additionalRowDataList, rowDataAdditional);
                                                     }
                                                 }
                                             }
@@ -299,7 +298,7 @@ namespace normeto.libs
                                             rowDataAdditional.value = sb.ToString();
                                             rowDataAdditional.valueSet = sbV.ToString();
 
-                                            NORMETOList.Add(ref additionalRowDataList, rowDataAdditional);
+                                            ValneVo.Add(ref additionalRowDataList, rowDataAdditional);
                                         }
                                         // Stop after the first usable CD. Later values on the
                                         // study itself are ignored.
@@ -362,20 +361,20 @@ namespace normeto.libs
                             List<string> tempIds = ccdWrapper.getTemplateIdRootStrList(act.templateId);
 
                             // Acts with no template ids are dropped.
-                            if (!NORMETOList.NotNullOrEmpty(tempIds))
+                            if (!ValneVo.NotNullOrEmpty(tempIds))
                                 continue;   // no templates...
 
                             // The first matching check wins. An act carrying both the order
                             // template and the encounter template is labelled as an order.
-                            if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.3") && NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.137"))
+                            if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.3") && ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.137"))
                                 rowData.dataElement = "Diagnosis, Active";
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.12") && NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.32"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.12") && ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.32"))
                                 rowData.dataElement = "Intervention, Performed";
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.31"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.31"))
                                 rowData.dataElement = "Intervention, Order";
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.4"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.4"))
                                 rowData.dataElement = "Communication from Provider to Provider";
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.133"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.133"))
                                 rowData.dataElement = "Encounter, Performed";
                             else
                                 continue;   // don't need any other sections
@@ -416,7 +415,7 @@ namespace normeto.libs
                             // carries both templates, not from the act's own code. The outer loop
                             // does not stop at a match, so a later matching observation overwrites
                             // the value set by an earlier one.
-                            if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.3") && NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.137"))
+                            if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.22.4.3") && ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.137"))
                             {
                                 // diagnosis..grab code from problem observation
                                 if (NORMETOArray.NotNullOrEmpty(act.entryRelationship))
@@ -429,7 +428,7 @@ namespace normeto.libs
                                             POCD_MT000040Observation entryRelObs = (POCD_MT000040Observation)entryRel.Item;
                                             List<string> entryRelObsTempIds = ccdWrapper.getTemplateIdRootStrList(entryRelObs.templateId);
 
-                                            if (NORMETOList.Contains(entryRelObsTempIds, "2.16.840.1.113883.10.20.22.4.4") && NORMETOList.Contains(entryRelObsTempIds, "2.16.840.1.113883.10.20.24.3.135"))
+                                            if (ValneVo.Contains(entryRelObsTempIds, "2.16.840.1.113883.10.20.22.4.4") && ValneVo.Contains(entryRelObsTempIds, "2.16.840.1.113883.10.20.24.3.135"))
                                             {
                                                 // diagnosis..grab code from problem observation
                                                 if (NORMETOArray.NotNullOrEmpty(entryRelObs.value))
@@ -460,7 +459,7 @@ namespace normeto.libs
                                     }
                                 }
                             }
-                            else if (NORMETOList.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.133"))
+                            else if (ValneVo.Contains(tempIds, "2.16.840.1.113883.10.20.24.3.133"))
                             {
                                 // encounter...grab dates and code from the encounter
                                 if (NORMETOArray.NotNullOrEmpty(act.entryRelationship))
@@ -628,7 +627,7 @@ namespace normeto.libs
                         rowDataList.Add(rowData);
                         // Result rows are added right after their parent, so one entry's rows stay
                         // together. Only the main row carries the measures string.
-                        NORMETOList.AddRange(ref rowDataList, additionalRowDataList);
+                        ValneVo.AddRange(ref rowDataList, additionalRowDataList);
                     }
                 }
 
@@ -648,7 +647,7 @@ namespace normeto.libs
             {
                 // generateEntries repeats this check because it is virtual and reads the stored
                 // field, not this argument.
-                if (cqmCalc == null || cqmCalc.cqmStandardColl == null || !NORMETOList.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
+                if (cqmCalc == null || cqmCalc.cqmStandardColl == null || !ValneVo.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
                     return;
 
                 this.cqmCalc = cqmCalc;
@@ -662,7 +661,7 @@ namespace normeto.libs
             /// </summary>
             protected virtual void generateEntries()
             {
-                if (cqmCalc == null || cqmCalc.cqmStandardColl == null || !NORMETOList.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
+                if (cqmCalc == null || cqmCalc.cqmStandardColl == null || !ValneVo.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
                     return;
 
                 // ok, let's go through the calculations...got to find all MATCHING datatypes...
@@ -681,7 +680,7 @@ namespace normeto.libs
                 this.generateEntries_post_generateEntry(ref entryList);
 
                 // The count is taken from the final list, after the hook.
-                entryCount = NORMETOList.getCount(entryList);
+                entryCount = ValneVo.getCount(entryList);
                 this.initSection(entryList, null, null, false);
             }
 
@@ -701,7 +700,7 @@ namespace normeto.libs
             /// </summary>
             protected virtual void addEntryWrapperForEntry(CqmStandard cqmStandard, DataWrapper dataWrap, POCD_MT000040Entry entry)
             {
-                if (cqmStandard == null || dataWrap == null || entry == null || !NORMETOList.NotNullOrEmpty(dataWrap.logicMatchingWrapList))
+                if (cqmStandard == null || dataWrap == null || entry == null || !ValneVo.NotNullOrEmpty(dataWrap.logicMatchingWrapList))
                     return;
 
                 EntryWrapper entryWrap = null;
@@ -737,10 +736,10 @@ namespace normeto.libs
 
                         // The list is kept sorted with the same comparer that later searches it by
                         // measure type.
-                        NORMETOList.InsertIntoSortedList(ref cqmMeasureListForEntry, parentMeasInfo, ClinicalQualityMeasureSpec.CompareMeasureType());
+                        ValneVo.InsertIntoSortedList(ref cqmMeasureListForEntry, parentMeasInfo, ClinicalQualityMeasureSpec.CompareMeasureType());
 
                         // eCQM
-                        NORMETOList.AddValue(ref measureTypes, parentMeasInfo.measureType.Value);
+                        ValneVo.AddValue(ref measureTypes, parentMeasInfo.measureType.Value);
                     }
 
 
@@ -750,27 +749,27 @@ namespace normeto.libs
                     List<ClinicalQualityMeasureSpec> measInfosForEntry = null;
                     //
                     // EQUAL DATA non-include-all for this data
-                    if (NORMETOList.Contains(measureTypes, EnumTypes_CQM.MeasureType.CQM))
+                    if (ValneVo.Contains(measureTypes, EnumTypes_CQM.MeasureType.CQM))
                     {
                         measInfoSearch.measureType = EnumTypes_CQM.MeasureType.CQM;
                         //
-                        measInfosForEntry = NORMETOList.SearchList_GetAllMatching(measInfoSearch, cqmMeasureListForEntry, ClinicalQualityMeasureSpec.CompareMeasureType());
+                        measInfosForEntry = ValneVo.SearchList_GetAllMatching(measInfoSearch, cqmMeasureListForEntry, ClinicalQualityMeasureSpec.CompareMeasureType());
                         //
                         entryWrap = new EntryWrapper(this.cqmDataEntryWrapColl, measInfosForEntry, entry, dataWrap);
                         // The wrapper gets the collection, and it is also appended to that
                         // collection's list. Both must stay the same collection.
-                        NORMETOList.Add(ref this.cqmDataEntryWrapColl.entryWrapList, entryWrap);
+                        ValneVo.Add(ref this.cqmDataEntryWrapColl.entryWrapList, entryWrap);
                     }
                     //
                     // EQUIVALENT DATA non-include-all for this data
-                    else if (NORMETOList.Contains(measureTypes, EnumTypes_CQM.MeasureType.eCQM))
+                    else if (ValneVo.Contains(measureTypes, EnumTypes_CQM.MeasureType.eCQM))
                     {
                         measInfoSearch.measureType = EnumTypes_CQM.MeasureType.eCQM;
                         //
-                        measInfosForEntry = NORMETOList.SearchList_GetAllMatching(measInfoSearch, cqmMeasureListForEntry, ClinicalQualityMeasureSpec.CompareMeasureType());
+                        measInfosForEntry = ValneVo.SearchList_GetAllMatching(measInfoSearch, cqmMeasureListForEntry, ClinicalQualityMeasureSpec.CompareMeasureType());
                         //
                         entryWrap = new EntryWrapper(this.eCqmDataEntryWrapColl, measInfosForEntry, entry, dataWrap);
-                        NORMETOList.Add(ref this.eCqmDataEntryWrapColl.entryWrapList, entryWrap);
+                        ValneVo.Add(ref this.eCqmDataEntryWrapColl.entryWrapList, entryWrap);
                     }
                 }
                 //
@@ -779,7 +778,7 @@ namespace normeto.libs
                 {
                     // dont need any measures for this standard for filtering...
                     entryWrap = new EntryWrapper(this.aoaRegistryDataEntryWrapColl, null, entry, dataWrap);
-                    NORMETOList.Add(ref this.aoaRegistryDataEntryWrapColl.entryWrapList, entryWrap);
+                    ValneVo.Add(ref this.aoaRegistryDataEntryWrapColl.entryWrapList, entryWrap);
                 }
 
                 #endregion // prefiltering

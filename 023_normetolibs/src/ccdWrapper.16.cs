@@ -8,7 +8,6 @@ using CCD_SDTC;
 
 using System.Windows.Forms;
 using normeto.opti.cooldoc;
-using normeto.libs.uts;
 
 namespace normeto.libs
 {
@@ -62,8 +61,8 @@ namespace normeto.libs
             protected override List<II> diagnosisActiveConcernActTemplateId()
             {
                 List<II> templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.3", null, "2015-08-01"));
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.137", null, "2016-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.3", null, "2015-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.137", null, "2016-08-01"));
                 return templateId;
             }
 
@@ -74,8 +73,8 @@ namespace normeto.libs
             protected override List<II> laboratoryTestPerformedV2TemplateId()
             {
                 List<II> templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.2", null, "2015-08-01"));
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.38", null, "2016-02-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.2", null, "2015-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.38", null, "2016-02-01"));
                 return templateId;
             }
 
@@ -93,14 +92,14 @@ namespace normeto.libs
             protected override List<II> patientCharacteristicPayerTemplateId(CqmStandard cqmStandard)
             {
                 List<II> templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
                 return templateId;
             }
 
             protected override List<II> inFulFillmentOfTemplateId()
             {
                 var templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.126", null, "2016-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.126", null, "2016-08-01"));
                 return templateId;
             }
             #endregion Generation

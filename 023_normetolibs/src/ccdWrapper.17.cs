@@ -66,7 +66,7 @@ namespace normeto.libs
                 if (dataWrap.ValueCode != null && !string.IsNullOrEmpty(dataWrap.ValueCode.CodeStr))
                 {
                     CD valueCode = createCode(dataWrap.ValueCode.CodeStr, dataWrap.ValueCode.CodeSystem, null, dataWrap.ValueCode.Description, null, dataWrap.ValueCode.nullFlavor);
-                    NORMETOList.Add(ref valueItems, valueCode);
+                    ValneVo.Add(ref valueItems, valueCode);
                 }
                 else if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.Result))
                 {
@@ -76,12 +76,12 @@ namespace normeto.libs
 
                     // Only the first ResultPositive wrapper in the sorted sub-list is used. The
                     // same holds for ResultNegative below.
-                    CqmDataWrapper resultPositive = BasicUtilities.SafeCast<CqmDataWrapper>(NORMETOList.SearchList_GetFirstMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
+                    CqmDataWrapper resultPositive = BasicUtilities.SafeCast<CqmDataWrapper>(ValneVo.SearchList_GetFirstMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
 
                     temp = new CqmDataWrapper();
                     temp.dataType = CQM.EnumTypes_CQM.DataType.ResultNegative;
 
-                    CqmDataWrapper resultNegative = BasicUtilities.SafeCast<CqmDataWrapper>(NORMETOList.SearchList_GetFirstMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
+                    CqmDataWrapper resultNegative = BasicUtilities.SafeCast<CqmDataWrapper>(ValneVo.SearchList_GetFirstMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
 
                     CD coded = null;
 
@@ -91,7 +91,7 @@ namespace normeto.libs
                     else if (resultNegative != null && resultNegative.Code != null) coded = createCode(resultNegative.Code.CodeStr, resultNegative.Code.CodeSystem, null, resultNegative.Code.Description, null, resultNegative.Code.nullFlavor);
                     else coded = createCode(null, null, null, null, null, "UNK");
 
-                    NORMETOList.Add(ref valueItems, coded);
+                    ValneVo.Add(ref valueItems, coded);
 
                 }
                 else if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.EncounterEmergency) || dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.EncounterInpatient))
@@ -111,13 +111,13 @@ namespace normeto.libs
                         }
                         else pq.nullFlavor = "NA";
 
-                        NORMETOList.Add(ref valueItems, pq);
+                        ValneVo.Add(ref valueItems, pq);
                     }
                     else
                     {
                         CD cdUNK = new CD();
                         cdUNK.nullFlavor = "UNK";
-                        NORMETOList.Add(ref valueItems, cdUNK);
+                        ValneVo.Add(ref valueItems, cdUNK);
                     }
                 }
                 else if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.DiagnosisActive) || dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.DiagnosisResolved))
@@ -131,20 +131,20 @@ namespace normeto.libs
 
                         if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.DiagnosisResolved)) temp.dataType = CQM.EnumTypes_CQM.DataType.DiagnosisResolvedQDM;
 
-                        CqmDataWrapper qdmDX = BasicUtilities.SafeCast<CqmDataWrapper>(NORMETOList.SearchList_GetFirstMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
+                        CqmDataWrapper qdmDX = BasicUtilities.SafeCast<CqmDataWrapper>(ValneVo.SearchList_GetFirstMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
 
                         ST st = new ST();
                         // Only string data becomes the ST text. Any other data type, or no match,
                         // gives nullFlavor NA.
                         if (qdmDX != null && qdmDX.data != null && qdmDX.data is string) st.Text = new string[] { (string)qdmDX.data };
                         else st.nullFlavor = "NA";
-                        NORMETOList.Add(ref valueItems, st);
+                        ValneVo.Add(ref valueItems, st);
                     }
                     else
                     {
                         CD dx = new CD();
                         dx.nullFlavor = "UNK";
-                        NORMETOList.Add(ref valueItems, dx);
+                        ValneVo.Add(ref valueItems, dx);
                     }
                 }
                 else
@@ -152,18 +152,18 @@ namespace normeto.libs
                     // Data types not handled above still get a value: a CD with nullFlavor NA.
                     CD cdNA = new CD();
                     cdNA.nullFlavor = "NA";
-                    NORMETOList.Add(ref valueItems, cdNA);
+                    ValneVo.Add(ref valueItems, cdNA);
                 }
 
                 //value 2 - fallback to replace nulFlavor default above if not set
-                if (NORMETOList.NotNullOrEmpty(valueItems))
+                if (ValneVo.NotNullOrEmpty(valueItems))
                 {
                     // Each branch above adds one item, so the nested observation carries a single
                     // value.
-                    observationItem.value = NORMETOList.ToArray(valueItems);
+                    observationItem.value = ValneVo.ToArray(valueItems);
                     // Added through ref, so the entry is appended to the caller's list rather than
                     // replacing it.
-                    NORMETOList.Add(ref entryRelationshipList, entryRelationship);
+                    ValneVo.Add(ref entryRelationshipList, entryRelationship);
                 }
                 #endregion DataType-specific Value
             }
@@ -172,7 +172,7 @@ namespace normeto.libs
             protected override System.Collections.Generic.List<II> encounterPerformedActTemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.133", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.133", null, "2017-08-01"));
                 return templateIdList;
             }
 
@@ -182,30 +182,30 @@ namespace normeto.libs
             protected override System.Collections.Generic.List<II> encounterPerformedTemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.49", null, "2015-08-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.23", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.49", null, "2015-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.23", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> interventionPerformedV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.12", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.32", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.12", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.32", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> reasonObservationTemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.88", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.88", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> laboratoryTestPerformedV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.38", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.38", null, "2017-08-01"));
                 return templateIdList;
             }
 
@@ -275,16 +275,16 @@ namespace normeto.libs
                         }
                         else pq.nullFlavor = "NA";
 
-                        NORMETOList.Add(ref valueItems, pq);
+                        ValneVo.Add(ref valueItems, pq);
                     }
                     else
                     {
                         CD cdUNK = new CD();
                         cdUNK.nullFlavor = "UNK";
-                        NORMETOList.Add(ref valueItems, cdUNK);
+                        ValneVo.Add(ref valueItems, cdUNK);
                     }
                 }
-                else if (NORMETOList.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
+                else if (ValneVo.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
                 {
                     bool done = false;
                     CqmDataWrapper temp = new CqmDataWrapper();
@@ -292,10 +292,10 @@ namespace normeto.libs
 
                     // All LaboratoryTestResult sub-wrappers are collected, but only one result
                     // value is emitted.
-                    System.Collections.Generic.List<CqmDataWrapper> labResults = NORMETOList.CastListToDerived<CqmDataWrapper, CqmDataWrapper>(NORMETOList.SearchList_GetAllMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
+                    System.Collections.Generic.List<CqmDataWrapper> labResults = ValneVo.CastListToDerived<CqmDataWrapper, CqmDataWrapper>(ValneVo.SearchList_GetAllMatching(temp, dataWrap.dataWrapListDataTypeIdSorted, CqmDataWrapper.CompareDataType()));
 
                     //only a single lab result value is taken
-                    if (NORMETOList.NotNullOrEmpty(labResults))
+                    if (ValneVo.NotNullOrEmpty(labResults))
                     {
                         // Wrappers, requests and results are all scanned from last to first, and
                         // the first usable result found wins. For example, if the last request has
@@ -308,12 +308,12 @@ namespace normeto.libs
 
                             LabResult labResult = (LabResult)subDataWrep.data;
 
-                            if (NORMETOList.NotNullOrEmpty(labResult.ObservationRequests))
+                            if (ValneVo.NotNullOrEmpty(labResult.ObservationRequests))
                             {
                                 for (int j = labResult.ObservationRequests.Count - 1; j >= 0; j--)
                                 {
                                     ObservationRequest result = labResult.ObservationRequests[j];
-                                    if (NORMETOList.NotNullOrEmpty(result.Results))
+                                    if (ValneVo.NotNullOrEmpty(result.Results))
                                     {
                                         for (int k = result.Results.Count - 1; k >= 0; k--)
                                         {
@@ -326,7 +326,7 @@ namespace normeto.libs
                                             PQ pq = new PQ();
                                             pq.value = finalResult.Value;
                                             pq.unit = finalResult.Units.Code;
-                                            NORMETOList.Add(ref valueItems, pq);
+                                            ValneVo.Add(ref valueItems, pq);
 
 
                                             System.DateTime? startTime = null;
@@ -368,14 +368,14 @@ namespace normeto.libs
 
 
                 // When no usable value was found, no Result entry is added.
-                if (NORMETOList.NotNullOrEmpty(valueItems))
+                if (ValneVo.NotNullOrEmpty(valueItems))
                 {
-                    observationItem.value = NORMETOList.ToArray(valueItems);
-                    NORMETOList.Add(ref entryRelationshipList, entryRelationship);
+                    observationItem.value = ValneVo.ToArray(valueItems);
+                    ValneVo.Add(ref entryRelationshipList, entryRelationship);
                 }
 
                 // The existing entryRelationship array on the observation is replaced.
-                observation.entryRelationship = NORMETOList.ToArray(entryRelationshipList);
+                observation.entryRelationship = ValneVo.ToArray(entryRelationshipList);
 
                 #endregion DataType-specific Value
             }
@@ -383,23 +383,23 @@ namespace normeto.libs
             protected override System.Collections.Generic.List<II> medicationActiveV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.16", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.41", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.16", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.41", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> medicationOrderV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.42", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.47", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.42", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.47", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> medicationOrder_author_templateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.155", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.155", null, "2017-08-01"));
                 return templateIdList;
             }
 
@@ -408,22 +408,22 @@ namespace normeto.libs
                 System.Collections.Generic.List<II> idList = new System.Collections.Generic.List<II>();
                 // The author id is present but carries nullFlavor NA.
                 II id = new II(); id.nullFlavor = "NA";
-                NORMETOList.Add(ref idList, id);
+                ValneVo.Add(ref idList, id);
                 return idList;
             }
 
             protected override System.Collections.Generic.List<II> patientCharacteristicObservationAssertionV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.103", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.103", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> physicalExamPerformedV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.59", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.59", null, "2017-08-01"));
                 return templateIdList;
             }
 
@@ -433,22 +433,22 @@ namespace normeto.libs
             protected override System.Collections.Generic.List<II> procedurePerformedV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.64", null, "2017-08-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.64", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> assessmentPerformedTemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.144", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.144", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> inFulFillmentOfTemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.150", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.150", null, "2017-08-01"));
                 return templateIdList;
             }
 

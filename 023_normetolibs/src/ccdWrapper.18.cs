@@ -24,7 +24,7 @@ namespace normeto.libs {
         act.classCode = CCD_SDTC.x_ActClassDocumentEntryAct.ACT;
         act.moodCode = CCD_SDTC.x_DocumentActMood.EVN;
 
-        act.templateId = NORMETOList.ToArray(diagnosis_sub_act_templateId());
+        act.templateId = ValneVo.ToArray(diagnosis_sub_act_templateId());
 
         act.code = createCode("29308-4", "2.16.840.1.113883.6.1", codeSystemName: "LOINC", displayName: "Diagnosis");
         CCD_SDTC.POCD_MT000040EntryRelationship obs = diagnosis_sub_observation(dataWrap);
@@ -52,7 +52,7 @@ namespace normeto.libs {
         obs.classCode = "OBS";
 
         obs.moodCode = CCD_SDTC.x_ActMoodDocumentObservation.EVN;
-        obs.templateId = NORMETOList.ToArray(diagnosis_sub_observation_templateId());
+        obs.templateId = ValneVo.ToArray(diagnosis_sub_observation_templateId());
 
         obs.id = new CCD_SDTC.II[] { createIdForDataWrapGuid(dataWrap) };
         obs.code = createCode("29308-4", "2.16.840.1.113883.6.1");
@@ -94,7 +94,7 @@ namespace normeto.libs {
       }
       public static Reference ReferenceForColumnIndex(List<Reference> referenceList, int tableRowOrColumnIndex) {
         // A null or empty list, or a negative index, gives null.
-        if (!NORMETOList.NotNullOrEmpty(referenceList) || tableRowOrColumnIndex < 0)
+        if (!ValneVo.NotNullOrEmpty(referenceList) || tableRowOrColumnIndex < 0)
           return null;
         foreach (Reference reference in referenceList)
           if (reference.tableRowOrColumnIndex.HasValue && reference.tableRowOrColumnIndex.Equals(tableRowOrColumnIndex))
@@ -103,7 +103,7 @@ namespace normeto.libs {
       }
       public static void SetIndexForAll(List<Reference> referenceList, int linkIndex) {
         // A negative link index leaves every reference unchanged.
-        if (!NORMETOList.NotNullOrEmpty(referenceList) || linkIndex < 0)
+        if (!ValneVo.NotNullOrEmpty(referenceList) || linkIndex < 0)
           return;
         foreach (Reference reference in referenceList)
           reference.linkIndex = linkIndex;
@@ -112,7 +112,7 @@ namespace normeto.libs {
       /// Unlike ReferenceForColumnIndex, a negative link index is still searched for.
       /// </summary>
       public static Reference GetForLinkIndex(List<Reference> referenceList, int linkIndex) {
-        if (!NORMETOList.NotNullOrEmpty(referenceList))
+        if (!ValneVo.NotNullOrEmpty(referenceList))
           return null;
         foreach (Reference reference in referenceList)
           if (reference.linkIndex.HasValue && reference.linkIndex.Value.Equals(linkIndex))

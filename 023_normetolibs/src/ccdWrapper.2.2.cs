@@ -8,7 +8,6 @@ using CCD_SDTC;
 
 using System.Windows.Forms;
 using normeto.opti.cooldoc;
-using normeto.libs.uts;
 
 namespace normeto.libs
 {
@@ -80,7 +79,7 @@ namespace normeto.libs
             protected virtual List<II> entry_author_templateId()
             {
                 var templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.155", null, "2017-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.155", null, "2017-08-01"));
                 return templateId;
             }
 
@@ -96,8 +95,8 @@ namespace normeto.libs
                 author.contextControlCode = null;
                 // The author is added before its fields are filled. The list holds the same
                 // object, so the later assignments still show in it.
-                NORMETOList.Add(ref authorList, author);
-                author.templateId = NORMETOList.ToArray(entry_author_templateId());
+                ValneVo.Add(ref authorList, author);
+                author.templateId = ValneVo.ToArray(entry_author_templateId());
                 author.assignedAuthor = new POCD_MT000040AssignedAuthor();
                 author.assignedAuthor.classCode = null;
                 II assignedAuthorId = new II();
@@ -110,7 +109,7 @@ namespace normeto.libs
             protected override List<II> communicationFromProviderToProviderV2TemplateId()
             {
                 var templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.4", null, "2017-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.4", null, "2017-08-01"));
                 return templateId;
             }
             /// <summary>
@@ -121,7 +120,7 @@ namespace normeto.libs
             {
                 List<POCD_MT000040Author> authorList = null;
                 POCD_MT000040Author author = new POCD_MT000040Author();
-                NORMETOList.Add(ref authorList, author);
+                ValneVo.Add(ref authorList, author);
                 author.templateId = new II[] { createIdentifier("2.16.840.1.113883.10.20.24.3.155", null, "2017-08-01") };
                 author.time = parentCcdWrap.createTimestamp(dataWrap.startDate);
                 POCD_MT000040AssignedAuthor assignedAuthor = new POCD_MT000040AssignedAuthor();
@@ -129,7 +128,7 @@ namespace normeto.libs
                 II assignedAuthorId = new II();
                 assignedAuthorId.nullFlavor = "NA";
                 assignedAuthor.id = new II[] { assignedAuthorId };
-                return NORMETOList.ToArray(authorList);
+                return ValneVo.ToArray(authorList);
             }
 
             /// <summary>
@@ -138,8 +137,8 @@ namespace normeto.libs
             protected override List<II> diagnosisActiveConcernActTemplateId()
             {
                 List<II> templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.3", null, "2015-08-01"));
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.137", null, "2017-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.3", null, "2015-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.137", null, "2017-08-01"));
                 return templateId;
             }
 
@@ -150,8 +149,8 @@ namespace normeto.libs
             {
                 List<CD> codeList = null;
                 CD code = createCode("282291009", "2.16.840.1.113883.6.96", "SNOMED CT", "diagnosis");
-                NORMETOList.Add(ref codeList, code);
-                return NORMETOList.ToArray(codeList);
+                ValneVo.Add(ref codeList, code);
+                return ValneVo.ToArray(codeList);
             }
 
             /// <summary>
@@ -160,8 +159,8 @@ namespace normeto.libs
             protected override List<II> diagnosisActiveV2TemplateId()
             {
                 List<II> templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.135", null, "2017-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.135", null, "2017-08-01"));
                 return templateId;
             }
 
@@ -172,8 +171,8 @@ namespace normeto.libs
             protected override List<II> diagnosticStudyPerformedV2TemplateId()
             {
                 List<II> templateId = new List<II>();
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
-                NORMETOList.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.18", null, "2017-08-01"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
+                ValneVo.Add(ref templateId, createIdentifier("2.16.840.1.113883.10.20.24.3.18", null, "2017-08-01"));
                 return templateId;
             }
             #endregion Generation

@@ -44,13 +44,13 @@ namespace normeto.libs
             protected override System.Collections.Generic.List<II> entry_author_templateId()
             { 
                 var templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.155", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.155", null, "2017-08-01"));
                 return templateIdList; 
             }
 
             protected override System.Collections.Generic.List<II> communicationFromProviderToProviderV2TemplateId() { 
                 var templateIdList = new System.Collections.Generic.List<II>(); 
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.156", null, "2018-10-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.156", null, "2018-10-01"));
                 return templateIdList; 
             }
 
@@ -83,8 +83,8 @@ namespace normeto.libs
             protected override System.Collections.Generic.List<II> medicationOrderV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.42", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.47", null, "2018-10-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.42", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.47", null, "2018-10-01"));
                 return templateIdList;
             }
 
@@ -96,16 +96,16 @@ namespace normeto.libs
             protected override System.Collections.Generic.List<II> procedurePerformedV2TemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.64", null, "2018-10-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.64", null, "2018-10-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> interventionOrderTemplateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.39", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.31", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.39", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.31", null, "2017-08-01"));
                 return templateIdList;
             }
 
@@ -115,22 +115,22 @@ namespace normeto.libs
             /// </summary>
             protected virtual System.Collections.Generic.List<II> symptomTemplateId() {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.39", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.31", null, "2017-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.39", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.31", null, "2017-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> diagnosis_sub_act_templateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.80", null, "2015-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.80", null, "2015-08-01"));
                 return templateIdList;
             }
 
             protected override System.Collections.Generic.List<II> diagnosis_sub_observation_templateId()
             {
                 System.Collections.Generic.List<II> templateIdList = new System.Collections.Generic.List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
                 return templateIdList;
             }
 
@@ -141,13 +141,13 @@ namespace normeto.libs
             protected override void diagnosis_sub_acts(System.Collections.Generic.List<CqmDataWrapper> dataWrapDataTypeIdSortedList, System.Collections.Generic.List<CQM.EnumTypes_CQM.DataType> dataTypeList, ref System.Collections.Generic.List<POCD_MT000040EntryRelationship> entryRelationshipList)
             {
                 // If either input is null or empty, the caller's list is left untouched.
-                if (!NORMETOList.NotNullOrEmpty(dataWrapDataTypeIdSortedList) || !NORMETOList.NotNullOrEmpty(dataTypeList)) return;
+                if (!ValneVo.NotNullOrEmpty(dataWrapDataTypeIdSortedList) || !ValneVo.NotNullOrEmpty(dataTypeList)) return;
  
                 foreach(var dataType in dataTypeList) {
                     CqmDataWrapper temp = new CqmDataWrapper();
                     temp.dataType = dataType;
-                    var dataWrapSearchResults = NORMETOList.CastListToDerived<CqmDataWrapper, CqmDataWrapper>(NORMETOList.SearchList_GetAllMatching(temp, dataWrapDataTypeIdSortedList, CqmDataWrapper.CompareDataType()));
-                    if (!NORMETOList.NotNullOrEmpty(dataWrapSearchResults)) continue;
+                    var dataWrapSearchResults = ValneVo.CastListToDerived<CqmDataWrapper, CqmDataWrapper>(ValneVo.SearchList_GetAllMatching(temp, dataWrapDataTypeIdSortedList, CqmDataWrapper.CompareDataType()));
+                    if (!ValneVo.NotNullOrEmpty(dataWrapSearchResults)) continue;
 
                     // Matches within one data type are taken from last to first. For example, with
                     // types [A, B], where A matches [a1, a2] and B matches [b1], the output order
@@ -160,7 +160,7 @@ namespace normeto.libs
                         // stopping the loop.
                         if (diagnosis_sub_act != null)
                         {
-                            NORMETOList.Add(ref entryRelationshipList, diagnosis_sub_act);
+                            ValneVo.Add(ref entryRelationshipList, diagnosis_sub_act);
                         }    
                     } //end foreach loop - i
                 } //end foreach loop - dataType

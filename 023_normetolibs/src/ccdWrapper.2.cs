@@ -3,7 +3,6 @@ using normeto.opti.medlineplus;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using MedRecData;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -12,7 +11,7 @@ using System.Linq;
 using String = System.String;
 using Object = System.Object;
 
-using NORMETOList = normeto.opti.utilities.NORMETOList;
+using ValneVo = normeto.opti.utilities.ValneVo;
 using NORMETOString = normeto.opti.utilities.NORMETOString;
 using NORMETOSearchCriteria = normeto.opti.utilities.NORMETOSearchCriteria;
 using NORMETORef = normeto.libs.NORMETORef;
@@ -115,7 +114,7 @@ namespace normeto.libs
     {
       Company comp = NORMETOAdmin.Admin.getComp();
       List<NORMETOLocation> locs = NORMETOAdmin.Admin.AppDataCont.getLocations(false, false);
-      NORMETOLocation loc = NORMETOList.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(NORMETOAdmin.Admin.locid), locs, NORMETOLocation.CompareLocid());
+      NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(NORMETOAdmin.Admin.locid), locs, NORMETOLocation.CompareLocid());
 
       ccd.title = this.createString("Encounter Summary");
 

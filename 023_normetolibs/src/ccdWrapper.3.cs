@@ -14,9 +14,9 @@ namespace normeto.libs {
             // back to any visit.
             List<int> doctorIds = null;
             List<Employee> employees = NORMETOAdmin.Admin.AppDataCont.getEmployeesAll(false, false);
-            if (NORMETOList.NotNullOrEmpty<Employee>(employees)) {
+            if (ValneVo.NotNullOrEmpty<Employee>(employees)) {
                 foreach (Employee emp in employees) {
-                    if (emp.doctor) NORMETOList.InsertIntoSortedList<int>(ref doctorIds, emp.empid, NORMETOInt.CompareNormal());
+                    if (emp.doctor) ValneVo.InsertIntoSortedList<int>(ref doctorIds, emp.empid, NORMETOInt.CompareNormal());
                 }
             }
 
@@ -24,7 +24,7 @@ namespace normeto.libs {
             // then the first employee. With no employees the value stays below 1.
             int defaultEmpid = pat.getPrimaryDrEmpid();
             if (defaultEmpid < 1) {
-                if (NORMETOList.NotNullOrEmpty<Employee>(employees)) {
+                if (ValneVo.NotNullOrEmpty<Employee>(employees)) {
                     foreach (Employee emp in employees) {
                         if (emp.doctor) {
                             defaultEmpid = emp.empid;
@@ -38,7 +38,7 @@ namespace normeto.libs {
             int defaultLocid = pat.locid;
             if (defaultLocid < 1) {
                 List<NORMETOLocation> locations = NORMETOAdmin.Admin.AppDataCont.getLocations(false, false);
-                if (NORMETOList.NotNullOrEmpty<NORMETOLocation>(locations)) defaultLocid = locations[0].empid;
+                if (ValneVo.NotNullOrEmpty<NORMETOLocation>(locations)) defaultLocid = locations[0].empid;
             }
 
             DateTime? mainDate = null;
@@ -215,11 +215,11 @@ namespace normeto.libs {
                 List<Field> billFields = null;
                 // Bill codes can come from both bill-code fields and billing-grid fields, and both
                 // sets are searched.
-                NORMETOList.AddRange<Field>(ref billFields, NORMETOList.SearchList_GetAllMatching<Field>(searchField, settings.fieldListTypeSorted, Field.CompareType()));
+                ValneVo.AddRange<Field>(ref billFields, ValneVo.SearchList_GetAllMatching<Field>(searchField, settings.fieldListTypeSorted, Field.CompareType()));
                 searchField = new Field();
                 searchField.type = Field.FieldType.billingGridField;
-                NORMETOList.AddRange<Field>(ref billFields, NORMETOList.SearchList_GetAllMatching<Field>(searchField, settings.fieldListTypeSorted, Field.CompareType()));
-                if (NORMETOList.NotNullOrEmpty<Field>(billFields)) {
+                ValneVo.AddRange<Field>(ref billFields, ValneVo.SearchList_GetAllMatching<Field>(searchField, settings.fieldListTypeSorted, Field.CompareType()));
+                if (ValneVo.NotNullOrEmpty<Field>(billFields)) {
                     string[] billCodes = medComp.getBillCodes(billFields.ToArray());
                     if (NORMETOArray.NotNullOrEmpty<string>(billCodes)) {
                         foreach (string billCode in billCodes) {
@@ -252,19 +252,19 @@ namespace normeto.libs {
                     if (statusIndex < 0) status.Text = smokingValue;
                     else status = SelectableItem.getSmokingStatusArr()[statusIndex];
                     MedRecSmokingStatus smokingStatus = new MedRecSmokingStatus(((SelectableObject)status).Code, (string)null, medComp.startDateTime, (DateTime?)null, medComp.startDateTime, (DateTime?)null);
-                    NORMETOList.InsertIntoSortedList<smokingStatusWrapper>(ref visitSmoking, new smokingStatusWrapper(smokingStatus, acctid, (Employee)null, new DateTime?(visitDate)), smokingStatusWrapper.CompareCode());
+                    ValneVo.InsertIntoSortedList<smokingStatusWrapper>(ref visitSmoking, new smokingStatusWrapper(smokingStatus, acctid, (Employee)null, new DateTime?(visitDate)), smokingStatusWrapper.CompareCode());
                 }
-                if (NORMETOList.NotNullOrEmpty<smokingStatusWrapper>(smokingStatuses)) {
+                if (ValneVo.NotNullOrEmpty<smokingStatusWrapper>(smokingStatuses)) {
                     foreach (smokingStatusWrapper saved in smokingStatuses) {
                         int? foundIndex = null;
                         // A stored status with the same code replaces the one taken from this
                         // visit's field. Stored records win over visit values for a shared code.
-                        smokingStatusWrapper match = NORMETOList.SearchList_GetFirstMatching<smokingStatusWrapper>(saved, visitSmoking, smokingStatusWrapper.CompareCode(), false, ref foundIndex);
-                        if (match != null && foundIndex.HasValue) NORMETOList.RemoveAt<smokingStatusWrapper>(visitSmoking, foundIndex.Value);
-                        NORMETOList.InsertIntoSortedList<smokingStatusWrapper>(ref visitSmoking, saved, smokingStatusWrapper.CompareCode());
+                        smokingStatusWrapper match = ValneVo.SearchList_GetFirstMatching<smokingStatusWrapper>(saved, visitSmoking, smokingStatusWrapper.CompareCode(), false, ref foundIndex);
+                        if (match != null && foundIndex.HasValue) ValneVo.RemoveAt<smokingStatusWrapper>(visitSmoking, foundIndex.Value);
+                        ValneVo.InsertIntoSortedList<smokingStatusWrapper>(ref visitSmoking, saved, smokingStatusWrapper.CompareCode());
                     }
                 }
-                if (NORMETOList.NotNullOrEmpty<smokingStatusWrapper>(visitSmoking)) {
+                if (ValneVo.NotNullOrEmpty<smokingStatusWrapper>(visitSmoking)) {
                     bool endedAdded = false;
                     bool currentAdded = false;
                     foreach (smokingStatusWrapper statusWrap in visitSmoking) {
@@ -275,7 +275,7 @@ namespace normeto.libs {
                         // are added.
                         if ((endedAdded && hasEnd) || (currentAdded && !hasEnd)) continue;
                         SelectableItem searchItem = new SelectableItem(statusWrap.SmokingStatus.code, (string)null);
-                        SelectableItem statusItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(searchItem, SelectableItem.getSmokingStatusCodeSortedList(), SelectableItem.CompareCode());
+                        SelectableItem statusItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(searchItem, SelectableItem.getSmokingStatusCodeSortedList(), SelectableItem.CompareCode());
                         if (object.ReferenceEquals(statusItem, null)) continue;
                         // A status without its own start date takes the visit start instead.
                         if (!statusWrap.SmokingStatus.startDateTime.HasValue) {
@@ -296,7 +296,7 @@ namespace normeto.libs {
                 chiefComplaintAndReasonForVisitSection complaintSec = sectionColl.getSection<chiefComplaintAndReasonForVisitSection>(null);
                 List<MedRecComplaint> complaints = medComp.getMedRecComplaints(fields, out auditWrap);
                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrap, auditWrap);
-                complaintSec.addComplaints(NORMETOList.ToArray<MedRecComplaint>(complaints));
+                complaintSec.addComplaints(ValneVo.ToArray<MedRecComplaint>(complaints));
 
                 loadCarePlan(medComp, fields, comp, loc, provider);
             }
@@ -314,7 +314,7 @@ namespace normeto.libs {
             List<int> fileTypes = null;
             List<MedComp> sortedMedComps = NORMETOArray.ToList<MedComp>(mcArr, false);
             // The nearest-visit lookup receives the visits ordered by start time.
-            NORMETOList.Sort<MedComp>(ref sortedMedComps, MedComp.CompareStartDateTime());
+            ValneVo.Sort<MedComp>(ref sortedMedComps, MedComp.CompareStartDateTime());
             foreach (File file in files) {
                 // The file is attributed to the nearest visit seen by a doctor. Failing that, it
                 // goes to the nearest visit of any kind, and failing that, to the default provider
@@ -331,12 +331,12 @@ namespace normeto.libs {
                     case 22:
                         MedRecImplantableDevice device = NORMETOAdmin.Deserialize<MedRecImplantableDevice>(xml, true);
                         deviceSec.addDevice(device);
-                        NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 22, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref fileTypes, 22, NORMETOInt.CompareNormal());
                         break;
                     case 20:
                         MedRecProcedure procedure = NORMETOAdmin.Deserialize<MedRecProcedure>(xml, true);
                         procedureSec.addProcedure(procedure, comp, loc);
-                        NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 20, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref fileTypes, 20, NORMETOInt.CompareNormal());
                         break;
                     case 2:
                         Immunization immunization = NORMETOAdmin.Deserialize<Immunization>(xml, true);
@@ -357,19 +357,19 @@ namespace normeto.libs {
                             }
                             bool givenAtMainVisit = mainDate.HasValue && immunizationDate.HasValue && DateTime.Equals(mainDate.Value, immunizationDate.Value);
                             immunizationSec.addImmunization(immunization, givenAtMainVisit);
-                            NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 2, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref fileTypes, 2, NORMETOInt.CompareNormal());
                         }
                         break;
                     case 1:
                         LabResult labResult = NORMETOAdmin.Deserialize<LabResult>(xml, true);
                         resultSec.addResult(file, labResult);
-                        NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 1, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref fileTypes, 1, NORMETOInt.CompareNormal());
                         break;
                     case 5:
                         CCR.ResultType ccrResult = NORMETOAdmin.Deserialize<CCR.ResultType>(xml, true);
                         ccrResult.CCRDataObjectID = file.fid.ToString();
                         resultSec.addResult(ccrResult);
-                        NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 5, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref fileTypes, 5, NORMETOInt.CompareNormal());
                         break;
                     case 7:
                         BasicOrder activeOrder = NORMETOAdmin.Deserialize<BasicOrder>(xml, true);
@@ -378,7 +378,7 @@ namespace normeto.libs {
                             // Case 3 below applies no status filter.
                             if (string.IsNullOrEmpty(activeOrder.Status) || activeOrder.Status.Equals(SelectableItem.getCode(SelectableItem.medstatus, "Active"))) {
                                 medicationSec.addMedication(activeOrder, (MedicationOrder)activeOrder.Item, activeOrder.Date, file.date.Value, fileEmpid, fileLocid);
-                                NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 7, NORMETOInt.CompareNormal());
+                                ValneVo.InsertIntoSortedList<int>(ref fileTypes, 7, NORMETOInt.CompareNormal());
                             }
                         }
                         break;
@@ -386,20 +386,20 @@ namespace normeto.libs {
                         BasicOrder medOrder = NORMETOAdmin.Deserialize<BasicOrder>(xml, true);
                         if (medOrder.Item != null && medOrder.Item is MedicationOrder) {
                             medicationSec.addMedication(medOrder, (MedicationOrder)medOrder.Item, medOrder.Date, file.date.Value, fileEmpid, fileLocid);
-                            NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 3, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref fileTypes, 3, NORMETOInt.CompareNormal());
                         }
                         break;
                     case 8:
                         DrugAllergy allergy = NORMETOAdmin.Deserialize<DrugAllergy>(xml, true);
                         allergySec.addAllergy(allergy, file.date.Value, fileEmpid, fileLocid);
-                        NORMETOList.InsertIntoSortedList<int>(ref fileTypes, 8, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref fileTypes, 8, NORMETOInt.CompareNormal());
                         break;
                     }
                 } catch (InvalidOperationException) {
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty<int>(fileTypes)) {
+            if (ValneVo.NotNullOrEmpty<int>(fileTypes)) {
                 AuditLog_RecordAction fileAction = new AuditLog_RecordAction(true);
                 fileAction.acctid = acctid;
                 Wrapper.getDataTypeForFileNumbers(fileTypes, out fileAction.dataTypeList, out fileAction.subDataTypeList);
@@ -430,9 +430,9 @@ namespace normeto.libs {
                     // This compares against midnight today. An appointment stored as today 00:00
                     // is excluded, but one stored as today 14:00 is later than midnight and is
                     // included.
-                    if (sched.date.HasValue && DateTime.Today < sched.date.Value) NORMETOList.Add<Schedule>(ref futureAppts, sched);
+                    if (sched.date.HasValue && DateTime.Today < sched.date.Value) ValneVo.Add<Schedule>(ref futureAppts, sched);
                 }
-                if (NORMETOList.NotNullOrEmpty<Schedule>(futureAppts)) {
+                if (ValneVo.NotNullOrEmpty<Schedule>(futureAppts)) {
                     // The schedule read is recorded for the audit only when at least one future
                     // appointment is written to the plan.
                     AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrap, auditWrap);
@@ -444,14 +444,14 @@ namespace normeto.libs {
             notes.selectForPat(acctid, false);
             if (NORMETOObjectListContainer_Base<ClinicalNote>.NotNullOrEmpty(notes)) {
                 notes.sort(ClinicalNote.CompareTypeAndDate(), true);
-                List<ClinicalNote.ClinicalNoteTypeEnum> noteTypes = NORMETOEnum.GetValues<ClinicalNote.ClinicalNoteTypeEnum>();
+                List<ClinicalNote.ClinicalNoteTypeEnum> noteTypes = MeldeVo.GetValues<ClinicalNote.ClinicalNoteTypeEnum>();
                 // Each note type present gets its own section, keyed by that type's selectable
                 // item. Notes arrive sorted by type and date.
                 foreach (ClinicalNote.ClinicalNoteTypeEnum noteType in noteTypes) {
                     ClinicalNote searchNote = new ClinicalNote();
                     searchNote.type = noteType;
                     List<ClinicalNote> matchingNotes = notes.search_getAllMatching(searchNote, ClinicalNote.CompareType(), false);
-                    if (NORMETOList.NotNullOrEmpty<ClinicalNote>(matchingNotes)) {
+                    if (ValneVo.NotNullOrEmpty<ClinicalNote>(matchingNotes)) {
                         notesSection notesSec = new notesSection(this, matchingNotes[0].getSelectableItemForType());
                         notesSec = sectionColl.getSection<notesSection>(notesSec);
                         notesSec.addClinicalNotes(matchingNotes);
@@ -464,7 +464,7 @@ namespace normeto.libs {
                 // An organizer is added for each visit that lists care team members.
                 foreach (MedComp medComp in mcArr) {
                     List<normeto.libs.CareTeam.CareTeamMember> members = normeto.libs.CareTeam.CareTeamMember.getListFromMedcomp(medComp);
-                    if (NORMETOList.NotNullOrEmpty<normeto.libs.CareTeam.CareTeamMember>(members)) careTeamSec.addCareTeamOrganizer(members, medComp);
+                    if (ValneVo.NotNullOrEmpty<normeto.libs.CareTeam.CareTeamMember>(members)) careTeamSec.addCareTeamOrganizer(members, medComp);
                 }
             }
         }

@@ -375,15 +375,15 @@ namespace normeto.libs
         public virtual CCDx.POCD_MT000040Observation createCCDResultsObservation(CCDx.CD code, CCDx.IVL_TS time, List<CCDx.ANY> value, CCDx.POCD_MT000040ReferenceRange reference, CCDx.POCD_MT000040Author author, List<CCDx.CE> interpretationCodeList)
         {
             List<CCDx.II> templates = null;
-            NORMETOList.Add(ref templates, createIdentifier("2.16.840.1.113883.10.20.22.4.2", "Results"));
+            ValneVo.Add(ref templates, createIdentifier("2.16.840.1.113883.10.20.22.4.2", "Results"));
             // The versioned template with its dated extension is added only for R2.1, after the
             // base template.
             if (Version.Equals("R2.1"))
-                NORMETOList.Add(ref templates, createIdentifier("2.16.840.1.113883.10.20.22.4.2", "Results", "2015-08-01"));
+                ValneVo.Add(ref templates, createIdentifier("2.16.840.1.113883.10.20.22.4.2", "Results", "2015-08-01"));
             CCDx.POCD_MT000040Observation obs = createCCDObservation(templates, code, value);
             obs.id = new CCDx.II[] { createUniqueId() };
             obs.effectiveTime = time;
-            obs.interpretationCode = NORMETOList.ToArray(interpretationCodeList);
+            obs.interpretationCode = ValneVo.ToArray(interpretationCodeList);
             // A null reference range or author leaves that element unset rather than writing an
             // empty array.
             if (reference != null)
@@ -546,10 +546,10 @@ namespace normeto.libs
                 obs.negationInd = true;
             }
             List<CCDx.II> templates = null;
-            NORMETOList.Add(ref templates, createIdentifier("2.16.840.1.113883.10.20.22.4.4"));
+            ValneVo.Add(ref templates, createIdentifier("2.16.840.1.113883.10.20.22.4.4"));
             if (Version.Equals("R2.1"))
                 templates.Add(createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
-            obs.templateId = NORMETOList.ToArray(templates);
+            obs.templateId = ValneVo.ToArray(templates);
             obs.classCode = "OBS";
             obs.moodCode = CCDx.x_ActMoodDocumentObservation.EVN;
             obs.id = new CCDx.II[]

@@ -4,14 +4,8 @@ using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using normeto.opti.AIMS;
-using normeto.opti.CCD;
-using normeto.opti.Cooldoc;
-using normeto.opti.restful;
-using NORMETO_Data;
 using PrineVex;
 using normeto.opti.topconrdx;
-using normeto.opti.XSD_CCD.Basic;
 using normeto.opti.utilities;
 
 namespace normeto.libs {
@@ -718,7 +712,7 @@ namespace normeto.libs {
 			
 			CCD_SDTC.IVXB_TS item = null;
 			if(startDate.HasValue || allowNullFlavor) {
-				NORMETOList.Add(ref lstItemsChoiceType2, CCD_SDTC.ItemsChoiceType2.low);
+				ValneVo.Add(ref lstItemsChoiceType2, CCD_SDTC.ItemsChoiceType2.low);
 				item = new CCD_SDTC.IVXB_TS();
 			}
 			if(startDate.HasValue) {
@@ -731,10 +725,10 @@ namespace normeto.libs {
 				}
 			}
 			else if(allowNullFlavor && nullFlavorLevel == 1) item.nullFlavor = "NI";
-			NORMETOList.Add(ref lstIVXB_TS, item);
+			ValneVo.Add(ref lstIVXB_TS, item);
 			
-			time.ItemsElementName = NORMETOList.ToArray(lstItemsChoiceType2);
-			time.Items = NORMETOList.ToArray(lstIVXB_TS);
+			time.ItemsElementName = ValneVo.ToArray(lstItemsChoiceType2);
+			time.Items = ValneVo.ToArray(lstIVXB_TS);
 			
 			return time;
 		}
@@ -779,7 +773,7 @@ namespace normeto.libs {
 			// allowNullFlavor is set, nullFlavorLevel is 1 and forceLow is true. Without a start
 			// date and without that whole combination, item stays null here.
 			if(startDate.HasValue || (allowNullFlavor && nullFlavorLevel == 1) && forceLow) {
-				NORMETOList.Add(ref lstItemsChoiceType2, CCD_SDTC.ItemsChoiceType2.low);
+				ValneVo.Add(ref lstItemsChoiceType2, CCD_SDTC.ItemsChoiceType2.low);
 				item = new CCD_SDTC.IVXB_TS();
 			}
 			if(startDate.HasValue) {
@@ -794,7 +788,7 @@ namespace normeto.libs {
 				}
 			}
 			else if((allowNullFlavor && nullFlavorLevel == 1) && forceLow) item.nullFlavor = nullFlavor;
-			NORMETOList.Add(ref lstIVXB_TS, item);
+			ValneVo.Add(ref lstIVXB_TS, item);
 			
 			// Reset so the high bound never reuses the low element. Otherwise the high value would
 			// overwrite the low one already added to the list.
@@ -803,7 +797,7 @@ namespace normeto.libs {
 			// Same precedence as the low bound: high is added when endDate has a value, or when
 			// null flavors are allowed at level 1 and forceHigh is true.
 			if(endDate.HasValue || (allowNullFlavor && nullFlavorLevel == 1)  && forceHigh) {
-				NORMETOList.Add(ref lstItemsChoiceType2, CCD_SDTC.ItemsChoiceType2.high);
+				ValneVo.Add(ref lstItemsChoiceType2, CCD_SDTC.ItemsChoiceType2.high);
 				item = new CCD_SDTC.IVXB_TS();
 			}
 			if(endDate.HasValue) {
@@ -816,12 +810,12 @@ namespace normeto.libs {
 				}
 			}
 			else if((allowNullFlavor && nullFlavorLevel == 1) && forceHigh) item.nullFlavor = nullFlavor;
-			NORMETOList.Add(ref lstIVXB_TS, item);
+			ValneVo.Add(ref lstIVXB_TS, item);
 			
 			// ItemsElementName and Items must stay parallel: the element name at each index labels
 			// the value at the same index.
-			time.ItemsElementName = NORMETOList.ToArray(lstItemsChoiceType2);
-			time.Items = NORMETOList.ToArray(lstIVXB_TS);
+			time.ItemsElementName = ValneVo.ToArray(lstItemsChoiceType2);
+			time.Items = ValneVo.ToArray(lstIVXB_TS);
 			
 			return time;
 		}

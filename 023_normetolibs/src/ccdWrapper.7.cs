@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
-using normeto.opti.restful;
 using normeto.opti.cooldoc;
-using normeto.libs.XCA;
-using normeto.opti.atna;
 
 namespace normeto.libs
 {
@@ -108,12 +105,12 @@ namespace normeto.libs
             List<string> phoneNumberList = NORMETOString.getPhoneNumberList(phone);
             TEL tel = null;
             List<TEL> list2 = new List<TEL>();
-            if (!NORMETOList.NotNullOrEmpty<string>(phoneNumberList))
+            if (!ValneVo.NotNullOrEmpty<string>(phoneNumberList))
             {
                 tel = new TEL();
                 tel.nullFlavor = "NI";
                 list2.Add(tel);
-                return NORMETOList.ToArray<TEL>(list2);
+                return ValneVo.ToArray<TEL>(list2);
             }
             foreach (string str in phoneNumberList)
             {
@@ -126,7 +123,7 @@ namespace normeto.libs
                 tel.value = "tel:" + str2 + Utilities.displayPhone(str, Utilities.DisplayPhoneType.NoCountryNoExt).Replace(" ", "-");
                 list2.Add(tel);
             }
-            return NORMETOList.ToArray<TEL>(list2);
+            return ValneVo.ToArray<TEL>(list2);
         }
 
         /// <summary>
@@ -137,7 +134,7 @@ namespace normeto.libs
         protected virtual void createTel(string phone, string type, ref List<TEL> list)
         {
             List<string> phoneNumberList = NORMETOString.getPhoneNumberList(phone);
-            if (NORMETOList.NotNullOrEmpty<string>(phoneNumberList))
+            if (ValneVo.NotNullOrEmpty<string>(phoneNumberList))
             {
                 foreach (string str in phoneNumberList)
                 {
@@ -145,7 +142,7 @@ namespace normeto.libs
                     TEL item = new TEL();
                     item.use = new string[] { type };
                     item.value = "tel:" + str2 + Utilities.displayPhone(str, Utilities.DisplayPhoneType.NoCountryNoExt).Replace(" ", "-");
-                    NORMETOList.Add<TEL>(ref list, item);
+                    ValneVo.Add<TEL>(ref list, item);
                 }
             }
         }
@@ -155,15 +152,15 @@ namespace normeto.libs
         /// </summary>
         protected virtual TEL[] createTelArr(List<TEL> list)
         {
-            if (!NORMETOList.NotNullOrEmpty<TEL>(list))
+            if (!ValneVo.NotNullOrEmpty<TEL>(list))
             {
                 TEL tel = new TEL();
                 tel.nullFlavor = "NI";
                 List<TEL> list2 = null;
-                NORMETOList.Add<TEL>(ref list2, tel);
-                return NORMETOList.ToArray<TEL>(list2);
+                ValneVo.Add<TEL>(ref list2, tel);
+                return ValneVo.ToArray<TEL>(list2);
             }
-            return NORMETOList.ToArray<TEL>(list);
+            return ValneVo.ToArray<TEL>(list);
         }
 
         /// <summary>
@@ -411,7 +408,7 @@ namespace normeto.libs
         protected virtual POCD_MT000040Patient createPatient(List<PN> nameList, CCD_SDTC.CE gender, CCD_SDTC.TS birthdate, CCD_SDTC.CE race, CCD_SDTC.CE[] raceMoreGranular, CCD_SDTC.CE[] ethnicMoreGranular, CCD_SDTC.CE ethnicity, CCD_SDTC.CS language)
         {
             POCD_MT000040Patient result = new POCD_MT000040Patient();
-            result.name = NORMETOList.ToArray<PN>(nameList);
+            result.name = ValneVo.ToArray<PN>(nameList);
             result.administrativeGenderCode = gender;
             result.birthTime = birthdate;
             result.raceCode = race;
@@ -483,7 +480,7 @@ namespace normeto.libs
             }
 
             List<PN> nameList = null;
-            NORMETOList.Add<PN>(ref nameList, patientName);
+            ValneVo.Add<PN>(ref nameList, patientName);
 
             // A nickname produces a second name with use "P". It pairs the nickname, qualified CL,
             // with the patient's last name.
@@ -503,7 +500,7 @@ namespace normeto.libs
                 a.Add(last);
 
                 pn.Items = a.ToArray();
-                NORMETOList.Add<PN>(ref nameList, pn);
+                ValneVo.Add<PN>(ref nameList, pn);
             }
 
             // A birth name produces a further name with no use set. Both its given and family
@@ -524,7 +521,7 @@ namespace normeto.libs
                 a.Add(last);
 
                 pn.Items = a.ToArray();
-                NORMETOList.Add<PN>(ref nameList, pn);
+                ValneVo.Add<PN>(ref nameList, pn);
             }
 
             // A non-letter sex value leaves an empty code. Any letter other than M or F maps to
@@ -566,51 +563,51 @@ namespace normeto.libs
             // A supplied component list takes priority. Values are pulled from "mcs" only when
             // that list is empty and forcePullDemogFromMcs is set. Otherwise no fields are read,
             // and race and ethnicity end up as UNK.
-            if (NORMETOList.NotNullOrEmpty(mcDateReverseSortedList)) patFieldWrapList = MedComp.getValues(null, mcDateReverseSortedList, null, fidLis, "r", null, false, false, out alAddWrapMedComp);
+            if (ValneVo.NotNullOrEmpty(mcDateReverseSortedList)) patFieldWrapList = MedComp.getValues(null, mcDateReverseSortedList, null, fidLis, "r", null, false, false, out alAddWrapMedComp);
             else if (forcePullDemogFromMcs) patFieldWrapList = NORMETOAdmin.Admin.getMedCompValues(pat.acctid, "mcs", null, null, 0, null, fidLis, "r", null, false, false, null, out alAddWrapMedComp);
 
             // Merges the data types touched by the component read into the demographics audit
             // record.
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrap, alAddWrapMedComp);
-            if (NORMETOList.NotNullOrEmpty<FieldWrapper>(patFieldWrapList))
+            if (ValneVo.NotNullOrEmpty<FieldWrapper>(patFieldWrapList))
             {
                 // The lookups below search with the same fid comparer, so the list is sorted by it
                 // first.
-                NORMETOList.Sort<FieldWrapper>(ref patFieldWrapList, FieldWrapper.GetFidComparer());
+                ValneVo.Sort<FieldWrapper>(ref patFieldWrapList, FieldWrapper.GetFidComparer());
 
                 FieldWrapper fw = new FieldWrapper(new Field((int)Field.PatientListField.lang));
-                FieldWrapper langFieldWrap = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
+                FieldWrapper langFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (langFieldWrap != null && !string.IsNullOrEmpty(langFieldWrap.value))
                 {
                     SelectableItem lang = langFieldWrap.getCodeSelectableItem();
                     // A stored code that is not in the reference list leaves language null.
                     // createPatientLanguageCode then falls back to "en-us".
-                    language = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(lang, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
+                    language = ValneVo.SearchList_GetFirstMatching<SelectableItem>(lang, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
                 }
 
                 fw = new FieldWrapper(new Field((int)Field.PatientListField.race));
-                FieldWrapper raceFieldWrap = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
+                FieldWrapper raceFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (raceFieldWrap != null && !string.IsNullOrEmpty(raceFieldWrap.value))
                 {
                     SelectableItem raceSI = raceFieldWrap.getCodeSelectableItem();
-                    race = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(raceSI, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                    race = ValneVo.SearchList_GetFirstMatching<SelectableItem>(raceSI, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                 }
 
                 fw = new FieldWrapper(new Field((int)Field.PatientListField.race2));
-                FieldWrapper moreGranularRaceFieldWrap = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
+                FieldWrapper moreGranularRaceFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (moreGranularRaceFieldWrap != null && !string.IsNullOrEmpty(moreGranularRaceFieldWrap.value))
                 {
                     SelectableItem moreGranularRaceSI = moreGranularRaceFieldWrap.getCodeSelectableItem();
-                    moreGranularRace = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(moreGranularRaceSI, SelectableItem.getMoreGranularRaceCodeSortedList(), SelectableItem.CompareCode());
+                    moreGranularRace = ValneVo.SearchList_GetFirstMatching<SelectableItem>(moreGranularRaceSI, SelectableItem.getMoreGranularRaceCodeSortedList(), SelectableItem.CompareCode());
                 }
 
                 fw = new FieldWrapper(new Field((int)Field.PatientListField.ethnic));
-                FieldWrapper ethnicityFieldWrap = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
+                FieldWrapper ethnicityFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (ethnicityFieldWrap != null && !string.IsNullOrEmpty(ethnicityFieldWrap.value))
                 {
                     string ethnicCode = ethnicityFieldWrap.getCodeStr();
                     SelectableItem ethnicitySI = ethnicityFieldWrap.getCodeSelectableItem();
-                    ethnicity = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(ethnicitySI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                    ethnicity = ValneVo.SearchList_GetFirstMatching<SelectableItem>(ethnicitySI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                     // When the stored code is not found directly, the short codes H and N are
                     // retried as their coded equivalents.
                     if (ethnicity == null)
@@ -619,22 +616,22 @@ namespace normeto.libs
                         if (ethnicCode.Equals("H")) // Renamed from H in app to "Hispanic or Latino" in MCS
                         {
                             ethnicitySI = new SelectableItem("2135-2", null);
-                            ethnicity = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(ethnicitySI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                            ethnicity = ValneVo.SearchList_GetFirstMatching<SelectableItem>(ethnicitySI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                         }
                         else if (ethnicCode.Equals("N")) // Renamed from N in app to "Not Hispanic or Latino" in MCS
                         {
                             ethnicitySI = new SelectableItem("2186-5", null);
-                            ethnicity = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(ethnicitySI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                            ethnicity = ValneVo.SearchList_GetFirstMatching<SelectableItem>(ethnicitySI, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                         }
                     }
                 }
 
                 fw = new FieldWrapper(new Field((int)Field.PatientListField.ethnic2));
-                FieldWrapper moreGranularEthnicityFieldWrap = NORMETOList.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
+                FieldWrapper moreGranularEthnicityFieldWrap = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(fw, patFieldWrapList, FieldWrapper.GetFidComparer());
                 if (moreGranularEthnicityFieldWrap != null && !string.IsNullOrEmpty(moreGranularEthnicityFieldWrap.value))
                 {
                     SelectableItem moreGranularEthnicitySI = moreGranularEthnicityFieldWrap.getCodeSelectableItem();
-                    moreGranularEthnicity = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(moreGranularEthnicitySI, SelectableItem.getMoreGranularEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                    moreGranularEthnicity = ValneVo.SearchList_GetFirstMatching<SelectableItem>(moreGranularEthnicitySI, SelectableItem.getMoreGranularEthnicityCodeSortedList(), SelectableItem.CompareCode());
                 }
             }
 

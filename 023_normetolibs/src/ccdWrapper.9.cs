@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using normeto.opti.utilities;
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 
 using System.Windows.Forms;
 namespace normeto.libs
@@ -425,7 +425,7 @@ namespace normeto.libs
         {
             problemSection problemSect = sectionColl.getSection(new problemSection());
             List<MedRecProblem> vrtn = null;
-            if (problemSect != null && problemSect.Section != null && NORMETOArray.NotNullOrEmpty(problemSect.Section.entry)) foreach (CCD_SDTC.POCD_MT000040Entry entry in problemSect.Section.entry) NORMETOList.Add<MedRecProblem>(ref vrtn, extractProblem(entry));
+            if (problemSect != null && problemSect.Section != null && NORMETOArray.NotNullOrEmpty(problemSect.Section.entry)) foreach (CCD_SDTC.POCD_MT000040Entry entry in problemSect.Section.entry) ValneVo.Add<MedRecProblem>(ref vrtn, extractProblem(entry));
             return vrtn;
         }
 
@@ -433,7 +433,7 @@ namespace normeto.libs
         {
             medicationSection medSect = sectionColl.getSection(new medicationSection());
             List<BasicOrder> vrtn = null;
-            if (medSect != null && medSect.Section != null && NORMETOArray.NotNullOrEmpty(medSect.Section.entry)) foreach (CCD_SDTC.POCD_MT000040Entry entry in medSect.Section.entry) NORMETOList.Add<BasicOrder>(ref vrtn, extractMedication(entry));
+            if (medSect != null && medSect.Section != null && NORMETOArray.NotNullOrEmpty(medSect.Section.entry)) foreach (CCD_SDTC.POCD_MT000040Entry entry in medSect.Section.entry) ValneVo.Add<BasicOrder>(ref vrtn, extractMedication(entry));
             return vrtn;
         }
 
@@ -441,7 +441,7 @@ namespace normeto.libs
         {
             allergySection allergySect = sectionColl.getSection(new allergySection());
             List<DrugAllergy> vrtn = null;
-            if (allergySect != null && allergySect.Section != null && NORMETOArray.NotNullOrEmpty(allergySect.Section.entry)) foreach (CCD_SDTC.POCD_MT000040Entry entry in allergySect.Section.entry) NORMETOList.Add<DrugAllergy>(ref vrtn, extractDrugAllergy(entry));
+            if (allergySect != null && allergySect.Section != null && NORMETOArray.NotNullOrEmpty(allergySect.Section.entry)) foreach (CCD_SDTC.POCD_MT000040Entry entry in allergySect.Section.entry) ValneVo.Add<DrugAllergy>(ref vrtn, extractDrugAllergy(entry));
             return vrtn;
         }
 
@@ -459,7 +459,7 @@ namespace normeto.libs
             {
                 if (String.IsNullOrEmpty(i.root))
                     continue;
-                NORMETOList.Add<string>(ref list, i.root);
+                ValneVo.Add<string>(ref list, i.root);
             }
 
             return list;
@@ -505,7 +505,7 @@ namespace normeto.libs
                 if (ccdSect != null) sTary = ccdSect; else sTary = new T();
 
                 T vrtn = null;
-                if (NORMETOList.NotNullOrEmpty(sectionList)) vrtn = (T)NORMETOList.SearchList_GetFirstMatching<ccdSection>(sTary, sectionList, ccdSection.CompareSectionCodeItem());
+                if (ValneVo.NotNullOrEmpty(sectionList)) vrtn = (T)ValneVo.SearchList_GetFirstMatching<ccdSection>(sTary, sectionList, ccdSection.CompareSectionCodeItem());
 
                 if (vrtn == null)
                 {
@@ -517,7 +517,7 @@ namespace normeto.libs
                     // The list is kept sorted by section code so SearchList_GetFirstMatching above
                     // can find entries with the same comparer; inserting with another comparer
                     // would break later lookups.
-                    NORMETOList.InsertIntoSortedList<ccdSection>(ref sectionList, ccdSect, ccdSection.CompareSectionCodeItem());
+                    ValneVo.InsertIntoSortedList<ccdSection>(ref sectionList, ccdSect, ccdSection.CompareSectionCodeItem());
                 }
                 else ccdSect = vrtn;
 
@@ -591,13 +591,13 @@ namespace normeto.libs
             /// </summary>
             public void createBlank()
             {
-                if (!NORMETOList.NotNullOrEmpty(sectionList)) return;
+                if (!ValneVo.NotNullOrEmpty(sectionList)) return;
                 foreach (ccdSection sect in sectionList) sect.createBlank();
             }
 
             public void set()
             {
-                if (!NORMETOList.NotNullOrEmpty(sectionList)) return;
+                if (!ValneVo.NotNullOrEmpty(sectionList)) return;
                 foreach (ccdSection sect in sectionList) sect.set();
             }
 
@@ -617,7 +617,7 @@ namespace normeto.libs
             public List<string> getIgnoreFieldNameList()
             {
                 List<string> list = null;
-                NORMETOList.Add(ref list, "parentCcdWrap");
+                ValneVo.Add(ref list, "parentCcdWrap");
                 return list;
             }
             #endregion
@@ -649,7 +649,7 @@ namespace normeto.libs
                 // Looked up lazily in the sorted list of section codes. The result stays null when
                 // the code is not listed, and the lookup is repeated on each get until it
                 // succeeds.
-                get { if (sectionCodeItem == null && !String.IsNullOrEmpty(SectionCode)) sectionCodeItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(SectionCode, null), SelectableItem.getCcdSectionsCodeSortedList(), SelectableItem.CompareCode()); return sectionCodeItem; }
+                get { if (sectionCodeItem == null && !String.IsNullOrEmpty(SectionCode)) sectionCodeItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem(SectionCode, null), SelectableItem.getCcdSectionsCodeSortedList(), SelectableItem.CompareCode()); return sectionCodeItem; }
                 set { this.sectionCodeItem = value; }
             }
 
@@ -668,7 +668,7 @@ namespace normeto.libs
 
             public SelectableItem SectionTranslationCodeItem
             {
-                get { if (sectionTranslationCodeItem == null && !String.IsNullOrEmpty(SectionTranslationCode)) sectionTranslationCodeItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(SectionTranslationCode, null), SelectableItem.getCcdSectionsCodeSortedList(), SelectableItem.CompareCode()); return sectionTranslationCodeItem; }
+                get { if (sectionTranslationCodeItem == null && !String.IsNullOrEmpty(SectionTranslationCode)) sectionTranslationCodeItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem(SectionTranslationCode, null), SelectableItem.getCcdSectionsCodeSortedList(), SelectableItem.CompareCode()); return sectionTranslationCodeItem; }
                 set { this.sectionTranslationCodeItem = value; }
             }
 

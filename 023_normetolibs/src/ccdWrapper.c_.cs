@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using CCD_SDTC;
 using normeto.opti.utilities;
 using System.Xml.Serialization;
-using NORMETO_CQM;
 using normeto.opti.aims;
 
 namespace normeto.libs
@@ -43,7 +42,7 @@ namespace normeto.libs
 				List< CE > interpertationCodeList = null;
 				// Add the Normal code no matter what
 				CE interpertationCode = createCodeE( "N" , "2.16.840.1.113883.5.83", null, null );
-				NORMETOList.Add( ref interpertationCodeList, interpertationCode );
+				ValneVo.Add( ref interpertationCodeList, interpertationCode );
 
 				// Only a reference holding exactly two numeric pieces becomes a structured
 				// low/high range carrying the result's units. For example, "3.5-5.0" gives low 3.5
@@ -61,9 +60,9 @@ namespace normeto.libs
 						{
 							continue;
 						}
-						NORMETOList.Add( ref rangeNumbers, rangeNumber );
+						ValneVo.Add( ref rangeNumbers, rangeNumber );
 					}
-					if( NORMETOList.getCount( rangeNumbers ) == 2 )
+					if( ValneVo.getCount( rangeNumbers ) == 2 )
 						rangeObj = createCCDReferenceRange( rangeNumbers[ 0 ].ToString(), rangeNumbers[ 1 ].ToString(), units );
 				}
 
@@ -134,7 +133,7 @@ namespace normeto.libs
 				zipAddress.Text = new string[] { org.Address.Zip };
 				adxpItems.Add( zipAddress );
 
-				adObject.Items = (ADXP[])NORMETOList.ToArray( adxpItems );
+				adObject.Items = (ADXP[])ValneVo.ToArray( adxpItems );
 
 				orgObject.addr = new AD[] { adObject };
 
@@ -480,7 +479,7 @@ namespace normeto.libs
 			{
 				// The first item must be a non-empty string narrative. Otherwise the method
 				// returns without creating section text.
-				if( !( NORMETOList.NotNullOrEmpty( itemList ) && itemList[ 0 ] != null && itemList[ 0 ] is string ) || string.IsNullOrEmpty( (string) itemList[ 0 ]  ) )
+				if( !( ValneVo.NotNullOrEmpty( itemList ) && itemList[ 0 ] != null && itemList[ 0 ] is string ) || string.IsNullOrEmpty( (string) itemList[ 0 ]  ) )
 				// We need to at least have a narrative
 					return;
 				initSection( null, null, null, true );
@@ -711,7 +710,7 @@ namespace normeto.libs
 			{
 				List< POCD_MT000040Entry > entryList = null;
 				POCD_MT000040Entry entry = new POCD_MT000040Entry();
-				NORMETOList.Add(ref entryList, entry);
+				ValneVo.Add(ref entryList, entry);
 
 				POCD_MT000040Encounter entryObj = new POCD_MT000040Encounter();
 				entry.Item = entryObj;
@@ -721,12 +720,12 @@ namespace normeto.libs
 				entryObj.moodCode = x_DocumentEncounterMood.INT;
 
 				List<II> templateIdList = null;
-				NORMETOList.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.40" ) );
+				ValneVo.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.40" ) );
 				// R2.1 documents carry the encounter template id twice, once plain and once with a
 				// version extension.
 				if( parentCcdWrap.Version.Equals( "R2.1" ) )
-					NORMETOList.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.40", null, "2014-06-09" ) );
-				entryObj.templateId = (II[])NORMETOList.ToArray( templateIdList );
+					ValneVo.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.40", null, "2014-06-09" ) );
+				entryObj.templateId = (II[])ValneVo.ToArray( templateIdList );
 
 				entryObj.id = new II[] { createUniqueId() };
 
@@ -755,8 +754,8 @@ namespace normeto.libs
 				obs.moodCode = x_ActMoodDocumentObservation.EVN;
 
 				templateIdList = null;
-				NORMETOList.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.19" ) );
-				obs.templateId = (II[])NORMETOList.ToArray( templateIdList );
+				ValneVo.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.19" ) );
+				obs.templateId = (II[])ValneVo.ToArray( templateIdList );
 
 				obs.id = new II[] { createUniqueId() };
 
@@ -784,7 +783,7 @@ namespace normeto.libs
 			{
 				List< POCD_MT000040Entry > entryList = null;
 				POCD_MT000040Entry entry = new POCD_MT000040Entry();
-				NORMETOList.Add(ref entryList, entry);
+				ValneVo.Add(ref entryList, entry);
 
 				POCD_MT000040Observation entryObj = new POCD_MT000040Observation();
 				entry.Item = entryObj;
@@ -793,8 +792,8 @@ namespace normeto.libs
 				entryObj.moodCode = x_ActMoodDocumentObservation.RQO;
 
 				List<II> templateIdList = null;
-				NORMETOList.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.44" ) );
-				entryObj.templateId = (II[])NORMETOList.ToArray( templateIdList );
+				ValneVo.Add( ref templateIdList, createIdentifier( "2.16.840.1.113883.10.20.22.4.44" ) );
+				entryObj.templateId = (II[])ValneVo.ToArray( templateIdList );
 
 				entryObj.id = new II[] { createUniqueId() };
 

@@ -156,7 +156,7 @@ namespace normeto.libs
             try
             {
                 bool fieldWasIgnored = false;
-                NORMETOReflection.ObjectReflection obj = new NORMETOReflection.ObjectReflection(null, null, this.ccd, null, ref fieldWasIgnored);
+                IxdeLor.ObjectReflection obj = new IxdeLor.ObjectReflection(null, null, this.ccd, null, ref fieldWasIgnored);
                 if (fieldWasIgnored)
                     obj.cleanAllStringValuesForXmlSerialization();
             }
@@ -183,7 +183,7 @@ namespace normeto.libs
 
             this.comp = NORMETOAdmin.Admin.AppDataCont.getCompany();
             this.locationList = NORMETOAdmin.Admin.AppDataCont.getLocations();
-            this.currentLocation = NORMETOList.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(NORMETOAdmin.Admin.locid), this.locationList, NORMETOLocation.CompareLocid());
+            this.currentLocation = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>(new NORMETOLocation(NORMETOAdmin.Admin.locid), this.locationList, NORMETOLocation.CompareLocid());
 
             // Visits given to the constructor are used as they are. Otherwise they are loaded,
             // limited to one employee when filterEmpid is positive.
@@ -204,7 +204,7 @@ namespace normeto.libs
                 {
                     if (mc.empid <= 0)
                         continue;
-                    NORMETOList.InsertIntoSortedList<int>(ref shouldReceiveCredit_empidList, mc.empid, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<int>(ref shouldReceiveCredit_empidList, mc.empid, NORMETOInt.CompareNormal());
                 }
             }
 
@@ -212,9 +212,9 @@ namespace normeto.libs
             // walks them in the opposite order to the sort. The reversal runs on a new list, so
             // mcList keeps the sorted order.
             List<MedComp> mcList = NORMETOArray.ToList(mcArr);
-            NORMETOList.Sort(ref mcList, MedComp.CompareStartDateTime());
-            List<MedComp> mcListReverse = NORMETOList.getNewList(mcList);
-            NORMETOList.reverse(mcListReverse);
+            ValneVo.Sort(ref mcList, MedComp.CompareStartDateTime());
+            List<MedComp> mcListReverse = ValneVo.getNewList(mcList);
+            ValneVo.reverse(mcListReverse);
             List<Employee> empList2 = null;
             // A positive filterEmpid limits the doctor candidates to that one employee. Otherwise
             // all employees are sorted by empid.
@@ -228,7 +228,7 @@ namespace normeto.libs
             {
                 Employee[] empArr = NORMETOAdmin.Admin.getAllEmps();
                 empList2 = NORMETOArray.ToList(empArr);
-                NORMETOList.Sort(ref empList2, Employee.CompareEmpid());
+                ValneVo.Sort(ref empList2, Employee.CompareEmpid());
             }
             // Provider fallback order: a doctor from the visits with a valid NPI, then any
             // candidate doctor with a valid NPI, then the first doctor whatever the NPI. Provider
@@ -318,12 +318,12 @@ namespace normeto.libs
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string isDataEnterer_str = NORMETODataRow.getStringValueForColumn(dr, "DataEnterer");
+                        string isDataEnterer_str = EvvoNixRow.getStringValueForColumn(dr, "DataEnterer");
                         bool isDataEnterer = String.Equals(isDataEnterer_str, "true", StringComparison.InvariantCultureIgnoreCase);
                         if (!isDataEnterer)
                             continue;
 
-                        string emp_str = NORMETODataRow.getStringValueForColumn(dr, "Employee");
+                        string emp_str = EvvoNixRow.getStringValueForColumn(dr, "Employee");
                         int emp_int = 0;
                         Employee emp = null;
                         if (!String.IsNullOrEmpty(emp_str))
@@ -340,13 +340,13 @@ namespace normeto.libs
 
                         if (emp == null)
                         {
-                            string first = NORMETODataRow.getStringValueForColumn(dr, "First");
-                            string last = NORMETODataRow.getStringValueForColumn(dr, "Last");
+                            string first = EvvoNixRow.getStringValueForColumn(dr, "First");
+                            string last = EvvoNixRow.getStringValueForColumn(dr, "Last");
                             if (String.IsNullOrEmpty(first)
                                 || String.IsNullOrEmpty(last))
                                 continue;
 
-                            string middle = NORMETODataRow.getStringValueForColumn(dr, "Middle");
+                            string middle = EvvoNixRow.getStringValueForColumn(dr, "Middle");
                             emp = new Employee();
                             emp.first = first;
                             emp.last = last;
@@ -354,7 +354,7 @@ namespace normeto.libs
                         }
 
                         wasAdded_dataEnterer = true;
-                        string title = NORMETODataRow.getStringValueForColumn(dr, "Title");
+                        string title = EvvoNixRow.getStringValueForColumn(dr, "Title");
                         CCD_SDTC.POCD_MT000040AssignedEntity assignedEntity = this.createAssignedEntity(emp, comp, currentLocation, title, null);
                         ccd.dataEnterer = new CCD_SDTC.POCD_MT000040DataEnterer();
                         ccd.dataEnterer.assignedEntity = assignedEntity;
@@ -368,7 +368,7 @@ namespace normeto.libs
             // The provider's informant must stay first in the list, because the legal
             // authenticator and the authenticator below both take their assigned entity from
             // informant[0].
-            NORMETOList.Add<CCD_SDTC.POCD_MT000040Informant12>(ref informantList, this.createInformant(provider, comp, currentLocation));
+            ValneVo.Add<CCD_SDTC.POCD_MT000040Informant12>(ref informantList, this.createInformant(provider, comp, currentLocation));
 
             if (mcMain != null)
             {
@@ -380,9 +380,9 @@ namespace normeto.libs
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string isInformant_str = NORMETODataRow.getStringValueForColumn(dr, "Informant");
-                        string first = NORMETODataRow.getStringValueForColumn(dr, "First");
-                        string last = NORMETODataRow.getStringValueForColumn(dr, "Last");
+                        string isInformant_str = EvvoNixRow.getStringValueForColumn(dr, "Informant");
+                        string first = EvvoNixRow.getStringValueForColumn(dr, "First");
+                        string last = EvvoNixRow.getStringValueForColumn(dr, "Last");
                         bool isInformant = String.Equals(isInformant_str, "true", StringComparison.InvariantCultureIgnoreCase);
                         // Only rows flagged Informant "true" (case ignored) with both a first and
                         // a last name become informants.
@@ -391,24 +391,24 @@ namespace normeto.libs
                             || String.IsNullOrEmpty(last))
                             continue;
 
-                        string title = NORMETODataRow.getStringValueForColumn(dr, "Title");
-                        string middle = NORMETODataRow.getStringValueForColumn(dr, "Middle");
-                        string rel_str = NORMETODataRow.getStringValueForColumn(dr, "REL2");
-                        string phone = NORMETODataRow.getStringValueForColumn(dr, "Phone");
-                        string phone2 = NORMETODataRow.getStringValueForColumn(dr, "Phone2");
+                        string title = EvvoNixRow.getStringValueForColumn(dr, "Title");
+                        string middle = EvvoNixRow.getStringValueForColumn(dr, "Middle");
+                        string rel_str = EvvoNixRow.getStringValueForColumn(dr, "REL2");
+                        string phone = EvvoNixRow.getStringValueForColumn(dr, "Phone");
+                        string phone2 = EvvoNixRow.getStringValueForColumn(dr, "Phone2");
 
-                        string address1 = NORMETODataRow.getStringValueForColumn(dr, "Address1");
-                        string address2 = NORMETODataRow.getStringValueForColumn(dr, "Address2");
-                        string city = NORMETODataRow.getStringValueForColumn(dr, "City");
-                        string state = NORMETODataRow.getStringValueForColumn(dr, "State");
-                        string zip = NORMETODataRow.getStringValueForColumn(dr, "Zip");
-                        string country = NORMETODataRow.getStringValueForColumn(dr, "Country");
+                        string address1 = EvvoNixRow.getStringValueForColumn(dr, "Address1");
+                        string address2 = EvvoNixRow.getStringValueForColumn(dr, "Address2");
+                        string city = EvvoNixRow.getStringValueForColumn(dr, "City");
+                        string state = EvvoNixRow.getStringValueForColumn(dr, "State");
+                        string zip = EvvoNixRow.getStringValueForColumn(dr, "Zip");
+                        string country = EvvoNixRow.getStringValueForColumn(dr, "Country");
 
                         CCD_SDTC.POCD_MT000040Informant12 informant = new CCD_SDTC.POCD_MT000040Informant12();
                         CCD_SDTC.POCD_MT000040RelatedEntity relatedEntity = new CCD_SDTC.POCD_MT000040RelatedEntity();
                         informant.Item = relatedEntity;
                         relatedEntity.classCode = "PRS";
-                        SelectableItem patRelationship = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(rel_str), SelectableItem.getRelationshipCcdCodeSortedList(), SelectableItem.CompareCode());
+                        SelectableItem patRelationship = ValneVo.SearchList_GetFirstMatching(new SelectableItem(rel_str), SelectableItem.getRelationshipCcdCodeSortedList(), SelectableItem.CompareCode());
                         if (patRelationship != null)
                             relatedEntity.code = createCodeE(patRelationship);
 
@@ -421,13 +421,13 @@ namespace normeto.libs
                             && !String.IsNullOrEmpty(phone2))
                             relatedEntity.telecom = createTele(phone + phone2, String.Empty);
 
-                        NORMETOList.Add<CCD_SDTC.POCD_MT000040Informant12>(ref informantList, informant);
+                        ValneVo.Add<CCD_SDTC.POCD_MT000040Informant12>(ref informantList, informant);
                         wasAdded_informant = true;
                     }
                 }
             }
 
-            ccd.informant = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040Informant12>(informantList);
+            ccd.informant = ValneVo.ToArray<CCD_SDTC.POCD_MT000040Informant12>(informantList);
 
             CCD_SDTC.POCD_MT000040AssignedCustodian ac = new CCD_SDTC.POCD_MT000040AssignedCustodian();
             ac.representedCustodianOrganization = this.createCustodianOrg(this.comp, this.currentLocation);
@@ -475,32 +475,32 @@ namespace normeto.libs
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string isInformant_str = NORMETODataRow.getStringValueForColumn(dr, "Informant");
-                        string first = NORMETODataRow.getStringValueForColumn(dr, "First");
-                        string last = NORMETODataRow.getStringValueForColumn(dr, "Last");
+                        string isInformant_str = EvvoNixRow.getStringValueForColumn(dr, "Informant");
+                        string first = EvvoNixRow.getStringValueForColumn(dr, "First");
+                        string last = EvvoNixRow.getStringValueForColumn(dr, "Last");
                         if (String.IsNullOrEmpty(first)
                             || String.IsNullOrEmpty(last))
                             continue;
 
-                        string title = NORMETODataRow.getStringValueForColumn(dr, "Title");
-                        string middle = NORMETODataRow.getStringValueForColumn(dr, "Middle");
-                        string rel_str = NORMETODataRow.getStringValueForColumn(dr, "REL2");
-                        string phone = NORMETODataRow.getStringValueForColumn(dr, "Phone");
-                        string phone2 = NORMETODataRow.getStringValueForColumn(dr, "Phone2");
+                        string title = EvvoNixRow.getStringValueForColumn(dr, "Title");
+                        string middle = EvvoNixRow.getStringValueForColumn(dr, "Middle");
+                        string rel_str = EvvoNixRow.getStringValueForColumn(dr, "REL2");
+                        string phone = EvvoNixRow.getStringValueForColumn(dr, "Phone");
+                        string phone2 = EvvoNixRow.getStringValueForColumn(dr, "Phone2");
 
-                        string address1 = NORMETODataRow.getStringValueForColumn(dr, "Address1");
-                        string address2 = NORMETODataRow.getStringValueForColumn(dr, "Address2");
-                        string city = NORMETODataRow.getStringValueForColumn(dr, "City");
-                        string state = NORMETODataRow.getStringValueForColumn(dr, "State");
-                        string zip = NORMETODataRow.getStringValueForColumn(dr, "Zip");
-                        string country = NORMETODataRow.getStringValueForColumn(dr, "Country");
+                        string address1 = EvvoNixRow.getStringValueForColumn(dr, "Address1");
+                        string address2 = EvvoNixRow.getStringValueForColumn(dr, "Address2");
+                        string city = EvvoNixRow.getStringValueForColumn(dr, "City");
+                        string state = EvvoNixRow.getStringValueForColumn(dr, "State");
+                        string zip = EvvoNixRow.getStringValueForColumn(dr, "Zip");
+                        string country = EvvoNixRow.getStringValueForColumn(dr, "Country");
 
                         CCD_SDTC.POCD_MT000040Participant1 part = new CCD_SDTC.POCD_MT000040Participant1();
                         part.typeCode = "IND";
                         CCD_SDTC.POCD_MT000040AssociatedEntity relatedEntity = new CCD_SDTC.POCD_MT000040AssociatedEntity();
                         part.associatedEntity = relatedEntity;
                         relatedEntity.classCode = "PRS";
-                        SelectableItem patRelationship = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(rel_str), SelectableItem.getRelationshipCcdCodeSortedList(), SelectableItem.CompareCode());
+                        SelectableItem patRelationship = ValneVo.SearchList_GetFirstMatching(new SelectableItem(rel_str), SelectableItem.getRelationshipCcdCodeSortedList(), SelectableItem.CompareCode());
                         if (patRelationship != null)
                             relatedEntity.code = createCodeE(patRelationship);
 
@@ -524,13 +524,13 @@ namespace normeto.libs
 
                             relatedEntity.addr = new CCD_SDTC.AD[] { this.createAddress(insAddress) };
                         }
-                        NORMETOList.Add<CCD_SDTC.POCD_MT000040Participant1>(ref partList, part);
+                        ValneVo.Add<CCD_SDTC.POCD_MT000040Participant1>(ref partList, part);
                         wasAdded_informant = true;
                     }
                 }
             }
 
-            ccd.participant = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040Participant1>(partList);
+            ccd.participant = ValneVo.ToArray<CCD_SDTC.POCD_MT000040Participant1>(partList);
 
             // With no main visit the period runs from midnight today to now. Otherwise the visit's
             // own times are used, and a missing end time makes the period a single point at the
@@ -585,7 +585,7 @@ namespace normeto.libs
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string emp_str = NORMETODataRow.getStringValueForColumn(dr, "Employee");
+                        string emp_str = EvvoNixRow.getStringValueForColumn(dr, "Employee");
                         int emp_int = 0;
                         Employee emp = null;
                         if (!String.IsNullOrEmpty(emp_str))
@@ -600,34 +600,34 @@ namespace normeto.libs
 
                         if (emp == null)
                         {
-                            string first = NORMETODataRow.getStringValueForColumn(dr, "First");
-                            string last = NORMETODataRow.getStringValueForColumn(dr, "Last");
+                            string first = EvvoNixRow.getStringValueForColumn(dr, "First");
+                            string last = EvvoNixRow.getStringValueForColumn(dr, "Last");
                             if (String.IsNullOrEmpty(first)
                                 || String.IsNullOrEmpty(last))
                                 continue;
 
-                            string middle = NORMETODataRow.getStringValueForColumn(dr, "Middle");
+                            string middle = EvvoNixRow.getStringValueForColumn(dr, "Middle");
                             emp = new Employee();
                             emp.first = first;
                             emp.last = last;
                             emp.middle = middle;
                         }
 
-                        string title = NORMETODataRow.getStringValueForColumn(dr, "Title");
-                        string pf_str = NORMETODataRow.getStringValueForColumn(dr, "ParticipationFunction");
-                        SelectableItem pf = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(pf_str), SelectableItem.getParticipationFunctionCodeSortedList(), SelectableItem.CompareCode());
+                        string title = EvvoNixRow.getStringValueForColumn(dr, "Title");
+                        string pf_str = EvvoNixRow.getStringValueForColumn(dr, "ParticipationFunction");
+                        SelectableItem pf = ValneVo.SearchList_GetFirstMatching(new SelectableItem(pf_str), SelectableItem.getParticipationFunctionCodeSortedList(), SelectableItem.CompareCode());
                         // A care team row with participation function PCP counts as the provider,
                         // so the provider is not added again as a performer of the service event.
                         if (pf != null
                             && pf.Code.Equals("PCP"))
                             provider_wasIncluded = true;
 
-                        string taxonomy = NORMETODataRow.getStringValueForColumn(dr, "Taxonomy");
-                        SelectableItem taxSI = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(taxonomy), SelectableItem.getHealthCareProviderTaxonomyCodeSortedList(), SelectableItem.CompareCode());
+                        string taxonomy = EvvoNixRow.getStringValueForColumn(dr, "Taxonomy");
+                        SelectableItem taxSI = ValneVo.SearchList_GetFirstMatching(new SelectableItem(taxonomy), SelectableItem.getHealthCareProviderTaxonomyCodeSortedList(), SelectableItem.CompareCode());
 
                         CCD_SDTC.POCD_MT000040Performer1 perf1 = createPerformer1(emp, comp, currentLocation, pf, title, taxSI);
                         perf1.typeCode = CCD_SDTC.x_ServiceEventPerformer.PRF;
-                        NORMETOList.Add<CCD_SDTC.POCD_MT000040Performer1>(ref performerList, perf1);
+                        ValneVo.Add<CCD_SDTC.POCD_MT000040Performer1>(ref performerList, perf1);
                         wasAdded_dataEnterer = true;
                     }
                 }
@@ -638,15 +638,15 @@ namespace normeto.libs
             List<NORMETOAdmin.SubDataType> subDataTypeList = null;
 
             if (wasAdded_informant)
-                NORMETOList.Add<NORMETOAdmin.SubDataType>(ref subDataTypeList, NORMETOAdmin.SubDataType.Participants);
+                ValneVo.Add<NORMETOAdmin.SubDataType>(ref subDataTypeList, NORMETOAdmin.SubDataType.Participants);
             if (wasAdded_dataEnterer)
-                NORMETOList.Add<NORMETOAdmin.SubDataType>(ref subDataTypeList, NORMETOAdmin.SubDataType.CareTeam);
+                ValneVo.Add<NORMETOAdmin.SubDataType>(ref subDataTypeList, NORMETOAdmin.SubDataType.CareTeam);
             if (wasAdded_cc)
-                NORMETOList.Add<NORMETOAdmin.SubDataType>(ref subDataTypeList, NORMETOAdmin.SubDataType.ChiefComplaint);
+                ValneVo.Add<NORMETOAdmin.SubDataType>(ref subDataTypeList, NORMETOAdmin.SubDataType.ChiefComplaint);
             // An audit entry is added only when audit logging is enabled, something was recorded,
             // and there is a main visit to date it by.
             if (AuditLog_Status.auditLogIsEnabled()
-                && NORMETOList.NotNullOrEmpty<NORMETOAdmin.SubDataType>(subDataTypeList)
+                && ValneVo.NotNullOrEmpty<NORMETOAdmin.SubDataType>(subDataTypeList)
                 && mcMain != null)
             {
                 AuditLog_RecordAction arAuditLog = new AuditLog_RecordAction(acctid, null, false, null, mcMain.startDateTime, "mcs", 0, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataActionType.None);
@@ -668,16 +668,16 @@ namespace normeto.libs
         protected virtual CCD_SDTC.II[] generateHeader_templateId()
         {
             List<CCD_SDTC.II> templateIdList = null;
-            NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.1"));
-            NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.2"));
+            ValneVo.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.1"));
+            ValneVo.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.2"));
             // R2.1 keeps the unversioned template ids and adds the same ids with the version
             // extension.
             if (Version.Equals("R2.1"))
             {
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.1", null, "2015-08-01"));
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.2", null, "2015-08-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.1", null, "2015-08-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.1.2", null, "2015-08-01"));
             }
-            return NORMETOList.ToArray<CCD_SDTC.II>(templateIdList);
+            return ValneVo.ToArray<CCD_SDTC.II>(templateIdList);
         }
         #endregion GENERATING HEADER
         #region GENERATING BODY

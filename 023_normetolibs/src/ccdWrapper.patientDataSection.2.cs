@@ -5,18 +5,9 @@ using System.Text;
 using CCD_SDTC;
 
 using normeto.opti.utilities;
-using normeto.opti.utilities.MessageBox_Utilities;
 
-using normeto.libs.App;
 using normeto.libs.CQM;
-using normeto.libs.CQM.QDM;
-using normeto.libs.exchange.Ccda;
-using normeto.libs.exchange.Ccda.CQM.CQF_Measures;
-using normeto.libs.exchange.Ccda.CQM;
-using normeto.libs.Obsolete.CQM.QRDA;
-using normeto.opti.opendicom;
 using normeto.opti.umls;
-using normeto.libs.DataManagement;
 using normeto.libs.Interface;
 using normeto.libs.Interface.BarcodeScan;
 using normeto.libs.Interface.Covews;
@@ -24,23 +15,9 @@ using normeto.libs.Interface.FileSender;
 using normeto.libs.Interface.Hl7;
 using normeto.libs.Interface.Reporting;
 using normeto.libs.Interface.WebCam;
-using normeto.libs.Logic;
-using normeto.libs.Logic.Main.System_Interface;
-using normeto.libs.Logic.Main.System_Logic;
-using normeto.libs.Obsolete.CQM.QRDA;
-using normeto.libs.Ui.Windows;
+using static normeto.libs.Logic;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Database;
-using normeto.opti.utilities.Database.service.Drug;
-using normeto.opti.utilities.Database.service.Pms;
-using normeto.opti.utilities.FileSystem;
-using normeto.opti.utilities.UiUtility.NORMETO_FileManager.service;
 
-using normeto.libs.Logic.opti.umls;
-using normeto.libs.Ui.Custom;
-using normeto.libs.General;
-using normeto.opti.utilities.LogicUtility.NORMETO_Enum;
-using normeto.opti.utilities.UiUtility.NORMETO_Combo;
 
 using Cqm = normeto.libs.CQM.EnumTypes_CQM;
 
@@ -70,11 +47,11 @@ namespace normeto.libs
                     // then the UNASSIGNED code below. An earlier match wins. For example, an order
                     // Form that is not in the list falls through to Drug.Form.
                     if (item == null && !string.IsNullOrEmpty(medOrder.Form))
-                        item = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(
+                        item = ValneVo.SearchList_GetFirstMatching<SelectableItem>(
                             new SelectableItem(medOrder.Form, null), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode());
 
                     if (item == null && medOrder.Drug != null && !string.IsNullOrEmpty(medOrder.Drug.Form))
-                        item = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(
+                        item = ValneVo.SearchList_GetFirstMatching<SelectableItem>(
                             new SelectableItem(medOrder.Drug.Form, null), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode());
 
                     // Last fallback when neither form matches: a fixed UNASSIGNED code, so a unit
@@ -135,7 +112,7 @@ namespace normeto.libs
 
                 // The template ids come from a virtual method, so a subclass can change them
                 // without touching this builder.
-                substanceAdmin.templateId = NORMETOList.ToArray(medicationActiveV2TemplateId());
+                substanceAdmin.templateId = ValneVo.ToArray(medicationActiveV2TemplateId());
 
                 substanceAdmin.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
@@ -160,7 +137,7 @@ namespace normeto.libs
                 // Only the first entry of Directions is used. The period is filled only when that
                 // entry has a Rate with a non-empty Period. Otherwise it becomes nullFlavor NA, so
                 // the element is always present.
-                if (NORMETOList.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].Rate != null) &&
+                if (ValneVo.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].Rate != null) &&
                     (!string.IsNullOrEmpty(medOrder.Directions[0].Rate.Period)))
                 {
                     // The value is the occurrence count. The unit is set only when Period matches
@@ -170,7 +147,7 @@ namespace normeto.libs
                     if (!string.IsNullOrEmpty(medOrder.Directions[0].Rate.Period))
                     {
                         SelectableItem searchItem = new SelectableItem(medOrder.Directions[0].Rate.Period, null);
-                        SelectableItem sysItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(
+                        SelectableItem sysItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(
                             searchItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                         if (sysItem != null)
                         {
@@ -190,7 +167,7 @@ namespace normeto.libs
                 substanceAdmin.doseQuantity = new IVL_PQ();
                 // Only the first direction's PeriodicAmount gives the dose. In this active form no
                 // unit is set on doseQuantity; only the order form looks one up.
-                if (NORMETOList.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].PeriodicAmount != null))
+                if (ValneVo.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].PeriodicAmount != null))
                     substanceAdmin.doseQuantity.value = medOrder.Directions[0].PeriodicAmount.Value.ToString();
                 else
                 {
@@ -223,7 +200,7 @@ namespace normeto.libs
                     new List<Cqm.DataType>(new Cqm.DataType[] { Cqm.DataType.AssessmentPerformed }),
                     x_ActRelationshipEntryRelationship.RSON, ref entryRelList);
 
-                substanceAdmin.entryRelationship = NORMETOList.ToArray(entryRelList);
+                substanceAdmin.entryRelationship = ValneVo.ToArray(entryRelList);
 
                 return entry;
             } // createMedicationActiveV2
@@ -235,21 +212,21 @@ namespace normeto.libs
                 // Returned as a new list on each call, so callers may change it. A subclass can
                 // override this to supply other template ids.
                 List<II> list = new List<II>();
-                NORMETOList.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.47", null, "2016-02-01"));
+                ValneVo.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.47", null, "2016-02-01"));
                 return list;
             } // medicationOrderV2TemplateId
 
             protected virtual List<II> medicationOrder_author_templateId()
             {
                 List<II> list = new List<II>();
-                NORMETOList.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.22.4.119"));
+                ValneVo.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.22.4.119"));
                 return list;
             } // medicationOrder_author_templateId
 
             protected virtual List<II> medicationOrder_author_id()
             {
                 List<II> list = new List<II>();
-                NORMETOList.Add<II>(ref list, createUniqueId());
+                ValneVo.Add<II>(ref list, createUniqueId());
                 return list;
             } // medicationOrder_author_id
 
@@ -288,7 +265,7 @@ namespace normeto.libs
                 // uses EVN.
                 substanceAdmin.moodCode = x_DocumentSubstanceMood.RQO;
 
-                substanceAdmin.templateId = NORMETOList.ToArray(medicationOrderV2TemplateId());
+                substanceAdmin.templateId = ValneVo.ToArray(medicationOrderV2TemplateId());
 
                 substanceAdmin.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
@@ -307,14 +284,14 @@ namespace normeto.libs
                 PIVL_TSrate.@operator = SetOperator.A;
                 PIVL_TSrate.period = new PQ();
 
-                if (NORMETOList.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].Rate != null) &&
+                if (ValneVo.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].Rate != null) &&
                     (!string.IsNullOrEmpty(medOrder.Directions[0].Rate.Period)))
                 {
                     PIVL_TSrate.period.value = medOrder.Directions[0].Rate.Occurances.ToString();
                     if (!string.IsNullOrEmpty(medOrder.Directions[0].Rate.Period))
                     {
                         SelectableItem searchItem = new SelectableItem(medOrder.Directions[0].Rate.Period, null);
-                        SelectableItem sysItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(searchItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
+                        SelectableItem sysItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(searchItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                         if (sysItem != null)
                         {
                             PIVL_TSrate.period.unit = sysItem.Code;
@@ -330,7 +307,7 @@ namespace normeto.libs
                 setMedicationRouteCode(substanceAdmin, medOrder);
 
                 substanceAdmin.doseQuantity = new IVL_PQ();
-                if (NORMETOList.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].PeriodicAmount != null))
+                if (ValneVo.NotNullOrEmpty(medOrder.Directions) && (medOrder.Directions[0].PeriodicAmount != null))
                 {
                     substanceAdmin.doseQuantity.value = medOrder.Directions[0].PeriodicAmount.Value.ToString();
                     // Unlike the active form, the dose unit is taken from PeriodicAmount.Units. It
@@ -339,7 +316,7 @@ namespace normeto.libs
                     if (!string.IsNullOrEmpty(medOrder.Directions[0].PeriodicAmount.Units))
                     {
                         SelectableItem searchItem = new SelectableItem(medOrder.Directions[0].PeriodicAmount.Units, null);
-                        SelectableItem sysItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(searchItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
+                        SelectableItem sysItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(searchItem, SelectableItem.getUcumListCodeSorted(), SelectableItem.CompareCode());
                         if (sysItem != null)
                         {
                             substanceAdmin.doseQuantity.unit = sysItem.Code;
@@ -368,12 +345,12 @@ namespace normeto.libs
                 // Author
                 POCD_MT000040Author author = new POCD_MT000040Author();
                 substanceAdmin.author = new POCD_MT000040Author[] { author };
-                author.templateId = NORMETOList.ToArray(medicationOrder_author_templateId());
+                author.templateId = ValneVo.ToArray(medicationOrder_author_templateId());
                 // The author time is the order's start date, the same value used as the interval's
                 // low bound.
                 author.time = parentCcdWrap.createTimestamp(dataWrap.startDate);
                 author.assignedAuthor = new POCD_MT000040AssignedAuthor();
-                author.assignedAuthor.id = NORMETOList.ToArray(medicationOrder_author_id());
+                author.assignedAuthor.id = ValneVo.ToArray(medicationOrder_author_id());
 
                 List<POCD_MT000040EntryRelationship> entryRelList = null;
 
@@ -382,7 +359,7 @@ namespace normeto.libs
                     new List<Cqm.DataType>(new Cqm.DataType[] { Cqm.DataType.AssessmentPerformed }),
                     x_ActRelationshipEntryRelationship.RSON, ref entryRelList);
 
-                substanceAdmin.entryRelationship = NORMETOList.ToArray(entryRelList);
+                substanceAdmin.entryRelationship = ValneVo.ToArray(entryRelList);
 
                 return entry;
             } // createMedicationOrderV2
@@ -392,7 +369,7 @@ namespace normeto.libs
             protected virtual List<II> riskCategoryAssessmentTemplateId()
             {
                 List<II> list = new List<II>();
-                NORMETOList.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.69", null, "2016-02-01"));
+                ValneVo.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.69", null, "2016-02-01"));
                 return list;
             } // riskCategoryAssessmentTemplateId
 
@@ -417,7 +394,7 @@ namespace normeto.libs
                     observation.negationInd = true;
                 }
 
-                observation.templateId = NORMETOList.ToArray(riskCategoryAssessmentTemplateId());
+                observation.templateId = ValneVo.ToArray(riskCategoryAssessmentTemplateId());
                 observation.id = new II[] { createIdForDataWrapGuid(dataWrap) };
                 observation.code = createCodeD(dataWrap.Code);
 
@@ -450,7 +427,7 @@ namespace normeto.libs
                     Cqm.DataType.AssessmentPerformed }),
                     x_ActRelationshipEntryRelationship.RSON, ref entryRelList);
 
-                observation.entryRelationship = NORMETOList.ToArray(entryRelList);
+                observation.entryRelationship = ValneVo.ToArray(entryRelList);
 
                 return entry;
             } // createRiskCategoryAssessment
@@ -460,7 +437,7 @@ namespace normeto.libs
             protected virtual List<II> assessmentPerformedTemplateId()
             {
                 List<II> list = new List<II>();
-                NORMETOList.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.144", null, "2016-08-01"));
+                ValneVo.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.144", null, "2016-08-01"));
                 return list;
             } // assessmentPerformedTemplateId
 
@@ -483,7 +460,7 @@ namespace normeto.libs
                     observation.negationInd = true;
                 }
 
-                observation.templateId = NORMETOList.ToArray(assessmentPerformedTemplateId());
+                observation.templateId = ValneVo.ToArray(assessmentPerformedTemplateId());
                 observation.id = new II[] { createIdForDataWrapGuid(dataWrap) };
                 observation.code = createCodeD(dataWrap.Code);
 
@@ -505,13 +482,13 @@ namespace normeto.libs
                 List<POCD_MT000040Author> authors = null;
                 // Authors are gathered by entry_author. The list stays null if it adds none.
                 entry_author(dataWrap, ref authors);
-                observation.author = NORMETOList.ToArray(authors);
+                observation.author = ValneVo.ToArray(authors);
 
                 List<ANY> values = null;
                 // Every child that has a Code becomes one value, in the order of
                 // dataWrapListDataTypeIdSorted. The same list is passed to reasonObservations
                 // below, so a child can show up both as a value and as a reason.
-                if (NORMETOList.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
+                if (ValneVo.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
                 {
                     foreach (DataWrapper dWrap in dataWrap.dataWrapListDataTypeIdSorted)
                     {
@@ -519,20 +496,20 @@ namespace normeto.libs
                             continue;
 
                         CD v = createCodeD(dWrap.Code);
-                        NORMETOList.Add<ANY>(ref values, v);
+                        ValneVo.Add<ANY>(ref values, v);
                     }
                 }
 
                 // An empty or missing child list still yields exactly one value, a CD with
                 // nullFlavor UNK, so observation.value is never left empty.
-                if (!NORMETOList.NotNullOrEmpty(values))
+                if (!ValneVo.NotNullOrEmpty(values))
                 {
                     CD v = new CD();
                     v.nullFlavor = "UNK";
-                    NORMETOList.Add<ANY>(ref values, v);
+                    ValneVo.Add<ANY>(ref values, v);
                 }
 
-                observation.value = NORMETOList.ToArray(values);
+                observation.value = ValneVo.ToArray(values);
 
                 List<POCD_MT000040EntryRelationship> entryRelList = null;
 
@@ -542,7 +519,7 @@ namespace normeto.libs
                     Cqm.DataType.AssessmentPerformed }),
                     x_ActRelationshipEntryRelationship.RSON, ref entryRelList);
 
-                observation.entryRelationship = NORMETOList.ToArray(entryRelList);
+                observation.entryRelationship = ValneVo.ToArray(entryRelList);
 
                 return entry;
             } // createAssessmentPerformed
@@ -552,7 +529,7 @@ namespace normeto.libs
             protected virtual List<II> patientCharacteristicObservationAssertionV2TemplateId()
             {
                 List<II> list = new List<II>();
-                NORMETOList.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.103", null, "2016-02-01"));
+                ValneVo.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.103", null, "2016-02-01"));
                 return list;
             } // patientCharacteristicObservationAssertionV2TemplateId
 
@@ -569,7 +546,7 @@ namespace normeto.libs
                 observation.classCode = "OBS";
                 observation.moodCode = x_ActMoodDocumentObservation.EVN;
 
-                observation.templateId = NORMETOList.ToArray(patientCharacteristicObservationAssertionV2TemplateId());
+                observation.templateId = ValneVo.ToArray(patientCharacteristicObservationAssertionV2TemplateId());
 
                 observation.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
@@ -598,13 +575,13 @@ namespace normeto.libs
             protected virtual List<II> patientCharacteristicPayerTemplateId(CqmStandard cqmStandard)
             {
                 List<II> list = new List<II>();
-                NORMETOList.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
+                ValneVo.Add<II>(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.55"));
                 // This reads cqmStandard.stand.Value without a check, so callers must pass a
                 // cqmStandard whose stand has a value. The null test in
                 // createPatientCharacteristicPayer covers only dataWrap. For the Ep standard a
                 // second template id is added after the base one.
                 if (cqmStandard.stand.Value.Equals(Cqm.CqmStandard.Ep))
-                    NORMETOList.Add<II>(ref list, createIdentifier("2.16.840.1.113883.3.6167.1.3.7", null, "2015-06-01"));
+                    ValneVo.Add<II>(ref list, createIdentifier("2.16.840.1.113883.3.6167.1.3.7", null, "2015-06-01"));
                 return list;
             } // patientCharacteristicPayerTemplateId
 
@@ -628,7 +605,7 @@ namespace normeto.libs
                 observation.classCode = "OBS";
                 observation.moodCode = x_ActMoodDocumentObservation.EVN;
 
-                observation.templateId = NORMETOList.ToArray(patientCharacteristicPayerTemplateId(cqmStandard));
+                observation.templateId = ValneVo.ToArray(patientCharacteristicPayerTemplateId(cqmStandard));
                 observation.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
                 // The code is the fixed LOINC "Payment source" code. The payer itself goes in

@@ -32,7 +32,7 @@ namespace normeto.libs
                 if (dataWrap.ValueCode != null && !string.IsNullOrEmpty(dataWrap.ValueCode.CodeStr))
                 {
                     CCD_SDTC.CD valueCode = createCode(dataWrap.ValueCode.CodeStr, dataWrap.ValueCode.CodeSystem, null, null, null, dataWrap.ValueCode.nullFlavor);
-                    NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
+                    ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
                 }
                 else if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.Result))
                 {
@@ -40,10 +40,10 @@ namespace normeto.libs
                     // list, and the first match is taken.
                     CQM.DataWrapper resultDataWrap = new CQM.DataWrapper();
                     resultDataWrap.dataType = CQM.EnumTypes_CQM.DataType.Result_Code;
-                    CQM.DataWrapper resultCodeDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(NORMETOList.SearchList_GetFirstMatching(resultDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
+                    CQM.DataWrapper resultCodeDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(ValneVo.SearchList_GetFirstMatching(resultDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
                     resultDataWrap = new CQM.DataWrapper();
                     resultDataWrap.dataType = CQM.EnumTypes_CQM.DataType.Result_DisplayCode;
-                    CQM.DataWrapper resultdisplayCodeDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(NORMETOList.SearchList_GetFirstMatching(resultDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
+                    CQM.DataWrapper resultdisplayCodeDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(ValneVo.SearchList_GetFirstMatching(resultDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
 
                     CCD_SDTC.CD valueCode;
                     // Result_Code wins over Result_DisplayCode. With neither, a CD with nullFlavor
@@ -54,7 +54,7 @@ namespace normeto.libs
                         valueCode = createCode(resultdisplayCodeDataWrap.Code.CodeStr, resultdisplayCodeDataWrap.Code.CodeSystem, null, null, null, resultdisplayCodeDataWrap.Code.nullFlavor);
                     else
                         valueCode = createCode(null, null, null, null, null, "UNK");
-                    NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
+                    ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
                 }
                 else if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.Result_ResultQuantity) || dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.Result_Value_Quantity_Value))
                 {
@@ -72,13 +72,13 @@ namespace normeto.libs
                         }
                         else
                             valuePQ.nullFlavor = "NA";
-                        NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valuePQ);
+                        ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valuePQ);
                     }
                     else
                     {
                         CCD_SDTC.CD valueCode = new CCD_SDTC.CD();
                         valueCode.nullFlavor = "UNK";
-                        NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
+                        ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
                     }
                 }
                 else if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.Result_ResultText) || dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.Result_Value_Quantity_Value_ValueString_Value))
@@ -92,7 +92,7 @@ namespace normeto.libs
                         // reads its own _Value child.
                         if (dataWrap.dataType.Value.Equals(CQM.EnumTypes_CQM.DataType.Result_Value_Quantity_Value_ValueString_Value))
                             resultTextDataWrap.dataType = CQM.EnumTypes_CQM.DataType.Result_Value_Quantity_Value_ValueString_Value_Value;
-                        CQM.DataWrapper valueStringDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(NORMETOList.SearchList_GetFirstMatching(resultTextDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
+                        CQM.DataWrapper valueStringDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(ValneVo.SearchList_GetFirstMatching(resultTextDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
                         CCD_SDTC.ST valueST = new CCD_SDTC.ST();
                         // Data that is not a string gives nullFlavor NA rather than a converted
                         // text.
@@ -100,13 +100,13 @@ namespace normeto.libs
                             valueST.Text = new string[] { valueStringDataWrap.data as string };
                         else
                             valueST.nullFlavor = "NA";
-                        NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valueST);
+                        ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valueST);
                     }
                     else
                     {
                         CCD_SDTC.CD valueCode = new CCD_SDTC.CD();
                         valueCode.nullFlavor = "UNK";
-                        NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
+                        ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
                     }
                 }
                 else
@@ -115,10 +115,10 @@ namespace normeto.libs
                     // the UNK used for negated results.
                     CCD_SDTC.CD resultCode = new CCD_SDTC.CD();
                     resultCode.nullFlavor = "NA";
-                    NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, resultCode);
+                    ValneVo.Add<CCD_SDTC.ANY>(ref anyList, resultCode);
                 }
                 // anyList holds exactly one item here, since every branch above adds one.
-                observation.value = NORMETOList.ToArray<CCD_SDTC.ANY>(anyList);
+                observation.value = ValneVo.ToArray<CCD_SDTC.ANY>(anyList);
             }
 
             protected virtual List<CCD_SDTC.II> communicationFromProviderToProviderV2TemplateId()
@@ -129,7 +129,7 @@ namespace normeto.libs
                  * The template id needs to be the first id in the list; this is how the Pre-process checks to determine
                  * that a section exists (only checks the first entry).
                  *****/
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.4", null, "2016-02-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.4", null, "2016-02-01"));
 
                 return templateIdList;
             }
@@ -171,7 +171,7 @@ namespace normeto.libs
                 }
 
                 //  5.1.1.1  Template ID
-                entry_act.templateId = NORMETOList.ToArray<CCD_SDTC.II>(communicationFromProviderToProviderV2TemplateId());
+                entry_act.templateId = ValneVo.ToArray<CCD_SDTC.II>(communicationFromProviderToProviderV2TemplateId());
 
                 //  5.1.1.2  Id
                 entry_act.id = new CCD_SDTC.II[] { createIdForDataWrapGuid(dataWrap) };
@@ -179,7 +179,7 @@ namespace normeto.libs
                 //  5.1.1.3 Clinical Statement Code & Start Test Time
                 CQM.DataWrapper taskInputDataWrap = new CQM.DataWrapper();
                 taskInputDataWrap.dataType = CQM.EnumTypes_CQM.DataType.Relevant_period_Start;
-                CQM.DataWrapper taskInputStartTimeFound = BasicUtilities.SafeCast<CQM.DataWrapper>(NORMETOList.SearchList_GetFirstMatching(taskInputDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
+                CQM.DataWrapper taskInputStartTimeFound = BasicUtilities.SafeCast<CQM.DataWrapper>(ValneVo.SearchList_GetFirstMatching(taskInputDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
 
                 entry_act.code = communicationFromProviderToProvider_code(dataWrap.Code);
 
@@ -209,7 +209,7 @@ namespace normeto.libs
                 participant.participantRole = new CCD_SDTC.POCD_MT000040ParticipantRole();    ;
                 participant.participantRole.classCode = "ASSIGNED";
                 participant.participantRole.code = communicationFromProviderToProvider_participant_participantRole_code();
-                NORMETOList.Add<CCD_SDTC.POCD_MT000040Participant2>(ref participantList, participant);
+                ValneVo.Add<CCD_SDTC.POCD_MT000040Participant2>(ref participantList, participant);
 
                 participant = new CCD_SDTC.POCD_MT000040Participant2();
                 participant.typeCode = "IRCP";
@@ -217,13 +217,13 @@ namespace normeto.libs
                 participant.participantRole.classCode = "ASSIGNED";
                 participant.participantRole.code = communicationFromProviderToProvider_participant_participantRole_code();
 
-                NORMETOList.Add<CCD_SDTC.POCD_MT000040Participant2>(ref participantList, participant);
-                entry_act.participant = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040Participant2>(participantList);
+                ValneVo.Add<CCD_SDTC.POCD_MT000040Participant2>(ref participantList, participant);
+                entry_act.participant = ValneVo.ToArray<CCD_SDTC.POCD_MT000040Participant2>(participantList);
 
                 List<CQM.DataWrapper> sortedDataWrapList = null;
                 // Builds a separate list, ordered by data type and then id, for the reason and
                 // reference lookups below, instead of passing the wrapper's own list.
-                NORMETOList.InsertListIntoSortedList<CQM.DataWrapper>(ref sortedDataWrapList, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataTypeAndId(), false);
+                ValneVo.InsertListIntoSortedList<CQM.DataWrapper>(ref sortedDataWrapList, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataTypeAndId(), false);
 
                 //  5.1.1.9  Entry Reason
                 List<CCD_SDTC.POCD_MT000040EntryRelationship> reasonEntryRelationshipList = null;
@@ -235,29 +235,29 @@ namespace normeto.libs
                 // Referring observations are looked for among the child data first. Only when none
                 // are found is the entry's own wrapper tried as the single candidate.
                 reasonObservations(sortedDataWrapList, communicationFromProviderToProvider_referringObservation_dataTypes(), CCD_SDTC.x_ActRelationshipEntryRelationship.REFR, ref referringEntryRelationshipList);
-                if (!NORMETOList.NotNullOrEmpty(referringEntryRelationshipList))
+                if (!ValneVo.NotNullOrEmpty(referringEntryRelationshipList))
                     reasonObservations(new List<CQM.DataWrapper>(new CQM.DataWrapper[] { dataWrap }), communicationFromProviderToProvider_referringObservation_dataTypes(), CCD_SDTC.x_ActRelationshipEntryRelationship.REFR, ref referringEntryRelationshipList);
 
                 // Reasons come before references in entryRelationship, because the referring list
                 // is appended to the end of the reason list.
-                NORMETOList.AddRange<CCD_SDTC.POCD_MT000040EntryRelationship>(ref reasonEntryRelationshipList, referringEntryRelationshipList);
+                ValneVo.AddRange<CCD_SDTC.POCD_MT000040EntryRelationship>(ref reasonEntryRelationshipList, referringEntryRelationshipList);
 
                 // The check comes after the fallback lookup above, so an entry whose own data type
                 // is among the referring types still counts as having a referring observation.
                 // When a subclass turns the check on, the fully built entry is thrown away and
                 // null is returned.
-                if (communicationFromProviderToProvider_shouldReturnIfNoReferringObservations() && !NORMETOList.NotNullOrEmpty(referringEntryRelationshipList))
+                if (communicationFromProviderToProvider_shouldReturnIfNoReferringObservations() && !ValneVo.NotNullOrEmpty(referringEntryRelationshipList))
                     return null;
 
-                entry_act.entryRelationship = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040EntryRelationship>(reasonEntryRelationshipList);
+                entry_act.entryRelationship = ValneVo.ToArray<CCD_SDTC.POCD_MT000040EntryRelationship>(reasonEntryRelationshipList);
 
                 // A Source_Id child links the act to the observation it fulfils. The reference id
                 // comes from that child's guid, not from this entry's.
-                if (NORMETOList.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
+                if (ValneVo.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
                 {
                     taskInputDataWrap = new CQM.DataWrapper();
                     taskInputDataWrap.dataType = CQM.EnumTypes_CQM.DataType.Source_Id;
-                    CQM.DataWrapper foundSource_IdDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(NORMETOList.SearchList_GetFirstMatching(taskInputDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
+                    CQM.DataWrapper foundSource_IdDataWrap = BasicUtilities.SafeCast<CQM.DataWrapper>(ValneVo.SearchList_GetFirstMatching(taskInputDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
                     if (foundSource_IdDataWrap != null)
                     {
                         CCD_SDTC.POCD_MT000040InFulfillmentOf inFulfillmentOf = new CCD_SDTC.POCD_MT000040InFulfillmentOf();
@@ -267,7 +267,7 @@ namespace normeto.libs
                         // still appear because the array holds the same object.
                         entry_act.inFulfillmentOf1 = new CCD_SDTC.POCD_MT000040InFulfillmentOf[] { inFulfillmentOf };
 
-                        inFulfillmentOf.templateId = NORMETOList.ToArray<CCD_SDTC.II>(inFulFillmentOfTemplateId());
+                        inFulfillmentOf.templateId = ValneVo.ToArray<CCD_SDTC.II>(inFulFillmentOfTemplateId());
 
                         CCD_SDTC.POCD_MT000040ActReference actReference = new CCD_SDTC.POCD_MT000040ActReference();
                         inFulfillmentOf.actReference = new CCD_SDTC.POCD_MT000040ActReference[] { actReference };
@@ -315,7 +315,7 @@ namespace normeto.libs
                 * The template id needs to be the first id in the list; this is how the Pre-process checks to determine
                 * that a section exists (only checks the first entry).
                 *****/
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.126", null, "2014-12-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.126", null, "2014-12-01"));
 
                 return templateIdList;
             }
@@ -331,10 +331,10 @@ namespace normeto.libs
                      * The template id needs to be the first id in the list; this is how the Pre-process checks to determine
                      * that a section exists (only checks the first entry).
                      *****/
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.12", null, "2014-06-09"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.12", null, "2014-06-09"));
                 // Order matters: the first id is the one the pre-process check reads, and this one
                 // follows it.
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.32", null, "2016-02-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.32", null, "2016-02-01"));
 
                 return templateIdList;
             }
@@ -361,7 +361,7 @@ namespace normeto.libs
                 entry_act.moodCode = CCD_SDTC.x_DocumentActMood.EVN;
 
                 //  5.1.2.1  Template ID
-                entry_act.templateId = NORMETOList.ToArray<CCD_SDTC.II>(interventionPerformedV2TemplateId());
+                entry_act.templateId = ValneVo.ToArray<CCD_SDTC.II>(interventionPerformedV2TemplateId());
 
                 //  5.1.2.2  Id
                 entry_act.id = new CCD_SDTC.II[] { createIdForDataWrapGuid(dataWrap) };
@@ -391,13 +391,13 @@ namespace normeto.libs
                 List<CCD_SDTC.POCD_MT000040Author> authorList = null;
                 // entry_author fills the list, and the author array holds whatever it adds.
                 entry_author(dataWrap, ref authorList);
-                entry_act.author = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040Author>(authorList);
+                entry_act.author = ValneVo.ToArray<CCD_SDTC.POCD_MT000040Author>(authorList);
 
                 //  5.1.2.8  Reason, Indication or Goal
                 List<CCD_SDTC.POCD_MT000040EntryRelationship> entryRelationshipList = null;
                 reasonObservations(dataWrap.dataWrapListDataTypeIdSorted, new List<CQM.EnumTypes_CQM.DataType>(new CQM.EnumTypes_CQM.DataType[] { CQM.EnumTypes_CQM.DataType.StartNormalOrAbnormal, CQM.EnumTypes_CQM.DataType.Source }), CCD_SDTC.x_ActRelationshipEntryRelationship.RSON, ref entryRelationshipList);
 
-                entry_act.entryRelationship = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040EntryRelationship>(entryRelationshipList);
+                entry_act.entryRelationship = ValneVo.ToArray<CCD_SDTC.POCD_MT000040EntryRelationship>(entryRelationshipList);
 
                 return entry;
             }
@@ -413,9 +413,9 @@ namespace normeto.libs
                  * The template id needs to be the first id in the list; this is how the Pre-process checks to determine
                  * that a section exists (only checks the first entry).
                  *****/
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.39", null, "2014-06-09"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.39", null, "2014-06-09"));
                 // Kept second for the same reason: only the first id is checked.
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.31", null, "2016-02-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.31", null, "2016-02-01"));
 
                 return templateIdList;
             }
@@ -442,7 +442,7 @@ namespace normeto.libs
                 entry_act.moodCode = CCD_SDTC.x_DocumentActMood.RQO;
 
                 //  5.1.3.1  Template ID
-                entry_act.templateId = NORMETOList.ToArray<CCD_SDTC.II>(interventionOrderTemplateId());
+                entry_act.templateId = ValneVo.ToArray<CCD_SDTC.II>(interventionOrderTemplateId());
 
                 //  5.1.3.2  Id
                 entry_act.id = new CCD_SDTC.II[] { createIdForDataWrapGuid(dataWrap) };
@@ -486,7 +486,7 @@ namespace normeto.libs
                 // Only StartNormalOrAbnormal reasons are used; Source children are not read here,
                 // unlike in the performed entry.
                 reasonObservations(dataWrap.dataWrapListDataTypeIdSorted, new List<CQM.EnumTypes_CQM.DataType>(new CQM.EnumTypes_CQM.DataType[] { CQM.EnumTypes_CQM.DataType.StartNormalOrAbnormal }), CCD_SDTC.x_ActRelationshipEntryRelationship.RSON, ref entryRelationshipList);
-                entry_act.entryRelationship = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040EntryRelationship>(entryRelationshipList);
+                entry_act.entryRelationship = ValneVo.ToArray<CCD_SDTC.POCD_MT000040EntryRelationship>(entryRelationshipList);
 
                 return entry;
             }
@@ -499,8 +499,8 @@ namespace normeto.libs
                  * The template id needs to be the first id in the list; this is how the Pre-process checks to determine
                  * that a section exists (only checks the first entry).
                  *****/
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.2", null, "2014-06-09"));
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.38", null, "2014-12-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.2", null, "2014-06-09"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.38", null, "2014-12-01"));
 
                 return templateIdList;
             }
@@ -525,7 +525,7 @@ namespace normeto.libs
                 entry_observation.moodCode = CCD_SDTC.x_ActMoodDocumentObservation.EVN;
 
                 //  5.1.4.1  Template ID
-                entry_observation.templateId = NORMETOList.ToArray<CCD_SDTC.II>(laboratoryTestPerformedV2TemplateId());
+                entry_observation.templateId = ValneVo.ToArray<CCD_SDTC.II>(laboratoryTestPerformedV2TemplateId());
 
                 //  5.1.4.2  ID
                 entry_observation.id = new CCD_SDTC.II[] { createIdForDataWrapGuid(dataWrap) };
@@ -568,27 +568,27 @@ namespace normeto.libs
                         }
                         else
                             valuePQ.nullFlavor = "NA";
-                        NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valuePQ);
+                        ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valuePQ);
                     }
                     else
                     {
                         CCD_SDTC.CD valueCode = new CCD_SDTC.CD();
                         valueCode.nullFlavor = "UNK";
-                        NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
+                        ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
                     }
                 }
 
                 // This runs whether or not the numeric branch added anything. observation.value
                 // can therefore hold a numeric value followed by one from lab data, only one of
                 // these, or nothing when neither source yields a value.
-                if (NORMETOList.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
+                if (ValneVo.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
                 {
                     bool resultFound = false;
 
                     CQM.DataWrapper taskInputDataWrap = new CQM.DataWrapper();
                     taskInputDataWrap.dataType = CQM.EnumTypes_CQM.DataType.Source_Data;
-                    List<CQM.DataWrapper> foundSourceDataWraps = NORMETOList.CastListToDerived<CQM.DataWrapper, CQM.DataWrapper>(NORMETOList.SearchList_GetAllMatching(taskInputDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
-                    if (NORMETOList.NotNullOrEmpty(foundSourceDataWraps))
+                    List<CQM.DataWrapper> foundSourceDataWraps = ValneVo.CastListToDerived<CQM.DataWrapper, CQM.DataWrapper>(ValneVo.SearchList_GetAllMatching(taskInputDataWrap, dataWrap.dataWrapListDataTypeIdSorted, CQM.DataWrapper.CompareDataType()));
+                    if (ValneVo.NotNullOrEmpty(foundSourceDataWraps))
                     {
                         // Source wrappers, observation requests and results are each walked from
                         // last to first, so the last-listed result that qualifies is the one
@@ -600,12 +600,12 @@ namespace normeto.libs
                             if (sourceDataWrap.data == null || !(sourceDataWrap.data is LabResult))
                                 continue;
                             LabResult labResult = sourceDataWrap.data as LabResult;
-                            if (NORMETOList.NotNullOrEmpty(labResult.ObservationRequests))
+                            if (ValneVo.NotNullOrEmpty(labResult.ObservationRequests))
                             {
                                 for (int k = labResult.ObservationRequests.Count - 1; k >= 0; k--)
                                 {
                                     ObservationRequest observationRequest = labResult.ObservationRequests[k];
-                                    if (NORMETOList.NotNullOrEmpty(observationRequest.Results))
+                                    if (ValneVo.NotNullOrEmpty(observationRequest.Results))
                                     {
                                         for (int j = observationRequest.Results.Count - 1; j >= 0; j--)
                                         {
@@ -618,7 +618,7 @@ namespace normeto.libs
                                                 CCD_SDTC.PQ valuePQ = new CCD_SDTC.PQ();
                                                 valuePQ.value = observationResult.Value;
                                                 valuePQ.unit = observationResult.Units.Code;
-                                                NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valuePQ);
+                                                ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valuePQ);
                                                 resultFound = true;
                                                 // This break leaves only the results loop;
                                                 // resultFound carries the stop to the two outer
@@ -651,7 +651,7 @@ namespace normeto.libs
                                                 else
                                                     valueCode.codeSystem = "2.16.840.1.113883.5.4";
 
-                                                NORMETOList.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
+                                                ValneVo.Add<CCD_SDTC.ANY>(ref anyList, valueCode);
                                                 resultFound = true;
                                                 break;
                                             }
@@ -667,7 +667,7 @@ namespace normeto.libs
                     }
                 }
 
-                observation.value = NORMETOList.ToArray<CCD_SDTC.ANY>(anyList);
+                observation.value = ValneVo.ToArray<CCD_SDTC.ANY>(anyList);
             }
 
             /// <summary>
@@ -686,8 +686,8 @@ namespace normeto.libs
                  * The template id needs to be the first id in the list; this is how the Pre-process checks to determine
                  * that a section exists (only checks the first entry).
                  *****/
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.16", null, "2014-06-09"));
-                NORMETOList.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.41", null, "2016-02-01"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.16", null, "2014-06-09"));
+                ValneVo.Add<CCD_SDTC.II>(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.24.3.41", null, "2016-02-01"));
 
                 return templateIdList;
             }
@@ -702,8 +702,8 @@ namespace normeto.libs
                 if (substanceAdmin == null)
                     return;
 
-                if (medOrder != null && NORMETOList.NotNullOrEmpty(medOrder.Directions) && !string.IsNullOrEmpty(medOrder.Directions[0].Route2))
-                    substanceAdmin.routeCode = ccdWrapper.createCodeE(NORMETOList.SearchList_GetFirstMatching(new SelectableItem(medOrder.Directions[0].Route2, null), SelectableItem.getRouteOfAdministrationNcitCodeSortedList(), SelectableItem.CompareCode()), "2.16.840.1.113883.3.88.12.3221.8.7");
+                if (medOrder != null && ValneVo.NotNullOrEmpty(medOrder.Directions) && !string.IsNullOrEmpty(medOrder.Directions[0].Route2))
+                    substanceAdmin.routeCode = ccdWrapper.createCodeE(ValneVo.SearchList_GetFirstMatching(new SelectableItem(medOrder.Directions[0].Route2, null), SelectableItem.getRouteOfAdministrationNcitCodeSortedList(), SelectableItem.CompareCode()), "2.16.840.1.113883.3.88.12.3221.8.7");
                 else
                 {
                     // With no route, nullFlavor NI (no information) is set while the value set is

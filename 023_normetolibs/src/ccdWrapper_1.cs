@@ -32,13 +32,13 @@ namespace normeto.libs
                 // Matching children are emitted before the ignore check and before the parent's
                 // own entry, so they come earlier in entryList and still appear when the parent
                 // itself is ignored. Matching is by dataType alone.
-                if (dataWrap.dataType.HasValue && NORMETOList.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
+                if (dataWrap.dataType.HasValue && ValneVo.NotNullOrEmpty(dataWrap.dataWrapListDataTypeIdSorted))
                 {
                     DataWrapper searchDataWrap = new DataWrapper();
                     searchDataWrap.dataType = dataWrap.dataType.Value;
-                    List<DataWrapper> list = NORMETOList.SearchList_GetAllMatching(searchDataWrap, dataWrap.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                    List<DataWrapper> list = ValneVo.SearchList_GetAllMatching(searchDataWrap, dataWrap.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
-                    if (NORMETOList.NotNullOrEmpty(list))
+                    if (ValneVo.NotNullOrEmpty(list))
                     {
                         foreach (DataWrapper dataWrapChild in list) generateEntry(cqmStandard, dataWrapChild, ref entryList);
                     }
@@ -115,7 +115,7 @@ namespace normeto.libs
                 // entry wrapper is registered.
                 if (entry != null)
                 {
-                    NORMETOList.Add(ref entryList, entry);
+                    ValneVo.Add(ref entryList, entry);
                     // This runs only after the entry is in entryList, and only for non-null
                     // entries.
                     addEntryWrapperForEntry(cqmStandard, dataWrap, entry);
@@ -142,7 +142,7 @@ namespace normeto.libs
             {
                 // With no translations, code is left as it was, and may stay null. Otherwise code
                 // is created if needed, and its translation array is replaced, not merged.
-                if (!NORMETOList.NotNullOrEmpty(translationCodeList)) return;
+                if (!ValneVo.NotNullOrEmpty(translationCodeList)) return;
 
                 if (code == null) code = new CD();
 
@@ -156,10 +156,10 @@ namespace normeto.libs
 
                     CD transCode = createCode(codeTranslation.CodeStr, codeTranslation.CodeSystem);
 
-                    NORMETOList.Add(ref translationList, transCode);
+                    ValneVo.Add(ref translationList, transCode);
                 }
 
-                code.translation = NORMETOList.ToArray(translationList);
+                code.translation = ValneVo.ToArray(translationList);
             }
 
             protected virtual void entry_code(DataWrapper dataWrap, ref CD code)
@@ -201,7 +201,7 @@ namespace normeto.libs
                 List<II> templateIdList = new List<II>();
                 // This act carries a single template id. The nested encounter carries the two in
                 // encounterPerformedTemplateId.
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.133"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.133"));
                 return templateIdList;
             }
 
@@ -222,7 +222,7 @@ namespace normeto.libs
                 encounterAct.moodCode = x_DocumentActMood.EVN;
 
                 List<II> templateIdList = encounterPerformedActTemplateId();
-                encounterAct.templateId = NORMETOList.ToArray<II>(templateIdList);
+                encounterAct.templateId = ValneVo.ToArray<II>(templateIdList);
 
                 II ii = createIdForDataWrapGuid(dataWrap);
                 encounterAct.id = new II[] { ii };
@@ -243,8 +243,8 @@ namespace normeto.libs
             {
                 List<II> templateIdList = new List<II>();
                 // Both template ids are emitted on the same element, in this order.
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.49", null, "2015-08-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.23", null, "2016-02-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.49", null, "2015-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.23", null, "2016-02-01"));
                 return templateIdList;
             }
 
@@ -262,7 +262,7 @@ namespace normeto.libs
                 encounter.moodCode = x_DocumentEncounterMood.EVN;
 
                 List<II> templateIdList = encounterPerformedTemplateId();
-                encounter.templateId = NORMETOList.ToArray<II>(templateIdList);
+                encounter.templateId = ValneVo.ToArray<II>(templateIdList);
 
                 encounter.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
@@ -302,7 +302,7 @@ namespace normeto.libs
                 // nothing, so entryRelationship depends on what an override supplies.
                 diagnosis_sub_acts(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.encounterDiagnosis }), ref entryRelationships);
 
-                encounter.entryRelationship = NORMETOList.ToArray(entryRelationships);
+                encounter.entryRelationship = ValneVo.ToArray(entryRelationships);
 
                 return entryRelationship;
             }
@@ -342,8 +342,8 @@ namespace normeto.libs
             {
                 List<II> templateIdList = new List<II>();
 
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.64", null, "2016-02-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.64", null, "2016-02-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
 
                 return templateIdList;
             }
@@ -371,7 +371,7 @@ namespace normeto.libs
                 }
 
                 List<II> templateIdList = procedurePerformedV2TemplateId();
-                procedure.templateId = NORMETOList.ToArray<II>(templateIdList);
+                procedure.templateId = ValneVo.ToArray<II>(templateIdList);
 
                 procedure.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
@@ -399,14 +399,14 @@ namespace normeto.libs
                 // The base entry_author adds no authors, so author comes from an empty list unless
                 // overridden.
                 entry_author(dataWrap, ref author);
-                procedure.author = NORMETOList.ToArray(author);
+                procedure.author = ValneVo.ToArray(author);
 
                 List<POCD_MT000040EntryRelationship> reasons = null;
                 // Only reason children are searched, and each becomes an RSON relationship.
                 reasonObservations(dataWrap.dataWrapListDataTypeIdSorted, new List<EnumTypes_CQM.DataType>(new EnumTypes_CQM.DataType[] { EnumTypes_CQM.DataType.reason }),
                     x_ActRelationshipEntryRelationship.RSON, ref reasons);
 
-                procedure.entryRelationship = NORMETOList.ToArray(reasons);
+                procedure.entryRelationship = ValneVo.ToArray(reasons);
 
                 return entry;
             }
@@ -414,7 +414,7 @@ namespace normeto.libs
             protected virtual List<II> reasonObservationTemplateId()
             {
                 List<II> templateIdList = new List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.88", null, "2014-12-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.88", null, "2014-12-01"));
 
                 return templateIdList;
             }
@@ -422,15 +422,15 @@ namespace normeto.libs
             protected virtual void reasonObservations(List<DataWrapper> dataWrapDataTypeIdSortedList, List<EnumTypes_CQM.DataType> dataTypeList,
                 x_ActRelationshipEntryRelationship entryRelationship_typeCode, ref List<POCD_MT000040EntryRelationship> entryRelationshipList)
             {
-                if (NORMETOList.NotNullOrEmpty(dataWrapDataTypeIdSortedList) && NORMETOList.NotNullOrEmpty(dataTypeList))
+                if (ValneVo.NotNullOrEmpty(dataWrapDataTypeIdSortedList) && ValneVo.NotNullOrEmpty(dataTypeList))
                 {
                     foreach (EnumTypes_CQM.DataType dataType in dataTypeList)
                     {
                         DataWrapper searchDataWrap = new DataWrapper();
                         searchDataWrap.dataType = dataType;
-                        List<DataWrapper> list = NORMETOList.CastListToDerived<DataWrapper, DataWrapper>(NORMETOList.SearchList_GetAllMatching(searchDataWrap, dataWrapDataTypeIdSortedList, DataWrapper.CompareDataType()));
+                        List<DataWrapper> list = ValneVo.CastListToDerived<DataWrapper, DataWrapper>(ValneVo.SearchList_GetAllMatching(searchDataWrap, dataWrapDataTypeIdSortedList, DataWrapper.CompareDataType()));
 
-                        if (NORMETOList.NotNullOrEmpty(list))
+                        if (ValneVo.NotNullOrEmpty(list))
                         {
                             // The loop walks backwards and stops at the first reason that builds,
                             // so each data type yields at most one reason, taken from the end of
@@ -443,7 +443,7 @@ namespace normeto.libs
                                 POCD_MT000040EntryRelationship reason = reasonObservation(dataWrapChild, entryRelationship_typeCode);
                                 if (reason != null)
                                 {
-                                    NORMETOList.Add(ref entryRelationshipList, reason);
+                                    ValneVo.Add(ref entryRelationshipList, reason);
                                     break;
                                 }
                             }
@@ -468,7 +468,7 @@ namespace normeto.libs
                 reasonForCareAction.moodCode = x_ActMoodDocumentObservation.EVN;
 
                 List<II> templateIdList = reasonObservationTemplateId();
-                reasonForCareAction.templateId = NORMETOList.ToArray<II>(templateIdList);
+                reasonForCareAction.templateId = ValneVo.ToArray<II>(templateIdList);
 
                 reasonForCareAction.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
@@ -493,8 +493,8 @@ namespace normeto.libs
 
                 // This first template id matches the first one in
                 // diagnosticStudyPerformedV2TemplateId. Only the second id tells the two apart.
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.59", null, "2016-02-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.59", null, "2016-02-01"));
 
                 return templateIdList;
             }
@@ -506,8 +506,8 @@ namespace normeto.libs
             protected virtual List<II> diagnosisActiveConcernActTemplateId()
             {
                 List<II> templateIdList = new List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.3", null, "2015-08-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.137"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.3", null, "2015-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.137"));
 
                 return templateIdList;
             }
@@ -529,7 +529,7 @@ namespace normeto.libs
                 concern.moodCode = x_DocumentActMood.EVN;
 
                 List<II> templateIdList = diagnosisActiveConcernActTemplateId();
-                concern.templateId = NORMETOList.ToArray(templateIdList);
+                concern.templateId = ValneVo.ToArray(templateIdList);
 
                 // The concern always gets a fresh unique id rather than one from the wrapper Guid,
                 // so it differs on every run. The nested diagnosis observation does use the Guid.
@@ -565,8 +565,8 @@ namespace normeto.libs
             {
                 List<II> templateIdList = new List<II>();
 
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.135"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.135"));
 
                 return templateIdList;
             }
@@ -577,9 +577,9 @@ namespace normeto.libs
 
                 // The same single fixed translation is attached to every active diagnosis code.
                 CD codeTranslation = createCode("282291009", "2.16.840.1.113883.6.96");
-                NORMETOList.Add(ref list, codeTranslation);
+                ValneVo.Add(ref list, codeTranslation);
 
-                return NORMETOList.ToArray(list);
+                return ValneVo.ToArray(list);
             }
 
             protected virtual POCD_MT000040EntryRelationship createDiagnosisActiveV2(CqmStandard cqmStandard, DataWrapper dataWrap, bool blank)
@@ -596,7 +596,7 @@ namespace normeto.libs
                 diagnosis.moodCode = x_ActMoodDocumentObservation.EVN;
 
                 List<II> templateIdList = diagnosisActiveV2TemplateId();
-                diagnosis.templateId = NORMETOList.ToArray(templateIdList);
+                diagnosis.templateId = ValneVo.ToArray(templateIdList);
 
                 diagnosis.id = new II[] { createIdForDataWrapGuid(dataWrap) };
 
@@ -647,8 +647,8 @@ namespace normeto.libs
             {
                 List<II> templateIdList = new List<II>();
 
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.18", null, "2016-02-01"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.22.4.13", null, "2014-06-09"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.18", null, "2016-02-01"));
 
                 return templateIdList;
             }

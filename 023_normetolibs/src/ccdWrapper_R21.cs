@@ -1,17 +1,9 @@
 using NORMETO;
-using NORMETOAdmin;
-using NORMETOControl;
-using NORMETOData;
-using NORMETOLists;
-using NORMETOMath;
-using NORMETOObjects;
-using NORMETOObjectUtilities;
-using NORMETOPatch;
-using NORMETOProperty;
-using NORMETOSecurity;
+using static normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETOControl;
 using normeto.opti.utilities;
 using VelteRix;
-using BribeRo;
+using static normeto.libs.BribeRo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -130,7 +122,7 @@ namespace normeto.libs
 
             List<MedRecPlanReason> reasonList = mc.getMedRecPlanData<CarePlanReason, MedRecPlanReason>(mcFields, Utilities.CarePlanType.Reason, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref this.alAddWrap, alAddWrap);
-            if (NORMETOList.NotNullOrEmpty<MedRecPlanReason>(reasonList))
+            if (ValneVo.NotNullOrEmpty<MedRecPlanReason>(reasonList))
             {
                 foreach (MedRecPlanReason reason in reasonList)
                     planSec.addPlanEncounter(reason, comp, loc, provider);
@@ -143,7 +135,7 @@ namespace normeto.libs
 
             List<MedRecPlanProcedure> fseList = mc.getMedRecPlanData<CarePlanProcedure, MedRecPlanProcedure>(mcFields, Utilities.CarePlanType.FSE, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref this.alAddWrap, alAddWrap);
-            if (NORMETOList.NotNullOrEmpty<MedRecPlanProcedure>(fseList))
+            if (ValneVo.NotNullOrEmpty<MedRecPlanProcedure>(fseList))
             {
                 foreach (MedRecPlanProcedure medRecPlanProc in fseList)
                     planSec.addPlanObservation(medRecPlanProc);
@@ -151,7 +143,7 @@ namespace normeto.libs
 
             List<MedRecPlanProcedure> labList = mc.getMedRecPlanData<CarePlanProcedure, MedRecPlanProcedure>(mcFields, Utilities.CarePlanType.Labs, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref this.alAddWrap, alAddWrap);
-            if (NORMETOList.NotNullOrEmpty<MedRecPlanProcedure>(labList))
+            if (ValneVo.NotNullOrEmpty<MedRecPlanProcedure>(labList))
             {
                 foreach (MedRecPlanProcedure medRecPlanProc in labList)
                     planSec.addPlanObservation(medRecPlanProc);
@@ -159,7 +151,7 @@ namespace normeto.libs
             
             List<MedRecPlanProcedure> outPatProcList = mc.getMedRecPlanData<CarePlanProcedure, MedRecPlanProcedure>(mcFields, Utilities.CarePlanType.OutpatientProcedures, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref this.alAddWrap, alAddWrap);
-            if (NORMETOList.NotNullOrEmpty<MedRecPlanProcedure>(outPatProcList))
+            if (ValneVo.NotNullOrEmpty<MedRecPlanProcedure>(outPatProcList))
             {
                 foreach (MedRecPlanProcedure medRecPlanProc in outPatProcList)
                     planSec.addPlanProcedure(medRecPlanProc);
@@ -167,7 +159,7 @@ namespace normeto.libs
             
             List<MedRecPlanMedication> medList = mc.getMedRecPlanData<CarePlanMedication, MedRecPlanMedication>(mcFields, Utilities.CarePlanType.Medications, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref this.alAddWrap, alAddWrap);
-            if (NORMETOList.NotNullOrEmpty<MedRecPlanMedication>(medList))
+            if (ValneVo.NotNullOrEmpty<MedRecPlanMedication>(medList))
             {
                 foreach (MedRecPlanMedication medication in medList)
                     planSec.addPlanSubstanceAdministration(medication, mc.date.Value, provider != null ? provider.empid : 0, loc != null ? loc.locid : 0);
@@ -266,12 +258,12 @@ namespace normeto.libs
             r.moodCode = CCD_SDTC.x_ActMoodDocumentObservation.EVN;
             //set the templateId's
             List<CCD_SDTC.II> rTemplateList = null;
-            NORMETOList.Add<CCD_SDTC.II>(ref rTemplateList, createIdentifier("2.16.840.1.113883.10.20.22.4.4"));
+            ValneVo.Add<CCD_SDTC.II>(ref rTemplateList, createIdentifier("2.16.840.1.113883.10.20.22.4.4"));
             // True for this class. A subclass that overrides Version gets only the unversioned
             // templateId.
             if (Version.Equals("R2.1"))
                 rTemplateList.Add(createIdentifier("2.16.840.1.113883.10.20.22.4.4", null, "2015-08-01"));
-            r.templateId = NORMETOList.ToArray<CCD_SDTC.II>(rTemplateList);
+            r.templateId = ValneVo.ToArray<CCD_SDTC.II>(rTemplateList);
             r.id = new CCD_SDTC.II[] { createUniqueId() };
             // This is the same type code that routes problems to the admission diagnosis section
             // in summaryOfEpisodeNoteCcd.
@@ -373,7 +365,7 @@ namespace normeto.libs
             noteAct.text.reference.value = noteRef.name + (noteRef.linkIndex.Value + 1);
             // Appended to the caller's list even when it is null on entry, through the ref
             // parameter.
-            NORMETOList.Add<Reference>(ref referenceList, noteRef);
+            ValneVo.Add<Reference>(ref referenceList, noteRef);
             noteAct.text.Text = new string[] { clinicalNote.note };
             noteAct.statusCode = createStatusCode(entryStatus.Completed);
             noteAct.effectiveTime = new CCD_SDTC.IVL_TS();
@@ -396,7 +388,7 @@ namespace normeto.libs
             {
                 Employee empFilter = new Employee();
                 empFilter.empid = clinicalNote.empid;
-                authorEmp = NORMETOList.SearchList_GetFirstMatching(empFilter, NORMETOAdmin.Admin.AppDataCont.getEmployeesAll(false, false), NORMETOObject.CompareEmpid());
+                authorEmp = ValneVo.SearchList_GetFirstMatching(empFilter, NORMETOAdmin.Admin.AppDataCont.getEmployeesAll(false, false), NORMETOObject.CompareEmpid());
             }            
             authorName.Text = new string[] { authorEmp != null ? authorEmp.getProName() : "NA" };
             // Uses the wrapper's comp and currentLocation, not anything on the note.
@@ -414,7 +406,7 @@ namespace normeto.libs
         /// <returns></returns>
         public virtual CCD_SDTC.POCD_MT000040Organizer createCareTeamOrganizerEntry(List<CareTeam.CareTeamMember> careTeamMemberList, MedComp medcomp, int entryCount, ref List<Reference> referenceList)
         {
-            if (!NORMETOList.NotNullOrEmpty(careTeamMemberList) || medcomp == null)
+            if (!ValneVo.NotNullOrEmpty(careTeamMemberList) || medcomp == null)
                 return null;
 
             CCD_SDTC.POCD_MT000040Organizer createCareTeamAct = new CCD_SDTC.POCD_MT000040Organizer();
@@ -446,13 +438,13 @@ namespace normeto.libs
                 careTeamMemberActCalLst.Add(careTeamMemberActCal);
             }
 
-            if (!NORMETOList.NotNullOrEmpty(careTeamMemberActCalLst))
+            if (!ValneVo.NotNullOrEmpty(careTeamMemberActCalLst))
                 return null;
 
-            createCareTeamAct.component = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040Component4>(careTeamMemberActCalLst);
+            createCareTeamAct.component = ValneVo.ToArray<CCD_SDTC.POCD_MT000040Component4>(careTeamMemberActCalLst);
             // Added only after at least one member act exists, so referenceList never gets an
             // entry for an organizer that was not returned.
-            NORMETOList.Add<Reference>(ref referenceList, careTeamRef);
+            ValneVo.Add<Reference>(ref referenceList, careTeamRef);
             return createCareTeamAct;
         }
 
@@ -480,10 +472,10 @@ namespace normeto.libs
             List<CCD_SDTC.II> ids = null;
             // A generated unique id always comes first. An NPI identifier follows only when a
             // linked employee has an NPI.
-            NORMETOList.Add<CCD_SDTC.II>(ref ids, createUniqueId());
+            ValneVo.Add<CCD_SDTC.II>(ref ids, createUniqueId());
             if (careTeamMember.employee != null && !string.IsNullOrEmpty(careTeamMember.employee.npi))
-                NORMETOList.Add<CCD_SDTC.II>(ref ids, createIdentifier("2.16.840.1.113883.4.6", null, careTeamMember.employee.npi));
-            performer.assignedEntity.id = NORMETOList.ToArray<CCD_SDTC.II>(ids);
+                ValneVo.Add<CCD_SDTC.II>(ref ids, createIdentifier("2.16.840.1.113883.4.6", null, careTeamMember.employee.npi));
+            performer.assignedEntity.id = ValneVo.ToArray<CCD_SDTC.II>(ids);
             performer.assignedEntity.assignedPerson = new CCD_SDTC.POCD_MT000040Person();
             CCD_SDTC.PN name = new CCD_SDTC.PN();
             performer.assignedEntity.assignedPerson.name = new CCD_SDTC.PN[] { name };
@@ -501,7 +493,7 @@ namespace normeto.libs
                 first = new CCD_SDTC.engiven();
                 first.Text = new string[] { careTeamMember.employee.first };
             }
-            NORMETOList.Add<CCD_SDTC.ENXP>(ref nameList, first);
+            ValneVo.Add<CCD_SDTC.ENXP>(ref nameList, first);
             CCD_SDTC.engiven middle = null;
             // The middle name is built as another given-name part, so it follows the first name as
             // a second given element.
@@ -515,7 +507,7 @@ namespace normeto.libs
                 middle = new CCD_SDTC.engiven();
                 middle.Text = new string[] { careTeamMember.employee.middle };
             }
-            NORMETOList.Add<CCD_SDTC.ENXP>(ref nameList, middle);
+            ValneVo.Add<CCD_SDTC.ENXP>(ref nameList, middle);
             CCD_SDTC.enfamily last = null;
             if (!string.IsNullOrEmpty(careTeamMember.lastName))
             {
@@ -527,8 +519,8 @@ namespace normeto.libs
                 last = new CCD_SDTC.enfamily();
                 last.Text = new string[] { careTeamMember.employee.last };
             }
-            NORMETOList.Add<CCD_SDTC.ENXP>(ref nameList, last);
-            name.Items = NORMETOList.ToArray<CCD_SDTC.ENXP>(nameList);
+            ValneVo.Add<CCD_SDTC.ENXP>(ref nameList, last);
+            name.Items = ValneVo.ToArray<CCD_SDTC.ENXP>(nameList);
             
             return careTeamMemberAct;
         }

@@ -1,5 +1,5 @@
 using opti = normeto.opti.utilities;
-using c = normeto.opti.utilities.NORMETOList;
+using c = normeto.opti.utilities.ValneVo;
 using arr = normeto.opti.utilities.NORMETOArray;
 using List = System.Collections.Generic.List<string>;
 
@@ -10,7 +10,6 @@ using System.IO;
 using System.Xml.Serialization;
 using static System.Configuration.ConfigurationSettings;
 
-using RALVILOR_SOLVATOR.VSP.Lib.Comm;
 using System.Windows.Forms;
 
 

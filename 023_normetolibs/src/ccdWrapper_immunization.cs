@@ -120,9 +120,9 @@ namespace normeto.libs
                     //create manufactured product
                     CCD_SDTC.POCD_MT000040ManufacturedProduct med = new CCD_SDTC.POCD_MT000040ManufacturedProduct(); //containing the medication code 
                     List<CCD_SDTC.II> templateIdList = null; 
-                    NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.54"));
+                    ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.54"));
                     if (parentCcdWrap.Version.Equals("R2.1"))
-                        NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.54",null,"2014-06-09"));
+                        ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.54",null,"2014-06-09"));
                     med.templateId = templateIdList.ToArray();
                     med.classCode = CCD_SDTC.RoleClassManufacturedProduct.MANU;
                     med.classCodeSpecified = true;
@@ -168,7 +168,7 @@ namespace normeto.libs
                         noMedObs.id = new CCD_SDTC.II[] { ccdWrapper.createUniqueId() };
                         noMedObs.code = ccdWrapper.createCode(i.Refusal2Code.Code, i.Refusal2Code.CodingSystem, String.Empty, i.Refusal2Code.Name);
                         noMedObs.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);
-                        NORMETOList.Add(ref entryRelationshipList, er3);
+                        ValneVo.Add(ref entryRelationshipList, er3);
                     }
 
                     //call overload method to create a substance administration object
@@ -191,11 +191,11 @@ namespace normeto.libs
                 medication.moodCode = CCD_SDTC.x_DocumentSubstanceMood.EVN;
 
                 List<CCD_SDTC.II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.52"));
+                ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.52"));
                 // The R2.1 extension here is "2015-08-01", while the manufactured product id uses
                 // "2014-06-09".
                 if (parentCcdWrap.Version.Equals("R2.1"))
-                    NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.52", null, "2015-08-01"));
+                    ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.52", null, "2015-08-01"));
                 medication.templateId = templateIdList.ToArray();
 
                 medication.code = ccdWrapper.createCode(new SelectableItem("IMMUNIZ", string.Empty, "2.16.840.1.113883.5.4"));
@@ -234,7 +234,7 @@ namespace normeto.libs
                     medication.text.nullFlavor = "NI";
                     medication.text.reference.nullFlavor = "NI";
                 }
-                medication.entryRelationship = NORMETOList.ToArray(entryRelationshipList);
+                medication.entryRelationship = ValneVo.ToArray(entryRelationshipList);
                 return medication;
             }
 

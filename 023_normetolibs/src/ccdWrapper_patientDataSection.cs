@@ -152,7 +152,7 @@ namespace normeto.libs
                 // A probe with null periods is the search key; only the first standard matching by
                 // type is used.
                 CqmStandard cqmStand = new CqmStandard(EnumTypes_CQM.CqmStandard._2015_CMS_eCQMs, null, null);
-                CqmStandard cqmStandardMatch = NORMETOList.SearchList_GetFirstMatching<CqmStandard>(cqmStand, cqmCalc.cqmStandardColl.list, CqmStandard.CompareStandard());
+                CqmStandard cqmStandardMatch = ValneVo.SearchList_GetFirstMatching<CqmStandard>(cqmStand, cqmCalc.cqmStandardColl.list, CqmStandard.CompareStandard());
 
                 if (cqmStandardMatch != null)
                 {

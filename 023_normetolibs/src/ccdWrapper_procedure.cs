@@ -169,7 +169,7 @@ namespace normeto.libs
                                     {
                                         Logger.Write("TEXT-" + ha);
                                     }
-                                    if (!NORMETOList.NotNullOrEmpty<String>(pieces)) continue;
+                                    if (!ValneVo.NotNullOrEmpty<String>(pieces)) continue;
                                     foreach (String piece in pieces)
                                     {
                                         if (piece.Contains("Implant Scoping Entity: "))
@@ -277,10 +277,10 @@ namespace normeto.libs
 
                 //Template id
                 List<CCD_SDTC.II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.14"));
+                ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.14"));
                 // R2.1 also gets the id with the dated extension, after the undated one.
                 if (parentCcdWrap.Version.Equals("R2.1"))
-                    NORMETOList.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
+                    ValneVo.Add(ref templateIdList, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.22.4.14", null, "2014-06-09"));
 
                 //Code
                 CCD_SDTC.CD code = ccdWrapper.createCodeE(proc.code);
@@ -338,7 +338,7 @@ namespace normeto.libs
                     sb.Append("Implant Scoping Entity: " + "FDA");
 
                     CCD_SDTC.POCD_MT000040Participant2 part = new CCD_SDTC.POCD_MT000040Participant2();
-                    NORMETOList.Add(ref participant2List, part);
+                    ValneVo.Add(ref participant2List, part);
                     part.typeCode = "DEV";
                     part.contextControlCode = null;
                     part.participantRole = new CCD_SDTC.POCD_MT000040ParticipantRole();
@@ -371,11 +371,11 @@ namespace normeto.libs
                     part.participantRole.scopingEntity.determinerCode = null;
                     part.participantRole.scopingEntity.id = new CCD_SDTC.II[] { ccdWrapper.createIdentifier("2.16.840.1.113883.3.3719") };
 
-                    NORMETOList.Add(ref textItems, sb.ToString());
+                    ValneVo.Add(ref textItems, sb.ToString());
                 }
 
                 // Without a device no participant was added.
-                procedure.participant = NORMETOList.ToArray(participant2List);
+                procedure.participant = ValneVo.ToArray(participant2List);
                 // The builder has content only when a device was found, so procedures without one
                 // get no narrative text.
                 if (sb != null && sb.Length > 0)

@@ -4,7 +4,7 @@ namespace normeto.libs
   using System.Collections.Generic;
   using System.Linq;
   using normeto.libs.CQM;
-  using NORMETOReflection;
+  using static IxdeLor;
   using normeto.opti.utilities;
   using CCD_SDTC;
 
@@ -176,7 +176,7 @@ namespace normeto.libs
             name.First = pat.patient_first_name;
             List<PN> names = null;
             PN n1 = createNamePerson(name, "L");
-            NORMETOList.Add<PN>(ref names, n1);
+            ValneVo.Add<PN>(ref names, n1);
             // GENDER
             CE gender = createCodeE(String.Empty, String.Empty, String.Empty, String.Empty);
             if (char.IsLetter(pat.patient_sex))
@@ -246,7 +246,7 @@ namespace normeto.libs
             String mStatus = pat.getValue(Patient.pfields.marital_status);
             // Looks up the stored marital value by code in the code-sorted list. An unmatched or
             // empty value falls to nullFlavor NI.
-            SelectableItem maritalSI = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(mStatus), SelectableItem.getMaritalstatusCodeSortedList(), SelectableItem.CompareCode());
+            SelectableItem maritalSI = ValneVo.SearchList_GetFirstMatching<SelectableItem>(new SelectableItem(mStatus), SelectableItem.getMaritalstatusCodeSortedList(), SelectableItem.CompareCode());
             if (maritalSI != null)
             {
                 patient.maritalStatusCode = createCodeE(maritalSI);
@@ -268,7 +268,7 @@ namespace normeto.libs
             POCD_MT000040Patient patient = new POCD_MT000040Patient();
             patient.classCode = null;
             patient.determinerCode = null;
-            patient.name = NORMETOList.ToArray<PN>(nameList);
+            patient.name = ValneVo.ToArray<PN>(nameList);
             patient.administrativeGenderCode = gender;
 
             patient.birthTime = birthdate;
@@ -397,19 +397,19 @@ namespace normeto.libs
             List<II> lii = null;
             // Identifiers are always written in this order: CLIA, TIN, then the last one. Each is
             // always present, even without data.
-            NORMETOList.Add<II>(ref lii, ccdWrapper.createIdentifier("2.16.840.1.113883.4.336", null, "111111"));//CLIA
+            ValneVo.Add<II>(ref lii, ccdWrapper.createIdentifier("2.16.840.1.113883.4.336", null, "111111"));//CLIA
             II tid = new II();
             // tid is added to the list before its root and extension are set. II is a reference
             // type, so the assignments below still show up in the stored entry.
-            NORMETOList.Add<II>(ref lii, tid);
+            ValneVo.Add<II>(ref lii, tid);
             tid.root = "2.16.840.1.113883.4.2"; //TIN
             if (!String.IsNullOrEmpty(tin))
                 tid.extension = tin;
             else tid.nullFlavor = "NA";//not applicable
 
             //MAY BE too similar to speciality currently NPI code.
-            NORMETOList.Add<II>(ref lii, ccdWrapper.createIdentifier("1.3.6.1.4.1.33895", null, "111111"));//issued by AMA - Ins plans, and other, can use.
-            cOrg.id = NORMETOList.ToArray<II>(lii);
+            ValneVo.Add<II>(ref lii, ccdWrapper.createIdentifier("1.3.6.1.4.1.33895", null, "111111"));//issued by AMA - Ins plans, and other, can use.
+            cOrg.id = ValneVo.ToArray<II>(lii);
 
             InsAddress add = null;
             if (loc != null && !String.IsNullOrWhiteSpace(loc.Address))
@@ -651,7 +651,7 @@ namespace normeto.libs
             List<String> ignoreList = base.getIgnoreFieldNameList();
             // Adds cqmCalc to the base ignore list, so the calculator is not walked along with the
             // wrapper.
-            NORMETOList.Add<String>(ref ignoreList, "cqmCalc");
+            ValneVo.Add<String>(ref ignoreList, "cqmCalc");
             return ignoreList;
         }
     }

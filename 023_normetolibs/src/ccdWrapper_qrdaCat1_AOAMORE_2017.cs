@@ -36,10 +36,10 @@ namespace normeto.libs
 			this.alAddWrap = null;
 			Company company = cqmCalc.AppDataCont.getCompany();
 			List<NORMETOLocation> ls = NORMETOAdmin.Admin.AppDataCont.getLocations();
-			NORMETOLocation loc = NORMETOList.SearchList_GetFirstMatching<NORMETOLocation>( new NORMETOLocation( NORMETOAdmin.Admin.locid ), ls, NORMETOLocation.CompareLocid() ) as NORMETOLocation;
+			NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>( new NORMETOLocation( NORMETOAdmin.Admin.locid ), ls, NORMETOLocation.CompareLocid() ) as NORMETOLocation;
 			List<MedComp> meds = cqmCalc.PatientDataCont.mcs_dateTimeSorted_list;
-			List<MedComp> medsReverse = NORMETOList.getNewList<MedComp>( meds );
-			NORMETOList.reverse<MedComp>( medsReverse );
+			List<MedComp> medsReverse = ValneVo.getNewList<MedComp>( meds );
+			ValneVo.reverse<MedComp>( medsReverse );
 			// A provider already set keeps its own NPI and tax id, and the lookup chain runs only
 			// when none is set. An empty NPI or TIN still falls back to the company values below.
 			if ( this.provider != null )
@@ -69,7 +69,7 @@ namespace normeto.libs
 			// The first sorted entry supplies the service period. An empty list leaves today to
 			// now.
 			MedComp current_medComp = null;
-			if ( NORMETOList.NotNullOrEmpty<MedComp>( meds ) )
+			if ( ValneVo.NotNullOrEmpty<MedComp>( meds ) )
 				current_medComp = meds[0];
 			DateTime now = NORMETOClock.getNow();
 			// In debug, seconds are zeroed so times compare at minute precision.
@@ -113,8 +113,8 @@ namespace normeto.libs
 			// The informant exists only to lend its assigned entity to the legal authenticator.
 			// Clear it only after it has been read.
 			List<CCD_SDTC.POCD_MT000040Informant12> inforList = null;
-			NORMETOList.Add<CCD_SDTC.POCD_MT000040Informant12>( ref inforList, this.createInformant( provider, company, loc ) );
-			this.ccd.informant = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040Informant12>( inforList );
+			ValneVo.Add<CCD_SDTC.POCD_MT000040Informant12>( ref inforList, this.createInformant( provider, company, loc ) );
+			this.ccd.informant = ValneVo.ToArray<CCD_SDTC.POCD_MT000040Informant12>( inforList );
 
 			CCD_SDTC.POCD_MT000040LegalAuthenticator legal = new CCD_SDTC.POCD_MT000040LegalAuthenticator();
 			this.ccd.legalAuthenticator = legal;

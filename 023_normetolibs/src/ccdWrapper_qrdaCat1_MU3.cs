@@ -31,12 +31,12 @@ namespace normeto.libs
 			this.alAddWrap = null;
 			Company company = cqmCalc.AppDataCont.getCompany();
 			List<NORMETOLocation> ls = NORMETOAdmin.Admin.AppDataCont.getLocations();
-			NORMETOLocation loc = NORMETOList.SearchList_GetFirstMatching<NORMETOLocation>( new NORMETOLocation( NORMETOAdmin.Admin.locid ), ls, NORMETOLocation.CompareLocid() ) as NORMETOLocation;
+			NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching<NORMETOLocation>( new NORMETOLocation( NORMETOAdmin.Admin.locid ), ls, NORMETOLocation.CompareLocid() ) as NORMETOLocation;
 			List<MedComp> meds = cqmCalc.PatientDataCont.mcs_dateTimeSorted_list;
 			// Only the reversed list goes to the doctor lookup. meds is read below at index 0 for
 			// the service dates.
-			List<MedComp> medsReverse = NORMETOList.getNewList<MedComp>( meds );
-			NORMETOList.reverse<MedComp>( medsReverse );
+			List<MedComp> medsReverse = ValneVo.getNewList<MedComp>( meds );
+			ValneVo.reverse<MedComp>( medsReverse );
 			// The provider is chosen in order: a doctor with a valid NPI from the patient's
 			// records, then the first employee doctor with a valid NPI, then any first doctor.
 			// Only the first two calls set npi and tin.
@@ -64,7 +64,7 @@ namespace normeto.libs
 			// The first sorted entry gives the service period. With no entries, the period stays
 			// today to now.
 			MedComp current_medComp = null;
-			if ( NORMETOList.NotNullOrEmpty<MedComp>( meds ) )
+			if ( ValneVo.NotNullOrEmpty<MedComp>( meds ) )
 				current_medComp = meds[0];
 			DateTime now = NORMETOClock.getNow();
 			// In debug, seconds are zeroed, e.g. 10:42:37 becomes 10:42:00.
@@ -110,8 +110,8 @@ namespace normeto.libs
 			// authenticator. It must be read before it is cleared below, so no informant is
 			// written.
 			List<CCD_SDTC.POCD_MT000040Informant12> inforList = null;
-			NORMETOList.Add<CCD_SDTC.POCD_MT000040Informant12>( ref inforList, this.createInformant( provider, company, loc ) );
-			this.ccd.informant = NORMETOList.ToArray<CCD_SDTC.POCD_MT000040Informant12>( inforList );
+			ValneVo.Add<CCD_SDTC.POCD_MT000040Informant12>( ref inforList, this.createInformant( provider, company, loc ) );
+			this.ccd.informant = ValneVo.ToArray<CCD_SDTC.POCD_MT000040Informant12>( inforList );
 
 			CCD_SDTC.POCD_MT000040LegalAuthenticator legal = new CCD_SDTC.POCD_MT000040LegalAuthenticator();
 			this.ccd.legalAuthenticator = legal;

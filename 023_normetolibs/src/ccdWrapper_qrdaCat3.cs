@@ -1,19 +1,11 @@
 using CCD_SDTC;
-using NORMETO.Utils;
-using NORMETO.Utils.DB;
-using NORMETO.Utils.Dsi.UTS;
-using normeto.libs.BO_Kno2;
 using normeto.libs.CQM;
-using normeto.libs.CQM.Calculator_Task;
-using normeto.libs.Kno2.XDSb;
-using normeto.libs.Kno2.XDSb.hpd;
-using normeto.libs.IdtfTypes;
+using static normeto.libs.CQM.Calculator_Task;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using HL7Utils;
 
 namespace normeto.libs
 {
@@ -29,7 +21,7 @@ namespace normeto.libs
             protected override void generateHtml()
             {
                 // Without a section or any standards, section.text is left as it was.
-                if (section != null && calcResult != null && calcResult.StandColl != null && NORMETOList.NotNullOrEmpty<CqmStandard>(calcResult.StandColl.list))
+                if (section != null && calcResult != null && calcResult.StandColl != null && ValneVo.NotNullOrEmpty<CqmStandard>(calcResult.StandColl.list))
                 {
                     List<object> contentList = null;
                     // Shared across all standards and measures. The measure-set banner is
@@ -39,7 +31,7 @@ namespace normeto.libs
                     foreach (CqmStandard item in calcResult.StandColl.list)
                     {
                         // Only eCQM standards that have measure settings are rendered.
-                        if ((item.stand.HasValue && item.stand.Value.Equals(EnumTypes_CQM.CqmStandard.Ecqm) && item.measureSettingsColl != null) && NORMETOList.NotNullOrEmpty<ClinicalQualityMeasureSpec>(item.measureSettingsColl.list))
+                        if ((item.stand.HasValue && item.stand.Value.Equals(EnumTypes_CQM.CqmStandard.Ecqm) && item.measureSettingsColl != null) && ValneVo.NotNullOrEmpty<ClinicalQualityMeasureSpec>(item.measureSettingsColl.list))
                         {
                             foreach (ClinicalQualityMeasureSpec item2 in item.measureSettingsColl.list)
                             {
@@ -53,10 +45,10 @@ namespace normeto.libs
                                 
                                 List<StrucDocTbody> list3 = new List<StrucDocTbody>();
                                 StrucDocTbody item3 = new StrucDocTbody();
-                                item3.tr = NORMETOList.ToArray(list2);
+                                item3.tr = ValneVo.ToArray(list2);
                                 list3.Add(item3);
-                                strucDocTable.tbody = NORMETOList.ToArray(list3);
-                                NORMETOList.Add(ref contentList, strucDocTable);
+                                strucDocTable.tbody = ValneVo.ToArray(list3);
+                                ValneVo.Add(ref contentList, strucDocTable);
                                 if (!flag)
                                 {
                                     StrucDocContent strucDocContent = new StrucDocContent();
@@ -65,11 +57,11 @@ namespace normeto.libs
                                     {
                         "Member of Measure Set: Clinical Quality Measure Set 2015-2016 - b6ac13e2-beb8-4e4f-94ed-fcc397406cd8"
                                     };
-                                    NORMETOList.Add(ref contentList, strucDocContent);
+                                    ValneVo.Add(ref contentList, strucDocContent);
                                 }
                                 List<StrucDocItem> list4 = null;
                                 StrucDocItem strucDocItem = new StrucDocItem();
-                                NORMETOList.Add(ref list4, strucDocItem);
+                                ValneVo.Add(ref list4, strucDocItem);
                                 StrucDocContent strucDocContent2 = new StrucDocContent();
                                 strucDocContent2.styleCode = "Bold";
                                 strucDocContent2.Text = new string[1]
@@ -88,7 +80,7 @@ namespace normeto.libs
                     ": " + ((int)(item2.performanceRate*100)).ToString() + "%"
                                 };
                                 strucDocItem = new StrucDocItem();
-                                NORMETOList.Add(ref list4, strucDocItem);
+                                ValneVo.Add(ref list4, strucDocItem);
                                 strucDocContent2 = new StrucDocContent();
                                 strucDocContent2.styleCode = "Bold";
                                 strucDocContent2.Text = new string[1]
@@ -109,7 +101,7 @@ namespace normeto.libs
                                 int populationCriteriaSplitCount = item2.PopulationCriteriaSplitCount;
                                 for (int i = 0; i < populationCriteriaSplitCount; i++)
                                 {
-                                    if (NORMETOList.NotNullOrEmpty<DataCondition>(item2.dataConditionList))
+                                    if (ValneVo.NotNullOrEmpty<DataCondition>(item2.dataConditionList))
                                     {
                                         foreach (DataCondition item4 in item2.dataConditionList)
                                         {
@@ -120,13 +112,13 @@ namespace normeto.libs
                                             if (item4.cqmPortionType.HasValue && (item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.IPP) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NE) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.NEX) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DE) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEXCEP) || item4.cqmPortionType.Value.Equals(EnumTypes_CQM.MeasurePortion.DEX)))
                                             {
                                                 strucDocItem = new StrucDocItem();
-                                                NORMETOList.Add(ref list4, strucDocItem);
+                                                ValneVo.Add(ref list4, strucDocItem);
                                                 List<object> list5 = null;
                                                 strucDocContent2 = new StrucDocContent();
-                                                NORMETOList.Add(ref list5, strucDocContent2);
+                                                ValneVo.Add(ref list5, strucDocContent2);
                                                 strucDocContent2.styleCode = "Bold";
                                                 StringBuilder stringBuilder = new StringBuilder();
-                                                stringBuilder.Append(NORMETOEnum.GetEnumDescription(item4.cqmPortionType.Value));
+                                                stringBuilder.Append(MeldeVo.GetEnumDescription(item4.cqmPortionType.Value));
                                                 // Number the labels only when there are several
                                                 // splits. With two splits, an initial population
                                                 // appears as its enum description followed by " #1"
@@ -145,17 +137,17 @@ namespace normeto.libs
                                                 // used as the search key. If no collection matches
                                                 // split i, the item shows just the bold population
                                                 // label, with no count and no breakdown.
-                                                StatsCollection statsCollection2 = NORMETOList.SearchList_GetFirstMatching(statsCollection, item4.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
+                                                StatsCollection statsCollection2 = ValneVo.SearchList_GetFirstMatching(statsCollection, item4.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
                                                 if (statsCollection2 != null)
                                                 {
                                                     strucDocContent2 = new StrucDocContent();
-                                                    NORMETOList.Add(ref list5, strucDocContent2);
+                                                    ValneVo.Add(ref list5, strucDocContent2);
                                                     strucDocContent2.Text = new string[1]
                                                     {
                                         ": " + statsCollection2.populationCount
                                                     };
                                                     StrucDocList strucDocList = new StrucDocList();
-                                                    if (NORMETOList.NotNullOrEmpty<Stats>(statsCollection2.list))
+                                                    if (ValneVo.NotNullOrEmpty<Stats>(statsCollection2.list))
                                                     {
                                                         List<EnumTypes_CQM.StatsType> list6 = null;
                                                         // The demographic selection comes only from a
@@ -172,12 +164,12 @@ namespace normeto.libs
                                                             // The five demographic breakdowns appear only when
                                                             // their type is in the parent's DemogStatTypeList.
                                                             // Stat types outside these five are always listed.
-                                                            if ((item5.statsType.Equals(EnumTypes_CQM.StatsType.Sex) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Race) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Ethnicity) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Payer) || item5.statsType.Equals(EnumTypes_CQM.StatsType.MedicaidStatus)) && !NORMETOList.Contains(list6, item5.statsType))
+                                                            if ((item5.statsType.Equals(EnumTypes_CQM.StatsType.Sex) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Race) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Ethnicity) || item5.statsType.Equals(EnumTypes_CQM.StatsType.Payer) || item5.statsType.Equals(EnumTypes_CQM.StatsType.MedicaidStatus)) && !ValneVo.Contains(list6, item5.statsType))
                                                             {
                                                                 continue;
                                                             }
                                                             StrucDocItem strucDocItem2 = new StrucDocItem();
-                                                            NORMETOList.Add(ref list7, strucDocItem2);
+                                                            ValneVo.Add(ref list7, strucDocItem2);
                                                             strucDocContent2 = new StrucDocContent();
                                                             strucDocContent2.styleCode = "Bold";
                                                             strucDocContent2.Text = new string[1]
@@ -193,20 +185,20 @@ namespace normeto.libs
                                                 ": " + item5.populationCount
                                                             };
                                                         }
-                                                        strucDocList.item = NORMETOList.ToArray(list7);
+                                                        strucDocList.item = ValneVo.ToArray(list7);
                                                     }
                                                     // Attach the nested list only when at least one stat
                                                     // passed the filter, so no empty list element is
                                                     // rendered.
                                                     if (NORMETOArray.NotNullOrEmpty(strucDocList.item))
                                                     {
-                                                        NORMETOList.Add(ref list5, strucDocList);
+                                                        ValneVo.Add(ref list5, strucDocList);
                                                     }
                                                 }
                                                 // list5 always holds at least the bold label. The
                                                 // count and the breakdown are present only when
                                                 // stats were found for this split.
-                                                strucDocItem.Items = NORMETOList.ToArray(list5);
+                                                strucDocItem.Items = ValneVo.ToArray(list5);
                                             }
                                         }
                                     }
@@ -214,15 +206,15 @@ namespace normeto.libs
                                 // The rates and populations list follows the table (and the
                                 // banner) of the same measure.
                                 StrucDocList strucDocList2 = new StrucDocList();
-                                strucDocList2.item = NORMETOList.ToArray(list4);
-                                NORMETOList.Add(ref contentList, strucDocList2);
+                                strucDocList2.item = ValneVo.ToArray(list4);
+                                ValneVo.Add(ref contentList, strucDocList2);
                                 flag = true;
                             }
                         }
                     }
                     // Replaces any earlier narrative text with everything gathered above.
                     section.text = new StrucDocText();
-                    section.text.Items = NORMETOList.ToArray(contentList);
+                    section.text.Items = ValneVo.ToArray(contentList);
                 }
             }
         }
@@ -246,7 +238,7 @@ namespace normeto.libs
                 List<POCD_MT000040Entry> list = null;
                 // When there are no standards, calcResult is still stored, but no entries are
                 // built and initSection is not called.
-                if (calcResult != null && calcResult.StandColl != null && NORMETOList.NotNullOrEmpty<CqmStandard>(calcResult.StandColl.list))
+                if (calcResult != null && calcResult.StandColl != null && ValneVo.NotNullOrEmpty<CqmStandard>(calcResult.StandColl.list))
                 {
                     foreach (CqmStandard item in calcResult.StandColl.list)
                     {
@@ -261,17 +253,17 @@ namespace normeto.libs
                         // period or the standard is incomplete.
                         if (parentCcdWrap.mipsSubmissionType.HasValue)
                         {
-                            NORMETOList.Add(ref list, createReportingParameterEntry(item));
+                            ValneVo.Add(ref list, createReportingParameterEntry(item));
                         }
                         for (int i = 0; i < item.measureSettingsColl.list.Count; i++)
                         {
                             ClinicalQualityMeasureSpec measureSettings = item.measureSettingsColl.list[i];
-                            NORMETOList.Add(ref list, createMeasureEntry(measureSettings));
+                            ValneVo.Add(ref list, createMeasureEntry(measureSettings));
                         }
                     }
                     // entryCount counts what was gathered, including both parameter and measure
                     // entries.
-                    entryCount = NORMETOList.getCount(list);
+                    entryCount = ValneVo.getCount(list);
                     initSection(list, null, null, false);
                 }
             }
@@ -283,18 +275,18 @@ namespace normeto.libs
             protected override II[] generateSectionHeader_templateId()
             {
                 List<II> list = null;
-                NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.2.1", null, "2017-06-01"));
-                NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
+                ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.2.1", null, "2017-06-01"));
+                ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
                 if (!parentCcdWrap.mipsSubmissionType.HasValue)
                 {
-                    NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2017-07-01"));
+                    ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2017-07-01"));
                 }
                 else
                 {
-                    NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2019-05-01"));
+                    ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.2.3", null, "2019-05-01"));
                 }
 
-                return NORMETOList.ToArray(list);
+                return ValneVo.ToArray(list);
             }
 
             /// <summary>
@@ -304,17 +296,17 @@ namespace normeto.libs
             protected override II[] measureEntry_templateId()
             {
                 List<II> list = null;
-                NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
-                NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.3.1", null, "2016-09-01"));
+                ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
+                ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.3.1", null, "2016-09-01"));
                 if (!parentCcdWrap.MipsSubmissionType.HasValue)
                 {
-                    NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2016-11-01"));
+                    ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2016-11-01"));
                 }
                 else
                 {
-                    NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2019-05-01"));
+                    ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.27.3.17", null, "2019-05-01"));
                 }
-                return NORMETOList.ToArray(list);
+                return ValneVo.ToArray(list);
             }
 
             /// <summary>
@@ -329,8 +321,8 @@ namespace normeto.libs
             protected virtual II[] reportingParameterEntry_templateId(CqmStandard cqmStandard)
             {
                 List<II> list = null;
-                NORMETOList.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
-                return NORMETOList.ToArray(list);
+                ValneVo.Add(ref list, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
+                return ValneVo.ToArray(list);
             }
 
             protected virtual CE reportingParameterEntry_code()
@@ -415,7 +407,7 @@ namespace normeto.libs
                 pOCD_MT000040Organizer.statusCode = createCodeS("completed");
                 List<POCD_MT000040Reference> list = null;
                 POCD_MT000040Reference pOCD_MT000040Reference = new POCD_MT000040Reference();
-                NORMETOList.Add(ref list, pOCD_MT000040Reference);
+                ValneVo.Add(ref list, pOCD_MT000040Reference);
                 pOCD_MT000040Reference.typeCode = x_ActRelationshipExternalReference.REFR;
                 POCD_MT000040ExternalDocument pOCD_MT000040ExternalDocument = new POCD_MT000040ExternalDocument();
                 pOCD_MT000040Reference.Item = pOCD_MT000040ExternalDocument;
@@ -424,10 +416,10 @@ namespace normeto.libs
                 List<II> list2 = null;
                 // The three external document ids are, in order: the version specific identifier,
                 // the NQF number and the measure id string, each under its own root.
-                NORMETOList.Add(ref list2, createIdentifier("2.16.840.1.113883.4.738", null, measureSettings.versionSpecificIdentifier));
-                NORMETOList.Add(ref list2, createIdentifier("2.16.840.1.113883.3.560.1", null, measureSettings.nqfNumber));
-                NORMETOList.Add(ref list2, createIdentifier("2.16.840.1.113883.3.560.101.2", null, measureSettings.measureIdStr));
-                pOCD_MT000040ExternalDocument.id = NORMETOList.ToArray(list2);
+                ValneVo.Add(ref list2, createIdentifier("2.16.840.1.113883.4.738", null, measureSettings.versionSpecificIdentifier));
+                ValneVo.Add(ref list2, createIdentifier("2.16.840.1.113883.3.560.1", null, measureSettings.nqfNumber));
+                ValneVo.Add(ref list2, createIdentifier("2.16.840.1.113883.3.560.101.2", null, measureSettings.measureIdStr));
+                pOCD_MT000040ExternalDocument.id = ValneVo.ToArray(list2);
                 pOCD_MT000040ExternalDocument.code = createCode("57024-2", "2.16.840.1.113883.6.1", "LOINC", "Health Quality Measure Document");
                 pOCD_MT000040ExternalDocument.text = new ED();
                 pOCD_MT000040ExternalDocument.text.Text = new string[1]
@@ -440,7 +432,7 @@ namespace normeto.libs
                 pOCD_MT000040ExternalDocument.versionNumber = new INT();
                 pOCD_MT000040ExternalDocument.versionNumber.value = measureSettings.version.ToString();
                 pOCD_MT000040Reference = new POCD_MT000040Reference();
-                NORMETOList.Add(ref list, pOCD_MT000040Reference);
+                ValneVo.Add(ref list, pOCD_MT000040Reference);
                 pOCD_MT000040Reference.typeCode = x_ActRelationshipExternalReference.REFR;
                 POCD_MT000040ExternalObservation pOCD_MT000040ExternalObservation = new POCD_MT000040ExternalObservation();
                 pOCD_MT000040Reference.Item = pOCD_MT000040ExternalObservation;
@@ -453,7 +445,7 @@ namespace normeto.libs
                 };
                 pOCD_MT000040ExternalObservation.code = createCode("55185-3", "2.16.840.1.113883.6.1", "LOINC", "measure set");
                 pOCD_MT000040ExternalObservation.text = createCCDText(null, "Clinical Quality Measure Set 2015-2016");
-                pOCD_MT000040Organizer.reference = NORMETOList.ToArray(list);
+                pOCD_MT000040Organizer.reference = ValneVo.ToArray(list);
                 List<POCD_MT000040Component4> list3 = null;
                 POCD_MT000040Component4 pOCD_MT000040Component = null;
                 POCD_MT000040Observation pOCD_MT000040Observation;
@@ -464,24 +456,24 @@ namespace normeto.libs
                 if (!parentCcdWrap.mipsSubmissionType.HasValue)
                 {
                     pOCD_MT000040Component = new POCD_MT000040Component4();
-                    NORMETOList.Add(ref list3, pOCD_MT000040Component);
+                    ValneVo.Add(ref list3, pOCD_MT000040Component);
                     pOCD_MT000040Observation = new POCD_MT000040Observation();
                     pOCD_MT000040Component.Item = pOCD_MT000040Observation;
                     pOCD_MT000040Observation.classCode = "OBS";
                     pOCD_MT000040Observation.moodCode = x_ActMoodDocumentObservation.EVN;
                     list2 = null;
-                    NORMETOList.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.30", null, "2016-09-01"));
-                    NORMETOList.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.14", null, "2016-09-01"));
+                    ValneVo.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.30", null, "2016-09-01"));
+                    ValneVo.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.14", null, "2016-09-01"));
                     if (!parentCcdWrap.mipsSubmissionType.HasValue)
                     {
-                        NORMETOList.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.25", null, "2016-11-01"));
+                        ValneVo.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.25", null, "2016-11-01"));
                     }
                     else
                     {
-                        NORMETOList.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.25", null, "2018-05-01"));
+                        ValneVo.Add(ref list2, createIdentifier("2.16.840.1.113883.10.20.27.3.25", null, "2018-05-01"));
                     }
 
-                    pOCD_MT000040Observation.templateId = NORMETOList.ToArray(list2);
+                    pOCD_MT000040Observation.templateId = ValneVo.ToArray(list2);
                     pOCD_MT000040Observation.code = createCode("72510-1", "2.16.840.1.113883.6.1", "LOINC", "Performance Rate");
                     pOCD_MT000040Observation.statusCode = createStatusCode(entryStatus.Completed);
                     rEAL = new REAL();
@@ -495,7 +487,7 @@ namespace normeto.libs
                 }
 
                 pOCD_MT000040Component = new POCD_MT000040Component4();
-                NORMETOList.Add(ref list3, pOCD_MT000040Component);
+                ValneVo.Add(ref list3, pOCD_MT000040Component);
                 pOCD_MT000040Observation = new POCD_MT000040Observation();
                 pOCD_MT000040Component.Item = pOCD_MT000040Observation;
                 pOCD_MT000040Observation.classCode = "OBS";
@@ -514,7 +506,7 @@ namespace normeto.libs
                     rEAL
                 };
                 // Without data conditions, the entry carries only the rate observations.
-                if (NORMETOList.NotNullOrEmpty<DataCondition>(measureSettings.dataConditionList))
+                if (ValneVo.NotNullOrEmpty<DataCondition>(measureSettings.dataConditionList))
                 {
                     int populationCriteriaSplitCount = measureSettings.PopulationCriteriaSplitCount;
                     // Each split index i is passed on, so that createMeasureDataComponent builds
@@ -567,7 +559,7 @@ namespace normeto.libs
                 }
                 // Component order is: performance rate (when present), reporting rate, then the
                 // population components grouped by split.
-                pOCD_MT000040Organizer.component = NORMETOList.ToArray(list3);
+                pOCD_MT000040Organizer.component = ValneVo.ToArray(list3);
 
                 return pOCD_MT000040Entry;
             }

@@ -34,7 +34,7 @@ namespace normeto.libs
 
                 List<POCD_MT000040Reference> refList = null;
                 POCD_MT000040Reference refItem = new POCD_MT000040Reference();
-                NORMETOList.Add( ref refList, refItem);
+                ValneVo.Add( ref refList, refItem);
                 refItem.typeCode = x_ActRelationshipExternalReference.REFR;
                 POCD_MT000040ExternalDocument extDocEntry = new POCD_MT000040ExternalDocument();
                 refItem.Item = extDocEntry;
@@ -42,10 +42,10 @@ namespace normeto.libs
                 extDocEntry.moodCode = "EVN";
 
                 List<II> idList = null;
-                NORMETOList.Add(ref idList, createIdentifier("2.16.840.1.113883.4.738",null, measureSettings.versionSpecificIdentifier));
-                NORMETOList.Add(ref idList, createIdentifier("2.16.840.1.113883.3.560.1", null, measureSettings.nqfNumber));
-                NORMETOList.Add(ref idList, createIdentifier("2.16.840.1.113883.3.560.101.2", null, measureSettings.measureIdStr));
-                extDocEntry.id = NORMETOList.ToArray(idList);
+                ValneVo.Add(ref idList, createIdentifier("2.16.840.1.113883.4.738",null, measureSettings.versionSpecificIdentifier));
+                ValneVo.Add(ref idList, createIdentifier("2.16.840.1.113883.3.560.1", null, measureSettings.nqfNumber));
+                ValneVo.Add(ref idList, createIdentifier("2.16.840.1.113883.3.560.101.2", null, measureSettings.measureIdStr));
+                extDocEntry.id = ValneVo.ToArray(idList);
                 extDocEntry.code = createCode("57024-2", "2.16.840.1.113883.6.1", "LOINC", "Health Quality Measure Document");
                 extDocEntry.text = new ED();
                 extDocEntry.text.Text = new[] { measureSettings.title };
@@ -56,7 +56,7 @@ namespace normeto.libs
                 extDocEntry.versionNumber.value = measureSettings.version.ToString();
 
                 refItem = new POCD_MT000040Reference();
-                NORMETOList.Add(ref refList, refItem);
+                ValneVo.Add(ref refList, refItem);
                 refItem.typeCode = x_ActRelationshipExternalReference.REFR;
                 POCD_MT000040ExternalObservation extObsEntry = new POCD_MT000040ExternalObservation();
                 refItem.Item = extObsEntry;
@@ -64,7 +64,7 @@ namespace normeto.libs
                 extObsEntry.code = createCode("55185-3", "2.16.840.1.113883.6.1", "LOINC", "measure set");
                 extObsEntry.text = createCCDText(null, "Clinical Quality Measure Set 2015-2016");
 
-                organizer.reference = NORMETOList.ToArray(refList);
+                organizer.reference = ValneVo.ToArray(refList);
 
                 List<POCD_MT000040Component4> compList = null;
                 POCD_MT000040Component4 compItem = null;
@@ -74,7 +74,7 @@ namespace normeto.libs
                 // The reporting-rate observation is always the first component, ahead of any
                 // population counts.
                 compItem = new POCD_MT000040Component4();
-                NORMETOList.Add(ref compList, compItem);
+                ValneVo.Add(ref compList, compItem);
                 obsItem = new POCD_MT000040Observation();
                 compItem.Item = obsItem;
                 obsItem.classCode = "OBS";
@@ -86,7 +86,7 @@ namespace normeto.libs
                 realItem.value = measureSettings.reportingRate.ToString();
                 obsItem.value = new ANY[] { realItem };
            
-                if ( NORMETOList.NotNullOrEmpty(measureSettings.dataConditionList) )
+                if ( ValneVo.NotNullOrEmpty(measureSettings.dataConditionList) )
                 {
                     // Components are grouped by split: every population portion for split 0, then
                     // every one for split 1, and so on. With 2 splits and 4 population conditions
@@ -136,7 +136,7 @@ namespace normeto.libs
 
 
 
-                organizer.component = NORMETOList.ToArray(compList);
+                organizer.component = ValneVo.ToArray(compList);
                 return entry;
             }
             protected override POCD_MT000040Component4 createMeasureDataComponent(ref List<POCD_MT000040Component4> componentList,
@@ -144,7 +144,7 @@ namespace normeto.libs
             {
                 // Returns null and leaves componentList untouched when any input is missing, when
                 // the condition has no identifications, or when the split index is negative.
-                if (!(NORMETOArray.NotNullOrEmpty(obsValue) && measureSettings != null && dataCond != null && dataCond.identColl != null && NORMETOList.NotNullOrEmpty(dataCond.identColl.list)) || populationCriteriaSplitIndex < 0)
+                if (!(NORMETOArray.NotNullOrEmpty(obsValue) && measureSettings != null && dataCond != null && dataCond.identColl != null && ValneVo.NotNullOrEmpty(dataCond.identColl.list)) || populationCriteriaSplitIndex < 0)
                 {
                     return null;
                 }
@@ -153,7 +153,7 @@ namespace normeto.libs
                 // Only the split index is set on the probe, since that is the key
                 // CompareSplitIndex is given. When no stats collection exists for this split, null
                 // is returned before anything is added to componentList.
-                StatsCollection statsCol_2 = NORMETOList.SearchList_GetFirstMatching<StatsCollection>(statsCol, dataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
+                StatsCollection statsCol_2 = ValneVo.SearchList_GetFirstMatching<StatsCollection>(statsCol, dataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
                 if (statsCol_2 == null)
                 {
                     return null;
@@ -163,16 +163,16 @@ namespace normeto.libs
                 // The component is appended before it is filled. Exceptions thrown further down
                 // leave it half-built in the caller's list, so that list must not be kept after a
                 // failure.
-                NORMETOList.Add(ref componentList, componentEntry);
+                ValneVo.Add(ref componentList, componentEntry);
                 POCD_MT000040Observation obsEntry = new POCD_MT000040Observation();
                 componentEntry.Item = obsEntry;
                 obsEntry.classCode = "OBS";
                 obsEntry.moodCode = x_ActMoodDocumentObservation.EVN;
                 List<II> idList = null;
                 // Both template ids are kept in this order, each with its own extension.
-                NORMETOList.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.5", null, "2016-09-01"));
-                NORMETOList.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2019-05-01"));
-                obsEntry.templateId = NORMETOList.ToArray(idList);
+                ValneVo.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.5", null, "2016-09-01"));
+                ValneVo.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.16", null, "2019-05-01"));
+                obsEntry.templateId = ValneVo.ToArray(idList);
                 obsEntry.code = createCode("ASSERTION", "2.16.840.1.113883.5.4", "ActCode", "Assertion");
                 obsEntry.statusCode = ccdWrapper.createStatusCode(ccdWrapper.entryStatus.Completed);
                 obsEntry.value = obsValue;
@@ -180,7 +180,7 @@ namespace normeto.libs
 
                 List<POCD_MT000040EntryRelationship> entryRelationshipList = null;
                 POCD_MT000040EntryRelationship entryRelationship = new POCD_MT000040EntryRelationship();
-                NORMETOList.Add(ref entryRelationshipList, entryRelationship);
+                ValneVo.Add(ref entryRelationshipList, entryRelationship);
                 entryRelationship.typeCode = x_ActRelationshipEntryRelationship.SUBJ;
                 // inversionInd is only written out when inversionIndSpecified is true, following
                 // the XmlSerializer "Specified" pattern.
@@ -191,15 +191,15 @@ namespace normeto.libs
                 obsEntry_2.classCode = "OBS";
                 obsEntry_2.moodCode = x_ActMoodDocumentObservation.EVN;
                 idList = null;
-                NORMETOList.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
+                ValneVo.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
                 // The second template id is added only when no MIPS submission type is set.
                 // parentCcdWrap is dereferenced here without a null check, so it must be set
                 // before this method runs.
                 if (!parentCcdWrap.mipsSubmissionType.HasValue)
                 {
-                    NORMETOList.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
+                    ValneVo.Add(ref idList, createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
                 }
-                obsEntry_2.templateId = NORMETOList.ToArray(idList);
+                obsEntry_2.templateId = ValneVo.ToArray(idList);
                 obsEntry_2.code = createCode("MSRAGG", "2.16.840.1.113883.5.4", "ActCode", "rate aggregation");
                 INT intItem = new INT();
                 intItem.value = statsCol_2.populationCount.ToString();
@@ -207,7 +207,7 @@ namespace normeto.libs
                 obsEntry_2.methodCode = new CE[] { createCodeE("COUNT", "2.16.840.1.113883.5.84", "ObservationMethod", "Count") };
 
 
-                if (NORMETOList.NotNullOrEmpty(statsCol_2.list))
+                if (ValneVo.NotNullOrEmpty(statsCol_2.list))
                 {
                     List<EnumTypes_CQM.StatsType> demogStatTypeList = null;
                     // Only a ccdWrapper_qrdaCat3 parent supplies the list of requested demographic
@@ -238,24 +238,24 @@ namespace normeto.libs
 
                             DataCondition dataCond_find = new DataCondition();
                             dataCond_find.cqmPortionType = EnumTypes_CQM.MeasurePortion.Stratum;
-                            DataCondition dataCond_2 = NORMETOList.SearchList_GetFirstMatching<DataCondition>(dataCond_find, measureSettings.dataConditionList, DataCondition.CompareCqmPortionType());
-                            if (dataCond_2 == null || dataCond_2.identColl == null || !NORMETOList.NotNullOrEmpty(dataCond_2.identColl.list))
+                            DataCondition dataCond_2 = ValneVo.SearchList_GetFirstMatching<DataCondition>(dataCond_find, measureSettings.dataConditionList, DataCondition.CompareCqmPortionType());
+                            if (dataCond_2 == null || dataCond_2.identColl == null || !ValneVo.NotNullOrEmpty(dataCond_2.identColl.list))
                             { throw new Exception(); }
                             Identification ident_find = new Identification(populationCriteriaSplitIndex);
-                            Identification ident_2 = NORMETOList.SearchList_GetFirstMatching<Identification>(ident_find, dataCond_2.identColl.list, Identification.CompareSplitIndex());
-                            if (ident_2 == null || ident_2.subColl == null || !NORMETOList.NotNullOrEmpty(ident_2.subColl.list))
+                            Identification ident_2 = ValneVo.SearchList_GetFirstMatching<Identification>(ident_find, dataCond_2.identColl.list, Identification.CompareSplitIndex());
+                            if (ident_2 == null || ident_2.subColl == null || !ValneVo.NotNullOrEmpty(ident_2.subColl.list))
                             { throw new Exception(); }
                             Identification ident_2a = new Identification(stats.index.Value);
-                            Identification ident_2a_2 = NORMETOList.SearchList_GetFirstMatching<Identification>(ident_2a, ident_2.subColl.list, Identification.CompareSplitIndex());
+                            Identification ident_2a_2 = ValneVo.SearchList_GetFirstMatching<Identification>(ident_2a, ident_2.subColl.list, Identification.CompareSplitIndex());
                             if (ident_2a_2 == null || string.IsNullOrEmpty(ident_2a_2.identifierStr))
                             { throw new Exception(); }
                             List<CCD_SDTC.II> idList2 = null;
-                            NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.4"));
+                            ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.4"));
                             if (!parentCcdWrap.MipsSubmissionType.HasValue)
                             {
-                                NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.20"));
+                                ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.20"));
                             }
-                            arrFirstVal = NORMETOList.ToArray(idList2);
+                            arrFirstVal = ValneVo.ToArray(idList2);
                             arrSecondVal = ccdWrapper.createCode("ASSERTION", "2.16.840.1.113883.5.4", "ActCode", "Assertion");
                             CD obsValueVal = new CD();
                             // The stratum value is not coded; it is nullFlavor OTH with the text
@@ -286,12 +286,12 @@ namespace normeto.libs
                             if (string.IsNullOrEmpty(stats.targetStrValue))
                             { continue; }
                             List<CCD_SDTC.II> idList2 = null;
-                            NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.6", null, "2016-09-01"));
+                            ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.6", null, "2016-09-01"));
                             if (!parentCcdWrap.MipsSubmissionType.HasValue)
                             {
-                                NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.21", null, "2016-11-01"));
+                                ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.21", null, "2016-11-01"));
                             }
-                            arrFirstVal = NORMETOList.ToArray(idList2);
+                            arrFirstVal = ValneVo.ToArray(idList2);
                             arrSecondVal = ccdWrapper.createCode("76689-9", "2.16.840.1.113883.6.1", "LOINC", "Sex assigned at birth");
                             arrThirdVal = new ANY[] { ccdWrapper.createCode(stats.targetStrValue, "2.16.840.1.113883.18.2", "AdministrativeSex", null) };
                         }
@@ -306,16 +306,16 @@ namespace normeto.libs
                             SelectableItem item_find = new SelectableItem(stats.targetStrValue);
                             // Codes not found in the ethnicity list are dropped without error, so
                             // their counts do not appear in the report.
-                            SelectableItem item = NORMETOList.SearchList_GetFirstMatching( item_find, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                            SelectableItem item = ValneVo.SearchList_GetFirstMatching( item_find, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                             if (item == null)
                             { continue; }
                             List<CCD_SDTC.II> idList2 = null;
-                            NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.7", null, "2016-09-01"));
+                            ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.7", null, "2016-09-01"));
                             if (!parentCcdWrap.MipsSubmissionType.HasValue)
                             {
-                                NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.22", null, "2016-11-01"));
+                                ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.22", null, "2016-11-01"));
                             }
-                            arrFirstVal = NORMETOList.ToArray(idList2);
+                            arrFirstVal = ValneVo.ToArray(idList2);
                             arrSecondVal = ccdWrapper.createCode("69490-1", "2.16.840.1.113883.6.1", "LOINC", "Ethnic Group");
                             arrThirdVal = new ANY[] { ccdWrapper.createCode(item.Code, "2.16.840.1.113883.6.238", "Race &amp; Ethnicity - CDC", item.Text) };
                         }
@@ -330,16 +330,16 @@ namespace normeto.libs
                             SelectableItem item_find = new SelectableItem(stats.targetStrValue);
                             // Codes not found in the race list are dropped without error, so their
                             // counts do not appear in the report.
-                            SelectableItem item = NORMETOList.SearchList_GetFirstMatching(item_find, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                            SelectableItem item = ValneVo.SearchList_GetFirstMatching(item_find, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                             if (item == null)
                             { continue; }
                             List<CCD_SDTC.II> idList2 = null;
-                            NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.8", null, "2016-09-01"));
+                            ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.8", null, "2016-09-01"));
                             if (!parentCcdWrap.MipsSubmissionType.HasValue)
                             {
-                                NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.19", null, "2016-11-01"));
+                                ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.19", null, "2016-11-01"));
                             }
-                            arrFirstVal = NORMETOList.ToArray(idList2);
+                            arrFirstVal = ValneVo.ToArray(idList2);
                             arrSecondVal = ccdWrapper.createCode("72826-1", "2.16.840.1.113883.6.1", "LOINC", "Race");
                             arrThirdVal = new ANY[] { ccdWrapper.createCode(item.Code, "2.16.840.1.113883.6.238", "Race &amp; Ethnicity - CDC", item.Text) };
                         }
@@ -354,9 +354,9 @@ namespace normeto.libs
                                 continue;
                             }
                             List<CCD_SDTC.II> idList2 = null;
-                            NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.9", null, "2016-02-01"));
-                            NORMETOList.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2018-05-01"));
-                            arrFirstVal = NORMETOList.ToArray(idList2);
+                            ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.9", null, "2016-02-01"));
+                            ValneVo.Add(ref idList2, ccdWrapper.createIdentifier("2.16.840.1.113883.10.20.27.3.18", null, "2018-05-01"));
+                            arrFirstVal = ValneVo.ToArray(idList2);
                             arrSecondVal = ccdWrapper.createCode("48768-6", "2.16.840.1.113883.6.1", "LOINC", "Payment source");
                             CD arrThirdVal_1 = ccdWrapper.createCode(null, null, null, null, null, "OTH");
                             CD arrThirdVal_1_2 = ccdWrapper.createCode("D", "2.16.840.1.113883.3.249.12", "CMS Clinical Codes", "OTHER");
@@ -389,26 +389,26 @@ namespace normeto.libs
 
 
 
-                obsEntry_2.entryRelationship = NORMETOList.ToArray(entryRelationshipList);
+                obsEntry_2.entryRelationship = ValneVo.ToArray(entryRelationshipList);
 
                 //now add source
                 Identification ident_find_2 = new Identification(populationCriteriaSplitIndex);
                 // The source reference points at this population condition's identification for
                 // the current split. It is looked up only after the breakdowns are built, so a
                 // missing identifier throws after that work is done.
-                Identification ident_2_2 = NORMETOList.SearchList_GetFirstMatching<Identification>(ident_find_2, dataCond.identColl.list, Identification.CompareSplitIndex());
+                Identification ident_2_2 = ValneVo.SearchList_GetFirstMatching<Identification>(ident_find_2, dataCond.identColl.list, Identification.CompareSplitIndex());
                 if (ident_2_2 == null || string.IsNullOrEmpty(ident_2_2.identifierStr))
                 { throw new Exception(); }
                 List<POCD_MT000040Reference> refList = null;
                 POCD_MT000040Reference refItem = new POCD_MT000040Reference();
-                NORMETOList.Add(ref refList, refItem);
+                ValneVo.Add(ref refList, refItem);
                 refItem.typeCode = x_ActRelationshipExternalReference.REFR;
                 POCD_MT000040ExternalObservation extObsEntry = new POCD_MT000040ExternalObservation();
                 refItem.Item = extObsEntry;
                 extObsEntry.classCode = "OBS";
                 extObsEntry.moodCode = "EVN";
                 extObsEntry.id = new II[] { ccdWrapper.createIdentifier(ident_2_2.identifierStr) };
-                obsEntry_2.reference = NORMETOList.ToArray(refList);
+                obsEntry_2.reference = ValneVo.ToArray(refList);
                 return componentEntry;
             }
 
@@ -423,7 +423,7 @@ namespace normeto.libs
                                                                              CCD_SDTC.II[] obsTemplateId, CCD_SDTC.II[] obsId, CCD_SDTC.CD obsCode, CCD_SDTC.IVL_TS obsEffectiveTime, CCD_SDTC.ANY[] obsValue, INT intValue, POCD_MT000040Reference[] reference)
             {
                 POCD_MT000040EntryRelationship entryRelationship = new POCD_MT000040EntryRelationship();
-                NORMETOList.Add(ref entryRelationshipList, entryRelationship);
+                ValneVo.Add(ref entryRelationshipList, entryRelationship);
                 entryRelationship.typeCode = x_ActRelationshipEntryRelationship.COMP;
                 POCD_MT000040Observation obsEntry = new POCD_MT000040Observation();
                 entryRelationship.Item = obsEntry;
@@ -438,7 +438,7 @@ namespace normeto.libs
 
                 List<POCD_MT000040EntryRelationship> entryRelationshipList_2 = null;
                 POCD_MT000040EntryRelationship entryRelationship_2 = new POCD_MT000040EntryRelationship();
-                NORMETOList.Add(ref entryRelationshipList_2, entryRelationship_2);
+                ValneVo.Add(ref entryRelationshipList_2, entryRelationship_2);
                 entryRelationship_2.typeCode = x_ActRelationshipEntryRelationship.SUBJ;
                 entryRelationship_2.inversionIndSpecified = true;
                 entryRelationship_2.inversionInd = true;
@@ -453,7 +453,7 @@ namespace normeto.libs
                 obsEntry_2.value = new ANY[] { intValue };
                 obsEntry_2.methodCode = new CE[] { createCodeE("COUNT", "2.16.840.1.113883.5.84", "ObservationMethod", "Count") };
 
-                obsEntry.entryRelationship = NORMETOList.ToArray(entryRelationshipList_2);
+                obsEntry.entryRelationship = ValneVo.ToArray(entryRelationshipList_2);
 
                 // Only stratum rows pass a reference; for every other row it is null.
                 obsEntry.reference = reference;
@@ -475,9 +475,9 @@ namespace normeto.libs
             protected override II[] generateSectionHeader_templateId()
             {
                 List<II> idList = null;
-                NORMETOList.Add( ref idList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
-                NORMETOList.Add( ref idList, createIdentifier("2.16.840.1.113883.10.20.27.2.5", null, "2016-09-01"));
-                return NORMETOList.ToArray(idList);
+                ValneVo.Add( ref idList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
+                ValneVo.Add( ref idList, createIdentifier("2.16.840.1.113883.10.20.27.2.5", null, "2016-09-01"));
+                return ValneVo.ToArray(idList);
             }
         }
 

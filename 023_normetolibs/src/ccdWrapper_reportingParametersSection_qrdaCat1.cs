@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NORMETO.Utilities;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 
@@ -44,7 +43,7 @@ namespace normeto.libs
                 foreach (CqmStandard cqmStandard in cqmCalc.cqmStandardColl.list)
                 {
                     CCD_SDTC.POCD_MT000040Entry entryReportingParams = createReportingParameterEntry(cqmStandard);
-                    NORMETOList.Add(ref entryReportParamsColl, entryReportingParams);                    
+                    ValneVo.Add(ref entryReportParamsColl, entryReportingParams);                    
                 }
 
                 entryCount = entryReportParamsColl.getCount();
@@ -97,20 +96,20 @@ namespace normeto.libs
             protected override CCD_SDTC.II[] generateSectionHeader_templateId()
             {
                 List<CCD_SDTC.II> templateIds = null;
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.2.1"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.2.1"));
                 // Pairs the base section identifier with the 2016-03-01 versioned one; both go out
                 // in this order.
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.2.1.1", extension: "2016-03-01"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.2.1.1", extension: "2016-03-01"));
                 return templateIds.ToArray();
             }
 
             protected override CCD_SDTC.II[] reportingParameterEntry_templateId(CqmStandard cqmStandard)
             {
                 List<CCD_SDTC.II> templateIds = null;
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
                 // The versioned entry identifier uses the same 2016-03-01 extension as the section
                 // header.
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8.1", extension: "2016-03-01"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8.1", extension: "2016-03-01"));
                 return templateIds.ToArray();
             }
 

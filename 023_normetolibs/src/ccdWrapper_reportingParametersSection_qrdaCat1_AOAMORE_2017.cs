@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NORMETO.Utilities;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 
@@ -93,7 +92,7 @@ namespace normeto.libs
                 List<CCD_SDTC.POCD_MT000040Entry> entryReportParamsColl = null;
 
                 foreach (CqmStandard cqmStandard in cqmCalc.cqmStandardColl.list)                
-                    NORMETOList.Add(ref entryReportParamsColl, createReportingParameterEntry(cqmStandard));
+                    ValneVo.Add(ref entryReportParamsColl, createReportingParameterEntry(cqmStandard));
 
                 entryCount = entryReportParamsColl.getCount();
 
@@ -109,12 +108,12 @@ namespace normeto.libs
                 List<CCD_SDTC.II> templateIds = null;
 
                 if(cqmStandard.stand.Value.Equals(EnumTypes_CQM.CqmStandard._2015_CMS_eCQMs))
-                    NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
+                    ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
                 else if(cqmStandard.stand.Value.Equals(EnumTypes_CQM.CqmStandard._2016_CMS_eCQMs))
-                    NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.3.6167.1.3.2", extension: "2017-03-01"));
+                    ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.3.6167.1.3.2", extension: "2017-03-01"));
 
                 // templateIds is still null here when the standard is neither of the two types.
-                return NORMETOList.ToArray(templateIds);
+                return ValneVo.ToArray(templateIds);
             }
 
             public override string reportingPeriodDateFormat

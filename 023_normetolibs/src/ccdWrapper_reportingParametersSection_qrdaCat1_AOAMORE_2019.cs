@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NORMETO.Utilities;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 
@@ -27,7 +26,7 @@ namespace normeto.libs
             {
                 List<CCD_SDTC.II> templateIds = null;
 
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
 
                 return templateIds.ToArray();
             }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NORMETO.Utilities;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 
@@ -27,8 +26,8 @@ namespace normeto.libs
             {
                 List<CCD_SDTC.II> templateIds = null;
 
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8.1", extension: "2016-03-01"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8.1", extension: "2016-03-01"));
 
                 return templateIds.ToArray();
             }

@@ -1,4 +1,3 @@
-using NORMETO.Utilities;
 using normeto.libs.CQM;
 using normeto.opti.utilities;
 

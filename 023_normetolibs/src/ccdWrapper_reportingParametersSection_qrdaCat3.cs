@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NORMETO.Utilities;
 using normeto.opti.utilities;
 using normeto.libs.CQM;
 
@@ -38,7 +37,7 @@ namespace normeto.libs
                         continue;
 
                     CCD_SDTC.POCD_MT000040Entry entryReportingParams = createReportingParameterEntry(cqmStandard);
-                    NORMETOList.Add(ref entryColl, entryReportingParams);
+                    ValneVo.Add(ref entryColl, entryReportingParams);
 
                     // Every stats item gets an entry here. generateHtml lists only encounter stats
                     // that have an occurrence type and a start date, so the text can show fewer
@@ -46,7 +45,7 @@ namespace normeto.libs
                     if (cqmStandard.statsColl != null && cqmStandard.statsColl.list.NotNullOrEmpty())
                     {
                         foreach (Stats stats in cqmStandard.statsColl.list)
-                            NORMETOList.Add(ref entryColl, createServiceEncounterEntry(stats));
+                            ValneVo.Add(ref entryColl, createServiceEncounterEntry(stats));
                     }
                 }
 
@@ -156,7 +155,7 @@ namespace normeto.libs
 
                 // Cat III entries carry only the base Reporting Parameters Act identifier, with no
                 // extension.
-                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));    //	Reporting Parameters Act 
+                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.17.3.8"));    //	Reporting Parameters Act 
                 
                 return templateIds.ToArray();
             }

@@ -1,4 +1,3 @@
-using NORMETO.Utilities;
 using normeto.opti.utilities;
 using normeto.libs.CQM;
 

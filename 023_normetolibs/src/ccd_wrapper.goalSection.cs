@@ -4,10 +4,8 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using NORMETO_List;
 
 using CCD_SDTC;
-using NORMETO_MR;
 
 using normeto.opti.utilities;
 
@@ -52,7 +50,7 @@ namespace normeto.libs
                 List<StrucDocTr> rows = new List<StrucDocTr>();
 
 
-                if (NORMETOList.NotNullOrEmpty(itemList))
+                if (ValneVo.NotNullOrEmpty(itemList))
                 {
                     foreach (Object obj in itemList)
                     {
@@ -108,7 +106,7 @@ namespace normeto.libs
 
                 initSection(entries, null, null, false);
 
-                NORMETOList.AddRange(ref itemList, mrPlans.Cast<object>().ToList());
+                ValneVo.AddRange(ref itemList, mrPlans.Cast<object>().ToList());
             }
             /// <summary>
             /// Goal observation (mood GOL, LOINC 58144-7) with the narrative as its string value.

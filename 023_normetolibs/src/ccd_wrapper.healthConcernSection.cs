@@ -4,10 +4,8 @@ using System.Linq;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using NORMETO_List;
 
 using CCD_SDTC;
-using NORMETO_MR;
 
 using normeto.opti.utilities;
 
@@ -62,7 +60,7 @@ namespace normeto.libs
 
                 List<StrucDocTr> rowsObservation = new List<StrucDocTr>();
 
-                if (NORMETOList.NotNullOrEmpty(itemList))
+                if (ValneVo.NotNullOrEmpty(itemList))
                 {
                     foreach (Object obj in itemList)
                     {
@@ -120,9 +118,9 @@ namespace normeto.libs
             protected virtual II[] healthConcernEntryActTemplateID()
             {
                 List<II> templateIds = new List<II>();
-                NORMETOList.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.132", null, "2015-08-01"));
+                ValneVo.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.132", null, "2015-08-01"));
 
-                return NORMETOList.ToArray(templateIds);
+                return ValneVo.ToArray(templateIds);
             }
             /// <summary>
             /// An empty list returns without touching the section, while a null list throws. Only
@@ -150,7 +148,7 @@ namespace normeto.libs
                 // tables.
                 List<Object> concerns = mrPlans.Cast<object>().ToList();
 
-                NORMETOList.AddRange(ref itemList, concerns);
+                ValneVo.AddRange(ref itemList, concerns);
             }
             /// <summary>
             /// Completed health-status observation (LOINC 11323-3) whose value is the item's
@@ -166,10 +164,10 @@ namespace normeto.libs
 
                     List<II> templateIds = new List<II>();
 
-                    NORMETOList.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.5", null, "2014-06-09"));
-                    NORMETOList.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.5"));
+                    ValneVo.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.5", null, "2014-06-09"));
+                    ValneVo.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.5"));
 
-                    ent_observation.templateId = NORMETOList.ToArray(templateIds);
+                    ent_observation.templateId = ValneVo.ToArray(templateIds);
                     ent_observation.id = new II[] { createUniqueId() };
                     ent_observation.code = createCode("11323-3", "2.16.840.1.113883.6.1", "LOINC", "Health status");
                     ent_observation.statusCode =  createStatusCode(entryStatus.Completed);
@@ -213,8 +211,8 @@ namespace normeto.libs
                         concernAct.classCode = x_ActClassDocumentEntryAct.ACT;
                         concernAct.moodCode = x_DocumentActMood.EVN;
                         List<II> templateIds = new List<II>();
-                        NORMETOList.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.122"));
-                        concernAct.templateId = NORMETOList.ToArray(templateIds);
+                        ValneVo.Add<II>(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.122"));
+                        concernAct.templateId = ValneVo.ToArray(templateIds);
                         concernAct.id = new II[] { createUniqueId() };
                         CD cd_StatusSNOCode = new CD();
                         cd_StatusSNOCode.nullFlavor = "NP";
@@ -227,7 +225,7 @@ namespace normeto.libs
                         entryRelationships.Add(er);
                     }
 
-                    act.entryRelationship = NORMETOList.ToArray(entryRelationships);
+                    act.entryRelationship = ValneVo.ToArray(entryRelationships);
 
                     entryCount++;
 

@@ -1,10 +1,8 @@
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using NORMETO_List;
 
 using CCD_SDTC;
-using NORMETO_MR;
 
 using normeto.opti.utilities;
 

@@ -4,12 +4,10 @@ using System.Text;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using NORMETO_List;
 
 using CCD_SDTC;
-using NORMETO_MR;
 
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 using normeto.opti.utilities;
 
@@ -29,7 +27,7 @@ namespace normeto.libs
             {               
                 List<POCD_MT000040Entry> entries = null;						
 				POCD_MT000040Entry entry = new POCD_MT000040Entry();
-				NORMETOList.Add(ref entries, entry);
+				ValneVo.Add(ref entries, entry);
 
 				POCD_MT000040Procedure procedure = new POCD_MT000040Procedure();
 				entry.Item = procedure;
@@ -38,8 +36,8 @@ namespace normeto.libs
 				procedure.classCode = "PROC";
 
 				List<II> templateIds = null;
-				NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.41"));
-				procedure.templateId = NORMETOList.ToArray(templateIds);
+				ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.41"));
+				procedure.templateId = ValneVo.ToArray(templateIds);
 				procedure.id = new II[] { createUniqueId() };
 
                 // Text from the coded procedure is set first. A non-empty narrative below replaces
@@ -143,7 +141,7 @@ namespace normeto.libs
                             foreach (MedOrderSIG direction in med.Directions)
                             {
                                 POCD_MT000040Entry entry = new POCD_MT000040Entry();
-                                NORMETOList.Add(ref entries, entry);
+                                ValneVo.Add(ref entries, entry);
 
                                 CE routeCode = null;
 
@@ -152,7 +150,7 @@ namespace normeto.libs
                                 // is not tried.
                                 if (!String.IsNullOrEmpty(direction.Route2))
                                 {                                            
-                                    SelectableItem routeCodeItem = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(direction.Route2,(String) null), SelectableItem.getRouteOfAdministrationNcitCodeSortedList(), SelectableItem.CompareCode());
+                                    SelectableItem routeCodeItem = ValneVo.SearchList_GetFirstMatching(new SelectableItem(direction.Route2,(String) null), SelectableItem.getRouteOfAdministrationNcitCodeSortedList(), SelectableItem.CompareCode());
                                     if (routeCodeItem != null)
                                         routeCode = createCodeE(routeCodeItem.Code, routeCodeItem.CodingSystem, String.Empty, routeCodeItem.Text);
                                 }
@@ -211,8 +209,8 @@ namespace normeto.libs
                                 entry.Item = medication;
 
                                 List<II> templateIds = null;
-                                NORMETOList.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.42"));
-                                medication.templateId = NORMETOList.ToArray(templateIds);
+                                ValneVo.Add(ref templateIds, createIdentifier("2.16.840.1.113883.10.20.22.4.42"));
+                                medication.templateId = ValneVo.ToArray(templateIds);
 
                                 medication.id = new II[] { createUniqueId() };
 

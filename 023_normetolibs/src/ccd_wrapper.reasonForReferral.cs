@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
-using NORMETO_List;
 
 using CCD_SDTC;
-using NORMETO_MR;
 
 using normeto.opti.utilities;
 
@@ -50,7 +48,7 @@ namespace normeto.libs
             /// </summary>
             protected override void generateHtml()
             {
-                if (!NORMETOList.NotNullOrEmpty(itemList) || itemList[0] == null || !(itemList[0] is String) || String.IsNullOrEmpty((String)itemList[0]))
+                if (!ValneVo.NotNullOrEmpty(itemList) || itemList[0] == null || !(itemList[0] is String) || String.IsNullOrEmpty((String)itemList[0]))
                     return;
 
                 initSection(null, null, null, true);

@@ -454,12 +454,12 @@ namespace normeto.libs {
 						case 2:
 							Immunization vax = NORMETOAdmin.Deserialize<Immunization>(fdata, true);
 							this.addCCRImmunization(vax);
-							NORMETOList.InsertIntoSortedList<int>(ref SortedFileNumbers, 2, NORMETOInt.CompareNormal());
+							ValneVo.InsertIntoSortedList<int>(ref SortedFileNumbers, 2, NORMETOInt.CompareNormal());
 							break;
 						case 1:
 							LabResult result = NORMETOAdmin.Deserialize<LabResult>(fdata, true);
 							this.addCCRResult(result, false);
-							NORMETOList.InsertIntoSortedList<int>(ref SortedFileNumbers, 1, NORMETOInt.CompareNormal());
+							ValneVo.InsertIntoSortedList<int>(ref SortedFileNumbers, 1, NORMETOInt.CompareNormal());
 							break;
 						case 4:
 							if (this.ccr.Body.Medications == null)
@@ -469,7 +469,7 @@ namespace normeto.libs {
 							// saveMed updates this file instead of inserting a copy.
 							med.CCRDataObjectID = f.fid.ToString();
 							this.ccr.Body.Medications.Add(med);
-							NORMETOList.InsertIntoSortedList<int>(ref SortedFileNumbers, 4, NORMETOInt.CompareNormal());
+							ValneVo.InsertIntoSortedList<int>(ref SortedFileNumbers, 4, NORMETOInt.CompareNormal());
 							break;
 						case 5:
 							if (this.ccr.Body.Results == null)
@@ -479,7 +479,7 @@ namespace normeto.libs {
 							// saveDiagTest updates rather than inserts.
 							results.CCRDataObjectID = f.fid.ToString();
 							this.ccr.Body.Results.Add(results);
-							NORMETOList.InsertIntoSortedList<int>(ref SortedFileNumbers, 5, NORMETOInt.CompareNormal());
+							ValneVo.InsertIntoSortedList<int>(ref SortedFileNumbers, 5, NORMETOInt.CompareNormal());
 							break;
 						case 8:
 							try {
@@ -492,14 +492,14 @@ namespace normeto.libs {
 								DateTime ad_date = da.StartDate;
 								string ad_stat = SelectableObject.ToString(SelectableItem.medstatus, da.Status);
 								addCCRAlert(ad_type, ad_code, ad_desc, ad_react, ad_severe, ad_date, ad_stat, null);
-								NORMETOList.InsertIntoSortedList<int>(ref SortedFileNumbers, 8, NORMETOInt.CompareNormal());
+								ValneVo.InsertIntoSortedList<int>(ref SortedFileNumbers, 8, NORMETOInt.CompareNormal());
 							} catch (Exception) { }
 							break;
 					}
 				} catch (InvalidOperationException) { }
 			}
 			// The read audit entry is built only when at least one file kind was actually read.
-			if (NORMETOList.NotNullOrEmpty<int>(SortedFileNumbers)) {
+			if (ValneVo.NotNullOrEmpty<int>(SortedFileNumbers)) {
 				AuditLog_RecordAction readLog = new AuditLog_RecordAction(acctid, null, false, NORMETOAdmin.DataType.None, NORMETOAdmin.DataActionType.None);
 				Wrapper.getDataTypeForFileNumbers(SortedFileNumbers, out readLog.dataTypeList, out readLog.subDataTypeList);
 				dataAlAddWrap = new AuditLog_RecordAction.AddWrapper(readLog);
@@ -1341,7 +1341,7 @@ namespace normeto.libs {
 							foreach (CCR.CodedDescriptionType cdt in tt.Flag) {
 								HL7_ID abnormalflag = new HL7_ID();
 								abnormalflag.value = cdt.Text;
-								NORMETOList.AddValue<HL7_ID>(ref l, abnormalflag);
+								ValneVo.AddValue<HL7_ID>(ref l, abnormalflag);
 							}
 							or.AbnormalFlags = l;
 						}
@@ -1476,7 +1476,7 @@ namespace normeto.libs {
 				t.NormalResult.Add(ct);
 			}
 
-			if (NORMETOList.NotNullOrEmpty<HL7_ID> (abnormalFlagList)) {
+			if (ValneVo.NotNullOrEmpty<HL7_ID> (abnormalFlagList)) {
 
 				foreach (HL7_ID abnormalflag in abnormalFlagList) {
 					if (String.IsNullOrEmpty(abnormalflag.value))

@@ -510,9 +510,9 @@ namespace normeto.libs
                                                             continue;
                                                         }
                                                         StrucDocTd td = (StrucDocTd)o;
-                                                        NORMETOList.Add(ref tds, td);
+                                                        ValneVo.Add(ref tds, td);
                                                     }
-                                                    if (NORMETOList.NotNullOrEmpty(tds))
+                                                    if (ValneVo.NotNullOrEmpty(tds))
                                                     {
                                                         System.Text.StringBuilder sb = new System.Text.StringBuilder();
                                                         for (int j = 0; j < tds.Count; j++)

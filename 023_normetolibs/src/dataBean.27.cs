@@ -11,12 +11,9 @@ using System.Drawing;
 using System.Threading;
 using System.Threading.Tasks;
 
-using normeto.opti.mainProgram;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
-using normeto.opti.reports;
 using System.Collections;
-using normeto.opti.utilities.evalNum;
 
 namespace normeto.libs
 {
@@ -100,7 +97,7 @@ namespace normeto.libs
                 int? maxDegreeOfParallelism = Admin.MaxDegreeOfParallelism;
 
                 ConcurrentBag<Reminder> remBag = new ConcurrentBag<Reminder>();
-                if (NORMETODataTable.NotNullOrEmpty(dr.dt))
+                if (EvvoNixTable.NotNullOrEmpty(dr.dt))
                 {
                     ParallelOptions loopOp = new ParallelOptions();
                     if (maxDegreeOfParallelism != null) loopOp.MaxDegreeOfParallelism = maxDegreeOfParallelism.Value;
@@ -114,11 +111,11 @@ namespace normeto.libs
                 List<Reminder> remList = remBag.ToList();
                 if (reminderSortComparer != null)
                 {
-                    NORMETOList.Parallel<Reminder> c = new NORMETOList.Parallel<Reminder>();
+                    ValneVo.Parallel<Reminder> c = new ValneVo.Parallel<Reminder>();
                     remList = c.Sort(remList, reminderSortComparer, null, maxDegreeOfParallelism);
                 }
                 // The audit wrapper is handed back only when rows were found.
-                if (NORMETOList.NotNullOrEmpty(remList)) alAddWrap = al;
+                if (ValneVo.NotNullOrEmpty(remList)) alAddWrap = al;
 
                 return remList.ToArray();
             }
@@ -220,7 +217,7 @@ namespace normeto.libs
             int? maxDegreeOfParallelism = Admin.MaxDegreeOfParallelism;
 
             ConcurrentBag<Rslip> rslipBag = new ConcurrentBag<Rslip>();
-            if (NORMETODataTable.NotNullOrEmpty(dr.dt))
+            if (EvvoNixTable.NotNullOrEmpty(dr.dt))
             {
                 ParallelOptions loopOp = new ParallelOptions();
                 if (maxDegreeOfParallelism != null) loopOp.MaxDegreeOfParallelism = maxDegreeOfParallelism.Value;
@@ -244,13 +241,13 @@ namespace normeto.libs
                 });
             }
             List<Rslip> rslipList = rslipBag.ToList();
-            NORMETOList.Parallel<Rslip> r = new NORMETOList.Parallel<Rslip>();
+            ValneVo.Parallel<Rslip> r = new ValneVo.Parallel<Rslip>();
             // The result is ordered by date through CompareDate, whatever order the parallel loop
             // added rows in.
             rslipList = r.Sort(rslipList, NORMETOObject.CompareDate(), null, maxDegreeOfParallelism);
             dr.Close();
 
-            if (NORMETOList.NotNullOrEmpty(rslipList)) alAddWrap = al;
+            if (ValneVo.NotNullOrEmpty(rslipList)) alAddWrap = al;
             return rslipList;
         }
 
@@ -386,7 +383,7 @@ namespace normeto.libs
             } while (dr.Read());
 
             dr.Close();
-            if (NORMETOList.NotNullOrEmpty(retList)) alAddWrap = al;
+            if (ValneVo.NotNullOrEmpty(retList)) alAddWrap = al;
             return retList.ToArray();
         }
 
@@ -474,14 +471,14 @@ namespace normeto.libs
                 t.locid = dr.GetInt32(12);
                 translist.Add(t);
                 if (t.acctid > 0)
-                    NORMETOList.Add(ref acctList, t.acctid);
+                    ValneVo.Add(ref acctList, t.acctid);
             } while (dr.Read());
 
             dr.Close();
             // The audit entry starts out covering all patients. Once rows are read, it is narrowed
             // to the account ids actually found, and it is returned only when at least one row had
             // an account above 0. Otherwise alAddWrap stays null.
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(translist) && al != null && al.auditLog != null && NORMETOList.NotNullOrEmpty(acctList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(translist) && al != null && al.auditLog != null && ValneVo.NotNullOrEmpty(acctList))
             {
                 al.auditLog.acctid = 0;
                 al.auditLog.acctidList = acctList;
@@ -505,7 +502,7 @@ namespace normeto.libs
                 {
                     // Only accounts above 0 go into the audit list.
                     if (i.acctid < 1) continue;
-                    NORMETOList.AddValue(ref sendList, i.acctid);
+                    ValneVo.AddValue(ref sendList, i.acctid);
                 }
             }
 
@@ -538,7 +535,7 @@ namespace normeto.libs
             else
             {
                 ConcurrentBag<Trans> transBag = new ConcurrentBag<Trans>();
-                if (NORMETODataTable.NotNullOrEmpty(dr.dt))
+                if (EvvoNixTable.NotNullOrEmpty(dr.dt))
                 {
                     object lockObj = null;
                     Stopwatch sw = null;
@@ -684,7 +681,7 @@ namespace normeto.libs
             if (tax2 != null) returnList.Add(tax2);
 
             dr.Close();
-            if (AuditLog_Status.auditLogIsEnabled() && NORMETOList.NotNullOrEmpty(returnList))
+            if (AuditLog_Status.auditLogIsEnabled() && ValneVo.NotNullOrEmpty(returnList))
                 alAddWrap = alWrap;
             return returnList;
         }

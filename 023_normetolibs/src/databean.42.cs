@@ -13,11 +13,8 @@ using normeto.libs;
 using normeto.opti.umls.extras;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.aims;
-using normeto.rpac;
-using dcm4che2;
-using libs_HL7.HL7Listener;
 
 namespace normeto.libs {
   public partial class DataBean {
@@ -389,7 +386,7 @@ namespace normeto.libs {
         do {
           Invoice i = getInvoice(dbr);
           // Accounts 0 and below are left out of the account list given to the audit entry.
-          if (i.acctid > 0) NORMETOList.InsertIntoSortedList<Int32>(ref acctidList, i.acctid, NORMETOInt.CompareNormal());
+          if (i.acctid > 0) ValneVo.InsertIntoSortedList<Int32>(ref acctidList, i.acctid, NORMETOInt.CompareNormal());
           invList.Add(i);
         }
         while (dbr.Read());
@@ -418,10 +415,10 @@ namespace normeto.libs {
       // Both lists are sorted on invoice id then transaction id, so each invoice's rows form one
       // contiguous range that the search below returns as lower and upper indexes.
       List<Trans> transList = getTransForAcctid(_invs, ignoreAuditLog, _bw, out alAddWrapTrans);
-      NORMETOList.Parallel<Trans> pTrans = new NORMETOList.Parallel<Trans>();
+      ValneVo.Parallel<Trans> pTrans = new ValneVo.Parallel<Trans>();
       transList = pTrans.Sort(transList, Trans.CompareInvoiceIdAndTransId(), maxDOP:maxDOP);
       List<TransP> transpList = getTransPForAcctid(_invs, ignoreAuditLog, _bw, out alAddWrapTransP, date);
-      NORMETOList.Parallel<TransP> pTransP = new NORMETOList.Parallel<TransP>();
+      ValneVo.Parallel<TransP> pTransP = new ValneVo.Parallel<TransP>();
       transpList = pTransP.Sort(transpList, TransP.CompareInvoiceIdAndTransId(), maxDOP:maxDOP);
       
       object lockObj = null;    // lock objects and stop watch not used if null
@@ -448,7 +445,7 @@ namespace normeto.libs {
                       Trans t = new Trans();
                       t.invoiceid = inv.invoiceid;
                       int l, u;      // lower upper index for loop
-                      bool found = NORMETOList.search(transList, t, Trans.CompareInvoiceIdAndTransId(), out l, out u);
+                      bool found = ValneVo.search(transList, t, Trans.CompareInvoiceIdAndTransId(), out l, out u);
                       if (found) {
                         inv.transList = new List<Trans>();
                         for (int j = l; j <= u; ++j) {
@@ -462,7 +459,7 @@ namespace normeto.libs {
                       }
                       TransP tp = new TransP();
                       tp.invoiceid = inv.invoiceid;
-                      found = NORMETOList.search(transpList, tp, TransP.CompareInvoiceId(), out l, out u);
+                      found = ValneVo.search(transpList, tp, TransP.CompareInvoiceId(), out l, out u);
                       if (found) {
                         inv.transPayList = new List<TransP>();
                         for (int j = l; j <= u; ++j) {
@@ -645,7 +642,7 @@ namespace normeto.libs {
     public bool employeeSelectEmpid(out List<Employee> empList) {
       empList = null;
       SqlColumnCollection colColl = new SqlColumnCollection();
-      colColl.setColumn(new SqlColumn( NORMETOEnum.GetEnumDescription(Employee.SqlTableFields.Empid), 0/*index - first*/,
+      colColl.setColumn(new SqlColumn( MeldeVo.GetEnumDescription(Employee.SqlTableFields.Empid), 0/*index - first*/,
                                        SqlColumn.DataType.Int32));
       
       Boolean success = employeeSelect(colColl, null, out empList);
@@ -693,11 +690,11 @@ namespace normeto.libs {
     public bool patientSelectAcctidsOfTestPatients(out List<int> acctidList) {
       acctidList = null;
       SqlColumnCollection colColl = new SqlColumnCollection();
-      colColl.setColumn(new SqlColumn( NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.Acctid), 0/*index - first*/,
+      colColl.setColumn(new SqlColumn( MeldeVo.GetEnumDescription(Patient.SqlTableFields.Acctid), 0/*index - first*/,
                                        SqlColumn.DataType.Int32));
       SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
       condColl.setColumn(new SqlQueryCondition(
-                          NORMETOEnum.GetEnumDescription(Patient.SqlTableFields.IsTestPatient), true,
+                          MeldeVo.GetEnumDescription(Patient.SqlTableFields.IsTestPatient), true,
                           45, SqlColumn.DataType.Bool));
       SqlQueryOutput nonSpecificOutput = SqlHandler.createSelectStatement(Patient.tableName,
                                                         dbLocation: RensaFen.DatabaseLocation.Stindb02,
@@ -707,13 +704,13 @@ namespace normeto.libs {
       nonSpecificOutput = SqlHandler.runStatment(null, NORMETOAdmin.Admin, RensaFen.DatabaseLocation.Stindb02, null,
                                             SqlHandler.SqlActionType.Select,
                                             colColl, condColl, nonSpecificOutput.tableWrapList);
-      if (nonSpecificOutput.rowValColl == null || !NORMETOList.NotNullOrEmpty(nonSpecificOutput.rowValColl.rowValueList)) return (false);
+      if (nonSpecificOutput.rowValColl == null || !ValneVo.NotNullOrEmpty(nonSpecificOutput.rowValColl.rowValueList)) return (false);
       foreach (RowValue rowVal in nonSpecificOutput.rowValColl.rowValueList) {
-        if (!NORMETOList.NotNullOrEmpty(rowVal.colValueList) || rowVal.colValueList[0].value == null ||
+        if (!ValneVo.NotNullOrEmpty(rowVal.colValueList) || rowVal.colValueList[0].value == null ||
             !(rowVal.colValueList[0].value is int)) continue;
-        NORMETOList.InsertIntoSortedList(ref acctidList, (int)rowVal.colValueList[0].value, NORMETOInt.CompareNormal());
+        ValneVo.InsertIntoSortedList(ref acctidList, (int)rowVal.colValueList[0].value, NORMETOInt.CompareNormal());
       }
-      return (NORMETOList.NotNullOrEmpty(acctidList));
+      return (ValneVo.NotNullOrEmpty(acctidList));
     }
 
     /// <summary>

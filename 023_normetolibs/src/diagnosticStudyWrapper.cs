@@ -270,13 +270,13 @@ namespace normeto.libs
                         wrapList = retrieveDiagnosticStudiesFromDatabase(this.acctid, out alAddWrap);
                         // The cache is kept sorted by fid because removeDiagnosticStudy looks
                         // entries up with this same comparer.
-                        NORMETOList.Sort(ref wrapList, diagnosticStudyWrapper.CompareFid());
+                        ValneVo.Sort(ref wrapList, diagnosticStudyWrapper.CompareFid());
                     }
 
                     if (wrapList == null)
                         return null;
 
-                    List<diagnosticStudyWrapper> newList = NORMETOList.getNewList(wrapList);
+                    List<diagnosticStudyWrapper> newList = ValneVo.getNewList(wrapList);
 
                     return newList;
                 }
@@ -298,11 +298,11 @@ namespace normeto.libs
                     swTmp.fid = fid;
 
                     int? index = null;
-                    diagnosticStudyWrapper swMatch = NORMETOList.SearchList_GetFirstMatching(swTmp, wrapList, diagnosticStudyWrapper.CompareFid(), false, ref index);
+                    diagnosticStudyWrapper swMatch = ValneVo.SearchList_GetFirstMatching(swTmp, wrapList, diagnosticStudyWrapper.CompareFid(), false, ref index);
                     if (swMatch == null || index == null)
                         return;
 
-                    NORMETOList.RemoveAt(wrapList, index.Value);
+                    ValneVo.RemoveAt(wrapList, index.Value);
                 }
             }
         }

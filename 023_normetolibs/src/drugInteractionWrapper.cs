@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NORMETO_Data;
 using System.Text;
 using normeto.libs;
 using normeto.opti.utilities;
@@ -296,7 +295,7 @@ namespace normeto.libs
             // get the medications
             List<orderWrapper> medsToDecode = getPatientImportedMedHistory(admin,acctid, out alAddWrap);
             // Each source reports its own audit entry, and both are gathered into alAddWrapList.
-            NORMETOList.Add(ref alAddWrapList, alAddWrap);
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
             foreach (orderWrapper o in medsToDecode)
             {
                 if (o.Order.Item is MedicationOrder)
@@ -308,7 +307,7 @@ namespace normeto.libs
 
             // now check the medications stored in the local system
             medsToDecode = getPatientSystemicMeds(admin, acctid, out alAddWrap);
-            NORMETOList.Add(ref alAddWrapList, alAddWrap);
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
             foreach (orderWrapper o in medsToDecode)
             {
                 if (o.Order.Item is MedicationOrder)

@@ -4,13 +4,9 @@ using System.Text;
 using System.Data.Sql;
 
 using normeto.opti.utilities;
-using normeto.opti.database;
-using NORMETO.Data;
 using normeto.opti.cooldoc;
-using normeto.opti.emrhl7;
 using System.Collections;
 using System.Xml.Serialization;
-using normeto.opti.DateTimeHelper;
 
 namespace normeto.libs
 {
@@ -361,7 +357,7 @@ namespace normeto.libs
                             }));
                             // The list is returned sorted by column name, not in the order
                             // declared above.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -513,7 +509,7 @@ namespace normeto.libs
         {
             TimeSpan totalScheduledTime = new TimeSpan();
             List<DateTimeStartEnd> timeList = getTimeList();
-            if (NORMETOList.NotNullOrEmpty(timeList))
+            if (ValneVo.NotNullOrEmpty(timeList))
                 foreach (DateTimeStartEnd dts in timeList)
                 {
                     if (!dts.startTime.HasValue || !dts.endTime.HasValue)
@@ -634,9 +630,9 @@ namespace normeto.libs
             if (this.mergedSchedDays == null)
             {
                 if (!(this == empSchedDay))
-                    NORMETOList.Add(ref mergedSchedDays, this.MemberwiseClone() as EmpSchedDay);
+                    ValneVo.Add(ref mergedSchedDays, this.MemberwiseClone() as EmpSchedDay);
             }
-            NORMETOList.Add(ref mergedSchedDays, empSchedDay);
+            ValneVo.Add(ref mergedSchedDays, empSchedDay);
             // At the same location a non-working entry wins: this entry's times are cleared and
             // the method returns below.
             if (this.locid == empSchedDay.locid)

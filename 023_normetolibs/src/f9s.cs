@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using normeto.libs;
 using normeto.opti.utilities;
-using NORMETO.Data;
 
 namespace normeto.libs
 {

@@ -10,13 +10,11 @@ using normeto.opti.umls.restful;
 using normeto.opti.aims;
 using normeto.opti.topconrdx;
 
-using normeto.cqm;
 using HL7Listener;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using normeto.opti.allscript;
-using NORMETO_Data;
 using BRIBERO;
 
 namespace normeto.libs

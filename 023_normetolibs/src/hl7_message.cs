@@ -8,7 +8,6 @@ using normeto.opti.utilities;
 
 using normeto.opti.uts;
 
-using normeto.opti.actions;
 
 using normeto.opti.allscript;
 using normeto.opti.cooldoc;
@@ -836,7 +835,7 @@ namespace normeto.libs
                         dc = new DataColumn("Gender", typeof(string));
                         dtPat.Columns.Add(dc);
 
-                        NORMETOList.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtPat);
+                        ValneVo.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtPat);
 
                     Varies var = null;
                     GenericComposite gc = null;
@@ -960,7 +959,7 @@ namespace normeto.libs
                         dc = new DataColumn("Immunization Scheduled Use", typeof(string));
                         dtSection1.Columns.Add(dc);
 
-                        NORMETOList.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtSection1);
+                        ValneVo.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtSection1);
 
 
                     DataTable dtSection2 = new DataTable();
@@ -984,7 +983,7 @@ namespace normeto.libs
                         dc = new DataColumn("Completion Status", typeof(string));
                         dtSection2.Columns.Add(dc);
 
-                        NORMETOList.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtSection2);
+                        ValneVo.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtSection2);
 
 
                     DataTable dtSection3 = new DataTable();
@@ -1002,7 +1001,7 @@ namespace normeto.libs
                         dc = new DataColumn("Latest Date to Give", typeof(string));
                         dtSection3.Columns.Add(dc);
 
-                        NORMETOList.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtSection3);
+                        ValneVo.Add<DataTable>(ref hl7Msg.readerOutput.infoDTList, dtSection3);
 
                     //read in each segment: PID is skipped because its info is already gathered, otherwise extract dates/coded elements into rows.
                         //unknown vaccine (998) administration segments carry the forecast.
@@ -1111,7 +1110,7 @@ namespace normeto.libs
                                                 {
                                                     CE ce = (CE)obx.GetObservationValue(0).Data;
                                                     if (!string.IsNullOrEmpty(ce.Text.Value))
-                                                        NORMETOList.AddValue<string>(ref imzSchedUse, ce.Text.Value);
+                                                        ValneVo.AddValue<string>(ref imzSchedUse, ce.Text.Value);
                                                 }
 
                                                 // evaluated history values
@@ -1241,7 +1240,7 @@ namespace normeto.libs
                     }
                         
                     //Add any imz schedule use comments.
-                    if (NORMETOList.NotNullOrEmpty<string>(imzSchedUse))
+                    if (ValneVo.NotNullOrEmpty<string>(imzSchedUse))
                     {
                         // One row is added per gathered schedule-use text, in the order gathered.
                         foreach (string comment in imzSchedUse)

@@ -155,11 +155,11 @@ namespace normeto.libs
                     // numLoop is passed by ref and shared by all prompts, so it is not reset for
                     // each prompt.
                     prompt.getListViewItems( ref tmpList, ref numLoop );
-                    NORMETOList.AddRange( ref itemList, tmpList );
+                    ValneVo.AddRange( ref itemList, tmpList );
                 }
             }
 
-            promptLV.Items.AddRange( NORMETOList.ToArray( itemList ) );
+            promptLV.Items.AddRange( ValneVo.ToArray( itemList ) );
         }
         #endregion
 

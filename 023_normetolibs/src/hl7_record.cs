@@ -99,7 +99,7 @@ namespace normeto.libs
             this.type = type;
 
             // This first message is the one parsePatientDemographics reads.
-            NORMETOList.Add<hl7_message>(ref this.msgList, msg);
+            ValneVo.Add<hl7_message>(ref this.msgList, msg);
         }
 
         //--------------------------------------------------------------------
@@ -118,7 +118,7 @@ namespace normeto.libs
             this.hieType = hieType;
             this.patientId = patientId;
             
-            NORMETOList.Add<hl7_message>(ref this.msgList, msg);
+            ValneVo.Add<hl7_message>(ref this.msgList, msg);
         }
 
         //--------------------------------------------------------------------
@@ -150,7 +150,7 @@ namespace normeto.libs
 
             strbld.Append("HIE Type: ");
             if (this.hieType != null)
-                strbld.Append(NORMETOEnum.GetEnumDescription(this.hieType.Value));
+                strbld.Append(MeldeVo.GetEnumDescription(this.hieType.Value));
             else
                 strbld.Append("NA");
             strbld.Append(", ");
@@ -158,7 +158,7 @@ namespace normeto.libs
             //--------------------------------------------------------------------
 
             strbld.Append("Type: ");
-            strbld.Append(NORMETOEnum.GetEnumDescription(this.type));
+            strbld.Append(MeldeVo.GetEnumDescription(this.type));
             strbld.Append(", ");
 
             //--------------------------------------------------------------------
@@ -214,7 +214,7 @@ namespace normeto.libs
             // Any exception is swallowed, so fields assigned before the failure keep their new
             // values and the rest keep their old ones. When the message does not parse or has no
             // PID segment, nothing changes, patientSex included.
-            if (NORMETOList.NotNullOrEmpty<hl7_message>(this.msgList))
+            if (ValneVo.NotNullOrEmpty<hl7_message>(this.msgList))
             {
                 try
                 {
@@ -386,16 +386,16 @@ namespace normeto.libs
                 else if (!Object.Equals(a.patientId, b.patientId))
                     return false;
                 
-                else if (!NORMETOList.ListEquals<hl7_record_status>(a.statusList, b.statusList))
+                else if (!ValneVo.ListEquals<hl7_record_status>(a.statusList, b.statusList))
                     return false;
                 
-                else if (!NORMETOList.ListEquals<ItemInfo>(a.assocItemInfoList, b.assocItemInfoList))
+                else if (!ValneVo.ListEquals<ItemInfo>(a.assocItemInfoList, b.assocItemInfoList))
                     return false;
                 
-                else if (!NORMETOList.ListEquals<String>(a.msgCtrlIdList, b.msgCtrlIdList))
+                else if (!ValneVo.ListEquals<String>(a.msgCtrlIdList, b.msgCtrlIdList))
                     return false;
                 
-                else if (!NORMETOList.ListEquals<hl7_message>(a.msgList, b.msgList))
+                else if (!ValneVo.ListEquals<hl7_message>(a.msgList, b.msgList))
                     return false;
 
                 //------------------------------------------------------------
@@ -449,12 +449,12 @@ namespace normeto.libs
             // Without partialClone the lists are the source's own objects, so changing one
             // record's list changes the other's. partialClone takes them through getNewList
             // instead. The parsed demographic fields are never copied.
-            this.statusList = (partialClone ? NORMETOList.getNewList(source.statusList) : source.statusList);
-            this.assocItemInfoList = (partialClone ? NORMETOList.getNewList(source.assocItemInfoList) : source.assocItemInfoList);
-            this.msgCtrlIdList = (partialClone ? NORMETOList.getNewList(source.msgCtrlIdList) : source.msgCtrlIdList);
-            this.msgList = (partialClone ? NORMETOList.getNewList(source.msgList) : source.msgList);
+            this.statusList = (partialClone ? ValneVo.getNewList(source.statusList) : source.statusList);
+            this.assocItemInfoList = (partialClone ? ValneVo.getNewList(source.assocItemInfoList) : source.assocItemInfoList);
+            this.msgCtrlIdList = (partialClone ? ValneVo.getNewList(source.msgCtrlIdList) : source.msgCtrlIdList);
+            this.msgList = (partialClone ? ValneVo.getNewList(source.msgList) : source.msgList);
 
-            this.crystalDataIdentList = (partialClone ? NORMETOList.getNewList(source.crystalDataIdentList) : source.crystalDataIdentList);
+            this.crystalDataIdentList = (partialClone ? ValneVo.getNewList(source.crystalDataIdentList) : source.crystalDataIdentList);
 
             this.BaseCopy((NORMETOObject)source, copyId, partialClone);
         }
@@ -605,10 +605,10 @@ namespace normeto.libs
                     // column it lists each message's control id in msgList order.
                     msgList = NORMETOAdmin.Deserialize<List<hl7_message>>((string)colVal.value, true);
                     this.msgCtrlIdList = null;
-                    if (NORMETOList.NotNullOrEmpty<hl7_message>(this.msgList))
+                    if (ValneVo.NotNullOrEmpty<hl7_message>(this.msgList))
                     {
                         foreach (hl7_message hl7Msg in this.msgList)
-                            NORMETOList.AddValue<String>(ref this.msgCtrlIdList, hl7Msg.MessageControlId);
+                            ValneVo.AddValue<String>(ref this.msgCtrlIdList, hl7Msg.MessageControlId);
                     }
                     break;
 
@@ -620,13 +620,13 @@ namespace normeto.libs
                     // that is not an int are skipped, and an empty or all-invalid value leaves
                     // statusList null. For example, "1,,x,0" gives ResponseReceived and None.
                     var strList = NORMETOString.Split((string)colVal.value, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                    if (NORMETOList.NotNullOrEmpty<String>(strList))
+                    if (ValneVo.NotNullOrEmpty<String>(strList))
                     {
                         foreach (var str in strList)
                         {
                             int myInt = 0;
                             if (int.TryParse(str, out myInt))
-                                NORMETOList.AddValue<hl7_record_status>(ref statusList, (hl7_record_status)myInt);
+                                ValneVo.AddValue<hl7_record_status>(ref statusList, (hl7_record_status)myInt);
                         }
                     }
                     break;
@@ -669,30 +669,30 @@ namespace normeto.libs
             {
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.acctid)));
 
                 //------------------------------------------------------------
                 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.locid)));
 
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.date.Value)));
 
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.type)));
 
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.hieType.Value)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_id"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.patientId)));
             }
 
@@ -704,42 +704,42 @@ namespace normeto.libs
             {
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.processed)));
 
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hl7_message_xml"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hl7_message_xml"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOAdmin.Serialize<List<hl7_message>>(this.msgList))));
 
                 //------------------------------------------------------------
 
                 var intList = (List<int>)null;
-                if (NORMETOList.NotNullOrEmpty<hl7_record_status>(this.statusList))
+                if (ValneVo.NotNullOrEmpty<hl7_record_status>(this.statusList))
                 {
                     foreach (hl7_record_status status in this.statusList)
-                        NORMETOList.AddValue<int>(ref intList, (int)status);
+                        ValneVo.AddValue<int>(ref intList, (int)status);
                 }
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("status_list"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("status_list"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList<int>(intList, ","))));
 
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("assoc_info_list"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("assoc_info_list"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ItemInfo.getStrFromList(assocItemInfoList))));
 
                 //------------------------------------------------------------
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("msg_ctrl_id_list"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("msg_ctrl_id_list"), SqlColumnList, SqlColumn.CompareName());
                 // Recomputed from msgList right before writing, so the stored list always follows
                 // the messages being saved. ListContainer.select's msgCtrlId filter searches this
                 // column.
                 this.msgCtrlIdList = null;
-                if (NORMETOList.NotNullOrEmpty<hl7_message>(this.msgList))
+                if (ValneVo.NotNullOrEmpty<hl7_message>(this.msgList))
                 {
                     foreach (hl7_message hl7Msg in this.msgList)
-                        NORMETOList.AddValue<String>(ref this.msgCtrlIdList, hl7Msg.MessageControlId);
+                        ValneVo.AddValue<String>(ref this.msgCtrlIdList, hl7Msg.MessageControlId);
                 }
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList<String>(this.msgCtrlIdList, ","))));
 
@@ -755,16 +755,16 @@ namespace normeto.libs
             //----------------------------------------------------------------
 
             colColl = new SqlColumnCollection();
-            var idCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
+            var idCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
             colColl.setColumn(idCol);
 
             //----------------------------------------------------------------
 
-            var insertGuidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName()); 
-            var acctidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
-            var locidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
-            var dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
-            var typeCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
+            var insertGuidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName()); 
+            var acctidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+            var locidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
+            var dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+            var typeCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
 
             condColl = new SqlQueryConditionCollection();
 
@@ -932,25 +932,25 @@ namespace normeto.libs
 
                 if (acctid.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid.Value)));
                 }
 
                 if (locid.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, locid.Value)));
                 }
 
                 if (date.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, date.Value)));
                 }
 
-                if (NORMETOList.NotNullOrEmpty<hl7_record_type>(typeList))
+                if (ValneVo.NotNullOrEmpty<hl7_record_type>(typeList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     for (int typeIndex = 0; typeIndex < typeList.Count; typeIndex++)
                     {
                         var type = typeList[typeIndex];
@@ -966,13 +966,13 @@ namespace normeto.libs
 
                 if (hieType.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_type"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)hieType.Value)));
                 }
 
                 if (processed.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     // The index paths put this pair in branch 0 of group 1 and the optional pair
                     // below in branch 1, joined by Or. That gives (processed = value AND
                     // processing_error = false) OR (processed = false AND processing_error =
@@ -983,7 +983,7 @@ namespace normeto.libs
                                         , SqlQueryCondition.ConjunctionOperator.Or
                                         , new List<int?>() { 1, 0,0 });
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false)
                                                                 , SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And)
                                         , SqlQueryCondition.ConjunctionOperator.Or
@@ -994,13 +994,13 @@ namespace normeto.libs
                     // alongside the processed ones.
                     if (processed.Value && processedOrProcessingError.HasValue && processedOrProcessingError.Value)
                     {
-                        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false)
                                                                 , SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And)
                                         , SqlQueryCondition.ConjunctionOperator.Or
                                         , new List<int?>() { 1, 1, 0 });
 
-                        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)
                                                                     , SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And)
                                             , SqlQueryCondition.ConjunctionOperator.Or
@@ -1010,7 +1010,7 @@ namespace normeto.libs
 
                 if (lastModDate.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     // lastModDate, startDate and endDate are inclusive bounds, and startDate and
                     // endDate both apply to the date column.
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lastModDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
@@ -1018,25 +1018,25 @@ namespace normeto.libs
 
                 if (startDate.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
 
                 if (endDate.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                 }
 
                 if (!String.IsNullOrEmpty(msgCtrlId))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("msg_ctrl_id_list"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("msg_ctrl_id_list"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, "'%," + msgCtrlId + ",%'"), SqlQueryCondition.Operator.Like));
                 }
 
                 // A null or not-ready column set selects every column of the table.
                 if (colColl == null || !colColl.ready())
-                    colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(hl7_record.SqlColumnListStatic));
+                    colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(hl7_record.SqlColumnListStatic));
 
                 return this.sqlSelect(null, colColl, condColl, forRefresh: forRefresh);
             }
@@ -1075,9 +1075,9 @@ namespace normeto.libs
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 SqlColumn col = null;
-                if (NORMETOList.NotNullOrEmpty<hl7_record_type>(typeList))
+                if (ValneVo.NotNullOrEmpty<hl7_record_type>(typeList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("type"), SqlColumnListStatic, SqlColumn.CompareName());
                     for (int typeIndex = 0; typeIndex < typeList.Count; typeIndex++)
                     {
                         var type = typeList[typeIndex];
@@ -1090,13 +1090,13 @@ namespace normeto.libs
 
                 if (hieType.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_type"), SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)hieType.Value)));
                 }
 
                 if (processed.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processed"), SqlColumnListStatic, SqlColumn.CompareName());
                     // Unlike ListContainer.select, this processed filter adds no processing_error
                     // condition, so the count includes rows with a processing error.
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, processed.Value)));
@@ -1108,7 +1108,7 @@ namespace normeto.libs
                 if (result == null || result.rowValColl == null || !result.rowValColl.ready())
                     return 0;
 
-                var rowVal = NORMETOList.getValueAtIndex<RowValue>(result.rowValColl.rowValueList, 0);
+                var rowVal = ValneVo.getValueAtIndex<RowValue>(result.rowValColl.rowValueList, 0);
                 if (!rowVal.ready())
                     return 0;
 
@@ -1127,15 +1127,15 @@ namespace normeto.libs
 
                 SqlQueryConditionCollection updateVals = new SqlQueryConditionCollection();
 
-                SqlColumn processingErrorCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn processingErrorCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error"), SqlColumnListStatic, SqlColumn.CompareName());
                 updateVals.setColumn(new SqlQueryCondition(new SqlColumnValue(processingErrorCol, processingError)));
 
-                SqlColumn processingErrorMsgCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error_msg"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn processingErrorMsgCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("processing_error_msg"), SqlColumnListStatic, SqlColumn.CompareName());
                 updateVals.setColumn(new SqlQueryCondition(new SqlColumnValue(processingErrorMsgCol, processingErrorMsg)));
 
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                SqlColumn idCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn idCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(idCol, hl7Rec.id.Value), SqlQueryCondition.Operator.EqualTo));
 
                 // Updates only those two columns of the row with this id in the record's source
@@ -1209,7 +1209,7 @@ namespace normeto.libs
                     : this(taskAction, taskCompleted)
                 {
                     // This constructor queues only the Select task.
-                    NORMETOList.Add<TaskType>(ref this.taskList, TaskType.Select);
+                    ValneVo.Add<TaskType>(ref this.taskList, TaskType.Select);
                     
                     this.acctid = acctid;
                     this.locid = locid;
@@ -1225,7 +1225,7 @@ namespace normeto.libs
                     : this(taskAction, taskCompleted)
                 {
                     // This constructor queues only the Insert task.
-                    NORMETOList.Add<TaskType>(ref this.taskList, TaskType.Insert);
+                    ValneVo.Add<TaskType>(ref this.taskList, TaskType.Insert);
                     
                     this.hl7Rec = hl7Rec;
                     this.hl7RecListCont = hl7RecListCont;
@@ -1242,9 +1242,9 @@ namespace normeto.libs
                 {
                     // Order matters: Select loads the stored records, Read fills in the incoming
                     // message, and then MatchAndSetResultMsg compares the two.
-                    NORMETOList.Add<TaskType>(ref this.taskList, TaskType.Select);
-                    NORMETOList.Add<TaskType>(ref this.taskList, TaskType.Read);
-                    NORMETOList.Add<TaskType>(ref this.taskList, TaskType.MatchAndSetResultMsg);
+                    ValneVo.Add<TaskType>(ref this.taskList, TaskType.Select);
+                    ValneVo.Add<TaskType>(ref this.taskList, TaskType.Read);
+                    ValneVo.Add<TaskType>(ref this.taskList, TaskType.MatchAndSetResultMsg);
 
                     this.hl7Msg = hl7Msg;
                     this.acctid = acctid;
@@ -1273,7 +1273,7 @@ namespace normeto.libs
 
                 TaskData wrap = (TaskData)data;
 
-                if (NORMETOList.NotNullOrEmpty<TaskData.TaskType>(wrap.taskList))
+                if (ValneVo.NotNullOrEmpty<TaskData.TaskType>(wrap.taskList))
                 {
                     foreach (var task in wrap.taskList)
                     {
@@ -1379,7 +1379,7 @@ namespace normeto.libs
                             // and its own database update.
                             foreach (var hl7Rec in wrap.hl7RecListCont.list)
                             {
-                                if (!NORMETOList.NotNullOrEmpty<hl7_message>(hl7Rec.msgList)
+                                if (!ValneVo.NotNullOrEmpty<hl7_message>(hl7Rec.msgList)
                                     || !Object.Equals(wrap.recType.Value, hl7Rec.type))
                                     continue;
 
@@ -1419,7 +1419,7 @@ namespace normeto.libs
                                             hl7Rec.msgList.RemoveAt(hl7MsgIndex);
                                     }
 
-                                    NORMETOList.Add<hl7_message>(ref hl7Rec.msgList, wrap.hl7Msg);
+                                    ValneVo.Add<hl7_message>(ref hl7Rec.msgList, wrap.hl7Msg);
 
                                     // Acknowledgements add status None, which is the same value 0
                                     // as AcknowledgementReceived. Any pairing other than the two
@@ -1427,10 +1427,10 @@ namespace normeto.libs
                                     // is saved.
                                     if (wrap.recType.Value.Equals(hl7_record_type.Immunization)
                                         && wrap.hl7Msg.Type.Equals(hl7_message.hl7_message_type.Acknowledgement))
-                                        NORMETOList.AddValue<hl7_record_status>(ref hl7Rec.statusList, hl7_record_status.None);
+                                        ValneVo.AddValue<hl7_record_status>(ref hl7Rec.statusList, hl7_record_status.None);
                                     else if (wrap.recType.Value.Equals(hl7_record_type.Immunization)
                                              && wrap.hl7Msg.Type.Equals(hl7_message.hl7_message_type.Immunization_Query_Response))
-                                        NORMETOList.AddValue<hl7_record_status>(ref hl7Rec.statusList, hl7_record_status.ResponseReceived);
+                                        ValneVo.AddValue<hl7_record_status>(ref hl7Rec.statusList, hl7_record_status.ResponseReceived);
                                     else
                                         return;
 
@@ -1493,7 +1493,7 @@ namespace normeto.libs
 
                 TaskData wrap = (TaskData)data;
 
-                if (NORMETOList.Contains<TaskData.TaskType>(wrap.taskList, TaskData.TaskType.MatchAndSetResultMsg)
+                if (ValneVo.Contains<TaskData.TaskType>(wrap.taskList, TaskData.TaskType.MatchAndSetResultMsg)
                     && wrap.recType.HasValue && wrap.hl7Msg != null)
                 {
                     string messageTypeStr = String.Empty;
@@ -1512,7 +1512,7 @@ namespace normeto.libs
                     });
                 }
 
-                if (NORMETOList.NotNullOrEmpty<object>((List<object>)wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty<object>((List<object>)wrap.ctrlList))
                 {
                     foreach (var ctrl in (List<object>)wrap.ctrlList)
                     {

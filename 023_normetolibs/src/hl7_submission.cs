@@ -369,7 +369,7 @@ namespace normeto.libs
                             });
                             // Sorted by name with the same comparer that every name lookup in this
                             // class uses.
-                            NORMETOList.Sort(ref hl7_submission.sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref hl7_submission.sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is filled and sorted, so the
                             // unlocked check above never hands out a partial list.
                             hl7_submission.sqlColumnList_isInit = true;
@@ -514,31 +514,31 @@ namespace normeto.libs
             if (queryCondColl == null)
                 queryCondColl = new SqlQueryConditionCollection();
 
-            SqlColumn c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.garteLixId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_acctid"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_acctid"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.patientAcctid)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_id"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_id"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_table_number"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceTableNumber)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_patient_id"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_patient_id"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.servicePatientId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_patient_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_patient_table_number"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.servicePatientTableNumber)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_action_id"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_action_id"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceActionId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_action_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_action_table_number"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceActionTableNumber)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hie_type"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hie_type"), this.SqlColumnList, SqlColumn.CompareName());
             // The enum is written as its int so it matches the Int32 column. A null hieType is
             // written as null.
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, (hieType.HasValue ? (int?)hieType.Value : null))));
@@ -549,30 +549,30 @@ namespace normeto.libs
             if (queryCondColl == null)
                 queryCondColl = new SqlQueryConditionCollection();
 
-            SqlColumn c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionDateTime)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_status"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_status"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionStatusStr)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_error"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_error"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionError)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_file_name"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_file_name"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionFileName)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionFileExtension)));
 
             queryCondColl.setColumn(this.getSubmissionData1SqlQueryCond());
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_datetime"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseDateTime)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_status"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_status"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseStatusStr)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_error"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_error"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseError)));
         }
 
@@ -581,19 +581,19 @@ namespace normeto.libs
             if (queryCondColl == null)
                 queryCondColl = new SqlQueryConditionCollection();
 
-            SqlColumn c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_datetime"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseDateTime)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_status"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_status"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseStatusStr)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_error"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_error"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseError)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_file_name"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_file_name"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseFileName)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.responseFileExtension)));
 
             queryCondColl.setColumn(this.getResponseData1SqlQueryCond());
@@ -601,7 +601,7 @@ namespace normeto.libs
 
         public SqlQueryCondition getSubmissionData1SqlQueryCond()
         {
-            SqlColumn c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_data_1"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_data_1"), this.SqlColumnList, SqlColumn.CompareName());
             byte[] buffer = null;
             // An empty string gives a null buffer, so empty data is written as NULL and not as a
             // zero-length blob.
@@ -612,7 +612,7 @@ namespace normeto.libs
 
         public SqlQueryCondition getResponseData1SqlQueryCond()
         {
-            SqlColumn c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("response_data_1"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("response_data_1"), this.SqlColumnList, SqlColumn.CompareName());
             byte[] buffer = null;
             // Same empty-to-NULL rule as the submission data.
             if (!String.IsNullOrEmpty(this.responseDataStr1))
@@ -629,53 +629,53 @@ namespace normeto.libs
             ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
         {
             colColl = new SqlColumnCollection();
-            SqlColumn c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), this.SqlColumnList, SqlColumn.CompareName());
+            SqlColumn c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), this.SqlColumnList, SqlColumn.CompareName());
             colColl.setColumn(c);
 
             condColl = new SqlQueryConditionCollection();
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.sqlInsertGuid)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.garteLixId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_acctid"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_acctid"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.patientAcctid)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_id"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_id"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_table_number"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceTableNumber)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_patient_id"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_patient_id"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.servicePatientId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_patient_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_patient_table_number"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.servicePatientTableNumber)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_action_id"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_action_id"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceActionId)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_action_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_action_table_number"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.serviceActionTableNumber)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hie_type"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hie_type"), this.SqlColumnList, SqlColumn.CompareName());
             // Same int conversion as in getBaseSqlQueryCondList, so a lookup matches what the
             // insert wrote.
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, (this.hieType.HasValue ? (int?)this.hieType.Value : null))));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionDateTime)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_error"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_error"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionError)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_file_name"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_file_name"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionFileName)));
 
-            c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
+            c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, this.submissionFileExtension)));
         }
 
@@ -731,21 +731,21 @@ namespace normeto.libs
                 SqlColumn c = null;
                 if(!String.IsNullOrEmpty(submissionFileName))
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_file_name"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_file_name"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, submissionFileName)));
                 }
 
                 if(!String.IsNullOrEmpty(submissionFileExtension))
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_file_extension"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_file_extension"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, submissionFileExtension)));
                 }
 
                 // The two blob columns are left out of the selected columns, so rows listed here
                 // carry no file data.
-                List<SqlColumn> colList = NORMETOList.getNewList(hl7_submission.SqlColumnListStatic);
-                NORMETOList.RemoveAllMatching(new SqlColumn("submission_data_1"), colList, SqlColumn.CompareName());
-                NORMETOList.RemoveAllMatching(new SqlColumn("response_data_1"), colList, SqlColumn.CompareName());
+                List<SqlColumn> colList = ValneVo.getNewList(hl7_submission.SqlColumnListStatic);
+                ValneVo.RemoveAllMatching(new SqlColumn("submission_data_1"), colList, SqlColumn.CompareName());
+                ValneVo.RemoveAllMatching(new SqlColumn("response_data_1"), colList, SqlColumn.CompareName());
 
                 SqlColumnCollection colColl = new SqlColumnCollection(colList);
                 return (this.sqlSelect(null, colColl, queryCondColl, false));
@@ -771,7 +771,7 @@ namespace normeto.libs
 
                 if (garteLixId.HasValue)
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, garteLixId.Value)));
                 }
 
@@ -780,45 +780,45 @@ namespace normeto.libs
                 // last moment.
                 if(startDate.HasValue)
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
 
                 if(endDate.HasValue)
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("submission_datetime"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                 }
 
                 if (patientAcctid.HasValue)
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_acctid"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_acctid"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, patientAcctid.Value)));
                 }
 
                 if (serviceId.HasValue)
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_id"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_id"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, serviceId.Value)));
                 }
 
                 if (serviceTableNumber.HasValue)
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("service_table_number"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("service_table_number"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, serviceTableNumber.Value)));
                 }
 
                 if(hieType.HasValue)
                 {
-                    c = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hie_type"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
+                    c = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hie_type"), hl7_submission.SqlColumnListStatic, SqlColumn.CompareName());
                     // The enum is matched by its int value, as it is stored.
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(c, (int)hieType.Value)));
                 }
 
                 // File data is not loaded for listed rows, the same as in the file-name select.
-                List<SqlColumn> colList = NORMETOList.getNewList(hl7_submission.SqlColumnListStatic);
-                NORMETOList.RemoveAllMatching(new SqlColumn("submission_data_1"), colList, SqlColumn.CompareName());
-                NORMETOList.RemoveAllMatching(new SqlColumn("response_data_1"), colList, SqlColumn.CompareName());
+                List<SqlColumn> colList = ValneVo.getNewList(hl7_submission.SqlColumnListStatic);
+                ValneVo.RemoveAllMatching(new SqlColumn("submission_data_1"), colList, SqlColumn.CompareName());
+                ValneVo.RemoveAllMatching(new SqlColumn("response_data_1"), colList, SqlColumn.CompareName());
 
                 SqlColumnCollection colColl = new SqlColumnCollection(colList);
                 return (this.sqlSelect(null, colColl, queryCondColl, false));
@@ -1005,7 +1005,7 @@ namespace normeto.libs
                         // hl7_serviceSorted keeps the services already fetched, ordered by table
                         // index and id. A found service is fetched once per pass, but a service
                         // not found is queried again for each submission that names it.
-                        HL7Service hl7Service = NORMETOList.SearchList_GetFirstMatching(hl7_serviceSearchParam, hl7_serviceSorted, HL7BaseEntity.CompareTableIndexAndId());
+                        HL7Service hl7Service = ValneVo.SearchList_GetFirstMatching(hl7_serviceSearchParam, hl7_serviceSorted, HL7BaseEntity.CompareTableIndexAndId());
                         if (hl7Service == null)
                         {
                             List<HL7Service> hl7_services = null;
@@ -1013,7 +1013,7 @@ namespace normeto.libs
                             {
                                 // The select asks for at most one row, and the first is taken.
                                 hl7Service = hl7_services[0];
-                                NORMETOList.InsertIntoSortedList(ref hl7_serviceSorted, hl7Service, HL7BaseEntity.CompareTableIndexAndId());
+                                ValneVo.InsertIntoSortedList(ref hl7_serviceSorted, hl7Service, HL7BaseEntity.CompareTableIndexAndId());
                             }
                         }
 
@@ -1036,7 +1036,7 @@ namespace normeto.libs
                     }
 
                     // Merges this pass into the result in submission-time order.
-                    NORMETOList.InsertListIntoSortedList(ref submissionSorted, hl7_submissionCont_hieDb.list, hl7_submission.CompareSubmissionDateTime(), true);
+                    ValneVo.InsertListIntoSortedList(ref submissionSorted, hl7_submissionCont_hieDb.list, hl7_submission.CompareSubmissionDateTime(), true);
                 }
                 #endregion HIE Database
 
@@ -1060,7 +1060,7 @@ namespace normeto.libs
                         hl7_serviceSearchParam.id = hl7_sub.serviceId;
                         hl7_serviceSearchParam.tableIndex = hl7_sub.serviceTableNumber;
 
-                        HL7Service hl7Service = NORMETOList.SearchList_GetFirstMatching(hl7_serviceSearchParam, hl7_serviceSorted, HL7BaseEntity.CompareTableIndexAndId());
+                        HL7Service hl7Service = ValneVo.SearchList_GetFirstMatching(hl7_serviceSearchParam, hl7_serviceSorted, HL7BaseEntity.CompareTableIndexAndId());
                         if (hl7Service == null)
                         {
                             List<HL7Service> hl7_services = null;
@@ -1069,7 +1069,7 @@ namespace normeto.libs
                             if (NORMETOAdmin.Admin.hl7ServiceSelect(RensaFen.DatabaseLocation.Crystal, false, null, 1, hl7_serviceSearchParam, out hl7_services))
                             {
                                 hl7Service = hl7_services[0];
-                                NORMETOList.InsertIntoSortedList(ref hl7_serviceSorted, hl7Service, HL7BaseEntity.CompareTableIndexAndId());
+                                ValneVo.InsertIntoSortedList(ref hl7_serviceSorted, hl7Service, HL7BaseEntity.CompareTableIndexAndId());
                             }
                         }
 
@@ -1089,13 +1089,13 @@ namespace normeto.libs
                     }
 
                     // Merged into the same sorted result as the HIE pass.
-                    NORMETOList.InsertListIntoSortedList(ref submissionSorted, hl7_submissionCont_hieDb.list, hl7_submission.CompareSubmissionDateTime(), true);
+                    ValneVo.InsertListIntoSortedList(ref submissionSorted, hl7_submissionCont_hieDb.list, hl7_submission.CompareSubmissionDateTime(), true);
                 }
                 #endregion Database
 
                 #region Load Patient
                 // Skipped when both passes returned nothing, so no patient lookups run.
-                if(NORMETOList.NotNullOrEmpty(submissionSorted))
+                if(ValneVo.NotNullOrEmpty(submissionSorted))
                 {
                     List<Patient> patientListAcctidSorted = taskData.PatientAcctidSortedList;
                     foreach (hl7_submission hl7_sub in submissionSorted)
@@ -1105,7 +1105,7 @@ namespace normeto.libs
                             continue;
 
                         Patient patSearchParam = new Patient(hl7_sub.patientAcctid.Value);
-                        Patient pat = NORMETOList.SearchList_GetFirstMatching(patSearchParam, patientListAcctidSorted, Patient.CompareAcctid());
+                        Patient pat = ValneVo.SearchList_GetFirstMatching(patSearchParam, patientListAcctidSorted, Patient.CompareAcctid());
                         // A patient already in the caller's list is not fetched again.
                         if (pat != null)
                             continue;
@@ -1118,7 +1118,7 @@ namespace normeto.libs
 
                         // Inserted in acctid order, so later submissions for the same account find
                         // it in the list.
-                        NORMETOList.InsertIntoSortedList(ref patientListAcctidSorted, pat, Patient.CompareAcctid());
+                        ValneVo.InsertIntoSortedList(ref patientListAcctidSorted, pat, Patient.CompareAcctid());
                     }
                 }
                 #endregion Load Patient

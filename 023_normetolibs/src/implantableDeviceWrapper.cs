@@ -244,7 +244,7 @@ namespace normeto.libs
             // throw.
             dt.PrimaryKey = cols;
 
-            if (NORMETOList.NotNullOrEmpty<implantableDeviceWrapper>(wrapList))
+            if (ValneVo.NotNullOrEmpty<implantableDeviceWrapper>(wrapList))
             {
                 foreach (implantableDeviceWrapper wrap in wrapList)
                 {
@@ -376,9 +376,9 @@ namespace normeto.libs
                         implantableDeviceWrapList = implantableDeviceWrapper.retrieveImplantableDeviceesFromDatabase(this.acctid, out alAddWrap);
                         // The cached list must stay sorted by fid with this comparer, because
                         // removeImplantableDevice searches it with the same comparer.
-                        NORMETOList.Sort<implantableDeviceWrapper>(ref implantableDeviceWrapList, CompareFid());
+                        ValneVo.Sort<implantableDeviceWrapper>(ref implantableDeviceWrapList, CompareFid());
                     }
-                    return NORMETOList.getNewList(implantableDeviceWrapList);
+                    return ValneVo.getNewList(implantableDeviceWrapList);
                 }
             }
 
@@ -401,12 +401,12 @@ namespace normeto.libs
                     // uses.
                     wrap.fid = fid;
                     int? index = null;
-                    implantableDeviceWrapper match = NORMETOList.SearchList_GetFirstMatching(wrap, implantableDeviceWrapList,
+                    implantableDeviceWrapper match = ValneVo.SearchList_GetFirstMatching(wrap, implantableDeviceWrapList,
                         CompareFid(), false, ref index);
                     if (match != null && index.HasValue)
                     {
                         // Binary search gives us the index of the entry to remove. Remove so it will not have to be retrieved again.
-                        NORMETOList.RemoveAt(implantableDeviceWrapList, index.Value);
+                        ValneVo.RemoveAt(implantableDeviceWrapList, index.Value);
                     }
                 }
             }

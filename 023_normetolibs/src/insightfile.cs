@@ -39,9 +39,9 @@ namespace normeto.libs
             List<InsightFile> list = null;
             foreach(string p in paths){
                 string fname = Path.GetFileName(p);
-                string md5 = NORMETOFile.calculateMd5Checksum(p);
+                string md5 = RennoZa.calculateMd5Checksum(p);
                 InsightFile file = new InsightFile(fname, p, md5);
-                NORMETOList.InsertIntoSortedList(ref list, file, InsightFile.CompareFileName());
+                ValneVo.InsertIntoSortedList(ref list, file, InsightFile.CompareFileName());
             }
             return list;
         }
@@ -56,17 +56,17 @@ namespace normeto.libs
         {
             List<InsightFile> list = null;
 
-            if(!NORMETOList.NotNullOrEmpty(existing_fileNameSorted_list) || !NORMETOList.NotNullOrEmpty(new_list))
+            if(!ValneVo.NotNullOrEmpty(existing_fileNameSorted_list) || !ValneVo.NotNullOrEmpty(new_list))
                 return new_list;
 
             foreach (InsightFile file in new_list)
             {
-                InsightFile match = NORMETOList.SearchList_GetFirstMatching(file, existing_fileNameSorted_list, InsightFile.CompareFileName());
+                InsightFile match = ValneVo.SearchList_GetFirstMatching(file, existing_fileNameSorted_list, InsightFile.CompareFileName());
                 // A file counts as unchanged only when both checksums are present and equal. A
                 // missing checksum on either side always reports the file.
                 if (!(match != null && !String.IsNullOrEmpty(match.md5Checksum) && 
                     !String.IsNullOrEmpty(file.md5Checksum) && String.Equals(match.md5Checksum, file.md5Checksum)))
-                    NORMETOList.InsertIntoSortedList(ref list, file, InsightFile.CompareFileName());
+                    ValneVo.InsertIntoSortedList(ref list, file, InsightFile.CompareFileName());
             }
 
 

@@ -5,10 +5,6 @@ using CCD_SDTC;
 using normeto.opti.utilities;
 using normeto.libs;
 using normeto.libs.CQM;
-using normeto.sdk;
-using normeto.sdk.CQM;
-using NORMETO_CQM;
-using normeto.libs.CQM.mmrp;
 using static normeto.opti.utilities.NORMETOContent;
 
 namespace normeto.libs
@@ -44,12 +40,12 @@ namespace normeto.libs
 
                 // A null collection at any level gives a header-only table instead of an
                 // exception.
-                if (cqmCalc != null && cqmCalc.cqmStandardColl != null && NORMETOList.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
+                if (cqmCalc != null && cqmCalc.cqmStandardColl != null && ValneVo.NotNullOrEmpty(cqmCalc.cqmStandardColl.list))
                 {
                     foreach (var cqmStandard in cqmCalc.cqmStandardColl.list)
                     {
                         if (cqmStandard.measureSettingsColl == null ||
-                            !NORMETOList.NotNullOrEmpty(cqmStandard.measureSettingsColl.list))
+                            !ValneVo.NotNullOrEmpty(cqmStandard.measureSettingsColl.list))
                         {
                             continue;
                         }
@@ -72,9 +68,9 @@ namespace normeto.libs
             protected override II[] generateSectionHeader_templateId()
             {
                 List<II> templateIdList = new List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.3"));
-                return NORMETOList.ToArray(templateIdList);
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.3"));
+                return ValneVo.ToArray(templateIdList);
             }
 
             /// <summary>
@@ -93,12 +89,12 @@ namespace normeto.libs
                     {
                         ClinicalQualityMeasureSpec measureSettings = cqmStandard.measureSettingsColl.list[i];
 
-                        NORMETOList.Add(ref entryList, createMeasureEntry(measureSettings));
+                        ValneVo.Add(ref entryList, createMeasureEntry(measureSettings));
                     }
                 }
 
                 // entryCount is set before initSection, and it is 0 when there are no measures.
-                entryCount = NORMETOList.getCount(entryList);
+                entryCount = ValneVo.getCount(entryList);
                 initSection(entryList);
             }
 
@@ -175,9 +171,9 @@ namespace normeto.libs
             protected override II[] measureEntry_templateId()
             {
                 List<II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.97", null, null));
-                return NORMETOList.ToArray(templateIdList);
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.97", null, null));
+                return ValneVo.ToArray(templateIdList);
             }
         }
 
@@ -211,10 +207,10 @@ namespace normeto.libs
             protected override II[] generateSectionHeader_templateId()
             {
                 List<II> templateIdList = new List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.3"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.3.6167.1.2.1", null, "2017-03-01"));
-                return NORMETOList.ToArray(templateIdList);
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.3"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.3.6167.1.2.1", null, "2017-03-01"));
+                return ValneVo.ToArray(templateIdList);
             }
 
             /// <summary>
@@ -299,28 +295,28 @@ namespace normeto.libs
                         {
                             ClinicalQualityMeasureSpec measureSettings = cqmStandard.measureSettingsColl.list[i];
 
-                            NORMETOList.Add(ref entryList, createMeasureEntry(measureSettings));
+                            ValneVo.Add(ref entryList, createMeasureEntry(measureSettings));
                         }
                     }
                 }
                 else if (cqmCalc.singleStandard.Equals(EnumTypes_CQM.CqmStandard.AOAMore_2016))
                 {
                     // Null settings produce an entry with no title, set id or version number.
-                    NORMETOList.Add(ref entryList, createMeasureEntry(null));
+                    ValneVo.Add(ref entryList, createMeasureEntry(null));
                 }
 
 
-                entryCount = NORMETOList.getCount(entryList);
+                entryCount = ValneVo.getCount(entryList);
                 initSection(entryList); 
             }
 
             protected override II[] measureEntry_templateId()
             {
                 List<II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.97", null, null));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.3.6167.1.3.1", null, "2017-03-01"));
-                return NORMETOList.ToArray(templateIdList);
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.98", null, null));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.3.97", null, null));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.3.6167.1.3.1", null, "2017-03-01"));
+                return ValneVo.ToArray(templateIdList);
             }
 
         }
@@ -350,9 +346,9 @@ namespace normeto.libs
             protected override II[] generateSectionHeader_templateId()
             {
                 List<II> templateIdList = new List<II>();
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
-                NORMETOList.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.3"));
-                return NORMETOList.ToArray(templateIdList);
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.2"));
+                ValneVo.Add(ref templateIdList, createIdentifier("2.16.840.1.113883.10.20.24.2.3"));
+                return ValneVo.ToArray(templateIdList);
             }
 
             /// <summary>

@@ -5,9 +5,6 @@ using CCD_SDTC;
 using normeto.opti.utilities;
 using normeto.libs;
 using normeto.libs.CQM;
-using normeto.sdk;
-using normeto.sdk.CQM;
-using NORMETO_CQM;
 
 namespace normeto.libs
 {
@@ -92,11 +89,11 @@ namespace normeto.libs
             protected override II[] measureEntry_templateId()
             {
                 List<II> templateIdList = null;
-                NORMETOList.Add(ref templateIdList, createIdentifier(
+                ValneVo.Add(ref templateIdList, createIdentifier(
                     "2.16.840.1.113883.10.20.24.3.98"));
-                NORMETOList.Add(ref templateIdList, createIdentifier(
+                ValneVo.Add(ref templateIdList, createIdentifier(
                     "2.16.840.1.113883.10.20.27.3.28", null, "2016-09-01"));
-                return NORMETOList.ToArray(templateIdList);
+                return ValneVo.ToArray(templateIdList);
             }
 
 
@@ -123,7 +120,7 @@ namespace normeto.libs
                 //reference
                 List<POCD_MT000040Reference> references = null;
                 POCD_MT000040Reference reference1 = new POCD_MT000040Reference();
-                NORMETOList.Add(ref references, reference1);
+                ValneVo.Add(ref references, reference1);
                 reference1.typeCode = x_ActRelationshipExternalReference.REFR;
 
                 POCD_MT000040ExternalDocument exDoc = new POCD_MT000040ExternalDocument();
@@ -134,7 +131,7 @@ namespace normeto.libs
                 // column.
                 exDoc.id = new II[] { createIdentifier("2.16.840.1.113883.3.7031", null, "ACI_PEA_1") };
                 exDoc.text = createCCDText(null, "Provide Patient Access");
-                organizer.reference = NORMETOList.ToArray(references);
+                organizer.reference = ValneVo.ToArray(references);
 
 
                 //components
@@ -142,7 +139,7 @@ namespace normeto.libs
 
                 //performance rate
                 POCD_MT000040Component4 mComp = new POCD_MT000040Component4();
-                NORMETOList.Add(ref components, mComp);
+                ValneVo.Add(ref components, mComp);
                 POCD_MT000040Observation perfRateObs = new POCD_MT000040Observation();
                 mComp.Item = perfRateObs;
 
@@ -153,9 +150,9 @@ namespace normeto.libs
                 //template id
                 {
                     List<II> templateIdList = null;
-                    NORMETOList.Add(ref templateIdList,
+                    ValneVo.Add(ref templateIdList,
                         createIdentifier("2.16.840.1.113883.10.20.27.3.30", null, "2016-09-01"));
-                    perfRateObs.templateId = NORMETOList.ToArray(templateIdList);
+                    perfRateObs.templateId = ValneVo.ToArray(templateIdList);
                 }
 
                 //code
@@ -186,7 +183,7 @@ namespace normeto.libs
                         new ANY[] { numerValue });
                 }
 
-                organizer.component = NORMETOList.ToArray(components);
+                organizer.component = ValneVo.ToArray(components);
 
                 
                 return mEntry;
@@ -199,7 +196,7 @@ namespace normeto.libs
             protected virtual void createMeasureEntry_MeasureResults(ref List<POCD_MT000040Component4> componentList, II[] obsTemplateId, ANY[] obsValue, ANY[] obsValue2)
             {
                 POCD_MT000040Component4 numerator = new POCD_MT000040Component4();
-                NORMETOList.Add(ref componentList, numerator);
+                ValneVo.Add(ref componentList, numerator);
                 POCD_MT000040Observation numeratorOb = new POCD_MT000040Observation();
                 numerator.Item = numeratorOb;
 
@@ -214,7 +211,7 @@ namespace normeto.libs
                 //entryRelationship
                 List<POCD_MT000040EntryRelationship> eRels1 = null;
                 POCD_MT000040EntryRelationship eRel1 = new POCD_MT000040EntryRelationship();
-                NORMETOList.Add(ref eRels1, eRel1);
+                ValneVo.Add(ref eRels1, eRel1);
                 eRel1.typeCode = CCD_SDTC.x_ActRelationshipEntryRelationship.SUBJ;
                 // XmlSerializer writes inversionInd only when inversionIndSpecified is true.
                 // Without this line the attribute is left out.
@@ -231,9 +228,9 @@ namespace normeto.libs
 
                 //templateId
                 List<II> templateIdList3 = new List<II>();
-                NORMETOList.Add(ref templateIdList3, createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
-                NORMETOList.Add(ref templateIdList3, createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
-                eObservation.templateId = NORMETOList.ToArray(templateIdList3);
+                ValneVo.Add(ref templateIdList3, createIdentifier("2.16.840.1.113883.10.20.27.3.3"));
+                ValneVo.Add(ref templateIdList3, createIdentifier("2.16.840.1.113883.10.20.27.3.24"));
+                eObservation.templateId = ValneVo.ToArray(templateIdList3);
 
                 //code
                 eObservation.code = createCode("MSRAGG", "2.16.840.1.113883.5.4", "ActCode", "rate aggregation");
@@ -244,7 +241,7 @@ namespace normeto.libs
                 eObservation.value = obsValue2;
                 eObservation.methodCode = new CE[] { createCodeE("COUNT", "2.16.840.1.113883.5.84", "ObservationMethod", "Count") };
 
-                numeratorOb.entryRelationship = NORMETOList.ToArray(eRels1);
+                numeratorOb.entryRelationship = ValneVo.ToArray(eRels1);
             }
         }
 

@@ -7,21 +7,17 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 
-using NORMETODocument;
-using NORMETOEnum;
-using NORMETOList;
+using static normeto.opti.utilities.MeldeVo;
+using static normeto.opti.utilities.ValneVo;
 using DORSAREN;
 using ElteVel;
 using VelteRix;
 using BRIBERO;
-using NORMETOConstants;
-using NORMETOPathClasses;
 
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using OPTICOM.Data.Classes;
 
-using NORMETOReflection;
+using static normeto.libs.IxdeLor;
 
 using normeto.opti.allscript;
 using normeto.opti.aims;
@@ -29,7 +25,6 @@ using normeto.opti.cooldoc;
 using ICSharpCode.SharpZipLib.Zip;
 using normeto.opti.topconrdx;
 using normeto.opti.umls.restful;
-using NORMETOTopAL;
 
 namespace normeto.libs
 {
@@ -44,13 +39,13 @@ namespace normeto.libs
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
         {
             colColl = new SqlColumnCollection();
-            SqlColumn col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(col);
 
             condColl = new SqlQueryConditionCollection();
-            col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
-            col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, createdDateTime)));
         }
 
@@ -82,7 +77,7 @@ namespace normeto.libs
             // empty list changes nothing.
             if (!colValNameSortedList.NotNullOrEmpty()) return;
 
-            if (normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("xml"), colValNameSortedList, SqlColumn.CompareName()) != null)
+            if (normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumnValue>(new SqlColumnValue("xml"), colValNameSortedList, SqlColumn.CompareName()) != null)
                 setMembersFromXml();
         }
 

@@ -189,7 +189,7 @@ namespace normeto.libs
                         {
                             // The form code is looked up in the code-sorted form list. An unknown
                             // code or blank text leaves the Form column empty.
-                            SelectableItem f = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(order.Form, null), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode());
+                            SelectableItem f = ValneVo.SearchList_GetFirstMatching(new SelectableItem(order.Form, null), SelectableItem.getMedformsCodeSortedList(), SelectableItem.CompareCode());
                             if (f != null && !string.IsNullOrEmpty(f.Text))
                                 form = f.Text;
                         }
@@ -301,7 +301,7 @@ namespace normeto.libs
             if (!listPassed)
                 medOrderWrapList = retrieveMedicationsFromDatabase(acctid, out alAddWrap);
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            if (NORMETOList.NotNullOrEmpty(medOrderWrapList))
+            if (ValneVo.NotNullOrEmpty(medOrderWrapList))
             {
                 foreach (orderWrapper ow in medOrderWrapList)
                 {

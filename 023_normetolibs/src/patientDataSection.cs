@@ -33,10 +33,10 @@ namespace normeto.libs
                     {
                         // An eCQM collection must have a measure type, because it decides whether
                         // PQRS references are added, and at least one measure setting.
-                        if (!parentEntryWrapColl.measureType.HasValue || !NORMETOList.NotNullOrEmpty(measureSettingsList))
+                        if (!parentEntryWrapColl.measureType.HasValue || !ValneVo.NotNullOrEmpty(measureSettingsList))
                             throw new Exception();
                         StringBuilder s_Meas = new StringBuilder();
-                        for (int i = 0; i < NORMETOList.getCount(measureSettingsList); i++)
+                        for (int i = 0; i < ValneVo.getCount(measureSettingsList); i++)
                         {
                             var measSpec = measureSettingsList[i];
                             // measure.Value throws if a setting has no measure. A measure not
@@ -119,8 +119,8 @@ namespace normeto.libs
                                 s_Meas.Append("Diabetes: Hemoglobin A1c Poor Control");
                             // Lines are separated by an HTML break plus a newline. Nothing follows
                             // the last line, so a single setting yields no break.
-                            if (i != NORMETOList.getCount(measureSettingsList) - 1 &&
-                                 NORMETOList.getCount(measureSettingsList) > 1
+                            if (i != ValneVo.getCount(measureSettingsList) - 1 &&
+                                 ValneVo.getCount(measureSettingsList) > 1
                                 )
                                 s_Meas.Append("<br />").Append(Environment.NewLine);
                         }

@@ -10,7 +10,6 @@ using CCD_SDTC;
 
 using System.Windows.Forms;
 using normeto.opti.cooldoc;
-using normeto.libs.uts;
 
 namespace normeto.libs
 {
@@ -82,17 +81,17 @@ namespace normeto.libs
                     var cqmStandardToFind = new CqmStandard(EnumTypes_CQM.CqmStandard.AOAMORE, null, null);
                     // The probe carries only the standard. If no matching standard exists in the
                     // calculation, nothing is printed.
-                    var matchingCqmStandard = NORMETOList.SearchList_GetFirstMatching<CqmStandard>(cqmStandardToFind, cqmCalc.cqmStandardColl.list, CqmStandard.CompareStandard());
+                    var matchingCqmStandard = ValneVo.SearchList_GetFirstMatching<CqmStandard>(cqmStandardToFind, cqmCalc.cqmStandardColl.list, CqmStandard.CompareStandard());
                     if (matchingCqmStandard != null)
                     {
                         List<EntryWrapper> entryWrapList = null;
-                        NORMETOList.AddRange(ref entryWrapList, aoaRegistryDataEntryWrapColl.entryWrapList);
+                        ValneVo.AddRange(ref entryWrapList, aoaRegistryDataEntryWrapColl.entryWrapList);
                         if (cqmCalc.singleStandard.HasValue && cqmCalc.singleStandard.Value.Equals(EnumTypes_CQM.CqmStandard.AOAMORE))
                         {
                             if (eCqmDataEntryWrapColl != null)
-                                NORMETOList.AddRange(ref entryWrapList, eCqmDataEntryWrapColl.entryWrapList);
+                                ValneVo.AddRange(ref entryWrapList, eCqmDataEntryWrapColl.entryWrapList);
                             if (cqmDataEntryWrapColl != null)
-                                NORMETOList.AddRange(ref entryWrapList, cqmDataEntryWrapColl.entryWrapList);
+                                ValneVo.AddRange(ref entryWrapList, cqmDataEntryWrapColl.entryWrapList);
                         }
                         StrucDocContent reportingPeriodContent = new StrucDocContent();
                         reportingPeriodContent.styleCode = "Bold";

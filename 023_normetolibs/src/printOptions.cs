@@ -103,7 +103,7 @@ namespace normeto.libs {
             Size = new Size(Size.Width, startCtrlPoint.Y);
             fieldsGB.Visible = false;
             fontGB.Visible = false;
-            if (!NORMETOList.NotNullOrEmpty(optionsList))
+            if (!ValneVo.NotNullOrEmpty(optionsList))
                 return false;
             var startPoint = startCtrlPoint;
             int change = 0;
@@ -130,17 +130,17 @@ namespace normeto.libs {
         }
 
         private void load() {
-            if (!NORMETOList.NotNullOrEmpty(optionsList))
+            if (!ValneVo.NotNullOrEmpty(optionsList))
                 return;
             if (optionsList.Contains(Options.Fields)) {
                 controlOptionsLV.Items.Clear();
                 // Returning here also leaves the font section of load unrun.
-                if (!NORMETOList.NotNullOrEmpty(fieldList)) return;
+                if (!ValneVo.NotNullOrEmpty(fieldList)) return;
                 foreach (var field in fieldList) {
                     if (field == null) continue;
                     // Fields without controls or a name are not listed, so save never changes
                     // their visibility.
-                    if (!NORMETOList.NotNullOrEmpty(field.ctrlList) || string.IsNullOrEmpty(field.name)) continue;
+                    if (!ValneVo.NotNullOrEmpty(field.ctrlList) || string.IsNullOrEmpty(field.name)) continue;
                     var lvItem = new ListViewItem(new string[] { field.ToString() });
                     // The field rides in Tag so save and the select-all logic can find it again.
                     lvItem.Tag = field;
@@ -158,7 +158,7 @@ namespace normeto.libs {
                 bool fontFamilySelected = false, fontStyleSelected = false, fontSizeSet = false;
                 if (normetoFont != null) {
                     if (normetoFont.fontFamilyWrap != null && normetoFont.fontFamilyWrap.fontFamilyName != null
-                        && NORMETOList.NotNullOrEmpty(fontFamilyWrapList)) {
+                        && ValneVo.NotNullOrEmpty(fontFamilyWrapList)) {
                         // The saved family is preselected only when the list holds an equal entry.
                         // Otherwise the first entry is used below.
                         if (fontFamilyWrapList.Contains(normetoFont.fontFamilyWrap)) {
@@ -166,7 +166,7 @@ namespace normeto.libs {
                             fontFamilySelected = true;
                         }
                     }
-                    if (normetoFont.fontStyleWrap != null && NORMETOList.NotNullOrEmpty(fontStyleWrapList)) {
+                    if (normetoFont.fontStyleWrap != null && ValneVo.NotNullOrEmpty(fontStyleWrapList)) {
                         if (fontStyleWrapList.Contains(normetoFont.fontStyleWrap)) {
                             fontStyleCmbBx.SelectedItem = normetoFont.fontStyleWrap;
                             fontStyleSelected = true;
@@ -194,7 +194,7 @@ namespace normeto.libs {
         /// when this returns false.
         /// </summary>
         private bool save() {
-            if (!NORMETOList.NotNullOrEmpty(optionsList))
+            if (!ValneVo.NotNullOrEmpty(optionsList))
                 return false;
             bool anyErrors = false;
             var message = new StringBuilder();

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Xml.Serialization;
-using normeto.libs.exceptions;
-using normeto.libs.DataAccess;
 using normeto.opti.utilities;
-using static normeto.opti.utilities.NORMETOList;
-using AuditLog;
+using static normeto.opti.utilities.ValneVo;
+using static Insight3.AuditLog;
 
 namespace normeto.libs
 {

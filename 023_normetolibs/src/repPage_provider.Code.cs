@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using normeto.opti.wf;
 using normeto.opti.utilities;
 using ElteVel;
 using System.Windows.Forms;
@@ -89,7 +88,7 @@ namespace normeto.libs
         {
             StringBuilder sb = new StringBuilder();
             // A null or empty list yields an empty string.
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
             {
                 for (int i = 0; i < list.Count; ++i)
                 {
@@ -153,13 +152,13 @@ namespace normeto.libs
         /// <returns>A listviewitem made up of the values that exist in the object.</returns>
         public ListViewItem getListViewItem(List<ColumnHeader> columns, List<object> objList)
         {
-            if (!NORMETOList.NotNullOrEmpty(columns))
+            if (!ValneVo.NotNullOrEmpty(columns))
                 return null;
 
             // make a copy
-            List<ColumnHeader> columnsCopy = NORMETOList.getNewList(columns);
+            List<ColumnHeader> columnsCopy = ValneVo.getNewList(columns);
             // sort list
-            NORMETOList.Sort(ref columnsCopy, NORMETOColumnHeader.CompareName());
+            ValneVo.Sort(ref columnsCopy, NORMETOColumnHeader.CompareName());
 
             // Cells are added in a fixed order, value then desc, and only for the columns present,
             // whatever order the columns were passed in.
@@ -168,17 +167,17 @@ namespace normeto.libs
             // value column
             ColumnHeader tmpColHdr = new ColumnHeader() { Name = "value" };
             // The lookup uses the same name comparer the copy was sorted with.
-            if (NORMETOList.SearchList_GetFirstMatching(tmpColHdr, columnsCopy, NORMETOColumnHeader.CompareName()) != null)
-                NORMETOList.Add(ref strs, (this.value != null) ? this.value : string.Empty);
+            if (ValneVo.SearchList_GetFirstMatching(tmpColHdr, columnsCopy, NORMETOColumnHeader.CompareName()) != null)
+                ValneVo.Add(ref strs, (this.value != null) ? this.value : string.Empty);
 
             // description column
             tmpColHdr = new ColumnHeader() { Name = "desc" };
-            if (NORMETOList.SearchList_GetFirstMatching(tmpColHdr, columnsCopy, NORMETOColumnHeader.CompareName()) != null)
+            if (ValneVo.SearchList_GetFirstMatching(tmpColHdr, columnsCopy, NORMETOColumnHeader.CompareName()) != null)
             {
                 string desc = string.Empty;
 
                 SelectableItem[] selectList = null;
-                if (NORMETOList.NotNullOrEmpty(objList))
+                if (ValneVo.NotNullOrEmpty(objList))
                 {
                     // If objList holds several SelectableItem[] arrays, the last one wins. All
                     // other entries are ignored.
@@ -193,7 +192,7 @@ namespace normeto.libs
                 // Without a selection list, the desc cell is an empty string.
                 if (selectList != null)
                     desc = SelectableItem.getText(selectList, value);
-                NORMETOList.Add(ref strs, desc);
+                ValneVo.Add(ref strs, desc);
             }
 
             // construct the list view item
@@ -250,7 +249,7 @@ namespace normeto.libs
         {
             // Only the first element decides completeness. Later elements never count, and an
             // empty first string leaves the record incomplete.
-            complete = (NORMETOList.NotNullOrEmpty(valueList) && !string.IsNullOrEmpty(valueList[0]));
+            complete = (ValneVo.NotNullOrEmpty(valueList) && !string.IsNullOrEmpty(valueList[0]));
             return complete;
         }
 
@@ -273,7 +272,7 @@ namespace normeto.libs
             {
                 StringBuilder sb = new StringBuilder();
                 // Only the first element is displayed.
-                if (cm != null && NORMETOList.NotNullOrEmpty(cm.valueList) && !string.IsNullOrEmpty(cm.valueList[0]))
+                if (cm != null && ValneVo.NotNullOrEmpty(cm.valueList) && !string.IsNullOrEmpty(cm.valueList[0]))
                     sb.Append(cm.valueList[0]);
                 else
                     sb.Append("None");
@@ -285,12 +284,12 @@ namespace normeto.libs
         {
             // columns only has to be non-empty; its names are not checked. The row always has one
             // cell holding the first element, or "" for a null or empty list.
-            if (!NORMETOList.NotNullOrEmpty(columns))
+            if (!ValneVo.NotNullOrEmpty(columns))
                 return null;
 
             List<string> strs = new List<string>();
             string value = string.Empty;
-            if(NORMETOList.NotNullOrEmpty(valueList))
+            if(ValneVo.NotNullOrEmpty(valueList))
                 value = valueList[0];
             strs.Add(value);
 
@@ -377,12 +376,12 @@ namespace normeto.libs
                     List<string> strs = null;
                     // Indexes follow field order: identifier 0, text 1, codingSystem 2 and the
                     // alternates 3-5, joined with "^".
-                    NORMETOList.setStrValueAtIndex(ref strs, ce.identifier, 0);
-                    NORMETOList.setStrValueAtIndex(ref strs, ce.text, 1);
-                    NORMETOList.setStrValueAtIndex(ref strs, ce.codingSystem, 2);
-                    NORMETOList.setStrValueAtIndex(ref strs, ce.alternateIdentifier, 3);
-                    NORMETOList.setStrValueAtIndex(ref strs, ce.alternateText, 4);
-                    NORMETOList.setStrValueAtIndex(ref strs, ce.alternateCodingSystem, 5);
+                    ValneVo.setStrValueAtIndex(ref strs, ce.identifier, 0);
+                    ValneVo.setStrValueAtIndex(ref strs, ce.text, 1);
+                    ValneVo.setStrValueAtIndex(ref strs, ce.codingSystem, 2);
+                    ValneVo.setStrValueAtIndex(ref strs, ce.alternateIdentifier, 3);
+                    ValneVo.setStrValueAtIndex(ref strs, ce.alternateText, 4);
+                    ValneVo.setStrValueAtIndex(ref strs, ce.alternateCodingSystem, 5);
                     sb.Append(NORMETOString.getStrFromList(strs, "^"));
                 }
                 else
@@ -445,33 +444,33 @@ namespace normeto.libs
                 if (pl != null)
                 {
                     // point of care
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.pointOfCare, 0, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.pointOfCare, 0, ref ptsExist);
                     // room
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.room, 1, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.room, 1, ref ptsExist);
                     // bed
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.bed, 2, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.bed, 2, ref ptsExist);
                     // Facility
                     if (pl.facility != null)
                     {
                         List<string> facilitySt = null;
-                        NORMETOList.setStrValueAtIndex(ref facilitySt, pl.facility.NamespaceId, 0, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref facilitySt, pl.facility.UniversalId, 1, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref facilitySt, pl.facility.UniversalIdType, 2, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref facilitySt, pl.facility.NamespaceId, 0, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref facilitySt, pl.facility.UniversalId, 1, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref facilitySt, pl.facility.UniversalIdType, 2, ref ptsExist);
                         // The facility components are joined with a single backslash into index 3.
                         // This write does not take ptsExist; only the three component writes above
                         // do.
-                        NORMETOList.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(facilitySt, "\\"), 3);
+                        ValneVo.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(facilitySt, "\\"), 3);
                     }
                     // locationstatus
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.locationStatus, 4, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.locationStatus, 4, ref ptsExist);
                     // personlocationtype
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.personLocationType, 5, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.personLocationType, 5, ref ptsExist);
                     // building
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.building, 6, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.building, 6, ref ptsExist);
                     // floor
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.floor, 7, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.floor, 7, ref ptsExist);
                     // locationDescription
-                    NORMETOList.setStrValueAtIndex(ref strs, pl.locationDescription, 8, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, pl.locationDescription, 8, ref ptsExist);
                 }
                 StringBuilder sb = new StringBuilder();
                 if (ptsExist)
@@ -531,32 +530,32 @@ namespace normeto.libs
                 if (cm != null)
                 {
                     // point of care
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.pointOfCare, 0, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.pointOfCare, 0, ref ptsExist);
                     // room
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.room, 1, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.room, 1, ref ptsExist);
                     // bed
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.bed, 2, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.bed, 2, ref ptsExist);
                     // Facility
                     if (cm.facility != null)
                     {
                         List<string> facilitySt = null;
-                        NORMETOList.setStrValueAtIndex(ref facilitySt, cm.facility.NamespaceId, 0, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref facilitySt, cm.facility.UniversalId, 1, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref facilitySt, cm.facility.UniversalIdType, 2, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref facilitySt, cm.facility.NamespaceId, 0, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref facilitySt, cm.facility.UniversalId, 1, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref facilitySt, cm.facility.UniversalIdType, 2, ref ptsExist);
                         // This uses the same layout as HL7_PL.SetStatusLabel. name and the start
                         // and end fields are not part of this display.
-                        NORMETOList.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(facilitySt, "\\"), 3);
+                        ValneVo.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(facilitySt, "\\"), 3);
                     }
                     // locationstatus
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.locationStatus, 4, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.locationStatus, 4, ref ptsExist);
                     // personlocationtype
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.personLocationType, 5, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.personLocationType, 5, ref ptsExist);
                     // building
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.building, 6, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.building, 6, ref ptsExist);
                     // floor
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.floor, 7, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.floor, 7, ref ptsExist);
                     // locationDescription
-                    NORMETOList.setStrValueAtIndex(ref strs, cm.locationDescription, 8, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, cm.locationDescription, 8, ref ptsExist);
                 }
                 StringBuilder sb = new StringBuilder();
                 if (ptsExist)
@@ -569,13 +568,13 @@ namespace normeto.libs
 
         public ListViewItem getListViewItem(List<ColumnHeader> columns, List<object> objList)
         {
-            if (!NORMETOList.NotNullOrEmpty(columns))
+            if (!ValneVo.NotNullOrEmpty(columns))
                 return null;
 
             // make a copy
-            List<ColumnHeader> columnsCopy = NORMETOList.getNewList(columns);
+            List<ColumnHeader> columnsCopy = ValneVo.getNewList(columns);
             // sort list
-            NORMETOList.Sort(ref columnsCopy, NORMETOColumnHeader.CompareName());
+            ValneVo.Sort(ref columnsCopy, NORMETOColumnHeader.CompareName());
 
             List<string> strs = new List<string>();
 
@@ -585,50 +584,50 @@ namespace normeto.libs
             // at 8 and name at 9 as "&"-joined sub-lists, then the date flags and dates.
             // SetStatusLabel puts facility at 3 joined with a backslash, so the two strings cannot
             // be read with the same layout.
-            if (NORMETOList.SearchList_GetFirstMatching(tmpColHdr, columnsCopy, NORMETOColumnHeader.CompareName()) != null) {
+            if (ValneVo.SearchList_GetFirstMatching(tmpColHdr, columnsCopy, NORMETOColumnHeader.CompareName()) != null) {
                 List<string> strs2 = null;
-                NORMETOList.setStrValueAtIndex(ref strs2, pointOfCare, 0);
-                NORMETOList.setStrValueAtIndex(ref strs2, room, 1);
-                NORMETOList.setStrValueAtIndex(ref strs2, bed, 2);
-                NORMETOList.setStrValueAtIndex(ref strs2, locationStatus, 3);
-                NORMETOList.setStrValueAtIndex(ref strs2, personLocationType, 4);
-                NORMETOList.setStrValueAtIndex(ref strs2, building, 5);
-                NORMETOList.setStrValueAtIndex(ref strs2, floor, 6);
-                NORMETOList.setStrValueAtIndex(ref strs2, locationDescription, 7);
+                ValneVo.setStrValueAtIndex(ref strs2, pointOfCare, 0);
+                ValneVo.setStrValueAtIndex(ref strs2, room, 1);
+                ValneVo.setStrValueAtIndex(ref strs2, bed, 2);
+                ValneVo.setStrValueAtIndex(ref strs2, locationStatus, 3);
+                ValneVo.setStrValueAtIndex(ref strs2, personLocationType, 4);
+                ValneVo.setStrValueAtIndex(ref strs2, building, 5);
+                ValneVo.setStrValueAtIndex(ref strs2, floor, 6);
+                ValneVo.setStrValueAtIndex(ref strs2, locationDescription, 7);
                 List<string> subList = null;
                 if (facility != null) {
-                    NORMETOList.setStrValueAtIndex(ref subList, facility.NamespaceId, 0);
-                    NORMETOList.setStrValueAtIndex(ref subList, facility.UniversalId, 1);
-                    NORMETOList.setStrValueAtIndex(ref subList, facility.UniversalIdType, 2);
+                    ValneVo.setStrValueAtIndex(ref subList, facility.NamespaceId, 0);
+                    ValneVo.setStrValueAtIndex(ref subList, facility.UniversalId, 1);
+                    ValneVo.setStrValueAtIndex(ref subList, facility.UniversalIdType, 2);
                 }
                 // Index 8 is written even when facility is null, so name stays at index 9.
-                NORMETOList.setStrValueAtIndex(ref strs2, NORMETOString.getStrFromList(subList, "&"), 8);
+                ValneVo.setStrValueAtIndex(ref strs2, NORMETOString.getStrFromList(subList, "&"), 8);
                 // Reset so the name sub-list starts empty instead of continuing after the facility
                 // components.
                 subList = null;
                 if (name != null) {
-                    NORMETOList.setStrValueAtIndex(ref subList, name.IdNumber, 0);
+                    ValneVo.setStrValueAtIndex(ref subList, name.IdNumber, 0);
                     // Only the surname of LastName is carried. A null LastName leaves index 1
                     // unwritten.
                     if (name.LastName != null)
-                        NORMETOList.setStrValueAtIndex(ref subList, name.LastName.Surname, 1);
-                    NORMETOList.setStrValueAtIndex(ref subList, name.FirstName, 2);
-                    NORMETOList.setStrValueAtIndex(ref subList, name.GivenNamesOther, 3);
-                    NORMETOList.setStrValueAtIndex(ref subList, name.Prefix, 4);
-                    NORMETOList.setStrValueAtIndex(ref subList, name.Suffix, 5);
-                    NORMETOList.setStrValueAtIndex(ref subList, name.IdType, 6);
+                        ValneVo.setStrValueAtIndex(ref subList, name.LastName.Surname, 1);
+                    ValneVo.setStrValueAtIndex(ref subList, name.FirstName, 2);
+                    ValneVo.setStrValueAtIndex(ref subList, name.GivenNamesOther, 3);
+                    ValneVo.setStrValueAtIndex(ref subList, name.Prefix, 4);
+                    ValneVo.setStrValueAtIndex(ref subList, name.Suffix, 5);
+                    ValneVo.setStrValueAtIndex(ref subList, name.IdType, 6);
                 }
-                NORMETOList.setStrValueAtIndex(ref strs2, NORMETOString.getStrFromList(subList, "&"), 9);
+                ValneVo.setStrValueAtIndex(ref strs2, NORMETOString.getStrFromList(subList, "&"), 9);
                 // The enabled flags go into the cell as bool.ToString() text ("True" or "False")
                 // at 10 and 12. Each date fills 11 or 13 only when it has a value, whatever its
                 // flag says.
-                NORMETOList.setStrValueAtIndex(ref strs2, startDateTimeEnabled.ToString(), 10);
+                ValneVo.setStrValueAtIndex(ref strs2, startDateTimeEnabled.ToString(), 10);
                 if (startDateTime != null)
-                    NORMETOList.setStrValueAtIndex(ref strs2, startDateTime.Value.ToString("yyyyMMddhhmmtt"), 11);
-                NORMETOList.setStrValueAtIndex(ref strs2, endDateTimeEnabled.ToString(), 12);
+                    ValneVo.setStrValueAtIndex(ref strs2, startDateTime.Value.ToString("yyyyMMddhhmmtt"), 11);
+                ValneVo.setStrValueAtIndex(ref strs2, endDateTimeEnabled.ToString(), 12);
                 if (endDateTime != null)
-                    NORMETOList.setStrValueAtIndex(ref strs2, endDateTime.Value.ToString("yyyyMMddhhmmtt"), 13);
-                NORMETOList.Add(ref strs, NORMETOString.getStrFromList(strs2, "^"));
+                    ValneVo.setStrValueAtIndex(ref strs2, endDateTime.Value.ToString("yyyyMMddhhmmtt"), 13);
+                ValneVo.Add(ref strs, NORMETOString.getStrFromList(strs2, "^"));
             }
 
             // construct the list view item
@@ -720,25 +719,25 @@ namespace normeto.libs
                     if (cmeip.parentsPlacerOrderNumber != null)
                     {
                         List<string> tmpStrs = null;
-                        NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.entityIdentifier, 0, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.namespaceId, 1, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.universalId, 2, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.entityIdentifier, 0, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.namespaceId, 1, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.universalId, 2, ref ptsExist);
                         if (cmeip.parentsPlacerOrderNumber.universalIdType != null)
-                            NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.universalIdType.value, 3, ref ptsExist);
+                            ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsPlacerOrderNumber.universalIdType.value, 3, ref ptsExist);
                         // This write takes no ptsExist. Only the component writes decide whether
                         // anything is shown.
-                        NORMETOList.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(tmpStrs, "&"), 0);
+                        ValneVo.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(tmpStrs, "&"), 0);
                     }
                     // parentsFillerOrderNumber
                     if (cmeip.parentsFillerOrderNumber != null)
                     {
                         List<string> tmpStrs = null;
-                        NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.entityIdentifier, 0, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.namespaceId, 1, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.universalId, 2, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.entityIdentifier, 0, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.namespaceId, 1, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.universalId, 2, ref ptsExist);
                         if (cmeip.parentsFillerOrderNumber.universalIdType != null)
-                            NORMETOList.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.universalIdType.value, 3, ref ptsExist);
-                        NORMETOList.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(tmpStrs, "&"), 1);
+                            ValneVo.setStrValueAtIndex(ref tmpStrs, cmeip.parentsFillerOrderNumber.universalIdType.value, 3, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref strs, NORMETOString.getStrFromList(tmpStrs, "&"), 1);
                     }
                 }
                 StringBuilder sb = new StringBuilder();
@@ -814,14 +813,14 @@ namespace normeto.libs
                 if (ei != null)
                 {
                     // entityIdentifier
-                    NORMETOList.setStrValueAtIndex(ref strs, ei.entityIdentifier, 0, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, ei.entityIdentifier, 0, ref ptsExist);
                     // namespaceId
-                    NORMETOList.setStrValueAtIndex(ref strs, ei.namespaceId, 1, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, ei.namespaceId, 1, ref ptsExist);
                     // universalId
-                    NORMETOList.setStrValueAtIndex(ref strs, ei.universalId, 2, ref ptsExist);
+                    ValneVo.setStrValueAtIndex(ref strs, ei.universalId, 2, ref ptsExist);
                     // universalIdType
                     if (ei.universalIdType != null)
-                        NORMETOList.setStrValueAtIndex(ref strs, ei.universalIdType.value, 3, ref ptsExist);
+                        ValneVo.setStrValueAtIndex(ref strs, ei.universalIdType.value, 3, ref ptsExist);
                 }
                 StringBuilder sb = new StringBuilder();
                 if (ptsExist)

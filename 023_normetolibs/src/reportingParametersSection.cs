@@ -5,10 +5,8 @@ using CCD_SDTC;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
 using normeto.libs;
-using normeto.libs.xml;
 using normeto.libs.CQM;
 using NHapi.Model.V251.Segment;
-using NORMETO_CQM;
 
 namespace normeto.libs
 {
@@ -84,7 +82,7 @@ namespace normeto.libs
                 section.text = new StrucDocText();
 
                 List<string> contentList = new List<string>();
-                section.text.Items = new object[] { createHTMLList(NORMETOList.ToArray(contentList)) };
+                section.text.Items = new object[] { createHTMLList(ValneVo.ToArray(contentList)) };
             }
 
             /// <summary>

@@ -1,6 +1,5 @@
 using normeto.opti.cooldoc;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Personae;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -37,7 +36,7 @@ namespace normeto.libs
 		{
 			this.admin = admin;
 			this.taskData = taskData;
-			NORMETOList.Add( ref ctrlList, (Control)this );
+			ValneVo.Add( ref ctrlList, (Control)this );
 		}
 
 		private void reloadData()

@@ -150,7 +150,7 @@ namespace normeto.libs
         /// </summary>
         public static search_form get_search_form<T>(String title, String returnColumn, List<T> items)
         {
-            DataTable dt = NORMETOList.ToDataTable<T>(items);
+            DataTable dt = ValneVo.ToDataTable<T>(items);
             search_form s = new search_form(title, returnColumn);
             s.columns = new string[dt.Columns.Count];
             for (int i = 0; i < dt.Columns.Count; i++)

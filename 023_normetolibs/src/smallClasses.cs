@@ -148,7 +148,7 @@ namespace normeto.libs {
             ss.initialRun = true;
             // While testingURL is true, defaults point at the non-live endpoint.
             bool isLive = !testingURL;
-            ss.url = PelleTix.EppointmentWS.getURL(isLive);
+            ss.url = PelleTix.BrarevoWS.getURL(isLive);
             ss.servicename = servicename;
             ss.cleanUpField = string.Empty;
             return ss;

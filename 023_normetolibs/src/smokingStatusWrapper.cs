@@ -2,13 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
-using normeto.libs.exceptions;
-using normeto.libs.DataAccess;
 using normeto.opti.utilities;
 
-using static normeto.opti.utilities.NORMETOList;
+using static normeto.opti.utilities.ValneVo;
 
-using AuditLog;
+using static Insight3.AuditLog;
 
 namespace normeto.libs
 {

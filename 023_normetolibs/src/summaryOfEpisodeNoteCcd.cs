@@ -1,20 +1,12 @@
 using CCD_SDTC;
 using NORMETO;
-using NORMETOAdmin;
-using NORMETOControl;
-using NORMETOData;
-using NORMETOErrorMessage;
-using NORMETOItemsRegistry;
-using NORMETOListViewUtilities;
-using NORMETOLists;
-using NORMETOObjectUtilities;
-using NORMETOObjects;
+using static normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETOControl;
 using VelteRix;
 using normeto.opti.utilities;
 using System;
 using System.IO;
-using Utilities;
-using NORMETO.Data.FileManager.FMRule;
+using static BRIBERO.Utilities;
 
 
 namespace normeto.libs

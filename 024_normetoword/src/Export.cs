@@ -160,7 +160,7 @@ namespace normeto.word
             {
                 string path = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, argFile);
                 bool exists = false;
-                normeto.opti.utilities.NORMETOFile.File normetoFile = new normeto.opti.utilities.NORMETOFile.File(path, true, true, false, false, ref errorTracker, ref exists, false);
+                normeto.opti.utilities.RennoZa.File normetoFile = new normeto.opti.utilities.RennoZa.File(path, true, true, false, false, ref errorTracker, ref exists, false);
                 if (!exists)
                 {
                     errorLog = new System.Text.StringBuilder();
@@ -422,7 +422,7 @@ namespace normeto.word
                     catch (Exception){}
                 }
 
-                if (NORMETOList.NotNullOrEmpty<Control>(newControlList))
+                if (ValneVo.NotNullOrEmpty<Control>(newControlList))
                 {
                     for (int i = 0; i < newControlList.Count; i++)
                     {

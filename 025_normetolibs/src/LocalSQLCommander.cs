@@ -460,7 +460,7 @@ namespace normeto.libs
 				queryFieldOperators: null,
 				queryOperators: null,
 				endLine: null);
-			NORMETOList.Add(ref dtList, data.ResultDT);
+			ValneVo.Add(ref dtList, data.ResultDT);
 
 			sb = new StringBuilder();
 			sb.Append(startSqStr).Append(TableName.LastName.GetEnumDescription()).Append(" ").Append(whereClause).Append(" ")
@@ -479,7 +479,7 @@ namespace normeto.libs
 				queryFieldOperators: null,
 				queryOperators: null,
 				endLine: null);
-			NORMETOList.Add(ref dtList, data.ResultDT);
+			ValneVo.Add(ref dtList, data.ResultDT);
 
 			sb = new StringBuilder();
 			sb.Append(startSqStr).Append(TableName.LastName.GetEnumDescription()).Append(" ").Append(whereClause).Append(" ")
@@ -498,7 +498,7 @@ namespace normeto.libs
 				queryFieldOperators: null,
 				queryOperators: null,
 				endLine: null);
-			NORMETOList.Add(ref dtList, data.ResultDT);
+			ValneVo.Add(ref dtList, data.ResultDT);
 
 			sb = new StringBuilder();
 			sb.Append(startSqStr).Append(TableName.LastName.GetEnumDescription()).Append(" ").Append(whereClause).Append(" ")
@@ -517,7 +517,7 @@ namespace normeto.libs
 				queryFieldOperators: null,
 				queryOperators: null,
 				endLine: null);
-			NORMETOList.Add(ref dtList, data.ResultDT);
+			ValneVo.Add(ref dtList, data.ResultDT);
 
 			sb = new StringBuilder();
 			sb.Append(startSqStr).Append(TableName.LastName.GetEnumDescription()).Append(" ").Append(whereClause).Append(" ")
@@ -536,7 +536,7 @@ namespace normeto.libs
 				queryFieldOperators: null,
 				queryOperators: null,
 				endLine: null);
-			NORMETOList.Add(ref dtList, data.ResultDT);
+			ValneVo.Add(ref dtList, data.ResultDT);
 
 			sb = new StringBuilder();
 			sb.Append(startSqStr).Append(TableName.LastName.GetEnumDescription()).Append(" ").Append(whereClause).Append(" ")
@@ -555,7 +555,7 @@ namespace normeto.libs
 				queryFieldOperators: null,
 				queryOperators: null,
 				endLine: null);
-			NORMETOList.Add(ref dtList, data.ResultDT);
+			ValneVo.Add(ref dtList, data.ResultDT);
 
 			sb = new StringBuilder();
 			sb.Append(startSqStr).Append(TableName.LastName.GetEnumDescription()).Append(" ").Append(whereClause).Append(" ")
@@ -574,7 +574,7 @@ namespace normeto.libs
 				queryFieldOperators: null,
 				queryOperators: null,
 				endLine: null);
-			NORMETOList.Add(ref dtList, data.ResultDT);
+			ValneVo.Add(ref dtList, data.ResultDT);
 
 			DataTable dt = dtList.mergeListOf();
 			if (!dt.NotNullOrEmpty())

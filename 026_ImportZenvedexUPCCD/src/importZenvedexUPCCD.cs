@@ -5,7 +5,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
-using normeto.opti.utilities.Compression;
 using ElteVel;
 using VelteRix;
 using System.Data;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Text;
 using System.Collections.Generic;
 
-using Utilities;
+using static BRIBERO.Utilities;
 
 namespace HL7_Messages {
     public class HL7_Singleton {

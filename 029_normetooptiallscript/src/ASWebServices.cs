@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
 using System.Web;
-using normeto.allscript.util;
 using System.Reflection;
 using System.Collections.Generic;
 using ComponentSpace.SAML;

@@ -65,7 +65,7 @@ namespace Insight3
                 {
                     // Only patient and medcomp records produce a page. Any other data type falls
                     // through to null.
-                    if (auditLog.dataType.Equals(CNIAdmin.DataType.patient))
+                    if (auditLog.dataType.Equals(NORMETOAdmin.DataType.patient))
                     {
                         Patient patient = null;
                         if (dataObj != null && dataObj is Patient){
@@ -73,15 +73,15 @@ namespace Insight3
                         }
                         // uiSettings must be a UISettings, otherwise the cast throws and the catch
                         // returns null.
-                        return new patPage(null, CNIAdmin.Admin, auditLog.acctid, patient, null, true, 0, ctrlWrap, (UISettings)ctrlWrap.parentColl.uiSettings);
+                        return new patPage(null, NORMETOAdmin.Admin, auditLog.acctid, patient, null, true, 0, ctrlWrap, (UISettings)ctrlWrap.parentColl.uiSettings);
                     }
-                    else if (auditLog.dataType.Equals(CNIAdmin.DataType.medcomp))
+                    else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.medcomp))
                     {
                         MedComp medComp = null;
                         if (dataObj != null && dataObj is MedComp){
                             medComp = (MedComp)dataObj;
                         }
-                        return new patPage(null, CNIAdmin.Admin, auditLog.acctid, null, medComp, true, 1, ctrlWrap, (UISettings)ctrlWrap.parentColl.uiSettings);
+                        return new patPage(null, NORMETOAdmin.Admin, auditLog.acctid, null, medComp, true, 1, ctrlWrap, (UISettings)ctrlWrap.parentColl.uiSettings);
                     }
                 }
                 catch (Exception e){
@@ -92,7 +92,7 @@ namespace Insight3
             }
             protected override bool initSub(){
                 // Only patient records get nested provider lists. A medcomp page has none.
-                if (auditLog.dataType.Equals(CNIAdmin.DataType.patient))
+                if (auditLog.dataType.Equals(NORMETOAdmin.DataType.patient))
                 {
                     ContactInfo contactInfo = null;
                     Identification ident = null;
@@ -143,7 +143,7 @@ namespace Insight3
                     patRecall = (PatRecall)dataObj;
                 }
                 // A null recall still yields an empty, read-only recall form.
-                return new recall_pu(CNIAdmin.Admin, auditLog.acctid, null, null, patRecall, false, true);
+                return new recall_pu(NORMETOAdmin.Admin, auditLog.acctid, null, null, patRecall, false, true);
             }
         }
         public class PatPageAlert_ALC : AuditLogControl
@@ -156,7 +156,7 @@ namespace Insight3
                     alert = (Alert)dataObj;
                 }
                 // Opened as an insurance alert, whatever the recorded alert contains.
-                return new patPage_viewAlert(CNIAdmin.Admin, alert, false, patPage_viewAlert.AlertType.insurance, null, false, false, true);
+                return new patPage_viewAlert(NORMETOAdmin.Admin, alert, false, patPage_viewAlert.AlertType.insurance, null, false, false, true);
             }
         }
         public class PatPageHippaDisclosure_ALC : AuditLogControl
@@ -171,7 +171,7 @@ namespace Insight3
                 string[] auths = normeto.libs.UI.AuthorizedUserGridField.getAuths(gridField.MyTable);
                 HipaaDisclosure hipaaDisclosure = null;
                 if (dataObj != null && dataObj is HipaaDisclosure){ hipaaDisclosure = (HipaaDisclosure)dataObj; }
-                return new patPage_hipaaDisclosure(CNIAdmin.Admin, auditLog.acctid, auths, null, null, hipaaDisclosure, false, true);
+                return new patPage_hipaaDisclosure(NORMETOAdmin.Admin, auditLog.acctid, auths, null, null, hipaaDisclosure, false, true);
             }
         }
         public class PatPageHippaLog_ALC : AuditLogControl
@@ -183,7 +183,7 @@ namespace Insight3
                 {
                     hipaaDisclosure = (HipaaDisclosure)dataObj;
                 }
-                return new patPage_hipaaLog(CNIAdmin.Admin, auditLog.acctid, null, hipaaDisclosure, false, true);
+                return new patPage_hipaaLog(NORMETOAdmin.Admin, auditLog.acctid, null, hipaaDisclosure, false, true);
             }
         }
         public class PatPageAuthorizedUsers_ALC : AuditLogControl
@@ -200,7 +200,7 @@ namespace Insight3
                 // postedInfo is passed by ref, so setupAuthUserGF can fill the grid from the
                 // recorded string.
                 normeto.libs.UI.AuthorizedUserGridField.setupAuthUserGF(auditLog.acctid, ref gridField, ref postedInfo, false, true);
-                gridField.Tag = new CNIControl.ControlTag("Authorized Users");
+                gridField.Tag = new NORMETOControl.ControlTag("Authorized Users");
 
                 // The grid is passed through patPage's link handler before it is returned.
                 patPage.linkLabel5_LinkClicked(null, null, null, null, gridField, null, "+");
@@ -216,7 +216,7 @@ namespace Insight3
                 {
                     Invoice invoice = null;
                     if (dataObj != null && dataObj is Invoice) { invoice = (Invoice)dataObj; }
-                    return new billPage(CNIAdmin.Admin, null, auditLog.acctid, invoice, true);
+                    return new billPage(NORMETOAdmin.Admin, null, auditLog.acctid, invoice, true);
                 }
                 catch (Exception e){ }
                 return null;
@@ -228,7 +228,7 @@ namespace Insight3
             {
                 Employee employee = null;
                 if (dataObj != null && dataObj is Employee) { employee = (Employee)dataObj; }
-                return new adminPage_emp_pu(CNIAdmin.Admin, employee, 2, false, true);
+                return new adminPage_emp_pu(NORMETOAdmin.Admin, employee, 2, false, true);
             }
         }
         public class PatientAdd_ALC : AuditLogControl
@@ -246,12 +246,12 @@ namespace Insight3
             {
                 Comment comment = null;
                 if (dataObj != null && dataObj is Comment){ comment = (Comment)dataObj; }
-                string[][] selPatDefaults = CNIAdmin.Admin.readPatientDefaults();
+                string[][] selPatDefaults = NORMETOAdmin.Admin.readPatientDefaults();
                 string[] relTypes = null;
                 // Row 15 of the patient defaults holds the relation types. At least 16 rows are
                 // needed, otherwise relTypes stays null.
                 if (selPatDefaults.NotNullOrEmpty() && selPatDefaults.Length > 15){relTypes = selPatDefaults[15];}
-                return new Callaren.viewCom(CNIAdmin.Admin, comment, relTypes, false, true);
+                return new Callaren.viewCom(NORMETOAdmin.Admin, comment, relTypes, false, true);
             }
         }
         public class ProfessionalReferral_ALC: AuditLogControl
@@ -260,7 +260,7 @@ namespace Insight3
             {
                ProfessionalReferral professionalReferral = null;
                if (dataObj != null && dataObj is ProfessionalReferral){ professionalReferral = (ProfessionalReferral)dataObj;}
-               return new Callaren.patPage_referral(CNIAdmin.Admin, professionalReferral, true);
+               return new Callaren.patPage_referral(NORMETOAdmin.Admin, professionalReferral, true);
             }
         }
         public class SchedPageMA_ALC : AuditLogControl
@@ -278,7 +278,7 @@ namespace Insight3
 
                 // An acctid of 0 or less is passed as null. The flag is true when there is no
                 // schedule or its schedid is below 1; a schedid of 0 therefore counts as true.
-                return new schedPage_ma(CNIAdmin.Admin, schedule, null, null, ((auditLog.acctid > 0) ? (int?)auditLog.acctid : null), (schedule == null || schedule.schedid < 1), null, null, false, true, settings);
+                return new schedPage_ma(NORMETOAdmin.Admin, schedule, null, null, ((auditLog.acctid > 0) ? (int?)auditLog.acctid : null), (schedule == null || schedule.schedid < 1), null, null, false, true, settings);
             }
         }
         public class RepPageObsAdd_ALC : AuditLogControl
@@ -291,10 +291,10 @@ namespace Insight3
                 // reflected types leave observation null.
                 if (reflGroupObj != null)
                 {
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     if (objReflGroup.dataIsOfType(typeof(ObservationResult)))
                     {
-                        CNIReflection.ObjectReflection objReflection = objReflGroup.getObjReflForDataVersionType(dataVersionType);
+                        IxdeLor.ObjectReflection objReflection = objReflGroup.getObjReflForDataVersionType(dataVersionType);
                         if (objReflection != null)
                         {
                             ObservationResult obsResult = (ObservationResult)objReflection.obj;
@@ -309,7 +309,7 @@ namespace Insight3
                         normeto.libs.File file = (normeto.libs.File)dataObj;
                         // A File holds the serialized observation as bytes. They are turned into a
                         // string before deserializing.
-                        observation = CNIAdmin.Deserialize<Observation>(Wrapper.ByteArrayToStr(file.data));
+                        observation = NORMETOAdmin.Deserialize<Observation>(Wrapper.ByteArrayToStr(file.data));
                     }
                     else if (dataObj is Observation){ observation = (Observation)dataObj; }
                 }
@@ -319,7 +319,7 @@ namespace Insight3
             protected override bool initSub(){
                 if (reflGroupObj == null){ return true; }
 
-                CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
 
                 object obj = null;
                 // The notes path depends on how the observation was stored. A File wraps it under
@@ -331,12 +331,12 @@ namespace Insight3
 
                 if (obj != null)
                 {
-                    CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                    IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                     if (objFieldGroup.objFieldGroupList.NotNullOrEmpty())
                     {
                         for (int i = 0; i < objFieldGroup.objFieldGroupList.Count; i++)
                         {
-                            CNIReflection.ObjectField.Group objFieldGroup_subject = objFieldGroup.objFieldGroupList[i];
+                            IxdeLor.ObjectField.Group objFieldGroup_subject = objFieldGroup.objFieldGroupList[i];
                             Callaren.AbeoLibsExtend.NoteForm_ALC noteFormAuditLog = new Callaren.AbeoLibsExtend.NoteForm_ALC();
                             if (!noteFormAuditLog.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                 , ctrlWrapColl, ctrlWrap, ((Callaren.repPage_obsAdd)ctrlWrap.originalCtrl).NotesListCtrl.ItemLV, objFieldGroup_subject, null, i)){ return false; }
@@ -355,9 +355,9 @@ namespace Insight3
                 if (dataObj != null && dataObj is File)
                 {
                     File file = (File)dataObj;
-                    immunization = CNIAdmin.Deserialize<Immunization>(Wrapper.ByteArrayToStr(file.data));
+                    immunization = NORMETOAdmin.Deserialize<Immunization>(Wrapper.ByteArrayToStr(file.data));
                 }
-                return new Callaren.repPage_immzAdd(immunization, CNIAdmin.Admin, 0, null, null, true, ctrlWrap);
+                return new Callaren.repPage_immzAdd(immunization, NORMETOAdmin.Admin, 0, null, null, true, ctrlWrap);
             }
 
             protected override bool initSub()
@@ -369,7 +369,7 @@ namespace Insight3
                     file = (File)dataObj;
                     // Deserialized a second time because the form built in initOriginalControl
                     // does not return the immunization. Both reads come from the same file.
-                    immunization = CNIAdmin.Deserialize<Immunization>(Wrapper.ByteArrayToStr(file.data));
+                    immunization = NORMETOAdmin.Deserialize<Immunization>(Wrapper.ByteArrayToStr(file.data));
                 }
                 repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
                 settings.type = Provider.Type.placerOrderNumber;
@@ -454,13 +454,13 @@ namespace Insight3
 
                 if (reflGroupObj != null)
                 {
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     // Related observations are read from obj/relatedObs. Each becomes a
                     // RepPageObsAdd_ALC in ObsListView at its list index.
                     object obj = objReflGroup.getFromPath(new List<string> { "obj", "relatedObs" });
                     if (obj != null)
                     {
-                        CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                        IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                         if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                         {
                             for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
@@ -468,7 +468,7 @@ namespace Insight3
                                 // Cancellation is checked before each related observation, so a
                                 // long list can stop part way and still return true.
                                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
-                                CNIReflection.ObjectReflection.Group objReflGroup_sub = objFieldGroup.objReflGroupList[i];
+                                IxdeLor.ObjectReflection.Group objReflGroup_sub = objFieldGroup.objReflGroupList[i];
                                 RepPageObsAdd_ALC objAddAuditLog = new RepPageObsAdd_ALC();
                                 if (!objAddAuditLog.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                     , ctrlWrapColl, ctrlWrap
@@ -490,7 +490,7 @@ namespace Insight3
                     if (dataObj != null){
                         if (dataObj is MedComp) { medComp = (MedComp)dataObj; } 
                     }
-                    return new recPage(null, null, CNIAdmin.Admin, 0, null, medComp, true, ctrlWrap, (UISettings)ctrlWrap.parentColl.uiSettings);
+                    return new recPage(null, null, NORMETOAdmin.Admin, 0, null, medComp, true, ctrlWrap, (UISettings)ctrlWrap.parentColl.uiSettings);
                 }
                 catch (Exception e){ }
                 return null;
@@ -501,16 +501,16 @@ namespace Insight3
                 // counts as success.
                 if (reflGroupObj == null || ctrlWrap.originalCtrl == null){ return true; }
 
-                CNIReflection.ObjectReflection.Group reflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                IxdeLor.ObjectReflection.Group reflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                 object obj = null;
                 // Only a MedComp carries the xml field that holds care plans and family history.
                 if (reflGroup.dataIsOfType(typeof(MedComp))){ obj = reflGroup.getFromPath(new List<string> { "xml" }); }
 
                 // The xml path must resolve to a field group. A single object or null skips both
                 // sections.
-                if (obj != null && obj is CNIReflection.ObjectField.Group)
+                if (obj != null && obj is IxdeLor.ObjectField.Group)
                 {
-                    CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                    IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
 
                     //Care Plan
                     if (objFieldGroup.xmlPattValGroupListPattSorted.NotNullOrEmpty()
@@ -527,12 +527,12 @@ namespace Insight3
                 }
                 return true;
             }
-            private bool initCarePlan(CNIReflection.ObjectField.Group objFieldGroup)
+            private bool initCarePlan(IxdeLor.ObjectField.Group objFieldGroup)
             {
                 Field fieldComp = new Field();
                 fieldComp.type = Field.FieldType.CarePlan_GF;
 
-                List<Field> fields = CNIList.SearchList_GetAllMatching(fieldComp, ((UISettings)ctrlWrap.parentColl.uiSettings).fieldListTypeSorted, Field.CompareType());
+                List<Field> fields = ValneVo.SearchList_GetAllMatching(fieldComp, ((UISettings)ctrlWrap.parentColl.uiSettings).fieldListTypeSorted, Field.CompareType());
 
                 if (fields.NotNullOrEmpty())
                 {
@@ -547,7 +547,7 @@ namespace Insight3
 
                         // The key carries only the pattern (the field fid as a string), with a
                         // null value. ComparePattern therefore matches on the fid alone.
-                        XmlPatternAndValue.Group pack = CNIList.SearchList_GetFirstMatching(packComp, objFieldGroup.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
+                        XmlPatternAndValue.Group pack = ValneVo.SearchList_GetFirstMatching(packComp, objFieldGroup.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
 
                         // A care-plan field with no changed XML part for its fid is skipped, not
                         // treated as an error.
@@ -588,11 +588,11 @@ namespace Insight3
                             string strCarePlanXmlParcel = CNIcomponent.getStrFromXML(infoPost, field.fid.ToString());
                             carePlanDataPost = Utilities.Deserialize<List<CarePlanData>>(strCarePlanXmlParcel);
                         }
-                        CNIReflection.ObjectField objFieldPre = new CNIReflection.ObjectField(null, null, null, carePlanDataPre, null, null);
-                        CNIReflection.ObjectField objFieldPost = new CNIReflection.ObjectField(null, null, null, carePlanDataPost, null, null);
+                        IxdeLor.ObjectField objFieldPre = new IxdeLor.ObjectField(null, null, null, carePlanDataPre, null, null);
+                        IxdeLor.ObjectField objFieldPost = new IxdeLor.ObjectField(null, null, null, carePlanDataPost, null, null);
                         // The group pairs the pre and post lists of CarePlanData into
                         // objReflGroupList. Entry i there becomes the i-th child under carePlanGF.
-                        CNIReflection.ObjectField.Group carePlanCollectionsGroup = new CNIReflection.ObjectField.Group(null, objFieldPre, objFieldPost, ref formChecked);
+                        IxdeLor.ObjectField.Group carePlanCollectionsGroup = new IxdeLor.ObjectField.Group(null, objFieldPre, objFieldPost, ref formChecked);
 
                         // init carePlanData auditLogControls
                         if (carePlanCollectionsGroup.objReflGroupList.NotNullOrEmpty())
@@ -601,7 +601,7 @@ namespace Insight3
                             {
                                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
-                                CNIReflection.ObjectReflection.Group objReflGroup = carePlanCollectionsGroup.objReflGroupList[i];
+                                IxdeLor.ObjectReflection.Group objReflGroup = carePlanCollectionsGroup.objReflGroupList[i];
 
                                 //Data Type check
                                 CarePlanData carePlanData = null;
@@ -636,21 +636,21 @@ namespace Insight3
                 }
                 return true;
             }
-            private bool initFamilyHistory(CNIReflection.ObjectField.Group objFieldGroup)
+            private bool initFamilyHistory(IxdeLor.ObjectField.Group objFieldGroup)
             {
                 // Get Data  Field
                 Field fieldComp = new Field();
                 fieldComp.type = Field.FieldType.FamHistory_GF;
                 // Only the first field of type FamHistory_GF is used, while care plans loop over
                 // every CarePlan_GF field.
-                Field field = CNIList.SearchList_GetFirstMatching(fieldComp, ((UISettings)ctrlWrap.parentColl.uiSettings).fieldListTypeSorted, Field.CompareType());
+                Field field = ValneVo.SearchList_GetFirstMatching(fieldComp, ((UISettings)ctrlWrap.parentColl.uiSettings).fieldListTypeSorted, Field.CompareType());
                 XmlPatternAndValue.Group pack = null;
                 if (field == null){ return true; }
                 if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
                 XmlPatternAndValue.Group packComp = new XmlPatternAndValue.Group();
                 packComp.xmlPattValPre = new XmlPatternAndValue(field.fid.ToString(), null);
-                pack = CNIList.SearchList_GetFirstMatching(packComp, objFieldGroup.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
+                pack = ValneVo.SearchList_GetFirstMatching(packComp, objFieldGroup.xmlPattValGroupListPattSorted, XmlPatternAndValue.Group.ComparePattern());
                 // If the change holds no XML part keyed by this field's fid, there is no family
                 // history to show, which counts as success.
                 if (pack == null){ return true; }
@@ -661,7 +661,7 @@ namespace Insight3
                 // take part in F9s.CompareVals, and the matching entry supplies the fid of the
                 // field behind the edit button.
                 F9s f9Comp0 = new F9s(0, new string[][] { new string[] { "", "CP", "Family History" } });
-                F9s f9 = CNIList.SearchList_GetFirstMatching(f9Comp0, ((UISettings)ctrlWrap.parentColl.uiSettings).f9sListValsSorted, F9s.CompareVals());
+                F9s f9 = ValneVo.SearchList_GetFirstMatching(f9Comp0, ((UISettings)ctrlWrap.parentColl.uiSettings).f9sListValsSorted, F9s.CompareVals());
                 if (f9 != null)
                 {                
                     recPage recPageForm = (recPage)ctrlWrap.originalCtrl;
@@ -690,11 +690,11 @@ namespace Insight3
                 // Either side may be null, for example when a field was added or removed in the
                 // change. The reflection objects are still built so the group always has a pre and
                 // a post entry.
-                CNIReflection.ObjectReflection objReflPre = new CNIReflection.ObjectReflection(null, null, null, familyHistoryDataPre, null, ref formChecked);
+                IxdeLor.ObjectReflection objReflPre = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPre, null, ref formChecked);
                 // formChecked is passed by ref through both reflections and the group, so one flag
                 // collects the result for the pre and post sides together.
-                CNIReflection.ObjectReflection objReflPost = new CNIReflection.ObjectReflection(null, null, null, familyHistoryDataPost, null, ref formChecked);
-                CNIReflection.ObjectReflection.Group fhReflGroup = new CNIReflection.ObjectReflection.Group(objReflPre, objReflPost, ref formChecked);
+                IxdeLor.ObjectReflection objReflPost = new IxdeLor.ObjectReflection(null, null, null, familyHistoryDataPost, null, ref formChecked);
+                IxdeLor.ObjectReflection.Group fhReflGroup = new IxdeLor.ObjectReflection.Group(objReflPre, objReflPost, ref formChecked);
 
                 // Level 1 of a three-level nesting. This viewer wraps the whole family history and
                 // is attached to the edit button. Relatives (level 2) and their conditions (level
@@ -705,17 +705,17 @@ namespace Insight3
                     , ctrlWrapColl, ctrlWrap, editBtn, fhReflGroup)){ return false; }
 
                 object obj = fhReflGroup.getFromPath(new List<string> { "subjectField", "patientField", "patientPersonField", "relativeField" });
-                if (obj == null || !(obj is CNIReflection.ObjectField.Group) ){ return true; }
+                if (obj == null || !(obj is IxdeLor.ObjectField.Group) ){ return true; }
                 // This cast assumes setAndInit above built a recPage_FamilyHistory.
                 // RecPageFamilyHistory_ALC always builds one, whatever its mode.
                 recPage_FamilyHistory recPage_FamilyHistory = (recPage_FamilyHistory)recPageFamilyHistoryChangesViewer.CtrlWrap.originalCtrl;
 
-                CNIReflection.ObjectField.Group subjFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                IxdeLor.ObjectField.Group subjFieldGroup = (IxdeLor.ObjectField.Group)obj;
                 if (!subjFieldGroup.objReflGroupList.NotNullOrEmpty()){ return true; }
 
                 for (int i = 0; i < subjFieldGroup.objReflGroupList.Count; i++)
                 {
-                    CNIReflection.ObjectReflection.Group reflGroup = subjFieldGroup.objReflGroupList[i];
+                    IxdeLor.ObjectReflection.Group reflGroup = subjFieldGroup.objReflGroupList[i];
                     // Each relative gets its own level-2 viewer, placed in the level-1 form's
                     // RelativeList at position i. The parent wrapper passed in is the level-1
                     // CtrlWrap, which keeps the nesting intact.
@@ -724,13 +724,13 @@ namespace Insight3
                         , ctrlWrapColl, recPageFamilyHistoryChangesViewer.CtrlWrap, recPage_FamilyHistory.RelativeList, reflGroup, null, i)){ return false; }
 
                     object objForFamHis = reflGroup.getFromPath(new List<string> { "subjectOf2Field" });
-                    if (objForFamHis == null || !(objForFamHis is CNIReflection.ObjectField.Group)){ continue; }
-                    CNIReflection.ObjectField.Group subjectOf2FieldGroup = (CNIReflection.ObjectField.Group)objForFamHis;
+                    if (objForFamHis == null || !(objForFamHis is IxdeLor.ObjectField.Group)){ continue; }
+                    IxdeLor.ObjectField.Group subjectOf2FieldGroup = (IxdeLor.ObjectField.Group)objForFamHis;
                     if (!subjectOf2FieldGroup.objReflGroupList.NotNullOrEmpty()){ continue; }
                     recPage_FamilyHistory recPage_FamilyHistoryMember = (recPage_FamilyHistory)recPageFamilyHistoryChangesViewerMember.CtrlWrap.originalCtrl;
                     for (int i2 = 0; i2 < subjectOf2FieldGroup.objReflGroupList.Count; i2++)
                     {
-                        CNIReflection.ObjectReflection.Group reflGroup2 = subjectOf2FieldGroup.objReflGroupList[i2];
+                        IxdeLor.ObjectReflection.Group reflGroup2 = subjectOf2FieldGroup.objReflGroupList[i2];
                         // Conditions hang under the relative's own wrapper and ConditionList, not
                         // the level-1 form. They are indexed by i2 within that relative, so the
                         // numbering restarts at 0 for every relative.
@@ -800,13 +800,13 @@ namespace Insight3
                 if (dataObj != null && dataObj is File)
                 {
                     File file = (File)dataObj;
-                    MedRecProcedure procedure = CNIAdmin.Deserialize<MedRecProcedure>(Wrapper.ByteArrayToStr(file.data));
+                    MedRecProcedure procedure = NORMETOAdmin.Deserialize<MedRecProcedure>(Wrapper.ByteArrayToStr(file.data));
                     procWrapper = new procedureWrapper(procedure, auditLog.acctid);
                 }
                 List<procedureWrapper> procedureArrPrintList = null;
                 // The list stays null when no file was recorded, so the grid receives null rather
                 // than an empty list.
-                if (procWrapper != null){ CNIList.Add(ref procedureArrPrintList, procWrapper); }
+                if (procWrapper != null){ ValneVo.Add(ref procedureArrPrintList, procWrapper); }
                 return new Callaren.ProcedureGridField(auditLog.acctid, procedureArrPrintList, true);
             }
         }
@@ -818,11 +818,11 @@ namespace Insight3
                 if (dataObj != null && dataObj is File)
                 {
                     File file = (File)dataObj;
-                    MedRecIntervention intervention = CNIAdmin.Deserialize<MedRecIntervention>(Wrapper.ByteArrayToStr(file.data));
+                    MedRecIntervention intervention = NORMETOAdmin.Deserialize<MedRecIntervention>(Wrapper.ByteArrayToStr(file.data));
                     intWrapper = new interventionWrapper(intervention, auditLog.acctid);
                 }
                 List<interventionWrapper> interventionArrPrintList = null;
-                if (intWrapper != null){ CNIList.Add(ref interventionArrPrintList, intWrapper);}
+                if (intWrapper != null){ ValneVo.Add(ref interventionArrPrintList, intWrapper);}
                 return new Callaren.InterventionGridField(auditLog.acctid, interventionArrPrintList, true);
             }
         }
@@ -834,12 +834,12 @@ namespace Insight3
                 if (dataObj != null && dataObj is File)
                 {
                     File file = (File)dataObj;
-                    MedRecSmokingStatus smoking = CNIAdmin.Deserialize<MedRecSmokingStatus>(Wrapper.ByteArrayToStr(file.data));
+                    MedRecSmokingStatus smoking = NORMETOAdmin.Deserialize<MedRecSmokingStatus>(Wrapper.ByteArrayToStr(file.data));
                     // The smoking wrapper also takes the file's date.
                     smkWrapper = new smokingStatusWrapper(smoking, auditLog.acctid,null, file.date);
                 }
                 List<smokingStatusWrapper> smokingArrPrintList = null;
-                if (smkWrapper != null){ CNIList.Add(ref smokingArrPrintList, smkWrapper);}
+                if (smkWrapper != null){ ValneVo.Add(ref smokingArrPrintList, smkWrapper);}
                 return new Callaren.SmokingStatusGridField(auditLog.acctid, smokingArrPrintList, true);
             }
         }
@@ -851,7 +851,7 @@ namespace Insight3
                 if (dataObj != null && dataObj is File)
                 {
                     File file = (File)dataObj;
-                    MedRecImplantableDevice impDevice = CNIAdmin.Deserialize<MedRecImplantableDevice>(Wrapper.ByteArrayToStr(file.data));
+                    MedRecImplantableDevice impDevice = NORMETOAdmin.Deserialize<MedRecImplantableDevice>(Wrapper.ByteArrayToStr(file.data));
                     // The wrapper takes the file's acctid, not the audit log's.
                     implDevWrapper = new implantableDeviceWrapper(impDevice, file.acctid,null);
                 }
@@ -866,11 +866,11 @@ namespace Insight3
                 string title = null;
                 // The order form type is the default. Only result groups switch to result.
                 Callaren.ItemizedGroupForm.Settings.DataType dataType = Callaren.ItemizedGroupForm.Settings.DataType.order;
-                if (auditLog.dataType.Equals(CNIAdmin.DataType.order_itemizedGroup))
+                if (auditLog.dataType.Equals(NORMETOAdmin.DataType.order_itemizedGroup))
                 {
                     title = "Order Group Edit";
                 }
-                else if (auditLog.dataType.Equals(CNIAdmin.DataType.result_itemizedGroup))
+                else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.result_itemizedGroup))
                 {
                     // Data types other than the two item groups get a null title and the order
                     // form.
@@ -883,20 +883,20 @@ namespace Insight3
             protected override bool initSub()
             {
                 if (reflGroupObj == null){ return true; }
-                CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
 
                 // Patient notes are attached to PatientNotesListCtrl, one NoteForm_ALC per entry,
                 // at its list index.
                 object obj = objReflGroup.getFromPath(new List<string> { "patNoteList" });
                 if (obj != null)
                 {
-                    CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                    IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                     if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                     {
                         for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
                         {
                             if (ThreadWrapper.cancelled(bwWrap)){ return true; }
-                            CNIReflection.ObjectReflection.Group objReflGroup_sub = objFieldGroup.objReflGroupList[i];
+                            IxdeLor.ObjectReflection.Group objReflGroup_sub = objFieldGroup.objReflGroupList[i];
                             Callaren.AbeoLibsExtend.NoteForm_ALC noteFormAuditLog = new Callaren.AbeoLibsExtend.NoteForm_ALC();
                             if (!noteFormAuditLog.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                 , ctrlWrapColl, ctrlWrap, ((Callaren.ItemizedGroupForm)ctrlWrap.originalCtrl).PatientNotesListCtrl.ItemLV, objReflGroup_sub, null, i)){ return false; }
@@ -907,18 +907,18 @@ namespace Insight3
                 obj = objReflGroup.getFromPath(new List<string> { "itemInfoList" });
                 if (obj != null)
                 {
-                    CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                    IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                     if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                     {
                         for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
                         {
                             if (ThreadWrapper.cancelled(bwWrap)){ return true; }
-                            CNIReflection.ObjectReflection.Group objReflGroup_sub = objFieldGroup.objReflGroupList[i];
+                            IxdeLor.ObjectReflection.Group objReflGroup_sub = objFieldGroup.objReflGroupList[i];
                             AuditLogControl auditLogControl = null;
                             // Items of an order group open as orders and items of a result group
                             // as lab results. Other data types leave auditLogControl null.
-                            if (auditLog.dataType.Equals(CNIAdmin.DataType.order_itemizedGroup)){ auditLogControl = new OrdersWindow_ALC(); }
-                            else if (auditLog.dataType.Equals(CNIAdmin.DataType.result_itemizedGroup)){ auditLogControl = new LabResultDetail_ALC(); }
+                            if (auditLog.dataType.Equals(NORMETOAdmin.DataType.order_itemizedGroup)){ auditLogControl = new OrdersWindow_ALC(); }
+                            else if (auditLog.dataType.Equals(NORMETOAdmin.DataType.result_itemizedGroup)){ auditLogControl = new LabResultDetail_ALC(); }
                             if (!auditLogControl.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                 , ctrlWrapColl, ctrlWrap, ((Callaren.ItemizedGroupForm)ctrlWrap.originalCtrl).ItemListCtrl.ItemLV, objReflGroup_sub, null, i)){ return false; }
                         }
@@ -935,7 +935,7 @@ namespace Insight3
                 if (dataObj != null && dataObj is File)
                 {
                     File file = (File)dataObj;
-                    BasicOrder basicOrder = CNIAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(file.data));
+                    BasicOrder basicOrder = NORMETOAdmin.Deserialize<BasicOrder>(Wrapper.ByteArrayToStr(file.data));
                     // file.fid is copied onto the wrapper because the order's deserialized body
                     // does not carry the file's id.
                     order = new orderWrapper(3, basicOrder, auditLog.acctid, null);
@@ -959,11 +959,11 @@ namespace Insight3
                     BasicOrder basicOrder = (BasicOrder)dataObj;
                     provTypeChr = basicOrder.Provider;
                 }else if (reflGroupObj != null){
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     object temp = objReflGroup.getFromPath(new List<string> { "obj", "providerField" });
                     if (temp != null){
-                        CNIReflection.ObjectReflection.Group objReflGroup_provider = (CNIReflection.ObjectReflection.Group)temp;
-                        CNIReflection.ObjectReflection objRefl_Provider = objReflGroup_provider.getObjReflForDataVersionType(dataVersionType);
+                        IxdeLor.ObjectReflection.Group objReflGroup_provider = (IxdeLor.ObjectReflection.Group)temp;
+                        IxdeLor.ObjectReflection objRefl_Provider = objReflGroup_provider.getObjReflForDataVersionType(dataVersionType);
                         if (objRefl_Provider != null && objRefl_Provider.obj != null){ provTypeChr = (ProviderType)objRefl_Provider.obj; }
                     }
                 }
@@ -1003,11 +1003,11 @@ namespace Insight3
                     BasicOrder basicOrder = (BasicOrder)dataObj;
                     provTypeChr = basicOrder.EnteredBy;
                 }else if (reflGroupObj != null){
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     object temp = objReflGroup.getFromPath(new List<string> { "obj", "enteredByField" });
                     if (temp != null){
-                        CNIReflection.ObjectReflection.Group objReflGroup_enteredBy = (CNIReflection.ObjectReflection.Group)temp;
-                        CNIReflection.ObjectReflection objRefl_Provider = objReflGroup_enteredBy.getObjReflForDataVersionType(dataVersionType);
+                        IxdeLor.ObjectReflection.Group objReflGroup_enteredBy = (IxdeLor.ObjectReflection.Group)temp;
+                        IxdeLor.ObjectReflection objRefl_Provider = objReflGroup_enteredBy.getObjReflForDataVersionType(dataVersionType);
                         // Only a ProviderType is accepted for EnteredBy. Any other object there
                         // leaves enteredByDoc null.
                         if (objRefl_Provider != null && objRefl_Provider.obj != null && objRefl_Provider.obj is ProviderType){
@@ -1038,21 +1038,21 @@ namespace Insight3
                 object objArr = null;
                 if (reflGroupObj != null)
                 {
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     // Notes sit under obj/notesField only when the reflected record is a File.
                     // Other record shapes show no notes here.
                     if (objReflGroup.dataIsOfType(typeof(File))){ objArr = objReflGroup.getFromPath(new List<string> { "obj", "notesField" }); }
                 }
                 if (objArr != null)
                 {
-                    CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)objArr;
+                    IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)objArr;
                     if (objFieldGroup.objFieldGroupList.NotNullOrEmpty())
                     {
                         for (int i = 0; i < objFieldGroup.objFieldGroupList.Count; i++)
                         {
                             if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
-                            CNIReflection.ObjectField.Group objFieldGroup_subject = objFieldGroup.objFieldGroupList[i];
+                            IxdeLor.ObjectField.Group objFieldGroup_subject = objFieldGroup.objFieldGroupList[i];
                             Callaren.AbeoLibsExtend.NoteForm_ALC noteFormAuditLog = new Callaren.AbeoLibsExtend.NoteForm_ALC();
                             if (!noteFormAuditLog.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                 , ctrlWrapColl, ctrlWrap, ((Callaren.OrdersWindow)ctrlWrap.originalCtrl).NoteListCtrl.ItemLV, objFieldGroup_subject, null, i)){ return false; }
@@ -1062,31 +1062,31 @@ namespace Insight3
                 objArr = null;
                 if (reflGroupObj != null)
                 {
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     // Observation requests are read under obj regardless of the reflected type. A
                     // missing path leaves objArr null and skips the block.
                     objArr = objReflGroup.getFromPath(new List<string> { "obj", "obsRequestsField" });
                 }
                 if (objArr != null)
                 {
-                    CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)objArr;
+                    IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)objArr;
                     if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                     {
                         for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
                         {
                             if (ThreadWrapper.cancelled(bwWrap)){ return true; }
-                            CNIReflection.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
+                            IxdeLor.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
                             object obj = objReflGroup_subject.getFromPath(new List<string> { "resultsField" });
                             if (obj != null)
                             {
-                                CNIReflection.ObjectField.Group objFieldGroup_sub = (CNIReflection.ObjectField.Group)obj;
+                                IxdeLor.ObjectField.Group objFieldGroup_sub = (IxdeLor.ObjectField.Group)obj;
                                 if (objFieldGroup_sub.objReflGroupList.NotNullOrEmpty())
                                 {
                                     for (int i2 = 0; i2 < objFieldGroup_sub.objReflGroupList.Count; i2++)
                                     {
                                         if (ThreadWrapper.cancelled(bwWrap)){ return true; }
 
-                                        CNIReflection.ObjectReflection.Group objReflGroup_sub = objFieldGroup_sub.objReflGroupList[i2];
+                                        IxdeLor.ObjectReflection.Group objReflGroup_sub = objFieldGroup_sub.objReflGroupList[i2];
                                         RepPageObsAdd_ALC objAddAuditLog = new RepPageObsAdd_ALC();
                                         // setAndInit2 takes a two-level position: i is the
                                         // observation request and i2 the result within it. Each
@@ -1200,18 +1200,18 @@ namespace Insight3
                 // the form but no notes, requests or results.
                 if (reflGroupObj != null)
                 {
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
 
                     //Notes
                     object obj = objReflGroup.getFromPath(new List<string> { "obj", "orderRequestField", "notesField" });
                     if (obj != null)
                     {
-                        CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                        IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                         if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                         {
                             for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
                             {
-                                CNIReflection.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
+                                IxdeLor.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
                                 Callaren.AbeoLibsExtend.NoteForm_ALC noteFormAuditLog = new Callaren.AbeoLibsExtend.NoteForm_ALC();
                                 if (!noteFormAuditLog.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                     , ctrlWrapColl, ctrlWrap, ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).NotesListCtrl.ItemLV
@@ -1224,12 +1224,12 @@ namespace Insight3
                     obj = objReflGroup.getFromPath(new List<string> { "obj", "observationRequestsField" });
                     if (obj != null)
                     {
-                        CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                        IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                         if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                         {
                             for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
                             {
-                                CNIReflection.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
+                                IxdeLor.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
 
                                 // Each observation request gets its own Settings instance and
                                 // provider control, all attached to the same
@@ -1248,8 +1248,8 @@ namespace Insight3
                                 obj = objReflGroup_subject.getFromPath(new List<string> { "providerField" });
                                 if (obj != null)
                                 {
-                                    CNIReflection.ObjectReflection.Group objReflGroup_provider = (CNIReflection.ObjectReflection.Group)obj;
-                                    CNIReflection.ObjectReflection objRefl_Provider = objReflGroup_provider.getObjReflForDataVersionType(dataVersionType);
+                                    IxdeLor.ObjectReflection.Group objReflGroup_provider = (IxdeLor.ObjectReflection.Group)obj;
+                                    IxdeLor.ObjectReflection objRefl_Provider = objReflGroup_provider.getObjReflForDataVersionType(dataVersionType);
                                     if (objRefl_Provider != null && objRefl_Provider.obj != null){ provType = (ProviderType)objRefl_Provider.obj; }
                                 }
                                 if (provType != null)
@@ -1277,12 +1277,12 @@ namespace Insight3
                                 obj = objReflGroup_subject.getFromPath(new List<string> { "collectersField" });
                                 if (obj != null)
                                 {
-                                    CNIReflection.ObjectField.Group objFieldGroupCollecters = (CNIReflection.ObjectField.Group)obj;
+                                    IxdeLor.ObjectField.Group objFieldGroupCollecters = (IxdeLor.ObjectField.Group)obj;
                                     if (objFieldGroupCollecters.objReflGroupList.NotNullOrEmpty())
                                     {
                                         for (int j = 0; j < objFieldGroupCollecters.objReflGroupList.Count; j ++)
                                         {
-                                            CNIReflection.ObjectReflection.Group reflGroupCol = objFieldGroupCollecters.objReflGroupList[j];
+                                            IxdeLor.ObjectReflection.Group reflGroupCol = objFieldGroupCollecters.objReflGroupList[j];
                                             settings = new repPage_providerAdd.Settings();
                                             settings.type = Provider.Type.doc;
                                             settings.dataType = Provider.DataType.enterer;
@@ -1292,7 +1292,7 @@ namespace Insight3
 
                                             Provider provTech = null;
                                             ProviderType provTypeTech = null;
-                                            CNIReflection.ObjectReflection objReflTech = reflGroupCol.getObjReflForDataVersionType(dataVersionType);
+                                            IxdeLor.ObjectReflection objReflTech = reflGroupCol.getObjReflForDataVersionType(dataVersionType);
                                             if (objReflTech != null && objReflTech.obj != null){ provTypeTech = (ProviderType)objReflTech.obj; }
                                             if (provTypeTech != null)
                                             {
@@ -1337,12 +1337,12 @@ namespace Insight3
                                 obj = objReflGroup_subject.getFromPath(new List<string> { "techniciansField" });
                                 if (obj != null)
                                 {
-                                    CNIReflection.ObjectField.Group objFieldGroupTechnicians = (CNIReflection.ObjectField.Group)obj;
+                                    IxdeLor.ObjectField.Group objFieldGroupTechnicians = (IxdeLor.ObjectField.Group)obj;
                                     if (objFieldGroupTechnicians.objReflGroupList.NotNullOrEmpty())
                                     {
                                         for (int j = 0; j < objFieldGroupTechnicians.objReflGroupList.Count; j++)
                                         {
-                                            CNIReflection.ObjectReflection.Group reflGroupCol = objFieldGroupTechnicians.objReflGroupList[j];
+                                            IxdeLor.ObjectReflection.Group reflGroupCol = objFieldGroupTechnicians.objReflGroupList[j];
                                             settings = new repPage_providerAdd.Settings();
                                             settings.type = Provider.Type.technician;
                                             settings.dataType = Provider.DataType.patientOrGuarantor;
@@ -1351,7 +1351,7 @@ namespace Insight3
                                             Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC rep_pageProviderAdd2 = new Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC(settings);
 
                                             HL7_CM_NDL provTypeTech = null;
-                                            CNIReflection.ObjectReflection objReflTech = reflGroupCol.getObjReflForDataVersionType(dataVersionType);
+                                            IxdeLor.ObjectReflection objReflTech = reflGroupCol.getObjReflForDataVersionType(dataVersionType);
                                             if (objReflTech != null && objReflTech.obj != null){ provTypeTech = (HL7_CM_NDL)objReflTech.obj; }
 
                                             if (!rep_pageProviderAdd2.setAndInit2(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
@@ -1367,8 +1367,8 @@ namespace Insight3
                                 obj = objReflGroup_subject.getFromPath(new List<string> { "diagServSectIdField" });
                                 if (obj != null)
                                 {
-                                    CNIReflection.ObjectReflection.Group objReflGroup_diagServSectIdField = (CNIReflection.ObjectReflection.Group)obj;
-                                    CNIReflection.ObjectReflection objRefl = objReflGroup_diagServSectIdField.getObjReflForDataVersionType(dataVersionType);
+                                    IxdeLor.ObjectReflection.Group objReflGroup_diagServSectIdField = (IxdeLor.ObjectReflection.Group)obj;
+                                    IxdeLor.ObjectReflection objRefl = objReflGroup_diagServSectIdField.getObjReflForDataVersionType(dataVersionType);
                                     if (objRefl.obj != null){ diagServiceSectionID = (HL7_ID)objRefl.obj; }
                                 }
 
@@ -1387,8 +1387,8 @@ namespace Insight3
                                 obj = objReflGroup_subject.getFromPath(new List<string> { "parentField" });
                                 if (obj != null)
                                 {
-                                    CNIReflection.ObjectReflection.Group objReflGroup_parent = (CNIReflection.ObjectReflection.Group)obj;
-                                    CNIReflection.ObjectReflection objRefl = objReflGroup_parent.getObjReflForDataVersionType(dataVersionType);
+                                    IxdeLor.ObjectReflection.Group objReflGroup_parent = (IxdeLor.ObjectReflection.Group)obj;
+                                    IxdeLor.ObjectReflection objRefl = objReflGroup_parent.getObjReflForDataVersionType(dataVersionType);
                                     if (objRefl.obj != null){ parent = (HL7_CM_EIP)objRefl.obj; }
                                 }
                                 settings = new repPage_providerAdd.Settings();
@@ -1406,12 +1406,12 @@ namespace Insight3
                         obj = objReflGroup.getFromPath(new List<string> { "resultsField" });
                         if (obj != null)
                         {
-                            CNIReflection.ObjectField.Group objFieldGroupResults = (CNIReflection.ObjectField.Group)obj;
+                            IxdeLor.ObjectField.Group objFieldGroupResults = (IxdeLor.ObjectField.Group)obj;
                             if (objFieldGroupResults.objReflGroupList.NotNullOrEmpty())
                             {
                                 for (int i = 0; i < objFieldGroupResults.objReflGroupList.Count; i++)
                                 {
-                                    CNIReflection.ObjectReflection.Group objReflGroup_subject = objFieldGroupResults.objReflGroupList[i];
+                                    IxdeLor.ObjectReflection.Group objReflGroup_subject = objFieldGroupResults.objReflGroupList[i];
                                     LabResultTest_ALC objAddAuditLog = new LabResultTest_ALC();
                                     if (!objAddAuditLog.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                         , ctrlWrapColl, ctrlWrap, ((Callaren.LabResultDatail)ctrlWrap.originalCtrl).ResultsListView, objReflGroup_subject, null, i)){ return false; }
@@ -1438,7 +1438,7 @@ namespace Insight3
             {
                 if (reflGroupObj != null)
                 {
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     repPage_providerAdd.Settings settings = new repPage_providerAdd.Settings();
                     settings.type = Provider.Type.abnormalFlags;
                     settings.dataType = Provider.DataType.patientOrGuarantor;
@@ -1448,13 +1448,13 @@ namespace Insight3
                     object obj = objReflGroup.getFromPath(new List<string> { "abnormalFlagsField" });
                     if (obj != null)
                     {
-                        CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                        IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                         if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                         {
                             for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
                             {
-                                CNIReflection.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
-                                CNIReflection.ObjectReflection objRefl = objReflGroup_subject.getObjReflForDataVersionType(dataVersionType);
+                                IxdeLor.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
+                                IxdeLor.ObjectReflection objRefl = objReflGroup_subject.getObjReflForDataVersionType(dataVersionType);
                                 HL7_ID obj_rep = null;
                                 if (objRefl != null && objRefl.obj != null){ obj_rep = (HL7_ID)objRefl.obj; }
 
@@ -1510,17 +1510,17 @@ namespace Insight3
                 //Notes
                 if (reflGroupObj != null)
                 {
-                    CNIReflection.ObjectReflection.Group objReflGroup = (CNIReflection.ObjectReflection.Group)reflGroupObj;
+                    IxdeLor.ObjectReflection.Group objReflGroup = (IxdeLor.ObjectReflection.Group)reflGroupObj;
                     object obj = objReflGroup.getFromPath(new List<string> { "notesField" });
                     if (obj != null)
                     {
-                        CNIReflection.ObjectField.Group objFieldGroup = (CNIReflection.ObjectField.Group)obj;
+                        IxdeLor.ObjectField.Group objFieldGroup = (IxdeLor.ObjectField.Group)obj;
                         if (objFieldGroup.objReflGroupList.NotNullOrEmpty())
                         {
                             for (int i = 0; i < objFieldGroup.objReflGroupList.Count; i++)
                             {
-                                CNIReflection.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
-                                CNIReflection.ObjectReflection objRefl = objReflGroup_subject.getObjReflForDataVersionType(dataVersionType);
+                                IxdeLor.ObjectReflection.Group objReflGroup_subject = objFieldGroup.objReflGroupList[i];
+                                IxdeLor.ObjectReflection objRefl = objReflGroup_subject.getObjReflForDataVersionType(dataVersionType);
                                 Callaren.AbeoLibsExtend.NoteForm_ALC noteFormAuditLog = new Callaren.AbeoLibsExtend.NoteForm_ALC();
                                 if (!noteFormAuditLog.setAndInit(procWrap, bwWrap, auditLog, invokeCtrl, dataVersionType
                                     , ctrlWrapColl, ctrlWrap, ((Callaren.LabResultTest)ctrlWrap.originalCtrl).NotesListCtrl

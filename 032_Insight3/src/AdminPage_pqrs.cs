@@ -7,12 +7,9 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using VelteRix.Dates;
 using normeto.libs;
 using normeto.opti.utilities;
-using NORMETO_Extensions;
 using VelteRix;
-using PreviewPDF;
 using System.Xml.Serialization;
 namespace Insight3
 {

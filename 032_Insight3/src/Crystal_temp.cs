@@ -1,19 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ZentavanConnection;
-using NORMETOClasses;
-using normetoUserInterface;
-using NORMETO_LoginSystem;
-using Console;
-using ZentavanConnWrapper;
-using Window_Editor;
-using Global;
-using Motion_Module;
-using cnicommon;
-using Num_Condition_Entry;
-using Popup;
-using Activity_Monitor;
-using Visual_R;
 namespace Insight3
 {
 	#region Kiosk Wizard Classes

@@ -1,8 +1,5 @@
-using Crystal.Core;
-using Crystal.Util;
 using System.Drawing;
 using System.Windows.Forms;
-using Crystal;
 
 namespace Insight3
 {

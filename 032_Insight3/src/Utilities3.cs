@@ -30,7 +30,7 @@ namespace Insight3
             if (_acctids == null) return;
 
             acctids = _acctids;
-            admin_pu.find_admin_pu(CNIAdmin.Admin, "Add Correspondance Note", "Add a Correspondance Note to the Patient's Files:",
+            admin_pu.find_admin_pu(NORMETOAdmin.Admin, "Add Correspondance Note", "Add a Correspondance Note to the Patient's Files:",
                 false, new EventHandler(addCorrNotes), true).textBox1.Text = text;
         }
         private static void addCorrNotes(Object sender, EventArgs e)
@@ -47,7 +47,7 @@ namespace Insight3
             DateTime? time = DateTime.Now;
             for (int i = 0; i < acctids.Length; i++)
                 if (acctids[i] > 0)
-                    CNIAdmin.Admin.createCom(new Comment(0, acctids[i], time, note, 'X'));
+                    NORMETOAdmin.Admin.createCom(new Comment(0, acctids[i], time, note, 'X'));
         }
         #endregion
         #region Generic CL Rx/CL Order Displaying
@@ -196,7 +196,7 @@ namespace Insight3
                         BorderStyle borderStyle = BorderStyle.Fixed3D;
                         if (displayBorderStyle) borderStyle = BorderStyle.None;
 
-                        CNIListTextBox tb2 = null;
+                        NORMETOListTextBox tb2 = null;
                         // Control names run cl_1, cl_2, … in pairs for each input field. The upper
                         // (OD) box takes the odd number and the lower (OS) box the even number
                         // that follows. cl_0 is kept for the notes box. getCLFieldXML depends on
@@ -205,14 +205,14 @@ namespace Insight3
                         String name = "cl_" + (controlCount++);
                         Control temp = new Control();
                         temp.Name = name;
-                        Control temp2 = CNIList.SearchList_GetFirstMatching(temp, origGbclrxSubCtrlListNameSorted, CNIControl.CompareName());
-                        if (temp2 != null && temp2 is CNIListTextBox)
-                            tb2 = (CNIListTextBox)temp2;
+                        Control temp2 = ValneVo.SearchList_GetFirstMatching(temp, origGbclrxSubCtrlListNameSorted, NORMETOControl.CompareName());
+                        if (temp2 != null && temp2 is NORMETOListTextBox)
+                            tb2 = (NORMETOListTextBox)temp2;
                         if (tb2 == null)
                         {
                             // maxwidth only sizes boxes created here. A box reused from the sorted
                             // list keeps the size it already had.
-                            tb2 = new CNIListTextBox(false, maxwidth, 22, gbCLrx, new string[][] { }, borderStyle);
+                            tb2 = new NORMETOListTextBox(false, maxwidth, 22, gbCLrx, new string[][] { }, borderStyle);
                         }
                         tb2.Location = new Point(xcoor, ycoor + 24);
                         tb2.TabIndex = tabindex + k + 1;
@@ -258,7 +258,7 @@ namespace Insight3
                                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref adder, adder2);
                                 String prcrip = CNIcomponent.getStrFromXML(prescrip, "OD_" + xmlval2.ToUpper().Trim().Replace(' ', '_'));
                                 if (prcrip == null) prcrip = CNIcomponent.getStrFromXML(prescrip, "" + (controlCount - 1));
-                                if (prcrip != null) tb2.addOldData(CNIAdmin.displayDate(prev_xml[l].startDateTime) + " " + prcrip);
+                                if (prcrip != null) tb2.addOldData(NORMETOAdmin.displayDate(prev_xml[l].startDateTime) + " " + prcrip);
                             }
                         tb2.BringToFront();
                         Label rxLabel2 = new Label();
@@ -272,12 +272,12 @@ namespace Insight3
                         name = "cl_" + (controlCount++);
                         temp = new Control();
                         temp.Name = name;
-                        temp2 = CNIList.SearchList_GetFirstMatching(temp, origGbclrxSubCtrlListNameSorted, CNIControl.CompareName());
-                        if (temp2 != null && temp2 is CNIListTextBox)
-                            tb2 = (CNIListTextBox)temp2;
+                        temp2 = ValneVo.SearchList_GetFirstMatching(temp, origGbclrxSubCtrlListNameSorted, NORMETOControl.CompareName());
+                        if (temp2 != null && temp2 is NORMETOListTextBox)
+                            tb2 = (NORMETOListTextBox)temp2;
                         if (tb2 == null)
                         {
-                            tb2 = new CNIListTextBox(false, maxwidth, 22, gbCLrx, new string[][] { }, borderStyle);
+                            tb2 = new NORMETOListTextBox(false, maxwidth, 22, gbCLrx, new string[][] { }, borderStyle);
                         }
                         tb2.Location = new Point(xcoor, ycoor + 68);
                         tb2.TabIndex = tabindex + k + 1 + tempclrx[index1][index2][j].Length;
@@ -317,7 +317,7 @@ namespace Insight3
                                 AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref adder, adder2);
                                 String prcrip = CNIcomponent.getStrFromXML(prescrip, "OS_" + xmlval2.ToUpper().Trim().Replace(' ', '_'));
                                 if (prcrip == null) prcrip = CNIcomponent.getStrFromXML(prescrip, "" + (controlCount - 1));
-                                if (prcrip != null) tb2.addOldData(CNIAdmin.displayDate(prev_xml[l].startDateTime) + " " + prcrip);
+                                if (prcrip != null) tb2.addOldData(NORMETOAdmin.displayDate(prev_xml[l].startDateTime) + " " + prcrip);
                             }
                     }
                     xcoor += 1 + maxwidth;
@@ -326,7 +326,7 @@ namespace Insight3
                 // OD boxes get 1–4, the OS boxes 5–8, and the next row starts at 10.
                 tabindex += (tempclrx[index1][index2][j].Length + 1) * 2;
             }
-            CNIListTextBox notes;
+            NORMETOListTextBox notes;
             // A record with a "<0>" tag keeps its notes there. Otherwise the notes come from
             // CL_NOTES.
             if (xml != null && xml.Contains("<0>"))
@@ -341,7 +341,7 @@ namespace Insight3
                     AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref adder, adder2);
                     String prcrip = CNIcomponent.getStrFromXML(prescrip, "0");
                     if (String.IsNullOrEmpty(prcrip)) prcrip = CNIcomponent.getStrFromXML(prescrip, "CL_NOTES");
-                    if (prcrip != null) notes.addOldData(CNIAdmin.displayDate(prev_xml[l].startDateTime) + " " + prcrip);
+                    if (prcrip != null) notes.addOldData(NORMETOAdmin.displayDate(prev_xml[l].startDateTime) + " " + prcrip);
                 }
             if (eh != null) notes.TextChanged += eh;
             notes.f9s = clnotes;
@@ -353,7 +353,7 @@ namespace Insight3
 
             // A single VIEWED record covers everything displayed, including all earlier records
             // read for history.
-            AuditLog_RecordAction.convertAndAdd2(adder, CNIAdmin.DataActionType.VIEWED, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(adder, NORMETOAdmin.DataActionType.VIEWED, "Displaying", null);
         }
 
         /// <summary>
@@ -577,28 +577,28 @@ namespace Insight3
         private static void ctb_Leave_Sphere(Object sender, EventArgs e)
         {
             // When the FixRXFormat setting is true, the text is left exactly as typed.
-            if (CNIAdmin.getBoolIniVal("FixRXFormat")) return;
+            if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
             formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.SPHERE, formatTB.Text);
         }
 
         private static void ctb_Leave_Cylinder(Object sender, EventArgs e)
         {
-            if (CNIAdmin.getBoolIniVal("FixRXFormat")) return;
+            if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
             formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.CYLINDER, formatTB.Text);
         }
 
         private static void ctb_Leave_Axis(Object sender, EventArgs e)
         {
-            if (CNIAdmin.getBoolIniVal("FixRXFormat")) return;
+            if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
             formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.AXIS, formatTB.Text);
         }
 
         private static void ctb_Leave_Add(Object sender, EventArgs e)
         {
-            if (CNIAdmin.getBoolIniVal("FixRXFormat")) return;
+            if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
             int test = 0;
             // Add is reformatted only when the text, with dots removed, parses as a whole number,
@@ -609,7 +609,7 @@ namespace Insight3
 
         private static void ctb_Leave_Decimal(Object sender, EventArgs e)
         {
-            if (CNIAdmin.getBoolIniVal("FixRXFormat")) return;
+            if (NORMETOAdmin.getBoolIniVal("FixRXFormat")) return;
             Control formatTB = (Control)sender;
             formatTB.Text = MedComp.getFieldTypeData(MedComp.textFieldType.DECIMAL, formatTB.Text);
         }
@@ -620,7 +620,7 @@ namespace Insight3
         /// Reuses an existing cl_0 box when the list has one. A new box is 880 × 56. Its tab index
         /// of 200 is fixed, whatever the grid above it uses.
         /// </summary>
-        public static CNIListTextBox displayCLNotes(Control c, int y, String text, bool readonly1,
+        public static NORMETOListTextBox displayCLNotes(Control c, int y, String text, bool readonly1,
             List<Control> origGbclrxSubCtrlListNameSorted)
         {
             Label tbNote = new Label();
@@ -633,13 +633,13 @@ namespace Insight3
             String name = "cl_0";
             Control temp = new Control();
             temp.Name = name;
-            Control temp2 = CNIList.SearchList_GetFirstMatching(temp, origGbclrxSubCtrlListNameSorted, CNIControl.CompareName());
-            CNIListTextBox notes = null;
-            if (temp2 != null && temp2 is CNIListTextBox)
-                notes = (CNIListTextBox)temp2;
+            Control temp2 = ValneVo.SearchList_GetFirstMatching(temp, origGbclrxSubCtrlListNameSorted, NORMETOControl.CompareName());
+            NORMETOListTextBox notes = null;
+            if (temp2 != null && temp2 is NORMETOListTextBox)
+                notes = (NORMETOListTextBox)temp2;
             if (notes == null)
             {
-                notes = new CNIListTextBox(false, 880, 56, c, new string[][] { }, BorderStyle.Fixed3D);
+                notes = new NORMETOListTextBox(false, 880, 56, c, new string[][] { }, BorderStyle.Fixed3D);
             }
             notes.Name = name;
             notes.Location = new Point(62, y);
@@ -668,9 +668,9 @@ namespace Insight3
             if (type == null) type = String.Empty;
 
             AuditLog_RecordAction al = new AuditLog_RecordAction(0, new List<int> { pat.acctid }, false,
-                CNIAdmin.DataType.PATIENT, CNIAdmin.DataActionType.VIEWED);
-            al.dataTypeList = new List<CNIAdmin.DataType> { CNIAdmin.DataType.PATIENT, CNIAdmin.DataType.SCHEDULE };
-            al.subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.SEE, CNIAdmin.SubDataType.APPT };
+                NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataActionType.VIEWED);
+            al.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataType.SCHEDULE };
+            al.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.SEE, NORMETOAdmin.SubDataType.APPT };
             al.description = "Patient Demographics and Appointment details";
 
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
@@ -691,15 +691,15 @@ namespace Insight3
             pat.patient_work_phone,// = info[12];
             pat.patient_nickname,// = info[13];
             pat.ssn,// = info[14];
-            CNIAdmin.displayDate(pat.birthday),// = info[15];
-            CNIAdmin.displayMoney(pat.balance),// = info[16];
+            NORMETOAdmin.displayDate(pat.birthday),// = info[15];
+            NORMETOAdmin.displayMoney(pat.balance),// = info[16];
             pat.getValue("AA"),// = info[17];
             pat.getValue("BB"),// = info[18];
             pat.getValue("q"),// = info[19];
             pat.getValue("GG"),// = info[20];
             pat.getValue("JJ"),// = info[21];
             pdoctor,// = info[22];
-            CNIAdmin.getAge(pat.birthday).ToString() ?? "",// = info[23];
+            NORMETOAdmin.getAge(pat.birthday).ToString() ?? "",// = info[23];
             pat.getValue("N"),// = info[24];
             pat.getValue("CC"),// = info[25];
             ins_comp1,// = info[26];
@@ -717,8 +717,8 @@ namespace Insight3
             pat.getValue("cc"),// = info[38];
             pat.getValue("cd"),// = info[39];
             pat.getValue("cf"),// = info[40];
-            CNIAdmin.displayTime(s.time),// = info[41];
-            CNIAdmin.displayDate(s.date),// = info[42];
+            NORMETOAdmin.displayTime(s.time),// = info[41];
+            NORMETOAdmin.displayDate(s.date),// = info[42];
             s.duration.ToString() ?? "",// = info[43];
             type,// = info[44];
             normeto.libs.Schedule.getCPTCodesStr(s, bills),// = info[45];
@@ -740,7 +740,7 @@ namespace Insight3
             // Only real accounts (id above zero) get a PRINTED record. The text is still printed
             // either way.
             if (acctid > 0)
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.PRINTED, "Printing", "to label");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.PRINTED, "Printing", "to label");
             printLabel(text, printer, preview, null, false);
         }
 
@@ -820,7 +820,7 @@ namespace Insight3
         static bool printBillAddr;
         static int marginleft;
         static int margintop;
-        public static void printLabel(CNIAdmin admin, Patient[] _p, bool _printBillAddr)
+        public static void printLabel(NORMETOAdmin admin, Patient[] _p, bool _printBillAddr)
         {
             try
             {
@@ -902,7 +902,7 @@ namespace Insight3
                     }
                     // Account ids of zero or below are left out of the audit list.
                     if (p[i].acctid > 0)
-                        CNIList.Add(ref cts, p[i].acctid);
+                        ValneVo.Add(ref cts, p[i].acctid);
                     // There are three columns 280 px apart, shifted by the company's left margin.
                     // A new row starts 100 px lower after every third label.
                     drawLabel(g, y, 10 + temp + i % 3 * 280, g_text, drawFont, drawBrush);
@@ -920,9 +920,9 @@ namespace Insight3
                         // One PRINTED audit record is written per page. It lists only the account
                         // ids on that page that are greater than zero.
                         AuditLog_RecordAction a = new AuditLog_RecordAction(0, cts, false, null, null,
-                            "patients", 0, null, CNIAdmin.DataType.PATIENT, CNIAdmin.DataViewType.UNKNOWN,
-                            CNIAdmin.DataActionType.PRINTED, false, null, null, null);
-                        a.subDataTypeList = new List<CNIAdmin.SubDataType>() { CNIAdmin.SubDataType.SEE };
+                            "patients", 0, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.UNKNOWN,
+                            NORMETOAdmin.DataActionType.PRINTED, false, null, null, null);
+                        a.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
                         a.description = "Printing Patient Demographics to label";
                         AuditLog_RecordAction.add(a);
                         return;
@@ -933,14 +933,14 @@ namespace Insight3
                 // through the pages writes its own PRINTED records.
                 num = 0;
                 AuditLog_RecordAction a2 = new AuditLog_RecordAction(0, cts, false, null, null,
-                            "patients", 0, null, CNIAdmin.DataType.PATIENT, CNIAdmin.DataViewType.UNKNOWN,
-                            CNIAdmin.DataActionType.PRINTED, false, null, null, null);
-                a2.subDataTypeList = new List<CNIAdmin.SubDataType>() { CNIAdmin.SubDataType.SEE };
+                            "patients", 0, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.UNKNOWN,
+                            NORMETOAdmin.DataActionType.PRINTED, false, null, null, null);
+                a2.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
                 a2.description = "Printing Patient Demographics to label";
                 AuditLog_RecordAction.add(a2);
             }
         }
-        public static void printLabel(CNIAdmin admin, Patient[] _p, bool preview, PrinterSettings printersettings, bool _printBillAddr)
+        public static void printLabel(NORMETOAdmin admin, Patient[] _p, bool preview, PrinterSettings printersettings, bool _printBillAddr)
         {
             try
             {
@@ -1124,13 +1124,13 @@ namespace Insight3
             g.DrawString(text1, font1, Brushes.Black, new RectangleF(new PointF(80, 200), new SizeF(600, 800)), format1);
         }
 
-        public static string[] getPatValsSD(Patient pat, String pdoctor, bool mutliloc, int locid, normeto.libs.CNILocation[] locs,
+        public static string[] getPatValsSD(Patient pat, String pdoctor, bool mutliloc, int locid, normeto.libs.NORMETOLocation[] locs,
             out AuditLog_RecordAction.AddWrapper alAddWrap)
         {
             AuditLog_RecordAction al = new AuditLog_RecordAction(pat.acctid, null, false, null, null,
-                "patients", 0, 	null, CNIAdmin.DataType.PATIENT, CNIAdmin.DataViewType.UNKNOWN,
-                CNIAdmin.DataActionType.VIEWED, false, null, null, null);
-            al.subDataTypeList = new List<CNIAdmin.SubDataType>() { CNIAdmin.SubDataType.SEE };
+                "patients", 0, 	null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.UNKNOWN,
+                NORMETOAdmin.DataActionType.VIEWED, false, null, null, null);
+            al.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.SEE };
             al.description = "Patient Demographics";
 
             alAddWrap = new AuditLog_RecordAction.AddWrapper(al);
@@ -1148,7 +1148,7 @@ namespace Insight3
             labels[7] = pat.patient_city;
             labels[8] = pat.patient_state;
             labels[9] = pat.patient_zip;
-            labels[10] = CNIAdmin.displayMoney(pat.balance);
+            labels[10] = NORMETOAdmin.displayMoney(pat.balance);
             labels[11] = pdoctor;
             AuditLog_RecordAction.AddWrapper adder = null;
             labels[12] = pat.getGuarantorName(ref adder);
@@ -1167,7 +1167,7 @@ namespace Insight3
             return labels;
         }
 
-        private static String getLocation(int locid, normeto.libs.CNILocation[] locs)
+        private static String getLocation(int locid, normeto.libs.NORMETOLocation[] locs)
         {
             // With fewer than two locations, the name is always "Location 1", whatever locid is.
             // An unknown id or a blank name gives "Location " plus the id, e.g. "Location 3".

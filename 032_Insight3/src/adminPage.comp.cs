@@ -13,9 +13,9 @@ namespace Insight3 {
         /// error was recorded. A null tracker is replaced, so callers always get one back through
         /// ref.
         /// </summary>
-        private CNIClockNTP.NTPSettings getTimeSyncSettings(ref CNIErrorTracker errorTracker) {
+        private NORMETOClockNTP.NTPSettings getTimeSyncSettings(ref NORMETOErrorTracker errorTracker) {
             if (errorTracker == null)
-                errorTracker = new CNIErrorTracker();
+                errorTracker = new NORMETOErrorTracker();
 
             // Stays 0 when sync is disabled, because the port is then neither parsed nor checked.
             int portNumVal = 0;
@@ -47,7 +47,7 @@ namespace Insight3 {
             }
 
             // The interval box is in hours and is stored as seconds, e.g. 2 gives 7200.
-            return new CNIClockNTP.NTPSettings(timeSyncEnabledCB.Checked, (int)timeSyncUpdateIntervalNUD.Value * 60 * 60, version, 1000, timeSyncServerCmbBx.Text,
+            return new NORMETOClockNTP.NTPSettings(timeSyncEnabledCB.Checked, (int)timeSyncUpdateIntervalNUD.Value * 60 * 60, version, 1000, timeSyncServerCmbBx.Text,
                 portNumVal, true);
         }
 
@@ -72,7 +72,7 @@ namespace Insight3 {
 
         private void updateRalnedorTypeBtn_Click(object sender, EventArgs e)
         {
-            admin.writeINIData(CNIAdmin.INI_FID_Types.RALNEDORType, cmbRALNEDORType.SelectedIndex.ToString());
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.RALNEDORType, cmbRALNEDORType.SelectedIndex.ToString());
             // Relies on the same index-to-enum ordering when converting back.
             normeto.opti.utilities.CrystalGUI.currentVersion = (CrystalGUI.Version)cmbRALNEDORType.SelectedIndex;
 
@@ -105,19 +105,19 @@ namespace Insight3 {
         }
 
         private void timeSyncSaveBtn_Click(object sender, EventArgs e) {
-            CNIErrorTracker errorTracker = null;
-            CNIClockNTP.NTPSettings timeSyncSettings = getTimeSyncSettings(ref errorTracker);
+            NORMETOErrorTracker errorTracker = null;
+            NORMETOClockNTP.NTPSettings timeSyncSettings = getTimeSyncSettings(ref errorTracker);
 
             if (timeSyncSettings == null) {
                 if (errorTracker != null && errorTracker.ContainsFatalError && !string.IsNullOrEmpty(errorTracker.ErrorMsg))
                     CustomMessageBox.ShowBox("Warning", errorTracker.ErrorMsg);
             }
             else {                                    
-                CNIAdmin.Admin.updateINIFile(CNIAdmin.INI_FID_Types.ComputerSettings, (int)CNIAdmin.ComputerSettingsIndex.NTPCLOCK, CNIAdmin.XmlSerializeToString(timeSyncSettings), false, null);
+                NORMETOAdmin.Admin.updateINIFile(NORMETOAdmin.INI_FID_Types.ComputerSettings, (int)NORMETOAdmin.ComputerSettingsIndex.NTPCLOCK, NORMETOAdmin.XmlSerializeToString(timeSyncSettings), false, null);
                 // Saved every time, but the clock is only re-created when the settings differ from
                 // clockSettings.
-                if (!CNIClockNTP.NTPSettings.Equals(clockSettings, timeSyncSettings))
-                    CNIClockNTP.getClock(timeSyncSettings);
+                if (!NORMETOClockNTP.NTPSettings.Equals(clockSettings, timeSyncSettings))
+                    NORMETOClockNTP.getClock(timeSyncSettings);
             }
         }
 

@@ -19,7 +19,7 @@ namespace Insight3
     {
         public normeto.libs.Billing[] bills;
         public int edit_index = 0;
-        public normeto.libs.CNIAdmin admin;
+        public normeto.libs.NORMETOAdmin admin;
 
         private string csxml;
 
@@ -55,12 +55,12 @@ namespace Insight3
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
-        private normeto.libs.CNIListView listView1;
-        private normeto.libs.CNIListView listView2;
+        private normeto.libs.NORMETOListView listView1;
+        private normeto.libs.NORMETOListView listView2;
         private System.Windows.Forms.RadioButton showActive;
         private System.Windows.Forms.RadioButton showAll;
         private System.Windows.Forms.ColumnHeader columnHeader16;
-        private normeto.libs.CNIListView cniListView1;
+        private normeto.libs.NORMETOListView cniListView1;
         private System.Windows.Forms.ColumnHeader columnHeader17;
         private System.Windows.Forms.ColumnHeader columnHeader18;
         private System.Windows.Forms.Button button7;
@@ -71,7 +71,7 @@ namespace Insight3
         private System.Windows.Forms.Button btnUp;
         private System.ComponentModel.Container components = null;
 
-        public adminPage_bill(normeto.libs.CNIAdmin _admin)
+        public adminPage_bill(normeto.libs.NORMETOAdmin _admin)
         {
             admin = _admin;
             this.SuspendLayout();
@@ -90,7 +90,7 @@ namespace Insight3
             }
             // The settings are kept for btnCodeSAFE_Click. The button shows only when they enable
             // it for this location.
-            csxml = admin.getINIData(CNIAdmin.INI_FID_Types.CodeSAFE);
+            csxml = admin.getINIData(NORMETOAdmin.INI_FID_Types.CodeSAFE);
             btnCodeSAFE.Visible = normeto.opti.codesafe.CSPanel.getUseCodeSafe(csxml, admin.locid);
 
 
@@ -173,12 +173,12 @@ namespace Insight3
                     if (row[0].Equals(bills[j].billid))
                     {
                         row[16] = bills[j].DefaultUPC;
-                        row[17] = normeto.libs.CNIAdmin.displayMoney(bills[j].Cost);
+                        row[17] = normeto.libs.NORMETOAdmin.displayMoney(bills[j].Cost);
                         row[18] = bills[j].Notes;
                         row[19] = bills[j].footer;
                         // Empty arrays export as a blank cell, which the import leaves unset.
-                        row[20] = (bills[j].Alerts == null || bills[j].Alerts.Length == 0) ? "" : normeto.libs.CNIAdmin.XmlSerializeToString(bills[j].Alerts);
-                        row[21] = (bills[j].DiscOnQuant == null || bills[j].DiscOnQuant.Length == 0) ? "" : normeto.libs.CNIAdmin.XmlSerializeToString(bills[j].DiscOnQuant);
+                        row[20] = (bills[j].Alerts == null || bills[j].Alerts.Length == 0) ? "" : normeto.libs.NORMETOAdmin.XmlSerializeToString(bills[j].Alerts);
+                        row[21] = (bills[j].DiscOnQuant == null || bills[j].DiscOnQuant.Length == 0) ? "" : normeto.libs.NORMETOAdmin.XmlSerializeToString(bills[j].DiscOnQuant);
                         row[22] = bills[j].deleted ? "1" : "0";
                         row[23] = (bills[j].tax2) ? "Yes" : "No";
 
@@ -296,7 +296,7 @@ namespace Insight3
             {
                 Billing[] all_bills = null;
                 if (createonly)
-                    all_bills = CNIAdmin.Admin.getBills();
+                    all_bills = NORMETOAdmin.Admin.getBills();
                 String last_prockey = null;
 
                 // The file is read before the delete below. A missing or unreadable file therefore
@@ -305,12 +305,12 @@ namespace Insight3
 
                 List<string> groupKeys = new List<string>();
                 if (deleteAll)
-                    CNIAdmin.Admin.runUpdate("delete from billing");
+                    NORMETOAdmin.Admin.runUpdate("delete from billing");
                 else
                 {
                     // Without deleteAll, the stored categories are loaded so getBillType can
                     // resolve cell 4 against them.
-                    String[] groups = CNIAdmin.Admin.readBillGroupDefaults();
+                    String[] groups = NORMETOAdmin.Admin.readBillGroupDefaults();
                     groupKeys.AddRange(Billing.getBillGroups(groups));
 
                 }
@@ -324,7 +324,7 @@ namespace Insight3
                     {
                         string[] parse_row = CSV.readCSV(codes[i]);
                         string prockey = parse_row[0];
-                        short type = CNIAdmin.getBillType(groupKeys, parse_row[4]);
+                        short type = NORMETOAdmin.getBillType(groupKeys, parse_row[4]);
                         string description = parse_row[1].Trim();
                         String proccode = parse_row[3].Trim();
                         int time = 15;
@@ -339,7 +339,7 @@ namespace Insight3
                         bool misc = parse_row[10].ToLower().Equals("yes");
                         String place = parse_row[11];
                         String types = parse_row[12];
-                        long price = CNIAdmin.getMoneyValue(parse_row[13].Trim());
+                        long price = NORMETOAdmin.getMoneyValue(parse_row[13].Trim());
                         // Bill keys are cut to 20 characters.
                         if (prockey.Length > 20)
                         {
@@ -366,7 +366,7 @@ namespace Insight3
                         if (parse_row.Length > 16)
                             b.DefaultUPC = parse_row[16];
                         if (parse_row.Length > 17)
-                            b.Cost = CNIAdmin.getMoneyValue(parse_row[17]);
+                            b.Cost = NORMETOAdmin.getMoneyValue(parse_row[17]);
                         if (parse_row.Length > 18)
                             b.Notes = parse_row[18];
                         if (parse_row.Length > 19)
@@ -376,9 +376,9 @@ namespace Insight3
                         try
                         {
                             if (parse_row.Length > 20 && !string.IsNullOrWhiteSpace(parse_row[20]))
-                                b.Alerts = CNIAdmin.Deserialize<string[]>(parse_row[20]);
+                                b.Alerts = NORMETOAdmin.Deserialize<string[]>(parse_row[20]);
                             if (parse_row.Length > 21 && !string.IsNullOrWhiteSpace(parse_row[21]))
-                                b.DiscOnQuant = CNIAdmin.Deserialize<Billing.BillDisc[]>(parse_row[21]);
+                                b.DiscOnQuant = NORMETOAdmin.Deserialize<Billing.BillDisc[]>(parse_row[21]);
                         }
                         catch (Exception ex) { /* error deserializing */ }
                         // Only the exact text "1" marks a code deleted, matching the "1"/"0" the
@@ -423,9 +423,9 @@ namespace Insight3
                         // A failed update is tried once more before the row is reported. Progress
                         // 10 carries a success text and 20 a failure; progReport shows them in
                         // label1 and label3.
-                        if (!CNIAdmin.Admin.updateBill(b, b.billid))
+                        if (!NORMETOAdmin.Admin.updateBill(b, b.billid))
                         {
-                            if (!CNIAdmin.Admin.updateBill(b, b.billid))
+                            if (!NORMETOAdmin.Admin.updateBill(b, b.billid))
                             {
                                 bw.ReportProgress(20, ("Failed: " + codes[i]));
                             }
@@ -450,7 +450,7 @@ namespace Insight3
                     {
                         groups_write[i] = i + "," + groupKeys[i];
                     }
-                    CNIAdmin.Admin.writeBillGroupDefaults(groups_write);
+                    NORMETOAdmin.Admin.writeBillGroupDefaults(groups_write);
                 }
             }
             catch (Exception e)
@@ -649,16 +649,16 @@ namespace Insight3
             lvi_array[2] = "" + bills.time;
             lvi_array[3] = bills.description;
             lvi_array[4] = getGroup(bills.group);
-            lvi_array[5] = normeto.libs.CNIAdmin.displayYesNo(bills.tax);
-            lvi_array[6] = normeto.libs.CNIAdmin.displayYesNo(bills.optician);
-            lvi_array[7] = normeto.libs.CNIAdmin.displayYesNo(bills.rslip);
-            lvi_array[8] = normeto.libs.CNIAdmin.displayYesNo(bills.full_exam);
-            lvi_array[9] = normeto.libs.CNIAdmin.displayYesNo(bills.frame);
-            lvi_array[10] = normeto.libs.CNIAdmin.displayYesNo(bills.misc);
+            lvi_array[5] = normeto.libs.NORMETOAdmin.displayYesNo(bills.tax);
+            lvi_array[6] = normeto.libs.NORMETOAdmin.displayYesNo(bills.optician);
+            lvi_array[7] = normeto.libs.NORMETOAdmin.displayYesNo(bills.rslip);
+            lvi_array[8] = normeto.libs.NORMETOAdmin.displayYesNo(bills.full_exam);
+            lvi_array[9] = normeto.libs.NORMETOAdmin.displayYesNo(bills.frame);
+            lvi_array[10] = normeto.libs.NORMETOAdmin.displayYesNo(bills.misc);
             lvi_array[11] = bills.place;
             lvi_array[12] = bills.types;
-            lvi_array[13] = normeto.libs.CNIAdmin.displayMoney(bills.default_price);
-            lvi_array[14] = normeto.libs.CNIAdmin.displayYesNo(bills.includeHL7);
+            lvi_array[13] = normeto.libs.NORMETOAdmin.displayMoney(bills.default_price);
+            lvi_array[14] = normeto.libs.NORMETOAdmin.displayYesNo(bills.includeHL7);
 
             lvi_array[15] = bills.quant + "";
             ListViewItem li = new ListViewItem(lvi_array);
@@ -852,7 +852,7 @@ namespace Insight3
             bw.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.workComp);
             // The static handler receives admin and the code list, in that order, as the worker
             // argument.
-            bw.DoWork += new System.ComponentModel.DoWorkEventHandler(normeto.libs.CNIAdmin.refreshExternalBillCodes);
+            bw.DoWork += new System.ComponentModel.DoWorkEventHandler(normeto.libs.NORMETOAdmin.refreshExternalBillCodes);
 
             bw.RunWorkerAsync(new object[] { admin, codes });
         }
@@ -1116,9 +1116,9 @@ namespace Insight3
             this.label3 = new System.Windows.Forms.Label();
             this.showActive = new System.Windows.Forms.RadioButton();
             this.showAll = new System.Windows.Forms.RadioButton();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader14 = new System.Windows.Forms.ColumnHeader();
-            this.listView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
@@ -1135,7 +1135,7 @@ namespace Insight3
             this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader16 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader19 = new System.Windows.Forms.ColumnHeader();
-            this.cniListView1 = new normeto.libs.CNIListView();
+            this.cniListView1 = new normeto.libs.NORMETOListView();
             this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
             this.button7 = new System.Windows.Forms.Button();

@@ -797,7 +797,7 @@ namespace Insight3
             settings.check = new normeto.libs.UserListCtrl.Check(normeto.libs.OtherCompany.check);
 
             OtherCompany.SubUserListItemEdit uie = new OtherCompany.SubUserListItemEdit(settings);
-            uie.showDialogEditForm2 = new normeto.libs.UserListItemEdit.ShowDialogEditForm2(Callaren.SolvatorLibsExtend.OtherCompany.SubUserListItemEdit.showDialogEditForm);
+            uie.showDialogEditForm2 = new normeto.libs.UserListItemEdit.ShowDialogEditForm2(Callaren.AbeoLibsExtend.OtherCompany.SubUserListItemEdit.showDialogEditForm);
             ocUserListCtrl.setup(uie);
 
             otherCompaniesReloadData();
@@ -809,7 +809,7 @@ namespace Insight3
         /// </summary>
         void ocUserListCtrl_Edited(object sender, EventArgs e)
         {
-            otherCompaniesListCont.list = NORMETOList.CastListToDerived<IUserListItem, OtherCompany>((IEnumerable<IUserListItem>)ocUserListCtrl.ItemList);
+            otherCompaniesListCont.list = ValneVo.CastListToDerived<IUserListItem, OtherCompany>((IEnumerable<IUserListItem>)ocUserListCtrl.ItemList);
             otherCompaniesReloadData();
         }
 
@@ -827,7 +827,7 @@ namespace Insight3
             otherCoList.select(null, otherCompaniesListCont.LastRefreshDateTime, true);
             NORMETOObjectRefresh<OtherCompany> refresh = new NORMETOObjectRefresh<OtherCompany>(otherCoList.list, false);
             otherCompaniesListCont.refreshFromUtdList(refresh, refreshDate);
-            ocUserListCtrl.loadItemList(NORMETOList.CastListToBase<OtherCompany, IUserListItem>((IEnumerable<OtherCompany>)otherCompaniesListCont.list));
+            ocUserListCtrl.loadItemList(ValneVo.CastListToBase<OtherCompany, IUserListItem>((IEnumerable<OtherCompany>)otherCompaniesListCont.list));
         }
 
         #endregion
@@ -872,10 +872,10 @@ namespace Insight3
             this.timeSyncVersionCmbBx.Items.AddRange(new string[] { "NTPv3", "NTPv4" });
             this.timeSyncVersionCmbBx.SelectedIndex = 1;
             
-            this.timeSyncServerCmbBx.Items.AddRange(NORMETOList.ToArray<string>(NORMETOClockNTP.GetDefaultNTPServerList()));
+            this.timeSyncServerCmbBx.Items.AddRange(ValneVo.ToArray<string>(NORMETOClockNTP.GetDefaultNTPServerList()));
             this.timeSyncServerCmbBx.SelectedIndex = 0;
 
-            this.timeSyncPortCmbBx.Items.AddRange(NORMETOList.ToArray<object>(NORMETOList.convertListToListOfObject<int>(NORMETOClockNTP.GetDefaultNTPPortList())));            
+            this.timeSyncPortCmbBx.Items.AddRange(ValneVo.ToArray<object>(ValneVo.convertListToListOfObject<int>(NORMETOClockNTP.GetDefaultNTPPortList())));            
             this.timeSyncPortCmbBx.SelectedIndex = 0;
 
             this.clockSettings = NORMETOClockNTP.getSettings(true);

@@ -1,11 +1,6 @@
 namespace Insight3
 {
     using normeto.libs;
-    using cni.net.time;
-    using cni.printing.usps;
-    using cni.printing.usps.HelperClasses;
-    using cni.printing.usps.UserControls;
-    using cni.utilities;
     using Callaren;
     using Microsoft.SqlServer.Server;
     using System;
@@ -99,13 +94,13 @@ namespace Insight3
             this.checkBox10 = new System.Windows.Forms.CheckBox();
             this.dateTimePicker1 = new System.Windows.Forms.DateTimePicker();
             this.panel2 = new System.Windows.Forms.Panel();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.checkBox5 = new System.Windows.Forms.CheckBox();
             this.button5 = new System.Windows.Forms.Button();
-            this.listView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
-            this.listView3 = new normeto.libs.CNIListView();
+            this.listView3 = new normeto.libs.NORMETOListView();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.label5 = new System.Windows.Forms.Label();
             this.label17 = new System.Windows.Forms.Label();
@@ -135,8 +130,8 @@ namespace Insight3
             this.mailMsgRefreshNUD = new System.Windows.Forms.NumericUpDown();
             this.imMsgRefreshLbl = new System.Windows.Forms.Label();
             this.mailMsgRefreshLbl = new System.Windows.Forms.Label();
-            this.ralnedorMsgAllowSendCompCB = new CNICheckBox();
-            this.ralnedorMsgAllowSendEmpCB = new CNICheckBox();
+            this.ralnedorMsgAllowSendCompCB = new NORMETOCheckBox();
+            this.ralnedorMsgAllowSendEmpCB = new NORMETOCheckBox();
             this.removeRoomAssignment = new System.Windows.Forms.CheckBox();
             this.timeClockCB = new System.Windows.Forms.CheckBox();
             this.enableUpdateLinkedCB = new System.Windows.Forms.CheckBox();
@@ -219,7 +214,7 @@ namespace Insight3
             this.comboBoxReceiverName = new System.Windows.Forms.ComboBox();
             this.textBoxReceiverID = new System.Windows.Forms.TextBox();
             this.label31 = new System.Windows.Forms.Label();
-            this.npiTextBox = new CNITextBox();
+            this.npiTextBox = new NORMETOTextBox();
             this.label39 = new System.Windows.Forms.Label();
             this.batchSeconday = new System.Windows.Forms.CheckBox();
             this.use0212 = new System.Windows.Forms.CheckBox();

@@ -7,9 +7,6 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
 using Callaren;
-using PatientQuestionnaire;
-using CNIDataSystem;
-using normeto.opti.optikam;
 using System.Threading;
 
 namespace Insight3
@@ -24,7 +21,7 @@ namespace Insight3
         /// Loads every setting from the company record into the controls. Handlers that must not
         /// react to these loaded values are attached only at the very end.
         /// </summary>
-        public adminPage_comp(CNIAdmin _admin)
+        public adminPage_comp(NORMETOAdmin _admin)
 		{
             last_loc_index = -1;
             savable = true;
@@ -870,9 +867,9 @@ namespace Insight3
 			if ((last_loc_index > 1))
 			{
 				// save the last tax to xml
-				staxxml = Company.setLocVal(staxxml, last_loc_index, CNIAdmin.getNumberValue(locSalesTax.Text).ToString());
+				staxxml = Company.setLocVal(staxxml, last_loc_index, NORMETOAdmin.getNumberValue(locSalesTax.Text).ToString());
 				// save the last stax2xml
-				stax2xml = Company.setLocVal(stax2xml, last_loc_index, CNIAdmin.getNumberValue(locSalesTax2.Text).ToString());
+				stax2xml = Company.setLocVal(stax2xml, last_loc_index, NORMETOAdmin.getNumberValue(locSalesTax2.Text).ToString());
 				// get whatever value is in the ID field
 				String tID = "";
 				// add the ssn digit if it is flagged ssn
@@ -917,7 +914,7 @@ namespace Insight3
                 }
 
                 if (editedLocationSettings)
-                    CNIAdmin.Admin.updateLocation(selectedLocation);
+                    NORMETOAdmin.Admin.updateLocation(selectedLocation);
             }
 
             // Reset before reading the new selection, so with nothing selected the index stays -1
@@ -932,8 +929,8 @@ namespace Insight3
                 // set the listview event time index
                 Int32.TryParse(listView4.SelectedItems[0].SubItems[0].Text, out last_loc_index);
                 // get the cni location object associated with this location
-                if (listView4.SelectedItems[0].Tag is CNILocation)
-                    selectedLocation = listView4.SelectedItems[0].Tag as CNILocation;
+                if (listView4.SelectedItems[0].Tag is NORMETOLocation)
+                    selectedLocation = listView4.SelectedItems[0].Tag as NORMETOLocation;
             }
 
 			bool show = false;

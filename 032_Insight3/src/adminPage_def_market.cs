@@ -11,7 +11,7 @@ namespace Insight3 {
         /// <summary>
         /// nextId is read only when market is null.
         /// </summary>
-        public CNIAdmin admin;
+        public NORMETOAdmin admin;
         public EventHandler<MarketEventArgs> eh;
         public Market market;
         public Market.Mode mode;
@@ -22,7 +22,7 @@ namespace Insight3 {
         /// eh must be non-null, because save invokes it directly on success. With a null market, a
         /// new one is built from nextId with an empty name in CheckBox mode.
         /// </summary>
-        public adminPage_def_market(CNIAdmin admin, EventHandler<MarketEventArgs> eh,
+        public adminPage_def_market(NORMETOAdmin admin, EventHandler<MarketEventArgs> eh,
                                     long nextId, Market market, Market.Mode mode) {
             this.admin = admin;
             this.eh = eh;
@@ -66,7 +66,7 @@ namespace Insight3 {
                 // ControlType holds Type.ToString() values such as
                 // "System.Windows.Forms.CheckBox". A type that matches none of the three branches
                 // leaves the controls unchanged.
-                Type cType = CNIAdmin.GetType(market.ControlType);
+                Type cType = NORMETOAdmin.GetType(market.ControlType);
 
                 // Each branch shows and enables exactly one group box and hides the other two,
                 // since all three share one spot in editPanel.

@@ -33,17 +33,17 @@ namespace Insight3 {
             this.addMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.marketingShortContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.addMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.mainPanel = new normeto.libs.CNIPanel();
+            this.mainPanel = new normeto.libs.NORMETOPanel();
             this.saveBtn = new System.Windows.Forms.Button();
-            this.modePanel = new normeto.libs.CNIPanel();
-            this.dontShowNameCB = new normeto.libs.CNICheckBox();
+            this.modePanel = new normeto.libs.NORMETOPanel();
+            this.dontShowNameCB = new normeto.libs.NORMETOCheckBox();
             this.nameLbl = new CNILabel();
-            this.nameTB = new normeto.libs.CNITextBox();
+            this.nameTB = new normeto.libs.NORMETOTextBox();
             this.modeLabel = new CNILabel();
             this.checkBoxRadBtn = new System.Windows.Forms.RadioButton();
             this.comboBoxRadBtn = new System.Windows.Forms.RadioButton();
             this.textBoxRadBtn = new System.Windows.Forms.RadioButton();
-            this.editPanel = new normeto.libs.CNIPanel();
+            this.editPanel = new normeto.libs.NORMETOPanel();
             this.comboBoxModeGB = new normeto.libs.CNIGroupBox();
             this.marketNameLV = new System.Windows.Forms.ListView();
             this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
@@ -51,7 +51,7 @@ namespace Insight3 {
             this.editBtn = new System.Windows.Forms.Button();
             this.deleteBtn = new System.Windows.Forms.Button();
             this.checkBoxModeGB = new normeto.libs.CNIGroupBox();
-            this.checkBoxModeTB = new normeto.libs.CNITextBox();
+            this.checkBoxModeTB = new normeto.libs.NORMETOTextBox();
             this.marketNameLbl = new CNILabel();
             this.checkBoxModeLbl = new CNILabel();
             this.textBoxModeGB = new normeto.libs.CNIGroupBox();
@@ -399,7 +399,7 @@ namespace Insight3 {
         /// editPanel. load makes exactly one of them visible.
         /// </summary>
         private normeto.libs.CNIGroupBox comboBoxModeGB;
-        private normeto.libs.CNIPanel mainPanel;
+        private normeto.libs.NORMETOPanel mainPanel;
         private System.Windows.Forms.ListView marketNameLV;
         private System.Windows.Forms.ColumnHeader columnHeader10;
         private CNILabel modeLabel;
@@ -411,11 +411,11 @@ namespace Insight3 {
         private System.Windows.Forms.RadioButton textBoxRadBtn;
         private System.Windows.Forms.RadioButton comboBoxRadBtn;
         private normeto.libs.CNIGroupBox textBoxModeGB;
-        private normeto.libs.CNIPanel modePanel;
-        private normeto.libs.CNIPanel editPanel;
+        private normeto.libs.NORMETOPanel modePanel;
+        private normeto.libs.NORMETOPanel editPanel;
         private CNILabel textBoxModeLbl;
         private normeto.libs.CNIGroupBox checkBoxModeGB;
-        private normeto.libs.CNITextBox checkBoxModeTB;
+        private normeto.libs.NORMETOTextBox checkBoxModeTB;
         private CNILabel marketNameLbl;
         private CNILabel checkBoxModeLbl;
         private System.Windows.Forms.Button saveBtn;
@@ -430,7 +430,7 @@ namespace Insight3 {
         private System.Windows.Forms.ContextMenuStrip marketingShortContextMenu;
         private System.Windows.Forms.ToolStripMenuItem addMenuItem2;
         private CNILabel nameLbl;
-        private normeto.libs.CNITextBox nameTB;
-        private normeto.libs.CNICheckBox dontShowNameCB;
+        private normeto.libs.NORMETOTextBox nameTB;
+        private normeto.libs.NORMETOCheckBox dontShowNameCB;
     }
 }

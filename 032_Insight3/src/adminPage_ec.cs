@@ -1,14 +1,8 @@
 namespace Insight3
 {
     using normeto.libs;
-    using normeto.opti.abb;
-    using normeto.opti.apex;
-    using normeto.opti.clx;
-    using normeto.opti.divopt;
-    using normeto.opti.e_dr;
     using normeto.opti.gateway;
     using normeto.opti.utilities;
-    using normeto.opti.wisvis;
     using Callaren;
     using Insurance837;
     using Renci.SshNet;

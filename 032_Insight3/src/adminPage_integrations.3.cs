@@ -1,7 +1,7 @@
 using normeto.libs;
-using normeto.libs.EyecareLeadersSystem;
-using normeto.libs.MI7System;
-using normeto.libs.MI7System.DataHandler;
+using static normeto.libs.EyecareLeadersSystem;
+using static normeto.libs.MI7System;
+using static normeto.libs.MI7System.DataHandler;
 using normeto.opti.utilities;
 using System;
 using System.Windows.Forms;
@@ -21,7 +21,7 @@ namespace Insight3
         /// </summary>
         private void eclLoad() {
 
-            string data = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.ECL_Int);
+            string data = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ECL_Int);
             bool allReady = false;
 
             // First read the Interface Parameters.
@@ -29,7 +29,7 @@ namespace Insight3
 
             normeto.libs.EyecareLeadersSystem.Settings loadSettings = null;
             if (!String.IsNullOrEmpty(ignore1)) {
-                loadSettings = CNIAdmin.XmlDeserializeFromString<normeto.libs.EyecareLeadersSystem.Settings>(ignore1);
+                loadSettings = NORMETOAdmin.XmlDeserializeFromString<normeto.libs.EyecareLeadersSystem.Settings>(ignore1);
                 if (loadSettings != null) {
                     System.Net.IPAddress ignore2 = null;
 
@@ -66,8 +66,8 @@ namespace Insight3
             // Then read the Interface State if all the interface parameters are ready.
             // If this is null, default to false due to an unknown or never initiated integration state.
             if (allReady) {
-                eclEnableCb.Checked = CNIcomponent.getBoolFromXML(CNIAdmin.Admin.getINIData(
-                    CNIAdmin.INI_FID_Types.ECL_Int_Settings), "enabled");
+                eclEnableCb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(
+                    NORMETOAdmin.INI_FID_Types.ECL_Int_Settings), "enabled");
             }
 
             eclSaveBtn.Click += eclSaveBtn_Click;
@@ -83,7 +83,7 @@ namespace Insight3
             System.Text.StringBuilder errStoreSB = null;
             // Stays null when the link is disabled, because no check runs; containsFatalError then
             // receives null.
-            CNIErrorTracker errTrack = null;
+            NORMETOErrorTracker errTrack = null;
 
             // Verify selected values first.
             if (eclEnableCb.Checked) {
@@ -94,11 +94,11 @@ namespace Insight3
 
                 if (eclImw_remoteListenerIp_Tb.Text.Equals(String.Empty)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is empty", true);
+                    NORMETOErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is empty", true);
                 }
                 else if (!System.Net.IPAddress.TryParse(eclImw_remoteListenerIp_Tb.Text, out ignore)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is not set to a valid IP address",
+                    NORMETOErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is not set to a valid IP address",
                         true);
                 }
 
@@ -106,16 +106,16 @@ namespace Insight3
 
                 if (eclImw_localListenerIp_Tb.Text.Equals(String.Empty)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "Local IP Address is empty", true);
+                    NORMETOErrorTracker.addStr(ref errTrack, "Local IP Address is empty", true);
                 }
                 else if (!System.Net.IPAddress.TryParse(eclImw_localListenerIp_Tb.Text, out ignore)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "Local IP Address is not set to a valid IP address", true);
+                    NORMETOErrorTracker.addStr(ref errTrack, "Local IP Address is not set to a valid IP address", true);
                 }
             }
 
             // Show error if any are found.
-            if (CNIErrorTracker.containsFatalError(errTrack)) {
+            if (NORMETOErrorTracker.containsFatalError(errTrack)) {
 
                 errStoreSB = new System.Text.StringBuilder("The settings provided are invalid.")
                     .Append(Environment.NewLine)
@@ -138,11 +138,11 @@ namespace Insight3
             settingsObj.LocalListenerIp = eclImw_localListenerIp_Tb.Text;
             settingsObj.LocalListenerPort = (int)eclImw_localListenerPort_Nud.Value;
 
-            string settings = CNIAdmin.XmlSerializeToString(settingsObj);
+            string settings = NORMETOAdmin.XmlSerializeToString(settingsObj);
 
             // Then write to the INI file.
 
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.ECL_Int_Settings,
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.ECL_Int_Settings,
                 CNIcomponent.updateXML(null, "enabled", eclEnableCb.Checked));
 
             string fidData = null;
@@ -151,16 +151,16 @@ namespace Insight3
             // only.
             fidData = CNIcomponent.updateXML(fidData, "settings", settings);
 
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.ECL_Int, fidData);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.ECL_Int, fidData);
 
             // Schema changes run only when enabling; disabling leaves the tables as they are. This
             // link also alters the appts table, which the MI7 save does not.
             if (eclEnableCb.Checked) {
 
-                CNIAdmin.Admin.alterTables_patients(true, false);
-                CNIAdmin.Admin.alterTables_appts("appts", true);
-                CNIAdmin.Admin.alterTables_insurance(true, false);
-                CNIAdmin.Admin.alterTables_hl7_record(true);
+                NORMETOAdmin.Admin.alterTables_patients(true, false);
+                NORMETOAdmin.Admin.alterTables_appts("appts", true);
+                NORMETOAdmin.Admin.alterTables_insurance(true, false);
+                NORMETOAdmin.Admin.alterTables_hl7_record(true);
             }
         }
 
@@ -180,7 +180,7 @@ namespace Insight3
 
             // Same load rules as the ECL link: invalid stored addresses are skipped, and the
             // enabled flag is read only when the settings are ready().
-            string data = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.MI7_Int);
+            string data = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MI7_Int);
             bool allReady = false;
 
             // First read the Interface Parameters.
@@ -188,7 +188,7 @@ namespace Insight3
 
             normeto.libs.MI7System.Settings loadSettings = null;
             if (!String.IsNullOrEmpty(ignore1)) {
-                loadSettings = CNIAdmin.XmlDeserializeFromString<normeto.libs.MI7System.Settings>(ignore1);
+                loadSettings = NORMETOAdmin.XmlDeserializeFromString<normeto.libs.MI7System.Settings>(ignore1);
                 if (loadSettings != null) {
                     System.Net.IPAddress ignore2 = null;
 
@@ -219,8 +219,8 @@ namespace Insight3
             // Then read the Interface State if all the interface parameters are ready.
             // If this is null, default to false due to an unknown or never initiated integration state.
             if (allReady) {
-                eCwMi7_enable_Cb.Checked = CNIcomponent.getBoolFromXML(CNIAdmin.Admin.getINIData(
-                    CNIAdmin.INI_FID_Types.MI7_Int_Settings), "enabled");
+                eCwMi7_enable_Cb.Checked = CNIcomponent.getBoolFromXML(NORMETOAdmin.Admin.getINIData(
+                    NORMETOAdmin.INI_FID_Types.MI7_Int_Settings), "enabled");
             }
 
             // Attached here, so this method must run only once per control.
@@ -234,7 +234,7 @@ namespace Insight3
         private void mi7Save() {
 
             System.Text.StringBuilder errStoreSB = null;
-            CNIErrorTracker errTrack = null;
+            NORMETOErrorTracker errTrack = null;
 
             // Verify selected values first.
             if (eCwMi7_enable_Cb.Checked) {
@@ -245,11 +245,11 @@ namespace Insight3
 
                 if (eCwMi7_remoteListenerIp_Tb.Text.Equals(String.Empty)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is empty", true);
+                    NORMETOErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is empty", true);
                 }
                 else if (!System.Net.IPAddress.TryParse(eCwMi7_remoteListenerIp_Tb.Text, out ignore)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is not set to a valid IP address",
+                    NORMETOErrorTracker.addStr(ref errTrack, "MI7 Remote IP Address is not set to a valid IP address",
                         true);
                 }
 
@@ -257,16 +257,16 @@ namespace Insight3
 
                 if (eCwMi7_localListenerIp_Tb.Text.Equals(String.Empty)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "Local IP Address is empty", true);
+                    NORMETOErrorTracker.addStr(ref errTrack, "Local IP Address is empty", true);
                 }
                 else if (!System.Net.IPAddress.TryParse(eCwMi7_localListenerIp_Tb.Text, out ignore)) {
 
-                    CNIErrorTracker.addStr(ref errTrack, "Local IP Address is not set to a valid IP address", true);
+                    NORMETOErrorTracker.addStr(ref errTrack, "Local IP Address is not set to a valid IP address", true);
                 }
             }
 
             // Show error if any are found.
-            if (CNIErrorTracker.containsFatalError(errTrack)) {
+            if (NORMETOErrorTracker.containsFatalError(errTrack)) {
 
                 errStoreSB = new System.Text.StringBuilder("The settings provided are invalid.")
                     .Append(Environment.NewLine)
@@ -287,11 +287,11 @@ namespace Insight3
             settingsObj.LocalListenerIp = eCwMi7_localListenerIp_Tb.Text;
             settingsObj.LocalListenerPort = (int)eCwMi7_localListenerPort_Nud.Value;
 
-            string settings = CNIAdmin.XmlSerializeToString(settingsObj);
+            string settings = NORMETOAdmin.XmlSerializeToString(settingsObj);
 
             // Then write to the INI file.
 
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.MI7_Int_Settings,
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7_Int_Settings,
                 CNIcomponent.updateXML(null, "enabled", eCwMi7_enable_Cb.Checked));
 
             string fidData = null;
@@ -299,22 +299,22 @@ namespace Insight3
             // Starting from null writes MI7_Int from this one key only.
             fidData = CNIcomponent.updateXML(fidData, "settings", settings);
 
-            CNIAdmin.Admin.writeINIData(CNIAdmin.INI_FID_Types.MI7_Int, fidData);
+            NORMETOAdmin.Admin.writeINIData(NORMETOAdmin.INI_FID_Types.MI7_Int, fidData);
 
             // These table flags differ from the ECL save; keep each link's pair as it is.
             if (eCwMi7_enable_Cb.Checked) {
 
-                CNIAdmin.Admin.alterTables_patients(false, true);
-                CNIAdmin.Admin.alterTables_insurance(false, true);
-                CNIAdmin.Admin.alterTables_hl7_record(true);
+                NORMETOAdmin.Admin.alterTables_patients(false, true);
+                NORMETOAdmin.Admin.alterTables_insurance(false, true);
+                NORMETOAdmin.Admin.alterTables_hl7_record(true);
             }
 
             // init runs on every successful save, enabled or not, so saving also restarts or stops
             // the MI7 handling.
             MainPage mainPage = null;
-            if (CNIAdmin.mainPageCntrl != null && CNIAdmin.mainPageCntrl is MainPage) {
+            if (NORMETOAdmin.mainPageCntrl != null && NORMETOAdmin.mainPageCntrl is MainPage) {
 
-                mainPage = (MainPage)CNIAdmin.mainPageCntrl;
+                mainPage = (MainPage)NORMETOAdmin.mainPageCntrl;
             }
 
             // Initiate/Update the MI7 integration by each save call.
@@ -343,8 +343,8 @@ namespace Insight3
             HL7Service tmpKhieHl7Service = new HL7Service();
             tmpKhieHl7Service.name = KhieMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
-            Company company = CNIAdmin.Admin.getComp();
-            string npi = company.getGroupNPI(CNIAdmin.Admin.locid);
+            Company company = NORMETOAdmin.Admin.getComp();
+            string npi = company.getGroupNPI(NORMETOAdmin.Admin.locid);
             khieNpiTB.Text = !String.IsNullOrEmpty(npi) ? npi : String.Empty;
             // On a failed select the method returns with khieHl7Service and the checkboxes
             // unchanged. A successful select is expected to yield at least one entry.
@@ -376,7 +376,7 @@ namespace Insight3
             khieTestingCB.Checked = testingMode;
             // The chief-complaint option appears only under the KhieAdmin INI flag. Saving writes
             // that key under the same flag, so otherwise the stored value is kept.
-            if (CNIAdmin.getBoolIniVal("KhieAdmin"))
+            if (NORMETOAdmin.getBoolIniVal("KhieAdmin"))
             {
                 khieUseChiefComplaintTbsLbl.Visible = khieUseChiefComplaintTbsCB.Visible = true;
                 khieUseChiefComplaintTbsCB.Checked = useChiefComplaintTbs;
@@ -422,7 +422,7 @@ namespace Insight3
             admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, selectParams, ref hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
-            if (CNIList.NotNullOrEmpty(hl7ServiceList))
+            if (ValneVo.NotNullOrEmpty(hl7ServiceList))
             {
                 source = hl7ServiceList[0];
                 // Copy over services that the current user may not be allowed to select.
@@ -444,7 +444,7 @@ namespace Insight3
             settings = CNIcomponent.updateXML(settings, "PartnerLocationID", !String.IsNullOrEmpty(khiePartLocIdTB.Text) ? khiePartLocIdTB.Text : String.Empty);
             settings = CNIcomponent.updateXML(settings, "NPI", !String.IsNullOrEmpty(khieNpiTB.Text) ? khieNpiTB.Text : String.Empty);
             settings = CNIcomponent.updateXML(settings, "TestingMode", khieTestingCB.Checked);
-            if (CNIAdmin.getBoolIniVal("KhieAdmin"))
+            if (NORMETOAdmin.getBoolIniVal("KhieAdmin"))
                 settings = CNIcomponent.updateXML(settings, "UseChiefComplaintTBs", khieUseChiefComplaintTbsCB.Checked);
 
             khieHl7Service.active = khieEnableCB.Checked;
@@ -459,8 +459,8 @@ namespace Insight3
                     return;
                 }
             }
-            DateTime now = CNIClock.getNow();
-            string computerName = CNIAdmin.getHostName();
+            DateTime now = NORMETOClock.getNow();
+            string computerName = NORMETOAdmin.getHostName();
             int? empid = admin.getCurrentEmpid();
             // An employee id of zero or below is stored as null.
             if (empid.HasValue)
@@ -507,7 +507,7 @@ namespace Insight3
             HL7Service tmpMyHealthHl7Service = new HL7Service();
             tmpMyHealthHl7Service.name = MyHealthMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
-            Company company = CNIAdmin.Admin.getComp();
+            Company company = NORMETOAdmin.Admin.getComp();
             if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, tmpMyHealthHl7Service, ref hl7ServiceList))
             {
                 return;
@@ -528,7 +528,7 @@ namespace Insight3
             admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, selectParams, ref hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
-            if (CNIList.NotNullOrEmpty(hl7ServiceList))
+            if (ValneVo.NotNullOrEmpty(hl7ServiceList))
             {
                 source = hl7ServiceList[0];
                 // Copy over services that the current user may not be allowed to select.
@@ -552,8 +552,8 @@ namespace Insight3
                     return;
                 }
             }
-            DateTime now = CNIClock.getNow();
-            string computerName = CNIAdmin.getHostName();
+            DateTime now = NORMETOClock.getNow();
+            string computerName = NORMETOAdmin.getHostName();
             int? empid = admin.getCurrentEmpid();
             if (empid.HasValue)
                 if (empid.Value < 1)
@@ -606,11 +606,11 @@ namespace Insight3
             HL7Service tmpAoaMoreHl7Service = new HL7Service();
             tmpAoaMoreHl7Service.name = AoaMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
-            Company company = CNIAdmin.Admin.getComp();
+            Company company = NORMETOAdmin.Admin.getComp();
             aoaMoreCompanyNameTB.Text = !String.IsNullOrEmpty(company.name) ? company.name : String.Empty;
-            string npi = company.getGroupNPI(CNIAdmin.Admin.locid);
+            string npi = company.getGroupNPI(NORMETOAdmin.Admin.locid);
             aoaMoreNpiTB.Text = !String.IsNullOrEmpty(npi) ? npi : String.Empty;
-            string tin = company.getTaxID(CNIAdmin.Admin.locid);
+            string tin = company.getTaxID(NORMETOAdmin.Admin.locid);
             aoaMoreTinTB.Text = !String.IsNullOrEmpty(tin) ? tin : String.Empty;
             if (!admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, tmpAoaMoreHl7Service, ref hl7ServiceList))
             {
@@ -622,14 +622,14 @@ namespace Insight3
 
         private void aoaMoreSave()
         {
-            CNIErrorTracker errTrack = new CNIErrorTracker();
+            NORMETOErrorTracker errTrack = new NORMETOErrorTracker();
             HL7Service selectParams = new HL7Service();
             selectParams.name = AoaMessageSystem.SystemProp.ServiceName;
             System.Collections.Generic.List<HL7Service> hl7ServiceList = null;
             admin.hl7ServiceSelect(RensaFen.DatabaseLocation.CentralD, true, true, 1, selectParams, ref hl7ServiceList);
             HL7Service source = null;
             bool insertEntity = false;
-            if (CNIList.NotNullOrEmpty(hl7ServiceList))
+            if (ValneVo.NotNullOrEmpty(hl7ServiceList))
             {
                 source = hl7ServiceList[0];
                 // Copy over services that the current user may not be allowed to select.
@@ -660,8 +660,8 @@ namespace Insight3
                     return;
                 }
             }
-            DateTime now = CNIClock.getNow();
-            string computerName = CNIAdmin.getHostName();
+            DateTime now = NORMETOClock.getNow();
+            string computerName = NORMETOAdmin.getHostName();
             int? empid = admin.getCurrentEmpid();
             if (empid.HasValue)
                 if (empid.Value < 1)
@@ -712,7 +712,7 @@ namespace Insight3
 
             // Opens the file through its shell association. Process.Start throws if the file is
             // missing or no program is registered for its type.
-            System.Diagnostics.Process.Start(CNIAdmin.cqmDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.cqmDocFilePath);
         }
 
         /// <summary>
@@ -722,7 +722,7 @@ namespace Insight3
 
             // Same behaviour as the CQM link: the shell association opens the file, and
             // Process.Start throws if the file is missing or no handler exists.
-            System.Diagnostics.Process.Start(CNIAdmin.muMeasuresDocFilePath);
+            System.Diagnostics.Process.Start(NORMETOAdmin.muMeasuresDocFilePath);
         }
 
         #endregion

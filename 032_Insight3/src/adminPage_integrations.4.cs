@@ -11,7 +11,6 @@ namespace Insight3
     using System.Drawing.Printing;
     using System.IO;
     using System.Windows.Forms;
-    using tablet;
 
     public partial class adminPage_integrations : AdminUserControl
     {
@@ -20,13 +19,13 @@ namespace Insight3
             normeto.libs.HL7Service service = new normeto.libs.HL7Service();
             service.name = normeto.libs.OneHealthPortMessageSystem.SystemProp.ServiceName;
             List<normeto.libs.HL7Service> arrList = null;
-            normeto.libs.Company company = normeto.libs.CNIAdmin.Admin.getComp();
+            normeto.libs.Company company = normeto.libs.NORMETOAdmin.Admin.getComp();
             // Company name, group NPI and TIN are read for the current location only. A null or
             // empty value shows as an empty box.
             this.oneHealthPortCompanyNameTB.Text = !string.IsNullOrEmpty(company.name) ? company.name : string.Empty;
-            string groupNPI = company.getGroupNPI(normeto.libs.CNIAdmin.Admin.locid);
+            string groupNPI = company.getGroupNPI(normeto.libs.NORMETOAdmin.Admin.locid);
             this.oneHealthPortNpiTB.Text = !string.IsNullOrEmpty(groupNPI) ? groupNPI : string.Empty;
-            string taxID = company.getTaxID(normeto.libs.CNIAdmin.Admin.locid);
+            string taxID = company.getTaxID(normeto.libs.NORMETOAdmin.Admin.locid);
             this.oneHealthPortTinTB.Text = !string.IsNullOrEmpty(taxID) ? taxID : string.Empty;
             // If the select fails, the enable box keeps its designer state and
             // oneHealthPortHl7Service is left as it was.
@@ -50,7 +49,7 @@ namespace Insight3
             admin.hl7ServiceSelect(normeto.opti.utilities.RensaFen.DatabaseLocation.LocalServer, true, true, 1, service, ref arrList);
             normeto.libs.HL7Service service2 = null;
             bool flag = false;
-            if(CNIList.NotNullOrEmpty<HL7Service>(arrList))
+            if(ValneVo.NotNullOrEmpty<HL7Service>(arrList))
             {
                 service2 = arrList[0];
                 // service2 keeps the row as read from the database. The edited object is a
@@ -89,8 +88,8 @@ namespace Insight3
                     return;
                 }
             }
-            DateTime now = CNIClock.getNow();
-            string hostName = CNIAdmin.getHostName();
+            DateTime now = NORMETOClock.getNow();
+            string hostName = NORMETOAdmin.getHostName();
             // An employee id below 1 is stored as null, not as a zero or negative id. For example,
             // 0 or -1 becomes null. HasValue is always true at this point.
             int? first = new int?(admin.getCurrentEmpid());
@@ -157,7 +156,7 @@ namespace Insight3
         /// Chains to the parameterless constructor, so InitializeComponent has run before any
         /// control here is touched.
         /// </summary>
-        public adminPage_integrations(CNIAdmin _admin) : this()
+        public adminPage_integrations(NORMETOAdmin _admin) : this()
         {
             savable = true;
             admin = _admin;
@@ -235,7 +234,7 @@ namespace Insight3
                 list2.Add(new serialDataGridViewColumn(serialDataGridViewColumn.colType.boo, 200, "Write", "Allow Write-Access", (string)null));
                 // The columns are handed to the grid as serialized XML. Their keys "Name", "Read"
                 // and "Write" must match the row keys used below.
-                string str = CNIAdmin.XmlSerializeToString(list2.ToArray());
+                string str = NORMETOAdmin.XmlSerializeToString(list2.ToArray());
                 this.gridField1.setData(str);
                 this.gridField1.AllowUserToAddRows = false;
             }
@@ -244,7 +243,7 @@ namespace Insight3
                 Logger.WriteError(exception);
             }
             this.gridField1.dontdisplaycolor = true;
-            if (CNIAdmin.HasInternetAccess)
+            if (NORMETOAdmin.HasInternetAccess)
             {
                 string[] validPasscodes = this.admin.getValidPasscodes();
                 List<string> collection = new List<string>();
@@ -280,7 +279,7 @@ namespace Insight3
 
         private void LensFerryLoad()
         {
-            string lensFerryXml = this.admin.getINIData(CNIAdmin.INI_FID_Types.LensFerry);
+            string lensFerryXml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.LensFerry);
             // The enable radio is only ever set here, never cleared. A false value leaves the
             // designer default.
             if (CNIcomponent.getBoolFromXML(lensFerryXml, "a"))
@@ -291,7 +290,7 @@ namespace Insight3
 
         private void OptikamLoad()
         {
-            string optikamXml = this.admin.getINIData(CNIAdmin.INI_FID_Types.Optikam);
+            string optikamXml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.Optikam);
             if (CNIcomponent.getBoolFromXML(optikamXml, "a"))
             {
                 this.radioEnableOptikam.Checked = true;
@@ -318,7 +317,7 @@ namespace Insight3
 
         private void BillFlashLoad()
         {
-            string billFlashXml = this.admin.readINIString(CNIAdmin.INI_FID_Types.BillFlash);
+            string billFlashXml = this.admin.readINIString(NORMETOAdmin.INI_FID_Types.BillFlash);
             // With no stored settings, the fields keep their designer values.
             if (string.IsNullOrEmpty(billFlashXml))
             {
@@ -345,7 +344,7 @@ namespace Insight3
             // csControls and csxml are both set first, so they are in place when loadCodeSafeVars
             // runs.
             this.csControls = new Control[] { this.csFirstName, this.csLastName, this.csEmail, this.csDrFirstName, this.csDrLastName, this.csDrEmail, this.csDrDegree, this.csDrSpecialty, this.csOfficeName, this.csOfficeAddress, this.csOfficeCity, this.csOfficeState, this.csOfficeZip, this.csOfficeZip4, this.csOfficePhone, this.csOfficeFax, this.csUsername, this.csPassword, this.csRegistryName, this.useCodeSafeActive, this.csNPI };
-            this.csxml = this.admin.getINIData(CNIAdmin.INI_FID_Types.CodeSafe);
+            this.csxml = this.admin.getINIData(NORMETOAdmin.INI_FID_Types.CodeSafe);
             this.loadCodeSafeVars();
             this.label65.Text = "We at GarteLix are very excited about our newest integration Partner, CodeSAFE®.  CodeSAFE is the leading provider of cloud-based, real-time CPT and ICD information that is specific for your practices zip code.  Enhancing your workflow is critical to you being able to compete in a turbulent fast paced health care environment.  With CodeSAFE integrated into your workflow your practice will be safe and profitable.  With healthcare reform and outcome based care looming in the future, here are some of the exciting highlighted features coming your way in the near future.\r\n\r\n1.      Zip code specific CPT code rules and regulations, including requirements for Medical Necessity, Recording Requirements and Utilization Guidelines.\r\n\r\n2.      CPT to CPT relationship.  Know with confidence the combination of CPT codes that can be performed together on the same date of service.\r\n\r\n3.      ICD-10 to CPT relationships and CPT to ICD-10 relationships\r\n\r\n4.      Global periods for all surgical procedures\r\n\r\n5.      Complete Fee Schedule Analysis; Never leave money on the table by having all of the work done for you.  Easily compare what your fee currently is against the CMS maximum allowable reimbursement and the maximum allowable reimbursements from all of your contracted medical carriers.\r\n\r\n6.      Reset your fees with a simple click of the mouse.\r\n\r\n7.      Reimbursement values for all DMERC codes and Clinical Lab tests.\r\n\r\n8.      And much, much more.\r\n\r\nAdd CodeSAFE to GarteLix and keep your practice safe, compliant and profitable.";
         }
@@ -365,7 +364,7 @@ namespace Insight3
             // initialLoad suppresses writes while the page fills its own controls.
             if (!this.initialLoad)
             {
-                this.admin.writeINIData(CNIAdmin.INI_FID_Types.ABB, this.getABBSettings().ToString());
+                this.admin.writeINIData(NORMETOAdmin.INI_FID_Types.ABB, this.getABBSettings().ToString());
                 if (this.abbActive.Checked && (MessageBox.Show("Check For Updates Now?", "ABB Concise Check For Updates.", MessageBoxButtons.YesNoCancel) == DialogResult.Yes))
                 {
                     // A null MouseEventArgs skips the right-click override, so a normal version
@@ -531,7 +530,7 @@ namespace Insight3
                 catalog = 1;
             }
             string latestVersion = bean.checkForCatUpdate(CLProduct.ProductType.ABB, catalog);
-            string currentVersion = this.admin.readINIString(CNIAdmin.INI_FID_Types.ABBVersion);
+            string currentVersion = this.admin.readINIString(NORMETOAdmin.INI_FID_Types.ABBVersion);
             // A right-click treats the installed version as "0", so any available version is
             // downloaded again.
             if ((e != null) && (e.Button == MouseButtons.Right))
@@ -557,7 +556,7 @@ namespace Insight3
         private void button12_Click(object sender, EventArgs e)
         {
             Company company = this.admin.getComp();
-            string[] address = CNIAdmin.parseAddr(company.address.Split(new char[] { '\n' }));
+            string[] address = NORMETOAdmin.parseAddr(company.address.Split(new char[] { '\n' }));
             this.abb_Name.Text = company.name;
             this.abb_address1.Text = address[0];
             this.abb_address2.Text = address[1];
@@ -569,7 +568,7 @@ namespace Insight3
 
         private void button14_Click(object sender, EventArgs e)
         {
-            this.admin.writeINIData(CNIAdmin.INI_FID_Types.ABB, this.getABBSettings());
+            this.admin.writeINIData(NORMETOAdmin.INI_FID_Types.ABB, this.getABBSettings());
         }
 
         private void button15_Click(object sender, EventArgs e)
@@ -676,7 +675,7 @@ namespace Insight3
 
         private void button5_Click(object sender, EventArgs e)
         {
-            MedRecTemplate template = this.admin.getTemplate(CNIAdmin.MedRecDataType.Medical);
+            MedRecTemplate template = this.admin.getTemplate(NORMETOAdmin.MedRecDataType.Medical);
             RecTabPage[] tabPages = template.RecTabPageArray;
             Field[] fields = template.FieldArray;
             FieldPage[] fieldPages = template.FieldPageArray;
@@ -705,7 +704,7 @@ namespace Insight3
                 else
                 {
                     this.textBox5.Text = fileName;
-                    CNIAdmin.setIniValue("DVI", fileName, true);
+                    NORMETOAdmin.setIniValue("DVI", fileName, true);
                 }
             }
         }
@@ -714,8 +713,8 @@ namespace Insight3
         {
             try
             {
-                File.Copy(CNIAdmin.rootDir + "\\4PCconvert.exe", "C:\\Program Files\\JambaTalk\\4PCconvert.exe");
-                File.Copy(CNIAdmin.rootDir + "\\MySql.Data.dll", "C:\\Program Files\\JambaTalk\\MySql.Data.dll");
+                File.Copy(NORMETOAdmin.rootDir + "\\4PCconvert.exe", "C:\\Program Files\\JambaTalk\\4PCconvert.exe");
+                File.Copy(NORMETOAdmin.rootDir + "\\MySql.Data.dll", "C:\\Program Files\\JambaTalk\\MySql.Data.dll");
             }
             catch (Exception exception)
             {

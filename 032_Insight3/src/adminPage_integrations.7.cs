@@ -35,7 +35,7 @@ namespace Insight3
             // stay directly after the fetch it records, or it will log a later call's wrapper.
             AuditLog_RecordAction.AddWrapper oAW = null;
 
-            if (admin.getINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.NotificationExportOutpatientFlowSheetsStyle) == "1")
+            if (admin.getINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.NotificationExportOutpatientFlowSheetsStyle) == "1")
             {
                 oSB = new StringBuilder();
 
@@ -51,15 +51,15 @@ namespace Insight3
                 oSB.Append("\r\n");
           
                 FramePageData[] pdary = admin.getFramePageData(frameStatus, ref oAW);
-                AuditLog_RecordAction.convertAndAdd2(oAW, CNIAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying ", "to CSV file");
+                AuditLog_RecordAction.convertAndAdd2(oAW, NORMETOAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying ", "to CSV file");
 
                 for (int i = 0; i < pdary.Length; i++) {
                     if (pdary[i].acctid < 1) continue;
                     curPatient = admin.getPatient(pdary[i].acctid, out oAW);
                     if (curPatient == null) continue;
 
-                    AuditLog_RecordAction.convertAndAdd(oAW, CNIAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying Patient Demographics to CSV file",
-                           new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.CustomerMainPage_Demographics }));
+                    AuditLog_RecordAction.convertAndAdd(oAW, NORMETOAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying Patient Demographics to CSV file",
+                           new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.CustomerMainPage_Demographics }));
 
                     // Each status column is followed by its date column. The header names map to
                     // the constants like this: Complete = STS_COMPLETE, Manual = STS_ATTENTION,
@@ -71,7 +71,7 @@ namespace Insight3
                             curPatient.patient_last_name,
                             curPatient.acctid.ToString(),
                             curPatient.patient_home_phone,
-                            CNIAdmin.displayDate(curPatient.birthday),
+                            NORMETOAdmin.displayDate(curPatient.birthday),
                             LocationDefs.getInstance().getLocationDefText(CompanyType.FRAME, pdary[i].locationDef),
                             getDateFromDef(pdary[i], STS_COMPLETE, out oAW), getFrameDateFromDef(pdary[i],STS_COMPLETE),
                             getDateFromDef(pdary[i], STS_ATTENTION, out oAW), getFrameDateFromDef(pdary[i], STS_ATTENTION),
@@ -85,7 +85,7 @@ namespace Insight3
 
                 }
 
-                AuditLog_RecordAction.convertAndAdd2(oAW, CNIAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying ", "to CSV file");
+                AuditLog_RecordAction.convertAndAdd2(oAW, NORMETOAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying ", "to CSV file");
 
                 ContactOrder[] coary = admin.getContOrders(contStatus, ref oAW);
                 for (int i = 0; i < coary.Length; i++) {
@@ -93,8 +93,8 @@ namespace Insight3
                     curPatient = admin.getPatient(coary[i].acctid, out oAW);
                     if (curPatient == null) continue;
 
-                    AuditLog_RecordAction.convertAndAdd(oAW, CNIAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying Patient Demographics to CSV file",
-                           new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.CustomerMainPage_Demographics }));
+                    AuditLog_RecordAction.convertAndAdd(oAW, NORMETOAdmin.DataActionType.MainPageDataAccessOrSearch, "Copying Patient Demographics to CSV file",
+                           new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.CustomerMainPage_Demographics }));
 
                     // Contact rows take the doctor names from the order (docname/docname2), while
                     // frame rows take them from the patient (doc1/doc2).
@@ -103,7 +103,7 @@ namespace Insight3
                             curPatient.patient_last_name, 
                             curPatient.acctid.ToString(), 
                             curPatient.patient_home_phone, 
-                            CNIAdmin.displayDate(curPatient.birthday),
+                            NORMETOAdmin.displayDate(curPatient.birthday),
                             LocationDefs.getInstance().getLocationDefText(CompanyType.CONTACT, coary[i].locationDef),
                             getDateFromDef(coary[i], STS_COMPLETE, out oAW), getContDateFromDef(coary[i], STS_COMPLETE),
                             getDateFromDef(coary[i], STS_ATTENTION, out oAW), getContDateFromDef(coary[i],STS_ATTENTION),
@@ -119,7 +119,7 @@ namespace Insight3
                 // leaves no partial file, and any existing file at that path is overwritten.
                 File.WriteAllText(filename, oSB.ToString());
             }
-            else if (admin.getINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.NotificationExportTempoStyle) == "1")
+            else if (admin.getINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.NotificationExportTempoStyle) == "1")
             {
                 oSB = new StringBuilder();
 
@@ -129,7 +129,7 @@ namespace Insight3
                 oSB.Append("\r\n");
                 int iReports;
                 FramePageData[] pdary = admin.getFramePageData(frameStatus, ref oAW);
-                AuditLog_RecordAction.convertAndAdd2(oAW, CNIAdmin.DataActionType.LoadData, "Copying", "to CSV file");
+                AuditLog_RecordAction.convertAndAdd2(oAW, NORMETOAdmin.DataActionType.LoadData, "Copying", "to CSV file");
 
                 for (int i = 0; i < pdary.Length; i++)
                 {
@@ -137,14 +137,14 @@ namespace Insight3
                     curPatient = admin.getPatient(pdary[i].acctid, out oAW);
                     if (curPatient == null) continue;
 
-                    AuditLog_RecordAction.convertAndAdd(oAW, CNIAdmin.DataActionType.LoadData, "Copying Patient Demographics to CSV file",
-                           new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.CustomerMainPage_Demographics }));
+                    AuditLog_RecordAction.convertAndAdd(oAW, NORMETOAdmin.DataActionType.LoadData, "Copying Patient Demographics to CSV file",
+                           new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.CustomerMainPage_Demographics }));
 
                     iReports = 21;
                     // The status change is kept in a variable so its audit entry can be logged
                     // before the row is appended.
                     String frameStatusChange = getFrameStatusChange(pdary[i], frameStatus, out oAW);
-                    AuditLog_RecordAction.convertAndAdd(oAW, CNIAdmin.DataActionType.LoadData, "Copying Frame status to CSV file");
+                    AuditLog_RecordAction.convertAndAdd(oAW, NORMETOAdmin.DataActionType.LoadData, "Copying Frame status to CSV file");
                     // NotificationID is acctid * 10000 + fpid, and LocationID is always "1". For
                     // example, acctid 42 with fpid 7 gives 420007.
                     oSB.Append(outputResultsCSV(curPatient.patient_first_name,
@@ -156,7 +156,7 @@ namespace Insight3
                             frameStatusChange,
                             "Frame",
                             curPatient.ssn,
-                            CNIAdmin.displayDate(curPatient.birthday),
+                            NORMETOAdmin.displayDate(curPatient.birthday),
                             curPatient.patient_work_phone,
                             curPatient.getCellPhone(),
                             curPatient.getOtherPhone(),
@@ -171,7 +171,7 @@ namespace Insight3
                 }
 
                 ContactOrder[] coary = admin.getContOrders(contStatus, ref oAW);
-                AuditLog_RecordAction.convertAndAdd2(oAW, CNIAdmin.DataActionType.LoadData, "Copying", "status to CSV file");
+                AuditLog_RecordAction.convertAndAdd2(oAW, NORMETOAdmin.DataActionType.LoadData, "Copying", "status to CSV file");
 
                 for (int i = 0; i < coary.Length; i++)
                 {
@@ -179,8 +179,8 @@ namespace Insight3
                     curPatient = admin.getPatient(coary[i].acctid, out oAW);
                     if (curPatient == null) continue;
 
-                    AuditLog_RecordAction.convertAndAdd(oAW, CNIAdmin.DataActionType.LoadData, "Copying Patient Demographics to CSV file",
-                           new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.CustomerMainPage_Demographics }));
+                    AuditLog_RecordAction.convertAndAdd(oAW, NORMETOAdmin.DataActionType.LoadData, "Copying Patient Demographics to CSV file",
+                           new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.CustomerMainPage_Demographics }));
 
                     iReports = 21;
                     oSB.Append(outputResultsCSV(curPatient.patient_first_name,
@@ -192,7 +192,7 @@ namespace Insight3
                             getContStatusChange(coary[i], contStatus, out oAW),
                             "Contact",
                             curPatient.ssn,
-                            CNIAdmin.displayDate(curPatient.birthday),
+                            NORMETOAdmin.displayDate(curPatient.birthday),
                             curPatient.patient_work_phone,
                             curPatient.getCellPhone(),
                             curPatient.getOtherPhone(),
@@ -226,9 +226,9 @@ namespace Insight3
 
                 for (int i = 0; i < gridField1.Rows.Count; i++)
                     if ((String)gridField1.Rows[i].Cells[2].Value == "True")
-                        techs.Add(CNIAdmin.encrypt(CNIcomponent.getStrFromXML(tags[i], "b")));
+                        techs.Add(NORMETOAdmin.encrypt(CNIcomponent.getStrFromXML(tags[i], "b")));
 
-                admin.writeINIData(INI_FID_Types.TechNameSetup, CNIAdmin.XmlSerializeToString(techs.ToArray()));
+                admin.writeINIData(INI_FID_Types.TechNameSetup, NORMETOAdmin.XmlSerializeToString(techs.ToArray()));
             }
 
             button14_Click(null, null);
@@ -280,7 +280,7 @@ namespace Insight3
             // are merged in first.
             saveCodeSafeVars();
 
-            admin.writeINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.CodeSafeVariables, csxml);
+            admin.writeINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.CodeSafeVariables, csxml);
 
             saveCoolDoc();
             saveEyeCarrot();
@@ -337,13 +337,13 @@ namespace Insight3
         {
             String s;
             s = CNIcomponent.makexml(radioEnableLensferry.Checked, "a");
-            return admin.writeINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.Lensferry, s);
+            return admin.writeINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.Lensferry, s);
         }
         private bool saveOptikam()
         {
             string s;
             s = CNIcomponent.makexml(radioEnableOptikam.Checked, "a") + CNIcomponent.makexml(optikamUser.Text, "b") + CNIcomponent.makexml(optikamDays.Text, "c");
-            return admin.writeINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.Optikam, s);
+            return admin.writeINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.Optikam, s);
         }
 
         private bool saveWIS()
@@ -434,7 +434,7 @@ namespace Insight3
                 sb.Append(CNIcomponent.makexml(listView4.Items[i].SubItems[1].Text, "" + i));
             }
             f.Close();
-            admin.writeINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.TabletDefs, sb.ToString());
+            admin.writeINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.TabletDefs, sb.ToString());
         }
 
         private void textBox1_TextChanged(object sender, EventArgs e)
@@ -522,7 +522,7 @@ namespace Insight3
         private void button16_Click(object sender, EventArgs e)
         {
             Company comp = admin.getComp();
-            String[] addr = CNIAdmin.parseAddr(comp.address.Split('\n'));
+            String[] addr = NORMETOAdmin.parseAddr(comp.address.Split('\n'));
             ogpName.Text = comp.name;
             ogpAddr1.Text = addr[0];
             ogpAddr2.Text = addr[1];
@@ -570,7 +570,7 @@ namespace Insight3
             {
                 wischanged = true;
                 label48_Click(null, null);
-                admin.writeINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.WIS, getWisSettings().ToString());
+                admin.writeINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.WIS, getWisSettings().ToString());
                 // Only Yes starts the check. No and Cancel both just keep the saved setting.
                 if (wisActive.Checked && MessageBox.Show("Check For Updates Now?", "Wis Vis Check For Updates.", MessageBoxButtons.YesNoCancel).Equals(DialogResult.Yes))
                 {
@@ -624,7 +624,7 @@ namespace Insight3
         private void button13_Click(object sender, EventArgs e)
         {
             Company comp = admin.getComp();
-            String[] addr = CNIAdmin.parseAddr(comp.address.Split('\n'));
+            String[] addr = NORMETOAdmin.parseAddr(comp.address.Split('\n'));
             wisName.Text = comp.name;
             wisAddr1.Text = addr[0];
             wisAddr2.Text = addr[1];
@@ -691,7 +691,7 @@ namespace Insight3
         private void button21_Click(object sender, EventArgs e)
         {
             Company comp = admin.getComp();
-            String[] addr = CNIAdmin.parseAddr(comp.address.Split('\n'));
+            String[] addr = NORMETOAdmin.parseAddr(comp.address.Split('\n'));
             edr_name.Text = comp.name;
             edr_address1.Text = addr[0];
             edr_address2.Text = addr[1];
@@ -704,7 +704,7 @@ namespace Insight3
         {
             if (!initialLoad)
             {
-                admin.writeINIData((CNIAdmin.INI_FID_Types)INI_FID_Types.EDoctor, getEDrSettings().ToString());
+                admin.writeINIData((NORMETOAdmin.INI_FID_Types)INI_FID_Types.EDoctor, getEDrSettings().ToString());
                 if (edrActive.Checked && MessageBox.Show("Check For Updates Now?", "E-Dr Check For Updates.", MessageBoxButtons.YesNoCancel).Equals(DialogResult.Yes))
                 {
                     button23_MouseDown(null, null);
@@ -790,7 +790,7 @@ namespace Insight3
             Company comp = admin.getComp();
             // parseAddr yields address1, address2, city, state and zip at indexes 0 to 4, from the
             // company address split on line breaks.
-            String[] addr = CNIAdmin.parseAddr(comp.address.Split('\n'));
+            String[] addr = NORMETOAdmin.parseAddr(comp.address.Split('\n'));
             csOfficeName.Text = comp.name;
             csOfficeAddress.Text = (addr[0] + " " + addr[1]).Trim();
             csOfficeCity.Text = addr[2];
@@ -846,7 +846,7 @@ namespace Insight3
                 return 1;
             }
             else
-                return ((CNILocation)comboBox2.SelectedItem).locid;
+                return ((NORMETOLocation)comboBox2.SelectedItem).locid;
         }
 
         private void button29_Click(object sender, EventArgs e)

@@ -4,20 +4,15 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using abeolibs;
 using normeto.libs;
-using normeto.opti.abb;
 using normeto.opti.allscript;
-using normeto.opti.apex;
 using normeto.opti.billflash;
-using normeto.opti.clx;
 using normeto.opti.codesafe;
 using normeto.opti.cooldoc;
 using normeto.opti.easyappt;
 using normeto.opti.eyecarrot;
 using normeto.opti.kiosk;
 using normeto.opti.medlineplus;
-using normeto.opti.solidarlab;
 using normeto.opti.utilities;
 using normeto.opti.renlato;
 using DrugRXHelper;
@@ -226,7 +221,7 @@ namespace Insight3
 
             // The setting stores the user under "a", the password under "b" and the hide flag
             // under "c".
-            admin.writeINIData(CNIAdmin.INI_FID_Types.billflash, CNIcomponent.makexml(txtbillFlash_User.Text, "a")
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.billflash, CNIcomponent.makexml(txtbillFlash_User.Text, "a")
                 + CNIcomponent.makexml(txtBillFlash_pass.Text, "b")
                 + CNIcomponent.makexml(checkHideBlillFlash.Checked, "c"));
 
@@ -257,7 +252,7 @@ namespace Insight3
         private void button42_Click(object sender, EventArgs e)
         {
             saveEyeCarrot();
-            new displayEyeCarrot(admin.get3rdParty(CNIAdmin.ThirdParty.eyecarrot, currentEmpEC), null);
+            new displayEyeCarrot(admin.get3rdParty(NORMETOAdmin.ThirdParty.eyecarrot, currentEmpEC), null);
         }
         private void eyecarrotEmp_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -267,7 +262,7 @@ namespace Insight3
             int empid = getEmpidEC();
             if (empid < 1) return;
             currentEmpEC = empid;
-            EmpProfile ep = new EmpProfile(admin.get3rdParty(CNIAdmin.ThirdParty.eyecarrot, empid));
+            EmpProfile ep = new EmpProfile(admin.get3rdParty(NORMETOAdmin.ThirdParty.eyecarrot, empid));
             displayEyeCarrot(ep);
         }
         void displayEyeCarrot(EmpProfile ep)
@@ -283,7 +278,7 @@ namespace Insight3
                 string user = eyecarrotUser.Text;
                 string pass = eyeCarrotPass.Text;
 
-                admin.save3rdParty(CNIAdmin.ThirdParty.eyecarrot, currentEmpEC, new EmpProfile(user, pass).ToString());
+                admin.save3rdParty(NORMETOAdmin.ThirdParty.eyecarrot, currentEmpEC, new EmpProfile(user, pass).ToString());
             }
         }
         int getEmpidEC()
@@ -318,7 +313,7 @@ namespace Insight3
             int locid = getLocIDM2M();
             if (locid < 1) return;
             currentLocIDM2M = locid;
-            string account = admin.get3rdParty(CNIAdmin.ThirdParty.MY2MAN, locid);
+            string account = admin.get3rdParty(NORMETOAdmin.ThirdParty.MY2MAN, locid);
             displayM2M(account);
         }
 
@@ -342,15 +337,15 @@ namespace Insight3
 
                 // Tag "a" holds the user and "b" the password. displayM2M reads the same tags, so
                 // the two must change together.
-                admin.save3rdParty(CNIAdmin.ThirdParty.MY2MAN, currentLocIDM2M, CNIcomponent.makexml(user, "a") + CNIcomponent.makexml(pass, "b"));
+                admin.save3rdParty(NORMETOAdmin.ThirdParty.MY2MAN, currentLocIDM2M, CNIcomponent.makexml(user, "a") + CNIcomponent.makexml(pass, "b"));
             }
         }
 
         int getLocIDM2M()
         {
-            if (M2MLoc.SelectedItem is CNILocation)
+            if (M2MLoc.SelectedItem is NORMETOLocation)
             {
-                return ((CNILocation)M2MLoc.SelectedItem).locid;
+                return ((NORMETOLocation)M2MLoc.SelectedItem).locid;
             }
             // When no location is selected this returns 1, not -1, so the caller's < 1 check lets
             // location 1 load.
@@ -376,12 +371,12 @@ namespace Insight3
         {
             string val = Utilities.obj2json(kiosk2);
             // A null serialization writes nothing, so the stored settings stay as they were.
-            if (val != null) admin.writeINIData(CNIAdmin.INI_FID_Types.KioskSettings_V2, val);
+            if (val != null) admin.writeINIData(NORMETOAdmin.INI_FID_Types.KioskSettings_V2, val);
         }
 
         void loadKiosk_v2()
         {
-            string val = admin.getINIData(CNIAdmin.INI_FID_Types.KioskSettings_V2);
+            string val = admin.getINIData(NORMETOAdmin.INI_FID_Types.KioskSettings_V2);
             // The raw text is kept even when parsing fails, while kiosk2 becomes null on a parse
             // error or an empty value.
             kioskjson = val;
@@ -477,7 +472,7 @@ namespace Insight3
             sf.SupportMultiDottedExtensions = false;
             // The stamp is day, month, year and then 24-hour time, giving 14 digits, so repeated
             // saves get distinct names.
-            sf.FileName = "kioskFile_" + CNIAdmin.displayDate(DateTime.Now, "ddMMyyyyHHmmss") + ".RALNEDORKiosk";
+            sf.FileName = "kioskFile_" + NORMETOAdmin.displayDate(DateTime.Now, "ddMMyyyyHHmmss") + ".RALNEDORKiosk";
             sf.Filter = "RALNEDOR Kiosks (*.RALNEDORKiosk)|*.RALNEDORKiosk";
             sf.AddExtension = true;
             if (sf.ShowDialog() == DialogResult.OK)
@@ -601,7 +596,7 @@ namespace Insight3
 
         void loadClaimsPortal()
         {
-            claimsJSON = admin.getINIData(CNIAdmin.INI_FID_Types.ClaimsPortalButtonSettings);
+            claimsJSON = admin.getINIData(NORMETOAdmin.INI_FID_Types.ClaimsPortalButtonSettings);
             string[][] lstitems = Utilities.json2obj<string[][]>(claimsJSON);
             if (lstitems != null)
             {
@@ -629,7 +624,7 @@ namespace Insight3
                 buttons.Add(new string[] { bname, url, fields });
             }
             string json = Utilities.obj2json(buttons.ToArray());
-            admin.writeINIData(CNIAdmin.INI_FID_Types.ClaimsPortalButtonSettings, json);
+            admin.writeINIData(NORMETOAdmin.INI_FID_Types.ClaimsPortalButtonSettings, json);
             return json;
         }
         int lastclaimfield
@@ -689,7 +684,7 @@ namespace Insight3
         {
             saveClientPortal();
             cni.claims.sendClaims.sendInfo2020source si = new cni.claims.sendClaims.sendInfo2020source();
-            string othersm = admin.getINIData(CNIAdmin.INI_FID_Types.ClaimsPortalButtonSettings);
+            string othersm = admin.getINIData(NORMETOAdmin.INI_FID_Types.ClaimsPortalButtonSettings);
             string[][] buttons = Utilities.json2obj<string[][]>(othersm);
             si.setButtons(buttons);
             si.setEventHandler(getFields);
@@ -863,7 +858,7 @@ namespace Insight3
         private void button51_Click(object sender, EventArgs e)
         {
             Company comp = admin.getComp();
-            string[] addrs = CNIAdmin.parseAddr(comp.address.Split('\n'));
+            string[] addrs = NORMETOAdmin.parseAddr(comp.address.Split('\n'));
             clxName.Text = comp.name;
             clxAddress1.Text = addrs[0];
             clxAddress2.Text = addrs[1];
@@ -883,7 +878,7 @@ namespace Insight3
         private void button37_Click_1(object sender, EventArgs e)
         {
             Company comp = admin.getComp();
-            string[] addrs = CNIAdmin.parseAddr(comp.address.Split('\n'));
+            string[] addrs = NORMETOAdmin.parseAddr(comp.address.Split('\n'));
             // The two address lines are joined and trimmed, so an empty second line leaves no
             // trailing space.
             cdAddress.Text = (addrs[0] + " " + addrs[1]).Trim();

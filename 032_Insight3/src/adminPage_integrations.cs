@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Crystal;
 
 namespace Insight3
 {
@@ -106,7 +105,7 @@ namespace Insight3
 		/// True at construction.
 		/// </summary>
 		public bool initialLoad = true;
-		public normeto.libs.CNIAdmin admin;
+		public normeto.libs.NORMETOAdmin admin;
 		/// <summary>
 		/// A non-generic list of object, so items need a cast when read and an item of any type can
 		/// be added. It is created empty, unlike xmls.
@@ -127,7 +126,7 @@ namespace Insight3
 		/// </summary>
 		public ArrayList xmls;
 		private int runCatalog;
-		public normeto.libs.CNILocation[] locations;
+		public normeto.libs.NORMETOLocation[] locations;
 		public normeto.libs.Employee[] employees;
 		private System.Windows.Forms.TabPage tabPage5;
 		public normeto.libs.Insurance[] insurances;
@@ -286,14 +285,14 @@ namespace Insight3
 		private normeto.libs.CNIGroupBox zfGB;
 		private System.Windows.Forms.Label zfEmpLbl;
 		private System.Windows.Forms.ComboBox zfEmpCmbBx;
-		private normeto.libs.CNITextBox zfPasswordTB;
-		private normeto.libs.CNITextBox zfUsernameTB;
+		private normeto.libs.NORMETOTextBox zfPasswordTB;
+		private normeto.libs.NORMETOTextBox zfUsernameTB;
 		private System.Windows.Forms.Label zfPassLbl;
 		private System.Windows.Forms.Label zfUserLbl;
-		private normeto.libs.CNITextBox zfApiPathTB;
+		private normeto.libs.NORMETOTextBox zfApiPathTB;
 		private System.Windows.Forms.Label label74;
-		private normeto.libs.CNICheckBox zfEnableCB;
-		private normeto.libs.CNITextBox zfEmrPathTB;
+		private normeto.libs.NORMETOCheckBox zfEnableCB;
+		private normeto.libs.NORMETOTextBox zfEmrPathTB;
 		private System.Windows.Forms.Label label76;
 		private System.Windows.Forms.Button zfHelpEmrPathBtn;
 		private System.Windows.Forms.Button zfHelpApiPathBtn;
@@ -304,17 +303,17 @@ namespace Insight3
 		private System.Windows.Forms.Button zfDefaultApiPathBtn;
 		private System.Windows.Forms.GroupBox zfMachineSettingsGB;
 		private System.Windows.Forms.GroupBox zfUserSettingsGB;
-		private normeto.libs.CNICheckBox zfUseMultipleAcctsCB;
+		private normeto.libs.NORMETOCheckBox zfUseMultipleAcctsCB;
 		private System.Windows.Forms.Button button17;
 		private System.Windows.Forms.RadioButton satisfiedNoRadBtn;
 		private System.Windows.Forms.RadioButton satisfiedYesRadBtn;
 		private System.Windows.Forms.Label satisfiedLbl;
 		private System.Windows.Forms.ComboBox thirdPartyCmbBx;
 		private System.Windows.Forms.Label thirdPartyLbl;
-		private normeto.libs.CNIPanel satisfiedPanel;
+		private normeto.libs.NORMETOPanel satisfiedPanel;
 		private System.Windows.Forms.GroupBox zfOtherSettingsGB;
-		private normeto.libs.CNINumericUpDown zfPatIdMinNumofDigitsNUD;
-		private normeto.libs.CNICheckBox zfPatIdMinNumofDigitsCB;
+		private normeto.libs.NORMETONumericUpDown zfPatIdMinNumofDigitsNUD;
+		private normeto.libs.NORMETOCheckBox zfPatIdMinNumofDigitsCB;
 		private System.Windows.Forms.Button zfHelpPatIdMinNumofDigitsBtn;
 		private System.Windows.Forms.TabPage hieTP;
 		private normeto.libs.CNIGroupBox khieGB;
@@ -324,7 +323,7 @@ namespace Insight3
 		private CNILabel cniLabel3;
 		private CNILabel khiePartLocIdLbl;
 		private CNILabel khieBusinessNameLbl;
-		private normeto.libs.CNICheckBox khieEnableCB;
+		private normeto.libs.NORMETOCheckBox khieEnableCB;
 		private System.Windows.Forms.PictureBox khieLogoPB;
 		private System.Windows.Forms.Button khieSaveBtn;
 		private System.Windows.Forms.Button khieHelpBtn;
@@ -379,7 +378,7 @@ namespace Insight3
 		private System.Windows.Forms.ComboBox dviDefs2;
 		private System.Windows.Forms.TabControl tabControl1;
 		private System.Windows.Forms.Button button7;
-		private normeto.libs.CNIListView listView1;
+		private normeto.libs.NORMETOListView listView1;
 		private System.Windows.Forms.ColumnHeader columnHeader1;
 		private System.Windows.Forms.ColumnHeader columnHeader2;
 		private System.Windows.Forms.ColumnHeader columnHeader3;
@@ -396,7 +395,7 @@ namespace Insight3
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.ComboBox comboBox1;
-		private normeto.libs.CNICheckBox khieTestingCB;
+		private normeto.libs.NORMETOCheckBox khieTestingCB;
 		private CNILabel cniLabel1;
 		private System.Windows.Forms.Button zfSaveBtn;
 		private System.Windows.Forms.TabPage other2Tp;
@@ -406,14 +405,14 @@ namespace Insight3
 		private System.Windows.Forms.Button ellkayProgenitySaveBtn;
 		private System.Windows.Forms.TextBox ellkayProgenityAcctNumTB;
 		private CNILabel ellkayProgenityAcctNumLbl;
-		private normeto.libs.CNICheckBox ellkayProgenityEnableCB;
+		private normeto.libs.NORMETOCheckBox ellkayProgenityEnableCB;
 		private CNILabel ellkayProgenityHelpLbl;
 		private CNILabel ellkayProgenityIntervalLbl;
-		private normeto.libs.CNINumericUpDown ellkayProgenityIntervalNud;
+		private normeto.libs.NORMETONumericUpDown ellkayProgenityIntervalNud;
 		private CNILabel ellkayProgenityInterval2Lbl;
 		private CNILabel ellkayProgenityInterval3Lbl;
 		private System.Windows.Forms.Button myHealthHelpBtn;
-		private normeto.libs.CNICheckBox myHealthEnableCB;
+		private normeto.libs.NORMETOCheckBox myHealthEnableCB;
 		private System.Windows.Forms.PictureBox myHealthLogoPB;
 		private System.Windows.Forms.Button myHealthSaveBtn;
 		private normeto.libs.CNIGroupBox myHealthGB;
@@ -488,7 +487,7 @@ namespace Insight3
 		private Panel panel2;
 		private Button button36;
 		private CNILabel khieUseChiefComplaintTbsLbl;
-		private normeto.libs.CNICheckBox khieUseChiefComplaintTbsCB;
+		private normeto.libs.NORMETOCheckBox khieUseChiefComplaintTbsCB;
 		/// <summary>
 		/// Null until assigned, so string members throw before then.
 		/// </summary>
@@ -510,7 +509,7 @@ namespace Insight3
 		private Button aoaMoreHelpBtn;
 		private TextBox aoaMoreNpiTB;
 		private CNILabel aoaMoreNpiLbl;
-		private normeto.libs.CNICheckBox aoaMoreEnableCB;
+		private normeto.libs.NORMETOCheckBox aoaMoreEnableCB;
 		private PictureBox aoaMoreLogoPB;
 		private TextBox aoaMoreCompanyNameTB;
 		private CNILabel aoaMoreCompanyNameLbl;
@@ -523,7 +522,7 @@ namespace Insight3
 		private Button oneHealthPortHelpBtn;
 		private TextBox oneHealthPortNpiTB;
 		private CNILabel oneHealthPortNpiLbl;
-		private normeto.libs.CNICheckBox oneHealthPortEnableCB;
+		private normeto.libs.NORMETOCheckBox oneHealthPortEnableCB;
 		private PictureBox oneHealthPortLogoPB;
 		private TextBox csRegistryName;
 		private Label label102;
@@ -581,8 +580,8 @@ namespace Insight3
 		private Button button42;
 		private Label label112;
 		private Label label105;
-		private normeto.libs.CNITextBox eyecarrotUser;
-		private normeto.libs.CNITextBox eyeCarrotPass;
+		private normeto.libs.NORMETOTextBox eyecarrotUser;
+		private normeto.libs.NORMETOTextBox eyeCarrotPass;
 		private ComboBox eyecarrotEmp;
 		private Label label111;
 		private PictureBox pictureBox18;
@@ -595,12 +594,12 @@ namespace Insight3
 		private RadioButton radioEnableOptikam;
 		private PictureBox pictureBox20;
 		private Label label118;
-		private normeto.libs.CNITextBox optikamUser;
+		private normeto.libs.NORMETOTextBox optikamUser;
 		private Label label113;
 		private NumericUpDown optikamDays;
 		private normeto.libs.CNIGroupBox cniGroupBox4;
-		private normeto.libs.CNITextBox M2Muser;
-		private normeto.libs.CNITextBox M2MPass;
+		private normeto.libs.NORMETOTextBox M2Muser;
+		private normeto.libs.NORMETOTextBox M2MPass;
 		private ComboBox M2MLoc;
 		private Button button43;
 		private Label label119;
@@ -652,7 +651,7 @@ namespace Insight3
 		private normeto.libs.CNIGroupBox eclGb;
 		private PictureBox eclIMedicWareLogo;
 		private Button eclSaveBtn;
-		private normeto.libs.CNICheckBox eclEnableCb;
+		private normeto.libs.NORMETOCheckBox eclEnableCb;
 		private PictureBox eclLogo;
 		private RadioButton useCodeSafeActive;
 		private GroupBox groupBoxKiosk;
@@ -664,13 +663,13 @@ namespace Insight3
 		private CNILabel eCwMi7_remoteListenerIp_Lbl;
 		private PictureBox eCwMi7_mi7Logo_Pb;
 		private Button eCwMi7_save_Btn;
-		private normeto.libs.CNICheckBox eCwMi7_enable_Cb;
+		private normeto.libs.NORMETOCheckBox eCwMi7_enable_Cb;
 		private PictureBox eCwMi7_eCwLogo_Pb;
 		private CNILabel scrollLbl;
 		private TabPage secureMessaging_tp;
 		private normeto.libs.CNIGroupBox kno2_gb;
 		private Button kno2_save_btn;
-		private normeto.libs.CNICheckBox kno2_enable_cb;
+		private normeto.libs.NORMETOCheckBox kno2_enable_cb;
 		private PictureBox kno2_logo_pb;
 		private TextBox kno2_appId_tb;
 		private CNILabel kno2_appId_lbl;

@@ -1,6 +1,6 @@
 using libs = normeto.libs;
 using perms = cni.classes.permissions;
-using npmgr = CNIReflection.Namespace.NamespaceManager;
+using npmgr = IxdeLor.Namespace.NamespaceManager;
 
 using System;
 using System.Drawing;
@@ -11,11 +11,6 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using DrugHelper;
-using abeo;
-using normeto.libs.CNIhls;
-using abeo.Core;
-using abeo.Insight.Reflection;
 
 namespace Insight3
 {

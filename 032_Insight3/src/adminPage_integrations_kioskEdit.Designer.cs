@@ -1,11 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using cni.kiosk;
-using cni.extensions;
 using normeto.libs;
-using cni.vsp;
-using CNI.Printing;
 
 namespace Insight3
 {

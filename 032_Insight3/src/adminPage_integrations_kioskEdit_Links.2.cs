@@ -1,6 +1,4 @@
 using normeto.libs;
-using ComponentLibrary;
-using CrystalUtilities;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -15,14 +13,14 @@ namespace Insight3
 
         public KioskLink returnThis;
 
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         private int storedIndex, currentlySelectedReasonIndex;
 
         #endregion variables
 
         #region constructor
 
-        public adminPage_integrations_kioskEdit_Links(CNIAdmin _admin, KioskLink importedKioskLink)
+        public adminPage_integrations_kioskEdit_Links(NORMETOAdmin _admin, KioskLink importedKioskLink)
         {
             admin = _admin;
             returnThis = importedKioskLink;

@@ -1,4 +1,3 @@
-using cni.eyecarrot.util.EyeCarrotException;
 using normeto.libs;
 using System;
 using System.Drawing;

@@ -1,8 +1,4 @@
 using normeto.libs;
-using normeto.libs.Views;
-using normeto.opti.util.DrugRXHelper;
-using ExportToWord_Library;
-using InvoiceHelper_API;
 using System;
 using System.Drawing;
 using System.IO;

@@ -1,5 +1,4 @@
 using normeto.libs;
-using normeto.opti.util.DrugRXHelper;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

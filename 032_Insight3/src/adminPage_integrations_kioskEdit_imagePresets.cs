@@ -1,5 +1,3 @@
-using normeto.opti.util.DrugRXHelper;
-using Insight3.libs;
 using Microsoft.Ink;
 using System;
 using System.Drawing;

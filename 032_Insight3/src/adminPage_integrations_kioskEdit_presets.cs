@@ -23,7 +23,7 @@ namespace Insight3
         KioskPresetStyleWrapper[] presetStyles;
         KioskPresetConfigWrapper[] presetConfigs;
         Font defaultFont;
-        CNIAdmin admin;
+        NORMETOAdmin admin;
 
         /// <summary>
         /// Static, so one instance is built when the type is first used. The same object is put in
@@ -55,7 +55,7 @@ namespace Insight3
         /// <summary>
         /// Both results start null, and only btnApply_Click assigns them.
         /// </summary>
-        public adminPage_integrations_kioskEdit_presets(CNIAdmin _admin)
+        public adminPage_integrations_kioskEdit_presets(NORMETOAdmin _admin)
         {
             returnThisPresetStyle = null;
             returnThisPresetConfig = null;

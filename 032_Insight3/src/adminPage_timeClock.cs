@@ -48,7 +48,7 @@ namespace Insight3
 
         private DateTimePicker[] ltime;
 
-        public CNIAdmin admin;
+        public NORMETOAdmin admin;
 
         private DateTimePicker timePicker;
 
@@ -162,7 +162,7 @@ namespace Insight3
         private Label label4;
         private CheckBox chkSimpleColors;
 
-        public adminPage_timeClock(CNIAdmin admin)
+        public adminPage_timeClock(NORMETOAdmin admin)
         {
             this.admin = admin;
             c = admin.getComp();
@@ -218,7 +218,7 @@ namespace Insight3
 
                         mode = normeto.libs.EmpSched.Mode.ADMIN;
                         lmin = new int[7];
-                        DateTime now = CNIClock.getNow();
+                        DateTime now = NORMETOClock.getNow();
                         // timePicker.Value is set before ValueChanged is hooked, so this does not
                         // start a reload.
                         timePicker.Value = new DateTime(now.Year, now.Month, 1);
@@ -255,7 +255,7 @@ namespace Insight3
 
                         // Setting Checked raises CheckedChanged, which writes the ini value again
                         // and reloads.
-                        if (CNIAdmin.getIntIniValue("timeClockSimpleColors") == 1)
+                        if (NORMETOAdmin.getIntIniValue("timeClockSimpleColors") == 1)
                             chkSimpleColors.Checked = true;
                     }
                 }
@@ -264,7 +264,7 @@ namespace Insight3
 
         private void signInOutBtn_Click(object sender, EventArgs e)
         {
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
 
             //determine current row/column then try to extract information and create a timeclock/empTimeClock object to use and save.
             CalendarDgvCellWrapper wrap = getCellWrapperFromDate(now);
@@ -282,7 +282,7 @@ namespace Insight3
 
 
 
-            if (CNIList.NotNullOrEmpty(etc.TimeClockList))
+            if (ValneVo.NotNullOrEmpty(etc.TimeClockList))
             {
                 // A null last entry is replaced in place rather than appended, so the list length
                 // does not change.
@@ -371,7 +371,7 @@ namespace Insight3
 
         private void newTimeBtn_Click(object sender, EventArgs e)
         {
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
 
             //determine current row/column then try to extract information and create a timeclock/empTimeClock object to use and save.
             CalendarDgvCellWrapper wrap = getCellWrapperFromDate(now);
@@ -385,7 +385,7 @@ namespace Insight3
             // kept and a new one is appended after it.
             if (etc != null)
             {
-                if (CNIList.NotNullOrEmpty(etc.TimeClockList))
+                if (ValneVo.NotNullOrEmpty(etc.TimeClockList))
                 {
                     if (etc.TimeClockList[etc.TimeClockList.Count - 1] == null)
                         return;
@@ -455,7 +455,7 @@ namespace Insight3
 
                 // The day starts as the first of the shown month. The clicked day number replaces
                 // the day part below.
-                day = normeto.libs.CNIAdmin.convertDTtoSQL(this.timePicker.Value);
+                day = normeto.libs.NORMETOAdmin.convertDTtoSQL(this.timePicker.Value);
 
                 // Clicks only change the detail panel in ADMIN mode. A cell without '%' hides all
                 // clock controls and shows NONE.
@@ -468,7 +468,7 @@ namespace Insight3
                         if (cellDay.isInt())
                         {
                             day = new DateTime(day.Value.Year, day.Value.Month, int.Parse(cellDay));
-                            DateTime now = CNIClock.getNow();
+                            DateTime now = NORMETOClock.getNow();
                             bool isToday = false;
                             if (now.Year == day.Value.Year && now.Month == day.Value.Month && now.Day == day.Value.Day)
                                 isToday = true;
@@ -505,7 +505,7 @@ namespace Insight3
 
                 try
                 {
-                    DateTime now = CNIClock.getNow();
+                    DateTime now = NORMETOClock.getNow();
 
                     // Any exception, including a null time cast to DateTime, ends the loop. Days
                     // not yet reached keep their previous picker values.
@@ -572,7 +572,7 @@ namespace Insight3
             {
                 return (int)1;
             }
-            return ((CNILocation)this.locationComboBox.SelectedItem).locid;
+            return ((NORMETOLocation)this.locationComboBox.SelectedItem).locid;
         }
 
         private int getMin(DateTime d)
@@ -1471,8 +1471,8 @@ namespace Insight3
             else
                 num = this.getEmpid();
 
-            DateTime? monthDay1Sql = CNIAdmin.convertDTtoSQL(new_day);
-            DateTime? monthDayEndSql = CNIAdmin.convertDTtoSQL(new_day.AddDays(numOfDaysInMonth - 1));
+            DateTime? monthDay1Sql = NORMETOAdmin.convertDTtoSQL(new_day);
+            DateTime? monthDayEndSql = NORMETOAdmin.convertDTtoSQL(new_day.AddDays(numOfDaysInMonth - 1));
 
             // The four lists are filled by reference for the whole month of new_day. Everything
             // after this reads them.
@@ -1481,7 +1481,7 @@ namespace Insight3
             bool thisIsToday = false;
 
             //get current date
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
 
             if (mode.Equals(normeto.libs.EmpSched.Mode.ADMIN))
             {
@@ -1761,7 +1761,7 @@ namespace Insight3
 
                 if (cellDay.isInt())
                 {
-                    this.txtDay.Text = CNIAdmin.displayDate(new DateTime(timePicker.Value.Year, timePicker.Value.Month, int.Parse(cellDay)));
+                    this.txtDay.Text = NORMETOAdmin.displayDate(new DateTime(timePicker.Value.Year, timePicker.Value.Month, int.Parse(cellDay)));
                     // gridText gets everything after the first '%', which is the schedule and
                     // clock details without the day number.
                     this.gridText.Text = cellText.Substring(deliIndex + 1);
@@ -1889,7 +1889,7 @@ namespace Insight3
 
         private new void setTimeClockLayout(EmpTimeClock.ControlMode controlMode)
         {
-            DateTime? now = CNIClock.getNow();
+            DateTime? now = NORMETOClock.getNow();
 
             //reload current employee from server so the current control mode is not always based on an outdated logged-in result.
             admin.currentEmp = admin.getEmployee(admin.currentEmp.empid);
@@ -2287,7 +2287,7 @@ namespace Insight3
         private void chkSimpleColors_CheckedChanged(object sender, EventArgs e)
         {
             // The choice is stored before the reload so it is restored on the next visit.
-            CNIAdmin.setIniValue("timeClockSimpleColors", chkSimpleColors.Checked ? "1" : "0", true);
+            NORMETOAdmin.setIniValue("timeClockSimpleColors", chkSimpleColors.Checked ? "1" : "0", true);
 
             reload();
         }

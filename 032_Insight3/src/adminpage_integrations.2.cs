@@ -7,8 +7,6 @@ using normeto.libs;
 using System.Drawing;
 using normeto.opti.utilities;
 using VelteRix;
-using normeto.libs.Kno2.Kno2_DataHandler_AbeoLibs;
-using normeto.libs.ELLKAYMessageSystem.DataHandler;
 
 namespace Insight3 {
     public partial class adminPage_integrations : Callaren.AdminUserControl {
@@ -46,10 +44,10 @@ namespace Insight3 {
         public void displayZeissForumSettings() {
 
             // first load the base zeiss forum data to see if enabled or not
-            string data = admin.getINIData( CNIAdmin.INI_FID_Types.ZEISS_FORUM_INTEGRATION );
+            string data = admin.getINIData( NORMETOAdmin.INI_FID_Types.ZEISS_FORUM_INTEGRATION );
             if ( string.IsNullOrEmpty( data ) ) zfEnabled = false;
             else {
-                ZeissForumData zfd = CNIAdmin.XmlDeserializeFromString<ZeissForumData>( data );
+                ZeissForumData zfd = NORMETOAdmin.XmlDeserializeFromString<ZeissForumData>( data );
                 zfEnabled = zfd.enabled;
 
                 // Unhooked while loading, because the handler runs verification and can show
@@ -79,7 +77,7 @@ namespace Insight3 {
             List<ZeissForumUser> zfuList = null;
             admin.forumUserSelect( null, null, null, null, true, ref zfuList );
             bool haveUsers = true;
-            if ( !CNIList.NotNullOrEmpty<ZeissForumUser>( zfuList ) ) haveUsers = false;
+            if ( !ValneVo.NotNullOrEmpty<ZeissForumUser>( zfuList ) ) haveUsers = false;
             
             if ( haveUsers ) {
                 this.forumUserList = zfuList;
@@ -91,8 +89,8 @@ namespace Insight3 {
                 if ( haveUsers ) {
                     // Both lists are sorted with the same empid comparer that the lookups below
                     // use.
-                    CNIList.Sort<ZeissForumUser>( ref this.forumUserList, ZeissForumUser.CompareEmpid() );
-                    CNIList.Sort<ZeissForumUser>( ref this.forumUserOldList, ZeissForumUser.CompareEmpid() );
+                    ValneVo.Sort<ZeissForumUser>( ref this.forumUserList, ZeissForumUser.CompareEmpid() );
+                    ValneVo.Sort<ZeissForumUser>( ref this.forumUserOldList, ZeissForumUser.CompareEmpid() );
                 }
                 this.forumUserWrapList = new List<ZeissForumUserWrapper>();
                 foreach ( Employee emp in this.employees ) {
@@ -102,11 +100,11 @@ namespace Insight3 {
                     if ( emp.empid.Equals( admin.getCurrentEmpid() ) ) this.selForumUserWrap = zfuw;
 
                     if ( haveUsers ) {
-                        ZeissForumUser zfu = CNIList.SearchList_GetFirstMatching<ZeissForumUser>( new ZeissForumUser( emp.empid ), this.forumUserList, ZeissForumUser.CompareEmpid(), false ) as ZeissForumUser;
+                        ZeissForumUser zfu = ValneVo.SearchList_GetFirstMatching<ZeissForumUser>( new ZeissForumUser( emp.empid ), this.forumUserList, ZeissForumUser.CompareEmpid(), false ) as ZeissForumUser;
                         if ( zfu != null ) zfuw.forumUser = zfu;
                         else zfuw.forumUser = new ZeissForumUser();
 
-                        ZeissForumUser zfuOld = CNIList.SearchList_GetFirstMatching<ZeissForumUser>( new ZeissForumUser( emp.empid ), this.forumUserOldList, ZeissForumUser.CompareEmpid(), false ) as ZeissForumUser;
+                        ZeissForumUser zfuOld = ValneVo.SearchList_GetFirstMatching<ZeissForumUser>( new ZeissForumUser( emp.empid ), this.forumUserOldList, ZeissForumUser.CompareEmpid(), false ) as ZeissForumUser;
                         // forumUserOld stays null for employees with no stored row. The save then
                         // treats them as new and inserts them only once they are enabled.
                         if ( zfuOld != null ) zfuw.forumUserOld = zfuOld;
@@ -119,7 +117,7 @@ namespace Insight3 {
                 }
                 this.zfEmpCmbBx.Items.AddRange( this.forumUserWrapList.ToArray() );
                 // Falls back to the first employee when the current employee is not in the list.
-                if ( this.selForumUserWrap == null ) if ( CNIList.NotNullOrEmpty<ZeissForumUserWrapper>( this.forumUserWrapList ) ) this.selForumUserWrap = this.forumUserWrapList[ 0 ];
+                if ( this.selForumUserWrap == null ) if ( ValneVo.NotNullOrEmpty<ZeissForumUserWrapper>( this.forumUserWrapList ) ) this.selForumUserWrap = this.forumUserWrapList[ 0 ];
                 
                 // Unhooked so that assigning SelectedItem does not fire the handler. It is called
                 // once explicitly instead.
@@ -154,10 +152,10 @@ namespace Insight3 {
 
             // The text boxes are overwritten only when a value is stored, so otherwise their
             // existing text stays.
-            zfOldApiPath = CNIAdmin.getIniValue( "ZFApiPath" );
+            zfOldApiPath = NORMETOAdmin.getIniValue( "ZFApiPath" );
             if ( !string.IsNullOrEmpty( zfOldApiPath ) ) zfApiPathTB.Text = zfOldApiPath;
 
-            zfOldEmrPath = CNIAdmin.getIniValue( "ZFEmrPath" );
+            zfOldEmrPath = NORMETOAdmin.getIniValue( "ZFEmrPath" );
             if ( !string.IsNullOrEmpty( zfOldEmrPath ) ) zfEmrPathTB.Text = zfOldEmrPath;
 
             zfPatIdMinNumofDigitsCB.Checked = forumSettings.patIdHasMinimumNumberOfDigits;
@@ -187,8 +185,8 @@ namespace Insight3 {
             // data that gets saved to ini file
             if ( this.zfEnabled != this.zfEnableCB.Checked ) {
                 ZeissForumData zfd = new ZeissForumData( this.zfEnableCB.Checked );
-                string iniData = CNIAdmin.XmlSerializeToString( zfd );
-                admin.writeINIData( CNIAdmin.INI_FID_Types.ZEISS_FORUM_INTEGRATION, iniData );
+                string iniData = NORMETOAdmin.XmlSerializeToString( zfd );
+                admin.writeINIData( NORMETOAdmin.INI_FID_Types.ZEISS_FORUM_INTEGRATION, iniData );
             }
 
             // Copies the text boxes into the selected wrapper in case their Leave handlers have
@@ -202,8 +200,8 @@ namespace Insight3 {
             if ( this.forumUserWrapList == null ) haveUsers = false;
             else if ( this.forumUserWrapList.Count < 1 ) haveUsers = false;
             // Both paths are written on every save, whatever was loaded.
-            CNIAdmin.setIniValue( "ZFApiPath", this.zfApiPathTB.Text, true );
-            CNIAdmin.setIniValue( "ZFEmrPath", this.zfEmrPathTB.Text, true );
+            NORMETOAdmin.setIniValue( "ZFApiPath", this.zfApiPathTB.Text, true );
+            NORMETOAdmin.setIniValue( "ZFEmrPath", this.zfEmrPathTB.Text, true );
 
             bool forumSettingsModified = false;
             bool forumSettingsIsNew = false;
@@ -292,7 +290,7 @@ namespace Insight3 {
             StringBuilder warnMsg = new StringBuilder();
             // if multiple accounts, at least one account needs entered.  If only one account, that one account needs entered.
             if ( !this.forumSettings.useOneAccount ) {
-                if ( !CNIList.NotNullOrEmpty<ZeissForumUserWrapper>( this.forumUserWrapList ) ) {
+                if ( !ValneVo.NotNullOrEmpty<ZeissForumUserWrapper>( this.forumUserWrapList ) ) {
                     if ( error ) errMsg.Append( Environment.NewLine );
                     errMsg.Append( "No Zeiss FORUM users have been entered." );
                     error = true;
@@ -531,16 +529,16 @@ namespace Insight3 {
             bool kno2_ready = false;
             string iniData = null;
 
-            iniData = CNIAdmin.Admin.getINIData( CNIAdmin.INI_FID_Types.KNO2_INTEGRATION );
+            iniData = NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.KNO2_INTEGRATION );
             string kno2_str = CNIcomponent.getStrFromXML( iniData, "settings" );
 
-            iniData = CNIAdmin.Admin.getINIData( CNIAdmin.INI_FID_Types.KNO2_INTEGRATION_MESSAGE_RETRIEVAL );
+            iniData = NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.KNO2_INTEGRATION_MESSAGE_RETRIEVAL );
             string kno2_mr_str = CNIcomponent.getStrFromXML( iniData, "settingsMr" );
 
             Kno2_Settings kno2_set = null;
             if ( !string.IsNullOrEmpty( kno2_str ) )
             {
-                kno2_set = CNIAdmin.XmlDeserializeFromString<Kno2_Settings>( kno2_str );
+                kno2_set = NORMETOAdmin.XmlDeserializeFromString<Kno2_Settings>( kno2_str );
                 if ( kno2_set != null )
                 {
                     if ( kno2_set.BaseUri != null ) kno2_baseUri_tb.Text = kno2_set.BaseUri;
@@ -553,7 +551,7 @@ namespace Insight3 {
             Kno2_MessageRetrieval_Settings kno2_mr_set = null;
             if ( !string.IsNullOrEmpty( kno2_mr_str ) )
             {
-                kno2_mr_set = CNIAdmin.XmlDeserializeFromString<Kno2_MessageRetrieval_Settings>( kno2_mr_str );
+                kno2_mr_set = NORMETOAdmin.XmlDeserializeFromString<Kno2_MessageRetrieval_Settings>( kno2_mr_str );
                 if ( kno2_mr_set != null )
                 {
                     // Both radio buttons are set from the same mode, so any other mode value
@@ -574,7 +572,7 @@ namespace Insight3 {
             // The enable checkbox is loaded only when the stored settings report ready; otherwise
             // it keeps its current state.
             kno2_ready = ( kno2_set != null && kno2_set.ready() );
-            if ( kno2_ready ) kno2_enable_cb.Checked = CNIcomponent.getBoolFromXML( CNIAdmin.Admin.getINIData( CNIAdmin.INI_FID_Types.KNO2_ENABLED ), "enabled" );
+            if ( kno2_ready ) kno2_enable_cb.Checked = CNIcomponent.getBoolFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.KNO2_ENABLED ), "enabled" );
 
             kno2_save_btn.Click += kno2_saveBtn_Click;
         }
@@ -586,18 +584,18 @@ namespace Insight3 {
         private void kno2_Save()
         {
             StringBuilder errorMsg = null;
-            CNIErrorTracker callback = null;
+            NORMETOErrorTracker callback = null;
 
             if ( this.kno2_enable_cb.Checked )
             {
                 // The fields are required only when the integration is enabled, so a disabled
                 // integration can be saved with blanks.
-                if ( this.kno2_baseUri_tb.Text.Equals( string.Empty ) ) CNIErrorTracker.addStr( ref callback, "Base URI is empty", true );
-                if ( this.kno2_clientId_tb.Text.Equals( string.Empty ) ) CNIErrorTracker.addStr( ref callback, "Client ID is empty", true );
-                if ( this.kno2_clientSecret_tb.Text.Equals( string.Empty ) ) CNIErrorTracker.addStr( ref callback, "Client Secret is empty", true );
-                if ( this.kno2_appId_tb.Text.Equals( string.Empty ) ) CNIErrorTracker.addStr( ref callback, "App ID is empty", true );
+                if ( this.kno2_baseUri_tb.Text.Equals( string.Empty ) ) NORMETOErrorTracker.addStr( ref callback, "Base URI is empty", true );
+                if ( this.kno2_clientId_tb.Text.Equals( string.Empty ) ) NORMETOErrorTracker.addStr( ref callback, "Client ID is empty", true );
+                if ( this.kno2_clientSecret_tb.Text.Equals( string.Empty ) ) NORMETOErrorTracker.addStr( ref callback, "Client Secret is empty", true );
+                if ( this.kno2_appId_tb.Text.Equals( string.Empty ) ) NORMETOErrorTracker.addStr( ref callback, "App ID is empty", true );
             }
-            if ( CNIErrorTracker.containsFatalError( callback ) )
+            if ( NORMETOErrorTracker.containsFatalError( callback ) )
             {
                 errorMsg = new StringBuilder( "The settings provided are invalid." ).Append( Environment.NewLine ).Append( Environment.NewLine );
                 errorMsg.Append( callback.ErrorMsg );
@@ -615,21 +613,21 @@ namespace Insight3 {
                 kno2MessageRetrievalSettings.MessageRetrievalModeProp = this.kno2_automatic_radBtn.Checked ? Kno2_MessageRetrieval_Settings.MessageRetrievalMode.AUTOMATIC : Kno2_MessageRetrieval_Settings.MessageRetrievalMode.MANUAL;
                 kno2MessageRetrievalSettings.AutomaticMessageRetrievalIntervalInMinutes = (int)this.kno2_interval_nud.Value;
 
-                string kno2IntegrationSettings = CNIAdmin.XmlSerializeToString( kno2Settings );
-                string kno2MessageRetrievalSettingsStr = CNIAdmin.XmlSerializeToString( kno2MessageRetrievalSettings );
+                string kno2IntegrationSettings = NORMETOAdmin.XmlSerializeToString( kno2Settings );
+                string kno2MessageRetrievalSettingsStr = NORMETOAdmin.XmlSerializeToString( kno2MessageRetrievalSettings );
 
                 // The enabled flag is stored in its own ini record, apart from the settings.
-                CNIAdmin.Admin.writeINIData( CNIAdmin.INI_FID_Types.KNO2_ENABLED, CNIcomponent.updateXML( null, "enabled", this.kno2_enable_cb.Checked ) );
+                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.KNO2_ENABLED, CNIcomponent.updateXML( null, "enabled", this.kno2_enable_cb.Checked ) );
 
                 string data = null;
                 data = CNIcomponent.updateXML( data, "settings", kno2IntegrationSettings );
-                CNIAdmin.Admin.writeINIData( CNIAdmin.INI_FID_Types.KNO2_INTEGRATION, data );
+                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.KNO2_INTEGRATION, data );
 
                 data = CNIcomponent.updateXML( data, "settingsMr", kno2MessageRetrievalSettingsStr );
-                CNIAdmin.Admin.writeINIData( CNIAdmin.INI_FID_Types.KNO2_INTEGRATION_MESSAGE_RETRIEVAL, data );
+                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.KNO2_INTEGRATION_MESSAGE_RETRIEVAL, data );
 
                 MainPage mainpg = null;
-                if ( CNIAdmin.mainPageCntrl != null && CNIAdmin.mainPageCntrl is MainPage ) mainpg = (MainPage)CNIAdmin.mainPageCntrl;
+                if ( NORMETOAdmin.mainPageCntrl != null && NORMETOAdmin.mainPageCntrl is MainPage ) mainpg = (MainPage)NORMETOAdmin.mainPageCntrl;
                 // After saving, the data handler is reinitialized, with the main page's update
                 // callback when the main control is a MainPage and with null otherwise.
                 if ( mainpg != null ) MainDataHandler.init( mainpg.kno2Integration_updateUi );
@@ -652,9 +650,9 @@ namespace Insight3 {
         /// </summary>
         private void ellkayProgenityLoad()
         {
-            this.ellkayProgenityEnableCB.Checked = CNIcomponent.getBoolFromXML( CNIAdmin.Admin.getINIData( CNIAdmin.INI_FID_Types.ELLKAY_INTEGRATION ), "enabled" );
-            string acctNumStr = CNIcomponent.getStrFromXML( CNIAdmin.Admin.getINIData( CNIAdmin.INI_FID_Types.FTP_ELLKAY ), "acctNum" );
-            string ftpUrlStr = CNIcomponent.getStrFromXML( CNIAdmin.Admin.getINIData( CNIAdmin.INI_FID_Types.FTP_ELLKAY ), "checkInterval" );
+            this.ellkayProgenityEnableCB.Checked = CNIcomponent.getBoolFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.ELLKAY_INTEGRATION ), "enabled" );
+            string acctNumStr = CNIcomponent.getStrFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.FTP_ELLKAY ), "acctNum" );
+            string ftpUrlStr = CNIcomponent.getStrFromXML( NORMETOAdmin.Admin.getINIData( NORMETOAdmin.INI_FID_Types.FTP_ELLKAY ), "checkInterval" );
             this.ellkayProgenityAcctNumTB.Text = ( acctNumStr != null ) ? acctNumStr : string.Empty;
 
             int ftpUrlInt = 0;
@@ -675,7 +673,7 @@ namespace Insight3 {
         /// </summary>
         private void ellkayProgenitySave()
         {
-            CNIErrorTracker myCallback = new CNIErrorTracker();
+            NORMETOErrorTracker myCallback = new NORMETOErrorTracker();
 
             if ( this.ellkayProgenityEnableCB.Checked )
             {
@@ -688,12 +686,12 @@ namespace Insight3 {
             }
             else
             {
-                CNIAdmin.Admin.writeINIData( CNIAdmin.INI_FID_Types.ELLKAY_INTEGRATION, CNIcomponent.updateXML( null, "enabled", this.ellkayProgenityEnableCB.Checked ) );
+                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.ELLKAY_INTEGRATION, CNIcomponent.updateXML( null, "enabled", this.ellkayProgenityEnableCB.Checked ) );
 
                 string data = null;
                 data = CNIcomponent.updateXML( data, "acctNum", this.ellkayProgenityAcctNumTB.Text );
                 data = CNIcomponent.updateXML( data, "checkInterval", this.ellkayProgenityIntervalNud.Value.ToString() );
-                CNIAdmin.Admin.writeINIData( CNIAdmin.INI_FID_Types.FTP_ELLKAY, data );
+                NORMETOAdmin.Admin.writeINIData( NORMETOAdmin.INI_FID_Types.FTP_ELLKAY, data );
 
                 // The lab handler is reinitialized so that the new settings take effect.
                 LabDataHandler.init();

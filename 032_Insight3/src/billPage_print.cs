@@ -38,7 +38,7 @@ namespace Insight3
         #endregion
 
         #region Constructors
-        public billPage_print(CNIAdmin admin, billPage billPage)
+        public billPage_print(NORMETOAdmin admin, billPage billPage)
             : base(admin)
         {
             this.billPage = billPage;
@@ -129,7 +129,7 @@ namespace Insight3
 			{
                 AuditLog_RecordAction.AddWrapper action = null;
 				String address = billPage.patient.getBillingInfo(ref action);
-                AuditLog_RecordAction.convertAndAdd2(action, CNIAdmin.DataActionType.ACTION_VIEW, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(action, NORMETOAdmin.DataActionType.ACTION_VIEW, "Printing", "to page");
 				// Address block ends 220 units plus the address's measured height down the page.
 				height = 220.0f+g.MeasureString(address, prnFont).Height;
 
@@ -142,7 +142,7 @@ namespace Insight3
                     otherX = 520.0f;
                 }
                 // An invoice must be selected here; the item is cast to Invoice directly.
-                string d = CNIAdmin.displayDate(((Invoice)billPage.CboInvoices.SelectedItem).date);
+                string d = NORMETOAdmin.displayDate(((Invoice)billPage.CboInvoices.SelectedItem).date);
                 if (!billPage.quote)
                 {
                     g.DrawString("Date of Service: " + d, prnFont, Brushes.Black, locationAddressX - 10.0f, 180.0f);
@@ -223,7 +223,7 @@ namespace Insight3
 			#region "Print footer"
             AuditLog_RecordAction.AddWrapper logWrapper = null;
             string[][][] v = billPage.getVals(inv_view, out logWrapper);
-            AuditLog_RecordAction.convertAndAdd(logWrapper, CNIAdmin.DataActionType.ACTION_VIEW);
+            AuditLog_RecordAction.convertAndAdd(logWrapper, NORMETOAdmin.DataActionType.ACTION_VIEW);
 
 			// The footer is drawn only after the table has finished on this page.
 			String footer = billPage.getFooter(inv_view, v);
@@ -258,7 +258,7 @@ namespace Insight3
 			{
                 AuditLog_RecordAction.AddWrapper logWrapper = null;
                 string[][][] v = billPage.getVals(inv_view, out logWrapper);
-                AuditLog_RecordAction.convertAndAdd(logWrapper,CNIAdmin.DataActionType.ACTION_VIEW);
+                AuditLog_RecordAction.convertAndAdd(logWrapper,NORMETOAdmin.DataActionType.ACTION_VIEW);
 				billPage.all.print(g,billPage.setPortalAccess(v, inv_view.accessWebsite, false));
 				
 				if(billPage.all.getShowLogo()==true)
@@ -314,7 +314,7 @@ namespace Insight3
 				
                 AuditLog_RecordAction.AddWrapper logWrapper = null;
                 String pat_name = billPage.patient.getName(ref logWrapper);
-                AuditLog_RecordAction.convertAndAdd2(logWrapper, CNIAdmin.DataActionType.ACTION_VIEW, "Printing","to page");
+                AuditLog_RecordAction.convertAndAdd2(logWrapper, NORMETOAdmin.DataActionType.ACTION_VIEW, "Printing","to page");
 				g.DrawString("Patient :"+pat_name+"                                                                      Total Tranactions: "+billPage.trans.Length+" on this page ["+prev_count+" - "+post_count+"]" ,new Font(FontFamily.GenericSansSerif, 10f),Brushes.Black, 30, 1050);
 				
 				// Continuation pages repeat the header without the logo.
@@ -458,13 +458,13 @@ namespace Insight3
                         String money = lvi.SubItems[5].Text;
                         // Amounts ending in a space or "]" are not added to the balance.
                         if (!money.EndsWith(" ") && !money.EndsWith("]"))
-                            balance += CNIAdmin.getMoneyValue(money);
+                            balance += NORMETOAdmin.getMoneyValue(money);
                         // Discount and insurance come only from rows with exactly 11 subitems.
                         if (lvi.SubItems.Count == 11)
                         {
                             if (!String.Equals(lvi.SubItems[8].Text, "0.00"))
                             {
-                                discount += CNIAdmin.getMoneyValue(lvi.SubItems[8].Text);
+                                discount += NORMETOAdmin.getMoneyValue(lvi.SubItems[8].Text);
                             }
                             if (!String.Equals(lvi.SubItems[4].Text, ""))
                             {
@@ -635,13 +635,13 @@ namespace Insight3
                         {
                             // Previous balance is overall minus this invoice's balance, e.g.
                             // overall 150.00 and invoice 40.00 print 110.00.
-                            g.DrawString("$" + CNIAdmin.displayMoney(
-                                CNIAdmin.getMoneyValue(billPage.TxtOverallInsBalance.Text) - CNIAdmin.getMoneyValue(billPage.TxtOldInsBalance.Text)),
+                            g.DrawString("$" + NORMETOAdmin.displayMoney(
+                                NORMETOAdmin.getMoneyValue(billPage.TxtOverallInsBalance.Text) - NORMETOAdmin.getMoneyValue(billPage.TxtOldInsBalance.Text)),
                                 small, Brushes.Black, 400f, height, sf);
                             g.DrawString(billPage.TxtOverallInsBalance.Text, normal, Brushes.Black, 400f, height + 15, sf);
                         }
-                        g.DrawString("$" + CNIAdmin.displayMoney(
-                            CNIAdmin.getMoneyValue(billPage.TxtOverallPatBalance.Text) - CNIAdmin.getMoneyValue(billPage.TxtOldPatBalance.Text)),
+                        g.DrawString("$" + NORMETOAdmin.displayMoney(
+                            NORMETOAdmin.getMoneyValue(billPage.TxtOverallPatBalance.Text) - NORMETOAdmin.getMoneyValue(billPage.TxtOldPatBalance.Text)),
                             small, Brushes.Black, 600f, height, sf);
                         g.DrawString(billPage.TxtOverallPatBalance.Text, normal, Brushes.Black, 600f, height + 15, sf);
                         height += 30;
@@ -661,10 +661,10 @@ namespace Insight3
                                         g.DrawString("Invoice Balance:", small, Brushes.Black, k, height, sf);
                                         break;
                                     case 5:
-                                        g.DrawString("$" + CNIAdmin.displayMoney(balance), small, Brushes.Black, k, height, sf);
+                                        g.DrawString("$" + NORMETOAdmin.displayMoney(balance), small, Brushes.Black, k, height, sf);
                                         break;
                                     case 8:
-                                        g.DrawString("$" + CNIAdmin.displayMoney(discount), small, Brushes.Black, k, height, sf);
+                                        g.DrawString("$" + NORMETOAdmin.displayMoney(discount), small, Brushes.Black, k, height, sf);
                                         break;
                                     case 9:
                                         g.DrawString(billPage.TxtOldInsBalance.Text, small, Brushes.Black, k, height, sf);
@@ -695,15 +695,15 @@ namespace Insight3
                                     }
                                     else if (j == 9)
                                     {
-                                        g.DrawString("$" + CNIAdmin.displayMoney(
-                                            CNIAdmin.getMoneyValue(billPage.TxtOverallInsBalance.Text) - CNIAdmin.getMoneyValue(billPage.TxtOldInsBalance.Text)),
+                                        g.DrawString("$" + NORMETOAdmin.displayMoney(
+                                            NORMETOAdmin.getMoneyValue(billPage.TxtOverallInsBalance.Text) - NORMETOAdmin.getMoneyValue(billPage.TxtOldInsBalance.Text)),
                                             small, Brushes.Black, k, height, sf);
                                         g.DrawString(billPage.TxtOverallInsBalance.Text, normal, Brushes.Black, k, height + 15, sf);
                                     }
                                     else if (j == 10)
                                     {
-                                        g.DrawString("$" + CNIAdmin.displayMoney(
-                                            CNIAdmin.getMoneyValue(billPage.TxtOverallPatBalance.Text) - CNIAdmin.getMoneyValue(billPage.TxtOldPatBalance.Text)),
+                                        g.DrawString("$" + NORMETOAdmin.displayMoney(
+                                            NORMETOAdmin.getMoneyValue(billPage.TxtOverallPatBalance.Text) - NORMETOAdmin.getMoneyValue(billPage.TxtOldPatBalance.Text)),
                                             small, Brushes.Black, k, height, sf);
                                         g.DrawString(billPage.TxtOverallPatBalance.Text, normal, Brushes.Black, k, height + 15, sf);
                                     }
@@ -825,13 +825,13 @@ namespace Insight3
                         g.DrawString("Overall Balance:", normal, Brushes.Black, left + 200f, height + 15, sf);
                         if (insurance)
                         {
-                            g.DrawString("$" + CNIAdmin.displayMoney(
-                                CNIAdmin.getMoneyValue(billPage.TxtOverallInsBalance.Text) - CNIAdmin.getMoneyValue(billPage.TxtOldInsBalance.Text)),
+                            g.DrawString("$" + NORMETOAdmin.displayMoney(
+                                NORMETOAdmin.getMoneyValue(billPage.TxtOverallInsBalance.Text) - NORMETOAdmin.getMoneyValue(billPage.TxtOldInsBalance.Text)),
                                 small, Brushes.Black, 400f, height, sf);
                             g.DrawString(billPage.TxtOverallInsBalance.Text, normal, Brushes.Black, 400f, height + 15, sf);
                         }
-                        g.DrawString("$" + CNIAdmin.displayMoney(
-                            CNIAdmin.getMoneyValue(billPage.TxtOverallPatBalance.Text) - CNIAdmin.getMoneyValue(billPage.TxtOldPatBalance.Text)),
+                        g.DrawString("$" + NORMETOAdmin.displayMoney(
+                            NORMETOAdmin.getMoneyValue(billPage.TxtOverallPatBalance.Text) - NORMETOAdmin.getMoneyValue(billPage.TxtOldPatBalance.Text)),
                             small, Brushes.Black, 600f, height, sf);
                         g.DrawString(billPage.TxtOverallPatBalance.Text, normal, Brushes.Black, 600f, height + 15, sf);
                         height += 30;

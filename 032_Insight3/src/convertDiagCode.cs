@@ -46,7 +46,7 @@ namespace Insight3 {
                 
                 // The list shows whatever convertDiagCode10 returns for the selected code, in that
                 // order.
-                diags = normeto.libs.CNIAdmin.Admin.convertDiagCode10(list1Diag);
+                diags = normeto.libs.NORMETOAdmin.Admin.convertDiagCode10(list1Diag);
 
                 for (int i = 0; i < diags.Length; i++)
                     listBox2.Items.Add(diags[i]);

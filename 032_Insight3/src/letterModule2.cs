@@ -150,7 +150,7 @@ namespace Insight3
 					normeto.libs.AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLetter, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
 					doc.PrinterSettings = ps;
 					doc.DefaultPageSettings = ps.DefaultPageSettings;
-					NORMETOPrinter.FixFPU();
+					CNIPrinter.FixFPU();
 
 					if (admin.getPrintPreview())
 					{
@@ -927,7 +927,7 @@ namespace Insight3
 						normeto.libs.Invoice_View iv = this.admin.getInvoiceView(this.admin.locid);
 						if (iv != null)
 						{
-							NORMETOPrinter.printHeader(g, iv, null);
+							CNIPrinter.printHeader(g, iv, null);
 						}
 					}
 				}
@@ -1209,7 +1209,7 @@ namespace Insight3
 				this.panel2.AutoScrollPosition = new Point(0, 0);
 				var doc = new System.Drawing.Printing.PrintDocument();
 				doc.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(this.print_PrintPage);
-				NORMETOPrinter.FixFPU();
+				CNIPrinter.FixFPU();
 
 				System.Drawing.Printing.PrinterSettings ps = NORMETOAdmin.getXpsPrinterSettings();
 				if (ps != null)

@@ -7,10 +7,8 @@ using System.Collections.Generic;
 
 using normeto.opti.utilities;
 
-using cni;
 using normeto.libs;
 
-using InvoiceHelper;
 
 namespace Insight3 {
     public class letterModule_wiz : System.Windows.Forms.Form {
@@ -38,7 +36,7 @@ namespace Insight3 {
         private System.Windows.Forms.LinkLabel linkLabel19;
         private ListView lv;
 
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private int loadindex = 0;
         private int max_fid;
         private MedComp[] mc;
@@ -61,7 +59,7 @@ namespace Insight3 {
         Field[] medFieldArray;
         DataBean.MedRecSettings medRecSettings;
 
-        public letterModule_wiz(CNIAdmin _admin, FieldStr[] _fs, string xml, MedComp[] _mc,
+        public letterModule_wiz(NORMETOAdmin _admin, FieldStr[] _fs, string xml, MedComp[] _mc,
             Patient p,  LetterMod lm, int _current_mc, Field[] _medFieldArray, DataBean.MedRecSettings medRecSettings, AuditLog_RecordAction.AddWrapper alAddWrapMc) {
 
             medFieldArray = _medFieldArray;
@@ -570,7 +568,7 @@ namespace Insight3 {
                     e.Handled = true;
                 }
                 if (e.Handled)
-                    if ((tmpC is ListView) || (tmpC is RichTextBox) || (tmpC is CNIRichTextBox)) {
+                    if ((tmpC is ListView) || (tmpC is RichTextBox) || (tmpC is NORMETORichTextBox)) {
                         for (int i = 0; i < panel4.Controls.Count; i++) {
                             object o = panel4.Controls[i].Tag;
                             if ((o != null && o.Equals(tmpC)) || tmpC == panel4.Controls[i]) {
@@ -1087,7 +1085,7 @@ namespace Insight3 {
             // createRTF reads the current panel, so it must run before the panel is cleared.
             // Afterwards the whole letter is one rich box with fid 1. xml holds only that entry
             // until the next save rebuilds it with the option flags.
-            RichTextBox rtb = CNIAdmin.createRTF(this.panel4, null);
+            RichTextBox rtb = NORMETOAdmin.createRTF(this.panel4, null);
             panel4.Controls.Clear();
             this.controlsOnPanel.Clear();
 
@@ -1115,7 +1113,7 @@ namespace Insight3 {
                     WizField wf = this.fields[i];
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                     string s = this.getPatValue(wf, this.medRecSettings, out alAddWrap);
-                    AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.VIEW);
+                    AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.VIEW);
                     for (int j = 0; j < this.panel4.Controls.Count; j++) {
                         Control c = this.panel4.Controls[j];
                         string ss = c.Text.Replace("<" + wf.pattern + ">", s);
@@ -1123,11 +1121,11 @@ namespace Insight3 {
                     }
                 }
                 this.linkLabel19.Text = "Input Values";
-                CNIAdmin.set_enableAll(this, false);
+                NORMETOAdmin.set_enableAll(this, false);
             }
             else {
                 this.linkLabel19.Text = "Show Values";
-                CNIAdmin.set_enableAll(this, true);
+                NORMETOAdmin.set_enableAll(this, true);
                 for (int i = 0; i < old_texts.Length; i++) {
                     this.panel4.Controls[i].Text = this.old_texts[i];
                 }

@@ -8,10 +8,8 @@ using System.Windows.Forms;
 
 using normeto.libs;
 using normeto.opti;
-using normeto.opti.fm;
 using normeto.opti.utilities;
 using Callaren;
-using cni.sqlite;
 
 using normeto.libs.MU.DataExport;
 
@@ -58,7 +56,7 @@ namespace Insight3
         private Label label4;
         #endregion
 
-        public CNIAdmin admin;
+        public NORMETOAdmin admin;
         public List<int> patIndices = new List<int>();
         public Cursor prevCursor;
         private ProgressBar progressBar1;
@@ -77,18 +75,18 @@ namespace Insight3
         private Label lblCcdStart;
         private DateTimePicker dateTimeCcdEnd;
         private DateTimePicker dateTimeCcdBegin;
-        private CNIListView lvCcdOpts;
+        private NORMETOListView lvCcdOpts;
         private ColumnHeader chkCcdOpt;
         private ColumnHeader CcdCategory;
         private Button btnScheduleManager;
-        private CNIMenuButton btnCcdSchedInterval;
+        private NORMETOMenuButton btnCcdSchedInterval;
         private ContextMenuStrip MenuStrip_Interval;
         private ToolStripMenuItem MenuItem_Single_Day;
         private ToolStripMenuItem MenuItem_Daily;
         private ToolStripMenuItem MenuItem_Weekly;
         private ToolStripMenuItem MenuItem_Monthly;
         private ToolStripMenuItem MenuItem_Yearly;
-        private CNIMenuButton btnCcdSchedDay;
+        private NORMETOMenuButton btnCcdSchedDay;
         private ContextMenuStrip MenuStrip_Day;
         private DateTimePicker dateTime_CcdSchedTime;
         private Button btnCreateSched_CCD;
@@ -127,7 +125,7 @@ namespace Insight3
         /// through ShowDialog, so it returns only after the dialog closes. Any failure closes the
         /// form before it is shown.
         /// </summary>
-        public patExport(CNIAdmin _admin, bool isExporting)
+        public patExport(NORMETOAdmin _admin, bool isExporting)
         {
             Logger.Write(LoggingLevel.DiagInfo, "Started Import Process");
             this.admin = _admin;
@@ -266,7 +264,7 @@ namespace Insight3
         /// <summary>
         /// Export constructor. It also blocks in ShowDialog until the dialog closes.
         /// </summary>
-        public patExport(CNIAdmin _admin, int _acctid)
+        public patExport(NORMETOAdmin _admin, int _acctid)
         {
             Logger.Write(LoggingLevel.DiagInfo, "Started Export Process");
             this.sfd.Filter = "Patient files (*.pat)|*.pat";
@@ -312,7 +310,7 @@ namespace Insight3
                 if (nAcctID != 0)
                 {
                     AuditLog_RecordAction.AddWrapper awrapPat;
-                    Patient p = CNIAdmin.Admin.getPatient(nAcctID, out awrapPat);
+                    Patient p = NORMETOAdmin.Admin.getPatient(nAcctID, out awrapPat);
                     if (p != null)
                     {
                         for (int i = 0; i < this._patList.Count; i++)
@@ -322,7 +320,7 @@ namespace Insight3
                                 return;
                             }
                         }
-                        CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListPatList, awrapPat);
+                        ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListPatList, awrapPat);
 
 
                         this._patList.Add(p);
@@ -345,7 +343,7 @@ namespace Insight3
                     for (int i = 0; i < pats.Count; i++)
                     {
                         AuditLog_RecordAction.AddWrapper awrapPat;
-                        Patient p = CNIAdmin.Admin.getPatient(pats[i], out awrapPat);
+                        Patient p = NORMETOAdmin.Admin.getPatient(pats[i], out awrapPat);
 
                         bool found = false;
                         // Patients already listed are matched by acctid and skipped, so the list
@@ -360,7 +358,7 @@ namespace Insight3
                         }
                         if (!found)
                         {
-                            CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListPatList, awrapPat);
+                            ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListPatList, awrapPat);
                             this._patList.Add(p);
                         }
                     }
@@ -814,16 +812,16 @@ namespace Insight3
             this.btnCreateSched_CCD = new System.Windows.Forms.Button();
             this.dateTime_CcdSchedTime = new System.Windows.Forms.DateTimePicker();
             this.btnScheduleManager = new System.Windows.Forms.Button();
-            this.btnCcdSchedDay = new DORSAREN.CNIMenuButton();
+            this.btnCcdSchedDay = new DORSAREN.NORMETOMenuButton();
             this.MenuStrip_Day = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.btnCcdSchedInterval = new DORSAREN.CNIMenuButton();
+            this.btnCcdSchedInterval = new DORSAREN.NORMETOMenuButton();
             this.MenuStrip_Interval = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.MenuItem_Single_Day = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Daily = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Weekly = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Monthly = new System.Windows.Forms.ToolStripMenuItem();
             this.MenuItem_Yearly = new System.Windows.Forms.ToolStripMenuItem();
-            this.lvCcdOpts = new normeto.opti.CNIListView();
+            this.lvCcdOpts = new normeto.opti.NORMETOListView();
             this.CcdCategory = new System.Windows.Forms.ColumnHeader();
             this.chkBoxCcd_DtEncOnly = new System.Windows.Forms.CheckBox();
             this.lblCcdEnd = new System.Windows.Forms.Label();
@@ -1605,7 +1603,7 @@ namespace Insight3
             {
                 AuditLog_RecordAction.AddWrapper awrapPat = null;
                 this.clbPatients.Items.Add(this._patList[i].getName(ref awrapPat));
-                AuditLog_RecordAction.convertAndAdd2(awrapPat, CNIAdmin.DataActionType.RETRIEVE, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(awrapPat, NORMETOAdmin.DataActionType.RETRIEVE, "Displaying", "in list");
                 // SetItemChecked raises ItemCheck, which marks every listed patient active. The
                 // item must already be added at index i.
                 this.clbPatients.SetItemChecked(i, true);
@@ -1921,8 +1919,8 @@ namespace Insight3
 
                 AuditLog_RecordAction.AddWrapper awrapPat = null;
                 // Each name lookup adds an audit wrapper to the dialog's list.
-                alertDescList = CNIAdmin.Admin.getPatientName(acctid, ref awrapPat);
-                CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListPatList, awrapPat);
+                alertDescList = NORMETOAdmin.Admin.getPatientName(acctid, ref awrapPat);
+                ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListPatList, awrapPat);
 
                 alertListComBoxStrList.Add(alertDescList);
 

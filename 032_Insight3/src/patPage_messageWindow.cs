@@ -13,17 +13,17 @@ namespace Insight3
     /// </summary>
     public partial class patPage_messageWindow : Form
     {
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         int acctid;
 
         normeto.libs.Patient pat;
 
         /// <summary>
         /// Fills the list with the given messages and sets the email-notice choice from the
-        /// patient's address state. Each row's Tag holds its CNIMessage, which the check handler
+        /// patient's address state. Each row's Tag holds its NORMETOMessage, which the check handler
         /// and Send read back.
         /// </summary>
-        public patPage_messageWindow(CNIAdmin _admin, int _acctid, normeto.libs.CNIMessage[] mess, string email, bool declinedEmail, normeto.libs.Patient _pat)
+        public patPage_messageWindow(NORMETOAdmin _admin, int _acctid, normeto.libs.NORMETOMessage[] mess, string email, bool declinedEmail, normeto.libs.Patient _pat)
         {
             pat = _pat;
             admin = _admin;
@@ -55,11 +55,11 @@ namespace Insight3
             for (int i = 0; i < mess.Length; i++)
             {
                 ListViewItem lvi = new ListViewItem(new string[]{
-                    normeto.libs.CNIAdmin.displayDate(mess[i].createdt),
+                    normeto.libs.NORMETOAdmin.displayDate(mess[i].createdt),
                     mess[i].getText(),
                     mess[i].frompat ? "Patient" : "Office",
                     mess[i].reqresp ? "REQ" : "",
-                    normeto.libs.CNIAdmin.displayDate(mess[i].dateresponded),
+                    normeto.libs.NORMETOAdmin.displayDate(mess[i].dateresponded),
                     mess[i].notes
                 });
                 // Patient messages that asked for a reply and are still unanswered start checked,
@@ -98,7 +98,7 @@ namespace Insight3
         void msgLV_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             ListViewItem item = ((ListView)sender).Items[e.Index];
-            CNIMessage cnim = (CNIMessage)item.Tag;
+            NORMETOMessage cnim = (NORMETOMessage)item.Tag;
 
             if (e.NewValue == CheckState.Checked)
             {
@@ -121,7 +121,7 @@ namespace Insight3
         /// </summary>
         private void sendBtn_Click(object sender, EventArgs e)
         {
-            normeto.opti.utilities.CNIErrorTracker cet = new normeto.opti.utilities.CNIErrorTracker();
+            normeto.opti.utilities.NORMETOErrorTracker cet = new normeto.opti.utilities.NORMETOErrorTracker();
             if (!pat.active)
                 cet.addStr("Patient is inactive and must be active to send a secure message to them.", true);
             // Recipient-specific checks run only when at least one recipient is chosen, so that
@@ -160,7 +160,7 @@ namespace Insight3
             }
 
             // A fresh tracker means the result box lists only send outcomes, not validation text.
-            cet = new normeto.opti.utilities.CNIErrorTracker();
+            cet = new normeto.opti.utilities.NORMETOErrorTracker();
             bool sentToPatient = false;
             bool sentToOtherClinician = false;
             bool ssDocumentSharedPatientPortal = false;
@@ -170,15 +170,15 @@ namespace Insight3
             {
                 // The reply is stored as an office message with no reply requested. The body is
                 // wrapped with makexml only for the portal.
-                CNIWebResponse cwr = admin.createWebMessage(
-                    new CNIMessage(0/*messid*/, acctid, normeto.libs.CNIcomponent.makexml(bodyWMTB.Text, "a"),
+                NORMETOWebResponse cwr = admin.createWebMessage(
+                    new NORMETOMessage(0/*messid*/, acctid, normeto.libs.CNIcomponent.makexml(bodyWMTB.Text, "a"),
                     false/*frompat*/, false/*reqresp*/,
                     DateTime.Now/*actiondate*/,
                     null/*dateresponded*/, null/*deletedon*/, notesWMTB.Text, pat.locid, pat.getPrimaryDrEmpid()));
                 // Mark the messages as responded, if any were responded to.
                 for (int i = 0; i < msgLV.CheckedItems.Count; i++)
                 {
-                    CNIMessage cnim = (CNIMessage)msgLV.CheckedItems[i].Tag;
+                    NORMETOMessage cnim = (NORMETOMessage)msgLV.CheckedItems[i].Tag;
                     cnim.dateresponded = DateTime.Now;
                     admin.respondedWebMessage(cnim);
                     if (cnim.frompat)
@@ -201,7 +201,7 @@ namespace Insight3
                         normeto.libs.Company compa = admin.getComp();
                         // The notice carries only a link to the portal for this practice, never
                         // the message body.
-                        string url = "https://" + normeto.libs.CNI_SSH_DB.patientportalWWWURL + "/PatientPortal.jsp?gartelixid=" + admin.getGarteLixID();
+                        string url = "https://" + normeto.libs.NORMETO_SSH_DB.patientportalWWWURL + "/PatientPortal.jsp?gartelixid=" + admin.getGarteLixID();
 
                         admin.sendEmail(patientEmailTB.Text,
                             "<html><p>Communication From " + compa.name,
@@ -217,7 +217,7 @@ namespace Insight3
             {
                 // The Direct route takes the raw body text and is the only place the subject is
                 // used.
-                if (normeto.libs.CNIAdmin.Admin.sendDirectEmail(otherProviderSecureEmailWMTB.Text, subjectWMTB.Text,
+                if (normeto.libs.NORMETOAdmin.Admin.sendDirectEmail(otherProviderSecureEmailWMTB.Text, subjectWMTB.Text,
                     bodyWMTB.Text, null, null, false, false))
                 {
                     sentToOtherClinician = true;
@@ -227,22 +227,22 @@ namespace Insight3
                     cet.addStr("Failed to send secure message to other provider.", true);
             }
 
-            // Starts null and is passed by ref to CNIList.Add. The NotNullOrEmpty check below
+            // Starts null and is passed by ref to ValneVo.Add. The NotNullOrEmpty check below
             // covers the case where nothing was added.
             List<normeto.libs.MU.MeaningfulUse_Record.DataType> datatypes = null;
             if (sentToPatient)
             {
                 if (ssDocumentSharedPatientPortal)
-                    normeto.opti.utilities.CNIList.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.DocumentSharedPatientPortal);
+                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.DocumentSharedPatientPortal);
                 if (ssInvitationToAuthenticate)
-                    normeto.opti.utilities.CNIList.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.InvitationToAuthenticate);
+                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.InvitationToAuthenticate);
                 if (ssSecureMessage)
-                    normeto.opti.utilities.CNIList.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.SecureMessage);
-                if (normeto.opti.utilities.CNIList.NotNullOrEmpty(datatypes))
+                    normeto.opti.utilities.ValneVo.Add(ref datatypes, normeto.libs.MU.MeaningfulUse_Record.DataType.SecureMessage);
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(datatypes))
                 {
                     int? assistingEmpId = null;
                     int? doctorEmpId = null;
-                    DateTime dt = normeto.libs.CNIClock.getNow();
+                    DateTime dt = normeto.libs.NORMETOClock.getNow();
                     // dt is passed by ref, so the records use whatever date attempt leaves in it.
                     normeto.libs.doctorOwnershipAssignment.attempt(acctid, ref doctorEmpId, ref assistingEmpId, ref dt);
                     foreach (normeto.libs.MU.MeaningfulUse_Record.DataType dataType in datatypes)

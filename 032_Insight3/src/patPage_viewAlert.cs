@@ -23,14 +23,14 @@ namespace Insight3
         
         public System.EventHandler<AlertEventArgs> alertUpdated; // for Insurance Alerts
         
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         bool update;
         public bool readOnly;
 
         /// <summary>
         /// Shows the window at once, in editable mode.
         /// </summary>
-        public patPage_viewAlert(CNIAdmin _admin, Alert _alert, bool _update, AlertType at, System.EventHandler<AlertEventArgs> eventHandler, bool startWithDate) : this(_admin, _alert, _update, at, eventHandler, startWithDate, true, false)
+        public patPage_viewAlert(NORMETOAdmin _admin, Alert _alert, bool _update, AlertType at, System.EventHandler<AlertEventArgs> eventHandler, bool startWithDate) : this(_admin, _alert, _update, at, eventHandler, startWithDate, true, false)
         {
         }
 
@@ -38,7 +38,7 @@ namespace Insight3
         /// <summary>
         /// Pass show false to let the caller display the form itself.
         /// </summary>
-        public patPage_viewAlert(CNIAdmin _admin, Alert _alert, bool _update, AlertType at, System.EventHandler<AlertEventArgs> eventHandler, bool startWithDate, bool show, bool readOnly)
+        public patPage_viewAlert(NORMETOAdmin _admin, Alert _alert, bool _update, AlertType at, System.EventHandler<AlertEventArgs> eventHandler, bool startWithDate, bool show, bool readOnly)
         {
             update = _update;
             admin = _admin;
@@ -53,7 +53,7 @@ namespace Insight3
             {
                 if (!this.readOnly && alert.acctid > 0)
                 {
-                    AuditLog_RecordAction ara = new AuditLog_RecordAction(alert.acctid, null, false, (long?)alert.alertid, null, "alerts", 0, CNIAdmin.DataType.alert, CNIAdmin.DataActionType.view);
+                    AuditLog_RecordAction ara = new AuditLog_RecordAction(alert.acctid, null, false, (long?)alert.alertid, null, "alerts", 0, NORMETOAdmin.DataType.alert, NORMETOAdmin.DataActionType.view);
                     ara.description = "Displaying Alert";
                     AuditLog_RecordAction.add(ara);
                 }
@@ -69,7 +69,7 @@ namespace Insight3
                 this.button1.Text = "Update Alert";
             }
             else if (startWithDate)
-                text.Text = normeto.libs.CNIAdmin.displayDate(DateTime.Today) + ": ";
+                text.Text = normeto.libs.NORMETOAdmin.displayDate(DateTime.Today) + ": ";
             if (alert != null)
             {
                 text.Text += alert.text;

@@ -9,7 +9,7 @@ using normeto.opti.utilities;
 
 namespace Insight3 {
     public class repPage_diag : Form {
-        private normeto.libs.CNIAdmin admin;
+        private normeto.libs.NORMETOAdmin admin;
         private DateTime? sday;
         private DateTime? eday;
         private DiagCollection diags;
@@ -21,10 +21,10 @@ namespace Insight3 {
         private AuditLog_RecordAction.AddWrapper alAddWrapMainTableListView;
         private Label label1;
         private Label labelDate;
-        private CNIListView mainTable;
+        private NORMETOListView mainTable;
         private ComboBox comboBoxEmp;
         private Label label2;
-        private CNIListView patTable;
+        private NORMETOListView patTable;
         private Button closeBtn;
         private Button printBtn;
         private Button printToFileBtn;
@@ -33,13 +33,13 @@ namespace Insight3 {
         private Button btnRefresh;
         private IContainer components = null;
 
-        public repPage_diag(CNIAdmin _admin, DateTime? _sday, DateTime? _eday) {
+        public repPage_diag(NORMETOAdmin _admin, DateTime? _sday, DateTime? _eday) {
             admin = _admin;
             sday = _sday;
             eday = _eday;
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
-            labelDate.Text = "Dates: " + CNIAdmin.displayDate(sday) + " - " + CNIAdmin.displayDate(eday);
+            labelDate.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
             docs = admin.getAllEmps(true, false);
             empGroups = EmployeeGroup.getAllGroupsButOnlyDoctors().ToArray();
             // The list is cut down to the current employee only when the security access is 1, the
@@ -93,7 +93,7 @@ namespace Insight3 {
                 if ((comboBoxEmp.Items.Count > 0 && comboBoxEmp.SelectedIndex > 0) && !isEmpIdSelected(i.empid)) {
                     continue;
                 }
-                if ((admin.multiLocation && comboBoxLoc.SelectedIndex > 0) && i.locid != ((CNILocation)(comboBoxLoc.SelectedItem)).locid) {
+                if ((admin.multiLocation && comboBoxLoc.SelectedIndex > 0) && i.locid != ((NORMETOLocation)(comboBoxLoc.SelectedItem)).locid) {
                     continue;
                 }
                 // addRange writes this invoice's acctid onto the invoice's own DiagCode objects
@@ -116,16 +116,16 @@ namespace Insight3 {
                 // therefore adds just the account of the first invoice that brought that code,
                 // even when later invoices raised its quantity.
                 if (diags.diagList[i].acctid > 0) {
-                    CNIList.Add(ref acctidList, diags.diagList[i].acctid);
+                    ValneVo.Add(ref acctidList, diags.diagList[i].acctid);
                 }
                 mainTable.Items.Add(new ListViewItem(createRow(i)));
             }
-            if (CNIList.NotNullOrEmpty(acctidList)) {
-                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "invoice", 0, null, CNIAdmin.DataType.Invoice, CNIAdmin.DataViewType.List, CNIAdmin.DataActionType.Loading);
-                dataAccessed.subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Diag_Description };
+            if (ValneVo.NotNullOrEmpty(acctidList)) {
+                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "invoice", 0, null, NORMETOAdmin.DataType.Invoice, NORMETOAdmin.DataViewType.List, NORMETOAdmin.DataActionType.Loading);
+                dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Diag_Description };
                 dataAccessed.description = "Diag Codes from Invoices";
                 alAddWrapMainTableListView = new AuditLog_RecordAction.AddWrapper(dataAccessed);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTableListView, CNIAdmin.DataActionType.Read, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTableListView, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
             }
         }
 
@@ -140,7 +140,7 @@ namespace Insight3 {
 
         private String[] createPatRow(Int32 index) {
             var row = new String[2];
-            row[0] = CNIAdmin.displayDate(gotInvoices[index].date);
+            row[0] = NORMETOAdmin.displayDate(gotInvoices[index].date);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             row[1] = admin.getPatientName(gotInvoices[index].acctid, ref alAddWrap);
             return row;
@@ -156,17 +156,17 @@ namespace Insight3 {
             List<int> acctidList = null;
             for (int i = 0; i < gotInvoices.Count; i++) {
                 if (gotInvoices[i].acctid > 0) {
-                    CNIList.Add(ref acctidList, gotInvoices[i].acctid);
+                    ValneVo.Add(ref acctidList, gotInvoices[i].acctid);
                 }
                 patTable.Items.Add(new ListViewItem(createPatRow(i)));
             }
-            if (CNIList.NotNullOrEmpty(acctidList)) {
-                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "patients", 0, null, CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.List, CNIAdmin.DataActionType.Loading);
-                dataAccessed.dataTypeList = new List<CNIAdmin.DataType> { CNIAdmin.DataType.Patient, CNIAdmin.DataType.Invoice };
-                dataAccessed.subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Patient_FullName };
+            if (ValneVo.NotNullOrEmpty(acctidList)) {
+                AuditLog_RecordAction dataAccessed = new AuditLog_RecordAction(0, acctidList, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.List, NORMETOAdmin.DataActionType.Loading);
+                dataAccessed.dataTypeList = new List<NORMETOAdmin.DataType> { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Invoice };
+                dataAccessed.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Patient_FullName };
                 dataAccessed.description = "Patient name and Invoice date";
                 alAddWrapPatTableListView = new AuditLog_RecordAction.AddWrapper(dataAccessed);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatTableListView, CNIAdmin.DataActionType.Read, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatTableListView, NORMETOAdmin.DataActionType.Read, "Displaying", "in list");
             }
         }
 
@@ -200,7 +200,7 @@ namespace Insight3 {
                         if (comboBoxEmp.SelectedIndex != 0 || comboBoxLoc.SelectedIndex != 0) {
                             if (comboBoxEmp.SelectedIndex == 0) {
                                 if (admin.multiLocation) {
-                                    if (((CNILocation)comboBoxLoc.SelectedItem).locid != gotInvoices[i].locid) {
+                                    if (((NORMETOLocation)comboBoxLoc.SelectedItem).locid != gotInvoices[i].locid) {
                                         gotInvoices.RemoveAt(i);
                                         i--;
                                         continue;
@@ -213,7 +213,7 @@ namespace Insight3 {
                                     continue;
                                 }
                             } else {
-                                if ((admin.multiLocation && ((CNILocation)comboBoxLoc.SelectedItem).locid != gotInvoices[i].locid) || !isEmpIdSelected(gotInvoices[i].empid)) {
+                                if ((admin.multiLocation && ((NORMETOLocation)comboBoxLoc.SelectedItem).locid != gotInvoices[i].locid) || !isEmpIdSelected(gotInvoices[i].empid)) {
                                     gotInvoices.RemoveAt(i);
                                     i--;
                                     continue;
@@ -303,7 +303,7 @@ namespace Insight3 {
                     // The print is logged before the preview or print starts, so a preview closed
                     // without printing is still recorded. Nothing is logged when there are no
                     // printer settings.
-                    AuditLog_RecordAction.convertAndAdd2(al_addWrap, CNIAdmin.DataActionType.Print, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(al_addWrap, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     pd.PrinterSettings = settings;
                     pd.DefaultPageSettings = settings.DefaultPageSettings;
                     if (admin.getPrintPreview()) {
@@ -357,10 +357,10 @@ namespace Insight3 {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(repPage_diag));
             this.label1 = new System.Windows.Forms.Label();
             this.labelDate = new System.Windows.Forms.Label();
-            this.mainTable = new normeto.libs.CNIListView();
+            this.mainTable = new normeto.libs.NORMETOListView();
             this.comboBoxEmp = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.patTable = new normeto.libs.CNIListView();
+            this.patTable = new normeto.libs.NORMETOListView();
             this.closeBtn = new System.Windows.Forms.Button();
             this.printBtn = new System.Windows.Forms.Button();
             this.printToFileBtn = new System.Windows.Forms.Button();

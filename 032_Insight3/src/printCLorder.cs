@@ -84,8 +84,8 @@ namespace Insight3
 		public	int lastclindex2 = -1;
 		private Label lblPatient;
 		private Label lblTo;
-		private CNIListView listView1;
-        private CNIAdmin admin;
+		private NORMETOListView listView1;
+        private NORMETOAdmin admin;
 		public	string neweditCLxml;
 		private Panel panel1;
 		private Panel panel2;
@@ -159,7 +159,7 @@ namespace Insight3
 		private Company comp;
 		private bool redrawing;
 
-        public printCLorder(CNIAdmin _admin, int acctid, string neweditCLxml, bool createnew, bool printOnly, int index, int _empid, DateTime? _medrecdate, AuditLog_RecordAction.AddWrapper alAddWrapMcrx)
+        public printCLorder(NORMETOAdmin _admin, int acctid, string neweditCLxml, bool createnew, bool printOnly, int index, int _empid, DateTime? _medrecdate, AuditLog_RecordAction.AddWrapper alAddWrapMcrx)
         {
             medrecdate              = _medrecdate;
             empid                   = _empid;
@@ -183,14 +183,14 @@ namespace Insight3
 			Width = 1000;
 			// View mode disables the whole form. The two print options are re-enabled so they can
 			// still be used.
-			CNIAdmin.set_enableAll(this, false);
+			NORMETOAdmin.set_enableAll(this, false);
 			checkBox3.Enabled = true;
 			printInvoiceHeader.Enabled = true;
 			getDefs();
 			printPatInfo();
 			AuditLog_RecordAction.AddWrapper alAddWrap = null;
 			ContactOrder[] rows = admin.getContOrders(acctid, ref alAddWrap);
-			AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Viewing, "Displaying", "in ComboBox");
+			AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Viewing, "Displaying", "in ComboBox");
 			if (rows.Length == 0)
 			{
 				comboBox2.Items.Add("No Previous Orders");
@@ -345,7 +345,7 @@ namespace Insight3
 				dateTimePicker2.Value =	DateTime.Today.AddDays(offset);
 				dateTimePicker3.Value = DateTime.Today.AddMonths(1);
 				chkReOrder.Checked = false;
-				CNIAdmin.set_enableAll(this, true);
+				NORMETOAdmin.set_enableAll(this, true);
                 checkCLSettings();
 				textBox19.ReadOnly = true;
 				textBox20.ReadOnly = true;
@@ -358,7 +358,7 @@ namespace Insight3
 				{
 					tcCL.SelectedIndex = this.index;
 				}
-				CNIAdmin.clear(this);
+				NORMETOAdmin.clear(this);
 				button8.Enabled=false;
                 shipOffice.Checked = true;
 				newOrder();
@@ -406,7 +406,7 @@ namespace Insight3
                                 cost = CNIcomponent.getLongFromXML(link.feexml);
                             // The OD quantity comes from comboBox3. The fee is the linked billing
                             // code's amount from feexml, or blank when there is none.
-                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox3.Text, "", cost.HasValue ? CNIAdmin.displayMoney(cost.Value) : "" });
+                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox3.Text, "", cost.HasValue ? NORMETOAdmin.displayMoney(cost.Value) : "" });
                         }
                     }
                     if (OSprod != null)
@@ -417,7 +417,7 @@ namespace Insight3
                             long? cost = null;
                             if (!string.IsNullOrEmpty(link.feexml))
                                 cost = CNIcomponent.getLongFromXML(link.feexml);
-                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox4.Text, "", cost.HasValue ? CNIAdmin.displayMoney(cost.Value) : "" });
+                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox4.Text, "", cost.HasValue ? NORMETOAdmin.displayMoney(cost.Value) : "" });
                         }
                     }
                     // The open slip is closed before the updated one is shown, so only one slip
@@ -449,7 +449,7 @@ namespace Insight3
 					}
 					comboBox2.Items.Insert(0,csrx);
 					comboBox2.SelectedIndex = 0;
-					CNIAdmin.set_enableAll(this, false);
+					NORMETOAdmin.set_enableAll(this, false);
 					checkBox3.Enabled = true;
 					printInvoiceHeader.Enabled = true;
 					comboBox2.Enabled = true;
@@ -470,7 +470,7 @@ namespace Insight3
 				// Only account ids above 1 open the billing page. Failures to open are ignored.
 				if (acctid > 1)
 					admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.patinfoForm, acctid));
-			} catch (CNIException) {
+			} catch (NORMETOException) {
 				return;
 			}
 		}
@@ -479,12 +479,12 @@ namespace Insight3
 		{
 			long balance, ins_balance;
             balance = admin.getPatBalance(acctid, ref alAddWrapPatBalance);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
             ins_balance = admin.getInsBalance(acctid, ref alAddWrapPatInsBalance);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
 
-            textBox20.Text = "$" + CNIAdmin.displayMoney(balance);
-            textBox19.Text = "$" + CNIAdmin.displayMoney(ins_balance);
+            textBox20.Text = "$" + NORMETOAdmin.displayMoney(balance);
+            textBox19.Text = "$" + NORMETOAdmin.displayMoney(ins_balance);
 			balances = true;
 		}
 
@@ -553,14 +553,14 @@ namespace Insight3
 				}
 
                 //Record the access of the patient level 3/5 information
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, CNIAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
                 //Log if any of the level 3 things were visible.
 			    if (listView1.Visible)
-			        AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-			    AuditLog_RecordAction.convertAndAdd2(alAddWrapMcrx, CNIAdmin.DataActionType.Printing, "Printing", "to page");
+			        AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+			    AuditLog_RecordAction.convertAndAdd2(alAddWrapMcrx, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
 
 				oPageDocument.PrinterSettings = oPrinterSettings;
 				oPageDocument.DefaultPageSettings = oPrinterSettings.DefaultPageSettings;
@@ -656,7 +656,7 @@ namespace Insight3
 				// The text must change before reDrawCL below, because displayCL reads button3.Text
 				// to decide whether the lens fields are editable.
 				button3.Text="Save";
-				CNIAdmin.set_enableAll(this, true);
+				NORMETOAdmin.set_enableAll(this, true);
 				btnSearchInven.Enabled = true;
 				textBox19.ReadOnly = true;
 				textBox20.ReadOnly = true;
@@ -695,7 +695,7 @@ namespace Insight3
                     saveDiff(oldco, co);
 					// Replaces the list entry so later views and edits use the saved values.
 					comboBox2.Items[comboBox2.SelectedIndex] = co;
-					CNIAdmin.set_enableAll(this, false);
+					NORMETOAdmin.set_enableAll(this, false);
 					checkBox3.Enabled = true;
 					printInvoiceHeader.Enabled = true;
 					comboBox2.Enabled = true;
@@ -750,9 +750,9 @@ namespace Insight3
 				ContactOrder oldco = (ContactOrder)comboBox2.SelectedItem;
 				// Status-only saves pass the dates through the SQL date conversion before
 				// comparing and updating.
-				ContactOrder co = new ContactOrder(acctid, oldco.fpid, CNIAdmin.convertDTtoSQL(dateTimePicker1.Value),
-					CNIAdmin.convertDTtoSQL(dateTimePicker2.Value), getXML(), 
-					oldco.createDT, status.Text, getLocationID(), chkReOrder.Checked? CNIAdmin.convertDTtoSQL(dateTimePicker3.Value) : (DateTime?)null);
+				ContactOrder co = new ContactOrder(acctid, oldco.fpid, NORMETOAdmin.convertDTtoSQL(dateTimePicker1.Value),
+					NORMETOAdmin.convertDTtoSQL(dateTimePicker2.Value), getXML(), 
+					oldco.createDT, status.Text, getLocationID(), chkReOrder.Checked? NORMETOAdmin.convertDTtoSQL(dateTimePicker3.Value) : (DateTime?)null);
                 saveDiff(oldco, co);
                 // Updates the listed order in place, so the combo shows the new status without
                 // being reloaded.
@@ -838,7 +838,7 @@ namespace Insight3
 				this.button3_Click(null, null);
 			}
 			status.Text="Dispensed";
-			textBox7.Text = CNIAdmin.displayDate(DateTime.Today);
+			textBox7.Text = NORMETOAdmin.displayDate(DateTime.Today);
 		}
 
 		private void button8_Click(object sender, System.EventArgs e)
@@ -859,7 +859,7 @@ namespace Insight3
 						emps = admin.getAllEmps();
 					}
 					Frame_Log[] log = admin.getContactLog(co.fpid, acctid, ref alAddWrapContLog);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, CNIAdmin.DataActionType.Viewing, "Displaying", "in list");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Viewing, "Displaying", "in list");
 					for (int i = 0; i < log.Length ; i++)
 					{
                         string name = admin.getEmpName(log[i].empid, emps);
@@ -871,7 +871,7 @@ namespace Insight3
 
                         // Inserting at index 0 shows the entries in the reverse of the order
                         // getContactLog returns them.
-                        listView1.Items.Insert(0, new ListViewItem(new string[] { CNIAdmin.displayDate(log[i].day), CNIAdmin.displayTime(log[i].dtime), desc, name }));
+                        listView1.Items.Insert(0, new ListViewItem(new string[] { NORMETOAdmin.displayDate(log[i].day), NORMETOAdmin.displayTime(log[i].dtime), desc, name }));
 					}
 				}
 				else
@@ -949,13 +949,13 @@ namespace Insight3
 				else
 				{
                     balance = admin.getPatBalance(acctid, ref alAddWrapPatBalance);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapPatBalance, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
                     ins_balance = admin.getInsBalance(acctid, ref alAddWrapPatInsBalance);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapPatInsBalance, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
 				}
 
-                textBox20.Text = "$" + CNIAdmin.displayMoney(balance);
-                textBox19.Text = "$" + CNIAdmin.displayMoney(ins_balance);
+                textBox20.Text = "$" + NORMETOAdmin.displayMoney(balance);
+                textBox19.Text = "$" + NORMETOAdmin.displayMoney(ins_balance);
 				balances = true;
 			}
 			panel3.Visible = checkBox3.Checked;
@@ -1034,7 +1034,7 @@ namespace Insight3
                         emps = admin.getAllEmps();
                     }
                     Frame_Log[] log = admin.getContactLog(co.fpid, acctid, ref alAddWrapContLog);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, CNIAdmin.DataActionType.Viewing, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapContLog, NORMETOAdmin.DataActionType.Viewing, "Displaying", "in list");
                     for (int i = 0; i < log.Length ; i++)
                     {
                         string name = admin.getEmpName(log[i].empid, emps);
@@ -1042,7 +1042,7 @@ namespace Insight3
                         if (log[i].notes != null)
                             desc = desc + ": " + log[i].notes;
                       
-                        listView1.Items.Insert(0, new ListViewItem(new string[] { CNIAdmin.displayDate(log[i].day), CNIAdmin.displayTime(log[i].dtime), desc, name }));
+                        listView1.Items.Insert(0, new ListViewItem(new string[] { NORMETOAdmin.displayDate(log[i].day), NORMETOAdmin.displayTime(log[i].dtime), desc, name }));
                     }
                 }
             }
@@ -1060,7 +1060,7 @@ namespace Insight3
 				// Read once per process and cached. Missing settings count as false.
 				if (_lensferry == null)
 				{
-					string xml = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.LensFerry);
+					string xml = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.LensFerry);
 					_lensferry = xml != null? CNIcomponent.getBoolFromXML(xml, "a") : false;
 				}
 				return _lensferry.Value;
@@ -1183,9 +1183,9 @@ namespace Insight3
 		/// <param name="co">The ContactOrder</param>
 		private void displayOrder(ContactOrder co)
 		{
-			AuditLog_RecordAction alrec = new AuditLog_RecordAction(co.acctid, null, false, co.fpid, null, "contorders", 0L, CNIAdmin.DataType.ContactOrder);
+			AuditLog_RecordAction alrec = new AuditLog_RecordAction(co.acctid, null, false, co.fpid, null, "contorders", 0L, NORMETOAdmin.DataType.ContactOrder);
 			alAddWrapContOrder = new AuditLog_RecordAction.AddWrapper(alrec);
-			AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+			AuditLog_RecordAction.convertAndAdd2(alAddWrapContOrder, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
 			tcCL.Visible = false;
 			setLocationID(co.locid);
 			string xml = co.xml;
@@ -1526,7 +1526,7 @@ namespace Insight3
             for (int i = gbCLrx.Controls.Count - 1; i >= 0; i--)
 			{
 				Control c = gbCLrx.Controls[i];
-				if (c is CNITextBox)
+				if (c is NORMETOTextBox)
 				{
 					try {
 						// Field names look like "cl_12", so Substring(3) gives 12. Names that do
@@ -1593,7 +1593,7 @@ namespace Insight3
 			// use location 1.
 			if (admin.multiLocation && cmbLocation.SelectedIndex != -1)
 			{
-				return ((CNILocation)cmbLocation.SelectedItem).locid;
+				return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
 			}
 			else
 				return 1;
@@ -1607,7 +1607,7 @@ namespace Insight3
 				// A cached patient still gets a new audit wrapper, so each caller has an access
 				// record to log.
 				AuditLog_RecordAction alrec = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0L, null,
-					CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.Accessing, false, null, null, null);
+					NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.Accessing, false, null, null, null);
 				alAddWrap = new AuditLog_RecordAction.AddWrapper(alrec);
 			}
 			return pat;
@@ -1801,7 +1801,7 @@ namespace Insight3
             chkNoAppt = new CheckBox();
             button11 = new Button();
             label17 = new Label();
-            listView1 = new CNIListView();
+            listView1 = new NORMETOListView();
             columnHeader1 = new ColumnHeader();
             columnHeader2 = new ColumnHeader();
             columnHeader3 = new ColumnHeader();
@@ -3165,8 +3165,8 @@ namespace Insight3
             if (!string.IsNullOrEmpty(CNIcomponent.getStrFromXML(neweditCLxml, "qntos")))
                 comboBox4.Text = CNIcomponent.getStrFromXML(neweditCLxml, "qntos");
             if (medrecdate.HasValue)
-                if (CNIAdmin.displayDate(medrecdate) != CNIAdmin.displayDate(DateTime.Today))
-                    CustomMessageBox.ShowBox("Warning: Rx is Not From Today", "The Rx you selected to use is from " + CNIAdmin.displayDate(medrecdate) + ".");
+                if (NORMETOAdmin.displayDate(medrecdate) != NORMETOAdmin.displayDate(DateTime.Today))
+                    CustomMessageBox.ShowBox("Warning: Rx is Not From Today", "The Rx you selected to use is from " + NORMETOAdmin.displayDate(medrecdate) + ".");
 		}
 
 		private void reDrawCL(object sender, EventArgs e)
@@ -3214,7 +3214,7 @@ namespace Insight3
 			for (int i = gbCLrx.Controls.Count - 1; i >= 0; i--)
 			{
 				Control c = gbCLrx.Controls[i];
-				if (c is CNITextBox)
+				if (c is NORMETOTextBox)
 				{
 					try {
 						int idl = int.Parse(c.Name.Substring(3));
@@ -3251,7 +3251,7 @@ namespace Insight3
 
 			if (!old.dueDt.HasValue && change.dueDt.HasValue)
 			{
-                admin.addContactLog(old.fpid, old.acctid, 8, CNIAdmin.displayDate(change.dueDt));
+                admin.addContactLog(old.fpid, old.acctid, 8, NORMETOAdmin.displayDate(change.dueDt));
 			}
 			else if (old.dueDt.HasValue && !change.dueDt.HasValue)
 			{
@@ -3259,12 +3259,12 @@ namespace Insight3
 			}
 			else if (old.dueDt.HasValue && !old.dueDt.Equals(change.dueDt))
 			{
-                admin.addContactLog(old.fpid, old.acctid, 8, CNIAdmin.displayDate(change.dueDt));
+                admin.addContactLog(old.fpid, old.acctid, 8, NORMETOAdmin.displayDate(change.dueDt));
 			}
 
 			if (!old.orderDt.HasValue && !change.orderDt.HasValue)
 			{
-                admin.addContactLog(old.fpid, old.acctid, 9, CNIAdmin.displayDate(change.orderDt));
+                admin.addContactLog(old.fpid, old.acctid, 9, NORMETOAdmin.displayDate(change.orderDt));
 			}
 			else if (old.orderDt.HasValue && !change.orderDt.HasValue)
 			{
@@ -3272,7 +3272,7 @@ namespace Insight3
 			}
 			else if (old.orderDt.HasValue && !old.orderDt.Equals(change.orderDt))
 			{
-                admin.addContactLog(old.fpid, old.acctid, 9, CNIAdmin.displayDate(change.orderDt));
+                admin.addContactLog(old.fpid, old.acctid, 9, NORMETOAdmin.displayDate(change.orderDt));
 			}
 
 			if (old.locid != change.locid)
@@ -3317,7 +3317,7 @@ namespace Insight3
 
 			// A fresh audit wrapper is created on every save, so a later print records the rx
 			// transfer.
-			AuditLog_RecordAction alrec = new AuditLog_RecordAction(acctid, null, false, null, null, "mcrx", 0L, CNIAdmin.DataType.Medcomp);
+			AuditLog_RecordAction alrec = new AuditLog_RecordAction(acctid, null, false, null, null, "mcrx", 0L, NORMETOAdmin.DataType.Medcomp);
 			alrec.description = "MedComp RX->Contact Lens RX";
 			alAddWrapMcrx = new AuditLog_RecordAction.AddWrapper(alrec);
 		}
@@ -3478,13 +3478,13 @@ namespace Insight3
 		private void setLocationID(int locid)
 		{
 			if (admin.multiLocation && 
-				(!(cmbLocation.SelectedItem is CNILocation)
-				|| ((CNILocation)cmbLocation.SelectedItem).locid != locid))
+				(!(cmbLocation.SelectedItem is NORMETOLocation)
+				|| ((NORMETOLocation)cmbLocation.SelectedItem).locid != locid))
 			{
 				cmbLocation.SelectedIndex = -1;
 				for (int i = 0; i < cmbLocation.Items.Count; i++)
 				{
-					if (cmbLocation.Items[i] is CNILocation && ((CNILocation)cmbLocation.Items[i]).locid == locid)
+					if (cmbLocation.Items[i] is NORMETOLocation && ((NORMETOLocation)cmbLocation.Items[i]).locid == locid)
 					{
 						cmbLocation.SelectedIndex = i;
 						break;
@@ -3575,7 +3575,7 @@ namespace Insight3
                 // preferences.
                 normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 patTB.Text = pat.getPatientInfo(false, admin.hideNickname, ref alAddWrap) + Utilities.CRLF + pat.getPrefInfo(true);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
             }
         }
 
@@ -3585,7 +3585,7 @@ namespace Insight3
             {
                 normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 patTB.Text = pat.getBillingInfo(ref alAddWrap) + Utilities.CRLF + pat.getPrefInfo(true);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
             }
         }
 
@@ -3664,7 +3664,7 @@ namespace Insight3
                     getDefs();
                 }
                 button11.Text = "Save";
-                CNIAdmin.set_enableAll(this, true);
+                NORMETOAdmin.set_enableAll(this, true);
                 dateTimePicker1.Value = System.DateTime.Today;
                 // Reorders always use a 7-day due date, not the configured offset.
                 dateTimePicker2.Value = System.DateTime.Today.AddDays(7);
@@ -3716,7 +3716,7 @@ namespace Insight3
                             long? cost = null;
                             if (!string.IsNullOrEmpty(link.feexml))
                                 cost = CNIcomponent.getLongFromXML(link.feexml);
-                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox3.Text, "", cost.HasValue ? CNIAdmin.displayMoney(cost.Value) : "" });
+                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox3.Text, "", cost.HasValue ? NORMETOAdmin.displayMoney(cost.Value) : "" });
                         }
                     }
                     if (OSprod != null)
@@ -3727,7 +3727,7 @@ namespace Insight3
                             long? cost = null;
                             if (!string.IsNullOrEmpty(link.feexml))
                                 cost = CNIcomponent.getLongFromXML(link.feexml);
-                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox4.Text, "", cost.HasValue ? CNIAdmin.displayMoney(cost.Value) : "" });
+                            rslip.addBillCode(new string[] { link.billid, link.description, "", "", comboBox4.Text, "", cost.HasValue ? NORMETOAdmin.displayMoney(cost.Value) : "" });
                         }
                     }
                     Utilities.closeRslip();
@@ -3754,7 +3754,7 @@ namespace Insight3
                     }
                     comboBox2.Items.Insert(0, csrx);
                     comboBox2.SelectedIndex = 0;
-                    CNIAdmin.set_enableAll(this, false);
+                    NORMETOAdmin.set_enableAll(this, false);
                     checkBox3.Enabled = true;
                     printInvoiceHeader.Enabled = true;
                     comboBox2.Enabled = true;
@@ -3776,7 +3776,7 @@ namespace Insight3
             if (p == null)
                 return;
             AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient Demographics");
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, CNIAdmin.DataActionType.Viewing, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.Viewing, "Displaying", null);
             StringBuilder page = new StringBuilder();
             string[][] defs = this.admin.readCLOrderDefaults();
             bool expanded;
@@ -3834,7 +3834,7 @@ namespace Insight3
                 this.button3_Click(null, null);
             }
             status.Text = "Received";
-            dateTimePicker2.Text = CNIAdmin.displayDate(DateTime.Today);
+            dateTimePicker2.Text = NORMETOAdmin.displayDate(DateTime.Today);
         }
 
         private void button12_Click(object sender, EventArgs e)

@@ -533,10 +533,10 @@ namespace Insight3
                             }
                         }
                     }
-                    NORMETOPrinter t = new NORMETOPrinter(this, admin.getCompLogo(admin.locid), 0.8f, admin.getInvoiceView(admin.locid));
+                    CNIPrinter t = new CNIPrinter(this, admin.getCompLogo(admin.locid), 0.8f, admin.getInvoiceView(admin.locid));
                     pd.PrintPage += new PrintPageEventHandler(t.print_PrintPage);
                 }
-                NORMETOPrinter.FixFPU();
+                CNIPrinter.FixFPU();
                 normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapP, NORMETOAdmin.DataActionType.Print, "Printing Patient Demographics to page", new List<normeto.libs.NORMETOAdmin.SubDataType>
                     (new normeto.libs.NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PatientNoteInfo }));
                 normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapMcrx, NORMETOAdmin.DataActionType.Print, "Printing MedComp RX->Spectacle RX to page");
@@ -997,10 +997,10 @@ namespace Insight3
             List<normeto.libs.AuditLog_RecordAction.AddWrapper> alAddWrapperList = null;
             AuditLog_RecordAction.AddWrapper alAddWrapP1 = VelteRix.BasicUtilities.clone<AuditLog_RecordAction.AddWrapper>(alAddWrapP);
             AuditLog_RecordAction.AddWrapper.set(alAddWrapP1, "Printing Patient Demographics to label");
-            NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapperList, alAddWrapP1);
+            ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapperList, alAddWrapP1);
             AuditLog_RecordAction.AddWrapper alAddWrapM1 = VelteRix.BasicUtilities.clone<AuditLog_RecordAction.AddWrapper>(alAddWrapMcrx);
             AuditLog_RecordAction.AddWrapper.set(alAddWrapM1, "Printing MedComp RX->Spectacle RX to label");
-            NORMETOList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapperList, alAddWrapM1);
+            ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapperList, alAddWrapM1);
 
             if (xml.Equals(""))
             {

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Text;
 using normeto.libs;
-using normeto.libs.ClassHelpers;
+using static normeto.libs.ClassHelpers;
 using normeto.opti.utilities;
 using VelteRix;
 using Callaren;
@@ -23,7 +23,7 @@ namespace Insight3
      public class printPersPageCL : Form
      {
           private int _acctid, _empid;
-          private CNIAdmin _admin;
+          private NORMETOAdmin _admin;
           private bool _printNJ;
           private Control _c = null;
           private List<Control> savable;
@@ -95,11 +95,11 @@ namespace Insight3
           private TextBox clFooter;
           private Button button2;
 
-          public printPersPageCL(CNIAdmin admin, int acctid, Control c, DateTime? dt, string liscnum, string doctor, int empid, string mcxml, AuditLog_RecordAction.AddWrapper alAddWrapMcXml) : this(admin, acctid, c, dt, false, liscnum, doctor, empid, mcxml, alAddWrapMcXml)
+          public printPersPageCL(NORMETOAdmin admin, int acctid, Control c, DateTime? dt, string liscnum, string doctor, int empid, string mcxml, AuditLog_RecordAction.AddWrapper alAddWrapMcXml) : this(admin, acctid, c, dt, false, liscnum, doctor, empid, mcxml, alAddWrapMcXml)
           {
           }
 
-          public printPersPageCL(CNIAdmin admin, int acctid, Control c, DateTime? dt, bool printdefault, string liscnum, string doctor, int empid, string mcxml, AuditLog_RecordAction.AddWrapper alAddWrapMcXml)
+          public printPersPageCL(NORMETOAdmin admin, int acctid, Control c, DateTime? dt, bool printdefault, string liscnum, string doctor, int empid, string mcxml, AuditLog_RecordAction.AddWrapper alAddWrapMcXml)
           {
                _mcxml = mcxml;
                this.alAddWrapMcXml = alAddWrapMcXml;
@@ -143,7 +143,7 @@ namespace Insight3
                AuditLog_RecordAction.AddWrapper alAddWrap = null;
                // alAddWrapPat is reused for every later audit entry about this patient.
                _pat = _admin.getPatient(acctid, out alAddWrapPat);
-               AuditLog_RecordAction.convertAndAdd(alAddWrapPat, CNIAdmin.DataActionType.display, "Displaying Patient Demographics", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] {CNIAdmin.SubDataType.demographics}));
+               AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.display, "Displaying Patient Demographics", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.demographics}));
                String pre = _pat.getPrefType();
                if (pre.Equals("Email"))
                {
@@ -162,7 +162,7 @@ namespace Insight3
                     mtbContact.Text = _pat.getPrefInfo(false, false);
                }
                txtPatientName.Text = _pat.getName(false, true, ref alAddWrap);
-               txtDOB.Text = CNIAdmin.displayDate(_pat.birthday);
+               txtDOB.Text = NORMETOAdmin.displayDate(_pat.birthday);
                txtAddress1.Text = _pat.getAddressLine1();
                txtAddress2.Text = _pat.getAddressLine2();
 
@@ -447,8 +447,8 @@ namespace Insight3
                     }
                     if (ps != null)
                     {
-                         AuditLog_RecordAction.convertAndAdd(alAddWrapPat, CNIAdmin.DataActionType.print, "Printing Patient Demographics to page", new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] {CNIAdmin.SubDataType.demographics}));
-                         AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, CNIAdmin.DataActionType.print, "Printing MedComp RX->Contact Lens RX to page", new List<CNIAdmin.SubDataType>());
+                         AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.print, "Printing Patient Demographics to page", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.demographics}));
+                         AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, NORMETOAdmin.DataActionType.print, "Printing MedComp RX->Contact Lens RX to page", new List<NORMETOAdmin.SubDataType>());
                          p.PrinterSettings = ps;
                          p.DefaultPageSettings = ps.DefaultPageSettings;
                          CNIPrinter.FixFPU();
@@ -598,7 +598,7 @@ namespace Insight3
           {
                // A zero setting keeps the current margin, which starts at 20. A nonzero one stays
                // in the field for later pages.
-               int ntm = CNIAdmin.getIntIniValue("NJPrint");
+               int ntm = NORMETOAdmin.getIntIniValue("NJPrint");
                if (ntm != 0)
                     top_margin = ntm;
                Graphics g = e.Graphics;
@@ -607,7 +607,7 @@ namespace Insight3
                Brush bs = Brushes.Black;
                // Read once and kept for later pages.
                if (spDefs == null)
-                    spDefs = CNIAdmin.Admin.readSPDefaults();
+                    spDefs = NORMETOAdmin.Admin.readSPDefaults();
                float namex = 30, namey = 175;
                float agex = 280, agey = 175;
 
@@ -618,13 +618,13 @@ namespace Insight3
                agex = getDefault(spDefs[10], agex);
                agey = getDefault(spDefs[11], agey);
 
-               AuditLog_RecordAction alr = new AuditLog_RecordAction(_pat.acctid, null, false, null, null, "patients", 0, null, CNIAdmin.DataType.patients, CNIAdmin.DataViewType.unknown, CNIAdmin.DataActionType.print, false, null, null, null);
-               alr.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] {CNIAdmin.SubDataType.demographics});
+               AuditLog_RecordAction alr = new AuditLog_RecordAction(_pat.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.patients, NORMETOAdmin.DataViewType.unknown, NORMETOAdmin.DataActionType.print, false, null, null, null);
+               alr.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.demographics});
                alr.description = "Printing Patient Demographics to page";
                AuditLog_RecordAction.add(alr);
                AuditLog_RecordAction.AddWrapper alAddWrap = null;
                g.DrawString(_pat.getName(true, true, ref alAddWrap), fnt, bs, namex, (top_margin + namey));
-               g.DrawString(CNIAdmin.displayDate(_pat.birthday), fnt, bs, agex, (top_margin + agey));
+               g.DrawString(NORMETOAdmin.displayDate(_pat.birthday), fnt, bs, agex, (top_margin + agey));
                g.DrawString(_pat.getAddress1Line(), fntSmall, bs, 30, (top_margin + agey + 20));
                g.DrawString(persDateTimePicker.Text, fnt, bs, agex, (top_margin + agey + 20));
                g.DrawString("Contact Lens Prescription", fnt, bs, 20, top_margin + 260);
@@ -634,7 +634,7 @@ namespace Insight3
                // in the 400 x 40 OD/OS boxes is dropped.
                sf.FormatFlags = StringFormatFlags.LineLimit;
                int currentTab = getCLTab();
-               AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, CNIAdmin.DataActionType.print, "Printing MedComp RX->Contact Lens RX to page");
+               AuditLog_RecordAction.convertAndAdd(alAddWrapMcXml, NORMETOAdmin.DataActionType.print, "Printing MedComp RX->Contact Lens RX to page");
                g.DrawString("OD: " + MedComp.getCLRX(_mcxml, currentTab, true), fnt, bs, new RectangleF(20, top_margin + 280, 400, 40), sf);
                g.DrawString("OS: " + MedComp.getCLRX(_mcxml, currentTab, false), fnt, bs, new RectangleF(20, top_margin + 320, 400, 40), sf);
                Control c = MedComp.findItem("cl_0", _c);
@@ -710,8 +710,8 @@ namespace Insight3
           {
                if (_c == null) return;
                if (_c.Controls.Count < 1) return;
-               List<Control> controls = CNIAdmin.getSubControlsList(_c);
-               CNIList.Sort(ref controls, ControlHelper.Control_Sort_Text_Helper());
+               List<Control> controls = NORMETOAdmin.getSubControlsList(_c);
+               ValneVo.Sort(ref controls, ControlHelper.Control_Sort_Text_Helper());
                // BinarySearch needs the list sorted with the same comparer, so the sort above must
                // use Control_Sort_Text_Helper too. Matches are by control Text and are cast to
                // RadioButton.
@@ -772,13 +772,13 @@ namespace Insight3
                // wrappers the page print uses.
                AuditLog_RecordAction.AddWrapper addPat = BasicUtilities.clone(alAddWrapPat, true, true, null);
                AuditLog_RecordAction.AddWrapper.set(addPat, "Printing Patient Demographics to label");
-               CNIList.Add(ref al, addPat);
+               ValneVo.Add(ref al, addPat);
                AuditLog_RecordAction.AddWrapper addCLRX = BasicUtilities.clone(alAddWrapMcXml, true, true, null);
                AuditLog_RecordAction.AddWrapper.set(addCLRX, "Printing MedComp RX->Contact Lens RX to label");
-               CNIList.Add(ref al, addCLRX);
+               ValneVo.Add(ref al, addCLRX);
                if (remote.Equals(""))
                {
-                    patPage.printRxLabel(patientdata, dt, exp, CNIAdmin.getIniValue("Lbl_Printer"), _admin.getPrintPreview(), null, false, false, null, al);
+                    patPage.printRxLabel(patientdata, dt, exp, NORMETOAdmin.getIniValue("Lbl_Printer"), _admin.getPrintPreview(), null, false, false, null, al);
                }
                else
                {
@@ -789,7 +789,7 @@ namespace Insight3
                          int fb = CNIcomponent.getIntFromXML(remote, "fb");
                          fnt = new System.Drawing.Font(fn, fs, (FontStyle) fb);
                     }
-                    patPage.printRxLabel(patientdata, dt, exp, CNIAdmin.getIniValue("Lbl_Printer"), _admin.getPrintPreview(), fnt, CNIcomponent.getBoolFromXML(remote, "land"), false, null, al);
+                    patPage.printRxLabel(patientdata, dt, exp, NORMETOAdmin.getIniValue("Lbl_Printer"), _admin.getPrintPreview(), fnt, CNIcomponent.getBoolFromXML(remote, "land"), false, null, al);
                }
           }
 
@@ -802,20 +802,20 @@ namespace Insight3
           {
                try
                {
-                    if (!CNIAdmin.isPDFprinterInstalled())
+                    if (!NORMETOAdmin.isPDFprinterInstalled())
                     {
                          MessageBox.Show(this,
                                          "This functionality requires the GarteLix PDF printer be installed.  To install go to File->Print Options->Create GarteLix PDF Printer");
                          return;
                     }
-                    string dir = CNIAdmin.rootDir + "\\temp";
-                    if (File.Exists(CNIAdmin.rootDir + "\\pdfUpload.ini"))
+                    string dir = NORMETOAdmin.rootDir + "\\temp";
+                    if (File.Exists(NORMETOAdmin.rootDir + "\\pdfUpload.ini"))
                     {
                          try
                          {
                               // The first line of pdfUpload.ini replaces the default temp folder.
                               // An empty or unreadable file keeps the default.
-                              string[] vals = File.ReadAllLines(CNIAdmin.rootDir + "\\pdfUpload.ini");
+                              string[] vals = File.ReadAllLines(NORMETOAdmin.rootDir + "\\pdfUpload.ini");
                               if (vals.Length != 0) dir = vals[0];
                          }
                          catch
@@ -848,7 +848,7 @@ namespace Insight3
                     // written by then.
                     System.Threading.Thread.Sleep(5000);
                     int wfeoid = -1;
-                    if (_admin.uploadWebFiles(null, _acctid, fileName, CNIAdmin.displayDate(persDateTimePicker.Value) + " Contacts RX " + _tc.SelectedTab.Text, DateTime.Now, _empid, _admin.locid, ref wfeoid))
+                    if (_admin.uploadWebFiles(null, _acctid, fileName, NORMETOAdmin.displayDate(persDateTimePicker.Value) + " Contacts RX " + _tc.SelectedTab.Text, DateTime.Now, _empid, _admin.locid, ref wfeoid))
                     {
                          CustomMessageBox.ShowBox("RX uploaded", "RX uploaded");
                     }

@@ -196,7 +196,7 @@ namespace Insight3
             billing = null;
             billmods = null;
             dc = null;
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(fieldWrapFidSortedList))
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(fieldWrapFidSortedList))
             {
                 foreach (var fieldWrapper in fieldWrapFidSortedList)
                 {
@@ -230,7 +230,7 @@ namespace Insight3
             Callaren.OrderResultGroupForm.clear();
             Callaren.recPage_jumpToField.clear();
 
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(mcExpandos))
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(mcExpandos))
             {
                 // Every element must be a MedCompExpando, or the cast throws partway through the
                 // loop.

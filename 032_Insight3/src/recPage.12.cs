@@ -1,20 +1,15 @@
 using CNI_Interface;
-using CNI_Reflection;
 using DORSAREN;
 using normeto.opti.utilities;
 using ElteVel;
-using CNI_WinForm_WPF_Controls;
 using normeto.libs;
-using normeto.opti.abb;
 using normeto.opti.allscript;
-using normeto.opti.apex;
 using normeto.opti.cooldoc;
 using normeto.opti.easyappt;
 using normeto.opti.eyecarrot;
 using normeto.opti.kiosk;
 using normeto.opti.printing;
 using normeto.opti.medlineplus;
-using normeto.opti.solidarlab;
 using normeto.opti.renlato;
 using GARMEMEX;
 using Callaren;
@@ -129,7 +124,7 @@ namespace Insight3
       for (int i = gbCLrx.Controls.Count - 1; i >= 0; i--)
       {
       Control c = gbCLrx.Controls[i];
-      if (c is CNITextBox)
+      if (c is NORMETOTextBox)
       {
       try
       {
@@ -164,7 +159,7 @@ namespace Insight3
       {
       // This uses the first record that does not start today and whose XML contains "CL". Both
       // sides are midnight values, so only the day is compared.
-      if (!compsRX[i].startDateTime.Value.Date.ToString().Equals(DateTime.Today.ToString()) && ((CNIObject)compsRX[i]).xml.IndexOf("CL") != -1)
+      if (!compsRX[i].startDateTime.Value.Date.ToString().Equals(DateTime.Today.ToString()) && ((NORMETOObject)compsRX[i]).xml.IndexOf("CL") != -1)
       {
       medComp = compsRX[i];
       break;
@@ -179,7 +174,7 @@ namespace Insight3
       CLTransferField cLTransferField = new CLTransferField(desc, "");
       // page is one-based, while the stored keys use the zero-based tab index from getCLRXStr.
       // Page 1 reads "CL0".
-      string text = CNIcomponent.getStrFromXML(((CNIObject)medComp).xml, $"CL{cLTransferField.page - 1}");
+      string text = CNIcomponent.getStrFromXML(((NORMETOObject)medComp).xml, $"CL{cLTransferField.page - 1}");
       if (text == null)
       {
       text = "";
@@ -395,7 +390,7 @@ namespace Insight3
       }
       else if (!base.readOnly && dc == null)
       {
-      dc = admin.getAllDiagCodes(CNIAdmin.codeType, get9: false, ordered: true);
+      dc = admin.getAllDiagCodes(NORMETOAdmin.codeType, get9: false, ordered: true);
       }
       for (int i = 0; i < dc.Length; i++)
       {
@@ -415,7 +410,7 @@ namespace Insight3
       }
       else if (!base.readOnly && dc == null)
       {
-      dc = admin.getAllDiagCodes(CNIAdmin.codeType, get9: false, ordered: true);
+      dc = admin.getAllDiagCodes(NORMETOAdmin.codeType, get9: false, ordered: true);
       }
       string[][] array = new string[2][]
       {
@@ -457,7 +452,7 @@ namespace Insight3
       {
       continue;
       }
-      CNITextBox cNITextBox = (CNITextBox)findControl(fields[j].fid, default_page, null, null, null);
+      NORMETOTextBox cNITextBox = (NORMETOTextBox)findControl(fields[j].fid, default_page, null, null, null);
       if (cNITextBox == null)
       {
       continue;
@@ -520,7 +515,7 @@ namespace Insight3
       {
       continue;
       }
-      CNITextBox cNITextBox = (CNITextBox)findControl(fields[j].fid, default_page, null, null, null);
+      NORMETOTextBox cNITextBox = (NORMETOTextBox)findControl(fields[j].fid, default_page, null, null, null);
       if (cNITextBox != null)
       {
       string text2 = cNITextBox.Text;
@@ -563,7 +558,7 @@ namespace Insight3
       // The first row-1 field with a page wins. null means no such field is placed.
       if (default_page != -1)
       {
-      CNITextBox cNITextBox = (CNITextBox)findControl(fields[i].fid, default_page, null, null, null);
+      NORMETOTextBox cNITextBox = (NORMETOTextBox)findControl(fields[i].fid, default_page, null, null, null);
         return cNITextBox.Text;
       }
       }
@@ -578,7 +573,7 @@ namespace Insight3
       }
       else if (!base.readOnly && dc == null)
       {
-      dc = admin.getAllDiagCodes(CNIAdmin.codeType, get9: false, ordered: true);
+      dc = admin.getAllDiagCodes(NORMETOAdmin.codeType, get9: false, ordered: true);
       }
       for (int i = 0; i < dc.Length; i++)
       {
@@ -747,7 +742,7 @@ namespace Insight3
    {
       if (eyeCorDir == null)
       {
-         string iniValue = CNIAdmin.getIniValue("EyeCor");
+         string iniValue = NORMETOAdmin.getIniValue("EyeCor");
          // The ini value wins. If neither source has a value, null is cached and both are tried
          // again on the next call.
          if (iniValue == null)
@@ -763,7 +758,7 @@ namespace Insight3
    {
       if (eyeCorExec == null)
       {
-         string iniValue = CNIAdmin.getIniValue("EyeCorExec");
+         string iniValue = NORMETOAdmin.getIniValue("EyeCorExec");
          if (iniValue == null)
          {
             iniValue = "eyecorstart.exe";
@@ -777,7 +772,7 @@ namespace Insight3
    {
       if (eyeCorLocal == null)
       {
-         string iniValue = CNIAdmin.getIniValue("EyeCorLocal");
+         string iniValue = NORMETOAdmin.getIniValue("EyeCorLocal");
          if (iniValue == null)
          {
             iniValue = "c:\\nteon\\Contacts-Resource";

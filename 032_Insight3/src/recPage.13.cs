@@ -15,7 +15,6 @@ namespace Insight3
     using Callaren;
     using Microsoft.CSharp.RuntimeBinder;
     using System;
-    using _root.AbbottMedDAS;
     using System.Linq;
     using System.Dynamic;
 
@@ -491,7 +490,7 @@ namespace Insight3
                         {
                             stb.Append(CNIcomponent.makexml(((CNIPictureBox)c).getImg_id(), fc.field.fid.ToString()));
                         }
-                        else if (c is CNINumericUpDown)
+                        else if (c is NORMETONumericUpDown)
                         {
                             // A numeric box writes only once its helper marks it edited, so an
                             // untouched box saves no value rather than its starting number.
@@ -670,8 +669,8 @@ namespace Insight3
             alAddWrapList = null;
             AuditLog_RecordAction.AddWrapper alAddWrap;
             normeto.libs.Patient pat = getPat(out alAddWrap);
-            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Document });
-            CNIList.Add(ref alAddWrapList, alAddWrap);
+            AuditLog_RecordAction.AddWrapper.set(alAddWrap, "Patient Demographics", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Document });
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
             string[][] defaults = admin.readPatientDefaults();
             normeto.libs.Insurance i1 = getInsurance(pat.getInsuranceNameWithPlan(0));
             normeto.libs.Insurance i2 = getInsurance(pat.getInsuranceNameWithPlan(1));
@@ -683,7 +682,7 @@ namespace Insight3
             string[] referral = LinkedFields.getProRefInfo(pat.acctid, pat.getReferral(), defaults, true, out alAddWrap);
             string[] priProvider = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.PRIMARY_PROVIDER), defaults, false, out alAddWrap);
             string[] patVals = LinkedFields.getPatValues(pat, emp, null, i1, i2, i3, referral, admin, i4, i5, i6, priProvider, getportal, null, ref alAddWrap);
-            CNIList.Add(ref alAddWrapList, alAddWrap);
+            ValneVo.Add(ref alAddWrapList, alAddWrap);
 
             // Callers depend on position: patient values, then start date, then provider, then one
             // entry per field in fields order.
@@ -702,7 +701,7 @@ namespace Insight3
             {
                 startDt = DateTimeHelpers.Parse(mrStartDateTimeTB.Text, "MM/dd/yyyy h:mm tt");
             }
-            patRecvalues.Add(CNIAdmin.displayDate(startDt, "MM/dd/yyyy h:mm tt"));
+            patRecvalues.Add(NORMETOAdmin.displayDate(startDt, "MM/dd/yyyy h:mm tt"));
             Employee provider = getEmp();
             if (provider != null)
             {

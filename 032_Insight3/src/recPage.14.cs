@@ -80,10 +80,10 @@ namespace Insight3 {
                     DateTime t1endDT = new DateTime(this.editDate.Value.Year, this.editDate.Value.Month, this.editDate.Value.Day, 23, 59, 59, 999);
                     normeto.libs.File.Task task = new normeto.libs.File.Task();
                     normeto.libs.File.Task.TaskData data = new normeto.libs.File.Task.TaskData(false, new Nullable<int>(this.acctid), patName, new Nullable<DateTime>(t1startDT), new Nullable<DateTime>(t1endDT), new Nullable<int>(), (string)null, new Nullable<DateTime>(), (List<object>)null);
-                    ((CNITask)task).runTask((CNITaskData)data);
+                    ((NORMETOTask)task).runTask((NORMETOTaskData)data);
                     // The migration dialog opens only when the task reports files to move for that
                     // account and day.
-                    if (CNIList.NotNullOrEmpty<normeto.libs.File_Migration_Wrapper>(data.FileMigrationWrapList)) {
+                    if (ValneVo.NotNullOrEmpty<normeto.libs.File_Migration_Wrapper>(data.FileMigrationWrapList)) {
                         new Callaren.recPage_ehrFile_migration(new Nullable<int>(this.acctid), new Nullable<int>(), this.editDate, new Nullable<DateTime>(), data.FileMigrationWrapList).ShowDialog();
                     }
                 } else if (ptype.Equals((object)recPage.getpermission.deleteAddednum))
@@ -121,24 +121,24 @@ namespace Insight3 {
                             for (int index = 0; index < this.comps.Length; ++index) {
                                 // Picks the first component whose date equals the record date
                                 // being viewed.
-                                if (((normeto.libs.CNIObject)this.comps[index]).date == medRecDateQuestion) {
+                                if (((normeto.libs.NORMETOObject)this.comps[index]).date == medRecDateQuestion) {
                                     medComp = this.comps[index];
                                     break;
                                 }
                             }
                             if (medComp == null) {
-                                CustomMessageBox.ShowBox("Possible Issue", "No Medical Record Found for " + normeto.libs.CNIAdmin.displayDate(medRecDateQuestion) + ".  No Medical Record Found to remove Addendum");
+                                CustomMessageBox.ShowBox("Possible Issue", "No Medical Record Found for " + normeto.libs.NORMETOAdmin.displayDate(medRecDateQuestion) + ".  No Medical Record Found to remove Addendum");
                             } else {
-                                string medRecXML = normeto.libs.CNIcomponent.getStrFromXML(((normeto.libs.CNIObject)medComp).xml, "ADD");
+                                string medRecXML = normeto.libs.CNIcomponent.getStrFromXML(((normeto.libs.NORMETOObject)medComp).xml, "ADD");
                                 string strVal = textBox.Tag.ToString();
                                 // The entry named by the Tag is emptied inside the ADD section,
                                 // and the whole ADD section is then written back into the
                                 // component XML.
                                 string str = normeto.libs.CNIcomponent.updateXML(medRecXML, strVal, "");
-                                ((normeto.libs.CNIObject)medComp).xml = normeto.libs.CNIcomponent.updateXML(((normeto.libs.CNIObject)medComp).xml, "ADD", str);
+                                ((normeto.libs.NORMETOObject)medComp).xml = normeto.libs.CNIcomponent.updateXML(((normeto.libs.NORMETOObject)medComp).xml, "ADD", str);
                                 // The user log is written before the component is stored. The text
                                 // box is cleared only after both calls return without throwing.
-                                this.admin.addUserLog(11, 5, DateTime.Now.ToString(), (short)3, ((normeto.libs.CNIObject)medComp).acctid);
+                                this.admin.addUserLog(11, 5, DateTime.Now.ToString(), (short)3, ((normeto.libs.NORMETOObject)medComp).acctid);
                                 this.admin.updateMC(medComp);
                                 textBox.Text = "";
                             }
@@ -212,22 +212,22 @@ namespace Insight3 {
         /// Returns the first text box on the page with status 2 and empty text, or null. Only
         /// direct children of the tab page are examined.
         /// </summary>
-        private CNITextBox getRequiredField(int page) {
+        private NORMETOTextBox getRequiredField(int page) {
             TabPage tabPage = this.tabControl1.TabPages[page];
             for (int index = 0; index < tabPage.Controls.Count; ++index) {
                 Control c = tabPage.Controls[index];
-                if (c is CNITextBox) {
-                    CNITextBox cniTextBox = (CNITextBox)c;
+                if (c is NORMETOTextBox) {
+                    NORMETOTextBox cniTextBox = (NORMETOTextBox)c;
                     if (cniTextBox.status == 2 && string.Equals(((Control)cniTextBox).Text, ""))
                         return cniTextBox;
                 }
             }
-            return (CNITextBox)null;
+            return (NORMETOTextBox)null;
         }
 
         private string[][] getSeriesFromManu(int textBoxNum) {
             // With no "cl_" box for this number, the default clseries is returned.
-            CNITextBox textBox = (CNITextBox)normeto.libs.MedComp.findItem("cl_" + textBoxNum.ToString(), (Control)this.gbCLrx);
+            NORMETOTextBox textBox = (NORMETOTextBox)normeto.libs.MedComp.findItem("cl_" + textBoxNum.ToString(), (Control)this.gbCLrx);
             return textBox == null ? this.clseries : this.getSeriesFromManu(((Control)textBox).Text);
         }
 
@@ -281,20 +281,20 @@ namespace Insight3 {
             this.calcRFP();
             for (int index = 0; index < tabPage.Controls.Count; ++index) {
                 Control c = tabPage.Controls[index];
-                if (c is CNITextBox) {
-                    CNITextBox cniTextBox = (CNITextBox)c;
+                if (c is NORMETOTextBox) {
+                    NORMETOTextBox cniTextBox = (NORMETOTextBox)c;
                     if (cniTextBox.status == 2 && string.Equals(((Control)cniTextBox).Text, ""))
                         return 2;
                     if (cniTextBox.status == 1 && string.Equals(((Control)cniTextBox).Text, ""))
                         num = 1;
-                } else if (c is CNICheckBox) {
-                    CNICheckBox cniCheckBox = (CNICheckBox)c;
+                } else if (c is NORMETOCheckBox) {
+                    NORMETOCheckBox cniCheckBox = (NORMETOCheckBox)c;
                     if (cniCheckBox.status == 2 && !((CheckBox)cniCheckBox).Checked)
                         return 2;
                     if (cniCheckBox.status == 1 && !((CheckBox)cniCheckBox).Checked)
                         num = 1;
-                } else if (c is CNINumericUpDown) {
-                    CNINumericUpDown numericUpDown = (CNINumericUpDown)c;
+                } else if (c is NORMETONumericUpDown) {
+                    NORMETONumericUpDown numericUpDown = (NORMETONumericUpDown)c;
                     if (numericUpDown.status == 2 && string.Equals(((Control)numericUpDown).Text, ""))
                         return 2;
                     if (numericUpDown.status == 1 && string.Equals(((Control)numericUpDown).Text, ""))
@@ -317,7 +317,7 @@ namespace Insight3 {
             for (int tabid = 0; tabid < this.compsRX.Length; ++tabid) {
                 // Skips records whose startDateTime prints the same as DateTime.Today. The first
                 // remaining record whose XML mentions the SP section is used.
-                if (!this.compsRX[tabid].startDateTime.ToString().Equals(DateTime.Today.ToString()) && ((normeto.libs.CNIObject)this.compsRX[tabid]).xml.IndexOf("SP" + (tab - 1).ToString()) != -1) {
+                if (!this.compsRX[tabid].startDateTime.ToString().Equals(DateTime.Today.ToString()) && ((normeto.libs.NORMETOObject)this.compsRX[tabid]).xml.IndexOf("SP" + (tab - 1).ToString()) != -1) {
                     medComp = this.compsRX[tabid];
                     break;
                 }
@@ -533,7 +533,7 @@ namespace Insight3 {
                     string xmlValM = this.getXMLValM(strArray2, de);
                     // The value is written to rootDir/temp/test{num}.jpg and that path is
                     // returned. The same num reuses the same file. Any failure returns "".
-                    string path = new StringBuilder().Append(normeto.libs.CNIAdmin.rootDir).Append("/temp/test").Append(num).Append(".jpg").ToString();
+                    string path = new StringBuilder().Append(normeto.libs.NORMETOAdmin.rootDir).Append("/temp/test").Append(num).Append(".jpg").ToString();
                     normeto.libs.File.saveFile(path, xmlValM);
                     return path;
                 } catch (Exception) {
@@ -786,7 +786,7 @@ namespace Insight3 {
         /// </summary>
         private void Import_SP_Click(object sender, EventArgs e) {
             for (int index1 = 0; index1 < this.compsRX.Length; ++index1) {
-                string str = normeto.libs.CNIcomponent.getStrFromXML(((normeto.libs.CNIObject)compsRX[index1]).xml, "SP" + this.tcSP.SelectedIndex.ToString());
+                string str = normeto.libs.CNIcomponent.getStrFromXML(((normeto.libs.NORMETOObject)compsRX[index1]).xml, "SP" + this.tcSP.SelectedIndex.ToString());
                 if (str != null && !string.Equals(str, "")) {
                     // Each element named by MedComp.ExtraInfo is removed before display, so only
                     // the prescription fields are shown.

@@ -26,7 +26,7 @@ namespace Insight3
             if (curSelInc != -1 && contM != null && curSelInc < contM.Length && contM[curSelInc].MenuItems.Count != 0) {
                 // The first entry of this tab's menu supplies the date of the visit to copy from.
                 // Its first 10 characters must parse as a date.
-                DateTime? dateC = CNIAdmin.readDate(( contM[curSelInc].MenuItems[0].Text).Substring(0, 10) );
+                DateTime? dateC = NORMETOAdmin.readDate(( contM[curSelInc].MenuItems[0].Text).Substring(0, 10) );
                 String xml = "";
                 for (int i = 0; i < comps.Length; i++) {
                     // The first record in comps whose start falls on that day is used; the time of
@@ -53,8 +53,8 @@ namespace Insight3
                                 if (compInd != -1) {
                                     // Text boxes are filled only when blank, while check boxes and
                                     // up-down boxes are always overwritten with the stored value.
-                                    if (comp is CNITextBox) {
-                                        CNITextBox ctb = (CNITextBox) comp;
+                                    if (comp is NORMETOTextBox) {
+                                        NORMETOTextBox ctb = (NORMETOTextBox) comp;
                                         if (ctb.Text.Equals("")) {
                                             setFieldVal(compInd, CNIcomponent.getStrFromXML(xml, compInd + ""));
                                         }
@@ -71,7 +71,7 @@ namespace Insight3
         }
         private void importLastExam_Click(object sender, EventArgs e) {
             if (onTop) {
-                Control textBox = CNITextBox.current_focus;
+                Control textBox = NORMETOTextBox.current_focus;
                 int start_index = -1;
                 Control tp = null;
                 // With a focused text box, filling starts at that box's TabIndex within its
@@ -143,13 +143,13 @@ namespace Insight3
                         else {
                             continue;
                         }
-                        if (comp is CNIListTextBox)
+                        if (comp is NORMETOListTextBox)
                         {
-                            CNIListTextBox ctb = (CNIListTextBox)comp;
+                            NORMETOListTextBox ctb = (NORMETOListTextBox)comp;
                             if (ctb.Text.Equals("")) {
                                 // List boxes are filled only when blank, through the same path as
                                 // pressing F10 on the box; linked fields are then updated.
-                                CNIListTextBox.f10click(ctb);
+                                NORMETOListTextBox.f10click(ctb);
                                 fieldLinkData(ctb, null);
                             }
                         }
@@ -193,7 +193,7 @@ namespace Insight3
         }
         private void importLastValue_Click(object sender, EventArgs e) {
             if (onTop) {
-                Control textBox = CNITextBox.current_focus;
+                Control textBox = NORMETOTextBox.current_focus;
                 int start_index = -1;
                 Control tp = null;
                 if (sender != null && textBox !=null)
@@ -212,7 +212,7 @@ namespace Insight3
         {
             if (onTop)
             {
-                Control textBox = CNITextBox.current_focus;
+                Control textBox = NORMETOTextBox.current_focus;
                 int start_index = -1;
                 Control tp = null;
                 if (sender != null && textBox != null)
@@ -263,9 +263,9 @@ namespace Insight3
                                 // The rules match importLastExam except for up-down boxes. These
                                 // are filled only when they carry a MedCompControlHelp tag not
                                 // marked edited; untagged ones are left alone.
-                                if (comp is CNITextBox)
+                                if (comp is NORMETOTextBox)
                                 {
-                                    CNITextBox ctb = (CNITextBox)comp;
+                                    NORMETOTextBox ctb = (NORMETOTextBox)comp;
                                     if (ctb.Text.Equals(""))
                                     {
                                         setFieldVal(compInd, CNIcomponent.getStrFromXML(xml, compInd + ""));
@@ -345,7 +345,7 @@ namespace Insight3
                 // machinefolder is taken before the ImportFolder ini override, so that setting
                 // only changes the folder passed to displayImportData.
                 machinefolder = importWebpage;
-                String settings_import_machine_folder = CNIAdmin.getIniValue("ImportFolder");
+                String settings_import_machine_folder = NORMETOAdmin.getIniValue("ImportFolder");
                 if (settings_import_machine_folder != null) {
                     importWebpage = settings_import_machine_folder;
                 }
@@ -473,7 +473,7 @@ namespace Insight3
                 // The check mark is the negation of the ini flag, so autosave shows checked
                 // whenever autoSave_Recs reads false. Auto-History (hideAH) and Fix RX Format work
                 // the same way.
-                menuItem28.Checked = !CNIAdmin.getBoolIniVal("autoSave_Recs");
+                menuItem28.Checked = !NORMETOAdmin.getBoolIniVal("autoSave_Recs");
                 menuItem28.Click += new EventHandler(autoSaveEveryMin);
                 menuItem23.MenuItems.Add(menuItem28);
                 menuItem16 = new MenuItem();
@@ -547,7 +547,7 @@ namespace Insight3
                 {
                     MenuItem menuItem10 = importMachsMI[i];
                     // Ini keys are zero-based, so "Mach 0" is shown as Machine 1.
-                    String macinfo = CNIAdmin.getIniValue("Mach " + (i));
+                    String macinfo = NORMETOAdmin.getIniValue("Mach " + (i));
                     if (!String.IsNullOrEmpty(macinfo))
                     {
                         try
@@ -628,7 +628,7 @@ namespace Insight3
                 MenuItem mit = new MenuItem();
                 mit = new MenuItem();
                 mit.Text = "Abnormal Findings";
-                highlitepast = CNIAdmin.getBoolIniVal("HighliteMedRec");
+                highlitepast = NORMETOAdmin.getBoolIniVal("HighliteMedRec");
                 if (highlitepast) mit.Checked = true;
                 mit.Click += new EventHandler(highliteAbnormal_Click);
                 mit.Shortcut = Shortcut.F6;
@@ -656,7 +656,7 @@ namespace Insight3
                 menuItem14 = new MenuItem();
                 menuItem14.Shortcut = Shortcut.F12;
                 menuItem14.Text = "Auto-History";
-                menuItem14.Checked = !CNIAdmin.getBoolIniVal("hideAH");
+                menuItem14.Checked = !NORMETOAdmin.getBoolIniVal("hideAH");
                 menuItem14.Click += new EventHandler(f12_click);
                 menuItem23.MenuItems.Add(menuItem14);
 
@@ -670,21 +670,21 @@ namespace Insight3
                 selectAllMI.Click += new EventHandler(selectAllFocus);
                 // The check state is copied into static Utilities fields. The IPM version always
                 // starts with select-all on.
-                selectAllMI.Checked = CNIAdmin.getBoolIniVal("SelectAllFocus") || CrystalGUI.currentVersion == CrystalGUI.Version.IPM;
+                selectAllMI.Checked = NORMETOAdmin.getBoolIniVal("SelectAllFocus") || CrystalGUI.currentVersion == CrystalGUI.Version.IPM;
                 Utilities.recPage_selectAll = selectAllMI.Checked;
                 menuItem23.MenuItems.Add(selectAllMI);
                 scrollF9mouseMI = new MenuItem();
                 scrollF9mouseMI.Text = "Scroll F9 with Mouse";
                 scrollF9mouseMI.Click += new EventHandler(scrollF9mouse);
-                scrollF9mouseMI.Checked = CNIAdmin.getBoolIniVal("ScrollF9");
+                scrollF9mouseMI.Checked = NORMETOAdmin.getBoolIniVal("ScrollF9");
                 Utilities.recPage_scrollF9 = scrollF9mouseMI.Checked;
                 // The value is applied to Utilities even when the item is hidden by hidesScrollF9
                 // or by the component's rec_scroll_f9.
-                if (!CNIAdmin.getBoolIniVal("hidesScrollF9") && !getComp().rec_scroll_f9 ) menuItem23.MenuItems.Add(scrollF9mouseMI);
+                if (!NORMETOAdmin.getBoolIniVal("hidesScrollF9") && !getComp().rec_scroll_f9 ) menuItem23.MenuItems.Add(scrollF9mouseMI);
                 displayToolTip = new MenuItem();
                 displayToolTip.Text = "Display Tool Tip on Mouse Hover for Fields with Scroll Bars";
                 displayToolTip.Click += new EventHandler(displayToolTipEh);
-                displayToolTip.Checked = CNIAdmin.getBoolIniVal("DisplayTT");
+                displayToolTip.Checked = NORMETOAdmin.getBoolIniVal("DisplayTT");
                 Utilities.recPage_displaytt = displayToolTip.Checked;
                 menuItem23.MenuItems.Add(displayToolTip);
                 MenuItem displayHiddenCodeMI = new MenuItem();
@@ -696,14 +696,14 @@ namespace Insight3
 
                 MenuItem fixrxmi = new MenuItem();
                 fixrxmi.Text = "Fix RX Format";
-                fixrxmi.Checked = !CNIAdmin.getBoolIniVal("FixRXFormat");
+                fixrxmi.Checked = !NORMETOAdmin.getBoolIniVal("FixRXFormat");
                 fixrxmi.Tag = "FixRXFormat";
                 fixrxmi.Click += new EventHandler(menuItemSetInINI);
                 menuItem23.MenuItems.Add(fixrxmi);
 
                 MenuItem loadAllTabsMI = new MenuItem();
                 loadAllTabsMI.Text = "Load All Tabs";
-                loadAllTabsMI.Checked = CNIAdmin.getBoolIniVal("Records_PageOption_LoadAllTabs");
+                loadAllTabsMI.Checked = NORMETOAdmin.getBoolIniVal("Records_PageOption_LoadAllTabs");
                 loadAllTabsMI.Tag = "Records_PageOption_LoadAllTabs";
                 loadAllTabsMI.Click += new EventHandler(menuItemLoadAllTabs_Click);
                 menuItem23.MenuItems.Add(loadAllTabsMI);
@@ -779,13 +779,13 @@ namespace Insight3
                     EHR_SettingsMI.MenuItems.Add(menuItembh);
 
                     // This option sits under Page Options but is added only inside this
-                    // print-rights block. CNIListTextBox.alwaysInside is set from the ini only
+                    // print-rights block. NORMETOListTextBox.alwaysInside is set from the ini only
                     // here.
                     MenuItem f9insideMI = new MenuItem();
                     f9insideMI.Text = "F9 Button Inside Box";
                     f9insideMI.Click += new System.EventHandler(this.F9insideMI_Click);
-                    f9insideMI.Checked = CNIAdmin.getBoolIniVal("f9inside");
-                    normeto.libs.CNIListTextBox.alwaysInside = f9insideMI.Checked;
+                    f9insideMI.Checked = NORMETOAdmin.getBoolIniVal("f9inside");
+                    normeto.libs.NORMETOListTextBox.alwaysInside = f9insideMI.Checked;
                     menuItem23.MenuItems.Add(f9insideMI);
                 }
                 // The whole settings menu becomes visible only once it is handed to mh.
@@ -806,8 +806,8 @@ namespace Insight3
             mi.Checked = !mi.Checked;
             // The static flag affects every list box at once. The ini value is what init reads
             // back on the next load.
-            normeto.libs.CNIListTextBox.alwaysInside = mi.Checked;
-            CNIAdmin.setBoolIniValue("f9inside", normeto.libs.CNIListTextBox.alwaysInside);
+            normeto.libs.NORMETOListTextBox.alwaysInside = mi.Checked;
+            NORMETOAdmin.setBoolIniValue("f9inside", normeto.libs.NORMETOListTextBox.alwaysInside);
         }
     }
 

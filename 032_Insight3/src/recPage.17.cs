@@ -6,29 +6,15 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
 using System.Collections.Generic;
-using base_classes;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.cooldoc;
 using normeto.opti.eyecarrot;
 using DrugRXHelper;
 using CNI_Interface;
-using ElteVel.Text;
-using DORSAREN.Buttons;
-using DORSAREN.Text;
-using DORSAREN.Labels;
-using DORSAREN.Misc.Miscellaneous_Options;
-using DORSAREN.PictureBoxes;
 using normeto.opti.renlato;
-using DORSAREN.Misc;
 using ElteVel;
-using CNI_Code;
-using DORSAREN.Controls;
-using DORSAREN.GridViews.CheckBox;
 using CNIDataGridViewComboBoxColumn = DORSAREN.GridViews.ComboBox.CNIDataGridViewComboBoxColumn;
-using DORSAREN.GridViews.DateTimePicker;
-using DORSAREN.GridViews.TextBox;
-using ElteVel.DateTime;
 using CNICheckBox_RecPage = DORSAREN.Misc.Miscellaneous_Options.RecPageOptions.CheckBoxes.CNICheckBox_RecPage;
 using CNIComboBox_RecPage = DORSAREN.Misc.Miscellaneous_Options.RecPageOptions.ComboBoxes.CNIComboBox_RecPage;
 using CNILabel_RecPage = DORSAREN.Misc.Miscellaneous_Options.RecPageOptions.Labels.CNILabel_RecPage;
@@ -38,14 +24,13 @@ using CNIPictureBox_RecPage = DORSAREN.Misc.Miscellaneous_Options.RecPageOptions
 using CNIRadioButton_RecPage = DORSAREN.Misc.Miscellaneous_Options.RecPageOptions.RadioButtons.CNIRadioButton_RecPage;
 using CNITextBox_RecPage = DORSAREN.Misc.Miscellaneous_Options.RecPageOptions.TextBoxes.CNITextBox_RecPage;
 using System.Linq;
-using normeto.opti.eyecarrot.VerifyComponent;
 
 namespace Insight3
 {
     public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
     {
         private List<int> prevTabLoaded;
-        CNICheckBox mcsCompleteCB;
+        NORMETOCheckBox mcsCompleteCB;
         private RadioButton clrxGasPerm;
         private DateTimePicker mrEndDateTimePicker;
         private CheckBox mrEndDateTimeCB;
@@ -173,7 +158,7 @@ namespace Insight3
 
                     CheckBox theCB = (CheckBox)findControl(fid, default_page, null, null, null);
 
-                    return normeto.libs.CNIAdmin.compare(theCB, cond_oper, val);
+                    return normeto.libs.NORMETOAdmin.compare(theCB, cond_oper, val);
                 }
                 else
                 {
@@ -182,7 +167,7 @@ namespace Insight3
                     // <enter>, so they are expanded before the text compare.
                     string newval = val.Replace("<space>", " ").Replace("<enter>", "\r\n");
 
-                    return normeto.libs.CNIAdmin.compare(fVal, cond_oper, newval);
+                    return normeto.libs.NORMETOAdmin.compare(fVal, cond_oper, newval);
                 }
             }
             catch (Exception e)
@@ -550,7 +535,7 @@ namespace Insight3
 
             pop_up = e.Column;
 
-            ((CNIListView)sender).ListViewItemSorter =
+            ((NORMETOListView)sender).ListViewItemSorter =
              new normeto.opti.utilities.ListViewItemComparer(pop_up, ascend);
         }
 
@@ -617,7 +602,7 @@ namespace Insight3
                         contacts = admin.getAllContacts();
                     }
 
-                    string[] cMans = CNIAdmin.getUnique(contacts, "a", null);
+                    string[] cMans = NORMETOAdmin.getUnique(contacts, "a", null);
 
                     for (int j = 0; j < cMans.Length; j++)
                     {
@@ -803,7 +788,7 @@ namespace Insight3
 
                                 normeto.libs.File f = new normeto.libs.File(0, 0, acctid, 0,
 
-                                 CNIAdmin.displayDate(time) + " - Imported From Machine",
+                                 NORMETOAdmin.displayDate(time) + " - Imported From Machine",
 
                                  "", time, string.Empty, 0, null);
 
@@ -827,7 +812,7 @@ namespace Insight3
 
                                      pBox.Size);
 
-                                    AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displaying, "Displaying", null);
+                                    AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying", null);
 
                                     pBox.Text = f.fid.ToString();
                                 }
@@ -930,7 +915,7 @@ namespace Insight3
                         // the current tabs.
                         if (this.company.keepOldTemplates && !admin.getCurrentTemplateID().Equals(mc.templateid))
                         {
-                            normeto.libs.MedRecTemplate MRT = admin.getTemplate(normeto.libs.CNIAdmin.MedRecDataType.MedComp, mc.templateid);
+                            normeto.libs.MedRecTemplate MRT = admin.getTemplate(normeto.libs.NORMETOAdmin.MedRecDataType.MedComp, mc.templateid);
 
                             addOldFields(MRT, tabControl2, mc, oldRecTabPages);
                         }
@@ -961,7 +946,7 @@ namespace Insight3
                                         if (!prevTabLoaded.Contains(k) && !LoadAllTabs)
                                             addFields(fields, this.f9s, pages, k, null, null);
 
-                                        displayOldTabPage(this.tabControl1.TabPages[k], CNIAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy"), this.names[k].sc_name, mc);
+                                        displayOldTabPage(this.tabControl1.TabPages[k], NORMETOAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy"), this.names[k].sc_name, mc);
 
                                         break;
                                     }
@@ -987,7 +972,7 @@ namespace Insight3
 
                         this.oEndDateTime = mc.endDateTime;
 
-                        this.mrStartDateTimeTB.Text = CNIAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy h:mm tt");
+                        this.mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy h:mm tt");
 
                         if (!getComp().hideMedRecComplete)
                         {
@@ -1055,7 +1040,7 @@ namespace Insight3
                         // collection, doctor, completion and end time replace the exam's.
                         this.oMcFiColl = mcrx.McFiColl;
 
-                        AuditLog_RecordAction tmp = new AuditLog_RecordAction(this.acctid, null, false, null, mcrx.startDateTime, "mcrx", 0L, null, CNIAdmin.DataType.MedComp, CNIAdmin.DataViewType.MedRec, CNIAdmin.DataActionType.None, false, null, null, null);
+                        AuditLog_RecordAction tmp = new AuditLog_RecordAction(this.acctid, null, false, null, mcrx.startDateTime, "mcrx", 0L, null, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataViewType.MedRec, NORMETOAdmin.DataActionType.None, false, null, null, null);
 
                         this.alAddWrapMcrxOld = new AuditLog_RecordAction.AddWrapper(tmp);
 
@@ -1063,7 +1048,7 @@ namespace Insight3
 
                         this.oldeditSPxml = CNIcomponent.getStrFromXML(mcrx.xml, "SP");
 
-                        this.tabPage1.Tag = CNIAdmin.displayDate(mcrx.startDateTime);
+                        this.tabPage1.Tag = NORMETOAdmin.displayDate(mcrx.startDateTime);
 
                         this.tabPage1.Text = this.names[tabIndex].sc_name;
 
@@ -1121,7 +1106,7 @@ namespace Insight3
 
                         this.oEndDateTime = mcrx.endDateTime;
 
-                        this.mrStartDateTimeTB.Text = CNIAdmin.displayDate(mcrx.startDateTime, "MM/dd/yyyy h:mm tt");
+                        this.mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(mcrx.startDateTime, "MM/dd/yyyy h:mm tt");
                     }
                     else currMcrx = null;
 
@@ -1157,19 +1142,19 @@ namespace Insight3
         /// </summary>
         private void medLV_DoubleClick(object sender, EventArgs e)
         {
-            CNIListView medLV;
+            NORMETOListView medLV;
 
             if (sender is Button)
             {
-                medLV = (CNIListView)((Button)sender).Tag;
+                medLV = (NORMETOListView)((Button)sender).Tag;
             }
-            else if (sender is CNIListView)
+            else if (sender is NORMETOListView)
             {
-                medLV = (CNIListView)sender;
+                medLV = (NORMETOListView)sender;
             }
             else
             {
-                medLV = new CNIListView();
+                medLV = new NORMETOListView();
             }
 
             ListView.SelectedListViewItemCollection clickedItems = medLV.SelectedItems;
@@ -1218,19 +1203,19 @@ namespace Insight3
 
         private void problemLV_DoubleClick(object sender, EventArgs e)
         {
-            CNIListView problemLV;
+            NORMETOListView problemLV;
 
             if (sender is Button)
             {
-                problemLV = (CNIListView)((Button)sender).Tag;
+                problemLV = (NORMETOListView)((Button)sender).Tag;
             }
-            else if (sender is CNIListView)
+            else if (sender is NORMETOListView)
             {
-                problemLV = (CNIListView)sender;
+                problemLV = (NORMETOListView)sender;
             }
             else
             {
-                problemLV = new CNIListView();
+                problemLV = new NORMETOListView();
             }
 
             ListView.SelectedListViewItemCollection clickedItems = problemLV.SelectedItems;

@@ -7,23 +7,12 @@ using System.Windows.Forms;
 
 using normeto.opti.utilities;
 using normeto.libs;
-using cni.claims.sendClaims;
 using normeto.opti.eyecarrot;
 using CNI_Interface;
 using ExportToWord = normeto.audio.export.Document;
 using NewCropAccountLevel = Kno2.ApiTestClient.Core.NewCropAccountLevel;
 using normeto.opti.printing;
-using crdata;
-using Crystal;
-using Crystal.Connector;
-using Insight3.UserControls;
-using normeto.opti.map;
-using bIllionSystems.QDimensionalSDK;
-using normeto.opti.mail;
-using normeto.opti.smtp.send;
-using normeto.opti.smtp.utilities;
 using MailBrowserControlPackage;
-using InvoiceHelper;
 
 using normeto.opti.cooldoc;
 
@@ -78,12 +67,12 @@ namespace Insight3
                             if (fpage != -1)
                             {
                                 Control ctr = findControl(fid, fpage, null, null, null);
-                                CNIListTextBox ctb = ctr as CNIListTextBox;
+                                NORMETOListTextBox ctb = ctr as NORMETOListTextBox;
                                 if(ctb != null)
                                 {
                                     if(ctb.old_data != null && ctb.old_data.Count > 0)
                                     {
-                                        DateTime? dt = CNIListTextBox.getDate(ctb.old_data[0]);
+                                        DateTime? dt = NORMETOListTextBox.getDate(ctb.old_data[0]);
                                         if(dt.HasValue)
                                         {
                                             if (!dtDate.HasValue || DateTime.Compare(dtDate.Value.Date, dt.Value.Date) < 0)
@@ -197,7 +186,7 @@ namespace Insight3
 			{
 				if (Keys.Delete.Equals(k) || Keys.Back.Equals(k))
 				{
-					if (recPage.drugTab && !CNIAdmin.getBoolIniVal("editDrug"))
+					if (recPage.drugTab && !NORMETOAdmin.getBoolIniVal("editDrug"))
 					{
                         MessageBox.Show("Can Not Remove Fields From Drug Tab",
                             "Can Not Remove");

@@ -9,9 +9,8 @@ namespace Insight3
     using System.Collections.Generic;
     using System.Drawing.Printing;
     using System.ComponentModel;
-    using static normeto.libs.CNIAdmin;
+    using static normeto.libs.NORMETOAdmin;
     using System.Linq;
-    using normeto.opti.apex.classes;
     using Callaren;
     using Colors = System.Windows.Media.Colors;
     #endregion
@@ -156,7 +155,7 @@ namespace Insight3
         /// </summary>
         private void placeTime(Object sender, System.EventArgs e)
         {
-            Control focus = CNITextBox.current_focus;
+            Control focus = NORMETOTextBox.current_focus;
             // Time is not inserted while the page is in edit mode or when the focused control is
             // not a TextBox.
             if (focus != null && !Utilities.recPage_edit_mode)
@@ -205,9 +204,9 @@ namespace Insight3
             MedRecTemplate medrecTemp = null;
             // The template from currMc wins when both records carry a template id.
             if (currMc != null && !string.IsNullOrEmpty(currMc.templateid))
-                medrecTemp = CNIAdmin.Admin.getTemplate(MedRecDataType.MeasurementSet, currMc.templateid);
+                medrecTemp = NORMETOAdmin.Admin.getTemplate(MedRecDataType.MeasurementSet, currMc.templateid);
             else if (currMcrx != null && !string.IsNullOrEmpty(currMcrx.templateid))
-                medrecTemp = CNIAdmin.Admin.getTemplate(MedRecDataType.MeasurementSet, currMcrx.templateid);
+                medrecTemp = NORMETOAdmin.Admin.getTemplate(MedRecDataType.MeasurementSet, currMcrx.templateid);
             // get it from the admin
             if (medrecTemp == null)
                 return;
@@ -251,7 +250,7 @@ namespace Insight3
                         if ((page == 1 && recTabPage.name.Equals(oldRecTabPage.name)) || (page == 2 && recTabPage.sc_name.Equals(oldRecTabPage.sc_name)))
                         {
                             oldRecTabPage.index = j;
-                            CNIList.Add(ref notMeasuredRecTabPages, oldRecTabPage);
+                            ValneVo.Add(ref notMeasuredRecTabPages, oldRecTabPage);
                             break;
                         }
                     }
@@ -278,7 +277,7 @@ namespace Insight3
                 if ((tempRecTabPage == null || (!tempRecTabPage.pres && currMc == null)) ||
                     (tempRecTabPage.pres && currMcrx == null))
                     return;
-                CNIList.Add(ref notMeasuredRecTabPages, tempRecTabPage);
+                ValneVo.Add(ref notMeasuredRecTabPages, tempRecTabPage);
             }
             #endregion
             if (!notMeasuredRecTabPages.NotNullOrEmpty())
@@ -300,28 +299,28 @@ namespace Insight3
                     List<FieldPage> medrecFieldPages = CNIArray.ToList(medrecTemp.FieldPageArray, false);
                     // The list is sorted with the same comparer the search uses, which
                     // SearchList_GetAllMatching relies on.
-                    CNIList.Sort(ref medrecFieldPages, FieldPage.ComparePage());
+                    ValneVo.Sort(ref medrecFieldPages, FieldPage.ComparePage());
                     FieldPage searchMedrecFieldPage = new FieldPage();
                     searchMedrecFieldPage.page = recTabPage.index;
-                    List<FieldPage> fieldPages = CNIList.SearchList_GetAllMatching(searchMedrecFieldPage, medrecFieldPages, FieldPage.ComparePage());
+                    List<FieldPage> fieldPages = ValneVo.SearchList_GetAllMatching(searchMedrecFieldPage, medrecFieldPages, FieldPage.ComparePage());
                     // This return ends the whole method with alAddWrapList still null, even if
                     // other pages already collected data types.
                     if (!fieldPages.NotNullOrEmpty())
                         return;
                     List<Field> medrecFields = CNIArray.ToList(medrecTemp.FieldArray, false);
-                    CNIList.Sort(ref medrecFields, Field.CompareFid());
+                    ValneVo.Sort(ref medrecFields, Field.CompareFid());
                     List<Field> fields = null;
                     foreach (FieldPage fieldPage in fieldPages)
                     {
                         Field searchMedrecField = new Field();
                         searchMedrecField.fid = fieldPage.fid;
-                        Field medrecField = CNIList.SearchList_GetFirstMatching(searchMedrecField, medrecFields, Field.CompareFid());
-                        CNIList.InsertIntoSortedList(ref fields, medrecField, Field.CompareFid());
+                        Field medrecField = ValneVo.SearchList_GetFirstMatching(searchMedrecField, medrecFields, Field.CompareFid());
+                        ValneVo.InsertIntoSortedList(ref fields, medrecField, Field.CompareFid());
                     }
                     List<DataType> tempDataTypeList = null;
                     List<SubDataType> tempSubDataTypeList = MedComp.getSubDataTypeListForFids(true, fields, null, ref tempDataTypeList);
-                    CNIList.AddValuesFromOther(ref dataTypeList, tempDataTypeList);
-                    CNIList.AddValuesFromOther(ref subDataTypeList, tempSubDataTypeList);
+                    ValneVo.AddValuesFromOther(ref dataTypeList, tempDataTypeList);
+                    ValneVo.AddValuesFromOther(ref subDataTypeList, tempSubDataTypeList);
                 }
                 else if (recTabPage.pres)
                     showMCRX = true;
@@ -336,17 +335,17 @@ namespace Insight3
                 // were also found.
                 if (dataTypeList.NotNullOrEmpty())
                 {
-                    CNIList.AddValue(ref alRecAction.dataTypeList, alRecAction.dataType);
-                    CNIList.AddValuesFromOther(ref alRecAction.dataTypeList, dataTypeList);
+                    ValneVo.AddValue(ref alRecAction.dataTypeList, alRecAction.dataType);
+                    ValneVo.AddValuesFromOther(ref alRecAction.dataTypeList, dataTypeList);
                 }
                 alRecAction.description = "MedComp data";
-                CNIList.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(alRecAction));
+                ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(alRecAction));
             }
             if (showMCRX && currMcrx != null && currMcrx.startDateTime != null)
             {
                 AuditLog_RecordAction alRecAction = new AuditLog_RecordAction(acctid, measured_at: currMcrx.startDateTime, level: "mcrx", dataType: DataType.PerMedRecClincCl);
                 alRecAction.description = "MedComp RX->Spectacle and Contact Lens RX data";
-                CNIList.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(alRecAction));
+                ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(alRecAction));
             }
         }
         #endregion
@@ -526,7 +525,7 @@ namespace Insight3
                 PrinterSettings ps = null;
                 if (printToXps)
                 {
-                    ps = CNIAdmin.getXpsPrinterSettings();
+                    ps = NORMETOAdmin.getXpsPrinterSettings();
                     if (ps == null)
                     {
                         MessageBox.Show(@"XPS printer not found. Please install the Microsoft XPS Document Writer driver.", "XPS Printer Missing",
@@ -596,7 +595,7 @@ namespace Insight3
                     // Passing null makes the audit lookup use the tab currently displayed, and the
                     // resulting list may be null.
                     getAuditLogsForDisplayedData(null, out alAddWrapList);
-                    mainPage_win.print(recp.PrintPage, CNIAdmin.getBoolIniVal("printLandscape"), preview, ps, alAddWrapList);
+                    mainPage_win.print(recp.PrintPage, NORMETOAdmin.getBoolIniVal("printLandscape"), preview, ps, alAddWrapList);
                     admin.addUserLog(33, 3, mrStartDateTimeTB.Text, 2, acctid);
                 }
             }
@@ -889,10 +888,10 @@ namespace Insight3
                 Utilities.recPage_displayFocusF9 = false;
                 // The shared list-box drop-down is emptied and hidden so it does not show up in
                 // the PDF.
-                if (CNIListTextBox.lb != null)
+                if (NORMETOListTextBox.lb != null)
                 {
-                    CNIListTextBox.lb.Items.Clear();
-                    CNIListTextBox.lb.Visible = false;
+                    NORMETOListTextBox.lb.Items.Clear();
+                    NORMETOListTextBox.lb.Visible = false;
                 }
                 if (onTop)
                 {
@@ -944,7 +943,7 @@ namespace Insight3
                     }
                 if (saveMR)
                     printToPDF(tabControl1, names, basePath + "//medrec"
-                        + CNIAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + @".pdf", false, printHideBlanks);
+                        + NORMETOAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + @".pdf", false, printHideBlanks);
                 // All past records are written to the folder whether or not the current record
                 // was.
                 printAllMedRecsToPDF(basePath, false);

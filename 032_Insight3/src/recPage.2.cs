@@ -4,10 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
-using cni.observer;
 using System.Media;
 using System.Data;
-using CNI_Code.Control;
 using DicomImageViewer;
 using normeto.opti.eyecarrot;
 using DrugRXHelper;
@@ -30,7 +28,7 @@ namespace Insight3
             {
                 if (mcExpando == null || recPage_edit_mode)
                 {
-                    if (CNIList.NotNullOrEmpty(mcExpandos)) mcExpando = mcExpandos.Cast<MedCompExpando>().Where(m => m.medComp.date.Value.Date == editDate.GetValueOrDefault().Date).FirstOrDefault();
+                    if (ValneVo.NotNullOrEmpty(mcExpandos)) mcExpando = mcExpandos.Cast<MedCompExpando>().Where(m => m.medComp.date.Value.Date == editDate.GetValueOrDefault().Date).FirstOrDefault();
                     // In edit mode a new expando is always built, even when one matched the edit
                     // date.
                     if (mcExpando == null || recPage_edit_mode) mcExpando = new MedCompExpando(this, null);
@@ -45,7 +43,7 @@ namespace Insight3
                     tp.SuspendLayout();
                     addFieldsByTab(null, recPage_edit_mode, tp, curTab, null, mcExpandSet);
                     // Only tabs after the first are disabled when the page is disabled.
-                    if (curTab != 0 && disabled) CNIAdmin.set_enableAll((Control)tp, false);
+                    if (curTab != 0 && disabled) NORMETOAdmin.set_enableAll((Control)tp, false);
                     // Group boxes go behind and buttons in front, so frames do not cover the
                     // fields and buttons stay clickable.
                     Enumerable.Cast<Control>(tp.Controls).Where(c => c is GroupBox).ToList().ForEach(g => g.SendToBack());

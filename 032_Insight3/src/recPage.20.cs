@@ -15,9 +15,7 @@ using normeto.opti.eyecarrot;
 using System.Security.Cryptography;
 using normeto.opti.easyappt;
 using System.Text;
-using normeto.opti.abb;
 using normeto.opti.codesafe;
-using InvoiceHelper;
 using Renci.SshNet;
 
 
@@ -33,7 +31,7 @@ namespace Insight3
         #region Main Menu Record
         private void uploadAllToPDF(object sender, EventArgs e)
         {
-            string folder = CNIAdmin.rootDir + "//temp";
+            string folder = NORMETOAdmin.rootDir + "//temp";
 
             // The F9 focus flag stays off for the whole export. The finally block puts back the
             // saved value even when the upload fails.
@@ -60,12 +58,12 @@ namespace Insight3
                 {
                     // Slashes and colons in the displayed date become underscores so the date can
                     // be used in a file name.
-                    string cfn = folder + "//medrec" + CNIAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf";
+                    string cfn = folder + "//medrec" + NORMETOAdmin.displayDate(DateTime.Today).Replace("/", "_").Replace(":", "_") + ".pdf";
 
                     printToPDF(tabControl1, names, cfn, false, lastonly, false);
                     UploadInfo info = new UploadInfo();
                     info.fileLocation = cfn;
-                    info.description = "Electronic Health Record for " + CNIAdmin.displayDate(DateTime.Today);
+                    info.description = "Electronic Health Record for " + NORMETOAdmin.displayDate(DateTime.Today);
                     info.empid = getDoctorID();
                     info.locid = admin.locid;
                     upload.Add(info);
@@ -80,7 +78,7 @@ namespace Insight3
                     int[] ids = admin.checkForWebFile(acctid, upload[i].fileLocation);
                     if (ids == null || ids.Length == 0)
                     {
-                        admin.addUserLog((int)admin.UserLogAction.userlog_action_externalprint_pdf, 6, upload[i].fileLocation, (short)CNIAdmin.Source.manual, acctid);
+                        admin.addUserLog((int)admin.UserLogAction.userlog_action_externalprint_pdf, 6, upload[i].fileLocation, (short)NORMETOAdmin.Source.manual, acctid);
                         uploadDoc(new UploadInfo[]{ upload[i] }, true);
                     }
                     else
@@ -217,14 +215,14 @@ namespace Insight3
             int x = 800;
             // 612 x 792 is US Letter in points (8.5 x 72 by 11 x 72). Without the setting the page
             // is 800 x 1080.
-            if (CNIAdmin.getBoolIniVal("printPDF8511"))
+            if (NORMETOAdmin.getBoolIniVal("printPDF8511"))
             {
                 y = 792;
                 x = 612;
             }
             int x1 = y;
             int y1 = x;
-            if (CNIAdmin.getBoolIniVal("printLandscape"))
+            if (NORMETOAdmin.getBoolIniVal("printLandscape"))
             {
                 y1 = y;
                 x1 = x;
@@ -232,7 +230,7 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper awpt = null;
             string patName = getPatName(out awpt);
 
-            AuditLog_RecordAction.convertAndAdd2(awpt, CNIAdmin.DataActionType.Printing, "Printing", "to PDF");
+            AuditLog_RecordAction.convertAndAdd2(awpt, NORMETOAdmin.DataActionType.Printing, "Printing", "to PDF");
             string docName = providerCmbBx.Text;
             string currentdatetime = mrStartDateTimeTB.Text;
             // A midnight time is treated as a date-only start time, so only the date is printed.
@@ -246,8 +244,8 @@ namespace Insight3
             {
                 // awpt went to getPatBday by ref, so this second audit entry uses whatever it
                 // holds after that call.
-                AuditLog_RecordAction.convertAndAdd2(awpt, CNIAdmin.DataActionType.Printing, "Printing", "to PDF");
-                bdayStr = CNIAdmin.displayDate(bday);
+                AuditLog_RecordAction.convertAndAdd2(awpt, NORMETOAdmin.DataActionType.Printing, "Printing", "to PDF");
+                bdayStr = NORMETOAdmin.displayDate(bday);
             }
 
 
@@ -277,7 +275,7 @@ namespace Insight3
                         // whenever edit mode is on.
                         if ((tabs[k] != null && printAllTabs) || tabs[k].save || Utilities.recPage_edit_mode)
                         {
-                            CNIList.Add(ref rtps, tabs[k]);
+                            ValneVo.Add(ref rtps, tabs[k]);
 
                             // Tab k must be selected before it is measured. tabs[k] and
                             // tc.TabPages[k] must refer to the same page, because the arrays are
@@ -341,11 +339,11 @@ namespace Insight3
                 List<AuditLog_RecordAction.AddWrapper> awp = null;
                 getAuditLogsForDisplayedData(rtps, out awp);
 
-                AuditLog_RecordAction.convertAndAdd2(awp, CNIAdmin.DataActionType.Printing, "Printing", "to PDF");
+                AuditLog_RecordAction.convertAndAdd2(awp, NORMETOAdmin.DataActionType.Printing, "Printing", "to PDF");
 
                 mydoc.createPDF(filename);
                 mydoc.Dispose();
-                admin.addUserLog((int)admin.UserLogAction.userlog_action_externalprint_pdf, 4, docName, (short)CNIAdmin.Source.manual, acctid);
+                admin.addUserLog((int)admin.UserLogAction.userlog_action_externalprint_pdf, 4, docName, (short)NORMETOAdmin.Source.manual, acctid);
                 if (runFile)
                 {
                     System.Diagnostics.Process.Start(filename);
@@ -404,7 +402,7 @@ namespace Insight3
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
                     print(this, 0.8f, false, true, sfd.FileName, false);
-                    admin.addUserLog((int)admin.UserLogAction.userlog_action_externalprint_pdf, 5, mrStartDateTimeTB.Text, (short)CNIAdmin.Source.manual, acctid);
+                    admin.addUserLog((int)admin.UserLogAction.userlog_action_externalprint_pdf, 5, mrStartDateTimeTB.Text, (short)NORMETOAdmin.Source.manual, acctid);
                     // The viewer opens only if print actually produced the file.
                     if (File.Exists(sfd.FileName))
                     {

@@ -9,7 +9,6 @@ using System.ComponentModel;
 using normeto.opti.utilities;
 using Tamir.SharpSsh;
 using normeto.libs;
-using normeto.opti.dbase;
 using CNI_Interface;
 using System.Security;
 
@@ -877,12 +876,12 @@ namespace Insight3
                         par.Controls.Remove(label);
                         label.Dispose();
                     }
-                    else if (sender is CNITextBox)
+                    else if (sender is NORMETOTextBox)
                     {
                         changes = true;
                         string val = sender.Text;
                         index = int.Parse(val.Substring(val.IndexOf('(') + 1, val.IndexOf(')') - val.IndexOf('(') - 1));
-                        CNITextBox textbox = (CNITextBox)sender;
+                        NORMETOTextBox textbox = (NORMETOTextBox)sender;
                         string name = "lb" + ((Control)textbox).Name.Substring(2);
                         Control par = ((Control)textbox).Parent;
                         if (par == null)

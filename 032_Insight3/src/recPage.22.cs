@@ -99,10 +99,10 @@ namespace Insight3 {
                             int pageNum = fld.default_page;
                             if (pageNum != -1) {
                                 object ctrl = findControl(fid, pageNum, null, null, null);//not found, outside of pages selected
-                                if (ctrl is CNIListTextBox) {
-                                    CNIListTextBox lb = (CNIListTextBox)ctrl;
+                                if (ctrl is NORMETOListTextBox) {
+                                    NORMETOListTextBox lb = (NORMETOListTextBox)ctrl;
                                     if (lb != null) {
-                                        CNIListTextBox.f8click(lb);
+                                        NORMETOListTextBox.f8click(lb);
                                     }
                                 } else if (ctrl is CheckBox) {
                                     ((CheckBox)ctrl).Checked = true;
@@ -123,7 +123,7 @@ namespace Insight3 {
                                 if (!String.IsNullOrEmpty(prev.Trim())) {
                                     if (!prev.Trim().EndsWith(",")) prev = prev.Trim() + ", ";
                                 }
-                                if (CNITextBox.current_focus != null && CNITextBox.current_focus.Name == "mc_" + fid) clearField(fid);
+                                if (NORMETOTextBox.current_focus != null && NORMETOTextBox.current_focus.Name == "mc_" + fid) clearField(fid);
                             } else {
                                 if (fld != null && (fld.type == Field.FieldType.TextEntry || fld.type == Field.FieldType.TextLarge || fld.type == Field.FieldType.Staff))
                                     clearField(fid);
@@ -146,17 +146,17 @@ namespace Insight3 {
                             if (pageNum != -1) {
                                 Control ctrl = findControl(fid, pageNum, null, null, null);
                                 if (ctrl != null) {
-                                    if (ctrl is CNIListTextBox) {
-                                        CNIListTextBox lb = (CNIListTextBox)ctrl;
+                                    if (ctrl is NORMETOListTextBox) {
+                                        NORMETOListTextBox lb = (NORMETOListTextBox)ctrl;
                                         if (cmdtype.Equals("*PV") && pMedRecDate.HasValue)
-                                            CNIListTextBox.setToDatePreviousVal(lb, pMedRecDate);
-                                        else CNIListTextBox.f10click(lb);
+                                            NORMETOListTextBox.setToDatePreviousVal(lb, pMedRecDate);
+                                        else NORMETOListTextBox.f10click(lb);
                                         fieldLinkData(lb, null);
-                                    } else if (ctrl is CNINumericUpDown) {
-                                        CNINumericUpDown nup = (CNINumericUpDown)ctrl;
+                                    } else if (ctrl is NORMETONumericUpDown) {
+                                        NORMETONumericUpDown nup = (NORMETONumericUpDown)ctrl;
                                         if (cmdtype.Equals("*PV") && pMedRecDate.HasValue)
-                                            CNINumericUpDown.setToDatePreviousVal(nup, pMedRecDate);
-                                        else CNINumericUpDown.f10click(nup);
+                                            NORMETONumericUpDown.setToDatePreviousVal(nup, pMedRecDate);
+                                        else NORMETONumericUpDown.f10click(nup);
                                         fieldLinkData(nup, null);
                                     } else
                                         importLastExam(ctrl.Parent, ctrl.TabIndex, ctrl.TabIndex);
@@ -197,7 +197,7 @@ namespace Insight3 {
                             getInsurance(pat.getInsuranceNameWithPlan(4)), getInsurance(pat.getInsuranceNameWithPlan(5)),
                             LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.referringDoc2), defaults, false, out wrap),
                             true, null, ref wrap));
-                        AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displaying, "Displaying", (string)null);
+                        AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying", (string)null);
                     } else if (cmdtype.Equals("PRX") || cmdtype.Equals("*PRX")) {
                         string[] strings = paramsr.Split(',');
                         StringBuilder builder = new StringBuilder();
@@ -362,7 +362,7 @@ namespace Insight3 {
                     } else if (cmdtype.Equals("SPD")) //set to the date of the first med comp
                     {
                         if (comps.Length > 0)
-                            setFieldVal(fid, CNIAdmin.displayDate(comps[0].startDateTime));
+                            setFieldVal(fid, NORMETOAdmin.displayDate(comps[0].startDateTime));
                     } else if (cmdtype.Equals("PromptDiag")) {
                         List<DiagCode> opts = new List<DiagCode>();
                         string[] vals2 = paramsr.Split(',');
@@ -387,7 +387,7 @@ namespace Insight3 {
                             new recall_pu(admin, acctid, false, null);
                         } else if (paramsr.Equals("Picture List")) {
                             Form panelForm = new Form();
-                            CNIPicPanel panel = new CNIPicPanel();
+                            NORMETOPicPanel panel = new NORMETOPicPanel();
                             panel.Init(acctid);
                             panelForm.Text = "GarteLix Picture List";
                             panelForm.Icon = FindForm().Icon;
@@ -429,18 +429,18 @@ namespace Insight3 {
                             new printCLorder(admin, Utilities.current_acctid, this.editCLxml, false, false, this.currentCLtab, getDoctorID(), getMedRecDate(), alAddWrapMcrx);
                         } else if (paramsr.Equals("EyeCor")) {
                             string eyecorlocal = getEyeCorLocal();
-                            if (CNIAdmin.DebugMode) MessageBox.Show("EyeCorLocal=" + eyecorlocal);
+                            if (NORMETOAdmin.DebugMode) MessageBox.Show("EyeCorLocal=" + eyecorlocal);
 
                             string eyecorpath = getEyeCorDir();
-                            if (CNIAdmin.DebugMode) MessageBox.Show("EyeCorPath=" + eyecorpath);
+                            if (NORMETOAdmin.DebugMode) MessageBox.Show("EyeCorPath=" + eyecorpath);
 
                             string eyecorComp = getEyeCorExec();
                             writeEyeCorFile(eyecorpath);
-                            if (!CNIAdmin.getBoolIniVal("EyeCorDisableStart")) {
-                                if (CNIAdmin.DebugMode) MessageBox.Show(eyecorlocal + "\\" + eyecorComp);
+                            if (!NORMETOAdmin.getBoolIniVal("EyeCorDisableStart")) {
+                                if (NORMETOAdmin.DebugMode) MessageBox.Show(eyecorlocal + "\\" + eyecorComp);
                                 System.Diagnostics.Process.Start(eyecorlocal + "\\" + eyecorComp);
                             }
-                            Directory.SetCurrentDirectory(CNIAdmin.rootDir);
+                            Directory.SetCurrentDirectory(NORMETOAdmin.rootDir);
             } else if (paramsr.Equals("EyeCor - Import IR")) {
                 bool showlocation = false;
                 string f = getIniFileExec("EyeCorIR", getEyeCorDir(), "FromEyeCorExam.ini", "EyeCor File To Import", ref showlocation);
@@ -451,7 +451,7 @@ namespace Insight3 {
                 else {
                     AuditLog_RecordAction.AddWrapper wrap = null;
                     Patient pat = getPat(out wrap);
-                    AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to EyeCor import file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                    AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to EyeCor import file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                     string[][] imports = recPage_eyeCorIR.getResults(f, pat);
                     if (imports == null) return;
 
@@ -508,7 +508,7 @@ namespace Insight3 {
 
                             //Check if file exsits
                             string file = @"C:\ProgramData\Carolina Ophalmics\Imacam\EMRFILE.XML";
-                            if (!String.IsNullOrEmpty(CNIAdmin.getIniValue("Imacam"))) file = CNIAdmin.getIniValue("Imacam");
+                            if (!String.IsNullOrEmpty(NORMETOAdmin.getIniValue("Imacam"))) file = NORMETOAdmin.getIniValue("Imacam");
                             if (!File.Exists(file)) {
                                 MessageBox.Show("No File found " + file);
                                 return;
@@ -549,10 +549,10 @@ namespace Insight3 {
                             string[] Attributes = new string[7] { "first_name", "last_name", "gender", "birthdate", "emr_id", "file_number", "ic_id" };
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Imacam utility input file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Imacam utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             string[] Values = new string[6] {pat.patient_first_name, pat.patient_last_name,
                                                                     (pat.patient_sex == 'M'?"1":(pat.patient_sex == 'F'?"2":"0")),
-                                                                        CNIAdmin.displayDate(pat.birthday),
+                                                                        NORMETOAdmin.displayDate(pat.birthday),
                                                                         ""+pat.acctid,
                                                                         ""};
                             for (int i = 0; i < Attributes.Length; i++) {
@@ -563,16 +563,16 @@ namespace Insight3 {
                             }
                             newXmlDocument.Save(SharedFolderName + "A.XML");
                             //Use GarteLix to tell Imacam to check for a a file and load it.
-                            IntPtr hwnd = CNIAdmin.FindWindow(null, "Imacam");
+                            IntPtr hwnd = NORMETOAdmin.FindWindow(null, "Imacam");
                             if (hwnd.ToInt32() == 0)
                                 MessageBox.Show("Can not find the Imacam software, please start Imacam");
                             else {
-                                uint IimacamID = CNIAdmin.RegisterWindowMessage("EMRTOIMACAM");
-                                CNIAdmin.SendMessage(hwnd.ToInt32(), (int)IimacamID, 0, 0xc8d1);
+                                uint IimacamID = NORMETOAdmin.RegisterWindowMessage("EMRTOIMACAM");
+                                NORMETOAdmin.SendMessage(hwnd.ToInt32(), (int)IimacamID, 0, 0xc8d1);
                             }
                         } else if (paramsr.Equals("ImageNet Capture")) {
-                            string fn = CNIAdmin.rootDir + "\\imagenetcap.pat";
-                            string prog = CNIAdmin.getIniValue("Imagenet");
+                            string fn = NORMETOAdmin.rootDir + "\\imagenetcap.pat";
+                            string prog = NORMETOAdmin.getIniValue("Imagenet");
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\Program Files\\TOPCON\\IMAGEnet 2000\\IMAGEnet.exe";
                             }
@@ -582,8 +582,8 @@ namespace Insight3 {
                                 arg = "@" + fn;
                             System.Diagnostics.Process.Start(prog, arg);
                         } else if (paramsr.Equals("ImageNet Lite Capture")) {
-                            string fn = CNIAdmin.rootDir + "\\imagelitcap.pat";
-                            string prog = CNIAdmin.getIniValue("ImageLit");
+                            string fn = NORMETOAdmin.rootDir + "\\imagelitcap.pat";
+                            string prog = NORMETOAdmin.getIniValue("ImageLit");
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\Program Files\\TOPCON\\IMAGEnet 2000\\IMAGElit.exe";
                             }
@@ -593,8 +593,8 @@ namespace Insight3 {
                                 arg = "@" + fn;
                             System.Diagnostics.Process.Start(prog, arg);
                         } else if (paramsr.Equals("ImageNet Lite Capture 2")) {
-                            string fn = CNIAdmin.rootDir + "\\imagelitcap.pat";
-                            string prog = CNIAdmin.getIniValue("ImageLit");
+                            string fn = NORMETOAdmin.rootDir + "\\imagelitcap.pat";
+                            string prog = NORMETOAdmin.getIniValue("ImageLit");
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\Program Files\\TOPCON\\IMAGEnet 2000\\IMAGElit.exe";
                             }
@@ -610,13 +610,13 @@ namespace Insight3 {
 
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to EyeScape utility input file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to EyeScape utility input file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
 
                             filecontents.Append("[PatInfo]\r\n");
                             filecontents.Append("LastName=" + pat.patient_last_name + "\r\n");
                             filecontents.Append("FirstName=" + pat.patient_first_name + "\r\n");
                             filecontents.Append("ID=" + pat.acctid + "\r\n");
-                            filecontents.Append("DOB=" + CNIAdmin.displayDate(pat.birthday) + "\r\n");
+                            filecontents.Append("DOB=" + NORMETOAdmin.displayDate(pat.birthday) + "\r\n");
                             filecontents.Append("SEX=" + pat.patient_sex);
 
                             File.WriteAllText(dir + "\\PATINFO.TXT", filecontents.ToString());
@@ -629,8 +629,8 @@ namespace Insight3 {
                                 admin.windowMaximize("EyeScapeNE");
                             }
                         } else if (paramsr.Equals("ImageNet View")) {
-                            string fn = CNIAdmin.rootDir + "\\imagenetview.pat";
-                            string prog = CNIAdmin.getIniValue("Imagenet");
+                            string fn = NORMETOAdmin.rootDir + "\\imagenetview.pat";
+                            string prog = NORMETOAdmin.getIniValue("Imagenet");
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\Program Files\\TOPCON\\IMAGEnet 2000\\IMAGEnet.exe";
                             }
@@ -640,8 +640,8 @@ namespace Insight3 {
                                 arg = "@" + fn;
                             System.Diagnostics.Process.Start(prog, arg);
                         } else if (paramsr.Equals("ImageNet Lite View")) {
-                            string fn = CNIAdmin.rootDir + "\\imagelitview.pat";
-                            string prog = CNIAdmin.getIniValue("ImageLit");
+                            string fn = NORMETOAdmin.rootDir + "\\imagelitview.pat";
+                            string prog = NORMETOAdmin.getIniValue("ImageLit");
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\Program Files\\TOPCON\\IMAGEnet 2000\\IMAGElit.exe";
                             }
@@ -651,8 +651,8 @@ namespace Insight3 {
                                 arg = "@" + fn;
                             System.Diagnostics.Process.Start(prog, arg);
                         } else if (paramsr.Equals("ImageNet Lite View 2")) {
-                            string fn = CNIAdmin.rootDir + "\\imagelitview.pat";
-                            string prog = CNIAdmin.getIniValue("ImageLit");
+                            string fn = NORMETOAdmin.rootDir + "\\imagelitview.pat";
+                            string prog = NORMETOAdmin.getIniValue("ImageLit");
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\Program Files\\TOPCON\\IMAGEnet 2000\\IMAGElit.exe";
                             }
@@ -662,10 +662,10 @@ namespace Insight3 {
                                 arg = "@" + fn;
                             System.Diagnostics.Process.Start(prog, arg);
                         } else if (paramsr.Equals("ImageNet6 Capture")) {
-                            string prog = CNIAdmin.getIniValue("Imagenet");
-                            string fn =CNIAdmin.getIniValue("ImageNetCapFile");
+                            string prog = NORMETOAdmin.getIniValue("Imagenet");
+                            string fn =NORMETOAdmin.getIniValue("ImageNetCapFile");
                             if (String.IsNullOrEmpty(fn))
-                                fn = CNIAdmin.rootDir + "\\imagenetcap.pat";
+                                fn = NORMETOAdmin.rootDir + "\\imagenetcap.pat";
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\Program Files (x86)\\Topcon\\Imagenet6link\\imagenet6link.exe";
                             }
@@ -675,42 +675,42 @@ namespace Insight3 {
                             fn = "\"" + fn + "\"";
                             System.Diagnostics.Process.Start(prog, fn);
                         } else if (paramsr.Equals("ImageNet6 Get File")) {
-                            string folder = CNIAdmin.getIniValue("ImageNetFolder");
+                            string folder = NORMETOAdmin.getIniValue("ImageNetFolder");
                             if (String.IsNullOrEmpty(folder))
                                 folder = CNIcomponent.getStrFromXML(paramsr, "a");
                             string Result = normeto.libs.File.getLatestFile(folder, "*");
                             Logger.Write("Running file " + Result);
-                            CNIAdmin.runThread(Result, null);
+                            NORMETOAdmin.runThread(Result, null);
                             Logger.Write("Prompt Add file " + Result);
                             new Callaren.add_file_pu(admin, acctid, 0, Result, "ImageNet", true, true, true, false, true, null);
 
                         } else if (paramsr.Equals("Nidek NAVIS-EX")) {
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Nidek utility command", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Nidek utility command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
 
-                            if (CNIAdmin.getBoolIniVal("NavisDebug")) {
+                            if (NORMETOAdmin.getBoolIniVal("NavisDebug")) {
                                 MessageBox.Show("Running navis");
                             }
 
 
 
-                            string prog = CNIAdmin.getIniValue("Navis");
+                            string prog = NORMETOAdmin.getIniValue("Navis");
                             if (prog == null || prog.Equals("")) {
                                 prog = "C:\\NAVIS-EX\\Navigator\\Navigator.exe";
                             }
                             string stringDate = "";
                             try {
-                                if (CNIAdmin.getBoolIniVal("NavisDebug")) {
+                                if (NORMETOAdmin.getBoolIniVal("NavisDebug")) {
                                     MessageBox.Show("command=" + prog);
                                 }
 
-                                string inidate = CNIAdmin.getIniValue("NavisDate");
-                                if (CNIAdmin.getBoolIniVal("NavisDebug")) {
+                                string inidate = NORMETOAdmin.getIniValue("NavisDate");
+                                if (NORMETOAdmin.getBoolIniVal("NavisDebug")) {
                                     MessageBox.Show("NavisDate=" + inidate);
                                 }
 
-                                string patBirthday = CNIAdmin.displayDate(pat.birthday);
+                                string patBirthday = NORMETOAdmin.displayDate(pat.birthday);
                                 if (inidate != null && !"".Equals(inidate)) {
                                     if (pat.birthday != null) {
                                         patBirthday = ((DateTime)pat.birthday).ToString(inidate);
@@ -730,7 +730,7 @@ namespace Insight3 {
                                 }
                                 stringDate = pat.acctid + "," + pat.patient_last_name + "," + pat.patient_first_name + "," + gender + "," + patBirthday;
 
-                                if (CNIAdmin.getBoolIniVal("NavisDebug")) {
+                                if (NORMETOAdmin.getBoolIniVal("NavisDebug")) {
                                     MessageBox.Show("args=" + stringDate);
                                 }
 
@@ -768,7 +768,7 @@ namespace Insight3 {
                         } else if (paramsr.Equals("EyeQuip - View")) {
                             //C:\keratron\Scout.exe
                             //C:\keratron\System\DB\DB2Scout.ini  - Should be a shortcut to C:\keratron\System\DB\DB2KeraSMS.ini
-                            string dir = CNIAdmin.getIniValue("EyeQuipDir");
+                            string dir = NORMETOAdmin.getIniValue("EyeQuipDir");
                             if (dir == null || dir.Equals("")) {
                                 dir = "C:\\keratron\\";
                             }
@@ -778,7 +778,7 @@ namespace Insight3 {
                             string prog = dir + "Scout.exe";
                             System.Diagnostics.Process.Start(prog);
                         } else if (paramsr.Equals("EyeQuip - Capture")) {
-                            string dir = CNIAdmin.getIniValue("EyeQuipDir");
+                            string dir = NORMETOAdmin.getIniValue("EyeQuipDir");
                             if (dir == null || dir.Equals("")) {
                                 dir = "C:\\keratron\\";
                             }
@@ -792,10 +792,10 @@ namespace Insight3 {
                         else if (paramsr.Equals("E Prescribe - CCD")) //opens login window, gets patient and send ccd to eprescribe
                         {
                             string[] login = admin.readAllScriptPaid();
-                            normeto.opti.allscript.ASWebServices myService = new normeto.opti.allscript.ASWebServices(CNIAdmin.rootDir, login[1], login[2], login[0],
-                               login[3], CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[0]),
-                                CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[1]),
-                               CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[2]));
+                            normeto.opti.allscript.ASWebServices myService = new normeto.opti.allscript.ASWebServices(NORMETOAdmin.rootDir, login[1], login[2], login[0],
+                               login[3], NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[0]),
+                                NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[1]),
+                               NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[2]));
                             normeto.opti.allscript.PatientID patid = new normeto.opti.allscript.PatientID();
                             patid.LicenseID = login[4];
                             patid.Type = normeto.opti.allscript.PatientIDType.MRN;
@@ -824,7 +824,7 @@ namespace Insight3 {
                                 CustomMessageBox.ShowBox("Error: on allscripts", "Error retrieving Patient. If error is due to multiple Patients, then merge within Allscripts to fix.\r\n" + resPat.text);
                                 return;
                             } else {
-                                AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to CCD for EPrescribe", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                                AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to CCD for EPrescribe", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                                 normeto.opti.allscript.results resccd = myService.getCCD(patid);
                                 if (!resccd.pass) {
                                     MessageBox.Show("Error retriving CCD " + resccd.text);
@@ -937,10 +937,10 @@ namespace Insight3 {
                                 ss.AppendLine("<Model>" + CNIcomponent.getStrFromXML(field, "1") + "</Model>");
                                 ss.AppendLine("<SourceName>GARTELIX</SourceName>");
                                 ss.AppendLine("<SourceID>" + CNIcomponent.getStrFromXML(field, "2") + "</SourceID>");
-                                ss.AppendLine("<SourceDate>" + CNIAdmin.displayDate(DateTime.Today) + "</SourceDate>");
+                                ss.AppendLine("<SourceDate>" + NORMETOAdmin.displayDate(DateTime.Today) + "</SourceDate>");
                                 ss.AppendLine("<SourceTime>" + DateTime.Now.ToString("hh:MM:ss") + "</SourceTime>");
                                 ss.AppendLine("<PatientName>" + pat.getName(ref wrap) + "</PatientName>");
-                                AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Copying, "Copying", "to Reichert data file");
+                                AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Copying, "Copying", "to Reichert data file");
                                 ss.AppendLine("<PatientID>" + acctid.ToString() + "</PatientID>");
                                 ss.AppendLine("</Header>");
                                 ss.AppendLine("<DataSet>");
@@ -1018,7 +1018,7 @@ namespace Insight3 {
                             ss.AppendLine("<TabNumber>1</TabNumber>").AppendLine();
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient RALNEDOR internal acctid to Marco export file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient RALNEDOR internal acctid to Marco export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             ss.AppendLine("<DataSet><PatientData><PatientID>" + pat.acctid + "</PatientID> </PatientData>");
                             ss.AppendLine("<ARData>");
                             for (int f = 1; f < 8; f++) {
@@ -1060,7 +1060,7 @@ namespace Insight3 {
                                     tempComp = comps[e];
                                 if (dr == null)
                                     dr = gf.getNewRow();
-                                dr["Date"] = CNIAdmin.displayDate(tempComp.startDateTime);
+                                dr["Date"] = NORMETOAdmin.displayDate(tempComp.startDateTime);
                                 bool added = false;
                                 for (int z = 0; z < gf.Rows.Count; z++) {
                                     if (gf.Rows[z].Cells["Date"].Value != null && gf.Rows[z].Cells["Date"].Value is string) {
@@ -1105,7 +1105,7 @@ namespace Insight3 {
                                     }
                                 }
                             }
-                            AuditLog_RecordAction.convertAndAdd2(aw, CNIAdmin.DataActionType.Displaying, "Displaying", "in grid");
+                            AuditLog_RecordAction.convertAndAdd2(aw, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in grid");
                         } else if (paramsr.Equals("Load Custom Grid")) {
                             string cg_fid = CNIcomponent.getStrFromXML(field, "cg_fid");
                             bool notDateUnique = CNIcomponent.getBoolFromXML(field, "notDateUnique");
@@ -1167,7 +1167,7 @@ namespace Insight3 {
                                     tempComp2 = comps[e2];
                                 if (dr2 == null)
                                     dr2 = field_to_load_gf.getNewRow();
-                                dr2[datecol_name] = CNIAdmin.displayDate(tempComp2.startDateTime);
+                                dr2[datecol_name] = NORMETOAdmin.displayDate(tempComp2.startDateTime);
                                 bool added2 = false;
                                 if (!notDateUnique) {
                                     for (int z = 0; z < field_to_load_gf.Rows.Count; z++) {
@@ -1239,7 +1239,7 @@ namespace Insight3 {
 
                                 AuditLog_RecordAction.AddWrapper wrap = null;
                                 Patient pat = getPat(out wrap);
-                                AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Nu Squared export file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                                AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Nu Squared export file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                                 w.WriteStartElement("patients");
                                 w.WriteStartElement("patient");
                                 w.WriteElementString("systemId", pat.acctid + "");
@@ -1247,7 +1247,7 @@ namespace Insight3 {
                                 w.WriteElementString("middleName", pat.patient_middle_name);
                                 w.WriteElementString("lastName", pat.patient_last_name);
                                 w.WriteElementString("gender", pat.patient_sex + "");
-                                w.WriteElementString("dateOfBirth", CNIAdmin.displayDate(pat.birthday));
+                                w.WriteElementString("dateOfBirth", NORMETOAdmin.displayDate(pat.birthday));
 
                                 w.WriteStartElement("address");
                                 w.WriteElementString("line1", pat.patient_address1);
@@ -1290,16 +1290,16 @@ namespace Insight3 {
                             string p = emp.hiepass;
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to HHIE utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to HHIE utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             string arg = String.Format("ssoMode={0}|sTime={1}|uLogin={2}|uKey={3}|fName={4}|Name={5}|pFName={6}|pLName={7}|pGender={8}|pDOB={9}|pSSN={10}|pMRN={11}",
                                 new object[] { "IA", DateTime.Now.ToString("MM/dd/yyyy hh:MM:ss tt"), u, p, emp.first, emp.last, pat.patient_first_name, pat.patient_last_name,
-                                    pat.patient_sex, CNIAdmin.displayDate(pat.birthday), pat.ssn.Replace("-",""),
+                                    pat.patient_sex, NORMETOAdmin.displayDate(pat.birthday), pat.ssn.Replace("-",""),
                                     pat.acctid});
                             MessageBox.Show("This is currently under development");
                         } else if (paramsr.Equals("Leading Reach")) {
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Leading Reach web service call", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Leading Reach web service call", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
 
                             Microsoft.Win32.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Internet Explorer\\MAIN\\FeatureControl\\FEATURE_BROWSER_EMULATION", "Crystal_temp.exe", 8888);
                             Microsoft.Win32.Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Microsoft\\Internet Explorer\\MAIN\\FeatureControl\\FEATURE_BROWSER_EMULATION", "Crystal.exe", 8888);
@@ -1309,17 +1309,17 @@ namespace Insight3 {
                                 new string[][] {new string[]{"field_lead_email", pat.getEmailAddress()},
                                     new string[]{"field_lead_first_name", pat.patient_first_name},
                                     new string[]{"field_lead_last_name", pat.patient_last_name},
-                                    new string[]{"field_lead_appointment_date", CNIAdmin.displayDate(DateTime.Today.AddYears(1))}}, null);
+                                    new string[]{"field_lead_appointment_date", NORMETOAdmin.displayDate(DateTime.Today.AddYears(1))}}, null);
                         } else if (paramsr.Equals("Zeiss Forum")) {
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Zeiss Forum utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Zeiss Forum utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
 
                             //Check for a Zeiss Data object and see if it is enabled
                             bool dataEnabled = false;
-                            string zeissData = admin.readINIString(CNIAdmin.INI_FID_Types.ZeissForum);
+                            string zeissData = admin.readINIString(NORMETOAdmin.INI_FID_Types.ZeissForum);
                             if (!string.IsNullOrEmpty(zeissData)) {
-                                var zData = CNIAdmin.XmlDeserializeFromString<ZeissForumData>(zeissData);
+                                var zData = NORMETOAdmin.XmlDeserializeFromString<ZeissForumData>(zeissData);
                                 if (zData != null) dataEnabled = zData.enabled;
                             }
 
@@ -1355,7 +1355,7 @@ namespace Insight3 {
                                 //Start it here
                                 string f = CNIcomponent.getStrFromXML(field, "a").Replace("<acctid>", pat.acctid.ToString()).
                                         Replace("<examDate>", this.getMedRecDate().Value.ToString("yyyy-MM-dd"));
-                                CNIAdmin.runThread(f.Substring(1, f.IndexOf('"', 1) - 1), f.Substring(f.IndexOf('"', 1) + 1));
+                                NORMETOAdmin.runThread(f.Substring(1, f.IndexOf('"', 1) - 1), f.Substring(f.IndexOf('"', 1) + 1));
                             }
 
                         } else if (paramsr.Equals("Send Fields to Patient Instr")) {//fire data target with custom order
@@ -1419,15 +1419,15 @@ namespace Insight3 {
                             MedComp m = getMedComp();
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             string[] rxnorm = m.getRxNorms(ref wrap);
-                            AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displaying, "Displaying", "RxNorm Code in list");
+                            AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying", "RxNorm Code in list");
                             string[] diag = null;
                             string[] diag2 = null;
                             if (company.use0212) diag2 = m.getDiagCodes(fields, true, ref wrap);
                             else diag = m.getDiagCodes(fields, true, ref wrap);
-                            AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displaying, "Displaying", "in list");
+                            AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
 
                             string[] drugs = drugallergyWrapper.getAllAllergyCodes(acctid, ref wrap);
-                            AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displaying, "Displaying", "RxNorm Code in list");
+                            AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying", "RxNorm Code in list");
                             List<string> rels = new List<string>();
                             rels.AddRange(rxnorm);
                             rels.AddRange(drugs);
@@ -1436,19 +1436,19 @@ namespace Insight3 {
                             rels.AddRange(meds);
 
                             string[] snomed = getProblemsSnomed(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Displaying, "Displaying SNOMED Problems in list");
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying SNOMED Problems in list");
 
                             LOINC_Code[] loinc = LabResult.GetLoincCodes(acctid, admin, true, true, ref wrap).ToArray();
-                            AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displaying, "Displaying", "in list");
+                            AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying", "in list");
 
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Displaying, "Displaying Patient Demographics to MedLinePlus search window", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying Patient Demographics to MedLinePlus search window", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
 
                             new normeto.opti.medlineplus.searchWindow(diag, diag2,
                                                      rels.ToArray(),
                                                      getStrFromLionc(loinc),
                                                      snomed,
-                                                     (normeto.opti.medlineplus.MedLinePlus.language)CNIAdmin.getIntIniValue("language"),
+                                                     (normeto.opti.medlineplus.MedLinePlus.language)NORMETOAdmin.getIntIniValue("language"),
                                                      markEducation, "Print Documents", pat.patient_sex, getPatLanguage(),
                                                      pat.birthday, null
                                                      ).ShowDialog();
@@ -1467,7 +1467,7 @@ namespace Insight3 {
                                 vmaxLaunchArgs.AppendLine("  <PatientID>" + acctid + "</PatientID>");
                                 AuditLog_RecordAction.AddWrapper wrap = null;
                                 Patient pat = getPat(out wrap);
-                                AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient first and last name to VMax file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                                AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient first and last name to VMax file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                                 vmaxLaunchArgs.AppendLine("  <PatientLastName>" + pat.patient_last_name + "</PatientLastName>");
                                 vmaxLaunchArgs.AppendLine("  <PatientFirstName>" + pat.patient_first_name + "</PatientFirstName>");
                                 vmaxLaunchArgs.AppendLine("  <PD>");
@@ -1587,7 +1587,7 @@ namespace Insight3 {
                                 }
                             }
                         } else if (paramsr.Equals("Import Dicom")) {
-                            string file = CNIAdmin.getIniValue("ImportDicomFolder");
+                            string file = NORMETOAdmin.getIniValue("ImportDicomFolder");
                             if (string.IsNullOrEmpty(file)) {
                                 OpenFileDialog importDcm = new OpenFileDialog();
                                 importDcm.Filter = "Dicom (*.dcm)|*.dcm";
@@ -1597,12 +1597,12 @@ namespace Insight3 {
                                 if ((DialogResult.OK).Equals(importDcm.ShowDialog())) {
                                     if (string.IsNullOrEmpty(importDcm.FileName)) return;
                                     file = System.IO.Directory.GetParent(importDcm.FileName).FullName;
-                                    CNIAdmin.setIniValue("ImportDicomFolder", file, true);
+                                    NORMETOAdmin.setIniValue("ImportDicomFolder", file, true);
                                 }
                             }
                             new recPage_DicomImport(admin, file, acctid);
                         } else if (paramsr.Equals("Import Zeiss FORUM Files")) {
-                            string file = CNIAdmin.getIniValue("ZFEmrPath");
+                            string file = NORMETOAdmin.getIniValue("ZFEmrPath");
                             if (string.IsNullOrEmpty(file)) {
                                 MessageBox.Show("The Zeiss FORUM EMR path has not been set for this machine (AdminPage->Integrations).", "Warning");
                                 return;
@@ -1641,10 +1641,10 @@ namespace Insight3 {
 
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Optos command line utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Optos command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
 
-                            string savedLoc = CNIAdmin.getIniValue("ImportDicomFolder");
-                            if (string.IsNullOrEmpty(savedLoc)) savedLoc = CNIAdmin.rootDir + "\\compressed";
+                            string savedLoc = NORMETOAdmin.getIniValue("ImportDicomFolder");
+                            if (string.IsNullOrEmpty(savedLoc)) savedLoc = NORMETOAdmin.rootDir + "\\compressed";
                             string args =
                                 "-sp \"" + pat.getAcctid() + "^" + pat.patient_last_name + "^" + pat.patient_first_name + "^" + pat.patient_middle_name + "^" + (pat.patient_sex == ' ' ? 'O' : pat.patient_sex) + "^" +
                                         (pat.birthday.HasValue ? ((DateTime)pat.birthday).ToString("yyyyMMdd") : "") + "^" + getDoctor() + "\" " +
@@ -1652,7 +1652,7 @@ namespace Insight3 {
                             if (dispLocation)
                                 MessageBox.Show("Running: " + exe + " " + args);
                             Clipboard.SetData(DataFormats.Text, exe + " " + args);
-                            CNIAdmin.runThread(exe, args);
+                            NORMETOAdmin.runThread(exe, args);
 
                             watchForDicom = new System.IO.FileSystemWatcher(savedLoc);
                             watchForDicom.IncludeSubdirectories = false;
@@ -1666,12 +1666,12 @@ namespace Insight3 {
 
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient's RALNEDOR internal acctid to Optos (review) command line utility", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient's RALNEDOR internal acctid to Optos (review) command line utility", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             string args = "-sp " + pat.acctid;
                             if (showLocation)
                                 MessageBox.Show("Running: " + exe + " " + args);
                             Clipboard.SetData(DataFormats.Text, exe + " " + args);
-                            CNIAdmin.runThread(exe, args);
+                            NORMETOAdmin.runThread(exe, args);
 
                         } else if (paramsr.Equals("Load Optos (Web Name)")) {
                             AuditLog_RecordAction.AddWrapper wrap = null;
@@ -1761,7 +1761,7 @@ namespace Insight3 {
                                 CustomMessageBox.ShowBox("Birthday is missing", "Birthday is a required field");
                                 return;
                             }
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Oculus file", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Oculus file", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             StringBuilder file = new StringBuilder();
                             file.Append(pat.patient_last_name).AppendLine();
                             file.Append(pat.patient_first_name).AppendLine();
@@ -1779,7 +1779,7 @@ namespace Insight3 {
 
                             System.Diagnostics.Process.Start(exe);
                         } else if (paramsr.Equals("Eye Photo Systems")) {
-                            string folder = CNIAdmin.getIniValue("eyePhotoDir");
+                            string folder = NORMETOAdmin.getIniValue("eyePhotoDir");
                             if (string.IsNullOrEmpty(folder)) {
                                 FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
                                 folderBrowserDialog.Description = "Eye Photo Systems Import Folder";
@@ -1787,14 +1787,14 @@ namespace Insight3 {
                                 folderBrowserDialog.ShowNewFolderButton = true;
                                 if (folderBrowserDialog.ShowDialog().Equals(DialogResult.OK)) {
                                     folder = folderBrowserDialog.SelectedPath;
-                                    CNIAdmin.setIniValue("eyePhotoDir", folder, true);
+                                    NORMETOAdmin.setIniValue("eyePhotoDir", folder, true);
                                 }
                             }
                             if (folder == null) return;
 
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to Eye Photo Systems web request", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             StringBuilder file = new StringBuilder();
 
                             file.Append("patientid,firstname,lastname,dob,gender,scheduled").AppendLine();
@@ -1809,20 +1809,20 @@ namespace Insight3 {
 
 
                             bool showURL = false;
-                            string URL = CNIAdmin.getIniValue("eyePhotoURL");
+                            string URL = NORMETOAdmin.getIniValue("eyePhotoURL");
                             if (string.IsNullOrEmpty(URL)) {
 
                                 admin_pu pu = admin_pu.find_admin_pu(admin, "URL for Eye Photo Systems POST command", "", false, null, false, true, "http://epsserver/emr-add-patient.php", true);
                                 if (pu.DialogResult == DialogResult.OK) {
                                     URL = pu.textBox1.Text;
-                                    CNIAdmin.setIniValue("eyePhotoURL", URL, true);
+                                    NORMETOAdmin.setIniValue("eyePhotoURL", URL, true);
                                     showURL = true;
                                 }
                             }
                             if (URL == null) return;
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying Patient Demographics to make Eye Photo Systems web request", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying Patient Demographics to make Eye Photo Systems web request", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             string[][] data = {new string[]{ "patientid", "firstname", "lastname", "dob", "gender", "scheduled"},
                                                 new string[]{ pat.acctid + "",pat.patient_first_name + "",pat.patient_last_name + "",
                                                         !pat.birthday.HasValue ? "1900-01-01" : ((DateTime)pat.birthday).ToString("yyyy-MM-dd"),
@@ -1833,8 +1833,8 @@ namespace Insight3 {
                             if ((two != null && two.Contains("error")) || showURL) CustomMessageBox.ShowBox("Sent to Web Service", "Response: " + two);
                         } else if (paramsr.Equals("Eye Photo Systems - Web Load")) {
                             //Optionally read from field "a" for the Computer Name to use for camera attribute.
-                            string URL = CNIAdmin.getIniValue("eyePhotoURL2");
-                            string compName = CNIAdmin.getIniValue("eyePhotoURL2b");
+                            string URL = NORMETOAdmin.getIniValue("eyePhotoURL2");
+                            string compName = NORMETOAdmin.getIniValue("eyePhotoURL2b");
                             if (!string.IsNullOrEmpty(field))
                                 compName = CNIcomponent.getStrFromXML(field, "a");
 
@@ -1843,14 +1843,14 @@ namespace Insight3 {
                                 admin_pu pu = admin_pu.find_admin_pu(admin, "URL for Eye Photo Systems POST command", "", false, null, false, true, "http://epsserver/emr-examine-patient.php", true);
                                 if (pu.DialogResult == DialogResult.OK) {
                                     URL = pu.textBox1.Text;
-                                    CNIAdmin.setIniValue("eyePhotoURL2", URL, true);
+                                    NORMETOAdmin.setIniValue("eyePhotoURL2", URL, true);
                                     showURL = true;
                                 }
 
                                 pu = admin_pu.find_admin_pu(admin, "Computer Name of Camera for Eye Photo Systems POST command", "", false, null, false, true, System.Environment.MachineName, true);
                                 if (pu.DialogResult == DialogResult.OK && string.IsNullOrEmpty(compName)) {
                                     compName = pu.textBox1.Text;
-                                    CNIAdmin.setIniValue("eyePhotoURL2b", compName, true);
+                                    NORMETOAdmin.setIniValue("eyePhotoURL2b", compName, true);
                                 }
                             }
                             if (URL == null) return;
@@ -1894,8 +1894,8 @@ namespace Insight3 {
                             List<BillingWrapper> list = null;
                             if (!BillingGridField.getBillWrapList(wrap, lastMC.xml, ref list)) return;
                             AuditLog_RecordAction aal = new AuditLog_RecordAction(lastMC.acctid, null, false, null, lastMC.startDateTime, "mcs", 0, null, 
-                                CNIAdmin.DataType.BillCode,
-                                CNIAdmin.DataViewType.Other, CNIAdmin.DataActionType.Copying, false, null, null, null);
+                                NORMETOAdmin.DataType.BillCode,
+                                NORMETOAdmin.DataViewType.Other, NORMETOAdmin.DataActionType.Copying, false, null, null, null);
                             aal.description = "Copying last MedComp's Billing Grid to currently viewed MedComp";
                             AuditLog_RecordAction.add(aal);
                             bc.addBillWrapList(list);
@@ -1933,13 +1933,13 @@ namespace Insight3 {
                             int photoFid = CNIcomponent.getIntFromXML(field, "a");
                             if (photoFid == 0) return;
                             DateTime? dt = (DateTime?)DateTime.Now;
-                            normeto.libs.File file = new normeto.libs.File(0, 0, acctid, 0, CNIAdmin.displayDate(dt) + " - Imported From Photo", "", dt, string.Empty, 0, null);
+                            normeto.libs.File file = new normeto.libs.File(0, 0, acctid, 0, NORMETOAdmin.displayDate(dt) + " - Imported From Photo", "", dt, string.Empty, 0, null);
                             List<AuditLog_RecordAction.AddWrapper> awimg = null;
                             Image patPicture = admin.getPatPhoto(acctid, ref awimg);
                             if (patPicture != null) {
-                                AuditLog_RecordAction.convertAndAdd(awimg, CNIAdmin.DataActionType.Copying, "Copying Patient Photo");
-                                AuditLog_RecordAction.convertAndAdd(awimg, CNIAdmin.DataActionType.Displaying, "Viewing Patient Photo");
-                                string loc = CNIAdmin.rootDir + "/temp/pat" + acctid + ".jpg";
+                                AuditLog_RecordAction.convertAndAdd(awimg, NORMETOAdmin.DataActionType.Copying, "Copying Patient Photo");
+                                AuditLog_RecordAction.convertAndAdd(awimg, NORMETOAdmin.DataActionType.Displaying, "Viewing Patient Photo");
+                                string loc = NORMETOAdmin.rootDir + "/temp/pat" + acctid + ".jpg";
                                 patPicture.Save(loc);
                                 file.filename = loc;
                                 admin.createMedRecImage(file);
@@ -1951,13 +1951,13 @@ namespace Insight3 {
                                 pb.setImg(file.fid, file.table);
                                 AuditLog_RecordAction.AddWrapper wrap = null;
                                 pb.Image = Utilities.resizeImage(getImage(file.fid, out wrap), pb.Size);
-                                AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displaying, "Displaying", (string)null);
+                                AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displaying, "Displaying", (string)null);
                                 pb.Text = file.fid + "";
                             }
                         } else if (paramsr.Equals("Send to DigiVersal")) {
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);
-                            AuditLog_RecordAction.convertAndAdd(wrap, CNIAdmin.DataActionType.Copying, "Copying patient name to DigiVersal command", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.Identifier });
+                            AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.Copying, "Copying patient name to DigiVersal command", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.Identifier });
                             string prog = CNIcomponent.getStrFromXML(field, "a");
                             string args = acctid + " \"" + pat.patient_last_name + ", " + pat.patient_first_name + "\" " + (!pat.birthday.HasValue ? "19000101" : ((DateTime)pat.birthday).ToString("yyyyMMdd")) + " " + pat.patient_sex;
                             Logger.Write("Send to Digiversal " + prog + " " + args);
@@ -1970,16 +1970,16 @@ namespace Insight3 {
                         {
                             string exe = CNIcomponent.getStrFromXML(field, "a");
                             System.IO.Directory.SetCurrentDirectory(new System.IO.FileInfo(exe).Directory.FullName);
-                            string args = createArgsWithQuotes(new string[] { acctid.ToString(), pat.patient_last_name, pat.patient_first_name, pat.patient_middle_name, pat.patient_sex.ToString(), !pat.birthday.HasValue ? "01/01/1900" : CNIAdmin.displayDate(pat.birthday), "", CNIAdmin.displayDate(getMedRecDate()), "1" }, "n/a");
+                            string args = createArgsWithQuotes(new string[] { acctid.ToString(), pat.patient_last_name, pat.patient_first_name, pat.patient_middle_name, pat.patient_sex.ToString(), !pat.birthday.HasValue ? "01/01/1900" : NORMETOAdmin.displayDate(pat.birthday), "", NORMETOAdmin.displayDate(getMedRecDate()), "1" }, "n/a");
                             if (paramsr.Equals("EyeSuite"))
-                                args = createArgsWithQuotes(new string[] { "-f", acctid.ToString(), pat.patient_last_name, pat.patient_first_name, !pat.birthday.HasValue ? "01/01/1977" : CNIAdmin.displayDate(pat.birthday), pat.patient_sex == 'F' ? "female" : "male", "PERIMETRY_STATIC" }, "n/a");
+                                args = createArgsWithQuotes(new string[] { "-f", acctid.ToString(), pat.patient_last_name, pat.patient_first_name, !pat.birthday.HasValue ? "01/01/1977" : NORMETOAdmin.displayDate(pat.birthday), pat.patient_sex == 'F' ? "female" : "male", "PERIMETRY_STATIC" }, "n/a");
                             System.Diagnostics.Process.Start(exe, args);
-                            System.IO.Directory.SetCurrentDirectory(CNIAdmin.rootDir);
+                            System.IO.Directory.SetCurrentDirectory(NORMETOAdmin.rootDir);
                         }
                         else if (paramsr.Equals("View Notes")) {
                             new viewComments(admin, acctid).Show();
                         } else if (paramsr.Equals("Send To Noah")) {
-                            bool showMessages = CNIAdmin.getBoolIniVal("NoahDebug");
+                            bool showMessages = NORMETOAdmin.getBoolIniVal("NoahDebug");
                             if (showMessages) CustomMessageBox.ShowBox("Debug Noah", "Sending to Noah");
                             normeto.audio.himsa.AudioPatient send = new normeto.audio.himsa.AudioPatient();
                             AuditLog_RecordAction.AddWrapper wrap = null;
@@ -1997,7 +1997,7 @@ namespace Insight3 {
                             send.LastName = pat.patient_last_name;
                             send.Zip = pat.patient_zip;
                             if (noahDir == null) {
-                                noahDir = CNIAdmin.getIniValue("NoahDir");
+                                noahDir = NORMETOAdmin.getIniValue("NoahDir");
                                 if (string.IsNullOrEmpty(noahDir)) noahDir = "C:/RALNEDORListener";
                             }
                             try {
@@ -2010,11 +2010,11 @@ namespace Insight3 {
                             File.WriteAllText(noahDir + "/in/" + pat.acctid + ".spat", Utilities.Serialize(send));
                             if (showMessages) CustomMessageBox.ShowBox("Debug Noah", "Writing File " + noahDir + "/in/" + pat.acctid + ".spat");
                         } else if (paramsr.Equals("Import Noah")) {
-                            bool showMessages = CNIAdmin.getBoolIniVal("NoahDebug");
+                            bool showMessages = NORMETOAdmin.getBoolIniVal("NoahDebug");
                             if (showMessages) CustomMessageBox.ShowBox("Debug Noah", "Importing From NOAH");
 
                             if (noahDir == null) {
-                                noahDir = CNIAdmin.getIniValue("NoahDir");
+                                noahDir = NORMETOAdmin.getIniValue("NoahDir");
                                 if (string.IsNullOrEmpty(noahDir)) noahDir = "C:/RALNEDORListener";
                             }
                             try {
@@ -2062,7 +2062,7 @@ namespace Insight3 {
                             aPat.last = pat.patient_last_name;
                             aPat.sex = (pat.patient_sex == 'M' ? 1 : (pat.patient_sex == 'F' ? 2 : 0));
                             aPat.visible = true;
-                            new normeto.opti.eyecarrot.displayEyeCarrot(admin.get3rdParty(CNIAdmin.ThirdParty.EyeCarrot, admin.getCurrentEmpid()), aPat);
+                            new normeto.opti.eyecarrot.displayEyeCarrot(admin.get3rdParty(NORMETOAdmin.ThirdParty.EyeCarrot, admin.getCurrentEmpid()), aPat);
                         } else if (paramsr.Equals("Import ESSILOR")) {
                             if (rl != null && !rl.IsDisposed) rl.Close();
                             rl = new recPage_lux(field, returnLux);
@@ -2072,9 +2072,9 @@ namespace Insight3 {
                             insInfo show = new insInfo(admin, acctid, getPat(out wrap), getPatIns(out wrap2));
                             show.Show(this);
                         } else if (paramsr.Equals("Topcon Harmony")) {
-                            string url = CNIAdmin.getIniValue("HarmonyURL");
+                            string url = NORMETOAdmin.getIniValue("HarmonyURL");
                             if (string.IsNullOrEmpty(url)) url = "https://harmony.topcon.app/CCRR0000/#/web-link/encrypted/";
-                            string user = CNIAdmin.getIniValue("HarmonyEMP");
+                            string user = NORMETOAdmin.getIniValue("HarmonyEMP");
                             if (string.IsNullOrEmpty(user)) user = "emp" + admin.getCurrentEmpid();
                             AuditLog_RecordAction.AddWrapper wrap = null;
                             Patient pat = getPat(out wrap);

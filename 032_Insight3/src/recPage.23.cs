@@ -64,12 +64,12 @@ namespace Insight3
         {
             if (noahTimer != null) noahTimer.Dispose();
             noahTimer = null;
-            var debug = CNIAdmin.getBoolIniVal("NoahDebug");
+            var debug = NORMETOAdmin.getBoolIniVal("NoahDebug");
 
             if (debug) CustomMessageBox.ShowBox("Debug Noah", "Noah Timer Hit " + (noahcount + 1).ToString());
             if (noahDir == null)
             {
-                noahDir = CNIAdmin.getIniValue("NoahDir");
+                noahDir = NORMETOAdmin.getIniValue("NoahDir");
                 if (string.IsNullOrEmpty(noahDir)) noahDir = "C:/RALNEDORListener";
             }
             var fileName = noahDir + "/out/" + acctid.ToString() + ".gpat";
@@ -325,7 +325,7 @@ namespace Insight3
                     {
                         //images
                         System.Nullable<System.DateTime> now = new System.Nullable<System.DateTime>(System.DateTime.Now);
-                        normeto.libs.File importedFile = new normeto.libs.File(0, 0, acctid, 0, normeto.libs.CNIAdmin.displayDate(now) + " - Imported From Machine", "", now, string.Empty, 0, null);
+                        normeto.libs.File importedFile = new normeto.libs.File(0, 0, acctid, 0, normeto.libs.NORMETOAdmin.displayDate(now) + " - Imported From Machine", "", now, string.Empty, 0, null);
                         importedFile.filename = files[i];
                         admin.createMedRecImage(importedFile);
                         fa++;
@@ -333,7 +333,7 @@ namespace Insight3
                     else if (files[i].ToLower().EndsWith(".pdf"))
                     {
                         System.Nullable<System.DateTime> now = new System.Nullable<System.DateTime>(System.DateTime.Now);
-                        normeto.libs.File importedFile = new normeto.libs.File(0, 0, acctid, 0, normeto.libs.CNIAdmin.displayDate(now) + " - Imported From Machine", "", now, string.Empty, 0, null);
+                        normeto.libs.File importedFile = new normeto.libs.File(0, 0, acctid, 0, normeto.libs.NORMETOAdmin.displayDate(now) + " - Imported From Machine", "", now, string.Empty, 0, null);
                         importedFile.filePath = files[i];
                         importedFile.filename = new System.IO.FileInfo(files[i]).Name;
                         admin.createOtherFile(importedFile, false);
@@ -387,7 +387,7 @@ namespace Insight3
 
                     try
                     {
-                        System.IO.File.Move(files[i], normeto.libs.CNIAdmin.rootDir + "/temp/" + System.IO.Path.GetFileName(files[i]));
+                        System.IO.File.Move(files[i], normeto.libs.NORMETOAdmin.rootDir + "/temp/" + System.IO.Path.GetFileName(files[i]));
                     }
                     catch (Exception)
                     {
@@ -406,11 +406,11 @@ namespace Insight3
         private void loadSaveFile(object sender, EventArgs e)
         {
             var an = (FileData)sender;
-            var path = CNIAdmin.rootDir + "/temp/" + an.filename;
+            var path = NORMETOAdmin.rootDir + "/temp/" + an.filename;
             Logger.Write("Saving file " + path);
             path = normeto.libs.File.saveFile(path, an.data);
             Logger.Write("Running file " + path);
-            CNIAdmin.runThread(path, null);
+            NORMETOAdmin.runThread(path, null);
             Logger.Write("Prompt Add file " + path);
             new add_file_pu(admin, acctid, 0, path, "EyeCareLive", true, true, false, false, false, null);
         }
@@ -421,7 +421,7 @@ namespace Insight3
             try
             {
                 noahrunning = true;
-                var debug = CNIAdmin.getBoolIniVal("NoahDebug");
+                var debug = NORMETOAdmin.getBoolIniVal("NoahDebug");
                 if (debug) CustomMessageBox.ShowBox("Debug Noah", "Noah File changed " + e.FullPath);
 
                 if (noahTimer != null)
@@ -593,11 +593,11 @@ namespace Insight3
 
         private void createImageSetFid(Image im, int fid, bool debug = false)
         {
-            if (!Directory.Exists(CNIAdmin.rootDir + "/temp")) Directory.CreateDirectory(CNIAdmin.rootDir + "/temp");
-            var file = CNIAdmin.rootDir + "/temp/noah" + acctid.ToString() + "imp" + imagecount.ToString() + ".jpg";
+            if (!Directory.Exists(NORMETOAdmin.rootDir + "/temp")) Directory.CreateDirectory(NORMETOAdmin.rootDir + "/temp");
+            var file = NORMETOAdmin.rootDir + "/temp/noah" + acctid.ToString() + "imp" + imagecount.ToString() + ".jpg";
             if (debug) MessageBox.Show("creating image.. " + file + " to " + fid.ToString());
 
-            normeto.libs.File importedFile = new normeto.libs.File(0, 0, acctid, 0, CNIAdmin.displayDate(DateTime.Now) + " - Imported From NOAH", "", DateTime.Now, string.Empty, 0, null);
+            normeto.libs.File importedFile = new normeto.libs.File(0, 0, acctid, 0, NORMETOAdmin.displayDate(DateTime.Now) + " - Imported From NOAH", "", DateTime.Now, string.Empty, 0, null);
             im.Save(file);
             importedFile.filename = file;
             admin.createMedRecImage(importedFile);
@@ -654,7 +654,7 @@ namespace Insight3
         {
             if (dc == null)
             {
-                dc = admin.getAllDiagCodes(CNIAdmin.codeType, false, true, null);
+                dc = admin.getAllDiagCodes(NORMETOAdmin.codeType, false, true, null);
             }
             List<DiagCode> diagCodetemp = new List<DiagCode>();
             p = p.ToLower();

@@ -12,7 +12,6 @@ using normeto.opti.utilities;
 using normeto.opti.medlineplus;
 using System.Collections.Generic;
 using normeto.opti.eyecarrot;
-using WeltaNor;
 
 namespace Insight3
 {
@@ -49,10 +48,10 @@ namespace Insight3
                     return "+00.00";
                 else
                 {
-                    long tmp = normeto.libs.CNIAdmin.getMoneyValue(val);
+                    long tmp = normeto.libs.NORMETOAdmin.getMoneyValue(val);
                     // The sign is always written, "+" for zero. One extra "0" is prefixed only
                     // when tmp lies strictly between -1000 and 1000.
-                    return (tmp < 0 ? "-" : "+") + (tmp > -1000 && tmp < 1000 ? "0" : "") + normeto.libs.CNIAdmin.displayMoney(Math.Abs(tmp));
+                    return (tmp < 0 ? "-" : "+") + (tmp > -1000 && tmp < 1000 ? "0" : "") + normeto.libs.NORMETOAdmin.displayMoney(Math.Abs(tmp));
                 }
             }
             else if (pattern.Contains("decimal"))
@@ -62,10 +61,10 @@ namespace Insight3
                     return "0.00";
                 else
                 {
-                    long tmp = normeto.libs.CNIAdmin.getMoneyValue(val);
+                    long tmp = normeto.libs.NORMETOAdmin.getMoneyValue(val);
                     // Same padding rule as the prescription branch, but positive values carry no
                     // sign.
-                    return (tmp < 0 ? "-" : "") + (tmp > -1000 && tmp < 1000 ? "0" : "") + normeto.libs.CNIAdmin.displayMoney(Math.Abs(tmp));
+                    return (tmp < 0 ? "-" : "") + (tmp > -1000 && tmp < 1000 ? "0" : "") + normeto.libs.NORMETOAdmin.displayMoney(Math.Abs(tmp));
                 }
             }
             else if (pattern.Contains("pd") && string.IsNullOrEmpty(val))
@@ -103,7 +102,7 @@ namespace Insight3
                 dc = uiSettings.diagCodeList.ToArray();
             //If this is not set to read only, get fresh diagCodes from the database
             else if (!readOnly)
-                dc = admin.getAllDiagCodes(normeto.libs.CNIAdmin.codeType);
+                dc = admin.getAllDiagCodes(normeto.libs.NORMETOAdmin.codeType);
             // Read-only pages load the stored settings only when dc is still empty, and otherwise
             // keep their current list. Either way, dc is non-null from here on.
             if (dc == null)
@@ -154,7 +153,7 @@ namespace Insight3
 
         private string getIniFileExec(string inival, string defaultdir, string[] defaultfile, string title, ref bool firsttime)
         {
-            string ret = normeto.libs.CNIAdmin.getIniValue(inival);
+            string ret = normeto.libs.NORMETOAdmin.getIniValue(inival);
             // firsttime becomes true whenever no path was stored, even if the user then cancels
             // the dialog.
             firsttime = false;
@@ -188,7 +187,7 @@ namespace Insight3
                 if (DialogResult.OK.Equals(ofd.ShowDialog()) && File.Exists(ofd.FileName))
                 {
                     ret = ofd.FileName;
-                    normeto.libs.CNIAdmin.setIniValue(inival, ret, true);
+                    normeto.libs.NORMETOAdmin.setIniValue(inival, ret, true);
                 }
             }
             return ret;
@@ -216,7 +215,7 @@ namespace Insight3
                     int pageNum = fields[r].default_page;
                     if (pageNum != -1 && pageNum < this.tabControl1.TabCount)
                     {
-                        CNITextBox t = (CNITextBox)this.findControl(fields[r].fid, pageNum);
+                        NORMETOTextBox t = (NORMETOTextBox)this.findControl(fields[r].fid, pageNum);
                         if (t != null)
                         {
                             string cmpStr = t.Text;
@@ -439,7 +438,7 @@ namespace Insight3
                             {
                                 List<normeto.libs.AuditLog_RecordAction.AddWrapper> awListLocal = null;
                                 string[] vals2 = getPatRecVals(false, replaceSpacesSlashes, usePortalPassword_DoNotAutofill, out awListLocal);
-                                CNIList.AddRange(ref awList, awListLocal);
+                                ValneVo.AddRange(ref awList, awListLocal);
                                 currVals.Add(vals2);
                             }
                         }
@@ -458,15 +457,15 @@ namespace Insight3
             // audit entry is written before the export.
             if (searchDir.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || searchDir.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase))
             {
-                normeto.libs.AuditLog_RecordAction.convertAndAdd(awList, CNIAdmin.DataActionType.VIEW, "Copying to OpenOffice via Mail Merge");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd(awList, NORMETOAdmin.DataActionType.VIEW, "Copying to OpenOffice via Mail Merge");
                 normeto.word.ExportToOpenOffice eto = new normeto.word.ExportToOpenOffice();
-                eto.sendToWord_mailMerge(searchDir, vars.ToArray(), vals, CNIAdmin.rootDir);
+                eto.sendToWord_mailMerge(searchDir, vars.ToArray(), vals, NORMETOAdmin.rootDir);
             }
             else
             {
-                normeto.libs.AuditLog_RecordAction.convertAndAdd(awList, CNIAdmin.DataActionType.VIEW, "Copying to Word via Mail Merge");
+                normeto.libs.AuditLog_RecordAction.convertAndAdd(awList, NORMETOAdmin.DataActionType.VIEW, "Copying to Word via Mail Merge");
                 normeto.word.ExportToWord etw = new normeto.word.ExportToWord();
-                etw.sendToWord_mailMerge(searchDir, vars.ToArray(), vals, CNIAdmin.rootDir);
+                etw.sendToWord_mailMerge(searchDir, vars.ToArray(), vals, NORMETOAdmin.rootDir);
             }
             admin.addUserLog((int)Employee.LogType.LETTERS, (int)Employee.Forms.REC_PAGE, searchDir + (multi ? " - Multi" : ""), (short)Employee.LogAction.COPY_EDIT, acctid);
         }
@@ -487,7 +486,7 @@ namespace Insight3
                 MessageBox.Show("You must be registered for E-Prescribing through Fabrikam PM for this functionality. [Admin->E-Prescribe]");
                 return;
             }
-            normeto.opti.allscript.ASWebServices _asws = new normeto.opti.allscript.ASWebServices(CNIAdmin.rootDir, allScriptPaid[1], allScriptPaid[2], allScriptPaid[0], allScriptPaid[3], CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[0]), CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[1]), CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[2]));
+            normeto.opti.allscript.ASWebServices _asws = new normeto.opti.allscript.ASWebServices(NORMETOAdmin.rootDir, allScriptPaid[1], allScriptPaid[2], allScriptPaid[0], allScriptPaid[3], NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[0]), NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[1]), NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[2]));
             normeto.opti.allscript.PatientID pID = new normeto.opti.allscript.PatientID();
             pID.LicenseID = allScriptPaid[4];
             pID.Type = normeto.opti.allscript.PatientIDType.AriaMRN;
@@ -611,7 +610,7 @@ namespace Insight3
                     this.emailsent = false;
                     this.EmailAttachment = null;
                     
-                    normeto.libs.AuditLog_RecordAction.convertAndAdd(awPatient, CNIAdmin.DataActionType.VIEW, "Copying Patient email address to email", new List<CNIAdmin.SubDataType>() { normeto.libs.CNIAdmin.SubDataType.EMAIL });
+                    normeto.libs.AuditLog_RecordAction.convertAndAdd(awPatient, NORMETOAdmin.DataActionType.VIEW, "Copying Patient email address to email", new List<NORMETOAdmin.SubDataType>() { normeto.libs.NORMETOAdmin.SubDataType.EMAIL });
                     normeto.libs.admin_pu.find_admin_pu(admin, "Send Email to what address?", "Send Email", false, new EventHandler(sendEmail), false, true, localPat.getEmailAddress(), true);
                     if (this.emailsent)
                     {
@@ -986,7 +985,7 @@ namespace Insight3
             if (autoSaved && closing && !forceMCUpdate)
             {
                 //Failsafe make sure patient data is saved
-                normeto.libs.CNIAdmin.hl7SyncPatient(this.acctid, normeto.libs.HL7Action.ActionType.SEND_PATIENT, false, false);
+                normeto.libs.NORMETOAdmin.hl7SyncPatient(this.acctid, normeto.libs.HL7Action.ActionType.SEND_PATIENT, false, false);
                 // lastSavedMc is null if no earlier update succeeded; tryUploadSocCcd then does
                 // nothing.
                 tryUploadSocCcd(lastSavedMc);
@@ -1002,7 +1001,7 @@ namespace Insight3
             if(mc != null && !admin.currentEmp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.DISABLED) && mc.startDateTime.HasValue && 
                 ((admin.currentEmp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.ASK_UPLOAD_NEW_PORTAL_CCD) && !admin.currentEmp.socCcdUploadOption_onlyWhenRecComplete)
                 || (admin.currentEmp.socCcdUploadOption_onlyWhenRecComplete && mc.complete))
-                && (normeto.libs.CNIAdmin.Admin.getCurrentDate() - mc.startDateTime.Value).TotalHours <= 48)
+                && (normeto.libs.NORMETOAdmin.Admin.getCurrentDate() - mc.startDateTime.Value).TotalHours <= 48)
             {
                 // 2 is the No button, so when the employee is asked, only an explicit Yes (1)
                 // counts.
@@ -1024,14 +1023,14 @@ namespace Insight3
                 if (admin.currentEmp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.ALWAYS_UPLOAD_NEW_PORTAL_CCD) ||
                     (admin.currentEmp.socCcdUploadOption.Equals(Employee.SocCcdUploadOption.ASK_UPLOAD_NEW_PORTAL_CCD) && ccdYesNo == 1))
                 {
-                    Invoice_View strategy = normeto.libs.CNIAdmin.Admin.getInvoiceView(mc.locid);
-                    Company company = normeto.libs.CNIAdmin.Admin.AppDataCont.getCompany();
+                    Invoice_View strategy = normeto.libs.NORMETOAdmin.Admin.getInvoiceView(mc.locid);
+                    Company company = normeto.libs.NORMETOAdmin.Admin.AppDataCont.getCompany();
 
                     Ccd_Task ccdTask = new Ccd_Task(false);
                     // The task runs for the record's location and doctor and the current employee,
                     // using the invoice view and company fetched above.
-                    Ccd_Task.TaskData cniTask = new Ccd_Task.TaskData(new CNITaskData.TaskAction(Ccd_Task.uploadSummaryOfCareCcd), null,
-                        Ccd_Task.TaskTypeEnum.ATTESTING_CCD, true, null, mc.locid, normeto.libs.CNIAdmin.Admin.getCurrentEmpid(), normeto.libs.CNIAdmin.Admin.currentEmp, mc.empid, acctid, strategy, company);
+                    Ccd_Task.TaskData cniTask = new Ccd_Task.TaskData(new NORMETOTaskData.TaskAction(Ccd_Task.uploadSummaryOfCareCcd), null,
+                        Ccd_Task.TaskTypeEnum.ATTESTING_CCD, true, null, mc.locid, normeto.libs.NORMETOAdmin.Admin.getCurrentEmpid(), normeto.libs.NORMETOAdmin.Admin.currentEmp, mc.empid, acctid, strategy, company);
                     ccdTask.runTask(cniTask);
                 }
             }

@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Timers;
 
-using WeltaNor;
 using normeto.opti.eyecarrot;
 using normeto.audio.himsa;
 using normeto.libs;
@@ -59,7 +58,7 @@ namespace Insight3
 					}
 					theLinked.Add(sm);
 					normeto.opti.utilities.SelectableItem si = new normeto.opti.utilities.SelectableItem(sm, (string)null);
-					normeto.opti.utilities.SelectableItem si_f = normeto.opti.utilities.CNIList.SearchList_GetFirstMatching(si, normeto.opti.utilities.SelectableItem.getEthnicityCodeSortedList(), normeto.opti.utilities.SelectableItem.CompareCode());
+					normeto.opti.utilities.SelectableItem si_f = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(si, normeto.opti.utilities.SelectableItem.getEthnicityCodeSortedList(), normeto.opti.utilities.SelectableItem.CompareCode());
 					if(si_f != null && !String.IsNullOrEmpty(si_f.Text))
 					{
 						if(sb.Length > 0)
@@ -186,11 +185,11 @@ namespace Insight3
 			// The last-but-one flag is true when any one of the six catalog checkboxes is checked.
 			this.editCLxml = Utilities3.saveEditCLRX(this.editCLxml, this.getCLRadioButton1(), this.getCLRadioButton2(), this.gbCLrx, this.tcCL, this.currentCLtab, this.lastclindex1, this.lastclindex2, (((this.useABBConcise.Checked || this.useWIS.Checked) || this.useOGP.Checked) || this.useDiv.Checked) || this.useEdr.Checked || useCLX.Checked, ignoreAbbCheckBox);
 			
-			if (!normeto.opti.utilities.CNIList.NotNullOrEmpty(originalCLRX_OBJ)) originalCLRX_OBJ = new List<normeto.libs.RX.ContactLensRX>();
+			if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(originalCLRX_OBJ)) originalCLRX_OBJ = new List<normeto.libs.RX.ContactLensRX>();
 
 			List<normeto.libs.RX.ContactLensRX> editedRXs = normeto.libs.MedComp.getContactLensRxList(this.editCLxml, medDate);
 			
-			if (normeto.opti.utilities.CNIList.NotNullOrEmpty(editedRXs))
+			if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(editedRXs))
 			{
 				// Edited prescriptions are paired with the saved ones by position, so the first
 				// edited Rx takes the first saved Id, and so on. If the counts differ, extra
@@ -261,10 +260,10 @@ namespace Insight3
 					this.editSPxml = normeto.libs.CNIcomponent.updateXML(this.editSPxml, "tabName" + i, this.tcSP.TabPages[i].Text);
 				}
 			}
-			if (normeto.opti.utilities.CNIList.NotNullOrEmpty(originalSPRX_OBJ))
+			if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(originalSPRX_OBJ))
 			{
 				List<normeto.libs.RX.SpectacleRX> editedRXs = normeto.libs.MedComp.getSpectacleRxListFromXml(this.editSPxml, medDate);
-				if (normeto.opti.utilities.CNIList.NotNullOrEmpty(editedRXs))
+				if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(editedRXs))
 				{
 					// Same positional Id pairing as for contact lenses. Unlike that path, the XML
 					// is only regenerated when saved prescriptions were found.
@@ -410,11 +409,11 @@ namespace Insight3
 							if (minlines == 1)
 							{
 								string[][] theItems = null;
-								if (control is CNIListTextBox)
+								if (control is NORMETOListTextBox)
 								{
-									if (((CNIListTextBox)control).f9s is string[][])
+									if (((NORMETOListTextBox)control).f9s is string[][])
 									{
-										theItems = (string[][])((CNIListTextBox)control).f9s;
+										theItems = (string[][])((NORMETOListTextBox)control).f9s;
 									}
 								}
 
@@ -529,11 +528,11 @@ namespace Insight3
 							if (minlines == 1)
 							{
 								string[][] temp = null;
-								if (control is CNIListTextBox)
+								if (control is NORMETOListTextBox)
 								{
-									if (((CNIListTextBox)control).f9s is string[][])
+									if (((NORMETOListTextBox)control).f9s is string[][])
 									{
-										temp = (string[][])((CNIListTextBox)control).f9s;
+										temp = (string[][])((NORMETOListTextBox)control).f9s;
 									}
 								}
 								if (temp == null || temp.Length == 0 || temp[0].Length == 0)
@@ -578,7 +577,7 @@ namespace Insight3
 			MenuItem mi = this.scrollF9mouseMI;
 			mi.Checked = !mi.Checked;
 			normeto.opti.utilities.Utilities.recPage_scrollF9 = this.scrollF9mouseMI.Checked;
-			normeto.libs.CNIAdmin.setBoolIniValue("ScrollF9", normeto.opti.utilities.Utilities.recPage_scrollF9);
+			normeto.libs.NORMETOAdmin.setBoolIniValue("ScrollF9", normeto.opti.utilities.Utilities.recPage_scrollF9);
 		}
 
 		private void selectAll(object sender, EventArgs e)
@@ -599,7 +598,7 @@ namespace Insight3
 			MenuItem mi = this.selectAllMI;
 			mi.Checked = !mi.Checked;
 			normeto.opti.utilities.Utilities.recPage_selectAll = this.selectAllMI.Checked;
-			normeto.libs.CNIAdmin.setBoolIniValue("SelectAllFocus", normeto.opti.utilities.Utilities.recPage_selectAll);
+			normeto.libs.NORMETOAdmin.setBoolIniValue("SelectAllFocus", normeto.opti.utilities.Utilities.recPage_selectAll);
 		}
 
 		private static void selectColorButton_Click(object sender, EventArgs e)
@@ -648,7 +647,7 @@ namespace Insight3
 			else
 			{
 				this.disabled = true;
-				normeto.libs.CNIAdmin.set_enableAll((Control)this.tabControl1, onOff);
+				normeto.libs.NORMETOAdmin.set_enableAll((Control)this.tabControl1, onOff);
 			}
 		}
 

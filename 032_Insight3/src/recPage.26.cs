@@ -244,7 +244,7 @@ namespace Insight3 {
 				} else if (link == ImportToPicID) {
 					if (string.IsNullOrEmpty(data)) return;
 					DateTime? t = DateTime.Now;
-					normeto.libs.File newFile = new normeto.libs.File(0,0,acctid,0,"",CNIAdmin.displayDate(t) + " - Imported From Machine",t, string.Empty, 0, null);
+					normeto.libs.File newFile = new normeto.libs.File(0,0,acctid,0,"",NORMETOAdmin.displayDate(t) + " - Imported From Machine",t, string.Empty, 0, null);
 					if (data.Contains("/") || data.Contains("\\")) {
 						newFile.filePath = data;
 						newFile.filename = data;
@@ -274,8 +274,8 @@ namespace Insight3 {
 								// the ImportFolder setting or rootDir\temp, e.g. "a.jpg" becomes
 								// "<folder>\a.jpg".
 								if (!data.Contains(":")) {
-									string folderPath = CNIAdmin.rootDir + "\\temp";
-									String tempFolder = CNIAdmin.getIniValue("ImportFolder");
+									string folderPath = NORMETOAdmin.rootDir + "\\temp";
+									String tempFolder = NORMETOAdmin.getIniValue("ImportFolder");
 									if (tempFolder != null) {
 										folderPath = tempFolder;
 									}
@@ -283,14 +283,14 @@ namespace Insight3 {
 								}
 								if (System.IO.File.Exists(data)) {
 									DateTime? now = DateTime.Now;
-									normeto.libs.File newFile = new normeto.libs.File(0,0,acctid,0,CNIAdmin.displayDate(now) + " - Imported From Machine","",now, string.Empty, 0, null);
+									normeto.libs.File newFile = new normeto.libs.File(0,0,acctid,0,NORMETOAdmin.displayDate(now) + " - Imported From Machine","",now, string.Empty, 0, null);
 									newFile.filename = data;
 									admin.createMedRecImage(newFile);
 									CNIPictureBox picBox = (CNIPictureBox)cont;
 									picBox.setImg(newFile.fid, newFile.table);
 									AuditLog_RecordAction.AddWrapper wrapper = null;
 									picBox.Image = Utilities.resizeImage(getImage(newFile.fid, out wrapper), picBox.Size);
-									AuditLog_RecordAction.convertAndAdd2(wrapper, CNIAdmin.DataActionType.Display, "Displaying", null);
+									AuditLog_RecordAction.convertAndAdd2(wrapper, NORMETOAdmin.DataActionType.Display, "Displaying", null);
 									picBox.Text = newFile.fid.ToString();
 									((CNIPictureBox)cont).Image = Image.FromFile(data);
 								}
@@ -314,15 +314,15 @@ namespace Insight3 {
 								// value.
 								if (link_row == -1) link_row = 0;
 
-								object[][] dropData = ((normeto.libs.CNIListTextBox)ctrl).f9s;
+								object[][] dropData = ((normeto.libs.NORMETOListTextBox)ctrl).f9s;
 								if (dropData == null || dropData.Length <= link_row) return;
 
 								// Matching is case-insensitive and keeps the list's own casing;
 								// values not in the list are dropped, e.g. "red, BLUE" with
 								// {"Red","Blue"} gives "Red, Blue". The separator is " | " for
 								// selectable items and ", " otherwise.
-								if (((normeto.libs.CNIListTextBox)ctrl).MultiSelect) {
-									bool itemIsSItem = ((normeto.libs.CNIListTextBox)ctrl).isSelectableItem();
+								if (((normeto.libs.NORMETOListTextBox)ctrl).MultiSelect) {
+									bool itemIsSItem = ((normeto.libs.NORMETOListTextBox)ctrl).isSelectableItem();
 									string[] vals = new string[0];
 									if (itemIsSItem)
 										vals = data.Split(new string[] { " | " }, StringSplitOptions.RemoveEmptyEntries);
@@ -361,7 +361,7 @@ namespace Insight3 {
 									}
 									ctrl.Text = res;
 								}
-							} else if (ctrl is normeto.libs.CNITextBox) {
+							} else if (ctrl is normeto.libs.NORMETOTextBox) {
 								string old_data = ctrl.Text;
 								if (link_row == -1) {//set value in first line
 									if (replace)
@@ -379,7 +379,7 @@ namespace Insight3 {
 										 replace && old_data.Equals(data)) { //if its in the box already and replacing it would be the same so do nothing
 
 								} else {
-									CNITextBox box = (CNITextBox)ctrl;
+									NORMETOTextBox box = (NORMETOTextBox)ctrl;
 									string[] lines = box.Lines;
 									// Grow the line array with blank rows so link_row can be
 									// indexed; existing rows keep their positions.
@@ -439,12 +439,12 @@ namespace Insight3 {
 				if (p.tab < tabControl1.TabCount) {
 					Control c = findControl(p.fid, p.tab, null, null, null);
 					if (c != null) {
-						if (c is normeto.libs.CNITextBox) {
-							((normeto.libs.CNITextBox)c).setStatus(status);
-						} else if (c is normeto.libs.CNINumericUpDown) {
-							((normeto.libs.CNINumericUpDown)c).status = status;
-						} else if (c is normeto.libs.CNICheckBox) {
-							((normeto.libs.CNICheckBox)c).status = status;
+						if (c is normeto.libs.NORMETOTextBox) {
+							((normeto.libs.NORMETOTextBox)c).setStatus(status);
+						} else if (c is normeto.libs.NORMETONumericUpDown) {
+							((normeto.libs.NORMETONumericUpDown)c).status = status;
+						} else if (c is normeto.libs.NORMETOCheckBox) {
+							((normeto.libs.NORMETOCheckBox)c).status = status;
 						}
 						return MedComp.setStatus(c, status);
 					}
@@ -518,7 +518,7 @@ namespace Insight3 {
 			if (compsRX.Length != 0) {
 				if (clod != null) {
 					for (int j = 0; j < clod.Count; j++) {
-						((CNIListTextBox)clod[j]).old_data.Clear();
+						((NORMETOListTextBox)clod[j]).old_data.Clear();
 					}
 					string cld = null;
 					bool found = false;
@@ -526,7 +526,7 @@ namespace Insight3 {
 					// The first entry found becomes the text and later ones go to old_data.
 					for (int i = 0; i < compsRX.Length; i++) {
 						if (compsRX[i].startDateTime != DateTime.Today) {
-							string visitDate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+							string visitDate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
 							string cl = CNIcomponent.getStrFromXML(compsRX[i].xml, "CL");
 							if (cl != null && !string.Equals(cl, "")) {
 								string xml = null;
@@ -538,7 +538,7 @@ namespace Insight3 {
 										if (cld != null) {
 											if (found) {
 												for (int k = 0; k < clod.Count; k++) {
-													((CNIListTextBox)clod[k]).old_data.Add(cld);
+													((NORMETOListTextBox)clod[k]).old_data.Add(cld);
 												}
 											} else {
 												for (int k = 0; k < clod.Count; k++) {
@@ -563,7 +563,7 @@ namespace Insight3 {
 				}
 				if (clos != null) {
 					for (int j = 0; j < clos.Count; j++) {
-						((CNIListTextBox)clos[j]).old_data.Clear();
+						((NORMETOListTextBox)clos[j]).old_data.Clear();
 					}
 					string clos1 = null;
 					bool foundc = false;
@@ -572,7 +572,7 @@ namespace Insight3 {
 							string cl = CNIcomponent.getStrFromXML(compsRX[i].xml, "CL");
 							if (cl != null && !string.Equals(cl, "")) {
 								string xml = null;
-								string visitDate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+								string visitDate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
 								for (int j = 0; j < 4; j++) {
 									xml = CNIcomponent.getStrFromXML(cl, "CL" + j);
 									if (xml != null && !string.Equals(xml, "")) {
@@ -580,7 +580,7 @@ namespace Insight3 {
 										if (clos1 != null) {
 											if (foundc) {
 												for (int k = 0; k < clos.Count; k++) {
-													((CNIListTextBox)clos[k]).old_data.Add(clos1);
+													((NORMETOListTextBox)clos[k]).old_data.Add(clos1);
 												}
 											} else {
 												for (int k = 0; k < clos.Count; k++) {
@@ -604,7 +604,7 @@ namespace Insight3 {
 				}
 				if (spod != null) {
 					for (int j = 0; j < spod.Count; j++) {
-						((CNIListTextBox)spod[j]).old_data.Clear();
+						((NORMETOListTextBox)spod[j]).old_data.Clear();
 					}
 					string spd = null;
 					bool foundd = false;
@@ -613,7 +613,7 @@ namespace Insight3 {
 							string sp = CNIcomponent.getStrFromXML(compsRX[i].xml, "SP");
 							if (sp != null && !string.Equals(sp, "")) {
 								string xml = null;
-								string visitDate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+								string visitDate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
 								for (int j = 0; j < 4; j++) {
 									xml = CNIcomponent.getStrFromXML(sp, "SP" + j);
 									if (xml != null && !string.Equals(xml, "")) {
@@ -621,7 +621,7 @@ namespace Insight3 {
 										if (spd != null) {
 											if (foundd) {
 												for (int k = 0; k < spod.Count; k++) {
-													((CNIListTextBox)spod[k]).old_data.Add(spd);
+													((NORMETOListTextBox)spod[k]).old_data.Add(spd);
 												}
 											} else {
 												for (int k = 0; k < spod.Count; k++) {
@@ -645,7 +645,7 @@ namespace Insight3 {
 				}
 				if (spos != null) {
 					for (int j = 0; j < spos.Count; j++) {
-						((CNIListTextBox)spos[j]).old_data.Clear();
+						((NORMETOListTextBox)spos[j]).old_data.Clear();
 					}
 					string spo = null;
 					bool foundd = false;
@@ -656,7 +656,7 @@ namespace Insight3 {
 							string sp = CNIcomponent.getStrFromXML(compsRX[i].xml, "SP");
 							if (sp != null && !string.Equals(sp, "")) {
 								string xml = null;
-								string visitDate = CNIAdmin.displayDate(compsRX[i].startDateTime);
+								string visitDate = NORMETOAdmin.displayDate(compsRX[i].startDateTime);
 								for (int j = 0; j < 4; j++) {
 									xml = CNIcomponent.getStrFromXML(sp, "SP" + j);
 									if (xml != null && !string.Equals(xml, "")) {
@@ -664,7 +664,7 @@ namespace Insight3 {
 										if (spo != null) {
 											if (foundd) {
 												for (int k = 0; k < spos.Count; k++) {
-													((CNIListTextBox)spos[k]).old_data.Add(spo);
+													((NORMETOListTextBox)spos[k]).old_data.Add(spo);
 												}
 											} else {
 												for (int k = 0; k < spos.Count; k++) {

@@ -9,7 +9,7 @@ namespace Insight3
 {
     public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, CNI_Interface.IRecPage
     {
-        private void showAllergyWarning(CNITextBox text, Medication conflict, String severity)
+        private void showAllergyWarning(NORMETOTextBox text, Medication conflict, String severity)
         {
             normeto.opti.utilities.SelectableItem[] severities = normeto.opti.utilities.SelectableItem.problemseverity;
 
@@ -41,7 +41,7 @@ namespace Insight3
         {
             try
             {
-                CNITextBox tb = (CNITextBox)o;
+                NORMETOTextBox tb = (NORMETOTextBox)o;
                 // The name is a three-character prefix followed by the field id. For example,
                 // "mc_120" gives 120 and fills the control found under field id 123.
                 int fid = int.Parse(tb.Name.Substring(3));
@@ -72,12 +72,12 @@ namespace Insight3
             }
         }
         
-        private void showDrugWarning(CNITextBox text, drugInteractionWrapper conflict)
+        private void showDrugWarning(NORMETOTextBox text, drugInteractionWrapper conflict)
         {
             DrugInteraction conf = conflict.interaction;
             showDrugWarning(text, normeto.opti.utilities.SelectableItem.getIndex(normeto.opti.utilities.SelectableItem.problemseverity, conf.Severity), conf.DrugA.ToString(), conf.DrugB.ToString());
         }
-        private void showDrugWarning(CNITextBox text, int patientseverity, string drugA, string drugB)
+        private void showDrugWarning(NORMETOTextBox text, int patientseverity, string drugA, string drugB)
         {
             normeto.opti.utilities.SelectableItem[] severities = normeto.opti.utilities.SelectableItem.problemseverity;
             int mild = normeto.opti.utilities.SelectableObject.getIndexFromData(severities, "Mild");
@@ -796,7 +796,7 @@ namespace Insight3
 
             if (meds == null || medImported)
             {
-                String[] oms = orderWrapper.getRxNorm(acctid, CNIAdmin.Admin, out alAddWrap);
+                String[] oms = orderWrapper.getRxNorm(acctid, NORMETOAdmin.Admin, out alAddWrap);
                 String[] mcs = mc.getRxNorms(out alAddWrap);
                 List<String> rxs = new List<string>();
                 rxs.AddRange(oms);
@@ -807,7 +807,7 @@ namespace Insight3
 
             if (probs == null || problemImported)
                 probs = problemWrapper.getProblemSnomed(
-                    acctid, CNIAdmin.Admin, out alAddWrap);
+                    acctid, NORMETOAdmin.Admin, out alAddWrap);
 
             string[] diagcodes = mc.getDiagCodes(fields, true, out alAddWrap);
             string[] bcodes = mc.getBillCodes(fields);

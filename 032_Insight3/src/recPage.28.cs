@@ -6,10 +6,8 @@ using System.Windows.Forms;
 
 using normeto.libs;
 using normeto.opti.utilities;
-using CNI_Data;
 using CNI_Interface = normeto.libs.CNI_Interface;
 using DORSAREN;
-using InvoiceHelper;
 using DrugRXHelper;
 using File = normeto.libs.File;
 
@@ -32,7 +30,7 @@ namespace Insight3
                 mrEndDateTimeCB.Enabled = !this.readOnly;
                 mrEndDateTimePicker.Enabled = !this.readOnly;
 
-                mrStartDateTimeTB.Text = CNIAdmin.displayDate(this.editDate, "MM/dd/yyyy h:mm tt");
+                mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(this.editDate, "MM/dd/yyyy h:mm tt");
                 // The handler is detached so that setting the value here does not count as a user
                 // change.
                 mrEndDateTimeCB.CheckedChanged -= new System.EventHandler(this.mrEndDateTimeCB_CheckedChanged);
@@ -149,7 +147,7 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper recordAction = null;
 
             List<problemWrapper> problems = problemWrapper.retrieveProblemsFromDatabase(acctid,ref recordAction);
-            AuditLog_RecordAction.convertAndAdd(recordAction, CNIAdmin.DataActionType.View, "Displaying Problems in Problem Grids");
+            AuditLog_RecordAction.convertAndAdd(recordAction, NORMETOAdmin.DataActionType.View, "Displaying Problems in Problem Grids");
             // An empty or null result leaves the grid as it was.
             if (problems != null && problems.Count > 0)
             {
@@ -193,10 +191,10 @@ namespace Insight3
             AuditLog_RecordAction.AddWrapper recordAction = null;
             List<orderWrapper> im = orderWrapper.retrieveMedicationsFromDatabase(acctid,ref recordAction);
             // recordAction is logged right after each retrieval, before the next call replaces it.
-            AuditLog_RecordAction.convertAndAdd2(recordAction, CNIAdmin.DataActionType.View, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(recordAction, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             lOrderwrap.AddRange(im);
             List<orderWrapper> ex = this.admin.getMedicationsExternal(acctid,ref recordAction);
-            AuditLog_RecordAction.convertAndAdd2(recordAction, CNIAdmin.DataActionType.View, "Displaying", "in list");
+            AuditLog_RecordAction.convertAndAdd2(recordAction, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             lOrderwrap.AddRange(ex);
             for (int i = 0; i < this.fields.Length; i++)
             {
@@ -301,30 +299,30 @@ namespace Insight3
                     this.drug_med_xml = CNIcomponent.updateXML(this.drug_med_xml, "drugf" + this.drugnum, null);
                     // Each drug slot uses three field ids, 5 apart per slot. Slot 2 uses 53, 54
                     // and 55 for drug, direction and fill.
-                    CNITextBox tb = (CNITextBox)this.findControl(43 + (5 * this.drugnum), 0, null, this.tp_drug, null);
+                    NORMETOTextBox tb = (NORMETOTextBox)this.findControl(43 + (5 * this.drugnum), 0, null, this.tp_drug, null);
                     tb.setDataObject("");
-                    tb = (CNITextBox)this.findControl(44 + (5 * this.drugnum), 0, null, this.tp_drug, null);
+                    tb = (NORMETOTextBox)this.findControl(44 + (5 * this.drugnum), 0, null, this.tp_drug, null);
                     tb.setDataObject("");
-                    tb = (CNITextBox)this.findControl(45 + (5 * this.drugnum), 0, null, this.tp_drug, null);
+                    tb = (NORMETOTextBox)this.findControl(45 + (5 * this.drugnum), 0, null, this.tp_drug, null);
                     tb.setDataObject("");
                     this.setDrugReadOnly(this.drugnum, true);
                 }
                 else
                 {
                     Medication drug = ord.Drug;
-                    this.drug_med_xml = CNIcomponent.updateXML(this.drug_med_xml, "drugf" + this.drugnum, CNIAdmin.XmlSerializeToString(ord));
+                    this.drug_med_xml = CNIcomponent.updateXML(this.drug_med_xml, "drugf" + this.drugnum, NORMETOAdmin.XmlSerializeToString(ord));
                     Control c = this.findControl(43 + (5 * this.drugnum), 0, null, this.tp_drug, null);
                     // The allergy check is unhooked while the text is set, then run once with the
                     // drug-drug check below.
                     c.TextChanged -= this.checkDrugAllergyInterHandler;
-                    ((CNITextBox)c).setDataObject(ord);
+                    ((NORMETOTextBox)c).setDataObject(ord);
                     c.Text = drug.ToString();
                     c.TextChanged += this.checkDrugAllergyInterHandler;
                     Control direction = this.findControl(44 + (5 * this.drugnum), 0, null, this.tp_drug, null);
-                    ((CNITextBox)direction).setDataObject(ord);
+                    ((NORMETOTextBox)direction).setDataObject(ord);
                     direction.Text = medicationWrapper.directionString(ord);
                     Control fill = this.findControl(45 + (5 * this.drugnum), 0, null, this.tp_drug, null);
-                    ((CNITextBox)fill).setDataObject(ord);
+                    ((NORMETOTextBox)fill).setDataObject(ord);
                     fill.Text = medicationWrapper.fillString(ord);
                     this.setDrugReadOnly(this.drugnum, true);
                     this.checkDrugAllergyInter(c, null);
@@ -397,11 +395,11 @@ namespace Insight3
             if (patientId > 0)
             {
                 newAcctid = patientId;
-                newPatName = CNIAdmin.Admin.getPatientName(newAcctid.Value, ref recordAction);
+                newPatName = NORMETOAdmin.Admin.getPatientName(newAcctid.Value, ref recordAction);
             }
             File.Task.TaskData td = new File.Task.TaskData(false, this.acctid, pname, sdate, edate, newAcctid, newPatName, new_date, null);
             new File.Task().runTask(td);
-            if (CNIList.NotNullOrEmpty(td.FileMigrationWrapList))
+            if (ValneVo.NotNullOrEmpty(td.FileMigrationWrapList))
             {
                 Callaren.recPage_ehrFile_migration dlg = new Callaren.recPage_ehrFile_migration(acctid, patientId, editDate, new_date, td.FileMigrationWrapList);
                 dlg.ShowDialog();
@@ -411,7 +409,7 @@ namespace Insight3
                 // The record has already moved at this point, so a failure here is only logged.
                 admin.closeMP();
             }
-            catch (normeto.libs.CNIException ex)
+            catch (normeto.libs.NORMETOException ex)
             {
                 normeto.opti.utilities.Logger.WriteError(ex);
             }
@@ -427,7 +425,7 @@ namespace Insight3
             ap.Close();
         }
 
-        public static void uploadEHR(normeto.libs.CNIAdmin admin, int acctid, bool noprompts, DateTime? date)
+        public static void uploadEHR(normeto.libs.NORMETOAdmin admin, int acctid, bool noprompts, DateTime? date)
         {
             mainPage_win mp = mainPage_win.current;
             // current is cleared only while the page is built and is restored before the upload
@@ -524,14 +522,14 @@ namespace Insight3
             
             
             // Fixed temp paths: each run overwrites the previous CCD and HTML files.
-            string file = CNIAdmin.rootDir + @"\temp\ContinuityOfCare.xml";
-            if (!System.IO.Directory.Exists(CNIAdmin.rootDir + @"\temp")) System.IO.Directory.CreateDirectory(CNIAdmin.rootDir + @"\temp");
+            string file = NORMETOAdmin.rootDir + @"\temp\ContinuityOfCare.xml";
+            if (!System.IO.Directory.Exists(NORMETOAdmin.rootDir + @"\temp")) System.IO.Directory.CreateDirectory(NORMETOAdmin.rootDir + @"\temp");
             AuditLog_RecordAction.AddWrapper recordAction1 = null;
-            normeto.libs.CNIAdmin.Serialize2(cw.getCCDClinicalSummary(ref recordAction1), file);
+            normeto.libs.NORMETOAdmin.Serialize2(cw.getCCDClinicalSummary(ref recordAction1), file);
 
             // The summary is built again here and turned into the HTML copy through the bundled
             // stylesheet.
-            string xmlString = CNIAdmin.Serialize2<CCD_SDTC.POCD_MT000040ClinicalDocument>(cw.getCCDClinicalSummary(ref recordAction1));
+            string xmlString = NORMETOAdmin.Serialize2<CCD_SDTC.POCD_MT000040ClinicalDocument>(cw.getCCDClinicalSummary(ref recordAction1));
             System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(new System.IO.StringReader(EHR_Import_Export.Properties.Resources.cda));
             System.Xml.Xsl.XslCompiledTransform transform = new System.Xml.Xsl.XslCompiledTransform();
             transform.Load(reader, System.Xml.Xsl.XsltSettings.TrustedXslt, new System.Xml.XmlUrlResolver());
@@ -541,7 +539,7 @@ namespace Insight3
             transform.Transform(xreader, null, sw);
             sreader.Close();
             sw.Close();
-            string html_file = normeto.libs.CNIAdmin.rootDir + @"\temp\ContinuityOfCare.html";
+            string html_file = normeto.libs.NORMETOAdmin.rootDir + @"\temp\ContinuityOfCare.html";
             System.IO.File.WriteAllText(html_file, sw.ToString());
 
             this.admin.addUserLog(33, 6,
@@ -566,7 +564,7 @@ namespace Insight3
             }
             this.uploadDoc(info, false);
             this.Cursor = Cursors.Default;
-            AuditLog_RecordAction.convertAndAdd2(recordAction, CNIAdmin.DataActionType.Export, "Copying", "in CCD to file");
+            AuditLog_RecordAction.convertAndAdd2(recordAction, NORMETOAdmin.DataActionType.Export, "Copying", "in CCD to file");
         }
 
 

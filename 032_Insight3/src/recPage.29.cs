@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using DORSAREN;
-using cni;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.utilities;
@@ -25,7 +24,7 @@ namespace Insight3 {
 			{
 				AuditLog_RecordAction.AddWrapper ha = null;
 				getPat (out ha);
-				AuditLog_RecordAction.convertAndAdd (ha, CNIAdmin.DataActionType.Edit,
+				AuditLog_RecordAction.convertAndAdd (ha, NORMETOAdmin.DataActionType.Edit,
 				                                     "Copying Patient Demographics to EyeCor file");
 				StringBuilder sb = new StringBuilder ();
 				sb.AppendLine ("BEGIN");
@@ -33,7 +32,7 @@ namespace Insight3 {
 				sb.Append ("LName=").Append (pat.patient_last_name).AppendLine ();
 				sb.Append ("FName=").Append (pat.patient_first_name).AppendLine ();
 				sb.Append ("ExamDate=").Append (DateTime.Now.ToString ("MM/dd/yyyy")).AppendLine ();
-				sb.Append ("DOB=").Append (normeto.libs.CNIAdmin.displayDate (pat.birthday)).AppendLine ();
+				sb.Append ("DOB=").Append (normeto.libs.NORMETOAdmin.displayDate (pat.birthday)).AppendLine ();
 				sb.Append ("Sex=").Append (pat.patient_sex).AppendLine ();
 				sb.Append ("Address=").Append (pat.patient_address1).AppendLine ();
 				sb.Append ("Address2=").Append (pat.patient_address2).AppendLine ();
@@ -324,12 +323,12 @@ namespace Insight3 {
 				StringBuilder st = new StringBuilder();
 				AuditLog_RecordAction.AddWrapper ha = null;
 				Patient nExamPat = getPat (out ha);
-				AuditLog_RecordAction.convertAndAdd(ha, CNIAdmin.DataActionType.Edit,
+				AuditLog_RecordAction.convertAndAdd(ha, NORMETOAdmin.DataActionType.Edit,
 													 "Copying Patient Demographics to Eye Quip file");
 				st.AppendLine("[Patient data]");
 				st.Append("Surname=").Append(nExamPat.patient_last_name).AppendLine();
 				st.Append("Name=").Append(nExamPat.patient_first_name).AppendLine();
-				st.Append("DOB=").Append(normeto.libs.CNIAdmin.displayDate(nExamPat.birthday)).AppendLine();
+				st.Append("DOB=").Append(normeto.libs.NORMETOAdmin.displayDate(nExamPat.birthday)).AppendLine();
 				st.Append("Sex=").Append(nExamPat.patient_sex).AppendLine();
 				st.Append("Address=").Append(nExamPat.patient_address1).AppendLine();
 				st.Append("Phone 1=").Append(nExamPat.patient_home_phone).AppendLine();
@@ -366,9 +365,9 @@ namespace Insight3 {
 			{
 				AuditLog_RecordAction.AddWrapper ha = null;
 				getPat (out ha);
-				AuditLog_RecordAction.convertAndAdd(ha, CNIAdmin.DataActionType.Edit,
+				AuditLog_RecordAction.convertAndAdd(ha, NORMETOAdmin.DataActionType.Edit,
 													 "Copying Patient Demographics to Image Net file",
-													 new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] {CNIAdmin.SubDataType.ImageNet}));
+													 new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] {NORMETOAdmin.SubDataType.ImageNet}));
 				StringBuilder st = new StringBuilder();
 				if (type == 0 || type == 2 || type == 4)
 				{
@@ -388,7 +387,7 @@ namespace Insight3 {
 				// Types 0 and 1 add the DOB and a fixed block of lines.
 				if (type < 2)
 				{
-					st.AppendLine( normeto.libs.CNIAdmin.displayDate(pat.birthday));
+					st.AppendLine( normeto.libs.NORMETOAdmin.displayDate(pat.birthday));
 					st.AppendLine("ICG");
 					st.AppendLine("0");
 					st.AppendLine("1");
@@ -607,12 +606,12 @@ namespace Insight3 {
 			this.useABBConcise_CheckedChanged (sender, e);
 		}
 		private void familyLV_DoubleClick (object sender, EventArgs e) {
-			CNIListView lv;
+			NORMETOListView lv;
 			if (sender is System.Windows.Forms.Button) {
-				lv = (CNIListView)((System.Windows.Forms.Button)sender).Tag;
+				lv = (NORMETOListView)((System.Windows.Forms.Button)sender).Tag;
 			}
 			else {
-				lv = (CNIListView)sender;
+				lv = (NORMETOListView)sender;
 			}
 			showFamilyHistory ();
 		}
@@ -622,7 +621,7 @@ namespace Insight3 {
 			if (!readOnly && famLV == null) return;
 			FamilyHistory fh = null;
 			// The history is held either directly in Tag or inside a ControlTag's origTagObj.
-			if (famLV.Tag != null) if (famLV.Tag is FamilyHistory) fh = (FamilyHistory)famLV.Tag; else if (famLV.Tag is CNIControl.ControlTag) { var ct = (CNIControl.ControlTag)famLV.Tag; if (ct.origTagObj != null && ct.origTagObj is FamilyHistory) fh = (FamilyHistory)ct.origTagObj; }
+			if (famLV.Tag != null) if (famLV.Tag is FamilyHistory) fh = (FamilyHistory)famLV.Tag; else if (famLV.Tag is NORMETOControl.ControlTag) { var ct = (NORMETOControl.ControlTag)famLV.Tag; if (ct.origTagObj != null && ct.origTagObj is FamilyHistory) fh = (FamilyHistory)ct.origTagObj; }
 			if (!readOnly) {
 				// Opens the editor on the existing history, or loads it by acctid when none is
 				// attached.

@@ -1,5 +1,5 @@
 using Kno2.ApiTestClient.Core;
-using ExportToWord;
+using static normeto.word.ExportToWord;
 using Tamir.SharpSsh.jsch;
 using System;
 using System.Collections;
@@ -18,13 +18,11 @@ using AxSHDocVw;
 using CNI_Interface;
 using ElteVel;
 using normeto.libs;
-using normeto.libs.CNIEvent;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 using normeto.opti.printing;
 using normeto.opti.codesafe;
 using normeto.opti;
 using normeto.opti.utilities;
-using normeto.opti.skeletons;
 
 namespace Insight3
 {
@@ -137,7 +135,7 @@ public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
 			// Only direct children of the page are reached; controls nested inside containers keep
 			// their handles.
 			var ctlHandles = tp.Controls.Cast<Control>().ToList().Where(c => c is IControl_Handle).Cast<IControl_Handle>().ToList();
-			if (CNIList.NotNullOrEmpty(ctlHandles))
+			if (ValneVo.NotNullOrEmpty(ctlHandles))
 			{
 				foreach (var ctl in ctlHandles)
 				{
@@ -163,7 +161,7 @@ public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
 				{
 					string data = "";
 
-					data = CNIAdmin.Admin.getINIData(CNIAdmin.INI_FID_Types.OPTICAL);
+					data = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.OPTICAL);
 					if (null != data)
 					{
 						_lensferry = CNIcomponent.getBoolFromXML(data, "a"); //should probably use "compare" but I don't feel like dealing with cases and such.
@@ -234,10 +232,10 @@ public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
 
 		#region ctors
 
-		public recPage(Form f, MenuHolder mh, normeto.libs.CNIAdmin _admin, int acctid) :
+		public recPage(Form f, MenuHolder mh, normeto.libs.NORMETOAdmin _admin, int acctid) :
 			this(f, mh, _admin, acctid, null) { }
 
-		public recPage(Form _f, MenuHolder _mh, normeto.libs.CNIAdmin _admin, 
+		public recPage(Form _f, MenuHolder _mh, normeto.libs.NORMETOAdmin _admin, 
 			int acctid, DateTime? _editDate) :
 			this (_f, _mh, _admin, acctid, _editDate, null, false, null, null) { }
 
@@ -246,9 +244,9 @@ public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
         public static void test()
         {
             System.Threading.Thread.Sleep(2000);
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
             {
-               CNIAdmin.Admin.loadMainPage(new normeto.libs.loadMainEventArgs(Utilities.mwtype.RecPage, 648459));
+               NORMETOAdmin.Admin.loadMainPage(new normeto.libs.loadMainEventArgs(Utilities.mwtype.RecPage, 648459));
             });
         }
         #endregion WinForm
@@ -315,7 +313,7 @@ public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
                     if (tmc == null)
                     {
                         CustomMessageBox.ShowBox("Possible Issue", "No Medical Record Found for " +
-                            CNIAdmin.displayDate(tempDate) + ".  No Medical Record Found to Addendum");
+                            NORMETOAdmin.displayDate(tempDate) + ".  No Medical Record Found to Addendum");
                         // Returns before aa.Close, so the dialog stays open when no record
                         // matches.
                         return;
@@ -332,7 +330,7 @@ public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
                             tmc.xml	, //update the entire med rec
                             "ADD", //with the add block
                             addstr); //which has our new data in it.
-                    admin.addUserLog(11, 4, CNIAdmin.displayDate(tmc.date), 3, tmc.acctid);
+                    admin.addUserLog(11, 4, NORMETOAdmin.displayDate(tmc.date), 3, tmc.acctid);
                     admin.updateMC(tmc);
                 }
                 catch (Exception ex)
@@ -369,7 +367,7 @@ public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
 			l.Location=new Point(10, yLoc);
 			tp.Controls.Add(l);
 
-			CNIScrollTextBox cstb = new CNIScrollTextBox(false);
+			NORMETOScrollTextBox cstb = new NORMETOScrollTextBox(false);
 			cstb.Multiline=true;
 			cstb.ReadOnly=true;
 			cstb.Size=new Size(900, 100);

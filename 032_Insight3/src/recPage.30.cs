@@ -9,7 +9,6 @@ using normeto;
 using normeto.libs;
 using normeto.opti;
 using normeto.opti.utilities;
-using normeto.opti.apex;
 using NORMETO_Interface;
 
 namespace Insight3 {

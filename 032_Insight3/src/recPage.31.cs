@@ -13,7 +13,7 @@ using CNI_Interface;
 using VelteRix;
 using normeto.opti.utilities;
 using normeto.libs;
-using Admin = normeto.libs.CNIAdmin.Admin;
+using Admin = normeto.libs.NORMETOAdmin.Admin;
 
 namespace Insight3
 {
@@ -43,12 +43,12 @@ namespace Insight3
                     {
                         fidsNotFoundErrorMsg = true;
                         searchFW = new FieldWrapper(new Field((int)fid));
-                        fw = CNIList.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                        fw = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                         if (fw == null)
                         {
                             FieldContainer fi = null;
                             lock (((MedCompExpando)mcExpando).container.LockObj) fi = ((IEnumerable<FieldContainer>)((MedCompExpando)mcExpando).container.List).Where(c => c.fid == fid).FirstOrDefault();
-                            if (fi != null && CNIList.NotNullOrEmpty<FieldPage>(fi.pages))
+                            if (fi != null && ValneVo.NotNullOrEmpty<FieldPage>(fi.pages))
                             {
                                 foreach (FieldPage page in fi.pages)
                                 {
@@ -60,7 +60,7 @@ namespace Insight3
                                     // from the first page on which it appears with a control. If
                                     // no page works, the last tab tried stays selected.
                                     tabControl1.SelectedIndex = page.page;
-                                    FieldWrapper fw2 = CNIList.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                                    FieldWrapper fw2 = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                                     if (fw2 != null && fw2.ctrl != null)
                                     {
                                         fw = fw2;
@@ -82,7 +82,7 @@ namespace Insight3
                         {
                             if (tabControl1.TabPages == null || tabControl1.TabPages.Count < 1) return;
                             DataBean.MedRecSettings settings = DataBean.getMedRecSettings();
-                            if (!CNIList.NotNullOrEmpty<RecTabPage>(settings.recTabPageList)) return;
+                            if (!ValneVo.NotNullOrEmpty<RecTabPage>(settings.recTabPageList)) return;
                             System.Windows.Forms.TabPage tabPage = null;
                             for (int i = 0; i < settings.recTabPageList.Count; i++)
                             {
@@ -112,7 +112,7 @@ namespace Insight3
                             // Chief complaint text boxes are used if any attached service's
                             // Settings XML turns on UseChiefComplaintTBs. Services with no XML or
                             // no Settings node are skipped.
-                            if (CNIList.NotNullOrEmpty<HL7PromptServiceWrapper>(prompt.serviceWrapList))
+                            if (ValneVo.NotNullOrEmpty<HL7PromptServiceWrapper>(prompt.serviceWrapList))
                             {
                                 foreach (HL7PromptServiceWrapper hspw in prompt.serviceWrapList)
                                 {
@@ -135,22 +135,22 @@ namespace Insight3
                                 foreach (var text in searchText)
                                 {
                                     compareField.text = text;
-                                    CNIList.InsertListIntoSortedList(ref ccFields, CNIList.SearchList_GetAllMatching<Field>(compareField, settings2.fieldListTextSorted, Field.CompareText()), Field.CompareFid(), false);
+                                    ValneVo.InsertListIntoSortedList(ref ccFields, ValneVo.SearchList_GetAllMatching<Field>(compareField, settings2.fieldListTextSorted, Field.CompareText()), Field.CompareFid(), false);
                                 }
                                 foreach (var text in searchText)
                                 {
                                     compareField.desc = text;
-                                    CNIList.InsertListIntoSortedList(ref ccFields, CNIList.SearchList_GetAllMatching<Field>(compareField, settings2.fieldListDescSorted, Field.CompareDesc()), Field.CompareFid(), false);
+                                    ValneVo.InsertListIntoSortedList(ref ccFields, ValneVo.SearchList_GetAllMatching<Field>(compareField, settings2.fieldListDescSorted, Field.CompareDesc()), Field.CompareFid(), false);
                                 }
                                 // The gathered list is re-sorted by type because the type search
                                 // below uses the type comparer on it.
-                                CNIList.Sort(ref ccFields, Field.CompareType());
+                                ValneVo.Sort(ref ccFields, Field.CompareType());
                                 List<Field> foundFields = null;
                                 List<Field.FieldType> ccTbList = Field.getFieldTypeTextBoxList();
                                 foreach (var type in ccTbList)
                                 {
                                     compareField.type = type;
-                                    CNIList.InsertListIntoSortedList(ref foundFields, CNIList.SearchList_GetAllMatching<Field>(compareField, ccFields, Field.CompareType()), Field.CompareFid(), false);
+                                    ValneVo.InsertListIntoSortedList(ref foundFields, ValneVo.SearchList_GetAllMatching<Field>(compareField, ccFields, Field.CompareType()), Field.CompareFid(), false);
                                 }
                                 // Only matches that are text-box types are kept. If none remain,
                                 // the list is empty and the type fallback below runs.
@@ -158,30 +158,30 @@ namespace Insight3
                             }
                             // Fallback: any field whose type is a chief complaint type, taken from
                             // the type-sorted settings list.
-                            if (!CNIList.NotNullOrEmpty<Field>(ccFields))
+                            if (!ValneVo.NotNullOrEmpty<Field>(ccFields))
                             {
                                 List<Field.FieldType> ccList = Field.getFieldTypeChiefComplaintList();
                                 foreach (var type in ccList)
                                 {
                                     compareField.type = type;
-                                    CNIList.InsertListIntoSortedList(ref ccFields, CNIList.SearchList_GetAllMatching<Field>(compareField, settings2.fieldListTypeSorted, Field.CompareType()), Field.CompareFid(), false);
+                                    ValneVo.InsertListIntoSortedList(ref ccFields, ValneVo.SearchList_GetAllMatching<Field>(compareField, settings2.fieldListTypeSorted, Field.CompareType()), Field.CompareFid(), false);
                                 }
                             }
 
                         }
-                        if (CNIList.NotNullOrEmpty<Field>(ccFields))
+                        if (ValneVo.NotNullOrEmpty<Field>(ccFields))
                         {
                             // Candidates are tried in list order, and the first one that resolves
                             // to a drawn control wins.
                             foreach (Field ccField in ccFields)
                             {
                                 searchFW = new FieldWrapper(new Field(ccField.fid));
-                                fw = CNIList.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                                fw = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                                 if (fw == null)
                                 {
                                     FieldContainer fi = null;
                                     lock (((MedCompExpando)mcExpando).container.LockObj) fi = ((IEnumerable<FieldContainer>)((MedCompExpando)mcExpando).container.List).Where(c => c.fid == ccField.fid).FirstOrDefault();
-                                    if (fi != null && CNIList.NotNullOrEmpty<FieldPage>(fi.pages))
+                                    if (fi != null && ValneVo.NotNullOrEmpty<FieldPage>(fi.pages))
                                     {
                                         foreach (FieldPage page in fi.pages)
                                         {
@@ -189,7 +189,7 @@ namespace Insight3
                                                 continue;
 
                                             tabControl1.SelectedIndex = page.page;
-                                            FieldWrapper fw2 = CNIList.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                                            FieldWrapper fw2 = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                                             if (fw2 != null && fw2.ctrl != null)
                                             {
                                                 fw = fw2;
@@ -205,7 +205,7 @@ namespace Insight3
                     }
 
                     if (fw != null)
-                        CNIControl.focusOnControl(fw.ctrl);
+                        NORMETOControl.focusOnControl(fw.ctrl);
                     else if (fidsNotFoundErrorMsg)
                     {
                         StringBuilder sb = new StringBuilder();
@@ -216,7 +216,7 @@ namespace Insight3
                         // The FID line appears only for prompts that map to a fid. The chief
                         // complaint path shows just the field type.
                         if (fid != null) sb.Append("FID: ").Append(fid.Value.ToString()).Append(Environment.NewLine);
-                        sb.Append("Field Type: ").Append(CNIEnum.GetEnumDescription(prompt.field)).Append(Environment.NewLine);
+                        sb.Append("Field Type: ").Append(MeldeVo.GetEnumDescription(prompt.field)).Append(Environment.NewLine);
                         CustomMessageBox.ShowBox("Warning", sb.ToString());
                     }
 
@@ -227,7 +227,7 @@ namespace Insight3
 
         public void focusOnFieldControl(object sender, int fid, bool focus, bool scrollTo, bool highlight)
         {
-            if (CNIList.NotNullOrEmpty<FieldWrapper>(fieldWrapFidSortedList) && tabControl1 != null && !(tabControl1.TabPages == null && tabControl1.TabPages.Count < 1))
+            if (ValneVo.NotNullOrEmpty<FieldWrapper>(fieldWrapFidSortedList) && tabControl1 != null && !(tabControl1.TabPages == null && tabControl1.TabPages.Count < 1))
             {
                 // Any earlier highlight is removed first, so at most one highlight control exists
                 // on the page.
@@ -238,12 +238,12 @@ namespace Insight3
                 }
 
                 FieldWrapper searchFW = new FieldWrapper(new Field(fid));
-                FieldWrapper fw = CNIList.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                FieldWrapper fw = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                 if (fw == null)
                 {
                     FieldContainer fi = null;
                     lock (((MedCompExpando)mcExpando).container.LockObj) fi = ((IEnumerable<FieldContainer>)((MedCompExpando)mcExpando).container.List).Where(c => c.fid == fid).FirstOrDefault();
-                    if (fi != null && CNIList.NotNullOrEmpty<FieldPage>(fi.pages))
+                    if (fi != null && ValneVo.NotNullOrEmpty<FieldPage>(fi.pages))
                     {
                         foreach (FieldPage page in fi.pages)
                         {
@@ -251,7 +251,7 @@ namespace Insight3
                                 continue;
 
                             tabControl1.SelectedIndex = page.page;
-                            FieldWrapper fw2 = CNIList.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
+                            FieldWrapper fw2 = ValneVo.SearchList_GetFirstMatching<FieldWrapper>(searchFW, fieldWrapFidSortedList, FieldWrapper.GetFidComparer());
                             if (fw2 != null && fw2.ctrl != null)
                             {
                                 fw = fw2;
@@ -266,12 +266,12 @@ namespace Insight3
                     Control ctrl = fw.ctrl;
 
                     if (focus)
-                        CNIControl.focusOnControl(ctrl);
+                        NORMETOControl.focusOnControl(ctrl);
                     if (highlight)
-                        CNIControl.highlightControl(ctrl, ref highlightCtrl);
+                        NORMETOControl.highlightControl(ctrl, ref highlightCtrl);
                     if (scrollTo)
                     {
-                        System.Windows.Forms.TabPage parentTab = CNIControl.getFirstParentControlOfType<System.Windows.Forms.TabPage>(ctrl);
+                        System.Windows.Forms.TabPage parentTab = NORMETOControl.getFirstParentControlOfType<System.Windows.Forms.TabPage>(ctrl);
                         if (parentTab != null)
                             parentTab.ScrollControlIntoView(ctrl);
                     }
@@ -311,14 +311,14 @@ namespace Insight3
 
             Ccd_Task ccd = new Ccd_Task(false);
             Ccd_Task.TaskData ccdTD = new Ccd_Task.TaskData(
-                new CNITaskData.TaskAction(Ccd_Task.uploadSummaryOfCareCcd),
+                new NORMETOTaskData.TaskAction(Ccd_Task.uploadSummaryOfCareCcd),
                null, Ccd_Task.TaskTypeEnum.SummaryOfCareCcd, true, null, Admin.locid, Admin.getCurrentEmpid(),
                Admin.currentEmp, Admin.getCurrentEmpid(), acctid, iv, comp);
             ccd.runTask(ccdTD);
         }
         private void rotatePicRight(object sender, EventArgs e)
         {
-            CNIPicPanel pic = new CNIPicPanel();
+            NORMETOPicPanel pic = new NORMETOPicPanel();
             pic.Init(acctid);
             Image img = pic.BackgroundImage;
             img.RotateFlip(RotateFlipType.Rotate90FlipNone);
@@ -327,7 +327,7 @@ namespace Insight3
         }
         private void rotatePicLeft(object sender, EventArgs e)
         {
-            CNIPicPanel pic = new CNIPicPanel();
+            NORMETOPicPanel pic = new NORMETOPicPanel();
             pic.Init(acctid);
             Image img = pic.BackgroundImage;
             img.RotateFlip(RotateFlipType.Rotate270FlipNone);
@@ -371,19 +371,19 @@ namespace Insight3
 
         public void correctControlsPostProc()
         {
-            mcsCompleteCB.Tag = new CNIControl.ControlTag("Record Completed");
-            providerCmbBx.Tag = new CNIControl.ControlTag("Provider");
+            mcsCompleteCB.Tag = new NORMETOControl.ControlTag("Record Completed");
+            providerCmbBx.Tag = new NORMETOControl.ControlTag("Provider");
 
-            mrStartDateTimeTB.Tag = new CNIControl.ControlTag("Start DateTime");
-            mrEndDateTimeCB.Tag = new CNIControl.ControlTag("End DateTime Set");
-            mrEndDateTimePicker.Tag = new CNIControl.ControlTag("End DateTime");
+            mrStartDateTimeTB.Tag = new NORMETOControl.ControlTag("Start DateTime");
+            mrEndDateTimeCB.Tag = new NORMETOControl.ControlTag("End DateTime Set");
+            mrEndDateTimePicker.Tag = new NORMETOControl.ControlTag("End DateTime");
             if (CNIArray.NotNullOrEmpty<Field>(fields))
             {
                 for (int i = 0; i < fields.Length; i++)
                 {
                     Field field = fields[i];
 
-                    if (CNIList.NotNullOrEmpty<Control>(field.ctrlList))
+                    if (ValneVo.NotNullOrEmpty<Control>(field.ctrlList))
                     {
                         String description = field.getBestDesc();
                         if (String.IsNullOrEmpty(description))
@@ -391,19 +391,19 @@ namespace Insight3
                         for (int j = 0; j < field.ctrlList.Count; j++)
                         {
                             Control c = field.ctrlList[j];
-                            CNIControl.ControlTag tag = null;
+                            NORMETOControl.ControlTag tag = null;
                             object origTag = null;
                             // A tag that is not a ControlTag is kept in origTagObj rather than
                             // lost. An existing ControlTag is updated in place. Controls whose
                             // field has no description keep their tag untouched.
-                            if (c.Tag != null && !(c.Tag is CNIControl.ControlTag))
+                            if (c.Tag != null && !(c.Tag is NORMETOControl.ControlTag))
                                 origTag = c.Tag;
-                            else if (c.Tag != null && c.Tag is CNIControl.ControlTag)
-                                tag = (CNIControl.ControlTag)c.Tag;
+                            else if (c.Tag != null && c.Tag is NORMETOControl.ControlTag)
+                                tag = (NORMETOControl.ControlTag)c.Tag;
                             if (tag != null)
                                 tag.description = description;
                             else
-                                tag = new CNIControl.ControlTag(description);
+                                tag = new NORMETOControl.ControlTag(description);
                             if (origTag != null)
                                 tag.origTagObj = origTag;
                             c.Tag = tag;
@@ -416,7 +416,7 @@ namespace Insight3
             // entry's field is drawn as a button, the button is enabled and labeled.
             string[][] multiArray = new string[1][] { new string[] { "", "CP", "Family History" } };
             F9s f9 = new F9s(0, multiArray);
-            F9s fs = CNIList.SearchList_GetFirstMatching(f9, ((UISettings)ctrlWrap.parentColl.uiSettings).f9sListValsSorted, F9s.CompareVals());
+            F9s fs = ValneVo.SearchList_GetFirstMatching(f9, ((UISettings)ctrlWrap.parentColl.uiSettings).f9sListValsSorted, F9s.CompareVals());
             if (fs != null)
             {
                 recPage page = (recPage)ctrlWrap.originalCtrl;
@@ -426,7 +426,7 @@ namespace Insight3
                 {
                     Button btn = (Button)fw.ctrl;
                     btn.Enabled = true;
-                    btn.Tag = new CNIControl.ControlTag("Family History");
+                    btn.Tag = new NORMETOControl.ControlTag("Family History");
                 }
             }
         }
@@ -484,7 +484,7 @@ namespace Insight3
             {
                 BasicUtilities.Dispose(field);
                 field = null;
-                if (CNIList.NotNullOrEmpty<FieldPage>(pages))
+                if (ValneVo.NotNullOrEmpty<FieldPage>(pages))
                 {
                     foreach (FieldPage page in pages)
                     {

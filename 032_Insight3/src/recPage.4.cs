@@ -20,7 +20,7 @@ namespace Insight3
                 case -191:
                     List<SelectableItem> collectionSI7 = null;
 
-                    CNIList.AddRange(ref collectionSI7, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
+                    ValneVo.AddRange(ref collectionSI7, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
 
                     foreach (SelectableItem sig in collectionSI7)
                         f9s.Add(sig.Text);
@@ -31,7 +31,7 @@ namespace Insight3
                 case -190:
                     List<SelectableItem> collectionSI6 = null;
 
-                    CNIList.AddRange(ref collectionSI6, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
+                    ValneVo.AddRange(ref collectionSI6, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
 
                     foreach (SelectableItem sig in collectionSI6)
                         f9s.Add(sig.Text);
@@ -59,14 +59,14 @@ namespace Insight3
                     break;
                 case -185:
                     List<SelectableItem> collectionSI22 = null;
-                    CNIList.AddRange(ref collectionSI22, CNIArray.ToList(SelectableItem.getMoreGranularRaceDescSortedArr(), false));
+                    ValneVo.AddRange(ref collectionSI22, CNIArray.ToList(SelectableItem.getMoreGranularRaceDescSortedArr(), false));
                     foreach (SelectableItem sig in collectionSI22)
                         f9s.Add(sig.Text);
                     f9 = new string[][] { f9s.ToArray() };
                     break;
                 case -184:
                     List<SelectableItem> collectionSI18 = null;
-                    CNIList.AddRange(ref collectionSI18, CNIArray.ToList(SelectableItem.getMoreGranularEthnicityArr(), false));
+                    ValneVo.AddRange(ref collectionSI18, CNIArray.ToList(SelectableItem.getMoreGranularEthnicityArr(), false));
                     foreach (SelectableItem sig in collectionSI18)
                         f9s.Add(sig.Text);
                     f9 = new string[][] { f9s.ToArray() };
@@ -149,7 +149,7 @@ namespace Insight3
                 case -168:
                     SelectableItem[] scourceArray = SelectableItem.getRaceDescSortedArr();
                     List<SelectableItem> collectionSI = null;
-                    CNIList.AddRange(ref collectionSI, CNIArray.ToList(scourceArray, false));
+                    ValneVo.AddRange(ref collectionSI, CNIArray.ToList(scourceArray, false));
                     
 
                     foreach (SelectableItem sig in collectionSI)
@@ -264,7 +264,7 @@ namespace Insight3
                 case -146:
                     List<SelectableItem> collectionSI4 = null;
 
-                    CNIList.AddRange(ref collectionSI4, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
+                    ValneVo.AddRange(ref collectionSI4, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
 
                     foreach (SelectableItem sig in collectionSI4)
                         f9s.Add(sig.Text);
@@ -273,7 +273,7 @@ namespace Insight3
                 case -145:
                     List<SelectableItem> collectionSI3 = null;
 
-                    CNIList.AddRange(ref collectionSI3, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
+                    ValneVo.AddRange(ref collectionSI3, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
 
                     foreach (SelectableItem sig in collectionSI3)
                         f9s.Add(sig.Text);
@@ -293,7 +293,7 @@ namespace Insight3
                 case -142:
                     List<SelectableItem> collectionSI2 = null;
 
-                    CNIList.AddRange(ref collectionSI2, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
+                    ValneVo.AddRange(ref collectionSI2, CNIArray.ToList(SelectableItem.getMedicalReasonDescSortedArr(), false));
 
                     foreach (SelectableItem sig in collectionSI2)
                         f9s.Add(sig.Text);
@@ -398,7 +398,7 @@ namespace Insight3
             // during that call stops at this check, so the handler is never re-entered.
             if (!changing_mod)
             {
-                normeto.libs.CNITextBox billTb = (normeto.libs.CNITextBox)sender;
+                normeto.libs.NORMETOTextBox billTb = (normeto.libs.NORMETOTextBox)sender;
                 int i = tabControl1.SelectedIndex;
                 // Marks the selected tab for saving before anything is checked, so even an
                 // unmatched entry flags it.
@@ -452,7 +452,7 @@ namespace Insight3
                 // the life of the page.
                 if (externalCLlink == null)
                 {
-                    externalCLlink = CNIAdmin.Deserialize<ExternalContactLens[]>(admin.getINIData(CNIAdmin.INI_FID_Types.ExternalContactLensLink));
+                    externalCLlink = NORMETOAdmin.Deserialize<ExternalContactLens[]>(admin.getINIData(NORMETOAdmin.INI_FID_Types.ExternalContactLensLink));
 
                     if (externalCLlink == null)
                         noexternalLink = true;
@@ -496,7 +496,7 @@ namespace Insight3
                             return;
                     }
 
-                    CNIListTextBox clTB = (CNIListTextBox)nextControl;
+                    NORMETOListTextBox clTB = (NORMETOListTextBox)nextControl;
                     object[][] f9arr = new string[][] { getSeriesFromLink(externalCLlink, thisControl.Text) };
                     clTB.f9s = f9arr;   //ok to directly pass pointer
 
@@ -532,7 +532,7 @@ namespace Insight3
         public Control GetNextControlTabStop(Control c, bool forward)
         {
             int j = 0;
-            // Walks the tab order at most six steps from c and returns the first CNIListTextBox it
+            // Walks the tab order at most six steps from c and returns the first NORMETOListTextBox it
             // finds. It returns null after six other controls, at the end of the order, or once
             // the application is ending.
             while (!RensaFen.ApplicationEnding)
@@ -547,7 +547,7 @@ namespace Insight3
 
                 if (ctrlNext == null)
                     return null;
-                else if (ctrlNext is CNIListTextBox)
+                else if (ctrlNext is NORMETOListTextBox)
                     return ctrlNext;
 
                 c = ctrlNext;
@@ -613,7 +613,7 @@ namespace Insight3
                 return;
             // When the FixRXFormat INI flag is on, this handler does nothing and the text stays as
             // typed.
-            if (CNIAdmin.getBoolIniVal("FixRXFormat"))
+            if (NORMETOAdmin.getBoolIniVal("FixRXFormat"))
                 return;
 
             Control ctrl = (Control)sender;
@@ -819,7 +819,7 @@ namespace Insight3
                         lrtp.Add(oldrecpage[i]);
                         page[i] = new System.Windows.Forms.TabPage(rectabpage[j].sc_name);
                         // The tab Tag holds the visit date as MM/dd/yyyy.
-                        page[i].Tag = CNIAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy");
+                        page[i].Tag = NORMETOAdmin.displayDate(mc.startDateTime, "MM/dd/yyyy");
                         page[i].AutoScroll = true;
                         // Layout is suspended while fields are added and resumed before values are
                         // filled in.

@@ -11,13 +11,10 @@ using System.Runtime.CompilerServices;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using CNImProgressBar;
 
-using normeto.opti.apex;
 using normeto.opti.utilities;
 using normeto.opti.codesafe;
 using normeto.opti.printing;
-using VSPTools;
 
 using normeto.opti.cooldoc;
 
@@ -49,50 +46,50 @@ namespace Insight3 {
 			_f.type = Field.FieldType.textbox;
 			wrap = new FieldWrapper(_f);
 			// The probe wrapper carries only a type, matched with the type comparer.
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			_f = new Field();
 			_f.type = Field.FieldType.textbox_1line;
 			wrap = new FieldWrapper(_f);
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			_f = new Field();
 			_f.type = Field.FieldType.numericUpDown;
 			wrap = new FieldWrapper(_f);
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			_f = new Field();
 			_f.type = Field.FieldType.audrecControl;
 			wrap = new FieldWrapper(_f);
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			_f = new Field();
 			_f.type = Field.FieldType.auxCntl;
 			wrap = new FieldWrapper(_f);
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			_f = new Field();
 			_f.type = Field.FieldType.textbox_diagStatus;
 			wrap = new FieldWrapper(_f);
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			_f = new Field();
 			_f.type = Field.FieldType.procedureCntl;
 			wrap = new FieldWrapper(_f);
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			_f = new Field();
 			_f.type = Field.FieldType.interventionCntl;
 			wrap = new FieldWrapper(_f);
-			matchingFields = NORMETOList.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
-			NORMETOList.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
+			matchingFields = ValneVo.SearchList_GetAllMatching(wrap, fieldWrapTypeSortedList, FieldWrapper.GetTypeComparer());
+			ValneVo.InsertListIntoSortedList(ref sortedMatch, matchingFields, FieldWrapper.GetFidComparer(), true);
 
 			if (sortedMatch.NotNullOrEmpty()) {
 				foreach (var f in sortedMatch) {
@@ -174,7 +171,7 @@ namespace Insight3 {
 							withThisFid.RemoveAt(i);
 						}
 					}
-					NORMETOList.InsertListIntoSortedList(ref foundMedCompFields, withThisFid, FieldContainer.CompareFid(), true);
+					ValneVo.InsertListIntoSortedList(ref foundMedCompFields, withThisFid, FieldContainer.CompareFid(), true);
 				}
 			}
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using ABEO;
 
 namespace Insight3
 {
@@ -20,7 +19,7 @@ namespace Insight3
             int[] fields = normeto.libs.MedComp.getIntsFromXML(xml);
             for (int i = 0; i < fields.Length; i++)
             {
-                normeto.libs.CNIListTextBox tb = (normeto.libs.CNIListTextBox)normeto.libs.MedComp.findItem(chars + "_" + fields[i], c);
+                normeto.libs.NORMETOListTextBox tb = (normeto.libs.NORMETOListTextBox)normeto.libs.MedComp.findItem(chars + "_" + fields[i], c);
                 if (tb != null) tb.old_data.Add(date + " " + normeto.libs.CNIcomponent.getStrFromXML(xml, fields[i].ToString()));
             }
         }
@@ -79,7 +78,7 @@ namespace Insight3
         /// </summary>
         void allergyLV_DoubleClick(object sender, EventArgs e)
         {
-            normeto.opti.CNIListView clv = (normeto.opti.CNIListView)sender;
+            normeto.opti.NORMETOListView clv = (normeto.opti.NORMETOListView)sender;
             ListView.SelectedListViewItemCollection lc = clv.SelectedItems;
             object allergy = null;
             try
@@ -105,7 +104,7 @@ namespace Insight3
             {
                 if (onTop == true)
                 {
-                    Control focus = normeto.libs.CNITextBox.current_focus;
+                    Control focus = normeto.libs.NORMETOTextBox.current_focus;
                     int index = -1;
                     // Without a usable focus, the first text box on the selected tab is used and
                     // filling starts at tab index 0.
@@ -113,9 +112,9 @@ namespace Insight3
                     {
                         for (int i = 0; i < tabControl1.SelectedTab.Controls.Count; i++)
                         {
-                            if (tabControl1.SelectedTab.Controls[i] is normeto.libs.CNITextBox)
+                            if (tabControl1.SelectedTab.Controls[i] is normeto.libs.NORMETOTextBox)
                             {
-                                focus = (normeto.libs.CNITextBox)tabControl1.SelectedTab.Controls[i];
+                                focus = (normeto.libs.NORMETOTextBox)tabControl1.SelectedTab.Controls[i];
                                 break;
                             }
                         }
@@ -136,12 +135,12 @@ namespace Insight3
                             Control c = focus.Parent.Controls[i];
                             if (c.TabIndex >= index)
                             {
-                                if (c is normeto.libs.CNIListTextBox)
+                                if (c is normeto.libs.NORMETOListTextBox)
                                 {
-                                    normeto.libs.CNIListTextBox tb = (normeto.libs.CNIListTextBox)c;
+                                    normeto.libs.NORMETOListTextBox tb = (normeto.libs.NORMETOListTextBox)c;
                                     if (tb.Text.Equals(""))
                                     {
-                                        normeto.libs.CNIListTextBox.f8click(tb);
+                                        normeto.libs.NORMETOListTextBox.f8click(tb);
                                         fieldLinkData(tb, null);
                                     }
                                 }
@@ -218,7 +217,7 @@ namespace Insight3
         void autoSaveEveryMin(object sender, EventArgs e)
         {
             menuItem28.Checked = !menuItem28.Checked;
-            normeto.libs.CNIAdmin.setBoolIniValue("autoSave_Recs", !menuItem28.Checked);
+            normeto.libs.NORMETOAdmin.setBoolIniValue("autoSave_Recs", !menuItem28.Checked);
             // With no timer, only the menu check and the stored setting change.
             if (everyMin != null)
             {
@@ -243,7 +242,7 @@ namespace Insight3
 
             if (!changing_bill)
             {
-                normeto.libs.CNITextBox tb = (normeto.libs.CNITextBox)sender;
+                normeto.libs.NORMETOTextBox tb = (normeto.libs.NORMETOTextBox)sender;
                 int tabIndex = this.tabControl1.SelectedIndex;
                 names[tabIndex].save = true;
                 // The part of the control name after its first three characters is the field
@@ -260,7 +259,7 @@ namespace Insight3
                 // empty. Editable pages load the full list from admin once and reuse it.
                 if (readOnly && uiSettings != null && !normeto.opti.utilities.CNIArray.NotNullOrEmpty<normeto.libs.Billing>(billing))
                 {
-                    billing = normeto.opti.utilities.CNIList.ToArray<normeto.libs.Billing>(uiSettings.billCodeList);
+                    billing = normeto.opti.utilities.ValneVo.ToArray<normeto.libs.Billing>(uiSettings.billCodeList);
                 }
                 else if (!readOnly)
                 {
@@ -339,7 +338,7 @@ namespace Insight3
                 currentDiagList = newlist;
             }
 
-            normeto.libs.CNITextBox cntb = (normeto.libs.CNITextBox)sender;
+            normeto.libs.NORMETOTextBox cntb = (normeto.libs.NORMETOTextBox)sender;
             string text = cntb.Text;
             if (string.IsNullOrEmpty(text)) return;
 
@@ -350,12 +349,12 @@ namespace Insight3
             
             if (readOnly && uiSettings != null && !normeto.opti.utilities.CNIArray.NotNullOrEmpty<normeto.libs.DiagCode>(dc))
             {
-                dc = normeto.opti.utilities.CNIList.ToArray<normeto.libs.DiagCode>(uiSettings.diagCodeList);
+                dc = normeto.opti.utilities.ValneVo.ToArray<normeto.libs.DiagCode>(uiSettings.diagCodeList);
             }
             else if (!readOnly)
             {
                 if (dc == null)
-                    dc = admin.getAllDiagCodes(normeto.libs.CNIAdmin.codeType, false, true);
+                    dc = admin.getAllDiagCodes(normeto.libs.NORMETOAdmin.codeType, false, true);
             }
 
 
@@ -395,7 +394,7 @@ namespace Insight3
                 currentBillList = newlist;
             }
 
-            normeto.libs.CNITextBox cntb = (normeto.libs.CNITextBox)sender;
+            normeto.libs.NORMETOTextBox cntb = (normeto.libs.NORMETOTextBox)sender;
             int tabIndex = this.tabControl1.SelectedIndex;
 
             int index = Int32.Parse(cntb.Name.Substring(3));
@@ -412,7 +411,7 @@ namespace Insight3
 
                     if (readOnly && uiSettings != null && !normeto.opti.utilities.CNIArray.NotNullOrEmpty<normeto.libs.Billing>(billing))
                     {
-                        billing = normeto.opti.utilities.CNIList.ToArray<normeto.libs.Billing>(uiSettings.billCodeList);
+                        billing = normeto.opti.utilities.ValneVo.ToArray<normeto.libs.Billing>(uiSettings.billCodeList);
                     }
                     else if (!readOnly)
                     {
@@ -502,7 +501,7 @@ namespace Insight3
                 this.btnAddAddendum.Visible = true;
                 this.btnAddAddendum.BringToFront();
                 this.providerCmbBx.Enabled = false;
-                this.mrStartDateTimeTB.Text = normeto.libs.CNIAdmin.displayDate(getOldMedRecDate(), "MM/dd/yyyy h:mm tt");
+                this.mrStartDateTimeTB.Text = normeto.libs.NORMETOAdmin.displayDate(getOldMedRecDate(), "MM/dd/yyyy h:mm tt");
                 mrCmbBx.Focus();
                 setDoctor(oempid);
                 ((CheckBox)mcsCompleteCB).Checked = ocomplete;
@@ -673,7 +672,7 @@ namespace Insight3
             ignorePqrsPrompts = false;
             disabled = false;
 
-            normeto.libs.CNIAdmin.set_enableAll(this.tabControl1, true);
+            normeto.libs.NORMETOAdmin.set_enableAll(this.tabControl1, true);
                 btnCreateMedRec.Visible = false;
             
         }
@@ -708,7 +707,7 @@ namespace Insight3
             saveAuto(null, null);
             normeto.libs.AuditLog_RecordAction.AddWrapper aw;
             normeto.libs.Patient pat = getPat(out aw);
-            Callaren.EHRForm.show(acctid, normeto.libs.CNIAdmin.Admin.getEmployee(normeto.libs.CNIcomponent.getIntFromXML(pat.xml, "u")), Callaren.EHRForm.DisplayType.recOutside, new EventHandler<normeto.libs.DrugAllergyUpdatedEventArgs>(updateDrugAllergy), new EventHandler<normeto.libs.OrderUpdatedEventArgs>(updateDrugList), new EventHandler(runClinicalDecisionImportLab), new EventHandler(findPatEH), new EventHandler(setElectronicTransfer));
+            Callaren.EHRForm.show(acctid, normeto.libs.NORMETOAdmin.Admin.getEmployee(normeto.libs.CNIcomponent.getIntFromXML(pat.xml, "u")), Callaren.EHRForm.DisplayType.recOutside, new EventHandler<normeto.libs.DrugAllergyUpdatedEventArgs>(updateDrugAllergy), new EventHandler<normeto.libs.OrderUpdatedEventArgs>(updateDrugList), new EventHandler(runClinicalDecisionImportLab), new EventHandler(findPatEH), new EventHandler(setElectronicTransfer));
         }
 
         void ordersAndResultsMI_Click(object sender, EventArgs e)
@@ -861,7 +860,7 @@ namespace Insight3
 
                 admin.loadMainEH(null, new normeto.libs.loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.medRecords, acctid, 0, date));
             }
-            catch (normeto.libs.CNIException ex)
+            catch (normeto.libs.NORMETOException ex)
             {
                 normeto.opti.utilities.Logger.WriteError(ex);
             }

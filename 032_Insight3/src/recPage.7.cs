@@ -40,7 +40,7 @@ namespace Insight3 {
 				MessageBox.Show("Can not remove the Prescription tab",
 					"Invalid");
 			} else if (names[selindex].drug
-				&& !CNIAdmin.getBoolIniVal("editDrug")) {
+				&& !NORMETOAdmin.getBoolIniVal("editDrug")) {
 				MessageBox.Show("Can not remove the Drug tab",
 					"Invalid");
 			} else {
@@ -146,16 +146,16 @@ namespace Insight3 {
 				if (!names[p].pres) {
 					for (int i = 0; i < tp.Controls.Count; i++) {
 						Control ctrl = tp.Controls[i];
-						if (ctrl is CNITextBox) {
+						if (ctrl is NORMETOTextBox) {
 							if (gotorvalue) {
-								((CNITextBox)ctrl).ReadOnly = true;
+								((NORMETOTextBox)ctrl).ReadOnly = true;
 								ctrl.MouseDown += OnMouseDown;
 								ctrl.MouseDoubleClick += OnDoubleClick;
 								ctrl.GotFocus += OnGotFocus;
 								ctrl.KeyDown += moveItem;
 								ctrl.Leave -= tabIndexChanged;
 							} else {
-								((CNITextBox)ctrl).ReadOnly = false;
+								((NORMETOTextBox)ctrl).ReadOnly = false;
 								ctrl.MouseDown -= OnMouseDown;
 								ctrl.MouseDoubleClick -= OnDoubleClick;
 								ctrl.GotFocus -= OnGotFocus;
@@ -246,25 +246,25 @@ namespace Insight3 {
 						tf9s[i].fid = -tf9s[i].fid;
 					}
 					admin.writeF9sFile(tf9s,
-						CNIAdmin.MedRecDataType.MedRecord);
+						NORMETOAdmin.MedRecDataType.MedRecord);
 					Field[] tf = rpe.f;
 					for (int i = 0; i < tf.Length; i++) {
 						tf[i].fid = -tf[i].fid;
 					}
 					admin.writeFieldsFile(rpe.f,
-						CNIAdmin.MedRecDataType.MedRecord);
+						NORMETOAdmin.MedRecDataType.MedRecord);
 					FieldPage[] tp = getFieldPages();
 					for (int i = 0; i < tp.Length; i++) {
 						tp[i].fid = -tp[i].fid;
 					}
 					admin.writePageFiles(null, tp,
-						CNIAdmin.MedRecDataType.MedRecord);
+						NORMETOAdmin.MedRecDataType.MedRecord);
 				} else {
 					MedRecTemplate mrt = new MedRecTemplate();
 					// Only entries with a positive fid go into the template.
-					mrt.F9sXML = CNIAdmin.convert2XML(removeNegative(rpe.f9s));
-					mrt.FieldXML = CNIAdmin.convert2XML(removeNegative(rpe.f));
-					mrt.PageXML = CNIAdmin.convert2XML(names, getFieldPages());
+					mrt.F9sXML = NORMETOAdmin.convert2XML(removeNegative(rpe.f9s));
+					mrt.FieldXML = NORMETOAdmin.convert2XML(removeNegative(rpe.f));
+					mrt.PageXML = NORMETOAdmin.convert2XML(names, getFieldPages());
 					// On a failed save, return before the RecForProc items are saved and before
 					// the editor is closed.
 					if (!admin.saveTemplate(mrt)) {
@@ -296,7 +296,7 @@ namespace Insight3 {
 					} else {
 						admin.closeMP();
 					}
-				} catch (CNIException ex) {
+				} catch (NORMETOException ex) {
 					Logger.WriteError((Exception)ex);
 				}
 			}
@@ -334,11 +334,11 @@ namespace Insight3 {
 					string clrx = CNIcomponent.getStrFromXML(compsRX[i].xml, "CL" + tcCL.SelectedIndex.ToString());
 					if (!string.IsNullOrEmpty(clrx)) {
 						AuditLog_RecordAction al = new AuditLog_RecordAction(acctid,null, false,
-								 null, sel.startDateTime, "mcrx", 0L, CNIAdmin.DataType.MedCompData);
+								 null, sel.startDateTime, "mcrx", 0L, NORMETOAdmin.DataType.MedCompData);
 						al.description = "MedComp RX->Contact Lens RX";
 						AuditLog_RecordAction.AddWrapper wrap = new AuditLog_RecordAction.AddWrapper(al);
-						AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.CopiedOver, "Copying", "old Contact Lens RX to current MedComp");
-						AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displayed, "Displaying", null);
+						AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.CopiedOver, "Copying", "old Contact Lens RX to current MedComp");
+						AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displayed, "Displaying", null);
 						// Both indexes are reset before displayCL shows the imported prescription.
 						lastclindex1 = lastclindex2 = -1;
 						displayCL(clrx,false);
@@ -430,8 +430,8 @@ namespace Insight3 {
 							if (count >= current_rbc.cats[i].required) {
 								listView2.Items[i].ForeColor = Color.Green;
 								for (int a = 0; a < ls.Count; a++) {
-									if (ls[a] is CNITextBox) {
-										CNITextBox ctb = (CNITextBox)ls[a];
+									if (ls[a] is NORMETOTextBox) {
+										NORMETOTextBox ctb = (NORMETOTextBox)ls[a];
 										if (ctb != null
 											&& string.Equals(ctb.Text, "")
 											&& ctb.status != MedComp.tbstatus.ok)
@@ -582,13 +582,13 @@ namespace Insight3 {
 		}
 
 		private void checkDrugAllergyInter(object sender, EventArgs e) {
-			CNITextBox cntb = (CNITextBox)sender;
+			NORMETOTextBox cntb = (NORMETOTextBox)sender;
 
 			if (cntb.getMed() != null) {
 				AuditLog_RecordAction.AddWrapper wrap = null;
 				List<drugallergyWrapper> lw = drugallergyWrapper.checkMedication(cntb.getMed(), Utilities.current_acctid,
 					admin, out wrap);
-				AuditLog_RecordAction.convertAndAdd2(wrap, CNIAdmin.DataActionType.Displayed, "Allergy Warning Message Box");
+				AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.Displayed, "Allergy Warning Message Box");
 				foreach (drugallergyWrapper dw in lw) {
 					showAllergyWarning(cntb, dw.allergy.Drug, dw.allergy.Severity);
 				}
@@ -598,7 +598,7 @@ namespace Insight3 {
 		//if a drug interaction connected to this drug or connected to a medication already in the 
 		//med rec is found, all involved medications will be shown in the warning 
 		private void checkDrugDrugInter(object sender, EventArgs e) {
-			CNITextBox cntb = (CNITextBox)sender;
+			NORMETOTextBox cntb = (NORMETOTextBox)sender;
 			CNIMedList medlist = (CNIMedList)findControl(-5, 0, null,
 				getDrugTab(), null);
 
@@ -619,20 +619,20 @@ namespace Insight3 {
 					// shows a warning.
 					if (med.Equals(dw.interaction.DrugA, false)) {
 						if (hasDrugInOldDrugFields(dw.interaction.DrugB, cntb, dw)) {
-							AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, displayAL);
+							AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, displayAL);
 							showDrugWarning(cntb, dw);
 						}
 						if (hasDrugInNewDrugFields(dw.interaction.DrugB, medlist, dw)) {
-							AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, displayAL);
+							AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, displayAL);
 							showDrugWarning(cntb, dw);
 						}
 					} else {
 						if (hasDrugInOldDrugFields(dw.interaction.DrugA, cntb, dw)) {
-							AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, displayAL);
+							AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, displayAL);
 							showDrugWarning(cntb, dw);
 						}
 						if (hasDrugInNewDrugFields(dw.interaction.DrugA, medlist, dw)) {
-							AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, displayAL);
+							AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, displayAL);
 							showDrugWarning(cntb, dw);
 						}
 					}
@@ -648,20 +648,20 @@ namespace Insight3 {
 					if (dw.containsDrug(text)) {
 						if (dw.interaction.DrugA.nameSearchMatches(text, true)) {
 							if (hasDrugInOldDrugFields(dw.interaction.DrugB, cntb, dw)) {
-								AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
+								AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
 								showDrugWarning(cntb, dw);
 							}
 							if (hasDrugInNewDrugFields(dw.interaction.DrugB, medlist, dw)) {
-								AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
+								AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
 								showDrugWarning(cntb, dw);
 							}
 						} else {
 							if (hasDrugInOldDrugFields(dw.interaction.DrugA, cntb, dw)) {
-								AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
+								AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
 								showDrugWarning(cntb, dw);
 							}
 							if (hasDrugInNewDrugFields(dw.interaction.DrugA, medlist, dw)) {
-								AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
+								AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
 								showDrugWarning(cntb, dw);
 							}
 						}
@@ -670,7 +670,7 @@ namespace Insight3 {
 			}
 
 			// Logs the display of the patient conflicts shown below.
-			AuditLog_RecordAction.convertAndAdd(wraps, CNIAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
+			AuditLog_RecordAction.convertAndAdd(wraps, NORMETOAdmin.DataActionType.Displayed, "in Drug Interaction Warning Message Box");
 
 			for (int i = 0; i < lw.Count; i++) {
 				drugInteractionWrapper dw = lw[i];
@@ -692,12 +692,12 @@ namespace Insight3 {
 			return false;
 		}
 
-		private bool hasDrugInOldDrugFields(Medication med, CNITextBox text, drugInteractionWrapper wrap) {
+		private bool hasDrugInOldDrugFields(Medication med, NORMETOTextBox text, drugInteractionWrapper wrap) {
 			// The four older drug fields are looked up by these ids on the same parent. The box
 			// being edited is skipped.
 			string[] tabids = new [] { "43", "48", "53", "58" };
 			foreach (string s in tabids) {
-				CNITextBox tb = (CNITextBox)findControl(int.Parse(s), 0, null, text.Parent);
+				NORMETOTextBox tb = (NORMETOTextBox)findControl(int.Parse(s), 0, null, text.Parent);
 				if (tb == text) {
 					continue;
 				}
@@ -728,7 +728,7 @@ namespace Insight3 {
 			if (current_rbc != null) {
 				for (int i = 0; i < names.Length; i++) {
 					if (names[i].status == MedComp.tbstatus.required) {
-						CNITextBox tb = getRequiredField(i);
+						NORMETOTextBox tb = getRequiredField(i);
 						if (tb != null) {
 							tabControl1.SelectedIndex = i;
 							tb.Focus();

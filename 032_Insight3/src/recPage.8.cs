@@ -9,19 +9,14 @@ using System.Timers;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti;
-using normeto.opti.abb;
 using normeto.opti.medlineplus;
-using normeto.opti.medlineplus.diagnosis;
 using normeto.opti.utilities;
-using Crystal_Reports_DataBase_Utilities;
 using DicomImageViewer.Dicom.Network;
 using NORMETO_Interface;
-using normeto.claims;
 using Tamir.SharpSsh;
 using Tamir.SharpSsh.jsch;
 using System.Linq;
 using System.Data;
-using normeto.libs.data;
 using Callaren;
 namespace Insight3
 {
@@ -89,7 +84,7 @@ namespace Insight3
 			alphaSize_ValueChanged(null, null);
 		}
 		private void copyFields(object sender, EventArgs e){
-			if (!NORMETOList.NotNullOrEmpty(editRecsSelectedFields)) {
+			if (!ValneVo.NotNullOrEmpty(editRecsSelectedFields)) {
 				MessageBox.Show("No fields selected");
 			}else{
 				copyFieldsList = new List<Control>();
@@ -346,7 +341,7 @@ namespace Insight3
 				int link = f.link;
 				// The code list is loaded once and then reused. Read-only pages take it from
 				// uiSettings, and editable pages load every code.
-				if(readOnly && uiSettings!=null && !NORMETOArray.NotNullOrEmpty(dc)) dc = NORMETOList.ToArray(uiSettings.diagCodeList);
+				if(readOnly && uiSettings!=null && !NORMETOArray.NotNullOrEmpty(dc)) dc = ValneVo.ToArray(uiSettings.diagCodeList);
 				else if(!readOnly && dc==null) dc = admin.getAllDiagCodes(NORMETOAdmin.codeType, false, true, null);
 				bool si = false;
 					for(int i = 0; i<dc.Length; i++){

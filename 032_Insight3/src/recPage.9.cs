@@ -10,12 +10,9 @@ using normeto.libs;
 using DORSAREN;
 using normeto.opti.utilities;
 using VelteRix;
-using CNIAdmin = normeto.libs.CNIAdmin;
+using NORMETOAdmin = normeto.libs.NORMETOAdmin;
 using System.Windows.Documents;
-using CNI_DasBlinkenLights;
 using Callaren;
-using CrystalMessageControls;
-using normeto.opti.zeissio;
 using System.Windows.Forms.Integration;
 
 namespace Insight3
@@ -57,11 +54,11 @@ namespace Insight3
             providerCmbBx.Items.AddRange(drs);
             AuditLog_RecordAction.AddWrapper addWrap = null;
             // The patient-name read goes to the audit log only when the page is editable.
-            top_name.Text = admin.getPatientName(acctid, ref addWrap); if (!readOnly) normeto.libs.AuditLog_RecordAction.convertAndAdd2(addWrap, normeto.libs.CNIAdmin.DataActionType.Displaying);
+            top_name.Text = admin.getPatientName(acctid, ref addWrap); if (!readOnly) normeto.libs.AuditLog_RecordAction.convertAndAdd2(addWrap, normeto.libs.NORMETOAdmin.DataActionType.Displaying);
 
             //set today date and time
             if (!editDate.HasValue) editDate = DateTime.Now;
-            mrStartDateTimeTB.Text = CNIAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
+            mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
 
             EventHandler bottomCMHandler = new EventHandler(bottomCM);
 
@@ -99,7 +96,7 @@ namespace Insight3
 
             AuditLog_RecordAction.AddWrapper addWrap2 = null;
             if (!readOnly) compsRX = admin.getMedCompRX(acctid, ref addWrap2);
-            if (!readOnly) { if (normeto.opti.utilities.CNIArray.NotNullOrEmpty(compsRX)) AuditLog_RecordAction.convertAndAdd(addWrap2, CNIAdmin.DataActionType.Displaying, "Displaying MedCompRX Spectacle and Contact Lens prescription"); }
+            if (!readOnly) { if (normeto.opti.utilities.CNIArray.NotNullOrEmpty(compsRX)) AuditLog_RecordAction.convertAndAdd(addWrap2, NORMETOAdmin.DataActionType.Displaying, "Displaying MedCompRX Spectacle and Contact Lens prescription"); }
             bool foundTodayInOldMedRecs = false;
             string foundTemplateName = null;
             if (!readOnly && normeto.opti.utilities.CNIArray.NotNullOrEmpty(comps))
@@ -250,7 +247,7 @@ namespace Insight3
                 if ((!normeto.opti.utilities.Utilities.recPage_edit_mode && company.reqButtNewMedRec) || (admin.currentEmp != null && admin.currentEmp.empid == 99999))
                 {
                     disabled = true;
-                    normeto.libs.CNIAdmin.set_enableAll(tabControl1, false);
+                    normeto.libs.NORMETOAdmin.set_enableAll(tabControl1, false);
                     btnCreateMedRec.Visible = true;
                     if (admin.currentEmp != null && admin.currentEmp.empid == 99999) btnCreateMedRec.Visible = false;
                 }
@@ -318,7 +315,7 @@ namespace Insight3
                         editCLxml = compsRX[i].xml.getStrFromXML("CL");
 
                         AuditLog_RecordAction al = new AuditLog_RecordAction(acctid, null, false,
-                            null, compsRX[i].startDateTime, "mcrx", 0, null, CNIAdmin.DataType.MedCompRx);
+                            null, compsRX[i].startDateTime, "mcrx", 0, null, NORMETOAdmin.DataType.MedCompRx);
                         alAddWrapMcrx = new AuditLog_RecordAction.AddWrapper(al);
                         for (int k = 0; k < tcCL.TabPages.Count; k++)
                         {
@@ -338,7 +335,7 @@ namespace Insight3
                     }
                     else
                     {
-                        addTextValuesToRXNewPage(gbSPrx, compsRX[i].xml.getStrFromXML("SP0"), CNIAdmin.displayDate(compsRX[i].startDateTime), "sp");
+                        addTextValuesToRXNewPage(gbSPrx, compsRX[i].xml.getStrFromXML("SP0"), NORMETOAdmin.displayDate(compsRX[i].startDateTime), "sp");
                         MenuItem mi = new MenuItem(compsRX[i] + " " + getEmpInitials(compsRX[i].empid), bottomCMHandler);
                         mi.Tag = new MedRecDataPointer(compsRX[i] + " " + getEmpInitials(compsRX[i].empid), compsRX[i].startDateTime);
                         if (spIdx != -1) contM[spIdx].MenuItems.Add(mi);
@@ -406,7 +403,7 @@ namespace Insight3
             {
                 // The label is the date, a colon and the section names, for example
                 // "MM/dd/yyyy:Exam RX".
-                MedRecDataPointer tDataPointer = new MedRecDataPointer(CNIAdmin.displayDate(dates[i], "MM/dd/yyyy") + ":" + tabNames[i], dates[i]);
+                MedRecDataPointer tDataPointer = new MedRecDataPointer(NORMETOAdmin.displayDate(dates[i], "MM/dd/yyyy") + ":" + tabNames[i], dates[i]);
 
                 mrCmbBx.Items.Add(tDataPointer);
             }
@@ -476,7 +473,7 @@ namespace Insight3
             currMc = mc;
 
             editDate = mc.startDateTime;
-            mrStartDateTimeTB.Text = CNIAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
+            mrStartDateTimeTB.Text = NORMETOAdmin.displayDate(editDate, "MM/dd/yyyy h:mm tt");
             if (!getComp().hideMedRecComplete) initalComplete = mc.complete;
             initialEndDateTime = mc.endDateTime;
             initialMcFiColl = mc.McFiColl;
@@ -615,7 +612,7 @@ namespace Insight3
         private void displayToolTipEh(object sender, EventArgs e)
         {
             // Toggles the option and saves it to the ini file, so the choice persists.
-            displayToolTip.Checked = !displayToolTip.Checked; Utilities.recPage_displaytt = displayToolTip.Checked; normeto.libs.CNIAdmin.setBoolIniValue("DisplayTT", Utilities.recPage_displaytt);
+            displayToolTip.Checked = !displayToolTip.Checked; Utilities.recPage_displaytt = displayToolTip.Checked; normeto.libs.NORMETOAdmin.setBoolIniValue("DisplayTT", Utilities.recPage_displaytt);
         }
         #endregion
     }

@@ -13,13 +13,9 @@ using System.Windows.Ink;
 
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.libs.security;
 
-using VSP.main;
-using NORMETO_Code;
 using NORMETO_Interface;
 using normeto.opti.allscript;
-using normeto.libs.http;
 
 namespace Insight3 {
     public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage {
@@ -156,7 +152,7 @@ namespace Insight3 {
                                 if (readOnly)
                                 {
                                     if (billing == null)
-                                        billing = NORMETOList.ToArray(uiSettings.billCodeList);
+                                        billing = ValneVo.ToArray(uiSettings.billCodeList);
                                 }
                                 else
                                 {
@@ -422,7 +418,7 @@ namespace Insight3 {
                                 if (control is Button || control is Label || control is Panel || control is GroupBox) continue;
                                 if (editMode) {
                                     string desc = "Field: " + field.fid;
-                                    desc += "\r\n Field Type: " + NORMETOEnum.GetEnumDescription(field.type);
+                                    desc += "\r\n Field Type: " + MeldeVo.GetEnumDescription(field.type);
                                     desc += "\r\n Page: " + tabControl1.TabPages[fp.page].Text;
                                     // The first part gives the tab index; the details give its
                                     // caption.

@@ -8,7 +8,7 @@ using System.IO;
 // cni:
 using normeto.libs;
 using normeto.libs.HL7v3;
-using normeto.libs.CNIControl;
+using static normeto.libs.NORMETOControl;
 
 using normeto.opti.utilities;
 namespace Insight3
@@ -28,11 +28,11 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
     private ControlWrapper ctrlWrap;
     private MedComp[] mcs;
     private AuditLog_RecordAction.AddWrapper alAddWrapMcs;
-    private CNIListView relativeList;
+    private NORMETOListView relativeList;
     private System.Windows.Forms.Label label10;
     private System.Windows.Forms.SaveFileDialog saveFileDialog1;
     private System.Windows.Forms.Panel panel1;
-    private CNIListView conditionList;
+    private NORMETOListView conditionList;
     private System.Windows.Forms.Label label11;
     private System.Windows.Forms.Label label14;
     private System.Windows.Forms.Label label18;
@@ -46,7 +46,7 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
     /// </summary>
     private System.ComponentModel.IContainer components = null;
 
-    public CNIListView RelativeList
+    public NORMETOListView RelativeList
     {
         get
         {
@@ -54,7 +54,7 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
         }
     }
 
-    public CNIListView ConditionList
+    public NORMETOListView ConditionList
     {
         get
         {
@@ -64,7 +64,7 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
 
     public event EventHandler<FamilyHistoryUpdatedEventArgs> Updated;
 
-    public recPage_FamilyHistory(int acctid, CNIAdmin admin, bool readOnly, int readOnlyMode, ControlWrapper ctrlWrap)
+    public recPage_FamilyHistory(int acctid, NORMETOAdmin admin, bool readOnly, int readOnlyMode, ControlWrapper ctrlWrap)
     {
         this.acctid = acctid;
         this.readOnly = readOnly;
@@ -404,9 +404,9 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
             System.Windows.Forms.Control textBox = null;
             // current_focus is static and can point at a text box that no longer has focus, so
             // Focused is checked too.
-            if (CNITextBox.current_focus != null && CNITextBox.current_focus.Focused)
+            if (NORMETOTextBox.current_focus != null && NORMETOTextBox.current_focus.Focused)
             {
-                textBox = CNITextBox.current_focus;
+                textBox = NORMETOTextBox.current_focus;
                 // This field's menu shows a single entry: the editor's problem-list code, then " :
                 // ", then the typed text.
                 if (textBox.Name == "conditionListTB")
@@ -474,8 +474,8 @@ public class recPage_FamilyHistory : System.Windows.Forms.Form, I_AuditLog_Contr
         this.button1 = new System.Windows.Forms.Button();
         this.relativeUserCtrl = new recPage_FamilyHistory_RelativeUserCtrl();
         this.conditionUserCtrl = new recPage_FamilyHistory_ConditionUserCtrl();
-        this.conditionList = new CNIListView();
-        this.relativeList = new CNIListView();
+        this.conditionList = new NORMETOListView();
+        this.relativeList = new NORMETOListView();
         this.panel1.SuspendLayout();
         this.SuspendLayout();
         // 

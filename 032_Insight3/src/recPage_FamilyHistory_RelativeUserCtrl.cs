@@ -87,8 +87,8 @@ namespace Insight3
                     // then fills from this.relative alone. In read-only mode 2 the closing
                     // selection in setData never touches the condition list, so a null list is
                     // tolerated there.
-                    CNIListView relativeList = null;
-                    CNIListView conditionList = null;
+                    NORMETOListView relativeList = null;
+                    NORMETOListView conditionList = null;
 
                     if ((this.Parent != null) &&
                         (this.Parent is recPage_FamilyHistory))
@@ -110,7 +110,7 @@ namespace Insight3
         /// one lacks it. The source is this.relative when read-only and set. Otherwise it is the
         /// first selected row of relativeList, whose Tag holds either the patient or a relative.
         /// </summary>
-        public void setData(CNIListView relativeList, CNIListView conditionList)
+        public void setData(NORMETOListView relativeList, NORMETOListView conditionList)
         {
             cboRelationships.SelectedIndex = -1;
             cboGender.SelectedIndex = -1;
@@ -598,17 +598,17 @@ namespace Insight3
         private void displayCodeEH(object sender, EventArgs e)       
         {
 
-            if (CNITextBox.current_focus != null &&
-                CNITextBox.current_focus.Focused)
+            if (NORMETOTextBox.current_focus != null &&
+                NORMETOTextBox.current_focus.Focused)
             {
                 string[] codes =
                     SelectableItem.getCodeArray(
-                        CNITextBox.current_focus);
+                        NORMETOTextBox.current_focus);
 
                 if (codes == null || codes.Length == 0)
                     return;
 
-                if (CNITextBox.current_focus.Name == "mc_" + ((int)recPage._OIDS.RACE).ToString())
+                if (NORMETOTextBox.current_focus.Name == "mc_" + ((int)recPage._OIDS.RACE).ToString())
                 {
                     for (int nn = 0; nn < codes.Length; nn++)
                         codes[nn] = codes[nn] + " [" + SelectableItem.convertLang(codes[nn]) + "]";
@@ -619,7 +619,7 @@ namespace Insight3
                 for (int i = 0; i < codes.Length; i++)
                     l.MenuItems.Add(codes[i]);
 
-                l.Show(CNITextBox.current_focus, new System.Drawing.Point(0, CNITextBox.current_focus.Height));
+                l.Show(NORMETOTextBox.current_focus, new System.Drawing.Point(0, NORMETOTextBox.current_focus.Height));
             }
         }
         
@@ -692,7 +692,7 @@ namespace Insight3
 
                     SelectableItem key = new SelectableItem(code, null);
                     SelectableItem item =
-                        CNIList.SearchList_GetFirstMatching<
+                        ValneVo.SearchList_GetFirstMatching<
                             SelectableItem>(
                             key,
                             SelectableItem.getEthnicityCodeSortedList(),
@@ -988,16 +988,16 @@ namespace Insight3
         /// </summary>
         public void correctControlsPostProc()
         {
-            this.cboRelationships.Tag = new CNIControl.ControlTag("Relationship");
-            this.cboGender.Tag = new CNIControl.ControlTag("Gender");
-            this.cboTwin.Tag = new CNIControl.ControlTag("Born a Twin - Type");
-            this.cboLiving.Tag = new CNIControl.ControlTag("Living");
-            this.rbAge1.Tag = new CNIControl.ControlTag("Date of Birth - Date Set");
-            this.dateTimePicker1.Tag = new CNIControl.ControlTag("Date of Birth - Date");
-            this.rbAge2.Tag = new CNIControl.ControlTag("Date of Birth - Years Set");
-            this.txtAgeOfRelative.Tag = new CNIControl.ControlTag("Date of Birth - Years");
-            this.rbAge3.Tag = new CNIControl.ControlTag("Date of Birth - Range Set");
-            this.cboAgeLiving.Tag = new CNIControl.ControlTag("Date of Birth - Range");
+            this.cboRelationships.Tag = new NORMETOControl.ControlTag("Relationship");
+            this.cboGender.Tag = new NORMETOControl.ControlTag("Gender");
+            this.cboTwin.Tag = new NORMETOControl.ControlTag("Born a Twin - Type");
+            this.cboLiving.Tag = new NORMETOControl.ControlTag("Living");
+            this.rbAge1.Tag = new NORMETOControl.ControlTag("Date of Birth - Date Set");
+            this.dateTimePicker1.Tag = new NORMETOControl.ControlTag("Date of Birth - Date");
+            this.rbAge2.Tag = new NORMETOControl.ControlTag("Date of Birth - Years Set");
+            this.txtAgeOfRelative.Tag = new NORMETOControl.ControlTag("Date of Birth - Years");
+            this.rbAge3.Tag = new NORMETOControl.ControlTag("Date of Birth - Range Set");
+            this.cboAgeLiving.Tag = new NORMETOControl.ControlTag("Date of Birth - Range");
         }
         
         #region Visual Studio generated code

@@ -6,17 +6,8 @@ using Microsoft.Win32;
 
 using normeto.libs;
 using normeto.opti.utilities;
-using cni.claims.sendClaims;
-using normeto.opti.utilities.Patient;
-using cni.eprescribe;
 using NORMETO.VSP;
-using cni.eprescribe.popup;
 using Callaren;
-using normeto.opti.utilities.SeeBeyond.Smoking;
-using cni.opti2.utilities.Medication.Summary;
-using CNI_Code;
-using CNI_Data;
-using CNI_SQLite;
 
 
 namespace Insight3
@@ -33,7 +24,7 @@ namespace Insight3
         /// instead. Picture, button, text and diagnosis/billing/drug searches get their data from
         /// f9, diagc, billing and drugF9s.
         /// </summary>
-        public static System.Windows.Forms.Control addField(normeto.libs.CNIAdmin admin, Field f, FieldPage fp, System.Windows.Forms.TabPage tp, bool show_old, string[][] f9, int tabOrder,
+        public static System.Windows.Forms.Control addField(normeto.libs.NORMETOAdmin admin, Field f, FieldPage fp, System.Windows.Forms.TabPage tp, bool show_old, string[][] f9, int tabOrder,
                             bool readOnly, bool editmode, System.Windows.Forms.BorderStyle bs,
                             System.EventHandler pictureBoxClick,
                             System.EventHandler btnClick,
@@ -61,8 +52,8 @@ namespace Insight3
             // Both sorted lists get the new wrapper before any type check or early return, so
             // every call adds an entry. This includes calls that end up returning null, such as a
             // group box with zero size or a readOnly2 medication list.
-            CNIList.InsertIntoSortedList<FieldWrapper>(ref fieldWrapFidSortedList, fw, FieldWrapper.GetFidComparer(), true);
-            CNIList.InsertIntoSortedList<FieldWrapper>(ref fieldWrapTypeSortedList, fw, FieldWrapper.GetTypeComparer(), true);
+            ValneVo.InsertIntoSortedList<FieldWrapper>(ref fieldWrapFidSortedList, fw, FieldWrapper.GetFidComparer(), true);
+            ValneVo.InsertIntoSortedList<FieldWrapper>(ref fieldWrapTypeSortedList, fw, FieldWrapper.GetTypeComparer(), true);
             /* add to fieldwrapsortedlist */
 
             Label l = null;
@@ -127,7 +118,7 @@ namespace Insight3
                     // Controls marked readOnly2 are collected on the field so the caller can reach
                     // every copy of it.
                     if (readOnly2)
-                        CNIList.Add(ref f.ctrlList, gb);
+                        ValneVo.Add(ref f.ctrlList, gb);
 
                     if (addControlToTp)
                         tp.Controls.Add(gb);
@@ -139,7 +130,7 @@ namespace Insight3
             }
             else if (f.type.Equals(Field.FieldType.CHECKBOX))
             {
-                CNICheckBox cb = new CNICheckBox();
+                NORMETOCheckBox cb = new NORMETOCheckBox();
 
                 cb.Name = "mc_" + f.fid.ToString();
 
@@ -171,7 +162,7 @@ namespace Insight3
                 }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, cb);
+                    ValneVo.Add(ref f.ctrlList, cb);
 
                 cb.Font = fp.LabelFont;
                 cb.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y);
@@ -203,7 +194,7 @@ namespace Insight3
             }
             else if (f.type.Equals(Field.FieldType.GRID))
             {
-                normeto.opti.CNIListView lv = new normeto.opti.CNIListView();
+                normeto.opti.NORMETOListView lv = new normeto.opti.NORMETOListView();
                 lv.ColumnClick += new ColumnClickEventHandler(listview_ColumnClick);
                 lv.Name = "lv_" + f.fid.ToString();
 
@@ -241,7 +232,7 @@ namespace Insight3
                 lv.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, lv);
+                    ValneVo.Add(ref f.ctrlList, lv);
 
                 // A zero height falls back to 100 for display only. fp is left unchanged.
                 int height = fp.height;
@@ -274,7 +265,7 @@ namespace Insight3
             }
             else if (f.type.Equals(Field.FieldType.OLD_LIST))
             {
-                normeto.opti.CNIListView lv = new normeto.opti.CNIListView();
+                normeto.opti.NORMETOListView lv = new normeto.opti.NORMETOListView();
                 lv.ColumnClick += new ColumnClickEventHandler(listview_ColumnClick);
                 // A readOnly2 old list is never built. This type also never sets fw.ctrl.
                 if (readOnly2) return null;
@@ -319,7 +310,7 @@ namespace Insight3
             }
             else if (f.type.Equals(Field.FieldType.ALLERGY_LIST))
             {
-                ListView lv = new normeto.opti.CNIListView();
+                ListView lv = new normeto.opti.NORMETOListView();
                 lv.Name = "lv_" + f.fid.ToString();
                 lv.ColumnClick += new ColumnClickEventHandler(listview_ColumnClick);
 
@@ -335,7 +326,7 @@ namespace Insight3
                     }
 
                 lv.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y);
-                if (readOnly2) CNIList.Add(ref f.ctrlList, lv);
+                if (readOnly2) ValneVo.Add(ref f.ctrlList, lv);
 
                 // As for grids, a stored height of 0 shows as 100.
                 int height = fp.height == 0 ? 100 : fp.height;
@@ -380,7 +371,7 @@ namespace Insight3
                         return lv;
                     }
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, lv);
+                    ValneVo.Add(ref f.ctrlList, lv);
 
                 lv.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y);
                 lv.TabIndex = tabOrder;
@@ -406,7 +397,7 @@ namespace Insight3
             }
             else if (f.type.Equals(Field.FieldType.MEDS))
             {
-                normeto.opti.CNIListView medicationsView = new normeto.opti.CNIListView();
+                normeto.opti.NORMETOListView medicationsView = new normeto.opti.NORMETOListView();
                 medicationsView.Name = "lv_" + f.fid.ToString();
 
                 // Medication lists are not built for readOnly2 copies.
@@ -516,7 +507,7 @@ namespace Insight3
                 }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, pb);
+                    ValneVo.Add(ref f.ctrlList, pb);
 
                 pb.TabStop = true;
 
@@ -624,7 +615,7 @@ namespace Insight3
             {
                 if (!Utilities.recPage_edit_mode)
                 {
-                    CNINumericUpDown numBox = new CNINumericUpDown(readOnly2);
+                    NORMETONumericUpDown numBox = new NORMETONumericUpDown(readOnly2);
                     numBox.Name = "mc_" + f.fid.ToString();
 
                     // The first f9 row holds the box's settings by position: [0] decimal places,
@@ -645,7 +636,7 @@ namespace Insight3
                     numBox.Increment = decimal.Parse(f9[0][4]);
 
                     if (readOnly2)
-                        CNIList.Add(ref f.ctrlList, numBox);
+                        ValneVo.Add(ref f.ctrlList, numBox);
 
                     numBox.Width = fp.width;
                     // The number box goes at the text position and its caption label at the label
@@ -733,7 +724,7 @@ namespace Insight3
                     }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, dg);
+                    ValneVo.Add(ref f.ctrlList, dg);
 
                 dg.Width = fp.width;
                 dg.Font = fp.LabelFont;
@@ -813,7 +804,7 @@ namespace Insight3
                 }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, dg);
+                    ValneVo.Add(ref f.ctrlList, dg);
 
 
                 // init runs before setData, so the grid is set up before the stored data is
@@ -862,7 +853,7 @@ namespace Insight3
                     }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, dg);
+                    ValneVo.Add(ref f.ctrlList, dg);
 
                 dg.init();
                 dg.setData(f.data);
@@ -913,7 +904,7 @@ namespace Insight3
                 if (!readOnly2)
                     cb.allowEdit(true);
                 else
-                    CNIList.Add(ref f.ctrlList, cb);
+                    ValneVo.Add(ref f.ctrlList, cb);
 
                 // The code box ignores the stored size and is always 200 by 50. This type does not
                 // set fw.ctrl.
@@ -956,7 +947,7 @@ namespace Insight3
                     }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, pc);
+                    ValneVo.Add(ref f.ctrlList, pc);
 
                 pc.setData(f.data);
 
@@ -999,7 +990,7 @@ namespace Insight3
                     }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, pc);
+                    ValneVo.Add(ref f.ctrlList, pc);
 
                 pc.setData(f.data);
 
@@ -1129,7 +1120,7 @@ namespace Insight3
                 sc.setData(f.data);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, sc);
+                    ValneVo.Add(ref f.ctrlList, sc);
 
                 sc.Width = 800;
                 sc.Height = 140;
@@ -1254,7 +1245,7 @@ namespace Insight3
                     }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, dg);
+                    ValneVo.Add(ref f.ctrlList, dg);
 
                 dg.setData(f.data);
 
@@ -1299,7 +1290,7 @@ namespace Insight3
                 // readOnly check below can turn it back on.
                 cp.ReadOnly = readOnly2;
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, cp);
+                    ValneVo.Add(ref f.ctrlList, cp);
 
 
                 cp.setData(f.data);
@@ -1323,12 +1314,12 @@ namespace Insight3
             }
             else if (f.type.Equals(Field.FieldType.WRAPPING_PANEL)) // wrapping panel
             {
-                System.Windows.Forms.Control cnipp = new CNIPicPanel();
+                System.Windows.Forms.Control cnipp = new NORMETOPicPanel();
                 cnipp.Name = "gb_" + f.fid.ToString();
                 if (!readOnly2)
                     if (Utilities.recPage_edit_mode)
                     {
-                        ((CNIPicPanel)cnipp).BorderStyle = BorderStyle.FixedSingle;
+                        ((NORMETOPicPanel)cnipp).BorderStyle = BorderStyle.FixedSingle;
 
                         cnipp.MouseDown += new System.Windows.Forms.MouseEventHandler(OnMouseDown);
                         cnipp.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(OnDoubleClick);
@@ -1340,7 +1331,7 @@ namespace Insight3
                     }
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, cnipp);
+                    ValneVo.Add(ref f.ctrlList, cnipp);
 
                 cnipp.Location = new System.Drawing.Point(fp.loc_x, fp.loc_y);
 
@@ -1431,7 +1422,7 @@ namespace Insight3
                     tb = new CNIListBox(show_old || Utilities.recPage_edit_mode, fp.width, 20, tp, f9, bs, CNIcomponent.getBoolFromXML(f.data, "a"), readOnly2);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
                 // Some fields hold a fixed pick list in Tag, chosen by fid. Several fids share the
                 // same list. Fields that are not listed keep a null Tag, and readOnly2 fields get
@@ -1575,7 +1566,7 @@ namespace Insight3
                     tb = new CNILinkableTextBox(Utilities.recPage_edit_mode, fp.width, height, tp, f9, bs);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
                 ((TextBox)tb).ScrollBars = ScrollBars.Vertical;
             }
@@ -1595,7 +1586,7 @@ namespace Insight3
                     tb = new CNILinkableTextBox(Utilities.recPage_edit_mode, fp.width, height, tp, f9, bs);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
                 ((TextBox)tb).ScrollBars = ScrollBars.Vertical;
             }
@@ -1614,7 +1605,7 @@ namespace Insight3
                     tb = new CNILinkableTextBox(Utilities.recPage_edit_mode, fp.width, 20, tp, f9s, bs);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
                 ((CNILinkableTextBox)tb).MultiSelect = false;
 
@@ -1648,7 +1639,7 @@ namespace Insight3
                     tb = new CNILinkableTextBox(Utilities.recPage_edit_mode, fp.width, 20, tp, f9s, bs);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
                 ((CNILinkableTextBox)tb).MultiSelect = false;
 
@@ -1674,7 +1665,7 @@ namespace Insight3
                     tb = new CNILinkableTextBox(Utilities.recPage_edit_mode, fp.width, fp.height, tp, drugF9s, bs);
 
                 if (readOnly2)
-                    CNIList.Add(ref f.ctrlList, tb);
+                    ValneVo.Add(ref f.ctrlList, tb);
 
                 ((CNILinkableTextBox)tb).isDrugField = true;
             }

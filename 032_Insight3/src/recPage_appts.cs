@@ -16,7 +16,7 @@ using System.Windows.Forms;
 [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
 public class recPage_appts : Form
 {
-  private CNIAdmin admin;
+  private NORMETOAdmin admin;
   private Schedule[] appts;
   private AuditLog_RecordAction.AddWrapper alAddWrapGetScheds;
   private ScheduleApptType[] apptTypes;
@@ -38,10 +38,10 @@ public class recPage_appts : Form
 
   /**
   * Constructor for the Window.
-  * @param _admin @{ link cni.libs.CNIAdmin admin}
+  * @param _admin @{ link cni.libs.NORMETOAdmin admin}
   * @param acctid Account ID for the patient whose schedules you are viewing.
   */
-  public recPage_appts(CNIAdmin _admin, int acctid)
+  public recPage_appts(NORMETOAdmin _admin, int acctid)
   {
     this.components = (IContainer) null;
     this.InitializeComponent();
@@ -92,7 +92,7 @@ public class recPage_appts : Form
         }
         stringBuilder.Append(")");
       }
-      AuditLog_RecordAction.convertAndAdd(this.alAddWrapGetScheds, CNIAdmin.DataActionType.DISPLAY, stringBuilder.ToString());
+      AuditLog_RecordAction.convertAndAdd(this.alAddWrapGetScheds, NORMETOAdmin.DataActionType.DISPLAY, stringBuilder.ToString());
       for (int index = 0; index < this.appts.Length; ++index)
       {
         // Compare returns 1 only when the appointment date is before today. An appointment dated
@@ -101,8 +101,8 @@ public class recPage_appts : Form
         if ((this.displayPrevApptsCB.Checked || DateTime.Compare(DateTime.Today, this.appts[index].date.Value) != 1) && (this.displayFutureApptsCB.Checked || DateTime.Compare(DateTime.Today, this.appts[index].date.Value) == 1))
         {
           ListViewItem listViewItem = new ListViewItem(new string[8]{
-            CNIAdmin.displayDate(this.appts[index].date),
-            CNIAdmin.displayTime(this.appts[index].time),
+            NORMETOAdmin.displayDate(this.appts[index].date),
+            NORMETOAdmin.displayTime(this.appts[index].time),
             this.getEmp(this.appts[index].empid),
             this.appts[index].getSchedStatusStr(),
             Schedule.getSchedType(this.apptTypes, this.appts[index].Typec),

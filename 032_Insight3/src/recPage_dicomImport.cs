@@ -198,11 +198,11 @@ namespace Insight3
     public class recPage_DicomImport : System.Windows.Forms.Form
     {
         public enum Mode { Dicom, ZeissFORUM };
-        normeto.libs.CNIAdmin admin;
+        normeto.libs.NORMETOAdmin admin;
         string importFolder;
         int cacctid;
         List<FileInfoContainer> fileInfoContList;
-        public recPage_DicomImport(normeto.libs.CNIAdmin _admin, string folder,int currentPat)
+        public recPage_DicomImport(normeto.libs.NORMETOAdmin _admin, string folder,int currentPat)
             : this(_admin, folder, currentPat, Mode.Dicom)
         {
         }
@@ -211,7 +211,7 @@ namespace Insight3
         /// The constructor shows the form modally, so it returns only after the dialog closes.
         /// Callers only need to construct it.
         /// </summary>
-        public recPage_DicomImport(normeto.libs.CNIAdmin _admin, string folder, int currentPat,Mode mode)
+        public recPage_DicomImport(normeto.libs.NORMETOAdmin _admin, string folder, int currentPat,Mode mode)
         {
             admin = _admin;
             cacctid = currentPat;
@@ -311,7 +311,7 @@ namespace Insight3
                             xmlDoc.Load(Path.Combine(fiCont.FileInfo.DirectoryName, fiCont.FileInfo.Name));
                             xmlText = xmlDoc.InnerXml;
                             xmlText = xmlText.Replace(":EMR_XML", string.Empty);
-                            xmlObj = normeto.libs.CNIAdmin.Deserialize<EMR_XML_Storage>(xmlText);
+                            xmlObj = normeto.libs.NORMETOAdmin.Deserialize<EMR_XML_Storage>(xmlText);
                         }
                         catch (Exception) { continue; }
                         if (xmlObj == null) continue;
@@ -355,7 +355,7 @@ namespace Insight3
                 }
                 fileInfoContList.Add(fiCont);
             }
-            if (CNIList.NotNullOrEmpty(fileInfoContList))
+            if (ValneVo.NotNullOrEmpty(fileInfoContList))
             {
                 if (Mode.ZeissFORUM.Equals(mode))
                 {
@@ -368,14 +368,14 @@ namespace Insight3
                     fiCont.fileExtension = ".xml";
                     // The list is sorted with the same comparer the search that follows uses. Keep
                     // each sort paired with its search if either comparer changes.
-                    CNIList.Sort(ref fileInfoContList, FileInfoContainer.CompareFileExtension());
-                    List<FileInfoContainer> fiContList = CNIList.SearchList_GetAllMatching(fiCont, fileInfoContList, FileInfoContainer.CompareFileExtension());
-                    if (CNIList.NotNullOrEmpty(fiContList))
+                    ValneVo.Sort(ref fileInfoContList, FileInfoContainer.CompareFileExtension());
+                    List<FileInfoContainer> fiContList = ValneVo.SearchList_GetAllMatching(fiCont, fileInfoContList, FileInfoContainer.CompareFileExtension());
+                    if (ValneVo.NotNullOrEmpty(fiContList))
                     {
                         // Re-sorted by file name before the lookups below, which search by file
                         // name. This also leaves the displayed rows in file-name order. With no
                         // report rows, they stay in extension order.
-                        CNIList.Sort(ref fileInfoContList, FileInfoContainer.CompareFileName());
+                        ValneVo.Sort(ref fileInfoContList, FileInfoContainer.CompareFileName());
                         foreach (FileInfoContainer fiCont2 in fiContList)
                         {
                             if (fiCont2.obj == null)
@@ -392,7 +392,7 @@ namespace Insight3
                             string tempFile = Path.GetFileNameWithoutExtension(entryList.file_reference).ToLower();
                             FileInfoContainer fiSearchCont = new FileInfoContainer();
                             fiSearchCont.FileName = tempFilename;
-                            FileInfoContainer fiExistingCont = CNIList.SearchList_GetFirstMatching(fiSearchCont, fileInfoContList, FileInfoContainer.CompareFileName());
+                            FileInfoContainer fiExistingCont = ValneVo.SearchList_GetFirstMatching(fiSearchCont, fileInfoContList, FileInfoContainer.CompareFileName());
                             // A report whose referenced file is not in the folder changes nothing.
                             // The report row itself stays listed either way.
                             if (fiExistingCont == null)
@@ -410,7 +410,7 @@ namespace Insight3
                     // The cell order must follow the designer's column order: Date, File Name,
                     // First, Last, DOB, Notes, Acct ID.
                     ListViewItem item = new ListViewItem(new string[] {
-                            CNIAdmin.displayDate(fiCont.FileInfo.LastWriteTime,"MM/dd/yyyy hh:mm tt"),
+                            NORMETOAdmin.displayDate(fiCont.FileInfo.LastWriteTime,"MM/dd/yyyy hh:mm tt"),
                             fiCont.FileInfo.Name,
                             fiCont.firstName,
                             fiCont.lastName,

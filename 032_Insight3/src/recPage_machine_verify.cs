@@ -28,14 +28,14 @@ namespace Insight3 {
         #endregion
 
 
-        private readonly CNIAdmin admin;
+        private readonly NORMETOAdmin admin;
         private Panel panel1;
         private Panel panel2;
         private String[][] vals;
         private int y;
         private Container components = null;
 
-        public recPage_machine_verify(CNIAdmin _admin, String[][] _vals, EventHandler _eh, String[][] _allvals) {
+        public recPage_machine_verify(NORMETOAdmin _admin, String[][] _vals, EventHandler _eh, String[][] _allvals) {
             vals = _vals;
             admin = _admin;
             allvals = _allvals;
@@ -123,8 +123,8 @@ namespace Insight3 {
                 two = two.Substring(1);
             }
 
-            long vOne = CNIAdmin.getMoneyValue(one);
-            long vTwo = CNIAdmin.getMoneyValue(two);
+            long vOne = NORMETOAdmin.getMoneyValue(one);
+            long vTwo = NORMETOAdmin.getMoneyValue(two);
 
             if (vOne == 0 && vTwo == 0) {
                 return string.Equals(one, two);

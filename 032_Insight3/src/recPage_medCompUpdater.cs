@@ -1,8 +1,6 @@
 using normeto.libs;
-using normeto.libs.wf;
 using normeto.opti.allscript;
 using normeto.opti.utilities;
-using Components;
 using Callaren;
 using System;
 using System.Collections.Generic;
@@ -69,13 +67,13 @@ namespace Insight3
                         {
                             if (string.Equals(dc.code.ToLower().Trim(), keys[i].ToLower().Trim()))
                             {
-                                if (CNITextBox.current_focus != null)
+                                if (NORMETOTextBox.current_focus != null)
                                 {
                                     // A single tooltip is created on first use and then reused on
                                     // later calls.
                                     if (promptDiagList_tt == null)
                                         promptDiagList_tt = new System.Windows.Forms.ToolTip();
-                                    promptDiagList_tt.Show("Found Diagnosis Code: " + dc.code, CNITextBox.current_focus, 3000);
+                                    promptDiagList_tt.Show("Found Diagnosis Code: " + dc.code, NORMETOTextBox.current_focus, 3000);
                                 }
                                 return;
                             }
@@ -258,7 +256,7 @@ namespace Insight3
             // paid must hold at least five entries. Entry 4 is the license id for the patient
             // lookup, the patient save and the sign-on.
             string[] paid = admin.readAllScriptPaid();
-            ASWebServices ws = new ASWebServices(CNIAdmin.rootDir, paid[1], paid[2], paid[0], paid[3], CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[0]), CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[1]), CNIAdmin.IPv6String(CNIAdmin.allscriptsInfoHelp[2]));
+            ASWebServices ws = new ASWebServices(NORMETOAdmin.rootDir, paid[1], paid[2], paid[0], paid[3], NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[0]), NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[1]), NORMETOAdmin.IPv6String(NORMETOAdmin.allscriptsInfoHelp[2]));
             userguiid = getUserguid();
             PatientID pid = new PatientID();
             pid.LicenseID = paid[4];
@@ -442,7 +440,7 @@ namespace Insight3
             mi.Tag = new KeyEventArgs(Keys.B | Keys.Alt);
             cm.MenuItems.Add(mi);
 
-            bool editDrug = CNIAdmin.getBoolIniVal("editDrug");
+            bool editDrug = NORMETOAdmin.getBoolIniVal("editDrug");
             for (int i = 0; i < tabControl1.TabCount; i++)
             {
                 // Tabs flagged pres never get the edit mouse handler. Drug tabs get it only when
@@ -731,7 +729,7 @@ namespace Insight3
             // pile up across tab switches.
             for (int i = 0; i < gbSPrx.Controls.Count; i++)
             {
-                CNIListTextBox listtb = gbSPrx.Controls[i] as CNIListTextBox;
+                NORMETOListTextBox listtb = gbSPrx.Controls[i] as NORMETOListTextBox;
                 if (listtb != null)
                 {
                     listtb.old_data.Clear();
@@ -742,7 +740,7 @@ namespace Insight3
                 string xmlvalue = CNIcomponent.getStrFromXML(compsRX[i].xml, "SP" + currentSPtab);
                 if (xmlvalue != null)
                 {
-                    addTextValuesToRXNewPage(gbSPrx, xmlvalue, CNIAdmin.displayDate(compsRX[i].startDateTime), "sp");
+                    addTextValuesToRXNewPage(gbSPrx, xmlvalue, NORMETOAdmin.displayDate(compsRX[i].startDateTime), "sp");
                 }
             }
             MedComp.displaySpecRX(gbSPrx, cur_specrx_xml);

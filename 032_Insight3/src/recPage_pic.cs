@@ -11,29 +11,15 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 
 using normeto.opti.utilities;
-using cni.webcam;
 using normeto.libs;
-using normeto.opti.ccde;
 using normeto.opti.cooldoc;
-using normeto.opti.optikam;
-using cni.data;
-using normeto.audio.cups;
-using normeto.audio.threediv;
-using normeto.audio.vri;
-using normeto.audio.windex;
-using audiogram;
-using odiographics;
-using deafness;
-using normeto.opti.abb;
-using normeto.audio.abp;
-using normeto.audio.ovation;
 using word = normeto.word;
 
 namespace Insight3 {
   public partial class recPage_pic : System.Windows.Forms.Form {
     int acctid;
 
-    normeto.libs.CNIAdmin admin;  
+    normeto.libs.NORMETOAdmin admin;  
 
     CNIPictureBox pb;
     System.Drawing.Point p1;
@@ -84,8 +70,8 @@ namespace Insight3 {
     public int[] audiocolumns = new int[] { 71, 110, 148, 167, 186, 206, 225, 244, 263, 282, 301 };
     public int[] audiorows = new int[] { 59, 66, 74, 81, 89, 97, 104, 112, 119, 127, 134, 142, 151, 158, 165, 173, 181, 189, 196, 204, 212, 220, 227, 234, 242, 249, 256 };
 
-    public recPage_pic(normeto.libs.CNIAdmin admin, int _acctid): this(admin, _acctid, 0, 0, -1, null, true) { }
-    public recPage_pic(normeto.libs.CNIAdmin admin, int _acctid, string filename) 
+    public recPage_pic(normeto.libs.NORMETOAdmin admin, int _acctid): this(admin, _acctid, 0, 0, -1, null, true) { }
+    public recPage_pic(normeto.libs.NORMETOAdmin admin, int _acctid, string filename) 
       :this(admin, _acctid, 0, 0, -1, null, false) {
       // The form starts in view mode with button4 reading "New", so this call switches to an
       // editable new image before the file is loaded.
@@ -119,7 +105,7 @@ namespace Insight3 {
     /// saved image by fid, link picks audio mode in the combined version, and num to num4 prefill
     /// the tympanogram.
     /// </summary>
-    public recPage_pic(normeto.libs.CNIAdmin form, int _acctid, int _id, int _tbl, int createnew, CNIPictureBox _pb, bool show, decimal? num = null, decimal? num2 = null, decimal? num3 = null, decimal? num4 = null, int link = 0 ) {
+    public recPage_pic(normeto.libs.NORMETOAdmin form, int _acctid, int _id, int _tbl, int createnew, CNIPictureBox _pb, bool show, decimal? num = null, decimal? num2 = null, decimal? num3 = null, decimal? num4 = null, int link = 0 ) {
       admin = form;
       acctid = _acctid;
 
@@ -128,7 +114,7 @@ namespace Insight3 {
       System.Collections.Generic.List<normeto.libs.AuditLog_RecordAction.AddWrapper> awr = null;
       // Loading the list is logged as a read of the patient's images before the form is built.
       normeto.libs.File[] pics = admin.getMedRecImage(acctid, ref awr);
-      normeto.libs.AuditLog_RecordAction.convertAndAdd2(awr, CNIAdmin.DataActionType.READ, "Displaying", null);
+      normeto.libs.AuditLog_RecordAction.convertAndAdd2(awr, NORMETOAdmin.DataActionType.READ, "Displaying", null);
       this.num = num;
       this.num2 = num2;
       this.num3 = num3;
@@ -217,8 +203,8 @@ namespace Insight3 {
 
       // The ini keys store the inverse of the menu state: a true "Import_RecPic_XML" or
       // "Delete_RecPic" means the option is off. The click handlers below write the inverse back.
-      miImportXml.Checked = !normeto.libs.CNIAdmin.getBoolIniVal("Import_RecPic_XML");
-      miDeleteFiles.Checked = !normeto.libs.CNIAdmin.getBoolIniVal("Delete_RecPic");
+      miImportXml.Checked = !normeto.libs.NORMETOAdmin.getBoolIniVal("Import_RecPic_XML");
+      miDeleteFiles.Checked = !normeto.libs.NORMETOAdmin.getBoolIniVal("Delete_RecPic");
       this.panel1.BackgroundImageLayout = ImageLayout.Stretch;
 
       // With the external editor option on, miExternalEditor_Click runs at the end of
@@ -302,7 +288,7 @@ namespace Insight3 {
       saveFileDialog1.Title = "Save Medical Record Image to a File";
 
       if (saveFileDialog1.ShowDialog(this).Equals(System.Windows.Forms.DialogResult.OK)) {
-        normeto.libs.AuditLog_RecordAction pr_action = new normeto.libs.AuditLog_RecordAction(acctid, null, false, CNIAdmin.DataType.MEDIMAGE, CNIAdmin.DataActionType.EXPORT);
+        normeto.libs.AuditLog_RecordAction pr_action = new normeto.libs.AuditLog_RecordAction(acctid, null, false, NORMETOAdmin.DataType.MEDIMAGE, NORMETOAdmin.DataActionType.EXPORT);
         pr_action.description = "Copying and converting Medical Image to file";
         normeto.libs.AuditLog_RecordAction.add(pr_action);
         string filePath = saveFileDialog1.FileName;
@@ -377,7 +363,7 @@ namespace Insight3 {
         } else {
           if (currentImageType.Equals(ImageType.Other)) cnimedrecord_img.data = normeto.libs.File.getBytesFromFile(newestimage, true, true);
           else if (currentImageType.Equals(ImageType.Dicom) && currentImageFile != null) {
-            if (currentImageFile is System.Drawing.Bitmap) cnimedrecord_img.data = normeto.libs.CNIImage.ImageToByte((System.Drawing.Bitmap)currentImageFile);
+            if (currentImageFile is System.Drawing.Bitmap) cnimedrecord_img.data = normeto.libs.NORMETOImage.ImageToByte((System.Drawing.Bitmap)currentImageFile);
           }
         }
         admin.createMedRecImage(cnimedrecord_img);
@@ -619,31 +605,31 @@ namespace Insight3 {
               // the case numbers: case 2 reads recPic4.jpg and case 3 reads recPic3.jpg.
               // Image.FromFile keeps the file locked while the image lives, and any error falls
               // back to the embedded resource.
-              if (System.IO.File.Exists(normeto.libs.CNIAdmin.rootDir + "/recPic1.jpg"))
-                return Image.FromFile(normeto.libs.CNIAdmin.rootDir + "/recPic1.jpg");
+              if (System.IO.File.Exists(normeto.libs.NORMETOAdmin.rootDir + "/recPic1.jpg"))
+                return Image.FromFile(normeto.libs.NORMETOAdmin.rootDir + "/recPic1.jpg");
             } catch { }
             if (ptype == PicType.Audio) return (System.Drawing.Image)(resources.GetObject("panel10.BackgroundImage"));
             return (System.Drawing.Image)(resources.GetObject("panel1.BackgroundImage"));
           }
         case 1: {
             try {
-              if (System.IO.File.Exists(normeto.libs.CNIAdmin.rootDir + "/recPic2.jpg"))
-                return Image.FromFile(normeto.libs.CNIAdmin.rootDir + "/recPic2.jpg");
+              if (System.IO.File.Exists(normeto.libs.NORMETOAdmin.rootDir + "/recPic2.jpg"))
+                return Image.FromFile(normeto.libs.NORMETOAdmin.rootDir + "/recPic2.jpg");
             } catch { }
             if (ptype == PicType.Audio) return (System.Drawing.Image)(resources.GetObject("panel11.BackgroundImage"));
             return (System.Drawing.Image)(resources.GetObject("panel3.BackgroundImage"));
           }
         case 2: {
             try {
-              if (System.IO.File.Exists(normeto.libs.CNIAdmin.rootDir + "/recPic4.jpg"))
-                return Image.FromFile(normeto.libs.CNIAdmin.rootDir + "/recPic4.jpg");
+              if (System.IO.File.Exists(normeto.libs.NORMETOAdmin.rootDir + "/recPic4.jpg"))
+                return Image.FromFile(normeto.libs.NORMETOAdmin.rootDir + "/recPic4.jpg");
             } catch { }
             return (System.Drawing.Image)(resources.GetObject("panel4.BackgroundImage"));
           }
         case 3: {//cornea
             try {
-              if (System.IO.File.Exists(normeto.libs.CNIAdmin.rootDir + "/recPic3.jpg"))
-                return Image.FromFile(normeto.libs.CNIAdmin.rootDir + "/recPic3.jpg");
+              if (System.IO.File.Exists(normeto.libs.NORMETOAdmin.rootDir + "/recPic3.jpg"))
+                return Image.FromFile(normeto.libs.NORMETOAdmin.rootDir + "/recPic3.jpg");
             } catch { }
             return (System.Drawing.Image)(resources.GetObject("panel5.BackgroundImage"));
           }
@@ -697,13 +683,13 @@ namespace Insight3 {
       b.Checked = !b.Checked;
       // Writes the negated menu state, keeping the inverted ini convention used in the
       // constructor.
-      normeto.libs.CNIAdmin.setBoolIniValue("Import_RecPic_XML", !this.miImportXml.Checked);
+      normeto.libs.NORMETOAdmin.setBoolIniValue("Import_RecPic_XML", !this.miImportXml.Checked);
     }
 
     void miDeleteFiles_Click(object sender, EventArgs e) {
       MenuItem b = this.miDeleteFiles;
       b.Checked = !b.Checked;
-      normeto.libs.CNIAdmin.setBoolIniValue("Delete_RecPic", !this.miDeleteFiles.Checked);
+      normeto.libs.NORMETOAdmin.setBoolIniValue("Delete_RecPic", !this.miDeleteFiles.Checked);
     }
 
     void miExternalEditor_Click(object sender, EventArgs e) {
@@ -727,7 +713,7 @@ namespace Insight3 {
         // For a new image, the edited result is saved with a date title, handed to the picture box
         // if there is one, and the form closes.
         DateTime? date = DateTime.Now;
-        normeto.libs.File cf = new normeto.libs.File(0, 0, this.acctid, 0, CNIAdmin.displayDate(date) + " - External Editor", CNIAdmin.displayDate(date) + " - External Editor", date, String.Empty, 0, null);
+        normeto.libs.File cf = new normeto.libs.File(0, 0, this.acctid, 0, NORMETOAdmin.displayDate(date) + " - External Editor", NORMETOAdmin.displayDate(date) + " - External Editor", date, String.Empty, 0, null);
         Callaren.CNIImageEdit.LauchEditor(cf);
         admin.createMedRecImage(cf);
         if (pb != null && cf.data != null) {
@@ -777,13 +763,13 @@ namespace Insight3 {
     void miChangeDir_Click(object sender, EventArgs e) {
       System.Windows.Forms.FolderBrowserDialog fbd = new FolderBrowserDialog();
       fbd.Description = "Folder containing images";
-      String s = normeto.libs.CNIAdmin.getIniValue("recPic");
+      String s = normeto.libs.NORMETOAdmin.getIniValue("recPic");
       if (s != null) {
         fbd.SelectedPath = s;
       }
       fbd.ShowNewFolderButton = true;
       if (fbd.ShowDialog().Equals(DialogResult.OK)) {
-        normeto.libs.CNIAdmin.setIniValue("recPic", fbd.SelectedPath, true);
+        normeto.libs.NORMETOAdmin.setIniValue("recPic", fbd.SelectedPath, true);
       }
     }
 
@@ -1182,7 +1168,7 @@ namespace Insight3 {
       AuditLog_RecordAction.AddWrapper mylog = null;
       String name = admin.getPatientName(acctid, ref mylog);
       // Reading the name is logged as a print action on the patient's record.
-      AuditLog_RecordAction.convertAndAdd2(mylog, CNIAdmin.DataActionType.PRINT, "Printing", "to page");
+      AuditLog_RecordAction.convertAndAdd2(mylog, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
 
       g.DrawString(name + "        Image: " + comboBox1.Text, new Font(FontFamily.GenericSansSerif, 12), Brushes.Black, (float)40, 145);
 
@@ -1332,7 +1318,7 @@ namespace Insight3 {
 
     void radioButtonUploadExternal_CheckedChanged(object sender, EventArgs e) {
       if (this.radioButtonUploadExternal.Checked) {
-        string dir = normeto.libs.CNIAdmin.getIniValue("recPic");
+        string dir = normeto.libs.NORMETOAdmin.getIniValue("recPic");
 
         if (dir == null) {
           miChangeDir_Click(null, null);
@@ -1596,18 +1582,18 @@ namespace Insight3 {
     bool displayDicom(string filePathAndName, string fileName) {
       bool bBool = false;
       StringBuilder sERRORMESSAGE = null;
-      normeto.libs.CNIDicom cniDicom = new normeto.libs.CNIDicom(ref bBool, ref sERRORMESSAGE);
+      normeto.libs.NORMETODicom cniDicom = new normeto.libs.NORMETODicom(ref bBool, ref sERRORMESSAGE);
       // bBool reports whether the DICOM reader could be created; on false the caller clears the
       // DICOM state.
       if (!bBool) return false;
 
-      normeto.libs.CNIDicomFile cniDicomFile = null;
+      normeto.libs.NORMETODicomFile cniDicomFile = null;
       if (!cniDicom.getDicom(filePathAndName, fileName, ref sERRORMESSAGE, ref cniDicomFile)) {
         MessageBox.Show(sERRORMESSAGE.ToString(), "DICOM Import Error");
         return false;
       }
 
-      if (CNIList.NotNullOrEmpty<normeto.libs.CNIDicomTag>(cniDicomFile.cniDicomTagList)) {
+      if (ValneVo.NotNullOrEmpty<normeto.libs.NORMETODicomTag>(cniDicomFile.cniDicomTagList)) {
         //create a list of info about the image
         textBox1.Multiline = true;
         textBox1.WordWrap = false;
@@ -1616,7 +1602,7 @@ namespace Insight3 {
 
         // Builds one line per tag: the tag, its description and its comma-separated values,
         // separated by tabs.
-        foreach (normeto.libs.CNIDicomTag cniDicomTag in cniDicomFile.cniDicomTagList) {
+        foreach (normeto.libs.NORMETODicomTag cniDicomTag in cniDicomFile.cniDicomTagList) {
           if (!string.IsNullOrEmpty(cniDicomTag.tag)) {
             textBox1.Text += cniDicomTag.tag + "\t\t";
           }
@@ -1636,9 +1622,9 @@ namespace Insight3 {
         tagText = this.textBox1.Text;
       }
       if (cniDicomFile.cniDicomImages == null) return false;
-      if (!CNIList.NotNullOrEmpty(cniDicomFile.cniDicomImages.cniDicomImageList)) return false;
+      if (!ValneVo.NotNullOrEmpty(cniDicomFile.cniDicomImages.cniDicomImageList)) return false;
       // Only the first image of a multi-image file is shown and stored.
-      normeto.libs.CNIDicomImage imageToShow = cniDicomFile.cniDicomImages.cniDicomImageList[0];
+      normeto.libs.NORMETODicomImage imageToShow = cniDicomFile.cniDicomImages.cniDicomImageList[0];
       if (imageToShow.bitmap == null) return false;
 
       this.setImage(imageToShow.bitmap);
@@ -1688,7 +1674,7 @@ namespace Insight3 {
       if (radioButtonDicomFolder.Checked) {
         currentImageType = ImageType.Dicom;
         bool setb4failure = false;
-        string dir = normeto.libs.CNIAdmin.getIniValue("dicomPic");
+        string dir = normeto.libs.NORMETOAdmin.getIniValue("dicomPic");
 
         if (dir == null) {
           miChangeDicomDir_Click(null, null);
@@ -1736,13 +1722,13 @@ namespace Insight3 {
     private void miChangeDicomDir_Click(object sender, EventArgs e) {
       System.Windows.Forms.FolderBrowserDialog fbd = new FolderBrowserDialog();
       fbd.Description = "Folder containing images";
-      String s = normeto.libs.CNIAdmin.getIniValue("dicomPic");
+      String s = normeto.libs.NORMETOAdmin.getIniValue("dicomPic");
       if (s != null) {
         fbd.SelectedPath = s;
       }
       fbd.ShowNewFolderButton = true;
       if (fbd.ShowDialog().Equals(DialogResult.OK)) {
-        normeto.libs.CNIAdmin.setIniValue("dicomPic", fbd.SelectedPath, true);
+        normeto.libs.NORMETOAdmin.setIniValue("dicomPic", fbd.SelectedPath, true);
       }
     }
     #endregion
@@ -1938,7 +1924,7 @@ namespace Insight3 {
       // Only one picture list window is kept; opening another closes the previous one.
       if (f != null) f.Close();
       f = new Form();
-      normeto.libs.CNIPicPanel picPanel = new normeto.libs.CNIPicPanel();
+      normeto.libs.NORMETOPicPanel picPanel = new normeto.libs.NORMETOPicPanel();
       f.Text = "GarteLix Picture List";
       f.Icon = this.FindForm().Icon;
 

@@ -67,7 +67,7 @@ private int lastX;
 private int lastY;
 private int lastStartX;
 private int lastStartY;
-private CNICheckBox mcsCompleteCB;
+private NORMETOCheckBox mcsCompleteCB;
 private Panel quickKeyPanel;
 private Button btnQKAlerts;
 private Button btnQKRX;

@@ -33,8 +33,8 @@ public class recall_pu : Form
   private Label label1;
   private Label label2;
   private Label label54;
-  private CNIListView listView6;
-  private CNIAdmin admin;
+  private NORMETOListView listView6;
+  private NORMETOAdmin admin;
   public ArrayList prs;
   private int recid;
   private PatRecall oldRecall;
@@ -42,12 +42,12 @@ public class recall_pu : Form
 
   /**
   * Constructor for the Window.
-  * @param _admin @{ link cni.libs.CNIAdmin admin}
+  * @param _admin @{ link cni.libs.NORMETOAdmin admin}
   * @param acctid Account ID for the patient you are adding recalls to.
   * @param update True if you want to update the date for the patient's recalls
   * @param updatedate possible date update value
   */
-  public recall_pu(CNIAdmin _admin, int acctid, bool update, DateTime? updatedate = default(DateTime?))
+  public recall_pu(NORMETOAdmin _admin, int acctid, bool update, DateTime? updatedate = default(DateTime?))
   {
     // A null date means today, since a DateTime default parameter cannot be a non-constant value
     // like DateTime.Today.
@@ -94,7 +94,7 @@ public class recall_pu : Form
       AuditLog_RecordAction.AddWrapper wrapper1 = (AuditLog_RecordAction.AddWrapper) null;
       PatRecall[] recalls = this.admin.getRecalls(acctid, ref wrapper1);
       // The read is logged as a display of the patient's recalls.
-      AuditLog_RecordAction.convertAndAdd(wrapper1, CNIAdmin.DataActionType.DISPLAY, "Displaying Patient Recalls in list");
+      AuditLog_RecordAction.convertAndAdd(wrapper1, NORMETOAdmin.DataActionType.DISPLAY, "Displaying Patient Recalls in list");
       this.listView6.Items.Clear();
       for (int index = 0; index < recalls.Length; ++index)
       {
@@ -111,7 +111,7 @@ public class recall_pu : Form
             PatRecall p = BasicUtilities.clone<PatRecall>(recalls[index], true, true);
             // Types flagged with no date increment are still saved, with their date unchanged.
             if (!recallType.getNoRecallDateIncr())
-              recalls[index].date = CNIAdmin.convertDTtoSQL(recallType.getDateAfterFullExam(updatedate.Value));
+              recalls[index].date = NORMETOAdmin.convertDTtoSQL(recallType.getDateAfterFullExam(updatedate.Value));
             this.admin.createRecall(recalls[index], p);
           }
         }
@@ -120,7 +120,7 @@ public class recall_pu : Form
         // prs[i].
         string[] items = new string[3];
         items[0] = this.getRecallName(recalls[index].rtid);
-        items[1] = CNIAdmin.displayDate(recalls[index].date);
+        items[1] = NORMETOAdmin.displayDate(recalls[index].date);
         items[2] = recalls[index].recid.ToString();
         ListViewItem listViewItem = new ListViewItem(items);
         this.listView6.Items.Add(listViewItem);
@@ -142,18 +142,18 @@ public class recall_pu : Form
   * This constructor is used when we are in the schedule page and are
   * wanting to create or change a recall and display it immediately. If
   * the schedule page knows the patient already, it is used.
-  * @param _admin @{ link cni.libs.CNIAdmin admin}
+  * @param _admin @{ link cni.libs.NORMETOAdmin admin}
   * @param acctid Account ID for the patient you are adding recalls to.
   * @param recalls The Recalls that are possible.
   * @param eh Event handler for when the OK button is pressed.
   * @param pr The recall that has been selected in the schedule page.
   */
-  public recall_pu(CNIAdmin _admin, int acctid, RecallType[] recalls, EventHandler eh, PatRecall pr) : this(_admin, acctid, recalls, eh, pr, true, false) {}
+  public recall_pu(NORMETOAdmin _admin, int acctid, RecallType[] recalls, EventHandler eh, PatRecall pr) : this(_admin, acctid, recalls, eh, pr, true, false) {}
   /// <summary>
   /// With show false the caller displays the window itself. readOnly suppresses the audit entry in
   /// displayPR. On Save, eh receives the saved PatRecall as sender.
   /// </summary>
-  public recall_pu(CNIAdmin _admin, int acctid, RecallType[] recalls, EventHandler eh, PatRecall pr, bool show, bool readOnly)
+  public recall_pu(NORMETOAdmin _admin, int acctid, RecallType[] recalls, EventHandler eh, PatRecall pr, bool show, bool readOnly)
   {
     this.components = (IContainer) null;
     this.admin = _admin;
@@ -217,7 +217,7 @@ public class recall_pu : Form
   {
     // recid is 0 and oldRecall null after Add Recall. Otherwise they describe the recall being
     // changed.
-    PatRecall pr = new PatRecall(this.acctid, this.recid, CNIAdmin.convertDTtoSQL(this.dateTimePicker1.Value), ((RecallType) this.comboBox1.SelectedItem).rtid);
+    PatRecall pr = new PatRecall(this.acctid, this.recid, NORMETOAdmin.convertDTtoSQL(this.dateTimePicker1.Value), ((RecallType) this.comboBox1.SelectedItem).rtid);
     this.admin.createRecall(pr, this.oldRecall);
     if (this.eh != null)
     {
@@ -242,7 +242,7 @@ public class recall_pu : Form
       }
       string[] items = new string[3];
       items[0] = this.getRecallName(pr.rtid);
-      items[1] = CNIAdmin.displayDate(pr.date);
+      items[1] = NORMETOAdmin.displayDate(pr.date);
       items[2] = pr.recid.ToString();
       this.listView6.Items.Add(new ListViewItem(items));
       this.prs.Add((object) pr);
@@ -304,7 +304,7 @@ public class recall_pu : Form
     // must be non-null, because the lines below dereference it.
     if (!this.readOnly && pr != null && pr.acctid > 0 && pr.recid > 0)
     {
-      AuditLog_RecordAction log = new AuditLog_RecordAction(pr.acctid, (List<int>) null, false, new long?((long) pr.recid), new DateTime?(), "recall", 0L, CNIAdmin.DataType.RECALL, CNIAdmin.DataActionType.DISPLAY);
+      AuditLog_RecordAction log = new AuditLog_RecordAction(pr.acctid, (List<int>) null, false, new long?((long) pr.recid), new DateTime?(), "recall", 0L, NORMETOAdmin.DataType.RECALL, NORMETOAdmin.DataActionType.DISPLAY);
       log.description = "Patient Recall";
       AuditLog_RecordAction.add(log);
     }
@@ -371,7 +371,7 @@ public class recall_pu : Form
     this.button3 = new Button();
     this.button22 = new Button();
     this.button23 = new Button();
-    this.listView6 = new CNIListView();
+    this.listView6 = new NORMETOListView();
     this.columnHeader34 = new ColumnHeader();
     this.columnHeader35 = new ColumnHeader();
     this.label54 = new Label();

@@ -78,7 +78,7 @@ namespace Insight3
         public bool saveColWidths;
         private TextBox text;
         private CNI_Winforms_WPF_Controls.WPF_UI_ComboBox type;
-        CNIListTextBox cltb;
+        NORMETOListTextBox cltb;
         private CNI_Winforms_WPF_Controls.WPF_UI_Button btnCheckForWebMessages;
         private System.Windows.Forms.Label lblConnecting;
         private bool startingup;
@@ -105,7 +105,7 @@ namespace Insight3
         private MenuItem mi;
         #endregion
 
-        public remPage(CNIAdmin admin, MenuHolder _mh)
+        public remPage(NORMETOAdmin admin, MenuHolder _mh)
             : base(admin, _mh)
         {
             // Kept null until a web check starts, so Dispose only cancels a worker that exists.
@@ -127,7 +127,7 @@ namespace Insight3
             CrystalGUI.updateGUIcolors(this);
             
             // My additions
-            this.emps = CNIAdmin.Admin.AppDataCont.getEmployees(false, false).OrderByDescending(x => x.doctor).ThenBy(x => x.last).ThenBy(x => x.first).ToArray();
+            this.emps = NORMETOAdmin.Admin.AppDataCont.getEmployees(false, false).OrderByDescending(x => x.doctor).ThenBy(x => x.last).ThenBy(x => x.first).ToArray();
             this.empGroups = EmployeeGroup.getAllGroups().OrderBy(x => x.ToString()).ToList();
             
             // ******* THIS LINE CONTROLS THE DBL CLICK ON A TASK ITEM!! *********
@@ -181,7 +181,7 @@ namespace Insight3
             if(!string.IsNullOrEmpty(cmbline)) {
                 string[] textOptions=Utilities.Deserialize<string[]>(cmbline);
                 if(textOptions.Length!=0) {
-                    cltb=CNIListTextBox.replaceTB(text, new string[][] { textOptions }, BorderStyle.FixedSingle);
+                    cltb=NORMETOListTextBox.replaceTB(text, new string[][] { textOptions }, BorderStyle.FixedSingle);
                     cltb.TextChanged+=new EventHandler(cltb_TextChanged);
                     text.ForeColorChanged+=new EventHandler(text_ForeColorChanged);
                     text.FontChanged+=new EventHandler(text_FontChanged);
@@ -226,7 +226,7 @@ namespace Insight3
             for(int i=0; i<listViewMain.gridView.Columns.Count; i++) {
                 // A bad value for one column is ignored, and that column keeps its designer width.
                 try {
-                    string width=CNIAdmin.getIniValue("remPageColWidth" + i);
+                    string width=NORMETOAdmin.getIniValue("remPageColWidth" + i);
                     if(!string.IsNullOrEmpty(width)) {
                         // Stored widths may have a fraction, so "127.5" becomes "127" before the
                         // integer check. Tag keeps the restored string so Dispose can tell whether
@@ -250,7 +250,7 @@ namespace Insight3
                 ComboBox viewLocations=new ComboBox();
                 // The view list follows the "Default to All Locations" setting. The create list
                 // always passes true.
-                admin.setLocs(viewLocations, true, CNIAdmin.getBoolIniVal("remAllLoc"));
+                admin.setLocs(viewLocations, true, NORMETOAdmin.getBoolIniVal("remAllLoc"));
                 cmbLocation.ItemsSource=viewLocations.Items;
                 cmbLocation.SelectedIndex=viewLocations.SelectedIndex;
                 comboLocation.Visible=true;
@@ -312,14 +312,14 @@ namespace Insight3
             // Each menu Tag is the ini key that mi2_Click toggles and displayDate reads, so the
             // two must match.
             mi2.Tag="remCreate";
-            mi2.Checked=CNIAdmin.getBoolIniVal((String) mi2.Tag);
+            mi2.Checked=NORMETOAdmin.getBoolIniVal((String) mi2.Tag);
             mi2.Click+=new EventHandler(mi2_Click);
             mi.MenuItems.Add(mi2);
 
             MenuItem mi3=new MenuItem();
             mi3.Text="Display Last Modified Date";
             mi3.Tag="remModify";
-            mi3.Checked=CNIAdmin.getBoolIniVal((String) mi3.Tag);
+            mi3.Checked=NORMETOAdmin.getBoolIniVal((String) mi3.Tag);
             mi3.Click+=new EventHandler(mi2_Click);
             mi.MenuItems.Add(mi3);
 
@@ -328,21 +328,21 @@ namespace Insight3
             MenuItem mi4=new MenuItem();
             mi4.Text="Hide Signed Off Tasks";
             mi4.Tag="remHideSO";
-            mi4.Checked=CNIAdmin.getBoolIniVal((String) mi4.Tag);
+            mi4.Checked=NORMETOAdmin.getBoolIniVal((String) mi4.Tag);
             mi4.Click+=new EventHandler(mi2_Click);
             mi.MenuItems.Add(mi4);
 
             MenuItem mi5=new MenuItem();
             mi5.Text="Display Patient Acctid";
             mi5.Tag="remAcctid";
-            mi5.Checked=CNIAdmin.getBoolIniVal((String) mi5.Tag);
+            mi5.Checked=NORMETOAdmin.getBoolIniVal((String) mi5.Tag);
             mi5.Click+=new EventHandler(mi2_Click);
             mi.MenuItems.Add(mi5);
 
             MenuItem mi6=new MenuItem();
             mi6.Text="Ignore SignOff When Sorting";
             mi6.Tag="remSort";
-            mi6.Checked=CNIAdmin.getBoolIniVal((String) mi6.Tag);
+            mi6.Checked=NORMETOAdmin.getBoolIniVal((String) mi6.Tag);
             mi6.Click+=new EventHandler(mi2_Click);
             mi.MenuItems.Add(mi6);
 
@@ -351,7 +351,7 @@ namespace Insight3
                 MenuItem mi7=new MenuItem();
                 mi7.Text="Default to All Locations";
                 mi7.Tag="remAllLoc";
-                mi7.Checked=CNIAdmin.getBoolIniVal((String) mi7.Tag);
+                mi7.Checked=NORMETOAdmin.getBoolIniVal((String) mi7.Tag);
                 mi7.Click+=new EventHandler(mi2_Click);
                 mi.MenuItems.Add(mi7);
             }
@@ -359,14 +359,14 @@ namespace Insight3
             MenuItem mi8=new MenuItem();
             mi8.Text="Display Assigned From";
             mi8.Tag="remAssignedby";
-            mi8.Checked=CNIAdmin.getBoolIniVal((String) mi8.Tag);
+            mi8.Checked=NORMETOAdmin.getBoolIniVal((String) mi8.Tag);
             mi8.Click+=new EventHandler(mi2_Click);
             mi.MenuItems.Add(mi8);
 
             MenuItem mi9=new MenuItem();
             mi9.Text="Display Account ID instead of Patient Name";
             mi9.Tag="remDoNotDisplayName";
-            mi9.Checked=CNIAdmin.getBoolIniVal((String) mi9.Tag);
+            mi9.Checked=NORMETOAdmin.getBoolIniVal((String) mi9.Tag);
             mi9.Click+=new EventHandler(mi2_Click);
             mi.MenuItems.Add(mi9);
 
@@ -375,16 +375,16 @@ namespace Insight3
             if(Utilities.current_acctid!=0) {
                 AuditLog_RecordAction.AddWrapper alaw=null;
                 currentPatient.Text="Assign to "+admin.getPatientName(Utilities.current_acctid, ref alaw);
-                AuditLog_RecordAction.convertAndAdd2(alaw, CNIAdmin.DataActionType.DISPLAY, "Displaying", null);
+                AuditLog_RecordAction.convertAndAdd2(alaw, NORMETOAdmin.DataActionType.DISPLAY, "Displaying", null);
                 currentPatient.Tag=Utilities.current_acctid.ToString();
                 currentPatient.Visible=true;
             }
 
             Utilities.pop_up=-1;
 
-            if((!CNIAdmin.supportUser && checkWebButton)||(admin.getGarteLixID()==4 && admin.getINIData(CNIAdmin.INI_FID_Types.INIT_CHROMIUM_VALUE)=="RobinWasHere")) {
+            if((!NORMETOAdmin.supportUser && checkWebButton)||(admin.getGarteLixID()==4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.INIT_CHROMIUM_VALUE)=="RobinWasHere")) {
                 // Hardcoded //
-                if(!CNIAdmin.getBoolIniVal("faster"))
+                if(!NORMETOAdmin.getBoolIniVal("faster"))
                     this.button3_Click(null, null);
             }
 
@@ -395,8 +395,8 @@ namespace Insight3
         
         public static void test() {
             System.Threading.Thread.Sleep(2000);
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate() {
-                CNIAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.PATIENT, 648459));
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate() {
+                NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.PATIENT, 648459));
             })
            );
         }
@@ -429,7 +429,7 @@ namespace Insight3
         /// Keeps text.Text in step with the replacement box, because getRem reads only text.Text.
         /// </summary>
         void cltb_TextChanged(object sender, EventArgs e) {
-            text.Text= ((CNIListTextBox)sender).Text;
+            text.Text= ((NORMETOListTextBox)sender).Text;
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace Insight3
         /// </summary>
         void mi2_Click(object sender, EventArgs e) {
             ((MenuItem) sender).Checked=!((MenuItem) sender).Checked;
-            CNIAdmin.setBoolIniValue((String)((MenuItem) sender).Tag, ((MenuItem) sender).Checked);
+            NORMETOAdmin.setBoolIniValue((String)((MenuItem) sender).Tag, ((MenuItem) sender).Checked);
             this.reload();
         }
 
@@ -458,7 +458,7 @@ namespace Insight3
                     AuditLog_RecordAction.AddWrapper alaw=null;
                     String patientname=admin.getPatientName(acctid, true, ref alaw);
                     // Showing the patient name is audit-logged as a display.
-                    AuditLog_RecordAction.convertAndAdd(alaw, CNIAdmin.DataActionType.DISPLAY, "Displaying Patient name");
+                    AuditLog_RecordAction.convertAndAdd(alaw, NORMETOAdmin.DataActionType.DISPLAY, "Displaying Patient name");
                     PatientName.Tag=acctid.ToString();
                     PatientName.Text=patientname;
                 }
@@ -516,7 +516,7 @@ namespace Insight3
         }
 
         private void dateTimePicker1_ValueChanged(object sender, EventArgs e) {
-            this.currentDate=CNIAdmin.convertDTtoSQL(dateTimePicker1.Value);
+            this.currentDate=NORMETOAdmin.convertDTtoSQL(dateTimePicker1.Value);
             this.displayDate();
         }
 
@@ -531,12 +531,12 @@ namespace Insight3
             // only when no source is set. Otherwise the source is replaced at the end.
             if (!(listViewMain.ItemsSource != null) && listViewMain.wpf_LV.Items != null) listViewMain.wpf_LV.Items.Clear();
 
-            bool tmpcreate=CNIAdmin.getBoolIniVal("remCreate");
-            bool tmpmodify=CNIAdmin.getBoolIniVal("remModify");
-            bool tmphidesigned=CNIAdmin.getBoolIniVal("remhideSO");
-            bool tmpacctid=CNIAdmin.getBoolIniVal("remAcctid");
-            bool tmpassignedby=CNIAdmin.getBoolIniVal("remAssignedby");
-            bool donotdisplayname=CNIAdmin.getBoolIniVal("remDoNotDisplayName");
+            bool tmpcreate=NORMETOAdmin.getBoolIniVal("remCreate");
+            bool tmpmodify=NORMETOAdmin.getBoolIniVal("remModify");
+            bool tmphidesigned=NORMETOAdmin.getBoolIniVal("remhideSO");
+            bool tmpacctid=NORMETOAdmin.getBoolIniVal("remAcctid");
+            bool tmpassignedby=NORMETOAdmin.getBoolIniVal("remAssignedby");
+            bool donotdisplayname=NORMETOAdmin.getBoolIniVal("remDoNotDisplayName");
 
             /* Adds or removes The Create Date to the list view */
             if(tmpcreate)
@@ -624,7 +624,7 @@ namespace Insight3
                             
                             // Only positive account ids are collected for the audit entry.
                             if(rems[i].acctid>0)
-                                CNIList.Add<int>(ref tmpAcctidList, rems[i].acctid);
+                                ValneVo.Add<int>(ref tmpAcctidList, rems[i].acctid);
                         }
 
                         
@@ -634,20 +634,20 @@ namespace Insight3
 
             // One audit entry covers every listed patient. Names are logged as PATIENTS/NAMES only
             // when names are shown; with the account-id option only reminder details are logged.
-            if(CNIList.NotNullOrEmpty(tmpAcctidList)) {
+            if(ValneVo.NotNullOrEmpty(tmpAcctidList)) {
                 AuditLog_RecordAction alra=new AuditLog_RecordAction(tmpAcctidList);
                 if(!donotdisplayname) {
-                    alra.dataType=CNIAdmin.DataType.PATIENTS;
-                    alra.dataTypeList=new List<CNIAdmin.DataType>(){CNIAdmin.DataType.PATIENTS, CNIAdmin.DataType.REMINDERS};
-                    alra.subDataTypeList=new List<CNIAdmin.SubDataType>(){CNIAdmin.SubDataType.NAMES};
+                    alra.dataType=NORMETOAdmin.DataType.PATIENTS;
+                    alra.dataTypeList=new List<NORMETOAdmin.DataType>(){NORMETOAdmin.DataType.PATIENTS, NORMETOAdmin.DataType.REMINDERS};
+                    alra.subDataTypeList=new List<NORMETOAdmin.SubDataType>(){NORMETOAdmin.SubDataType.NAMES};
                     alra.description="Patient name and Reminder details";
                 }
                 else {
-                    alra.dataType=CNIAdmin.DataType.REMINDERS;
+                    alra.dataType=NORMETOAdmin.DataType.REMINDERS;
                     alra.description="Reminder details";
                 }
                 alAddWrapListView1Reminder=new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, CNIAdmin.DataActionType.DISPLAY, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.DISPLAY, "Displaying", "in list");
             }
 
             // The list is reset so contact orders and frame data each get their own audit entry
@@ -671,24 +671,24 @@ namespace Insight3
                     System.Windows.Forms.ListViewItem item =Reminder.getLVI(oc[i], acctname, -1, emps, oc[i].createDT, tmpcreate, tmpmodify, tmpacctid, tmpassignedby);
                     lvis.Add(item);
                     if(oc[i].acctid>0)
-                        CNIList.Add<int>(ref tmpAcctidList, oc[i].acctid);
+                        ValneVo.Add<int>(ref tmpAcctidList, oc[i].acctid);
                 }
             }
 
-            if(CNIList.NotNullOrEmpty(tmpAcctidList)) {
+            if(ValneVo.NotNullOrEmpty(tmpAcctidList)) {
                 AuditLog_RecordAction alra=new AuditLog_RecordAction(tmpAcctidList);
                 if(!donotdisplayname) {
-                    alra.dataType=CNIAdmin.DataType.PATIENTS;
-                    alra.dataTypeList=new List<CNIAdmin.DataType>(){CNIAdmin.DataType.PATIENTS, CNIAdmin.DataType.CONTACT_ORDERS};
-                    alra.subDataTypeList=new List<CNIAdmin.SubDataType>(){CNIAdmin.SubDataType.NAMES};
+                    alra.dataType=NORMETOAdmin.DataType.PATIENTS;
+                    alra.dataTypeList=new List<NORMETOAdmin.DataType>(){NORMETOAdmin.DataType.PATIENTS, NORMETOAdmin.DataType.CONTACT_ORDERS};
+                    alra.subDataTypeList=new List<NORMETOAdmin.SubDataType>(){NORMETOAdmin.SubDataType.NAMES};
                     alra.description="Patient name and Contact Lens Order details";
                 }
                 else {
-                    alra.dataType=CNIAdmin.DataType.CONTACT_ORDERS;
+                    alra.dataType=NORMETOAdmin.DataType.CONTACT_ORDERS;
                     alra.description="Contact Lens Order details";
                 }
                 alAddWrapListView1ContactOrder=new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, CNIAdmin.DataActionType.DISPLAY, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.DISPLAY, "Displaying", "in list");
             }
 
             tmpAcctidList=null;
@@ -709,24 +709,24 @@ namespace Insight3
                     System.Windows.Forms.ListViewItem item=Reminder.getLVI(fd[i], acctname, -1, emps, fd[i].day, tmpcreate, tmpmodify, tmpacctid, tmpassignedby);	
                     lvis.Add(item);
                     if(fd[i].acctid>0)
-                        CNIList.Add<int>(ref tmpAcctidList, fd[i].acctid);
+                        ValneVo.Add<int>(ref tmpAcctidList, fd[i].acctid);
                 }
             }
 
-            if(CNIList.NotNullOrEmpty(tmpAcctidList)) {
+            if(ValneVo.NotNullOrEmpty(tmpAcctidList)) {
                 AuditLog_RecordAction alra=new AuditLog_RecordAction(tmpAcctidList);
                 if(!donotdisplayname) {
-                    alra.dataType=CNIAdmin.DataType.PATIENTS;
-                    alra.dataTypeList=new List<CNIAdmin.DataType>(){CNIAdmin.DataType.PATIENTS, CNIAdmin.DataType.FRAME_PAGE_DATA};
-                    alra.subDataTypeList=new List<CNIAdmin.SubDataType>(){CNIAdmin.SubDataType.NAMES};
+                    alra.dataType=NORMETOAdmin.DataType.PATIENTS;
+                    alra.dataTypeList=new List<NORMETOAdmin.DataType>(){NORMETOAdmin.DataType.PATIENTS, NORMETOAdmin.DataType.FRAME_PAGE_DATA};
+                    alra.subDataTypeList=new List<NORMETOAdmin.SubDataType>(){NORMETOAdmin.SubDataType.NAMES};
                     alra.description="Patient name and Frame Page Data details";
                 }
                 else {
-                    alra.dataType=CNIAdmin.DataType.FRAME_PAGE_DATA;
+                    alra.dataType=NORMETOAdmin.DataType.FRAME_PAGE_DATA;
                     alra.description="Frame Page Data details";
                 }
                 alAddWrapListView1FramePageData=new AuditLog_RecordAction.AddWrapper(alra);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, CNIAdmin.DataActionType.DISPLAY, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.DISPLAY, "Displaying", "in list");
             }
 
             if(lvis==null || lvis.Count==0)
@@ -796,7 +796,7 @@ namespace Insight3
                 for(int i=0; i<this.listViewMain.Columns.Count; i++) {
                     if(((UI_WPF_GridViewColumn) listViewMain.Columns[i]).Tag==null
                         || ((UI_WPF_GridViewColumn) listViewMain.Columns[i]).Tag is String && (String)((UI_WPF_GridViewColumn) listViewMain.Columns[i]).Tag!=listViewMain.Columns[i].Width.ToString())
-                        CNIAdmin.setIniValue("remPageColWidth" + i, listViewMain.Columns[i].Width.ToString(),true);
+                        NORMETOAdmin.setIniValue("remPageColWidth" + i, listViewMain.Columns[i].Width.ToString(),true);
                 }
             }
             // Detached so the disposed page is not kept alive by the list view.
@@ -821,7 +821,7 @@ namespace Insight3
                 return 1;
             }
             else
-                return ((CNILocation)comboLocation.SelectedItem).locid;
+                return ((NORMETOLocation)comboLocation.SelectedItem).locid;
         }
 
         public virtual Reminder[] getRem() {
@@ -853,7 +853,7 @@ namespace Insight3
             // A due date is set only when its box is checked; otherwise it stays null.
             if(this.duedate.Checked && this.duedate.Value>=DateTime.MinValue && this.duedate.Value<=DateTime.MaxValue)
                 duedate=this.duedate.Value;
-            Reminder rem=new Reminder(0, dt, text.Text, null, typ, duedate, 0, 0, getLocationID(), CNIAdmin.Admin.getCurrentEmpid(), null, null, null, null);
+            Reminder rem=new Reminder(0, dt, text.Text, null, typ, duedate, 0, 0, getLocationID(), NORMETOAdmin.Admin.getCurrentEmpid(), null, null, null, null);
 
             rem.urgent=chkFlagAsUrgent.Checked;
 
@@ -922,7 +922,7 @@ namespace Insight3
                 return 0;
             }
             else
-                return ((CNILocation)cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
         }
 
         private void InitializeComponent() {
@@ -1635,9 +1635,9 @@ namespace Insight3
             // Printing is logged only when printer settings exist. Logging happens before the
             // preview or print call, so it is recorded whether or not the preview is then printed.
             if(ps!=null) {
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, CNIAdmin.DataActionType.PRINT, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, CNIAdmin.DataActionType.PRINT, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, CNIAdmin.DataActionType.PRINT, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1Reminder, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1FramePageData, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1ContactOrder, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
                 pd.PrinterSettings=ps;
                 pd.DefaultPageSettings=ps.DefaultPageSettings;
                 try {
@@ -1754,7 +1754,7 @@ namespace Insight3
         }
 
         int foundOnline;
-        CNIMessage[] mess;
+        NORMETOMessage[] mess;
 
         /// <summary>
         /// Runs on a worker thread and touches no controls; status goes through ReportProgress.
@@ -1777,7 +1777,7 @@ namespace Insight3
                     // employee.
                     Reminder tmprem=new Reminder(0, DateTime.Today, mess[i].getText(), null, mess[i].reqresp?-5:-4, null, 0, mess[i].acctid, mess[i].locid, mess[i].empid, String.Empty, null, null, mess[i].dateresponded);
                     tmprem.owner_empid=mess[i].empid;
-                    if(admin.getGarteLixID()==4 && admin.getINIData(CNIAdmin.INI_FID_Types.INIT_CHROMIUM_VALUE)== "RobinWasHere") tmprem.acctid= findGartelixid(tmprem.Text);
+                    if(admin.getGarteLixID()==4 && admin.getINIData(NORMETOAdmin.INI_FID_Types.INIT_CHROMIUM_VALUE)== "RobinWasHere") tmprem.acctid= findGartelixid(tmprem.Text);
                     // A message is marked viewed only after its task is created; otherwise it
                     // stays unmarked.
                     if(admin.createRem(tmprem)) {

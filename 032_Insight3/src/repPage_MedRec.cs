@@ -27,9 +27,9 @@ namespace Insight3
 		DateTime? edate;
 		System.Windows.Forms.Label label1;
 		System.Windows.Forms.Label label39;
-		CNIListView listView2;
+		NORMETOListView listView2;
 		AuditLog_RecordAction.AddWrapper alAddWrapListView2;
-		CNIAdmin admin;
+		NORMETOAdmin admin;
 		public MedComp[] mc;
 		public AuditLog_RecordAction.AddWrapper alAddWrapMc;
 		public MedComp[] mcrx;
@@ -51,15 +51,15 @@ namespace Insight3
 		List<EmployeeGroup> empGroups;
 		bool hideInComplete;
 		List<MedComp> list;
-		public repPage_MedRec(CNIAdmin _admin, RecordDisplayType recDispType, bool displayIncomplete)
+		public repPage_MedRec(NORMETOAdmin _admin, RecordDisplayType recDispType, bool displayIncomplete)
 			: this(_admin, null, null, recDispType, displayIncomplete)
 		{
 		}
-		public repPage_MedRec(CNIAdmin _admin, DateTime? sday, DateTime? eday)
+		public repPage_MedRec(NORMETOAdmin _admin, DateTime? sday, DateTime? eday)
 			: this(_admin, sday, eday, RecordDisplayType.All, false)
 		{
 		}
-		public repPage_MedRec(CNIAdmin _admin, DateTime? sday, DateTime? eday, RecordDisplayType recDispType, bool displayIncomplete)
+		public repPage_MedRec(NORMETOAdmin _admin, DateTime? sday, DateTime? eday, RecordDisplayType recDispType, bool displayIncomplete)
 		{
 			ascend = true;
 			components = null;
@@ -90,7 +90,7 @@ namespace Insight3
 			}
 			else
 			{
-				label39.Text = "Dates: " + CNIAdmin.displayDate(sday) + " - " + CNIAdmin.displayDate(eday);
+				label39.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
 				// The record set not requested stays null, and its loop in run() is skipped.
 				if (recDispType.Equals(RecordDisplayType.All) || recDispType.Equals(RecordDisplayType.MCS))
 					mc = admin.getMedComp(sdate, edate, ref alAddWrapMc);
@@ -145,7 +145,7 @@ namespace Insight3
 				return 1;
 			}
 			else
-				return ((CNILocation)cmbLocation.SelectedItem).locid;
+				return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
 		}
 
 
@@ -181,7 +181,7 @@ namespace Insight3
 					// Printing is logged only when printer settings exist, before preview or
 					// print.
 					AuditLog_RecordAction.convertAndAdd2
-						(alAddWrapListView2, CNIAdmin.DataActionType.PrintedToPage, "Printing", "to page");
+						(alAddWrapListView2, NORMETOAdmin.DataActionType.PrintedToPage, "Printing", "to page");
 
 					pd.PrinterSettings = ps;
 					pd.DefaultPageSettings = ps.DefaultPageSettings;
@@ -317,7 +317,7 @@ namespace Insight3
 			this.label2 = new System.Windows.Forms.Label();
 			this.checkBox2 = new System.Windows.Forms.CheckBox();
 			this.uploadMedRecAndClinSumryBtn = new System.Windows.Forms.Button();
-			this.listView2 = new normeto.libs.CNIListView();
+			this.listView2 = new normeto.libs.NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.Doctor = new System.Windows.Forms.ColumnHeader();
@@ -611,7 +611,7 @@ namespace Insight3
 						mc_day = acctday;
 					admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.DrScreen, acctid, mc_day));
 				}
-				catch (CNIException) { }
+				catch (NORMETOException) { }
 			}
 		}
 
@@ -649,7 +649,7 @@ namespace Insight3
 
 			int locid = getLocationID();
 
-			if (CNIList.NotNullOrEmpty(mc))
+			if (ValneVo.NotNullOrEmpty(mc))
 			{
 				for (int i = 0; i < mc.Length; i++)
 				{
@@ -670,7 +670,7 @@ namespace Insight3
 					if (empids.Count == 0 || empids.Contains(mc[i].empid))
 					{
 						AuditLog_RecordAction.AddWrapper patientNameWrap = null;
-						String[] ar = new String[] { CNIAdmin.displayDate(mc[i].startDateTime, "MM/dd/yyyy h:mm:ss tt")
+						String[] ar = new String[] { NORMETOAdmin.displayDate(mc[i].startDateTime, "MM/dd/yyyy h:mm:ss tt")
                                                     ,admin.getPatientName(mc[i].acctid, ref patientNameWrap)
                                                     ,getDoctor(mc[i].empid).ToString()
                                                     ,""
@@ -685,7 +685,7 @@ namespace Insight3
 						else
 							lvi.ForeColor = System.Drawing.Color.Blue;
 
-						lvi.Tag = new LviTagWrapper(mc[i].acctid, CNIAdmin.DataType.MedComp, mc[i]);
+						lvi.Tag = new LviTagWrapper(mc[i].acctid, NORMETOAdmin.DataType.MedComp, mc[i]);
 						
 						listView2.Items.Add(lvi);
 
@@ -735,7 +735,7 @@ namespace Insight3
 							continue;
 
 						AuditLog_RecordAction.AddWrapper patientNameWrap = null;
-						String[] ar = new String[] { CNIAdmin.displayDate(mcrx[i].startDateTime, "MM/dd/yyyy h:mm tt")
+						String[] ar = new String[] { NORMETOAdmin.displayDate(mcrx[i].startDateTime, "MM/dd/yyyy h:mm tt")
                                                     ,admin.getPatientName(mcrx[i].acctid, ref patientNameWrap)
                                                     ,getDoctor(mcrx[i].empid)
                                                     ,mcrx[i].getSummary()
@@ -745,7 +745,7 @@ namespace Insight3
 
 						ListViewItem lvi = new ListViewItem(ar);
 						lvi.ForeColor = System.Drawing.Color.Blue;
-						lvi.Tag = new LviTagWrapper(mcrx[i].acctid, CNIAdmin.DataType.MedCompRx, mcrx[i]);
+						lvi.Tag = new LviTagWrapper(mcrx[i].acctid, NORMETOAdmin.DataType.MedCompRx, mcrx[i]);
 						listView2.Items.Add(lvi);
 					}
 				}
@@ -781,7 +781,7 @@ namespace Insight3
 
 			setAlAddWrapListView2();
 			AuditLog_RecordAction.convertAndAdd2
-	(alAddWrapListView2, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+	(alAddWrapListView2, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 
 
 
@@ -817,23 +817,23 @@ namespace Insight3
 					continue;
 				}
 
-				CNIList.Add<int>(ref acctids, tw.acctid);
+				ValneVo.Add<int>(ref acctids, tw.acctid);
 
-				if (tw.dataType.Equals(CNIAdmin.DataType.MedComp))
+				if (tw.dataType.Equals(NORMETOAdmin.DataType.MedComp))
 					mc_found = true;
-				else if (tw.dataType.Equals(CNIAdmin.DataType.MedCompRx))
+				else if (tw.dataType.Equals(NORMETOAdmin.DataType.MedCompRx))
 					mcrx_found = true;
 			}
 
-			if (CNIList.NotNullOrEmpty(acctids))
+			if (ValneVo.NotNullOrEmpty(acctids))
 			{
-				AuditLog_RecordAction record = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.Unknown, CNIAdmin.DataActionType.Unknown, false, null, null, null);
-				record.subDataTypeList = new List<CNIAdmin.SubDataType>() { CNIAdmin.SubDataType.Name };
+				AuditLog_RecordAction record = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.Unknown, NORMETOAdmin.DataActionType.Unknown, false, null, null, null);
+				record.subDataTypeList = new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.Name };
 				record.description = "Patient name";
 
 				if (mc_found)
 				{
-					CNIList.Add<CNIAdmin.DataType>(ref record.dataTypeList, CNIAdmin.DataType.MedComp);
+					ValneVo.Add<NORMETOAdmin.DataType>(ref record.dataTypeList, NORMETOAdmin.DataType.MedComp);
 					if (mcrx_found)
 						record.description += ", ";
 					else
@@ -844,7 +844,7 @@ namespace Insight3
 
 				if (mcrx_found)
 				{
-					CNIList.Add<CNIAdmin.DataType>(ref record.dataTypeList, CNIAdmin.DataType.MedCompRx);
+					ValneVo.Add<NORMETOAdmin.DataType>(ref record.dataTypeList, NORMETOAdmin.DataType.MedCompRx);
 					if (mc_found)
 						record.description += ",";
 
@@ -1127,9 +1127,9 @@ namespace Insight3
 		public class LviTagWrapper
 		{
 			public int acctid;
-			public CNIAdmin.DataType dataType;
+			public NORMETOAdmin.DataType dataType;
 			public MedComp mc;
-			public LviTagWrapper(int acctid, CNIAdmin.DataType dataType, MedComp mc)
+			public LviTagWrapper(int acctid, NORMETOAdmin.DataType dataType, MedComp mc)
 			{
 				this.acctid = acctid;
 				this.dataType = dataType;

@@ -35,9 +35,9 @@ namespace Insight3
         private Label label2;
         private Label label39;
         public Label lblLoc;
-        private CNIListView listView1;
-        private CNIListView listView2;
-        private CNIAdmin admin;
+        private NORMETOListView listView1;
+        private NORMETOListView listView2;
+        private NORMETOAdmin admin;
         public List<string> map;
         private ProgressBar progressBar1;
         private DateTime? sday;
@@ -54,7 +54,7 @@ namespace Insight3
         private Container components = null;
         private AuditLog_RecordAction.AddWrapper alAddWrapListView2Trans = null;
 
-        public repPage_bc(CNIAdmin _admin, DateTime? sday, DateTime? eday)
+        public repPage_bc(NORMETOAdmin _admin, DateTime? sday, DateTime? eday)
         {
             this.trans = new Trans[0];
             this.bills = new Billing[0];
@@ -65,7 +65,7 @@ namespace Insight3
             this.eday = eday;
             this.InitializeComponent();
             normeto.opti.utilities.CrystalGUI.updateGUIcolors(this);
-            this.label39.Text = new StringBuilder().Append("Dates: ").Append(CNIAdmin.displayDate(sday)).Append(" - ").Append(CNIAdmin.displayDate(eday)).ToString();
+            this.label39.Text = new StringBuilder().Append("Dates: ").Append(NORMETOAdmin.displayDate(sday)).Append(" - ").Append(NORMETOAdmin.displayDate(eday)).ToString();
             this.addColumnHeader("Bill Code", 100, true);
             this.addColumnHeader("Proc Code", 100, false);
             this.addColumnHeader("Description", 260, true);
@@ -123,7 +123,7 @@ namespace Insight3
                 // Nothing is printed or audit-logged when no printer settings are available.
                 if (printerSettings != null)
                 {
-                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapTrans, CNIAdmin.DataActionType.Print, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapTrans, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     document.PrintPage += new PrintPageEventHandler(printer.print_PrintPage);
                     document.DefaultPageSettings = printerSettings.DefaultPageSettings;
                     dialog.Document = document;
@@ -160,7 +160,7 @@ namespace Insight3
         {
             // Restores the summary total, since textBox1 shows the drill-down total while
             // listView2 is visible.
-            this.textBox1.Text = CNIAdmin.displayMoney(this.mainTot);
+            this.textBox1.Text = NORMETOAdmin.displayMoney(this.mainTot);
             this.listView1.BringToFront();
             this.listView1.Visible = true;
             this.listView2.Visible = false;
@@ -212,7 +212,7 @@ namespace Insight3
             if (this.start)
             {
                 this.trans = this.admin.getTrans(this.sday, this.eday, ref this.alAddWrapTrans);
-                AuditLog_RecordAction.AddWrapper.set(this.alAddWrapTrans, null, new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Query }));
+                AuditLog_RecordAction.AddWrapper.set(this.alAddWrapTrans, null, new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Query }));
                 this.bills = this.admin.getBills();
             }
         }
@@ -297,7 +297,7 @@ namespace Insight3
             // whose locid is 0 turns the location filter off in reload and lv_dc.
             if (this.admin.multiLocation && (this.cmbLocation.SelectedIndex!=-1))
             {
-                return ((CNILocation) this.cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation) this.cmbLocation.SelectedItem).locid;
             }
             return 1;
         }
@@ -318,7 +318,7 @@ namespace Insight3
             this.lblLoc = new System.Windows.Forms.Label();
             this.cmbInsurance = new System.Windows.Forms.ComboBox();
             this.label3 = new System.Windows.Forms.Label();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -326,7 +326,7 @@ namespace Insight3
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
-            this.listView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
             this.btnRefresh = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -635,18 +635,18 @@ namespace Insight3
                     // Eight values for seven columns. The last has no column and carries acctid,
                     // which lv2_dc reads back from SubItems[7] along with the invoice id in
                     // SubItems[5].
-                    string[] items = new string[] { CNIAdmin.displayDate(this.trans[i].invoicedt), text, this.trans[i].getDesc(), this.getEmpName(this.trans[i].in_empid), null, null, null, null };
+                    string[] items = new string[] { NORMETOAdmin.displayDate(this.trans[i].invoicedt), text, this.trans[i].getDesc(), this.getEmpName(this.trans[i].in_empid), null, null, null, null };
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                     items[4] = this.admin.getPatientName(this.trans[i].acctid, ref alAddWrap);
                     items[5] = this.trans[i].invoiceid.ToString();
-                    items[6] = CNIAdmin.displayMoney(this.trans[i].pat_bal + this.trans[i].ins_bal);
+                    items[6] = NORMETOAdmin.displayMoney(this.trans[i].pat_bal + this.trans[i].ins_bal);
                     items[7] = this.trans[i].acctid.ToString();
                     this.listView2.Items.Add(new ListViewItem(items));
-                    normeto.opti.utilities.CNIList.Add<Trans>(ref list, this.trans[i]);
+                    normeto.opti.utilities.ValneVo.Add<Trans>(ref list, this.trans[i]);
                 }
             }
-            this.textBox1.Text = CNIAdmin.displayMoney(num2);
-            if (normeto.opti.utilities.CNIList.NotNullOrEmpty<Trans>(list))
+            this.textBox1.Text = NORMETOAdmin.displayMoney(num2);
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<Trans>(list))
             {
                 List<int> list3 = null;
                 foreach (Trans trans in list)
@@ -656,17 +656,17 @@ namespace Insight3
                     {
                         continue;
                     }
-                    normeto.opti.utilities.CNIList.Add<int>(ref list3, trans.acctid);
+                    normeto.opti.utilities.ValneVo.Add<int>(ref list3, trans.acctid);
                 }
-                if (normeto.opti.utilities.CNIList.NotNullOrEmpty<int>(list3))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<int>(list3))
                 {
-                    AuditLog_RecordAction action = new AuditLog_RecordAction(0, list3, false, null, null, "patients", 0L, null, CNIAdmin.DataType.Patient, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.None, false, null, null, null) {
-                        dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.Patient, CNIAdmin.DataType.Transaction }),
-                        subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Name, CNIAdmin.SubDataType.Query }),
+                    AuditLog_RecordAction action = new AuditLog_RecordAction(0, list3, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
+                        dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Transaction }),
+                        subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name, NORMETOAdmin.SubDataType.Query }),
                         description = "Patient name and Transaction Data"
                     };
                     this.alAddWrapListView2Trans = new AuditLog_RecordAction.AddWrapper(action);
-                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2Trans, CNIAdmin.DataActionType.View, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2Trans, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
             this.listView1.Visible = false;
@@ -694,7 +694,7 @@ namespace Insight3
                 // load the invoice and patient
                 this.admin.loadMainEH(null, new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.INVOICE_NEW, acctid, invoice_id, null));
             }
-            catch (CNIException)
+            catch (NORMETOException)
             {
             }
         }
@@ -749,7 +749,7 @@ namespace Insight3
             int locationID = this.getLocationID();
             for (int i = 0; i < this.trans.Length; i++)
             {
-                normeto.opti.utilities.CNIList.Add<Trans>(ref list, this.trans[i]);
+                normeto.opti.utilities.ValneVo.Add<Trans>(ref list, this.trans[i]);
                 // trans.Length is at least 1 inside the loop, so there is no division by zero. The
                 // bar runs from 0 to 99; for example, 250 transactions with i = 125 gives 50.
                 this.progressBar1.Value = (i * 100) / this.trans.Length;
@@ -774,7 +774,7 @@ namespace Insight3
                         {
                             items[4] = trans.getQuant().ToString();
                         }
-                        items[5] = CNIAdmin.displayMoney(trans.pat_bal + trans.ins_bal);
+                        items[5] = NORMETOAdmin.displayMoney(trans.pat_bal + trans.ins_bal);
                         this.listView1.Items.Add(new ListViewItem(items));
                     }
                     else
@@ -787,17 +787,17 @@ namespace Insight3
                         // shows 3, then 3 + (-2) = 1. The amount is added as stored, with no sign
                         // change.
                         int num4 = (int.Parse(item.SubItems[4].Text) + (this.trans[i].isReturn() ? -this.trans[i].getQuant() : this.trans[i].getQuant()));
-                        long num5 = CNIAdmin.getMoneyValue(item.SubItems[5].Text) + (this.trans[i].pat_bal + this.trans[i].ins_bal);
+                        long num5 = NORMETOAdmin.getMoneyValue(item.SubItems[5].Text) + (this.trans[i].pat_bal + this.trans[i].ins_bal);
                         Trans trans2 = this.trans[i];
                         item.SubItems[3].Text = this.getGroup(trans2.bc);
                         item.SubItems[4].Text = num4.ToString();
-                        item.SubItems[5].Text = CNIAdmin.displayMoney(num5);
+                        item.SubItems[5].Text = NORMETOAdmin.displayMoney(num5);
                     }
                 }
             }
             this.mainTot = num2;
-            this.textBox1.Text = CNIAdmin.displayMoney(num2);
-            if (normeto.opti.utilities.CNIList.NotNullOrEmpty<Trans>(list))
+            this.textBox1.Text = NORMETOAdmin.displayMoney(num2);
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<Trans>(list))
             {
                 List<int> list2 = null;
                 foreach (Trans trans in list)
@@ -806,16 +806,16 @@ namespace Insight3
                     {
                         continue;
                     }
-                    normeto.opti.utilities.CNIList.Add<int>(ref list2, trans.acctid);
+                    normeto.opti.utilities.ValneVo.Add<int>(ref list2, trans.acctid);
                 }
-                if (normeto.opti.utilities.CNIList.NotNullOrEmpty<int>(list2))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<int>(list2))
                 {
-                    AuditLog_RecordAction action = new AuditLog_RecordAction(0, list2, false, null, null, "trans_data", 0L, null, CNIAdmin.DataType.Transaction, CNIAdmin.DataViewType.None, CNIAdmin.DataActionType.None, false, null, null, null) {
-                        subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.Query }),
+                    AuditLog_RecordAction action = new AuditLog_RecordAction(0, list2, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.Transaction, NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.None, false, null, null, null) {
+                        subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Query }),
                         description = "Transaction Data"
                     };
                     this.alAddWrapListView1Trans = new AuditLog_RecordAction.AddWrapper(action);
-                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1Trans, CNIAdmin.DataActionType.View, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1Trans, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
             normeto.opti.utilities.Utilities.generateTotals(this.listView1);

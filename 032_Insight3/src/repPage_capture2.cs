@@ -700,13 +700,13 @@ namespace Insight3
 						// Only accounts actually shown, and only those with a positive id, go into
 						// the view audit record.
 						if (ei.list[j][0].acctid > 0)
-							normeto.opti.utilities.NORMETOList.Add<int>(ref acctids, ei.list[j][0].acctid);
+							normeto.opti.utilities.ValneVo.Add<int>(ref acctids, ei.list[j][0].acctid);
 						this.listView2.Items.Add(lvi);
 					}
 				}
 			}
 
-			if (NORMETOList.NotNullOrEmpty<int>(acctids))
+			if (ValneVo.NotNullOrEmpty<int>(acctids))
 			{
 				normeto.libs.AuditLog_RecordAction ar = new normeto.libs.AuditLog_RecordAction(0,
 					acctids, false, null, null, "patients", 0, null, normeto.libs.NORMETOAdmin.DataType.Patient,
@@ -793,7 +793,7 @@ namespace Insight3
 				{
 					PageSettings ps = settings.DefaultPageSettings;
 
-					NORMETOPrinter cninpr = new NORMETOPrinter(null, 0.7f);
+					CNIPrinter cninpr = new CNIPrinter(null, 0.7f);
 					cninpr.ct.Add(this.lblDate);
                     cninpr.ct.Add(this.label5);
 
@@ -823,7 +823,7 @@ namespace Insight3
 					Preview.SetBounds(20, 20, this.Width, this.Height);
 
 					print.PrinterSettings = settings;
-					NORMETOPrinter.FixFPU();
+					CNIPrinter.FixFPU();
 					if (NORMETOAdmin.Admin.getPrintPreview())
 						Preview.ShowDialog();
 					else

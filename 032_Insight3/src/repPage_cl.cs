@@ -179,7 +179,7 @@ namespace Insight3
                     PrintPreviewDialog dlg = new PrintPreviewDialog();
                     PageSettings ps1 = settings1.DefaultPageSettings;
 
-                    Callaren.NORMETOPrinter pdoc = new Callaren.NORMETOPrinter(null, 0.90f);
+                    Callaren.CNIPrinter pdoc = new Callaren.CNIPrinter(null, 0.90f);
                     System.Windows.Forms.Label t = new Label();
                     t.Text = "Contact Lens Report";
                     // listView4 is tested first because the status view is brought in front of
@@ -227,7 +227,7 @@ namespace Insight3
                     dlg.SetBounds(20,20, this.Width, this.Height);
                     pd.PrinterSettings = settings1;
 
-                    Callaren.NORMETOPrinter.FixFPU();
+                    Callaren.CNIPrinter.FixFPU();
 
                     if (admin.getPrintPreview())
                         dlg.ShowDialog();
@@ -876,7 +876,7 @@ namespace Insight3
                             ary[5] = t[i].acctid.ToString();
                             this.listView3.Items.Add(new ListViewItem(ary));
                             if (t[i].acctid > 0)
-                                NORMETOList.Add<int>(ref acctList, t[i].acctid);
+                                ValneVo.Add<int>(ref acctList, t[i].acctid);
                         }
                         else if ((t[i].in_empid != -1) && string.Equals(conts[t[i].in_empid].UpcNum.ToString(), acctNum))
                         {
@@ -890,13 +890,13 @@ namespace Insight3
                             ary[5] = t[i].acctid.ToString();
                             this.listView3.Items.Add(new ListViewItem(ary));
                             if (t[i].acctid > 0)
-                                NORMETOList.Add<int>(ref acctList, t[i].acctid);
+                                ValneVo.Add<int>(ref acctList, t[i].acctid);
                         }
                     }
                 }
 
                 #region Audit log
-                if (NORMETOList.NotNullOrEmpty<int>(acctList))
+                if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction alAddWrap = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     alAddWrap.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Trans_Data });
@@ -970,12 +970,12 @@ namespace Insight3
                         ary[11] = cos[i].fpid.ToString();
                         ary[12] = cos[i].acctid.ToString();
                         this.listView1.Items.Add(new ListViewItem(ary));
-                        NORMETOList.Add<int>(ref acctList, cos[i].acctid);
+                        ValneVo.Add<int>(ref acctList, cos[i].acctid);
                     }
                 }
 
                 #region Audit log
-                if (NORMETOList.NotNullOrEmpty<int>(acctList))
+                if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Contact_Orders });
@@ -1061,7 +1061,7 @@ namespace Insight3
                         temp[8] = (t[i].ins_bal + t[i].pat_bal).ToString();
                         temp[9] = inv.notes;
                         a.Add(temp);
-                        NORMETOList.Add<int>(ref acctList, t[i].acctid);
+                        ValneVo.Add<int>(ref acctList, t[i].acctid);
                     }
                 }
 
@@ -1083,7 +1083,7 @@ namespace Insight3
                 }
 
                 #region Audit log
-                if (NORMETOList.NotNullOrEmpty<int>(acctList))
+                if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.Trans_Data, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.description = "Transaction Data";
@@ -1213,7 +1213,7 @@ namespace Insight3
                             counts.Add(1);
                         }
                         if (cos[i].acctid > 0)
-                            NORMETOList.Add<int>(ref acctList, cos[i].acctid);
+                            ValneVo.Add<int>(ref acctList, cos[i].acctid);
                     }
                 }
 
@@ -1231,7 +1231,7 @@ namespace Insight3
                 this.listView2.Items.Add(new ListViewItem(ary));
 
                 #region Audit log
-                if (NORMETOList.NotNullOrEmpty<int>(acctList))
+                if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "contorders", 0L, null, NORMETOAdmin.DataType.Contact_Orders, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.description = "Contact Lens Order status";
@@ -1253,7 +1253,7 @@ namespace Insight3
                     {
                         cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrdersByReOrder(sdate, edate, ref alAddWrapCos), true);
 
-                        if (NORMETOList.NotNullOrEmpty<ContactOrder>(cos))
+                        if (ValneVo.NotNullOrEmpty<ContactOrder>(cos))
                         {
                             //Loop through the contact Orders each item is a re order not a lab request
                             for (int i = cos.Count - 1; i >= 0; --i)
@@ -1268,7 +1268,7 @@ namespace Insight3
                     else
                     {
                         cos = normeto.opti.utilities.NORMETOArray.ToList<ContactOrder>(admin.getContOrders(-4, ref alAddWrapCos), true);
-                        if (NORMETOList.NotNullOrEmpty<ContactOrder>(cos))
+                        if (ValneVo.NotNullOrEmpty<ContactOrder>(cos))
                         {
                             DateTime? sdateWMinTime = null, edateWMaxTime = null; //The contact orders go to the minute, this goes to the second too...
                             // Both bounds and each dispensed date are cut to midnight, so the
@@ -1337,12 +1337,12 @@ namespace Insight3
                         this.listView1.Items.Add(new ListViewItem(ary));
 	                    this.listView1.Refresh();
                         if (cos[i].acctid > 0)
-                            NORMETOList.Add<int>(ref acctList, cos[i].acctid);
+                            ValneVo.Add<int>(ref acctList, cos[i].acctid);
                     }
                 }
 
                 #region Audit log
-                if (NORMETOList.NotNullOrEmpty<int>(acctList))
+                if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Contact_Orders });
@@ -1490,7 +1490,7 @@ namespace Insight3
                         temp[5] = (inv.sprice - inv.pprice).ToString(); 
                         man.Add(temp);
                         if (t[i].acctid > 0)
-                            NORMETOList.Add<int>(ref acctList, t[i].acctid);
+                            ValneVo.Add<int>(ref acctList, t[i].acctid);
                     }
                 }
 
@@ -1510,7 +1510,7 @@ namespace Insight3
                 }
 
                 #region Audit log
-                if (NORMETOList.NotNullOrEmpty<int>(acctList))
+                if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.Trans_Data, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.description = "Transaction Data";
@@ -1609,13 +1609,13 @@ namespace Insight3
 
                         this.listView4.Items.Add(new ListViewItem(ary));
                         if (cos[j].acctid > 0)
-                            NORMETOList.Add<int>(ref acctList, cos[j].acctid);
+                            ValneVo.Add<int>(ref acctList, cos[j].acctid);
                     }
                 }
                 }
 
                 #region Audit log
-                if (NORMETOList.NotNullOrEmpty<int>(acctList))
+                if (ValneVo.NotNullOrEmpty<int>(acctList))
                 {
                     AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctList, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataViewType.ByUpdatedDataField, NORMETOAdmin.DataActionType.ViewingUpdated, false, null, null, null);
                     al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Accounts, NORMETOAdmin.DataType.Trans_Data });

@@ -25,7 +25,7 @@ namespace Insight3
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(repPage_claimsByDoc));
             this.btnRefresh = new System.Windows.Forms.Button();
             this.labelClaimsByDoc = new System.Windows.Forms.Label();
-            this.listViewMain = new normeto.libs.CNIListView();
+            this.listViewMain = new normeto.libs.NORMETOListView();
             this.labelDate = new System.Windows.Forms.Label();
             this.comboBoxLoc = new System.Windows.Forms.ComboBox();
             this.labelLocation = new System.Windows.Forms.Label();
@@ -203,7 +203,7 @@ namespace Insight3
 
         private System.Windows.Forms.Button btnRefresh;
         private System.Windows.Forms.Label labelClaimsByDoc;
-        private normeto.libs.CNIListView listViewMain;
+        private normeto.libs.NORMETOListView listViewMain;
         private System.Windows.Forms.Label labelDate;
         private System.Windows.Forms.ComboBox comboBoxLoc;
         private System.Windows.Forms.Label labelLocation;

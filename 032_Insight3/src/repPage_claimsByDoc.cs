@@ -15,7 +15,7 @@ namespace Insight3 {
 
         enum CBDReportLevel { Docs, DocsWithGraph, Ins, Pats, Invoices}
 
-        CNIAdmin admin;
+        NORMETOAdmin admin;
         DateTime? sday;
         DateTime? eday;
         List<HCFA_data> totalBatchedClaims;
@@ -28,7 +28,7 @@ namespace Insight3 {
         object currentFilter;
         object[] currentItems;
 
-        public repPage_claimsByDoc(CNIAdmin admin, DateTime? sday, DateTime? eday) {
+        public repPage_claimsByDoc(NORMETOAdmin admin, DateTime? sday, DateTime? eday) {
             this.admin = admin;
             this.sday = sday;
             this.eday = eday;
@@ -50,7 +50,7 @@ namespace Insight3 {
             graph.valuesAreMoney = true;
 
             reportLevel = CBDReportLevel.Docs;
-            labelDate.Text = "Dates: " + CNIAdmin.displayDate(this.sday) + " - " + CNIAdmin.displayDate(this.eday);
+            labelDate.Text = "Dates: " + NORMETOAdmin.displayDate(this.sday) + " - " + NORMETOAdmin.displayDate(this.eday);
 
             this.docs = admin.getAllEmps(true, false);
             this.empGroups = EmployeeGroup.getAllGroupsButOnlyDoctors().ToArray();
@@ -281,7 +281,7 @@ namespace Insight3 {
                     tempString = this.currentItems[i].ToString();
                 }
                 ListViewItem lvi = new ListViewItem(
-                        new string[] { tempString, claimCountArr[i].ToString(), CNIAdmin.displayMoney(totalChargesArr[i]) });
+                        new string[] { tempString, claimCountArr[i].ToString(), NORMETOAdmin.displayMoney(totalChargesArr[i]) });
                 // The tag becomes currentFilter when the row is double-clicked, so it must stay an
                 // int id or an EmployeeGroup.
                 lvi.Tag = this.currentItems[i];
@@ -348,10 +348,10 @@ namespace Insight3 {
                     itemName = this.admin.getPatientName(itemIndexes[i], ref alAddWrapper);
                 } else if (repLevel == CBDReportLevel.Invoices) {
                     AuditLog_RecordAction.AddWrapper alAddWrapper = null;
-                    itemName = CNIAdmin.displayDate(this.admin.getInvoice(itemIndexes[i], ref alAddWrapper).date);
+                    itemName = NORMETOAdmin.displayDate(this.admin.getInvoice(itemIndexes[i], ref alAddWrapper).date);
                 }
                 ListViewItem lvi = new ListViewItem(
-                        new string[] { itemName, countList[i].ToString(), CNIAdmin.displayMoney(feesList[i]) });
+                        new string[] { itemName, countList[i].ToString(), NORMETOAdmin.displayMoney(feesList[i]) });
                 lvi.Tag = this.currentItems[i];
                 this.listViewMain.Items.Add(lvi);
             }
@@ -490,7 +490,7 @@ namespace Insight3 {
                 // With no printer settings nothing is printed and no message is shown. The audit
                 // entry is written only when printing goes ahead.
                 if (ps != null) {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapMainListView, CNIAdmin.DataActionType.INFO_VIEWED, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapMainListView, NORMETOAdmin.DataActionType.INFO_VIEWED, "Printing", "to page");
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
                     if (admin.getPrintPreview()) {

@@ -45,7 +45,7 @@ namespace Insight3
             this.linkReturn = new System.Windows.Forms.RadioButton();
             this.linkDisc = new System.Windows.Forms.RadioButton();
             this.ReturnsInProduction = new System.Windows.Forms.CheckBox();
-            this.listView1 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader2 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.columnHeader3 = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
@@ -501,7 +501,7 @@ namespace Insight3
         private System.Windows.Forms.Button button4;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Button btnPrintToFile;
-        private normeto.libs.CNIListView listView1;
+        private normeto.libs.NORMETOListView listView1;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
         private System.Windows.Forms.ColumnHeader columnHeader3;

@@ -27,7 +27,7 @@ namespace Insight3
         public DateTime? eday;
         public List<int> empids;
         public Insurance[] ins;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         /// <summary>
         /// Bill groups found in charges that have no entry in bgroups. The list is created on first
         /// need and only ever added to. getAmount(-4, ...) also matches these groups, so they show
@@ -61,7 +61,7 @@ namespace Insight3
         /// loads on a background worker and the form is shown at once. With show false, both load
         /// steps run synchronously on the calling thread and the form is not shown.
         /// </summary>
-        public repPage_dp(CNIAdmin _admin, DateTime? day, DateTime? eday, bool show)
+        public repPage_dp(NORMETOAdmin _admin, DateTime? day, DateTime? eday, bool show)
         {
             components = null;
             pop_up = -1;
@@ -84,11 +84,11 @@ namespace Insight3
             // otherwise a single date.
             if (eday.HasValue && !eday.Equals(day))
             {
-                label39.Text = "Dates: " + CNIAdmin.displayDate(day) + "-\r\n" + CNIAdmin.displayDate(eday);
+                label39.Text = "Dates: " + NORMETOAdmin.displayDate(day) + "-\r\n" + NORMETOAdmin.displayDate(eday);
             }
             else
             {
-                label39.Text = "Date: " + CNIAdmin.displayDate(day);
+                label39.Text = "Date: " + NORMETOAdmin.displayDate(day);
             }
             if (show)
             {
@@ -112,7 +112,7 @@ namespace Insight3
                 MessageBox.Show("Missing Field " + name);
             }
             else
-                ret = CNIAdmin.getMoneyValue(control.Text);            
+                ret = NORMETOAdmin.getMoneyValue(control.Text);            
             return ret;
         }
 
@@ -196,9 +196,9 @@ namespace Insight3
             {
                 List<AuditLog_RecordAction.AddWrapper> alAddWraps = null;
 
-                CNIList.Add(ref alAddWraps, alAddWrapPatient);
-                CNIList.Add(ref alAddWraps, alAddWrapPays);
-                CNIList.Add(ref alAddWraps, alAddWrapTrans);
+                ValneVo.Add(ref alAddWraps, alAddWrapPatient);
+                ValneVo.Add(ref alAddWraps, alAddWrapPays);
+                ValneVo.Add(ref alAddWraps, alAddWrapTrans);
 
                 Utilities2.printToFile(listView1, name, null, alAddWraps);
             }
@@ -265,9 +265,9 @@ namespace Insight3
                     {
                         // Only the transaction list shows patient data, so only it is logged as
                         // printed.
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, CNIAdmin.DataActionType.Printing, "Printing", "to page");
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, CNIAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.Printing, "Printing", "to page");
                     }
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
@@ -573,10 +573,10 @@ namespace Insight3
 
             writeLabelText("Totals", new System.Drawing.Point(320, lvar), ContentAlignment.MiddleLeft);
             long temp = totInc + totAmt;
-            writeLabelText("Pat Total: " + CNIAdmin.displayMoney(totInc), new System.Drawing.Point(40, lvar), ContentAlignment.MiddleLeft);
-            writeLabelText("Ins Total: " + CNIAdmin.displayMoney(totAmt), new System.Drawing.Point(200, lvar), ContentAlignment.MiddleLeft);
-            cachedData[0].Add("Pat Total:" + CNIAdmin.displayMoney(totInc) +
-                              "     Ins Total: " + CNIAdmin.displayMoney(totAmt) + "     Totals");
+            writeLabelText("Pat Total: " + NORMETOAdmin.displayMoney(totInc), new System.Drawing.Point(40, lvar), ContentAlignment.MiddleLeft);
+            writeLabelText("Ins Total: " + NORMETOAdmin.displayMoney(totAmt), new System.Drawing.Point(200, lvar), ContentAlignment.MiddleLeft);
+            cachedData[0].Add("Pat Total:" + NORMETOAdmin.displayMoney(totInc) +
+                              "     Ins Total: " + NORMETOAdmin.displayMoney(totAmt) + "     Totals");
             writeLinkLabelText(displayMoneyAccount(temp), new System.Drawing.Point(cat, lvar), "-1", new EventHandler(displayDayCat), "Totals", "proTotal");
             cachedData[1].Add(displayMoneyAccount(temp));
             long temp2 = totPat + totIns;
@@ -1273,16 +1273,16 @@ namespace Insight3
                         string tag = bgroups[i].Substring(0, bgroups[i].IndexOf(','));
                         // x 900 and 1000 lie beyond the panel's 971-pixel width. The panel scrolls
                         // to reach them, and printing switches to landscape in linked mode.
-                        writeLinkLabelText(CNIAdmin.displayMoney(sum), new System.Drawing.Point(900, count), tag, new EventHandler(loadLinkPay), text);
-                        writeLabelText(CNIAdmin.displayMoney(oldSum - sum), new System.Drawing.Point(1000, count), ContentAlignment.MiddleRight);
+                        writeLinkLabelText(NORMETOAdmin.displayMoney(sum), new System.Drawing.Point(900, count), tag, new EventHandler(loadLinkPay), text);
+                        writeLabelText(NORMETOAdmin.displayMoney(oldSum - sum), new System.Drawing.Point(1000, count), ContentAlignment.MiddleRight);
                         count += vinc;
                     }
                     if (finwasused)
                     {
                         count += vinc;
                     }
-                    writeLabelText(CNIAdmin.displayMoney(totalArray[0]), new System.Drawing.Point(900, count), ContentAlignment.MiddleRight);
-                    writeLabelText(CNIAdmin.displayMoney(totalArray[1]), new System.Drawing.Point(1000, count), ContentAlignment.MiddleRight);
+                    writeLabelText(NORMETOAdmin.displayMoney(totalArray[0]), new System.Drawing.Point(900, count), ContentAlignment.MiddleRight);
+                    writeLabelText(NORMETOAdmin.displayMoney(totalArray[1]), new System.Drawing.Point(1000, count), ContentAlignment.MiddleRight);
                 }
             }
         }
@@ -1438,15 +1438,15 @@ namespace Insight3
                                         // Tot, Ins Tot, Total, Emp, Insurance, Fee Tot).
                                         // DisplayIndex changes only where the columns appear.
                                         String[] temparr = new String[n];
-                                        temparr[0] = CNIAdmin.displayDate(trans[k].invoicedt);
+                                        temparr[0] = NORMETOAdmin.displayDate(trans[k].invoicedt);
                                         AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                                         // The per-row audit wrapper is discarded; the patient-name
                                         // view is logged once for the whole list below.
                                         temparr[1] = admin.getPatientName(trans[k].acctid, ref _alAddWrapPatient);
                                         if (trans[k].acctid > 0)
                                         {
-                                            CNIList.Add(ref acctidsT, trans[k].acctid);
-                                            CNIList.Add(ref acctidsP, trans[k].acctid);
+                                            ValneVo.Add(ref acctidsT, trans[k].acctid);
+                                            ValneVo.Add(ref acctidsP, trans[k].acctid);
                                         }
                                         temparr[2] = "" + trans[k].invoiceid;
                                         temparr[3] = trans[k].bc;
@@ -1474,13 +1474,13 @@ namespace Insight3
                                     {
                                         n = listView1.Columns.Count + 1;
                                         String[] temparr = new String[n];
-                                        temparr[0] = CNIAdmin.displayDate(trans[k].invoicedt);
+                                        temparr[0] = NORMETOAdmin.displayDate(trans[k].invoicedt);
                                         AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                                         temparr[1] = admin.getPatientName(trans[k].acctid, ref _alAddWrapPatient);
                                         if (trans[k].acctid > 0)
                                         {
-                                            CNIList.Add(ref acctidsT, trans[k].acctid);
-                                            CNIList.Add(ref acctidsP, trans[k].acctid);
+                                            ValneVo.Add(ref acctidsT, trans[k].acctid);
+                                            ValneVo.Add(ref acctidsP, trans[k].acctid);
                                         }
                                         temparr[2] = "" + trans[k].invoiceid;
                                         temparr[3] = trans[k].bc;
@@ -1529,13 +1529,13 @@ namespace Insight3
                             {
                                 n = listView1.Columns.Count + 1;
                                 String[] temparr = new String[n];
-                                temparr[0] = CNIAdmin.displayDate(pays[j].day);
+                                temparr[0] = NORMETOAdmin.displayDate(pays[j].day);
                                 AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                                 temparr[1] = admin.getPatientName(pays[j].acctid, ref _alAddWrapPatient);
                                 if (pays[j].acctid > 0)
                                 {
-                                    CNIList.Add(ref acctidsT, pays[j].acctid);
-                                    CNIList.Add(ref acctidsPOriginal, pays[j].acctid);
+                                    ValneVo.Add(ref acctidsT, pays[j].acctid);
+                                    ValneVo.Add(ref acctidsPOriginal, pays[j].acctid);
                                 }
                                 temparr[2] = "" + pays[j].invoiceid;
                                 temparr[3] = pays[j].getDetailsBC();
@@ -1559,13 +1559,13 @@ namespace Insight3
                                 {
                                     n = listView1.Columns.Count + 1;
                                     String[] temparr = new String[n];
-                                    temparr[0] = CNIAdmin.displayDate(pays[j].day);
+                                    temparr[0] = NORMETOAdmin.displayDate(pays[j].day);
                                     AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                                     temparr[1] = admin.getPatientName(pays[j].acctid, ref _alAddWrapPatient);
                                     if (pays[j].acctid > 0)
                                     {
-                                        CNIList.Add(ref acctidsT, pays[j].acctid);
-                                        CNIList.Add(ref acctidsPOriginal, pays[j].acctid);
+                                        ValneVo.Add(ref acctidsT, pays[j].acctid);
+                                        ValneVo.Add(ref acctidsPOriginal, pays[j].acctid);
                                     }
                                     temparr[2] = "" + pays[j].invoiceid;
                                     temparr[3] = pays[j].getDetailsBC();
@@ -1610,25 +1610,25 @@ namespace Insight3
             // wrappers, so they describe the most recently displayed list.
             if (acctidsT != null && acctidsT.Count != 0)
             {
-                var tempAL = new AuditLog_RecordAction(0, acctidsT, false, null, null, "patients", 0, null, CNIAdmin.DataType.PATIENTDATA, CNIAdmin.DataViewType.STANDARD, default(CNIAdmin.DataActionType), false, null, null, null);
-                tempAL.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.PATIENT_NAMES });
+                var tempAL = new AuditLog_RecordAction(0, acctidsT, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.PATIENTDATA, NORMETOAdmin.DataViewType.STANDARD, default(NORMETOAdmin.DataActionType), false, null, null, null);
+                tempAL.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PATIENT_NAMES });
                 tempAL.description = "Patient name";
                 alAddWrapPatient = new AuditLog_RecordAction.AddWrapper(tempAL);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, CNIAdmin.DataActionType.ViewingData, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.ViewingData, "Displaying", "in list");
             }
             if (alAddWrapPays != null && alAddWrapPays.auditLog != null && acctidsPOriginal != null && acctidsPOriginal.Count != 0)
             {
                 alAddWrapPays.auditLog.acctid = 0;
                 alAddWrapPays.auditLog.acctidList = acctidsPOriginal;
                 alAddWrapPays.auditLog.allPatients = false;
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, CNIAdmin.DataActionType.ViewingData, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.ViewingData, "Displaying", "in list");
             }
             if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && acctidsP != null && acctidsP.Count != 0)
             {
                 alAddWrapTrans.auditLog.acctid = 0;
                 alAddWrapTrans.auditLog.acctidList = acctidsP;
                 alAddWrapTrans.auditLog.allPatients = false;
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, CNIAdmin.DataActionType.ViewingData, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.ViewingData, "Displaying", "in list");
             }
         }
         
@@ -2000,7 +2000,7 @@ namespace Insight3
                 return 1;
             }
             else
-                return ((CNILocation) cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation) cmbLocation.SelectedItem).locid;
         }
 
         /// <summary>
@@ -2042,7 +2042,7 @@ namespace Insight3
                     admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.NOTOPIC, acctid, invoiceid, null));
                 };
             }
-            catch (CNIException)
+            catch (NORMETOException)
             {
             }
         }
@@ -2102,13 +2102,13 @@ namespace Insight3
                                         // list.
                                         n = listView1.Columns.Count;
                                         String[] temparr = new String[n];
-                                        temparr[0] = CNIAdmin.displayDate(pays[i].day);
+                                        temparr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                         AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                                         temparr[1] = admin.getPatientName(pays[i].acctid, ref _alAddWrapPatient);
                                         if (pays[i].acctid > 0)
                                         {
-                                            CNIList.Add(ref acctids, pays[i].acctid);
-                                            CNIList.Add(ref transAcctids, pays[i].acctid);
+                                            ValneVo.Add(ref acctids, pays[i].acctid);
+                                            ValneVo.Add(ref transAcctids, pays[i].acctid);
                                         }
                                         temparr[2] = "" + pays[i].invoiceid;
                                         temparr[3] = tpd.getBC();
@@ -2133,13 +2133,13 @@ namespace Insight3
 
                                         n = listView1.Columns.Count;
                                         String[] temparr = new String[n];
-                                        temparr[0] = CNIAdmin.displayDate(pays[i].day);
+                                        temparr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                         AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                                         temparr[1] = admin.getPatientName(pays[i].acctid, ref _alAddWrapPatient);
                                         if (pays[i].acctid > 0)
                                         {
-                                            CNIList.Add(ref acctids, pays[i].acctid);
-                                            CNIList.Add(ref transAcctids, pays[i].acctid);
+                                            ValneVo.Add(ref acctids, pays[i].acctid);
+                                            ValneVo.Add(ref transAcctids, pays[i].acctid);
                                         }
                                         temparr[2] = "" + pays[i].invoiceid;
                                         temparr[3] = pays[i].getDetailsBC();
@@ -2158,13 +2158,13 @@ namespace Insight3
                             {
                                 n = listView1.Columns.Count;
                                 String[] temparr = new String[n];
-                                temparr[0] = CNIAdmin.displayDate(pays[i].day);
+                                temparr[0] = NORMETOAdmin.displayDate(pays[i].day);
                                 AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                                 temparr[1] = admin.getPatientName(pays[i].acctid, ref _alAddWrapPatient);
                                 if (pays[i].acctid > 0)
                                 {
-                                    CNIList.Add(ref acctids, pays[i].acctid);
-                                    CNIList.Add(ref transAcctids, pays[i].acctid);
+                                    ValneVo.Add(ref acctids, pays[i].acctid);
+                                    ValneVo.Add(ref transAcctids, pays[i].acctid);
                                 }
                                 temparr[2] = "" + pays[i].invoiceid;
                                 temparr[3] = pays[i].getDetailsBC();
@@ -2193,13 +2193,13 @@ namespace Insight3
                         {
                             n = listView1.Columns.Count;
                             String[] temparr = new String[n];
-                            temparr[0] = CNIAdmin.displayDate(trans[k].invoicedt);
+                            temparr[0] = NORMETOAdmin.displayDate(trans[k].invoicedt);
                             AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                             temparr[1] = admin.getPatientName(trans[k].acctid, ref _alAddWrapPatient);
                             if (trans[k].acctid > 0)
                             {
-                                CNIList.Add(ref acctids, trans[k].acctid);
-                                CNIList.Add(ref transAcctidsOriginal, trans[k].acctid);
+                                ValneVo.Add(ref acctids, trans[k].acctid);
+                                ValneVo.Add(ref transAcctidsOriginal, trans[k].acctid);
                             }
                             temparr[2] = "" + trans[k].invoiceid;
                             temparr[3] = trans[k].bc;
@@ -2217,13 +2217,13 @@ namespace Insight3
                     {
                         n = listView1.Columns.Count;
                         String[] temparr = new String[n];
-                        temparr[0] = CNIAdmin.displayDate(trans[k].invoicedt);
+                        temparr[0] = NORMETOAdmin.displayDate(trans[k].invoicedt);
                         AuditLog_RecordAction.AddWrapper _alAddWrapPatient = null;
                         temparr[1] = admin.getPatientName(trans[k].acctid, ref _alAddWrapPatient);
                         if (trans[k].acctid > 0)
                         {
-                            CNIList.Add(ref acctids, trans[k].acctid);
-                            CNIList.Add(ref transAcctidsOriginal, trans[k].acctid);
+                            ValneVo.Add(ref acctids, trans[k].acctid);
+                            ValneVo.Add(ref transAcctidsOriginal, trans[k].acctid);
                         }
                         temparr[2] = "" + trans[k].invoiceid;
                         temparr[3] = trans[k].bc;
@@ -2240,27 +2240,27 @@ namespace Insight3
             }
             if (acctids != null && acctids.Count != 0)
             {
-                var tempAL = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, CNIAdmin.DataType.PATIENTDATA, CNIAdmin.DataViewType.STANDARD, default(CNIAdmin.DataActionType), false, null, null, null);
-                tempAL.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.PATIENT_NAMES });
+                var tempAL = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.PATIENTDATA, NORMETOAdmin.DataViewType.STANDARD, default(NORMETOAdmin.DataActionType), false, null, null, null);
+                tempAL.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PATIENT_NAMES });
                 tempAL.description = "Patient name";
                 alAddWrapPatient = new AuditLog_RecordAction.AddWrapper(tempAL);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, CNIAdmin.DataActionType.ViewingData, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatient, NORMETOAdmin.DataActionType.ViewingData, "Displaying", "in list");
             }
             if (alAddWrapPays != null && alAddWrapPays.auditLog != null && transAcctids != null && transAcctids.Count != 0)
             {
                 alAddWrapPays.auditLog.acctid = 0;
                 alAddWrapPays.auditLog.acctidList = transAcctids;
                 alAddWrapPays.auditLog.allPatients = false;
-                alAddWrapPays.auditLog.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.TRANSPDETAIL });
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, CNIAdmin.DataActionType.ViewingData, "Displaying", "in list");
+                alAddWrapPays.auditLog.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.TRANSPDETAIL });
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPays, NORMETOAdmin.DataActionType.ViewingData, "Displaying", "in list");
             }
             if (alAddWrapTrans != null && alAddWrapTrans.auditLog != null && transAcctidsOriginal != null && transAcctidsOriginal.Count != 0)
             {
                 alAddWrapTrans.auditLog.acctid = 0;
                 alAddWrapTrans.auditLog.acctidList = transAcctidsOriginal;
                 alAddWrapTrans.auditLog.allPatients = false;
-                alAddWrapTrans.auditLog.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.TRANSPDETAIL });
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, CNIAdmin.DataActionType.ViewingData, "Displaying", "in list");
+                alAddWrapTrans.auditLog.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.TRANSPDETAIL });
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapTrans, NORMETOAdmin.DataActionType.ViewingData, "Displaying", "in list");
             }
         }
 

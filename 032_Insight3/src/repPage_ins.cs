@@ -256,12 +256,12 @@ namespace Insight3
                 this.AutoScrollPosition = new System.Drawing.Point(0, 0);
                 PrintDocument pd = new PrintDocument();
                 PrintPreviewDialog ppd = new PrintPreviewDialog();
-                Callaren.NORMETOPrinter printer = new Callaren.NORMETOPrinter((Form)null, 0.82f);
+                Callaren.CNIPrinter printer = new Callaren.CNIPrinter((Form)null, 0.82f);
                 Label title = new Label();
                 List<AuditLog_RecordAction.AddWrapper> alAddWrapPrint = null;
                 if (listView1.Visible)
                 {
-                    NORMETOList.AddRange(ref alAddWrapPrint, alAddWrapListListView1);
+                    ValneVo.AddRange(ref alAddWrapPrint, alAddWrapListListView1);
                     listView1.Items.Add(totals);
                     title.Text = "Insurance Receivable Report for " + comboBox1.Text;
                     printer.ct.Add(listView1);
@@ -272,7 +272,7 @@ namespace Insight3
                 }
                 else
                 {
-                    NORMETOList.Add(ref alAddWrapPrint, alAddWrapListView2);
+                    ValneVo.Add(ref alAddWrapPrint, alAddWrapListView2);
                     printer.ct.Add(listView2);
                 }
                 printer.ct.Add(label2);
@@ -318,7 +318,7 @@ namespace Insight3
                 ppd.Document = pd;
                 ppd.FormBorderStyle = FormBorderStyle.Fixed3D;
                 ppd.SetBounds(20, 20, this.Width, this.Height);
-                Callaren.NORMETOPrinter.FixFPU();
+                Callaren.CNIPrinter.FixFPU();
                 if (admin.getPrintPreview())
                     ppd.ShowDialog();
                 else
@@ -1264,7 +1264,7 @@ namespace Insight3
 
                     #region Setting aside account ids that had to have been updated
                     if (tw.acctid > 0)
-                        NORMETOList.Add(ref acctIdsToAuditLog, tw.acctid);
+                        ValneVo.Add(ref acctIdsToAuditLog, tw.acctid);
                     #endregion
 
                     // Row layout: 0 past due, 1 date, 2 name, 3 payer, 4 IDs, 5 DOB, 6 amount, 7
@@ -1323,7 +1323,7 @@ namespace Insight3
             button2_Click(null, null);
 
             #region Add the auditlog to a list only if some account id did have to be added.
-            if(NORMETOList.NotNullOrEmpty(acctIdsToAuditLog) && alAddWrapAl != null && alAddWrapAl.auditLog != null)
+            if(ValneVo.NotNullOrEmpty(acctIdsToAuditLog) && alAddWrapAl != null && alAddWrapAl.auditLog != null)
             {
                 // The base display audit entry is cloned and narrowed to the accounts actually
                 // listed, with allPatients false. The copy is kept so that printing and export log
@@ -1336,7 +1336,7 @@ namespace Insight3
 
                 AuditLog_RecordAction.convertAndAdd2(alAddWrapCopyDisplaying, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
 
-                NORMETOList.Add(ref alAddWrapListListView1, alAddWrapCopyDisplaying);
+                ValneVo.Add(ref alAddWrapListListView1, alAddWrapCopyDisplaying);
             }
             #endregion
 		}//
@@ -1423,7 +1423,7 @@ namespace Insight3
             }
    
             AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
-            NORMETOList.Add(ref alAddWrapListListView1, alAddWrapAl);
+            ValneVo.Add(ref alAddWrapListListView1, alAddWrapAl);
 
 
             for (int i = 0; i < al.Count; i++) {
@@ -1457,7 +1457,7 @@ namespace Insight3
             }
 
             AuditLog_RecordAction.convertAndAdd2(alAddWrapAl, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
-            NORMETOList.Add(ref alAddWrapListListView1, alAddWrapAl);
+            ValneVo.Add(ref alAddWrapListListView1, alAddWrapAl);
 
 			for(int i = 0; i < al.Count; i++) {
 				listView1.Items.Add((ListViewItem)al[i]);

@@ -36,9 +36,9 @@ namespace Insight3 {
 		private Label label1;
 		private Label label2;
 		private Label label43;
-		private CNIListView listView1;
-		private CNIListView listView2;
-		private normeto.libs.CNIAdmin admin;
+		private NORMETOListView listView1;
+		private NORMETOListView listView2;
+		private normeto.libs.NORMETOAdmin admin;
 		public string name;
 		public bool noshow;
 		public int pop_up;
@@ -50,7 +50,7 @@ namespace Insight3 {
 		private ColumnHeader columnHeader16;
 		private ColumnHeader columnHeader17;
 		private ColumnHeader columnHeader18;
-		private CNIListView listView3;
+		private NORMETOListView listView3;
 		private ColumnHeader columnHeader1;
 		private ColumnHeader columnHeader13;
 		private ColumnHeader columnHeader19;
@@ -63,7 +63,7 @@ namespace Insight3 {
         private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapListView3;
         private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapAl;
 
-		public repPage_ins_summ(CNIAdmin _admin) {
+		public repPage_ins_summ(NORMETOAdmin _admin) {
             this.components = null;
 			this.asOfDate = new DateTime?(DateTime.Today);
 			this.pop_up = -1;
@@ -144,15 +144,15 @@ namespace Insight3 {
 				Label label = new Label();
                 List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
 				if (this.listView1.Visible) {
-                    CNIList.AddRange<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListListView1);
+                    ValneVo.AddRange<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListListView1);
 					printer.ct.Add(this.listView1);
 				}
 				if (this.listView2.Visible) {
-                    CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListView2);
+                    ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListView2);
 					printer.ct.Add(this.listView2);
 				}
 				if (this.listView3.Visible) {
-                    CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListView3);
+                    ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListView3);
 					printer.ct.Add(this.listView3);
 				}
 				printer.ct.Add(this.label2);
@@ -188,7 +188,7 @@ namespace Insight3 {
 				}
                 // The audit entry is written once printer settings are obtained, before the
                 // preview or print runs. A null settings result returns earlier without logging.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapList, CNIAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 				document.PrinterSettings = printerSettings;
 				document.PrintPage += new PrintPageEventHandler(printer.print_PrintPage);
 				document.DefaultPageSettings = printerSettings.DefaultPageSettings;
@@ -293,7 +293,7 @@ namespace Insight3 {
 								// The invoice id goes into a ninth subitem that has no column in
 								// listView2. listView2_DoubleClick reads it to open the invoice.
 								string[] items = new string[] {
-									CNIAdmin.displayDate(invoice.date), trans.bc, trans.getDesc(), this.getInsName(trans.insid), CNIAdmin.displayMoney(trans.pat_bal), CNIAdmin.displayMoney(trans.ins_bal), CNIAdmin.displayMoney(num), CNIAdmin.displayMoney(num2), trans.invoiceid.ToString()
+									NORMETOAdmin.displayDate(invoice.date), trans.bc, trans.getDesc(), this.getInsName(trans.insid), NORMETOAdmin.displayMoney(trans.pat_bal), NORMETOAdmin.displayMoney(trans.ins_bal), NORMETOAdmin.displayMoney(num), NORMETOAdmin.displayMoney(num2), trans.invoiceid.ToString()
 								 };
 								this.listView2.Items.Add(new ListViewItem(items));
 								if ((!N_a.HasValue && invoice.acctid>0)) N_a = (int?) invoice.acctid;
@@ -313,7 +313,7 @@ namespace Insight3 {
 								this.listView2.Items.Clear();
 							} else {
 								string[] strArray2 = new string[] {
-									CNIAdmin.displayDate(tp.day), "", normeto.libs.CNIcomponent.getStrFromXML(tp.xml, "a"), this.getInsName(tp.insid), CNIAdmin.displayMoney(tp.pat_bal), CNIAdmin.displayMoney(tp.ins_bal), CNIAdmin.displayMoney(num), CNIAdmin.displayMoney(num2), tp.invoiceid.ToString()
+									NORMETOAdmin.displayDate(tp.day), "", normeto.libs.CNIcomponent.getStrFromXML(tp.xml, "a"), this.getInsName(tp.insid), NORMETOAdmin.displayMoney(tp.pat_bal), NORMETOAdmin.displayMoney(tp.ins_bal), NORMETOAdmin.displayMoney(num), NORMETOAdmin.displayMoney(num2), tp.invoiceid.ToString()
 								 };
 								this.listView2.Items.Add(new ListViewItem(strArray2));
                                 if ((!N_a.HasValue && invoice.acctid > 0)) N_a = (int?)invoice.acctid;
@@ -321,13 +321,13 @@ namespace Insight3 {
 							}
 						}
 					}
-                    if (N_a.HasValue) CNIList.Add<int>(ref colAcctId, N_a.Value);
+                    if (N_a.HasValue) ValneVo.Add<int>(ref colAcctId, N_a.Value);
 				}
 				// When nothing is left to show, a row of zeros still carries an invoice number in
 				// the ninth subitem, so double-click keeps working.
 				if (this.listView2.Items.Count <= 0) {
 					string[] textArray3 = new string[] {
-						"", "", "", "", CNIAdmin.displayMoney(0L), CNIAdmin.displayMoney(0L), CNIAdmin.displayMoney(0L), CNIAdmin.displayMoney(0L), tag.invoice.invoice.ToString()
+						"", "", "", "", NORMETOAdmin.displayMoney(0L), NORMETOAdmin.displayMoney(0L), NORMETOAdmin.displayMoney(0L), NORMETOAdmin.displayMoney(0L), tag.invoice.invoice.ToString()
 					};
 					this.listView2.Items.Add(new ListViewItem(textArray3));
 				}
@@ -340,13 +340,13 @@ namespace Insight3 {
             this.buttonBack2Summary.Visible = true;
             // The view is logged only when at least one shown row came from an invoice with a
             // positive account id.
-            if (CNIList.NotNullOrEmpty<int>(colAcctId)) {
-                AuditLog_RecordAction alInfo = new AuditLog_RecordAction(0, colAcctId, false, null, null, "trans_data", 0L, null, CNIAdmin.DataType.Trans, CNIAdmin.DataViewType.List, CNIAdmin.DataActionType.None, false, null, null, null);
-                alInfo.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.Trans, CNIAdmin.DataType.TransPayment });                
-                alInfo.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.TransPayments});
+            if (ValneVo.NotNullOrEmpty<int>(colAcctId)) {
+                AuditLog_RecordAction alInfo = new AuditLog_RecordAction(0, colAcctId, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.Trans, NORMETOAdmin.DataViewType.List, NORMETOAdmin.DataActionType.None, false, null, null, null);
+                alInfo.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Trans, NORMETOAdmin.DataType.TransPayment });                
+                alInfo.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.TransPayments});
                 alInfo.description = "Transaction Data and Transaction Payment details";
                 this.alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(alInfo);
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
             }
         }
 
@@ -501,7 +501,7 @@ namespace Insight3 {
                         }
                         try {
                             string[] items = new string[]{
-							    this.getLocationName(list2[i].locid), this.getInsName(list2[i].insid), CNIAdmin.displayMoney(num7), CNIAdmin.displayMoney(num10), CNIAdmin.displayMoney(num13), CNIAdmin.displayMoney(num16), CNIAdmin.displayMoney(num19), CNIAdmin.displayMoney(num22), ""
+							    this.getLocationName(list2[i].locid), this.getInsName(list2[i].insid), NORMETOAdmin.displayMoney(num7), NORMETOAdmin.displayMoney(num10), NORMETOAdmin.displayMoney(num13), NORMETOAdmin.displayMoney(num16), NORMETOAdmin.displayMoney(num19), NORMETOAdmin.displayMoney(num22), ""
 						    };
                             ListViewItem item = new ListViewItem(items);
                             item.Tag = list3;
@@ -580,7 +580,7 @@ namespace Insight3 {
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(repPage_ins_summ));
 			this.buttonPrint = new System.Windows.Forms.Button();
 			this.label43 = new System.Windows.Forms.Label();
-			this.listView1 = new normeto.libs.CNIListView();
+			this.listView1 = new normeto.libs.NORMETOListView();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
@@ -590,7 +590,7 @@ namespace Insight3 {
 			this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
 			this.buttonBack2Summary = new System.Windows.Forms.Button();
-			this.listView2 = new normeto.libs.CNIListView();
+			this.listView2 = new normeto.libs.NORMETOListView();
 			this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
@@ -603,7 +603,7 @@ namespace Insight3 {
 			this.buttonPrint2File = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
-			this.listView3 = new normeto.libs.CNIListView();
+			this.listView3 = new normeto.libs.NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader13 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader19 = new System.Windows.Forms.ColumnHeader();
@@ -937,31 +937,31 @@ namespace Insight3 {
 				if (this.listView1.Items[i].Font.Bold) {
 					item = this.listView1.Items[i];
 				}
-				numArray[0] += CNIAdmin.getMoneyValue(this.listView1.Items[i].SubItems[2].Text);
-				numArray[1] += CNIAdmin.getMoneyValue(this.listView1.Items[i].SubItems[3].Text);
-				numArray[2] += CNIAdmin.getMoneyValue(this.listView1.Items[i].SubItems[4].Text);
-				numArray[3] += CNIAdmin.getMoneyValue(this.listView1.Items[i].SubItems[5].Text);
-				numArray[4] += CNIAdmin.getMoneyValue(this.listView1.Items[i].SubItems[6].Text);
-				numArray[5] += CNIAdmin.getMoneyValue(this.listView1.Items[i].SubItems[7].Text);
+				numArray[0] += NORMETOAdmin.getMoneyValue(this.listView1.Items[i].SubItems[2].Text);
+				numArray[1] += NORMETOAdmin.getMoneyValue(this.listView1.Items[i].SubItems[3].Text);
+				numArray[2] += NORMETOAdmin.getMoneyValue(this.listView1.Items[i].SubItems[4].Text);
+				numArray[3] += NORMETOAdmin.getMoneyValue(this.listView1.Items[i].SubItems[5].Text);
+				numArray[4] += NORMETOAdmin.getMoneyValue(this.listView1.Items[i].SubItems[6].Text);
+				numArray[5] += NORMETOAdmin.getMoneyValue(this.listView1.Items[i].SubItems[7].Text);
 			}
 			if (item == null) {
 				item = new ListViewItem(new string[]{ "Totals", "", "", "", "", "", "", "", "" });
 				item.Font = new Font(this.listView1.Font, FontStyle.Bold);
 				this.listView1.Items.Add(item);
 			}
-			item.SubItems[2].Text = CNIAdmin.displayMoney(numArray[0]);
-			item.SubItems[3].Text = CNIAdmin.displayMoney(numArray[1]);
-			item.SubItems[4].Text = CNIAdmin.displayMoney(numArray[2]);
-			item.SubItems[5].Text = CNIAdmin.displayMoney(numArray[3]);
-			item.SubItems[6].Text = CNIAdmin.displayMoney(numArray[4]);
-			item.SubItems[7].Text = CNIAdmin.displayMoney(numArray[5]);
+			item.SubItems[2].Text = NORMETOAdmin.displayMoney(numArray[0]);
+			item.SubItems[3].Text = NORMETOAdmin.displayMoney(numArray[1]);
+			item.SubItems[4].Text = NORMETOAdmin.displayMoney(numArray[2]);
+			item.SubItems[5].Text = NORMETOAdmin.displayMoney(numArray[3]);
+			item.SubItems[6].Text = NORMETOAdmin.displayMoney(numArray[4]);
+			item.SubItems[7].Text = NORMETOAdmin.displayMoney(numArray[5]);
 			for (int j = 0; j < (this.listView1.Items.Count - 1); j++) {
 				if (numArray[0] != 0L) {
 					// The share is scaled by 10000 and passed through displayMoney with a "%"
 					// suffix. For example, a row of 2500 against a total of 10000 gives 2500
 					// before formatting. The loop stops before the last row, the totals row
 					// appended last, and a zero total leaves the column unfilled.
-					this.listView1.Items[j].SubItems[8].Text = CNIAdmin.displayMoney((CNIAdmin.getMoneyValue(this.listView1.Items[j].SubItems[2].Text) * 10000L) / numArray[0]) + "%";
+					this.listView1.Items[j].SubItems[8].Text = NORMETOAdmin.displayMoney((NORMETOAdmin.getMoneyValue(this.listView1.Items[j].SubItems[2].Text) * 10000L) / numArray[0]) + "%";
 				}
 			}
 		}
@@ -1021,8 +1021,8 @@ namespace Insight3 {
 					this.listView3.Columns[3].Width = 0;
 				}
 			}
-            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapAl, CNIAdmin.DataActionType.Display, "Displaying", "in list");
-            CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListListView1, this.alAddWrapAl);
+            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapAl, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
+            ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref this.alAddWrapListListView1, this.alAddWrapAl);
             for (int i = 0; i < this.al.Count; i++) {
                 this.listView1.Items.Add(this.al[i]);
                 // Any amount column containing "-" colours the row green.

@@ -47,17 +47,17 @@ namespace Insight3
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Label label39;
 		private System.Windows.Forms.Label label56;
-		private CNIListView listView1;
-		private CNIListView listView2;
-		private CNIListView listView3;
-		private CNIListView listView4;
-		private CNIAdmin admin;
+		private NORMETOListView listView1;
+		private NORMETOListView listView2;
+		private NORMETOListView listView3;
+		private NORMETOListView listView4;
+		private NORMETOAdmin admin;
 		public string man;
 		public DateTime report_ran;
 		public int repType;
 		private DateTime? sday = null;
 		public string[] statusDefs;
-		public CNILocation[] locations;
+		public NORMETOLocation[] locations;
 		public Frame[] frames;
 		public List<Frame> framesList;
 		public List<Manufacturer> manList;
@@ -65,7 +65,7 @@ namespace Insight3
 		public InventoryStats stats;
 
 		private System.Windows.Forms.Button exportExcelBtn;
-		private CNIListView lvFrames;
+		private NORMETOListView lvFrames;
 		private System.Windows.Forms.ColumnHeader columnHeader9;
 		private System.Windows.Forms.ColumnHeader columnHeader10;
 		private System.Windows.Forms.ColumnHeader columnHeader11;
@@ -137,7 +137,7 @@ namespace Insight3
 		/// getFramePageData, getFramePageDataExpected or getFramePageDataDispensed for 0, 2 and 3;
 		/// the frame log for 4.
 		/// </summary>
-		public repPage_inv(CNIAdmin _admin,DateTime? sday,DateTime? eday,int _repType)
+		public repPage_inv(NORMETOAdmin _admin,DateTime? sday,DateTime? eday,int _repType)
 		{
 			ascend = true;
 			admin = _admin;
@@ -161,7 +161,7 @@ namespace Insight3
 			{
 				framesList = new List<Frame>(frames);
 				// Sorted by UPC so later lookups with the same comparer can find frames by UPC.
-				CNIList.Sort(ref framesList, Frame.CompareUpc());
+				ValneVo.Sort(ref framesList, Frame.CompareUpc());
 			}
 
 			// Sales Employee and Insurance filter display
@@ -197,7 +197,7 @@ namespace Insight3
 					string[] s = new string[locations.Length];
 					for (int c = 0; c < s.Length; c++)
 						s[c] = locations[c].name;
-					CNIAdmin.loadComboBox(s, cmbLocation);
+					NORMETOAdmin.loadComboBox(s, cmbLocation);
 				}
 
 				this.exportExcelBtn.Visible = false;
@@ -236,7 +236,7 @@ namespace Insight3
 				this.cmbLocation.SelectedIndexChanged += CmbLocation_SelectedIndexChanged;
 			}
 
-			label39.Text = "Dates: " + CNIAdmin.displayDate(sday) + " - " + CNIAdmin.displayDate(eday);
+			label39.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
 			
 			listView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(columnClick);
 			listView2.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(columnClick);
@@ -410,10 +410,10 @@ namespace Insight3
 			AuditLog_RecordAction.AddWrapper al = null;
 
 			item[0] = admin.getPatientName(fpd.acctid, ref al);
-			item[1] = CNIAdmin.displayDate(fpd.day);
-			item[2] = CNIAdmin.displayDate(fpd.expectedDate);
+			item[1] = NORMETOAdmin.displayDate(fpd.day);
+			item[2] = NORMETOAdmin.displayDate(fpd.expectedDate);
 			item[3] = fpd.status;
-			item[4] = CNIAdmin.displayDate(fpd.dispday);
+			item[4] = NORMETOAdmin.displayDate(fpd.dispday);
 			item[5] = fpd.getValue("x");
 			item[6] = fpd.getValue("a");
 			item[7] = fpd.getValue("v");
@@ -435,12 +435,12 @@ namespace Insight3
 			AuditLog_RecordAction.AddWrapper al = null;
 
 			item[0] = admin.getPatientName(t.acctid, ref al);
-			item[1] = CNIAdmin.displayDate(t.invoicedt);
+			item[1] = NORMETOAdmin.displayDate(t.invoicedt);
 			item[2] = t.invoiceid.ToString();
 			item[3] = t.bc;
 			item[4] = CNIcomponent.getStrFromXML(t.xml, "a");
 			item[5] = getOptician(t.optiid);
-			item[6] = CNIAdmin.displayMoney(t.ins_bal + t.pat_bal);
+			item[6] = NORMETOAdmin.displayMoney(t.ins_bal + t.pat_bal);
 			item[7] = t.acctid.ToString();
 
 			listView1.Items.Add(new ListViewItem(item));
@@ -489,7 +489,7 @@ namespace Insight3
 						set2.Margins = new System.Drawing.Printing.Margins(80, 80, 0, 20);
 						set2.Landscape = true;
 						p.landscape = true;
-						CNIList.AddRange(ref alAddWrap, alAddWrapListListView1);
+						ValneVo.AddRange(ref alAddWrap, alAddWrapListListView1);
 					}
 					else if (listView2.Visible)
 					{
@@ -502,7 +502,7 @@ namespace Insight3
 						set2.Margins = new System.Drawing.Printing.Margins(10, 40, 20, 0);
 						set2.Landscape = true;
 						p.landscape = true;
-						CNIList.Add(ref alAddWrap, alAddWrapListView2);
+						ValneVo.Add(ref alAddWrap, alAddWrapListView2);
 					}
 					else if (listView3.Visible)
 					{
@@ -510,7 +510,7 @@ namespace Insight3
 						set2.Margins = new System.Drawing.Printing.Margins(10, 40, 20, 0);
 						set2.Landscape = true;
 						p.landscape = true;
-						CNIList.Add(ref alAddWrap, alAddWrapListView3);
+						ValneVo.Add(ref alAddWrap, alAddWrapListView3);
 					}
 					else if (listView4.Visible)
 					{
@@ -523,7 +523,7 @@ namespace Insight3
 						set2.Margins = new System.Drawing.Printing.Margins(10, 80, 20, 20);
 						set2.Landscape = true;
 						p.landscape = true;
-						CNIList.Add(ref alAddWrap, alAddWrapListView4);
+						ValneVo.Add(ref alAddWrap, alAddWrapListView4);
 					}
 					else if (lvFrames.Visible)
 					{
@@ -531,12 +531,12 @@ namespace Insight3
 						set2.Margins = new System.Drawing.Printing.Margins(5, 40, 20, 20);
 						set2.Landscape = true;
 						p.landscape = true;
-						CNIList.Add(ref alAddWrap, alAddWrapLvFrames);
+						ValneVo.Add(ref alAddWrap, alAddWrapLvFrames);
 					}
 
 					// The PRINT audit entry is written before the preview opens. It uses the
 					// wrappers recorded when the list on screen was built.
-					AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.PRINT, "Printing", "to page");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.PRINT, "Printing", "to page");
 					pr.PrintPage += p.print_PrintPage;
 					pr.DefaultPageSettings = set2;
 					printPreviewDialog1.Document = pr;
@@ -786,20 +786,20 @@ namespace Insight3
 						((isDispensed && checkBox3.Checked) || (!isDispensed && checkBox4.Checked))
 					)
 					{
-						if (fpds[c].acctid > 0) CNIList.Add(ref acctids, fpds[c].acctid);
+						if (fpds[c].acctid > 0) ValneVo.Add(ref acctids, fpds[c].acctid);
 						addItem(fpds[c]);
 					}
 				}
 
-				if (CNIList.NotNullOrEmpty(acctids))
+				if (ValneVo.NotNullOrEmpty(acctids))
 				{
-					AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0L, null, CNIAdmin.DataType.PATIENT_ACCT_INFO);
-					al.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PATIENT_ACCT_INFO, CNIAdmin.DataType.FRAME_PAGE_DATA });
-					al.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.PATIENT_ID_AND_NAME });
+					AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.PATIENT_ACCT_INFO);
+					al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PATIENT_ACCT_INFO, NORMETOAdmin.DataType.FRAME_PAGE_DATA });
+					al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PATIENT_ID_AND_NAME });
 					al.description = "Patient Demographics and Frame Page Data details";
 					AuditLog_RecordAction.AddWrapper addWrap = new AuditLog_RecordAction.AddWrapper(al);
-					AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.DISPLAY, "Displaying", "in list");
-					CNIList.Add(ref alAddWrapListListView1, addWrap);
+					AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.DISPLAY, "Displaying", "in list");
+					ValneVo.Add(ref alAddWrapListListView1, addWrap);
 				}
 			}
 			else if (listView4.Visible)
@@ -848,7 +848,7 @@ namespace Insight3
 								AuditLog_RecordAction.AddWrapper al = null;
 
 								item[0] = admin.getPatientName(fpds[c].acctid, ref al);
-								if (fpds[c].acctid > 0) CNIList.Add(ref acctids, fpds[c].acctid);
+								if (fpds[c].acctid > 0) ValneVo.Add(ref acctids, fpds[c].acctid);
 								item[1] = fpds[c].status;
 
 								// The last cell, past the listView4 columns, holds the fpds index
@@ -869,13 +869,13 @@ namespace Insight3
 									{ 
 										if (!found && flog[p].type == 3 && flog[p].acctid == fpds[c].acctid && fpds[c].fpid == flog[p].fpid && flog[p].notes.StartsWith(statusDefs[n]))
 										{
-											item[n + 2] = CNIAdmin.displayDate(flog[p].day) + " " + CNIAdmin.displayTime(flog[p].dtime);
+											item[n + 2] = NORMETOAdmin.displayDate(flog[p].day) + " " + NORMETOAdmin.displayTime(flog[p].dtime);
 											found = true;
 										}
 
 										if (flog[p].type == 3 && flog[p].acctid == fpds[c].acctid && fpds[c].fpid == flog[p].fpid && flog[p].notes.EndsWith(statusDefs[n]))
 										{
-											item[n + 2] = CNIAdmin.displayDate(flog[p].day) + " " + CNIAdmin.displayTime(flog[p].dtime);
+											item[n + 2] = NORMETOAdmin.displayDate(flog[p].day) + " " + NORMETOAdmin.displayTime(flog[p].dtime);
 											break;
 										}
 									}
@@ -889,7 +889,7 @@ namespace Insight3
 										{
 											if (flog[p].type == 0 && flog[p].acctid == fpds[c].acctid && fpds[c].fpid == flog[p].fpid)
 											{
-												item[k + 2] = CNIAdmin.displayDate(flog[p].day) + " " + CNIAdmin.displayTime(flog[p].dtime);
+												item[k + 2] = NORMETOAdmin.displayDate(flog[p].day) + " " + NORMETOAdmin.displayTime(flog[p].dtime);
 												break;
 											}
 										}
@@ -906,14 +906,14 @@ namespace Insight3
 				listView4.Visible = true;
 				listView2.Visible = false;
 
-				if (CNIList.NotNullOrEmpty(acctids))
+				if (ValneVo.NotNullOrEmpty(acctids))
 				{
-					AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0L, null, CNIAdmin.DataType.PATIENT_ACCT_INFO);
-					al.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PATIENT_ACCT_INFO, CNIAdmin.DataType.FRAME_PAGE_DATA });
-					al.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.PATIENT_ID_AND_NAME });
+					AuditLog_RecordAction al = new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.PATIENT_ACCT_INFO);
+					al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PATIENT_ACCT_INFO, NORMETOAdmin.DataType.FRAME_PAGE_DATA });
+					al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PATIENT_ID_AND_NAME });
 					al.description = "Patient name and Frame Page Data details";
 					alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(al);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, CNIAdmin.DataActionType.DISPLAY, "Displaying", "in list");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView4, NORMETOAdmin.DataActionType.DISPLAY, "Displaying", "in list");
 				}
 			}
 			else
@@ -1053,7 +1053,7 @@ namespace Insight3
 
 		/// <summary>
 		/// Location filter value: 1 on a single-location install or with nothing selected, 0 for
-		/// entry 0 of cmbLocation (all locations), otherwise the locid of the selected CNILocation.
+		/// entry 0 of cmbLocation (all locations), otherwise the locid of the selected NORMETOLocation.
 		/// </summary>
 		private int getLocationID()
 		{
@@ -1065,7 +1065,7 @@ namespace Insight3
 			{
 				return 0;
 			}
-			else return ((CNILocation) cmbLocation.SelectedItem).locid;
+			else return ((NORMETOLocation) cmbLocation.SelectedItem).locid;
 		}
 
 		/// <summary>
@@ -1124,9 +1124,9 @@ namespace Insight3
 			this.cmbLocation = new System.Windows.Forms.ComboBox();
 			this.label56 = new System.Windows.Forms.Label();
 			this.printPatientInfoBtn = new System.Windows.Forms.Button();
-			this.listView4 = new CNIListView();
-			this.listView1 = new CNIListView();
-			this.listView3 = new CNIListView();
+			this.listView4 = new NORMETOListView();
+			this.listView1 = new NORMETOListView();
+			this.listView3 = new NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader28 = new System.Windows.Forms.ColumnHeader();
@@ -1139,11 +1139,11 @@ namespace Insight3
 			this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader19 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader20 = new System.Windows.Forms.ColumnHeader();
-			this.listView2 = new CNIListView();
+			this.listView2 = new NORMETOListView();
 			this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
 			this.exportExcelBtn = new System.Windows.Forms.Button();
-			this.lvFrames = new CNIListView();
+			this.lvFrames = new NORMETOListView();
 			this.columnHeader9 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader21 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader27 = new System.Windows.Forms.ColumnHeader();
@@ -1954,7 +1954,7 @@ namespace Insight3
 							admin.loadMainEH(null,
 								new loadMainEventArgs(normeto.opti.utilities.Utilities.mwtype.PATIENT_DATA, acctid, invid));
 						}
-						catch (CNIException)
+						catch (NORMETOException)
 						{
 						}
 					}
@@ -2070,8 +2070,8 @@ namespace Insight3
 						InvManWrapper imwTemp = new InvManWrapper(listView2_lastSelected_manName);
 						// Sorting by name for the lookup reorders manWrapList in place, so it
 						// stays in name order afterwards.
-						CNIList.Sort(ref manWrapList, InvManWrapper.CompareName());
-						var imwTemp2 = CNIList.SearchList_GetFirstMatching(imwTemp, manWrapList,  InvManWrapper.CompareName(), false);
+						ValneVo.Sort(ref manWrapList, InvManWrapper.CompareName());
+						var imwTemp2 = ValneVo.SearchList_GetFirstMatching(imwTemp, manWrapList,  InvManWrapper.CompareName(), false);
 						if (imwTemp2 == null) return;
 						man = imwTemp2;
 					}
@@ -2079,7 +2079,7 @@ namespace Insight3
 					List<int> acctids = null;
 					if (man != null)
 					{
-						if (CNIList.NotNullOrEmpty(man.collWrapList))
+						if (ValneVo.NotNullOrEmpty(man.collWrapList))
 						{
 							foreach (CollectionWrapper cw in man.collWrapList)
 							{
@@ -2087,16 +2087,16 @@ namespace Insight3
 								// left out of both the rows and the TOTAL row.
 								if (showAllCB.Checked == false && cw.stats.quantSold == 0) continue;
 
-								if (CNIList.NotNullOrEmpty(cw.itemWrapList))
+								if (ValneVo.NotNullOrEmpty(cw.itemWrapList))
 								{
 									foreach (InventoryItemWrapper iiw in cw.itemWrapList)
 									{
-										if (CNIList.NotNullOrEmpty(iiw.transList))
+										if (ValneVo.NotNullOrEmpty(iiw.transList))
 										{
 											foreach (TransWrapper tw in iiw.transList)
 											{
 												if (tw.trans != null && tw.trans.acctid > 0)
-													CNIList.Add(ref acctids, tw.trans.acctid);
+													ValneVo.Add(ref acctids, tw.trans.acctid);
 											}
 										}
 									}
@@ -2110,14 +2110,14 @@ namespace Insight3
 								column[1] = cw.stats.quantAvail.ToString();
 								column[2] = cw.stats.reOrder.ToString();
 								column[3] = cw.collection;
-								column[4] = CNIAdmin.displayMoney(cw.stats.pat_tot);
-								column[5] = CNIAdmin.displayMoney(cw.stats.ins_tot);
-								column[6] = CNIAdmin.displayMoney(cw.stats.amt_tot);
-								column[7] = CNIAdmin.displayMoney(cw.stats.cost);
-								column[8] = CNIAdmin.displayMoney(cw.stats.profit);
-								column[9] = CNIAdmin.displayPercentage(cw.stats.margin);
-								column[10] = CNIAdmin.displayMoney(cw.stats.aveProfit);
-								column[11] = CNIAdmin.displayPercentage(cw.stats.percentTotal);
+								column[4] = NORMETOAdmin.displayMoney(cw.stats.pat_tot);
+								column[5] = NORMETOAdmin.displayMoney(cw.stats.ins_tot);
+								column[6] = NORMETOAdmin.displayMoney(cw.stats.amt_tot);
+								column[7] = NORMETOAdmin.displayMoney(cw.stats.cost);
+								column[8] = NORMETOAdmin.displayMoney(cw.stats.profit);
+								column[9] = NORMETOAdmin.displayPercentage(cw.stats.margin);
+								column[10] = NORMETOAdmin.displayMoney(cw.stats.aveProfit);
+								column[11] = NORMETOAdmin.displayPercentage(cw.stats.percentTotal);
 								ListViewItem addLvItem = new ListViewItem(column);
 								addLvItem.Tag = cw;
 								listView3.Items.Add(addLvItem);
@@ -2131,14 +2131,14 @@ namespace Insight3
 					columnBlue[1] = stats.quantAvail.ToString();
 					columnBlue[2] = stats.reOrder.ToString();
 					columnBlue[3] = "TOTAL";
-					columnBlue[4] = CNIAdmin.displayMoney(stats.pat_tot);
-					columnBlue[5] = CNIAdmin.displayMoney(stats.ins_tot);
-					columnBlue[6] = CNIAdmin.displayMoney(stats.amt_tot);
-					columnBlue[7] = CNIAdmin.displayMoney(stats.cost);
-					columnBlue[8] = CNIAdmin.displayMoney(stats.profit);
-					columnBlue[9] = CNIAdmin.displayPercentage(stats.margin);
-					columnBlue[10] = CNIAdmin.displayMoney(stats.aveProfit);
-					columnBlue[11] = CNIAdmin.displayPercentage(stats.percentTotal);
+					columnBlue[4] = NORMETOAdmin.displayMoney(stats.pat_tot);
+					columnBlue[5] = NORMETOAdmin.displayMoney(stats.ins_tot);
+					columnBlue[6] = NORMETOAdmin.displayMoney(stats.amt_tot);
+					columnBlue[7] = NORMETOAdmin.displayMoney(stats.cost);
+					columnBlue[8] = NORMETOAdmin.displayMoney(stats.profit);
+					columnBlue[9] = NORMETOAdmin.displayPercentage(stats.margin);
+					columnBlue[10] = NORMETOAdmin.displayMoney(stats.aveProfit);
+					columnBlue[11] = NORMETOAdmin.displayPercentage(stats.percentTotal);
 					ListViewItem lvItemBlue = new ListViewItem(columnBlue);
 					// The TOTAL row carries the manufacturer, so its double click lists all of
 					// that manufacturer's frames.
@@ -2149,15 +2149,15 @@ namespace Insight3
 					if (makeVisib) listView3.Visible = true;
 
 					//AL stuff
-					if (CNIList.NotNullOrEmpty(acctids))
+					if (ValneVo.NotNullOrEmpty(acctids))
 					{
 						AuditLog_RecordAction al = new AuditLog_RecordAction(
-							0, acctids, false, null, null, "trans_data", 0L, null, CNIAdmin.DataType.TRANS_DATA);
-						al.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[]
-							{CNIAdmin.DataType.TRANS_DATA, CNIAdmin.DataType.TRANS_PAYMENT});
+							0, acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TRANS_DATA);
+						al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[]
+							{NORMETOAdmin.DataType.TRANS_DATA, NORMETOAdmin.DataType.TRANS_PAYMENT});
 						al.description = "Transaction Data details and Transaction Payment details";
 						alAddWrapListView3 = new AuditLog_RecordAction.AddWrapper(al);
-						AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, CNIAdmin.DataActionType.DISPLAY,
+						AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.DISPLAY,
 							"Displaying", "in list");
 					}
 				}
@@ -2188,7 +2188,7 @@ namespace Insight3
 				fake = true;
 				// Same deleted-frame rule as the status counts in displayLvBrandSales, so the
 				// order list lines up with the row that was clicked.
-				if (!CNIList.NotNullOrEmpty<Frame>(framesList) | (showDeleted)) fake = false;
+				if (!ValneVo.NotNullOrEmpty<Frame>(framesList) | (showDeleted)) fake = false;
 
 				List<int> acctids = null;
 				if (CNIArray.NotNullOrEmpty(fpds))
@@ -2204,7 +2204,7 @@ namespace Insight3
 							if (long.TryParse(fpds[c].UPC, out num))
 							{
 								Frame f1 = new Frame(num);
-								Frame f2 = CNIList.SearchList_GetFirstMatching(f1, framesList, Frame.CompareUpc(), false);
+								Frame f2 = ValneVo.SearchList_GetFirstMatching(f1, framesList, Frame.CompareUpc(), false);
 								if (f2 != null && f2.isDeleted) continue;
 							}
 						}
@@ -2219,7 +2219,7 @@ namespace Insight3
 							{
 								try
 								{
-									if (fpds[c].acctid > 0) CNIList.Add(ref acctids, fpds[c].acctid);
+									if (fpds[c].acctid > 0) ValneVo.Add(ref acctids, fpds[c].acctid);
 									addItem(fpds[c]);
 								}
 								catch (System.Exception)
@@ -2240,19 +2240,19 @@ namespace Insight3
 				listView1.Visible = true;
 
 				//AL stuff
-				if (CNIList.NotNullOrEmpty(acctids))
+				if (ValneVo.NotNullOrEmpty(acctids))
 				{
 					AuditLog_RecordAction al =
-						new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0L, null, CNIAdmin.DataType.PATIENT_ACCT_INFO);
-					al.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[]
-						{CNIAdmin.DataType.PATIENT_ACCT_INFO, CNIAdmin.DataType.FRAME_PAGE_DATA});
-					al.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[]
-						{CNIAdmin.SubDataType.PATIENT_ID_AND_NAME});
+						new AuditLog_RecordAction(0, acctids, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.PATIENT_ACCT_INFO);
+					al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[]
+						{NORMETOAdmin.DataType.PATIENT_ACCT_INFO, NORMETOAdmin.DataType.FRAME_PAGE_DATA});
+					al.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[]
+						{NORMETOAdmin.SubDataType.PATIENT_ID_AND_NAME});
 					al.description = "Patient Demographics and Frame Page Data details";
 					AuditLog_RecordAction.AddWrapper addWrap = new AuditLog_RecordAction.AddWrapper(al);
-					AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.DISPLAY, "Displaying",
+					AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.DISPLAY, "Displaying",
 						"in list");
-					CNIList.Add(ref alAddWrapListListView1, addWrap);
+					ValneVo.Add(ref alAddWrapListListView1, addWrap);
 				}
 			}
 
@@ -2332,9 +2332,9 @@ namespace Insight3
             		}
 					else
 					{
-						if (listView3_lastSelected_manName == null || !CNIList.NotNullOrEmpty(manWrapList)) return;
-						CNIList.Sort(ref manWrapList, InvManWrapper.CompareName());
-						InvManWrapper imwTemp2 = CNIList.SearchList_GetFirstMatching(new InvManWrapper(listView3_lastSelected_manName), manWrapList, InvManWrapper.CompareName(), false);
+						if (listView3_lastSelected_manName == null || !ValneVo.NotNullOrEmpty(manWrapList)) return;
+						ValneVo.Sort(ref manWrapList, InvManWrapper.CompareName());
+						InvManWrapper imwTemp2 = ValneVo.SearchList_GetFirstMatching(new InvManWrapper(listView3_lastSelected_manName), manWrapList, InvManWrapper.CompareName(), false);
 						if (imwTemp2 == null) return;
 						foundManWrap = imwTemp2;
 					}
@@ -2358,16 +2358,16 @@ namespace Insight3
 						if (listView2_lastSelected_manName == null || manWrapList == null) return;
 						if (manWrapList.Count < 1) return;
 						if (listView3_lastSelected_collName == null) return;
-						CNIList.Sort(ref manWrapList, InvManWrapper.CompareName());
-						InvManWrapper tempMan2 = CNIList.SearchList_GetFirstMatching(new InvManWrapper(listView2_lastSelected_manName), manWrapList, InvManWrapper.CompareName(), false);
+						ValneVo.Sort(ref manWrapList, InvManWrapper.CompareName());
+						InvManWrapper tempMan2 = ValneVo.SearchList_GetFirstMatching(new InvManWrapper(listView2_lastSelected_manName), manWrapList, InvManWrapper.CompareName(), false);
 						fake = true;
 						if (tempMan2 == null) fake = false;
-						else if (!CNIList.NotNullOrEmpty(tempMan2.collWrapList)) fake = false;
+						else if (!ValneVo.NotNullOrEmpty(tempMan2.collWrapList)) fake = false;
 						if (!(fake)) return;
 						// Sorting by name for the lookup reorders that manufacturer's collection
 						// list in place.
-						CNIList.Sort(ref tempMan2.collWrapList, CollectionWrapper.CompareName());
-						CollectionWrapper tempColl2 = CNIList.SearchList_GetFirstMatching(new CollectionWrapper(listView3_lastSelected_collName), tempMan2.collWrapList, CollectionWrapper.CompareName(), false);
+						ValneVo.Sort(ref tempMan2.collWrapList, CollectionWrapper.CompareName());
+						CollectionWrapper tempColl2 = ValneVo.SearchList_GetFirstMatching(new CollectionWrapper(listView3_lastSelected_collName), tempMan2.collWrapList, CollectionWrapper.CompareName(), false);
 						if (tempColl2 == null) return;
 						foundCollWrap = tempColl2;
 					}
@@ -2384,11 +2384,11 @@ namespace Insight3
 			int locationId = getLocationID();
 			List<int> acctids = null;
 			
-			if (CNIList.NotNullOrEmpty(collWraps))
+			if (ValneVo.NotNullOrEmpty(collWraps))
 			{
 				foreach (CollectionWrapper cw in collWraps)
 				{
-					if (CNIList.NotNullOrEmpty(cw.itemWrapList))
+					if (ValneVo.NotNullOrEmpty(cw.itemWrapList))
 					{
 						foreach (InventoryItemWrapper iiw in cw.itemWrapList)
 						{
@@ -2399,12 +2399,12 @@ namespace Insight3
 							// skipped frames add nothing to the TOTAL row.
 							if (showAllCB.Checked == false && statsTemp.quantSold == 0) continue;
 
-							if (CNIList.NotNullOrEmpty(iiw.transList))
+							if (ValneVo.NotNullOrEmpty(iiw.transList))
 							{
 								foreach (TransWrapper tw in iiw.transList)
 								{
 									if (tw.trans != null && tw.trans.acctid > 0)
-										CNIList.Add(ref acctids, tw.trans.acctid);
+										ValneVo.Add(ref acctids, tw.trans.acctid);
 								}
 							}
 
@@ -2419,14 +2419,14 @@ namespace Insight3
 							column[5] = iiw.itemClass.manufacturer + ":" + iiw.itemClass.collection;
 							column[6] = ((Frame) iiw.itemClass).color;
 							column[7] = ((Frame) iiw.itemClass).eye;
-							column[8] = CNIAdmin.displayMoney(statsTemp.pat_tot);
-							column[9] = CNIAdmin.displayMoney(statsTemp.ins_tot);
-							column[10] = CNIAdmin.displayMoney(statsTemp.amt_tot);
-							column[11] = CNIAdmin.displayMoney(statsTemp.cost);
-							column[12] = CNIAdmin.displayMoney(statsTemp.profit);
-							column[13] = CNIAdmin.displayPercentage(statsTemp.margin);
-							column[14] = CNIAdmin.displayMoney(statsTemp.aveProfit);
-							column[15] = CNIAdmin.displayPercentage(statsTemp.percentTotal);
+							column[8] = NORMETOAdmin.displayMoney(statsTemp.pat_tot);
+							column[9] = NORMETOAdmin.displayMoney(statsTemp.ins_tot);
+							column[10] = NORMETOAdmin.displayMoney(statsTemp.amt_tot);
+							column[11] = NORMETOAdmin.displayMoney(statsTemp.cost);
+							column[12] = NORMETOAdmin.displayMoney(statsTemp.profit);
+							column[13] = NORMETOAdmin.displayPercentage(statsTemp.margin);
+							column[14] = NORMETOAdmin.displayMoney(statsTemp.aveProfit);
+							column[15] = NORMETOAdmin.displayPercentage(statsTemp.percentTotal);
 							ListViewItem addLvItem = new ListViewItem(column);
 							addLvItem.Tag = iiw;
 							lvFrames.Items.Add(addLvItem);
@@ -2445,14 +2445,14 @@ namespace Insight3
 			columnBlue[5] = "";
 			columnBlue[6] = "";
 			columnBlue[7] = "";
-			columnBlue[8] = CNIAdmin.displayMoney(stats.pat_tot);
-			columnBlue[9] = CNIAdmin.displayMoney(stats.ins_tot);
-			columnBlue[10] = CNIAdmin.displayMoney(stats.amt_tot);
-			columnBlue[11] = CNIAdmin.displayMoney(stats.cost);
-			columnBlue[12] = CNIAdmin.displayMoney(stats.profit);
-			columnBlue[13] = CNIAdmin.displayPercentage(stats.margin);
-			columnBlue[14] = CNIAdmin.displayMoney(stats.aveProfit);
-			columnBlue[15] = CNIAdmin.displayPercentage(stats.percentTotal);
+			columnBlue[8] = NORMETOAdmin.displayMoney(stats.pat_tot);
+			columnBlue[9] = NORMETOAdmin.displayMoney(stats.ins_tot);
+			columnBlue[10] = NORMETOAdmin.displayMoney(stats.amt_tot);
+			columnBlue[11] = NORMETOAdmin.displayMoney(stats.cost);
+			columnBlue[12] = NORMETOAdmin.displayMoney(stats.profit);
+			columnBlue[13] = NORMETOAdmin.displayPercentage(stats.margin);
+			columnBlue[14] = NORMETOAdmin.displayMoney(stats.aveProfit);
+			columnBlue[15] = NORMETOAdmin.displayPercentage(stats.percentTotal);
 			ListViewItem lvItemBlue = new ListViewItem(columnBlue);
 			lvItemBlue.Font = new Font(FontFamily.GenericSerif, 12, FontStyle.Bold);
 			lvItemBlue.Tag = collWraps;
@@ -2463,15 +2463,15 @@ namespace Insight3
 				lvFrames.Visible = true;
 			}
 
-			if (CNIList.NotNullOrEmpty(acctids))
+			if (ValneVo.NotNullOrEmpty(acctids))
 			{
 				AuditLog_RecordAction al = new AuditLog_RecordAction(0,
-					acctids, false, null, null, "trans_data", 0L, null, CNIAdmin.DataType.TRANS_DATA);
-				al.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[]
-					{CNIAdmin.DataType.TRANS_DATA, CNIAdmin.DataType.TRANS_PAYMENT});
+					acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TRANS_DATA);
+				al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[]
+					{NORMETOAdmin.DataType.TRANS_DATA, NORMETOAdmin.DataType.TRANS_PAYMENT});
 				al.description = "Transaction Data details and Transaction Payment details";
 				alAddWrapLvFrames = new AuditLog_RecordAction.AddWrapper(al);
-				AuditLog_RecordAction.convertAndAdd2(alAddWrapLvFrames, CNIAdmin.DataActionType.DISPLAY,
+				AuditLog_RecordAction.convertAndAdd2(alAddWrapLvFrames, NORMETOAdmin.DataActionType.DISPLAY,
 					"Displaying", "in list");
 			}
 		}
@@ -2574,7 +2574,7 @@ namespace Insight3
 		{
 			if (manWrapList != null) manWrapList.Clear();
 			InvManWrapper.populateManWrapList(ref manWrapList, ref stats, normeto.libs.InventoryItemType.FRAME, getLocationID(), manList, frames, t, admin, showDeleted, getEmpId(), getInsId());
-			CNIList.Sort(ref manWrapList, InvManWrapper.CompareItemCountFrame());
+			ValneVo.Sort(ref manWrapList, InvManWrapper.CompareItemCountFrame());
 
 			if (repType == 5) doRepFiveStuff();
 		}
@@ -2766,21 +2766,21 @@ namespace Insight3
 
 				List<int> acctids = null;
 
-				if (CNIList.NotNullOrEmpty(manWrapList))
+				if (ValneVo.NotNullOrEmpty(manWrapList))
 				{
 					foreach (InvManWrapper imw in manWrapList)
 					{
 						if (showAllCB.Checked == false && imw.stats.quantSold == 0) continue;
 
-						if (CNIList.NotNullOrEmpty(imw.itemWrapList))
+						if (ValneVo.NotNullOrEmpty(imw.itemWrapList))
 						{
 							foreach (InventoryItemWrapper iiw in imw.itemWrapList)
 							{
-								if (CNIList.NotNullOrEmpty(iiw.transList) == false) continue;
+								if (ValneVo.NotNullOrEmpty(iiw.transList) == false) continue;
 								foreach (TransWrapper tw in iiw.transList)
 								{
 									if (tw.trans == null || tw.trans.acctid < 1) continue;
-									CNIList.Add(ref acctids, tw.trans.acctid);
+									ValneVo.Add(ref acctids, tw.trans.acctid);
 								}
 							}
 						}
@@ -2790,14 +2790,14 @@ namespace Insight3
 						column[1] = imw.stats.quantAvail.ToString();
 						column[2] = imw.stats.reOrder.ToString();
 						column[3] = imw.man.name;
-						column[4] = CNIAdmin.displayMoney(imw.stats.pat_tot);
-						column[5] = CNIAdmin.displayMoney(imw.stats.ins_tot);
-						column[6] = CNIAdmin.displayMoney(imw.stats.amt_tot);
-						column[7] = CNIAdmin.displayMoney(imw.stats.cost);
-						column[8] = CNIAdmin.displayMoney(imw.stats.profit);
-						column[9] = CNIAdmin.displayPercentage(imw.stats.margin);
-						column[10] = CNIAdmin.displayMoney(imw.stats.aveProfit);
-						column[11] = CNIAdmin.displayPercentage(imw.stats.percentTotal);
+						column[4] = NORMETOAdmin.displayMoney(imw.stats.pat_tot);
+						column[5] = NORMETOAdmin.displayMoney(imw.stats.ins_tot);
+						column[6] = NORMETOAdmin.displayMoney(imw.stats.amt_tot);
+						column[7] = NORMETOAdmin.displayMoney(imw.stats.cost);
+						column[8] = NORMETOAdmin.displayMoney(imw.stats.profit);
+						column[9] = NORMETOAdmin.displayPercentage(imw.stats.margin);
+						column[10] = NORMETOAdmin.displayMoney(imw.stats.aveProfit);
+						column[11] = NORMETOAdmin.displayPercentage(imw.stats.percentTotal);
 						ListViewItem addLvItem = new ListViewItem(column);
 						addLvItem.Tag = imw;
 						listView2.Items.Add(addLvItem);
@@ -2809,29 +2809,29 @@ namespace Insight3
 				lbColumn[1] = (stats != null) ? stats.quantAvail.ToString() : string.Empty;
 				lbColumn[2] = (stats != null) ? stats.reOrder.ToString() : string.Empty;
 				lbColumn[3] = "TOTAL";
-				lbColumn[4] = (stats != null) ? CNIAdmin.displayMoney(stats.pat_tot) : string.Empty;
-				lbColumn[5] = (stats != null) ? CNIAdmin.displayMoney(stats.ins_tot) : string.Empty;
-				lbColumn[6] = (stats != null) ? CNIAdmin.displayMoney(stats.amt_tot) : string.Empty;
-				lbColumn[7] = (stats != null) ? CNIAdmin.displayMoney(stats.cost) : string.Empty;
-				lbColumn[8] = (stats != null) ? CNIAdmin.displayMoney(stats.profit) : string.Empty;
-				lbColumn[9] = (stats != null) ? CNIAdmin.displayPercentage(stats.margin) : string.Empty;
-				lbColumn[10] = (stats != null) ? CNIAdmin.displayMoney(stats.aveProfit) : string.Empty;
-				lbColumn[11] = (stats != null) ? CNIAdmin.displayPercentage(stats.percentTotal) : string.Empty;
+				lbColumn[4] = (stats != null) ? NORMETOAdmin.displayMoney(stats.pat_tot) : string.Empty;
+				lbColumn[5] = (stats != null) ? NORMETOAdmin.displayMoney(stats.ins_tot) : string.Empty;
+				lbColumn[6] = (stats != null) ? NORMETOAdmin.displayMoney(stats.amt_tot) : string.Empty;
+				lbColumn[7] = (stats != null) ? NORMETOAdmin.displayMoney(stats.cost) : string.Empty;
+				lbColumn[8] = (stats != null) ? NORMETOAdmin.displayMoney(stats.profit) : string.Empty;
+				lbColumn[9] = (stats != null) ? NORMETOAdmin.displayPercentage(stats.margin) : string.Empty;
+				lbColumn[10] = (stats != null) ? NORMETOAdmin.displayMoney(stats.aveProfit) : string.Empty;
+				lbColumn[11] = (stats != null) ? NORMETOAdmin.displayPercentage(stats.percentTotal) : string.Empty;
 				ListViewItem addLvItemBlue = new ListViewItem(lbColumn);
 				addLvItemBlue.Font = new Font(FontFamily.GenericSerif, 12, FontStyle.Bold);
 				addLvItemBlue.Tag = manWrapList;
 				listView2.Items.Add(addLvItemBlue);
 
 				//AL stuff
-				if (CNIList.NotNullOrEmpty(acctids))
+				if (ValneVo.NotNullOrEmpty(acctids))
 				{
 					AuditLog_RecordAction al = new AuditLog_RecordAction(
-						0, acctids, false, null, null, "trans_data", 0L, null, CNIAdmin.DataType.TRANS_DATA);
-					al.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[]
-						{CNIAdmin.DataType.TRANS_DATA, CNIAdmin.DataType.TRANS_PAYMENT});
+						0, acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TRANS_DATA);
+					al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[]
+						{NORMETOAdmin.DataType.TRANS_DATA, NORMETOAdmin.DataType.TRANS_PAYMENT});
 					al.description = "Transaction Data details and Transaction Payment details";
 					alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(al);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, CNIAdmin.DataActionType.DISPLAY,
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.DISPLAY,
 						"Displaying", "in list");
 				}
 			}
@@ -2960,7 +2960,7 @@ namespace Insight3
 				// fake is true only when frames were loaded and deleted frames are hidden. In that
 				// case an order whose UPC parses to a frame flagged deleted is left out. An
 				// unparseable UPC, or one with no matching frame, keeps the order.
-				if (!CNIList.NotNullOrEmpty<Frame>(framesList) | (showDeleted)) fake = false;
+				if (!ValneVo.NotNullOrEmpty<Frame>(framesList) | (showDeleted)) fake = false;
 
 				List<int> acctids = null;
 				if (CNIArray.NotNullOrEmpty(fpds))
@@ -2979,7 +2979,7 @@ namespace Insight3
 								Frame f1 = new Frame(num);
 								// framesList was sorted with Frame.CompareUpc in the constructor;
 								// the lookup uses the same comparer.
-								Frame f2 = CNIList.SearchList_GetFirstMatching(f1, framesList, Frame.CompareUpc(), false);
+								Frame f2 = ValneVo.SearchList_GetFirstMatching(f1, framesList, Frame.CompareUpc(), false);
 								if (f2 != null && f2.isDeleted) continue;
 							}
 						}
@@ -2988,7 +2988,7 @@ namespace Insight3
 						bool isDispensed = fpds[c].dispday.HasValue;
 						if ((locationId == 0 || fpds[c].locid == locationId) && (specOrder && checkBox1.Checked || !specOrder && checkBox2.Checked) && ((isDispensed && checkBox3.Checked) || (!isDispensed && checkBox4.Checked)))
 						{
-							if (fpds[c].acctid > 0) CNIList.Add(ref acctids, fpds[c].acctid);
+							if (fpds[c].acctid > 0) ValneVo.Add(ref acctids, fpds[c].acctid);
 							int statIndex = -1;
 							// Null status and order type are replaced by empty text in fpds
 							// itself. The order list built by listView2_DoubleClick then compares
@@ -3023,7 +3023,7 @@ namespace Insight3
 					}
 				}
 
-				if (CNIList.NotNullOrEmpty(statStrings))
+				if (ValneVo.NotNullOrEmpty(statStrings))
 				{
 					int totalNumFrames = 0;
 					for (int i = 0; i < statStrings.Count; i++)
@@ -3050,13 +3050,13 @@ namespace Insight3
 				chkOrderType.Enabled = true;
 
 				//AL stuff
-				if (CNIList.NotNullOrEmpty(acctids))
+				if (ValneVo.NotNullOrEmpty(acctids))
 				{
 					AuditLog_RecordAction al =
-						new AuditLog_RecordAction(0, acctids, false, null, null, "framepage", 0L, null, CNIAdmin.DataType.FRAME_PAGE_DATA);
+						new AuditLog_RecordAction(0, acctids, false, null, null, "framepage", 0L, null, NORMETOAdmin.DataType.FRAME_PAGE_DATA);
 					al.description = "Frame Page Data details";
 					alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(al);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, CNIAdmin.DataActionType.DISPLAY,
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView2, NORMETOAdmin.DataActionType.DISPLAY,
 						"Displaying", "in list");
 				}
 			}
@@ -3065,22 +3065,22 @@ namespace Insight3
 				List<int> acctids = null;
 				for (int c = 0; c < framelogs.Length; c++)
 				{
-					if (framelogs[c].acctid > 0) CNIList.Add(ref acctids, framelogs[c].acctid);
+					if (framelogs[c].acctid > 0) ValneVo.Add(ref acctids, framelogs[c].acctid);
 					string[] column = new string[1];
 					column[0] = framelogs[c].acctid.ToString();
 					listView1.Items.Add(new ListViewItem(column));
 				}
 
 				//AL stuff
-				if (CNIList.NotNullOrEmpty(acctids))
+				if (ValneVo.NotNullOrEmpty(acctids))
 				{
 					AuditLog_RecordAction al =
-						new AuditLog_RecordAction(0, acctids, false, null, null, "fp_log", 0L, null, CNIAdmin.DataType.FRAME_PAGE_LOG_DATA);
+						new AuditLog_RecordAction(0, acctids, false, null, null, "fp_log", 0L, null, NORMETOAdmin.DataType.FRAME_PAGE_LOG_DATA);
 					al.description = "Frame Page Log details";
 					AuditLog_RecordAction.AddWrapper addWrap = new AuditLog_RecordAction.AddWrapper(al);
-					AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.DISPLAY, "Displaying",
+					AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.DISPLAY, "Displaying",
 						"in list");
-					CNIList.Add(ref alAddWrapListListView1, addWrap);
+					ValneVo.Add(ref alAddWrapListListView1, addWrap);
 				}
 			}
 
@@ -3126,9 +3126,9 @@ namespace Insight3
 				InvManWrapper all = new InvManWrapper(imwm, 0);
 				imw.Add(all);
 
-				CNILocation[] l = admin.getLocs(true, false);
+				NORMETOLocation[] l = admin.getLocs(true, false);
 
-				foreach (CNILocation temp in l)
+				foreach (NORMETOLocation temp in l)
 				{
 					List<InvManWrapper> imwm2 = null;
 					InventoryStats stats2 = null;
@@ -3192,26 +3192,26 @@ namespace Insight3
 				// Cells 0 to 14 follow the list headers of addBSWSColumnHeaders.
 				string[] column = new string[15];
 				ListViewItem addLvItem;
-				if (CNIList.NotNullOrEmpty(iiw.transList))
+				if (ValneVo.NotNullOrEmpty(iiw.transList))
 				{
 					foreach (TransWrapper tw in iiw.transList)
 					{
 						if (tw.trans != null && tw.trans.acctid > 0)
-							CNIList.Add(ref acctids, tw.trans.acctid);
+							ValneVo.Add(ref acctids, tw.trans.acctid);
 					}
 
 					InventoryStats statsTemp = iiw.calculateStats(getLocationID(),iiw.calculateTotalProfit());
 					column[0] = statsTemp.quantSold.ToString();
-					column[1] = CNIAdmin.displayMoney(statsTemp.profit);
+					column[1] = NORMETOAdmin.displayMoney(statsTemp.profit);
 					// Average profit is profit divided by quantity sold, shown as 0.00 when either
 					// is zero. Example: 120 profit over 4 sold gives 30.
 					if (statsTemp.quantSold == 0 || statsTemp.profit == 0)
 						column[2] = "0.00";
 					else
-						column[2] = CNIAdmin.displayMoney(statsTemp.profit / statsTemp.quantSold);
-					column[11] = CNIAdmin.displayMoney(statsTemp.pat_tot);
-					column[12] = CNIAdmin.displayMoney(statsTemp.ins_tot);
-					column[13] = CNIAdmin.displayMoney(statsTemp.amt_tot);
+						column[2] = NORMETOAdmin.displayMoney(statsTemp.profit / statsTemp.quantSold);
+					column[11] = NORMETOAdmin.displayMoney(statsTemp.pat_tot);
+					column[12] = NORMETOAdmin.displayMoney(statsTemp.ins_tot);
+					column[13] = NORMETOAdmin.displayMoney(statsTemp.amt_tot);
 				}
 				else
 				{
@@ -3231,11 +3231,11 @@ namespace Insight3
 				column[6] = iiw.itemClass.collection;
 				column[7] = ((Frame) iiw.itemClass).color;
 				column[8] = ((Frame) iiw.itemClass).eye;
-				column[9] = CNIAdmin.displayMoney(iiw.itemClass.pprice);
-				column[10] = CNIAdmin.displayMoney(iiw.itemClass.sprice);
+				column[9] = NORMETOAdmin.displayMoney(iiw.itemClass.pprice);
+				column[10] = NORMETOAdmin.displayMoney(iiw.itemClass.sprice);
 				column[14] = iiw.itemClass.getQuant(getLocationID()).ToString();
 				addLvItem = new ListViewItem(column);
-				if (CNIList.NotNullOrEmpty(iiw.transList)) addLvItem.Tag = iiw;
+				if (ValneVo.NotNullOrEmpty(iiw.transList)) addLvItem.Tag = iiw;
 				listView1.Items.Add(addLvItem);
 			}
 
@@ -3243,17 +3243,17 @@ namespace Insight3
 			columnClick(listView1, new ColumnClickEventArgs(1));
             
             //AL stuff
-			if (CNIList.NotNullOrEmpty(acctids))
+			if (ValneVo.NotNullOrEmpty(acctids))
 			{
 				AuditLog_RecordAction al = new AuditLog_RecordAction(
-					0, acctids, false, null, null, "trans_data", 0L, null, CNIAdmin.DataType.TRANS_DATA);
-				al.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[]
-					{CNIAdmin.DataType.TRANS_DATA, CNIAdmin.DataType.TRANS_PAYMENT});
+					0, acctids, false, null, null, "trans_data", 0L, null, NORMETOAdmin.DataType.TRANS_DATA);
+				al.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[]
+					{NORMETOAdmin.DataType.TRANS_DATA, NORMETOAdmin.DataType.TRANS_PAYMENT});
 				al.description = "Transaction Data details and Transaction Payment details";
 				AuditLog_RecordAction.AddWrapper addWrap = new AuditLog_RecordAction.AddWrapper(al);
-				AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.DISPLAY, "Displaying",
+				AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.DISPLAY, "Displaying",
 					"in list");
-				CNIList.Add(ref alAddWrapListListView1, addWrap);
+				ValneVo.Add(ref alAddWrapListListView1, addWrap);
 			}
 		}
 		

@@ -38,10 +38,10 @@ namespace Insight3
         private Label label39;
         private Label label43;
         private Label label56;
-        private CNIListView listView1;
-        private CNIListView listView2;
+        private NORMETOListView listView1;
+        private NORMETOListView listView2;
         private AddWrapper alAddWrapLvl2LV;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         public int pop_up;
         public TransP[] transP;
         private AddWrapper alAddWrapTransP;
@@ -50,7 +50,7 @@ namespace Insight3
         private repType reptype;
         private Button button4;
         private Insurance[] insurances;
-        private CNIListView cniListView1;
+        private NORMETOListView cniListView1;
         private ColumnHeader columnHeader4;
         private ColumnHeader columnHeader5;
         private ColumnHeader columnHeader6;
@@ -68,7 +68,7 @@ namespace Insight3
         /// workCompleted. Any exception here is swallowed, so the report-type setup below still
         /// runs.
         /// </summary>
-        public repPage_mpr(CNIAdmin _admin, DateTime? day, DateTime? eday, repType _repType)
+        public repPage_mpr(NORMETOAdmin _admin, DateTime? day, DateTime? eday, repType _repType)
         {
             reptype = _repType;
             doctors = new Employee[0];
@@ -81,7 +81,7 @@ namespace Insight3
                 this.eday = eday;
                 InitializeComponent();
                 CrystalGUI.updateGUIcolors(this);
-                label39.Text = "Dates: " + CNIAdmin.displayDate(day) + "-\r\n" + CNIAdmin.displayDate(eday);
+                label39.Text = "Dates: " + NORMETOAdmin.displayDate(day) + "-\r\n" + NORMETOAdmin.displayDate(eday);
                 listView1.ColumnClick += columnClick;
                 listView2.ColumnClick += columnClick;
                 cniListView1.ColumnClick += columnClick;
@@ -139,7 +139,7 @@ namespace Insight3
 
                 if (string.Equals(vals[0], str)) {
                     vals[3] = (int.Parse(vals[3]) + 1).ToString();
-                    vals[4] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(vals[4]) - (t.pat_bal + t.ins_bal));
+                    vals[4] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(vals[4]) - (t.pat_bal + t.ins_bal));
                     return;
                 }
             }
@@ -147,11 +147,11 @@ namespace Insight3
             var str2 = new string[size];
 
             // A new row always has eight cells, one more than displayLevel1 has headers.
-            str2[0] = CNIAdmin.displayDate(t.day);
+            str2[0] = NORMETOAdmin.displayDate(t.day);
 
             // Only positive account ids are collected for the audit entry.
             if (t.acctid > 0)
-                CNIList.Add(ref acctidList, t.acctid);
+                ValneVo.Add(ref acctidList, t.acctid);
             AuditLog_RecordAction.AddWrapper wrapper = null;
             str2[1] = admin.getPatientName(t.acctid, ref wrapper);
             str2[2] = t.invoiceid.ToString();
@@ -170,7 +170,7 @@ namespace Insight3
             }
             // Balances are negated for display. For example, pat_bal -2500 and ins_bal 0 shows as
             // the money value of 2500.
-            str2[6] = CNIAdmin.displayMoney(-(t.ins_bal + t.pat_bal));
+            str2[6] = NORMETOAdmin.displayMoney(-(t.ins_bal + t.pat_bal));
             // This extra cell sits past the last header. displayLevel3 reads it at index
             // Columns.Count to open the account.
             str2[7] = t.acctid.ToString();
@@ -224,7 +224,7 @@ namespace Insight3
                 // Without printer settings nothing is printed or previewed.
                 if (printerSettings != null) {
                     if (pageType == 2)
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrapLvl2LV, CNIAdmin.DataActionType.Printed,
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrapLvl2LV, NORMETOAdmin.DataActionType.Printed,
                             "Printing", "to page");
                     pds.PrinterSettings = printerSettings;
                     pds.DefaultPageSettings = printerSettings.DefaultPageSettings;
@@ -349,7 +349,7 @@ namespace Insight3
                 var items = new string [s];
                 items[0] = "None";
                 items[1] = cnt[0].ToString();
-                items[2] = CNIAdmin.displayMoney(dd[0]);
+                items[2] = NORMETOAdmin.displayMoney(dd[0]);
                 // The last cell holds the bucket index that listView2_DoubleClick passes to
                 // displayLevel1.
                 items[3] = "0";
@@ -365,7 +365,7 @@ namespace Insight3
                     var strArray2 = new string[s];
                     strArray2[0] = cats[i - 1];
                     strArray2[1] = cnt[i].ToString();
-                    strArray2[2] = CNIAdmin.displayMoney(dd[i]);
+                    strArray2[2] = NORMETOAdmin.displayMoney(dd[i]);
                     strArray2[3] = i.ToString();
                     listView2.Items.Add(new ListViewItem(strArray2));
                 }
@@ -377,7 +377,7 @@ namespace Insight3
                 var items = new string [s];
                 items[0] = "Sales Tax";
                 items[1] = cnt[cats.Length + 1].ToString();
-                items[2] = CNIAdmin.displayMoney(dd[cats.Length + 1]);
+                items[2] = NORMETOAdmin.displayMoney(dd[cats.Length + 1]);
                 items[3] = (cats.Length + 1).ToString();
                 listView2.Items.Add(new ListViewItem(items));
             }
@@ -386,7 +386,7 @@ namespace Insight3
             var text1 = new string[s];
             text1[0] = "Total:";
             text1[1] = count.ToString();
-            text1[2] = CNIAdmin.displayMoney(sum);
+            text1[2] = NORMETOAdmin.displayMoney(sum);
             // -1 makes a double-click on the total row list every bucket.
             text1[3] = "-1";
             var item2 = new ListViewItem(text1);
@@ -449,18 +449,18 @@ namespace Insight3
                 listView1.Items.Add(new ListViewItem((string[]) arr[i]));
             }
             // An audit entry is recorded only when at least one patient account is listed.
-            if (CNIList.NotNullOrEmpty(acctidList)) {
+            if (ValneVo.NotNullOrEmpty(acctidList)) {
                 var alAddWrap = new AuditLog_RecordAction(0, acctidList, false, null, null, "patients", 0,
-                    null, CNIAdmin.DataType.Patients, CNIAdmin.DataViewType.ListView,
-                    CNIAdmin.DataActionType.Nothing);
-                alAddWrap.dataTypeList = new List<CNIAdmin.DataType>
+                    null, NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataViewType.ListView,
+                    NORMETOAdmin.DataActionType.Nothing);
+                alAddWrap.dataTypeList = new List<NORMETOAdmin.DataType>
                 {
-                    CNIAdmin.DataType.Patients, CNIAdmin.DataType.Transactions
+                    NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataType.Transactions
                 };
-                alAddWrap.subDataTypeList = new List<CNIAdmin.SubDataType> {CNIAdmin.SubDataType.PatientTransactionLV};
+                alAddWrap.subDataTypeList = new List<NORMETOAdmin.SubDataType> {NORMETOAdmin.SubDataType.PatientTransactionLV};
                 alAddWrap.description = "Patient name and Transaction Data";
                 alAddWrapLvl2LV = new AddWrapper(alAddWrap);
-                convertAndAdd2(alAddWrapLvl2LV, CNIAdmin.DataActionType.Opened, "Displaying", "in list");
+                convertAndAdd2(alAddWrapLvl2LV, NORMETOAdmin.DataActionType.Opened, "Displaying", "in list");
             }
             button2.Visible = true;
             // Both handlers are removed before one is added, so Back runs exactly one handler, the
@@ -486,7 +486,7 @@ namespace Insight3
                 admin.loadMainEH(null,
                     new loadMainEventArgs(Utilities.mwtype.PatientEdit, acctid, patientid, null));
             }
-            catch (CNIException exc)
+            catch (NORMETOException exc)
             {
             }
         }
@@ -528,7 +528,7 @@ namespace Insight3
 
         public virtual int getAge(DateTime? date)
         {
-            return CNIAdmin.getAge(date);
+            return NORMETOAdmin.getAge(date);
         }
 
         /// <summary>
@@ -571,7 +571,7 @@ namespace Insight3
             if (!admin.multiLocation || cmbLocation.SelectedIndex == -1)
                 return 1;
             else
-                return ((CNILocation) cmbLocation.SelectedItem).locid;
+                return ((NORMETOLocation) cmbLocation.SelectedItem).locid;
         }
 
         /// <summary>
@@ -586,10 +586,10 @@ namespace Insight3
             this.button1 = new System.Windows.Forms.Button();
             this.label39 = new System.Windows.Forms.Label();
             this.label43 = new System.Windows.Forms.Label();
-            this.listView1 = new CNIListView();
+            this.listView1 = new NORMETOListView();
             this.button2 = new System.Windows.Forms.Button();
             this.button3 = new System.Windows.Forms.Button();
-            this.listView2 = new CNIListView();
+            this.listView2 = new NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
@@ -598,7 +598,7 @@ namespace Insight3
             this.checkInsPayments = new System.Windows.Forms.CheckBox();
             this.checkPatientPayments = new System.Windows.Forms.CheckBox();
             this.button4 = new System.Windows.Forms.Button();
-            this.cniListView1 = new CNIListView();
+            this.cniListView1 = new NORMETOListView();
             this.columnHeader4 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader5 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
@@ -1075,8 +1075,8 @@ namespace Insight3
                     name = getInsName(dis[i].insid);
                 items[0] = name;
                 items[1] = dis[i].checknum;
-                items[2] = CNIAdmin.displayDate(dis[i].date);
-                items[3] = CNIAdmin.displayMoney(dis[i].amount);
+                items[2] = NORMETOAdmin.displayDate(dis[i].date);
+                items[3] = NORMETOAdmin.displayMoney(dis[i].amount);
                 total += dis[i].amount;
                 var item = new ListViewItem(items);
                 item.Tag = dis[i];
@@ -1088,7 +1088,7 @@ namespace Insight3
             text1[0] = "Total:";
             text1[1] = "";
             text1[2] = "";
-            text1[3] = CNIAdmin.displayMoney(total);
+            text1[3] = NORMETOAdmin.displayMoney(total);
             var item2 = new ListViewItem(text1);
             item2.Font = new Font("Arial", 10f, FontStyle.Bold);
             cniListView1.Items.Add(item2);
@@ -1140,11 +1140,11 @@ namespace Insight3
                             (dpinfo.insid != 0 && dpinfo.insid == tp.insid && string.Equals(dpinfo.checknum, tp.getCheckNum()) && DateTime.Compare(dpinfo.date.Value, tp.day.Value) == 0)) 
                             listView1.Items.Add(new ListViewItem(new string[]
                         {
-                            CNIAdmin.displayDate(tp.day),
+                            NORMETOAdmin.displayDate(tp.day),
                             admin.getPatientName(tp.acctid, ref temp),
                             tp.invoiceid.ToString(),
                             tp.getCheckNum(),
-                            CNIAdmin.displayMoney(-(tp.pat_bal + tp.ins_bal)),
+                            NORMETOAdmin.displayMoney(-(tp.pat_bal + tp.ins_bal)),
                             tp.acctid.ToString()
                         }));
                     }

@@ -372,7 +372,7 @@ namespace Insight3
 					// already exists. A plain single-step drill-down keeps no history, and Back
 					// walks down the enabled levels instead.
 					if (total || lastSelectedLvIndexList.NotNullOrEmpty())
-						NORMETOList.Add(ref lastSelectedLvIndexList, lvIndex.Value);
+						ValneVo.Add(ref lastSelectedLvIndexList, lvIndex.Value);
 
 					if (nextIndex.Value >= 1 && nextIndex.Value <= 5)
 					{
@@ -391,7 +391,7 @@ namespace Insight3
 						// The item list gets either the one selected period or every period in the
 						// current view.
 						if (!total)
-							NORMETOList.Add(ref dateList, selectedDate);
+							ValneVo.Add(ref dateList, selectedDate);
 						else
 							dateList = getDatesInListView(visibleLV);
 					}
@@ -606,10 +606,10 @@ namespace Insight3
 				this.AutoScrollPosition = new Point(0, 0);
 
 				//Create an instance of a PrintDocument class
-				NORMETOPrinter myDoc;
+				CNIPrinter myDoc;
 				System.Drawing.Printing.PrintDocument pd = new System.Drawing.Printing.PrintDocument();
 				pd.DocumentName = "GarteLix Report";
-				myDoc = new NORMETOPrinter((Form)null, .85F);
+				myDoc = new CNIPrinter((Form)null, .85F);
 
 				myDoc.ct.Add(reportNameLbl);
 				myDoc.ct.Add(startDateLbl);
@@ -816,7 +816,7 @@ namespace Insight3
 		{
 			List<Record> recordList = null;
 			foreach (Stats.Owner statsOwner in statsOwnerList)
-				NORMETOList.AddRange(ref recordList, statsOwner.statsColl.recList);
+				ValneVo.AddRange(ref recordList, statsOwner.statsColl.recList);
 
 			clearAndSetAuditLogWrapListForListView(lv, recordList);
 
@@ -840,7 +840,7 @@ namespace Insight3
 
 				ListViewItem newLVI = new ListViewItem(lvItems);
 				newLVI.Tag = statsOwner;
-				NORMETOList.Add(ref lviList, newLVI);
+				ValneVo.Add(ref lviList, newLVI);
 			}
 
 			string[] lvItemsTotal = new string[lv.Columns.Count];
@@ -852,7 +852,7 @@ namespace Insight3
 			// Font.Bold. Reading SubItems[1] needs at least two columns.
 			newLVITotal.SubItems[0].Font = new Font(newLVITotal.SubItems[1].Font.Name, 10,
 				newLVITotal.SubItems[1].Font.Style | FontStyle.Bold);
-			NORMETOList.Add(ref lviList, newLVITotal);
+			ValneVo.Add(ref lviList, newLVITotal);
 
 			if (lviList.NotNullOrEmpty())
 			{
@@ -874,7 +874,7 @@ namespace Insight3
 		protected void populateDateLV(ListView lv, List<RecordPeriod> dateList, bool saveSelected)
 		{
 			List<Record> recordList = null;
-			foreach (RecordPeriod recPeriod in dateList) NORMETOList.AddRange(ref recordList, recPeriod.recList);
+			foreach (RecordPeriod recPeriod in dateList) ValneVo.AddRange(ref recordList, recPeriod.recList);
 
 			clearAndSetAuditLogWrapListForListView(lv, recordList);
 
@@ -904,7 +904,7 @@ namespace Insight3
 
 				ListViewItem newLVI = new ListViewItem(lvItems);
 				newLVI.Tag = recPeriod;
-				NORMETOList.Add(ref lviList, newLVI);
+				ValneVo.Add(ref lviList, newLVI);
 			}
 
 			string[] lvItemsTotal = new string[lv.Columns.Count];
@@ -916,7 +916,7 @@ namespace Insight3
 			// bold.
 			newLVITotal.SubItems[0].Font = new Font(newLVITotal.SubItems[1].Font
 				, newLVITotal.SubItems[1].Font.Style | FontStyle.Bold);
-			NORMETOList.Add(ref lviList, newLVITotal);
+			ValneVo.Add(ref lviList, newLVITotal);
 
 			UIHelper.UIThreadInvokeSync(this, (MethodInvoker)delegate ()
 			{
@@ -957,8 +957,8 @@ namespace Insight3
 				else if (rec.obj is Trans) recType = NORMETOAdmin.DataType.Trans;
 				if (!recType.HasValue) continue;
 
-				NORMETOList.Add(ref acctidList, rec.acctid.Value);
-				NORMETOList.AddValue(ref typeList, recType.Value);
+				ValneVo.Add(ref acctidList, rec.acctid.Value);
+				ValneVo.AddValue(ref typeList, recType.Value);
 			}
 			if (!acctidList.NotNullOrEmpty() || !typeList.NotNullOrEmpty()) return;
 
@@ -973,7 +973,7 @@ namespace Insight3
 					if (i == typeList.Count - 1) sb.Append(" and");
 					sb.Append(" ");
 				}
-				sb.Append(NORMETOEnum.GetEnumDescription(typeList[i]));
+				sb.Append(MeldeVo.GetEnumDescription(typeList[i]));
 			}
 
 			AuditLog_RecordAction alToRead = new AuditLog_RecordAction(0, acctidList

@@ -70,16 +70,16 @@ namespace Insight3 {
         private Label label39;
         private Label label56;
         public List<SchedHelp> list;
-        private CNIListView listView1;
-        private CNIListView listView2;
+        private NORMETOListView listView1;
+        private NORMETOListView listView2;
         private AuditLog_RecordAction.AddWrapper alAddWrapListView2;
-        private CNIListView listView3;
-        private CNIListView listView4;
+        private NORMETOListView listView3;
+        private NORMETOListView listView4;
         private AuditLog_RecordAction.AddWrapper alAddWrapListView4;
 
         /// <summary>Location id</summary>
         public int locid;
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private ProgressBar progressBar1;
 
         /// <summary>reschedule report type</summary>
@@ -101,7 +101,7 @@ namespace Insight3 {
         private Button printLabelsButt;
         private ColumnHeader columnLocation;
         private CheckBox checkBox4;
-        private CNIListView lvDashBoard;
+        private NORMETOListView lvDashBoard;
         private Panel panel1;
         private Button btnBackDash;
         private Button btnForwardDash;
@@ -121,7 +121,7 @@ namespace Insight3 {
         private ColumnHeader columnHeader27;
         private ColumnHeader columnHeader28;
         private ColumnHeader columnHeader29;
-        private CNIListView lvBook2;
+        private NORMETOListView lvBook2;
         private ColumnHeader columnHeader30;
         private ColumnHeader columnHeader31;
         private ColumnHeader columnHeader32;
@@ -196,7 +196,7 @@ namespace Insight3 {
                         if (count > 0) {
                             sb.Append(',');
                         }
-                        sb.Append(CNIAdmin.displayDate(resched[p].date)).Append(" ").Append(CNIAdmin.displayTime(resched[p].time));
+                        sb.Append(NORMETOAdmin.displayDate(resched[p].date)).Append(" ").Append(NORMETOAdmin.displayTime(resched[p].time));
                         count++;
                     } //if
                 } //for p<resched
@@ -219,7 +219,7 @@ namespace Insight3 {
         public static string[] pat_apptFields = new string[] { "CourtesyTitle", "FirstName", "MiddleName", "LastName", "Suffix", "Address1", "Address2", "City", "State", "PostalCode", "Sex", "HomePhone", "BusinessPhone", "Nickname", "SSN", "Birthday", "Balance", "EmailAddress", "NewsLetter", "Employer", "Misc", "Misc2", "PrimaryDr", "Age", "Alert", "InsNotes", "Ins1", "Ins1Id", "Ins1Pg", "Ins1Copay", "Ins1Prim", "Ins2", "Ins2Id", "Ins2Pg", "Ins2Copay", "Ins2Prim", "Ins3", "Ins3Id", "Ins3Pg", "Ins3Copay", "Ins3Prim", "ApptTime", "ApptDate", "ApptDur", "ApptType", "ApptCPT", "ApptNotes", "ApptAlerts", "ApptDr", "ApptStatus", "AcctID", "SignedIn", "SignedOut" };
 
         /// <summary>constructor for repPage_sched, starts the report</summary>
-        public repPage_sched(CNIAdmin _admin, DateTime? sday, DateTime? eday, bool _useBookingDate) {
+        public repPage_sched(NORMETOAdmin _admin, DateTime? sday, DateTime? eday, bool _useBookingDate) {
             this.admin = _admin;
             this.sday = sday;
             this.eday = eday;
@@ -258,7 +258,7 @@ namespace Insight3 {
             // The handler is attached after SelectedIndex is set, so the first selection does not
             // redraw before the schedules are loaded.
             comboBoxEmp.SelectedIndexChanged += new EventHandler(this.redraw);
-            this.label39.Text = "Dates: " + CNIAdmin.displayDate(sday) + " - " + CNIAdmin.displayDate(eday);
+            this.label39.Text = "Dates: " + NORMETOAdmin.displayDate(sday) + " - " + NORMETOAdmin.displayDate(eday);
 
             this.listView1.ColumnClick +=new ColumnClickEventHandler(this.columnClick);
             addColumnHeader("Type", 550, true);
@@ -300,14 +300,14 @@ namespace Insight3 {
         /// <summary>add a Schedule object to list view 2 of the report</summary>
         private void addLV2(Schedule s, int indexInSchedArray) {
             string[] values = new string[11];
-            values[0] = CNIAdmin.displayDate(s.date);
-            values[1] = CNIAdmin.displayTime(s.time);
+            values[0] = NORMETOAdmin.displayDate(s.date);
+            values[1] = NORMETOAdmin.displayTime(s.time);
             AuditLog_RecordAction.AddWrapper alptTest = null;
             values[2] = admin.getPatientName(s.acctid, ref alptTest); //patient name here
             values[3] = getEmpName(s.empid); //dr name here
             values[4] = Schedule.getSchedType(schedApptTypes, s.Typec); //type
             values[5] = getSchedStatus(s);
-            values[6] = CNIAdmin.displayDate(admin.getNextExam(s.acctid, ref alptTest));
+            values[6] = NORMETOAdmin.displayDate(admin.getNextExam(s.acctid, ref alptTest));
             values[7] = getPatientEmail(s.acctid, out alptTest);
             values[8] = s.notes; //notes
             values[9] = admin.getLocationName(s.locid); //location
@@ -321,8 +321,8 @@ namespace Insight3 {
         /// <summary>add a SchdHelp object (containing a schedule) to list view 4 of the report</summary>
         private void addLV4(SchedHelp s, int indexInSchedArray) {
             string[] values = new string[9];
-            values[0] = CNIAdmin.displayDate(s.s.date);
-            values[1] = CNIAdmin.displayTime(s.s.time);
+            values[0] = NORMETOAdmin.displayDate(s.s.date);
+            values[1] = NORMETOAdmin.displayTime(s.s.time);
             AuditLog_RecordAction.AddWrapper alptTest = null;
             values[2] = admin.getPatientName(s.s.acctid, ref alptTest); //patient name here
             values[3] = getEmpName(s.s.empid); //dr name here
@@ -484,14 +484,14 @@ namespace Insight3 {
                         if (s.acctid != 0) {
                             AuditLog_RecordAction.AddWrapper alptTemp = null;
                             Patient pat = admin.getPatient(s.acctid, out alptTemp);
-                            CNIList.Add(ref alsPat, alptTemp);
+                            ValneVo.Add(ref alsPat, alptTemp);
                             if (pat != null) {
                                 add = true;
                                 writeLine(sb, new string[] {
                                     s.schedid.ToString(),
                                     s.acctid.ToString(),
-                                    CNIAdmin.displayDate(s.date),
-                                    CNIAdmin.displayTime(s.time),
+                                    NORMETOAdmin.displayDate(s.date),
+                                    NORMETOAdmin.displayTime(s.time),
                                     Schedule.getBillingCodesStr(s),
                                     this.getSchedGRPType(s),
                                     s.getSchedStatusStr(),
@@ -502,7 +502,7 @@ namespace Insight3 {
                                     pat.patient_first_name,
                                     pat.patient_last_name,
                                     pat.patient_middle_name,
-                                    CNIAdmin.displayDate(pat.birthday),
+                                    NORMETOAdmin.displayDate(pat.birthday),
                                     "" + pat.patient_sex,
                                     pat.patient_address1,
                                     pat.patient_address2,
@@ -513,23 +513,23 @@ namespace Insight3 {
                                     pat.patient_work_phone,
                                     pat.getCellPhone(),
                                     pat.getPrefType(),
-                                    CNIAdmin.version
+                                    NORMETOAdmin.version
                                 });
                             } // if
                         } // if (s.acctid!=0)
                         // audit log this guy
                         if (add) {
                             // One export record is logged per appointment actually written.
-                            AuditLog_RecordAction alTemp = new AuditLog_RecordAction(s.acctid, null, false, s.schedid, null, "appts", 0, null, CNIAdmin.DataType.ScheduleInformation,
-                                CNIAdmin.DataViewType.Search, CNIAdmin.DataActionType.Export, false, null, null, null);
+                            AuditLog_RecordAction alTemp = new AuditLog_RecordAction(s.acctid, null, false, s.schedid, null, "appts", 0, null, NORMETOAdmin.DataType.ScheduleInformation,
+                                NORMETOAdmin.DataViewType.Search, NORMETOAdmin.DataActionType.Export, false, null, null, null);
                             AuditLog_RecordAction.AddWrapper alaw = new AuditLog_RecordAction.AddWrapper(alTemp);
-                            CNIList.Add(ref alsSchd, alaw);
+                            ValneVo.Add(ref alsSchd, alaw);
                         } // if (add)
                     } // for i
                     // The audit entries are logged before the file is written, so an export that
                     // fails on write is still logged.
-                    AuditLog_RecordAction.convertAndAdd(alsPat, CNIAdmin.DataActionType.WF_Export, "Copying Patients' Demographics to Appointment export file");
-                    AuditLog_RecordAction.convertAndAdd(alsSchd, CNIAdmin.DataActionType.WF_Export, "Copying Patient Appointments to Appointment export file");
+                    AuditLog_RecordAction.convertAndAdd(alsPat, NORMETOAdmin.DataActionType.WF_Export, "Copying Patients' Demographics to Appointment export file");
+                    AuditLog_RecordAction.convertAndAdd(alsSchd, NORMETOAdmin.DataActionType.WF_Export, "Copying Patient Appointments to Appointment export file");
                     File.WriteAllText(sfd.FileName, sb.ToString());
                 } catch (Exception ex) {
                     MessageBox.Show("Error Occurred:" + ex);
@@ -589,7 +589,7 @@ namespace Insight3 {
                             // from later rows are merged into it, so one log entry covers the
                             // whole export.
                             if (alat == null && alptTemp != null) alat = alptTemp;
-                            else if (alat != null && alat.auditLog != null && alptTemp != null && alptTemp.auditLog != null) CNIList.AddValuesFromOther(ref alat.auditLog.acctidList, alptTemp.auditLog.acctidList);
+                            else if (alat != null && alat.auditLog != null && alptTemp != null && alptTemp.auditLog != null) ValneVo.AddValuesFromOther(ref alat.auditLog.acctidList, alptTemp.auditLog.acctidList);
                             for (int k = 0; k < patapptvals.Length; k++) {
                                 if (patapptvals[k] == null) {
                                     sb.Append(',');
@@ -599,7 +599,7 @@ namespace Insight3 {
                                     sb.Append('"').Append(patapptvals[k]).Append('"').Append(',');
                                 } //if-else
                             } //for k<patapptvals.length
-                            sb.Append(CNIAdmin.displayYesNo(s.flag)).Append(',').Append(CNIAdmin.displayYesNo(s.flag2));
+                            sb.Append(NORMETOAdmin.displayYesNo(s.flag)).Append(',').Append(NORMETOAdmin.displayYesNo(s.flag2));
                         } catch (Exception ex) {
                             Logger.WriteError(ex);
                         }
@@ -607,7 +607,7 @@ namespace Insight3 {
                         // starts on its own line.
                         sb.AppendLine();
                     } // for i
-                    AuditLog_RecordAction.convertAndAdd2(alat, CNIAdmin.DataActionType.WF_Export, "Copying", "to Appointment export file");
+                    AuditLog_RecordAction.convertAndAdd2(alat, NORMETOAdmin.DataActionType.WF_Export, "Copying", "to Appointment export file");
                     File.WriteAllText(sfd.FileName, sb.ToString());
 
                     // Remove flags? 
@@ -653,7 +653,7 @@ namespace Insight3 {
 				// wrong booking.
 				if (s.acctid != this.schedArr[i].acctid) {
                     AuditLog_RecordAction.AddWrapper alTemp = null;
-                    MessageBox.Show("The appointment for " + this.admin.getPatientName(this.schedArr[i].acctid, ref alTemp) + " on " + CNIAdmin.displayDate(this.schedArr[i].date) + " has been switch to " + this.admin.getPatientName(s.acctid, ref alTemp) + ".\r\nNo changes will be made to this appointment.");
+                    MessageBox.Show("The appointment for " + this.admin.getPatientName(this.schedArr[i].acctid, ref alTemp) + " on " + NORMETOAdmin.displayDate(this.schedArr[i].date) + " has been switch to " + this.admin.getPatientName(s.acctid, ref alTemp) + ".\r\nNo changes will be made to this appointment.");
 					continue;
 				}
 				// Only the flags matching the checked boxes are cleared; checkBox1 clears both.
@@ -835,11 +835,11 @@ namespace Insight3 {
                                     sb.Append(pat.patient_first_name).Append(',').Append(pat.patient_last_name).Append(',').Append(this.schedArr[indx].schedid).Append(',').
                                         Append(pat.getPrefInfo(false, true)).Append(',').
                                         Append(this.getEmpName(this.schedArr[indx].empid)).Append(',').
-                                        Append(CNIAdmin.displayDate(this.schedArr[indx].date)).Append(',').
-                                        Append(CNIAdmin.displayTime(this.schedArr[indx].time)).Append(',').Append(this.schedArr[indx].duration).Append(',');
+                                        Append(NORMETOAdmin.displayDate(this.schedArr[indx].date)).Append(',').
+                                        Append(NORMETOAdmin.displayTime(this.schedArr[indx].time)).Append(',').Append(this.schedArr[indx].duration).Append(',');
                                     sb.Append(pat.patient_sex).Append(',');
                                     if (pat.birthday.HasValue) {
-                                        sb.Append(CNIAdmin.displayDate(pat.birthday));
+                                        sb.Append(NORMETOAdmin.displayDate(pat.birthday));
                                     }
                                     sb.AppendLine();
                                 }
@@ -851,7 +851,7 @@ namespace Insight3 {
                     } // for
                     // The export is logged against the patients recorded when the list was
                     // displayed, not per exported row.
-                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, CNIAdmin.DataActionType.WF_Export, "Copying", "to file");
+                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, NORMETOAdmin.DataActionType.WF_Export, "Copying", "to file");
                     File.WriteAllText(sfd.FileName, sb.ToString());
                 } catch (Exception) {
                 }
@@ -932,7 +932,7 @@ namespace Insight3 {
             if (!admin.multiLocation || cmbLocation.SelectedIndex == -1) {
                 return 1;
             } else {
-                CNILocation lp = (CNILocation) this.cmbLocation.SelectedItem;
+                NORMETOLocation lp = (NORMETOLocation) this.cmbLocation.SelectedItem;
                 return lp.locid;
             }
         }
@@ -952,7 +952,7 @@ namespace Insight3 {
             }
 
             DateTime? date = medC.startDateTime;
-            lstReturn.Add(CNIAdmin.displayDate(date, "MM/dd/yyyy h:mm tt"));
+            lstReturn.Add(NORMETOAdmin.displayDate(date, "MM/dd/yyyy h:mm tt"));
             lstReturn.Add(getEmpName(medC.empid));
             List<Field> lstFids = null;
             for (int j = 0; j < fields.Length; j++) {
@@ -961,21 +961,21 @@ namespace Insight3 {
                     lstReturn.Add(string.Empty);
                 else {
                     lstReturn.Add(fieldVal);
-                    CNIList.Add(ref lstFids, fields[j]);
+                    ValneVo.Add(ref lstFids, fields[j]);
                 }
             }
             // Only fields that hold a value are added to the audit entry.
-            if (CNIList.NotNullOrEmpty(lstFids)) {
-                List<CNIAdmin.DataType> dataTypes = null;
-                List<CNIAdmin.SubDataType> subdataTypes = MedComp.getSubDataTypeListForFids(false, lstFids, null, ref dataTypes);
+            if (ValneVo.NotNullOrEmpty(lstFids)) {
+                List<NORMETOAdmin.DataType> dataTypes = null;
+                List<NORMETOAdmin.SubDataType> subdataTypes = MedComp.getSubDataTypeListForFids(false, lstFids, null, ref dataTypes);
                 if (alAddWrap == null) {
-                    AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, new List<int>(new int[] { medC.acctid }), false, CNIAdmin.DataType.MedComp, CNIAdmin.DataActionType.Access);
-                    alTemp.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.MedComp });
+                    AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, new List<int>(new int[] { medC.acctid }), false, NORMETOAdmin.DataType.MedComp, NORMETOAdmin.DataActionType.Access);
+                    alTemp.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.MedComp });
                     alTemp.description = "MedComp data";
                     alAddWrap = new AuditLog_RecordAction.AddWrapper(alTemp);
                 }
-                CNIList.AddValuesFromOther(ref alAddWrap.auditLog.dataTypeList, dataTypes);
-                CNIList.AddValuesFromOther(ref alAddWrap.auditLog.subDataTypeList, subdataTypes);
+                ValneVo.AddValuesFromOther(ref alAddWrap.auditLog.dataTypeList, dataTypes);
+                ValneVo.AddValuesFromOther(ref alAddWrap.auditLog.subDataTypeList, subdataTypes);
             }
             return lstReturn.ToArray();
         }
@@ -1037,8 +1037,8 @@ namespace Insight3 {
                         sArr.Add(getPatApptVals(p, s, pro_ref_defs, getportal, out alptTest));
                         if (includeMedRec) {
                             MedComp medComp = admin.getLastMedComp(p.acctid, eday, ref alptTest);
-    						List<CNIAdmin.DataType> tempTypes = null;
-    						List<CNIAdmin.SubDataType> tempSubTypes = MedComp.getSubDataTypeListForFids(true, fieldList, fieldListTypeSorted, ref tempTypes);
+    						List<NORMETOAdmin.DataType> tempTypes = null;
+    						List<NORMETOAdmin.SubDataType> tempSubTypes = MedComp.getSubDataTypeListForFids(true, fieldList, fieldListTypeSorted, ref tempTypes);
                             AuditLog_RecordAction.AddWrapper alatTest = null;
                             // The medical-record columns are appended to the row of the same
                             // patient just added.
@@ -1113,7 +1113,7 @@ namespace Insight3 {
             this.chkDisplayEmail = new System.Windows.Forms.CheckBox();
             this.comboBoxEmp = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.listView2 = new normeto.libs.CNIListView();
+            this.listView2 = new normeto.libs.NORMETOListView();
             this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
@@ -1124,7 +1124,7 @@ namespace Insight3 {
             this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
             this.columnLocation = new System.Windows.Forms.ColumnHeader();
-            this.listView4 = new normeto.libs.CNIListView();
+            this.listView4 = new normeto.libs.NORMETOListView();
             this.columnHeader9 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
@@ -1133,8 +1133,8 @@ namespace Insight3 {
             this.columnHeader13 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader14 = new System.Windows.Forms.ColumnHeader();
-            this.listView1 = new normeto.libs.CNIListView();
-            this.listView3 = new normeto.libs.CNIListView();
+            this.listView1 = new normeto.libs.NORMETOListView();
+            this.listView3 = new normeto.libs.NORMETOListView();
             this.columnHeader15 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
             this.button9 = new System.Windows.Forms.Button();
@@ -1142,7 +1142,7 @@ namespace Insight3 {
             this.checkReminder = new System.Windows.Forms.CheckBox();
             this.printLabelsButt = new System.Windows.Forms.Button();
             this.checkBox4 = new System.Windows.Forms.CheckBox();
-            this.lvDashBoard = new normeto.libs.CNIListView();
+            this.lvDashBoard = new normeto.libs.NORMETOListView();
             this.panel1 = new System.Windows.Forms.Panel();
             this.btnBackDash = new System.Windows.Forms.Button();
             this.btnForwardDash = new System.Windows.Forms.Button();
@@ -1158,7 +1158,7 @@ namespace Insight3 {
             this.columnHeader27 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader28 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader29 = new System.Windows.Forms.ColumnHeader();
-            this.lvBook2 = new normeto.libs.CNIListView();
+            this.lvBook2 = new normeto.libs.NORMETOListView();
             this.columnHeader30 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader31 = new System.Windows.Forms.ColumnHeader();
             this.columnHeader32 = new System.Windows.Forms.ColumnHeader();
@@ -1985,7 +1985,7 @@ namespace Insight3 {
                             case (0):
                                 if (this.schedArr[i].getSchedStatus() == Schedule.SchedStatus.ConfirmedNonPatient) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                             // Patients - Confirmed
@@ -1993,7 +1993,7 @@ namespace Insight3 {
                                 int stat = (int) this.schedArr[i].getSchedStatus();
                                 if ((stat == (int) Schedule.SchedStatus.NewPatientByCL) || (stat == (int) Schedule.SchedStatus.ConfirmedPatientByCL) || (stat == (int) Schedule.SchedStatus.ExamByCL)) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                             // Patients - Unconfirmed
@@ -2001,60 +2001,60 @@ namespace Insight3 {
                                 int stat2 = (int) this.schedArr[i].getSchedStatus();
                                 if ((stat2 == (int) Schedule.SchedStatus.FollowUpCL) || (stat2 == (int) Schedule.SchedStatus.FitByCL)) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                             // Patients - Missed
                             case (3):
                                 if (this.schedArr[i].getSchedStatus() == Schedule.SchedStatus.Missed) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                             // Patients - Canceled
                             case (4):
                                 if (this.schedArr[i].getSchedStatus() == Schedule.SchedStatus.CanceledNoNotice) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                             //ALL Appointments
                             case (5):
                                 this.addLV2(this.schedArr[i], i);
-                                if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 break;
                             //Year Out Appointments
                             case (6):
                                 if (this.schedArr[i].yearOut) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                             //Online Appointments
                             case (7):
                                 if (this.schedArr[i].isOnlineAppt()) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                             //EasyAppt Updates
                             case (8):
                                 if (CNIcomponent.getIntFromXML(this.schedArr[i].easyappt_xml, "ea_updates") > 0) {
                                     this.addLV2(this.schedArr[i], i);
-                                    if (this.schedArr[i].acctid > 0) CNIList.Add(ref acctids, this.schedArr[i].acctid);
+                                    if (this.schedArr[i].acctid > 0) ValneVo.Add(ref acctids, this.schedArr[i].acctid);
                                 }
                                 break;
                         }
                     } // if
                 } // for
                 this.listView2.Visible = true;
-                if (CNIList.NotNullOrEmpty(acctids)) {
-                    AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, acctids, false, CNIAdmin.DataType.PatientDemographics, CNIAdmin.DataActionType.Access);
-                    alTemp.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PatientDemographics, CNIAdmin.DataType.ScheduleInformation });
-                    alTemp.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.AppointmentSummary });
+                if (ValneVo.NotNullOrEmpty(acctids)) {
+                    AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, acctids, false, NORMETOAdmin.DataType.PatientDemographics, NORMETOAdmin.DataActionType.Access);
+                    alTemp.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PatientDemographics, NORMETOAdmin.DataType.ScheduleInformation });
+                    alTemp.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.AppointmentSummary });
                     alTemp.description = "Patient Demographics and Appointment details";
                     this.alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(alTemp);
-                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, CNIAdmin.DataActionType.View, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             } // if
         } //listView1_DoubleClick
@@ -2066,9 +2066,9 @@ namespace Insight3 {
                 // scheduler opens on the row's date. Otherwise the appointment is read again and
                 // opened in the editor.
                 int indx = int.Parse(this.listView2.SelectedItems[0].SubItems[10].Text);
-                if (CNIAdmin.UseWpfScheduler) {
+                if (NORMETOAdmin.UseWpfScheduler) {
                     IxraRio.Scheduler.LoadSchedid = this.schedArr[indx].schedid;
-                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.scheduler, Utilities.current_acctid, 0, CNIAdmin.readDate(this.listView2.SelectedItems[0].SubItems[0].Text)));
+                    this.admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.scheduler, Utilities.current_acctid, 0, NORMETOAdmin.readDate(this.listView2.SelectedItems[0].SubItems[0].Text)));
                 } else {
                     Schedule s = this.admin.getSched(this.schedArr[indx].schedid);
                     new schedPage_ma(this.admin, s, this.empArr, null);
@@ -2101,17 +2101,17 @@ namespace Insight3 {
                 // The index stored for each row points into list, not schedArr.
                 if ((int) temp.status == visibleItemIndex) {
                     this.addLV4(temp, i);
-                    if (temp.s != null && temp.s.acctid > 0) CNIList.Add(ref acctids, temp.s.acctid);
+                    if (temp.s != null && temp.s.acctid > 0) ValneVo.Add(ref acctids, temp.s.acctid);
                 }
             }
             this.listView4.Visible = true;
-            if (CNIList.NotNullOrEmpty(acctids)) {
-                AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, acctids, false, CNIAdmin.DataType.PatientDemographics, CNIAdmin.DataActionType.Access);
-                alTemp.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PatientDemographics, CNIAdmin.DataType.ScheduleInformation });
-                alTemp.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.AppointmentSummary });
+            if (ValneVo.NotNullOrEmpty(acctids)) {
+                AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, acctids, false, NORMETOAdmin.DataType.PatientDemographics, NORMETOAdmin.DataActionType.Access);
+                alTemp.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PatientDemographics, NORMETOAdmin.DataType.ScheduleInformation });
+                alTemp.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.AppointmentSummary });
                 alTemp.description = "Patient Demographics and Appointment details";
                 this.alAddWrapListView4 = new AuditLog_RecordAction.AddWrapper(alTemp);
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView4, CNIAdmin.DataActionType.View, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView4, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
             }
         } //listView3_DoubleClick
 
@@ -2332,8 +2332,8 @@ namespace Insight3 {
                 sendColumns.AddRange(LinkedFields.getPatApptCols());
 
             List<Field> fieldListMedRec = CNIArray.ToList(fieldsMedRec, false);
-            List<Field> fieldListMedRecTypeSorted = CNIList.getNewList(fieldListMedRec);
-            CNIList.Sort(ref fieldListMedRecTypeSorted, Field.CompareType());
+            List<Field> fieldListMedRecTypeSorted = ValneVo.getNewList(fieldListMedRec);
+            ValneVo.Sort(ref fieldListMedRecTypeSorted, Field.CompareType());
 
             try {
                 AuditLog_RecordAction.AddWrapper alTemp;
@@ -2341,13 +2341,13 @@ namespace Insight3 {
 
                 // .odt and .ott templates go to OpenOffice; any other template goes to Word.
                 if (template.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || template.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase)) {
-                    AuditLog_RecordAction.convertAndAdd2(alTemp, CNIAdmin.DataActionType.WF_Export, "Copying", "to OpenOffice via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alTemp, NORMETOAdmin.DataActionType.WF_Export, "Copying", "to OpenOffice via Mail Merge");
                     ExportToOpenOffice odt = new ExportToOpenOffice();
-                    odt.sendToWord_mailMerge(template, sendColumns.ToArray(), rowStrings, CNIAdmin.rootDir);
+                    odt.sendToWord_mailMerge(template, sendColumns.ToArray(), rowStrings, NORMETOAdmin.rootDir);
                 } else {
-                    AuditLog_RecordAction.convertAndAdd2(alTemp, CNIAdmin.DataActionType.WF_Export, "Copying", "to Word via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alTemp, NORMETOAdmin.DataActionType.WF_Export, "Copying", "to Word via Mail Merge");
                     ExportToWord rtf = new ExportToWord();
-                    rtf.sendToWord_mailMerge(template, sendColumns.ToArray(), rowStrings, CNIAdmin.rootDir);
+                    rtf.sendToWord_mailMerge(template, sendColumns.ToArray(), rowStrings, NORMETOAdmin.rootDir);
                 }
             } catch (Exception ex) {
                 Logger.MessageBoxShow("Error Sending office document.  Make sure the latest version of Microsoft Word or OpenOffice is properly installed on this computer");
@@ -2446,16 +2446,16 @@ namespace Insight3 {
                     // Finds the entry's position in schedArr so the hidden index column points
                     // back into it, as rows from the summary do.
                     this.addLV2(this.listNoMedREcs[i], Array.IndexOf(this.schedArr, this.listNoMedREcs[i]));
-                    if (this.listNoMedREcs[i].acctid > 0) CNIList.Add(ref acctids, this.listNoMedREcs[i].acctid);
+                    if (this.listNoMedREcs[i].acctid > 0) ValneVo.Add(ref acctids, this.listNoMedREcs[i].acctid);
                 } // for i
                 listView2.Visible = true;
-                if (CNIList.NotNullOrEmpty(acctids)) {
-                    AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, acctids, false, CNIAdmin.DataType.PatientDemographics, CNIAdmin.DataActionType.Access);
-                    alTemp.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PatientDemographics, CNIAdmin.DataType.ScheduleInformation });
-                    alTemp.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.AppointmentSummary });
+                if (ValneVo.NotNullOrEmpty(acctids)) {
+                    AuditLog_RecordAction alTemp = new AuditLog_RecordAction(0, acctids, false, NORMETOAdmin.DataType.PatientDemographics, NORMETOAdmin.DataActionType.Access);
+                    alTemp.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PatientDemographics, NORMETOAdmin.DataType.ScheduleInformation });
+                    alTemp.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.AppointmentSummary });
                     alTemp.description = "Patient Demographics and Appointment details";
                     this.alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(alTemp);
-                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, CNIAdmin.DataActionType.View, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
         } //workCompleted2
@@ -2493,7 +2493,7 @@ namespace Insight3 {
             runInfo(runtype.noMedRec);
         }
 
-        public delegate void printLabelEvent(CNIAdmin admin, Patient[] p, bool preview, PrinterSettings printersettings, bool printBillAddr);
+        public delegate void printLabelEvent(NORMETOAdmin admin, Patient[] p, bool preview, PrinterSettings printersettings, bool printBillAddr);
 
         private printLabelEvent printLabel = Utilities3.printLabel;
         private void printLabels(bool billing) {
@@ -2503,7 +2503,7 @@ namespace Insight3 {
             }
             // The "PrintSelect" setting decides whether the printer is chosen by prompt. A null
             // result cancels printing.
-            PrinterSettings PrinterSettings = this.admin.getPrinterSettings(CNIAdmin.getBoolIniVal("PrintSelect"));
+            PrinterSettings PrinterSettings = this.admin.getPrinterSettings(NORMETOAdmin.getBoolIniVal("PrintSelect"));
             if (PrinterSettings == null)
                 return;
             int[] acctids = getAcctIds();
@@ -2514,7 +2514,7 @@ namespace Insight3 {
                 lp.Add(admin.getPatient(acctids[i], out alTest)); 
             }
             Patient[] Pats = lp.ToArray();
-            printLabel(admin, Pats, CNIAdmin.getBoolIniVal("PrintPrev"), PrinterSettings, billing);
+            printLabel(admin, Pats, NORMETOAdmin.getBoolIniVal("PrintPrev"), PrinterSettings, billing);
             addCorrespondanceNotes(acctids, string.Empty);
             // The visit measure is recorded only when the reminder box is checked.
             if (this.checkReminder.Checked)
@@ -2562,15 +2562,15 @@ namespace Insight3 {
                 sendColumns.AddRange(LinkedFields.getPatApptCols());
 
             List<Field> fieldListMedRec = CNIArray.ToList(fieldsMedRec, false);
-            List<Field> fieldListMedRecTypeSorted = CNIList.getNewList(fieldListMedRec);
-            CNIList.Sort(ref fieldListMedRecTypeSorted, Field.CompareType());
+            List<Field> fieldListMedRecTypeSorted = ValneVo.getNewList(fieldListMedRec);
+            ValneVo.Sort(ref fieldListMedRecTypeSorted, Field.CompareType());
 
             try {
                 AuditLog_RecordAction.AddWrapper alTemp;
                 string[][] rowStrings = this.getPatApptValues(fieldsMedRec, fieldListMedRec, fieldListMedRecTypeSorted, includeMedical, getPortal, out alTemp);
-                AuditLog_RecordAction.convertAndAdd2(alTemp, CNIAdmin.DataActionType.WF_Export, "Copying", "to Word via Email Merge");
+                AuditLog_RecordAction.convertAndAdd2(alTemp, NORMETOAdmin.DataActionType.WF_Export, "Copying", "to Word via Email Merge");
                 ExportToWord rtf = new ExportToWord();
-                rtf.sendToWord_emailMerge(template, sendColumns.ToArray(), rowStrings, CNIAdmin.rootDir, admin.getComp().name);
+                rtf.sendToWord_emailMerge(template, sendColumns.ToArray(), rowStrings, NORMETOAdmin.rootDir, admin.getComp().name);
             } catch (Exception ex) {
                 Logger.MessageBoxShow("Error Sending office document.  Make sure the latest version of Microsoft Word or OpenOffice is properly installed on this computer");
                 Logger.WriteError(ex);
@@ -2670,8 +2670,8 @@ namespace Insight3 {
                 dashedate = eday;
             }
 
-            lvDashBoard.Columns[1].Text = CNIAdmin.displayDate(dashsdate) + "-" + CNIAdmin.displayDate(dashedate);
-            lvDashBoard.Columns[2].Text = "Last Year " + CNIAdmin.displayDate(dashsdate.Value.AddYears(-1)) + "-" + CNIAdmin.displayDate(dashedate.Value.AddYears(-1));
+            lvDashBoard.Columns[1].Text = NORMETOAdmin.displayDate(dashsdate) + "-" + NORMETOAdmin.displayDate(dashedate);
+            lvDashBoard.Columns[2].Text = "Last Year " + NORMETOAdmin.displayDate(dashsdate.Value.AddYears(-1)) + "-" + NORMETOAdmin.displayDate(dashedate.Value.AddYears(-1));
             Schedule[] s = null;
             Schedule[] SYcvs = null;
             // The report's own appointments are reused when the dashboard range equals the report

@@ -15,7 +15,7 @@ public partial class repPage_siso : Form
 {	//----------------------------------------------------------------------------
 	// Variables
 	//----------------------------------------------------------------------------
-	private CNIAdmin admin;
+	private NORMETOAdmin admin;
 	private Employee[] empArr = null;
 	private EmployeeGroup[] empGroupArr = null;
 	private List<Schedule> allRelatedSchedules;
@@ -53,7 +53,7 @@ public partial class repPage_siso : Form
 	private System.Windows.Forms.ComboBox comboBoxLoc;
 	private System.Windows.Forms.Label label3;
 	private System.Windows.Forms.Label labelDate;
-	private normeto.libs.CNIListView mainTable;
+	private normeto.libs.NORMETOListView mainTable;
 	private System.Windows.Forms.CheckBox checkAvgCounter;
 	private System.Windows.Forms.CheckBox checkHideInvalid;
 	private System.Windows.Forms.Button printBtn;
@@ -64,7 +64,7 @@ public partial class repPage_siso : Form
 	//----------------------------------------------------------------------------
 	// Constructor
 	//----------------------------------------------------------------------------
-	public repPage_siso(CNIAdmin _admin, DateTime? sday, DateTime? eday)
+	public repPage_siso(NORMETOAdmin _admin, DateTime? sday, DateTime? eday)
 	{
 		admin = _admin;
 		this.sday = sday;
@@ -111,8 +111,8 @@ public partial class repPage_siso : Form
 		
 		// Get the room information
 		if(roomXML == null)
-			roomXML = admin.getINIData(CNIAdmin.INI_FID_Types.REPORT_ADVANCED_ROOM_ORDERING);
-		foreach(CNILocation loc in admin.getLocs(false, false))
+			roomXML = admin.getINIData(NORMETOAdmin.INI_FID_Types.REPORT_ADVANCED_ROOM_ORDERING);
+		foreach(NORMETOLocation loc in admin.getLocs(false, false))
 			allRooms.AddRange(RoomInfo.getRooms(roomXML, loc.locid));
 		collectRooms();
 		
@@ -122,7 +122,7 @@ public partial class repPage_siso : Form
 			label3.Visible = true;
 			admin.setLocs(comboBoxLoc, true, true);
 		}
-		labelDate.Text = "Dates: "+CNIAdmin.displayDate(sday)+" - "+CNIAdmin.displayDate(eday);
+		labelDate.Text = "Dates: "+NORMETOAdmin.displayDate(sday)+" - "+NORMETOAdmin.displayDate(eday);
 		
 		// Initialize filtering lists
 		collectRelatedSchedules();
@@ -171,13 +171,13 @@ public partial class repPage_siso : Form
 			
 			// Index 0 of the location box is taken to mean every location.
 			if(admin.multiLocation && comboBoxLoc.SelectedIndex == 0) {
-				foreach(CNILocation loc in admin.locs) {
+				foreach(NORMETOLocation loc in admin.locs) {
 					foreach(Employee e in empArr)
 						allRelatedSchedules.AddRange(admin.getAllScheds(sday, eday, e.empid, loc.locid, ref alAddWrap));
 				}
 			} else if(admin.multiLocation) {
 				foreach(Employee e in empArr)
-					allRelatedSchedules.AddRange(admin.getAllScheds(sday, eday, e.empid, ((CNILocation)comboBoxLoc.SelectedItem).locid, ref alAddWrap));
+					allRelatedSchedules.AddRange(admin.getAllScheds(sday, eday, e.empid, ((NORMETOLocation)comboBoxLoc.SelectedItem).locid, ref alAddWrap));
 			} else {
 				foreach(Employee e in empArr)
 					allRelatedSchedules.AddRange(admin.getAllScheds(sday, eday, e.empid, 1, ref alAddWrap));
@@ -223,7 +223,7 @@ public partial class repPage_siso : Form
 						// Without multiple locations the location box has no items and
 						// SelectedIndex is -1, which passes the != 0 test; the multiLocation check
 						// is what keeps the cast from running then.
-						if (admin.multiLocation && schedules[i].locid != ((CNILocation)comboBoxLoc.SelectedItem).locid) {
+						if (admin.multiLocation && schedules[i].locid != ((NORMETOLocation)comboBoxLoc.SelectedItem).locid) {
 							schedules.RemoveAt(i);
 							i--;
 						}
@@ -232,7 +232,7 @@ public partial class repPage_siso : Form
 			} else {
 			// No employee -- Assume All
 				if(comboBoxLoc.SelectedIndex != 0) {
-					if(admin.multiLocation && schedules[i].locid != ((CNILocation)comboBoxLoc.SelectedItem).locid) {
+					if(admin.multiLocation && schedules[i].locid != ((NORMETOLocation)comboBoxLoc.SelectedItem).locid) {
 						schedules.RemoveAt(i);
 						i--;
 					}
@@ -251,7 +251,7 @@ public partial class repPage_siso : Form
 	{
 		rooms = new List<RoomInfo>();
 		if(admin.multiLocation && comboBoxLoc.SelectedItem != null && comboBoxLoc.SelectedIndex != 0) {
-			rooms.AddRange(RoomInfo.getRooms(roomXML, ((CNILocation)comboBoxLoc.SelectedItem).locid));
+			rooms.AddRange(RoomInfo.getRooms(roomXML, ((NORMETOLocation)comboBoxLoc.SelectedItem).locid));
 		} else {
 			// The all-locations case shares allRooms itself, not a copy, so clearing allRooms also
 			// empties rooms until collectRooms runs again.
@@ -269,8 +269,8 @@ public partial class repPage_siso : Form
 		DateTime? signinTime =  s.getSignedInDateTime();
 		DateTime? signoutTime = s.getSignedOutDateTime();
 		if(signinTime.HasValue) {
-			row[0] = CNIAdmin.displayDate(s.date);
-			row[2] = CNIAdmin.displayTime(signinTime);
+			row[0] = NORMETOAdmin.displayDate(s.date);
+			row[2] = NORMETOAdmin.displayTime(signinTime);
 			totalSignIns++;
 		} else {
 			row[0] = "N/A";
@@ -279,7 +279,7 @@ public partial class repPage_siso : Form
 		
 		// A sign-out time alone is not enough; the signedout flag must be set too.
 		if(signoutTime.HasValue && s.signedout) {
-			row[3] = CNIAdmin.displayTime(signoutTime);
+			row[3] = NORMETOAdmin.displayTime(signoutTime);
 			totalSignOuts++;
 		} else
 			row[3] = "N/A";
@@ -476,7 +476,7 @@ public partial class repPage_siso : Form
 			PrinterSettings printSet = admin.getPrinterSettings();
 			if (printSet != null) {
 				// Nothing is logged or printed when no printer settings are returned.
-				AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTable, CNIAdmin.DataActionType.Print, "Printing", "to page");
+				AuditLog_RecordAction.convertAndAdd2(alAddWrapMainTable, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 				pd.PrinterSettings = printSet;
 				pd.DefaultPageSettings = printSet.DefaultPageSettings;
 				// Printed pages are always landscape, overriding the saved page settings.
@@ -518,7 +518,7 @@ public partial class repPage_siso : Form
 		// relies on.
 		mainTable.ListViewItemSorter = null;
 		allRooms.Clear();
-		foreach(CNILocation loc in admin.getLocs(true, false))
+		foreach(NORMETOLocation loc in admin.getLocs(true, false))
 			allRooms.AddRange(RoomInfo.getRooms(roomXML, loc.locid));
 		collectRooms();
 		collectRelatedSchedules();
@@ -566,7 +566,7 @@ public partial class repPage_siso : Form
 		this.printBtn = new System.Windows.Forms.Button();
 		this.printToFileBtn = new System.Windows.Forms.Button();
 		this.refreshBtn = new System.Windows.Forms.Button();
-		this.mainTable = new normeto.libs.CNIListView();
+		this.mainTable = new normeto.libs.NORMETOListView();
 		this.checkBox1 = new System.Windows.Forms.CheckBox();
 		this.SuspendLayout();
 		// 

@@ -13,8 +13,8 @@ namespace Insight3 {
 		private System.Windows.Forms.Label labelSignInDate;
 		private System.Windows.Forms.Label labelPatientName;
 		private System.Windows.Forms.Label labelEmpName;
-		private normeto.libs.CNIListView apptDetTable;
-		private CNIAdmin admin;
+		private normeto.libs.NORMETOListView apptDetTable;
+		private NORMETOAdmin admin;
 		private Frame_Log[] logs;
 		private Schedule sched;
 		private List<RoomInfo> rooms;
@@ -25,7 +25,7 @@ namespace Insight3 {
 		private Button viewAptBtn;
 		private AuditLog_RecordAction.AddWrapper alAddWrapLogs;
 	
-        public repPage_siso_ad(CNIAdmin _admin, List<RoomInfo> _rooms, Frame_Log[] _logs, Schedule _sched, AuditLog_RecordAction.AddWrapper alAddWrapLogs) {
+        public repPage_siso_ad(NORMETOAdmin _admin, List<RoomInfo> _rooms, Frame_Log[] _logs, Schedule _sched, AuditLog_RecordAction.AddWrapper alAddWrapLogs) {
             this.components = null;
             this.admin = _admin;
             this.rooms = _rooms;
@@ -36,13 +36,13 @@ namespace Insight3 {
             CrystalGUI.updateGUIcolors((Control)this);
             AuditLog_RecordAction.AddWrapper auditActTypeObjIDs = null;
             string patientName = admin.getPatientName(this.sched.acctid, ref auditActTypeObjIDs);
-            AuditLog_RecordAction.convertAndAdd(auditActTypeObjIDs, CNIAdmin.DataActionType.READ_ONLY, "Displaying Patient name");
+            AuditLog_RecordAction.convertAndAdd(auditActTypeObjIDs, NORMETOAdmin.DataActionType.READ_ONLY, "Displaying Patient name");
             this.labelPatientName.Text = "Patient Name: " + patientName;
             if (this.sched.date.HasValue) {
                 Label labelSignInDate = this.labelSignInDate;
                 string[] strArray = new string[2] {
           "Date: ",
-          CNIAdmin.displayDate(this.sched.date)
+          NORMETOAdmin.displayDate(this.sched.date)
         };
                 string str = string.Concat(strArray);
                 labelSignInDate.Text = str;
@@ -66,7 +66,7 @@ namespace Insight3 {
             this.apptDetTable.Columns.Add("", 130);
             this.apptDetTable.Columns.Add("Sign-in", 80);
             this.logsUsed = new List<int>();
-            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLogs, CNIAdmin.DataActionType.READ_ONLY, "Displaying", "details in list");
+            AuditLog_RecordAction.convertAndAdd2(this.alAddWrapLogs, NORMETOAdmin.DataActionType.READ_ONLY, "Displaying", "details in list");
             // Starting at 1 keeps logs[index - 1] valid in the loop below; the last log never
             // becomes a room column.
             for (int index = 1; index < this.logs.Length - 1; ++index) {
@@ -91,7 +91,7 @@ namespace Insight3 {
             this.empRow[0] = "Check-in Employee";
             DateTime? signedInDateTime = this.sched.getSignedInDateTime();
             if (signedInDateTime.HasValue) {
-                this.timeRow[1] = CNIAdmin.displayTime(signedInDateTime);
+                this.timeRow[1] = NORMETOAdmin.displayTime(signedInDateTime);
                 if (this.logs[0].empid > 0) {
                     this.empRow[1] = this.admin.getEmployee(this.logs[0].empid).getProName();
                     // The check-in employee is also shown under the first room column; the loop
@@ -110,7 +110,7 @@ namespace Insight3 {
             using (List<int>.Enumerator enumerator = this.logsUsed.GetEnumerator()) {
                 while (enumerator.MoveNext()) {
                     int current = enumerator.Current;
-                    this.timeRow[index1] = CNIAdmin.displayTime(logs[current - 1].dtime);
+                    this.timeRow[index1] = NORMETOAdmin.displayTime(logs[current - 1].dtime);
                     // Time in room is this log's time minus the previous log's. For example, 10:05
                     // then 10:20 gives 00:15:00. Both logs must have a dtime, or .Value throws.
                     this.timeTakenRow[index1] = new TimeSpan(logs[current].dtime.Value.Ticks - logs[current - 1].dtime.Value.Ticks).ToString();
@@ -126,7 +126,7 @@ namespace Insight3 {
             DateTime? signedOutDateTime = this.sched.getSignedOutDateTime();
             // The sign-out time shows only when the visit is flagged signed out and has a time.
             if (this.sched.signedout && signedOutDateTime.HasValue)
-                this.timeRow[index1] = CNIAdmin.displayTime(signedOutDateTime);
+                this.timeRow[index1] = NORMETOAdmin.displayTime(signedOutDateTime);
             else
                 this.timeRow[index1] = "N/A";
             this.apptDetTable.Items.Add(new ListViewItem(this.timeRow));
@@ -167,7 +167,7 @@ namespace Insight3 {
             this.label1 = new System.Windows.Forms.Label();
             this.labelSignInDate = new System.Windows.Forms.Label();
             this.labelPatientName = new System.Windows.Forms.Label();
-            this.apptDetTable = new normeto.libs.CNIListView();
+            this.apptDetTable = new normeto.libs.NORMETOListView();
             this.labelEmpName = new System.Windows.Forms.Label();
             this.viewAptBtn = new System.Windows.Forms.Button();
             this.SuspendLayout();

@@ -1,6 +1,5 @@
 #pragma warning disable 109
 namespace Insight3 {
-	using abeMisc;
 	using normeto.libs;
 	using normeto.opti.eyecarrot;
 	using normeto.opti.utilities;
@@ -52,15 +51,15 @@ namespace Insight3 {
 		Label label39;
 		Label label43;
 		public int last_billid;
-		CNIListView listView1;
+		NORMETOListView listView1;
 		AuditLog_RecordAction.AddWrapper alAddWrapListView1Trans;
 		AuditLog_RecordAction.AddWrapper alAddWrapListView1TransP;
-		CNIListView listView3;
+		NORMETOListView listView3;
 		AuditLog_RecordAction.AddWrapper alAddWrapListView3Trans;
 		AuditLog_RecordAction.AddWrapper alAddWrapListView3TransP;
 		public int locid;
 
-		CNIAdmin admin;
+		NORMETOAdmin admin;
 
 		public ArrayList pats;
 
@@ -84,7 +83,7 @@ namespace Insight3 {
 		private CheckBox chkNoIns;
 		AuditLog_RecordAction.AddWrapper alAddWrapTrans;
 
-		public repPage_spr(CNIAdmin _admin, DateTime? day, string[] @checked) {
+		public repPage_spr(NORMETOAdmin _admin, DateTime? day, string[] @checked) {
 			components = null;
 			pays = new TransP[0];
 			trans = new Trans[0];
@@ -100,7 +99,7 @@ namespace Insight3 {
 			this.@checked = @checked;
 			InitializeComponent();
 			CrystalGUI.updateGUIcolors(this);
-			label39.Text = new StringBuilder().Append("Date: ").Append(CNIAdmin.displayDate(day)).ToString();
+			label39.Text = new StringBuilder().Append("Date: ").Append(NORMETOAdmin.displayDate(day)).ToString();
 			listView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(columnClick);
 			String[] innerText = admin.readBillGroupDefaults();
 			cats = Billing.getBillGroups(innerText);
@@ -110,7 +109,7 @@ namespace Insight3 {
 			run();
 		}
 
-		public repPage_spr(CNIAdmin _admin, DateTime? day, DateTime? eday, string[] @checked) {
+		public repPage_spr(NORMETOAdmin _admin, DateTime? day, DateTime? eday, string[] @checked) {
 			components = null;
 			pays = new TransP[0];
 			trans = new Trans[0];
@@ -127,7 +126,7 @@ namespace Insight3 {
 				this.@checked = @checked;
 				InitializeComponent();
 				CrystalGUI.updateGUIcolors(this);
-				label39.Text = new StringBuilder().Append("Dates: ").Append(CNIAdmin.displayDate(day)).Append(" - ").Append(CNIAdmin.displayDate(eday)).ToString();
+				label39.Text = new StringBuilder().Append("Dates: ").Append(NORMETOAdmin.displayDate(day)).Append(" - ").Append(NORMETOAdmin.displayDate(eday)).ToString();
 				listView1.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(columnClick);
 				String[] innerText1 = admin.readBillGroupDefaults();
 				cats = Billing.getBillGroups(innerText1);
@@ -154,12 +153,12 @@ namespace Insight3 {
 				List<AuditLog_RecordAction.AddWrapper> alAddWrappers = null;
 				if (listView1.Visible) {
 					cp.ct.Add(listView1);
-					CNIList.Add(ref alAddWrappers, alAddWrapListView1Trans);
-					CNIList.Add(ref alAddWrappers, alAddWrapListView1TransP);
+					ValneVo.Add(ref alAddWrappers, alAddWrapListView1Trans);
+					ValneVo.Add(ref alAddWrappers, alAddWrapListView1TransP);
 				} else if (listView3.Visible) {
 					cp.ct.Add(listView3);
-					CNIList.Add(ref alAddWrappers, alAddWrapListView3Trans);
-					CNIList.Add(ref alAddWrappers, alAddWrapListView3TransP);
+					ValneVo.Add(ref alAddWrappers, alAddWrapListView3Trans);
+					ValneVo.Add(ref alAddWrappers, alAddWrapListView3TransP);
 				}
 				cp.ct.Add(label1);
 				cp.ct.Add(label39);
@@ -172,7 +171,7 @@ namespace Insight3 {
 				PrintPreviewDialog1.SetBounds(20, 20, this.Width, this.Height);
 				System.Drawing.Printing.PrinterSettings pSettings = admin.getPrinterSettings();
 				if (pSettings != null) {
-					AuditLog_RecordAction.convertAndAdd2(alAddWrappers, CNIAdmin.DataActionType.Print, "Printing", "to page");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrappers, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 					pd2.PrinterSettings = pSettings;
 					pd2.DefaultPageSettings = pSettings.DefaultPageSettings;
 					if (admin.getPrintPreview()) {
@@ -206,13 +205,13 @@ namespace Insight3 {
 		void button3_Click(object sender, EventArgs e) {
 			if (listView1.Visible) {
 				List<AuditLog_RecordAction.AddWrapper> alAddWrappers = null;
-				CNIList.Add(ref alAddWrappers, alAddWrapListView1Trans);
-				CNIList.Add(ref alAddWrappers, alAddWrapListView1TransP);
+				ValneVo.Add(ref alAddWrappers, alAddWrapListView1Trans);
+				ValneVo.Add(ref alAddWrappers, alAddWrapListView1TransP);
 				Utilities2.printToFile(listView1, "salesDetails", null, alAddWrappers);
 			} else if (listView3.Visible) {
 				List<AuditLog_RecordAction.AddWrapper> alAddWrappers = null;
-				CNIList.Add(ref alAddWrappers, alAddWrapListView3Trans);
-				CNIList.Add(ref alAddWrappers, alAddWrapListView3TransP);
+				ValneVo.Add(ref alAddWrappers, alAddWrapListView3Trans);
+				ValneVo.Add(ref alAddWrappers, alAddWrapListView3TransP);
 				Utilities2.printToFile(listView3, "salesSummary", null, alAddWrappers);
 			}
 		}
@@ -465,18 +464,18 @@ namespace Insight3 {
 			ListViewItem lviBold = getStringForLV("Total:", num9, array3, -1);
 			lviBold.Font = new Font("Arial", 10F, FontStyle.Bold);
 			listView3.Items.Add(lviBold);
-			if (CNIList.NotNullOrEmpty(alTransactionIDs)) {
-				AuditLog_RecordAction auditLog_RecordAction = new AuditLog_RecordAction(0, alTransactionIDs, false, CNIAdmin.DataType.Transaction, CNIAdmin.DataActionType.Null2);
+			if (ValneVo.NotNullOrEmpty(alTransactionIDs)) {
+				AuditLog_RecordAction auditLog_RecordAction = new AuditLog_RecordAction(0, alTransactionIDs, false, NORMETOAdmin.DataType.Transaction, NORMETOAdmin.DataActionType.Null2);
 				auditLog_RecordAction.description = "Transaction Data combined details";
 				alAddWrapListView3Trans = new AuditLog_RecordAction.AddWrapper(auditLog_RecordAction);
-				AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3Trans, CNIAdmin.DataActionType.Display, "Displayed", "in list");
+				AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3Trans, NORMETOAdmin.DataActionType.Display, "Displayed", "in list");
 			}
 
-			if (CNIList.NotNullOrEmpty(alTransactionPIDs)) {
-				AuditLog_RecordAction auditLog_RecordAction2 = new AuditLog_RecordAction(0, alTransactionPIDs, false, CNIAdmin.DataType.TransactionMoney, CNIAdmin.DataActionType.Null2);
+			if (ValneVo.NotNullOrEmpty(alTransactionPIDs)) {
+				AuditLog_RecordAction auditLog_RecordAction2 = new AuditLog_RecordAction(0, alTransactionPIDs, false, NORMETOAdmin.DataType.TransactionMoney, NORMETOAdmin.DataActionType.Null2);
 				auditLog_RecordAction2.description = "Transaction Payment combined details";
 				alAddWrapListView3TransP = new AuditLog_RecordAction.AddWrapper(auditLog_RecordAction2);
-				AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3TransP, CNIAdmin.DataActionType.Display, "Displayed", "in list");
+				AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3TransP, NORMETOAdmin.DataActionType.Display, "Displayed", "in list");
 			}
 		}
 
@@ -500,7 +499,7 @@ namespace Insight3 {
 					int transid = int.Parse(listViewItem.SubItems[13].Text);
 					admin.loadMainEH.Invoke(null, new loadMainEventArgs(Utilities.mwtype.Trans, transid, billid, null));
 				}
-			} catch (CNIException) {
+			} catch (NORMETOException) {
 			}
 		}
 
@@ -530,7 +529,7 @@ namespace Insight3 {
 		}
 
 		public virtual int getAge(DateTime? date) {
-			return CNIAdmin.getAge(date);
+			return NORMETOAdmin.getAge(date);
 		}
 
 		/// <summary>
@@ -630,7 +629,7 @@ namespace Insight3 {
 			if (!admin.multiLocation || cmbLocation.SelectedIndex == -1) {
 				return 1;
 			}
-			return ((CNILocation)cmbLocation.SelectedItem).locid;
+			return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
 		}
 
 		/// <summary>
@@ -671,7 +670,7 @@ namespace Insight3 {
 			// The trailing catnum is read back as SubItems[10] on double-click.
 			nums[5] = nums[0] - nums[2] - nums[1] - nums[3] - nums[4];
 			for (int i = 0; i < nums.Length; i++) {
-				list.Add(CNIAdmin.displayMoney(nums[i]));
+				list.Add(NORMETOAdmin.displayMoney(nums[i]));
 			}
 
 			list.Add(catnum.ToString());
@@ -699,7 +698,7 @@ namespace Insight3 {
 			this.invloc = new System.Windows.Forms.RadioButton();
 			this.payLoc = new System.Windows.Forms.RadioButton();
 			this.lblLoc = new System.Windows.Forms.Label();
-			this.listView3 = new normeto.libs.CNIListView();
+			this.listView3 = new normeto.libs.NORMETOListView();
 			this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader9 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
@@ -710,7 +709,7 @@ namespace Insight3 {
 			this.columnHeader16 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
-			this.listView1 = new normeto.libs.CNIListView();
+			this.listView1 = new normeto.libs.NORMETOListView();
 			this.btnRefresh = new System.Windows.Forms.Button();
 			this.chkNoIns = new System.Windows.Forms.CheckBox();
 			this.panelLoc.SuspendLayout();

@@ -52,19 +52,19 @@ namespace Insight3
 		/// </summary>
 		public static int last_billid;
 		private Label lblLoc;
-		private CNIListView listView1;
+		private NORMETOListView listView1;
 		private AuditLog_RecordAction.AddWrapper alAddWrapListView1;
-		private CNIListView listView2;
+		private NORMETOListView listView2;
 		private AuditLog_RecordAction.AddWrapper alAddWrapListView2;
-		private CNIListView listView3;
+		private NORMETOListView listView3;
 		private AuditLog_RecordAction.AddWrapper alAddWrapListView3;
 		public int locid;
-		private CNIAdmin admin;
+		private NORMETOAdmin admin;
 		public InventoryClass[] miscInventory;
 		public ArrayList pats;
 		public int pop_up;
 		private CheckBox checkBox2;
-		private CNIListView cniListView2;
+		private NORMETOListView cniListView2;
 		private AuditLog_RecordAction.AddWrapper alAddWrapCniListView2;
 		private Label label2;
 		private ComboBox comboBox2;
@@ -74,7 +74,7 @@ namespace Insight3
 		private ColumnHeader columnHeader14;
 		private ColumnHeader columnHeader15;
 		private Button exportExcelBtn;
-		private CNIListView cniListView1;
+		private NORMETOListView cniListView1;
 		private Dictionary<int, Patient> patDic = null;
 		private ColumnHeader columnHeader16;
 		private ColumnHeader columnHeader17;
@@ -90,7 +90,7 @@ namespace Insight3
 		//
 		// Constructors
 		//
-		public repPage_sr( CNIAdmin _admin, DateTime? day, string[] checkedBillCodes) {
+		public repPage_sr( NORMETOAdmin _admin, DateTime? day, string[] checkedBillCodes) {
 			this.admin = _admin;
 			this.components = null;
 			// Arrays start out empty so that the filters and workCompleted still run if loading
@@ -106,7 +106,7 @@ namespace Insight3
 			this.checkedBillCodes = checkedBillCodes;
 			this.InitializeComponent();
 			CrystalGUI.updateGUIcolors(this);
-			this.label39.Text = "Date: " + CNIAdmin.displayDate(day);
+			this.label39.Text = "Date: " + NORMETOAdmin.displayDate(day);
 			this.listView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
 			string[] defaults = this.admin.readBillGroupDefaults();
 			this.cats = Billing.getBillGroups(defaults);
@@ -116,7 +116,7 @@ namespace Insight3
 			this.run();
 		}
 
-		public repPage_sr(CNIAdmin _admin, DateTime? day, DateTime? eday, string[] checkedBillCodes) {
+		public repPage_sr(NORMETOAdmin _admin, DateTime? day, DateTime? eday, string[] checkedBillCodes) {
 			this.components = null;
 			this.trans = new Trans[0];
 			this.bills = new Billing[0];
@@ -132,7 +132,7 @@ namespace Insight3
 				this.checkedBillCodes = checkedBillCodes;
 				this.InitializeComponent();
 				CrystalGUI.updateGUIcolors(this);
-				this.label39.Text = "Dates: " + CNIAdmin.displayDate(day) + " - " + CNIAdmin.displayDate(eday);
+				this.label39.Text = "Dates: " + NORMETOAdmin.displayDate(day) + " - " + NORMETOAdmin.displayDate(eday);
 				this.listView1.ColumnClick += new ColumnClickEventHandler(this.columnClick);
 				string[] defaults = this.admin.readBillGroupDefaults();
 				this.cats = Billing.getBillGroups(defaults);
@@ -176,14 +176,14 @@ namespace Insight3
 					{
 						lValue = t.pat_bal + t.ins_bal;
 					}
-					array[4] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(array[4]) + lValue);
-					array[5] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(array[5]) + t.pat_bal);
-					array[6] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(array[6]) + t.ins_bal);
-					array[7] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(array[7]) + t.ins_bal + t.pat_bal);
+					array[4] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(array[4]) + lValue);
+					array[5] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(array[5]) + t.pat_bal);
+					array[6] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(array[6]) + t.ins_bal);
+					array[7] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(array[7]) + t.ins_bal + t.pat_bal);
 					// Discount = amount - pat - ins. For example, an amount of 15000 with pat 4000
 					// and ins 9000 adds 2000.
-					array[8] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(array[8]) + lValue - t.ins_bal - t.pat_bal);
-					array[9] = CNIAdmin.displayMoney(CNIAdmin.getMoneyValue(array[9]) + this.getPurchasePrice(t));
+					array[8] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(array[8]) + lValue - t.ins_bal - t.pat_bal);
+					array[9] = NORMETOAdmin.displayMoney(NORMETOAdmin.getMoneyValue(array[9]) + this.getPurchasePrice(t));
 					return;
 				}
 			}
@@ -199,12 +199,12 @@ namespace Insight3
 			array2[1] = t.getValue("b");
 			array2[2] = t.getValue("a");
 			array2[3] = t.getQuant().ToString();
-			array2[4] = CNIAdmin.displayMoney(lValue2);
-			array2[5] = CNIAdmin.displayMoney(t.pat_bal);
-			array2[6] = CNIAdmin.displayMoney(t.ins_bal);
-			array2[7] = CNIAdmin.displayMoney(t.pat_bal + t.ins_bal);
-			array2[8] = CNIAdmin.displayMoney(lValue2 - t.pat_bal - t.ins_bal);
-			array2[9] = CNIAdmin.displayMoney(this.getPurchasePrice(t));
+			array2[4] = NORMETOAdmin.displayMoney(lValue2);
+			array2[5] = NORMETOAdmin.displayMoney(t.pat_bal);
+			array2[6] = NORMETOAdmin.displayMoney(t.ins_bal);
+			array2[7] = NORMETOAdmin.displayMoney(t.pat_bal + t.ins_bal);
+			array2[8] = NORMETOAdmin.displayMoney(lValue2 - t.pat_bal - t.ins_bal);
+			array2[9] = NORMETOAdmin.displayMoney(this.getPurchasePrice(t));
 			al.Add(array2);
 		}
 
@@ -231,7 +231,7 @@ namespace Insight3
 						cNIPrinter.ct.Add(this.lblLoc);
 					}
 
-					CNIList.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListView1);
+					ValneVo.Add<AuditLog_RecordAction.AddWrapper>(ref alAddWrapList, this.alAddWrapListView1);
 				} else {
 					cNIPrinter = new Callaren.CNIPrinter(this, 0.9f);
 				}
@@ -243,7 +243,7 @@ namespace Insight3
 				printPreviewDialog.SetBounds(20, 20, base.Width, base.Height);
 				System.Drawing.Printing.PrinterSettings printerSettings = this.admin.getPrinterSettings();
 				if (printerSettings != null) {
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapList, CNIAdmin.DataActionType.PrintReport, "Printing", "to page");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapList, NORMETOAdmin.DataActionType.PrintReport, "Printing", "to page");
 					printDocument.PrinterSettings = printerSettings;
 					printDocument.DefaultPageSettings = printerSettings.DefaultPageSettings;
 					if (this.admin.getPrintPreview()) {
@@ -301,7 +301,7 @@ namespace Insight3
 		/// Uses the same order as printToFileBtn_Click. cniListView1 is not checked, so false is
 		/// returned when it is the only list showing.
 		/// </summary>
-		private bool getVisibleListView(out CNIListView listView) {
+		private bool getVisibleListView(out NORMETOListView listView) {
 			listView = null;
 			if (listView1.Visible) {
 				listView = listView1;
@@ -321,7 +321,7 @@ namespace Insight3
 		}
 
 		private void exportExcelBtn_Click(object sender, EventArgs e) {
-			CNIListView listView;
+			NORMETOListView listView;
 			if (!getVisibleListView(out listView)) return;
 
 			bool isCancel = false;
@@ -334,7 +334,7 @@ namespace Insight3
 				else if (listView == listView3) addWrap = alAddWrapListView3;
 				else if (listView == cniListView2) addWrap = alAddWrapCniListView2;
 
-				AuditLog_RecordAction.convertAndAdd2(addWrap, CNIAdmin.DataActionType.CopyToFile, "Copying", "to excel file");
+				AuditLog_RecordAction.convertAndAdd2(addWrap, NORMETOAdmin.DataActionType.CopyToFile, "Copying", "to excel file");
 			}
 		}
 
@@ -410,7 +410,7 @@ namespace Insight3
 							// capped at 7 ("50+"); slots 0 and 1 are the sex rows. For example,
 							// age 35 gives 2 + 3 = 5 ("31-40"), age 0 gives -1, which truncates to
 							// 2 + 0 = 2, and age 51 gives 7.
-							int num2 = CNIAdmin.getAge(patientObj.birthday);
+							int num2 = NORMETOAdmin.getAge(patientObj.birthday);
 							if (num2 % 10 == 0) {
 								num2 += -1;
 							}
@@ -428,7 +428,7 @@ namespace Insight3
 								array3[num3][2] += this.trans[j].ins_bal;
 								array3[num3][3] += this.trans[j].ins_bal + this.trans[j].pat_bal;
 								array3[num3][4] += this.trans[j].Total - (this.trans[j].ins_bal + this.trans[j].pat_bal);
-								CNIList.Add<int>(ref list, patientObj.acctid);
+								ValneVo.Add<int>(ref list, patientObj.acctid);
 							}
 						}
 					}
@@ -441,22 +441,22 @@ namespace Insight3
 					string[] array5 = new string[num];
 					array5[0] = array2[i];
 					array5[1] = array4[i].Count.ToString();
-					array5[2] = CNIAdmin.displayMoney(array3[i][0]);
-					array5[3] = CNIAdmin.displayMoney(array3[i][1]);
-					array5[4] = CNIAdmin.displayMoney(array3[i][2]);
-					array5[5] = CNIAdmin.displayMoney(array3[i][3]);
-					array5[6] = CNIAdmin.displayMoney(array3[i][4]);
+					array5[2] = NORMETOAdmin.displayMoney(array3[i][0]);
+					array5[3] = NORMETOAdmin.displayMoney(array3[i][1]);
+					array5[4] = NORMETOAdmin.displayMoney(array3[i][2]);
+					array5[5] = NORMETOAdmin.displayMoney(array3[i][3]);
+					array5[6] = NORMETOAdmin.displayMoney(array3[i][4]);
 					// Rows are added in slot order, so listView3_DoubleClick can use the selected
 					// row position as the slot.
 					array5[7] = i.ToString();
 					this.listView3.Items.Add(new ListViewItem(array5));
 				}
 
-				if (CNIList.NotNullOrEmpty<int>(list)) {
-					AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list, false, CNIAdmin.DataType.TransactionData, CNIAdmin.DataActionType.Select);
+				if (ValneVo.NotNullOrEmpty<int>(list)) {
+					AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list, false, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataActionType.Select);
 					audRecord.description = "Transaction Data combined details";
 					alAddWrapListView3 = new AuditLog_RecordAction.AddWrapper(audRecord);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView3, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 				}
 			} else {
 				this.backBtn.Visible = false;
@@ -533,7 +533,7 @@ namespace Insight3
 					}
 
 					// Only positive account ids go into the audit list.
-					if (trans.acctid > 0) CNIList.Add<int>(ref list, trans.acctid);
+					if (trans.acctid > 0) ValneVo.Add<int>(ref list, trans.acctid);
 				}
 			}
 
@@ -544,11 +544,11 @@ namespace Insight3
 			// previous result set.
 			this.alAddWrapListView2 = null;
 			this.listView2.Items.Clear();
-			if (CNIList.NotNullOrEmpty<int>(list)) {
-				AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list, false, CNIAdmin.DataType.TransactionData, CNIAdmin.DataActionType.Select);
+			if (ValneVo.NotNullOrEmpty<int>(list)) {
+				AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list, false, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataActionType.Select);
 				audRecord.description = "Transaction Data combined details";
 				this.alAddWrapListView2 = new AuditLog_RecordAction.AddWrapper(audRecord);
-				AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView2, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 			}
 
 			// The "None" row is shown only when its amount is non-zero, but its quantity still
@@ -558,12 +558,12 @@ namespace Insight3
 				string[] array4 = new string[num];
 				array4[0] = "None";
 				array4[1] = array2[0].ToString();
-				array4[2] = CNIAdmin.displayMoney(array[0][0]);
-				array4[3] = CNIAdmin.displayMoney(array[0][1]);
-				array4[4] = CNIAdmin.displayMoney(array[0][2]);
-				array4[5] = CNIAdmin.displayMoney(array[0][3]);
-				array4[6] = CNIAdmin.displayMoney(array[0][4]);
-				array4[7] = CNIAdmin.displayMoney(array[0][5]);
+				array4[2] = NORMETOAdmin.displayMoney(array[0][0]);
+				array4[3] = NORMETOAdmin.displayMoney(array[0][1]);
+				array4[4] = NORMETOAdmin.displayMoney(array[0][2]);
+				array4[5] = NORMETOAdmin.displayMoney(array[0][3]);
+				array4[6] = NORMETOAdmin.displayMoney(array[0][4]);
+				array4[7] = NORMETOAdmin.displayMoney(array[0][5]);
 				// Column 8 carries the slot index. displayLevel1(ListViewItem) parses it back, so
 				// it must stay in this position on every row.
 				array4[8] = "0";
@@ -581,12 +581,12 @@ namespace Insight3
 					string[] array5 = new string[num];
 					array5[0] = this.cats[j - 1];
 					array5[1] = array2[j].ToString();
-					array5[2] = CNIAdmin.displayMoney(array[j][0]);
-					array5[3] = CNIAdmin.displayMoney(array[j][1]);
-					array5[4] = CNIAdmin.displayMoney(array[j][2]);
-					array5[5] = CNIAdmin.displayMoney(array[j][3]);
-					array5[6] = CNIAdmin.displayMoney(array[j][4]);
-					array5[7] = CNIAdmin.displayMoney(array[j][5]);
+					array5[2] = NORMETOAdmin.displayMoney(array[j][0]);
+					array5[3] = NORMETOAdmin.displayMoney(array[j][1]);
+					array5[4] = NORMETOAdmin.displayMoney(array[j][2]);
+					array5[5] = NORMETOAdmin.displayMoney(array[j][3]);
+					array5[6] = NORMETOAdmin.displayMoney(array[j][4]);
+					array5[7] = NORMETOAdmin.displayMoney(array[j][5]);
 					array5[8] = j.ToString();
 					this.listView2.Items.Add(new ListViewItem(array5));
 				}
@@ -604,12 +604,12 @@ namespace Insight3
 				string[] array6 = new string[num];
 				array6[0] = "Sales Tax";
 				array6[1] = array2[this.cats.Length + 1].ToString();
-				array6[2] = CNIAdmin.displayMoney(array[this.cats.Length + 1][0]);
-				array6[3] = CNIAdmin.displayMoney(array[this.cats.Length + 1][1]);
-				array6[4] = CNIAdmin.displayMoney(array[this.cats.Length + 1][2]);
-				array6[5] = CNIAdmin.displayMoney(array[this.cats.Length + 1][3]);
-				array6[6] = CNIAdmin.displayMoney(array[this.cats.Length + 1][4]);
-				array6[7] = CNIAdmin.displayMoney(array[this.cats.Length + 1][5]);
+				array6[2] = NORMETOAdmin.displayMoney(array[this.cats.Length + 1][0]);
+				array6[3] = NORMETOAdmin.displayMoney(array[this.cats.Length + 1][1]);
+				array6[4] = NORMETOAdmin.displayMoney(array[this.cats.Length + 1][2]);
+				array6[5] = NORMETOAdmin.displayMoney(array[this.cats.Length + 1][3]);
+				array6[6] = NORMETOAdmin.displayMoney(array[this.cats.Length + 1][4]);
+				array6[7] = NORMETOAdmin.displayMoney(array[this.cats.Length + 1][5]);
 				array6[8] = (this.cats.Length + 1).ToString();
 				this.listView2.Items.Add(new ListViewItem(array6));
 				for (int i = 0; i < 6; i++) {
@@ -623,12 +623,12 @@ namespace Insight3
 			string[] array7 = new string[num];
 			array7[0] = "Total:";
 			array7[1] = num3.ToString();
-			array7[2] = CNIAdmin.displayMoney(array3[0]);
-			array7[3] = CNIAdmin.displayMoney(array3[1]);
-			array7[4] = CNIAdmin.displayMoney(array3[2]);
-			array7[5] = CNIAdmin.displayMoney(array3[3]);
-			array7[6] = CNIAdmin.displayMoney(array3[4]);
-			array7[7] = CNIAdmin.displayMoney(array3[5]);
+			array7[2] = NORMETOAdmin.displayMoney(array3[0]);
+			array7[3] = NORMETOAdmin.displayMoney(array3[1]);
+			array7[4] = NORMETOAdmin.displayMoney(array3[2]);
+			array7[5] = NORMETOAdmin.displayMoney(array3[3]);
+			array7[6] = NORMETOAdmin.displayMoney(array3[4]);
+			array7[7] = NORMETOAdmin.displayMoney(array3[5]);
 			// "-1" in the hidden slot column makes a double-click on the Total row open every bill
 			// code in displayLevel1.
 			array7[8] = "-1";
@@ -714,7 +714,7 @@ namespace Insight3
 					// last slot collects tax codes.
 					if ((billg == -1 || billGroup == billg || (billGroup == 0 && billg - 1 > this.cats.Length) || (billGroup == -1 && billg == this.cats.Length + 1) || (billGroup > this.cats.Length && billg == 0) || (billg == 0 && billGroup != -1 && this.cats[billGroup - 1] == null)) && (insuranceID == 0 || insuranceID == this.trans[i].insid) && (hasInsuranceID == 0 || this.getPatientInsurance(this.trans[i].acctid, hasInsuranceID, out addWrap))) {
 						this.addVals(list, trans);
-						if (trans.acctid > 0) CNIList.Add<int>(ref list2, trans.acctid);
+						if (trans.acctid > 0) ValneVo.Add<int>(ref list2, trans.acctid);
 					}
 				}
 			}
@@ -735,7 +735,7 @@ namespace Insight3
 			for (int i = 0; i < list.Count; i++) {
 				this.listView1.Items.Add(new ListViewItem(list[i]));
 				for (int j = 0; j < array.Length; j++) if (j == 0) array[j] += int.Parse(list[i][3 + j]);
-				else array[j] += CNIAdmin.getMoneyValue(list[i][3 + j]);
+				else array[j] += NORMETOAdmin.getMoneyValue(list[i][3 + j]);
 			}
 
 			var lvi = new ListViewItem(new string[] {
@@ -743,12 +743,12 @@ namespace Insight3
 				"",
 				"",
 				array[0].ToString(),
-				CNIAdmin.displayMoney(array[1]),
-				CNIAdmin.displayMoney(array[2]),
-				CNIAdmin.displayMoney(array[3]),
-				CNIAdmin.displayMoney(array[4]),
-				CNIAdmin.displayMoney(array[5]),
-				CNIAdmin.displayMoney(array[6]),
+				NORMETOAdmin.displayMoney(array[1]),
+				NORMETOAdmin.displayMoney(array[2]),
+				NORMETOAdmin.displayMoney(array[3]),
+				NORMETOAdmin.displayMoney(array[4]),
+				NORMETOAdmin.displayMoney(array[5]),
+				NORMETOAdmin.displayMoney(array[6]),
 			});
 			lvi.Font = new Font(FontFamily.GenericSerif, 12f, FontStyle.Bold);
 			this.listView1.Items.Add(lvi);
@@ -764,12 +764,12 @@ namespace Insight3
 			this.listView1.DoubleClick -= new EventHandler(this.displayLevel3);
 			this.listView1.DoubleClick -= new EventHandler(this.displayLevel2);
 			this.listView1.DoubleClick += new EventHandler(this.displayLevel2);
-			if (CNIList.NotNullOrEmpty<int>(list2)) {
-				AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list2, false, CNIAdmin.DataType.TransactionData, CNIAdmin.DataActionType.Select);
-				audRecord.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.SalesReport });
+			if (ValneVo.NotNullOrEmpty<int>(list2)) {
+				AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list2, false, NORMETOAdmin.DataType.TransactionData, NORMETOAdmin.DataActionType.Select);
+				audRecord.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.SalesReport });
 				audRecord.description = "Transaction Data combined details";
 				this.alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(audRecord);
-				AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 			}
 		}
 
@@ -815,27 +815,27 @@ namespace Insight3
 						array[2] = this.getEmpNameInitials(trans.in_empid);
 						array[3] = trans.getDesc();
 						array[4] = this.getEmpNameInitials(trans.optiid);
-						array[5] = CNIAdmin.displayMoney(lValue);
-						array[6] = CNIAdmin.displayMoney(trans.pat_bal);
-						array[7] = CNIAdmin.displayMoney(trans.ins_bal);
-						array[8] = CNIAdmin.displayMoney(trans.pat_bal + trans.ins_bal);
-						array[9] = CNIAdmin.displayMoney(lValue - trans.pat_bal - trans.ins_bal);
-						array[10] = CNIAdmin.displayMoney(this.getPurchasePrice(trans));
+						array[5] = NORMETOAdmin.displayMoney(lValue);
+						array[6] = NORMETOAdmin.displayMoney(trans.pat_bal);
+						array[7] = NORMETOAdmin.displayMoney(trans.ins_bal);
+						array[8] = NORMETOAdmin.displayMoney(trans.pat_bal + trans.ins_bal);
+						array[9] = NORMETOAdmin.displayMoney(lValue - trans.pat_bal - trans.ins_bal);
+						array[10] = NORMETOAdmin.displayMoney(this.getPurchasePrice(trans));
 						// The account id sits past the 11 visible columns so that displayLevel3
 						// can open the patient together with the invoice in column 0.
 						array[11] = trans.acctid.ToString();
 						this.listView1.Items.Add(new ListViewItem(array));
-						if (trans.acctid > 0) CNIList.Add<int>(ref list, trans.acctid);
+						if (trans.acctid > 0) ValneVo.Add<int>(ref list, trans.acctid);
 					}
 				}
 
-				if (CNIList.NotNullOrEmpty<int>(list)) {
-					AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list, false, CNIAdmin.DataType.PatientName, CNIAdmin.DataActionType.Select);
-					audRecord.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PatientName, CNIAdmin.DataType.TransactionData });
-					audRecord.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.FirstLastNameDOB_PatientModel, CNIAdmin.SubDataType.SalesReport });
+				if (ValneVo.NotNullOrEmpty<int>(list)) {
+					AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list, false, NORMETOAdmin.DataType.PatientName, NORMETOAdmin.DataActionType.Select);
+					audRecord.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PatientName, NORMETOAdmin.DataType.TransactionData });
+					audRecord.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.FirstLastNameDOB_PatientModel, NORMETOAdmin.SubDataType.SalesReport });
 					audRecord.description = "Patient name and Transaction Data details";
 					this.alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(audRecord);
-					AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+					AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 				}
 			}
 			catch (Exception) {
@@ -858,7 +858,7 @@ namespace Insight3
 				int iid = int.Parse(lvi.SubItems[0].Text);
 				int acctid = int.Parse(lvi.SubItems[11].Text);
 				admin.loadMainEH(null, new loadMainEventArgs(Utilities.mwtype.PATIENT, acctid, iid));
-			} catch (CNIException) {
+			} catch (NORMETOException) {
 			}
 		}
 
@@ -888,7 +888,7 @@ namespace Insight3
 		}
 
 		public virtual int getAge(DateTime? date) {
-			return CNIAdmin.getAge(date);
+			return NORMETOAdmin.getAge(date);
 		}
 
 		/// <summary>
@@ -983,7 +983,7 @@ namespace Insight3
 				return 1;
 			}
 
-			return ((CNILocation)this.cmbLocation.SelectedItem).locid;
+			return ((NORMETOLocation)this.cmbLocation.SelectedItem).locid;
 		}
 
 		private long getMiscPurchasePrice(Trans t) {
@@ -1053,8 +1053,8 @@ namespace Insight3
 			this.label3 = new System.Windows.Forms.Label();
 			this.label4 = new System.Windows.Forms.Label();
 			this.exportExcelBtn = new System.Windows.Forms.Button();
-			this.cniListView2 = new CNIListView();
-			this.listView3 = new CNIListView();
+			this.cniListView2 = new NORMETOListView();
+			this.listView3 = new NORMETOListView();
 			this.columnHeader8 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader9 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader11 = new System.Windows.Forms.ColumnHeader();
@@ -1062,7 +1062,7 @@ namespace Insight3
 			this.columnHeader13 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader14 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader15 = new System.Windows.Forms.ColumnHeader();
-			this.listView2 = new CNIListView();
+			this.listView2 = new NORMETOListView();
 			this.columnHeader1 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader3 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader2 = new System.Windows.Forms.ColumnHeader();
@@ -1071,8 +1071,8 @@ namespace Insight3
 			this.columnHeader6 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader7 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader10 = new System.Windows.Forms.ColumnHeader();
-			this.listView1 = new CNIListView();
-			this.cniListView1 = new CNIListView();
+			this.listView1 = new NORMETOListView();
+			this.cniListView1 = new NORMETOListView();
 			this.columnHeader16 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader17 = new System.Windows.Forms.ColumnHeader();
 			this.columnHeader18 = new System.Windows.Forms.ColumnHeader();
@@ -1704,7 +1704,7 @@ namespace Insight3
 
 				for (int i = 0; i < num; i++) {
 					DateTime date = this.day.Value.AddDays((double)i);
-					cniListView2.Columns.Add(CNIAdmin.displayDate(date));
+					cniListView2.Columns.Add(NORMETOAdmin.displayDate(date));
 					long[] nums = new long[9];
 					long[] nums2 = new long[ins.Length + 2];
 
@@ -1726,7 +1726,7 @@ namespace Insight3
 									nums[1] += (int)(this.trans[j].ins_bal + this.trans[j].pat_bal);
 								}
 
-								int num4 = CNIAdmin.getAge(patientObj.birthday);
+								int num4 = NORMETOAdmin.getAge(patientObj.birthday);
 
 								if (num4 % 10 == 0) {
 									num4 += -1;
@@ -1767,7 +1767,7 @@ namespace Insight3
 					array2[0] = strs[i];
 
 					for (int j = 0; j < list2.Count; j++) {
-						array2[j + 1] = CNIAdmin.displayMoney(list2[j][i]);
+						array2[j + 1] = NORMETOAdmin.displayMoney(list2[j][i]);
 					}
 
 					var lvi = new ListViewItem(array2);
@@ -1785,7 +1785,7 @@ namespace Insight3
 					else array3[0] = this.ins[j - 2].Name;
 
 					for (int k = 0; k < list3.Count; k++) {
-						array3[k + 1] = CNIAdmin.displayMoney(list3[k][j]);
+						array3[k + 1] = NORMETOAdmin.displayMoney(list3[k][j]);
 					}
 
 					var lvi = new ListViewItem(array3);
@@ -1800,7 +1800,7 @@ namespace Insight3
 					// same as the demographics total.
 					long num5 = 0L;
 					for (int i = 0; i < list3[j].Length; i++) num5 += list3[j][i];
-					array4[j + 1] = CNIAdmin.displayMoney(num5);
+					array4[j + 1] = NORMETOAdmin.displayMoney(num5);
 				}
 
 				var lvi2 = new ListViewItem(array4);
@@ -1825,20 +1825,20 @@ namespace Insight3
 									num7 += this.trans[k].pat_bal + this.trans[k].ins_bal;
 							}
 						}
-						array5[j + 1] = CNIAdmin.displayMoney(num7);
+						array5[j + 1] = NORMETOAdmin.displayMoney(num7);
 					}
 
 					cniListView2.Items.Add(new ListViewItem(array5));
-					CNIList.Add<int>(ref list4, list[i].acctid);
+					ValneVo.Add<int>(ref list4, list[i].acctid);
 				}
 
-				if (CNIList.NotNullOrEmpty<int>(list4)) {
-					AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list4, false, CNIAdmin.DataType.PatientName, CNIAdmin.DataActionType.Select);
-					audRecord.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PatientName, CNIAdmin.DataType.TransactionData });
-					audRecord.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.FirstLastNameDOB_PatientModel });
+				if (ValneVo.NotNullOrEmpty<int>(list4)) {
+					AuditLog_RecordAction audRecord = new AuditLog_RecordAction(0, list4, false, NORMETOAdmin.DataType.PatientName, NORMETOAdmin.DataActionType.Select);
+					audRecord.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PatientName, NORMETOAdmin.DataType.TransactionData });
+					audRecord.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.FirstLastNameDOB_PatientModel });
 					audRecord.description = "Patient city, state, and zip and Transaction Data combined details";
 					this.alAddWrapCniListView2 = new AuditLog_RecordAction.AddWrapper(audRecord);
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapCniListView2, CNIAdmin.DataActionType.Display, "Displaying", "in list");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapCniListView2, NORMETOAdmin.DataActionType.Display, "Displaying", "in list");
 				}
 			} else {
 				cniListView2.Visible = false;
@@ -1863,7 +1863,7 @@ namespace Insight3
 				if ((locid == 0 || trans[i].locid == locid) && (this.empids.Count == 0 || empids.Contains(trans[i].in_empid) || empids.Contains(trans[i].optiid)) && (insuranceID == 0 || insuranceID == this.trans[i].insid) && (hasInsuranceID == 0 || this.getPatientInsurance(trans[i].acctid, hasInsuranceID, out addWrap))) {
 					Patient patientObj = this.getPatientObj(this.trans[i].acctid, out addWrap);
 					if (patientObj != null) {
-						int num2 = CNIAdmin.getAge(patientObj.birthday);
+						int num2 = NORMETOAdmin.getAge(patientObj.birthday);
 						if (num2 % 10 == 0) {
 							num2 += -1;
 						}
@@ -1880,7 +1880,7 @@ namespace Insight3
 							continue;
 						}
 
-						cniListView1.Items.Add(new ListViewItem(new string[] { patientObj.getName(ref addWrap), patientObj.patient_sex == 'F' ? "F" : "M", CNIAdmin.getAgeStr(patientObj.birthday, false), CNIAdmin.displayMoney(this.trans[i].Total), CNIAdmin.displayMoney(this.trans[i].pat_bal), CNIAdmin.displayMoney(this.trans[i].ins_bal), CNIAdmin.displayMoney(this.trans[i].ins_bal + this.trans[i].pat_bal), CNIAdmin.displayMoney(this.trans[i].Total - this.trans[i].ins_bal - this.trans[i].pat_bal), this.trans[i].acctid.ToString() }));
+						cniListView1.Items.Add(new ListViewItem(new string[] { patientObj.getName(ref addWrap), patientObj.patient_sex == 'F' ? "F" : "M", NORMETOAdmin.getAgeStr(patientObj.birthday, false), NORMETOAdmin.displayMoney(this.trans[i].Total), NORMETOAdmin.displayMoney(this.trans[i].pat_bal), NORMETOAdmin.displayMoney(this.trans[i].ins_bal), NORMETOAdmin.displayMoney(this.trans[i].ins_bal + this.trans[i].pat_bal), NORMETOAdmin.displayMoney(this.trans[i].Total - this.trans[i].ins_bal - this.trans[i].pat_bal), this.trans[i].acctid.ToString() }));
 						array[0] += this.trans[i].Total;
 						array[1] += this.trans[i].pat_bal;
 						array[2] += this.trans[i].ins_bal;
@@ -1890,7 +1890,7 @@ namespace Insight3
 				}
 			}
 
-			var lvi = new ListViewItem(new string[] { "Total:", "", "", CNIAdmin.displayMoney(array[0]), CNIAdmin.displayMoney(array[1]), CNIAdmin.displayMoney(array[2]), CNIAdmin.displayMoney(array[3]), CNIAdmin.displayMoney(array[4]), "-1" });
+			var lvi = new ListViewItem(new string[] { "Total:", "", "", NORMETOAdmin.displayMoney(array[0]), NORMETOAdmin.displayMoney(array[1]), NORMETOAdmin.displayMoney(array[2]), NORMETOAdmin.displayMoney(array[3]), NORMETOAdmin.displayMoney(array[4]), "-1" });
 			lvi.Font = new Font(this.cniListView1.Font, FontStyle.Bold);
 			cniListView1.Items.Add(lvi);
 			this.backBtn.Click -= new EventHandler(this.button2_Click);

@@ -8,12 +8,12 @@ namespace Insight3
 {
   public class repPage_timeClock : repPage_report
   {
-    private CNIDataTable timeFormatDT;
+    private EvvoNixTable timeFormatDT;
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.ComboBox timeFormatCmbBx;
     private System.Windows.Forms.Label timeFormatLbl;
 
-    public static repPage_timeClock start(CNIAdmin admin, DateTime startDT, DateTime endDT)
+    public static repPage_timeClock start(NORMETOAdmin admin, DateTime startDT, DateTime endDT)
     {
       List<RecordPeriod.Type> repperlist = new List<RecordPeriod.Type>();
       repperlist.Add(RecordPeriod.Type.DAY);
@@ -26,7 +26,7 @@ namespace Insight3
       return new repPage_timeClock(admin, startDT, endDT, reportUISettings);
     }
 
-    protected override normeto.libs.Stats.StatTypeInfo getStatTypeInfo(CNIAdmin admin, ReportUISettings repUISettings)
+    protected override normeto.libs.Stats.StatTypeInfo getStatTypeInfo(NORMETOAdmin admin, ReportUISettings repUISettings)
     {
       string[] dest1 = CNIArray.getNew<string>(TimeClockStats.columnNames);
       string[] dest2 = CNIArray.getNew<string>(TimeClockStats.columnTypes);
@@ -57,8 +57,8 @@ namespace Insight3
     /// <summary>
     /// sday and eday must have values; .Value throws on null before the body runs.
     /// </summary>
-    public repPage_timeClock(CNIAdmin admin, DateTime? sday, DateTime? eday, ReportUISettings repUISettings)
-      : base(admin, sday.Value, eday.Value, repUISettings, new CNITaskData.TaskAction(TimeClockRep_Task.run), new CNITaskData.TaskCompleted(Report_Task.taskCompleted))
+    public repPage_timeClock(NORMETOAdmin admin, DateTime? sday, DateTime? eday, ReportUISettings repUISettings)
+      : base(admin, sday.Value, eday.Value, repUISettings, new NORMETOTaskData.TaskAction(TimeClockRep_Task.run), new NORMETOTaskData.TaskCompleted(Report_Task.taskCompleted))
     {
       this.reportNameLbl.Text = "TimeClock Report";
       ColumnHeader columnHeader1 = new ColumnHeader();
@@ -73,14 +73,14 @@ namespace Insight3
       // The handler wired in InitializeComponent is removed so binding and setting the default
       // don't reformat and reload before start(); it is re-added once below.
       this.timeFormatCmbBx.SelectedIndexChanged -= new System.EventHandler(this.timeFormatCmbBx_SelectedIndexChanged);
-      this.timeFormatDT = CNIEnum.enumToDataTable(typeof (CNITimeSpan.PrintFormat), false);
+      this.timeFormatDT = MeldeVo.enumToDataTable(typeof (NORMETOTimeSpan.PrintFormat), false);
       this.timeFormatCmbBx.DisplayMember = "EnumDesc";
       this.timeFormatCmbBx.ValueMember = "EnumObj";
       // A binding context of its own lets the DataSource bind here, so SelectedValue can be set
       // right after.
       this.timeFormatCmbBx.BindingContext = new BindingContext();
       this.timeFormatCmbBx.DataSource = (object) this.timeFormatDT;
-      this.timeFormatCmbBx.SelectedValue = (object) CNITimeSpan.PrintFormat.HOURS_MIN_DESCRIPTION;
+      this.timeFormatCmbBx.SelectedValue = (object) NORMETOTimeSpan.PrintFormat.HOURS_MIN_DESCRIPTION;
       this.timeFormatCmbBx.SelectedIndexChanged += new System.EventHandler(this.timeFormatCmbBx_SelectedIndexChanged);
       this.start();
     }
@@ -94,20 +94,20 @@ namespace Insight3
     protected sealed override void run()
     {
       // The task gets the current period bounds and location, with this form as its control.
-      new TimeClockRep_Task().runTask((CNITaskData) new TimeClockRep_TaskData(new CNITaskData.TaskAction(TimeClockRep_Task.run), new CNITaskData.TaskCompleted(Report_Task.taskCompleted), this.admin, this.startDT, this.endDT, this.locid, new List<Control>() { (Control) this }, this.statTypeInfo));
+      new TimeClockRep_Task().runTask((NORMETOTaskData) new TimeClockRep_TaskData(new NORMETOTaskData.TaskAction(TimeClockRep_Task.run), new NORMETOTaskData.TaskCompleted(Report_Task.taskCompleted), this.admin, this.startDT, this.endDT, this.locid, new List<Control>() { (Control) this }, this.statTypeInfo));
     }
 
     /// <summary>
-    /// lv must be a CNIListView; the cast for resizing runs even when no rows were added.
+    /// lv must be a NORMETOListView; the cast for resizing runs even when no rows were added.
     /// </summary>
     protected sealed override void populateItemLV(ListView lv, List<RecordPeriod> recPeriodList)
     {
       lv.Items.Clear();
-      if (CNIList.NotNullOrEmpty<RecordPeriod>(recPeriodList))
+      if (ValneVo.NotNullOrEmpty<RecordPeriod>(recPeriodList))
       {
         foreach (RecordPeriod recordPeriod in recPeriodList)
         {
-          if (CNIList.NotNullOrEmpty<Record>(recordPeriod.RecList))
+          if (ValneVo.NotNullOrEmpty<Record>(recordPeriod.RecList))
           {
             // Periods without records or without a start time add no rows.
             if (!(recordPeriod.startEndDate == null) && recordPeriod.startEndDate.startTime.HasValue)
@@ -117,7 +117,7 @@ namespace Insight3
                 if (record is EmpTimeClockWrapper)
                 {
                   EmpTimeClockWrapper empTimeClockWrapper = (EmpTimeClockWrapper) record;
-                  if (!(empTimeClockWrapper.empTimeClock == null) && CNIList.NotNullOrEmpty<TimeClock>(empTimeClockWrapper.empTimeClock.TimeClockList))
+                  if (!(empTimeClockWrapper.empTimeClock == null) && ValneVo.NotNullOrEmpty<TimeClock>(empTimeClockWrapper.empTimeClock.TimeClockList))
                   {
                     foreach (TimeClock timeClock in empTimeClockWrapper.empTimeClock.TimeClockList)
                     {
@@ -128,12 +128,12 @@ namespace Insight3
                         List<string> source = (List<string>) null;
                         // Every row carries the period's start date, not the clock-in date; in a
                         // WEEK period all rows show the week's first day.
-                        CNIList.setStrValueAtIndex(ref source, recordPeriod.startEndDate.startTime.Value.ToString("yyyy-MM-dd"), 0);
-                        CNIList.setStrValueAtIndex(ref source, timeClock.ClockInTime.Value.ToString("h:mm tt"), 1);
-                        CNIList.setStrValueAtIndex(ref source, !timeClock.ClockOutTime.HasValue ? "Not Set" : timeClock.ClockOutTime.Value.ToString("h:mm tt"), 2);
+                        ValneVo.setStrValueAtIndex(ref source, recordPeriod.startEndDate.startTime.Value.ToString("yyyy-MM-dd"), 0);
+                        ValneVo.setStrValueAtIndex(ref source, timeClock.ClockInTime.Value.ToString("h:mm tt"), 1);
+                        ValneVo.setStrValueAtIndex(ref source, !timeClock.ClockOutTime.HasValue ? "Not Set" : timeClock.ClockOutTime.Value.ToString("h:mm tt"), 2);
                         // Approval shows Yes or No only once a clock-out exists; otherwise the
                         // cell is blank.
-                        CNIList.setStrValueAtIndex(ref source, !timeClock.ClockOutTime.HasValue ? string.Empty : (!timeClock.Approved ? "No" : "Yes"), 3);
+                        ValneVo.setStrValueAtIndex(ref source, !timeClock.ClockOutTime.HasValue ? string.Empty : (!timeClock.Approved ? "No" : "Yes"), 3);
                         lv.Items.Add(new ListViewItem(source.ToArray()));
                       }
                     }
@@ -144,12 +144,12 @@ namespace Insight3
           }
         }
       }
-      ((CNIListView) lv).resizeColumns();
+      ((NORMETOListView) lv).resizeColumns();
     }
 
     private void timeFormatCmbBx_SelectedIndexChanged(object sender, EventArgs e)
     {
-      CNITimeSpan.PrintFormat printFormat = (CNITimeSpan.PrintFormat) this.timeFormatCmbBx.SelectedValue;
+      NORMETOTimeSpan.PrintFormat printFormat = (NORMETOTimeSpan.PrintFormat) this.timeFormatCmbBx.SelectedValue;
       // The chosen format applies to columns 2 to 4 only; other columns keep their formats.
       this.statTypeInfo.columnValueFormats[2] = (object) printFormat;
       this.statTypeInfo.columnValueFormats[3] = (object) printFormat;

@@ -9,9 +9,7 @@ using System.Drawing.Printing;
 
 using normeto.libs;
 using Callaren;
-using VSPTools;
 using normeto.opti.utilities;
-using CrystalReceive;
 using word = normeto.word;
 using System.Collections;
 using NORMETO.VSP;
@@ -88,7 +86,7 @@ namespace Insight3
                 //need to scroll to top when printing
                 this.AutoScrollPosition = new Point(0, 0);
 
-                NORMETOPrinter printer;
+                CNIPrinter printer;
                 PrintDocument pd = new PrintDocument();
                 PrintPreviewDialog pp = new PrintPreviewDialog();
                 
@@ -102,15 +100,15 @@ namespace Insight3
                 // path fills tempAl for the audit. Otherwise the whole form is printed.
                 if (listView1.Visible) //use listview as control if listview is shown
                 {
-                    printer = new NORMETOPrinter(null, (float)0.9);
+                    printer = new CNIPrinter(null, (float)0.9);
                     printer.ct.Add(listView1);
                     printer.ct.Add(label1);
                     printer.ct.Add(label39);
-                    NORMETOList.Add(ref tempAl, alAddWrapListView1);
+                    ValneVo.Add(ref tempAl, alAddWrapListView1);
                 }
                 else //else use the form
                 {
-                    printer = new NORMETOPrinter(this, (float)0.9);
+                    printer = new CNIPrinter(this, (float)0.9);
                 }
                 pd.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(printer.print_PrintPage);
 
@@ -133,7 +131,7 @@ namespace Insight3
                     //if you have a prob where there are... dotted borders where they shouldnt
                     //be it could be because someone broke it with the printstandard type
                     //of printing like here:
-                    NORMETOPrinter.FixFPU();
+                    CNIPrinter.FixFPU();
 
                     //** show preview or print **
                     if (admin.getPrintPreview())
@@ -193,7 +191,7 @@ namespace Insight3
            
             this.patientList = this.admin.getPatientsByIns(this.vspUser.insids, ref this.alAddWrapPatientList);
             
-            NORMETOList.Sort(ref this.patientList, new patComparer());
+            ValneVo.Sort(ref this.patientList, new patComparer());
         }
         /// <summary>
         /// returns empid
@@ -355,13 +353,13 @@ namespace Insight3
                         }
                         // The acctid is added once per matching insurance slot, so a patient with
                         // two VSP slots appears twice.
-                        if (found) NORMETOList.Add(ref acctIds, p.acctid);
+                        if (found) ValneVo.Add(ref acctIds, p.acctid);
                     }
                 }
             }
             // The audit wrapper is built only when rows were added. Print and Print to File use
             // alAddWrapListView1 as their audit source.
-            if (NORMETOList.NotNullOrEmpty(acctIds)) 
+            if (ValneVo.NotNullOrEmpty(acctIds)) 
             {
                 AuditLog_RecordAction all = new AuditLog_RecordAction(0, acctIds, false, NORMETOAdmin.DataType.PATIENT);
                 all.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataType.VSP_SERVICE});
@@ -618,7 +616,7 @@ namespace Insight3
                     NORMETOAdmin.DataActionType.ELIGIBILITY_CHECK, false, null, null, null);
                 all.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.DEMO });
                 all.description = "Patient Demographics";
-                NORMETOList.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(all));
+                ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(all));
 
                 // Same slot letter as in doReloadWork, so index 1 reads the group ID from key
                 // "bc".

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.ComponentModel;
 using normeto.libs;
-using normeto.libs.classes;
 using normeto.opti.utilities;
 
 namespace Insight3
@@ -24,10 +23,10 @@ namespace Insight3
 		private AuditLog_RecordAction.AddWrapper alAddWrapFpds;
 		private Label label1;
 		private Label label2;
-		private CNIListView listView1;
+		private NORMETOListView listView1;
 		private AuditLog_RecordAction.AddWrapper alAddWrapListView1 = null;
 		public ListViewItem lvi;
-		private CNIAdmin admin;
+		private NORMETOAdmin admin;
 		private DateTime? sday, eday;
 		private Button btnRefresh;
 		public bool ascend = true;
@@ -38,7 +37,7 @@ namespace Insight3
 
 		public int pop_up = 0;
 
-		public repPage_vw(CNIAdmin _admin, DateTime? _sday, DateTime? _eday)
+		public repPage_vw(NORMETOAdmin _admin, DateTime? _sday, DateTime? _eday)
 		{
 			admin = _admin;
 			sday = _sday;
@@ -82,7 +81,7 @@ namespace Insight3
 			string[] strs = new string[13];
 			AuditLog_RecordAction.AddWrapper alAddWrap = null;
 			strs[0] = admin.getPatientName(fpd.acctid, ref alAddWrap);
-			strs[1] = CNIAdmin.displayDate(fpd.day);
+			strs[1] = NORMETOAdmin.displayDate(fpd.day);
 			strs[2] = fpd.VisionWebStatus;
 			strs[3] = fpd.VisionWebOrderId;
 			strs[4] = fpd.FrameOrder;
@@ -122,7 +121,7 @@ namespace Insight3
 				// With no printer settings nothing is printed or logged.
 				if (printerSettings != null)
 				{
-					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, CNIAdmin.DataActionType.PrintOut, "Printing", "to page");
+					AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.PrintOut, "Printing", "to page");
 					pd.PrinterSettings = printerSettings;
 					pd.DefaultPageSettings = printerSettings.DefaultPageSettings;
 					if (admin.getPrintPreview())
@@ -344,7 +343,7 @@ namespace Insight3
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(repPage_vw));
 			this.button1 = new System.Windows.Forms.Button();
-			this.listView1 = new normeto.libs.CNIListView();
+			this.listView1 = new normeto.libs.NORMETOListView();
 			this.button2 = new System.Windows.Forms.Button();
 			this.label1 = new System.Windows.Forms.Label();
 			this.label2 = new System.Windows.Forms.Label();
@@ -502,19 +501,19 @@ namespace Insight3
 					addItem(fpds[i]);
 
 					if (fpds[i].acctid > 0)
-						CNIList.Add<int>(ref pats, fpds[i].acctid);
+						ValneVo.Add<int>(ref pats, fpds[i].acctid);
 				}
 			}
 			catch (Exception)
 			{ }
-			if (CNIList.NotNullOrEmpty<int>(pats))
+			if (ValneVo.NotNullOrEmpty<int>(pats))
 			{
-				AuditLog_RecordAction alra = new AuditLog_RecordAction(0, pats, false, CNIAdmin.DataType.AdmDePa, CNIAdmin.DataActionType.View);
-				alra.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.AdmDePa, CNIAdmin.DataType.FramePageData });
-				alra.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.First });
+				AuditLog_RecordAction alra = new AuditLog_RecordAction(0, pats, false, NORMETOAdmin.DataType.AdmDePa, NORMETOAdmin.DataActionType.View);
+				alra.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.AdmDePa, NORMETOAdmin.DataType.FramePageData });
+				alra.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.First });
 				alra.description = "Patient name and Frame Page Data details";
 				alAddWrapListView1 = new AuditLog_RecordAction.AddWrapper(alra);
-				AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, CNIAdmin.DataActionType.Find, "Displaying", "in list");
+				AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.Find, "Displaying", "in list");
 			}
 
 			BackgroundWorker bw = new BackgroundWorker();

@@ -8,14 +8,14 @@ using normeto.opti.utilities;
 namespace Insight3 {
     public partial class rolodex : Form {
 
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private string[] labs;
         private string[] vendors;
         private string[] manu;
         private string[][] defaults;
         private Insurance[] ins;
 
-        public rolodex(CNIAdmin _admin) {        
+        public rolodex(NORMETOAdmin _admin) {        
             admin = _admin;       
             InitializeComponent();
             reloadDB();

@@ -23,7 +23,7 @@ namespace Insight3
         private void button1_Click(object sender, EventArgs e)
         {
             Employee emp = (Employee)empSearchComboBox.SelectedItem;
-            DateTime? theDate = CNIAdmin.convertDTtoSQL(searchDate.Value);
+            DateTime? theDate = NORMETOAdmin.convertDTtoSQL(searchDate.Value);
             // The duration comes from the list index. For example, index 2 with a 15-min increment
             // searches for 45 min.
             int dur = (searchDur.SelectedIndex + 1) * increment_value;
@@ -41,17 +41,17 @@ namespace Insight3
             days[6] = checkBox7.Checked;
 
             //timespans
-            List<CNITimeSpan> spans = new List<CNITimeSpan>();
+            List<NORMETOTimeSpan> spans = new List<NORMETOTimeSpan>();
             if (this.checkBoxTimeAM.Checked)
-                spans.Add(new CNITimeSpan(CNITimeSpan.Morning, CNITimeSpan.Noon));
+                spans.Add(new NORMETOTimeSpan(NORMETOTimeSpan.Morning, NORMETOTimeSpan.Noon));
             if (this.checkBoxTimePM.Checked)
-                spans.Add(new CNITimeSpan(CNITimeSpan.Noon, CNITimeSpan.Evening));
+                spans.Add(new NORMETOTimeSpan(NORMETOTimeSpan.Noon, NORMETOTimeSpan.Evening));
             if (this.checkBoxTimeEarly.Checked)
-                spans.Add(new CNITimeSpan(CNITimeSpan.Morning, CNITimeSpan.EndEarly));
+                spans.Add(new NORMETOTimeSpan(NORMETOTimeSpan.Morning, NORMETOTimeSpan.EndEarly));
             if (this.checkBoxTimeLunch.Checked)
-                spans.Add(new CNITimeSpan(CNITimeSpan.BeginLunch, CNITimeSpan.EndLunch));
+                spans.Add(new NORMETOTimeSpan(NORMETOTimeSpan.BeginLunch, NORMETOTimeSpan.EndLunch));
             if (this.checkBoxTimeLate.Checked)
-                spans.Add(new CNITimeSpan(CNITimeSpan.BeginLate, CNITimeSpan.Evening));
+                spans.Add(new NORMETOTimeSpan(NORMETOTimeSpan.BeginLate, NORMETOTimeSpan.Evening));
             if (spans.Count < 1)
             {
                 Logger.MessageBoxShow("You must select at least 1 time");
@@ -85,22 +85,22 @@ namespace Insight3
             for (int i = 0; i < ss.Length; i++)
             {
                 String[] s = new String[4];
-                s[0] = CNIAdmin.displayDate(ss[i].date);
-                s[1] = CNIAdmin.displayTime(ss[i].time);
+                s[0] = NORMETOAdmin.displayDate(ss[i].date);
+                s[1] = NORMETOAdmin.displayTime(ss[i].time);
                 s[2] = admin.getEmployee(ss[i].empid).ToString();
                 s[3] = ss[i].duration + " min";
                 searchDisp.Items.Add(new ListViewItem(s));
                 // Only positive account ids are collected, and the audit entry is written once per
                 // search, only if any such id exists.
-                if (ss[i].acctid > 0) CNIList.InsertIntoSortedList(ref acctsList, ss[i].acctid, CNIInt.CompareNormal());
+                if (ss[i].acctid > 0) ValneVo.InsertIntoSortedList(ref acctsList, ss[i].acctid, NORMETOInt.CompareNormal());
             }
             
-            if (CNIList.NotNullOrEmpty(acctsList))
+            if (ValneVo.NotNullOrEmpty(acctsList))
             {
-                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, CNIAdmin.DataType.Appointments, CNIAdmin.DataActionType.View);
+                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointments, NORMETOAdmin.DataActionType.View);
                 alar.description = "Appointment details";
                 alAddWrapSearchListView = new AuditLog_RecordAction.AddWrapper(alar);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapSearchListView, CNIAdmin.DataActionType.List, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapSearchListView, NORMETOAdmin.DataActionType.List, "Displaying", "in list");
             }
         }
 
@@ -124,9 +124,9 @@ namespace Insight3
                 string[][] s = getPatApptValues(true, instantPrint, out alAddWrapPatAppt);
                 // The copy is logged before the export runs, so it is recorded even when Word
                 // fails.
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatAppt, CNIAdmin.DataActionType.Copy, "Copying", "to Word via Email Merge");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapPatAppt, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Email Merge");
                 ExportToWord ex = new normeto.word.ExportToWord();
-                ex.sendToWord_emailMerge(file, LinkedFields.getPatApptCols(), s, CNIAdmin.rootDir, admin.getComp().name);
+                ex.sendToWord_emailMerge(file, LinkedFields.getPatApptCols(), s, NORMETOAdmin.rootDir, admin.getComp().name);
                 int[] ii = new int[s.Length];
                 for (int i = 0; i < ii.Length; i++)
                 {
@@ -203,15 +203,15 @@ namespace Insight3
                 // Files ending in odt or ott go to OpenOffice. Every other extension goes to Word.
                 if (file.EndsWith("odt", StringComparison.CurrentCultureIgnoreCase) || file.EndsWith("ott", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatAppt, CNIAdmin.DataActionType.Copy, "Copying", "to OpenOffice via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatAppt, NORMETOAdmin.DataActionType.Copy, "Copying", "to OpenOffice via Mail Merge");
                     ExportToOpenOffice ex = new normeto.word.ExportToOpenOffice();
-                    ex.sendToWord_mailMerge(file, LinkedFields.getPatApptCols(), s, CNIAdmin.rootDir);
+                    ex.sendToWord_mailMerge(file, LinkedFields.getPatApptCols(), s, NORMETOAdmin.rootDir);
                 }
                 else
                 {
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatAppt, CNIAdmin.DataActionType.Copy, "Copying", "to Word via Mail Merge");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapPatAppt, NORMETOAdmin.DataActionType.Copy, "Copying", "to Word via Mail Merge");
                     ExportToWord ex = new normeto.word.ExportToWord();
-                    ex.sendToWord_mailMerge(file, LinkedFields.getPatApptCols(), s, CNIAdmin.rootDir);
+                    ex.sendToWord_mailMerge(file, LinkedFields.getPatApptCols(), s, NORMETOAdmin.rootDir);
                 }
             }
             catch (Exception ex)
@@ -423,7 +423,7 @@ namespace Insight3
                                 {
                                     List<AuditLog_RecordAction.AddWrapper> tempList;
                                     sb.Append(getName(scheds[j][i][jj], customString, activeApptTypes, drsList.ToArray(), flagText, flagText2, out tempList));
-                                    CNIList.AddRange(ref alAddWrapList, tempList);
+                                    ValneVo.AddRange(ref alAddWrapList, tempList);
                                 }
                             }
                             if (sb.Length > 0)
@@ -579,7 +579,7 @@ namespace Insight3
 			}
 			if(e.Button.Equals(MouseButtons.Left) && e.Clicks ==2)
 			{
-                DateTime? date = CNIAdmin.convertDTtoSQL(monthPicker.Value);
+                DateTime? date = NORMETOAdmin.convertDTtoSQL(monthPicker.Value);
 				// Moves from the picker's day to the clicked day within the same month. For
 				// example, with the picker on the 12th and a click on 20, the date moves forward 8
 				// days.
@@ -651,7 +651,7 @@ namespace Insight3
             Employee emp = (Employee)empMonthlyComboBox.SelectedItem;
             int empnum = ((Employee)empMonthlyComboBox.SelectedItem).empid;
             
-            Schedule[] ss = admin.getMonthlySchedule(CNIAdmin.convertDTtoSQL(theMonth), empnum, getLocationID(), ref alAddWrapApptMonth);
+            Schedule[] ss = admin.getMonthlySchedule(NORMETOAdmin.convertDTtoSQL(theMonth), empnum, getLocationID(), ref alAddWrapApptMonth);
             int[] appts = new int[daysInMonth];
 
             List<int> acctsList = null;
@@ -665,17 +665,17 @@ namespace Insight3
                         (ss[i].yearOut && hideYearOut)))
                     {
                         appts[ss[i].date.Value.Day - 1]++;
-                        if (ss[i].acctid > 0) CNIList.InsertIntoSortedList(ref acctsList, ss[i].acctid, CNIInt.CompareNormal());
+                        if (ss[i].acctid > 0) ValneVo.InsertIntoSortedList(ref acctsList, ss[i].acctid, NORMETOInt.CompareNormal());
                     }
                 }
             }
 
-            if (CNIList.NotNullOrEmpty(acctsList))
+            if (ValneVo.NotNullOrEmpty(acctsList))
             {
-                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, CNIAdmin.DataType.Appointments, CNIAdmin.DataActionType.View);
+                AuditLog_RecordAction alar = new AuditLog_RecordAction(0, acctsList, false, NORMETOAdmin.DataType.Appointments, NORMETOAdmin.DataActionType.View);
                 alar.description = "Appointment";
                 alAddWrapMonthlyDataGrid = new AuditLog_RecordAction.AddWrapper(alar);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapMonthlyDataGrid, CNIAdmin.DataActionType.List, "Displaying", "in grid");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapMonthlyDataGrid, NORMETOAdmin.DataActionType.List, "Displaying", "in grid");
             }
 
 
@@ -759,7 +759,7 @@ namespace Insight3
 				    {((DGTableStyle)dataGrid1.TableStyles[0].GridColumnStyles[i]).old = null;}
 				
 			    }
-			    DateTime? s = CNIAdmin.convertDTtoSQL(weeklyDatePicker.Value);
+			    DateTime? s = NORMETOAdmin.convertDTtoSQL(weeklyDatePicker.Value);
 			    EmpSched w = admin.getEmpSchedWeek(emp,s,getLocationID());
             
 			    if (getLocationID()==0)
@@ -796,11 +796,11 @@ namespace Insight3
                 if (employeeId == 0)
                 {
                     //if no employee selected, changed to displaying Missing schedules-- ERROR#AUG# 2009-08-05
-                    wkScheds = admin.getWeeklyMissingScheds(CNIAdmin.convertDTtoSQL(wk_sunday), getLocationID(), ref alAddWrapApptWeek);
+                    wkScheds = admin.getWeeklyMissingScheds(NORMETOAdmin.convertDTtoSQL(wk_sunday), getLocationID(), ref alAddWrapApptWeek);
                 }
                 else
                 {
-                    wkScheds = admin.getWeeklySchedule(CNIAdmin.convertDTtoSQL(wk_sunday), employeeId, getLocationID(), ref alAddWrapApptWeek);
+                    wkScheds = admin.getWeeklySchedule(NORMETOAdmin.convertDTtoSQL(wk_sunday), employeeId, getLocationID(), ref alAddWrapApptWeek);
                 }
 
                 List<int> acctsList = null;
@@ -844,7 +844,7 @@ namespace Insight3
 						    {
 							    wkValues[day][time+j] = new Schedule[1];
 							    wkValues[day][time+j][0] = wkScheds[i];
-                                if (wkScheds[i].acctid > 0) CNIList.InsertIntoSortedList(ref acctsList, wkScheds[i].acctid, CNIInt.CompareNormal());
+                                if (wkScheds[i].acctid > 0) ValneVo.InsertIntoSortedList(ref acctsList, wkScheds[i].acctid, NORMETOInt.CompareNormal());
 						    }
 						    else
 						    {
@@ -857,31 +857,31 @@ namespace Insight3
 								    wkValues[day][time+j][k] = ssss[k];
 							    }
 							    wkValues[day][time+j][ssss.Length] = wkScheds[i];
-                                if (wkScheds[i].acctid > 0) CNIList.InsertIntoSortedList(ref acctsList, wkScheds[i].acctid, CNIInt.CompareNormal());
+                                if (wkScheds[i].acctid > 0) ValneVo.InsertIntoSortedList(ref acctsList, wkScheds[i].acctid, NORMETOInt.CompareNormal());
 						    }
 					    }
 				    }
 			    }
 
-                if (CNIList.NotNullOrEmpty(acctsList))
+                if (ValneVo.NotNullOrEmpty(acctsList))
                 {
                     AuditLog_RecordAction alar = new AuditLog_RecordAction(acctsList);
                     // When descriptions are shown, patient general info is logged as well as the
                     // appointment.
                     if (!hideDescriptions)
                     {
-                        alar.dataType = CNIAdmin.DataType.Patients;
-                        alar.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.Patients, CNIAdmin.DataType.Appointments });
-                        alar.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.GeneralInfo });
+                        alar.dataType = NORMETOAdmin.DataType.Patients;
+                        alar.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patients, NORMETOAdmin.DataType.Appointments });
+                        alar.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.GeneralInfo });
                         alar.description = "Patient name and Appointment details";
                     }
                     else
                     {
-                        alar.dataType = CNIAdmin.DataType.Appointments;
+                        alar.dataType = NORMETOAdmin.DataType.Appointments;
                         alar.description = "Appointment";
                     }
                     alAddWrapWeeklyDataGrid = new AuditLog_RecordAction.AddWrapper(alar);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWeeklyDataGrid, CNIAdmin.DataActionType.List, "Displaying", "in grid");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWeeklyDataGrid, NORMETOAdmin.DataActionType.List, "Displaying", "in grid");
                 }
 
 			    dataTable1.Rows.Clear();

@@ -80,7 +80,7 @@ namespace Insight3 {
             esdArr = admin.getEmpSchedd(date, show_active_and_inactive_emps, location);
             schedArr = admin.getSchedd(date, location, out alAddWrapApptDate);
             apptListDate = CNIArray.ToList(schedArr, false);
-            CNIList.Sort(ref apptListDate, normeto.libs.Schedule.CompareEmpid());
+            ValneVo.Sort(ref apptListDate, normeto.libs.Schedule.CompareEmpid());
 
             Employee[] drs = getNumDrs(esdArr, show_active_and_inactive_emps);
             drsList = new List<Employee>();
@@ -190,7 +190,7 @@ namespace Insight3 {
                                     dailyValues[j][st + x][0] = schedArr[i];
                                     // Account ids of displayed appointments are gathered for the
                                     // audit entry written below.
-                                    if (schedArr[i].acctid > 0) CNIList.InsertIntoSortedList(ref temp_patInv, schedArr[i].acctid, CNIInt.CompareNormal());
+                                    if (schedArr[i].acctid > 0) ValneVo.InsertIntoSortedList(ref temp_patInv, schedArr[i].acctid, NORMETOInt.CompareNormal());
                                 }
                                 else {
                                     // When appointments overlap, the slot's array grows by one.
@@ -202,7 +202,7 @@ namespace Insight3 {
                                         dailyValues[j][st + x][z] = temp_ssss[z];
                                     }
                                     dailyValues[j][st + x][temp_ssss.Length] = schedArr[i];
-                                    if (schedArr[i].acctid > 0) CNIList.InsertIntoSortedList(ref temp_patInv, schedArr[i].acctid, CNIInt.CompareNormal());
+                                    if (schedArr[i].acctid > 0) ValneVo.InsertIntoSortedList(ref temp_patInv, schedArr[i].acctid, NORMETOInt.CompareNormal());
                                 }
                             }
                         }
@@ -218,22 +218,22 @@ namespace Insight3 {
                 }
             }
 
-            if (CNIList.NotNullOrEmpty(temp_patInv)) {
+            if (ValneVo.NotNullOrEmpty(temp_patInv)) {
                 AuditLog_RecordAction logDisplayDate = new AuditLog_RecordAction(temp_patInv);
                 // The audit entry covers patient names only when descriptions are shown. Otherwise
                 // it records appointment data alone.
                 if (!hideDescriptions) {
-                    logDisplayDate.dataType = CNIAdmin.DataType.Patient;
-                    logDisplayDate.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.Patient, CNIAdmin.DataType.Appointment });
-                    logDisplayDate.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.PatientName });
+                    logDisplayDate.dataType = NORMETOAdmin.DataType.Patient;
+                    logDisplayDate.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.Patient, NORMETOAdmin.DataType.Appointment });
+                    logDisplayDate.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.PatientName });
                     logDisplayDate.description = "Patient name and Appointment details";
                 }
                 else {
-                    logDisplayDate.dataType = CNIAdmin.DataType.Appointment;
+                    logDisplayDate.dataType = NORMETOAdmin.DataType.Appointment;
                     logDisplayDate.description = "Appointment";
                 }
                 alAddWrapDailyDataGrid = new AuditLog_RecordAction.AddWrapper(logDisplayDate);
-                AuditLog_RecordAction.convertAndAdd2(alAddWrapDailyDataGrid, CNIAdmin.DataActionType.READ, "Displaying", "in grid");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrapDailyDataGrid, NORMETOAdmin.DataActionType.READ, "Displaying", "in grid");
             }
 
             // The count is taken before the two time columns are added. That way cols and the
@@ -311,17 +311,17 @@ namespace Insight3 {
                 // On a past date, when inactive doctors were not already shown, the grid is
                 // rebuilt once with inactive doctors and the extra columns in showEmpids. The
                 // rebuild passes warn as false, so it cannot recurse again.
-                if (!show_active_and_inactive_emps && DateTime.Compare(date.Value, today.Value) == -1 && !CNIAdmin.displayDate(date).Equals(CNIAdmin.displayDate(today)) && emp_warn != null) {
+                if (!show_active_and_inactive_emps && DateTime.Compare(date.Value, today.Value) == -1 && !NORMETOAdmin.displayDate(date).Equals(NORMETOAdmin.displayDate(today)) && emp_warn != null) {
                     displayDate(date, true, false, showEmpids);
                 }
                 else {
                     List<normeto.libs.Schedule> appts = new List<normeto.libs.Schedule>();
                     // This collects the warned doctor's appointments for the reassignment dialog.
                     for (int i = 0; i < schedArr.Length; i++) if (schedArr[i].empid == emp_warn.empid) appts.Add(schedArr[i]);
-                    if (CNIList.NotNullOrEmpty(appts)) {
+                    if (ValneVo.NotNullOrEmpty(appts)) {
                         // With other doctors on the day, the appointments can be switched to one
                         // of them. Otherwise only the edit prompt is offered.
-                        if (CNIList.NotNullOrEmpty<Employee>(drsList)) {
+                        if (ValneVo.NotNullOrEmpty<Employee>(drsList)) {
                             StringBuilder sb = new StringBuilder();
                             sb.Append("There are " + appts.Count + " appointments assigned to " + emp_warn.getProName() + ", who is not scheduled.");
                             schedPage_switchEmp.show(sb.ToString(), drsList, appts, new System.EventHandler(reload_Week));
@@ -579,7 +579,7 @@ namespace Insight3 {
             // 0 stands for no specific location, either because the practice is single-location or
             // because nothing is selected.
             if (!admin.multiLocation || cmbLocation.SelectedItem == null) return 0;
-            else return ((CNILocation)cmbLocation.SelectedItem).locid;
+            else return ((NORMETOLocation)cmbLocation.SelectedItem).locid;
         }
 
         private MenuItem getMenuItem(Schedule sched, int num)
@@ -588,7 +588,7 @@ namespace Insight3 {
             if (eppointmentInstalled) item.Checked = sched.yearOut;
             List<AuditLog_RecordAction.AddWrapper> alAddWrap_AddList_getName = null;
             string nameStr = getName(sched, customString, activeApptTypes, employees, flagText, flagText2, out alAddWrap_AddList_getName);
-            AuditLog_RecordAction.convertAndAdd2(alAddWrap_AddList_getName, CNIAdmin.DataActionType.READ, "Displaying", "in Menu Item");
+            AuditLog_RecordAction.convertAndAdd2(alAddWrap_AddList_getName, NORMETOAdmin.DataActionType.READ, "Displaying", "in Menu Item");
             if (string.IsNullOrEmpty(nameStr)) item.Text = "No Patient";
             else item.Text = nameStr;
             if (!string.IsNullOrEmpty(sched.notes))
@@ -639,13 +639,13 @@ namespace Insight3 {
                 Schedule[] scheds = admin.getLastExams(sched.acctid, out aw);
                 if (CNIArray.NotNullOrEmpty(scheds))
                 {
-                    AuditLog_RecordAction.convertAndAdd(aw, CNIAdmin.DataActionType.READ, "Displaying last exam Appointment for Patient in Menu Item");
+                    AuditLog_RecordAction.convertAndAdd(aw, NORMETOAdmin.DataActionType.READ, "Displaying last exam Appointment for Patient in Menu Item");
                     EventHandler eh = new EventHandler(displayOldApptEH);
                     item.MenuItems.Add("-");
                     // At most five earlier exams are listed.
                     for (int i = 0; i < 5 && i < scheds.Length; i++)
                     {
-                        MenuItem item2 = new MenuItem(CNIAdmin.displayDate(scheds[i].date) + " - " + CNIAdmin.displayTime(scheds[i].time) + " - " + scheds[i].getInitials() + " - " + (Schedule.getSchedType(activeApptTypes, scheds[i].Typec)), eh);
+                        MenuItem item2 = new MenuItem(NORMETOAdmin.displayDate(scheds[i].date) + " - " + NORMETOAdmin.displayTime(scheds[i].time) + " - " + scheds[i].getInitials() + " - " + (Schedule.getSchedType(activeApptTypes, scheds[i].Typec)), eh);
                         if (scheds[i].cancelled || scheds[i].deleted || scheds[i].showed) item2.Text = scheds[i].getSchedStatus() + " - " + item2.Text;
                         item2.Tag = scheds[i];
                         item.MenuItems.Add(item2);
@@ -660,7 +660,7 @@ namespace Insight3 {
                     new MenuItem("View Records", new System.EventHandler(this.menuSubItemPVR_Click))});
                 // Sign in and sign out are offered only for today's appointments. The check
                 // compares the formatted date strings.
-                if (!CNIAdmin.displayDate(sched.date).Equals(CNIAdmin.displayDate(new DateTime?(System.DateTime.Today)))) return item;
+                if (!NORMETOAdmin.displayDate(sched.date).Equals(NORMETOAdmin.displayDate(new DateTime?(System.DateTime.Today)))) return item;
                 if (!sched.signedin)
                 {
                     item.MenuItems.Add(new MenuItem("Sign In Patient", new System.EventHandler(menuSubItemSI)));
@@ -715,7 +715,7 @@ namespace Insight3 {
                         if (pat == null) strName = "Patient Not Found";
                         else
                         {
-                            CNIList.Add(ref alAddWrapList, alAddWrap_AddList_admin);
+                            ValneVo.Add(ref alAddWrapList, alAddWrap_AddList_admin);
                             pat.patient_title = "";// suppresses the presentation of the title
                             strName = pat.getName(out alAddWrap_AddList_admin);
                         }
@@ -749,8 +749,8 @@ namespace Insight3 {
                         if (customStringDataCont == null) customStringDataCont = new LinkedFields.CustomString_DataContainer();
                         List<AuditLog_RecordAction.AddWrapper> alAddWrapList_AddIfNotNull_LinkedFields = null;
                         strName = LinkedFields.getCustomString(customString, sched, stypes, patient, admin, emps, flagText1, flagText2, false, customStringDataCont, out alAddWrapList_AddIfNotNull_LinkedFields);
-                        CNIList.Add(ref alAddWrapList, alAddWrap_AddList_getPatient);
-                        CNIList.AddRange(ref alAddWrapList, alAddWrapList_AddIfNotNull_LinkedFields);
+                        ValneVo.Add(ref alAddWrapList, alAddWrap_AddList_getPatient);
+                        ValneVo.AddRange(ref alAddWrapList, alAddWrapList_AddIfNotNull_LinkedFields);
                     }
                     else
                     {

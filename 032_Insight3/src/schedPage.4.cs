@@ -269,10 +269,10 @@ namespace Insight3
             if (admin.multiLocation)
             {
                 cmbLocation.Visible = true;
-                admin.setLocs(cmbLocation, true, CNIAdmin.getBoolIniVal("allLocs"));
+                admin.setLocs(cmbLocation, true, NORMETOAdmin.getBoolIniVal("allLocs"));
             }
 
-            var weekSchedulerDisableWknd = CNIAdmin.getIniValue("SchedHideWeekend");
+            var weekSchedulerDisableWknd = NORMETOAdmin.getIniValue("SchedHideWeekend");
             // Changed only when the setting exists. Any value other than "Yes" unchecks the box.
             if (!string.IsNullOrEmpty(weekSchedulerDisableWknd)) checkBoxWeek5.Checked = weekSchedulerDisableWknd.Equals("Yes");
         }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using normeto.opti.utilities;
 using normeto.libs;
 using Callaren;
-using normeto.undo;
 
 namespace Insight3
 {
@@ -270,10 +269,10 @@ namespace Insight3
                 try
                 {
                     this.AutoScrollPosition = new Point(0, 0);
-                    NORMETOPrinter cnip;
+                    CNIPrinter cnip;
                     PrintDocument pd = new PrintDocument();
                     PrintPreviewDialog printPreviewDialog1 = new PrintPreviewDialog();
-                    cnip = new NORMETOPrinter(null, .9f);
+                    cnip = new CNIPrinter(null, .9f);
                     DataGridView dgv = new DataGridView();
                     normeto.libs.NORMETOAdmin.setBoolIniValue("wrapLV", true);
                     BindingSource bsource = new BindingSource();
@@ -378,9 +377,9 @@ namespace Insight3
                     List<Schedule> lsList = apptListDate;
                     if (empid_global > 0)
                     {
-                        lsList = NORMETOList.SearchList_GetAllMatching(new Schedule() { empid = empid_global }, lsList, Schedule.CompareEmpid());
+                        lsList = ValneVo.SearchList_GetAllMatching(new Schedule() { empid = empid_global }, lsList, Schedule.CompareEmpid());
                     }
-                    if (NORMETOList.NotNullOrEmpty(lsList))
+                    if (ValneVo.NotNullOrEmpty(lsList))
                     {
                         List<int> acctidList = null;
                         if (empid_global > 0)
@@ -391,7 +390,7 @@ namespace Insight3
                                 // the audit list.
                                 if (ls.acctid < 1)
                                     continue;
-                                NORMETOList.Add(ref acctidList, ls.acctid);
+                                ValneVo.Add(ref acctidList, ls.acctid);
                             }
                             alAddWrapApptDate.auditLog.acctid = 0;
                             alAddWrapApptDate.auditLog.acctidList = acctidList;
@@ -454,7 +453,7 @@ namespace Insight3
                                 // acctid 1 is skipped before layout, so it takes no vertical space
                                 // and is not added to the audit list.
                                 if (sc[i].acctid == 1) continue;
-                                if (sc[i].acctid > 0) NORMETOList.InsertIntoSortedList(ref acctidList, sc[i].acctid, NORMETOInt.CompareNormal());
+                                if (sc[i].acctid > 0) ValneVo.InsertIntoSortedList(ref acctidList, sc[i].acctid, NORMETOInt.CompareNormal());
                                 if (sc[i] != null)
                                 {
                                     // An unconfirmed time is drawn bold with a trailing '*',
@@ -637,7 +636,7 @@ namespace Insight3
                 }
                 // The audit entry covers the sorted, distinct-by-insert acctids drawn in this
                 // pass.
-                if (NORMETOList.NotNullOrEmpty(acctidList))
+                if (ValneVo.NotNullOrEmpty(acctidList))
                 {
                     AuditLog_RecordAction.add(new AuditLog_RecordAction(0, acctidList, false, NORMETOAdmin.DataType.Schedule, NORMETOAdmin.DataActionType.PrintedGrid) { 
                         dataTypeList = new List<NORMETOAdmin.DataType>() { NORMETOAdmin.DataType.Schedule, NORMETOAdmin.DataType.Patient }, 
@@ -670,12 +669,12 @@ namespace Insight3
                     Image gridImage = null;
                     int selected = tabControl1.SelectedIndex;
                     ListView lv = null;
-                    NORMETOPrinter cnip = new NORMETOPrinter(null, .5f);
+                    CNIPrinter cnip = new CNIPrinter(null, .5f);
                     List<AuditLog_RecordAction.AddWrapper> awDG = null;
                     switch (selected)
                     {
                         case 0:
-                            NORMETOList.Add(ref awDG, alAddWrapDailyDataGrid);
+                            ValneVo.Add(ref awDG, alAddWrapDailyDataGrid);
                             pgSettings.Margins = new Margins(30, 0, 0, 0);
                             List<AuditLog_RecordAction.AddWrapper> alawTmp = null;
                             lv = convertDGtoLV(dataGrid3, dailyValues, new Font("Arial", fontSize), out alawTmp);
@@ -689,7 +688,7 @@ namespace Insight3
                             cnip.ct.Add(daily_label);
                             break;
                         case 2:
-                            NORMETOList.Add(ref awDG, alAddWrapMonthlyDataGrid);
+                            ValneVo.Add(ref awDG, alAddWrapMonthlyDataGrid);
                             // The monthly grid is printed as a screen capture of dataGrid2 rather
                             // than a ListView.
                             gridImage = normeto.word.Capture.Control(dataGrid2, false, false);
@@ -697,7 +696,7 @@ namespace Insight3
                         // Every tab other than 0 and 2 prints the weekly grid, at two points
                         // smaller than the daily view.
                         default:
-                            NORMETOList.Add(ref awDG, alAddWrapWeeklyDataGrid);
+                            ValneVo.Add(ref awDG, alAddWrapWeeklyDataGrid);
                             List<AuditLog_RecordAction.AddWrapper> alawTmp2 = null;
                             lv = convertDGtoLV(dataGrid1, wkValues, new Font("Arial", fontSize - 2), out alawTmp2);
                             lv.Location = new Point(0, 50);
@@ -723,7 +722,7 @@ namespace Insight3
                     printPreviewDialog1.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Fixed3D;
                     printPreviewDialog1.SetBounds(20, 20, this.Width, this.Height);
                     pd.PrinterSettings = ps;
-                    NORMETOPrinter.FixFPU();
+                    CNIPrinter.FixFPU();
                     // The print is logged before the preview opens or printing starts, so it is
                     // logged even if the preview is closed without printing.
                     AuditLog_RecordAction.convertAndAdd2(awDG, NORMETOAdmin.DataActionType.PrintedGrid, "Printing", "to page");

@@ -1,5 +1,4 @@
 using System;
-using DORSAREN.Commands;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Text;
@@ -7,17 +6,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing.Printing;
-using InvoiceHelper;
-using CNI.libs.Models;
 using normeto.libs;
-using normeto.libs.Errors;
 using normeto.libs.Interface;
-using normeto.libs.Models.Return_Data;
 using normeto.opti.utilities;
-using cni.WpfUserControls;
 using NORMETO.VSP.VR_CNI;
-using DORSAREN.Commands.Scheduler;
-using CNI_WinForm_WPF_Controls;
 using DataGrid = System.Windows.Forms.DataGrid;
 using Point = System.Drawing.Point;
 
@@ -197,7 +189,7 @@ namespace Insight3
             // Re-lays out the columns before the weekend setting is stored as "Yes" or "No".
             dataGrid1_SizeChanged(sender, e);
 
-            CNIAdmin.setIniValue("SchedHideWeekend", checkBoxWeek5.Checked ? "Yes" : "No", true);
+            NORMETOAdmin.setIniValue("SchedHideWeekend", checkBoxWeek5.Checked ? "Yes" : "No", true);
         }
 
         private void tabPage2_Click(object sender, EventArgs e)
@@ -253,7 +245,7 @@ namespace Insight3
         private void schedPage_Load(object sender, EventArgs e)
         {
             // The grids are only focused when the WinForms scheduler is used.
-            if (!CNIAdmin.UseWpfScheduler)
+            if (!NORMETOAdmin.UseWpfScheduler)
             {
                 reFocusCursor(dataGrid3);
                 reFocusCursor(dataGrid1);
@@ -289,8 +281,8 @@ namespace Insight3
             const string fileLoc = "\\temp\\schedule.ics";
 
             // Written to the same path each time, so an earlier export is overwritten.
-            File.WriteAllText(CNIAdmin.rootDir + fileLoc, sb.ToString());
-            CNIAdmin.runThread(CNIAdmin.rootDir + fileLoc, null);
+            File.WriteAllText(NORMETOAdmin.rootDir + fileLoc, sb.ToString());
+            NORMETOAdmin.runThread(NORMETOAdmin.rootDir + fileLoc, null);
         }
 
         #endregion Scheduler Event Handlers
@@ -304,7 +296,7 @@ namespace Insight3
         /// <param name="acctid">ACCTID for patient; -1 for everyone</param>
         /// <param name="locid">LocationID of schedule</param>
         /// <param name="date">Current date (for new waitlist screen)</param>
-        public void ShowPatientWaitList(CNIAdmin admin, int acctid, int locid, DateTime? date)
+        public void ShowPatientWaitList(NORMETOAdmin admin, int acctid, int locid, DateTime? date)
         {
             // Any acctid of 0 or less, including -1, opens the full list, and locid and date are
             // then not used.

@@ -31,8 +31,8 @@ namespace Insight3 {
                 }
             }//if go=true
             // upTempoSync is null when no sync is set up, and then no request is made.
-            if(normeto.libs.CNIAdmin.upTempoSync != null) {
-                normeto.libs.CNIAdmin.upTempoSync.sync(UpTempoAppointment.UpTempoAction.slotsCreate, null, true, false);
+            if(normeto.libs.NORMETOAdmin.upTempoSync != null) {
+                normeto.libs.NORMETOAdmin.upTempoSync.sync(UpTempoAppointment.UpTempoAction.slotsCreate, null, true, false);
             }
         }
         private void procMouse(MouseEventArgs e, DataGrid dg, DataTable table) {
@@ -175,7 +175,7 @@ namespace Insight3 {
             hideMissed = CNIcomponent.getBoolFromXML(sDefs , "o");
             dispApptType.CheckedChanged += new System.EventHandler(dispApptType_CheckedChanged);
             startupWeekly = CNIcomponent.getBoolFromXML(sDefs, "j");
-            if(!normeto.libs.CNIAdmin.getBoolIniVal("fasterDB")) customString = CNIcomponent.getStrFromXML(sDefs, "k");
+            if(!normeto.libs.NORMETOAdmin.getBoolIniVal("fasterDB")) customString = CNIcomponent.getStrFromXML(sDefs, "k");
             string tmpOrder = CNIcomponent.getStrFromXML(sDefs, "n");
             if(tmpOrder != null) {
                 // Every comma-separated entry must be an integer; int.Parse throws otherwise.
@@ -279,7 +279,7 @@ namespace Insight3 {
             } else if(tabControl1.SelectedIndex == 2) {
                 row = dataGrid2.CurrentRowIndex;
             }
-            displayDate(normeto.libs.CNIAdmin.convertDTtoSQL(calDate.SelectionStart));
+            displayDate(normeto.libs.NORMETOAdmin.convertDTtoSQL(calDate.SelectionStart));
             display_Week();
             display_Month();
             try {
@@ -320,7 +320,7 @@ namespace Insight3 {
             admin.refreshExternalSchedule();
             if(!initialized) return;
             if(num == 0) {
-                displayDate(normeto.libs.CNIAdmin.convertDTtoSQL(calDate.SelectionStart));
+                displayDate(normeto.libs.NORMETOAdmin.convertDTtoSQL(calDate.SelectionStart));
             } else if(num == 1) {
                 display_Week();
             } else if(num == 2) {
@@ -342,9 +342,9 @@ namespace Insight3 {
                     }
                 } else if(sender is Button) {
                     ((Button)sender).Parent.Visible = false;
-                    display_Week(show_warn, normeto.libs.CNIAdmin.convertDTtoSQL(dview));
+                    display_Week(show_warn, normeto.libs.NORMETOAdmin.convertDTtoSQL(dview));
                 }
-            } else display_Week(show_warn, normeto.libs.CNIAdmin.convertDTtoSQL(dview));
+            } else display_Week(show_warn, normeto.libs.NORMETOAdmin.convertDTtoSQL(dview));
         }
         public override bool save() {
             string intcolors = "";

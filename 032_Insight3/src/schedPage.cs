@@ -7,14 +7,12 @@ using System.Windows.Forms;
 using System.Windows.Interop;
 using System.Data;
 using System.Data.SqlClient;
-using Crystal.Data;
 using System.Diagnostics;
 using opti = normeto.opti;
 using normeto.opti.utilities;
 using normeto.opti.renlato;
 using normeto.libs;
 using normeto.libs.UI;
-using NORMETO_Winforms_WPF_Controls;
 using System.Windows.Markup;
 #endregion
 

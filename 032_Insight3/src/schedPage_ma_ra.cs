@@ -61,7 +61,7 @@ namespace Insight3 {
         private Label label2;
         private Label label3;
         private Label label4;
-        public normeto.libs.CNIAdmin admin;
+        public normeto.libs.NORMETOAdmin admin;
         private NumericUpDown dEveryNumDaysNUD;
         private NumericUpDown wEveryNumWeeksNUD;
         private NumericUpDown mDayOfEveryMonthsNUD;
@@ -99,7 +99,7 @@ namespace Insight3 {
         /// Task mode: rem is set and template stays null, which makes createApptsBtn_Click take the
         /// Reminder branches. The dialog shows itself at the end, topmost and modeless.
         /// </summary>
-        public schedPage_ma_ra(CNIAdmin _admin, Reminder _rem) {
+        public schedPage_ma_ra(NORMETOAdmin _admin, Reminder _rem) {
             // Required for Windows Form Designer support
             components = null;
             admin = _admin;
@@ -141,7 +141,7 @@ namespace Insight3 {
         /// Appointment mode: rem stays null, so the Schedule branches run. f is closed after a run,
         /// or has its controls re-enabled if the dialog is dismissed first.
         /// </summary>
-        public schedPage_ma_ra(CNIAdmin _admin, Schedule _template, System.Windows.Forms.Form _f) {
+        public schedPage_ma_ra(NORMETOAdmin _admin, Schedule _template, System.Windows.Forms.Form _f) {
             // Required for Windows Form Designer support
             components = null;
             admin = _admin;
@@ -204,7 +204,7 @@ namespace Insight3 {
             }
 
             // Read once, so that all creation-time offsets share one base.
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
 
             // A task takes the Reminder branches. Otherwise every branch below copies
             // this.template into Schedule records.
@@ -243,7 +243,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rem);
                                 } else {
-                                    rIt = new Reminder(0,startDate,rem.text,null,rem.soempid,getDueDate(startDate,dueDateDif),tkidFirst,rem.acctid,rem.locid,CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0,startDate,rem.text,null,rem.soempid,getDueDate(startDate,dueDateDif),tkidFirst,rem.acctid,rem.locid,NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
                                 }
                                 // Only items whose save returned true are collected. A failed save
@@ -270,7 +270,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rIt);
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif),tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif),tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -304,7 +304,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rem);
                                 } else {
-                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -331,7 +331,7 @@ namespace Insight3 {
                                         }
                                         r = admin.updateRem(rIt);
                                     } else {
-                                        rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                        rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                         r = admin.createRem(rIt);
                                     }
                                     if (r) reminders.Add(rIt);
@@ -370,7 +370,7 @@ namespace Insight3 {
                                     // original's date.
                                     while (!getDayChecked(startDate))
                                         startDate = startDate.Value.AddDays(1);
-                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
                                 }
                                 if(r)reminders.Add(rIt);
@@ -393,7 +393,7 @@ namespace Insight3 {
                                 } else {
                                     while (!getDayChecked(startDate))
                                         startDate = startDate.Value.AddDays(1);
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -421,7 +421,7 @@ namespace Insight3 {
                                 }
                                 r = admin.updateRem(rem);
                             } else {
-                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                 r = admin.createRem(rIt);
                             }
                             if (r) reminders.Add(rIt);
@@ -444,7 +444,7 @@ namespace Insight3 {
                                 }
                                 r = admin.updateRem(rIt);
                             } else {
-                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                 r = admin.createRem(rIt);
                             }
                             if (r) reminders.Add(rIt);
@@ -485,7 +485,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rIt);
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -507,7 +507,7 @@ namespace Insight3 {
                                     }
                                     r = admin.updateRem(rIt);
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(), rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid, getDueDate(startDate, dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(), rem.writeXML());
                                     r = admin.createRem(rIt);
                                 }
                                 if (r) reminders.Add(rIt);
@@ -555,7 +555,7 @@ namespace Insight3 {
                                 }
                                 r = admin.updateRem(rIt);
                             } else {
-                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                rIt = new Reminder(0,startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                 r = admin.createRem(rIt);
                             }
                             if (r) reminders.Add(rIt);
@@ -606,7 +606,7 @@ namespace Insight3 {
 
 
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
 
                                 }
@@ -631,7 +631,7 @@ namespace Insight3 {
 
 
                                 } else {
-                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, CNIAdmin.Admin.getCurrentEmpid(),rem.writeXML());
+                                    rIt = new Reminder(0, startDate, rem.text, null, rem.soempid,getDueDate(startDate,dueDateDif), tkidFirst, rem.acctid, rem.locid, NORMETOAdmin.Admin.getCurrentEmpid(),rem.writeXML());
                                     r = admin.createRem(rIt);
 
                                 }
@@ -1227,7 +1227,7 @@ namespace Insight3 {
                 // creation run having started.
                 if (!saving && f != null) {
                     //re-enable all controls
-                    CNIAdmin.set_enableAll((Control)f, true,true);
+                    NORMETOAdmin.set_enableAll((Control)f, true,true);
                 }
                
                 if (disposing && components != null) {

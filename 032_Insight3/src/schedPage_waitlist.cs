@@ -17,7 +17,6 @@ using Microsoft.Ink;
 using normeto.opti.utilities;
 using normeto.opti.codesafe;
 using ZenviBex;
-using CNI_wpf_UI;
 using normeto.opti.medlineplus;
 
 using VelteRix;
@@ -26,19 +25,19 @@ namespace Insight3
 {
     public partial class schedPage_waitlist : Form
     {
-        private CNIAdmin admin;
+        private NORMETOAdmin admin;
         private int? locid;
         private List<WaitlistEntry> wlEntryList;
         private WaitlistEntry selWlEntry;
         private List<Patient> patList;
-        private List<CNILocation> locList;
+        private List<NORMETOLocation> locList;
         private bool allowLocationCmbBx_SelectedIndexChanged_Event;
         private bool allowWlLocationCmbBx_SelectedIndexChanged_Event;
         private bool allowOptions_CheckedChanged_Event;
 
-        public schedPage_waitlist(CNIAdmin admin) : this(admin, null, null, null) { }
+        public schedPage_waitlist(NORMETOAdmin admin) : this(admin, null, null, null) { }
 
-        public schedPage_waitlist(CNIAdmin admin, int? acctid, int? locid, DateTime? beforedate = null)
+        public schedPage_waitlist(NORMETOAdmin admin, int? acctid, int? locid, DateTime? beforedate = null)
         {
             this.Visible = true;
 
@@ -52,17 +51,17 @@ namespace Insight3
             allowOptions_CheckedChanged_Event = false;
             if (this.admin.multiLocation)
             {
-                CNILocation[] locArray = this.admin.getLocs(true, false);
-                if (CNIArray.NotNullOrEmpty(locArray)) locList = new List<CNILocation>(locArray);
-                if (CNIList.NotNullOrEmpty(locList))
+                NORMETOLocation[] locArray = this.admin.getLocs(true, false);
+                if (CNIArray.NotNullOrEmpty(locArray)) locList = new List<NORMETOLocation>(locArray);
+                if (ValneVo.NotNullOrEmpty(locList))
                 {
                     // "All Locations" is a pseudo-location with locid 0. Sorting by locid places
                     // it first in the filter combo. It is kept out of the entry location combo,
                     // because an entry must belong to a real location.
-                    locList.Add(new CNILocation(0, "All Locations"));
-                    CNIList.Sort(ref locList, CNILocation.CompareLocid());
+                    locList.Add(new NORMETOLocation(0, "All Locations"));
+                    ValneVo.Sort(ref locList, NORMETOLocation.CompareLocid());
                     locationCmbBx.Items.AddRange(locList.ToArray());
-                    foreach (CNILocation l in locList)
+                    foreach (NORMETOLocation l in locList)
                     {
                         if (l.locid == 0) continue;
                         wlLocationCmbBx.Items.Add(l);
@@ -71,7 +70,7 @@ namespace Insight3
                     bool locFound = false;
                     if (this.admin.locid > 0)
                     {
-                        CNILocation selLoc = CNIList.SearchList_GetFirstMatching(new CNILocation(this.admin.locid), locList, CNILocation.CompareLocid(), false);
+                        NORMETOLocation selLoc = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(this.admin.locid), locList, NORMETOLocation.CompareLocid(), false);
                         if (selLoc != null)
                         {
                             locationCmbBx.SelectedItem = selLoc;
@@ -80,7 +79,7 @@ namespace Insight3
                     }
                     if (!locFound)
                     {
-                        CNILocation selLoc = CNIList.SearchList_GetFirstMatching(new CNILocation(0), locList, CNILocation.CompareLocid(), false);
+                        NORMETOLocation selLoc = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(0), locList, NORMETOLocation.CompareLocid(), false);
                         if (selLoc != null) locationCmbBx.SelectedItem = selLoc;
                     }
                 }
@@ -144,30 +143,30 @@ namespace Insight3
             // The previous list is cloned before it is refetched, so entries whose id was not
             // there before can be picked out as new. Patient names are then fetched only for those
             // new entries.
-            if (CNIList.NotNullOrEmpty(wlEntryList)) oldEntryList = VelteRix.BasicUtilities.cloneList(wlEntryList, true, false, true, null);
+            if (ValneVo.NotNullOrEmpty(wlEntryList)) oldEntryList = VelteRix.BasicUtilities.cloneList(wlEntryList, true, false, true, null);
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             wlEntryList = admin.selectWaitlistEntry(null, null, null, null, ref alAddWrap);
 
             List<int> acctidList = null;
-            if (CNIList.NotNullOrEmpty(oldEntryList) && CNIList.NotNullOrEmpty(wlEntryList))
+            if (ValneVo.NotNullOrEmpty(oldEntryList) && ValneVo.NotNullOrEmpty(wlEntryList))
             {
                 foreach (WaitlistEntry wlEntry in wlEntryList)
                 {
-                    WaitlistEntry oldEntry = CNIList.SearchList_GetFirstMatching(wlEntry, oldEntryList, WaitlistEntry.CompareId(), false);
+                    WaitlistEntry oldEntry = ValneVo.SearchList_GetFirstMatching(wlEntry, oldEntryList, WaitlistEntry.CompareId(), false);
                     if (oldEntry == null) newEntryList.Add(wlEntry);
                 }
             }
-            else if (CNIList.NotNullOrEmpty(wlEntryList)) newEntryList = wlEntryList;
+            else if (ValneVo.NotNullOrEmpty(wlEntryList)) newEntryList = wlEntryList;
 
             if (patList == null) patList = new List<Patient>();
             // sort original patList according to acctid (for compare after)
-            CNIList.Sort(ref patList, Patient.CompareAcctid());
-            if (CNIList.NotNullOrEmpty(newEntryList))
+            ValneVo.Sort(ref patList, Patient.CompareAcctid());
+            if (ValneVo.NotNullOrEmpty(newEntryList))
             {
-                AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
+                AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
                 acctidList = WaitlistEntry.getAcctidsForList(newEntryList);
-                if (CNIList.NotNullOrEmpty(acctidList))
+                if (ValneVo.NotNullOrEmpty(acctidList))
                 {
                     List<Patient> newPatList = null;
                     List<AuditLog_RecordAction.AddWrapper> alAddWrapList = null;
@@ -181,7 +180,7 @@ namespace Insight3
                             if (patList.Count > 0)
                             {
                                 int? index = null;
-                                Patient searchPat = CNIList.SearchList_GetFirstMatching(newPat, patList, Patient.CompareAcctid(), false, ref index);
+                                Patient searchPat = ValneVo.SearchList_GetFirstMatching(newPat, patList, Patient.CompareAcctid(), false, ref index);
                                 if (searchPat == null && index != null)
                                 {
                                     patList.Insert(index.Value, newPat);
@@ -200,18 +199,18 @@ namespace Insight3
                 // entry by location and patient.
                 selWlEntry = new WaitlistEntry(acctid.Value, locid.Value);
             }
-            if (CNIList.NotNullOrEmpty(wlEntryList))
+            if (ValneVo.NotNullOrEmpty(wlEntryList))
             {
                 // The list is sorted by location and patient only for this lookup. It is then put
                 // back in id order, which saveEntry, populateWaitlistLV and checkPatientInWaitlist
                 // expect.
-                CNIList.Sort(ref wlEntryList, WaitlistEntry.CompareLocidAcctid());
-                WaitlistEntry searchWlEntry = CNIList.SearchList_GetFirstMatching(selWlEntry, wlEntryList, WaitlistEntry.CompareLocidAcctid(), false);
+                ValneVo.Sort(ref wlEntryList, WaitlistEntry.CompareLocidAcctid());
+                WaitlistEntry searchWlEntry = ValneVo.SearchList_GetFirstMatching(selWlEntry, wlEntryList, WaitlistEntry.CompareLocidAcctid(), false);
                 // The placeholder is swapped for the loaded instance. The list rows hold that same
                 // object in Tag, and they are matched by reference.
                 if (searchWlEntry != null) selWlEntry = searchWlEntry;
 
-                CNIList.Sort(ref wlEntryList, WaitlistEntry.CompareId());
+                ValneVo.Sort(ref wlEntryList, WaitlistEntry.CompareId());
                 populateWaitlistLV(wlEntryList);
             }
 
@@ -295,7 +294,7 @@ namespace Insight3
                 // that entry's id and is updated rather than inserted. This keeps one entry per
                 // patient per location.
                 List<WaitlistEntry> wlEntryList = admin.selectWaitlistEntry(null, wlEntry.acctid, wlEntry.locid, 1);
-                if (CNIList.NotNullOrEmpty(wlEntryList))
+                if (ValneVo.NotNullOrEmpty(wlEntryList))
                 {
                     exists = true;
                     wlEntry.id = wlEntryList[0].id;
@@ -312,11 +311,11 @@ namespace Insight3
             if (!updated) return;
 
             if (wlEntryList == null) wlEntryList = new List<WaitlistEntry>();
-            if (CNIList.NotNullOrEmpty(wlEntryList))
+            if (ValneVo.NotNullOrEmpty(wlEntryList))
             {
                 if (wlEntryList.Contains(wlEntry)) return;
                 int? index = null;
-                CNIList.SearchList_GetFirstMatching(wlEntry, wlEntryList, WaitlistEntry.CompareId(), false, ref index);
+                ValneVo.SearchList_GetFirstMatching(wlEntry, wlEntryList, WaitlistEntry.CompareId(), false, ref index);
                 // The entry is inserted at its id position, which assumes wlEntryList is in id
                 // order.
                 wlEntryList.Insert(index.Value, wlEntry);
@@ -327,7 +326,7 @@ namespace Insight3
         //returns true if patient found in locid
         private bool checkPatientInWaitlist(int acctid)
         {
-            if (!CNIList.NotNullOrEmpty(wlEntryList)) return false;
+            if (!ValneVo.NotNullOrEmpty(wlEntryList)) return false;
 
             // location selected for the entry
             int? locidVal = null;
@@ -335,9 +334,9 @@ namespace Insight3
             {
                 if (wlLocationCmbBx.SelectedItem != null)
                 {
-                    if (wlLocationCmbBx.SelectedItem is CNILocation)
+                    if (wlLocationCmbBx.SelectedItem is NORMETOLocation)
                     {
-                        CNILocation loc = (CNILocation)wlLocationCmbBx.SelectedItem;
+                        NORMETOLocation loc = (NORMETOLocation)wlLocationCmbBx.SelectedItem;
                         locidVal = loc.locid;
                     }
                 }
@@ -347,18 +346,18 @@ namespace Insight3
             bool inList = false;
             // The list is sorted by location and patient for the search, then restored to id order
             // before returning.
-            CNIList.Sort(ref wlEntryList, WaitlistEntry.CompareLocidAcctid());
+            ValneVo.Sort(ref wlEntryList, WaitlistEntry.CompareLocidAcctid());
             // The duplicate check runs only when the list is filtered to one location. With "All
             // Locations" it returns false.
             if (locid != null)
             {
                 if (locid.Value != 0)
                 {
-                    WaitlistEntry wlEntry = CNIList.SearchList_GetFirstMatching(new WaitlistEntry(acctid, locidVal.Value), wlEntryList, WaitlistEntry.CompareLocidAcctid(), false);
+                    WaitlistEntry wlEntry = ValneVo.SearchList_GetFirstMatching(new WaitlistEntry(acctid, locidVal.Value), wlEntryList, WaitlistEntry.CompareLocidAcctid(), false);
                     if (wlEntry != null) inList = true;
                 }
             }
-            CNIList.Sort(ref wlEntryList, WaitlistEntry.CompareId());
+            ValneVo.Sort(ref wlEntryList, WaitlistEntry.CompareId());
             return inList;
         }
 
@@ -386,11 +385,11 @@ namespace Insight3
             {
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 Patient pat = null;
-                if (CNIList.NotNullOrEmpty(patList)) pat = CNIList.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false);
+                if (ValneVo.NotNullOrEmpty(patList)) pat = ValneVo.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false);
                 if (pat == null) pat = admin.getPatient(wlEntry.acctid, out alAddWrap);
 
-                CNILocation loc = null;
-                if (CNIList.NotNullOrEmpty(locList)) loc = CNIList.SearchList_GetFirstMatching(new CNILocation(wlEntry.locid), locList, CNILocation.CompareLocid(), false);
+                NORMETOLocation loc = null;
+                if (ValneVo.NotNullOrEmpty(locList)) loc = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(wlEntry.locid), locList, NORMETOLocation.CompareLocid(), false);
 
                 viewItem.SubItems[0].Text = wlEntry.id.Value.ToString();
                 viewItem.SubItems[1].Text = wlEntry.date != null ? wlEntry.date.Value.ToString("MM/dd hh:mmtt") : "BLANK";
@@ -399,7 +398,7 @@ namespace Insight3
                 viewItem.SubItems[4].Text = wlEntry.notes;
                 viewItem.SubItems[5].Text = getApptType(wlEntry.appType);
                 viewItem.SubItems[6].Text = getEmpInitials(wlEntry.empid);
-                viewItem.SubItems[7].Text = CNIAdmin.displayDate(wlEntry.expiration_date);
+                viewItem.SubItems[7].Text = NORMETOAdmin.displayDate(wlEntry.expiration_date);
                 viewItem.SubItems[8].Text = wlEntry.callstatus;
             }
         }
@@ -416,38 +415,38 @@ namespace Insight3
             alAddWrapWaitlistLV = null;
 
             waitlistLV.Items.Clear();
-            if (!CNIList.NotNullOrEmpty(wlEntryList)) return;
+            if (!ValneVo.NotNullOrEmpty(wlEntryList)) return;
             List<WaitlistEntry> wlEntryListToDisplay = null;
             // display all entries
             if (locid == null) wlEntryListToDisplay = new List<WaitlistEntry>(wlEntryList);
             else
             {
                 // display entries on this location
-                CNIList.Sort(ref wlEntryList, WaitlistEntry.CompareLocid());
+                ValneVo.Sort(ref wlEntryList, WaitlistEntry.CompareLocid());
                 bool moveToStart = true;
-                wlEntryListToDisplay = CNIList.SearchList_GetAllMatching(new WaitlistEntry(0, locid.Value), wlEntryList, WaitlistEntry.CompareLocid(), ref moveToStart);
+                wlEntryListToDisplay = ValneVo.SearchList_GetAllMatching(new WaitlistEntry(0, locid.Value), wlEntryList, WaitlistEntry.CompareLocid(), ref moveToStart);
                 // sort back to orig
-                CNIList.Sort(ref wlEntryList, WaitlistEntry.CompareId());
+                ValneVo.Sort(ref wlEntryList, WaitlistEntry.CompareId());
             }
-            if (CNIList.NotNullOrEmpty(wlEntryListToDisplay))
+            if (ValneVo.NotNullOrEmpty(wlEntryListToDisplay))
             {
-                CNIList.Sort(ref wlEntryListToDisplay, WaitlistEntry.CompareId(), true);
+                ValneVo.Sort(ref wlEntryListToDisplay, WaitlistEntry.CompareId(), true);
                 List<int> wlID = null;
                 foreach (WaitlistEntry wEl in wlEntryListToDisplay)
                 {
                     // Only rows actually added are audited. Entries without an id are skipped and
                     // are not counted.
-                    if (addToWaitlistLV(wEl)) CNIList.Add(ref wlID, wEl.acctid);
+                    if (addToWaitlistLV(wEl)) ValneVo.Add(ref wlID, wEl.acctid);
                 }
-                if (CNIList.NotNullOrEmpty(wlID))
+                if (ValneVo.NotNullOrEmpty(wlID))
                 {
                     // A single audit record covers every patient shown in the list.
-                    AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(0, wlID, false, CNIAdmin.DataType.PATIENT, CNIAdmin.DataActionType.VIEW);
-                    alAddRecAct.dataTypeList = new List<CNIAdmin.DataType>(new CNIAdmin.DataType[] { CNIAdmin.DataType.PATIENT, CNIAdmin.DataType.APPOINTMENT });
-                    alAddRecAct.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.VIEW_INFORMATION });
+                    AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(0, wlID, false, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataActionType.VIEW);
+                    alAddRecAct.dataTypeList = new List<NORMETOAdmin.DataType>(new NORMETOAdmin.DataType[] { NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataType.APPOINTMENT });
+                    alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.VIEW_INFORMATION });
                     alAddRecAct.description = "Patient name and Appointment Waitlist";
                     alAddWrapWaitlistLV = new AuditLog_RecordAction.AddWrapper(alAddRecAct);
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, CNIAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", "in list");
                 }
             }
         }
@@ -464,11 +463,11 @@ namespace Insight3
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
             Patient pat = null;
-            if (CNIList.NotNullOrEmpty(patList)) pat = CNIList.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false);
+            if (ValneVo.NotNullOrEmpty(patList)) pat = ValneVo.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false);
             if (pat == null) pat = admin.getPatient(wlEntry.acctid, out alAddWrap);
 
-            CNILocation loc = null;
-            if (CNIList.NotNullOrEmpty(locList)) loc = CNIList.SearchList_GetFirstMatching(new CNILocation(wlEntry.locid), locList, CNILocation.CompareLocid(), false);
+            NORMETOLocation loc = null;
+            if (ValneVo.NotNullOrEmpty(locList)) loc = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(wlEntry.locid), locList, NORMETOLocation.CompareLocid(), false);
 
             ListViewItem item = new ListViewItem(new String[]{
                                     wlEntry.id.Value.ToString(),
@@ -478,7 +477,7 @@ namespace Insight3
                                     (!String.IsNullOrEmpty(wlEntry.primaryContact) ? wlEntry.primaryContact + " " : "") + wlEntry.notes,
                                     getApptType(wlEntry.appType),
                                     getEmpInitials(wlEntry.empid),
-                                    CNIAdmin.displayDate(wlEntry.expiration_date),
+                                    NORMETOAdmin.displayDate(wlEntry.expiration_date),
                                     wlEntry.callstatus
                                 });
 
@@ -574,9 +573,9 @@ namespace Insight3
                 bool inList = false;
                 if (wlEntry.acctid > 0)
                 {
-                    if (CNIList.NotNullOrEmpty(patList)) // there's already some pat that has been loaded
+                    if (ValneVo.NotNullOrEmpty(patList)) // there's already some pat that has been loaded
                     {
-                        pat = CNIList.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false, ref index);
+                        pat = ValneVo.SearchList_GetFirstMatching(new Patient(wlEntry.acctid), patList, Patient.CompareAcctid(), false, ref index);
                         if (pat != null) inList = true;
                     }
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
@@ -592,7 +591,7 @@ namespace Insight3
                         patientNameTB.Tag = pat;
                         patientNameTB.Text = pat.getName(ref alAddWrap);
                         wlEntry.primaryContact = pat.getPrefInfo(false, true);
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, CNIAdmin.DataActionType.DISPLAYING, "Displaying", null);
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying", null);
                         wlEntry.priority = WaitlistEntry.Priority.NORMAL;
                     }
                     else populateEntryGB(null);
@@ -694,7 +693,7 @@ namespace Insight3
             {
                 if (locidVal > 0)
                 {
-                    CNILocation loc = CNIList.SearchList_GetFirstMatching(new CNILocation(locidVal.Value), locList, CNILocation.CompareLocid(), false);
+                    NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(locidVal.Value), locList, NORMETOLocation.CompareLocid(), false);
                     if (loc != null)
                     {
                         // The entry takes the locid of the location that was found in locList.
@@ -726,7 +725,7 @@ namespace Insight3
             // list view row holding the same object.
             admin.deleteWaitListEntry(selWlEntry.id.Value);
 
-            if (CNIList.NotNullOrEmpty(wlEntryList))
+            if (ValneVo.NotNullOrEmpty(wlEntryList))
             {
                 if (wlEntryList.Contains(selWlEntry)) wlEntryList.Remove(selWlEntry);
             }
@@ -855,8 +854,8 @@ namespace Insight3
         {
             if (allowLocationCmbBx_SelectedIndexChanged_Event == false) return;
             allowLocationCmbBx_SelectedIndexChanged_Event = false;
-            CNILocation loc = null;
-            if (locationCmbBx.SelectedItem != null) if (locationCmbBx.SelectedItem is CNILocation) loc = (CNILocation)locationCmbBx.SelectedItem;
+            NORMETOLocation loc = null;
+            if (locationCmbBx.SelectedItem != null) if (locationCmbBx.SelectedItem is NORMETOLocation) loc = (NORMETOLocation)locationCmbBx.SelectedItem;
             if (loc != null)
             {
                 // The "All Locations" item (locid 0) clears the filter so every entry is shown.
@@ -877,9 +876,9 @@ namespace Insight3
             allowWlLocationCmbBx_SelectedIndexChanged_Event = false;
             if (wlLocationCmbBx.SelectedItem != null)
             {
-                if (wlLocationCmbBx.SelectedItem is CNILocation)
+                if (wlLocationCmbBx.SelectedItem is NORMETOLocation)
                 {
-                    CNILocation loc = (CNILocation)wlLocationCmbBx.SelectedItem;
+                    NORMETOLocation loc = (NORMETOLocation)wlLocationCmbBx.SelectedItem;
                     // This changes the location of the entry being edited. The reload then refills
                     // the form from selWlEntry, so any text typed but not saved is replaced.
                     selWlEntry.locid = loc.locid;
@@ -901,9 +900,9 @@ namespace Insight3
             Patient pat = null;
             int? index = null;
             bool inList = false;
-            if (CNIList.NotNullOrEmpty(patList))
+            if (ValneVo.NotNullOrEmpty(patList))
             {
-                pat = CNIList.SearchList_GetFirstMatching(new Patient(acctid), patList, Patient.CompareAcctid(), false, ref index);
+                pat = ValneVo.SearchList_GetFirstMatching(new Patient(acctid), patList, Patient.CompareAcctid(), false, ref index);
                 if (pat != null) inList = true;
             }
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
@@ -928,11 +927,11 @@ namespace Insight3
             // log the display.
             if (alAddWrap == null)
             {
-                AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0L, null, CNIAdmin.DataType.PATIENT, CNIAdmin.DataViewType.NONE, CNIAdmin.DataActionType.SELECTING, false, null, null, null);
-                alAddRecAct.subDataTypeList = new List<CNIAdmin.SubDataType>(new CNIAdmin.SubDataType[] { CNIAdmin.SubDataType.VIEW_INFORMATION });
+                AuditLog_RecordAction alAddRecAct = new AuditLog_RecordAction(pat.acctid, null, false, null, null, "patients", 0L, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.NONE, NORMETOAdmin.DataActionType.SELECTING, false, null, null, null);
+                alAddRecAct.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.VIEW_INFORMATION });
                 alAddWrap = new AuditLog_RecordAction.AddWrapper(alAddRecAct);
             }
-            AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.DISPLAYING, "Displaying Patient name and preferred contact info");
+            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.DISPLAYING, "Displaying Patient name and preferred contact info");
             patientNameTB.Tag = pat;
             patientNameTB.Text = pat.getName(ref alAddWrap);
             primContact.Text = pat.getPrefInfo(false, true);
@@ -941,14 +940,14 @@ namespace Insight3
         private void apptSet_target(object sender, schedPage_ma_EventArgs e)
         {
             // Nothing happens unless the appointment was actually saved.
-            if (e == null || !CNIList.NotNullOrEmpty(wlEntryList)) return;
+            if (e == null || !ValneVo.NotNullOrEmpty(wlEntryList)) return;
             if (!e.saved) return;
 
             // selWlEntry is cleared so that populateEntryGB at the end resets the form to a blank
             // entry.
             selWlEntry = null;
             admin.deleteWaitListEntry(e.id);
-            WaitlistEntry searchWl = CNIList.SearchList_GetFirstMatching(new WaitlistEntry(e.id), wlEntryList, WaitlistEntry.CompareId(), false);
+            WaitlistEntry searchWl = ValneVo.SearchList_GetFirstMatching(new WaitlistEntry(e.id), wlEntryList, WaitlistEntry.CompareId(), false);
             if (searchWl != null) wlEntryList.Remove(searchWl);
             if (waitlistLV.Items.Count < 1) return;
 
@@ -1038,7 +1037,7 @@ namespace Insight3
                 {
                     // Printing is logged against the patients recorded when the list was last
                     // displayed.
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, CNIAdmin.DataActionType.PRINTING, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapWaitlistLV, NORMETOAdmin.DataActionType.PRINTING, "Printing", "to page");
                     printdocument.PrintPage += new PrintPageEventHandler(printer.print_PrintPage);
                     printdocument.DefaultPageSettings = printerSettings.DefaultPageSettings;
 

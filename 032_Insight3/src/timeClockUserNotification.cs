@@ -23,7 +23,7 @@ namespace Insight3
         /// </summary>
         public static void show(MainPage.UserStatus userStatus, Employee emp)
         {
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate ()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate ()
             {
                 lock (notification_lockObj)
                 {
@@ -45,7 +45,7 @@ namespace Insight3
 
         public static void bringToFront()
         {
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate ()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate ()
             {
                 lock (notification_lockObj)
                 {
@@ -59,7 +59,7 @@ namespace Insight3
 
         public static void close()
         {
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate ()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate ()
             {
                 lock (notification_lockObj)
                 {
@@ -127,12 +127,12 @@ namespace Insight3
         {
             this.userStatus = userStatus;
             currEmp = emp;
-            locid = CNIAdmin.Admin.locid;
-            DateTime now = CNIClock.getNow();
+            locid = NORMETOAdmin.Admin.locid;
+            DateTime now = NORMETOClock.getNow();
             if (etcListCont == null)
                 etcListCont = new EmpTimeClock.ListContainer();
             etcListCont.sqlSelect(currEmp.empid, null, now, now, null, null, false);            
-            normeto.libs.Record rec = EmpTimeClock.verify(etcListCont, CNIAdmin.Admin.locid);
+            normeto.libs.Record rec = EmpTimeClock.verify(etcListCont, NORMETOAdmin.Admin.locid);
             if (rec.ContainsErrors)
             {
                 // Keep the warning box so clear() can close it when the pop-up is hidden or
@@ -199,7 +199,7 @@ namespace Insight3
 
         private void reload()
         {
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
             if (etcTodayListCont == null)
                 etcTodayListCont = new normeto.libs.EmpTimeClock.ListContainer();
             etcTodayListCont.sqlSelect(currEmp.empid, locid, now, now, null, null, false);
@@ -272,14 +272,14 @@ namespace Insight3
         /// </summary>
         private void signInOutBtn_Click(object sender, EventArgs e)
         {
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
 
             EmpTimeClock etc = etcTodayListCont.getItemAtIndex();
             TimeClock tc = null;
             bool foundNonCompleteTimeClock = false;
             // Fallback record for when the list holds no item. It uses the admin's current locid.
             if (etc == null)
-                etc = new EmpTimeClock(currEmp.empid, now, "", CNIAdmin.Admin.locid);
+                etc = new EmpTimeClock(currEmp.empid, now, "", NORMETOAdmin.Admin.locid);
 
             if (etc.TimeClockList != null)
             {
@@ -332,9 +332,9 @@ namespace Insight3
                 // Only LoggedIn and LoggedOut are logged. An Unknown status records the punch
                 // without a log entry.
                 if (userStatus.Equals(MainPage.UserStatus.LoggedIn))
-                    CNIAdmin.Admin.addUserLog((int)UserLog.Modules.Employee, (short)(UserLog.LogType.ClockInByUser), "Signing-In User Clocked-In for EmpId: " + currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
+                    NORMETOAdmin.Admin.addUserLog((int)UserLog.Modules.Employee, (short)(UserLog.LogType.ClockInByUser), "Signing-In User Clocked-In for EmpId: " + currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
                 else if (userStatus.Equals(MainPage.UserStatus.LoggedOut))
-                    CNIAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockInByUser, "Signing-Out User Clocked-In for EmpId: " + currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
+                    NORMETOAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockInByUser, "Signing-Out User Clocked-In for EmpId: " + currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
             }
             else if (hasClockedOut)
             {
@@ -342,9 +342,9 @@ namespace Insight3
                 signInOutBtn.Text = "Clock-In";
                 
                 if (userStatus.Equals(MainPage.UserStatus.LoggedIn))
-                    CNIAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockOutByUser, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
+                    NORMETOAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockOutByUser, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
                 else if (userStatus.Equals(MainPage.UserStatus.LoggedOut))
-                    CNIAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockOutBySigningIn, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
+                    NORMETOAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockOutBySigningIn, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
             }
 
             // Save and re-query only when a punch was actually recorded. reload() then rebuilds
@@ -390,16 +390,16 @@ namespace Insight3
                             bool hasClockedIn = false;
                             bool hasClockInTime = false;
 
-                            DateTime now = CNIClock.getNow();
+                            DateTime now = NORMETOClock.getNow();
                             EmpTimeClock.setTimeClockLabelText2(ref hasClockedIn, ref hasClockInTime, now, clockInTimeLbl, tc, EmpTimeClockWrapper.TimeClockType.ClockIn);
 
                             //Save TimeClock Object to database
                             etc.save();
 
                             if (userStatus.Equals(MainPage.UserStatus.LoggedIn))
-                                CNIAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockedIn, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
+                                NORMETOAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockedIn, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
                             else if (userStatus.Equals(MainPage.UserStatus.LoggedOut))
-                                CNIAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)(UserLog.LogType.ClockInByUser), currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
+                                NORMETOAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)(UserLog.LogType.ClockInByUser), currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + etc.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
                             reload();
                         }
                     }
@@ -416,7 +416,7 @@ namespace Insight3
         {
             // Each toggle is written to the employee record immediately.
             currEmp.disableTimeClockNotification = disableThisCB.Checked;
-            CNIAdmin.Admin.updateEmp(currEmp);
+            NORMETOAdmin.Admin.updateEmp(currEmp);
         }
 
         private void timeClockListView_MouseUp(object sender, MouseEventArgs e)
@@ -443,7 +443,7 @@ namespace Insight3
             // indexes, so reload() must rebuild the list view and its tags afterwards.
             wrap.empTimeClock.TimeClockList.RemoveAt(wrap.timeClockIndex.Value);
             wrap.empTimeClock.save();
-            CNIAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockedIn, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + wrap.empTimeClock.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
+            NORMETOAdmin.Admin.addUserLog((int)UserLog.Modules.EmployeeTimeClock, (short)UserLog.LogType.ClockedIn, currEmp.empid + " (" + currEmp.last + ", " + currEmp.first + "), Day: " + wrap.empTimeClock.date.Value.ToString("yyyy:MM:dd hh:mm:ss tt"), 1);
             reload();
         }
 

@@ -20,7 +20,7 @@ namespace normeto.opti.utilities
                         // The list is filled and sorted while the lock is held, before any other
                         // thread can see it as ready.
                         laborderlistCodeSortedList = NORMETOArray.ToList(laborderlist, false);
-                        NORMETOList.Sort(ref laborderlistCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref laborderlistCodeSortedList, CompareCode());
                         // The flag turns true only after the list has been assigned and sorted. If
                         // it were set earlier, a thread that skips the lock could get a null or
                         // unsorted list.
@@ -173,7 +173,7 @@ namespace normeto.opti.utilities
                         // are distinct objects from those any later read of ccdSections returns.
                         // Match entries between the two by code, not by reference.
                         ccdSectionsCodeSortedList = NORMETOArray.ToList(ccdSections, false);
-                        NORMETOList.Sort(ref ccdSectionsCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref ccdSectionsCodeSortedList, CompareCode());
                         // The flag is set last so that no caller can receive the list before it is
                         // sorted.
                         ccdSectionsCodeSortedList_isInit = true;
@@ -441,7 +441,7 @@ namespace normeto.opti.utilities
                         // Built from one read of allergyreaction. Its items are not the objects a
                         // later read of the property returns, so compare them by code.
                         allergyreactionCodeSortedList = NORMETOArray.ToList(allergyreaction, false);
-                        NORMETOList.Sort(ref allergyreactionCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref allergyreactionCodeSortedList, CompareCode());
                         // As in the other lazy getters, the flag goes true only after the sort has
                         // finished.
                         allergyreactionCodeSortedList_isInit = true;
@@ -510,7 +510,7 @@ namespace normeto.opti.utilities
                         problemseverityCodeSortedList = NORMETOArray.ToList(problemseverity, false);
                         // The sort happens before the flag is set, so no caller sees the array
                         // order.
-                        NORMETOList.Sort(ref problemseverityCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref problemseverityCodeSortedList, CompareCode());
                         problemseverityCodeSortedList_isInit = true;
                     }
                 }
@@ -539,7 +539,7 @@ namespace normeto.opti.utilities
                         problemseverityTextSortedList = NORMETOArray.ToList(problemseverity, false);
                         // Each sorted problemseverity list is built from its own read of the
                         // property, so sorting one never reorders the other or the array.
-                        NORMETOList.Sort(ref problemseverityTextSortedList, CompareText());
+                        ValneVo.Sort(ref problemseverityTextSortedList, CompareText());
                         problemseverityTextSortedList_isInit = true;
                     }
                 }
@@ -586,7 +586,7 @@ namespace normeto.opti.utilities
                     if (!problemStatusCodeSortedList_isInit)
                     {
                         problemStatusCodeSortedList = NORMETOArray.ToList(problemStatus, false);
-                        NORMETOList.Sort(ref problemStatusCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref problemStatusCodeSortedList, CompareCode());
                         // The flag is set after the sort so that a caller skipping the lock gets
                         // the finished list.
                         problemStatusCodeSortedList_isInit = true;
@@ -615,7 +615,7 @@ namespace normeto.opti.utilities
                     if (!problemStatusTextSortedList_isInit)
                     {
                         problemStatusTextSortedList = NORMETOArray.ToList(problemStatus, false);
-                        NORMETOList.Sort(ref problemStatusTextSortedList, CompareText());
+                        ValneVo.Sort(ref problemStatusTextSortedList, CompareText());
                         // The flag is set after the sort so that a caller skipping the lock gets
                         // the finished list.
                         problemStatusTextSortedList_isInit = true;
@@ -665,7 +665,7 @@ namespace normeto.opti.utilities
                     if (!problemTypeCodeSortedList_isInit)
                     {
                         problemTypeCodeSortedList = NORMETOArray.ToList(problemType, false);
-                        NORMETOList.Sort(ref problemTypeCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref problemTypeCodeSortedList, CompareCode());
                         // The flag is set after the sort so that a caller skipping the lock gets
                         // the finished list.
                         problemTypeCodeSortedList_isInit = true;
@@ -858,8 +858,8 @@ namespace normeto.opti.utilities
                         // Holding this lock, the call may go on to take the list lock and then the
                         // array lock. The sort runs on the list getNewList returns, not on the one
                         // getNullflavorList hands out.
-                        nullflavorDescSortedList = NORMETOList.getNewList(getNullflavorList());
-                        NORMETOList.Sort(ref nullflavorDescSortedList, CompareText());
+                        nullflavorDescSortedList = ValneVo.getNewList(getNullflavorList());
+                        ValneVo.Sort(ref nullflavorDescSortedList, CompareText());
                         nullflavorDescSortedList_isInit = true;
                     }
                 }
@@ -886,8 +886,8 @@ namespace normeto.opti.utilities
                     {
                         // Holding this lock, the call may take the list lock and then the array
                         // lock, the same nesting order as the text-sorted getter.
-                        nullflavorCodeSortedList = NORMETOList.getNewList(getNullflavorList());
-                        NORMETOList.Sort(ref nullflavorCodeSortedList, CompareCode());
+                        nullflavorCodeSortedList = ValneVo.getNewList(getNullflavorList());
+                        ValneVo.Sort(ref nullflavorCodeSortedList, CompareCode());
                         // The flag is set after the sort so that a caller skipping the lock gets
                         // the finished list.
                         nullflavorCodeSortedList_isInit = true;

@@ -120,12 +120,12 @@ namespace normeto.opti.utilities {
             if (!smokingStatusCodeSortedList_isInit) {
                 lock (smokingStatusCodeSortedList_lockObj) {
                     if (!smokingStatusCodeSortedList_isInit) {
-                        smokingStatusCodeSortedList = NORMETOList.getNewList<SelectableItem>(getSmokingStatusList());
+                        smokingStatusCodeSortedList = ValneVo.getNewList<SelectableItem>(getSmokingStatusList());
                         // The sort runs on the list getNewList returns, not on smokingStatusList
                         // itself. That keeps the unsorted cache in its original order for
                         // getSmokingStatusList callers and for the description-sorted list built
                         // from it.
-                        NORMETOList.Sort<SelectableItem>(ref smokingStatusCodeSortedList, CompareCode());
+                        ValneVo.Sort<SelectableItem>(ref smokingStatusCodeSortedList, CompareCode());
                         smokingStatusCodeSortedList_isInit = true;
                     }
                 }
@@ -136,8 +136,8 @@ namespace normeto.opti.utilities {
             if (!smokingStatusDescSortedList_isInit) {
                 lock (smokingStatusDescSortedList_lockObj) {
                     if (!smokingStatusDescSortedList_isInit) {
-                        smokingStatusDescSortedList = NORMETOList.getNewList<SelectableItem>(getSmokingStatusList());
-                        NORMETOList.Sort<SelectableItem>(ref smokingStatusDescSortedList, CompareText());
+                        smokingStatusDescSortedList = ValneVo.getNewList<SelectableItem>(getSmokingStatusList());
+                        ValneVo.Sort<SelectableItem>(ref smokingStatusDescSortedList, CompareText());
                         smokingStatusDescSortedList_isInit = true;
                     }
                 }
@@ -154,7 +154,7 @@ namespace normeto.opti.utilities {
                         // derived cache toward the base one, and no base getter calls a derived
                         // one, so no two getters can wait on each other. A new base getter that
                         // called a sorted getter would break that ordering.
-                        smokingStatusDescSortedArr = NORMETOList.ToArray<SelectableItem>(getSmokingStatusDescSortedList());
+                        smokingStatusDescSortedArr = ValneVo.ToArray<SelectableItem>(getSmokingStatusDescSortedList());
                         smokingStatusDescSortedArr_isInit = true;
                     }
                 }
@@ -215,8 +215,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoUserCodeSortedList_isInit) {
                 lock (tobaccoUserCodeSortedList_lockObj) {
                     if (!tobaccoUserCodeSortedList_isInit) {
-                        tobaccoUserCodeSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoUserList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoUserCodeSortedList, CompareCode());
+                        tobaccoUserCodeSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoUserList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoUserCodeSortedList, CompareCode());
                         tobaccoUserCodeSortedList_isInit = true;
                     }
                 }
@@ -227,8 +227,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoUserDescSortedList_isInit) {
                 lock (tobaccoUserDescSortedList_lockObj) {
                     if (!tobaccoUserDescSortedList_isInit) {
-                        tobaccoUserDescSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoUserList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoUserDescSortedList, CompareText());
+                        tobaccoUserDescSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoUserList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoUserDescSortedList, CompareText());
                         tobaccoUserDescSortedList_isInit = true;
                     }
                 }
@@ -239,7 +239,7 @@ namespace normeto.opti.utilities {
             if (!tobaccoUserDescSortedArr_isInit) {
                 lock (tobaccoUserDescSortedArr_lockObj) {
                     if (!tobaccoUserDescSortedArr_isInit) {
-                        tobaccoUserDescSortedArr = NORMETOList.ToArray<SelectableItem>(getTobaccoUserDescSortedList());
+                        tobaccoUserDescSortedArr = ValneVo.ToArray<SelectableItem>(getTobaccoUserDescSortedList());
                         tobaccoUserDescSortedArr_isInit = true;
                     }
                 }
@@ -276,8 +276,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoUseScreeningCodeSortedList_isInit) {
                 lock (tobaccoUseScreeningCodeSortedList_lockObj) {
                     if (!tobaccoUseScreeningCodeSortedList_isInit) {
-                        tobaccoUseScreeningCodeSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoUseScreeningList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoUseScreeningCodeSortedList, CompareCode());
+                        tobaccoUseScreeningCodeSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoUseScreeningList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoUseScreeningCodeSortedList, CompareCode());
                         tobaccoUseScreeningCodeSortedList_isInit = true;
                     }
                 }
@@ -288,8 +288,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoUseScreeningDescSortedList_isInit) {
                 lock (tobaccoUseScreeningDescSortedList_lockObj) {
                     if (!tobaccoUseScreeningDescSortedList_isInit) {
-                        tobaccoUseScreeningDescSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoUseScreeningList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoUseScreeningDescSortedList, CompareText());
+                        tobaccoUseScreeningDescSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoUseScreeningList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoUseScreeningDescSortedList, CompareText());
                         tobaccoUseScreeningDescSortedList_isInit = true;
                     }
                 }
@@ -300,7 +300,7 @@ namespace normeto.opti.utilities {
             if (!tobaccoUseScreeningDescSortedArr_isInit) {
                 lock (tobaccoUseScreeningDescSortedArr_lockObj) {
                     if (!tobaccoUseScreeningDescSortedArr_isInit) {
-                        tobaccoUseScreeningDescSortedArr = NORMETOList.ToArray<SelectableItem>(getTobaccoUseScreeningDescSortedList());
+                        tobaccoUseScreeningDescSortedArr = ValneVo.ToArray<SelectableItem>(getTobaccoUseScreeningDescSortedList());
                         tobaccoUseScreeningDescSortedArr_isInit = true;
                     }
                 }
@@ -336,8 +336,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoUseCessationCounselingCodeSortedList_isInit) {
                 lock (tobaccoUseCessationCounselingCodeSortedList_lockObj) {
                     if (!tobaccoUseCessationCounselingCodeSortedList_isInit) {
-                        tobaccoUseCessationCounselingCodeSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoUseCessationCounselingList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoUseCessationCounselingCodeSortedList, CompareCode());
+                        tobaccoUseCessationCounselingCodeSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoUseCessationCounselingList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoUseCessationCounselingCodeSortedList, CompareCode());
                         tobaccoUseCessationCounselingCodeSortedList_isInit = true;
                     }
                 }
@@ -348,8 +348,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoUseCessationCounselingDescSortedList_isInit) {
                 lock (tobaccoUseCessationCounselingDescSortedList_lockObj) {
                     if (!tobaccoUseCessationCounselingDescSortedList_isInit) {
-                        tobaccoUseCessationCounselingDescSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoUseCessationCounselingList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoUseCessationCounselingDescSortedList, CompareText());
+                        tobaccoUseCessationCounselingDescSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoUseCessationCounselingList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoUseCessationCounselingDescSortedList, CompareText());
                         tobaccoUseCessationCounselingDescSortedList_isInit = true;
                     }
                 }
@@ -360,7 +360,7 @@ namespace normeto.opti.utilities {
             if (!tobaccoUseCessationCounselingDescSortedArr_isInit) {
                 lock (tobaccoUseCessationCounselingDescSortedArr_lockObj) {
                     if (!tobaccoUseCessationCounselingDescSortedArr_isInit) {
-                        tobaccoUseCessationCounselingDescSortedArr = NORMETOList.ToArray<SelectableItem>(getTobaccoUseCessationCounselingDescSortedList());
+                        tobaccoUseCessationCounselingDescSortedArr = ValneVo.ToArray<SelectableItem>(getTobaccoUseCessationCounselingDescSortedList());
                         tobaccoUseCessationCounselingDescSortedArr_isInit = true;
                     }
                 }
@@ -397,8 +397,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoNonUserCodeSortedList_isInit) {
                 lock (tobaccoNonUserCodeSortedList_lockObj) {
                     if (!tobaccoNonUserCodeSortedList_isInit) {
-                        tobaccoNonUserCodeSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoNonUserList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoNonUserCodeSortedList, CompareCode());
+                        tobaccoNonUserCodeSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoNonUserList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoNonUserCodeSortedList, CompareCode());
                         tobaccoNonUserCodeSortedList_isInit = true;
                     }
                 }
@@ -409,8 +409,8 @@ namespace normeto.opti.utilities {
             if (!tobaccoNonUserDescSortedList_isInit) {
                 lock (tobaccoNonUserDescSortedList_lockObj) {
                     if (!tobaccoNonUserDescSortedList_isInit) {
-                        tobaccoNonUserDescSortedList = NORMETOList.getNewList<SelectableItem>(getTobaccoNonUserList());
-                        NORMETOList.Sort<SelectableItem>(ref tobaccoNonUserDescSortedList, CompareText());
+                        tobaccoNonUserDescSortedList = ValneVo.getNewList<SelectableItem>(getTobaccoNonUserList());
+                        ValneVo.Sort<SelectableItem>(ref tobaccoNonUserDescSortedList, CompareText());
                         tobaccoNonUserDescSortedList_isInit = true;
                     }
                 }
@@ -421,7 +421,7 @@ namespace normeto.opti.utilities {
             if (!tobaccoNonUserDescSortedArr_isInit) {
                 lock (tobaccoNonUserDescSortedArr_lockObj) {
                     if (!tobaccoNonUserDescSortedArr_isInit) {
-                        tobaccoNonUserDescSortedArr = NORMETOList.ToArray<SelectableItem>(getTobaccoNonUserDescSortedList());
+                        tobaccoNonUserDescSortedArr = ValneVo.ToArray<SelectableItem>(getTobaccoNonUserDescSortedList());
                         tobaccoNonUserDescSortedArr_isInit = true;
                     }
                 }
@@ -458,14 +458,14 @@ namespace normeto.opti.utilities {
                         // gives it a list. All three inserts use CompareCode, which keeps the
                         // merged value sets in one code-ordered sequence. Three separate appends
                         // would not give that order.
-                        NORMETOList.InsertListIntoSortedList<SelectableItem>(ref mdornr, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1007"), CompareCode(), false);
-                        NORMETOList.InsertListIntoSortedList<SelectableItem>(ref mdornr, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1582"), CompareCode(), false);
-                        NORMETOList.InsertListIntoSortedList<SelectableItem>(ref mdornr, getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1502"), CompareCode(), false);
+                        ValneVo.InsertListIntoSortedList<SelectableItem>(ref mdornr, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1007"), CompareCode(), false);
+                        ValneVo.InsertListIntoSortedList<SelectableItem>(ref mdornr, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1582"), CompareCode(), false);
+                        ValneVo.InsertListIntoSortedList<SelectableItem>(ref mdornr, getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1502"), CompareCode(), false);
                         // The array is built from the merged list, unlike the other Arr getters,
                         // which load a single value set. The List getter below is therefore in
                         // code order too, and getMedicalOrOtherReasonNotDoneCodeSortedList sorts
                         // an already code-ordered copy.
-                        medicalOrOtherReasonNotDoneArr = NORMETOList.ToArray<SelectableItem>(mdornr);
+                        medicalOrOtherReasonNotDoneArr = ValneVo.ToArray<SelectableItem>(mdornr);
                         medicalOrOtherReasonNotDoneArr_isInit = true;
                     }
                 }
@@ -487,8 +487,8 @@ namespace normeto.opti.utilities {
             if (!medicalOrOtherReasonNotDoneCodeSortedList_isInit) {
                 lock (medicalOrOtherReasonNotDoneCodeSortedList_lockObj) {
                     if (!medicalOrOtherReasonNotDoneCodeSortedList_isInit) {
-                        medicalOrOtherReasonNotDoneCodeSortedList = NORMETOList.getNewList<SelectableItem>(getMedicalOrOtherReasonNotDoneList());
-                        NORMETOList.Sort<SelectableItem>(ref medicalOrOtherReasonNotDoneCodeSortedList, CompareCode());
+                        medicalOrOtherReasonNotDoneCodeSortedList = ValneVo.getNewList<SelectableItem>(getMedicalOrOtherReasonNotDoneList());
+                        ValneVo.Sort<SelectableItem>(ref medicalOrOtherReasonNotDoneCodeSortedList, CompareCode());
                         medicalOrOtherReasonNotDoneCodeSortedList_isInit = true;
                     }
                 }
@@ -506,8 +506,8 @@ namespace normeto.opti.utilities {
                         // As elsewhere, the sort is applied to the list getNewList returns,
                         // leaving the code-ordered list from getMedicalOrOtherReasonNotDoneList as
                         // it was.
-                        medicalOrOtherReasonNotDoneTextSortedList = NORMETOList.getNewList<SelectableItem>(getMedicalOrOtherReasonNotDoneList());
-                        NORMETOList.Sort<SelectableItem>(ref medicalOrOtherReasonNotDoneTextSortedList, CompareText());
+                        medicalOrOtherReasonNotDoneTextSortedList = ValneVo.getNewList<SelectableItem>(getMedicalOrOtherReasonNotDoneList());
+                        ValneVo.Sort<SelectableItem>(ref medicalOrOtherReasonNotDoneTextSortedList, CompareText());
                         medicalOrOtherReasonNotDoneTextSortedList_isInit = true;
                     }
                 }
@@ -518,7 +518,7 @@ namespace normeto.opti.utilities {
             if (!medicalOrOtherReasonNotDoneTextSortedArr_isInit) {
                 lock (medicalOrOtherReasonNotDoneTextSortedArr_lockObj) {
                     if (!medicalOrOtherReasonNotDoneTextSortedArr_isInit) {
-                        medicalOrOtherReasonNotDoneTextSortedArr = NORMETOList.ToArray<SelectableItem>(getMedicalOrOtherReasonNotDoneTextSortedList());
+                        medicalOrOtherReasonNotDoneTextSortedArr = ValneVo.ToArray<SelectableItem>(getMedicalOrOtherReasonNotDoneTextSortedList());
                         medicalOrOtherReasonNotDoneTextSortedArr_isInit = true;
                     }
                 }
@@ -573,8 +573,8 @@ namespace normeto.opti.utilities {
             if (!reasonCurrentMedicationsNotDocumentedAoaCodeSortedList_isInit) {
                 lock (reasonCurrentMedicationsNotDocumentedAoaCodeSortedList_lockObj) {
                     if (!reasonCurrentMedicationsNotDocumentedAoaCodeSortedList_isInit) {
-                        reasonCurrentMedicationsNotDocumentedAoaCodeSortedList = NORMETOList.getNewList<SelectableItem>(getReasonCurrentMedicationsNotDocumentedAoaList());
-                        NORMETOList.Sort<SelectableItem>(ref reasonCurrentMedicationsNotDocumentedAoaCodeSortedList, CompareCode());
+                        reasonCurrentMedicationsNotDocumentedAoaCodeSortedList = ValneVo.getNewList<SelectableItem>(getReasonCurrentMedicationsNotDocumentedAoaList());
+                        ValneVo.Sort<SelectableItem>(ref reasonCurrentMedicationsNotDocumentedAoaCodeSortedList, CompareCode());
                         reasonCurrentMedicationsNotDocumentedAoaCodeSortedList_isInit = true;
                     }
                 }
@@ -585,8 +585,8 @@ namespace normeto.opti.utilities {
             if (!reasonCurrentMedicationsNotDocumentedAoaDescSortedList_isInit) {
                 lock (reasonCurrentMedicationsNotDocumentedAoaDescSortedList_lockObj) {
                     if (!reasonCurrentMedicationsNotDocumentedAoaDescSortedList_isInit) {
-                        reasonCurrentMedicationsNotDocumentedAoaDescSortedList = NORMETOList.getNewList<SelectableItem>(getReasonCurrentMedicationsNotDocumentedAoaList());
-                        NORMETOList.Sort<SelectableItem>(ref reasonCurrentMedicationsNotDocumentedAoaDescSortedList, CompareText());
+                        reasonCurrentMedicationsNotDocumentedAoaDescSortedList = ValneVo.getNewList<SelectableItem>(getReasonCurrentMedicationsNotDocumentedAoaList());
+                        ValneVo.Sort<SelectableItem>(ref reasonCurrentMedicationsNotDocumentedAoaDescSortedList, CompareText());
                         reasonCurrentMedicationsNotDocumentedAoaDescSortedList_isInit = true;
                     }
                 }
@@ -597,7 +597,7 @@ namespace normeto.opti.utilities {
             if (!reasonCurrentMedicationsNotDocumentedAoaDescSortedArr_isInit) {
                 lock (reasonCurrentMedicationsNotDocumentedAoaDescSortedArr_lockObj) {
                     if (!reasonCurrentMedicationsNotDocumentedAoaDescSortedArr_isInit) {
-                        reasonCurrentMedicationsNotDocumentedAoaDescSortedArr = NORMETOList.ToArray<SelectableItem>(getReasonCurrentMedicationsNotDocumentedAoaDescSortedList());
+                        reasonCurrentMedicationsNotDocumentedAoaDescSortedArr = ValneVo.ToArray<SelectableItem>(getReasonCurrentMedicationsNotDocumentedAoaDescSortedList());
                         reasonCurrentMedicationsNotDocumentedAoaDescSortedArr_isInit = true;
                     }
                 }
@@ -640,8 +640,8 @@ namespace normeto.opti.utilities {
                 // build at the same time.
                 lock (retinalOrDilatedEyeExamCodeSortedList_lockobj) {
                     if (!retinalOrDilatedEyeExamCodeSortedList_isInit) {
-                        retinalOrDilatedEyeExamCodeSortedList = NORMETOList.getNewList<SelectableItem>(getRetinalOrDilatedEyeExamList());
-                        NORMETOList.Sort<SelectableItem>(ref retinalOrDilatedEyeExamCodeSortedList, CompareCode());
+                        retinalOrDilatedEyeExamCodeSortedList = ValneVo.getNewList<SelectableItem>(getRetinalOrDilatedEyeExamList());
+                        ValneVo.Sort<SelectableItem>(ref retinalOrDilatedEyeExamCodeSortedList, CompareCode());
                         retinalOrDilatedEyeExamCodeSortedList_isInit = true;
                     }
                 }
@@ -652,8 +652,8 @@ namespace normeto.opti.utilities {
             if (!retinalOrDilatedEyeExamDescSortedList_isInit) {
                 lock (retinalOrDilatedEyeExamDescSortedList_lockobj) {
                     if (!retinalOrDilatedEyeExamDescSortedList_isInit) {
-                        retinalOrDilatedEyeExamDescSortedList = NORMETOList.getNewList<SelectableItem>(getRetinalOrDilatedEyeExamList());
-                        NORMETOList.Sort<SelectableItem>(ref retinalOrDilatedEyeExamDescSortedList, CompareText());
+                        retinalOrDilatedEyeExamDescSortedList = ValneVo.getNewList<SelectableItem>(getRetinalOrDilatedEyeExamList());
+                        ValneVo.Sort<SelectableItem>(ref retinalOrDilatedEyeExamDescSortedList, CompareText());
                         retinalOrDilatedEyeExamDescSortedList_isInit = true;
                     }
                 }
@@ -668,7 +668,7 @@ namespace normeto.opti.utilities {
             if (!retinalOrDilatedEyeExamDescSortedArr_isInit) {
                 lock (retinalOrDilatedEyeExamDescSortedArr_lockobj) {
                     if (!retinalOrDilatedEyeExamDescSortedArr_isInit) {
-                        retinalOrDilatedEyeExamDescSortedArr = NORMETOList.ToArray<SelectableItem>(getRetinalOrDilatedEyeExamDescSortedList());
+                        retinalOrDilatedEyeExamDescSortedArr = ValneVo.ToArray<SelectableItem>(getRetinalOrDilatedEyeExamDescSortedList());
                         retinalOrDilatedEyeExamDescSortedArr_isInit = true;
                     }
                 }

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
-using normeto.code;
-using normeto.cqm;
 
 namespace normeto.opti.utilities
 {
@@ -27,8 +25,8 @@ namespace normeto.opti.utilities
                     // the old one.
                     if (!SelectableItem.retinalOrDilatedEyeExamAoaCodeSortedList_isInit)
                     {
-                        SelectableItem.retinalOrDilatedEyeExamAoaCodeSortedList = NORMETOList.getNewList(getRetinalOrDilatedEyeExamAoaList());
-                        NORMETOList.Sort(ref SelectableItem.retinalOrDilatedEyeExamAoaCodeSortedList, CompareCode());
+                        SelectableItem.retinalOrDilatedEyeExamAoaCodeSortedList = ValneVo.getNewList(getRetinalOrDilatedEyeExamAoaList());
+                        ValneVo.Sort(ref SelectableItem.retinalOrDilatedEyeExamAoaCodeSortedList, CompareCode());
                         // The flag is set only after the list has been built and sorted. A thread
                         // that sees it true and skips the lock therefore never gets a half-built
                         // or unsorted list, so keep this assignment last.
@@ -50,8 +48,8 @@ namespace normeto.opti.utilities
                         // This calls getRetinalOrDilatedEyeExamAoaList again instead of starting
                         // from the code-sorted list. Building this list therefore neither needs
                         // nor builds the code-sorted cache.
-                        SelectableItem.retinalOrDilatedEyeExamAoaDescSortedList = NORMETOList.getNewList(getRetinalOrDilatedEyeExamAoaList());
-                        NORMETOList.Sort(ref SelectableItem.retinalOrDilatedEyeExamAoaDescSortedList, CompareText());
+                        SelectableItem.retinalOrDilatedEyeExamAoaDescSortedList = ValneVo.getNewList(getRetinalOrDilatedEyeExamAoaList());
+                        ValneVo.Sort(ref SelectableItem.retinalOrDilatedEyeExamAoaDescSortedList, CompareText());
                         SelectableItem.retinalOrDilatedEyeExamAoaDescSortedList_isInit = true;
                     }
                 }
@@ -70,7 +68,7 @@ namespace normeto.opti.utilities
                         // This takes the array lock and then, inside the getter, the list lock.
                         // Nothing here takes them in the other order, which keeps the pair from
                         // deadlocking. Keep that order if more nested getters are added.
-                        retinalOrDilatedEyeExamAoaDescSortedArr = NORMETOList.ToArray(getRetinalOrDilatedEyeExamAoaDescSortedList());
+                        retinalOrDilatedEyeExamAoaDescSortedArr = ValneVo.ToArray(getRetinalOrDilatedEyeExamAoaDescSortedList());
                         SelectableItem.retinalOrDilatedEyeExamAoaDescSortedArr_isInit = true;
                     }
                 }
@@ -108,7 +106,7 @@ namespace normeto.opti.utilities
                         // This starts from the code-sorted list, so calling it first builds that
                         // cache if needed. Both lists hold the same items and differ only in
                         // order.
-                        SelectableItem.referralTypeTextSortedList = NORMETOList.getNewList(getReferralTypeCodeSortedList());
+                        SelectableItem.referralTypeTextSortedList = ValneVo.getNewList(getReferralTypeCodeSortedList());
                         SelectableItem.referralTypeTextSortedList.Sort(CompareText());
                         SelectableItem.referralTypeTextSortedList_isInit = true;
                     }
@@ -129,7 +127,7 @@ namespace normeto.opti.utilities
                 {
                     if (!SelectableItem.referralTypeTextSortedArray_isInit)
                     {
-                        SelectableItem.referralTypeTextSortedArray = NORMETOList.ToArray(getReferralTypeTextSortedList());
+                        SelectableItem.referralTypeTextSortedArray = ValneVo.ToArray(getReferralTypeTextSortedList());
                         SelectableItem.referralTypeTextSortedArray_isInit = true;
                     }
                 }
@@ -202,8 +200,8 @@ namespace normeto.opti.utilities
                     {
                         // This starts from the unsorted list, not the description-sorted one, so
                         // the two sorted caches do not depend on each other.
-                        SelectableItem.consultationReportTypeCodeSortedList = NORMETOList.getNewList(getConsultationReportTypeList());
-                        NORMETOList.Sort(ref SelectableItem.consultationReportTypeCodeSortedList, CompareCode());
+                        SelectableItem.consultationReportTypeCodeSortedList = ValneVo.getNewList(getConsultationReportTypeList());
+                        ValneVo.Sort(ref SelectableItem.consultationReportTypeCodeSortedList, CompareCode());
                         SelectableItem.consultationReportTypeCodeSortedList_isInit = true;
                     }
                 }
@@ -219,8 +217,8 @@ namespace normeto.opti.utilities
                 {
                     if (!SelectableItem.consultationReportTypeDescSorted_isInit)
                     {
-                        SelectableItem.consultationReportTypeDescSortedList = NORMETOList.getNewList(getConsultationReportTypeList());
-                        NORMETOList.Sort(ref SelectableItem.consultationReportTypeDescSortedList, CompareText());
+                        SelectableItem.consultationReportTypeDescSortedList = ValneVo.getNewList(getConsultationReportTypeList());
+                        ValneVo.Sort(ref SelectableItem.consultationReportTypeDescSortedList, CompareText());
                         SelectableItem.consultationReportTypeDescSorted_isInit = true;
                     }
                 }
@@ -236,7 +234,7 @@ namespace normeto.opti.utilities
                 {
                     if (!SelectableItem.consultationReportTypeDescSortedArr_isInit)
                     {
-                        SelectableItem.consultationReportTypeDescSortedArr = NORMETOList.ToArray(getConsultationReportTypeDescSortedList());
+                        SelectableItem.consultationReportTypeDescSortedArr = ValneVo.ToArray(getConsultationReportTypeDescSortedList());
                         SelectableItem.consultationReportTypeDescSortedArr_isInit = true;
                     }
                 }
@@ -317,7 +315,7 @@ namespace normeto.opti.utilities
                         // as those in the text-sorted list. Match items across the two lists by
                         // code, not by reference.
                         SelectableItem.vitalsignCodeSortedList = NORMETOArray.ToList(vitalsign, false);
-                        NORMETOList.Sort(ref SelectableItem.vitalsignCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref SelectableItem.vitalsignCodeSortedList, CompareCode());
                         SelectableItem.vitalsignCodeSortedList_isInit = true;
                     }
                 }
@@ -336,7 +334,7 @@ namespace normeto.opti.utilities
                         // This reads vitalsign again rather than reusing the code-sorted list, so
                         // this list and the code-sorted list are built and locked independently.
                         SelectableItem.vitalsignTextSortedList = NORMETOArray.ToList(vitalsign, false);
-                        NORMETOList.Sort(ref SelectableItem.vitalsignTextSortedList, CompareText());
+                        ValneVo.Sort(ref SelectableItem.vitalsignTextSortedList, CompareText());
                         SelectableItem.vitalsignTextSortedList_isInit = true;
                     }
                 }
@@ -383,7 +381,7 @@ namespace normeto.opti.utilities
                     if (!painqualityCodeSortedList_isInit)
                     {
                         painqualityCodeSortedList = NORMETOArray.ToList(painquality, false);
-                        NORMETOList.Sort(ref painqualityCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref painqualityCodeSortedList, CompareCode());
                         painqualityCodeSortedList_isInit = true;
                     }
                 }
@@ -494,7 +492,7 @@ namespace normeto.opti.utilities
                     if (!SelectableItem.imagingProceduresCodeSortedList_isInit)
                     {
                         imagingProceduresCodeSortedList = NORMETOArray.ToList(imagingProcedures, false);
-                        NORMETOList.Sort(ref SelectableItem.imagingProceduresCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref SelectableItem.imagingProceduresCodeSortedList, CompareCode());
                         SelectableItem.imagingProceduresCodeSortedList_isInit = true;
                     }
                 }

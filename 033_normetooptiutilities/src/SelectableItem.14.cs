@@ -2,11 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using normeto.fd121.definitions;
-using normeto.opti.dataaccess;
-using normeto.opti.objects;
-using normeto.opti.definitions;
-using normeto.opti.language;
 
 namespace normeto.opti.utilities
 {
@@ -31,7 +26,7 @@ namespace normeto.opti.utilities
 					if (!problemlistoptionsCodeSortedList_isInit)
 					{
 						problemlistoptionsCodeSortedList = NORMETOArray.ToList(problemlistoptions, false);
-						NORMETOList.Sort(ref problemlistoptionsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref problemlistoptionsCodeSortedList, CompareCode());
 
 						// The flag is set only after the list has been assigned and sorted, so the
 						// fast path skips the lock only for a finished list. If anything above
@@ -107,8 +102,8 @@ namespace normeto.opti.utilities
 				{
 					if (!fallsScreeningCodeSortedList_isInit)
 					{
-						fallsScreeningCodeSortedList = NORMETOList.getNewList(getFallsScreeningList());
-						NORMETOList.Sort(ref fallsScreeningCodeSortedList, CompareCode());
+						fallsScreeningCodeSortedList = ValneVo.getNewList(getFallsScreeningList());
+						ValneVo.Sort(ref fallsScreeningCodeSortedList, CompareCode());
 
 						fallsScreeningCodeSortedList_isInit = true;
 					}
@@ -130,8 +125,8 @@ namespace normeto.opti.utilities
 				{
 					if (!fallsScreeningDescSortedList_isInit)
 					{
-						fallsScreeningDescSortedList = NORMETOList.getNewList(getFallsScreeningList());
-						NORMETOList.Sort(ref fallsScreeningDescSortedList, CompareText());
+						fallsScreeningDescSortedList = ValneVo.getNewList(getFallsScreeningList());
+						ValneVo.Sort(ref fallsScreeningDescSortedList, CompareText());
 
 						fallsScreeningDescSortedList_isInit = true;
 					}
@@ -153,7 +148,7 @@ namespace normeto.opti.utilities
 				{
 					if (!fallsScreeningDescSortedArr_isInit)
 					{
-						fallsScreeningDescSortedArr = NORMETOList.ToArray(getFallsScreeningDescSortedList());
+						fallsScreeningDescSortedArr = ValneVo.ToArray(getFallsScreeningDescSortedList());
 
 						fallsScreeningDescSortedArr_isInit = true;
 					}
@@ -216,8 +211,8 @@ namespace normeto.opti.utilities
 				{
 					if (!positiveDepressionScreeningCodeSortedList_isInit)
 					{
-						positiveDepressionScreeningCodeSortedList = NORMETOList.getNewList(getPositiveDepressionScreeningList());
-						NORMETOList.Sort(ref positiveDepressionScreeningCodeSortedList, CompareCode());
+						positiveDepressionScreeningCodeSortedList = ValneVo.getNewList(getPositiveDepressionScreeningList());
+						ValneVo.Sort(ref positiveDepressionScreeningCodeSortedList, CompareCode());
 
 						positiveDepressionScreeningCodeSortedList_isInit = true;
 					}
@@ -235,8 +230,8 @@ namespace normeto.opti.utilities
 				{
 					if (!positiveDepressionScreeningDescSortedList_isInit)
 					{
-						positiveDepressionScreeningDescSortedList = NORMETOList.getNewList(getPositiveDepressionScreeningList());
-						NORMETOList.Sort(ref positiveDepressionScreeningDescSortedList, CompareText());
+						positiveDepressionScreeningDescSortedList = ValneVo.getNewList(getPositiveDepressionScreeningList());
+						ValneVo.Sort(ref positiveDepressionScreeningDescSortedList, CompareText());
 
 						positiveDepressionScreeningDescSortedList_isInit = true;
 					}
@@ -254,7 +249,7 @@ namespace normeto.opti.utilities
 				{
 					if (!positiveDepressionScreeningDescSortedArr_isInit)
 					{
-						positiveDepressionScreeningDescSortedArr = NORMETOList.ToArray(getPositiveDepressionScreeningDescSortedList());
+						positiveDepressionScreeningDescSortedArr = ValneVo.ToArray(getPositiveDepressionScreeningDescSortedList());
 
 						positiveDepressionScreeningDescSortedArr_isInit = true;
 					}
@@ -316,8 +311,8 @@ namespace normeto.opti.utilities
 				{
 					if (!negativeDepressionScreeningCodeSortedList_isInit)
 					{
-						negativeDepressionScreeningCodeSortedList = NORMETOList.getNewList(getNegativeDepressionScreeningList());
-						NORMETOList.Sort(ref negativeDepressionScreeningCodeSortedList, CompareCode());
+						negativeDepressionScreeningCodeSortedList = ValneVo.getNewList(getNegativeDepressionScreeningList());
+						ValneVo.Sort(ref negativeDepressionScreeningCodeSortedList, CompareCode());
 
 						negativeDepressionScreeningCodeSortedList_isInit = true;
 					}
@@ -335,8 +330,8 @@ namespace normeto.opti.utilities
 				{
 					if (!negativeDepressionScreeningDescSortedList_isInit)
 					{
-						negativeDepressionScreeningDescSortedList = NORMETOList.getNewList(getNegativeDepressionScreeningList());
-						NORMETOList.Sort(ref negativeDepressionScreeningDescSortedList, CompareText());
+						negativeDepressionScreeningDescSortedList = ValneVo.getNewList(getNegativeDepressionScreeningList());
+						ValneVo.Sort(ref negativeDepressionScreeningDescSortedList, CompareText());
 
 						negativeDepressionScreeningDescSortedList_isInit = true;
 					}
@@ -354,7 +349,7 @@ namespace normeto.opti.utilities
 				{
 					if (!negativeDepressionScreeningDescSortedArr_isInit)
 					{
-						negativeDepressionScreeningDescSortedArr = NORMETOList.ToArray(getNegativeDepressionScreeningDescSortedList());
+						negativeDepressionScreeningDescSortedArr = ValneVo.ToArray(getNegativeDepressionScreeningDescSortedList());
 
 						negativeDepressionScreeningDescSortedArr_isInit = true;
 					}
@@ -382,9 +377,9 @@ namespace normeto.opti.utilities
 					{
 						// Both sets are appended before the sort. Their append order can matter
 						// only for items that compare equal by code.
-						NORMETOList.AddRange(ref positiveAndNegativeDepressionScreeningCodeSortedList, getPositiveDepressionScreeningList());
-						NORMETOList.AddRange(ref positiveAndNegativeDepressionScreeningCodeSortedList, getNegativeDepressionScreeningList());
-						NORMETOList.Sort(ref positiveAndNegativeDepressionScreeningCodeSortedList, CompareCode());
+						ValneVo.AddRange(ref positiveAndNegativeDepressionScreeningCodeSortedList, getPositiveDepressionScreeningList());
+						ValneVo.AddRange(ref positiveAndNegativeDepressionScreeningCodeSortedList, getNegativeDepressionScreeningList());
+						ValneVo.Sort(ref positiveAndNegativeDepressionScreeningCodeSortedList, CompareCode());
 
 						// The list is filled by appending to this static field. This flag is the
 						// only thing that stops a second pass from appending both sets again. It
@@ -409,8 +404,8 @@ namespace normeto.opti.utilities
 				{
 					if (!positiveAndNegativeDepressionScreeningTextSortedList_isInit)
 					{
-						positiveAndNegativeDepressionScreeningTextSortedList = NORMETOList.getNewList(getPositiveAndNegativeDepressionScreeningCodeSortedList());
-						NORMETOList.Sort(ref positiveAndNegativeDepressionScreeningTextSortedList, CompareText());
+						positiveAndNegativeDepressionScreeningTextSortedList = ValneVo.getNewList(getPositiveAndNegativeDepressionScreeningCodeSortedList());
+						ValneVo.Sort(ref positiveAndNegativeDepressionScreeningTextSortedList, CompareText());
 
 						positiveAndNegativeDepressionScreeningTextSortedList_isInit = true;
 					}
@@ -431,7 +426,7 @@ namespace normeto.opti.utilities
 				{
 					if (!positiveAndNegativeDepressionScreeningTextSortedArr_isInit)
 					{
-						positiveAndNegativeDepressionScreeningTextSortedArr = NORMETOList.ToArray(getPositiveAndNegativeDepressionScreeningTextSortedList());
+						positiveAndNegativeDepressionScreeningTextSortedArr = ValneVo.ToArray(getPositiveAndNegativeDepressionScreeningTextSortedList());
 
 						positiveAndNegativeDepressionScreeningTextSortedArr_isInit = true;
 					}
@@ -476,7 +471,7 @@ namespace normeto.opti.utilities
 					if (!diagnosticStudyOptionsCodeSortedList_isInit)
 					{
 						diagnosticStudyOptionsCodeSortedList = NORMETOArray.ToList(diagnosticStudyOptions, false);
-						NORMETOList.Sort(ref diagnosticStudyOptionsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref diagnosticStudyOptionsCodeSortedList, CompareCode());
 						diagnosticStudyOptionsCodeSortedList_isInit = true;
 					}
 				}
@@ -494,8 +489,8 @@ namespace normeto.opti.utilities
 					{
 						// This starts from the code-sorted list, so calling it first also builds
 						// and caches that list.
-						diagnosticStudyOptionsDescSortedList = NORMETOList.getNewList(getDiagnosticStudyOptionsCodeSortedList());
-						NORMETOList.Sort(ref diagnosticStudyOptionsDescSortedList, CompareText());
+						diagnosticStudyOptionsDescSortedList = ValneVo.getNewList(getDiagnosticStudyOptionsCodeSortedList());
+						ValneVo.Sort(ref diagnosticStudyOptionsDescSortedList, CompareText());
 						diagnosticStudyOptionsDescSortedList_isInit = true;
 					}
 				}
@@ -515,7 +510,7 @@ namespace normeto.opti.utilities
 				{
 					if (!diagnosticStudyOptionsDescSortedArray_isInit)
 					{
-						diagnosticStudyOptionsDescSortedArray = NORMETOList.ToArray(getDiagnosticStudyOptionsDescSortedList());
+						diagnosticStudyOptionsDescSortedArray = ValneVo.ToArray(getDiagnosticStudyOptionsDescSortedList());
 						diagnosticStudyOptionsDescSortedArray_isInit = true;
 					}
 				}
@@ -634,7 +629,7 @@ namespace normeto.opti.utilities
 					if (!chiefCsymptomsCodeSortedList_isInit)
 					{
 						chiefCsymptomsCodeSortedList = NORMETOArray.ToList(chiefCsymptoms, false);
-						NORMETOList.Sort(ref chiefCsymptomsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref chiefCsymptomsCodeSortedList, CompareCode());
 
 						chiefCsymptomsCodeSortedList_isInit = true;
 					}
@@ -692,7 +687,7 @@ namespace normeto.opti.utilities
 					if (!chiefCmodifiersCodeSortedList_isInit)
 					{
 						chiefCmodifiersCodeSortedList = NORMETOArray.ToList(chiefCmodifiers, false);
-						NORMETOList.Sort(ref chiefCmodifiersCodeSortedList, CompareCode());
+						ValneVo.Sort(ref chiefCmodifiersCodeSortedList, CompareCode());
 
 						chiefCmodifiersCodeSortedList_isInit = true;
 					}
@@ -752,7 +747,7 @@ namespace normeto.opti.utilities
 					if (!chiefCcontextsCodeSortedList_isInit)
 					{
 						chiefCcontextsCodeSortedList = NORMETOArray.ToList(chiefCcontexts, false);
-						NORMETOList.Sort(ref chiefCcontextsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref chiefCcontextsCodeSortedList, CompareCode());
 
 						chiefCcontextsCodeSortedList_isInit = true;
 					}
@@ -803,7 +798,7 @@ namespace normeto.opti.utilities
 					if (!chiefCtimingsCodeSortedList_isInit)
 					{
 						chiefCtimingsCodeSortedList = NORMETOArray.ToList(chiefCtimings, false);
-						NORMETOList.Sort(ref chiefCtimingsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref chiefCtimingsCodeSortedList, CompareCode());
 						chiefCtimingsCodeSortedList_isInit = true;
 					}
 				}
@@ -859,7 +854,7 @@ namespace normeto.opti.utilities
 					if (!chiefCdurationsCodeSortedList_isInit)
 					{
 						chiefCdurationsCodeSortedList = NORMETOArray.ToList(chiefCdurations, false);
-						NORMETOList.Sort(ref chiefCdurationsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref chiefCdurationsCodeSortedList, CompareCode());
 						chiefCdurationsCodeSortedList_isInit = true;
 					}
 				}
@@ -910,7 +905,7 @@ namespace normeto.opti.utilities
 					if (!chiefClocationsCodeSortedList_isInit)
 					{
 						chiefClocationsCodeSortedList = NORMETOArray.ToList(chiefClocations, false);
-						NORMETOList.Sort(ref chiefClocationsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref chiefClocationsCodeSortedList, CompareCode());
 						chiefClocationsCodeSortedList_isInit = true;
 					}
 				}
@@ -1008,8 +1003,8 @@ namespace normeto.opti.utilities
 				{
 					if (!ethnicityCodeSortedList_isInit)
 					{
-						ethnicityCodeSortedList = NORMETOList.getNewList(getEthnicityList());
-						NORMETOList.Sort(ref ethnicityCodeSortedList, CompareCode());
+						ethnicityCodeSortedList = ValneVo.getNewList(getEthnicityList());
+						ValneVo.Sort(ref ethnicityCodeSortedList, CompareCode());
 
 						ethnicityCodeSortedList_isInit = true;
 					}
@@ -1027,8 +1022,8 @@ namespace normeto.opti.utilities
 				{
 					if (!ethnicityDescSortedList_isInit)
 					{
-						ethnicityDescSortedList = NORMETOList.getNewList(getEthnicityList());
-						NORMETOList.Sort(ref ethnicityDescSortedList, CompareText());
+						ethnicityDescSortedList = ValneVo.getNewList(getEthnicityList());
+						ValneVo.Sort(ref ethnicityDescSortedList, CompareText());
 
 						ethnicityDescSortedList_isInit = true;
 					}
@@ -1066,7 +1061,7 @@ namespace normeto.opti.utilities
 					if (!ethnicityCcdCodeSortedList_isInit)
 					{
 						ethnicityCcdCodeSortedList = NORMETOArray.ToList(ethnicityCcdcodes, false);
-						NORMETOList.Sort(ref ethnicityCcdCodeSortedList, CompareCode());
+						ValneVo.Sort(ref ethnicityCcdCodeSortedList, CompareCode());
 
 						ethnicityCcdCodeSortedList_isInit = true;
 					}
@@ -1141,8 +1136,8 @@ namespace normeto.opti.utilities
 				{
 					if (!raceCodeSortedList_isInit)
 					{
-						raceCodeSortedList = NORMETOList.getNewList(getRaceList());
-						NORMETOList.Sort(ref raceCodeSortedList, CompareCode());
+						raceCodeSortedList = ValneVo.getNewList(getRaceList());
+						ValneVo.Sort(ref raceCodeSortedList, CompareCode());
 
 						raceCodeSortedList_isInit = true;
 					}
@@ -1164,8 +1159,8 @@ namespace normeto.opti.utilities
 				{
 					if (!raceDescSortedList_isInit)
 					{
-						raceDescSortedList = NORMETOList.getNewList(getRaceList());
-						NORMETOList.Sort(ref raceDescSortedList, CompareText());
+						raceDescSortedList = ValneVo.getNewList(getRaceList());
+						ValneVo.Sort(ref raceDescSortedList, CompareText());
 
 						raceDescSortedList_isInit = true;
 					}

@@ -1,8 +1,4 @@
 using System;
-using normeto.code;
-using normeto.select_item;
-using normeto.datadictionary;
-using normeto.util;
 
 namespace normeto.opti.utilities
 {
@@ -18,7 +14,7 @@ namespace normeto.opti.utilities
                     // array another thread already built.
                     if (!raceDescSortedArr_isInit)
                     {
-                        raceDescSortedArr = NORMETOList.ToArray<SelectableItem>(getRaceDescSortedList());
+                        raceDescSortedArr = ValneVo.ToArray<SelectableItem>(getRaceDescSortedList());
                         // Set only after the array is stored.
                         raceDescSortedArr_isInit = true;
                     }

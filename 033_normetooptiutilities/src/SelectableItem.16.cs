@@ -2,10 +2,6 @@ using System;
 using System.Net.Sockets;
 using System.Resources;
 using System.Windows.Forms;
-using normetoArray;
-using normetoCode;
-using normetoList;
-using normetoString;
 
 namespace normeto.opti.utilities
 {

@@ -3,9 +3,6 @@ using System;
 using System.Collections.Generic;
 
 
-using normeto.csharp;
-using normeto.csharp.utilities;
-using normeto.csharp.sys;
 using normeto.opti.utilities;
 
 #pragma warning disable IDE1006 // Naming Styles
@@ -116,7 +113,7 @@ namespace normeto.opti.utilities
                         // The array is filled from the description-sorted list and has the same
                         // order. Building it also builds that list, and through it the base list,
                         // if they do not exist yet.
-                        moreGranularRaceDescSortedArr = NORMETOList.ToArray<SelectableItem>(getMoreGranularRaceDescSortedList());
+                        moreGranularRaceDescSortedArr = ValneVo.ToArray<SelectableItem>(getMoreGranularRaceDescSortedList());
 
                         moreGranularRaceDescSortedArr_isInit = true;
                     }
@@ -425,7 +422,7 @@ namespace normeto.opti.utilities
                 {
                     if (!moreGranularEthnicityDescSortedArr_isInit)
                     {
-                        moreGranularEthnicityDescSortedArr = NORMETOList.ToArray<SelectableItem>(getMoreGranularEthnicityDescSortedList());
+                        moreGranularEthnicityDescSortedArr = ValneVo.ToArray<SelectableItem>(getMoreGranularEthnicityDescSortedList());
 
                         moreGranularEthnicityDescSortedArr_isInit = true;
                     }
@@ -553,7 +550,7 @@ namespace normeto.opti.utilities
                 {
                     if (!genderIdentityDescSortedArr_isInit)
                     {
-                        genderIdentityDescSortedArr = NORMETOList.ToArray<SelectableItem>(getGenderIdentityDescSortedList());
+                        genderIdentityDescSortedArr = ValneVo.ToArray<SelectableItem>(getGenderIdentityDescSortedList());
 
                         genderIdentityDescSortedArr_isInit = true;
                     }
@@ -1081,7 +1078,7 @@ namespace normeto.opti.utilities
                     {
                         // The array takes the order of the description-sorted list and builds that
                         // list first if needed.
-                        sexOrientationDescSortedArr = NORMETOList.ToArray<SelectableItem>(getSexOrientationDescSortedList());
+                        sexOrientationDescSortedArr = ValneVo.ToArray<SelectableItem>(getSexOrientationDescSortedList());
 
                         sexOrientationDescSortedArr_isInit = true;
                     }

@@ -239,11 +239,11 @@ namespace normeto.opti.utilities
                         // The sort runs on the list returned by getNewList. The unsorted list and
                         // the description-sorted list are each built separately, so the order of
                         // one view does not depend on the other.
-                        macularEdemaFindingsPresentCodeSortedList = NORMETOList.getNewList(getMacularEdemaFindingsPresentList());
+                        macularEdemaFindingsPresentCodeSortedList = ValneVo.getNewList(getMacularEdemaFindingsPresentList());
                         // Sort takes the field by ref and may replace it. Either way, the flag is
                         // set only after sorting ends, so no caller is handed a list that is only
                         // partly sorted.
-                        NORMETOList.Sort(ref macularEdemaFindingsPresentCodeSortedList, (CompareCode()));
+                        ValneVo.Sort(ref macularEdemaFindingsPresentCodeSortedList, (CompareCode()));
                         macularEdemaFindingsPresentCodeSortedList_isInit = true;
                     }
                 }
@@ -263,8 +263,8 @@ namespace normeto.opti.utilities
                         // Starts from the unsorted list, not the code-sorted one. Items with equal
                         // text may therefore end up in a different relative order than they have
                         // in the code view.
-                        macularEdemaFindingsPresentDescSortedList = NORMETOList.getNewList(getMacularEdemaFindingsPresentList());
-                        NORMETOList.Sort(ref macularEdemaFindingsPresentDescSortedList, (CompareText()));
+                        macularEdemaFindingsPresentDescSortedList = ValneVo.getNewList(getMacularEdemaFindingsPresentList());
+                        ValneVo.Sort(ref macularEdemaFindingsPresentDescSortedList, (CompareText()));
                         macularEdemaFindingsPresentDescSortedList_isInit = true;
                     }
                 }
@@ -283,7 +283,7 @@ namespace normeto.opti.utilities
                     if (!macularEdemaFindingsPresentDescSortedArr_isInit) {
                         // The array is built only after the sorted list is complete, because the
                         // nested getter returns only once its own flag is set.
-                        macularEdemaFindingsPresentDescSortedArr = NORMETOList.ToArray(getMacularEdemaFindingsPresentDescSortedList());
+                        macularEdemaFindingsPresentDescSortedArr = ValneVo.ToArray(getMacularEdemaFindingsPresentDescSortedList());
                         macularEdemaFindingsPresentDescSortedArr_isInit = true;
                     }
                 }
@@ -333,8 +333,8 @@ namespace normeto.opti.utilities
                     if (!macularEdemaFindingsAbsentCodeSortedList_isInit) {
                         // The code view sorts the list from getNewList, so the unsorted list keeps
                         // the order in which the value set was fetched.
-                        macularEdemaFindingsAbsentCodeSortedList = NORMETOList.getNewList(getMacularEdemaFindingsAbsentList());
-                        NORMETOList.Sort(ref macularEdemaFindingsAbsentCodeSortedList, (CompareCode()));
+                        macularEdemaFindingsAbsentCodeSortedList = ValneVo.getNewList(getMacularEdemaFindingsAbsentList());
+                        ValneVo.Sort(ref macularEdemaFindingsAbsentCodeSortedList, (CompareCode()));
                         macularEdemaFindingsAbsentCodeSortedList_isInit = true;
                     }
                 }
@@ -349,8 +349,8 @@ namespace normeto.opti.utilities
                     if (!macularEdemaFindingsAbsentDescSortedList_isInit) {
                         // The description view also starts from the unsorted list. The code view
                         // and this view are built independently of each other.
-                        macularEdemaFindingsAbsentDescSortedList = NORMETOList.getNewList(getMacularEdemaFindingsAbsentList());
-                        NORMETOList.Sort(ref macularEdemaFindingsAbsentDescSortedList, (CompareText()));
+                        macularEdemaFindingsAbsentDescSortedList = ValneVo.getNewList(getMacularEdemaFindingsAbsentList());
+                        ValneVo.Sort(ref macularEdemaFindingsAbsentDescSortedList, (CompareText()));
                         macularEdemaFindingsAbsentDescSortedList_isInit = true;
                     }
                 }
@@ -365,7 +365,7 @@ namespace normeto.opti.utilities
                     if (!macularEdemaFindingsAbsentDescSortedArr_isInit) {
                         // Calling this getter first also loads the findings-absent array, list and
                         // description-sorted list.
-                        macularEdemaFindingsAbsentDescSortedArr = NORMETOList.ToArray(getMacularEdemaFindingsAbsentDescSortedList());
+                        macularEdemaFindingsAbsentDescSortedArr = ValneVo.ToArray(getMacularEdemaFindingsAbsentDescSortedList());
                         macularEdemaFindingsAbsentDescSortedArr_isInit = true;
                     }
                 }
@@ -415,8 +415,8 @@ namespace normeto.opti.utilities
                     if (!severityOfRetinopathyCodeSortedList_isInit) {
                         // Sorting runs before the flag is set, so a caller never sees a list that
                         // is only partly sorted.
-                        severityOfRetinopathyCodeSortedList = NORMETOList.getNewList(getSeverityOfRetinopathyList());
-                        NORMETOList.Sort(ref severityOfRetinopathyCodeSortedList, (CompareCode()));
+                        severityOfRetinopathyCodeSortedList = ValneVo.getNewList(getSeverityOfRetinopathyList());
+                        ValneVo.Sort(ref severityOfRetinopathyCodeSortedList, (CompareCode()));
                         severityOfRetinopathyCodeSortedList_isInit = true;
                     }
                 }
@@ -430,8 +430,8 @@ namespace normeto.opti.utilities
                 lock(severityOfRetinopathyDescSortedList_lockObj) {
                     if (!severityOfRetinopathyDescSortedList_isInit) {
                         // Starts from the unsorted list, not from the code-sorted one.
-                        severityOfRetinopathyDescSortedList = NORMETOList.getNewList(getSeverityOfRetinopathyList());
-                        NORMETOList.Sort(ref severityOfRetinopathyDescSortedList, (CompareText()));
+                        severityOfRetinopathyDescSortedList = ValneVo.getNewList(getSeverityOfRetinopathyList());
+                        ValneVo.Sort(ref severityOfRetinopathyDescSortedList, (CompareText()));
                         severityOfRetinopathyDescSortedList_isInit = true;
                     }
                 }
@@ -447,7 +447,7 @@ namespace normeto.opti.utilities
                         // The array keeps whatever order the description-sorted list has at this
                         // moment. Any later change to that shared list is not carried over into
                         // this array.
-                        severityOfRetinopathyDescSortedArr = NORMETOList.ToArray(getSeverityOfRetinopathyDescSortedList());
+                        severityOfRetinopathyDescSortedArr = ValneVo.ToArray(getSeverityOfRetinopathyDescSortedList());
                         severityOfRetinopathyDescSortedArr_isInit = true;
                     }
                 }
@@ -500,11 +500,11 @@ namespace normeto.opti.utilities
                 lock(severityOfRetinopathyOldCodeSortedList_lockObj) {
                     if (!severityOfRetinopathyOldCodeSortedList_isInit) {
                         // Starts from the unsorted list so that list keeps its written order.
-                        severityOfRetinopathyOldCodeSortedList = NORMETOList.getNewList(getSeverityOfRetinopathyOldList());
+                        severityOfRetinopathyOldCodeSortedList = ValneVo.getNewList(getSeverityOfRetinopathyOldList());
                         // The repeated codes end up next to each other in this view, and each code
                         // appears twice. Where "NA" lands depends on how CompareCode treats a code
                         // that is not a number.
-                        NORMETOList.Sort(ref severityOfRetinopathyOldCodeSortedList, (CompareCode()));
+                        ValneVo.Sort(ref severityOfRetinopathyOldCodeSortedList, (CompareCode()));
                         severityOfRetinopathyOldCodeSortedList_isInit = true;
                     }
                 }
@@ -519,10 +519,10 @@ namespace normeto.opti.utilities
                     if (!severityOfRetinopathyOldDescSortedList_isInit) {
                         // Starts from the unsorted list as well, so this view and the code view
                         // are independent of each other.
-                        severityOfRetinopathyOldDescSortedList = NORMETOList.getNewList(getSeverityOfRetinopathyOldList());
+                        severityOfRetinopathyOldDescSortedList = ValneVo.getNewList(getSeverityOfRetinopathyOldList());
                         // Plain and "(disorder)" descriptions are different text, so each repeated
                         // code appears twice in this view and both entries stay in the list.
-                        NORMETOList.Sort(ref severityOfRetinopathyOldDescSortedList, (CompareText()));
+                        ValneVo.Sort(ref severityOfRetinopathyOldDescSortedList, (CompareText()));
                         severityOfRetinopathyOldDescSortedList_isInit = true;
                     }
                 }
@@ -572,8 +572,8 @@ namespace normeto.opti.utilities
                     if (!nutritionCounselingCodeSortedList_isInit) {
                         // The code view sorts the list from getNewList, so the unsorted list keeps
                         // the order in which the value set was fetched.
-                        nutritionCounselingCodeSortedList = NORMETOList.getNewList(getNutritionCounselingList());
-                        NORMETOList.Sort(ref nutritionCounselingCodeSortedList, (CompareCode()));
+                        nutritionCounselingCodeSortedList = ValneVo.getNewList(getNutritionCounselingList());
+                        ValneVo.Sort(ref nutritionCounselingCodeSortedList, (CompareCode()));
                         nutritionCounselingCodeSortedList_isInit = true;
                     }
                 }
@@ -587,8 +587,8 @@ namespace normeto.opti.utilities
                 lock(nutritionCounselingDescSortedList_lockObj) {
                     if (!nutritionCounselingDescSortedList_isInit) {
                         // Starts from the unsorted list, independent of the code view.
-                        nutritionCounselingDescSortedList = NORMETOList.getNewList(getNutritionCounselingList());
-                        NORMETOList.Sort(ref nutritionCounselingDescSortedList, (CompareText()));
+                        nutritionCounselingDescSortedList = ValneVo.getNewList(getNutritionCounselingList());
+                        ValneVo.Sort(ref nutritionCounselingDescSortedList, (CompareText()));
                         nutritionCounselingDescSortedList_isInit = true;
                     }
                 }
@@ -603,7 +603,7 @@ namespace normeto.opti.utilities
                     if (!nutritionCounselingDescSortedArr_isInit) {
                         // Calling this first builds the array, the list and the description-sorted
                         // list in that order.
-                        nutritionCounselingDescSortedArr = NORMETOList.ToArray(getNutritionCounselingDescSortedList());
+                        nutritionCounselingDescSortedArr = ValneVo.ToArray(getNutritionCounselingDescSortedList());
                         nutritionCounselingDescSortedArr_isInit = true;
                     }
                 }
@@ -654,8 +654,8 @@ namespace normeto.opti.utilities
                     if (!counselingForPhysicalActivityCodeSortedList_isInit) {
                         // The sort finishes before the flag is set, so a half-sorted list is never
                         // handed out.
-                        counselingForPhysicalActivityCodeSortedList = NORMETOList.getNewList(getCounselingForPhysicalActivityList());
-                        NORMETOList.Sort(ref counselingForPhysicalActivityCodeSortedList, (CompareCode()));
+                        counselingForPhysicalActivityCodeSortedList = ValneVo.getNewList(getCounselingForPhysicalActivityList());
+                        ValneVo.Sort(ref counselingForPhysicalActivityCodeSortedList, (CompareCode()));
                         counselingForPhysicalActivityCodeSortedList_isInit = true;
                     }
                 }
@@ -669,8 +669,8 @@ namespace normeto.opti.utilities
                 lock(counselingForPhysicalActivityDescSortedList_lockObj) {
                     if (!counselingForPhysicalActivityDescSortedList_isInit) {
                         // Starts from the unsorted list, not the code view.
-                        counselingForPhysicalActivityDescSortedList = NORMETOList.getNewList(getCounselingForPhysicalActivityList());
-                        NORMETOList.Sort(ref counselingForPhysicalActivityDescSortedList, (CompareText()));
+                        counselingForPhysicalActivityDescSortedList = ValneVo.getNewList(getCounselingForPhysicalActivityList());
+                        ValneVo.Sort(ref counselingForPhysicalActivityDescSortedList, (CompareText()));
                         counselingForPhysicalActivityDescSortedList_isInit = true;
                     }
                 }
@@ -685,7 +685,7 @@ namespace normeto.opti.utilities
                     if (!counselingForPhysicalActivityDescSortedArr_isInit) {
                         // The array is made from the sorted list as it stands at this moment and
                         // is not refreshed afterwards.
-                        counselingForPhysicalActivityDescSortedArr = NORMETOList.ToArray(getCounselingForPhysicalActivityDescSortedList());
+                        counselingForPhysicalActivityDescSortedArr = ValneVo.ToArray(getCounselingForPhysicalActivityDescSortedList());
                         counselingForPhysicalActivityDescSortedArr_isInit = true;
                     }
                 }
@@ -735,8 +735,8 @@ namespace normeto.opti.utilities
                     if (!medicalReasonCodeSortedList_isInit) {
                         // The code view sorts the list from getNewList, so the unsorted list keeps
                         // the order in which the value set was fetched.
-                        medicalReasonCodeSortedList = NORMETOList.getNewList(getMedicalReasonList());
-                        NORMETOList.Sort(ref medicalReasonCodeSortedList, (CompareCode()));
+                        medicalReasonCodeSortedList = ValneVo.getNewList(getMedicalReasonList());
+                        ValneVo.Sort(ref medicalReasonCodeSortedList, (CompareCode()));
                         medicalReasonCodeSortedList_isInit = true;
                     }
                 }
@@ -751,8 +751,8 @@ namespace normeto.opti.utilities
                     if (!medicalReasonDescSortedList_isInit) {
                         // Starts from the unsorted list, so this view does not depend on whether
                         // the code view was built first.
-                        medicalReasonDescSortedList = NORMETOList.getNewList(getMedicalReasonList());
-                        NORMETOList.Sort(ref medicalReasonDescSortedList, (CompareText()));
+                        medicalReasonDescSortedList = ValneVo.getNewList(getMedicalReasonList());
+                        ValneVo.Sort(ref medicalReasonDescSortedList, (CompareText()));
                         medicalReasonDescSortedList_isInit = true;
                     }
                 }
@@ -766,7 +766,7 @@ namespace normeto.opti.utilities
                 lock(medicalReasonDescSortedArr_lockObj) {
                     if (!medicalReasonDescSortedArr_isInit) {
                         // Calling this first builds the whole chain down to the fetched array.
-                        medicalReasonDescSortedArr = NORMETOList.ToArray(getMedicalReasonDescSortedList());
+                        medicalReasonDescSortedArr = ValneVo.ToArray(getMedicalReasonDescSortedList());
                         medicalReasonDescSortedArr_isInit = true;
                     }
                 }

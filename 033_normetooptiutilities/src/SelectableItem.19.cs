@@ -1,10 +1,5 @@
 using System;
 using System.Windows.Forms;
-using normeto.code;
-using normeto.list;
-using normeto.utility;
-using normeto.array;
-using normeto.cqm.valueset;
 
 namespace normeto.opti.utilities
 {

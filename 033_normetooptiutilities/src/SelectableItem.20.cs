@@ -24,7 +24,7 @@ namespace normeto.opti.utilities {
                 lock (healthCareProviderTaxonomyCodeSortedList_lockObj) {
                     if (!healthCareProviderTaxonomyCodeSortedList_isInit) {
                         healthCareProviderTaxonomyCodeSortedList = NORMETOArray.ToList(healthCareProviderTaxonomy, false);
-                        NORMETOList.Sort(ref healthCareProviderTaxonomyCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref healthCareProviderTaxonomyCodeSortedList, CompareCode());
                         // The flag is set only after the list is filled and sorted, so it is never
                         // true while the list is still partial.
                         healthCareProviderTaxonomyCodeSortedList_isInit = true;
@@ -68,7 +68,7 @@ namespace normeto.opti.utilities {
                         // The sorted list takes its items from a fresh array, so its order does
                         // not depend on the array's listed order.
                         participationFunctionCodeSortedList = NORMETOArray.ToList(participationFunction, false);
-                        NORMETOList.Sort(ref participationFunctionCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref participationFunctionCodeSortedList, CompareCode());
                         participationFunctionCodeSortedList_isInit = true;
                     }
                 }
@@ -100,7 +100,7 @@ namespace normeto.opti.utilities {
                 lock (clinicalNoteTypeCodeSortedList_lockObj) {
                     if (!clinicalNoteTypeCodeSortedList_isInit) {
                         clinicalNoteTypeCodeSortedList = NORMETOArray.ToList(clinicalNoteType, false);
-                        NORMETOList.Sort(ref clinicalNoteTypeCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref clinicalNoteTypeCodeSortedList, CompareCode());
                         clinicalNoteTypeCodeSortedList_isInit = true;
                     }
                 }

@@ -3,14 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using normeto;
-using normeto.options;
-using normeto.utilities.age;
-using normeto.utilities;
-using ExpressionMatcher;
-using normeto.utilities.xml;
-using normeto.utilities.number;
-using normeto.math;
-using normeto.date;
 
 
 namespace normeto.opti.utilities

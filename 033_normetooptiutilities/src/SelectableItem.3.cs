@@ -1,17 +1,5 @@
 #region Using
 
-using NORMETO_ArrayUtilities;
-using NORMETO_Collection;
-using NORMETO_Code;
-using NORMETO_CQM_Collection;
-using NORMETO_CQM_Enum;
-using NORMETO_CQM_Library;
-using NORMETO_CQM_ValueSet;
-using NORMETO_List;
-using NORMETO_Master;
-using NORMETO_Object;
-using NORMETO_Opti_DataDictionary;
-using NORMETO_String;
 using VelteRix;
 using System;
 using System.Collections.Generic;
@@ -94,9 +82,9 @@ namespace normeto.opti.utilities
                                 // Only the code is set, because the lookup compares by code alone.
                                 needle = new SelectableItem(_friendlyString, null);
                                 // Searches with the same comparer the list was sorted by.
-                                foundItem = NORMETOList.SearchList_GetFirstMatching<SelectableItem>(needle, codeSortedList, CompareCode());
+                                foundItem = ValneVo.SearchList_GetFirstMatching<SelectableItem>(needle, codeSortedList, CompareCode());
                                 // Insert in order into the text-sorted list
-                                NORMETOList.InsertIntoSortedList<SelectableItem>(ref sortedListForType, foundItem, CompareText());
+                                ValneVo.InsertIntoSortedList<SelectableItem>(ref sortedListForType, foundItem, CompareText());
                             }
                             vitalSignsUcumTextSortedList.Add(sortedListForType);
                         }
@@ -118,7 +106,7 @@ namespace normeto.opti.utilities
                     if (!ucumListTextSorted_isInit)
                     {
                         ucumListTextSorted = NORMETOArray.ToList<SelectableItem>(getUcumArr(), false);
-                        NORMETOList.Sort<SelectableItem>(ref ucumListTextSorted, CompareText());
+                        ValneVo.Sort<SelectableItem>(ref ucumListTextSorted, CompareText());
                         ucumListTextSorted_isInit = true;
                     }
                 }
@@ -134,10 +122,10 @@ namespace normeto.opti.utilities
                 {
                     if (!ucumListCodeSorted_isInit)
                     {
-                        ucumListCodeSorted = NORMETOList.getNewList<SelectableItem>(getUcumListTextSorted());
+                        ucumListCodeSorted = ValneVo.getNewList<SelectableItem>(getUcumListTextSorted());
                         // Sorted by code after being built from the text-sorted list, which is
                         // therefore always initialised first.
-                        NORMETOList.Sort<SelectableItem>(ref ucumListCodeSorted, CompareCode());
+                        ValneVo.Sort<SelectableItem>(ref ucumListCodeSorted, CompareCode());
                         ucumListCodeSorted_isInit = true;
                     }
                 }

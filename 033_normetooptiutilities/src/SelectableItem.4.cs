@@ -198,7 +198,7 @@ namespace normeto.opti.utilities
                         // The getter returns a fresh array, so no other caller holds the array
                         // this list is built from.
                         relationshipCodeSortedList = NORMETOArray.ToList<SelectableItem>(SelectableItem.relationship, false);
-                        NORMETOList.Sort<SelectableItem>(ref relationshipCodeSortedList, SelectableItem.CompareCode());
+                        ValneVo.Sort<SelectableItem>(ref relationshipCodeSortedList, SelectableItem.CompareCode());
                         // Set only after the list is built and sorted, so a thread that sees the
                         // flag on the fast path gets a finished list. If this line moved above the
                         // sort, such a thread could read a list that is not yet in code order.
@@ -225,7 +225,7 @@ namespace normeto.opti.utilities
                         // Reading the getter again gives this list its own item objects. Changing
                         // an item here does not change the matching item in the code-sorted list.
                         relationshipTextSortedList = NORMETOArray.ToList<SelectableItem>(SelectableItem.relationship, false);
-                        NORMETOList.Sort<SelectableItem>(ref relationshipTextSortedList, SelectableItem.CompareText());
+                        ValneVo.Sort<SelectableItem>(ref relationshipTextSortedList, SelectableItem.CompareText());
                         relationshipTextSortedList_isInit = true;
                     }
                 }
@@ -366,7 +366,7 @@ namespace normeto.opti.utilities
                         // The getter allocates a new array here, so this list shares no items with
                         // the text-sorted one.
                         relationshipCcdCodeSortedList = NORMETOArray.ToList<SelectableItem>(relationshipCcd, false);
-                        NORMETOList.Sort<SelectableItem>(ref relationshipCcdCodeSortedList, SelectableItem.CompareCode());
+                        ValneVo.Sort<SelectableItem>(ref relationshipCcdCodeSortedList, SelectableItem.CompareCode());
                         relationshipCcdCodeSortedList_isInit = true;
                     }
                 }
@@ -388,7 +388,7 @@ namespace normeto.opti.utilities
                     if (!relationshipCcdTextSortedList_isInit)
                     {
                         relationshipCcdTextSortedList = NORMETOArray.ToList<SelectableItem>(relationshipCcd, false);
-                        NORMETOList.Sort<SelectableItem>(ref relationshipCcdTextSortedList, SelectableItem.CompareText());
+                        ValneVo.Sort<SelectableItem>(ref relationshipCcdTextSortedList, SelectableItem.CompareText());
                         relationshipCcdTextSortedList_isInit = true;
                     }
                 }

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Diagnostics.CodeAnalysis;
-using normeto.code;
-using normeto.cqm.valueset;
-using normeto.directory;
 
 
 namespace normeto.opti.utilities
@@ -237,11 +234,11 @@ new SelectableItem("121","zoster - CVX","2.16.840.1.113883.12.292")
                         // taken while this lock is held. getVaccineNdcList never takes this lock,
                         // so the two locks are always nested in this one order and cannot wait on
                         // each other. Keep it that way if either method changes.
-                        vaccineNdcCodeSortedList = NORMETOList.getNewList(getVaccineNdcList());
+                        vaccineNdcCodeSortedList = ValneVo.getNewList(getVaccineNdcList());
                         // Entries are ordered by CompareCode, not by name. Codes are strings, so a
                         // leading zero is part of the value, as in "01" for DTP and "08" for Hep
                         // B.
-                        NORMETOList.Sort(ref vaccineNdcCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref vaccineNdcCodeSortedList, CompareCode());
                         // The flag is set only after the sort has finished. A caller that sees it
                         // true on the outer check is then handed the finished list rather than one
                         // still being sorted.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NORMETO.Utilities;
 
 namespace normeto.opti.utilities
     {
@@ -461,7 +460,7 @@ namespace normeto.opti.utilities
                         medformsCodeSortedList = NORMETOArray.ToList(medforms);
                         // Orders by the comparer CompareCode() returns. Any change to that
                         // comparer changes the order every caller of this method sees.
-                        NORMETOList.Sort(ref medformsCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref medformsCodeSortedList, CompareCode());
                         // The flag is set last, after the list is filled and sorted. Setting it
                         // before the sort would let a caller that skips the lock return a list not
                         // yet in code order.
@@ -583,7 +582,7 @@ namespace normeto.opti.utilities
                     if (!routeOfAdministrationNcitCodeSortedList_isInit)
                         {
                         routeOfAdministrationNcitCodeSortedList = NORMETOArray.ToList(routeOfAdministrationNcit);
-                        NORMETOList.Sort(ref routeOfAdministrationNcitCodeSortedList, CompareCode());
+                        ValneVo.Sort(ref routeOfAdministrationNcitCodeSortedList, CompareCode());
                         // Set only after the sort, for the same reason as in
                         // getMedformsCodeSortedList.
                         routeOfAdministrationNcitCodeSortedList_isInit = true;

@@ -4,10 +4,6 @@ using System.Linq;
 
 
 using normeto;
-using normeto.code;
-using normeto.list;
-using normeto.array;
-using normeto.cqm.valuesetproduct.valueset;
  
 
 
@@ -158,7 +154,7 @@ namespace normeto.opti.utilities
                          medroutesccdTextSortedList = NORMETOArray.ToList<SelectableItem>(medroutesccd, false);
                          // Sorting happens on the private copy before it is marked ready, so no
                          // caller is handed a list that is still in input order.
-                         NORMETOList.Sort<SelectableItem>(ref medroutesccdTextSortedList, SelectableItem.CompareText());
+                         ValneVo.Sort<SelectableItem>(ref medroutesccdTextSortedList, SelectableItem.CompareText());
                         
                         // Set only after the build and the sort, so the check above the lock
                         // cannot pass for a list that is not yet sorted.
@@ -227,7 +223,7 @@ namespace normeto.opti.utilities
                     if (!medstatusCodeSortedList_isInit)
                     {
                         medstatusCodeSortedList = NORMETOArray.ToList<SelectableItem>(medstatus, false);
-                        NORMETOList.Sort<SelectableItem>(ref medstatusCodeSortedList, SelectableItem.CompareCode());
+                        ValneVo.Sort<SelectableItem>(ref medstatusCodeSortedList, SelectableItem.CompareCode());
                         // Marked ready only after sorting, for the same reason as the route list.
                         medstatusCodeSortedList_isInit = true;
                     }

@@ -263,13 +263,13 @@ namespace normeto.opti.utilities
 			    return criteriaSi;
 		    SelectableItem searchSi = null;
 		    if (! string.IsNullOrEmpty ( criteriaSi.Code ))
-			    searchSi = (SelectableItem) NORMETOList.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siCodeSortedList, SelectableItem.CompareCode ());
+			    searchSi = (SelectableItem) ValneVo.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siCodeSortedList, SelectableItem.CompareCode ());
 		    if (!string.IsNullOrEmpty(criteriaSi.Text) && searchSi == null)
-			    searchSi = (SelectableItem) NORMETOList.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siTextSortedList, SelectableItem.CompareText ());
+			    searchSi = (SelectableItem) ValneVo.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siTextSortedList, SelectableItem.CompareText ());
 		    if (!string.IsNullOrEmpty(criteriaSi.Code) && searchSi == null)
-			    searchSi = (SelectableItem) NORMETOList.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siOldCodeSortedList, SelectableItem.CompareCode ());
+			    searchSi = (SelectableItem) ValneVo.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siOldCodeSortedList, SelectableItem.CompareCode ());
 		    if (!string.IsNullOrEmpty(criteriaSi.Text) && searchSi == null)
-			    searchSi = (SelectableItem) NORMETOList.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siOldTextSortedList, SelectableItem.CompareText ());
+			    searchSi = (SelectableItem) ValneVo.SearchList_GetFirstMatching<SelectableItem> ( criteriaSi, siOldTextSortedList, SelectableItem.CompareText ());
 		    // The caller gets the result of BasicUtilities.clone, never the list entry itself.
 		    if (searchSi != null)
 			    return (SelectableItem) velterix.BasicUtilities.clone ( searchSi );
@@ -280,10 +280,10 @@ namespace normeto.opti.utilities
 		    List<SelectableItem> siList = new List<SelectableItem>();
 		    // Codes not found in the list are skipped, so the result can be shorter than codes.
 		    // Missing input gives an empty list, not null.
-		    if ( ! NORMETOArray.NotNullOrEmpty<string> (  codes ) ||  ! NORMETOList.NotNullOrEmpty<SelectableItem> ( codeSortedList ))
+		    if ( ! NORMETOArray.NotNullOrEmpty<string> (  codes ) ||  ! ValneVo.NotNullOrEmpty<SelectableItem> ( codeSortedList ))
 			    return siList ;
 		    foreach (string code in codes) {
-			    SelectableItem si = (SelectableItem) NORMETOList.SearchList_GetFirstMatching<SelectableItem> ( new SelectableItem (code, null), codeSortedList, SelectableItem.CompareCode ());
+			    SelectableItem si = (SelectableItem) ValneVo.SearchList_GetFirstMatching<SelectableItem> ( new SelectableItem (code, null), codeSortedList, SelectableItem.CompareCode ());
 			    if (si != null)
 				    siList.Add ( si ) ;
 		    }
@@ -331,29 +331,29 @@ namespace normeto.opti.utilities
 
 	    public static List<normeto_libs.Code> getFromSelectableItem(List<SelectableItem> siList) {
 		    // Null or empty input gives null, not an empty list.
-		    if (! NORMETOList.NotNullOrEmpty<SelectableItem> ( siList))
+		    if (! ValneVo.NotNullOrEmpty<SelectableItem> ( siList))
 		        return null;
 		    List<normeto_libs.Code> codeList = null ;
 		    foreach (SelectableItem si in siList) {
 			    normeto_libs.Code code = getFromSelectableItem(si);
-			    NORMETOList.Add < normeto_libs.Code > ( ref codeList, code ) ;
+			    ValneVo.Add < normeto_libs.Code > ( ref codeList, code ) ;
 		    }
 		    return codeList ;
 	    }
 
 	    public static SelectableItem getFromCode(normeto_libs.Code code) {
-		    // A Code without CodeStr gives null, which is passed to NORMETOList.Add.
+		    // A Code without CodeStr gives null, which is passed to ValneVo.Add.
 		    if ( code == null ||  string.IsNullOrEmpty ( code.CodeStr ))
 			    return null ;
 		    return new SelectableItem( code.CodeStr,  code.Description, code.CodeSystem);
 	    }
 
 	    public static List<SelectableItem> getFromCodes(List<normeto_libs.Code> codeList) {
-		    if (! NORMETOList.NotNullOrEmpty<normeto_libs.Code>(codeList))
+		    if (! ValneVo.NotNullOrEmpty<normeto_libs.Code>(codeList))
 		        return null;
 		    List<SelectableItem> siList = null ;
 		    foreach (normeto_libs.Code code in codeList)
-			    NORMETOList.Add<SelectableItem >( ref siList, getFromCode(code)) ;
+			    ValneVo.Add<SelectableItem >( ref siList, getFromCode(code)) ;
 		    return siList ;
 	    }
 
@@ -381,7 +381,7 @@ namespace normeto.opti.utilities
             if (string.IsNullOrEmpty(valueSet))
                 return null;
             List<normeto_libs.Code> codeList = cqmvs.ValueSet.getCqmValueSetCodeList(valueSet);
-            if (!NORMETOList.NotNullOrEmpty<normeto_libs.Code> ( codeList))
+            if (!ValneVo.NotNullOrEmpty<normeto_libs.Code> ( codeList))
                 return null;
             return getFromCodes(codeList);
         }
@@ -391,7 +391,7 @@ namespace normeto.opti.utilities
             if (string.IsNullOrEmpty(valueSet))
                 return null;
             // A null or empty value set, or one with no codes, gives null.
-            return NORMETOList.ToArray<SelectableItem>(getCqmValueSetCodeList(valueSet));
+            return ValneVo.ToArray<SelectableItem>(getCqmValueSetCodeList(valueSet));
         }
 
         public static List<SelectableItem> getAoaCqmValueSetList(string csvStr)
@@ -399,7 +399,7 @@ namespace normeto.opti.utilities
             if (string.IsNullOrEmpty(csvStr))
                 return null;
             List<normeto_libs.Code> codeList = cqmvs.ValueSet.getCodeListFromCsv(csvStr);
-            if (!NORMETOList.NotNullOrEmpty<normeto_libs.Code>(codeList))
+            if (!ValneVo.NotNullOrEmpty<normeto_libs.Code>(codeList))
                 return null;
             return getFromCodes(codeList);
         }
@@ -408,7 +408,7 @@ namespace normeto.opti.utilities
         {
             // Empty CSV input, or input that yields no codes, gives null from
             // getAoaCqmValueSetList.
-            return NORMETOList.ToArray<SelectableItem>(getAoaCqmValueSetList(csvStr));
+            return ValneVo.ToArray<SelectableItem>(getAoaCqmValueSetList(csvStr));
         }
 
         public static DataTable getDT(SelectableItem[] siArr, bool addNone, string noneName)
@@ -419,7 +419,7 @@ namespace normeto.opti.utilities
         public static DataTable getDT(List<SelectableItem> siList, bool addNone, string noneName)
         {
             // A null or empty list gives null rather than a table, even when addNone is set.
-            if (!NORMETOList.NotNullOrEmpty<SelectableItem>(siList))
+            if (!ValneVo.NotNullOrEmpty<SelectableItem>(siList))
                 return null;
             DataTable dt = new DataTable("SelectableItemTable");
             dt.CaseSensitive = true;
@@ -528,7 +528,7 @@ namespace normeto.opti.utilities
                         // This is built from a fresh facilityType array, so later reads of
                         // facilityType never see this sorted order.
                         facilityTypeCodeSortedList = NORMETOArray.ToList<SelectableItem>(facilityType, false);
-                        NORMETOList.Sort<SelectableItem>(ref facilityTypeCodeSortedList,  CompareCode() );
+                        ValneVo.Sort<SelectableItem>(ref facilityTypeCodeSortedList,  CompareCode() );
                         facilityTypeCodeSortedList_isInit = true;
                     }
                 }

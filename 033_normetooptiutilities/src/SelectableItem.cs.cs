@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using normeto.util;
 
 namespace normeto.opti.utilities
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using One2Many;
+using static normeto.opti.easyappt.One2Many;
 using System.Text;
 using System.ComponentModel;
 using System.Drawing;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using One2Many;
+using static normeto.opti.easyappt.One2Many;
 using normeto.libs;
 using System.ComponentModel;
 using Newtonsoft.Json;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.UI.utilities;
 using System.Windows.Forms;
 using System.Threading;
 using System.ComponentModel;

@@ -106,7 +106,7 @@ namespace normeto.opti.easyappt {
 		public static T getValue<T>( NORMETOAdmin admin, Settings setting ) {
 			var value = String.Empty;
 			var con = ConfigType.None;
-			var settingName = NORMETOEnum.GetEnumDescription( setting );
+			var settingName = MeldeVo.GetEnumDescription( setting );
 			if ( setting.GetAttribute<IniRegionAttribute>() != null )
 				con = (ConfigType)setting.GetAttribute<IniRegionAttribute>().Region;
 			// A List<String> request for a name not ending in "List" drops to the single-value
@@ -174,7 +174,7 @@ namespace normeto.opti.easyappt {
 			if ( value == null ) {
 				value = new List<String> { String.Empty };
 			}
-			var settingName = NORMETOEnum.GetEnumDescription( setting );
+			var settingName = MeldeVo.GetEnumDescription( setting );
 			var con = ConfigType.None;
 			if ( setting.GetAttribute<IniRegionAttribute>() != null )
 				con = (ConfigType)setting.GetAttribute<IniRegionAttribute>().Region;
@@ -216,7 +216,7 @@ namespace normeto.opti.easyappt {
 		/// null.
 		/// </summary>
 		public static void setValue( NORMETOAdmin admin, Settings setting, Object value, Boolean addUserLog = true ) {
-			var settingName = NORMETOEnum.GetEnumDescription( setting );
+			var settingName = MeldeVo.GetEnumDescription( setting );
 			var valueStr = String.Empty;
 			if ( value != null ) {
 				if ( value.GetType() == typeof( Boolean ) )

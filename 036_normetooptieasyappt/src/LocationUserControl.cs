@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using SortablePanel;
+using static normeto.opti.easyappt.SortablePanel;
 using BRIBERO;
 using System.Net.NetworkInformation;
 using System.Net;

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using SortablePanel;
+using static normeto.opti.easyappt.SortablePanel;
 using BRIBERO;
 using System.Web;
 

@@ -1,4 +1,3 @@
-using WeltaNor;
 using BRIBERO;
 using System;
 using System.Collections.Generic;

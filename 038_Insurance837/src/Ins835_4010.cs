@@ -11,7 +11,6 @@ using normeto.libs.Canadian_Claim_Integrations.Ontario;
 using System.IO;
 
 using System.Text.RegularExpressions;
-using PDFParser;
 
 namespace Insurance837 
 { 

@@ -66,7 +66,7 @@ namespace Insurance837
 		{
 			try
 			{
-				return CNIAdmin.DebugMode;
+				return NORMETOAdmin.DebugMode;
 			}
 			catch (Exception)
 			{
@@ -76,8 +76,8 @@ namespace Insurance837
 		protected static string notNull( string s)
 		{
 			if(string.IsNullOrEmpty(s)) return string.Empty;
-            // The text "null", as judged by CNIAdmin.areEqual, also counts as empty.
-            if (CNIAdmin.areEqual(s, "null")) return string.Empty;
+            // The text "null", as judged by NORMETOAdmin.areEqual, also counts as empty.
+            if (NORMETOAdmin.areEqual(s, "null")) return string.Empty;
             return s;
 		}
 		protected static string spacepad( string s, int length)
@@ -1290,7 +1290,7 @@ namespace Insurance837
 					{
 						string pre = "BF";
 						if(used.Count == 0) pre = "BK";
-						if(CNIAdmin.codeType.Equals(DiagCode.diagType.ICD10)) pre = 'A'+pre;
+						if(NORMETOAdmin.codeType.Equals(DiagCode.diagType.ICD10)) pre = 'A'+pre;
 						data.Add(pre+subElementSeperator+formatDiagCode(dx));
 					}
 					used.Add(dx);
@@ -1487,7 +1487,7 @@ namespace Insurance837
 			// One control number serves ISA13, GS06, ST02, BHT03 and the trailers. ISA and IEA pad
 			// it with spaces to 9, ST and BHT pad it with zeros to 9, and GS, SE and GE use it as
 			// is.
-			control = CNIAdmin.Admin.getNextUniqueControlID();
+			control = NORMETOAdmin.Admin.getNextUniqueControlID();
 			// Only the first claim's providers are searched. BI is preferred, PT otherwise, and
 			// with several of one type the last one listed is used. Without either type the whole
 			// file is refused.
@@ -1779,7 +1779,7 @@ namespace Insurance837
 			{
 				// When the first street line just repeats the entity's last name, it is dropped:
 				// Street2 moves up and Street2 is cleared.
-				if(n!=null && CNIAdmin.areEqual(a.Street1,n.Last))
+				if(n!=null && NORMETOAdmin.areEqual(a.Street1,n.Last))
 				{
 					a.Street1=a.Street2;
 					a.Street2=string.Empty;

@@ -1,7 +1,6 @@
 using System;
 
 
-using abeolibs;
 
 using normeto.opti.utilities;
 using normeto.libs;

@@ -150,7 +150,7 @@ namespace Insurance837
 				// A picker left on today's date counts as "not entered" and leaves s.DOB
 				// unchanged. Load shows today's date for a new subscriber, so a date that was
 				// never touched is not saved.
-				if (!CNIAdmin.areEqualDate(DateTime.Today, dateTimeSubDOB.Value))
+				if (!NORMETOAdmin.areEqualDate(DateTime.Today, dateTimeSubDOB.Value))
 					s.DOB = dateTimeSubDOB.Value;
 			
 				s.Payer.Address.Street1 = textBoxPayAdd1.Text;

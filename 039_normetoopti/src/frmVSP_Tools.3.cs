@@ -106,7 +106,7 @@ namespace normeto.opti
 
 					// Only the first group is shown. The group columns stay empty when _group is
 					// null.
-					Group _group = NORMETOList.getValueAtIndex<Group>(authorizeMember.Groups, 0);
+					Group _group = ValneVo.getValueAtIndex<Group>(authorizeMember.Groups, 0);
 					if (_group != null)
 					{
 						memberRow["GroupId"] = _group.GroupId;

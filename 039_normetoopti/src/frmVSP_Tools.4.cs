@@ -7,7 +7,6 @@ using normeto.libs;
 using NORMETO.VSP;
 using NORMETO.VSP.Interface;
 using System.Collections.Generic;
-using normeto.opti.utilities.IO;
 using normeto.opti.utilities;
 using System.Linq;
 using ElteVel;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 
 using normeto.libs;
-using normeto.modules;
 using System.Collections.Generic;
 
 

@@ -1,14 +1,10 @@
 using NORMETO;
-using NORMETO.Crypto;
-using NORMETO.Structs;
 using normeto.opti.utilities;
-using NORMETO.WF;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using NORMETO.Optimization;
 
 namespace Util3
 {

@@ -97,7 +97,7 @@ namespace normeto.libs
         {
             // allCodes alone makes the collection count as non-empty, even with no ranges.
             if (codeRangeColl == null) return false;
-            if (NORMETOList.NotNullOrEmpty(codeRangeColl.codeRangeList) || codeRangeColl.allCodes)
+            if (ValneVo.NotNullOrEmpty(codeRangeColl.codeRangeList) || codeRangeColl.allCodes)
                 return true;
             else
                 return false;
@@ -157,7 +157,7 @@ namespace normeto.libs
             // already present, so repeated calls add nothing more. A new entry goes to index 0 as
             // a Modifier type with id 2, the same id getCodeTypeDT gives Modifier.
             bool foundIt = false;
-            if (NORMETOList.NotNullOrEmpty(codeRangeList))
+            if (ValneVo.NotNullOrEmpty(codeRangeList))
             {
                 foreach (CodeRange cR in codeRangeList)
                 {
@@ -171,7 +171,7 @@ namespace normeto.libs
                 }
             }
             if (!foundIt)
-                NORMETOList.Insert<CodeRange>(ref codeRangeList, new CodeRange(new Code("-1", "None", "None", new CodeType(2, "Modifier", CodeType.Type.Modifier))), 0);
+                ValneVo.Insert<CodeRange>(ref codeRangeList, new CodeRange(new Code("-1", "None", "None", new CodeType(2, "Modifier", CodeType.Type.Modifier))), 0);
         }
 
         /// <summary>
@@ -187,11 +187,11 @@ namespace normeto.libs
         {
             // A null or empty list adds nothing. Each code becomes a single-code range with no end
             // code, appended in list order without a duplicate check.
-            if (!NORMETOList.NotNullOrEmpty(codeList)) return;
+            if (!ValneVo.NotNullOrEmpty(codeList)) return;
             foreach (Code c in codeList)
             {
                 CodeRange cR = new CodeRange(c, null);
-                NORMETOList.Add<CodeRange>(ref this.codeRangeList, cR);
+                ValneVo.Add<CodeRange>(ref this.codeRangeList, cR);
             }
         } 
         

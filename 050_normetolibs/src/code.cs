@@ -7,9 +7,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Data;
 using normeto.libs;
-using normeto.libs.Primitives;
 using normeto.opti.utilities;
-using normeto.opti.utilities.validation;
 using VelteRix;
 
 namespace normeto.libs
@@ -706,7 +704,7 @@ namespace normeto.libs
     /// </summary>
     public static void setValueSetVersionNotIncluded(List<Code> prevValueSetCodeSortedList, List<Code> nextValueSetCodeSortedList)
     {
-      if (!NORMETOList.NotNullOrEmpty(prevValueSetCodeSortedList) || !NORMETOList.NotNullOrEmpty(nextValueSetCodeSortedList))
+      if (!ValneVo.NotNullOrEmpty(prevValueSetCodeSortedList) || !ValneVo.NotNullOrEmpty(nextValueSetCodeSortedList))
         return;
 
       foreach (Code prevCode in prevValueSetCodeSortedList)
@@ -716,7 +714,7 @@ namespace normeto.libs
 
         // The lookup uses CompareCodeAndDescAndSystem, and the parameter names expect both lists
         // sorted in that order.
-        Code matchingNextCode = NORMETOList.SearchList_GetFirstMatching(prevCode, nextValueSetCodeSortedList,
+        Code matchingNextCode = ValneVo.SearchList_GetFirstMatching(prevCode, nextValueSetCodeSortedList,
           Code.CompareCodeAndDescAndSystem());
 
         if (matchingNextCode != null)
@@ -724,7 +722,7 @@ namespace normeto.libs
 
         // The version is read from element 0 of the other list, which must have
         // valueSetVersionEnum set; otherwise .Value throws InvalidOperationException.
-        NORMETOList.InsertIntoSortedList(ref prevCode.valueSetVersionEnumNotIncludedList,
+        ValneVo.InsertIntoSortedList(ref prevCode.valueSetVersionEnumNotIncludedList,
                                      nextValueSetCodeSortedList[0].valueSetVersionEnum.Value, NORMETOInt.CompareNormal());
 
       }
@@ -733,13 +731,13 @@ namespace normeto.libs
         if (!nextCode.valueSetVersionEnum.HasValue)
           continue;
 
-        Code matchingPrevCode = NORMETOList.SearchList_GetFirstMatching(nextCode, prevValueSetCodeSortedList,
+        Code matchingPrevCode = ValneVo.SearchList_GetFirstMatching(nextCode, prevValueSetCodeSortedList,
           Code.CompareCodeAndDescAndSystem());
 
         if (matchingPrevCode != null)
           continue;
 
-        NORMETOList.InsertIntoSortedList(ref nextCode.valueSetVersionEnumNotIncludedList,
+        ValneVo.InsertIntoSortedList(ref nextCode.valueSetVersionEnumNotIncludedList,
                                      prevValueSetCodeSortedList[0].valueSetVersionEnum.Value, NORMETOInt.CompareNormal());
 
       }
@@ -771,7 +769,7 @@ namespace normeto.libs
           return false;
         else if (code.isNumeric.Value
           && code.stringSegColl != null
-          && NORMETOList.NotNullOrEmpty(code.stringSegColl.stringSegList))
+          && ValneVo.NotNullOrEmpty(code.stringSegColl.stringSegList))
             return true;
       }
 
@@ -1078,7 +1076,7 @@ namespace normeto.libs
       // Returns false, with matchingCodeRange left null, for an empty list, a null target, an
       // empty code string, or a code string that fails containsOnlyAlphaNumeric with '-' and '.'
       // allowed.
-      if (!(NORMETOList.NotNullOrEmpty(codeRangeList)
+      if (!(ValneVo.NotNullOrEmpty(codeRangeList)
         && (targetCode != null)
         && !String.IsNullOrEmpty(targetCode.CodeStr)
         && NORMETOString.containsOnlyAlphaNumeric(targetCode.CodeStr, new List<char>(new char[] { '-', '.' }))))
@@ -1221,14 +1219,14 @@ namespace normeto.libs
           // same boundary.
           lock (rangeCode.EqualsNonMatchingCodeStrSortedList_lockObj)
           {
-            if (NORMETOList.SearchList_GetFirstMatching(targetCode.CodeStr, rangeCode.equalsNonMatchingCodeStrSortedList,
+            if (ValneVo.SearchList_GetFirstMatching(targetCode.CodeStr, rangeCode.equalsNonMatchingCodeStrSortedList,
               NORMETOString.CompareNormal()) != null)
               return false;
           }
 
           lock (rangeCode.EqualsMatchingCodeStrSortedList_lockObj)
           {
-            if (NORMETOList.SearchList_GetFirstMatching(targetCode.CodeStr, rangeCode.equalsMatchingCodeStrSortedList,
+            if (ValneVo.SearchList_GetFirstMatching(targetCode.CodeStr, rangeCode.equalsMatchingCodeStrSortedList,
               NORMETOString.CompareNormal()) != null)
               return true;
           }
@@ -1646,7 +1644,7 @@ namespace normeto.libs
           {
             lock (rangeCode.EqualsNonMatchingCodeStrSortedList_lockObj)
             {
-              NORMETOList.InsertIntoSortedList(ref rangeCode.equalsNonMatchingCodeStrSortedList,
+              ValneVo.InsertIntoSortedList(ref rangeCode.equalsNonMatchingCodeStrSortedList,
                 targetCode.CodeStr, NORMETOString.CompareNormal());
             }
           }
@@ -1658,7 +1656,7 @@ namespace normeto.libs
           {
             lock (rangeCode.EqualsMatchingCodeStrSortedList_lockObj)
             {
-              NORMETOList.InsertIntoSortedList(ref rangeCode.equalsMatchingCodeStrSortedList,
+              ValneVo.InsertIntoSortedList(ref rangeCode.equalsMatchingCodeStrSortedList,
                 targetCode.CodeStr, NORMETOString.CompareNormal());
             }
           }
@@ -1742,7 +1740,7 @@ namespace normeto.libs
       }
 
       List<int> indexOfList = NORMETOString.AllIndexesOf(codeSystemName, ".");
-      int count = NORMETOList.getCount(indexOfList);
+      int count = ValneVo.getCount(indexOfList);
       if (count >= 4) //it is already valid
       {
         return codeSystemName;
@@ -1890,11 +1888,11 @@ namespace normeto.libs
     /// Reads columns by position: 0 code, 1 description, 2 codeClass, 3 code system. DBNull becomes
     /// an empty string. A row that throws a SystemException, for example one with fewer than four
     /// columns, is still added with the fields set before the failure. Returns null, not an empty
-    /// list, when NORMETODataTable.NotNullOrEmpty fails.
+    /// list, when EvvoNixTable.NotNullOrEmpty fails.
     /// </summary>
     public static List<Code> ConvertDataTableToCodes(System.Data.DataTable dt)
     {
-      if(!NORMETODataTable.NotNullOrEmpty(dt))
+      if(!EvvoNixTable.NotNullOrEmpty(dt))
         return null;
 
       List<Code> codeList = new List<Code>();
@@ -1922,7 +1920,7 @@ namespace normeto.libs
     /// </summary>
     public static List<Code> ConvertDataTableToCodes2(System.Data.DataTable dt)
     {
-      if (!NORMETODataTable.NotNullOrEmpty(dt))
+      if (!EvvoNixTable.NotNullOrEmpty(dt))
         return null;
 
       List<Code> codeList = new List<Code>();
@@ -1932,12 +1930,12 @@ namespace normeto.libs
         Code code = new Code();
         try
         {
-          code.CodeStr = NORMETODataRow.getStringValueForColumn(row, "code");
-          code.Description = NORMETODataRow.getStringValueForColumn(row, "description");
-          code.codeSystem = NORMETODataRow.getStringValueForColumn(row, "codeSystem");
-          code.codeSystemName = NORMETODataRow.getStringValueForColumn(row, "codeSystemName");
-          code.codeSystemVersion = NORMETODataRow.getStringValueForColumn(row, "codeSystemVersion");
-          code.valueSet = NORMETODataRow.getStringValueForColumn(row, "valueSet");
+          code.CodeStr = EvvoNixRow.getStringValueForColumn(row, "code");
+          code.Description = EvvoNixRow.getStringValueForColumn(row, "description");
+          code.codeSystem = EvvoNixRow.getStringValueForColumn(row, "codeSystem");
+          code.codeSystemName = EvvoNixRow.getStringValueForColumn(row, "codeSystemName");
+          code.codeSystemVersion = EvvoNixRow.getStringValueForColumn(row, "codeSystemVersion");
+          code.valueSet = EvvoNixRow.getStringValueForColumn(row, "valueSet");
         }
         catch (SystemException)
         { }
@@ -1990,7 +1988,7 @@ namespace normeto.libs
       };
       dataTableGen.PrimaryKey = pkArr;
 
-      if (NORMETOList.NotNullOrEmpty(codeList))
+      if (ValneVo.NotNullOrEmpty(codeList))
       {
         foreach (Code code in codeList)
         {
@@ -2007,7 +2005,7 @@ namespace normeto.libs
             if (!String.IsNullOrEmpty(code.CodeStr))
             {
               bool first = true;
-              List<Code> matchingCodeList = NORMETOList.SearchList_GetAllMatching(code, codeList,
+              List<Code> matchingCodeList = ValneVo.SearchList_GetAllMatching(code, codeList,
               Code.CompareCodeAndDescAndSystem(), ref first);
 
               if (matchingCodeList != null)

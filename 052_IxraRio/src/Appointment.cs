@@ -14,7 +14,6 @@ using IxraRio.Views;
 using NORMETO_WPF_UI.ViewModels;
 using normeto.libs;
 using normeto.opti.utilities;
-using EppointmentWindow;
 
 namespace IxraRio
 {

@@ -1,10 +1,8 @@
-using abeolib.XMLObject.Panes;
 using normeto.libs;
 using normeto.opti.utilities;
 using IxraRio.Models;
 using IxraRio.Views;
 using NORMETO_WPF_UI;
-using EppointmentWindow;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -415,7 +413,7 @@ namespace IxraRio
                             {
                                 // aptPatientIDs stays null when the employee has schedAppts off,
                                 // which is why the audit check below tests for null.
-                                NORMETOList.InsertIntoSortedList(ref aptPatientIDs, scheds[j].acctid, NORMETOInt.CompareNormal());
+                                ValneVo.InsertIntoSortedList(ref aptPatientIDs, scheds[j].acctid, NORMETOInt.CompareNormal());
                             }
                         }
 

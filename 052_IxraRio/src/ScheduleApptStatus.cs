@@ -48,7 +48,7 @@ namespace IxraRio
 			set => SetField(ref _color, value);
 		}
 
-		public string DisplayName => NORMETOEnum.GetEnumDescription(_type);
+		public string DisplayName => MeldeVo.GetEnumDescription(_type);
 
 		public bool Hide
 		{

@@ -145,7 +145,7 @@ namespace ZenviBex
                         httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
                         // Recorded so the finally block can unregister this thread from containers
                         // of earlier, failed attempts as well.
-                        NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                        ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
                         releaseTypeRoot = ApiHelper.RequestReleaseTypes(ref errorTracker, httpClientContainer.HttpClientM, apiConfig.ReleaseTypes());
                         // A fatal error ends the call at once without further attempts. The
                         // finally block still runs.
@@ -183,7 +183,7 @@ namespace ZenviBex
             {
                 // Runs on every exit, including the early returns on fatal errors inside the retry
                 // loop.
-                if (NORMETOList.NotNullOrEmpty(httpClientContainerList))
+                if (ValneVo.NotNullOrEmpty(httpClientContainerList))
                 {
                     foreach (NORMETOHttpClientContainer httpClientContainer in httpClientContainerList)
                         httpClientContainer.unregisterThread();
@@ -229,7 +229,7 @@ namespace ZenviBex
                     try
                     {
                         httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                        NORMETOList.AddReference(ref httpClientContainerList, httpClientContainer);
+                        ValneVo.AddReference(ref httpClientContainerList, httpClientContainer);
                         documentSourceResourceArr = ApiHelper.RequestDocumentSources(ref errorTracker, httpClientContainer.HttpClientM, apiConfig.DocumentSources());
                         if (NORMETOErrorTracker.containsFatalError(errorTracker))
                             return false;
@@ -262,7 +262,7 @@ namespace ZenviBex
             }
             finally
             {
-                if (NORMETOList.NotNullOrEmpty(httpClientContainerList))
+                if (ValneVo.NotNullOrEmpty(httpClientContainerList))
                 {
                     foreach (NORMETOHttpClientContainer httpClientContainer in httpClientContainerList)
                         httpClientContainer.unregisterThread();
@@ -312,7 +312,7 @@ namespace ZenviBex
                 message.ToAddress = message.ToAddress.Replace("\t", string.Empty);
 
                 List<String> toAddressStrList = NORMETOString.Split(message.ToAddress, new String[] { ";", "," }, StringSplitOptions.RemoveEmptyEntries);
-                if (!NORMETOList.NotNullOrEmpty(toAddressStrList))
+                if (!ValneVo.NotNullOrEmpty(toAddressStrList))
                 {
                     sb = new StringBuilder();
                     sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("toAddressList is null or empty");
@@ -321,8 +321,8 @@ namespace ZenviBex
                 }
 
                 List<String> allAddressesList = null;
-                NORMETOList.InsertIntoSortedList(ref allAddressesList, message.FromAddress, NORMETOString.CompareNormal());
-                NORMETOList.InsertListIntoSortedList(ref allAddressesList, toAddressStrList, NORMETOString.CompareNormal(), false);
+                ValneVo.InsertIntoSortedList(ref allAddressesList, message.FromAddress, NORMETOString.CompareNormal());
+                ValneVo.InsertListIntoSortedList(ref allAddressesList, toAddressStrList, NORMETOString.CompareNormal(), false);
 
                 NORMETOHttpClientContainer httpClientContainer = null;
                 Boolean recreateHttpClient = false;
@@ -342,7 +342,7 @@ namespace ZenviBex
                         try
                         {
                             httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                            NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                            ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
                             messageDraftResponse = ApiHelper.RequestMessageDraft(ref errorTracker,httpClientContainer.HttpClientM, apiConfig.MessagesUri());
                             if (NORMETOErrorTracker.containsFatalError(errorTracker))
                                 return false;
@@ -372,7 +372,7 @@ namespace ZenviBex
 
                     messageDraftResponse.CopyFrom(messageCopy);
                     messageDraftResponse.ToAddress = toAddressStr;
-                    NORMETOList.Add(ref tmpList2, messageDraftResponse);
+                    ValneVo.Add(ref tmpList2, messageDraftResponse);
                 }
 
                 // tmpList2 is non-null here, because the recipient list was checked as non-empty
@@ -380,7 +380,7 @@ namespace ZenviBex
                 foreach (Kno2.ApiTestClient.Core.Resources.MessageResource curMessage in tmpList2)
                 {
                     List<String> tmpAttachIdList = new List<string>();
-                    if (NORMETOList.NotNullOrEmpty(attachmentList))
+                    if (ValneVo.NotNullOrEmpty(attachmentList))
                     {
                         foreach (Kno2_Message_Attachment_SolvatorLibs curAttachment in attachmentList)
                         {
@@ -393,7 +393,7 @@ namespace ZenviBex
                                 try
                                 {
                                     httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                                    NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                                    ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
 
                                     // fileCreatedDateTime must be set. A null value throws on
                                     // every attempt, so the whole send fails after five tries.
@@ -455,7 +455,7 @@ namespace ZenviBex
                             try
                             {
                                 httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                                NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                                ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
                                 attachmentMetaResponse = ApiHelper.RequestAttachmentMetadata(ref errorTracker, httpClientContainer.HttpClientM, apiConfig.AttachmentsUri(curMessage.Id, curAttachmentId));
                                 if (NORMETOErrorTracker.containsFatalError(errorTracker))
                                     return false;
@@ -494,7 +494,7 @@ namespace ZenviBex
                         try
                         {
                             httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                            NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                            ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
                             // Nothing is returned to check here. Only an exception or a fatal
                             // error in errorTracker counts as a failed send.
                             ApiHelper.SendRelease(ref errorTracker,httpClientContainer.HttpClientM, apiConfig.MessageSendUri(curMessage.Id), curMessage);
@@ -514,7 +514,7 @@ namespace ZenviBex
                         }
                     }
                     // A draft is added only after its send succeeded.
-                    NORMETOList.Add(ref sentMessageList, curMessage);
+                    ValneVo.Add(ref sentMessageList, curMessage);
                 }
             }
             catch (AggregateException ex)
@@ -535,7 +535,7 @@ namespace ZenviBex
             }
             finally
             {
-                if (NORMETOList.NotNullOrEmpty(httpClientContainerList))
+                if (ValneVo.NotNullOrEmpty(httpClientContainerList))
                 {
                     foreach (NORMETOHttpClientContainer httpClientContainer in httpClientContainerList)
                         httpClientContainer.unregisterThread();
@@ -572,7 +572,7 @@ namespace ZenviBex
                     try
                     {
                         httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                        NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                        ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
                         messges = ApiHelper.RequestUnprocessedIntakeMessages(ref errorTracker, httpClientContainer.HttpClientM, ApiConfig.Settings.getMessageSearchUri(true, false, messageLimit.Value, 1));
                         if (NORMETOErrorTracker.containsFatalError(errorTracker))
                             return false;
@@ -619,7 +619,7 @@ namespace ZenviBex
                             try
                             {
                                 httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                                NORMETOList.AddReference(ref httpClientContainerList, httpClientContainer);
+                                ValneVo.AddReference(ref httpClientContainerList, httpClientContainer);
                                 // The bytes are stored on the attachment resource itself, so
                                 // callers find the file content in NativeFileBytes.
                                 attachmentStr = ApiHelper.RequestAttachment(ref errorTracker, httpClientContainer.HttpClientM, apiConfig.AttachmentsUri(m.Id, attachment.Id), "application/octet-stream");
@@ -653,7 +653,7 @@ namespace ZenviBex
                 // messageList is filled only after every attachment of every message has been
                 // downloaded. Any failure returns false with messageList still null.
                 if (messges != null && messges.Count() > 0)
-                    NORMETOList.AddRange(ref messageList, messges.ToList<Kno2.ApiTestClient.Core.Resources.MessageResource>());
+                    ValneVo.AddRange(ref messageList, messges.ToList<Kno2.ApiTestClient.Core.Resources.MessageResource>());
             }
             catch (Exception ex)
             {
@@ -665,7 +665,7 @@ namespace ZenviBex
             }
             finally
             {
-                if (NORMETOList.NotNullOrEmpty(httpClientContainerList))
+                if (ValneVo.NotNullOrEmpty(httpClientContainerList))
                 {
                     foreach (NORMETOHttpClientContainer httpClientContainer in httpClientContainerList)
                         httpClientContainer.unregisterThread();
@@ -682,7 +682,7 @@ namespace ZenviBex
         /// </summary>
         public Boolean setMessagesAsImported(ApiConfig apiConfig, List<Kno2.ApiTestClient.Core.Resources.MessageResource> messageList, ref NORMETOErrorTracker errorTracker)
         {
-            if (!NORMETOList.NotNullOrEmpty(messageList))
+            if (!ValneVo.NotNullOrEmpty(messageList))
                 return true;
 
             List<NORMETOHttpClientContainer> httpClientContainerList = null;
@@ -701,7 +701,7 @@ namespace ZenviBex
                         try
                         {
                             httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                            NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                            ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
                             ApiHelper.RequesetMessageReadEvent(ref errorTracker,httpClientContainer.HttpClientM, apiConfig.MessageReadEventUri(message.Id),message.Id,message.Subject);
                             if (NORMETOErrorTracker.containsFatalError(errorTracker))
                                 return false;
@@ -720,7 +720,7 @@ namespace ZenviBex
                     }
 
 
-                    if(NORMETOList.NotNullOrEmpty(message.Attachments))
+                    if(ValneVo.NotNullOrEmpty(message.Attachments))
                     {
                         foreach (AttachmentResource curAttachment in message.Attachments)
                         {
@@ -731,7 +731,7 @@ namespace ZenviBex
                                 try
                                 {
                                     httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                                    NORMETOList.AddReference(ref httpClientContainerList, httpClientContainer);
+                                    ValneVo.AddReference(ref httpClientContainerList, httpClientContainer);
                                     ApiHelper.RequestAttachmentReadEvent(ref errorTracker, httpClientContainer.HttpClientM, apiConfig.AttachmentReadUri(message.Id, curAttachment.Id));
                                     if (NORMETOErrorTracker.containsFatalError(errorTracker))
                                         return false;
@@ -760,7 +760,7 @@ namespace ZenviBex
             }
             finally
             {
-                if (NORMETOList.NotNullOrEmpty(httpClientContainerList))
+                if (ValneVo.NotNullOrEmpty(httpClientContainerList))
                 {
                     foreach (NORMETOHttpClientContainer httpClientContainer in httpClientContainerList)
                         httpClientContainer.unregisterThread();
@@ -815,7 +815,7 @@ namespace ZenviBex
                     try
                     {
                         httpClientContainer = this.getHttpClientHandler(apiConfig).retrieveValidContainer(recreateHttpClient);
-                        NORMETOList.AddReference(ref httpClientContainerList,httpClientContainer);
+                        ValneVo.AddReference(ref httpClientContainerList,httpClientContainer);
                         messageDeliveryStatus = ApiHelper.RequestMessageStatus(ref errorTracker, httpClientContainer.HttpClientM, apiConfig.MessageStatusUri(message.Id), message.Id);
                         if (NORMETOErrorTracker.containsFatalError(errorTracker))
                             return false;
@@ -847,7 +847,7 @@ namespace ZenviBex
             }
             finally
             {
-                if (NORMETOList.NotNullOrEmpty(httpClientContainerList))
+                if (ValneVo.NotNullOrEmpty(httpClientContainerList))
                 {
                     foreach (NORMETOHttpClientContainer httpClientContainer in httpClientContainerList)
                         httpClientContainer.unregisterThread();

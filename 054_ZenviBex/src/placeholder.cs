@@ -333,7 +333,7 @@ namespace ZenviBex
         public static List<Kno2_Address> generateFrom(List<DocumentSourceResource> documentSourceResourceArr)
         {
             // A null or empty input returns null, not an empty list.
-            if (!NORMETOList.NotNullOrEmpty<DocumentSourceResource>(documentSourceResourceArr))
+            if (!ValneVo.NotNullOrEmpty<DocumentSourceResource>(documentSourceResourceArr))
             {
                 return null;
             }
@@ -348,7 +348,7 @@ namespace ZenviBex
                     Kno2_Address addy = generateFrom(dsr);
                     if (addy != null)
                     {
-                        NORMETOList.Add<Kno2_Address>(ref addresses, addy);
+                        ValneVo.Add<Kno2_Address>(ref addresses, addy);
                     }
                 }
             }

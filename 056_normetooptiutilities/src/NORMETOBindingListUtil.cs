@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using normeto.opti.data;
 using System.Collections.Generic;
 
 namespace normeto.opti.utilities

@@ -1,6 +1,6 @@
-namespace normeto.velvonia.remidio
+namespace normeto.opti.remidio
 {
-    using normeto.velvonia.utilities;
+    using normeto.opti.utilities;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using System;

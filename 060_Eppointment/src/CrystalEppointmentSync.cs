@@ -19,7 +19,7 @@ using Office = PelleTix.Office;
 using PMSyncService = PelleTix.PMSyncService;
 using Transaction = PelleTix.Transaction;
 using UserAccount = PelleTix.UserAccount;
-using EppointmentWS = PelleTix.EppointmentWS;
+using BrarevoWS = PelleTix.BrarevoWS;
 
 namespace Eppointment
 {
@@ -37,7 +37,7 @@ namespace Eppointment
         private static PMSyncService epps;
 
         //Variables 
-        private static CNIAdmin admin;
+        private static NORMETOAdmin admin;
 
         private System.Timers.Timer timer;
         private System.Timers.Timer backupTimer;
@@ -64,7 +64,7 @@ namespace Eppointment
         #region constructors
 
         //Constructors 
-        public CrystalEppointmentSync(CNIAdmin _admin)
+        public CrystalEppointmentSync(NORMETOAdmin _admin)
         {
             ServiceSettings.DebugToLog("Constructor starting", debugflag());
 
@@ -80,7 +80,7 @@ namespace Eppointment
 
             ServiceSettings.DebugToLog("Settings loaded", debugflag());
 
-            dbflag = CNIAdmin.DebugMode;
+            dbflag = NORMETOAdmin.DebugMode;
         }
 
         #endregion
@@ -98,7 +98,7 @@ namespace Eppointment
             settings.Save();
         }
 
-        public static ServiceSettings getSettings(CNIAdmin admin, string servicename)
+        public static ServiceSettings getSettings(NORMETOAdmin admin, string servicename)
         {
             ServiceSettings.DebugToLog("Get Service Settings called. " + serviceversion, debugflag());
 
@@ -112,7 +112,7 @@ namespace Eppointment
 
             // If the url is not set use the most up to date
             if (String.IsNullOrEmpty(settings.url))
-                settings.url = EppointmentWS.getURL(true);
+                settings.url = BrarevoWS.getURL(true);
 
             return settings;
         }
@@ -173,7 +173,7 @@ namespace Eppointment
                 }
 
                 //Create a web service endpoint for our callbacks
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                 epps.Url = settings.url;
 
                 ServiceSettings.DebugToLog("web service configured", debugflag());
@@ -185,9 +185,9 @@ namespace Eppointment
                     //if this is officeNumber is has a loginid in it, and also improper locid, fix it.
                     if (!isValidLocation(settings.officeNumber, "null"))
                     {
-                        CNILocation[] locs = admin.getLocs(false, false);
+                        NORMETOLocation[] locs = admin.getLocs(false, false);
 
-                        foreach (CNILocation l in locs)
+                        foreach (NORMETOLocation l in locs)
                         {
                             string on = getOfficeNum(admin, l.locid);
                             if (isValidLocation(on, l.locid.ToString()))
@@ -259,7 +259,7 @@ namespace Eppointment
                 timer.Stop();
                 timer.Start();
                 ServiceSettings.WriteToLog("BackupTimer_Elapsed(sender, e) RESTARTED TIMER");
-                CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.AUDIT, "BackupTimer RESTARTED TIMER");
+                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.AUDIT, "BackupTimer RESTARTED TIMER");
             }
         }
 
@@ -326,7 +326,7 @@ namespace Eppointment
                 // loops is a long in case the service is left running for a long time.
                 if (loops > 1000000)
                     loops = 5;
-                updateAsOf = CNIClock.getNow();
+                updateAsOf = NORMETOClock.getNow();
 
                 ServiceSettings.DebugToLog("STARTING PROCESS at " + updateAsOf.ToLongTimeString(), debugflag());
 
@@ -444,7 +444,7 @@ namespace Eppointment
                     {
                         String result = epps.confirmPreAppointment(s.externalid, true, !s.yearOut, true, eppUser);
                         DebugTABToLog("YearOut=" + (!s.yearOut) + " confirmPreAppointment for acctid " + s.acctid + ", schedid " + s.schedid + " returned " + result);
-                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "Fix "+describe(s));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Fix "+describe(s));
                     }
                 }
                 catch (Exception g)
@@ -489,7 +489,7 @@ namespace Eppointment
         {
             try
             {
-                CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Transaction Cancel " + transID.ToString() + " " + message);
+                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Transaction Cancel " + transID.ToString() + " " + message);
                 epps.cancelTransaction(transID, true, message);
                 ServiceSettings.WriteToLog("cancel transaction: " + transID.ToString() + " " + message);
             }
@@ -700,7 +700,7 @@ namespace Eppointment
             // Check to make sure that the provider webservice was found
             if (epps == null)
             {
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                 epps.Url = settings.url;
             }
 
@@ -723,7 +723,7 @@ namespace Eppointment
                         continue;
                     }
 
-                    CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.DOWNLOADED, describe(t));
+                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.DOWNLOADED, describe(t));
 
                     #region transaction cases
                     switch (t.transactionCode)
@@ -740,7 +740,7 @@ namespace Eppointment
                                 {
                                     // We need to add the patient to link the appointment.
                                     PelleTix.Patient appPat = epps.getPatient(t.appointment.patientId.GetValueOrDefault(), true);
-                                    CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.DOWNLOADED, "App Patient " + describe(appPat));
+                                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.DOWNLOADED, "App Patient " + describe(appPat));
                                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
                                     try
                                     {
@@ -751,13 +751,13 @@ namespace Eppointment
                                     }
                                     catch (Exception e1)
                                     {
-                                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, Logger.ExceptionString(e1, false));
-                                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Error Patient " + describeFull(appPat));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, Logger.ExceptionString(e1, false));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Error Patient " + describeFull(appPat));
                                         eppscancelTransaction(t.transactionId.GetValueOrDefault(), true, "Appointment added without a linked patient, resend APP_ADD transaction");
                                         continue;
                                     }
                                     if (AuditLog_Status.auditLogIsEnabled())
-                                        AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's RALNEDOR internal acctid to Appointment", new List<CNIAdmin.SubDataType>(), null);
+                                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's RALNEDOR internal acctid to Appointment", new List<NORMETOAdmin.SubDataType>(), null);
                                     update(s, null, t.transactionId);
                                 }
                             }
@@ -997,7 +997,7 @@ namespace Eppointment
                                 Schedule s = getSchedBy(t);
                                 Schedule old = s != null ? s.Clone() : null;
                                 s.signedin = true;
-                                s.signedinTime = CNIAdmin.convertToDateTime(t.appointment.checkinTime);
+                                s.signedinTime = NORMETOAdmin.convertToDateTime(t.appointment.checkinTime);
 
                                 update(s, old, t.transactionId);
                             }
@@ -1019,8 +1019,8 @@ namespace Eppointment
                                 Schedule s = getSchedBy(t);
                                 Schedule old = s != null ? s.Clone() : null;
                                 s.signedout = true;
-                                s.signedoutMin = differenceInMins(CNIAdmin.convertToDateTime(t.appointment.checkinTime),
-                                                                  CNIAdmin.convertToDateTime(t.appointment.checkoutTime));
+                                s.signedoutMin = differenceInMins(NORMETOAdmin.convertToDateTime(t.appointment.checkinTime),
+                                                                  NORMETOAdmin.convertToDateTime(t.appointment.checkoutTime));
 
                                 update(s, old, t.transactionId);
                             }
@@ -1341,7 +1341,7 @@ namespace Eppointment
         {
         }
         // New skipped patients that need to be sent to eppoint
-        public static void addPatients(CNIAdmin admin, PelleTix.Patient[] pats)
+        public static void addPatients(NORMETOAdmin admin, PelleTix.Patient[] pats)
         {
             // for each skipped patient send to eppoint
             List<Mapping> mappingList = new List<Mapping>();
@@ -1355,7 +1355,7 @@ namespace Eppointment
                 if (p != null && p.acctid > 0)
                 {
                     if (AuditLog_Status.auditLogIsEnabled())
-                        AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's RALNEDOR internal acctid to Eppointment Mapping", new List<CNIAdmin.SubDataType>(), null);
+                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's RALNEDOR internal acctid to Eppointment Mapping", new List<NORMETOAdmin.SubDataType>(), null);
                     Mapping m = new Mapping();
                     m.mapObject = "Patient";
                     m.PMSIdSpecified = (m.PMSId = p.acctid) > 0;
@@ -1376,14 +1376,14 @@ namespace Eppointment
 
                 if (epps == null)
                 {
-                    epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                    epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                     epps.Url = settings.url;
                 }
 
                 epps.updateMappingList(mappingList.ToArray());
 
                 foreach (Mapping m in mappingList)
-                    CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.AUDIT, describe(m));
+                    NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.AUDIT, describe(m));
             }
             else
             {
@@ -1393,14 +1393,14 @@ namespace Eppointment
 
 
 
-        public static Patient addPatient(CNIAdmin admin, PelleTix.Patient p, out AuditLog_RecordAction.AddWrapper alAddWrap)
+        public static Patient addPatient(NORMETOAdmin admin, PelleTix.Patient p, out AuditLog_RecordAction.AddWrapper alAddWrap)
         {
             alAddWrap = null;
             int acctid = admin.getAcctidFromEppointidPatients((int)p.patientId.Value);
             if (acctid != 0)
                 return admin.getPatient(acctid, ref alAddWrap);
 
-            DateTime? d = CNIAdmin.convertToDateTime(p.birthDate);
+            DateTime? d = NORMETOAdmin.convertToDateTime(p.birthDate);
             // Fail Safe...should not happen because of front end validation
             if (string.IsNullOrEmpty(p.firstName))
                 p.firstName = " ";
@@ -1423,7 +1423,7 @@ namespace Eppointment
             int new_acctid = createPatientRecord(newp);
             if (new_acctid < 0)
             {
-                CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Patient NOT added to database " + describeFull(newp));
+                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Patient NOT added to database " + describeFull(newp));
                 ServiceSettings.ErrorToLog("Patient was NOT added to database " + describeFull(p));
                 return null;
             }
@@ -1451,7 +1451,7 @@ namespace Eppointment
         {
             if (admin == null)
             {
-                admin = CNIAdmin.Admin;
+                admin = NORMETOAdmin.Admin;
             }
 
             bool success = admin.updatePatientWS(p);
@@ -1463,7 +1463,7 @@ namespace Eppointment
             if (admin == null)
             {
                 ServiceSettings.ErrorToLog("static admin is null");
-                admin = CNIAdmin.Admin;
+                admin = NORMETOAdmin.Admin;
             }
             int acctid = admin.createPatientWS(p);
 
@@ -1474,7 +1474,7 @@ namespace Eppointment
         {
         }
 
-        public static Schedule addAppointment(CNIAdmin admin, Appointment a)
+        public static Schedule addAppointment(NORMETOAdmin admin, Appointment a)
         {
             // Find appointments to update
             Schedule[] s = admin.getSchedsEappoint((int)a.appId.Value, 0, null);
@@ -1553,11 +1553,11 @@ namespace Eppointment
             throw new ApplicationException("IGNORE");
         }
 
-        public static void addAppointments(CNIAdmin admin, Appointment[] appts)
+        public static void addAppointments(NORMETOAdmin admin, Appointment[] appts)
         {
             if (epps == null)
             {
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                 epps.Url = settings.url;
             }
 
@@ -1600,7 +1600,7 @@ namespace Eppointment
                     epps.updateMappingList(mappingList.ToArray());
 
                     foreach (Mapping m in mappingList)
-                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.AUDIT, describe(m));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.AUDIT, describe(m));
                 }
             }
             catch (Exception e)
@@ -1616,7 +1616,7 @@ namespace Eppointment
         /// <param name="oldapp"></param>
         /// <param name="newapp"></param>
         /// <returns></returns>
-        protected static bool processAppointmentChanges(CNIAdmin admin, Schedule oldapp, Schedule newapp)
+        protected static bool processAppointmentChanges(NORMETOAdmin admin, Schedule oldapp, Schedule newapp)
         {
             if (oldapp.date.GetValueOrDefault().Date != newapp.date.GetValueOrDefault().Date)
             {
@@ -1700,7 +1700,7 @@ namespace Eppointment
 
             if (epps == null)
             {
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                 epps.Url = settings.url;
             }
 
@@ -1722,11 +1722,11 @@ namespace Eppointment
                         alAddWrap.auditLog.acctid = p.acctid;
                         alAddWrap.auditLog.acctidList = null;
                         alAddWrap.auditLog.allPatients = false;
-                        AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.LOGGED, "Copying patient name to log", new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.PATIENT }, null);
+                        AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.LOGGED, "Copying patient name to log", new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.PATIENT }, null);
                     }
                     ServiceSettings.WriteToLog("Error updating because birthdate unacceptable " + describe(p));
                     if (AuditLog_Status.auditLogIsEnabled())
-                        CNIList.Add(ref alAddWraps, alAddWrap2);
+                        ValneVo.Add(ref alAddWraps, alAddWrap2);
                     admin.updatePatientEppointId(p);
                 }
                 else
@@ -1740,7 +1740,7 @@ namespace Eppointment
                         //call the web service update patient method
                         epps.updatePatient(np, user);
                         admin.updatePatientEppointId(p);
-                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED_PATIENT, describe(np));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED_PATIENT, describe(np));
                         ServiceSettings.DebugToLog("patient record processed " + describe(p), debugflag());
                     }
                     catch (SoapException sex)
@@ -1755,20 +1755,20 @@ namespace Eppointment
                         ServiceSettings.ErrorToLog(Logger.ExceptionString(e, false));
                     }
                     if (AuditLog_Status.auditLogIsEnabled())
-                        CNIList.Add(ref alAddWraps, alAddWrap2);
+                        ValneVo.Add(ref alAddWraps, alAddWrap2);
                 }
             }
 
             // send the combined log off at once.
             if (AuditLog_Status.auditLogIsEnabled())
-                AuditLog_RecordAction.convertAndAdd2(alAddWraps, CNIAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
+                AuditLog_RecordAction.convertAndAdd2(alAddWraps, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
         }
 
         // New skipped patients that need to be sent to eppoint
         protected void sendCrystalNewPatients()
         {
             if (epps == null) {
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                 epps.Url = settings.url;
             }
 
@@ -1788,7 +1788,7 @@ namespace Eppointment
                     ServiceSettings.DebugToLog("Resetting " + describe(p), debugflag());
                     if (AuditLog_Status.auditLogIsEnabled())
                     {
-                        AuditLog_RecordAction.convertAndAdd2(alAddWrap2, CNIAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
+                        AuditLog_RecordAction.convertAndAdd2(alAddWrap2, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
                     }
                     admin.updatePatientEppointId(p);
                 }
@@ -1833,14 +1833,14 @@ namespace Eppointment
         }
 
         // sends ws soap patients
-        public static int addPatients(CNIAdmin admin, Patient[] newpats)
+        public static int addPatients(NORMETOAdmin admin, Patient[] newpats)
         {
             //First get the UserAccount
             UserAccount user = getUA();
             //Second connect to the PM Sync service using a proxy
             if (epps == null)
             {
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                 epps.Url = settings.url;
             }
 
@@ -1857,18 +1857,18 @@ namespace Eppointment
                 else if (string.IsNullOrEmpty(p.patient_first_name))
                 {
                     errors.AppendLine("skipping because a First Name is Required " + describe(p));
-                    CNIList.Add(ref alAddWraps, alAddWrap);
+                    ValneVo.Add(ref alAddWraps, alAddWrap);
                 }
                 else if (string.IsNullOrEmpty(p.patient_last_name))
                 {
                     errors.AppendLine("skipping because a Last Name is Required " + describe(p));
-                    CNIList.Add(ref alAddWraps, alAddWrap);
+                    ValneVo.Add(ref alAddWraps, alAddWrap);
                 }
                 else if (p.birthday == null || p.birthday >= DateTime.Today ||
                          p.birthday <= new DateTime(1900, 1, 1))
                 {
                     errors.AppendLine("skipping because a valid Birthdate is Required " + describe(p));
-                    CNIList.Add(ref alAddWraps, alAddWrap);
+                    ValneVo.Add(ref alAddWraps, alAddWrap);
                 }
                 else
                 {
@@ -1878,7 +1878,7 @@ namespace Eppointment
                     if (string.IsNullOrEmpty(np.primaryPhone))
                     {
                         errors.AppendLine("skipping because a Phone Number is Required " + describe(p));
-                        CNIList.Add(ref alAddWraps, alAddWrap);
+                        ValneVo.Add(ref alAddWraps, alAddWrap);
                     }
                     else
                     {
@@ -1900,7 +1900,7 @@ namespace Eppointment
                             savePatientInfo(p);
 
 
-                            CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED_PATIENT, describe(p));
+                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED_PATIENT, describe(p));
                             ServiceSettings.DebugToLog("Patient updated in database " + describe(p), debugflag());
 
                             sentpats++;
@@ -1928,13 +1928,13 @@ namespace Eppointment
                             errors.AppendLine(e.Message);
                         }
                         if (AuditLog_Status.auditLogIsEnabled())
-                            CNIList.Add(ref alAddWraps, alAddWrap);
+                            ValneVo.Add(ref alAddWraps, alAddWrap);
                     }
                 }
             }
             // send the combined log off at once
             if (AuditLog_Status.auditLogIsEnabled())
-                AuditLog_RecordAction.convertAndAdd2(alAddWraps, CNIAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
+                AuditLog_RecordAction.convertAndAdd2(alAddWraps, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying", "to log file");
 
             if (!string.IsNullOrEmpty(errors.ToString()))
                 ServiceSettings.DebugToLog(errors.ToString(), debugflag());
@@ -1951,7 +1951,7 @@ namespace Eppointment
         }
 
         // sends new Crystal appointments and events to TAB
-        public static void addSchedules(CNIAdmin admin, Schedule[] newscheds, DateTime updateAsOf)
+        public static void addSchedules(NORMETOAdmin admin, Schedule[] newscheds, DateTime updateAsOf)
         {
             UserAccount user = getUA();
             StringBuilder errors = new StringBuilder();
@@ -2028,7 +2028,7 @@ namespace Eppointment
                         s.externalid = (int)newid;
                         admin.updateSchedExternalID(s, updateAsOf);
                         ServiceSettings.DebugToLog("schedule updated " + describe(s), debugflag());
-                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, action + describe(s));
+                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, action + describe(s));
                     }
                 }
                 catch (SoapException sex)
@@ -2097,13 +2097,13 @@ namespace Eppointment
                         {
                             admin.updateSchedExternalID(s, updateAsOf);
                             ServiceSettings.DebugToLog("appointment canceled on TAB " + describe(s), debugflag());
-                            CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "Deleted " + describe(s));
+                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Deleted " + describe(s));
                         }
                         else
                         {
                             admin.updateSchedExternalID(s, updateAsOf);
                             ServiceSettings.ErrorToLog("Tab did not cancel because [" + result + "] " + describe(s));
-                            CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Tab did not cancel because [" + result + "] " + describe(s));
+                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.ERROR_CRITICAL, "Tab did not cancel because [" + result + "] " + describe(s));
                         }
                     }
                     catch (Exception e)
@@ -2128,7 +2128,7 @@ namespace Eppointment
         {
             UserAccount user = getUA();
             if (epps == null)
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
             epps.Url = settings.url;
 
             Schedule[] changed = admin.getWSupdates(updateAsOf);
@@ -2143,7 +2143,7 @@ namespace Eppointment
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
                         Frame_Log[] log = admin.getApptChanges(s.schedid, ref alAddWrap);
                         if (AuditLog_Status.auditLogIsEnabled())
-                            AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.CONVERTANDLOG, "Syncing logged Appointment changes to Eppointment", null, null);
+                            AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Syncing logged Appointment changes to Eppointment", null, null);
 
                         bool skipLogged = false;
                         foreach (Frame_Log l in log)
@@ -2182,7 +2182,7 @@ namespace Eppointment
                                         }
                                         else
                                             ServiceSettings.DebugToLog("rescheduleAppointment returned [" + updated + "] " + describe(eppAppt), debugflag());
-                                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, " New Time " + describe(s));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, " New Time " + describe(s));
                                     }
                                     catch (Exception ex)
                                     {
@@ -2203,7 +2203,7 @@ namespace Eppointment
                                     {
                                         string result = epps.confirmPreAppointment(s.externalid, true, !s.yearOut, true, user);
                                         ServiceSettings.DebugToLog("confirmPreAppointment returned [" + result + "] YearOut is flipped " + describe(s), debugflag());
-                                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "Confirm !YearOut " + describe(s));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Confirm !YearOut " + describe(s));
                                     }
                                     catch (Exception ex)
                                     {
@@ -2223,7 +2223,7 @@ namespace Eppointment
                                         {
                                             string result = epps.checkinAppointment(s.externalid, true, checkin, user);
                                             ServiceSettings.DebugToLog("checkinAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "CheckIn [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "CheckIn [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2238,7 +2238,7 @@ namespace Eppointment
                                         {
                                             string result = epps.checkoutAppointment(s.externalid, true, checkout, user);
                                             ServiceSettings.DebugToLog("checkoutAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "CheckOut [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "CheckOut [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2252,7 +2252,7 @@ namespace Eppointment
                                         {
                                             string result = epps.confirmAppointment(s.externalid, true, s.confirmed, true, user);
                                             ServiceSettings.DebugToLog("confirmAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "Confirmed [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Confirmed [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2266,7 +2266,7 @@ namespace Eppointment
                                         {
                                             string result = epps.messageLeftAppointment(s.externalid, true, s.leftMessage, true, user);
                                             ServiceSettings.DebugToLog("messageLeftAppointment returned [" + result + "] " + describe(s), debugflag());
-                                            CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "LeftMsg [" + result + "] " + describe(s));
+                                            NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "LeftMsg [" + result + "] " + describe(s));
                                         }
                                         catch (Exception ex)
                                         {
@@ -2282,7 +2282,7 @@ namespace Eppointment
                                             {
                                                 string result = epps.cancelAppointment(s.externalid, true, user);
                                                 ServiceSettings.DebugToLog("cancelAppointment returned [" + result + "] " + describe(s), debugflag());
-                                                CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "Canceled [" + result + "] " + describe(s));
+                                                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Canceled [" + result + "] " + describe(s));
                                             }
                                             catch (Exception ex)
                                             {
@@ -2296,7 +2296,7 @@ namespace Eppointment
                                             {
                                                 string result = epps.cancelEvent(s.externalid, true, user);
                                                 ServiceSettings.DebugToLog("cancelEvent returned [" + result + "] " + describe(s), debugflag());
-                                                CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "Canceled [" + result + "] " + describe(s));
+                                                NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Canceled [" + result + "] " + describe(s));
                                             }
                                             catch (Exception ex)
                                             {
@@ -2314,7 +2314,7 @@ namespace Eppointment
                                     {
                                         Appointment eppAppt = convertSched(admin, s);
                                         epps.updateAppointment(eppAppt, user);
-                                        CNIAdmin.Admin.addTheAppointmentBookLog(CNIAdmin.TheAppointmentBookLogType.UPLOADED, "Updated " + describe(s));
+                                        NORMETOAdmin.Admin.addTheAppointmentBookLog(NORMETOAdmin.TheAppointmentBookLogType.UPLOADED, "Updated " + describe(s));
                                     }
                                     catch (Exception ex)
                                     {
@@ -2346,7 +2346,7 @@ namespace Eppointment
         /// <param name="admin"></param>
         /// <param name="empid"></param>
         /// <returns></returns>
-        protected static long getProviderID(CNIAdmin admin, int empid)
+        protected static long getProviderID(NORMETOAdmin admin, int empid)
         {
             //if the doctor is not on tab, then just don't send the appt.
             string providerdata = getProviderData(admin);
@@ -2380,7 +2380,7 @@ namespace Eppointment
         /// <param name="admin"></param>
         /// <param name="providerID"></param>
         /// <returns></returns>
-        protected static int getEmpID(CNIAdmin admin, String providerID)
+        protected static int getEmpID(NORMETOAdmin admin, String providerID)
         {
             string providerdata = getProviderData(admin);
             if (!string.IsNullOrEmpty(providerdata))
@@ -2416,7 +2416,7 @@ namespace Eppointment
         /// <param name="admin"></param>
         /// <param name="type"></param>
         /// <returns></returns>
-        protected static string getAppType(CNIAdmin admin, int type)
+        protected static string getAppType(NORMETOAdmin admin, int type)
         {
             string appdata = getApptTypeData(admin);
             if ("" != appdata)
@@ -2443,7 +2443,7 @@ namespace Eppointment
         /// <param name="admin"></param>
         /// <param name="type"></param>
         /// <returns></returns>
-        protected static int getSchedType(CNIAdmin admin, string type)
+        protected static int getSchedType(NORMETOAdmin admin, string type)
         {
             string appdata = getApptTypeData(admin);
             if ("" != appdata)
@@ -2475,7 +2475,7 @@ namespace Eppointment
         /// <param name="locid">This is an int because the table currently accepts negative values, and -1 has been
         /// used since the beginning of time to indicate no location.  So don't use Crystal to pass in -1, since it will break.</param>
         /// <returns></returns>
-        protected static string getOfficeNum(CNIAdmin admin, int locid)
+        protected static string getOfficeNum(NORMETOAdmin admin, int locid)
         {
             if (locid == 0 && !admin.multiLocation)
                 locid = 1;
@@ -2507,7 +2507,7 @@ namespace Eppointment
             return String.Empty;
         }
 
-        protected static int getLocID(CNIAdmin admin, string officenum)
+        protected static int getLocID(NORMETOAdmin admin, string officenum)
         {
             string locdata = getLocationData(admin);
             if ("" != locdata)
@@ -2722,12 +2722,12 @@ namespace Eppointment
                 c.patient_zip = p.postalCode;
             }
             if (!string.IsNullOrEmpty(p.birthDate))
-                c.birthday = CNIAdmin.convertToDateTime(p.birthDate);
+                c.birthday = NORMETOAdmin.convertToDateTime(p.birthDate);
             if (p.patientId.HasValue)
                 c.eppointid = (int)p.patientId.Value;
         }
 
-        protected static Patient convertPat(CNIAdmin admin, PelleTix.Patient p)
+        protected static Patient convertPat(NORMETOAdmin admin, PelleTix.Patient p)
         {
             if (p.middleName == null) p.middleName = "";
             if (p.address1 == null) p.address1 = "";
@@ -2772,20 +2772,20 @@ namespace Eppointment
             int locid = getLocID(admin, p.storeNumber);
 
             Patient newp = new Patient(0, 0, p.lastName, p.firstName, p.middleName, p.address1, p.address2, p.city, p.state, p.postalCode,
-                sex, "", "", p.primaryPhone, "", "", "", CNIAdmin.convertToDateTime(p.birthDate), xml, 0L, 0L, 0, (int)p.patientId.Value,
+                sex, "", "", p.primaryPhone, "", "", "", NORMETOAdmin.convertToDateTime(p.birthDate), xml, 0L, 0L, 0, (int)p.patientId.Value,
                 (DateTime?)null, (DateTime?)null, locid, 'L', "", false, (DateTime?)null, false, (DateTime?)null);
             return newp;
         }
 
-        protected static PelleTix.Patient convertPat(CNIAdmin admin, Patient pat)
+        protected static PelleTix.Patient convertPat(NORMETOAdmin admin, Patient pat)
         {
             if (AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction action = new AuditLog_RecordAction(pat.acctid, (List<int>)null, false, (long?)null, (DateTime?)null, "patients", 0L, (string)null,
-                    CNIAdmin.DataType.PATIENT, CNIAdmin.DataViewType.NONE, CNIAdmin.DataActionType.VIEWED, false, null, null, null);
-                action.subDataTypeList = new List<CNIAdmin.SubDataType> { CNIAdmin.SubDataType.PATIENT };
+                    NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.NONE, NORMETOAdmin.DataActionType.VIEWED, false, null, null, null);
+                action.subDataTypeList = new List<NORMETOAdmin.SubDataType> { NORMETOAdmin.SubDataType.PATIENT };
                 AuditLog_RecordAction.AddWrapper alAddWrap = new AuditLog_RecordAction.AddWrapper(action);
-                AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.CONVERTANDLOG, "Copying Patient Demographics to Eppointment Patient", null, null);
+                AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient Demographics to Eppointment Patient", null, null);
             }
 
             PelleTix.Patient np = new PelleTix.Patient();
@@ -2798,59 +2798,59 @@ namespace Eppointment
                 np.birthDate = string.Empty;
 
             // Phones, in order of preference: home, cell, work, other
-            string home = CNIAdmin.formatRemoveNonDigits(pat.patient_home_phone);
-            string cell = CNIAdmin.formatRemoveNonDigits(pat.getValue("MM"));
-            string work = CNIAdmin.formatRemoveNonDigits(pat.patient_work_phone);
-            string other = CNIAdmin.formatRemoveNonDigits(pat.getValue("J"));
+            string home = NORMETOAdmin.formatRemoveNonDigits(pat.patient_home_phone);
+            string cell = NORMETOAdmin.formatRemoveNonDigits(pat.getValue("MM"));
+            string work = NORMETOAdmin.formatRemoveNonDigits(pat.patient_work_phone);
+            string other = NORMETOAdmin.formatRemoveNonDigits(pat.getValue("J"));
             int minDigits = 9;
             if (!string.IsNullOrEmpty(home) && home.Length > minDigits)
             {
-                np.primaryPhone = CNIAdmin.displayPh(home, true);
+                np.primaryPhone = NORMETOAdmin.displayPh(home, true);
                 np.primaryPhoneType = "Home";
                 if (!string.IsNullOrEmpty(cell) && cell.Length > minDigits)
                 {
-                    np.altPhone = CNIAdmin.displayPh(cell, true);
+                    np.altPhone = NORMETOAdmin.displayPh(cell, true);
                     np.altPhoneType = "Cell";
                 }
                 else if (!string.IsNullOrEmpty(work) && work.Length > minDigits)
                 {
-                    np.altPhone = CNIAdmin.displayPh(work, true);
+                    np.altPhone = NORMETOAdmin.displayPh(work, true);
                     np.altPhoneType = "Work";
                 }
                 else if (!string.IsNullOrEmpty(other) && other.Length > minDigits)
                 {
-                    np.altPhone = CNIAdmin.displayPh(other, true);
+                    np.altPhone = NORMETOAdmin.displayPh(other, true);
                     np.altPhoneType = null;
                 }
             }
             else if (!string.IsNullOrEmpty(cell) && cell.Length > minDigits)
             {
-                np.primaryPhone = CNIAdmin.displayPh(cell, true);
+                np.primaryPhone = NORMETOAdmin.displayPh(cell, true);
                 np.primaryPhoneType = "Cell";
                 if (!string.IsNullOrEmpty(work) && work.Length > minDigits)
                 {
-                    np.altPhone = CNIAdmin.displayPh(work, true);
+                    np.altPhone = NORMETOAdmin.displayPh(work, true);
                     np.altPhoneType = "Work";
                 }
                 else if (!string.IsNullOrEmpty(other) && other.Length > minDigits)
                 {
-                    np.altPhone = CNIAdmin.displayPh(other, true);
+                    np.altPhone = NORMETOAdmin.displayPh(other, true);
                     np.altPhoneType = null;
                 }
             }
             else if (!string.IsNullOrEmpty(work) && work.Length > minDigits)
             {
-                np.primaryPhone = CNIAdmin.displayPh(work, true);
+                np.primaryPhone = NORMETOAdmin.displayPh(work, true);
                 np.primaryPhoneType = "Work";
                 if (!string.IsNullOrEmpty(other) && other.Length > minDigits)
                 {
-                    np.altPhone = CNIAdmin.displayPh(other, true);
+                    np.altPhone = NORMETOAdmin.displayPh(other, true);
                     np.altPhoneType = null;
                 }
             }
             else if (!string.IsNullOrEmpty(other) && other.Length > minDigits)
             {
-                np.primaryPhone = CNIAdmin.displayPh(other, true);
+                np.primaryPhone = NORMETOAdmin.displayPh(other, true);
                 np.primaryPhoneType = null;
             }
 
@@ -2918,7 +2918,7 @@ namespace Eppointment
 
         public static string GetCleanXMLString(string dirty)
         {
-            string notNull = CNIAdmin.notNull(dirty);
+            string notNull = NORMETOAdmin.notNull(dirty);
             string clean = Regex.Replace(notNull, "[^\\x09\\x0A\\x0D\\x20-\\xD7FF\\xE000-\\xFFFD\\x10000-x10FFFF]", "");
             clean = clean.Replace("Ã", string.Empty).Replace("Â", string.Empty);
             return clean;
@@ -2929,7 +2929,7 @@ namespace Eppointment
             if (admin == null)
             {
                 ServiceSettings.ErrorToLog("static admin is null");
-                admin = CNIAdmin.Admin;
+                admin = NORMETOAdmin.Admin;
             }
 
             // Appointment notes
@@ -3044,7 +3044,7 @@ namespace Eppointment
             return cleaned;
         }
 
-        protected static Appointment convertSched(CNIAdmin admin, Schedule appt)
+        protected static Appointment convertSched(NORMETOAdmin admin, Schedule appt)
         {
             if (appt == null)
                 ServiceSettings.ErrorToLog("Cannot convert a null appointment.");
@@ -3052,14 +3052,14 @@ namespace Eppointment
             if (AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction action = new AuditLog_RecordAction(appt.acctid, (List<int>)null, false, (long?)appt.schedid, (DateTime?)null, "appts", 0L, (string)null,
-                    CNIAdmin.DataType.APPOINTMENT, CNIAdmin.DataViewType.NONE, CNIAdmin.DataActionType.CONVERTANDLOG, false, null, null, null);
+                    NORMETOAdmin.DataType.APPOINTMENT, NORMETOAdmin.DataViewType.NONE, NORMETOAdmin.DataActionType.CONVERTANDLOG, false, null, null, null);
                 action.description = "Converting Appointment to Eppointment";
                 AuditLog_RecordAction.add(action);
             }
 
             if (epps == null)
             {
-                epps = EppointmentWS.getPMSyncService(settings.userName, settings.password);
+                epps = BrarevoWS.getPMSyncService(settings.userName, settings.password);
                 epps.Url = settings.url;
             }
 
@@ -3070,7 +3070,7 @@ namespace Eppointment
                 return new Appointment();
             }
 
-            if (office == null || !CNIAdmin.areEqual(office.storeNumber, officeNum))
+            if (office == null || !NORMETOAdmin.areEqual(office.storeNumber, officeNum))
             {
                 if (!string.IsNullOrEmpty(officeNum))
                 {
@@ -3094,7 +3094,7 @@ namespace Eppointment
             if (pat != null)
             {
                 if (AuditLog_Status.auditLogIsEnabled())
-                    AuditLog_RecordAction.convertAndAdd(alAddWrap, CNIAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's Eppointment ID to Eppointment Appointment", new List<CNIAdmin.SubDataType>(), null);
+                    AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.CONVERTANDLOG, "Copying Patient's Eppointment ID to Eppointment Appointment", new List<NORMETOAdmin.SubDataType>(), null);
                 eppAppt.patientId = pat.eppointid;
             }
             eppAppt.patientIdSpecified = eppAppt.patientId > 0;
@@ -3143,7 +3143,7 @@ namespace Eppointment
             return eppAppt;
         }
 
-        protected static Schedule convertSched(CNIAdmin admin, Appointment a)
+        protected static Schedule convertSched(NORMETOAdmin admin, Appointment a)
         {
             Schedule s = new Schedule();
             s.acctid = admin.getAcctidFromEppointidPatients((int)a.patientId.Value);
@@ -3170,11 +3170,11 @@ namespace Eppointment
             if (!string.IsNullOrEmpty(a.checkinTime))
             {
                 s.signedin = true;
-                s.signedinTime = CNIAdmin.convertToDateTime(a.checkinTime);
+                s.signedinTime = NORMETOAdmin.convertToDateTime(a.checkinTime);
                 if (!string.IsNullOrEmpty(a.checkoutTime))
                 {
                     s.signedout = true;
-                    s.signedoutMin = differenceInMins(CNIAdmin.convertToDateTime(a.checkinTime), CNIAdmin.convertToDateTime(a.checkoutTime));
+                    s.signedoutMin = differenceInMins(NORMETOAdmin.convertToDateTime(a.checkinTime), NORMETOAdmin.convertToDateTime(a.checkoutTime));
                 }
             }
             if (!string.IsNullOrEmpty(a.confirmFlag))
@@ -3198,7 +3198,7 @@ namespace Eppointment
             return s;
         }
 
-        protected static Schedule convertSched(CNIAdmin admin, Event a)
+        protected static Schedule convertSched(NORMETOAdmin admin, Event a)
         {
             Schedule s = new Schedule();
             s.externalid = (int)a.eventId.Value;
@@ -3243,38 +3243,38 @@ namespace Eppointment
         /// </summary>
         /// <param name="admin"></param>
         /// <returns></returns>
-        public static string getProviderData(CNIAdmin admin, string servicename)
+        public static string getProviderData(NORMETOAdmin admin, string servicename)
         {
             string service_config =
-                admin.getINIData(CNIAdmin.INI_FID_Types.EPPOINTMENT_PROVIDER_CONFIGURATION);
+                admin.getINIData(NORMETOAdmin.INI_FID_Types.EPPOINTMENT_PROVIDER_CONFIGURATION);
             return service_config;
         }
 
-        protected static string getProviderData(CNIAdmin admin)
+        protected static string getProviderData(NORMETOAdmin admin)
         {
             return getProviderData(admin, servicename);
         }
 
-        public static string getApptTypeData(CNIAdmin admin, string servicename)
+        public static string getApptTypeData(NORMETOAdmin admin, string servicename)
         {
             string service_config =
-                admin.getINIData(CNIAdmin.INI_FID_Types.EPPOINTMENT_APPTYPE_CONFIGURATION);
+                admin.getINIData(NORMETOAdmin.INI_FID_Types.EPPOINTMENT_APPTYPE_CONFIGURATION);
             return service_config;
         }
 
-        protected static string getApptTypeData(CNIAdmin admin)
+        protected static string getApptTypeData(NORMETOAdmin admin)
         {
             return getApptTypeData(admin, servicename);
         }
 
-        public static string getLocationData(CNIAdmin admin, string servicename)
+        public static string getLocationData(NORMETOAdmin admin, string servicename)
         {
-            string temp = admin.getINIData(CNIAdmin.INI_FID_Types.EPPOINTMENT_LOCATION_CONFIGURATION);
+            string temp = admin.getINIData(NORMETOAdmin.INI_FID_Types.EPPOINTMENT_LOCATION_CONFIGURATION);
 
             return temp;
         }
 
-        protected static string getLocationData(CNIAdmin admin)
+        protected static string getLocationData(NORMETOAdmin admin)
         {
             return getLocationData(admin, servicename);
         }
@@ -3309,7 +3309,7 @@ namespace Eppointment
         /// <param name="admin"></param>
         /// <param name="name"></param>
         /// <returns></returns>
-        private static int getInsId(CNIAdmin admin, string name)
+        private static int getInsId(NORMETOAdmin admin, string name)
         {
             if (name != null)
                 name = name.Trim();
@@ -3352,7 +3352,7 @@ namespace Eppointment
 
                 ServiceSettings.DebugToLog("Main called", debugflag());
 
-                CNIAdmin admin = new CNIAdmin("easyopti", "root", CNIAdmin.IPv6String("DB_PASSWORD_PLACEHOLDER"));
+                NORMETOAdmin admin = new NORMETOAdmin("easyopti", "root", NORMETOAdmin.IPv6String("DB_PASSWORD_PLACEHOLDER"));
                 admin.initWithDb();
                 admin.currentEmp = new Employee(-4, "<B>1</B><b>TAB Sync</b>", true);
 
@@ -3371,7 +3371,7 @@ namespace Eppointment
                     }
                     else
                     {
-                        dbflag = CNIAdmin.DebugMode;
+                        dbflag = NORMETOAdmin.DebugMode;
                     }
                 }
                 ServiceBase[] ServicesToRun;
@@ -3665,7 +3665,7 @@ namespace Eppointment
             try
             {
                 string line = null;
-                System.IO.StreamReader sr = new System.IO.StreamReader(CNIAdmin.inifile);
+                System.IO.StreamReader sr = new System.IO.StreamReader(NORMETOAdmin.inifile);
                 List<string> lines = new List<string>();
                 int linecountread = 0;
 
@@ -3678,7 +3678,7 @@ namespace Eppointment
                     linecountread++;
                 }
                 sr.Close();
-                System.IO.StreamWriter sw = new System.IO.StreamWriter(CNIAdmin.inifile);
+                System.IO.StreamWriter sw = new System.IO.StreamWriter(NORMETOAdmin.inifile);
                 for (int l = 0; l < lines.Count; l++)
                 {
                     sw.WriteLine(lines[l]);

@@ -5,8 +5,6 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using NORMETO.Utility;
-using CyleVan.NORMETO.AccessData;
 
 namespace NORMETO.VSP
 {

@@ -1,6 +1,4 @@
 using System.Web;
-using CyleVan.NORMETO.AccessData;
-using NORMETO.Utility;
 
 namespace NORMETO.VSP
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using System.Web;
-using CyleVan.NORMETO.AccessData;
-using NORMETO.Utility;
 
 namespace NORMETO.VSP
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NORMETO.Utility;
-using CyleVan.NORMETO.AccessData;
 
 namespace NORMETO.VSP
 {

@@ -512,7 +512,7 @@ namespace NORMETO.VSP
                         break;
                 }
 
-                string endpoint  = NORMETOEnum.GetEnumDescription(listType);
+                string endpoint  = MeldeVo.GetEnumDescription(listType);
 
                 if (token == null || !phoneID.Equals(token.phone_number) || token.isExpired())
                     VSPConnection.getAccessToken(phoneID, form);

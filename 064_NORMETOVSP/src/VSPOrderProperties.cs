@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using NORMETO.Utilities;
 
 namespace NORMETO.VSP
 {

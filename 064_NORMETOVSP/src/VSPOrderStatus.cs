@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 namespace NORMETO.VSP
 {
-    using NORMETO.Utils;
 
     /// <summary>
     /// Status of one order read from the reply pairs. All fields stay null unless the reply carries

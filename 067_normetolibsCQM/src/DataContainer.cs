@@ -1,5 +1,4 @@
 using normeto.libs.CQM;
-using normeto.libs.code;
 
 namespace normeto.libs.CQM
 {

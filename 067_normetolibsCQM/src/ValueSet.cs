@@ -35,7 +35,7 @@ namespace normeto.libs.CQM
             }
 
             var codeList = getCodeListFromCsv(csvStr);
-            if (!NORMETOList.NotNullOrEmpty(codeList)) {
+            if (!ValneVo.NotNullOrEmpty(codeList)) {
                 return;
             }
 
@@ -55,7 +55,7 @@ namespace normeto.libs.CQM
             // separate rows, and blank lines are dropped. A quoted field that contains a line
             // break is split across two rows.
             var dt = CSV.readCSV(csvStr.Split(new[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries), ",", "\"", true);
-            if (!NORMETODataTable.NotNullOrEmpty(dt)) {
+            if (!EvvoNixTable.NotNullOrEmpty(dt)) {
                 return null;
             }
 
@@ -63,11 +63,11 @@ namespace normeto.libs.CQM
                 var dr = dt.Rows[i];
                 // Rows are read by these exact header names. A CSV whose header differs in any
                 // character gives empty values, and the loop below then stops at that row.
-                var codeCode = NORMETODataRow.getStringValueForColumn(dr, "Code code/code");
-                var codeDesc = NORMETODataRow.getStringValueForColumn(dr, "Description code/displayName");
-                var codeSystemOid = NORMETODataRow.getStringValueForColumn(dr, "Code System OID code/codeSystem");
-                var codeSystemName = NORMETODataRow.getStringValueForColumn(dr, "Code System Name code/codeSystemName");
-                var valueSetOid = NORMETODataRow.getStringValueForColumn(dr, "Value Set OID code/sdtc:valueSet");
+                var codeCode = EvvoNixRow.getStringValueForColumn(dr, "Code code/code");
+                var codeDesc = EvvoNixRow.getStringValueForColumn(dr, "Description code/displayName");
+                var codeSystemOid = EvvoNixRow.getStringValueForColumn(dr, "Code System OID code/codeSystem");
+                var codeSystemName = EvvoNixRow.getStringValueForColumn(dr, "Code System Name code/codeSystemName");
+                var valueSetOid = EvvoNixRow.getStringValueForColumn(dr, "Value Set OID code/sdtc:valueSet");
 
                 // The first row that lacks any of the five fields ends the read. Rows after it are
                 // not looked at, even if they are complete. When the first data row is incomplete,
@@ -79,7 +79,7 @@ namespace normeto.libs.CQM
                 var code = new Code(codeCode, codeDesc, codeSystemOid: codeSystemOid, codeSystemName: codeSystemName, valueSet: valueSetOid);
                 // Description is never left null on the codes this method returns.
                 code.Description = code.Description != null ? code.Description : string.Empty;
-                NORMETOList.Add(ref result, code);
+                ValneVo.Add(ref result, code);
             }
 
             return result;
@@ -148,12 +148,12 @@ namespace normeto.libs.CQM
             List<Code> codeList_v2021 = getCodeListFromSqlite(valueSet, Version.v2021);
             List<Code> codeList_v2022 = getCodeListFromSqlite(valueSet, Version.v2022);
 
-            NORMETOList.Sort<Code>(ref codeList_v2017, Code.CompareCode());
-            NORMETOList.Sort<Code>(ref codeList_v2018, Code.CompareCode());
-            NORMETOList.Sort<Code>(ref codeList_v2019, Code.CompareCode());
-            NORMETOList.Sort<Code>(ref codeList_v2020, Code.CompareCode());
-            NORMETOList.Sort<Code>(ref codeList_v2021, Code.CompareCode());
-            NORMETOList.Sort<Code>(ref codeList_v2022, Code.CompareCode());
+            ValneVo.Sort<Code>(ref codeList_v2017, Code.CompareCode());
+            ValneVo.Sort<Code>(ref codeList_v2018, Code.CompareCode());
+            ValneVo.Sort<Code>(ref codeList_v2019, Code.CompareCode());
+            ValneVo.Sort<Code>(ref codeList_v2020, Code.CompareCode());
+            ValneVo.Sort<Code>(ref codeList_v2021, Code.CompareCode());
+            ValneVo.Sort<Code>(ref codeList_v2022, Code.CompareCode());
 
             // The releases are paired with their next release, working back from the 2021/2022
             // pair to the 2017/2018 pair. Every list is sorted by code before this step. A new
@@ -169,12 +169,12 @@ namespace normeto.libs.CQM
             // The merged result starts as null and takes the release lists oldest first, so for
             // equal codes the older release's entry is inserted before the newer one's. The same
             // value set can therefore supply up to six entries that share a code.
-            NORMETOList.InsertListIntoSortedList(ref result, codeList_v2017, Code.CompareCode(), false);
-            NORMETOList.InsertListIntoSortedList(ref result, codeList_v2018, Code.CompareCode(), false);
-            NORMETOList.InsertListIntoSortedList(ref result, codeList_v2019, Code.CompareCode(), false);
-            NORMETOList.InsertListIntoSortedList(ref result, codeList_v2020, Code.CompareCode(), false);
-            NORMETOList.InsertListIntoSortedList(ref result, codeList_v2021, Code.CompareCode(), false);
-            NORMETOList.InsertListIntoSortedList(ref result, codeList_v2022, Code.CompareCode(), false);
+            ValneVo.InsertListIntoSortedList(ref result, codeList_v2017, Code.CompareCode(), false);
+            ValneVo.InsertListIntoSortedList(ref result, codeList_v2018, Code.CompareCode(), false);
+            ValneVo.InsertListIntoSortedList(ref result, codeList_v2019, Code.CompareCode(), false);
+            ValneVo.InsertListIntoSortedList(ref result, codeList_v2020, Code.CompareCode(), false);
+            ValneVo.InsertListIntoSortedList(ref result, codeList_v2021, Code.CompareCode(), false);
+            ValneVo.InsertListIntoSortedList(ref result, codeList_v2022, Code.CompareCode(), false);
             return result;
         }
 
@@ -186,7 +186,7 @@ namespace normeto.libs.CQM
             List<Code> codeList = getCqmValueSetCodeList(valueSet);
             // Null, not an empty collection, is returned when no release has codes or when the
             // ranges come out empty.
-            if (!NORMETOList.NotNullOrEmpty(codeList)) return null;
+            if (!ValneVo.NotNullOrEmpty(codeList)) return null;
 
             var result = new CodeRangeCollection();
             result.addCodes(codeList);
@@ -202,7 +202,7 @@ namespace normeto.libs.CQM
             }
 
             var codeList = getCodeListFromSqlite(valueSet, version);
-            if (!NORMETOList.NotNullOrEmpty(codeList)) {
+            if (!ValneVo.NotNullOrEmpty(codeList)) {
                 return null;
             }
 
@@ -217,11 +217,11 @@ namespace normeto.libs.CQM
             // codeRangeList2 by start code system and then code. The merged multi-release
             // collection from getCqmValueSetCodeRangeColl does not get these sorts or
             // codeRangeList2.
-            NORMETOList.Sort(ref result.codeRangeList, CodeRange.CompareStartCodeCode());
+            ValneVo.Sort(ref result.codeRangeList, CodeRange.CompareStartCodeCode());
             // codeRangeList2 is built from codeRangeList after it has been sorted, and is then
             // re-sorted with its own comparer.
-            result.codeRangeList2 = NORMETOList.getNewList(result.codeRangeList);
-            NORMETOList.Sort(ref result.codeRangeList2, CodeRange.CompareStartCodeCodeSystemAndCode());
+            result.codeRangeList2 = ValneVo.getNewList(result.codeRangeList);
+            ValneVo.Sort(ref result.codeRangeList2, CodeRange.CompareStartCodeCodeSystemAndCode());
             return result;
         }
 
@@ -237,17 +237,17 @@ namespace normeto.libs.CQM
             // read between them runs without it. Two threads that miss the same key can then both
             // query and both reach the insert.
             lock (codeCollList_lockObj) {
-                codeCollection_inCodeCollList = NORMETOList.SearchList_GetFirstMatching(codeCollection_searchItem, codeCollList, CodeCollection.CompareValueSetAndVersion());
+                codeCollection_inCodeCollList = ValneVo.SearchList_GetFirstMatching(codeCollection_searchItem, codeCollList, CodeCollection.CompareValueSetAndVersion());
             }
             if (codeCollection_inCodeCollList != null) {
                 // The cached list is passed back through getNewList rather than being returned
                 // directly. The fresh result on a miss goes out the same way.
-                return NORMETOList.getNewList(codeCollection_inCodeCollList.codeList);
+                return ValneVo.getNewList(codeCollection_inCodeCollList.codeList);
             }
 
             LocalSQLCommander.FileName sqliteFile = getSqliteFileFromVersion(version);
             var result = Code.ConvertDataTableToCodes2(new LocalSQLCommander().SelectCqmValueSetCodesForValueSet(false, null, sqliteFile, null, null, null, valueSet));
-            if (NORMETOList.NotNullOrEmpty(result)) {
+            if (ValneVo.NotNullOrEmpty(result)) {
                 foreach (var code in result) {
                     // Each code is stamped with the release's integer value (v2017 = 1 through
                     // v2022 = 6), so codes stay traceable to their release once the lists are
@@ -262,10 +262,10 @@ namespace normeto.libs.CQM
             codeCollection_inCodeCollList.valueSet = valueSet;
             codeCollection_inCodeCollList.version = (int)version;
             lock (codeCollList_lockObj) {
-                NORMETOList.InsertIntoSortedList(ref codeCollList, codeCollection_inCodeCollList, CodeCollection.CompareValueSetAndVersion());
+                ValneVo.InsertIntoSortedList(ref codeCollList, codeCollection_inCodeCollList, CodeCollection.CompareValueSetAndVersion());
             }
 
-            return NORMETOList.getNewList(result);
+            return ValneVo.getNewList(result);
         }
 
         #endregion SQLite
@@ -293,56 +293,56 @@ namespace normeto.libs.CQM
                         // Insertion uses the description comparer. The list therefore stays in
                         // description order as each value set is merged in, and no final sort is
                         // needed.
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1578");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1580");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1581");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.1510");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.1515");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.1518");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1583");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         // This single code is added by hand between the value-set loads. It is
                         // inserted with the same description comparer so that the order holds.
-                        NORMETOList.InsertIntoSortedList(ref interventionDescSortedList, new Code("428191000124101", "Documentation of current medications (procedure)", null, "2.16.840.1.113883.6.96", "SNOMED-CT", "2.16.840.1.113883.3.600.1.462"), Code.CompareDesc(), false);
+                        ValneVo.InsertIntoSortedList(ref interventionDescSortedList, new Code("428191000124101", "Documentation of current medications (procedure)", null, "2.16.840.1.113883.6.96", "SNOMED-CT", "2.16.840.1.113883.3.600.1.462"), Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1525");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1527");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1528");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1584");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1579");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113762.1.4.1108.15");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.195.12.1003");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.464.1003.118.12.1035");
-                        NORMETOList.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList(ref interventionDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         // If a load above throws, the flag stays false and the next call rebuilds
                         // into the same field. Any codes inserted before the failure are then
@@ -372,8 +372,8 @@ namespace normeto.libs.CQM
                     if (!interventionCodeSortedList_isInit) {
                         // The description list is passed through getNewList before the code sort,
                         // so it is not re-sorted here in place.
-                        interventionCodeSortedList = NORMETOList.getNewList(getInterventionDescSortedList());
-                        NORMETOList.Sort(ref interventionCodeSortedList, Code.CompareCode());
+                        interventionCodeSortedList = ValneVo.getNewList(getInterventionDescSortedList());
+                        ValneVo.Sort(ref interventionCodeSortedList, Code.CompareCode());
 
                         interventionCodeSortedList_isInit = true;
                     }
@@ -425,11 +425,11 @@ namespace normeto.libs.CQM
                         // In the category lists, the code values are value set OIDs rather than
                         // clinical codes, and no code system is given. Three of these OIDs are
                         // also loaded as value sets in the intervention list.
-                        NORMETOList.InsertIntoSortedList(ref interventionCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1525", "Above Normal Follow-up"), Code.CompareDesc());
+                        ValneVo.InsertIntoSortedList(ref interventionCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1525", "Above Normal Follow-up"), Code.CompareDesc());
 
-                        NORMETOList.InsertIntoSortedList(ref interventionCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1528", "Below Normal Follow up"), Code.CompareDesc());
+                        ValneVo.InsertIntoSortedList(ref interventionCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1528", "Below Normal Follow up"), Code.CompareDesc());
 
-                        NORMETOList.InsertIntoSortedList(ref interventionCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1527", "Referrals where weight assessment may occur"), Code.CompareDesc());
+                        ValneVo.InsertIntoSortedList(ref interventionCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1527", "Referrals where weight assessment may occur"), Code.CompareDesc());
 
                         interventionCategoryValueSetDescSortedList_isInit = true;
                     }
@@ -451,8 +451,8 @@ namespace normeto.libs.CQM
             if (!interventionCategoryValueSetCodeSortedList_isInit) {
                 lock (interventionCategoryValueSetCodeSortedList_lockObj) {
                     if (!interventionCategoryValueSetCodeSortedList_isInit) {
-                        interventionCategoryValueSetCodeSortedList = NORMETOList.getNewList(getInterventionCategoryValueSetDescSortedList());
-                        NORMETOList.Sort(ref interventionCategoryValueSetCodeSortedList, Code.CompareCode());
+                        interventionCategoryValueSetCodeSortedList = ValneVo.getNewList(getInterventionCategoryValueSetDescSortedList());
+                        ValneVo.Sort(ref interventionCategoryValueSetCodeSortedList, Code.CompareCode());
 
                         interventionCategoryValueSetCodeSortedList_isInit = true;
                     }
@@ -502,18 +502,18 @@ namespace normeto.libs.CQM
                         Code temp_code = null;
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.2387");
-                        NORMETOList.InsertListIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113883.3.600.2388");
-                        NORMETOList.InsertListIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         temp_codeList = getCqmValueSetCodeList("2.16.840.1.113762.1.4.1047.502");
-                        NORMETOList.InsertListIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_codeList, Code.CompareDesc(), false);
+                        ValneVo.InsertListIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_codeList, Code.CompareDesc(), false);
 
                         // This hand-added code joins the loaded value sets. The description
                         // comparer places it among them in description order.
                         temp_code = new Code("248342006", "Underweight (finding)", null, "2.16.840.1.113883.6.96", "SNOMEDCT");
-                        NORMETOList.InsertIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_code, Code.CompareDesc(), false);
+                        ValneVo.InsertIntoSortedList<Code>(ref interventionReasonDoneDescSortedList, temp_code, Code.CompareDesc(), false);
 
                         interventionReasonDoneDescSortedList_isInit = true;
                     }
@@ -535,8 +535,8 @@ namespace normeto.libs.CQM
             if (!interventionReasonDoneCodeSortedList_isInit) {
                 lock (interventionReasonDoneCodeSortedList_lockObj) {
                     if (!interventionReasonDoneCodeSortedList_isInit) {
-                        interventionReasonDoneCodeSortedList = NORMETOList.getNewList(getInterventionReasonDoneDescSortedList());
-                        NORMETOList.Sort(ref interventionReasonDoneCodeSortedList, Code.CompareCode());
+                        interventionReasonDoneCodeSortedList = ValneVo.getNewList(getInterventionReasonDoneDescSortedList());
+                        ValneVo.Sort(ref interventionReasonDoneCodeSortedList, Code.CompareCode());
 
                         interventionReasonDoneCodeSortedList_isInit = true;
                     }
@@ -583,8 +583,8 @@ namespace normeto.libs.CQM
                 lock (diagnosticStudyDescSortedList_lockObj) {
                     if (!diagnosticStudyDescSortedList_isInit) {
                         // "EKG12channelpanel               34534-8 loinc" and "EKGstudy    11524-6    loinc"
-                        NORMETOList.InsertIntoSortedList<Code>(ref diagnosticStudyDescSortedList, new Code("34534-8", "EKG 12 channel panel", null, "2.16.840.1.113883.6.1", "LOINC"), Code.CompareDesc());
-                        NORMETOList.InsertIntoSortedList<Code>(ref diagnosticStudyDescSortedList, new Code("11524-6", "EKG study", null, "2.16.840.1.113883.6.1", "LOINC"), Code.CompareDesc());
+                        ValneVo.InsertIntoSortedList<Code>(ref diagnosticStudyDescSortedList, new Code("34534-8", "EKG 12 channel panel", null, "2.16.840.1.113883.6.1", "LOINC"), Code.CompareDesc());
+                        ValneVo.InsertIntoSortedList<Code>(ref diagnosticStudyDescSortedList, new Code("11524-6", "EKG study", null, "2.16.840.1.113883.6.1", "LOINC"), Code.CompareDesc());
 
                         diagnosticStudyDescSortedList_isInit = true;
                     }
@@ -606,8 +606,8 @@ namespace normeto.libs.CQM
             if (!diagnosticStudyCodeSortedList_isInit) {
                 lock (diagnosticStudyCodeSortedList_lockObj) {
                     if (!diagnosticStudyCodeSortedList_isInit) {
-                        diagnosticStudyCodeSortedList = NORMETOList.getNewList(getDiagnosticStudyDescSortedList());
-                        NORMETOList.Sort(ref diagnosticStudyCodeSortedList, Code.CompareCode());
+                        diagnosticStudyCodeSortedList = ValneVo.getNewList(getDiagnosticStudyDescSortedList());
+                        ValneVo.Sort(ref diagnosticStudyCodeSortedList, Code.CompareCode());
 
                         diagnosticStudyCodeSortedList_isInit = true;
                     }
@@ -656,8 +656,8 @@ namespace normeto.libs.CQM
                     if (!medicationCategoryValueSetDescSortedList_isInit) {
                         // As with the intervention categories, the codes here are value set OIDs
                         // paired with a label.
-                        NORMETOList.InsertIntoSortedList<Code>(ref medicationCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1498", "Above Normal Medications"), Code.CompareDesc());
-                        NORMETOList.InsertIntoSortedList<Code>(ref medicationCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1499", "Below Normal Medications"), Code.CompareDesc());
+                        ValneVo.InsertIntoSortedList<Code>(ref medicationCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1498", "Above Normal Medications"), Code.CompareDesc());
+                        ValneVo.InsertIntoSortedList<Code>(ref medicationCategoryValueSetDescSortedList, new Code("2.16.840.1.113883.3.600.1.1499", "Below Normal Medications"), Code.CompareDesc());
 
                         medicationCategoryValueSetDescSortedList_isInit = true;
                     }
@@ -679,8 +679,8 @@ namespace normeto.libs.CQM
             if (!medicationCategoryValueSetCodeSortedList_isInit) {
                 lock (medicationCategoryValueSetCodeSortedList_lockObj) {
                     if (!medicationCategoryValueSetCodeSortedList_isInit) {
-                        medicationCategoryValueSetCodeSortedList = NORMETOList.getNewList(getMedicationCategoryValueSetDescSortedList());
-                        NORMETOList.Sort(ref medicationCategoryValueSetCodeSortedList, Code.CompareCode());
+                        medicationCategoryValueSetCodeSortedList = ValneVo.getNewList(getMedicationCategoryValueSetDescSortedList());
+                        ValneVo.Sort(ref medicationCategoryValueSetCodeSortedList, Code.CompareCode());
 
                         medicationCategoryValueSetCodeSortedList_isInit = true;
                     }
@@ -728,13 +728,13 @@ namespace normeto.libs.CQM
                         // These merges use the code comparer. The list is in code order until the
                         // sort below puts it in description order, which is the order the Desc
                         // getter and the table built from it rely on.
-                        NORMETOList.InsertListIntoSortedList(ref medicalOrOtherReasonNotDoneDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1502"), Code.CompareCode(), false);
-                        NORMETOList.InsertListIntoSortedList(ref medicalOrOtherReasonNotDoneDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1007"), Code.CompareCode(), false);
-                        NORMETOList.InsertListIntoSortedList(ref medicalOrOtherReasonNotDoneDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1582"), Code.CompareCode(), false);
+                        ValneVo.InsertListIntoSortedList(ref medicalOrOtherReasonNotDoneDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1502"), Code.CompareCode(), false);
+                        ValneVo.InsertListIntoSortedList(ref medicalOrOtherReasonNotDoneDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1007"), Code.CompareCode(), false);
+                        ValneVo.InsertListIntoSortedList(ref medicalOrOtherReasonNotDoneDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1582"), Code.CompareCode(), false);
 
                         // This sort must follow all three merges. Moving a merge after it would
                         // leave the list out of description order.
-                        NORMETOList.Sort(ref medicalOrOtherReasonNotDoneDescSortedList, Code.CompareDesc());
+                        ValneVo.Sort(ref medicalOrOtherReasonNotDoneDescSortedList, Code.CompareDesc());
 
                         medicalOrOtherReasonNotDoneDescSortedList_isInit = true;
                     }
@@ -758,8 +758,8 @@ namespace normeto.libs.CQM
                     if (!medicalOrOtherReasonNotDoneCodeSortedList_isInit) {
                         // Derived from the description list; the code sort is applied to what
                         // getNewList returns.
-                        medicalOrOtherReasonNotDoneCodeSortedList = NORMETOList.getNewList(getMedicalOrOtherReasonNotDoneDescSortedList());
-                        NORMETOList.Sort(ref medicalOrOtherReasonNotDoneCodeSortedList, Code.CompareCode());
+                        medicalOrOtherReasonNotDoneCodeSortedList = ValneVo.getNewList(getMedicalOrOtherReasonNotDoneDescSortedList());
+                        ValneVo.Sort(ref medicalOrOtherReasonNotDoneCodeSortedList, Code.CompareCode());
 
                         medicalOrOtherReasonNotDoneCodeSortedList_isInit = true;
                     }
@@ -809,14 +809,14 @@ namespace normeto.libs.CQM
                 lock (medicalReasonOrPatientDeclinedDescSortedList_lockObj) {
                     if (!medicalReasonOrPatientDeclinedDescSortedList_isInit) {
                         // The value sets below are the same as in the medicalOrOtherReasonNotDone list.
-                        NORMETOList.InsertListIntoSortedList(ref medicalReasonOrPatientDeclinedDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1502"), Code.CompareDesc(), false);
-                        NORMETOList.Sort(ref medicalReasonOrPatientDeclinedDescSortedList, Code.CompareDesc());
+                        ValneVo.InsertListIntoSortedList(ref medicalReasonOrPatientDeclinedDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.600.1.1502"), Code.CompareDesc(), false);
+                        ValneVo.Sort(ref medicalReasonOrPatientDeclinedDescSortedList, Code.CompareDesc());
 
-                        NORMETOList.InsertListIntoSortedList(ref medicalReasonOrPatientDeclinedDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1007"), Code.CompareDesc(), false);
-                        NORMETOList.Sort(ref medicalReasonOrPatientDeclinedDescSortedList, Code.CompareDesc());
+                        ValneVo.InsertListIntoSortedList(ref medicalReasonOrPatientDeclinedDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1007"), Code.CompareDesc(), false);
+                        ValneVo.Sort(ref medicalReasonOrPatientDeclinedDescSortedList, Code.CompareDesc());
 
-                        NORMETOList.InsertListIntoSortedList(ref medicalReasonOrPatientDeclinedDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1582"), Code.CompareDesc(), false);
-                        NORMETOList.Sort(ref medicalReasonOrPatientDeclinedDescSortedList, Code.CompareDesc());
+                        ValneVo.InsertListIntoSortedList(ref medicalReasonOrPatientDeclinedDescSortedList, getCqmValueSetCodeList("2.16.840.1.113883.3.526.3.1582"), Code.CompareDesc(), false);
+                        ValneVo.Sort(ref medicalReasonOrPatientDeclinedDescSortedList, Code.CompareDesc());
 
                         medicalReasonOrPatientDeclinedDescSortedList_isInit = true;
                     }
@@ -840,8 +840,8 @@ namespace normeto.libs.CQM
                     if (!medicalReasonOrPatientDeclinedCodeSortedList_isInit) {
                         // Derived from the description list in the same way. Calling this first
                         // still builds the description list under its own lock.
-                        medicalReasonOrPatientDeclinedCodeSortedList = NORMETOList.getNewList(getMedicalReasonOrPatientDeclinedDescSortedList());
-                        NORMETOList.Sort(ref medicalReasonOrPatientDeclinedCodeSortedList, Code.CompareCode());
+                        medicalReasonOrPatientDeclinedCodeSortedList = ValneVo.getNewList(getMedicalReasonOrPatientDeclinedDescSortedList());
+                        ValneVo.Sort(ref medicalReasonOrPatientDeclinedCodeSortedList, Code.CompareCode());
 
                         medicalReasonOrPatientDeclinedCodeSortedList_isInit = true;
                     }
@@ -869,10 +869,10 @@ namespace normeto.libs.CQM
                     if (!dischargeDispositionDescSortedList_isInit) {
                         // These codes are inserted in code order. The sort below must stay, or the
                         // list named and used as description-sorted would be in code order.
-                        NORMETOList.InsertIntoSortedList(ref dischargeDispositionDescSortedList, new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"), Code.CompareCode(), false);
-                        NORMETOList.InsertIntoSortedList(ref dischargeDispositionDescSortedList, new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"), Code.CompareCode(), false);
+                        ValneVo.InsertIntoSortedList(ref dischargeDispositionDescSortedList, new Code("428371000124100", "Discharge to healthcare facility for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"), Code.CompareCode(), false);
+                        ValneVo.InsertIntoSortedList(ref dischargeDispositionDescSortedList, new Code("428361000124107", "Discharge to home for hospice care (procedure)", null, "2.16.840.1.113883.6.96", "SNOMEDCT"), Code.CompareCode(), false);
 
-                        NORMETOList.Sort(ref dischargeDispositionDescSortedList, Code.CompareDesc());
+                        ValneVo.Sort(ref dischargeDispositionDescSortedList, Code.CompareDesc());
 
                         dischargeDispositionDescSortedList_isInit = true;
                     }
@@ -895,8 +895,8 @@ namespace normeto.libs.CQM
                 lock (dischargeDispositionCodeSortedList_lockObj) {
                     if (!dischargeDispositionCodeSortedList_isInit) {
                         // Built from the description-sorted list, then re-sorted by code.
-                        dischargeDispositionCodeSortedList = NORMETOList.getNewList(getDischargeDispositionDescSortedList());
-                        NORMETOList.Sort(ref dischargeDispositionCodeSortedList, Code.CompareCode());
+                        dischargeDispositionCodeSortedList = ValneVo.getNewList(getDischargeDispositionDescSortedList());
+                        ValneVo.Sort(ref dischargeDispositionCodeSortedList, Code.CompareCode());
 
                         dischargeDispositionCodeSortedList_isInit = true;
                     }

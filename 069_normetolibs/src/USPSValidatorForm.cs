@@ -28,7 +28,7 @@ namespace normeto.libs
             this.uspsValidator = uspsValidator;
             this.uspsValueSetList = uspsValueSetList;
 
-            if (this.uspsValidator == null || !NORMETOList.NotNullOrEmpty<USPSValueSet>(this.uspsValueSetList))
+            if (this.uspsValidator == null || !ValneVo.NotNullOrEmpty<USPSValueSet>(this.uspsValueSetList))
             {
                 this.Close();
                 return;
@@ -48,7 +48,7 @@ namespace normeto.libs
         {
             listView.Items.Clear();
 
-            if (NORMETOList.NotNullOrEmpty<USPSValueSet>(this.uspsValueSetList))
+            if (ValneVo.NotNullOrEmpty<USPSValueSet>(this.uspsValueSetList))
             {
                 foreach (USPSValueSet uspsValueSet in this.uspsValueSetList)
                 {

@@ -26,7 +26,7 @@ namespace IxdaVo
     public class InventorySettings:CNI_WPF_UI.ObservableObject
     {
         public System.Collections.ObjectModel.ObservableCollection<Employee> Employees { get; } = new System.Collections.ObjectModel.ObservableCollection<Employee>();
-        public System.Collections.ObjectModel.ObservableCollection<CNILocation> Locations { get; } = new System.Collections.ObjectModel.ObservableCollection<CNILocation>();
+        public System.Collections.ObjectModel.ObservableCollection<NORMETOLocation> Locations { get; } = new System.Collections.ObjectModel.ObservableCollection<NORMETOLocation>();
         public InventorySettings() { }
         
 
@@ -34,19 +34,19 @@ namespace IxdaVo
         {
 
             // Employees
-            Employee[] emps = CNIAdmin.Admin.getAllEmps();
+            Employee[] emps = NORMETOAdmin.Admin.getAllEmps();
             // The collection is get-only, so it is cleared and refilled instead of replaced.
             // Bindings keep the same instance, and a reload does not duplicate entries.
             Employees.Clear();
             foreach(var emp in emps) { Employees.Add(emp); }
 
             // Locations
-            CNILocation[] locs = CNIAdmin.Admin.getLocs(true, true);
+            NORMETOLocation[] locs = NORMETOAdmin.Admin.getLocs(true, true);
             Locations.Clear();
             for(int i = 0; i < locs.Length; i++) { Locations.Add(locs[i]); }
             // Inserted after the loop so the placeholder, with id 0, is always the first entry,
             // ahead of every real location.
-            Locations.Insert(0, new CNILocation(0, "All Locations"));
+            Locations.Insert(0, new NORMETOLocation(0, "All Locations"));
         }
 
 

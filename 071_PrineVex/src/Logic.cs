@@ -29,7 +29,7 @@ namespace PrineVex {
 		public virtual void resetResults(){
 			this.result = null;
 			this.resetResults2();
-			if (NORMETOList.NotNullOrEmpty(this.subColl.list)){
+			if (ValneVo.NotNullOrEmpty(this.subColl.list)){
 				foreach (Logic sub in this.subColl.list) {
 					sub.resetResults();
 				}

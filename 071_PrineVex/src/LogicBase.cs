@@ -28,7 +28,7 @@ namespace PrineVex {
 			if (this.id.HasValue) { sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", id: ").Append(this.id.Value).Append(Environment.NewLine); }
 			if (debugId > 0) { sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", debugId: ").Append(debugId).Append(Environment.NewLine); }
 			if (ignore_getValuesFromParent) { sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", ignore_getValuesFromParent: ").Append(ignore_getValuesFromParent).Append(Environment.NewLine); }
-			if (this.logicalOperator.HasValue) { sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", logicalOperator: ").Append(NORMETOEnum.GetEnumDescription(this.logicalOperator.Value)).Append(Environment.NewLine); }
+			if (this.logicalOperator.HasValue) { sb.Append(NORMETOString.repeat("\t", tabCount)).Append(", logicalOperator: ").Append(MeldeVo.GetEnumDescription(this.logicalOperator.Value)).Append(Environment.NewLine); }
 		}
 
 		/// <summary>

@@ -13,7 +13,7 @@ namespace PrineVex {
 		}
 
 		public static bool NotNullOrEmpty(LogicCollection logicColl){
-			return (logicColl != null && NORMETOList.NotNullOrEmpty(logicColl.list));
+			return (logicColl != null && ValneVo.NotNullOrEmpty(logicColl.list));
 		}
 		
 		/// <summary>
@@ -23,7 +23,7 @@ namespace PrineVex {
 		public virtual bool evaluate() {
 			// A null or empty list throws, and every item needs an operator, including when it is
 			// read as the next item's.
-			if (!NORMETOList.NotNullOrEmpty(this.list)) { throw new Exception(); }
+			if (!ValneVo.NotNullOrEmpty(this.list)) { throw new Exception(); }
 
 			List<bool> boolList_secondMaster = null;
 			List<bool> boolList_current = null;
@@ -50,24 +50,24 @@ namespace PrineVex {
 					
 					// An AND value followed by an OR becomes the first member of that OR group.
 					if ((i + 1) < this.list.Count && this.list[i + 1].logicalOperator.Value.Equals(EnumTypes.LogicalOperator.OR)) {
-						NORMETOList.Add(ref boolList_current, and);
+						ValneVo.Add(ref boolList_current, and);
 					}
 					else {
-						NORMETOList.Add(ref boolList_secondMaster, and);
+						ValneVo.Add(ref boolList_secondMaster, and);
 					}
 				}
 				else if (current.logicalOperator.Value.Equals(EnumTypes.LogicalOperator.OR) || current.logicalOperator.Value.Equals(EnumTypes.LogicalOperator.OR_NOT)) {
 					if (current.logicalOperator.Value.Equals(EnumTypes.LogicalOperator.OR)) {
-						NORMETOList.Add(ref boolList_current, current.result.Value);
+						ValneVo.Add(ref boolList_current, current.result.Value);
 					}
 					else {
-						NORMETOList.Add(ref boolList_current, !current.result.Value);
+						ValneVo.Add(ref boolList_current, !current.result.Value);
 					}
 				}
 				else { throw new Exception(); }
 
 				// Close the OR group once the next item starts an AND or the list ends.
-				if (NORMETOList.NotNullOrEmpty(boolList_current)) {
+				if (ValneVo.NotNullOrEmpty(boolList_current)) {
 					if ((i + 1) < this.list.Count 
 						 && (this.list[i + 1].logicalOperator.Value.Equals(EnumTypes.LogicalOperator.AND) || this.list[i + 1].logicalOperator.Value.Equals(EnumTypes.LogicalOperator.AND_NOT)) 
 					   ) {
@@ -78,10 +78,10 @@ namespace PrineVex {
 								break;
 							}
 						}
-						NORMETOList.Add(ref boolList_secondMaster, or);
+						ValneVo.Add(ref boolList_secondMaster, or);
 						boolList_current = null;
 					}
-					else if (i == NORMETOList.getCount(this.list) - 1) {
+					else if (i == ValneVo.getCount(this.list) - 1) {
 						bool or = false;
 						foreach (bool bol in boolList_current) {
 							if (bol) {
@@ -89,7 +89,7 @@ namespace PrineVex {
 								break;
 							}
 						}
-						NORMETOList.Add(ref boolList_secondMaster, or);
+						ValneVo.Add(ref boolList_secondMaster, or);
 						boolList_current = null;
 					}
 					else {
@@ -98,7 +98,7 @@ namespace PrineVex {
 				}
 			}
 			
-			if (!NORMETOList.NotNullOrEmpty(boolList_secondMaster)) { throw new Exception(); }
+			if (!ValneVo.NotNullOrEmpty(boolList_secondMaster)) { throw new Exception(); }
 			
 			foreach (bool bol in boolList_secondMaster) {
 				if (!bol) {

@@ -1,5 +1,4 @@
 using normeto.libs;
-using normeto.libs_db;
 using normeto.opti.utilities;
 using System.Data.SqlClient;
 

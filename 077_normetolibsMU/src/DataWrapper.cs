@@ -1,5 +1,4 @@
 using normeto.libs;
-using normeto.libs_db;
 using normeto.opti.utilities;
 using VelteRix;
 using System;
@@ -112,7 +111,7 @@ namespace normeto.libs.MU
                 if (!this.dataType.HasValue)
                     return string.Empty;
                 else
-                    return NORMETOEnum.GetEnumDescription(dataType.Value);
+                    return MeldeVo.GetEnumDescription(dataType.Value);
             }
         }
 
@@ -241,7 +240,7 @@ namespace normeto.libs.MU
 
             toStringValueSb.Append("DataType: ");
             if (this.dataType.HasValue)
-                toStringValueSb.Append(NORMETOEnum.GetEnumDescription(this.dataType.Value));
+                toStringValueSb.Append(MeldeVo.GetEnumDescription(this.dataType.Value));
             else
                 toStringValueSb.Append("NULL");
 
@@ -331,8 +330,8 @@ namespace normeto.libs.MU
 
                 // Both copy lists live on the root, so every clone in a chain is recorded in one
                 // place.
-                NORMETOList.InsertIntoSortedList(ref clone.original.copyDataWrapListIdSorted, clone, DataWrapper.CompareId());
-                NORMETOList.InsertIntoSortedList(ref clone.original.copyDataWrapListDataTypeIdSorted, clone, DataWrapper.CompareDataTypeAndId());
+                ValneVo.InsertIntoSortedList(ref clone.original.copyDataWrapListIdSorted, clone, DataWrapper.CompareId());
+                ValneVo.InsertIntoSortedList(ref clone.original.copyDataWrapListDataTypeIdSorted, clone, DataWrapper.CompareDataTypeAndId());
             }
 
             // selected is copied even though it is UI-only, so a clone keeps the source's

@@ -130,7 +130,7 @@ namespace normeto.libs.MU
                 {
                     if (!incentiveProgramList_isInit)
                     {
-                        incentiveProgramList = NORMETOEnum.GetValues<IncentiveProgram>();
+                        incentiveProgramList = MeldeVo.GetValues<IncentiveProgram>();
                         incentiveProgramList_isInit = true;
                     }
                 }
@@ -154,7 +154,7 @@ namespace normeto.libs.MU
                 {
                     if (!incentiveProgramDt_isInit)
                     {
-                        incentiveProgramDt = NORMETOEnum.enumToDataTable(typeof(IncentiveProgram), false);
+                        incentiveProgramDt = MeldeVo.enumToDataTable(typeof(IncentiveProgram), false);
                         incentiveProgramDt_isInit = true;
                     }
                 }

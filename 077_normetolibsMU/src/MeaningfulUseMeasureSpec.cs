@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using normeto.opti.data;
 using normeto.opti.utilities;
 using normeto.libs.MU.Entity;
 using System.Linq.Expressions;
@@ -36,63 +35,63 @@ namespace normeto.libs.MU {
 					if (!allMeasureSpecList_isInit) {
 
 						// Each spec is placed using the comparer, which orders by measure type.
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(),
 							CompareMeasure()
 						);
 						// MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec() doesn't need to be included, because it will always be the same MeasureResultStatus as MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec()
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_PatientGeneratedHealthData.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_MedicationClinicalInformationReconciliation.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_CPOE_Medications.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_CPOE_Laboratory.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_CPOE_DiagnosticImaging.getMeasureSpec(),
 							CompareMeasure()
 						);
-						NORMETOList.InsertIntoSortedList(
+						ValneVo.InsertIntoSortedList(
 							ref allMeasureSpecList,
 							MeaningfulUseMeasureSpec_ReceiveAndReconcile.getMeasureSpec(),
 							CompareMeasure()

@@ -54,7 +54,7 @@ namespace normeto.libs.MU
                 {
                     theMeasSpecColl = new MeaningfulUseMeasureSpecCollection(incentiveProgramList, true);
 
-                    NORMETOList.Add(ref MeaningfulUseMeasureSpecCollection.incentiveProgramMeasSpecCollList, theMeasSpecColl);
+                    ValneVo.Add(ref MeaningfulUseMeasureSpecCollection.incentiveProgramMeasSpecCollList, theMeasSpecColl);
 
                     willInit = true;
                 }
@@ -96,7 +96,7 @@ namespace normeto.libs.MU
                     else
                     {
                         theMeasSpecColl = new MeaningfulUseMeasureSpecCollection(incentiveProgramList, true);
-                        NORMETOList.Add(ref MeaningfulUseMeasureSpecCollection.incentiveProgramMeasSpecCollList, theMeasSpecColl);
+                        ValneVo.Add(ref MeaningfulUseMeasureSpecCollection.incentiveProgramMeasSpecCollList, theMeasSpecColl);
 
                         willInit = true;
                     }
@@ -196,58 +196,58 @@ namespace normeto.libs.MU
                 // the helper can replace the field itself.
                 if (taskData.MeasSettColl.incentiveProgramList.Where(i => i.Equals(EnumTypes.IncentiveProgram.Stage2_Modified)).Any())
                 {
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Medications.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Laboratory.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_DiagnosticImaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Medications.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Laboratory.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_DiagnosticImaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
                 }
 
                 if (taskData.MeasSettColl.incentiveProgramList.Where(i => i.Equals(EnumTypes.IncentiveProgram.Stage3)).Any())
                 {
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientGeneratedHealthData.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_MedicationClinicalInformationReconciliation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Medications.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Laboratory.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_DiagnosticImaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndReconcile.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientGeneratedHealthData.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_MedicationClinicalInformationReconciliation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Medications.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_Laboratory.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_CPOE_DiagnosticImaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndReconcile.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
                 }
 
                 if (taskData.MeasSettColl.incentiveProgramList.Where(i => i.Equals(EnumTypes.IncentiveProgram.ACI_Transition)).Any())
                 {
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
                 }
 
                 if (taskData.MeasSettColl.incentiveProgramList.Where(i => i.Equals(EnumTypes.IncentiveProgram.ACI)).Any())
                 {
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientGeneratedHealthData.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_MedicationClinicalInformationReconciliation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
-                    NORMETOList.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndReconcile.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ePrescribing.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientElectronicAccess2a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientEducation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ViewDownloadTransmit4a.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_SecureMessaging.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_PatientGeneratedHealthData.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_TransitionsOfCare.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndIncorporate.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_MedicationClinicalInformationReconciliation.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
+                    ValneVo.InsertIntoSortedList(ref taskData.MeasSettColl.list, MeaningfulUseMeasureSpec_ReceiveAndReconcile.getMeasureSpec(), MeaningfulUseMeasureSpec.CompareMeasure());
                 }
                 else
                     throw new Exception();

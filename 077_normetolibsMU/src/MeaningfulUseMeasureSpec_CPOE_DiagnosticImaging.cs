@@ -117,12 +117,12 @@ public class MeaningfulUseMeasureSpec_CPOE_DiagnosticImaging : MeaningfulUseMeas
 				{
 					continue;
 				}
-				NORMETOList.AddRange(ref validEmpidList, location.providerList.Select(x => x.id).Distinct().ToList());
+				ValneVo.AddRange(ref validEmpidList, location.providerList.Select(x => x.id).Distinct().ToList());
 			}
 		}
 		if (entityColl.providerList.NotNullOrEmpty())
 		{
-			NORMETOList.AddRange(ref validEmpidList, entityColl.providerList.Select(x => x.id).Distinct().ToList());
+			ValneVo.AddRange(ref validEmpidList, entityColl.providerList.Select(x => x.id).Distinct().ToList());
 		}
 		// If no provider ids were found, this stays null and the filter below then drops every
 		// order.

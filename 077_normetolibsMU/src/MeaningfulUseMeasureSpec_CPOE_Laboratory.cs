@@ -4,10 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using normeto.libs.MU.Entity;
 using normeto.opti.utilities;
-using normeto.libs.MU.Data;
-using NORMETO_String;
+using static normeto.libs.MU.Data;
 using normeto.libs.MU.Result;
-using NORMETO_List;
 using DorsaNex;
 
 namespace normeto.libs.MU
@@ -125,14 +123,14 @@ namespace normeto.libs.MU
                     {
                         continue;
                     }
-                    NORMETOList.AddRange(ref providerIDList, location.providerList.Select(x => x.id).Distinct().ToList());
+                    ValneVo.AddRange(ref providerIDList, location.providerList.Select(x => x.id).Distinct().ToList());
                 }
             }
 
 
             //Giving providers to providers
             if (entityColl.providerList.NotNullOrEmpty())
-                NORMETOList.AddRange(ref providerIDList, entityColl.providerList.Select(x => x.id).Distinct().ToList());
+                ValneVo.AddRange(ref providerIDList, entityColl.providerList.Select(x => x.id).Distinct().ToList());
 
             List<int> empidList = null;
             // Duplicates are removed here. If no provider was found, empidList stays null and the

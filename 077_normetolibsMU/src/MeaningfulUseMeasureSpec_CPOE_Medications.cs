@@ -92,10 +92,10 @@ namespace normeto.libs.MU {
                 foreach (Location location in entityColl.locationList) {
                     if (ThreadWrapper.cancelled(bwWrap)) { return; }
                     if (!location.providerList.NotNullOrEmpty()) { continue; }
-                    NORMETOList.AddRange(ref empidList, location.providerList.Select(x => x.id).Distinct().ToList());
+                    ValneVo.AddRange(ref empidList, location.providerList.Select(x => x.id).Distinct().ToList());
                 }
             }
-            if (entityColl.providerList.NotNullOrEmpty()) { NORMETOList.AddRange(ref empidList, entityColl.providerList.Select(x => x.id).Distinct().ToList()); }
+            if (entityColl.providerList.NotNullOrEmpty()) { ValneVo.AddRange(ref empidList, entityColl.providerList.Select(x => x.id).Distinct().ToList()); }
             // Providers can appear both under a location and directly, so duplicates are removed
             // once here.
             if (empidList.NotNullOrEmpty()) { empidList = empidList.Distinct().ToList(); }

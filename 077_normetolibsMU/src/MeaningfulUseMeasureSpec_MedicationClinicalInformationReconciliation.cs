@@ -4,7 +4,6 @@ using System.Linq;
 using DorsaNex;
 using normeto.opti.utilities;
 using normeto.libs.MU.Entity;
-using normeto.libs.MU.Pair;
 using normeto.libs.MU.Result;
 
 namespace normeto.libs.MU
@@ -162,11 +161,11 @@ namespace normeto.libs.MU
 					if(!loc.providerList.NotNullOrEmpty()) { continue; }
 					// Provider ids come from every location and from the top-level provider list.
 					// Duplicates are removed only after both sources are merged.
-					NORMETOList.AddRange(ref empidList_temp1, loc.providerList.Select(x => x.id).Distinct().ToList());
+					ValneVo.AddRange(ref empidList_temp1, loc.providerList.Select(x => x.id).Distinct().ToList());
 				}
 			}
 			if(entityColl.providerList.NotNullOrEmpty())
-				{ NORMETOList.AddRange(ref empidList_temp1, entityColl.providerList.Select(x => x.id).Distinct().ToList()); }
+				{ ValneVo.AddRange(ref empidList_temp1, entityColl.providerList.Select(x => x.id).Distinct().ToList()); }
 			List<int> empidList = null;
 			if(empidList_temp1.NotNullOrEmpty()) { empidList = empidList_temp1.Distinct().ToList(); }
 

@@ -1,5 +1,3 @@
-using NORMETO_Enum;
-using NORMETO_List;
 using normeto.libs.MU;
 using normeto.libs.MU.Entity;
 using normeto.libs.MU.Result;
@@ -216,14 +214,14 @@ namespace normeto.libs.MU
 
                     // Providers attached to each location are gathered here. This lets rows
                     // recorded by location-only providers pass the empid filters below.
-                    NORMETOList.AddRange(ref empidList_prov_loc, location.providerList.Select(x => x.id).Distinct().ToList());
+                    ValneVo.AddRange(ref empidList_prov_loc, location.providerList.Select(x => x.id).Distinct().ToList());
                 }
             }
 
             // Providers listed at the top level are added as well. Duplicates from both sources
             // are removed just below.
             if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(entityColl.providerList))
-                NORMETOList.AddRange(ref empidList_prov_loc, entityColl.providerList.Select(x => x.id).Distinct().ToList());
+                ValneVo.AddRange(ref empidList_prov_loc, entityColl.providerList.Select(x => x.id).Distinct().ToList());
 
             if (DorsaNex.CNIIEnumberable.NotNullOrEmpty(empidList_prov_loc))
                 empidList = empidList_prov_loc.Distinct().ToList();

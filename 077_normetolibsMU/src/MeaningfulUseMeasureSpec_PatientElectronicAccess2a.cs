@@ -439,24 +439,24 @@ using DorsaNex;namespace normeto.libs.MU
 										// Dates go in ascending order through CompareDateTime. The
 										// same dates go to both programs, so their detail lists
 										// match. Encounter dates use startDate.
-										NORMETOList.InsertIntoSortedList(ref stage2_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
-										NORMETOList.InsertIntoSortedList(ref stage3_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+										ValneVo.InsertIntoSortedList(ref stage2_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+										ValneVo.InsertIntoSortedList(ref stage3_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
 									}
 								}
 								if (patientVdtPushDataWrapList_patient.NotNullOrEmpty())
 								{
 									foreach (DataWrapper dataWrap in patientVdtPushDataWrapList_patient)
 									{
-										NORMETOList.InsertIntoSortedList(ref stage2_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
-										NORMETOList.InsertIntoSortedList(ref stage3_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+										ValneVo.InsertIntoSortedList(ref stage2_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+										ValneVo.InsertIntoSortedList(ref stage3_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
 									}
 								}
 								if (patientApiPushDataWrapList_patient.NotNullOrEmpty())
 								{
 									foreach (DataWrapper dataWrap in patientApiPushDataWrapList_patient)
 									{
-										NORMETOList.InsertIntoSortedList(ref stage2_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
-										NORMETOList.InsertIntoSortedList(ref stage3_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+										ValneVo.InsertIntoSortedList(ref stage2_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+										ValneVo.InsertIntoSortedList(ref stage3_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
 									}
 								}
 
@@ -505,18 +505,18 @@ using DorsaNex;namespace normeto.libs.MU
 												if (
 													n == (count_denialEqOrAfterAffirmation - 1) ||		//this is the affirmation before we hit a denial
 													(
-														NORMETOList.getCount(denialList) > 0 &&	//there was a denial after this affirmation
+														ValneVo.getCount(denialList) > 0 &&	//there was a denial after this affirmation
 														!denialList.Where(p => p.userType.Equals(data.userType) && p.refid.Equals(data.refid)).Any()	//the denial(s) we found were not for this user/provider
 													)
 												){
 													hasVdtPushWithingIncentiveProgramPeriod = true;
 													break;
 												}
-												NORMETOList.Add(ref affirmationList, data);
+												ValneVo.Add(ref affirmationList, data);
 											}
 											else
 											{
-												NORMETOList.Add(ref denialList, data);
+												ValneVo.Add(ref denialList, data);
 											}
 										}
 									}
@@ -609,18 +609,18 @@ using DorsaNex;namespace normeto.libs.MU
 												if (
 													n == (count_denialEqOrAfterAffirmation - 1) ||		//this is the affirmation before we hit a denial
 													(
-														NORMETOList.getCount(denialList) > 0 &&	//there was a denial after this affirmation
+														ValneVo.getCount(denialList) > 0 &&	//there was a denial after this affirmation
 														!denialList.Where(p => p.userType.Equals(data.userType) && p.refid.Equals(data.refid)).Any()	//the denial(s) we found were not for this user/provider
 													)
 												){
 													hasVdtPushWithingIncentiveProgramPeriod = true;
 													break;
 												}
-												NORMETOList.Add(ref affirmationList, data);
+												ValneVo.Add(ref affirmationList, data);
 											}
 											else
 											{
-												NORMETOList.Add(ref denialList, data);
+												ValneVo.Add(ref denialList, data);
 											}
 										}
 									}
@@ -804,24 +804,24 @@ using DorsaNex;namespace normeto.libs.MU
 										{
 											// Both ACI programs receive the same dates, in
 											// ascending order.
-											NORMETOList.InsertIntoSortedList(ref subPi_Aci_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
-											NORMETOList.InsertIntoSortedList(ref subPi_Aci_Trans_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+											ValneVo.InsertIntoSortedList(ref subPi_Aci_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+											ValneVo.InsertIntoSortedList(ref subPi_Aci_Trans_subResult_ehrEncoDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
 										}
 									}
 									if (patientVdtPushDataWrapList_patient.NotNullOrEmpty())
 									{
 										foreach (DataWrapper dataWrap in patientVdtPushDataWrapList_patient)
 										{
-											NORMETOList.InsertIntoSortedList(ref subPi_Aci_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
-											NORMETOList.InsertIntoSortedList(ref subPi_Aci_Trans_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+											ValneVo.InsertIntoSortedList(ref subPi_Aci_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+											ValneVo.InsertIntoSortedList(ref subPi_Aci_Trans_subResult_pPortalAccessDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
 										}
 									}
 									if (patientApiPushDataWrapList_patient.NotNullOrEmpty())
 									{
 										foreach (DataWrapper dataWrap in patientApiPushDataWrapList_patient)
 										{
-											NORMETOList.InsertIntoSortedList(ref subPi_Aci_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
-											NORMETOList.InsertIntoSortedList(ref subPi_Aci_Trans_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+											ValneVo.InsertIntoSortedList(ref subPi_Aci_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
+											ValneVo.InsertIntoSortedList(ref subPi_Aci_Trans_subResult_uploadedDates.dateTimeValueList, dataWrap.startDate.Value, DateTimeHelpers.CompareDateTime());
 										}
 									}
 
@@ -858,18 +858,18 @@ using DorsaNex;namespace normeto.libs.MU
 													if (
 														n == (count_denialEqOrAfterAffirmation - 1) ||		//this is the affirmation before we hit a denial
 														(
-															NORMETOList.getCount(denialList) > 0 &&	//there was a denial after this affirmation
+															ValneVo.getCount(denialList) > 0 &&	//there was a denial after this affirmation
 															!denialList.Where(p => p.userType.Equals(data.userType) && p.refid.Equals(data.refid)).Any()	//the denial(s) we found were not for this user/provider
 														)
 													){
 														hasVdtPushWithingIncentiveProgramPeriod = true;
 														break;
 													}
-													NORMETOList.Add(ref affirmationList, data);
+													ValneVo.Add(ref affirmationList, data);
 												}
 												else
 												{
-													NORMETOList.Add(ref denialList, data);
+													ValneVo.Add(ref denialList, data);
 												}
 											}
 										}
@@ -943,18 +943,18 @@ using DorsaNex;namespace normeto.libs.MU
 													if (
 														n == (count_denialEqOrAfterAffirmation - 1) ||		//this is the affirmation before we hit a denial
 														(
-															NORMETOList.getCount(denialList) > 0 &&	//there was a denial after this affirmation
+															ValneVo.getCount(denialList) > 0 &&	//there was a denial after this affirmation
 															!denialList.Where(p => p.userType.Equals(data.userType) && p.refid.Equals(data.refid)).Any()	//the denial(s) we found were not for this user/provider
 														)
 													){
 														hasVdtPushWithingIncentiveProgramPeriod = true;
 														break;
 													}
-													NORMETOList.Add(ref affirmationList, data);
+													ValneVo.Add(ref affirmationList, data);
 												}
 												else
 												{
-													NORMETOList.Add(ref denialList, data);
+													ValneVo.Add(ref denialList, data);
 												}
 											}
 										}
@@ -1128,18 +1128,18 @@ using DorsaNex;namespace normeto.libs.MU
 												if (
 													n == (count_denialEqOrAfterAffirmation - 1) ||		//this is the affirmation before we hit a denial
 													(
-														NORMETOList.getCount(denialList) > 0 &&	//there was a denial after this affirmation
+														ValneVo.getCount(denialList) > 0 &&	//there was a denial after this affirmation
 														!denialList.Where(p => p.userType.Equals(data.userType) && p.refid.Equals(data.refid)).Any()	//the denial(s) we found were not for this user/provider
 													)
 												){
 													hasVdtPushWithingIncentiveProgramPeriod = true;
 													break;
 												}
-												NORMETOList.Add(ref affirmationList, data);
+												ValneVo.Add(ref affirmationList, data);
 											}
 											else
 											{
-												NORMETOList.Add(ref denialList, data);
+												ValneVo.Add(ref denialList, data);
 											}
 										}
 									}
@@ -1211,18 +1211,18 @@ using DorsaNex;namespace normeto.libs.MU
 												if (
 													n == (count_denialEqOrAfterAffirmation - 1) ||		//this is the affirmation before we hit a denial
 													(
-														NORMETOList.getCount(denialList) > 0 &&	//there was a denial after this affirmation
+														ValneVo.getCount(denialList) > 0 &&	//there was a denial after this affirmation
 														!denialList.Where(p => p.userType.Equals(data.userType) && p.refid.Equals(data.refid)).Any()	//the denial(s) we found were not for this user/provider
 													)
 												){
 													hasVdtPushWithingIncentiveProgramPeriod = true;
 													break;
 												}
-												NORMETOList.Add(ref affirmationList, data);
+												ValneVo.Add(ref affirmationList, data);
 											}
 											else
 											{
-												NORMETOList.Add(ref denialList, data);
+												ValneVo.Add(ref denialList, data);
 											}
 										}
 									}

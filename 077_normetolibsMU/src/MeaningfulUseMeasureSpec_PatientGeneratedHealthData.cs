@@ -203,12 +203,12 @@ namespace normeto.libs.MU
                     }
                     // Clinicians come from every location's own list and from the top-level
                     // providerList. The union is deduplicated below.
-                    NORMETOList.AddRange(ref empidList_all, location.providerList.Select(x => x.id).Distinct().ToList());
+                    ValneVo.AddRange(ref empidList_all, location.providerList.Select(x => x.id).Distinct().ToList());
                 }
             }
             if (entityColl.providerList.NotNullOrEmpty())
             {
-                NORMETOList.AddRange(ref empidList_all, entityColl.providerList.Select(x => x.id).Distinct().ToList());
+                ValneVo.AddRange(ref empidList_all, entityColl.providerList.Select(x => x.id).Distinct().ToList());
             }
 
             List<int> empidList = null;

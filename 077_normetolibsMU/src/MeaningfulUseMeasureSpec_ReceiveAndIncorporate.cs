@@ -217,7 +217,7 @@ namespace normeto.libs.MU
                     {
                         // allEmpidList starts out null and is passed by ref, so the helper
                         // receives the variable itself rather than a copy of the null reference.
-                        NORMETOList.AddRange(
+                        ValneVo.AddRange(
                             ref allEmpidList,
                             location.providerList
                             .Select(x => x.id)
@@ -230,7 +230,7 @@ namespace normeto.libs.MU
 
             if (entityColl.providerList.NotNullOrEmpty())
             {
-                NORMETOList.AddRange(
+                ValneVo.AddRange(
                     ref allEmpidList,
                     entityColl.providerList
                     .Select(x => x.id)

@@ -4,15 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DorsaNex;
-using WeltaNor;
-using NORMETO_String;
 using VelteRix;
-using NORMETO_List;
 using NorroZo;
 
 using Enum = NORMETO_Enum.NORMETO_Enum;
 using EnumTypes = NORMETO_Primitives.EnumTypes;
-using NORMETO_Primitives;
 using normeto.opti.utilities;
 
 namespace normeto.libs.MU
@@ -214,12 +210,12 @@ namespace normeto.libs.MU
                             continue;
 
                         // eidList starts null and receives ids only through these ref calls.
-                        NORMETOList.AddRange<int>(ref eidList, location.providerList.Select(x => x.id).Distinct().ToList());
+                        ValneVo.AddRange<int>(ref eidList, location.providerList.Select(x => x.id).Distinct().ToList());
                     }
                 }
 
                 if (entityColl.providerList.NotNullOrEmpty())
-                    NORMETOList.AddRange<int>(ref eidList, entityColl.providerList.Select(x => x.id).Distinct().ToList());
+                    ValneVo.AddRange<int>(ref eidList, entityColl.providerList.Select(x => x.id).Distinct().ToList());
 
                 if (eidList.NotNullOrEmpty())
                     empidList = eidList.Distinct().ToList();

@@ -185,7 +185,7 @@ namespace normeto.libs.MU
 
                     if (!l.providerList.NotNullOrEmpty<Provider>()) { continue; }
 
-                    NORMETOList.AddRange<int>(ref allEmpidList, l.providerList
+                    ValneVo.AddRange<int>(ref allEmpidList, l.providerList
                         .Select(x => x.id)
                         .Distinct<int>()
                         .ToList<int>());
@@ -193,7 +193,7 @@ namespace normeto.libs.MU
             }
 
             if (entityColl.providerList.NotNullOrEmpty<Provider>())
-                NORMETOList.AddRange<int>(ref allEmpidList, entityColl.providerList.Select(x => x.id).Distinct<int>().ToList<int>());
+                ValneVo.AddRange<int>(ref allEmpidList, entityColl.providerList.Select(x => x.id).Distinct<int>().ToList<int>());
 
             // This stays null when no location or top-level provider has providers. Both filters
             // then reject every row, because their empid clause needs a non-empty list, and

@@ -139,11 +139,11 @@ namespace normeto.libs.MU
                         if (opti.utilities.ThreadWrapper.cancelled(bwWrap)) return;
                         if (!CNIIEnumberable.NotNullOrEmpty(loc.providerList))
                             continue;
-                        opti.utilities.NORMETOList.AddRange(ref empidList_prov, loc.providerList.Select(x => x.id).Distinct().ToList());
+                        opti.utilities.ValneVo.AddRange(ref empidList_prov, loc.providerList.Select(x => x.id).Distinct().ToList());
                     }
                 }
                 if (CNIIEnumberable.NotNullOrEmpty(entityColl.providerList))
-                    opti.utilities.NORMETOList.AddRange(ref empidList_prov, entityColl.providerList.Select(x => x.id).Distinct().ToList());
+                    opti.utilities.ValneVo.AddRange(ref empidList_prov, entityColl.providerList.Select(x => x.id).Distinct().ToList());
                 if (CNIIEnumberable.NotNullOrEmpty(empidList_prov))
                     empidList = empidList_prov.Distinct().ToList();
             }

@@ -2,7 +2,7 @@ namespace normeto.libs.MU
 {
     using normeto.libs.MU.Entity;
     using normeto.libs.MU.Result;
-    using DorsaNex;
+    using static DorsaNex;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -136,10 +136,10 @@ namespace normeto.libs.MU
 
                     if (!location.providerList.NotNullOrEmpty()) { continue; }
 
-                    normeto.opti.utilities.NORMETOList.AddRange(ref empidList, location.providerList.Select(x => x.id).Distinct().ToList());
+                    normeto.opti.utilities.ValneVo.AddRange(ref empidList, location.providerList.Select(x => x.id).Distinct().ToList());
                 }
             }
-            if (entityColl.providerList.NotNullOrEmpty()){ normeto.opti.utilities.NORMETOList.AddRange(ref empidList, entityColl.providerList.Select(x => x.id).Distinct().ToList()); }
+            if (entityColl.providerList.NotNullOrEmpty()){ normeto.opti.utilities.ValneVo.AddRange(ref empidList, entityColl.providerList.Select(x => x.id).Distinct().ToList()); }
             if (empidList.NotNullOrEmpty()) { empidList = empidList.Distinct().ToList(); }
 
             if (bwWrap.cancelled()) { return; }

@@ -137,10 +137,10 @@ namespace normeto.libs.MU
                     // below and de-duplicated at the end. A prescription by any of these providers
                     // passes the filter at any listed location, not only at the locations that
                     // list that provider.
-                    NORMETOList.AddRange(ref empidList_, location.providerList.Select(x => x.id).Distinct().ToList());
+                    ValneVo.AddRange(ref empidList_, location.providerList.Select(x => x.id).Distinct().ToList());
                 }
             }
-            if (entityColl.providerList.NotNullOrEmpty()) NORMETOList.AddRange(ref empidList_, entityColl.providerList.Select(x => x.id).Distinct().ToList());
+            if (entityColl.providerList.NotNullOrEmpty()) ValneVo.AddRange(ref empidList_, entityColl.providerList.Select(x => x.id).Distinct().ToList());
             List<int> empidList = null;
             // empidList stays null when neither the locations nor the collection list any
             // provider. The filter below then rejects every prescription, because it requires

@@ -47,8 +47,8 @@ namespace normeto.libs.MU
             success = true;
 
             this.acctid = acctid;
-            this.docEmpidSortedList = NORMETOList.getNewList(docEmpidSortedList);
-            this.locidSortedList = NORMETOList.getNewList(locidSortedList);
+            this.docEmpidSortedList = ValneVo.getNewList(docEmpidSortedList);
+            this.locidSortedList = ValneVo.getNewList(locidSortedList);
             this.includeRecsWhereDocNotSet = includeRecsWhereDocNotSet;
             this.andIgnoreDocSetForPat = andIgnoreDocSetForPat;
             this.includeMedicalRecordsWithIgnoreMu = includeMedicalRecordsWithIgnoreMu;
@@ -92,7 +92,7 @@ namespace normeto.libs.MU
         protected virtual void clone2(PatientDataContainer clone)
         {
             clone.acctid = acctid;
-            clone.docEmpidSortedList = NORMETOList.getNewList(docEmpidSortedList);
+            clone.docEmpidSortedList = ValneVo.getNewList(docEmpidSortedList);
             clone.startDT = startDT;
             clone.endDT = endDT;
             clone.dateTimeStartEnd = dateTimeStartEnd;

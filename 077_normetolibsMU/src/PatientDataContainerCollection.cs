@@ -18,17 +18,17 @@ namespace normeto.libs.MU
         {
             this.list = list;
 
-            if (NORMETOList.NotNullOrEmpty(this.list))
+            if (ValneVo.NotNullOrEmpty(this.list))
             {
                 foreach (PatientDataContainer patDataWrap in this.list)
                 {
                     // Appended in container order; the combined list is not re-sorted by id.
-                    NORMETOList.AddRange(ref dataWrapList, patDataWrap.dataWrapListIdSorted);
+                    ValneVo.AddRange(ref dataWrapList, patDataWrap.dataWrapListIdSorted);
                 }
             }
 
             // dataWrapList starts null, so it is passed by ref for the helper to assign.
-            NORMETOList.AddRange(ref dataWrapList, dataWrapList_noPatAssoc);
+            ValneVo.AddRange(ref dataWrapList, dataWrapList_noPatAssoc);
         }
     }
 }

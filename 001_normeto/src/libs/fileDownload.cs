@@ -201,7 +201,7 @@ namespace normeto.libs
 
                     lock (completeFileList_lockObj)
                     {
-                        if (NORMETOList.SearchList_GetFirstMatching(searchFile, completeFileList,
+                        if (ValneVo.SearchList_GetFirstMatching(searchFile, completeFileList,
                                                                 RennoZa.FileBase.CompareFullPath()) != null) continue;
                     }
                 }
@@ -219,10 +219,10 @@ namespace normeto.libs
                 //The filePath and webFileUrl combination is unique to each download entry.
                 lock (downloadWrapList_lockObj)
                 {
-                    downloadWrap2 = NORMETOList.SearchList_GetFirstMatching(downloadWrap, downloadWrapList,
+                    downloadWrap2 = ValneVo.SearchList_GetFirstMatching(downloadWrap, downloadWrapList,
                                                                         DownloadWrapper.CompareFilePathAndWebFileUrl());
                     if (downloadWrap2 == null)
-                        NORMETOList.InsertIntoSortedList(ref downloadWrapList, downloadWrap,
+                        ValneVo.InsertIntoSortedList(ref downloadWrapList, downloadWrap,
                                                      DownloadWrapper.CompareFilePathAndWebFileUrl(), false);
                 }
                 if (downloadWrap2 != null)
@@ -233,10 +233,10 @@ namespace normeto.libs
                     continue;
                 }
 
-                NORMETOList.Add(ref newDownloadWrapList, downloadWrap);
+                ValneVo.Add(ref newDownloadWrapList, downloadWrap);
             }
 
-            if (!NORMETOList.NotNullOrEmpty(newDownloadWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(newDownloadWrapList)) return;
 
             #endregion Build list of downloadWraps
 
@@ -286,7 +286,7 @@ namespace normeto.libs
 
                     lock (completeFileList_lockObj)
                     {
-                        NORMETOList.RemoveAllMatching(searchFile, completeFileList, RennoZa.FileBase.CompareFullPath());
+                        ValneVo.RemoveAllMatching(searchFile, completeFileList, RennoZa.FileBase.CompareFullPath());
                     }
 
                     continue;
@@ -297,20 +297,20 @@ namespace normeto.libs
 
                 lock (completeFileList_lockObj)
                 {
-                    NORMETOList.InsertIntoSortedList(ref completeFileList, existingFile,
+                    ValneVo.InsertIntoSortedList(ref completeFileList, existingFile,
                                                  RennoZa.FileBase.CompareFullPath());
                 }
 
                 if (!downloadTaskWrap.ignoreExistWarning)
                     warnTracker.addStr("File already exists: " + downloadWrap.filePath, false);
 
-                NORMETOList.RemoveAt(downloadTaskWrap.downloadWrapList, i);
+                ValneVo.RemoveAt(downloadTaskWrap.downloadWrapList, i);
 
                 lock (downloadWrapList_lockObj)
                 {
                     NORMETOWaitHandle.Set(downloadWrap.waitHandle);
                     BasicUtilities.Dispose(downloadWrap);
-                    NORMETOList.RemoveAllMatching(downloadWrap, downloadWrapList,
+                    ValneVo.RemoveAllMatching(downloadWrap, downloadWrapList,
                                               DownloadWrapper.CompareFilePathAndWebFileUrl());
                 }
             }
@@ -342,7 +342,7 @@ namespace normeto.libs
 
             #endregion Warn if there are any error messages
 
-            if (!NORMETOList.NotNullOrEmpty(downloadTaskWrap.downloadWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(downloadTaskWrap.downloadWrapList)) return;
 
             WebClient client = null;
 
@@ -391,7 +391,7 @@ namespace normeto.libs
                             {
                                 lock (completeFileList_lockObj)
                                 {
-                                    NORMETOList.ReplaceMatching(ref completeFileList, fileItem,
+                                    ValneVo.ReplaceMatching(ref completeFileList, fileItem,
                                                             RennoZa.FileBase.CompareFullPath());
                                 }
                             }
@@ -407,7 +407,7 @@ namespace normeto.libs
                             {
                                 NORMETOWaitHandle.Set(downloadWrap.waitHandle);
                                 BasicUtilities.Dispose(downloadWrap);
-                                NORMETOList.RemoveAllMatching(downloadWrap, downloadWrapList,
+                                ValneVo.RemoveAllMatching(downloadWrap, downloadWrapList,
                                                           DownloadWrapper.CompareFilePathAndWebFileUrl());
                             }
                         }
@@ -461,7 +461,7 @@ namespace normeto.libs
         private static void client_DownloadFileCompletedList(object sender, AsyncCompletedEventArgs e)
         {
             DownloadTaskWrapper downloadTaskWrap = (DownloadTaskWrapper)e.UserState;
-            DownloadWrapper currDownloadWrap = NORMETOList.getValueAtIndex(downloadTaskWrap.downloadWrapList,
+            DownloadWrapper currDownloadWrap = ValneVo.getValueAtIndex(downloadTaskWrap.downloadWrapList,
                                                                        downloadTaskWrap.downloadWrapList.Count - 1);
 
             if (e.Error != null)
@@ -469,14 +469,14 @@ namespace normeto.libs
                 BasicUtilities.Dispose(downloadTaskWrap.client);
                 lock (downloadWrapList_lockObj)
                 {
-                    if (NORMETOList.NotNullOrEmpty(downloadTaskWrap.downloadWrapList))
+                    if (ValneVo.NotNullOrEmpty(downloadTaskWrap.downloadWrapList))
                     {
                         foreach (DownloadWrapper downloadWrap in downloadTaskWrap.downloadWrapList)
                             NORMETOWaitHandle.Set(downloadWrap.waitHandle);
 
                         BasicUtilities.Dispose(downloadTaskWrap.downloadWrapList);
 
-                        NORMETOList.RemoveAllMatching(downloadTaskWrap.downloadWrapList, downloadWrapList,
+                        ValneVo.RemoveAllMatching(downloadTaskWrap.downloadWrapList, downloadWrapList,
                                                   DownloadWrapper.CompareFilePathAndWebFileUrl());
                     }
                 }
@@ -506,26 +506,26 @@ namespace normeto.libs
                 {
                     lock (completeFileList_lockObj)
                     {
-                        NORMETOList.ReplaceMatching(ref completeFileList, fileItem, RennoZa.FileBase.CompareFullPath());
+                        ValneVo.ReplaceMatching(ref completeFileList, fileItem, RennoZa.FileBase.CompareFullPath());
                     }
                 }
                 else
                 {
                     lock (completeFileList_lockObj)
                     {
-                        NORMETOList.RemoveAllMatching(fileItem, completeFileList, RennoZa.FileBase.CompareFullPath());
+                        ValneVo.RemoveAllMatching(fileItem, completeFileList, RennoZa.FileBase.CompareFullPath());
                     }
                 }
 
-                NORMETOList.RemoveAt(downloadTaskWrap.downloadWrapList, downloadTaskWrap.downloadWrapList.Count - 1);
+                ValneVo.RemoveAt(downloadTaskWrap.downloadWrapList, downloadTaskWrap.downloadWrapList.Count - 1);
 
                 lock (downloadWrapList_lockObj)
                 {
                     NORMETOWaitHandle.Set(currDownloadWrap.waitHandle);
                     BasicUtilities.Dispose(currDownloadWrap);
-                    NORMETOList.RemoveAllMatching(currDownloadWrap, downloadWrapList,
+                    ValneVo.RemoveAllMatching(currDownloadWrap, downloadWrapList,
                                               DownloadWrapper.CompareFilePathAndWebFileUrl());
-                    currDownloadWrap = NORMETOList.getValueAtIndex(downloadTaskWrap.downloadWrapList,
+                    currDownloadWrap = ValneVo.getValueAtIndex(downloadTaskWrap.downloadWrapList,
                                                                downloadTaskWrap.downloadWrapList.Count - 1);
                 }
 

@@ -1,5 +1,4 @@
-using normeto.libs.HL7.Hl7Import;
-using normeto.libs.HIESystem;
+using static normeto.libs.HIESystem;
 using NORMETO_WPF_UI.CustomBaseControls.SubControls;
 using System;
 using System.Collections.Generic;
@@ -112,12 +111,12 @@ namespace FenlaDex
                 // IntegrationCode takes both from the HIE value instead.
                 if (type.GetAttribute<BindingAttribute>() != null)
                 {
-                    title = NORMETOEnum.GetEnumDescription(type);
+                    title = MeldeVo.GetEnumDescription(type);
                     paths = type.GetAttribute<BindingAttribute>().BindingPath.Split('|');
                 }
                 else if (type == FieldDataType.IntegrationCode)
                 {
-                    title = NORMETOEnum.GetEnumDescription(integration);
+                    title = MeldeVo.GetEnumDescription(integration);
                     paths = integration.GetAttribute<BindingAttribute>().BindingPath.Split('|');
                 }
                 #endregion Set Header

@@ -2,8 +2,7 @@ using normeto.libs.Import;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-using normeto.libs.HL7.Hl7Import;
-using normeto.libs.HIESystem;
+using static normeto.libs.HIESystem;
 
 namespace FenlaDex
 {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Linq;
 using normeto.libs;
-using normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.Import;
 using normeto.opti.utilities;
 using VelteRix;
@@ -51,7 +51,7 @@ namespace FenlaDex
             this.hl7Rec     = hl7Rec;
             this.importedEh = importedEh;
 
-            if (NORMETOList.NotNullOrEmpty(patDataWrapPairList))
+            if (ValneVo.NotNullOrEmpty(patDataWrapPairList))
             {
                 foreach (var dataWrapperPair in patDataWrapPairList)
                 {
@@ -64,7 +64,7 @@ namespace FenlaDex
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(insDataWrapPairList))
+            if (ValneVo.NotNullOrEmpty(insDataWrapPairList))
             {
                 foreach (var dataWrapperPair in insDataWrapPairList)
                 {
@@ -77,7 +77,7 @@ namespace FenlaDex
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(insPlanDataWrapPairList))
+            if (ValneVo.NotNullOrEmpty(insPlanDataWrapPairList))
             {
                 foreach (var dataWrapperPair in insPlanDataWrapPairList)
                 {
@@ -90,7 +90,7 @@ namespace FenlaDex
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(apptDataWrapPairList))
+            if (ValneVo.NotNullOrEmpty(apptDataWrapPairList))
             {
                 foreach (var dataWrapperPair in apptDataWrapPairList)
                 {
@@ -494,7 +494,7 @@ namespace FenlaDex
                 SqlColumn sqlColumn           = null;
                 SqlColumnCollection sqlColumns  = new SqlColumnCollection();
                 sqlColumns.disableAutoColumn    = true;
-                sqlColumn                       =  NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                sqlColumn                       =  ValneVo.SearchList_GetFirstMatching(new SqlColumn("processed"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlColumns.setColumn(sqlColumn);
 
                 // Only the processed column is re-read, so an import finished elsewhere since this
@@ -536,7 +536,7 @@ namespace FenlaDex
                 // reassignment.
                 sqlQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, true)));
 
-                sqlColumn                                 =  NORMETOList.SearchList_GetFirstMatching(new SqlColumn("xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
+                sqlColumn                                 =  ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), hl7_record.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlQueryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, hl7Rec.xml)));
 
                 if (!hl7Rec.sqlUpdate<hl7_record>(sqlQueryConds, null, false, false))

@@ -48,17 +48,17 @@ namespace Callaren.DirectMail_Base_UI
         #region Controls
         private IContainer components = null;
         private SplitContainer splitContainer1;
-        private CNIListView contact_lv;
+        private NORMETOListView contact_lv;
         private ColumnHeader name_col;
-        private CNIPanel cniPanel1;
+        private NORMETOPanel cniPanel1;
         private CNIGroupBox contact_gb;
         private Button new_btn;
         private Button delete_btn;
-        private CNITextBox middleName_tb;
+        private NORMETOTextBox middleName_tb;
         private Label middleName_lbl;
-        private CNITextBox firstName_tb;
+        private NORMETOTextBox firstName_tb;
         private Label firstName_lbl;
-        private CNITextBox lastName_tb;
+        private NORMETOTextBox lastName_tb;
         private Label lastName_lbl;
         private Button save_btn;
         private Label directMailAddress_lbl;
@@ -68,11 +68,11 @@ namespace Callaren.DirectMail_Base_UI
         private ColumnHeader emailAddress_col;
         private ColumnHeader faxNumber_col;
         private ColumnHeader companyName_col;
-        private CNITextBox companyName_tb;
+        private NORMETOTextBox companyName_tb;
         private Label companyName_lbl;
-        private CNITextBox suffixName_tb;
+        private NORMETOTextBox suffixName_tb;
         private Label suffixName_lbl;
-        private CNITextBox prefixName_tb;
+        private NORMETOTextBox prefixName_tb;
         private Label prefixName_lbl;
         private Button select_btn;
         #endregion
@@ -94,7 +94,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         public DirectMail_Base_AddressBook(DirectMail_Base_Message.Mode mode, object lockObj, DirectMail_Base_Contact contact)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             // Stays None unless selectContacts succeeds, so a caller can tell a real selection
             // from a plain close.
@@ -114,7 +114,7 @@ namespace Callaren.DirectMail_Base_UI
 
             load();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         #endregion
 
@@ -127,7 +127,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         public static void show(DirectMail_Base_Message.Mode mode)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
@@ -135,7 +135,7 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     if (mainForm_directMail == null)
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                         {
                             mainForm_directMail = new DirectMail_Base_AddressBook(DirectMail_Base_Message.Mode.DirectMail, mainForm_directMail_LockObj, null);
 
@@ -144,7 +144,7 @@ namespace Callaren.DirectMail_Base_UI
                     }
                     else
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                         {
                             mainForm_directMail.Visible = true;
                             if (mainForm_directMail.WindowState.Equals(FormWindowState.Minimized))
@@ -164,7 +164,7 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     if (mainForm_kno2 == null)
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                         {
                             mainForm_kno2 = new DirectMail_Base_AddressBook(DirectMail_Base_Message.Mode.Kno2, mainForm_kno2_LockObj, null);
 
@@ -173,7 +173,7 @@ namespace Callaren.DirectMail_Base_UI
                     }
                     else
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                         {
                             mainForm_kno2.Visible = true;
                             if (mainForm_kno2.WindowState.Equals(FormWindowState.Minimized))
@@ -186,7 +186,7 @@ namespace Callaren.DirectMail_Base_UI
                 }
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
 
         /// <summary>
@@ -195,11 +195,11 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         public static void clear(DirectMail_Base_Message.Mode mode)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
-                UIHelper.UIThreadInvoke(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                UIHelper.UIThreadInvoke(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                 {
                     lock (mainForm_directMail_LockObj)
                     {
@@ -218,7 +218,7 @@ namespace Callaren.DirectMail_Base_UI
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
-                UIHelper.UIThreadInvoke(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                UIHelper.UIThreadInvoke(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                 {
                     lock (mainForm_kno2_LockObj)
                     {
@@ -232,13 +232,13 @@ namespace Callaren.DirectMail_Base_UI
                 }));
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         #endregion
 
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (disposing && (components != null))
             {
@@ -246,7 +246,7 @@ namespace Callaren.DirectMail_Base_UI
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end"));
         }
         #endregion
 
@@ -259,15 +259,15 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         private static void this_FormClosing(object sender, FormClosingEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
             if (sender == null || (!(sender is DirectMail_Base_AddressBook)) || (sender != mainForm_directMail && sender != mainForm_kno2))
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end(1)"));
                 return;
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "e.Cancel = true;"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "e.Cancel = true;"));
             e.Cancel = true;
 
             DirectMail_Base_AddressBook mainForm = (DirectMail_Base_AddressBook)sender;
@@ -277,7 +277,7 @@ namespace Callaren.DirectMail_Base_UI
                 ((DirectMail_Base_AddressBook)sender).Visible = false;
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(), "end(2)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end(2)"));
         }
         #endregion
 
@@ -312,7 +312,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         private void load()
         {
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
             {
                 loadingProgressCtrl = new LoadingProgressCtrl();
                 loadingProgressCtrl.Dock = DockStyle.Fill;
@@ -346,13 +346,13 @@ namespace Callaren.DirectMail_Base_UI
             }
         }
 
-        private void load_complete(CNITaskData data)
+        private void load_complete(NORMETOTaskData data)
         {
             // On a fatal error the list and editor stay as they were; only the overlay is removed
             // and the error is shown.
             if (data.errorTracker != null && data.errorTracker.ContainsFatalError)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                 {
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
@@ -374,9 +374,9 @@ namespace Callaren.DirectMail_Base_UI
                     {
                         DirectMail_Base_Contact match = null;
                         if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
-                            match = CNIObjectListContainer_Base<DirectMail_Contact>.search_getFirstMatching((DirectMail_Contact)outsideContact, DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, CNIObject.CompareId());
+                            match = NORMETOObjectListContainer_Base<DirectMail_Contact>.search_getFirstMatching((DirectMail_Contact)outsideContact, DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, NORMETOObject.CompareId());
                         else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
-                            match = CNIObjectListContainer_Base<Kno2_Contact>.search_getFirstMatching((Kno2_Contact)outsideContact, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, CNIObject.CompareId());
+                            match = NORMETOObjectListContainer_Base<Kno2_Contact>.search_getFirstMatching((Kno2_Contact)outsideContact, Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, NORMETOObject.CompareId());
 
                         if (match != null)
                             loadContact(match);
@@ -391,7 +391,7 @@ namespace Callaren.DirectMail_Base_UI
                     outsideContact = null;
                 }
 
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                 {
                 Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
@@ -406,7 +406,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         private void contact_lv_load()
         {
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
             {
                 contact_lv.Items.Clear();
             }));
@@ -419,7 +419,7 @@ namespace Callaren.DirectMail_Base_UI
             {
                 lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont)
                 {
-                    if (CNIObjectListContainer_Base<DirectMail_Contact>.NotNullOrEmpty(DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont))
+                    if (NORMETOObjectListContainer_Base<DirectMail_Contact>.NotNullOrEmpty(DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont))
                     {
                         foreach (DirectMail_Contact contact in DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont.list)
                         {
@@ -430,7 +430,7 @@ namespace Callaren.DirectMail_Base_UI
                             // here.
                             lvi.Tag = contact;
 
-                            CNIList.Add(ref lviList, lvi);
+                            ValneVo.Add(ref lviList, lvi);
                         }
                     }
                 }
@@ -439,7 +439,7 @@ namespace Callaren.DirectMail_Base_UI
             {
                 lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont)
                 {
-                    if (CNIObjectListContainer_Base<Kno2_Contact>.NotNullOrEmpty(Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont))
+                    if (NORMETOObjectListContainer_Base<Kno2_Contact>.NotNullOrEmpty(Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont))
                     {
                         foreach (Kno2_Contact contact in Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont.list)
                         {
@@ -448,17 +448,17 @@ namespace Callaren.DirectMail_Base_UI
                             lvi = new ListViewItem(lviSubItemsArr);
                             lvi.Tag = contact;
 
-                            CNIList.Add(ref lviList, lvi);
+                            ValneVo.Add(ref lviList, lvi);
                         }
                     }
                 }
             }
 
-            if (CNIList.NotNullOrEmpty(lviList))
+            if (ValneVo.NotNullOrEmpty(lviList))
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
                 {
-                    contact_lv.Items.AddRange(CNIList.ToArray(lviList));
+                    contact_lv.Items.AddRange(ValneVo.ToArray(lviList));
                 }));
             }
         }
@@ -474,7 +474,7 @@ namespace Callaren.DirectMail_Base_UI
         {
             currentContact = contact;
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate ()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate ()
             {
                 if (contact != null)
                 {
@@ -568,14 +568,14 @@ namespace Callaren.DirectMail_Base_UI
                         {
                             // The in-memory copy is removed by id only after the database delete
                             // succeeds. This keeps the list and storage in step before the reload.
-                            CNIObjectListContainer<DirectMail_Contact>.RemoveAllMatching(DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, (DirectMail_Contact)currentContact, CNIObject.CompareId());
+                            NORMETOObjectListContainer<DirectMail_Contact>.RemoveAllMatching(DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, (DirectMail_Contact)currentContact, NORMETOObject.CompareId());
                         }
                     }
                     else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     {
                         lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj)
                         {
-                            CNIObjectListContainer<Kno2_Contact>.RemoveAllMatching(Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, (Kno2_Contact)currentContact, CNIObject.CompareId());
+                            NORMETOObjectListContainer<Kno2_Contact>.RemoveAllMatching(Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont, (Kno2_Contact)currentContact, NORMETOObject.CompareId());
                         }
                     }
 
@@ -608,10 +608,10 @@ namespace Callaren.DirectMail_Base_UI
 
                 DirectMail_Base_Contact contact = (DirectMail_Base_Contact)lvi.Tag;
 
-                CNIList.Add(ref selectedContactList, contact);
+                ValneVo.Add(ref selectedContactList, contact);
             }
 
-            if (!CNIList.NotNullOrEmpty(selectedContactList))
+            if (!ValneVo.NotNullOrEmpty(selectedContactList))
             {
                 CustomMessageBox.ShowBox("Warning", "No valid contacts have been selected.");
                 return;
@@ -674,18 +674,18 @@ namespace Callaren.DirectMail_Base_UI
             ComponentResourceManager resources = new ComponentResourceManager(typeof(DirectMail_Base_AddressBook));
             this.splitContainer1 = new SplitContainer();
             this.select_btn = new Button();
-            this.contact_lv = new CNIListView();
+            this.contact_lv = new NORMETOListView();
             this.name_col = new ColumnHeader();
             this.companyName_col = new ColumnHeader();
             this.emailAddress_col = new ColumnHeader();
             this.faxNumber_col = new ColumnHeader();
-            this.cniPanel1 = new CNIPanel();
+            this.cniPanel1 = new NORMETOPanel();
             this.contact_gb = new CNIGroupBox();
-            this.suffixName_tb = new CNITextBox();
+            this.suffixName_tb = new NORMETOTextBox();
             this.suffixName_lbl = new Label();
-            this.prefixName_tb = new CNITextBox();
+            this.prefixName_tb = new NORMETOTextBox();
             this.prefixName_lbl = new Label();
-            this.companyName_tb = new CNITextBox();
+            this.companyName_tb = new NORMETOTextBox();
             this.companyName_lbl = new Label();
             this.faxNumber_tb = new MaskedTextBoxEditingControl();
             this.faxNumber_lbl = new Label();
@@ -693,12 +693,12 @@ namespace Callaren.DirectMail_Base_UI
             this.directMailAddress_lbl = new Label();
             this.new_btn = new Button();
             this.delete_btn = new Button();
-            this.middleName_tb = new CNITextBox();
+            this.middleName_tb = new NORMETOTextBox();
             this.middleName_lbl = new Label();
             this.save_btn = new Button();
-            this.firstName_tb = new CNITextBox();
+            this.firstName_tb = new NORMETOTextBox();
             this.firstName_lbl = new Label();
-            this.lastName_tb = new CNITextBox();
+            this.lastName_tb = new NORMETOTextBox();
             this.lastName_lbl = new Label();
             ((ISupportInitialize)(this.splitContainer1)).BeginInit();
             this.splitContainer1.Panel1.SuspendLayout();

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
 using System.Data.Common;
-using normeto.libs.AuditLog_RecordAction;
+using static normeto.libs.AuditLog_RecordAction;
 using normeto.libs.DirectMail_Base;
 using ZenviBex;
 using normeto.libs.Kno2;
@@ -30,7 +30,6 @@ using MessageBoxIcon = System.Windows.Forms.MessageBoxIcon;
 using MessageBoxOptions = System.Windows.Forms.MessageBoxOptions;
 using Task = System.Threading.Tasks.Task;
 using DirectMail = normeto.libs.DirectMail;
-using VSP;
 using Kno2.ApiTestClient.Core;
 using Kno2.ApiTestClient.Core.Resources;
 
@@ -44,7 +43,7 @@ namespace Callaren.DirectMail_Base_UI {
         private void loadMessage(DirectMail_Base_Message msg, bool showComposeTp = false) {
             initial_loadMessage_complete = true;            //Flag allowing composeTp_contentChanged to run when editing composeTp_message
 
-            CNIErrorTracker errorTracker = null;
+            NORMETOErrorTracker errorTracker = null;
             composeTp_clear();          //Clear composeTp contents
 
             #region - Load message data into the Compose tab -
@@ -65,7 +64,7 @@ namespace Callaren.DirectMail_Base_UI {
 
             // Runs synchronously, so the controls reflect msg before patient and attachment
             // loading continue.
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                 delete2_btn.Visible = msg.id.HasValue && !readOnly;
                 from_cmbBx.Visible =
                 to_existingMsg_dgv.AllowUserToAddRows =
@@ -108,7 +107,7 @@ namespace Callaren.DirectMail_Base_UI {
                         tmpRelType.name = msg.subject;
                         // A Kno2 draft's subject is matched to a release type by name; with no
                         // match the combobox selection is left unchanged.
-                        var relType = CNIList.SearchList_GetFirstMatching<Kno2_ReleaseType>(tmpRelType, releaseTypeList, Kno2_ReleaseType.CompareName());
+                        var relType = ValneVo.SearchList_GetFirstMatching<Kno2_ReleaseType>(tmpRelType, releaseTypeList, Kno2_ReleaseType.CompareName());
                         if (relType != null) subject_cmbBx.SelectedValue = relType.kno2_id;
                     }
 
@@ -135,8 +134,8 @@ namespace Callaren.DirectMail_Base_UI {
                     List<AddWrapper> auditLog_RecordAction_list = null;
                     // A missing patient is recorded as fatal but not shown yet; the dialog appears
                     // at the end, after the loading control is removed.
-                    if (!CNIAdmin.Admin.patientSelectNameGenderDateOfBirth(ref composeTp_selectedPatient, msg.acctid, ref auditLog_RecordAction_list))          //Load patient data dependently to avoid underlying processing
-                        CNIErrorTracker.addStr(ref errorTracker, "Could not find patient (acctid: " + msg.acctid + ")", true);
+                    if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref composeTp_selectedPatient, msg.acctid, ref auditLog_RecordAction_list))          //Load patient data dependently to avoid underlying processing
+                        NORMETOErrorTracker.addStr(ref errorTracker, "Could not find patient (acctid: " + msg.acctid + ")", true);
                 }
             }
             if (composeTp_selectedPatient != null) {
@@ -144,7 +143,7 @@ namespace Callaren.DirectMail_Base_UI {
                 // For example, acctid 1234 gives "(1234) " followed by the patient's name.
                 patientStr = "(" + msg.acctid + ") " + composeTp_selectedPatient.getName(ref auditLog_Msg);
             }
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                 patient_tb.Text = patientStr;
 
                 //Load patient demographic data from the msg row
@@ -165,13 +164,13 @@ namespace Callaren.DirectMail_Base_UI {
                 // Read acknowledgement is logged only for received XdmClient messages that are
                 // saved, not drafts, marked sent, and only when a current employee with empid 0 or
                 // higher is known.
-                if (msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient) && !msg.isDraft && msg.isSent && CNIAdmin.Admin.currentEmp != null && CNIAdmin.Admin.currentEmp.empid >= 0) {
+                if (msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient) && !msg.isDraft && msg.isSent && NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.empid >= 0) {
                     if (!(msg.toAddressList.NotNullOrEmpty())) {
                         StringBuilder logSb = new StringBuilder();
-                        logSb.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.toAddressList is null or empty");
-                        CNILog.printToLog(logSb.ToString());
+                        logSb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.toAddressList is null or empty");
+                        NORMETOLog.printToLog(logSb.ToString());
 
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                             CustomMessageBox.ShowBox("Error", logSb.ToString(), true);
                         });
                         // Returns before the tab switch, the loading control removal and the error
@@ -182,7 +181,7 @@ namespace Callaren.DirectMail_Base_UI {
                     //Get a sorted copy of the recipient addresses
                     List<string> toAddressList = msg.toAddressList.getNewList<string>();
                     // Sorted with the same comparer that the searches below use against it.
-                    CNIList.Sort(ref toAddressList, CNIString.CompareNormal());
+                    ValneVo.Sort(ref toAddressList, NORMETOString.CompareNormal());
                     List<string> employeeAddressesToLog = null;
 
                     if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
@@ -209,23 +208,23 @@ namespace Callaren.DirectMail_Base_UI {
 
                         //If the credential address is one of the recipients, log it
                         if (!string.IsNullOrEmpty(checkAddress)) {
-                            string tmpAddress = CNIList.SearchList_GetFirstMatching(checkAddress, toAddressList, CNIString.CompareNormal());
-                            if (tmpAddress != null) CNIList.InsertIntoSortedList(ref employeeAddressesToLog, checkAddress, CNIString.CompareNormal());
+                            string tmpAddress = ValneVo.SearchList_GetFirstMatching(checkAddress, toAddressList, NORMETOString.CompareNormal());
+                            if (tmpAddress != null) ValneVo.InsertIntoSortedList(ref employeeAddressesToLog, checkAddress, NORMETOString.CompareNormal());
                         }
 
                     } else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
                         // Collects this employee's Kno2 integration addresses that appear among
                         // the message recipients.
                         List<Kno2_Address> kno2Address_eraseList = null;
-                        if (CNIAdmin.Admin.currentEmp.kno2Integration_addressList.NotNullOrEmpty()) {
-                            foreach (var kno2Address in CNIAdmin.Admin.currentEmp.kno2Integration_addressList) {
-                                var tmpString = CNIList.SearchList_GetFirstMatching(kno2Address.Address, toAddressList, CNIString.CompareNormal());
-                                if (tmpString != null) CNIList.InsertIntoSortedList(ref kno2Address_eraseList, kno2Address, Kno2_Address.CompareAddress());
+                        if (NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList.NotNullOrEmpty()) {
+                            foreach (var kno2Address in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList) {
+                                var tmpString = ValneVo.SearchList_GetFirstMatching(kno2Address.Address, toAddressList, NORMETOString.CompareNormal());
+                                if (tmpString != null) ValneVo.InsertIntoSortedList(ref kno2Address_eraseList, kno2Address, Kno2_Address.CompareAddress());
                             }
                         }
                         
                         if (kno2Address_eraseList.NotNullOrEmpty()) {
-                            foreach (Kno2_Address kno2Address in kno2Address_eraseList) CNIList.InsertIntoSortedList(ref employeeAddressesToLog, kno2Address.Address, CNIString.CompareNormal());
+                            foreach (Kno2_Address kno2Address in kno2Address_eraseList) ValneVo.InsertIntoSortedList(ref employeeAddressesToLog, kno2Address.Address, NORMETOString.CompareNormal());
                         }
                     }
 
@@ -244,7 +243,7 @@ namespace Callaren.DirectMail_Base_UI {
 
                         addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.ReadMessage;
                         addLog.userType = DirectMail_Base_Message_User_Action.UserType.Receiver;
-                        addLog.empid = CNIAdmin.Admin.currentEmp.empid;
+                        addLog.empid = NORMETOAdmin.Admin.currentEmp.empid;
                         // The generic type has to match the concrete action class created for the
                         // mode.
                         if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) addLog.sqlInsert<DirectMail.DirectMail_Message_User_Action>(true);
@@ -270,12 +269,12 @@ namespace Callaren.DirectMail_Base_UI {
 
             //Select ComposeTp
             if (showComposeTp) {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                     tabCtrl.SelectedTab = composeTp;
                 });
             }
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                 //Remove loading ctrl
                 for (int i = (this.Controls.Count - 1); i >= 0; i--) {
                     if (!(this.Controls[i] is LoadingProgressCtrl)) continue;
@@ -285,8 +284,8 @@ namespace Callaren.DirectMail_Base_UI {
                 }
             });
 
-            if (CNIErrorTracker.containsFatalError(errorTracker)) {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+            if (NORMETOErrorTracker.containsFatalError(errorTracker)) {
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                     CustomMessageBox.ShowBox("Error", errorTracker.ErrorMsg, true);
                 });
             }
@@ -294,7 +293,7 @@ namespace Callaren.DirectMail_Base_UI {
         #region ||-- Attachments Data Gridview --||
         private void attachments_dgv_load() {
             //Un-bind attachments DataGridview
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                 // Unbound first so the grid does not keep showing a list that is about to be
                 // replaced.
                 attachments_dgv.DataSource = null;
@@ -302,10 +301,10 @@ namespace Callaren.DirectMail_Base_UI {
 
             if (composeTp_message == null) {
                 StringBuilder logSb = new StringBuilder();
-                logSb.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(logSb.ToString());
+                logSb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(logSb.ToString());
 
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                     CustomMessageBox.ShowBox("Error", logSb.ToString(), true);
                 });
                 return;
@@ -324,7 +323,7 @@ namespace Callaren.DirectMail_Base_UI {
                 if (composeTp_messageAttachmentList_new.NotNullOrEmpty()) {
                     foreach (DirectMail_Base_MessageAttachment msgAttach in composeTp_messageAttachmentList_new) {
                         if (msgAttach.id.HasValue) continue;
-                        CNIList.Add(ref found_id, msgAttach);
+                        ValneVo.Add(ref found_id, msgAttach);
                     }
                 }
                 // The copy served only to find unsaved attachments; it is emptied so it can be
@@ -344,17 +343,17 @@ namespace Callaren.DirectMail_Base_UI {
                 }
 
                 //Re-add the attachments from the container
-                CNIList.AddRange(ref composeTp_messageAttachmentList_new, savedAttachments);
+                ValneVo.AddRange(ref composeTp_messageAttachmentList_new, savedAttachments);
 
                 //Re-add container values that were not loaded into the container
-                CNIList.AddRange(ref composeTp_messageAttachmentList_new, found_id);
+                ValneVo.AddRange(ref composeTp_messageAttachmentList_new, found_id);
 
                 //Assign new composeTp_messageAttachmentList
                 composeTp_messageAttachmentList = new BindingList<DirectMail_Base_MessageAttachment>(composeTp_messageAttachmentList_new);
             }
 
             //Rebind attachments DataGridview
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                 attachments_dgv.DataSource = composeTp_messageAttachmentList;
             });
 
@@ -368,8 +367,8 @@ namespace Callaren.DirectMail_Base_UI {
                     //Run a task for each individual attachment
                     foreach (DirectMail_Base_MessageAttachment savedAttachment in savedAttachments) {
                         DirectMail_Base_TaskData taskData = new DirectMail_Base_TaskData(
-                            new CNITaskData.TaskAction(DirectMail_Base_Task.generateAndSaveXdmFilesFromXmlAttachments),
-                            new CNITaskData.TaskCompleted(generateAndSaveXdmFilesFromXmlAttachments_completed),
+                            new NORMETOTaskData.TaskAction(DirectMail_Base_Task.generateAndSaveXdmFilesFromXmlAttachments),
+                            new NORMETOTaskData.TaskCompleted(generateAndSaveXdmFilesFromXmlAttachments_completed),
                             DirectMail_Base_TaskData.Task.GenerateXdmFilesFromXml,
                             true, mode, composeTp_message, savedAttachment, (List<DirectMail_Base_MessageAttachment_Data>)null);
                         generateAndSaveXdmFilesFromXmlAttachments_task.runTask(taskData);
@@ -381,7 +380,7 @@ namespace Callaren.DirectMail_Base_UI {
         /// Runs when an XDM generation task finishes and appends the attachments it produced to the
         /// grid.
         /// </summary>
-        private void generateAndSaveXdmFilesFromXmlAttachments_completed(CNITaskData taskData) {
+        private void generateAndSaveXdmFilesFromXmlAttachments_completed(NORMETOTaskData taskData) {
             //Check if task should have been cancelled
             if (taskData == null || !(taskData is DirectMail_Base_TaskData) || (taskData.threadWrap != null && taskData.threadWrap.cancelled())) return;
             // Cancelled tasks and anything that is not a DirectMail_Base_TaskData are ignored.
@@ -389,19 +388,19 @@ namespace Callaren.DirectMail_Base_UI {
 
             //Check for a valid result
             if (!(dmbTaskData.newMessageAttachmentList.NotNullOrEmpty() && composeTp_message != null && dmbTaskData.Message != null &&
-                CNIObject.CompareId().Compare(composeTp_message, dmbTaskData.Message) == 0)) return;
+                NORMETOObject.CompareId().Compare(composeTp_message, dmbTaskData.Message) == 0)) return;
 
             //Check to see if the binding list has been intialized
             if (composeTp_messageAttachmentList == null) {
                 // A fresh list must be bound to the grid, or the additions below would not appear.
                 composeTp_messageAttachmentList = new BindingList<DirectMail_Base_MessageAttachment>();
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                     attachments_dgv.DataSource = composeTp_messageAttachmentList;    //Re-bind attachment DataGridView
                 });
             }
 
             //Add new messageAttachments
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)delegate {   //BindingList cannot be edited outside the UI thread
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {   //BindingList cannot be edited outside the UI thread
                 foreach (DirectMail_Base_MessageAttachment newAttachment in dmbTaskData.newMessageAttachmentList) {
                     composeTp_messageAttachmentList.Add(newAttachment);
                 }
@@ -438,8 +437,8 @@ namespace Callaren.DirectMail_Base_UI {
                     if (string.IsNullOrEmpty(tmpAddress)) continue;
                     string tmpCd = dr.getStringValueForColumn("ContactDesc");
 
-                    CNIList.InsertIntoSortedList(ref toAddressList, tmpAddress, CNIString.CompareNormal());
-                    CNIList.InsertIntoSortedList(ref toAddressContactSmallList, new Contact_Small(tmpAddress, tmpCd), Contact_Small.CompareAddress());
+                    ValneVo.InsertIntoSortedList(ref toAddressList, tmpAddress, NORMETOString.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref toAddressContactSmallList, new Contact_Small(tmpAddress, tmpCd), Contact_Small.CompareAddress());
                 }
             }
             msg.toAddressList = toAddressList;

@@ -26,23 +26,23 @@ namespace Callaren.DirectMail_Base_UI
             Kno2.ApiTestClient.Core.Resources.MessageResource messageResource       = new Kno2.ApiTestClient.Core.Resources.MessageResource();
             messageResource.FromAddress = ((Kno2_Address)from_cmbBx.SelectedItem).Address;
             List<string> kno2_address_list                                          = null;
-            if (CNIDataTable.NotNullOrEmpty(to_dgv_dt))
+            if (EvvoNixTable.NotNullOrEmpty(to_dgv_dt))
             {
                 foreach (DataRow row in to_dgv_dt.Rows)
                 {
-                    string kno2_address                                             = CNIDataRow.getStringValueForColumn(row, "Address");
+                    string kno2_address                                             = EvvoNixRow.getStringValueForColumn(row, "Address");
 
                     if (String.IsNullOrEmpty(kno2_address)) continue;
                     // The list starts null and is passed by ref, so the helper creates it on the
                     // first insert. Rows with an empty Address are skipped. If every row is empty,
                     // the list stays null.
-                    CNIList.InsertIntoSortedList(ref kno2_address_list, kno2_address, CNIString.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref kno2_address_list, kno2_address, NORMETOString.CompareNormal());
                 }
             }
 
-            // Recipients are joined with ";" in the order kept by CNIString.CompareNormal. Two
+            // Recipients are joined with ";" in the order kept by NORMETOString.CompareNormal. Two
             // addresses become a single "first;second" string with no trailing separator.
-            messageResource.ToAddress                                               = CNIString.getStrFromList(kno2_address_list, ";");
+            messageResource.ToAddress                                               = NORMETOString.getStrFromList(kno2_address_list, ";");
             messageResource.Subject                                                 = ((Kno2_ReleaseType)subject_cmbBx.SelectedItem).name;
             messageResource.Body                                                    = body_rtb.Text;
             messageResource.IsUrgent                                                = isUrgent_cb.Checked;
@@ -88,7 +88,7 @@ namespace Callaren.DirectMail_Base_UI
             // The invoke is synchronous, so loadingProgressCtrl is already assigned when the task
             // data below captures it in its control list. If this became asynchronous, the list
             // could hold null and the completion callback would find no overlay to remove.
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(() =>
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() =>
                 {
                     loadingProgressCtrl                                             = new LoadingProgressCtrl();
                     loadingProgressCtrl.Dock                                        = DockStyle.Fill;
@@ -139,20 +139,20 @@ namespace Callaren.DirectMail_Base_UI
 
         }
 
-        private void new_btn_Click_complete(CNITaskData data)
+        private void new_btn_Click_complete(NORMETOTaskData data)
         {
             // The overlay is recovered from the control list given to the task when it was built.
             // UI changes below are marshalled through UIThreadInvokeSync rather than made
             // directly.
-            LoadingProgressCtrl loadingProgressCtrl                                 = CNIList.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
+            LoadingProgressCtrl loadingProgressCtrl                                 = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
             bool cancelledByUser                                                    = ThreadWrapper.cancelledByUser(data.threadWrap);
-            bool error                                                              = CNIErrorTracker.containsFatalError(data.errorTracker);
+            bool error                                                              = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 
             // A cancel removes the overlay silently. Only an error that was not a cancel shows a
             // box. On success the overlay is left to the reload that follows.
             if (cancelledByUser || error)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() =>
                     {
                         Controls.Remove(loadingProgressCtrl);
                         BasicUtilities.Dispose(loadingProgressCtrl);
@@ -171,39 +171,39 @@ namespace Callaren.DirectMail_Base_UI
         {
             #region Validity Check
 
-            CNIErrorTracker                                                         errorTracker                    = new CNIErrorTracker();
+            NORMETOErrorTracker                                                         errorTracker                    = new NORMETOErrorTracker();
             // Every check adds to the same tracker instead of returning early. The user sees all
             // missing fields in one warning.
-            if (from_cmbBx.SelectedItem == null) CNIErrorTracker.addStr(ref errorTracker, "From address is missing", true);
+            if (from_cmbBx.SelectedItem == null) NORMETOErrorTracker.addStr(ref errorTracker, "From address is missing", true);
 
             List<string> kno2_address_list                                          = null;
-            if (CNIDataTable.NotNullOrEmpty(to_dgv_dt))
+            if (EvvoNixTable.NotNullOrEmpty(to_dgv_dt))
             {
                 foreach (DataRow row in to_dgv_dt.Rows)
                 {
-                    string kno2_address                                             = CNIDataRow.getStringValueForColumn(row, "Address");
+                    string kno2_address                                             = EvvoNixRow.getStringValueForColumn(row, "Address");
 
                     if (String.IsNullOrEmpty(kno2_address)) continue;
-                    CNIList.InsertIntoSortedList(ref kno2_address_list, kno2_address, CNIString.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref kno2_address_list, kno2_address, NORMETOString.CompareNormal());
                 }
             }
             // This loop must stay in step with the one in composeTp_kno2_generateMessageResource,
             // which rebuilds the recipient list for sending. Otherwise validation could pass on a
             // list that differs from the one actually sent.
-            if (!CNIList.NotNullOrEmpty(kno2_address_list)) CNIErrorTracker.addStr(ref errorTracker, "No valid to addresses included", true);
+            if (!ValneVo.NotNullOrEmpty(kno2_address_list)) NORMETOErrorTracker.addStr(ref errorTracker, "No valid to addresses included", true);
 
             // The subject source depends on the channel: free text for DirectMail, a selected
             // release type for Kno2.
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
-                if (subject_tb.Text.Equals(String.Empty)) CNIErrorTracker.addStr(ref errorTracker, "Subject is missing", true);
+                if (subject_tb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "Subject is missing", true);
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
-                if (subject_cmbBx.SelectedItem == null) CNIErrorTracker.addStr(ref errorTracker, "Subject is missing", true);
+                if (subject_cmbBx.SelectedItem == null) NORMETOErrorTracker.addStr(ref errorTracker, "Subject is missing", true);
             }
             // Only an exactly empty body is rejected. Whitespace-only text passes this check.
-            if (body_rtb.Text.Equals(String.Empty)) CNIErrorTracker.addStr(ref errorTracker, "Body is missing", true);
+            if (body_rtb.Text.Equals(String.Empty)) NORMETOErrorTracker.addStr(ref errorTracker, "Body is missing", true);
 
             if (errorTracker.ContainsFatalError)
             {
@@ -218,10 +218,10 @@ namespace Callaren.DirectMail_Base_UI
             DirectMail_Base_Message message                                         = composeTp_setMessageData();
             message.isRequestForSummaryofCareCcd                                    = isRequestForSocCcd_cb.Checked;
 
-            // The identifier list is reset to null and rebuilt through CNIList.Add by ref. With no
+            // The identifier list is reset to null and rebuilt through ValneVo.Add by ref. With no
             // attachments it stays null.
             message.attachmentIdentList                                                 = null;
-            if (CNIList.NotNullOrEmpty(composeTp_messageAttachmentList))
+            if (ValneVo.NotNullOrEmpty(composeTp_messageAttachmentList))
             {
                 foreach (DirectMail_Base_MessageAttachment item in composeTp_messageAttachmentList)
                 {
@@ -234,7 +234,7 @@ namespace Callaren.DirectMail_Base_UI
                     DirectMail_Base_MessageAttachment_Identifier identifier         = new DirectMail_Base_MessageAttachment_Identifier(item.fileName,
                                                                                          doc_type,
                                                                                          item.sizeInBytes);
-                    CNIList.Add(ref message.attachmentIdentList, identifier);
+                    ValneVo.Add(ref message.attachmentIdentList, identifier);
                 }
             }
 
@@ -258,7 +258,7 @@ namespace Callaren.DirectMail_Base_UI
                                                                                         DirectMail_Task.Task.sendMessage,
                                                                                         true,
                                                                                         (DirectMail_Message)message,
-                                                                                        CNIList.CastToType<DirectMail_Base_MessageAttachment, DirectMail_MessageAttachment>(CNIBindingListUtil.ToList(composeTp_messageAttachmentList)),
+                                                                                        ValneVo.CastToType<DirectMail_Base_MessageAttachment, DirectMail_MessageAttachment>(NORMETOBindingListUtil.ToList(composeTp_messageAttachmentList)),
                                                                                         send_complete,
                                                                                         new List<object>(new object[] { loadingProgressCtrl }));
                 dmTask.runTask(dmTaskData);
@@ -275,7 +275,7 @@ namespace Callaren.DirectMail_Base_UI
                                                                                         true,
                                                                                         (Kno2_Message)message,
                                                                                         kno2_message,
-                                                                                        CNIList.CastToType<DirectMail_Base_MessageAttachment, Kno2_MessageAttachment>(CNIBindingListUtil.ToList(composeTp_messageAttachmentList)),
+                                                                                        ValneVo.CastToType<DirectMail_Base_MessageAttachment, Kno2_MessageAttachment>(NORMETOBindingListUtil.ToList(composeTp_messageAttachmentList)),
                                                                                         send_complete,
                                                                                         new List<object>(new object[] { loadingProgressCtrl }));
                 kno2Task.runTask(kno2TaskData);
@@ -289,17 +289,17 @@ namespace Callaren.DirectMail_Base_UI
         /// success the same overlay is handed on to the contact refresh, so it stays up across both
         /// background tasks.
         /// </summary>
-        private void send_complete(CNITaskData data)
+        private void send_complete(NORMETOTaskData data)
         {
-            LoadingProgressCtrl loadingProgressCtrl                                 = CNIList.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
+            LoadingProgressCtrl loadingProgressCtrl                                 = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
             bool cancelledByUser                                                    = ThreadWrapper.cancelledByUser(data.threadWrap);
-            bool error                                                              = CNIErrorTracker.containsFatalError(data.errorTracker);
+            bool error                                                              = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 
             // On cancel or error the chain stops here. The overlay is removed, and a message box
             // appears only for an error the user did not cause by cancelling.
             if (cancelledByUser || error)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() =>
                 {
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
@@ -357,15 +357,15 @@ namespace Callaren.DirectMail_Base_UI
         /// Last step of the send chain, after the contacts are refreshed. It reloads the message
         /// list and then reopens the composed message.
         /// </summary>
-        private void send_complete_2(CNITaskData data)
+        private void send_complete_2(NORMETOTaskData data)
         {
-            LoadingProgressCtrl loadingProgressCtrl                                 = CNIList.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
+            LoadingProgressCtrl loadingProgressCtrl                                 = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
             bool cancelledByUser                                                    = ThreadWrapper.cancelledByUser(data.threadWrap);
-            bool error                                                              = CNIErrorTracker.containsFatalError(data.errorTracker);
+            bool error                                                              = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 
             if (cancelledByUser || error)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(() =>
                 {
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);

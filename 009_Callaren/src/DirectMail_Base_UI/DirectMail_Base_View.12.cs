@@ -4,22 +4,18 @@ using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
 using Newtonsoft.Json.Linq;
-using normeto.libs.extensions;
 using Kno2.ApiTestClient.Core.RequestModels;
 using Kno2.ApiTestClient.Core;
 using Newtonsoft.Json;
 using Kno2.ApiTestClient.Core.ResponseModels;
 using NorroZo;
 using normeto.opti.printing;
-using ExportExcel;
-using Callaren.Datasets;
-using Callaren.HL7;
 using System.Data.Common;
 using normeto.libs.DirectMail_Base;
 using normeto.libs.Kno2;
 using CNI_Interface;
 using static normeto.libs.DirectMail_Base.DirectMail_Base_Message;
-using static normeto.libs.CNIDataGridView;
+using static normeto.libs.NORMETODataGridView;
 
 
 namespace Callaren.DirectMail_Base_UI

@@ -8,14 +8,8 @@ using normeto.libs;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
 using normeto.libs.Kno2;
-using normeto.opti.eDr;
 using normeto.opti.utilities;
-using normeto.libs.DirectMail_Base.sorter;
-using cni.sye.easyappt.libs;
-using CNI.Controls.AppyWithComLogin;
-using WeltaNor;
 using VelteRix;
-using CNIComponentsDesigner.design.Universal.types;
 
 namespace Callaren.DirectMail_Base_UI
 {
@@ -31,7 +25,7 @@ namespace Callaren.DirectMail_Base_UI
 
             // The rolodex button needs all of these: not read-only, KNO2 mode, an admin and
             // current employee present, and the employee's rolodex setting on.
-            rolodex_btn.Visible = !readOnly && mode.Equals(DirectMail_Base_Message.Mode.KNO2) && CNIAdmin.Admin != null && CNIAdmin.Admin.currentEmp != null && CNIAdmin.Admin.currentEmp.kno2_includeRolodexContacts;
+            rolodex_btn.Visible = !readOnly && mode.Equals(DirectMail_Base_Message.Mode.KNO2) && NORMETOAdmin.Admin != null && NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.kno2_includeRolodexContacts;
 
             if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) Text = "Direct Mail";
             else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) Text = "Kno2";
@@ -57,7 +51,7 @@ namespace Callaren.DirectMail_Base_UI
             
             // The default range is the last week. The start is now minus 7 days and the end is
             // now.
-            DateTime now = CNIClock.getNow();
+            DateTime now = NORMETOClock.getNow();
             startDate_dtp.Value = now.AddDays(-7);
             endDate_dtp.Value = now;
             
@@ -83,8 +77,8 @@ namespace Callaren.DirectMail_Base_UI
             else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
                 // The KNO2 sender list is bound only when a current employee exists and the list
                 // has entries.
-                if (CNIAdmin.Admin.currentEmp != null && CNIAdmin.Admin.currentEmp.kno2Integration_addressList.NotNullOrEmpty()) {
-                    from_cmbBx.DataSource = CNIAdmin.Admin.currentEmp.kno2Integration_addressList;
+                if (NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList.NotNullOrEmpty()) {
+                    from_cmbBx.DataSource = NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList;
                     from_cmbBx.DisplayMember = "Address";
                     from_cmbBx.ValueMember = "Address";
                 }
@@ -150,7 +144,7 @@ namespace Callaren.DirectMail_Base_UI
 
                 // Data sources are bound on the UI thread because this runs from a task completion
                 // callback.
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
                 {
                     from_existingMsg_dgv.DataSource = from_dgv_dt;
                     to_existingMsg_dgv.DataSource = to_dgv_dt;
@@ -173,13 +167,13 @@ namespace Callaren.DirectMail_Base_UI
                 }
                 // A default-constructed contact is added at its place in id order, so the list
                 // stays sorted by id.
-                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new normeto.libs.DirectMail.DirectMail_Contact(), CNIObject.CompareId<DirectMail_Base_Contact>());
+                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new normeto.libs.DirectMail.DirectMail_Contact(), NORMETOObject.CompareId<DirectMail_Base_Contact>());
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
                 lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj) {
                     contactList = Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList.getNewList().CastToType<Kno2_Contact, DirectMail_Base_Contact>();
                 }
-                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new Kno2_Contact(), CNIObject.CompareId<DirectMail_Base_Contact>());
+                contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new Kno2_Contact(), NORMETOObject.CompareId<DirectMail_Base_Contact>());
             }
         }
 
@@ -191,7 +185,7 @@ namespace Callaren.DirectMail_Base_UI
             // NONE returns without touching the UI.
             if (viewType.Equals(DirectMail_Base_Message.ViewType.NONE)) return;
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
             {
                 if (viewType.Equals(DirectMail_Base_Message.ViewType.MESSAGES))
                 {
@@ -309,13 +303,13 @@ namespace Callaren.DirectMail_Base_UI
                 kno2_Task.runTask(taskData);
             }
         }
-        void load_2(CNITaskData data)
+        void load_2(NORMETOTaskData data)
         {
             LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
             // If the overlay is not in the task data, a new one is created on the UI thread so the
             // rest of the chain still has one.
             if (loadingCtrl == null) {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
                 {
                     loadingCtrl = new LoadingProgressCtrl();
                     loadingCtrl.Dock = DockStyle.Fill;
@@ -336,7 +330,7 @@ namespace Callaren.DirectMail_Base_UI
                 kno2_Task.runTask(taskData);
             }
         }
-        void load_3(CNITaskData data) {
+        void load_3(NORMETOTaskData data) {
             LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
 
             if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
@@ -352,7 +346,7 @@ namespace Callaren.DirectMail_Base_UI
 
             loadMessages(data);
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
             {
                 // The overlay is removed only if it is still on the form and visible, so a second
                 // removal does nothing.
@@ -401,15 +395,15 @@ namespace Callaren.DirectMail_Base_UI
         /// the user did not cancel. On success the overlay stays in the task data passed to the
         /// next step.
         /// </summary>
-        void retrieveMessages_complete(CNITaskData data) {
+        void retrieveMessages_complete(NORMETOTaskData data) {
             LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
 
             bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
-            bool error = CNIErrorTracker.containsFatalError(data.errorTracker);
+            bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 
             if (cancelledByUser || error)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
                 {
                     Controls.Remove(loadingCtrl);
                     BasicUtilities.Dispose(loadingCtrl);
@@ -422,7 +416,7 @@ namespace Callaren.DirectMail_Base_UI
                 bool checkDeliveryStatus = false;
                 // The checkbox is read through a synchronous UI-thread invoke, so the value is set
                 // before the mode check below uses it.
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
                 {
                     checkDeliveryStatus = checkDelivieryStatus_cb.Checked;
                 });
@@ -447,16 +441,16 @@ namespace Callaren.DirectMail_Base_UI
         /// <summary>
         /// This follows the same cancel and error handling as retrieveMessages_complete.
         /// </summary>
-        void checkDelivieryStatus_complete(CNITaskData data)
+        void checkDelivieryStatus_complete(NORMETOTaskData data)
         {
             LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
 
             bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
-            bool error = CNIErrorTracker.containsFatalError(data.errorTracker);
+            bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 
             if (cancelledByUser || error)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
                 {
                     Controls.Remove(loadingCtrl);
                     BasicUtilities.Dispose(loadingCtrl);

@@ -23,7 +23,7 @@ namespace Callaren.DirectMail_Base_UI
             Boolean inbox_radBtn_Checked = false;
             // Visibility and the inbox choice are read on the UI thread first, so a hidden window
             // or another folder returns before any filter is reset or any load starts.
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
             {
                 visible = Visible;
 
@@ -34,7 +34,7 @@ namespace Callaren.DirectMail_Base_UI
             if (!(visible && inbox_radBtn_Checked))
                 return;
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
             {
                 // The handlers are detached while the filters are reset, so the four Checked
                 // assignments below don't each run a handler; loadMessages then runs once with the
@@ -62,13 +62,13 @@ namespace Callaren.DirectMail_Base_UI
 
         #region LoadMessages
 
-        private void loadMessages(CNITaskData data = null)
+        private void loadMessages(NORMETOTaskData data = null)
         {
             #region Var
 
             LoadingProgressCtrl loadingProgressCtrl = null;
             if (data != null)
-                loadingProgressCtrl = CNIList.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
+                loadingProgressCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
 
             #region Load Messages
 
@@ -98,7 +98,7 @@ namespace Callaren.DirectMail_Base_UI
 
             // Filter state is copied on the UI thread so the task below works from a snapshot, not
             // from the live controls.
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
             {
                 // A repeated load reuses the progress control already held in its task data; a
                 // first load makes one and lays it over the whole form.
@@ -163,13 +163,13 @@ namespace Callaren.DirectMail_Base_UI
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_nonTrash_orNull;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
-                    CNIList.Add(ref inboxMessage_recipientAddress_list, primaryAddress);
+                    ValneVo.Add(ref inboxMessage_recipientAddress_list, primaryAddress);
                 else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
                 {
-                    if (CNIAdmin.Admin.currentEmp != null && CNIList.NotNullOrEmpty(CNIAdmin.Admin.currentEmp.kno2Integration_addressList))
+                    if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                     {
-                        foreach (Kno2_Address address in CNIAdmin.Admin.currentEmp.kno2Integration_addressList)
-                            CNIList.Add(ref inboxMessage_recipientAddress_list, address.Address);
+                        foreach (Kno2_Address address in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
+                            ValneVo.Add(ref inboxMessage_recipientAddress_list, address.Address);
                     }
                 }
 
@@ -180,13 +180,13 @@ namespace Callaren.DirectMail_Base_UI
                     messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_toCcBcc_address_nonTrash_orNull;
 
                     if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
-                        CNIList.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, primaryAddress);
+                        ValneVo.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, primaryAddress);
                     else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
                     {
-                        if (CNIAdmin.Admin.currentEmp != null && CNIList.NotNullOrEmpty(CNIAdmin.Admin.currentEmp.kno2Integration_addressList))
+                        if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                         {
-                            foreach (Kno2_Address address in CNIAdmin.Admin.currentEmp.kno2Integration_addressList)
-                                CNIList.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, address.Address);
+                            foreach (Kno2_Address address in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
+                                ValneVo.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, address.Address);
                         }
                     }
                 }
@@ -195,8 +195,8 @@ namespace Callaren.DirectMail_Base_UI
                     messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_toCcBcc_address_nonTrash_orNull;
                     // With no current employee, inboxMessage_recipientEmpid stays null while the
                     // narrower search mode is still set.
-                    if (CNIAdmin.Admin.currentEmp != null)
-                        inboxMessage_recipientEmpid = CNIAdmin.Admin.currentEmp.empid;
+                    if (NORMETOAdmin.Admin.currentEmp != null)
+                        inboxMessage_recipientEmpid = NORMETOAdmin.Admin.currentEmp.empid;
                 }
             }
             else if (draft_radBtn_Checked)
@@ -205,13 +205,13 @@ namespace Callaren.DirectMail_Base_UI
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.draft_nonTrash_orNull;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
-                    CNIList.Add(ref draftMessage_fromAddress_list, primaryAddress);
+                    ValneVo.Add(ref draftMessage_fromAddress_list, primaryAddress);
                 else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
                 {
-                    if (CNIAdmin.Admin.currentEmp != null && CNIList.NotNullOrEmpty(CNIAdmin.Admin.currentEmp.kno2Integration_addressList))
+                    if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                     {
-                        foreach (Kno2_Address address in CNIAdmin.Admin.currentEmp.kno2Integration_addressList)
-                            CNIList.Add(ref draftMessage_fromAddress_list, address.Address);
+                        foreach (Kno2_Address address in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
+                            ValneVo.Add(ref draftMessage_fromAddress_list, address.Address);
                     }
                 }
             }
@@ -223,13 +223,13 @@ namespace Callaren.DirectMail_Base_UI
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.sent_nonTrash;
 
                 if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
-                    CNIList.Add(ref draftMessage_fromAddress_list, primaryAddress);
+                    ValneVo.Add(ref draftMessage_fromAddress_list, primaryAddress);
                 else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
                 {
-                    if (CNIAdmin.Admin.currentEmp != null && CNIList.NotNullOrEmpty(CNIAdmin.Admin.currentEmp.kno2Integration_addressList))
+                    if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                     {
-                        foreach (Kno2_Address address in CNIAdmin.Admin.currentEmp.kno2Integration_addressList)
-                            CNIList.Add(ref draftMessage_fromAddress_list, address.Address);
+                        foreach (Kno2_Address address in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
+                            ValneVo.Add(ref draftMessage_fromAddress_list, address.Address);
                     }
                 }
             }
@@ -243,20 +243,20 @@ namespace Callaren.DirectMail_Base_UI
                 if (directAddress_only_cb_Checked)
                 {
                     if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
-                        CNIList.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, primaryAddress);
+                        ValneVo.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, primaryAddress);
                     else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
                     {
-                        if (CNIAdmin.Admin.currentEmp != null && CNIList.NotNullOrEmpty(CNIAdmin.Admin.currentEmp.kno2Integration_addressList))
+                        if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                         {
-                            foreach (Kno2_Address address in CNIAdmin.Admin.currentEmp.kno2Integration_addressList)
-                                CNIList.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, address.Address);
+                            foreach (Kno2_Address address in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
+                                ValneVo.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, address.Address);
                         }
                     }
                 }
                 else if (emp_only_cb_Checked)
                 {
-                    if (CNIAdmin.Admin.currentEmp != null)
-                        inboxMessage_recipientEmpid = CNIAdmin.Admin.currentEmp.empid;
+                    if (NORMETOAdmin.Admin.currentEmp != null)
+                        inboxMessage_recipientEmpid = NORMETOAdmin.Admin.currentEmp.empid;
                 }
             }
 
@@ -266,8 +266,8 @@ namespace Callaren.DirectMail_Base_UI
             {
                 DirectMail_Task task = new DirectMail_Task(true);
                 DirectMail_Task.TaskData directMail_taskData = new DirectMail_Task.TaskData(
-                     new CNITaskData.TaskAction(DirectMail_Task.retrieveMessages),
-                     new CNITaskData.TaskCompleted(DirectMail_Task.taskCompleted),
+                     new NORMETOTaskData.TaskAction(DirectMail_Task.retrieveMessages),
+                     new NORMETOTaskData.TaskCompleted(DirectMail_Task.taskCompleted),
                      DirectMail_Task.Task.taskType_messageRetrieval_all,
                      data == null,
                      directMail_msgListCont,
@@ -288,8 +288,8 @@ namespace Callaren.DirectMail_Base_UI
             {
                 Kno2_Task task = new Kno2_Task(true);
                 Kno2_Task.TaskData kno2_taskData = new Kno2_Task.TaskData(
-                    new CNITaskData.TaskAction(Kno2_Task.retrieveMessages),
-                    new CNITaskData.TaskCompleted(Kno2_Task.taskCompleted),
+                    new NORMETOTaskData.TaskAction(Kno2_Task.retrieveMessages),
+                    new NORMETOTaskData.TaskCompleted(Kno2_Task.taskCompleted),
                     Kno2_Task.Task.taskType_messageRetrieval_all,
                     data == null,
                     kno2_msgListCont,
@@ -308,15 +308,15 @@ namespace Callaren.DirectMail_Base_UI
             }
         }
 
-        private void load_complete(CNITaskData data)
+        private void load_complete(NORMETOTaskData data)
         {
-            LoadingProgressCtrl loadingProgressCtrl = CNIList.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
+            LoadingProgressCtrl loadingProgressCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, Object>(data.ctrlList);
 
             // On a fatal error the stored message containers are left unchanged, so the old list
             // stays on screen behind the error box.
             if (data.errorTracker != null && data.errorTracker.ContainsFatalError)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
                 {
                     Controls.Remove(loadingProgressCtrl);
                     VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
@@ -340,7 +340,7 @@ namespace Callaren.DirectMail_Base_UI
                 // The list is refilled before the progress overlay is removed, so the user never
                 // sees an empty list between the two.
                 msgLv_reload(true);
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
                 {
                     Controls.Remove(loadingProgressCtrl);
                     VelteRix.BasicUtilities.Dispose(loadingProgressCtrl);
@@ -352,7 +352,7 @@ namespace Callaren.DirectMail_Base_UI
 
         private void msgLv_reload(Boolean resetDisplayRange)
         {
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
             {
                 messages_lv.Items.Clear();
             });
@@ -364,27 +364,27 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     if (directMail_msgListCont != null)
                     {
-                        CNIObjectListContainer_Sub<DirectMail_Message> msgListCont_sub = directMail_msgListCont.getSubForComparer(CNIObject.CompareDate());
+                        NORMETOObjectListContainer_Sub<DirectMail_Message> msgListCont_sub = directMail_msgListCont.getSubForComparer(NORMETOObject.CompareDate());
                         if (msgListCont_sub != null)
-                            msgList = CNIList.CastToType<DirectMail_Message, DirectMail_Base_Message>(msgListCont_sub.list);
+                            msgList = ValneVo.CastToType<DirectMail_Message, DirectMail_Base_Message>(msgListCont_sub.list);
                         // The sorted list is reversed, so rows run in the opposite order to
                         // CompareDate.
-                        CNIList.reverse(msgList);
+                        ValneVo.reverse(msgList);
                     }
                 }
                 else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
                 {
                     if (kno2_msgListCont != null)
                     {
-                        CNIObjectListContainer_Sub<Kno2_Message> msgListCont_sub = kno2_msgListCont.getSubForComparer(CNIObject.CompareDate());
+                        NORMETOObjectListContainer_Sub<Kno2_Message> msgListCont_sub = kno2_msgListCont.getSubForComparer(NORMETOObject.CompareDate());
                         if (msgListCont_sub != null)
-                            msgList = CNIList.CastToType<Kno2_Message, DirectMail_Base_Message>(msgListCont_sub.list);
-                        CNIList.reverse(msgList);
+                            msgList = ValneVo.CastToType<Kno2_Message, DirectMail_Base_Message>(msgListCont_sub.list);
+                        ValneVo.reverse(msgList);
                     }
                 }
 
                 msgList_displayedStartIndex = 0;
-                int msgListCont_count = CNIList.getCount(msgList);
+                int msgListCont_count = ValneVo.getCount(msgList);
                 // With maxMsgDisplayCount 50: a count of 120 shows 0-49, 30 shows 0-29, and 0
                 // gives an end index of -1.
                 if (msgListCont_count >= maxMsgDisplayCount)
@@ -395,23 +395,23 @@ namespace Callaren.DirectMail_Base_UI
 
             // Example: start 50, end 99 gives 50 items; an empty list gives 0.
             int displayRange_count = (msgList_displayedEndIndex - msgList_displayedStartIndex + 1);
-            displayedMsgList = CNIList.GetRange(msgList, msgList_displayedStartIndex, displayRange_count);
+            displayedMsgList = ValneVo.GetRange(msgList, msgList_displayedStartIndex, displayRange_count);
 
             // Rows are built before the UI call and added in one AddRange.
             List<ListViewItem> lviList = null;
-            if (CNIList.NotNullOrEmpty(displayedMsgList))
+            if (ValneVo.NotNullOrEmpty(displayedMsgList))
             {
                 foreach (DirectMail_Base_Message msg in displayedMsgList)
-                    CNIList.Add(ref lviList, getMsgLvi(msg));
+                    ValneVo.Add(ref lviList, getMsgLvi(msg));
             }
 
             refreshMsgDisplayRangeUi();
 
-            if (CNIList.NotNullOrEmpty(lviList))
+            if (ValneVo.NotNullOrEmpty(lviList))
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
                 {
-                    messages_lv.Items.AddRange(CNIList.ToArray(lviList));
+                    messages_lv.Items.AddRange(ValneVo.ToArray(lviList));
                 });
             }
         }
@@ -448,7 +448,7 @@ namespace Callaren.DirectMail_Base_UI
                 tempPat.acctid = msg.acctid;
                 // The lookup uses the CompareAcctid comparer, so patAcctidSortedList is expected
                 // to be ordered by acctid.
-                patient = CNIList.SearchList_GetFirstMatching(tempPat, patAcctidSortedList, CNIObject.CompareAcctid());
+                patient = ValneVo.SearchList_GetFirstMatching(tempPat, patAcctidSortedList, NORMETOObject.CompareAcctid());
             }
 
             DateTime? dateTime = null;
@@ -496,12 +496,12 @@ namespace Callaren.DirectMail_Base_UI
             msgSubItemsStrArr[i++] = sb.ToString();
 
             msgSubItemsStrArr[i++] = msg.fromAddress;
-            msgSubItemsStrArr[i++] = CNIString.getStrFromList(msg.toAddressList, "; ", true);
+            msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(msg.toAddressList, "; ", true);
 
             // Priority is written only for a Kno2_Message, but the array is sized by mode, so in
             // Kno2 mode every message is taken to be a Kno2_Message or the column shifts.
             if (msg is Kno2_Message) msgSubItemsStrArr[i++] = ((Kno2_Message)msg).priority.ToString();
-            msgSubItemsStrArr[i++] = CNIList.getCount(msg.attachmentIdentList).ToString();
+            msgSubItemsStrArr[i++] = ValneVo.getCount(msg.attachmentIdentList).ToString();
 
             if (sent_radBtn.Checked)
             {
@@ -514,9 +514,9 @@ namespace Callaren.DirectMail_Base_UI
                     ((DirectMail_Message)msg).getDeliveryStatusAddressLists(out deliveredAddressStrList, out notDeliveredAddressStrList, out pendingDeliveryAddressStrList);
                 if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
                     ((Kno2_Message)msg).getDeliveryStatusAddressLists(out deliveredAddressStrList, out notDeliveredAddressStrList, out pendingDeliveryAddressStrList);
-                msgSubItemsStrArr[i++] = CNIString.getStrFromList(deliveredAddressStrList, ", ");
-                msgSubItemsStrArr[i++] = CNIString.getStrFromList(notDeliveredAddressStrList, ", ");
-                msgSubItemsStrArr[i++] = CNIString.getStrFromList(pendingDeliveryAddressStrList, ", ");
+                msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(deliveredAddressStrList, ", ");
+                msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(notDeliveredAddressStrList, ", ");
+                msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(pendingDeliveryAddressStrList, ", ");
             }
 
             ListViewItem lvi = new ListViewItem(msgSubItemsStrArr);
@@ -528,14 +528,14 @@ namespace Callaren.DirectMail_Base_UI
         private void refreshMsgDisplayRangeUi()
         {
             StringBuilder sb = new StringBuilder();
-            int msgListCont_count = CNIList.getCount(msgList);
+            int msgListCont_count = ValneVo.getCount(msgList);
             // Otherwise shows a one-based range and the total, e.g. "1-50, 120".
             if (msgListCont_count == 0)
                 sb.Append("No messages matching filter");
             else
                 sb.Append((msgList_displayedStartIndex + 1).ToString() + "-" + (msgList_displayedEndIndex + 1).ToString() + ", " + msgListCont_count.ToString());
 
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, delegate()
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, delegate()
             {
                 backward_btn.Enabled = (msgList_displayedStartIndex > 0);
                 // Forward stays enabled while rows remain past the shown range; with 0 messages,
@@ -565,8 +565,8 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     DirectMail_Task task = new DirectMail_Task(true);
                     DirectMail_Task.TaskData directMail_taskData = new DirectMail_Task.TaskData(
-                         new CNITaskData.TaskAction(DirectMail_Task.retrieveContacts),
-                         new CNITaskData.TaskCompleted(DirectMail_Task.taskCompleted),
+                         new NORMETOTaskData.TaskAction(DirectMail_Task.retrieveContacts),
+                         new NORMETOTaskData.TaskCompleted(DirectMail_Task.taskCompleted),
                          DirectMail_Task.Task.taskType_all,
                          true,
                          DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
@@ -581,8 +581,8 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     Kno2_Task task = new Kno2_Task(true);
                     Kno2_Task.TaskData kno2_taskData = new Kno2_Task.TaskData(
-                          new CNITaskData.TaskAction(Kno2_Task.retrieveContacts),
-                          new CNITaskData.TaskCompleted(Kno2_Task.taskCompleted),
+                          new NORMETOTaskData.TaskAction(Kno2_Task.retrieveContacts),
+                          new NORMETOTaskData.TaskCompleted(Kno2_Task.taskCompleted),
                           Kno2_Task.Task.taskType_all,
                           true,
                           Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CNI_Interface;
 using normeto.opti.utilities;
 using normeto.libs.DirectMail_Base;
-using CNI_File;
 using normeto.libs;
 using normeto.libs.MU;
 using System.Web;
@@ -25,15 +24,15 @@ namespace Callaren.DirectMail_Base_UI
 		/// UIThreadInvokeSync. On cancel or fatal error, the loading overlay is removed, and an
 		/// error box appears only for an error the user did not cancel.
 		/// </summary>
-		private void messages_lv_DoubleClick_complete(CNITaskData data)
+		private void messages_lv_DoubleClick_complete(NORMETOTaskData data)
 		{
 			bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
-			bool error = CNIErrorTracker.containsFatalError(data.errorTracker);
+			bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 			if (cancelledByUser || error) {
 
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate{
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate{
 
-					LoadingProgressCtrl c = CNIList.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
+					LoadingProgressCtrl c = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
 					this.Controls.Remove(c);
 					BasicUtilities.Dispose(c);
 					if(cancelledByUser == false && error == true)
@@ -44,7 +43,7 @@ namespace Callaren.DirectMail_Base_UI
 			}
 
 			DirectMail_Base_Message msg = null;
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate{
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate{
 
 				// SelectedItems[0] throws if nothing is selected at this point.
 				msg = (DirectMail_Base_Message)messages_lv.SelectedItems[0].Tag;
@@ -59,14 +58,14 @@ namespace Callaren.DirectMail_Base_UI
 					if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
 					{
 						if(directMail_msgListCont != null) {
-							directMail_msgListCont.RemoveAllMatching(msg as DirectMail_Message, CNIObject.CompareId());
+							directMail_msgListCont.RemoveAllMatching(msg as DirectMail_Message, NORMETOObject.CompareId());
 							directMail_msgListCont.removeInSub(msg as DirectMail_Message);
 						}
 					}
 					else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
 					{
 						if(kno2_msgListCont != null) {
-							kno2_msgListCont.RemoveAllMatching(msg as Kno2_Message, CNIObject.CompareId());
+							kno2_msgListCont.RemoveAllMatching(msg as Kno2_Message, NORMETOObject.CompareId());
 							kno2_msgListCont.removeInSub(msg as Kno2_Message);
 						}
 					}
@@ -115,10 +114,10 @@ namespace Callaren.DirectMail_Base_UI
 					continue;
 
 				Kno2_Message msg = (Kno2_Message)lvi.Tag;
-				CNIList.Add<Kno2_Message>(ref msgs, msg);
+				ValneVo.Add<Kno2_Message>(ref msgs, msg);
 			}
 
-			if (!CNIList.NotNullOrEmpty<Kno2_Message>(msgs)) {
+			if (!ValneVo.NotNullOrEmpty<Kno2_Message>(msgs)) {
 				CustomMessageBox.ShowBox("Error", "No valid messages selected.", true);
 				return;
 			}
@@ -150,12 +149,12 @@ namespace Callaren.DirectMail_Base_UI
 		/// </summary>
 		private void checkDeliveryStatusOfSelectedMessages_complete(Kno2_Task.TaskData data)
 		{
-			LoadingProgressCtrl bgLoad = CNIList.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
+			LoadingProgressCtrl bgLoad = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
 			bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
-			bool error = CNIErrorTracker.containsFatalError(data.errorTracker);
+			bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 			if (cancelledByUser || error) {
 
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new MethodInvoker(delegate{
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate{
 
 					this.Controls.Remove(bgLoad);
 					BasicUtilities.Dispose(bgLoad);
@@ -203,7 +202,7 @@ namespace Callaren.DirectMail_Base_UI
 			Patient patient = null;
 			List<AuditLog_RecordAction.AddWrapper> auditWrappers = null;
 			// The patient is loaded here so the name can appear in the failure message below.
-			if(CNIAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, msg.acctid, ref auditWrappers) == false) {
+			if(NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, msg.acctid, ref auditWrappers) == false) {
 				CustomMessageBox.ShowBox("Error", "Could not find patient, acctid: " + msg.acctid.ToString(), true);
 
 				return;
@@ -212,7 +211,7 @@ namespace Callaren.DirectMail_Base_UI
 			int? loc_id = null;
 			int? user_id = null;
 			// The record date is the message date when there is one, otherwise the current time.
-			DateTime when = CNIClock.getNow();
+			DateTime when = NORMETOClock.getNow();
 			
 			if(msg.date != null)
 				when = (DateTime)msg.date;
@@ -369,7 +368,7 @@ namespace Callaren.DirectMail_Base_UI
 		{
 			// Marking as read needs a current employee with an empid of 0 or more, because the
 			// "for me" record stores that empid.
-			if(CNIAdmin.Admin.currentEmp == null || CNIAdmin.Admin.currentEmp.empid < 0)
+			if(NORMETOAdmin.Admin.currentEmp == null || NORMETOAdmin.Admin.currentEmp.empid < 0)
 				return;
 
 			ContextMenuStrip cms = new ContextMenuStrip();
@@ -390,8 +389,8 @@ namespace Callaren.DirectMail_Base_UI
 				if(lvi.Tag == null || !(lvi.Tag is DirectMail_Base_Message))
 				{
 					StringBuilder sb = new StringBuilder();
-					sb.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: lvi.Tag is null or not a Message");
-					CNILog.printToLog(sb.ToString());
+					sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: lvi.Tag is null or not a Message");
+					NORMETOLog.printToLog(sb.ToString());
 					CustomMessageBox.ShowBox("Error", sb.ToString(), true);
 					return;
 				}
@@ -401,8 +400,8 @@ namespace Callaren.DirectMail_Base_UI
 				if(msg.id == null)
 				{
 					StringBuilder sb = new StringBuilder();
-					sb.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.id == null");
-					CNILog.printToLog(sb.ToString());
+					sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.id == null");
+					NORMETOLog.printToLog(sb.ToString());
 					CustomMessageBox.ShowBox("Error", sb.ToString(), true);
 					return;
 				}
@@ -423,7 +422,7 @@ namespace Callaren.DirectMail_Base_UI
 					dbmUa.message_id = msg.id.Value;
 					dbmUa.actionType = DirectMail_Base_Message_User_Action.ActionType.HAVE_OPENED;
 					dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.EMP;
-					dbmUa.empid = CNIAdmin.Admin.currentEmp.empid;
+					dbmUa.empid = NORMETOAdmin.Admin.currentEmp.empid;
 
 					if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
 						dbmUa.sqlInsert<DirectMail_Message_User_Action>(true);
@@ -445,8 +444,8 @@ namespace Callaren.DirectMail_Base_UI
 				if(lvi.Tag == null || !(lvi.Tag is DirectMail_Base_Message))
 				{
 					StringBuilder sb = new StringBuilder();
-					sb.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: lvi.Tag is null or not Message");
-					CNILog.printToLog(sb.ToString());
+					sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: lvi.Tag is null or not Message");
+					NORMETOLog.printToLog(sb.ToString());
 					CustomMessageBox.ShowBox("Error", sb.ToString(), true);
 					return;
 				}
@@ -456,8 +455,8 @@ namespace Callaren.DirectMail_Base_UI
 				if(msg.id == null)
 				{
 					StringBuilder sb = new StringBuilder();
-					sb.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.id == null");
-					CNILog.printToLog(sb.ToString());
+					sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.id == null");
+					NORMETOLog.printToLog(sb.ToString());
 					CustomMessageBox.ShowBox("Error", sb.ToString(), true);
 					return;
 				}
@@ -466,18 +465,18 @@ namespace Callaren.DirectMail_Base_UI
 				{
 					// A message with no recipients stops the loop. Records written for earlier
 					// messages stay.
-					if(!CNIList.NotNullOrEmpty<string>(msg.toAddressList))
+					if(!ValneVo.NotNullOrEmpty<string>(msg.toAddressList))
 					{
 						StringBuilder sb = new StringBuilder();
-						sb.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.toAddressList is null or empty");
-						CNILog.printToLog(sb.ToString());
+						sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: msg.toAddressList is null or empty");
+						NORMETOLog.printToLog(sb.ToString());
 						CustomMessageBox.ShowBox("Error", sb.ToString(), true);
 						return;
 					}
 					
 					// pre-sort the list
-					List<string> copyToAddressList = CNIList.getNewList<string>(msg.toAddressList);
-					CNIList.Sort<string>(ref copyToAddressList, CNIString.CompareNormal());
+					List<string> copyToAddressList = ValneVo.getNewList<string>(msg.toAddressList);
+					ValneVo.Sort<string>(ref copyToAddressList, NORMETOString.CompareNormal());
 
 					// we'll save our list of user-received direct addresses here
 					List<string> assignedDirectAddresses = null;
@@ -507,8 +506,8 @@ namespace Callaren.DirectMail_Base_UI
 						}
 						
 						if(String.IsNullOrEmpty(test_imapEmailAddress) == false &&
-						   CNIList.SearchList_GetFirstMatching<string>(test_imapEmailAddress, copyToAddressList, CNIString.CompareNormal()) != null)
-							CNIList.InsertIntoSortedList<string>(ref assignedDirectAddresses, test_imapEmailAddress, CNIString.CompareNormal());
+						   ValneVo.SearchList_GetFirstMatching<string>(test_imapEmailAddress, copyToAddressList, NORMETOString.CompareNormal()) != null)
+							ValneVo.InsertIntoSortedList<string>(ref assignedDirectAddresses, test_imapEmailAddress, NORMETOString.CompareNormal());
 					}
 					else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
 					{
@@ -516,24 +515,24 @@ namespace Callaren.DirectMail_Base_UI
 						// recipients count as receiving addresses.
 						List<Kno2_Address> addressMatches = null;
 						
-						if(CNIList.NotNullOrEmpty<Kno2_Address>(CNIAdmin.Admin.currentEmp.kno2Integration_addressList))
+						if(ValneVo.NotNullOrEmpty<Kno2_Address>(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
 						{
-							foreach(Kno2_Address kade in CNIAdmin.Admin.currentEmp.kno2Integration_addressList)
-								if(CNIList.SearchList_GetFirstMatching<string>(kade.Address, copyToAddressList, CNIString.CompareNormal()) != null)
-									CNIList.InsertIntoSortedList<Kno2_Address>(ref addressMatches, kade, Kno2_Address.CompareAddress());
+							foreach(Kno2_Address kade in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
+								if(ValneVo.SearchList_GetFirstMatching<string>(kade.Address, copyToAddressList, NORMETOString.CompareNormal()) != null)
+									ValneVo.InsertIntoSortedList<Kno2_Address>(ref addressMatches, kade, Kno2_Address.CompareAddress());
 							
 						}
 
-						if(CNIList.NotNullOrEmpty<Kno2_Address>(addressMatches))
+						if(ValneVo.NotNullOrEmpty<Kno2_Address>(addressMatches))
 						{
 							foreach(Kno2_Address kade in addressMatches)
-								CNIList.InsertIntoSortedList<string>(ref assignedDirectAddresses, kade.Address, CNIString.CompareNormal());
+								ValneVo.InsertIntoSortedList<string>(ref assignedDirectAddresses, kade.Address, NORMETOString.CompareNormal());
 						}
 					}
 
 					// One HAVE_OPENED record is written per matched address. If nothing matched,
 					// nothing is written and no message is shown.
-					if(CNIList.NotNullOrEmpty<string>(assignedDirectAddresses))
+					if(ValneVo.NotNullOrEmpty<string>(assignedDirectAddresses))
 					{
 						foreach(string directAddress in assignedDirectAddresses)
 						{

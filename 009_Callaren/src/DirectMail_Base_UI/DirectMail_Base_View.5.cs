@@ -59,7 +59,7 @@ namespace Callaren.DirectMail_Base_UI
                         {
                             string address = dr.getStringValueForColumn("Address");
                             if (string.IsNullOrEmpty(address)) continue;
-                            NORMETOList.InsertIntoSortedList(ref emailAddressList, address, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref emailAddressList, address, NORMETOString.CompareNormal());
                         }
                     }
                     // CellValueChanged is detached while rows are added in bulk, so the handler
@@ -70,7 +70,7 @@ namespace Callaren.DirectMail_Base_UI
                     foreach (var contact in addrBook.SelectedContactList)
                     {
                         if (!string.IsNullOrEmpty(contact.email_address)
-                            && (NORMETOList.SearchList_GetFirstMatching(contact.email_address, emailAddressList, NORMETOString.CompareNormal()) == null))
+                            && (ValneVo.SearchList_GetFirstMatching(contact.email_address, emailAddressList, NORMETOString.CompareNormal()) == null))
                         {
                             var newRow = to_dgv_dt.NewRow();
                             newRow["Address"] = contact.email_address;
@@ -82,7 +82,7 @@ namespace Callaren.DirectMail_Base_UI
                         if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                         {
                             if (!string.IsNullOrEmpty(contact.Fax_number_formatted)
-                                && (NORMETOList.SearchList_GetFirstMatching(contact.Fax_number_formatted, emailAddressList, NORMETOString.CompareNormal()) == null))
+                                && (ValneVo.SearchList_GetFirstMatching(contact.Fax_number_formatted, emailAddressList, NORMETOString.CompareNormal()) == null))
                             {
                                 var newRow = to_dgv_dt.NewRow();
                                 newRow["Address"] = contact.Fax_number_formatted;
@@ -249,8 +249,8 @@ namespace Callaren.DirectMail_Base_UI
                     // takes that lock. The table fill afterwards runs outside the lock.
                     lock (DirectMail_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj)
                     {
-                        contact_emailSorted_list = NORMETOList.getNewList(DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list);
-                        contact_faxSorted_list = NORMETOList.getNewList(DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list);
+                        contact_emailSorted_list = ValneVo.getNewList(DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list);
+                        contact_faxSorted_list = ValneVo.getNewList(DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list);
                     }
                     if (clear)
                     {
@@ -285,8 +285,8 @@ namespace Callaren.DirectMail_Base_UI
                     List<Kno2_Contact> contact_faxSorted_list = null;
                     lock (Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj)
                     {
-                        contact_emailSorted_list = NORMETOList.getNewList(Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list);
-                        contact_faxSorted_list = NORMETOList.getNewList(Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list);
+                        contact_emailSorted_list = ValneVo.getNewList(Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list);
+                        contact_faxSorted_list = ValneVo.getNewList(Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list);
                     }
                     if (clear)
                     {
@@ -343,7 +343,7 @@ namespace Callaren.DirectMail_Base_UI
                     {
                         string address = dr.getStringValueForColumn("Address");
                         if (string.IsNullOrEmpty(address)) continue;
-                        NORMETOList.InsertIntoSortedList(ref emailAddressList, address, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref emailAddressList, address, NORMETOString.CompareNormal());
                     }
                 }
                 // Detached for the bulk add and reattached below, matching the cell-click path.
@@ -352,7 +352,7 @@ namespace Callaren.DirectMail_Base_UI
                 foreach (var contact in addrBook.SelectedContactList)
                 {
                     if (!string.IsNullOrEmpty(contact.email_address)
-                        && (NORMETOList.SearchList_GetFirstMatching(contact.email_address, emailAddressList, NORMETOString.CompareNormal()) == null))
+                        && (ValneVo.SearchList_GetFirstMatching(contact.email_address, emailAddressList, NORMETOString.CompareNormal()) == null))
                     {
                         var row = to_dgv_dt.NewRow();
                         row["Address"] = contact.email_address;
@@ -362,7 +362,7 @@ namespace Callaren.DirectMail_Base_UI
                     if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     {
                         if (!string.IsNullOrEmpty(contact.Fax_number_formatted)
-                            && (NORMETOList.SearchList_GetFirstMatching(contact.Fax_number_formatted, emailAddressList, NORMETOString.CompareNormal()) == null))
+                            && (ValneVo.SearchList_GetFirstMatching(contact.Fax_number_formatted, emailAddressList, NORMETOString.CompareNormal()) == null))
                         {
                             var row = to_dgv_dt.NewRow();
                             row["Address"] = contact.Fax_number_formatted;

@@ -11,15 +11,10 @@ using normeto.libs.DirectMail_Base;
 using normeto.libs.Kno2;
 using normeto.opti.utilities;
 using CCD_SDTC;
-using NORMETO_MU;
 using System.Collections;
 using System.Xml.Serialization;
 using normeto.libs.AuditLog;
-using normeto.libs.EasyAppt;
 using VelteRix;
-using normeto.libs.dxpmv;
-using NORMETO_Array;
-using NORMETO_String;
 using NORMETO_Interface;
 
 namespace Callaren.DirectMail_Base_UI {
@@ -45,7 +40,7 @@ namespace Callaren.DirectMail_Base_UI {
 				return false;
 			}
 			//add to patient list
-			NORMETOList.ReplaceMatching(ref patAcctidSortedList, patient, Patient.CompareAcctid());
+			ValneVo.ReplaceMatching(ref patAcctidSortedList, patient, Patient.CompareAcctid());
 			//save reference to patient for message compose
 			composeTp_selectedPatient = patient;
 			//set selected patient
@@ -78,13 +73,13 @@ namespace Callaren.DirectMail_Base_UI {
 				//set conditions for where clause
 				sqlWhere = new SqlQueryConditionCollection();
 				sqlWhere.disableAutoColumn = true;
-				column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"),
+				column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"),
 					DirectMail_Base_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlWhere.setColumn(new SqlQueryCondition(new SqlColumnValue(column, composeTp_message.acctid)));
 
 				sqlSet = new SqlQueryConditionCollection();
 				sqlSet.disableAutoColumn = true;
-				column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"),
+				column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"),
 					DirectMail_Base_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlSet.setColumn(new SqlQueryCondition(new SqlColumnValue(column, composeTp_message.id.Value)));
 
@@ -257,12 +252,12 @@ namespace Callaren.DirectMail_Base_UI {
 				if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
 					DirectMail_MessageAttachment_Data.ListContainer container = new DirectMail_MessageAttachment_Data.ListContainer();
 					rs = container.select(attachment.sourceTableNumber, attachment.id.Value);
-					if(rs) fileDataList = NORMETOList.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(NORMETOObjectListContainer_Base<DirectMail_MessageAttachment_Data>.getNewList(container));
+					if(rs) fileDataList = ValneVo.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(NORMETOObjectListContainer_Base<DirectMail_MessageAttachment_Data>.getNewList(container));
 				}
 				else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
 					Kno2_MessageAttachment_Data.ListContainer container = new Kno2_MessageAttachment_Data.ListContainer();
 					rs = container.select(attachment.sourceTableNumber, attachment.id.Value);
-					if(rs) fileDataList = NORMETOList.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(NORMETOObjectListContainer_Base<Kno2_MessageAttachment_Data>.getNewList(container));
+					if(rs) fileDataList = ValneVo.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(NORMETOObjectListContainer_Base<Kno2_MessageAttachment_Data>.getNewList(container));
 				}
 
 				if(!rs) {
@@ -300,7 +295,7 @@ namespace Callaren.DirectMail_Base_UI {
 					// Files to view are written under the application's base folder, in
 					// DirectMail_temp.
 					tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DirectMail_temp");
-					if(!NORMETOFile.createDirectory(tempDirPath, true, 30000L, ref error, null)) {
+					if(!RennoZa.createDirectory(tempDirPath, true, 30000L, ref error, null)) {
 						StringBuilder logSb_2 = new StringBuilder();
 						logSb_2.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 							.Append("ERROR: failed to create directory: " + tempDirPath);
@@ -340,7 +335,7 @@ namespace Callaren.DirectMail_Base_UI {
 						}
 					}
 					else {
-						if(!NORMETOFile.saveFile(filePath, attachment.fileData, ref error, null, true)) {
+						if(!RennoZa.saveFile(filePath, attachment.fileData, ref error, null, true)) {
 							StringBuilder errorSb = new StringBuilder();
 							errorSb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 								.Append("ERROR: failed to save file: " + filePath);
@@ -508,7 +503,7 @@ namespace Callaren.DirectMail_Base_UI {
 			diaResult = ofd.ShowDialog();
 			error = new NORMETOErrorTracker();
 			// A cancelled dialog skips the loop, but the grid is still reloaded below.
-			if(diaResult.Equals(DialogResult.OK) && NORMETOList.NotNullOrEmpty((IList)ofd.FileNames)) {
+			if(diaResult.Equals(DialogResult.OK) && ValneVo.NotNullOrEmpty((IList)ofd.FileNames)) {
 				foreach(string filePath in ofd.FileNames) {
 					//fileExists 
 					if(!File.Exists(filePath)) {
@@ -524,7 +519,7 @@ namespace Callaren.DirectMail_Base_UI {
 					string fileName = Path.GetFileName(filePath);
 					//get file data
 					byte[] fileData = null;
-					if(!NORMETOFile.getBytesFromFile(filePath, ref error, ref fileData)) {
+					if(!RennoZa.getBytesFromFile(filePath, ref error, ref fileData)) {
 						StringBuilder sb = new StringBuilder();
 						sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 							.Append("ERROR: failed to retrieve data from file: " + filePath);
@@ -595,9 +590,9 @@ namespace Callaren.DirectMail_Base_UI {
 			}
 			//get the file path
 			filePathList = null;
-			if(sender is string) NORMETOList.Add(ref filePathList, (string)sender);
+			if(sender is string) ValneVo.Add(ref filePathList, (string)sender);
 			else if(sender is List<string>) filePathList = (List<string>)sender;
-			if(!NORMETOList.NotNullOrEmpty(filePathList)) {
+			if(!ValneVo.NotNullOrEmpty(filePathList)) {
 				StringBuilder sb = new StringBuilder();
 				sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 					.Append("ERROR: no files selected");
@@ -612,7 +607,7 @@ namespace Callaren.DirectMail_Base_UI {
 				byte[] fileData = null;
 				// A failure returns at once. Files earlier in the list are already in
 				// composeTp_messageAttachmentList, but the grid is not reloaded.
-				if(!NORMETOFile.getBytesFromFile(filePath, ref error, ref fileData)) {
+				if(!RennoZa.getBytesFromFile(filePath, ref error, ref fileData)) {
 					StringBuilder sb = new StringBuilder();
 					sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 					.Append("ERROR: failed to get data from file: " + filePath);

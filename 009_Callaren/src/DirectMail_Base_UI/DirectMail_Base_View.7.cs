@@ -9,20 +9,15 @@ using System.Text;
 using System.Windows.Forms;
 using CCD_SDTC;
 using normeto.libs;
-using normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
-using normeto.libs.DirectMail_Common;
 using normeto.libs.Kno2;
-using normeto.opti.abb;
 using normeto.opti.utilities;
 using CNI_Interface;
 using VelteRix;
-using Callaren.General_Utilities;
-using Callaren.HL7;
 using Kno2.ApiTestClient.Core.Meaningful_Use;
 using Kno2.ApiTestClient.Core.Resources;
-using QualityMeasureResults;
 
 #endregion
 
@@ -43,31 +38,31 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			if (!Admin.currentEmp.getRecPage()) sb.Append("You don't have access to the Records Page.").Append(Environment.NewLine);
 			if (sb.Length > 0) {
 				sb.Insert(0, "You can't perform the following action because:" + Environment.NewLine);
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
 				return;
 			}
 		}
 
 		if (composeTp_message == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else if (composeTp_message.acctid < 1) {
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
 		}
 		else if (composeTp_selectedPatient == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else {
 			var shouldReturn = false;
 			HL7.CCD_creation_setParameters ccdCreationSetParam = null;
 			if (referral) {
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => {
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
 					ccdCreationSetParam = new HL7.CCD_creation_setParameters();
 					// Cancelling the dialog aborts before any CCD is built. shouldReturn is read
 					// after the synchronous UI call returns.
@@ -168,9 +163,9 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			var ccd = ccdWrapper.getCCDTransitionOfCare(ccdCreationSetParam?.SetReferring, ccdCreationSetParam?.SetReferralReason, ref auditActionWrapper);
 			if (ccd == null) {
 				var logSb = new StringBuilder();
-				logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("failed to generate CCD (1) for patient (acctid: ").Append(composeTp_message.acctid).Append(")");
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
-				CNILog.printToLog(logSb.ToString());
+				logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("failed to generate CCD (1) for patient (acctid: ").Append(composeTp_message.acctid).Append(")");
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+				NORMETOLog.printToLog(logSb.ToString());
 			}
 			else {
 				if (inFulfillmentOf != null) {
@@ -186,9 +181,9 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 				var ccdString = Utilities.Serialize_Unsafe(ccd);
 				if (String.IsNullOrEmpty(ccdString)) {
 					var logSb = new StringBuilder();
-					logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("failed to generate CCD (2) for patient (acctid: ").Append(composeTp_message.acctid).Append(")");
-					UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
-					CNILog.printToLog(logSb.ToString());
+					logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("failed to generate CCD (2) for patient (acctid: ").Append(composeTp_message.acctid).Append(")");
+					UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+					NORMETOLog.printToLog(logSb.ToString());
 				}
 				else {
 					var resourceXmlReader = new System.Xml.XmlTextReader(new StringReader(EHR_Import_Export.Properties.Resources.cda));
@@ -262,7 +257,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 						  .Append(Environment.NewLine).Append("Sex: ").Append(composeTp_selectedPatient.patient_sex).Append(Environment.NewLine).Append(Environment.NewLine);
 
 					// Replaces the whole message body rather than appending to it.
-					UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { body_rtb.Text = bodySb.ToString(); });
+					UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { body_rtb.Text = bodySb.ToString(); });
 				}
 			}
 		}
@@ -278,25 +273,25 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			if (!Admin.currentEmp.getRecPage()) sb.Append("You don't have access to the Records Page.").Append(Environment.NewLine);
 			if (sb.Length > 0) {
 				sb.Insert(0, "You can't perform the following action because:" + Environment.NewLine);
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
 				return;
 			}
 		}
 
 		if (composeTp_message == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else if (composeTp_message.acctid < 1) {
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
 		}
 		else if (composeTp_selectedPatient == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else {
 			// Passes no date, unlike the From Date handler, which passes the chosen visit start
@@ -311,25 +306,25 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			if (!Admin.currentEmp.getRecPage()) sb.Append("You don't have access to the Records Page.").Append(Environment.NewLine);
 			if (sb.Length > 0) {
 				sb.Insert(0, "You can't perform the following action because:" + Environment.NewLine);
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
 				return;
 			}
 		}
 
 		if (composeTp_message == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else if (composeTp_message.acctid < 1) {
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
 		}
 		else if (composeTp_selectedPatient == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else {
 			var medCompWind = new MedCompSelectionWindow(composeTp_message.acctid);
@@ -348,25 +343,25 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 			if (!Admin.currentEmp.getRecPage()) sb.Append("You don't have access to the Records Page.").Append(Environment.NewLine);
 			if (sb.Length > 0) {
 				sb.Insert(0, "You can't perform the following action because:" + Environment.NewLine);
-				UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
+				UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", sb.ToString()); });
 				return;
 			}
 		}
 
 		if (composeTp_message == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else if (composeTp_message.acctid < 1) {
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient."); });
 		}
 		else if (composeTp_selectedPatient == null) {
 			var logSb = new StringBuilder();
-			logSb.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
-			CNILog.printToLog(logSb.ToString());
-			UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
+			logSb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_selectedPatient == null");
+			NORMETOLog.printToLog(logSb.ToString());
+			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => { CustomMessageBox.ShowBox("Error", logSb.ToString()); });
 		}
 		else {
 			string pdfPath = null;

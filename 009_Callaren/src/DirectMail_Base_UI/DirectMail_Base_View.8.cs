@@ -1,15 +1,12 @@
 using normeto.libs;
-using normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
 using normeto.libs.Kno2;
 using normeto.libs.MU;
 using normeto.opti.utilities;
 using CNI_Interface;
-using DORSAREN_Code.UserControls.Inputs.Insight.User_Control.CustomControl;
-using DORSAREN_Forms;
 using VelteRix;
-using Callaren.HL7;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -38,8 +35,8 @@ namespace Callaren.DirectMail_Base_UI {
             }
             if (composeTp_message == null) {
                 StringBuilder error_msg = new StringBuilder();
-                error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(error_msg.ToString());
+                error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(error_msg.ToString());
                 CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
             }
             else if (composeTp_message.acctid < 1) { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient.", true); }
@@ -48,7 +45,7 @@ namespace Callaren.DirectMail_Base_UI {
                 if (attachments_dgv.SelectedRows == null || attachments_dgv.SelectedRows.Count < 1) return;
                 foreach (DataGridViewRow row in attachments_dgv.SelectedRows) {
                     if (row.DataBoundItem == null || !(row.DataBoundItem is DirectMail_Base_MessageAttachment)) continue;
-                    CNIErrorTracker errorTracker = null;
+                    NORMETOErrorTracker errorTracker = null;
                     DirectMail_Base_MessageAttachment messageAttachment = (DirectMail_Base_MessageAttachment)row.DataBoundItem;
                     // This is set before the popup is opened so that
                     // importAttachment_cms_toPatientFiles_Click_patientFileAdded can name this
@@ -59,8 +56,8 @@ namespace Callaren.DirectMail_Base_UI {
                     // id.Value calls below.
                     if (!messageAttachment.id.HasValue && !CNIArray.NotNullOrEmpty(messageAttachment.fileData)) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: messageAttachment.id == null and messageAttachment.fileData is null or empty");
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: messageAttachment.id == null and messageAttachment.fileData is null or empty");
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }
@@ -74,27 +71,27 @@ namespace Callaren.DirectMail_Base_UI {
                         if (this.mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
                             DirectMail_MessageAttachment_Data.ListContainer dmAttachment_dataContainer = new DirectMail_MessageAttachment_Data.ListContainer();
                             selectOk = dmAttachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
-                            messageAttachment_dataList = CNIList.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(dmAttachment_dataContainer.getNewList());
+                            messageAttachment_dataList = ValneVo.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(dmAttachment_dataContainer.getNewList());
                         }
                         else if (this.mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
                             Kno2_MessageAttachment_Data.ListContainer k2Attachment_dataContainer = new Kno2_MessageAttachment_Data.ListContainer();
                             selectOk = k2Attachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
-                            messageAttachment_dataList = CNIList.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(k2Attachment_dataContainer.getNewList());
+                            messageAttachment_dataList = ValneVo.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(k2Attachment_dataContainer.getNewList());
                         }
                         if (!selectOk) {
                             StringBuilder error_msg = new StringBuilder();
-                            error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to select Message Attachment Data");
-                            CNILog.printToLog(error_msg.ToString());
+                            error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to select Message Attachment Data");
+                            NORMETOLog.printToLog(error_msg.ToString());
                             CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                             return;
                         }
                     }
 
                     string tempFolder_path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DirectMail_temp");
-                    if (!CNIFile.createDirectory(tempFolder_path, true, 30000, ref errorTracker)) {
+                    if (!RennoZa.createDirectory(tempFolder_path, true, 30000, ref errorTracker)) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to create directory: " + tempFolder_path);
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to create directory: " + tempFolder_path);
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }
@@ -104,28 +101,28 @@ namespace Callaren.DirectMail_Base_UI {
                     string file_path = Path.Combine(tempFolder_path, messageAttachment.fileName);
                     if (!isPathInsideFolder(tempFolder_path, file_path)) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: attachment file name resolves outside of directory: " + tempFolder_path);
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: attachment file name resolves outside of directory: " + tempFolder_path);
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }
                     // A non-empty loaded list is written through
                     // DirectMail_Base_MessageAttachment_Data.saveFile. Otherwise the inline bytes
                     // are written directly.
-                    if (CNIList.NotNullOrEmpty(messageAttachment_dataList)) {
+                    if (ValneVo.NotNullOrEmpty(messageAttachment_dataList)) {
                         if (!DirectMail_Base_MessageAttachment_Data.saveFile(messageAttachment_dataList, file_path, ref errorTracker)) {
                             StringBuilder error_msg = new StringBuilder();
-                            error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (1): " + file_path);
-                            CNILog.printToLog(error_msg.ToString());
+                            error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (1): " + file_path);
+                            NORMETOLog.printToLog(error_msg.ToString());
                             CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                             return;
                         }
                     }
                     else {
-                        if (!CNIFile.saveFile(file_path, messageAttachment.fileData, ref errorTracker)) {
+                        if (!RennoZa.saveFile(file_path, messageAttachment.fileData, ref errorTracker)) {
                             StringBuilder error_msg = new StringBuilder();
-                            error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (2): " + file_path);
-                            CNILog.printToLog(error_msg.ToString());
+                            error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (2): " + file_path);
+                            NORMETOLog.printToLog(error_msg.ToString());
                             CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                             return;
                         }
@@ -194,8 +191,8 @@ namespace Callaren.DirectMail_Base_UI {
             }
             if (composeTp_message == null) {
                 StringBuilder error_msg = new StringBuilder();
-                error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(error_msg.ToString());
+                error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(error_msg.ToString());
                 CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
             }
             else if (composeTp_message.acctid < 1) { CustomMessageBox.ShowBox("Warning", "This message is not assigned to a patient.", true); }
@@ -209,8 +206,8 @@ namespace Callaren.DirectMail_Base_UI {
                 DirectMail_Base_MessageAttachment messageAttachment = (DirectMail_Base_MessageAttachment)row.DataBoundItem;
                 if (!messageAttachment.id.HasValue && !CNIArray.NotNullOrEmpty(messageAttachment.fileData)) {
                     StringBuilder error_msg = new StringBuilder();
-                    error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: messageAttachment.id == null and messageAttachment.fileData is null or empty");
-                    CNILog.printToLog(error_msg.ToString());
+                    error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: messageAttachment.id == null and messageAttachment.fileData is null or empty");
+                    NORMETOLog.printToLog(error_msg.ToString());
                     CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                     return;
                 }
@@ -220,53 +217,53 @@ namespace Callaren.DirectMail_Base_UI {
                     if (this.mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
                         DirectMail_MessageAttachment_Data.ListContainer dmAttachment_dataContainer = new DirectMail_MessageAttachment_Data.ListContainer();
                         selectOk = dmAttachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
-                        messageAttachment_dataList = CNIList.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(dmAttachment_dataContainer.getNewList());
+                        messageAttachment_dataList = ValneVo.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(dmAttachment_dataContainer.getNewList());
                     }
                     else if (this.mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
                         Kno2_MessageAttachment_Data.ListContainer k2Attachment_dataContainer = new Kno2_MessageAttachment_Data.ListContainer();
                         selectOk = k2Attachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
-                        messageAttachment_dataList = CNIList.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(k2Attachment_dataContainer.getNewList());
+                        messageAttachment_dataList = ValneVo.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(k2Attachment_dataContainer.getNewList());
                     }
                     if (!selectOk) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to select Message Attachment Data");
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to select Message Attachment Data");
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }
                 }
 
-                CNIErrorTracker errorTracker = null;
+                NORMETOErrorTracker errorTracker = null;
                 string tempFolder_path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DirectMail_temp");
-                if (!CNIFile.createDirectory(tempFolder_path, true, 30000, ref errorTracker)) {
+                if (!RennoZa.createDirectory(tempFolder_path, true, 30000, ref errorTracker)) {
                     StringBuilder error_msg = new StringBuilder();
-                    error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to create directory: " + tempFolder_path);
-                    CNILog.printToLog(error_msg.ToString());
+                    error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to create directory: " + tempFolder_path);
+                    NORMETOLog.printToLog(error_msg.ToString());
                     CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                     return;
                 }
                 string file_path = Path.Combine(tempFolder_path, messageAttachment.fileName);
                 if (!isPathInsideFolder(tempFolder_path, file_path)) {
                     StringBuilder error_msg = new StringBuilder();
-                    error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: attachment file name resolves outside of directory: " + tempFolder_path);
-                    CNILog.printToLog(error_msg.ToString());
+                    error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: attachment file name resolves outside of directory: " + tempFolder_path);
+                    NORMETOLog.printToLog(error_msg.ToString());
                     CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                     return;
                 }
-                if (CNIList.NotNullOrEmpty(messageAttachment_dataList)) {
+                if (ValneVo.NotNullOrEmpty(messageAttachment_dataList)) {
                     if (!DirectMail_Base_MessageAttachment_Data.saveFile(messageAttachment_dataList, file_path, ref errorTracker)) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (1): " + file_path);
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (1): " + file_path);
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }
                 }
                 else {
-                    if (!CNIFile.saveFile(file_path, messageAttachment.fileData, ref errorTracker)) {
+                    if (!RennoZa.saveFile(file_path, messageAttachment.fileData, ref errorTracker)) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (2): " + file_path);
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to save file to path (2): " + file_path);
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }
@@ -302,8 +299,8 @@ namespace Callaren.DirectMail_Base_UI {
             if (attachments_dgv.SelectedRows == null || attachments_dgv.SelectedRows.Count < 1) return;
             if (composeTp_message == null) {
                 StringBuilder error_msg = new StringBuilder();
-                error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(error_msg.ToString());
+                error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(error_msg.ToString());
                 CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
             }
             else if (string.IsNullOrEmpty(composeTp_message.directmail_id)) {
@@ -322,7 +319,7 @@ namespace Callaren.DirectMail_Base_UI {
                     CustomMessageBox.ShowBox("Error", "Could not find patient, acctid: " + composeTp_message.acctid); return;
                 }
                 int? doctorid = null, workgroupid = null;
-                DateTime date = CNIClock.getNow();
+                DateTime date = NORMETOClock.getNow();
                 // The message date is used when present, otherwise the current time. attempt
                 // receives date by ref, so the value inserted below is whatever attempt leaves in
                 // it.
@@ -359,8 +356,8 @@ namespace Callaren.DirectMail_Base_UI {
         private void removeAttachment_btn_Click(object sender, EventArgs e) {
             if (composeTp_message == null) {
                 StringBuilder error_msg = new StringBuilder();
-                error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(error_msg.ToString());
+                error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(error_msg.ToString());
                 CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                 return;
             }
@@ -374,15 +371,15 @@ namespace Callaren.DirectMail_Base_UI {
                     // whole removal stops here.
                     if (!messageAttachment.id.HasValue) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: Message Attachment ID is null");
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: Message Attachment ID is null");
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }
                     if (!messageAttachment.sqlDelete()) {
                         StringBuilder error_msg = new StringBuilder();
-                        error_msg.Append(CNIStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to delete Message Attachment row");
-                        CNILog.printToLog(error_msg.ToString());
+                        error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: failed to delete Message Attachment row");
+                        NORMETOLog.printToLog(error_msg.ToString());
                         CustomMessageBox.ShowBox("Error", error_msg.ToString(), true);
                         return;
                     }

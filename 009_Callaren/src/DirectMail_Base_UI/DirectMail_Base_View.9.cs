@@ -11,7 +11,7 @@ using normeto.opti.utilities;
 using normeto.libs.Kno2;
 using ZenviBex;
 using VelteRix;
-using normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.DirectMail;
 
 namespace Callaren.DirectMail_Base_UI
@@ -40,23 +40,23 @@ namespace Callaren.DirectMail_Base_UI
             {
                 DirectMail_Message_Log.ListContainer listCont = new DirectMail_Message_Log.ListContainer();
                 listCont.select(composeTp_message.sourceTableNumber, composeTp_message.id.Value);
-                listRaw = CNIList.CastToType<DirectMail_Message_Log, DirectMail_Base_Message_Log>(listCont.getNewList());
+                listRaw = ValneVo.CastToType<DirectMail_Message_Log, DirectMail_Base_Message_Log>(listCont.getNewList());
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
                 Kno2_Message_Log.ListContainer listCont = new Kno2_Message_Log.ListContainer();
                 listCont.select(composeTp_message.sourceTableNumber, composeTp_message.id.Value);
-                listRaw = CNIList.CastToType<Kno2_Message_Log, DirectMail_Base_Message_Log>(listCont.getNewList());
+                listRaw = ValneVo.CastToType<Kno2_Message_Log, DirectMail_Base_Message_Log>(listCont.getNewList());
             }
             // The list is cleared even when no rows come back, for example when mode is neither
             // DirectMail nor Kno2 and listRaw stays null.
             log_lv.Items.Clear();
-            if (CNIList.NotNullOrEmpty<DirectMail_Base_Message_Log>(listRaw))
+            if (ValneVo.NotNullOrEmpty<DirectMail_Base_Message_Log>(listRaw))
             {
-                CNIList.Sort<DirectMail_Base_Message_Log>(ref listRaw, CNIObject.CompareCreatedDate());
+                ValneVo.Sort<DirectMail_Base_Message_Log>(ref listRaw, NORMETOObject.CompareCreatedDate());
                 // Reversing after the sort shows the log in the opposite order to
                 // CompareCreatedDate.
-                CNIList.reverse<DirectMail_Base_Message_Log>(listRaw);
+                ValneVo.reverse<DirectMail_Base_Message_Log>(listRaw);
                 List<Employee> employees = Admin.AppDataCont.getEmployees(false, false);
                 List<Patient> patients = null;
                 List<int> patientAcctids = null;
@@ -66,21 +66,21 @@ namespace Callaren.DirectMail_Base_UI
                     // in a single query for all rows, not one query per row.
                     if (log.acctid > 0)
                     {
-                        CNIList.InsertIntoSortedList<int>(ref patientAcctids, log.acctid, CNIInt.CompareNormal(), false);
+                        ValneVo.InsertIntoSortedList<int>(ref patientAcctids, log.acctid, NORMETOInt.CompareNormal(), false);
                     }
                 }
-                if (CNIList.NotNullOrEmpty<int>(patientAcctids))
+                if (ValneVo.NotNullOrEmpty<int>(patientAcctids))
                 {
                     // Only acctid and the three name columns are selected, which is what the name
                     // shown in each row needs.
                     SqlColumnCollection colCollec = new SqlColumnCollection();
-                    SqlColumn col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                     colCollec.setColumn(col);
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                     colCollec.setColumn(col);
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                     colCollec.setColumn(col);
-                    col = CNIList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                     colCollec.setColumn(col);
 
                     Patient.ListContainer listCont = new Patient.ListContainer();
@@ -88,7 +88,7 @@ namespace Callaren.DirectMail_Base_UI
                     patients = listCont.getNewList();
                     // Patients are sorted with the same acctid comparer that is used to look up
                     // each row's patient below.
-                    CNIList.Sort<Patient>(ref patients, CNIObject.CompareAcctid());
+                    ValneVo.Sort<Patient>(ref patients, NORMETOObject.CompareAcctid());
                 }
                 List<ListViewItem> log_lvItems = new List<ListViewItem>();
                 foreach (DirectMail_Base_Message_Log log in listRaw)
@@ -104,7 +104,7 @@ namespace Callaren.DirectMail_Base_UI
                     {
                         Employee targetEmp = new Employee();
                         targetEmp.empid = log.empid;
-                        Employee empMatch = CNIList.SearchList_GetFirstMatching<Employee>(targetEmp, employees, Employee.CompareEmpid());
+                        Employee empMatch = ValneVo.SearchList_GetFirstMatching<Employee>(targetEmp, employees, Employee.CompareEmpid());
                         if (!(empMatch is null))
                         {
                             log_lvItemStrBldr.Append(empMatch.getProName()).Append(" - ");
@@ -121,7 +121,7 @@ namespace Callaren.DirectMail_Base_UI
                     {
                         Patient targetPatient = new Patient();
                         targetPatient.acctid = log.acctid;
-                        Patient patientMatch = CNIList.SearchList_GetFirstMatching<Patient>(targetPatient, patients, Patient.CompareAcctid());
+                        Patient patientMatch = ValneVo.SearchList_GetFirstMatching<Patient>(targetPatient, patients, Patient.CompareAcctid());
                         AuditLog_RecordAction.AddWrapper auditLog_RecordActionAddWrapper = null;
                         log_lvItemStrBldr.Append(" - ");
                         if (!(patientMatch is null))
@@ -158,7 +158,7 @@ namespace Callaren.DirectMail_Base_UI
             // attachments removed from the compose area stop being listed on the message.
             saveMsg.attachmentIdentList = null;
 
-            if (CNIList.NotNullOrEmpty<DirectMail_Base_MessageAttachment>(this.composeTp_messageAttachmentList))
+            if (ValneVo.NotNullOrEmpty<DirectMail_Base_MessageAttachment>(this.composeTp_messageAttachmentList))
             {
                 foreach (DirectMail_Base_MessageAttachment composeTp_messageAttachment in this.composeTp_messageAttachmentList)
                 {
@@ -170,7 +170,7 @@ namespace Callaren.DirectMail_Base_UI
                         documentType = ((Kno2_MessageAttachment)(object)composeTp_messageAttachment).documentType;
                     }
                     DirectMail_Base_MessageAttachment_Identifier ident = new DirectMail_Base_MessageAttachment_Identifier(composeTp_messageAttachment.fileName, documentType, composeTp_messageAttachment.sizeInBytes);
-                    CNIList.Add<DirectMail_Base_MessageAttachment_Identifier>(ref saveMsg.attachmentIdentList, ident);
+                    ValneVo.Add<DirectMail_Base_MessageAttachment_Identifier>(ref saveMsg.attachmentIdentList, ident);
                 }
             }
 
@@ -192,8 +192,8 @@ namespace Callaren.DirectMail_Base_UI
                 if (!insert_successful)
                 {
                     StringBuilder errStrBldr = new StringBuilder();
-                    errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to insert Message row");
-                    CNILog.printToLog(errStrBldr.ToString());
+                    errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to insert Message row");
+                    NORMETOLog.printToLog(errStrBldr.ToString());
                     CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                     return;
                 }
@@ -212,14 +212,14 @@ namespace Callaren.DirectMail_Base_UI
                 if (!update_successful)
                 {
                     StringBuilder errStrBldr = new StringBuilder();
-                    errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to update Message row");
-                    CNILog.printToLog(errStrBldr.ToString());
+                    errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to update Message row");
+                    NORMETOLog.printToLog(errStrBldr.ToString());
                     CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                     return;
                 }
             }
 
-            if (CNIList.NotNullOrEmpty<DirectMail_Base_MessageAttachment>(this.composeTp_messageAttachmentList))
+            if (ValneVo.NotNullOrEmpty<DirectMail_Base_MessageAttachment>(this.composeTp_messageAttachmentList))
             {
                 foreach (DirectMail_Base_MessageAttachment composeTp_messageAttachment in this.composeTp_messageAttachmentList)
                 {
@@ -251,8 +251,8 @@ namespace Callaren.DirectMail_Base_UI
                     if (!att_insert_successful)
                     {
                         StringBuilder errStrBldr = new StringBuilder();
-                        errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to insert Message Attachment row");
-                        CNILog.printToLog(errStrBldr.ToString());
+                        errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to insert Message Attachment row");
+                        NORMETOLog.printToLog(errStrBldr.ToString());
                         CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                         return;
                     }
@@ -260,19 +260,19 @@ namespace Callaren.DirectMail_Base_UI
                     List<DirectMail_Base_MessageAttachment_Data> att_data_list = null;
                     if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     {
-                        att_data_list = CNIList.CastListToBase<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(DirectMail_Base_MessageAttachment_Data.generateFrom<DirectMail_MessageAttachment, DirectMail_MessageAttachment_Data>((DirectMail_MessageAttachment)(object)composeTp_messageAttachment));
+                        att_data_list = ValneVo.CastListToBase<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(DirectMail_Base_MessageAttachment_Data.generateFrom<DirectMail_MessageAttachment, DirectMail_MessageAttachment_Data>((DirectMail_MessageAttachment)(object)composeTp_messageAttachment));
                     }
                     else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     {
-                        att_data_list = CNIList.CastListToBase<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(DirectMail_Base_MessageAttachment_Data.generateFrom<Kno2_MessageAttachment, Kno2_MessageAttachment_Data>((Kno2_MessageAttachment)(object)composeTp_messageAttachment));
+                        att_data_list = ValneVo.CastListToBase<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(DirectMail_Base_MessageAttachment_Data.generateFrom<Kno2_MessageAttachment, Kno2_MessageAttachment_Data>((Kno2_MessageAttachment)(object)composeTp_messageAttachment));
                     }
                     // An empty data list counts as a failure, because an attachment row without
                     // data rows could not be reopened with its content.
-                    if (!CNIList.NotNullOrEmpty<DirectMail_Base_MessageAttachment_Data>(att_data_list))
+                    if (!ValneVo.NotNullOrEmpty<DirectMail_Base_MessageAttachment_Data>(att_data_list))
                     {
                         StringBuilder errStrBldr = new StringBuilder();
-                        errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to generate Message Attachment Data for Attachment");
-                        CNILog.printToLog(errStrBldr.ToString());
+                        errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to generate Message Attachment Data for Attachment");
+                        NORMETOLog.printToLog(errStrBldr.ToString());
                         CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                         return;
                     }
@@ -293,8 +293,8 @@ namespace Callaren.DirectMail_Base_UI
                         if (!att_data_insert_successful)
                         {
                             StringBuilder errStrBldr = new StringBuilder();
-                            errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to insert Message Attachment Data row");
-                            CNILog.printToLog(errStrBldr.ToString());
+                            errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to insert Message Attachment Data row");
+                            NORMETOLog.printToLog(errStrBldr.ToString());
                             CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                             return;
                         }
@@ -314,8 +314,8 @@ namespace Callaren.DirectMail_Base_UI
             if (composeTp_message is null)
             {
                 StringBuilder errStrBldr = new StringBuilder();
-                errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(errStrBldr.ToString());
+                errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(errStrBldr.ToString());
                 CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                 return;
             }
@@ -324,8 +324,8 @@ namespace Callaren.DirectMail_Base_UI
             if (!composeTp_message.id.HasValue)
             {
                 StringBuilder errStrBldr = new StringBuilder();
-                errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message.id == null");
-                CNILog.printToLog(errStrBldr.ToString());
+                errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message.id == null");
+                NORMETOLog.printToLog(errStrBldr.ToString());
                 CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                 return;
             }
@@ -354,16 +354,16 @@ namespace Callaren.DirectMail_Base_UI
             if (this.composeTp_message is null)
             {
                 StringBuilder errStrBldr = new StringBuilder();
-                errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(errStrBldr.ToString());
+                errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(errStrBldr.ToString());
                 CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                 return;
             }
             if (!this.composeTp_message.sqlDelete())
             {
                 StringBuilder errStrBldr = new StringBuilder();
-                errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to delete Message row");
-                CNILog.printToLog(errStrBldr.ToString());
+                errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: failed to delete Message row");
+                NORMETOLog.printToLog(errStrBldr.ToString());
                 CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                 return;
             }
@@ -378,8 +378,8 @@ namespace Callaren.DirectMail_Base_UI
             if (this.composeTp_message is null)
             {
                 StringBuilder errStrBldr = new StringBuilder();
-                errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(errStrBldr.ToString());
+                errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(errStrBldr.ToString());
                 CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                 return;
             }
@@ -422,16 +422,16 @@ namespace Callaren.DirectMail_Base_UI
             if (this.composeTp_message is null)
             {
                 StringBuilder errStrBldr = new StringBuilder();
-                errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
-                CNILog.printToLog(errStrBldr.ToString());
+                errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("ERROR: composeTp_message == null");
+                NORMETOLog.printToLog(errStrBldr.ToString());
                 CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                 return;
             }
-            if (!CNIList.NotNullOrEmpty<string>(this.composeTp_message.toAddressList))
+            if (!ValneVo.NotNullOrEmpty<string>(this.composeTp_message.toAddressList))
             {
                 StringBuilder errStrBldr = new StringBuilder();
-                errStrBldr.Append(CNIStackTrace.getTypeAndMethodStr(true)).Append("composeTp_message.toAddressList is null or empty");
-                CNILog.printToLog(errStrBldr.ToString());
+                errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("composeTp_message.toAddressList is null or empty");
+                NORMETOLog.printToLog(errStrBldr.ToString());
                 CustomMessageBox.ShowBox("Error", errStrBldr.ToString(), true);
                 return;
             }
@@ -442,8 +442,8 @@ namespace Callaren.DirectMail_Base_UI
 
             // The list is copied before sorting so the message's own toAddressList keeps its
             // order. The copy is sorted with the same comparer the searches below use.
-            List<string> msgToAddressList = CNIList.getNewList<string>(this.composeTp_message.toAddressList);
-            CNIList.Sort<string>(ref msgToAddressList, CNIString.CompareNormal());
+            List<string> msgToAddressList = ValneVo.getNewList<string>(this.composeTp_message.toAddressList);
+            ValneVo.Sort<string>(ref msgToAddressList, NORMETOString.CompareNormal());
 
             List<string> addressToMark = null;
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
@@ -481,9 +481,9 @@ namespace Callaren.DirectMail_Base_UI
                 }
                 // The local address is marked only if it appears in the message's To list. If it
                 // doesn't, nothing is recorded, but the compose area is still cleared below.
-                if (!string.IsNullOrEmpty(compare) && !(CNIList.SearchList_GetFirstMatching<string>(compare, msgToAddressList, CNIString.CompareNormal()) is null))
+                if (!string.IsNullOrEmpty(compare) && !(ValneVo.SearchList_GetFirstMatching<string>(compare, msgToAddressList, NORMETOString.CompareNormal()) is null))
                 {
-                    CNIList.InsertIntoSortedList<string>(ref addressToMark, compare, CNIString.CompareNormal());
+                    ValneVo.InsertIntoSortedList<string>(ref addressToMark, compare, NORMETOString.CompareNormal());
                 }
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
@@ -491,26 +491,26 @@ namespace Callaren.DirectMail_Base_UI
                 List<Kno2_Address> matchedAddressList = null;
                 // In Kno2 mode the candidates are the current employee's integration addresses,
                 // and only those that also appear in the message's To list are marked.
-                if (CNIList.NotNullOrEmpty<Kno2_Address>(Admin.currentEmp.kno2Integration_addressList))
+                if (ValneVo.NotNullOrEmpty<Kno2_Address>(Admin.currentEmp.kno2Integration_addressList))
                 {
                     foreach (Kno2_Address kno2Integration_address in Admin.currentEmp.kno2Integration_addressList)
                     {
-                        if (!(CNIList.SearchList_GetFirstMatching<string>(kno2Integration_address.Address, msgToAddressList, CNIString.CompareNormal()) is null))
+                        if (!(ValneVo.SearchList_GetFirstMatching<string>(kno2Integration_address.Address, msgToAddressList, NORMETOString.CompareNormal()) is null))
                         {
-                            CNIList.InsertIntoSortedList<Kno2_Address>(ref matchedAddressList, kno2Integration_address, Kno2_Address.CompareAddress());
+                            ValneVo.InsertIntoSortedList<Kno2_Address>(ref matchedAddressList, kno2Integration_address, Kno2_Address.CompareAddress());
                         }
                     }
                 }
-                if (CNIList.NotNullOrEmpty<Kno2_Address>(matchedAddressList))
+                if (ValneVo.NotNullOrEmpty<Kno2_Address>(matchedAddressList))
                 {
                     foreach (Kno2_Address matchedAddress in matchedAddressList)
                     {
-                        CNIList.InsertIntoSortedList<string>(ref addressToMark, matchedAddress.Address, CNIString.CompareNormal());
+                        ValneVo.InsertIntoSortedList<string>(ref addressToMark, matchedAddress.Address, NORMETOString.CompareNormal());
                     }
                 }
             }
         
-            if (CNIList.NotNullOrEmpty<string>(addressToMark))
+            if (ValneVo.NotNullOrEmpty<string>(addressToMark))
             {
                 foreach (string addr in addressToMark)
                 {
@@ -573,7 +573,7 @@ namespace Callaren.DirectMail_Base_UI
 
             // The control updates run synchronously on the UI thread, so this method can be called
             // from a worker thread, and it returns only after the fields are reset.
-            UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, new System.Windows.Forms.MethodInvoker(() =>
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new System.Windows.Forms.MethodInvoker(() =>
             {
                 refresh_addressDgvs(true, true);
                 subject_tb.Text = string.Empty;

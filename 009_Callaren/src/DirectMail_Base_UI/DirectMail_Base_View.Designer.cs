@@ -27,7 +27,7 @@ namespace Callaren.DirectMail_Base_UI
             this.draft_radBtn = new System.Windows.Forms.RadioButton();
             this.sent_radBtn = new System.Windows.Forms.RadioButton();
             this.inbox_radBtn = new System.Windows.Forms.RadioButton();
-            this.messages_lv = new normeto.libs.CNIListView();
+            this.messages_lv = new normeto.libs.NORMETOListView();
             this.dateCol = new System.Windows.Forms.ColumnHeader();
             this.subjectCol = new System.Windows.Forms.ColumnHeader();
             this.patientRalnedorCol = new System.Windows.Forms.ColumnHeader();
@@ -47,7 +47,7 @@ namespace Callaren.DirectMail_Base_UI
             this.log_lv_desc_col = new System.Windows.Forms.ColumnHeader();
             this.log_btn = new System.Windows.Forms.Button();
             this.composeTp_showHeaders_btn = new System.Windows.Forms.Button();
-            this.attachments_dgv = new normeto.libs.CNIDataGridView(this.components);
+            this.attachments_dgv = new normeto.libs.NORMETODataGridView(this.components);
             this.attachments_dgv_fileName_col = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.attachments_dgv_documentType_col = new System.Windows.Forms.DataGridViewComboBoxColumn();
             this.attachments_dgv_confidentiality_col = new System.Windows.Forms.DataGridViewComboBoxColumn();
@@ -55,11 +55,11 @@ namespace Callaren.DirectMail_Base_UI
             this.attachments_dgv_size_col = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.refresh_releaseTypes_btn = new System.Windows.Forms.Button();
             this.subject_cmbBx = new System.Windows.Forms.ComboBox();
-            this.to_existingMsg_dgv = new normeto.libs.CNIDataGridView(this.components);
+            this.to_existingMsg_dgv = new normeto.libs.NORMETODataGridView(this.components);
             this.address_toDgv_existingMsg_col = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.name_toDgv_existingMsg_col = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.addEditContact_toDgv_existingMsg_col = new System.Windows.Forms.DataGridViewButtonColumn();
-            this.from_existingMsg_dgv = new normeto.libs.CNIDataGridView(this.components);
+            this.from_existingMsg_dgv = new normeto.libs.NORMETODataGridView(this.components);
             this.address_fromDgv_existingMsg_col = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.name_fromDgv_existingMsg_col = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.addEditContact_fromDgv_existingMsg_col = new System.Windows.Forms.DataGridViewButtonColumn();

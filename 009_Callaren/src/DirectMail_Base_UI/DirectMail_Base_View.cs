@@ -7,28 +7,17 @@ using System.Windows.Forms;
 using normeto.libs;
 using BRIBERO;
 using normeto.libs.DirectMail;
-using normeto.libs.SelectableItem;
 using normeto.opti.utilities;
 using normeto.opti.allscript;
 using normeto.libs.Kno2;
 using normeto.libs.DirectMail_Base;
-using normeto.libs.DirectMail_Base.DirectMail_ValidationRules;
-using normeto.libs.DirectMail_Base.DirectMail_ValidationRules.Message;
 using System.Resources;
 using CNI_Interface;
-using normeto.opti.renlato.DispResultsTXT;
 using ElteVel;
-using CNI_SelectableItem;
 using GaldeRel;
-using cni.data.databaseTables.dt;
 using IxdaVo;
-using VelteRix.ExtensionMethods;
 using VelteRix;
 using normeto.opti.codesafe;
-using normeto.opti.codesafe.commonTableDefs;
-using cni.sye.easyappt;
-using cni.easyapptTableDefs;
-using cni.easyapptTableDefs.DataType;
 using Newtonsoft.Json;
 using Kno2.ApiTestClient.Core.Responses;
 
@@ -59,7 +48,7 @@ namespace Callaren.DirectMail_Base_UI
             bool attachSocCcd_referral = false,
             bool attachLastMedrec = false)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
@@ -70,7 +59,7 @@ namespace Callaren.DirectMail_Base_UI
                         // The window is built on the main page's UI thread, and synchronously, so
                         // the field is set before the lock is released and before it is handed to
                         // the data handler below.
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                         {
                             mainForm_directMail = new DirectMail_Base_View(mode: mode,
                                                                            lockObj: mainForm_directMail_lockObj,
@@ -97,7 +86,7 @@ namespace Callaren.DirectMail_Base_UI
                     }
                     else
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                         {
                             // This undoes the hide done by this_FormClosing.
                             mainForm_directMail.Visible = true;
@@ -124,7 +113,7 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     if (mainForm_kno2 == null)
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                         {
                             mainForm_kno2 = new DirectMail_Base_View(mode: mode,
                                                                      lockObj: mainForm_kno2_lockObj,
@@ -146,7 +135,7 @@ namespace Callaren.DirectMail_Base_UI
                     }
                     else
                     {
-                        UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                        UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                         {
                             mainForm_kno2.Visible = true;
                             if (mainForm_kno2.WindowState.Equals(FormWindowState.Minimized))
@@ -165,7 +154,7 @@ namespace Callaren.DirectMail_Base_UI
                 }
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -176,11 +165,11 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         public static void clear(DirectMail_Base_Message.Mode mode)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
-                UIHelper.UIThreadInvoke(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                UIHelper.UIThreadInvoke(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                 {
                     lock (mainForm_directMail_lockObj)
                     {
@@ -199,7 +188,7 @@ namespace Callaren.DirectMail_Base_UI
             }
             else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
-                UIHelper.UIThreadInvoke(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                UIHelper.UIThreadInvoke(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                 {
                     lock (mainForm_kno2_lockObj)
                     {
@@ -213,7 +202,7 @@ namespace Callaren.DirectMail_Base_UI
                 }));
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         #region Variables
@@ -275,7 +264,7 @@ namespace Callaren.DirectMail_Base_UI
         private IContainer components = null;
         private TabControl tabCtrl;
         private TabPage messagesTp;
-        private CNIListView messages_lv;
+        private NORMETOListView messages_lv;
         private TabPage composeTp;
         private Label to_lbl;
         private Label from_lbl;
@@ -337,8 +326,8 @@ namespace Callaren.DirectMail_Base_UI
         private ColumnHeader deliveryStatusDeliveredCol;
         private ColumnHeader deliveryStatusFailureCol;
         private CheckBox checkDelivieryStatus_cb;
-        private CNIDataGridView to_existingMsg_dgv;
-        private CNIDataGridView from_existingMsg_dgv;
+        private NORMETODataGridView to_existingMsg_dgv;
+        private NORMETODataGridView from_existingMsg_dgv;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn1;
         private DataGridViewTextBoxColumn dataGridViewTextBoxColumn2;
         private DataGridViewButtonColumn dataGridViewButtonColumn1;
@@ -355,7 +344,7 @@ namespace Callaren.DirectMail_Base_UI
         private DataGridViewButtonColumn addEditContact_fromDgv_existingMsg_col;
         private ComboBox subject_cmbBx;
         private Button refresh_releaseTypes_btn;
-        private CNIDataGridView attachments_dgv;
+        private NORMETODataGridView attachments_dgv;
         private DataGridViewTextBoxColumn attachments_dgv_fileName_col;
         private DataGridViewComboBoxColumn attachments_dgv_documentType_col;
         private DataGridViewComboBoxColumn attachments_dgv_confidentiality_col;
@@ -381,11 +370,11 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         public DirectMail_Base_View()
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             InitializeComponent();
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         private readonly object generateAndSaveXdmFilesFromXmlAttachments_task_lockObj = new object();
@@ -407,7 +396,7 @@ namespace Callaren.DirectMail_Base_UI
             bool attachLastMedrec = false,
             bool shouldInit = false)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             //lockObj cannot be null
             if (lockObj != null)
@@ -445,7 +434,7 @@ namespace Callaren.DirectMail_Base_UI
             Activated += this_Activated;
             tabCtrl.SelectedIndexChanged += tabCtrl_SelectedIndexChanged;
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -453,7 +442,7 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (disposing && (components != null))
             {
@@ -461,7 +450,7 @@ namespace Callaren.DirectMail_Base_UI
             }
             base.Dispose(disposing);
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
         }
 
         /// <summary>
@@ -482,15 +471,15 @@ namespace Callaren.DirectMail_Base_UI
         /// </summary>
         private static void this_FormClosing(object sender, FormClosingEventArgs e)
         {
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "start"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 
             if (sender == null || !(sender is DirectMail_Base_View))
             {
-                TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(1)"));
+                TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(1)"));
                 return;
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "e.Cancel = true;"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "e.Cancel = true;"));
             e.Cancel = true;
             DirectMail_Base_View dmView = (DirectMail_Base_View)sender;
             lock (dmView.lockObj)
@@ -498,7 +487,7 @@ namespace Callaren.DirectMail_Base_UI
                 ((DirectMail_Base_View)sender).Visible = false;
             }
 
-            TempLog.addToList(new TempLog(CNIStackTrace.getTypeAndMethodStr(false), "end(2)"));
+            TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end(2)"));
         }
 
         /// <summary>
@@ -591,21 +580,21 @@ namespace Callaren.DirectMail_Base_UI
             }
         }
 
-        private void refreshContacts_complete(CNITaskData data)
+        private void refreshContacts_complete(NORMETOTaskData data)
         {
             // The overlay is taken from the task data rather than a field. Overlapping refreshes
             // therefore each remove the overlay they added.
-            LoadingProgressCtrl loadingProgressCtrl = CNIList.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
+            LoadingProgressCtrl loadingProgressCtrl = ValneVo.getFirstObjectOfType<LoadingProgressCtrl, object>(data.ctrlList);
 
             bool cancelledByUser = ThreadWrapper.cancelledByUser(data.threadWrap);
-            bool error = CNIErrorTracker.containsFatalError(data.errorTracker);
+            bool error = NORMETOErrorTracker.containsFatalError(data.errorTracker);
 
             // Controls can only be changed on the UI thread, so removal is marshalled there. A
             // cancel removes the overlay silently. The error box appears only for a fatal error
             // that was not a cancel.
             if (cancelledByUser || error)
             {
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                 {
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);
@@ -619,7 +608,7 @@ namespace Callaren.DirectMail_Base_UI
                 // only then is the overlay removed.
                 refresh_addressDgvs(full: false);
 
-                UIHelper.UIThreadInvokeSync(CNIAdmin.mainPageCntrl, (MethodInvoker)(() =>
+                UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)(() =>
                 {
                     Controls.Remove(loadingProgressCtrl);
                     BasicUtilities.Dispose(loadingProgressCtrl);

@@ -64,10 +64,10 @@ namespace Callaren.EPrescribe
             // The name-sorted list feeds the combo. The empid-sorted list is what the CompareEmpid
             // lookups in the add handlers search, so it must stay sorted by that comparer.
             allDocEmpNameSortedList = NORMETOArray.ToList<Employee>(NORMETOAdmin.Admin.getAllEmps(true, false), false);
-            NORMETOList.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
+            ValneVo.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
 
-            allDocEmpIdSortedList = NORMETOList.getNewList<Employee>(allDocEmpNameSortedList);
-            NORMETOList.Sort(ref allDocEmpIdSortedList, Employee.CompareEmpid());
+            allDocEmpIdSortedList = ValneVo.getNewList<Employee>(allDocEmpNameSortedList);
+            ValneVo.Sort(ref allDocEmpIdSortedList, Employee.CompareEmpid());
 
             allDocEmpDT = Employee.getDT(allDocEmpNameSortedList, true, "None");
 
@@ -771,11 +771,11 @@ namespace Callaren.EPrescribe
         {
             includedDocEmpWithAllDt = null;
 
-            if (!NORMETOList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
                 throw new Exception();
 
-            List<Employee> empNameSortedList = NORMETOList.getNewList(selDocEmpIdSortedList);
-            NORMETOList.Sort<Employee>(ref empNameSortedList, Employee.CompareLastName());
+            List<Employee> empNameSortedList = ValneVo.getNewList(selDocEmpIdSortedList);
+            ValneVo.Sort<Employee>(ref empNameSortedList, Employee.CompareLastName());
 
             includedDocEmpWithAllDt = Employee.getDT(empNameSortedList, true, "All Included Doctors");
         }
@@ -811,7 +811,7 @@ namespace Callaren.EPrescribe
             Employee selEmp = new Employee();
             selEmp.empid = selEmpid;
 
-            Employee matchedEmp = NORMETOList.SearchList_GetFirstMatching<Employee>(selEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
+            Employee matchedEmp = ValneVo.SearchList_GetFirstMatching<Employee>(selEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
 
             if (matchedEmp != null)
             {
@@ -820,7 +820,7 @@ namespace Callaren.EPrescribe
             }
 
             // The empid must also exist among all doctors. Otherwise a generic error is shown.
-            matchedEmp = NORMETOList.SearchList_GetFirstMatching<Employee>(selEmp, allDocEmpIdSortedList, Employee.CompareEmpid());
+            matchedEmp = ValneVo.SearchList_GetFirstMatching<Employee>(selEmp, allDocEmpIdSortedList, Employee.CompareEmpid());
 
             if (matchedEmp == null)
             {
@@ -829,7 +829,7 @@ namespace Callaren.EPrescribe
             }
 
             // The list stays in empid order, which the lookups above rely on.
-            NORMETOList.InsertIntoSortedList(ref selDocEmpIdSortedList, matchedEmp, Employee.CompareEmpid());
+            ValneVo.InsertIntoSortedList(ref selDocEmpIdSortedList, matchedEmp, Employee.CompareEmpid());
 
             filterTp_doctorLv_reload();
         }
@@ -855,7 +855,7 @@ namespace Callaren.EPrescribe
 
                 // Matching is by empid, and every matching entry is removed. Items whose Tag is
                 // not an Employee are skipped.
-                NORMETOList.RemoveAllMatching<Employee>(removeEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                ValneVo.RemoveAllMatching<Employee>(removeEmp, selDocEmpIdSortedList, Employee.CompareEmpid());
 
             }
 
@@ -868,18 +868,18 @@ namespace Callaren.EPrescribe
 
         private void filterTp_addAllDocsBtn_Click(object sender, EventArgs e)
         {
-            if (!NORMETOList.NotNullOrEmpty(allDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(allDocEmpIdSortedList))
                 return;
 
             foreach (Employee emp in allDocEmpIdSortedList)
             {
                 // Doctors already selected are skipped, so Add All never creates duplicates.
-                Employee matchedEmp = NORMETOList.SearchList_GetFirstMatching<Employee>(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
+                Employee matchedEmp = ValneVo.SearchList_GetFirstMatching<Employee>(emp, selDocEmpIdSortedList, Employee.CompareEmpid());
 
                 if (matchedEmp != null)
                     continue;
 
-                NORMETOList.InsertIntoSortedList(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
+                ValneVo.InsertIntoSortedList(ref selDocEmpIdSortedList, emp, Employee.CompareEmpid());
             }
 
             filterTp_doctorLv_reload();
@@ -906,13 +906,13 @@ namespace Callaren.EPrescribe
         {
             filterTp_doctorLv.Items.Clear();
 
-            if (!NORMETOList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
                 return;
 
             // The list view shows doctors by last name, while the selection list itself stays in
             // empid order.
-            List<Employee> empNameSortedList = NORMETOList.getNewList(selDocEmpIdSortedList);
-            NORMETOList.Sort<Employee>(ref empNameSortedList, Employee.CompareLastName());
+            List<Employee> empNameSortedList = ValneVo.getNewList(selDocEmpIdSortedList);
+            ValneVo.Sort<Employee>(ref empNameSortedList, Employee.CompareLastName());
 
             List<ListViewItem> lviList = null;
 
@@ -923,10 +923,10 @@ namespace Callaren.EPrescribe
 
                 lvi.Tag = emp;
 
-                NORMETOList.Add<ListViewItem>(ref lviList, lvi);
+                ValneVo.Add<ListViewItem>(ref lviList, lvi);
             }
 
-            filterTp_doctorLv.Items.AddRange(NORMETOList.ToArray<ListViewItem>(lviList));
+            filterTp_doctorLv.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
         }
 
         #endregion
@@ -948,7 +948,7 @@ namespace Callaren.EPrescribe
             if (filterTp_startDtp.Value > filterTp_endDtp.Value)
                 et.addStr("Start date is greater than the End date", true);
 
-            if (!NORMETOList.NotNullOrEmpty(selDocEmpIdSortedList))
+            if (!ValneVo.NotNullOrEmpty(selDocEmpIdSortedList))
                 et.addStr("No doctors selected", true);
 
 
@@ -973,7 +973,7 @@ namespace Callaren.EPrescribe
             // The empids are passed in ascending order.
             List<int> docEmpidList = null;
             foreach (Employee emp in selDocEmpIdSortedList)
-                NORMETOList.InsertIntoSortedList<int>(ref docEmpidList, emp.empid, NORMETOInt.CompareNormal());
+                ValneVo.InsertIntoSortedList<int>(ref docEmpidList, emp.empid, NORMETOInt.CompareNormal());
 
             MeaningfulUse_Record_EprescribePrescription.Task.TaskData procWrap =
                 new MeaningfulUse_Record_EprescribePrescription.Task.TaskData(
@@ -1068,7 +1068,7 @@ namespace Callaren.EPrescribe
         /// </summary>
         bool resultsTp_ready()
         {
-            if (!NORMETODataTable.NotNullOrEmpty(statsDt))
+            if (!EvvoNixTable.NotNullOrEmpty(statsDt))
                 return false;
 
             return true;
@@ -1124,7 +1124,7 @@ namespace Callaren.EPrescribe
                         resultsTp_statsRtb.Text = string.Empty;
                     }));
 
-            if (NORMETODataTable.NotNullOrEmpty(statsDt))
+            if (EvvoNixTable.NotNullOrEmpty(statsDt))
             {
                 int empid = 0;
 
@@ -1144,7 +1144,7 @@ namespace Callaren.EPrescribe
 
                 DataRow row = dra[0];
 
-                string stats = NORMETODataRow.getStringValueForColumn(row, "Stats");
+                string stats = EvvoNixRow.getStringValueForColumn(row, "Stats");
 
                 if (string.IsNullOrEmpty(stats))
                     throw new Exception();
@@ -1182,7 +1182,7 @@ namespace Callaren.EPrescribe
                 MeaningfulUse_Record_EprescribePrescription empMuRec = new MeaningfulUse_Record_EprescribePrescription();
                 empMuRec.empid = empid;
 
-                searchList = NORMETOList.SearchList_GetAllMatching<MeaningfulUse_Record_EprescribePrescription>(empMuRec, prescriptionMuRecEmpidSortedList, MeaningfulUse_Record_EprescribePrescription.CompareEmpid());
+                searchList = ValneVo.SearchList_GetAllMatching<MeaningfulUse_Record_EprescribePrescription>(empMuRec, prescriptionMuRecEmpidSortedList, MeaningfulUse_Record_EprescribePrescription.CompareEmpid());
             }
             else
                 searchList = prescriptionMuRecList;
@@ -1193,7 +1193,7 @@ namespace Callaren.EPrescribe
             ListViewItem lvi = null;
             int cnt = 0;
 
-            if (NORMETOList.NotNullOrEmpty(searchList))
+            if (ValneVo.NotNullOrEmpty(searchList))
             {
                 foreach (MeaningfulUse_Record_EprescribePrescription mu in searchList)
                 {
@@ -1226,7 +1226,7 @@ namespace Callaren.EPrescribe
                     lvi = new ListViewItem(subItems);
                     lvi.Tag = mu;
 
-                    NORMETOList.Add<ListViewItem>(ref lviList, lvi);
+                    ValneVo.Add<ListViewItem>(ref lviList, lvi);
 
                     cnt++;
                 }
@@ -1241,14 +1241,14 @@ namespace Callaren.EPrescribe
 
             lvi = new ListViewItem(subItems);
 
-            NORMETOList.Add<ListViewItem>(ref lviList, lvi);
+            ValneVo.Add<ListViewItem>(ref lviList, lvi);
 
-            if (NORMETOList.NotNullOrEmpty(lviList))
+            if (ValneVo.NotNullOrEmpty(lviList))
             {
                 UIHelper.UIThreadInvokeSync(this, new MethodInvoker(
                     delegate
                     {
-                        resultsTp_prescriptionLv.Items.AddRange(NORMETOList.ToArray<ListViewItem>(lviList));
+                        resultsTp_prescriptionLv.Items.AddRange(ValneVo.ToArray<ListViewItem>(lviList));
                     }));
             }
         }

@@ -15,7 +15,7 @@ namespace Callaren.StatusBar
     /// set, the HIE data-completion controls are shown to the left of the user label. lockObj
     /// guards the control lists and the layout.
     /// </summary>
-    public class MainPageStatusBar : CNIStatusBar, normeto.libs.IMainPageStatusBar
+    public class MainPageStatusBar : NORMETOStatusBar, normeto.libs.IMainPageStatusBar
     {
         private static float mainFontSize = 12;
         private static string labelFont = "Arial";
@@ -117,7 +117,7 @@ namespace Callaren.StatusBar
                     lastCtrlTemp.AutoSize = true;
                 }));
 
-                CNIList.Add(ref mainLeftCtrlList, lastCtrlTemp);
+                ValneVo.Add(ref mainLeftCtrlList, lastCtrlTemp);
 
                 //userLbl
                 UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
@@ -137,8 +137,8 @@ namespace Callaren.StatusBar
 
                 // userLbl is in rightCtrlList so the clearing layout always shows it, and in
                 // mainRightCtrlList so the non-clearing layout can find it.
-                CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-                CNIList.Add(ref rightCtrlList, lastCtrlTemp);
+                ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+                ValneVo.Add(ref rightCtrlList, lastCtrlTemp);
             }
         }
 
@@ -167,8 +167,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.AutoSize = true;
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
 
             //demogStatusLabel
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
@@ -187,8 +187,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.AutoSize = true;
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
 
             //demogStatusLightButton
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
@@ -206,8 +206,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.Click += new System.EventHandler(this.demogStatusLightBtn_Click);
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
             // Once started, the timer ticks every 1000 ms, so the light changes color each second.
             // A timer built this way starts out stopped.
             demogStatusLightBlinkTimer = new System.Timers.Timer(1000);
@@ -230,8 +230,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.AutoSize = true;
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
 
             //mrStatusLightButton
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
@@ -249,8 +249,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.Click += new System.EventHandler(this.mrStatusLightBtn_Click);
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
             mrStatusLightBlinkTimer = new System.Timers.Timer(1000);
             mrStatusLightBlinkTimer.Elapsed += new System.Timers.ElapsedEventHandler(mrStatusLightBlinkTimer_Elapsed);
 
@@ -271,8 +271,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.AutoSize = true;
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
             {
                 patientsNotVerifiedNumberLbl = new Label();
@@ -290,8 +290,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.AutoSize = true;
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
             
             //helpButton
             UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
@@ -312,8 +312,8 @@ namespace Callaren.StatusBar
                 lastCtrlTemp.Click += new System.EventHandler(this.helpBtn_Click);
             }));
 
-            CNIList.Add(ref mainRightCtrlList, lastCtrlTemp);
-            CNIList.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref mainRightCtrlList, lastCtrlTemp);
+            ValneVo.Add(ref hieDataCompletionCtrlList, lastCtrlTemp);
         }
 
         /// <summary>
@@ -347,19 +347,19 @@ namespace Callaren.StatusBar
             List<Control> body = null;
 
             if (clearControls)
-                CNIList.AddRange(ref body, mainLeftCtrlList);
+                ValneVo.AddRange(ref body, mainLeftCtrlList);
             else
             {
                 for (int i = Controls.Count - 1; i >= 0; i--)
                 {
-                    if (!CNIList.ContainsReference(mainLeftCtrlList, Controls[i]))
+                    if (!ValneVo.ContainsReference(mainLeftCtrlList, Controls[i]))
                         continue;
 
-                    CNIList.Add(ref body, Controls[i]);
+                    ValneVo.Add(ref body, Controls[i]);
                 }
             }
 
-            if (!CNIList.NotNullOrEmpty(body))
+            if (!ValneVo.NotNullOrEmpty(body))
                 return;
 
             int ctrlLocationX = 0;
@@ -397,9 +397,9 @@ namespace Callaren.StatusBar
             if (clearControls)
             {
                 if (showHieDataCompletionCtrls)
-                    CNIList.AddRange(ref body, hieDataCompletionCtrlList);
+                    ValneVo.AddRange(ref body, hieDataCompletionCtrlList);
 
-                CNIList.AddRange(ref body, rightCtrlList);
+                ValneVo.AddRange(ref body, rightCtrlList);
             }
             else
             {
@@ -410,14 +410,14 @@ namespace Callaren.StatusBar
                 // skipped even though mainRightCtrlList still holds them.
                 for (int i = Controls.Count - 1; i >= 0; i--)
                 {
-                    if (!CNIList.ContainsReference(mainRightCtrlList, Controls[i]))
+                    if (!ValneVo.ContainsReference(mainRightCtrlList, Controls[i]))
                         continue;
 
-                    CNIList.Add(ref body, Controls[i]);
+                    ValneVo.Add(ref body, Controls[i]);
                 }
             }
 
-            if (!CNIList.NotNullOrEmpty(body))
+            if (!ValneVo.NotNullOrEmpty(body))
                 return;
 
             for (int i = body.Count - 1; i >= 0; i--)
@@ -478,7 +478,7 @@ namespace Callaren.StatusBar
                 {
                     // The HIE controls are created once, on the first non-null bundle, and reused
                     // after that.
-                    if (!CNIList.NotNullOrEmpty(hieDataCompletionCtrlList))
+                    if (!ValneVo.NotNullOrEmpty(hieDataCompletionCtrlList))
                         initHieDataCompletionControls();
 
                     // The first display needs a full rebuild because the HIE controls are not in
@@ -613,7 +613,7 @@ namespace Callaren.StatusBar
                     ctrlChanged = (lastBoundX.HasValue && !lastBoundX.Value.Equals(sbdevent.Bounds.Width) && Controls.Count > 0);
                 }));
 
-                if (!RensaFen.DesignMode() && CNIAdmin.Admin != null && CNIAdmin.Admin.getSecurityAccess() != 0)
+                if (!RensaFen.DesignMode() && NORMETOAdmin.Admin != null && NORMETOAdmin.Admin.getSecurityAccess() != 0)
                 {
                     string oldText = null;
 
@@ -623,7 +623,7 @@ namespace Callaren.StatusBar
                             oldText = userLbl.Text;
                     }));
 
-                    string newText = (CNIAdmin.Admin.currentEmp != null) ? CNIAdmin.Admin.currentEmp.ToString() : "No User Logged In";
+                    string newText = (NORMETOAdmin.Admin.currentEmp != null) ? NORMETOAdmin.Admin.currentEmp.ToString() : "No User Logged In";
 
                     UIHelper.UIThreadInvokeSync(this, new MethodInvoker(delegate
                     {

@@ -311,7 +311,7 @@ namespace ZendeNo.ViewModels {
                             if ((existing.empGroup != null || toBeAdded.empGroup != null) &&
                                 (existing.empGroup == null || toBeAdded.empGroup == null ||
                                 !string.Equals(existing.empGroup.groupName, toBeAdded.empGroup.groupName) ||
-                                !NORMETOList.ListEquals(existing.empGroup.ids, toBeAdded.empGroup.ids))) {
+                                !ValneVo.ListEquals(existing.empGroup.ids, toBeAdded.empGroup.ids))) {
                                 continue;
                             }
 
@@ -499,7 +499,7 @@ namespace ZendeNo.ViewModels {
             List<EmployeeEntityWrapper> theEmployees = new List<EmployeeEntityWrapper>();
             List<Employee> theProviders = new List<Employee>();
 
-            if (NORMETOList.NotNullOrEmpty(employees)) {
+            if (ValneVo.NotNullOrEmpty(employees)) {
                 for (int i = 0; i < employees.Count; i++) {
                     if (employees[i].doctor) {
                         theEmployees.Add(new EmployeeEntityWrapper(employees[i]));
@@ -507,10 +507,10 @@ namespace ZendeNo.ViewModels {
                     }
                 }
 
-                NORMETOList.Sort(ref employees, Employee.CompareEmpid());
+                ValneVo.Sort(ref employees, Employee.CompareEmpid());
                 // Providers is ordered by empid. Employees keeps the order of the list
                 // getEmployees returned.
-                NORMETOList.Sort(ref theProviders, Employee.CompareEmpid());
+                ValneVo.Sort(ref theProviders, Employee.CompareEmpid());
             }
 
             // A null result from getAllGroups is treated as no groups.

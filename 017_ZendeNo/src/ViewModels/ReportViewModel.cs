@@ -129,9 +129,9 @@ namespace ZendeNo.ViewModels
 
                     // A run needs at least one data field and at least one date range. It also
                     // needs providers or locations, and either one is enough.
-                    if(!NORMETOList.NotNullOrEmpty(dataFields) ||
-                       !NORMETOList.NotNullOrEmpty(dateRangeStartEnds) ||
-                       (!NORMETOList.NotNullOrEmpty(employeeEntityWrappers) && !NORMETOList.NotNullOrEmpty(locations))
+                    if(!ValneVo.NotNullOrEmpty(dataFields) ||
+                       !ValneVo.NotNullOrEmpty(dateRangeStartEnds) ||
+                       (!ValneVo.NotNullOrEmpty(employeeEntityWrappers) && !ValneVo.NotNullOrEmpty(locations))
                     )
                         {
                         TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end 1"));
@@ -240,7 +240,7 @@ namespace ZendeNo.ViewModels
 
                     // Only data fields are checked here. ReportData must already be loaded because
                     // its fields are read below.
-                    if(!NORMETOList.NotNullOrEmpty(dataFields))
+                    if(!ValneVo.NotNullOrEmpty(dataFields))
                         {
                         TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "end 1"));
                         return;

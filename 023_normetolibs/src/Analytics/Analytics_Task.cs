@@ -36,7 +36,7 @@ namespace normeto.libs.Analytics
 
             // A null or empty action list does nothing. The survey constructor of
             // Analytics_TaskData leaves the list null.
-            if (!NORMETOList.NotNullOrEmpty(data2.actionList))
+            if (!ValneVo.NotNullOrEmpty(data2.actionList))
                 return;
 
             CustomerAnalyticsSyncObject customerAnalyticsSync = null;
@@ -266,10 +266,10 @@ namespace normeto.libs.Analytics
                         (int)CustomerAnalytics_Action_Local.Action.EXPORT_OUT, (int)CustomerAnalytics_Action_Local.SubAction.Immunization_Data));
 
                     SqlQueryConditionCollection conditions = new SqlQueryConditionCollection();
-                    SqlColumn column = new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), 14, SqlColumn.DataType.Int32);
+                    SqlColumn column = new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.EntityType), 14, SqlColumn.DataType.Int32);
                     conditions.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)HL7BaseEntity.EntityType.SendingProvider),
                         SqlQueryCondition.Operator.EqualTo));
-                    column = new SqlColumn(NORMETOEnum.GetEnumDescription(HL7BaseEntity.SqlTableFields.Active), 15, SqlColumn.DataType.Bool);
+                    column = new SqlColumn(MeldeVo.GetEnumDescription(HL7BaseEntity.SqlTableFields.Active), 15, SqlColumn.DataType.Bool);
                     conditions.setColumn(new SqlQueryCondition(new SqlColumnValue(column, true), SqlQueryCondition.Operator.EqualTo));
 
                     // Both counts must be zero to skip. Either kind of use is enough to ask.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.opti.utilities.SQLGeneric;
 using VelteRix;
 
 namespace normeto.libs.Analytics
@@ -85,7 +84,7 @@ namespace normeto.libs.Analytics
             else if (!object.Equals(a.aType, b.aType)) return false;
             else if (!object.Equals(a.dType, b.dType)) return false;
             else if (!string.Equals(a.path, b.path)) return false;
-            else if (!NORMETOList.ListEquals<FileAnalytics>(a.fileAnalyticsLst, b.fileAnalyticsLst)) return false;
+            else if (!ValneVo.ListEquals<FileAnalytics>(a.fileAnalyticsLst, b.fileAnalyticsLst)) return false;
 
             return true;
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.opti.utilities.SQLGeneric;
 using VelteRix;
 
 namespace normeto.libs.Analytics
@@ -51,7 +50,7 @@ namespace normeto.libs.Analytics
         {
             if ((a == null && b == null)) return true;
             else if ((a == null && b != null) || (a != null && b == null)) return false;
-            else if (!NORMETOList.ListEquals<ApplicationInstallAnalytics>(a.lst, b.lst)) return false;
+            else if (!ValneVo.ListEquals<ApplicationInstallAnalytics>(a.lst, b.lst)) return false;
 
             return true;
         }

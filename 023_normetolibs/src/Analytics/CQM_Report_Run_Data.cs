@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using System.Xml;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.opti.utilities.SQLGeneric;
 using VelteRix;
 
-using normeto.libs.CQM.EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.Analytics
 {

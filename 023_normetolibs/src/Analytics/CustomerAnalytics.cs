@@ -11,8 +11,6 @@ using normeto.opti.cooldoc;
 using normeto.opti.aims;
 using normeto.opti.topconrdx;
 using Newtonsoft.Json;
-using normeto.opti.allscript.DataObjects;
-using NORMETO.Database.AppDataController;
 using VelteRix;
 using Google.Authenticator;
 
@@ -103,10 +101,10 @@ namespace normeto.libs.Analytics
                                 { new SqlColumn("table_status_dt_data"                  , SqlColumn.DataType.LongBlob) }
                             }));
 
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             SqlColumn SqlColumn_toremove = new SqlColumn("id");
-                            NORMETOList.RemoveAllMatching(SqlColumn_toremove, sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(SqlColumn_toremove, sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -252,7 +250,7 @@ namespace normeto.libs.Analytics
             else if (!Object.Equals(a.use_new_passwords, b.use_new_passwords)) return false;
             else if (!Object.Equals(a.frame_order_count, b.frame_order_count)) return false;
             else if (!Object.Equals(a.cl_order_count, b.cl_order_count)) return false;
-            else if (!NORMETODataTable.Equals(a.statusDT, b.statusDT)) return false;
+            else if (!EvvoNixTable.Equals(a.statusDT, b.statusDT)) return false;
             else if (!Object.Equals(a.instant_messaging_enabled, b.instant_messaging_enabled)) return false;
             else if (!Object.Equals(a.aoa_more_integration_enabled, b.aoa_more_integration_enabled)) return false;
             else if (!Object.Equals(a.ohp_integration_enabled, b.ohp_integration_enabled)) return false;
@@ -278,7 +276,7 @@ namespace normeto.libs.Analytics
             else if (!Object.Equals(a.codesafe_enabled, b.codesafe_enabled)) return false;
             else if (!Object.Equals(a.eyecare_live_enabled, b.eyecare_live_enabled)) return false;
             else if (!Object.Equals(a.dbTableInfoAnalyticsColl, b.dbTableInfoAnalyticsColl)) return false;
-            else if (!NORMETODataTable.Equals(a.tableStatusDT, b.tableStatusDT)) return false;
+            else if (!EvvoNixTable.Equals(a.tableStatusDT, b.tableStatusDT)) return false;
             else return NORMETOObject.Equals(a, b);
         }
         //---------------------------------------------
@@ -572,7 +570,7 @@ namespace normeto.libs.Analytics
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid)));
                 idNotIncluded = false;
             }
@@ -586,157 +584,157 @@ namespace normeto.libs.Analytics
             {
                 SqlColumn col = null;
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_sync_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_sync_datetime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, last_sync_datetime)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("emp_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("emp_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, emp_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, patient_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("location_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("location_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, location_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("clearing_house_name"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("clearing_house_name"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, clearing_house_name)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("claim_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("claim_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, claim_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("abb_order_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("abb_order_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, abb_order_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ogp_order_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ogp_order_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ogp_order_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("wis_order_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("wis_order_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, wis_order_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_total_charged)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("third_party_name"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("third_party_name"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, third_party_name)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("third_party_satisfied"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("third_party_satisfied"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, third_party_satisfied)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("third_party_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("third_party_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, third_party_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("allscripts_dr_w_account_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("allscripts_dr_w_account_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, allscripts_dr_w_account_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("direct_email_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("direct_email_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, direct_email_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("tab_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("tab_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, tab_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("vsp_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("vsp_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, vsp_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("dvi_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("dvi_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, dvi_enabled)));
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("vw_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("vw_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, vw_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("use_new_passwords"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("use_new_passwords"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, use_new_passwords)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("frame_order_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("frame_order_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, frame_order_count)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("cl_order_count"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("cl_order_count"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, cl_order_count)));
 
                 Byte[] status_dt_data = CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<System.Data.DataTable>(this.statusDT));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("status_dt_data"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("status_dt_data"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, status_dt_data)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("instant_messaging_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("instant_messaging_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, instant_messaging_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("aoa_more_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("aoa_more_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, aoa_more_integration_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ohp_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ohp_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ohp_integration_enabled)));
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("khie_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("khie_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, khie_integration_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("myhealth_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("myhealth_integration_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, myhealth_integration_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_tsys_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_tsys_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_tsys_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_tsys_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_tsys_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_tsys_total_charged)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_usaepay_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_usaepay_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_usaepay_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_usaepay_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_usaepay_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_usaepay_total_charged)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_xpresslink_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_xpresslink_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_xpresslink_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ccproc_xpresslink_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ccproc_xpresslink_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ccproc_xpresslink_total_charged)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insurance_cc_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insurance_cc_total_charged"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, insurance_cc_total_charged)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("timeclock_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("timeclock_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, timeclock_enabled)));
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_abb_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_abb_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, cl_ordering_abb_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_edr_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_edr_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, cl_ordering_edr_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_oogp_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_oogp_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, cl_ordering_oogp_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_wisvis_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("cl_ordering_wisvis_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, cl_ordering_wisvis_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("eyecore_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("eyecore_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, eyecore_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("billflash_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("billflash_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, billflash_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("zeiss_forum_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("zeiss_forum_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, zeiss_forum_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("eyecarrot_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("eyecarrot_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, eyecarrot_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("lensferry_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("lensferry_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lensferry_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("codesafe_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("codesafe_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, codesafe_enabled)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("eyecare_live_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("eyecare_live_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, eyecare_live_enabled)));
 
                 Byte[] dbtb_info_anlt_coll_data = CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<DatabaseTableInfoAnalyticsCollection>(this.dbTableInfoAnalyticsColl));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("dbtb_info_anlt_coll_data"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("dbtb_info_anlt_coll_data"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, dbtb_info_anlt_coll_data)));
 
                 Byte[] table_status_dt_data = CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<System.Data.DataTable>(this.tableStatusDT));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("table_status_dt_data"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("table_status_dt_data"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, table_status_dt_data)));
             }
         }
@@ -1067,7 +1065,7 @@ namespace normeto.libs.Analytics
                 foreach (TableInfo tableInfo in tableInfoListContainer.list)
                 {
                     DatabaseTableInfoAnalytics dbTableInfoAnalytics = new DatabaseTableInfoAnalytics(DatabaseTableInfoAnalytics.InfoSourceEnum.TableInfo, tableInfo.tableName, tableInfo.currTableNumber);
-                    NORMETOList.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics);
+                    ValneVo.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics);
                 }
             }
             String str = null;
@@ -1080,21 +1078,21 @@ namespace normeto.libs.Analytics
             num_nullable = null;
             if (!String.IsNullOrEmpty(str) && Int32.TryParse(str, out num)) { num_nullable = num; }
             dbTableInfoAnalytics_iniFile = new DatabaseTableInfoAnalytics(DatabaseTableInfoAnalytics.InfoSourceEnum.INI_Files, "user_log", num_nullable);
-            NORMETOList.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
+            ValneVo.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
 
             str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.MCSLogIndex);
             num = 0;
             num_nullable = null;
             if (!String.IsNullOrEmpty(str) && Int32.TryParse(str, out num)) { num_nullable = num; }
             dbTableInfoAnalytics_iniFile = new DatabaseTableInfoAnalytics(DatabaseTableInfoAnalytics.InfoSourceEnum.INI_Files, "mcs_log", num_nullable);
-            NORMETOList.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
+            ValneVo.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
 
             str = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.HL7EntityIndex);
             num = 0;
             num_nullable = null;
             if (!String.IsNullOrEmpty(str) && Int32.TryParse(str, out num)) { num_nullable = num; }
             dbTableInfoAnalytics_iniFile = new DatabaseTableInfoAnalytics(DatabaseTableInfoAnalytics.InfoSourceEnum.INI_Files, "hl7_entity", num_nullable);
-            NORMETOList.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
+            ValneVo.Add(ref dbTableInfoAnalyticsList, dbTableInfoAnalytics_iniFile);
 
             ret.dbTableInfoAnalyticsColl = new DatabaseTableInfoAnalyticsCollection(dbTableInfoAnalyticsList);
 
@@ -1123,19 +1121,19 @@ namespace normeto.libs.Analytics
 
             public bool select(int? gartelixid, DateTime? datetime)
             {
-                SqlColumnCollection cols = new SqlColumnCollection(NORMETOList.getNewList(CustomerAnalytics.SqlColumnListStatic));
+                SqlColumnCollection cols = new SqlColumnCollection(ValneVo.getNewList(CustomerAnalytics.SqlColumnListStatic));
 
                 SqlQueryConditionCollection cond = new SqlQueryConditionCollection();
                 SqlColumn col = null;
 
                 if (gartelixid.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), CustomerAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelixid"), CustomerAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
                     cond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid.Value)));
                 }
                 if (datetime.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_sync_datetime"), CustomerAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_sync_datetime"), CustomerAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
                     cond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, datetime.Value), SqlQueryCondition.Operator.LessThan));
                 }
 

@@ -48,7 +48,7 @@ namespace normeto.libs.Analytics
 
                             // Sorted with the same CompareName comparer that every column lookup
                             // in this file uses. A column added above is sorted in with the rest.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -228,16 +228,16 @@ namespace normeto.libs.Analytics
             // sub-category and date instead of by id.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.empid)));
 
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.category)));
 
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.subCategory)));
 
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.date.Value)));
             }
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
@@ -245,14 +245,14 @@ namespace normeto.libs.Analytics
                 // A set xmlObj overwrites any existing xmlStr. With no xmlObj, the current xmlStr
                 // (possibly null) is inserted as is.
                 if (this.xmlObj != null) this.xmlStr = NORMETOAdmin.XmlSerializeToString(this.xmlObj);
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml_str"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml_str"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.xmlStr)));
             }
 			// On update the only derived column sent is uploaded, which is how the upload step
 			// marks rows as sent.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), this.SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), this.SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.uploaded)));
 			}
         }
@@ -268,13 +268,13 @@ namespace normeto.libs.Analytics
             /// </summary>
             public bool select(bool? uploaded)
             {
-                SqlColumnCollection sqlColValCollForOutput = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(CustomerAnalytics_Action_Local.SqlColumnListStatic));
+                SqlColumnCollection sqlColValCollForOutput = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Action_Local.SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
                 SqlColumn sqlCol = null;
 
                 if (uploaded.HasValue)
                 {
-                    sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, uploaded.Value), SqlQueryCondition.Operator.EqualTo));
                 }
 
@@ -312,24 +312,24 @@ namespace normeto.libs.Analytics
                     {
                         CustomerAnalytics_Action_Local actionLocal = actionLocalList[i];
 
-                        sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
+                        sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
                         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, actionLocal.category), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And), SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { 0, i, 0 });
 
-                        sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
+                        sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
                         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, actionLocal.subCategory), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And), SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { 0, i, 1 });                        
                     }
                 }
 
                 if (date.HasValue)
                 {
-                    sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Action_Local.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, date.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
 
                 SqlQueryOutput output = this.select(sqlColValCollForOutput, queryCondColl, bwWrap);
                 if (output == null || output.rowValColl == null || !output.rowValColl.ready()) return 0;
 
-                RowValue rowVal = NORMETOList.getValueAtIndex(output.rowValColl.rowValueList, 0);
+                RowValue rowVal = ValneVo.getValueAtIndex(output.rowValColl.rowValueList, 0);
                 if (!rowVal.ready()) return 0;
 
                 // The single column is the count(*) declared as Int32 above.

@@ -7,7 +7,7 @@ using System.Windows;
 using System.Xml.Serialization;
 
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs.Analytics
 {
@@ -47,7 +47,7 @@ namespace normeto.libs.Analytics
 								new SqlColumn("last_modified_datetime", SqlColumn.DataType.DateTime)
                             }));
 
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -178,25 +178,25 @@ namespace normeto.libs.Analytics
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.gartelixid)));
 
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.empid)));
 
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.category)));
 
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.subCategory)));
 
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), this.SqlColumnList, SqlColumn.CompareName());
                 // date.Value throws when date is null, so every record needs a date before insert.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.date.Value)));
             }
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml_str"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml_str"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.xmlStr)));
             }
         }
@@ -220,10 +220,10 @@ namespace normeto.libs.Analytics
                 // here. A local row with no date throws here and stops the whole run before
                 // anything is inserted.
                 CustomerAnalytics_Action_Web actionWeb = new CustomerAnalytics_Action_Web(gartelixid, actionLocal.empid, actionLocal.category, actionLocal.subCategory, actionLocal.date.Value, actionLocal.xmlStr);
-                NORMETOList.Add<CustomerAnalytics_Action_Web>(ref actionWebList, actionWeb);
+                ValneVo.Add<CustomerAnalytics_Action_Web>(ref actionWebList, actionWeb);
             }
 
-            if (!NORMETOObject.sqlInsertMultiple<CustomerAnalytics_Action_Web>(NORMETOList.ToArray<CustomerAnalytics_Action_Web>(actionWebList), NORMETOAdmin.DataViewType.None, false, null)) { return; }
+            if (!NORMETOObject.sqlInsertMultiple<CustomerAnalytics_Action_Web>(ValneVo.ToArray<CustomerAnalytics_Action_Web>(actionWebList), NORMETOAdmin.DataViewType.None, false, null)) { return; }
             foreach (CustomerAnalytics_Action_Local actionLocal in actionLocalCont.list)
             {
 
@@ -245,13 +245,13 @@ namespace normeto.libs.Analytics
             /// </summary>
             public bool select(int? gartelixid)
             {
-                SqlColumnCollection sqlColValCollForOutput = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(CustomerAnalytics_Action_Web.SqlColumnListStatic));
+                SqlColumnCollection sqlColValCollForOutput = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Action_Web.SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
                 SqlColumn sqlCol = null;
 
                 if (gartelixid.HasValue)
                 {
-                    sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CustomerAnalytics_Action_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CustomerAnalytics_Action_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, gartelixid.Value)));
                 }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs.Analytics
 {
@@ -141,7 +141,7 @@ namespace normeto.libs.Analytics
 							// searches it with SqlColumn.CompareName(); a new column added here is
 							// picked up by that sort.
 							sqlColumnList.AddRange(new List<SqlColumn>() { new SqlColumn("category",SqlColumn.DataType.Int32), new SqlColumn("sub_category",SqlColumn.DataType.Int32), new SqlColumn("month",SqlColumn.DataType.Int32), new SqlColumn("year",SqlColumn.DataType.Int32), new SqlColumn("num_value",SqlColumn.DataType.Int64), new SqlColumn("complete",SqlColumn.DataType.Bool), new SqlColumn("date",SqlColumn.DataType.DateTime), new SqlColumn("created_datetime",SqlColumn.DataType.DateTime), new SqlColumn("last_modified_datetime",SqlColumn.DataType.DateTime) });
-							NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 							// The flag is set only after the list is fully built and sorted, so a
 							// thread passing the outer check never sees a half-filled list.
 							sqlColumnList_isInit = true;
@@ -315,17 +315,17 @@ namespace normeto.libs.Analytics
 			// Key conditions are added only for Select and Insert. For any other action nothing is
 			// added and idNotIncluded stays true.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert)) {
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("category"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("category"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, category)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sub_category"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sub_category"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, subCategory)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("month"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("month"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, month)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("year"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("year"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, year)));
 				// date is sent together with month and year, so it must agree with them. The keyed
 				// constructors keep it on the first of that month.
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.date.Value)));
 				idNotIncluded = false;
 			}
@@ -339,9 +339,9 @@ namespace normeto.libs.Analytics
 			// The count and done flag are written only on Insert and Update. A Select never
 			// filters on them.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("num_value"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("num_value"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, numericValue)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, complete)));
 			}
 		}
@@ -480,13 +480,13 @@ namespace normeto.libs.Analytics
 			public bool select(DateTime startDate, DateTime endDate) {
 				// Columns are taken from a copy of the shared static list, so the query cannot
 				// change the list other callers read.
-				SqlColumnCollection colsToReturn = new SqlColumnCollection(NORMETOList.getNewList(CustomerAnalytics_Granular_ByMonth_Local.SqlColumnListStatic));
+				SqlColumnCollection colsToReturn = new SqlColumnCollection(ValneVo.getNewList(CustomerAnalytics_Granular_ByMonth_Local.SqlColumnListStatic));
 				SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 				SqlColumn col = null;
 				
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), CustomerAnalytics_Granular_ByMonth_Local.SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), CustomerAnalytics_Granular_ByMonth_Local.SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, startDate), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), CustomerAnalytics_Granular_ByMonth_Local.SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), CustomerAnalytics_Granular_ByMonth_Local.SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, endDate), SqlQueryCondition.Operator.LessThanOrEqualTo));
 
 				return base.sqlSelect(null, colsToReturn, queryCondColl);

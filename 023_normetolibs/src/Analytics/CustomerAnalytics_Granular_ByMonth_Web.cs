@@ -69,12 +69,12 @@ namespace normeto.libs.Analytics
         {
             get
             {
-                if (normeto.opti.utilities.NORMETOList.Null_Or_Empty<SqlColumn>(ref sqlColumnList))
+                if (normeto.opti.utilities.ValneVo.Null_Or_Empty<SqlColumn>(ref sqlColumnList))
                 {
                     lock (sqlColumnList_lockObj)
                     {
                         // Because once lock is released another instance may have initialized the property already
-                        if (normeto.opti.utilities.NORMETOList.Null_Or_Empty<SqlColumn>(ref sqlColumnList))
+                        if (normeto.opti.utilities.ValneVo.Null_Or_Empty<SqlColumn>(ref sqlColumnList))
                         {
                             // This assignment and the fill below happen inside the lock, and only
                             // when the list is null or empty.
@@ -93,7 +93,7 @@ namespace normeto.libs.Analytics
                             }));
                             // The list is kept sorted by name because every column lookup in this
                             // class uses SqlColumn.CompareName.
-                            normeto.opti.utilities.NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            normeto.opti.utilities.ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -323,17 +323,17 @@ namespace normeto.libs.Analytics
             {
                 // Column lookups by name go through the list sorted by CompareName in
                 // SqlColumnListStatic.
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, gartelixid)));
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, category)));
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, subCategory)));
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("month"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("month"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, month)));
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("year"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("year"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, year)));
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
                 // date.Value throws InvalidOperationException when date has no value. An object
                 // built with the parameterless constructor needs date set before a Select or
                 // Insert.
@@ -358,9 +358,9 @@ namespace normeto.libs.Analytics
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("num_value"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("num_value"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, numericValue)));
-                nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+                nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, complete)));
             }
         }
@@ -398,7 +398,7 @@ namespace normeto.libs.Analytics
             var list_Local = listContainer_All.getNewList();
             // The lookups in the loop use this same comparer on list_Local, so the sort and the
             // lookups must keep matching.
-            normeto.opti.utilities.NORMETOList.Sort<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local, CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
+            normeto.opti.utilities.ValneVo.Sort<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local, CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
 
             DateTime nowDt = NORMETOClock.getNow();
             // The practice id is read once and stamped on every web row. The local rows carry no
@@ -446,7 +446,7 @@ namespace normeto.libs.Analytics
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 0, loop_startDate.Month, loop_startDate.Year);
                 // A null result means this category, sub-category and month has never been stored
                 // locally, and it is always saved.
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 val = directMailObjSqlHandler.getCount_totalReceivedOrSent(normeto.libs.DirectMail_Base.DirectMail_Base_Message.MessageSearchMode.Sent, loop_startDate, loop_endDate);
                 // A month is counted again and sent only when there is no local row yet, the
@@ -456,13 +456,13 @@ namespace normeto.libs.Analytics
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 0, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 0, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 // 0 -> 2 : Attachment statistics: Messages with Summary of Care Transmitted attachments (const obj type 1)
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 2, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 // This is a total count of records. The distinct-account count of the same data is
                 // 0 -> 9 below.
@@ -470,49 +470,49 @@ namespace normeto.libs.Analytics
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 2, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 2, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 // 0 -> 3 : Attachment statistics: Messages received (inbox)
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 3, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 val = directMailObjSqlHandler.getCount_totalReceivedOrSent(normeto.libs.DirectMail_Base.DirectMail_Base_Message.MessageSearchMode.Inbox, loop_startDate, loop_endDate);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 3, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 3, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 // 0 -> 7 : Attachment statistics: Summary of Care Clicked (const obj type 1)
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 7, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 val = meaningfulUse_Record_SecureEmail_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareReceived, loop_startDate, loop_endDate);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 7, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 7, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 // 0 -> 8 : Attachment statistics: Summary of Care incorporations completed (const obj type 1)
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 8, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 val = meaningfulUse_Record_SqlHandler.getCount(null, null, null, null, null, normeto.libs.MU.MeaningfulUse_Record.DataType.SummaryOfCareIncorporated, loop_startDate, loop_endDate);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 8, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 8, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 // 0 -> 9 : Attachment statistics: Summary of Care transmitted, counted once per distinct account
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 9, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 // This counts distinct accounts rather than records. For example, five summaries
                 // sent to three accounts gives 5 under 0 -> 2 and 3 under 0 -> 9.
@@ -520,9 +520,9 @@ namespace normeto.libs.Analytics
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 9, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 9, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 // 0 -> 10 : Attachment statistics: Messages sent via PM via Outgoing Transition of Care Page
                 // 0 -> 11 : Attachment statistics: Messages sent via PM via Outgoing CCDA Email
@@ -532,34 +532,34 @@ namespace normeto.libs.Analytics
                 directMailObjSqlHandler.getStatCounts(normeto.libs.DirectMail_Base.DirectMail_Base_Message.OriginatingApplication.DirectMail,
                       1, loop_startDate, loop_endDate, null, out sent_dmPages, out sent_dmDirect);
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 10, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 // The int out value is widened to the Int64 used for every stored count.
                 val = sent_dmPages;
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 10, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 10, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 11, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 val = sent_dmDirect;
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(0, 11, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 0, 11, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
 
                 /***********************/
                 /*---- Patients   -----*/
                 // 4 -> 0 : Patients added with accounts (from my account)
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(4, 0, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 // The true argument is the same for both portal counts. Only the user type
                 // separates 4 -> 0 from 4 -> 1.
@@ -567,27 +567,27 @@ namespace normeto.libs.Analytics
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(4, 0, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 4, 0, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
                 // 4 -> 1 : Patients added from secure address accounts
                 cACompareInput_Local = new CustomerAnalytics_Granular_ByMonth_Local(4, 1, loop_startDate.Month, loop_startDate.Year);
-                customerAnalytics_Local_Compare = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
+                customerAnalytics_Local_Compare = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<CustomerAnalytics_Granular_ByMonth_Local>(cACompareInput_Local, list_Local,
                         CustomerAnalytics_Granular_ByMonth_Local.CompareCategoryAndSubCategoryAndYearAndMonth());
                 val = patientPortal_CredentialHistoryLog_SqlHandler.getCount(PatientPortal_CredentialHistory_Log.UserType.AuthUser, true, loop_startDate, loop_endDate);
                 if (customerAnalytics_Local_Compare == null || !customerAnalytics_Local_Compare.complete || val > customerAnalytics_Local_Compare.numericValue)
                 {
                     customerAnalytics_Local = new CustomerAnalytics_Granular_ByMonth_Local(4, 1, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Local>(ref list_Local_ToUpdate, customerAnalytics_Local);
                     customerAnalytics_Web = new CustomerAnalytics_Granular_ByMonth_Web(gartelixid, 4, 1, loop_startDate.Month, loop_startDate.Year, val, completeMonth);
-                    normeto.opti.utilities.NORMETOList.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
+                    normeto.opti.utilities.ValneVo.Add<CustomerAnalytics_Granular_ByMonth_Web>(ref list_Web, customerAnalytics_Web);
                 }
             }
 
             // Local rows are written one at a time before the upload. An exception from any local
             // write ends the method before anything is sent to the web table.
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty<CustomerAnalytics_Granular_ByMonth_Local>(list_Local_ToUpdate))
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<CustomerAnalytics_Granular_ByMonth_Local>(list_Local_ToUpdate))
             {
                 foreach (var nextCA in list_Local_ToUpdate)
                 {
@@ -610,7 +610,7 @@ namespace normeto.libs.Analytics
 
             // Only the rows that passed the change test above are in list_Web, and each carries
             // its month's complete flag as computed in this run.
-            sqlInsertMultiple<CustomerAnalytics_Granular_ByMonth_Web>(normeto.opti.utilities.NORMETOList.ToArray<CustomerAnalytics_Granular_ByMonth_Web>(list_Web),
+            sqlInsertMultiple<CustomerAnalytics_Granular_ByMonth_Web>(normeto.opti.utilities.ValneVo.ToArray<CustomerAnalytics_Granular_ByMonth_Web>(list_Web),
                                                                       NORMETOAdmin.DataViewType.None, false, sqlCondColl);
         }
 
@@ -634,13 +634,13 @@ namespace normeto.libs.Analytics
             public bool select(int? gartelixid)
             {
                 // Every column in the static list is selected.
-                SqlColumnCollection colColl = new SqlColumnCollection(normeto.opti.utilities.NORMETOList.getNewList<SqlColumn>(CustomerAnalytics_Granular_ByMonth_Web.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Granular_ByMonth_Web.SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
                 SqlColumn nextCol = null;
 
                 if (gartelixid.HasValue)
                 {
-                    nextCol = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CustomerAnalytics_Granular_ByMonth_Web.SqlColumnListStatic, SqlColumn.CompareName());
+                    nextCol = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CustomerAnalytics_Granular_ByMonth_Web.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(nextCol, gartelixid.Value)));
                 }
 

@@ -72,7 +72,7 @@ namespace normeto.libs.Analytics {
 							);
 							// Lookups below search this list with the same CompareName comparer,
 							// so it is kept sorted by name.
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 							// Set only after the list is fully built and sorted; the unlocked
 							// check above relies on this order.
 							sqlColumnList_isInit = true;
@@ -239,19 +239,19 @@ namespace normeto.libs.Analytics {
 			// Key columns are added only for Select and Insert. For any other action nothing is
 			// added and idNotIncluded stays true.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert)) {
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.empid)));
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.category)));
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.subCategory)));
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("year"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("year"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.year)));
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("month"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("month"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.month)));
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("day"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("day"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.day)));
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
 				// date is nullable and read with .Value, which throws InvalidOperationException
 				// when it has no value. This happens, for example, on an instance made with the
 				// parameterless constructor and never given a date.
@@ -267,10 +267,10 @@ namespace normeto.libs.Analytics {
 			// writes xml_str but never uploaded, so a new row gets whatever the database supplies
 			// for that column.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("num_value"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("num_value"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.numericValue)));	
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("free_text_value"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("free_text_value"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.freeTextValue)));
 			}
 
@@ -279,12 +279,12 @@ namespace normeto.libs.Analytics {
 				// reach the row, overwriting xmlStr. With xmlObj null, the current xmlStr (from
 				// the database or a copy) is written as is.
 				if (this.xmlObj != null) this.xmlStr = NORMETOAdmin.XmlSerializeToString(this.xmlObj);
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml_str"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("xml_str"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.xmlStr)));
 			}
 
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), SqlColumnList, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, this.uploaded)));
 			}
 		}
@@ -404,41 +404,41 @@ namespace normeto.libs.Analytics {
 		public class ListContainer : NORMETOObjectListContainer<CustomerAnalytics_Survey_ByEmpAndDay_Local> {
 			public ListContainer() : base(databaseLocation: RensaFen.DatabaseLocation.Remote, hash_key: null) { }
 			public bool select(bool? uploaded) {
-				SqlColumnCollection sqlColColl = new SqlColumnCollection(normeto.opti.utilities.NORMETOList.getNewList<SqlColumn>(CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic));
+				SqlColumnCollection sqlColColl = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic));
 				SqlQueryConditionCollection sqlQCondColl = new SqlQueryConditionCollection();
 				SqlColumn sqlCol = null;
 				// With null, no condition is added and every row is selected.
 				if (uploaded.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uploaded"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, uploaded.Value), SqlQueryCondition.Operator.EqualTo));
 				}				
 				return this.sqlSelect(queryLimit: null, sqlColColl: sqlColColl, sqlQCondColl: sqlQCondColl, distinct: false);
 			}			
 			public bool select(int? empid, int? category, int? subCategory, DateTime? lessThanOrEqualTo_date, bool orderByDateDesc, ThreadWrapper threadWrap) {
-				SqlColumnCollection sqlColColl = new SqlColumnCollection(normeto.opti.utilities.NORMETOList.getNewList<SqlColumn>(CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic));
+				SqlColumnCollection sqlColColl = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList<SqlColumn>(CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic));
 				SqlQueryConditionCollection sqlQCondColl = new SqlQueryConditionCollection();
 				SqlColumn sqlCol = null;
 				if (empid.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, empid.Value)));
 				}
 				if (category.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, category.Value)));
 				}
 				if (subCategory.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, subCategory.Value)));
 				}
 				// With null, dates are unbounded; each other null argument likewise leaves its
 				// column unfiltered.
 				if (lessThanOrEqualTo_date.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					// Inclusive upper bound on the date column.
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, lessThanOrEqualTo_date.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
 				}
 				if (orderByDateDesc) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					// Sorts by date descending. There is no query limit, so all matching rows are
 					// returned.
 					sqlQCondColl.setColumn(new SqlQueryCondition(conditionType: SqlQueryCondition.ParameterType.OrderBy, sqlColList: new List<SqlColumn>(new SqlColumn[] { sqlCol }), val: "desc", groupByClauseType: 0));
@@ -466,26 +466,26 @@ namespace normeto.libs.Analytics {
 				CustomerAnalytics_Survey_ByEmpAndDay_Local cnio = new CustomerAnalytics_Survey_ByEmpAndDay_Local();
 				SqlColumn sqlCol = null;
 				if (empid.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, empid.Value)));
 				}
 				if (category.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, category.Value)));
 				}
 				if (subCategory.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, subCategory.Value)));
 				}
 				// Matches one calendar day through the year, month and day columns, so the time of
 				// day in the argument is ignored. For example, 15:30 on day 5 of month 3 matches
 				// rows with month 3 and day 5.
 				if (date.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("year"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("year"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, date.Value.Year)));
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("month"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("month"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, date.Value.Month)));
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("day"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("day"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, date.Value.Day)));
 				}
 
@@ -495,7 +495,7 @@ namespace normeto.libs.Analytics {
 				// zero rows.
 				if (qOutput == null || qOutput.rowValColl == null || !qOutput.rowValColl.ready()) return 0;
 
-				rowVal = normeto.opti.utilities.NORMETOList.getValueAtIndex<RowValue>(qOutput.rowValColl.rowValueList, 0);
+				rowVal = normeto.opti.utilities.ValneVo.getValueAtIndex<RowValue>(qOutput.rowValColl.rowValueList, 0);
 				if (!rowVal.ready()) return 0;
 				// The count value must be boxed as int; any other numeric type throws on this
 				// unboxing cast.
@@ -513,19 +513,19 @@ namespace normeto.libs.Analytics {
 				CustomerAnalytics_Survey_ByEmpAndDay_Local cnio = new CustomerAnalytics_Survey_ByEmpAndDay_Local();
 				SqlColumn sqlCol = null;
 				if (empid.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, empid.Value)));
 				}
 				if (category.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, category.Value)));
 				}
 				if (subCategory.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sub_category"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					sqlQCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, subCategory.Value)));
 				}
 				if (date.HasValue) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), CustomerAnalytics_Survey_ByEmpAndDay_Local.SqlColumnListStatic, SqlColumn.CompareName());
 					// This is an inclusive lower bound on the full DateTime, including time of
 					// day. The constructor stores dates at midnight, so passing 15:30 of a given
 					// day leaves out that day's rows, while getCount matches the whole day.
@@ -535,7 +535,7 @@ namespace normeto.libs.Analytics {
 				SqlQueryOutput qOutput = this.select(sqlColColl: sqlColColl, sqlQCondColl: sqlQCondColl, bwWrap: bwWrap);
 				if (qOutput == null || qOutput.rowValColl == null || !qOutput.rowValColl.ready()) return 0;
 
-				RowValue rowVal = normeto.opti.utilities.NORMETOList.getValueAtIndex<RowValue>(qOutput.rowValColl.rowValueList, 0);
+				RowValue rowVal = normeto.opti.utilities.ValneVo.getValueAtIndex<RowValue>(qOutput.rowValColl.rowValueList, 0);
 				if (!rowVal.ready()) return 0;
 				return (int)rowVal.colValueList[0].value;
 			}

@@ -75,7 +75,7 @@ namespace normeto.libs.Analytics
                             }));
                             // The list is sorted by name with the same comparer the column lookups
                             // use.
-                            normeto.opti.utilities.NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            normeto.opti.utilities.ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set last, so the unlocked check skips building only once
                             // the list is filled and sorted.
                             sqlColumnList_isInit = true;
@@ -256,28 +256,28 @@ namespace normeto.libs.Analytics
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
                     SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList,
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("category"), SqlColumnList,
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("category"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, category)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sub_category"),
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("sub_category"),
                     SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, subCategory)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("year"), SqlColumnList,
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("year"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, year)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("month"), SqlColumnList,
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("month"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, month)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("day"), SqlColumnList,
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("day"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, day)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList,
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList,
                     SqlColumn.CompareName());
                 // date is nullable here, so this throws InvalidOperationException if it was never
                 // set. The parameterised constructor always sets it; the parameterless one does
@@ -297,10 +297,10 @@ namespace normeto.libs.Analytics
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("num_value"), SqlColumnList,
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("num_value"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, numericValue)));
-                col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SqlColumn("free_text_value"),
+                col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SqlColumn("free_text_value"),
                     SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, freeTextValue)));
             }
@@ -333,7 +333,7 @@ namespace normeto.libs.Analytics
                     obj.day, obj.numericValue,
                     obj.freeTextValue, obj.xmlStr);
                 // ol starts as null and is passed by ref to the Add helper.
-                normeto.opti.utilities.NORMETOList.Add(ref ol, o);
+                normeto.opti.utilities.ValneVo.Add(ref ol, o);
             }
 
             var updOnDupKeyColl = new SqlQueryConditionCollection();
@@ -350,7 +350,7 @@ namespace normeto.libs.Analytics
             // value changed.
             updOnDupKeyColl.setColumn(new SqlQueryCondition(new SqlColumnValue(
                 new SqlColumn("last_modified_datetime", SqlColumn.DataType.DateTime), "now()")));
-            if (sqlInsertMultiple(normeto.opti.utilities.NORMETOList.ToArray(ol), NORMETOAdmin.DataViewType.None, false,
+            if (sqlInsertMultiple(normeto.opti.utilities.ValneVo.ToArray(ol), NORMETOAdmin.DataViewType.None, false,
                 updOnDupKeyColl)) { }
 
             // Local records are marked uploaded only after the remote insert, with one update per
@@ -374,14 +374,14 @@ namespace normeto.libs.Analytics
                 // The query gets a new list built from the static one, not the shared static list
                 // itself.
                 var colColl = new SqlColumnCollection(
-                    normeto.opti.utilities.NORMETOList.getNewList(SqlColumnListStatic));
+                    normeto.opti.utilities.ValneVo.getNewList(SqlColumnListStatic));
                 var queryCondColl = new SqlQueryConditionCollection();
                 SqlColumn col = null;
                 // A null id selects rows of every practice. Otherwise only rows with that
                 // gartelix_id are returned.
                 if (gartelixid != null)
                 {
-                    col = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                    col = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                         new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid.Value)));
                 }

@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.opti.utilities.SQLGeneric;
 using VelteRix;
-using normeto.opti.utilities.NORMETOFile;
-using normeto.libs.CQM.EnumTypes_CQM;
+using static normeto.opti.utilities.RennoZa;
+using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.Analytics
 {
@@ -84,13 +83,13 @@ namespace normeto.libs.Analytics
                             new SqlColumn("app_instl_coll_data", SqlColumn.DataType.LongBlob)
                             });
 
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 
                             //make sure ID is not in there, use ascending alphabetical order for sure
                             SqlColumn tempSqlObj = new SqlColumn("id");
                             // Any "id" column is removed, so the name order left by the sort is
                             // kept without it.
-                            NORMETOList.RemoveAllMatching<SqlColumn>(tempSqlObj, sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching<SqlColumn>(tempSqlObj, sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -294,10 +293,10 @@ namespace normeto.libs.Analytics
             {
                 SqlColumn col = null;
                 //set primary key
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), this.SqlColumnList, SqlColumn.CompareName());
                 // The value is added even when it is null.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixid)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hostname"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hostname"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, hostname)));
                 idNotIncluded = false;
             }
@@ -314,31 +313,31 @@ namespace normeto.libs.Analytics
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
                 SqlColumn col = null;
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_sync_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_sync_datetime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, last_sync_datetime)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_server"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_server"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, is_server)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ip"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ip"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, ip)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("os"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("os"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, os)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fw"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fw"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fw)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("tablet"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("tablet"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, tablet)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("topaz_enabled"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("topaz_enabled"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, topaz_enabled)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("machine_intg"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("machine_intg"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, machine_intg)));
                 
                 // Zipped even when the collection is null, so the column always gets whatever the
                 // serializer returns for null.
                 byte[] drDataToSave = CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<DriveAnalyticsCollection>(driveAnalyticsColl));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dr_anlt_coll_data"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dr_anlt_coll_data"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, drDataToSave)));
                 
                 byte[] appInstalToSave = CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<ApplicationInstallAnalyticsCollection>(appInstallAnalyticsColl));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_instl_coll_data"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_instl_coll_data"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, appInstalToSave)));
             }
         }
@@ -380,12 +379,12 @@ namespace normeto.libs.Analytics
             }
             catch (Exception)
             { }
-            List<NORMETOFile.DriveInfoWrapper> driveInfoWrList = NORMETOFile.DriveInfoWrapper.getFromDriveInfoArr(selectedDrsArr);
+            List<RennoZa.DriveInfoWrapper> driveInfoWrList = RennoZa.DriveInfoWrapper.getFromDriveInfoArr(selectedDrsArr);
 
             List<DriveAnalytics> drLst = null;
-            if (NORMETOList.NotNullOrEmpty<NORMETOFile.DriveInfoWrapper>(driveInfoWrList))
+            if (ValneVo.NotNullOrEmpty<RennoZa.DriveInfoWrapper>(driveInfoWrList))
             {
-                foreach (NORMETOFile.DriveInfoWrapper drWr in driveInfoWrList)
+                foreach (RennoZa.DriveInfoWrapper drWr in driveInfoWrList)
                 {
                     // Wrappers without a DriveInfo are skipped.
                     if (drWr.DriveInfoProp == null) continue;
@@ -402,7 +401,7 @@ namespace normeto.libs.Analytics
                     catch (Exception)
                     { continue; }
 
-                    NORMETOList.Add<DriveAnalytics>(ref drLst, tBDrAnlt);
+                    ValneVo.Add<DriveAnalytics>(ref drLst, tBDrAnlt);
                 }
             }
             // If no drive survives, drLst stays null and the collection wraps a null list.
@@ -413,20 +412,20 @@ namespace normeto.libs.Analytics
             ApplicationInstallAnalytics anlt = null;
             List<FileAnalytics> flAnltLst = null;
             FileAnalytics fAnlt = null;
-            NORMETOFile.File fl = null;
+            RennoZa.File fl = null;
             NORMETOErrorTracker errTr = null;
             bool flAdded = false;
             //ralnedor
-            fl = new NORMETOFile.File(AppDomain.CurrentDomain.BaseDirectory, true, true, true, false, ref errTr, ref flAdded, false);
+            fl = new RennoZa.File(AppDomain.CurrentDomain.BaseDirectory, true, true, true, false, ref errTr, ref flAdded, false);
             if (flAdded)
             {
                 fAnlt = FileAnalytics.convert(fl);
-                NORMETOList.Add<FileAnalytics>(ref flAnltLst, fAnlt);
+                ValneVo.Add<FileAnalytics>(ref flAnltLst, fAnlt);
             }
             // The GarteLix entry is always added, even with a null file list, so anltLst is never
             // empty.
             anlt = new ApplicationInstallAnalytics(ApplicationInstallAnalytics.ApplicationType.GarteLix, ApplicationInstallAnalytics.DataType.Install, AppDomain.CurrentDomain.BaseDirectory, flAnltLst);
-            NORMETOList.Add<ApplicationInstallAnalytics>(ref anltLst, anlt);
+            ValneVo.Add<ApplicationInstallAnalytics>(ref anltLst, anlt);
             // Reset after each entry so the next entry starts with its own list.
             flAnltLst = null;
 
@@ -438,35 +437,35 @@ namespace normeto.libs.Analytics
 
                 // the default install directory
                 mySqldt = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("SHOW VARIABLES LIKE 'basedir';", false);
-                if (NORMETODataTable.NotNullOrEmpty(mySqldt))
+                if (EvvoNixTable.NotNullOrEmpty(mySqldt))
 				{
-                    mySqlInstlPath = NORMETODataRow.getStringValueForColumn(mySqldt.Rows[0], "Value");
-                    fl = new NORMETOFile.File(mySqlInstlPath, true, true, true, false, ref errTr, ref flAdded, false);
+                    mySqlInstlPath = EvvoNixRow.getStringValueForColumn(mySqldt.Rows[0], "Value");
+                    fl = new RennoZa.File(mySqlInstlPath, true, true, true, false, ref errTr, ref flAdded, false);
                     if (flAdded)
                     {
                         fAnlt = FileAnalytics.convert(fl);
-                        NORMETOList.Add<FileAnalytics>(ref flAnltLst, fAnlt);
+                        ValneVo.Add<FileAnalytics>(ref flAnltLst, fAnlt);
                     }
                 }
                 // The Install entry is added whether or not the directory could be read.
                 anlt = new ApplicationInstallAnalytics(ApplicationInstallAnalytics.ApplicationType.MySQL, ApplicationInstallAnalytics.DataType.Install, mySqlInstlPath, flAnltLst);
                 flAnltLst = null;
-                NORMETOList.Add<ApplicationInstallAnalytics>(ref anltLst, anlt);
+                ValneVo.Add<ApplicationInstallAnalytics>(ref anltLst, anlt);
 
                 // the default data directory
                 mySqldt = SqlHandler.MainDatabaseHandler().runQuery_GetDataTable("SHOW VARIABLES LIKE 'datadir';", false);
-                if (NORMETODataTable.NotNullOrEmpty(mySqldt))
+                if (EvvoNixTable.NotNullOrEmpty(mySqldt))
                 {
-                    mySqlInstlPath = NORMETODataRow.getStringValueForColumn(mySqldt.Rows[0], "Value");
-                    fl = new NORMETOFile.File(mySqlInstlPath, true, true, true, false, ref errTr, ref flAdded, false);
+                    mySqlInstlPath = EvvoNixRow.getStringValueForColumn(mySqldt.Rows[0], "Value");
+                    fl = new RennoZa.File(mySqlInstlPath, true, true, true, false, ref errTr, ref flAdded, false);
                     if (flAdded)
                     {
                         fAnlt = FileAnalytics.convert(fl);
-                        NORMETOList.Add<FileAnalytics>(ref flAnltLst, fAnlt);
+                        ValneVo.Add<FileAnalytics>(ref flAnltLst, fAnlt);
                     }
                 }
                 anlt = new ApplicationInstallAnalytics(ApplicationInstallAnalytics.ApplicationType.MySQL, ApplicationInstallAnalytics.DataType.Data, mySqlInstlPath, flAnltLst);
-                NORMETOList.Add<ApplicationInstallAnalytics>(ref anltLst, anlt);
+                ValneVo.Add<ApplicationInstallAnalytics>(ref anltLst, anlt);
                 flAnltLst = null;
             }
 
@@ -490,29 +489,29 @@ namespace normeto.libs.Analytics
             /// </summary>
             public bool select(long? id, int? gartelixid, string hostname, DateTime? datetime)
             {
-                SqlColumnCollection colColl_select = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(MachineAnalytics.SqlColumnListStatic));
+                SqlColumnCollection colColl_select = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(MachineAnalytics.SqlColumnListStatic));
 
                 SqlColumn tempCol = null;
 
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
                 if (id != null)
                 {
-                    tempCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
+                    tempCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tempCol, id.Value)));
                 }
                 if (gartelixid != null)
                 {
-                    tempCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
+                    tempCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelixid"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tempCol, gartelixid.Value)));
                 }
                 if (!String.IsNullOrEmpty(hostname))
                 {
-                    tempCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hostname"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
+                    tempCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hostname"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tempCol, hostname)));
                 }
                 if (datetime != null)
                 {
-                    tempCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_sync_datetime"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
+                    tempCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_sync_datetime"), MachineAnalytics.SqlColumnListStatic, SqlColumn.CompareName());
                     // LessThan is strict, so a row synced exactly at datetime is excluded.
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tempCol, datetime.Value), SqlQueryCondition.Operator.LessThan));
                 }

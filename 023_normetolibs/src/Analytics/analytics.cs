@@ -162,9 +162,9 @@ namespace normeto.libs.Analytics {
             if (!Object.Equals(a.lastModifiedDateTime, b.lastModifiedDateTime)) return false;
             if (!Object.Equals(a.sizeInBytes, b.sizeInBytes)) return false;
             if (!Object.Equals(a.isDirectory, b.isDirectory)) return false;
-            // Child lists go through NORMETOList.ListEquals, so how deeply the nested tree is
+            // Child lists go through ValneVo.ListEquals, so how deeply the nested tree is
             // compared rests on that helper.
-            if (!normeto.opti.utilities.NORMETOList.ListEquals<FileAnalytics>(a.subLst, b.subLst)) return false;
+            if (!normeto.opti.utilities.ValneVo.ListEquals<FileAnalytics>(a.subLst, b.subLst)) return false;
 
             return true;
         }
@@ -204,7 +204,7 @@ namespace normeto.libs.Analytics {
         /// Builds the record and its whole subtree by recursing through subList to the full depth
         /// of the source. A null file gives null.
         /// </summary>
-        public static FileAnalytics convert(normeto.opti.utilities.NORMETOFile.File file) {
+        public static FileAnalytics convert(normeto.opti.utilities.RennoZa.File file) {
             if (file == null) return null;
             // convert and convertList map the source fields the same way, so a mapping change has
             // to be made in both.
@@ -212,17 +212,17 @@ namespace normeto.libs.Analytics {
             FileAnalytics fa = new FileAnalytics(file.path, file.name, file.extension, file.createdDT, file.lastModifiedDT, file.size, file.isDirectory, subLst);
             return fa;
         }
-        public static List<FileAnalytics> convertList(List<normeto.opti.utilities.NORMETOFile.File> fileList) {
+        public static List<FileAnalytics> convertList(List<normeto.opti.utilities.RennoZa.File> fileList) {
             // Input that NotNullOrEmpty rejects yields null rather than an empty list, so leaf
             // entries end up with a null SubLst.
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(fileList)) return null;
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(fileList)) return null;
             // The list starts null and is passed by ref so Add can replace it. If no element is
             // added, null is returned.
             List<FileAnalytics> lst = null;
-            foreach (normeto.opti.utilities.NORMETOFile.File file in fileList) {
+            foreach (normeto.opti.utilities.RennoZa.File file in fileList) {
                 List<FileAnalytics> subLst = FileAnalytics.convertList(file.subList);
                 FileAnalytics fa = new FileAnalytics(file.path, file.name, file.extension, file.createdDT, file.lastModifiedDT, file.size, file.isDirectory, subLst);
-                normeto.opti.utilities.NORMETOList.Add<FileAnalytics>(ref lst, fa);
+                normeto.opti.utilities.ValneVo.Add<FileAnalytics>(ref lst, fa);
             }
             return lst;
         }
@@ -358,7 +358,7 @@ namespace normeto.libs.Analytics {
             if (a == null && b != null) return false;
             if (a != null && b == null) return false;
 
-            if (!normeto.opti.utilities.NORMETOList.ListEquals<DriveAnalytics>(a.lst, b.lst)) return false;
+            if (!normeto.opti.utilities.ValneVo.ListEquals<DriveAnalytics>(a.lst, b.lst)) return false;
 
             return true;
         }

@@ -46,7 +46,7 @@ namespace normeto.libs.AuditLog
                 // The first LoadingProgressCtrl in ctrlList receives progress. If there is none,
                 // lpc stays null and progress is only tracked and logged.
                 LoadingProgressCtrl lpc = null;
-                if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+                if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
                 {
                     foreach (var ctrl in taskData.ctrlList)
                     {
@@ -70,7 +70,7 @@ namespace normeto.libs.AuditLog
                 // An empty or missing audit_log table list is a fatal error that ends the cleanup
                 // before any index work.
                 List<SqlTableWrapper> tableWrapList = SqlHandler.getTables("audit_log");
-                if (!NORMETOList.NotNullOrEmpty(tableWrapList))
+                if (!ValneVo.NotNullOrEmpty(tableWrapList))
                 {
                     str = NORMETOStackTrace.getTypeAndMethodStr() + "Error: audit_log tables found";
                     NORMETOLog.printToLog(str, Color.DarkRed);
@@ -195,7 +195,7 @@ namespace normeto.libs.AuditLog
                     progTrack.addLog(str);
 
                     tableWrapList = SqlHandler.getTables("audit_log");
-                    if (!NORMETOList.NotNullOrEmpty(tableWrapList))
+                    if (!ValneVo.NotNullOrEmpty(tableWrapList))
                     {
                         str = NORMETOStackTrace.getTypeAndMethodStr() + "1. Error: audit_log tables found";
                         NORMETOLog.printToLog(str, Color.DarkRed);
@@ -338,14 +338,14 @@ namespace normeto.libs.AuditLog
                                         {
                                             foreach (NORMETOObjectId id in idList)
                                             {
-                                                if (NORMETOList.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                                if (ValneVo.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                                 {
                                                     //one item within the RA is in process
                                                     return;
                                                 }
                                             }
 
-                                            NORMETOList.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
                                         }
 
                                         //make sure we didn't miss any
@@ -356,14 +356,14 @@ namespace normeto.libs.AuditLog
                                             // set is handled at most once per pass.
                                             foreach (NORMETOObjectId id in idList)
                                             {
-                                                if (NORMETOList.SearchList_GetFirstMatching(id, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                                if (ValneVo.SearchList_GetFirstMatching(id, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                                 {
                                                     //we found a close match, do not proceed
                                                     return;
                                                 }
                                             }
 
-                                            NORMETOList.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
                                         }
                                     }
 
@@ -391,7 +391,7 @@ namespace normeto.libs.AuditLog
                                                 updateConditions.disableAutoColumn = true;
 
                                                 item.dataCleanupVersionNumber = 1;
-                                                SqlColumn dataCleanupVersionNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn dataCleanupVersionNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(dataCleanupVersionNumber_col, item.dataCleanupVersionNumber)));
 
                                                 // Once the first row of the set has been written,
@@ -471,23 +471,23 @@ namespace normeto.libs.AuditLog
                                                 // Version 1 is written to every row of the set that
                                                 // is updated here.
                                                 item.dataCleanupVersionNumber = 1;
-                                                SqlColumn dataCleanupVersionNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn dataCleanupVersionNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(dataCleanupVersionNumber_col, item.dataCleanupVersionNumber)));
 
                                                 // The chain fields are written from the item as it
                                                 // stands after regenerateDataForSet.
-                                                SqlColumn incrementCount_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn incrementCount_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(incrementCount_col, item.incrementCount)));
 
-                                                SqlColumn prevTableNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn prevTableNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(prevTableNumber_col, item.prevTableNumber)));
 
-                                                SqlColumn prevId_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn prevId_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(prevId_col, item.prevId)));
 
                                                 // dataZipped is set before hashing because pre_data
                                                 // and post_data are written zipped below.
-                                                SqlColumn dataZipped_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn dataZipped_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 item.dataZipped = true;
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(dataZipped_col, item.dataZipped)));
 
@@ -495,7 +495,7 @@ namespace normeto.libs.AuditLog
                                                 // An empty or null payload is stored as NULL rather
                                                 // than as a zipped empty string.
                                                 if (!string.IsNullOrEmpty(item.preDataStr)) preDataZippedValue = CNIGZip.Zip(item.preDataStr);
-                                                SqlColumn preData_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn preData_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(preData_col, preDataZippedValue)));
 
                                                 string preDataDiffStr = null;
@@ -508,12 +508,12 @@ namespace normeto.libs.AuditLog
                                                     // itself takes the zipped bytes directly.
                                                     preDataDiffStr = NORMETOAdmin.ByteArrayToStr(zip);
                                                 }
-                                                SqlColumn preDataDiff_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn preDataDiff_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(preDataDiff_col, preDataDiffStr)));
 
                                                 byte[] postDataZippedValue = null;
                                                 if (!string.IsNullOrEmpty(item.postDataStr)) postDataZippedValue = CNIGZip.Zip(item.postDataStr);
-                                                SqlColumn postData_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn postData_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(postData_col, postDataZippedValue)));
 
                                                 string postDataDiffStr = null;
@@ -523,10 +523,10 @@ namespace normeto.libs.AuditLog
                                                     byte[] zip = CNIGZip.Zip(postDataDiffStr);
                                                     postDataDiffStr = NORMETOAdmin.ByteArrayToStr(zip);
                                                 }
-                                                SqlColumn postDataDiff_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn postDataDiff_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(postDataDiff_col, postDataDiffStr)));
 
-                                                SqlColumn hash_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn hash_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 // The hash is generated after every field written by
                                                 // this update has been set on item. A field changed
                                                 // after this line would be written without being
@@ -560,7 +560,7 @@ namespace normeto.libs.AuditLog
                                                 // belongs to more than one set of this work item.
                                                 // The first set handled, counting from the end of
                                                 // set_list, wins.
-                                                if (NORMETOList.SearchList_GetFirstMatching(objId, finallyList_processedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
+                                                if (ValneVo.SearchList_GetFirstMatching(objId, finallyList_processedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
                                                 {
                                                     if (!item.sqlUpdate<AuditLog_RecordAction>(updateConditions, null, false, false))
                                                     {
@@ -570,7 +570,7 @@ namespace normeto.libs.AuditLog
                                                         return;
                                                     }
 
-                                                    NORMETOList.InsertIntoSortedList(ref finallyList_processedIdList, objId, NORMETOObjectId.CompareTableIndexAndId());
+                                                    ValneVo.InsertIntoSortedList(ref finallyList_processedIdList, objId, NORMETOObjectId.CompareTableIndexAndId());
                                                 }
                                             }
                                         }
@@ -590,7 +590,7 @@ namespace normeto.libs.AuditLog
 
                                     // This adds every related id of the item, not only the queued
                                     // row.
-                                    Interlocked.Add(ref completeCount, NORMETOList.getCount(idList));
+                                    Interlocked.Add(ref completeCount, ValneVo.getCount(idList));
                                     // The elapsed time is checked once without the lock to avoid
                                     // contention, and again inside it so only one thread logs and
                                     // restarts the timer.
@@ -615,7 +615,7 @@ namespace normeto.libs.AuditLog
                                     {
                                         // This runs on every exit path, including early return and
                                         // exception, so the item's ids leave the in-process list.
-                                        NORMETOList.RemoveAllMatching(inProcessAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
+                                        ValneVo.RemoveAllMatching(inProcessAlra_idSorted_list, idList, NORMETOObjectId.CompareTableIndexAndId());
                                     }
                                 }
                             }));
@@ -677,7 +677,7 @@ namespace normeto.libs.AuditLog
                                         {
                                             // Rows that belong to a set already handled in this
                                             // pass are not enqueued again.
-                                            if (NORMETOList.SearchList_GetFirstMatching(newOrExistingId, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                            if (ValneVo.SearchList_GetFirstMatching(newOrExistingId, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                             {
                                                 continue;
                                             }
@@ -735,7 +735,7 @@ namespace normeto.libs.AuditLog
                     progTrack.addLog(str);
 
                     tableWrapList = SqlHandler.getTables("audit_log");
-                    if (!NORMETOList.NotNullOrEmpty(tableWrapList))
+                    if (!ValneVo.NotNullOrEmpty(tableWrapList))
                     {
                         str = NORMETOStackTrace.getTypeAndMethodStr() + "2a. Error: no audit_log tables found";
                         NORMETOLog.printToLog(str, Color.DarkRed);
@@ -817,7 +817,7 @@ namespace normeto.libs.AuditLog
                     progTrack.addLog(str);
 
                     tableWrapList = SqlHandler.getTables("audit_log");
-                    if (!NORMETOList.NotNullOrEmpty(tableWrapList))
+                    if (!ValneVo.NotNullOrEmpty(tableWrapList))
                     {
                         str = NORMETOStackTrace.getTypeAndMethodStr() + "2b. Error: audit_log tables found";
                         NORMETOLog.printToLog(str, Color.DarkRed);
@@ -947,13 +947,13 @@ namespace normeto.libs.AuditLog
                                         {
                                             foreach (NORMETOObjectId id in idList_original)
                                             {
-                                                if (NORMETOList.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                                if (ValneVo.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                                 {
                                                     return;
                                                 }
                                             }
 
-                                            NORMETOList.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId());
                                         }
 
                                         //make sure we didn't miss any
@@ -962,14 +962,14 @@ namespace normeto.libs.AuditLog
                                         {
                                             foreach (NORMETOObjectId id in idList_original)
                                             {
-                                                if (NORMETOList.SearchList_GetFirstMatching(id, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                                if (ValneVo.SearchList_GetFirstMatching(id, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                                 {
                                                     //we found a close match, do not proceed
                                                     return;
                                                 }
                                             }
 
-                                            NORMETOList.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, idList_original, NORMETOObjectId.CompareTableIndexAndId());
                                         }
                                     }
 
@@ -1007,8 +1007,8 @@ namespace normeto.libs.AuditLog
                                                 // Rows in range move to deleteList, which lives for
                                                 // the whole work item and is kept sorted by id. Rows
                                                 // out of range stay in list and are rewritten below.
-                                                NORMETOList.InsertIntoSortedList(ref deleteList, arActionObj, NORMETOObject.CompareId());
-                                                NORMETOList.RemoveAt(list, j);
+                                                ValneVo.InsertIntoSortedList(ref deleteList, arActionObj, NORMETOObject.CompareId());
+                                                ValneVo.RemoveAt(list, j);
                                             }
                                         }
 
@@ -1017,7 +1017,7 @@ namespace normeto.libs.AuditLog
                                         // The rows that remain in the set are regenerated and
                                         // rewritten before anything is deleted. If a rewrite
                                         // fails, the work item returns before its deletes run.
-                                        if (NORMETOList.NotNullOrEmpty(list))
+                                        if (ValneVo.NotNullOrEmpty(list))
                                         {
                                             AuditLog_RecordAction.regenerateDataForSet(list);
 
@@ -1031,26 +1031,26 @@ namespace normeto.libs.AuditLog
                                                 updateConditions.disableAutoColumn = true;
 
                                                 item.dataCleanupVersionNumber = 1;
-                                                SqlColumn dataCleanupVersionNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn dataCleanupVersionNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(dataCleanupVersionNumber_col, item.dataCleanupVersionNumber)));
 
-                                                SqlColumn incrementCount_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn incrementCount_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(incrementCount_col, item.incrementCount)));
 
-                                                SqlColumn prevTableNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn prevTableNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(prevTableNumber_col, item.prevTableNumber)));
 
-                                                SqlColumn prevId_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn prevId_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(prevId_col, item.prevId)));
 
-                                                SqlColumn dataZipped_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn dataZipped_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 item.dataZipped = true;
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(dataZipped_col, item.dataZipped)));
 
                                                 byte[] preDataZippedValue = null;
                                                 if (!string.IsNullOrEmpty(item.preDataStr)) preDataZippedValue = CNIGZip.Zip(item.preDataStr);
 
-                                                SqlColumn preData_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn preData_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(preData_col, preDataZippedValue)));
 
                                                 string preDataDiffStr = null;
@@ -1061,13 +1061,13 @@ namespace normeto.libs.AuditLog
                                                     preDataDiffStr = NORMETOAdmin.ByteArrayToStr(zip);
                                                 }
 
-                                                SqlColumn preDataDiff_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn preDataDiff_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(preDataDiff_col, preDataDiffStr)));
 
                                                 byte[] postDataZippedValue = null;
                                                 if (!string.IsNullOrEmpty(item.postDataStr)) postDataZippedValue = CNIGZip.Zip(item.postDataStr);
 
-                                                SqlColumn postData_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn postData_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(postData_col, postDataZippedValue)));
 
                                                 string postDataDiffStr = null;
@@ -1078,10 +1078,10 @@ namespace normeto.libs.AuditLog
                                                     postDataDiffStr = NORMETOAdmin.ByteArrayToStr(zip);
                                                 }
 
-                                                SqlColumn postDataDiff_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn postDataDiff_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(postDataDiff_col, postDataDiffStr)));
 
-                                                SqlColumn hash_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                                SqlColumn hash_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                                 if (!item.generateEncryptedHash(false, out item.hash))
                                                 {
                                                     str = NORMETOStackTrace.getTypeAndMethodStr() + "2b. Error: failed to generate hash: " + item.ToString();
@@ -1092,7 +1092,7 @@ namespace normeto.libs.AuditLog
                                                 updateConditions.setColumn(new SqlQueryCondition(new SqlColumnValue(hash_col, item.hash)));
 
                                                 NORMETOObjectId objId = new NORMETOObjectId(item.sourceTableNumber, item.id.Value);
-                                                if (NORMETOList.SearchList_GetFirstMatching(objId, idList_processedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
+                                                if (ValneVo.SearchList_GetFirstMatching(objId, idList_processedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
                                                 {
                                                     if (!item.sqlUpdate<AuditLog_RecordAction>(updateConditions, null, false, false))
                                                     {
@@ -1102,7 +1102,7 @@ namespace normeto.libs.AuditLog
                                                         return;
                                                     }
 
-                                                    NORMETOList.InsertIntoSortedList(ref idList_processedIdList, objId, NORMETOObjectId.CompareTableIndexAndId());
+                                                    ValneVo.InsertIntoSortedList(ref idList_processedIdList, objId, NORMETOObjectId.CompareTableIndexAndId());
                                                 }
                                             }
 
@@ -1120,7 +1120,7 @@ namespace normeto.libs.AuditLog
                                             }
                                         }
 
-                                        if (NORMETOList.NotNullOrEmpty(deleteList))
+                                        if (ValneVo.NotNullOrEmpty(deleteList))
                                         {
                                             for (int j = 0; j < deleteList.Count; j++)
                                             {
@@ -1129,7 +1129,7 @@ namespace normeto.libs.AuditLog
                                                 // Rows already written or deleted by this work item
                                                 // are skipped. A row shared by more than one set is
                                                 // therefore deleted once.
-                                                if (NORMETOList.SearchList_GetFirstMatching(objId, idList_processedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
+                                                if (ValneVo.SearchList_GetFirstMatching(objId, idList_processedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
                                                 {
                                                     if (!item.sqlDelete())
                                                     {
@@ -1139,14 +1139,14 @@ namespace normeto.libs.AuditLog
                                                         return;
                                                     }
 
-                                                    NORMETOList.InsertIntoSortedList(ref idList_processedIdList, objId, NORMETOObjectId.CompareTableIndexAndId());
+                                                    ValneVo.InsertIntoSortedList(ref idList_processedIdList, objId, NORMETOObjectId.CompareTableIndexAndId());
 
                                                     Interlocked.Increment(ref completeCount);
                                                 }
                                             }
                                         }
 
-                                        if (taskData.verify && NORMETOList.NotNullOrEmpty(list))
+                                        if (taskData.verify && ValneVo.NotNullOrEmpty(list))
                                         {
                                             if (!list[list.Count - 1].verify())
                                             {
@@ -1162,11 +1162,11 @@ namespace normeto.libs.AuditLog
                                 {
                                     lock (processedAlraList_lockObj)
                                     {
-                                        NORMETOList.RemoveAllMatching(idList_original, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
+                                        ValneVo.RemoveAllMatching(idList_original, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
                                     }
                                 }
 
-                                Interlocked.Add(ref completeCount, NORMETOList.getCount(deleteList));
+                                Interlocked.Add(ref completeCount, ValneVo.getCount(deleteList));
 
                                 if (progSw.ElapsedMilliseconds >= 1000)
                                 {
@@ -1232,7 +1232,7 @@ namespace normeto.libs.AuditLog
                                         NORMETOObjectId newOrExistingId = new NORMETOObjectId(container.list[i].sourceTableNumber, container.list[i].id.Value);
                                         lock (alreadyProcessedAlra_lockObj)
                                         {
-                                            if (NORMETOList.SearchList_GetFirstMatching(newOrExistingId, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                            if (ValneVo.SearchList_GetFirstMatching(newOrExistingId, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                             {
                                                 continue;
                                             }
@@ -1280,7 +1280,7 @@ namespace normeto.libs.AuditLog
                     progTrack.addLog(str);
 
                     tableWrapList = SqlHandler.getTables("audit_log");
-                    if (!NORMETOList.NotNullOrEmpty(tableWrapList))
+                    if (!ValneVo.NotNullOrEmpty(tableWrapList))
                     {
                         str = NORMETOStackTrace.getTypeAndMethodStr() + "3. Error: audit_log tables found";
                         NORMETOLog.printToLog(str, Color.DarkRed);
@@ -1288,10 +1288,10 @@ namespace normeto.libs.AuditLog
                         return;
                     }
 
-                    SqlColumn id_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                    SqlColumn incrementCount_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                    SqlColumn prevTableNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
-                    SqlColumn prevId_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn id_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn incrementCount_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn prevTableNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn prevId_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 
                     SqlColumnCollection colColl = new SqlColumnCollection(AuditLog_RecordAction.SqlColumnListStatic);
 
@@ -1369,7 +1369,7 @@ namespace normeto.libs.AuditLog
                                     {
                                         AuditLog_RecordAction relatedObj = container.list[j];
                                         List<NORMETOObjectId> relatedIdList = relatedObj.getRelatedIdList();
-                                        if (NORMETOList.NotNullOrEmpty(relatedIdList))
+                                        if (ValneVo.NotNullOrEmpty(relatedIdList))
                                         {
                                             // The related ids are kept per container index so the
                                             // finally block below can release exactly the ids
@@ -1379,11 +1379,11 @@ namespace normeto.libs.AuditLog
                                             int inProcessCount = 0;
                                             foreach (NORMETOObjectId id in relatedIdList)
                                             {
-                                                if (NORMETOList.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                                if (ValneVo.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                                 {
                                                     inProcessCount++;
                                                 }
-                                                else if (!string.IsNullOrEmpty(id.insertGuid) && NORMETOList.SearchList_GetFirstMatching(id, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid()) != null)
+                                                else if (!string.IsNullOrEmpty(id.insertGuid) && ValneVo.SearchList_GetFirstMatching(id, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid()) != null)
                                                 {
                                                     inProcessCount++;
                                                 }
@@ -1396,8 +1396,8 @@ namespace normeto.libs.AuditLog
                                                 break;
                                             }
 
-                                            NORMETOList.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId());
-                                            NORMETOList.InsertListIntoSortedList(ref inProcessAlra_insertGuid_list, relatedIdList, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_insertGuid_list, relatedIdList, NORMETOObjectId.CompareInsertGuid());
                                         }
                                     }
 
@@ -1458,7 +1458,7 @@ namespace normeto.libs.AuditLog
                                                 AuditLog_RecordAction.ListContainer<AuditLog_RecordAction> container2 = new AuditLog_RecordAction.ListContainer<AuditLog_RecordAction>();
                                                 if (!container2.sqlSelect(tableWrapList[targetTableIndex].tableNumber.Value, colColl, nextConditions)) continue;
 
-                                                foreach (AuditLog_RecordAction item in container2.list) NORMETOList.InsertIntoSortedList(ref saveList, item, NORMETOObject.CompareId());
+                                                foreach (AuditLog_RecordAction item in container2.list) ValneVo.InsertIntoSortedList(ref saveList, item, NORMETOObject.CompareId());
                                             }
                                         }
 
@@ -1484,7 +1484,7 @@ namespace normeto.libs.AuditLog
                                         newObjId = new NORMETOObjectId(newObj.sqlInsertGuid);
                                         lock (processedAlraList_lockObj)
                                         {
-                                            NORMETOList.InsertIntoSortedList(ref inProcessAlra_insertGuid_list, newObjId, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.InsertIntoSortedList(ref inProcessAlra_insertGuid_list, newObjId, NORMETOObjectId.CompareInsertGuid());
                                         }
 
                                         try
@@ -1524,11 +1524,11 @@ namespace normeto.libs.AuditLog
                                         newObjId.id = newObj.id.Value;
                                         lock (processedAlraList_lockObj)
                                         {
-                                            NORMETOList.InsertIntoSortedList(ref inProcessAlra_idSorted_list, newObjId, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertIntoSortedList(ref inProcessAlra_idSorted_list, newObjId, NORMETOObjectId.CompareTableIndexAndId());
                                         }
 
                                         //point the following rows to the moved row
-                                        if (NORMETOList.NotNullOrEmpty(saveList))
+                                        if (ValneVo.NotNullOrEmpty(saveList))
                                         {
                                             foreach (AuditLog_RecordAction item in saveList)
                                             {
@@ -1579,7 +1579,7 @@ namespace normeto.libs.AuditLog
                                                 return;
                                             }
 
-                                            if (NORMETOList.NotNullOrEmpty(saveList))
+                                            if (ValneVo.NotNullOrEmpty(saveList))
                                             {
                                                 foreach (AuditLog_RecordAction item in saveList)
                                                 {
@@ -1625,12 +1625,12 @@ namespace normeto.libs.AuditLog
                                             // This always runs, including on return or exception,
                                             // so the copy's guid and id and row i's related ids
                                             // leave both in-process lists.
-                                            NORMETOList.RemoveAllMatching(newObjId, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
-                                            NORMETOList.RemoveAllMatching(newObjId, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.RemoveAllMatching(newObjId, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.RemoveAllMatching(newObjId, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
 
                                             List<NORMETOObjectId> finallyList_relatedIdList = NORMETOArray.getItemAtIndex(relatedIdListArr, i);
-                                            NORMETOList.RemoveAllMatching(finallyList_relatedIdList, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
-                                            NORMETOList.RemoveAllMatching(finallyList_relatedIdList, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.RemoveAllMatching(finallyList_relatedIdList, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.RemoveAllMatching(finallyList_relatedIdList, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
                                         }
                                     }
                                 }
@@ -1667,7 +1667,7 @@ namespace normeto.libs.AuditLog
                             // table i + 1, and the final cleanup drops tables from the end of this
                             // list.
                             tableWrapList = SqlHandler.getTables("audit_log");
-                            if (!NORMETOList.NotNullOrEmpty(tableWrapList))
+                            if (!ValneVo.NotNullOrEmpty(tableWrapList))
                             {
                                 str = NORMETOStackTrace.getTypeAndMethodStr() + "3. Error: failed to retrieve audit_log tables";
                                 NORMETOLog.printToLog(str, Color.DarkRed);
@@ -1736,7 +1736,7 @@ namespace normeto.libs.AuditLog
                     long? lastTableNumber = null;
                     // This needs more than one table, since the first table is never a drop
                     // candidate.
-                    if (NORMETOList.getCount(tableWrapList) > 1)
+                    if (ValneVo.getCount(tableWrapList) > 1)
                     {
                         var objSqlHandler = new AuditLog_RecordAction.ObjectSqlHandler<AuditLog_RecordAction>();
                         // Empty tables are dropped from the highest index down, stopping at the

@@ -42,7 +42,7 @@ namespace normeto.libs.AuditLog
 				normeto.opti.utilities.LoadingProgressCtrl loadProgCtrl = null;
 				// The first LoadingProgressCtrl found in ctrlList is used, and other entries are
 				// ignored. With none found, the tracker is built without a control.
-				if( normeto.opti.utilities.NORMETOList.NotNullOrEmpty(machSuppBackupRemoveTaskData.ctrlList) ) { 
+				if( normeto.opti.utilities.ValneVo.NotNullOrEmpty(machSuppBackupRemoveTaskData.ctrlList) ) { 
 					foreach( Object obj in machSuppBackupRemoveTaskData.ctrlList ) {
 						if( !(obj is normeto.opti.utilities.LoadingProgressCtrl) ) {
 							continue;
@@ -72,17 +72,17 @@ namespace normeto.libs.AuditLog
 				// Any INI copies already in this program's base directory are deleted first, so a
 				// copy left from an earlier run cannot stand in for one missing from the install
 				// path.
-				normeto.opti.utilities.NORMETOFile.delete( System.IO.Path.Combine( System.AppDomain.CurrentDomain.BaseDirectory, normeto.opti.utilities.RensaFen.insightIniFileName ), true,
+				normeto.opti.utilities.RennoZa.delete( System.IO.Path.Combine( System.AppDomain.CurrentDomain.BaseDirectory, normeto.opti.utilities.RensaFen.insightIniFileName ), true,
 					60000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap );
-				normeto.opti.utilities.NORMETOFile.delete( System.IO.Path.Combine( System.AppDomain.CurrentDomain.BaseDirectory, normeto.opti.utilities.RensaFen.dbinfoIniFileName ), true,
+				normeto.opti.utilities.RennoZa.delete( System.IO.Path.Combine( System.AppDomain.CurrentDomain.BaseDirectory, normeto.opti.utilities.RensaFen.dbinfoIniFileName ), true,
 					60000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap );
 
-				normeto.opti.utilities.NORMETOFile.File iniFile = null;
-				normeto.opti.utilities.NORMETOFile.File dbInfoIniFile = null;
+				normeto.opti.utilities.RennoZa.File iniFile = null;
+				normeto.opti.utilities.RennoZa.File dbInfoIniFile = null;
 
 				bool foundInsightIni = false;
 				String insightIniFilePath = System.IO.Path.Combine( machSuppBackupRemoveTaskData.installPath, normeto.opti.utilities.RensaFen.insightIniFileName );
-				iniFile = new normeto.opti.utilities.NORMETOFile.File( insightIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, ref foundInsightIni, false ); //if it doesn't find it, it won't even try to create it
+				iniFile = new normeto.opti.utilities.RennoZa.File( insightIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, ref foundInsightIni, false ); //if it doesn't find it, it won't even try to create it
 				if( !foundInsightIni ) {
 					if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 						return;
@@ -95,7 +95,7 @@ namespace normeto.libs.AuditLog
 
 				bool foundDbInfoIni = false;
 				String dbInfoIniFilePath = System.IO.Path.Combine( machSuppBackupRemoveTaskData.installPath, normeto.opti.utilities.RensaFen.dbinfoIniFileName );
-				dbInfoIniFile = new normeto.opti.utilities.NORMETOFile.File( dbInfoIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, ref foundDbInfoIni, false ); //if it doesn't find it, it won't even try to create it
+				dbInfoIniFile = new normeto.opti.utilities.RennoZa.File( dbInfoIniFilePath, true, true, false, false, ref machSuppBackupRemoveTaskData.errorTracker, ref foundDbInfoIni, false ); //if it doesn't find it, it won't even try to create it
 				if( !foundDbInfoIni ) {
 					if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 						return;
@@ -127,7 +127,7 @@ namespace normeto.libs.AuditLog
 						progTrack.addLog( funcLog );
 
 						// A failed INI copy ends the task before any database connection is tried.
-						if( !normeto.opti.utilities.NORMETOFile.Task.copyIniFiles( System.AppDomain.CurrentDomain.BaseDirectory, iniFile, dbInfoIniFile, machSuppBackupRemoveTaskData ) ) {
+						if( !normeto.opti.utilities.RennoZa.Task.copyIniFiles( System.AppDomain.CurrentDomain.BaseDirectory, iniFile, dbInfoIniFile, machSuppBackupRemoveTaskData ) ) {
 							if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 								return;
 							}
@@ -210,7 +210,7 @@ namespace normeto.libs.AuditLog
 
 							// Each directory checked below must already exist. None is created
 							// here.
-							if( !normeto.opti.utilities.NORMETOFile.DirectoryExists( machSuppBackupRemoveTaskData.databaseDataPath ) ) {
+							if( !normeto.opti.utilities.RennoZa.DirectoryExists( machSuppBackupRemoveTaskData.databaseDataPath ) ) {
 								if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 									return;
 								}
@@ -229,7 +229,7 @@ namespace normeto.libs.AuditLog
 								normeto.opti.utilities.NORMETOLog.printToLog( funcLog );
 								progTrack.addLog( funcLog );
 
-								if( !normeto.opti.utilities.NORMETOFile.DirectoryExists( machSuppBackupRemoveTaskData.backupRestoreTempPath ) ) {
+								if( !normeto.opti.utilities.RennoZa.DirectoryExists( machSuppBackupRemoveTaskData.backupRestoreTempPath ) ) {
 									if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 										return;
 									}
@@ -248,7 +248,7 @@ namespace normeto.libs.AuditLog
 									normeto.opti.utilities.NORMETOLog.printToLog( funcLog );
 									progTrack.addLog( funcLog );
 
-									if( !normeto.opti.utilities.NORMETOFile.DirectoryExists( machSuppBackupRemoveTaskData.backupRestorePath ) ) {
+									if( !normeto.opti.utilities.RennoZa.DirectoryExists( machSuppBackupRemoveTaskData.backupRestorePath ) ) {
 										if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 											return;
 										}
@@ -287,14 +287,14 @@ namespace normeto.libs.AuditLog
 											normeto.opti.utilities.NORMETOLog.printToLog( funcLog );
 											progTrack.addLog( funcLog );
 
-											System.Collections.Generic.List<normeto.opti.utilities.NORMETOFile.File> fileLogList = null;
+											System.Collections.Generic.List<normeto.opti.utilities.RennoZa.File> fileLogList = null;
 											// This collects the files in the data directory whose
 											// names start with the audit log table name.
-											normeto.opti.utilities.NORMETOFile.File.getListForPath( machSuppBackupRemoveTaskData.databaseDataPath, new AuditLog_RecordAction().TableName + "*", false, false, false, ref fileLogList, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap, false );
+											normeto.opti.utilities.RennoZa.File.getListForPath( machSuppBackupRemoveTaskData.databaseDataPath, new AuditLog_RecordAction().TableName + "*", false, false, false, ref fileLogList, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap, false );
 											// The list is sorted with the same CompareName
 											// comparer that the per-table search below uses to tie
 											// files to tables.
-											normeto.opti.utilities.NORMETOList.Sort( ref fileLogList, normeto.opti.utilities.NORMETOFile.FileBase.CompareName() );
+											normeto.opti.utilities.ValneVo.Sort( ref fileLogList, normeto.opti.utilities.RennoZa.FileBase.CompareName() );
 
 											if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 												return;
@@ -305,7 +305,7 @@ namespace normeto.libs.AuditLog
 											progTrack.addLog( funcLog );
 
 											System.Collections.Generic.List<SqlTableWrapper> tableLogList = SqlHandler.getTables( new AuditLog_RecordAction().TableName );
-											if( !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(tableLogList) ) {
+											if( !normeto.opti.utilities.ValneVo.NotNullOrEmpty(tableLogList) ) {
 												if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
 													return;
 												}
@@ -333,11 +333,11 @@ namespace normeto.libs.AuditLog
 												// only its name is set. Files are tied to a table
 												// when CompareName matches them to the table's raw
 												// name.
-												normeto.opti.utilities.NORMETOFile.File searchFileLog = new normeto.opti.utilities.NORMETOFile.File();
+												normeto.opti.utilities.RennoZa.File searchFileLog = new normeto.opti.utilities.RennoZa.File();
 												foreach( TableFileWrapper tableFileWrap in tableFileWrapList ) {
 													searchFileLog.name = tableFileWrap.tableNameRaw;
-													tableFileWrap.fileList = normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching<normeto.opti.utilities.NORMETOFile.File>(
-														searchFileLog, fileLogList, normeto.opti.utilities.NORMETOFile.FileBase.CompareName() );
+													tableFileWrap.fileList = normeto.opti.utilities.ValneVo.SearchList_GetAllMatching<normeto.opti.utilities.RennoZa.File>(
+														searchFileLog, fileLogList, normeto.opti.utilities.RennoZa.FileBase.CompareName() );
 												}
 
 												if( normeto.opti.utilities.ThreadWrapper.cancelled( machSuppBackupRemoveTaskData.threadWrap ) ) {
@@ -360,8 +360,8 @@ namespace normeto.libs.AuditLog
 													// show "1250", and a table with no matched files
 													// shows "0".
 													System.Int64 totalSize = 0;
-													if( normeto.opti.utilities.NORMETOList.NotNullOrEmpty( tableFileWrap.fileList ) ) {
-														foreach( normeto.opti.utilities.NORMETOFile.File fileLog in tableFileWrap.fileList ) {
+													if( normeto.opti.utilities.ValneVo.NotNullOrEmpty( tableFileWrap.fileList ) ) {
+														foreach( normeto.opti.utilities.RennoZa.File fileLog in tableFileWrap.fileList ) {
 															totalSize += fileLog.size.Value;
 														}
 													}
@@ -432,7 +432,7 @@ namespace normeto.libs.AuditLog
 													// and entries 3 and 4 go to the no-backup list. So
 													// the order getTables returns decides which tables
 													// are taken.
-													System.Int32? tableFileWrapSelIndex = normeto.opti.utilities.NORMETOList.getIndexOfValue<TableFileWrapper>( tableFileWrapList, selTableFileWrap );
+													System.Int32? tableFileWrapSelIndex = normeto.opti.utilities.ValneVo.getIndexOfValue<TableFileWrapper>( tableFileWrapList, selTableFileWrap );
 
 													// This is the sum of the size values of all files in
 													// the chosen range. For example, one table with
@@ -445,14 +445,14 @@ namespace normeto.libs.AuditLog
 														// Every table in the chosen range must have files on
 														// disk. One without files stops the task before the
 														// space check and before the service is touched.
-														if( !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(tableFileWrap.fileList) ) {
+														if( !normeto.opti.utilities.ValneVo.NotNullOrEmpty(tableFileWrap.fileList) ) {
 															funcLog = VelteRix.NORMETOStackTrace.getTypeAndMethodStr( true ) + "Error: " + tableFileWrap.tableNameRaw + " - tableFileWrap.fileList is empty, stopping";
 															normeto.opti.utilities.NORMETOLog.printToLog( funcLog );
 															progTrack.addLog( funcLog );
 															return;
 														}
 
-														foreach( normeto.opti.utilities.NORMETOFile.File fileLog in tableFileWrap.fileList ) {
+														foreach( normeto.opti.utilities.RennoZa.File fileLog in tableFileWrap.fileList ) {
 															totalSpaceNeeded += fileLog.size.Value;
 														}
 													}
@@ -480,12 +480,12 @@ namespace normeto.libs.AuditLog
 														return;
 													}
 
-													System.Collections.Generic.List<normeto.opti.utilities.NORMETOFile.DriveInfoWrapper> driveInfoList = normeto.opti.utilities.NORMETOFile.DriveInfoWrapper.getFromDriveInfoArr( driveInfoArr );
-													normeto.opti.utilities.NORMETOList.Sort<normeto.opti.utilities.NORMETOFile.DriveInfoWrapper>( ref driveInfoList, normeto.opti.utilities.NORMETOFile.DriveInfoWrapper.CompareDriveName() );
+													System.Collections.Generic.List<normeto.opti.utilities.RennoZa.DriveInfoWrapper> driveInfoList = normeto.opti.utilities.RennoZa.DriveInfoWrapper.getFromDriveInfoArr( driveInfoArr );
+													normeto.opti.utilities.ValneVo.Sort<normeto.opti.utilities.RennoZa.DriveInfoWrapper>( ref driveInfoList, normeto.opti.utilities.RennoZa.DriveInfoWrapper.CompareDriveName() );
 
-													normeto.opti.utilities.NORMETOFile.DriveInfoWrapper selectedDriveInfo = new normeto.opti.utilities.NORMETOFile.DriveInfoWrapper( new System.IO.DriveInfo( System.IO.Path.GetPathRoot( machSuppBackupRemoveTaskData.backupRestorePath ) ) );
-													normeto.opti.utilities.NORMETOFile.DriveInfoWrapper selectedDriveInfoWrap = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching<normeto.opti.utilities.NORMETOFile.DriveInfoWrapper>(
-														selectedDriveInfo, driveInfoList, normeto.opti.utilities.NORMETOFile.DriveInfoWrapper.CompareDriveName() );
+													normeto.opti.utilities.RennoZa.DriveInfoWrapper selectedDriveInfo = new normeto.opti.utilities.RennoZa.DriveInfoWrapper( new System.IO.DriveInfo( System.IO.Path.GetPathRoot( machSuppBackupRemoveTaskData.backupRestorePath ) ) );
+													normeto.opti.utilities.RennoZa.DriveInfoWrapper selectedDriveInfoWrap = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching<normeto.opti.utilities.RennoZa.DriveInfoWrapper>(
+														selectedDriveInfo, driveInfoList, normeto.opti.utilities.RennoZa.DriveInfoWrapper.CompareDriveName() );
 													// The test uses >=, so free space must be strictly
 													// greater than the total. With 500 needed and 500
 													// free, the task stops. Free space is read from the
@@ -507,7 +507,7 @@ namespace normeto.libs.AuditLog
 														}
 
 														System.Int32 tableFileCount = 0;
-														System.Collections.Generic.List<normeto.opti.utilities.NORMETOFile.File> movedTableFileList = null;
+														System.Collections.Generic.List<normeto.opti.utilities.RennoZa.File> movedTableFileList = null;
 														System.Boolean hadExceptionRestartService = false;
 														// The service is stopped inside this try so the
 														// finally always tries to start it again, whether
@@ -542,13 +542,13 @@ namespace normeto.libs.AuditLog
 															for( int x = 0; x < tableFileWrapForBackupList.Count; x++ ) {
 																TableFileWrapper tableFileWrap = tableFileWrapForBackupList[x];
 																for( int y = 0; y < tableFileWrap.fileList.Count; y++ ) {
-																	normeto.opti.utilities.NORMETOFile.File fileLog = tableFileWrap.fileList[y];
+																	normeto.opti.utilities.RennoZa.File fileLog = tableFileWrap.fileList[y];
 
 																	System.String destFilePath = System.IO.Path.Combine( machSuppBackupRemoveTaskData.backupRestoreTempPath, fileLog.name + fileLog.extension );
 																	// A failed move returns at once. The finally still
 																	// starts the service again, and files moved before
 																	// this one stay in the temp backup directory.
-																	if( !normeto.opti.utilities.NORMETOFile.moveFile( fileLog.fullPath, destFilePath, true, 120000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap ) ) {
+																	if( !normeto.opti.utilities.RennoZa.moveFile( fileLog.fullPath, destFilePath, true, 120000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap ) ) {
 																		funcLog = VelteRix.NORMETOStackTrace.getTypeAndMethodStr( true ) + "Error: Failed to move table file from database data directory to temp backup directory, stopping";
 																		normeto.opti.utilities.NORMETOErrorTracker.addStr( ref machSuppBackupRemoveTaskData.errorTracker, funcLog, true );
 																		normeto.opti.utilities.NORMETOLog.printToLog( funcLog, System.Drawing.Color.DarkRed );
@@ -562,8 +562,8 @@ namespace normeto.libs.AuditLog
 																	// copy and delete steps. It uses its own errTrack,
 																	// so problems here never reach the task's error
 																	// tracker.
-																	normeto.opti.utilities.NORMETOFile.File moveDestFileLog = new normeto.opti.utilities.NORMETOFile.File( destFilePath, true, true, true, false, ref errTrack, ref foundMoveDestFile, false );
-																	normeto.opti.utilities.NORMETOList.Add<normeto.opti.utilities.NORMETOFile.File>( ref movedTableFileList, moveDestFileLog );
+																	normeto.opti.utilities.RennoZa.File moveDestFileLog = new normeto.opti.utilities.RennoZa.File( destFilePath, true, true, true, false, ref errTrack, ref foundMoveDestFile, false );
+																	normeto.opti.utilities.ValneVo.Add<normeto.opti.utilities.RennoZa.File>( ref movedTableFileList, moveDestFileLog );
 
 																	progTrack.incrementAction();
 																}
@@ -621,12 +621,12 @@ namespace normeto.libs.AuditLog
 
 															// The progress total is reset for each phase. Copy
 															// and delete each count one action per moved file.
-															progTrack.TotalActions = normeto.opti.utilities.NORMETOList.getCount<normeto.opti.utilities.NORMETOFile.File>( movedTableFileList );
+															progTrack.TotalActions = normeto.opti.utilities.ValneVo.getCount<normeto.opti.utilities.RennoZa.File>( movedTableFileList );
 															for( int x = 0; x < movedTableFileList.Count; x++ ) {
-																normeto.opti.utilities.NORMETOFile.File fileLog = movedTableFileList[x];
+																normeto.opti.utilities.RennoZa.File fileLog = movedTableFileList[x];
 																System.String destFilePath = System.IO.Path.Combine( machSuppBackupRemoveTaskData.backupRestorePath, fileLog.name + fileLog.extension );
 
-																if( !normeto.opti.utilities.NORMETOFile.copyFile( fileLog.fullPath, destFilePath, true, 120000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap ) ) {
+																if( !normeto.opti.utilities.RennoZa.copyFile( fileLog.fullPath, destFilePath, true, 120000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap ) ) {
 																	funcLog = VelteRix.NORMETOStackTrace.getTypeAndMethodStr( true ) + "Error: Failed to copy table file from database data directory to backup directory, stopping";
 																	normeto.opti.utilities.NORMETOErrorTracker.addStr( ref machSuppBackupRemoveTaskData.errorTracker, funcLog, true );
 																	normeto.opti.utilities.NORMETOLog.printToLog( funcLog, System.Drawing.Color.DarkRed );
@@ -640,15 +640,15 @@ namespace normeto.libs.AuditLog
 															normeto.opti.utilities.NORMETOLog.printToLog( funcLog );
 															progTrack.addLog( funcLog );
 
-															progTrack.TotalActions = normeto.opti.utilities.NORMETOList.getCount<normeto.opti.utilities.NORMETOFile.File>(movedTableFileList);
+															progTrack.TotalActions = normeto.opti.utilities.ValneVo.getCount<normeto.opti.utilities.RennoZa.File>(movedTableFileList);
 															// Temp copies are deleted only after every copy to
 															// the backup directory has succeeded. A failed copy
 															// returns with all moved files still in the temp
 															// backup directory, so each file always has at least
 															// one copy on disk.
 															for( int x = 0; x < movedTableFileList.Count; x++ ) {
-																normeto.opti.utilities.NORMETOFile.File fileLog = movedTableFileList[x];
-																if( !normeto.opti.utilities.NORMETOFile.delete( fileLog.fullPath, 3, true, 120000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap ) ) {
+																normeto.opti.utilities.RennoZa.File fileLog = movedTableFileList[x];
+																if( !normeto.opti.utilities.RennoZa.delete( fileLog.fullPath, 3, true, 120000, ref machSuppBackupRemoveTaskData.errorTracker, machSuppBackupRemoveTaskData.threadWrap ) ) {
 																	funcLog = VelteRix.NORMETOStackTrace.getTypeAndMethodStr( true ) + "Error: Failed to delete moved table file in temp backup directory, stopping";
 																	normeto.opti.utilities.NORMETOErrorTracker.addStr( ref machSuppBackupRemoveTaskData.errorTracker, funcLog, true );
 																	normeto.opti.utilities.NORMETOLog.printToLog( funcLog, System.Drawing.Color.DarkRed );

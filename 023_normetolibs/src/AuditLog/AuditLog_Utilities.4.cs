@@ -87,21 +87,21 @@ public partial class AuditLog_Utilities {
 					// checked.
 					lock(processedAlraList_lockObj) {
 						foreach(NORMETOObjectId currRelatedAlraId in currRelatedAlrIdList) {
-							if(NORMETOList.SearchList_GetFirstMatching(currRelatedAlraId, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null) {
+							if(ValneVo.SearchList_GetFirstMatching(currRelatedAlraId, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null) {
 								return;
 							}
 						}
-						NORMETOList.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, currRelatedAlrIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
+						ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, currRelatedAlrIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
 					}
 					// Records already archived in this run are never rewritten; a single match is
 					// enough to skip the whole item.
 					lock(alreadyProcessedAlra_lockObj) {
 						foreach(NORMETOObjectId currRelatedAlraId in currRelatedAlrIdList) {
-							if(NORMETOList.SearchList_GetFirstMatching(currRelatedAlraId, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null) {
+							if(ValneVo.SearchList_GetFirstMatching(currRelatedAlraId, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null) {
 								return;
 							}
 						}
-						NORMETOList.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, currRelatedAlrIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
+						ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, currRelatedAlrIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
 					}
 					#endregion
 					List<List<AuditLog_RecordAction>> relatedAlraSetList = targetAlra.getRelatedSets();
@@ -121,7 +121,7 @@ public partial class AuditLog_Utilities {
 								SqlQueryConditionCollection sqlUpdateSetColumns = new SqlQueryConditionCollection();
 								sqlUpdateSetColumns.disableAutoColumn = true;
 								currRelatedAlra.dataCleanupVersionNumber = 1;
-								SqlColumn sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								SqlColumn sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, currRelatedAlra.dataCleanupVersionNumber)));
 
 								// Cancellation is honoured only before the first row of a set is
@@ -189,16 +189,16 @@ public partial class AuditLog_Utilities {
 								currRelatedAlra.dataCleanupVersionNumber = 1;
 								// This variable is reused for every column below, despite its
 								// name.
-								SqlColumn sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								SqlColumn sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, currRelatedAlra.dataCleanupVersionNumber)));
 									//get from diff
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, currRelatedAlra.incrementCount)));
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, currRelatedAlra.prevTableNumber)));
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, currRelatedAlra.prevId)));
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								// Set on the object before the hash is generated below.
 								currRelatedAlra.dataZipped = true;
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, currRelatedAlra.dataZipped)));
@@ -209,7 +209,7 @@ public partial class AuditLog_Utilities {
 								if(!string.IsNullOrEmpty(currRelatedAlra.preDataStr)) {
 									preDataByteArr = CNIGZip.Zip(currRelatedAlra.preDataStr);
 								}
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, preDataByteArr)));
 								string preDataDiffZipStr = null;
 								// Diffs are zipped and then stored as a string so readers get them
@@ -220,13 +220,13 @@ public partial class AuditLog_Utilities {
 										//save as string, so that reader can access (as string)
 									preDataDiffZipStr = NORMETOAdmin.ByteArrayToStr(zippedByteArr);
 								}
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, preDataDiffZipStr)));
 								byte[] postDataByteArr = null;
 								if(!string.IsNullOrEmpty(currRelatedAlra.postDataStr)) {
 									postDataByteArr = CNIGZip.Zip(currRelatedAlra.postDataStr);
 								}
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, postDataByteArr)));
 								string postDataDiffZipStr = null;
 								if(NORMETOArray.NotNullOrEmpty(currRelatedAlra.postDataDiffItemArr)) {
@@ -235,10 +235,10 @@ public partial class AuditLog_Utilities {
 										//save as string, so that reader can access (as string)
 									postDataDiffZipStr = NORMETOAdmin.ByteArrayToStr(zippedByteArr);
 								}
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								sqlUpdateSetColumns.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlDataCleanupVersionNumberColumn, postDataDiffZipStr)));
 									//replace hash with new one
-								sqlDataCleanupVersionNumberColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+								sqlDataCleanupVersionNumberColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
 								// Must stay after every assignment above, so the hash is generated
 								// once all fields written here hold their new values. On failure
 								// this row is not written, but earlier rows of the set may already
@@ -266,14 +266,14 @@ public partial class AuditLog_Utilities {
 								// A record shared by several sets is written only once per call,
 								// by the first set that reaches it, which is the one with the
 								// highest index.
-								if(NORMETOList.SearchList_GetFirstMatching(rebuiltAlraId, rebuiltAlraIdList, NORMETOObjectId.CompareTableIndexAndId()) == null) {
+								if(ValneVo.SearchList_GetFirstMatching(rebuiltAlraId, rebuiltAlraIdList, NORMETOObjectId.CompareTableIndexAndId()) == null) {
 									if(!currRelatedAlra.sqlUpdate<AuditLog_RecordAction>(sqlUpdateSetColumns)) {
 										anx.log = NORMETOStackTrace.getTypeAndMethodStr(true) + "1. Error: failed to update: " + currRelatedAlra.ToString();
 										NORMETOLog.printToLog(anx.log, Color.DarkRed);
 										NORMETOErrorTracker.addStr(ref taskData.errorTracker, anx.log, true);
 										return;
 									}
-									NORMETOList.InsertIntoSortedList(ref rebuiltAlraIdList, rebuiltAlraId, NORMETOObjectId.CompareTableIndexAndId());
+									ValneVo.InsertIntoSortedList(ref rebuiltAlraIdList, rebuiltAlraId, NORMETOObjectId.CompareTableIndexAndId());
 								}
 							}
 						}
@@ -292,7 +292,7 @@ public partial class AuditLog_Utilities {
 					}
 					// Completion counts related ids, which need not equal the rows counted by
 					// getCount, so the logged figure may pass or fall short of totalCount.
-					Interlocked.Add(ref completeCount, NORMETOList.getCount(currRelatedAlrIdList));
+					Interlocked.Add(ref completeCount, ValneVo.getCount(currRelatedAlrIdList));
 					// Checked again under the lock so at most one thread logs per second; the
 					// unlocked test keeps the lock off the common path.
 					if(progSw.ElapsedMilliseconds >= 1000) {
@@ -311,7 +311,7 @@ public partial class AuditLog_Utilities {
 					// these ids from the in-process list.
 					lock(processedAlraList_lockObj) {
 						if(currRelatedAlrIdList != null) {
-							NORMETOList.RemoveAllMatching(inProcessAlra_idSorted_list, currRelatedAlrIdList, NORMETOObjectId.CompareTableIndexAndId());
+							ValneVo.RemoveAllMatching(inProcessAlra_idSorted_list, currRelatedAlrIdList, NORMETOObjectId.CompareTableIndexAndId());
 						}
 					}
 				}

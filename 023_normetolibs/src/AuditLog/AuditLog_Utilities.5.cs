@@ -10,8 +10,6 @@ using DORSAREN;
 using System.Windows.Forms;
 using normeto.libs.StringDifference;
 using System.Threading;
-using normeto.opti.database_admin;
-using normeto.opti.utilities.WindowsService.ServiceControl;
 
 namespace normeto.libs.AuditLog
 {
@@ -101,7 +99,7 @@ namespace normeto.libs.AuditLog
                             {
                                 foreach (NORMETOObjectId id in relatedIdList)
                                 {
-                                    if (NORMETOList.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                    if (ValneVo.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                     {
                                         // Another worker holds one of these ids. This queue item
                                         // is dropped rather than retried.
@@ -109,14 +107,14 @@ namespace normeto.libs.AuditLog
                                     }
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
+                                ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
                             }
 
                             lock (alreadyProcessedAlra_lockObj)
                             {
                                 foreach (NORMETOObjectId id in relatedIdList)
                                 {
-                                    if (NORMETOList.SearchList_GetFirstMatching(id, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                    if (ValneVo.SearchList_GetFirstMatching(id, alreadyProcessedAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                     {
                                         // The group was already handled by an earlier queue item.
                                         // Its ids were added to the in-process list above and are
@@ -125,7 +123,7 @@ namespace normeto.libs.AuditLog
                                     }
                                 }
 
-                                NORMETOList.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
+                                ValneVo.InsertListIntoSortedList(ref alreadyProcessedAlra_idSorted_list, relatedIdList, NORMETOObjectId.CompareTableIndexAndId(), false);
                             }
 
                             #endregion //get sorted list of ids
@@ -180,8 +178,8 @@ namespace normeto.libs.AuditLog
                                         // in-range rows from every set handled so far. The delete
                                         // loop below checks backedUpRelatedIdList so that no row
                                         // is deleted twice.
-                                        NORMETOList.InsertIntoSortedList(ref extraneousDataAlraList, curr_alra, NORMETOObject.CompareId());
-                                        NORMETOList.RemoveAt(set, pj);
+                                        ValneVo.InsertIntoSortedList(ref extraneousDataAlraList, curr_alra, NORMETOObject.CompareId());
+                                        ValneVo.RemoveAt(set, pj);
                                     }
                                 }
 
@@ -196,7 +194,7 @@ namespace normeto.libs.AuditLog
 
                                 // Data is regenerated only when rows are left after the in-range
                                 // rows have been split off.
-                                if (NORMETOList.NotNullOrEmpty(set))
+                                if (ValneVo.NotNullOrEmpty(set))
                                 {
                                     AuditLog_RecordAction.regenerateDataForSet(set);
 
@@ -215,23 +213,23 @@ namespace normeto.libs.AuditLog
                                         // 1.
                                         update_alra.dataCleanupVersionNumber = 1;
 
-                                        SqlColumn dataCleanupVersionNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn dataCleanupVersionNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_cleanup_version_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(dataCleanupVersionNumber_col, update_alra.dataCleanupVersionNumber)));
 
-                                        SqlColumn incrementCount_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn incrementCount_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("increment_count"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(incrementCount_col, update_alra.incrementCount)));
 
-                                        SqlColumn prevTableNumber_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn prevTableNumber_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_table_number"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(prevTableNumber_col, update_alra.prevTableNumber)));
 
-                                        SqlColumn prevId_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn prevId_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("prev_id"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(prevId_col, update_alra.prevId)));
 
-                                        SqlColumn dataZipped_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn dataZipped_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("data_zipped"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         update_alra.dataZipped = true;
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(dataZipped_col, update_alra.dataZipped)));
 
-                                        SqlColumn preData_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn preData_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         byte[] preData_byteArr = null;
                                         if (!string.IsNullOrEmpty(update_alra.preDataStr))
                                         {
@@ -241,7 +239,7 @@ namespace normeto.libs.AuditLog
                                         }
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(preData_col, preData_byteArr)));
 
-                                        SqlColumn preDataDiff_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn preDataDiff_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         string preDataDiff_str = null;
                                         if (NORMETOArray.NotNullOrEmpty(update_alra.preDataDiffItemArr))
                                         {
@@ -255,7 +253,7 @@ namespace normeto.libs.AuditLog
                                         }
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(preDataDiff_col, preDataDiff_str)));
 
-                                        SqlColumn postData_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn postData_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         byte[] postData_byteArr = null;
                                         if (!string.IsNullOrEmpty(update_alra.postDataStr))
                                         {
@@ -263,7 +261,7 @@ namespace normeto.libs.AuditLog
                                         }
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(postData_col, postData_byteArr)));
 
-                                        SqlColumn postDataDiff_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn postDataDiff_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("post_data_diff"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         string postDataDiff_str = null;
                                         if (NORMETOArray.NotNullOrEmpty(update_alra.postDataDiffItemArr))
                                         {
@@ -273,7 +271,7 @@ namespace normeto.libs.AuditLog
                                         }
                                         qcc_update.setColumn(new SqlQueryCondition(new SqlColumnValue(postDataDiff_col, postDataDiff_str)));
 
-                                        SqlColumn hash_col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
+                                        SqlColumn hash_col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("hash"), AuditLog_RecordAction.SqlColumnListStatic, SqlColumn.CompareName());
                                         // The hash is generated after every field assignment on
                                         // update_alra above. Any of those values that the hash
                                         // covers are therefore already final when it is computed
@@ -295,7 +293,7 @@ namespace normeto.libs.AuditLog
                                         // It makes sure that each row is written or deleted at
                                         // most once per call, even when it appears in more than
                                         // one related set.
-                                        if (NORMETOList.SearchList_GetFirstMatching(update_cid, backedUpRelatedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
+                                        if (ValneVo.SearchList_GetFirstMatching(update_cid, backedUpRelatedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
                                         {
                                             if (!update_alra.sqlUpdate<AuditLog_RecordAction>(qcc_update, null, false, false))
                                             {
@@ -308,7 +306,7 @@ namespace normeto.libs.AuditLog
                                                 return;
                                             }
 
-                                            NORMETOList.InsertIntoSortedList(ref backedUpRelatedIdList, update_cid, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertIntoSortedList(ref backedUpRelatedIdList, update_cid, NORMETOObjectId.CompareTableIndexAndId());
                                         }
                                     }
 
@@ -333,7 +331,7 @@ namespace normeto.libs.AuditLog
 
                                 #region remove extraenous data
 
-                                if (NORMETOList.NotNullOrEmpty(extraneousDataAlraList))
+                                if (ValneVo.NotNullOrEmpty(extraneousDataAlraList))
                                 {
                                     // Rows found in backedUpRelatedIdList were already deleted or
                                     // updated in this call and are skipped.
@@ -342,7 +340,7 @@ namespace normeto.libs.AuditLog
                                         AuditLog_RecordAction delete_alra = extraneousDataAlraList[pj];
                                         NORMETOObjectId delete_cid = new NORMETOObjectId(delete_alra.sourceTableNumber, delete_alra.id.Value, null);
 
-                                        if (NORMETOList.SearchList_GetFirstMatching(delete_cid, backedUpRelatedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
+                                        if (ValneVo.SearchList_GetFirstMatching(delete_cid, backedUpRelatedIdList, NORMETOObjectId.CompareTableIndexAndId()) == null)
                                         {
                                             if (!delete_alra.sqlDelete())
                                             {
@@ -355,7 +353,7 @@ namespace normeto.libs.AuditLog
                                                 return;
                                             }
 
-                                            NORMETOList.InsertIntoSortedList(ref backedUpRelatedIdList, delete_cid, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertIntoSortedList(ref backedUpRelatedIdList, delete_cid, NORMETOObjectId.CompareTableIndexAndId());
                                             Interlocked.Increment(ref completeCount);
                                         }
                                     }
@@ -364,7 +362,7 @@ namespace normeto.libs.AuditLog
                                 // The last kept row is verified again after the in-range rows are
                                 // deleted, because the deletes may affect what it links to.
                                 if (aod.data2.verify
-                                    && NORMETOList.NotNullOrEmpty(set))
+                                    && ValneVo.NotNullOrEmpty(set))
                                 {
                                     if (!set[set.Count - 1].verify(true, null, null, null))
                                     {
@@ -391,7 +389,7 @@ namespace normeto.libs.AuditLog
                             {
                                 // Only the in-process entries are removed. The already-processed
                                 // list keeps these ids for the rest of the run.
-                                NORMETOList.RemoveAllMatching(relatedIdList, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
+                                ValneVo.RemoveAllMatching(relatedIdList, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
                             }
 
                             #endregion //remove from in process list
@@ -401,7 +399,7 @@ namespace normeto.libs.AuditLog
 
                         // completeCount gains the size of the delete list, which holds rows from
                         // every set of this item.
-                        Interlocked.Add(ref completeCount, NORMETOList.getCount(extraneousDataAlraList));
+                        Interlocked.Add(ref completeCount, ValneVo.getCount(extraneousDataAlraList));
                         // The unlocked check keeps most calls from taking the lock. The check is
                         // repeated inside the lock so that only one thread logs and restarts the
                         // stopwatch per interval.
@@ -597,7 +595,7 @@ namespace normeto.libs.AuditLog
                                     {
                                         AuditLog_RecordAction curr_alra = alraLiCon_moveCollection.list[pi];
                                         List<NORMETOObjectId> curr_tRelatedIdList_move = curr_alra.getRelatedIdList();
-                                        if (NORMETOList.NotNullOrEmpty(curr_tRelatedIdList_move))
+                                        if (ValneVo.NotNullOrEmpty(curr_tRelatedIdList_move))
                                         {
                                             tRelatedIdList_move[pi] = curr_tRelatedIdList_move;
                                             int inProcessId_count = 0;
@@ -607,12 +605,12 @@ namespace normeto.libs.AuditLog
                                                 // id or, when it has an insert guid, by that guid.
                                                 // The guid match catches copies that have not yet
                                                 // received an id.
-                                                if (NORMETOList.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
+                                                if (ValneVo.SearchList_GetFirstMatching(id, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId()) != null)
                                                 {
                                                     inProcessId_count++;
                                                 }
                                                 else if (!string.IsNullOrEmpty(id.insertGuid)
-                                                    && (NORMETOList.SearchList_GetFirstMatching(id, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid()) != null))
+                                                    && (ValneVo.SearchList_GetFirstMatching(id, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid()) != null))
                                                 {
                                                     inProcessId_count++;
                                                 }
@@ -626,8 +624,8 @@ namespace normeto.libs.AuditLog
                                                 break;
                                             }
 
-                                            NORMETOList.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, curr_tRelatedIdList_move, NORMETOObjectId.CompareTableIndexAndId(), false);
-                                            NORMETOList.InsertListIntoSortedList(ref inProcessAlra_insertGuid_list, curr_tRelatedIdList_move, NORMETOObjectId.CompareInsertGuid(), false);
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_idSorted_list, curr_tRelatedIdList_move, NORMETOObjectId.CompareTableIndexAndId(), false);
+                                            ValneVo.InsertListIntoSortedList(ref inProcessAlra_insertGuid_list, curr_tRelatedIdList_move, NORMETOObjectId.CompareInsertGuid(), false);
                                         }
                                     }
 
@@ -708,7 +706,7 @@ namespace normeto.libs.AuditLog
 
                                                 foreach (AuditLog_RecordAction tPrevAlra in prevAlraLiCon.list)
                                                 {
-                                                    NORMETOList.InsertIntoSortedList(ref prevAlraList, tPrevAlra, NORMETOObject.CompareId());
+                                                    ValneVo.InsertIntoSortedList(ref prevAlraList, tPrevAlra, NORMETOObject.CompareId());
                                                 }
                                             }
                                         }
@@ -734,7 +732,7 @@ namespace normeto.libs.AuditLog
                                         alra_cid = new NORMETOObjectId(insert_alra.sqlInsertGuid);
                                         lock (processedAlraList_lockObj)
                                         {
-                                            NORMETOList.InsertIntoSortedList(ref inProcessAlra_insertGuid_list, alra_cid, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.InsertIntoSortedList(ref inProcessAlra_insertGuid_list, alra_cid, NORMETOObjectId.CompareInsertGuid());
                                         }
                                         try
                                         {
@@ -777,10 +775,10 @@ namespace normeto.libs.AuditLog
                                         alra_cid.id = insert_alra.id.Value;
                                         lock (processedAlraList_lockObj)
                                         {
-                                            NORMETOList.InsertIntoSortedList(ref inProcessAlra_idSorted_list, alra_cid, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.InsertIntoSortedList(ref inProcessAlra_idSorted_list, alra_cid, NORMETOObjectId.CompareTableIndexAndId());
                                         }
 
-                                        if (NORMETOList.NotNullOrEmpty(prevAlraList))
+                                        if (ValneVo.NotNullOrEmpty(prevAlraList))
                                         {
                                             foreach (AuditLog_RecordAction update_prevAlra in prevAlraList)
                                             {
@@ -842,7 +840,7 @@ namespace normeto.libs.AuditLog
                                                 return;
                                             }
 
-                                            if (NORMETOList.NotNullOrEmpty(prevAlraList))
+                                            if (ValneVo.NotNullOrEmpty(prevAlraList))
                                             {
                                                 foreach (AuditLog_RecordAction prevAlra in prevAlraList)
                                                 {
@@ -895,14 +893,14 @@ namespace normeto.libs.AuditLog
                                         // its related rows, blocked for other workers.
                                         lock (processedAlraList_lockObj)
                                         {
-                                            NORMETOList.RemoveAllMatching(alra_cid, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
-                                            NORMETOList.RemoveAllMatching(alra_cid, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.RemoveAllMatching(alra_cid, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.RemoveAllMatching(alra_cid, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
 
                                             // The related ids of the fetched row are released
                                             // along with the copy's own id.
                                             List<NORMETOObjectId> tRelatedCIDList_move = NORMETOArray.getItemAtIndex(tRelatedIdList_move, pi);
-                                            NORMETOList.RemoveAllMatching(tRelatedCIDList_move, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
-                                            NORMETOList.RemoveAllMatching(tRelatedCIDList_move, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
+                                            ValneVo.RemoveAllMatching(tRelatedCIDList_move, inProcessAlra_idSorted_list, NORMETOObjectId.CompareTableIndexAndId());
+                                            ValneVo.RemoveAllMatching(tRelatedCIDList_move, inProcessAlra_insertGuid_list, NORMETOObjectId.CompareInsertGuid());
                                         }
                                     }
                                 }

@@ -9,7 +9,6 @@ using System.Security.Cryptography;
 
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using normeto.rdc.UI;
 
 namespace normeto.libs.AuditLog {
     public partial class AuditLog_Utilities {

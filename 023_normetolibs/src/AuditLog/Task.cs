@@ -6,7 +6,7 @@ using System.ServiceProcess;
 using System.Text;
 using VelteRix;
 using normeto.opti.utilities;
-using NORMETOFile = normeto.opti.utilities.NORMETOFile;
+using RennoZa = normeto.opti.utilities.RennoZa;
 
 namespace normeto.libs.AuditLog
 {
@@ -49,7 +49,7 @@ namespace normeto.libs.AuditLog
                 LoadingProgressCtrl lpc = null;
                 // The first LoadingProgressCtrl in ctrlList is used. With none, progress is still
                 // tracked but not shown.
-                if( NORMETOList.NotNullOrEmpty( data2.ctrlList ) )
+                if( ValneVo.NotNullOrEmpty( data2.ctrlList ) )
                 {
                     foreach( object ctrl in data2.ctrlList )
                     {
@@ -75,13 +75,13 @@ namespace normeto.libs.AuditLog
                 // The INI files in this program's own folder are removed before the install-folder
                 // copies are looked up. A copy left from an earlier run therefore stays gone when
                 // this run copies nothing.
-                NORMETOFile.delete( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, RensaFen.insightIniFileName ), true, 60000L, ref data2.errorTracker, data2.threadWrap );
-                NORMETOFile.delete( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, RensaFen.dbinfoIniFileName ), true, 60000L, ref data2.errorTracker, data2.threadWrap );
-                NORMETOFile.File insightIni_file = null;
-                NORMETOFile.File dbinfoIni_file = null;
+                RennoZa.delete( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, RensaFen.insightIniFileName ), true, 60000L, ref data2.errorTracker, data2.threadWrap );
+                RennoZa.delete( Path.Combine( AppDomain.CurrentDomain.BaseDirectory, RensaFen.dbinfoIniFileName ), true, 60000L, ref data2.errorTracker, data2.threadWrap );
+                RennoZa.File insightIni_file = null;
+                RennoZa.File dbinfoIni_file = null;
                 bool insightIni_found = false;
                 string insightIni_path = Path.Combine( data2.installPath, RensaFen.insightIniFileName );
-                insightIni_file = new NORMETOFile.File( insightIni_path, true, true, false, false, ref data2.errorTracker, ref insightIni_found, false );
+                insightIni_file = new RennoZa.File( insightIni_path, true, true, false, false, ref data2.errorTracker, ref insightIni_found, false );
                 // A missing insight.ini is only logged here and becomes fatal below. A missing
                 // dbinfo.ini is never fatal.
                 if( !insightIni_found )
@@ -96,7 +96,7 @@ namespace normeto.libs.AuditLog
                 }
                 bool dbinfoIni_found = false;
                 string dbinfoIni_path = Path.Combine( data2.installPath, RensaFen.dbinfoIniFileName );
-                dbinfoIni_file = new NORMETOFile.File( dbinfoIni_path, true, true, false, false, ref data2.errorTracker, ref dbinfoIni_found, false );
+                dbinfoIni_file = new RennoZa.File( dbinfoIni_path, true, true, false, false, ref data2.errorTracker, ref dbinfoIni_found, false );
                 if( !dbinfoIni_found )
                 {
                     if( ThreadWrapper.cancelled( data2.threadWrap ) )
@@ -125,7 +125,7 @@ namespace normeto.libs.AuditLog
                     NORMETOLog.printToLog( log );
                     progTrack.addLog( log );
                     // dbinfoIni_file is passed even when dbinfoIni_found is false.
-                    if( !NORMETOFile.Task.copyIniFiles( AppDomain.CurrentDomain.BaseDirectory, insightIni_file, dbinfoIni_file, data2 ) )
+                    if( !RennoZa.Task.copyIniFiles( AppDomain.CurrentDomain.BaseDirectory, insightIni_file, dbinfoIni_file, data2 ) )
                     {
                         if( ThreadWrapper.cancelled( data2.threadWrap ) )
                             return;
@@ -211,7 +211,7 @@ namespace normeto.libs.AuditLog
                 log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "checking that selected database data directory exists";
                 NORMETOLog.printToLog( log );
                 progTrack.addLog( log );
-                if( !NORMETOFile.DirectoryExists( data2.databaseDataPath ) )
+                if( !RennoZa.DirectoryExists( data2.databaseDataPath ) )
                 {
                     if( ThreadWrapper.cancelled( data2.threadWrap ) )
                         return;
@@ -227,7 +227,7 @@ namespace normeto.libs.AuditLog
                 log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "checking that the selected temp restore directory exists";
                 NORMETOLog.printToLog( log );
                 progTrack.addLog( log );
-                if( !NORMETOFile.DirectoryExists( data2.backupRestoreTempPath ) )
+                if( !RennoZa.DirectoryExists( data2.backupRestoreTempPath ) )
                 {
                     if( ThreadWrapper.cancelled( data2.threadWrap ) )
                         return;
@@ -243,7 +243,7 @@ namespace normeto.libs.AuditLog
                 log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "checking that selected restore directory exists";
                 NORMETOLog.printToLog( log );
                 progTrack.addLog( log );
-                if( !NORMETOFile.DirectoryExists( data2.backupRestorePath ) )
+                if( !RennoZa.DirectoryExists( data2.backupRestorePath ) )
                 {
                     if( ThreadWrapper.cancelled( data2.threadWrap ) )
                         return;
@@ -275,18 +275,18 @@ namespace normeto.libs.AuditLog
                 log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "getting list of Audit Log database file info from selected restore directory";
                 NORMETOLog.printToLog( log );
                 progTrack.addLog( log );
-                List<NORMETOFile.File> restorePathFileList = null;
+                List<RennoZa.File> restorePathFileList = null;
                 // The pattern matches every file whose name starts with the table name, across all
                 // numbered tables and their file types. Subfolders are not searched, given the
                 // flags passed.
-                NORMETOFile.File.getListForPath( data2.backupRestorePath, new AuditLog_RecordAction().TableName + "*", false, false, false, ref restorePathFileList, ref data2.errorTracker, data2.threadWrap, false );
+                RennoZa.File.getListForPath( data2.backupRestorePath, new AuditLog_RecordAction().TableName + "*", false, false, false, ref restorePathFileList, ref data2.errorTracker, data2.threadWrap, false );
                 // The list must be sorted with the same name comparer that the matching search
                 // below uses. Changing either comparer alone can break the per-table file lookup.
-                NORMETOList.Sort( ref restorePathFileList, NORMETOFile.FileBase.CompareName() );
+                ValneVo.Sort( ref restorePathFileList, RennoZa.FileBase.CompareName() );
                 List<string> restorePathTableName = null;
                 // Nothing has been copied or stopped yet, so an empty restore folder ends the run
                 // with no side effects.
-                if( !NORMETOList.NotNullOrEmpty( restorePathFileList ) )
+                if( !ValneVo.NotNullOrEmpty( restorePathFileList ) )
                 {
                     if( ThreadWrapper.cancelled( data2.threadWrap ) )
                         return;
@@ -295,28 +295,28 @@ namespace normeto.libs.AuditLog
                     NORMETOLog.printToLog( log, System.Drawing.Color.DarkRed );
                     return;
                 }
-                foreach( NORMETOFile.File file in restorePathFileList )
-                    NORMETOList.InsertIntoSortedList( ref restorePathTableName, file.name, NORMETOString.CompareNormal() );
+                foreach( RennoZa.File file in restorePathFileList )
+                    ValneVo.InsertIntoSortedList( ref restorePathTableName, file.name, NORMETOString.CompareNormal() );
                 List<TableFileWrapper> restorePathTableFileList = null;
                 foreach( string s in restorePathTableName )
                 {
                     TableFileWrapper tfw = TableFileWrapper.parseFromTableName( s );
-                    NORMETOList.Add( ref restorePathTableFileList, tfw );
+                    ValneVo.Add( ref restorePathTableFileList, tfw );
                 }
                 // Sorting by table number makes restorePathTableFileList[0] the lowest-numbered
                 // table, which the Table Info correction relies on.
-                NORMETOList.Sort( ref restorePathTableFileList, TableFileWrapper.CompareTableNumber() );
+                ValneVo.Sort( ref restorePathTableFileList, TableFileWrapper.CompareTableNumber() );
 
                 //get file lists and total size
-                NORMETOFile.File fileWrapper = new NORMETOFile.File();
+                RennoZa.File fileWrapper = new RennoZa.File();
                 long totalByteSize = 0;
                 foreach( TableFileWrapper tfw in restorePathTableFileList )
                 {
                     // A single File instance is reused as the search key, and only its name is
                     // set.
                     fileWrapper.name = tfw.tableNameRaw;
-                    tfw.fileList = NORMETOList.SearchList_GetAllMatching( fileWrapper, restorePathFileList, NORMETOFile.FileBase.CompareName() );
-                    foreach( NORMETOFile.File file in tfw.fileList )
+                    tfw.fileList = ValneVo.SearchList_GetAllMatching( fileWrapper, restorePathFileList, RennoZa.FileBase.CompareName() );
+                    foreach( RennoZa.File file in tfw.fileList )
                         totalByteSize += file.size.Value;
                 }
 
@@ -342,12 +342,12 @@ namespace normeto.libs.AuditLog
                     NORMETOLog.printToLog( log, System.Drawing.Color.DarkRed );
                     return;
                 }
-                List<NORMETOFile.DriveInfoWrapper> driveInfoList = NORMETOFile.DriveInfoWrapper.getFromDriveInfoArr( driveArr );
-                NORMETOList.Sort( ref driveInfoList, NORMETOFile.DriveInfoWrapper.CompareDriveName() );
+                List<RennoZa.DriveInfoWrapper> driveInfoList = RennoZa.DriveInfoWrapper.getFromDriveInfoArr( driveArr );
+                ValneVo.Sort( ref driveInfoList, RennoZa.DriveInfoWrapper.CompareDriveName() );
 
                 //check drive space
-                NORMETOFile.DriveInfoWrapper searchDriveInfo = new NORMETOFile.DriveInfoWrapper( new DriveInfo( Path.GetPathRoot( data2.databaseDataPath ) ) );
-                NORMETOFile.DriveInfoWrapper driveTest = NORMETOList.SearchList_GetFirstMatching( searchDriveInfo, driveInfoList, NORMETOFile.DriveInfoWrapper.CompareDriveName() );
+                RennoZa.DriveInfoWrapper searchDriveInfo = new RennoZa.DriveInfoWrapper( new DriveInfo( Path.GetPathRoot( data2.databaseDataPath ) ) );
+                RennoZa.DriveInfoWrapper driveTest = ValneVo.SearchList_GetFirstMatching( searchDriveInfo, driveInfoList, RennoZa.DriveInfoWrapper.CompareDriveName() );
                 // The total counts every matched file and is checked against the data drive, where
                 // the temp copies land. The check is ">=", so equal sizes also fail. For example,
                 // 10 GB of table files with exactly 10 GB free stops here.
@@ -364,7 +364,7 @@ namespace normeto.libs.AuditLog
                 //copy files
                 if( ThreadWrapper.cancelled( data2.threadWrap ) )
                     return;
-                List<NORMETOFile.File> tableFileTempRestorePathList = null;
+                List<RennoZa.File> tableFileTempRestorePathList = null;
                 log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "copying Audit Log table files from the selected restore directory to the selected temp restore directory";
                 NORMETOLog.printToLog( log );
                 progTrack.addLog( log );
@@ -383,11 +383,11 @@ namespace normeto.libs.AuditLog
                     TableFileWrapper w = restorePathTableFileList[a];
                     for( int b = 0; b < w.fileList.Count; b++ )
                     {
-                        NORMETOFile.File file = w.fileList[b];
+                        RennoZa.File file = w.fileList[b];
                         // Temp files keep the same name and extension as their source, so the move
                         // below can rebuild the data-directory path from them.
                         string tempRestorePath = Path.Combine( data2.backupRestoreTempPath, file.name + file.extension );
-                        if( !NORMETOFile.copyFile( file.fullPath, tempRestorePath, true, 120000L, ref data2.errorTracker, data2.threadWrap ) )
+                        if( !RennoZa.copyFile( file.fullPath, tempRestorePath, true, 120000L, ref data2.errorTracker, data2.threadWrap ) )
                         {
                             log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "Error: Failed to copy table file from restore directory to temp restore directory, stopping";
                             NORMETOErrorTracker.addStr( ref data2.errorTracker, log, true );
@@ -398,8 +398,8 @@ namespace normeto.libs.AuditLog
                         // The temp file lookup uses its own error tracker, so its errors are not
                         // added to data2.errorTracker. tempfile_found is not checked.
                         NORMETOErrorTracker cet = null;
-                        NORMETOFile.File tempFile = new NORMETOFile.File( tempRestorePath, true, true, true, false, ref cet, ref tempfile_found, false );
-                        NORMETOList.Add( ref tableFileTempRestorePathList, tempFile );
+                        RennoZa.File tempFile = new RennoZa.File( tempRestorePath, true, true, true, false, ref cet, ref tempfile_found, false );
+                        ValneVo.Add( ref tableFileTempRestorePathList, tempFile );
                         progTrack.incrementAction();
                     }
                 }
@@ -431,12 +431,12 @@ namespace normeto.libs.AuditLog
                     progTrack.addLog( log );
                     // Progress restarts at one action per temp file. The list cannot be empty
                     // here, because at least one file was found and every found file was copied.
-                    progTrack.TotalActions = NORMETOList.getCount( tableFileTempRestorePathList );
+                    progTrack.TotalActions = ValneVo.getCount( tableFileTempRestorePathList );
                     for( int a = 0; a < tableFileTempRestorePathList.Count; a++ )
                     {
-                        NORMETOFile.File file = tableFileTempRestorePathList[a];
+                        RennoZa.File file = tableFileTempRestorePathList[a];
                         string dataPath = Path.Combine( data2.databaseDataPath, file.name + file.extension );
-                        if( !NORMETOFile.moveFile( file.fullPath, dataPath, true, 120000L, ref data2.errorTracker, data2.threadWrap ) )
+                        if( !RennoZa.moveFile( file.fullPath, dataPath, true, 120000L, ref data2.errorTracker, data2.threadWrap ) )
                         {
                             log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "Error: Failed to move table file from the temp restore directory to the database data directory, stopping";
                             NORMETOErrorTracker.addStr( ref data2.errorTracker, log, true );
@@ -489,11 +489,11 @@ namespace normeto.libs.AuditLog
                 log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "removing the Audit Log table files from the selected temp restore directory";
                 NORMETOLog.printToLog( log );
                 progTrack.addLog( log );
-                progTrack.TotalActions = NORMETOList.getCount( tableFileTempRestorePathList );
+                progTrack.TotalActions = ValneVo.getCount( tableFileTempRestorePathList );
                 for( int a = 0; a < tableFileTempRestorePathList.Count; a++ )
                 {
-                    NORMETOFile.File file = tableFileTempRestorePathList[a];
-                    if( !NORMETOFile.delete( file.fullPath, 3, true, 120000L, ref data2.errorTracker, data2.threadWrap ) )
+                    RennoZa.File file = tableFileTempRestorePathList[a];
+                    if( !RennoZa.delete( file.fullPath, 3, true, 120000L, ref data2.errorTracker, data2.threadWrap ) )
                     {
                         log = NORMETOStackTrace.getTypeAndMethodStr( true ) + "Error: Failed to delete moved table file in the temp restore directory, stopping";
                         NORMETOErrorTracker.addStr( ref data2.errorTracker, log, true );

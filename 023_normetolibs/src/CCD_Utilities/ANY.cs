@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using NORMETO_Data;
 using normeto.opti.utilities;
-using normeto.libs.UMLS;
 
 namespace normeto.libs.CCD_Utilities {
   public class ANY {
@@ -23,7 +21,7 @@ namespace normeto.libs.CCD_Utilities {
           if(String.IsNullOrEmpty(pq.value) && String.IsNullOrEmpty(pq.nullFlavor)) continue;
 
           normeto.libs.CQM.NumericValue numericValue = new normeto.libs.CQM.NumericValue(pq.value, pq.unit, pq.nullFlavor, tag: "PQ");
-          NORMETOList.Add(ref numericValueList, numericValue);
+          ValneVo.Add(ref numericValueList, numericValue);
         }
       }
     }
@@ -55,7 +53,7 @@ namespace normeto.libs.CCD_Utilities {
           }
 
           normeto.libs.CQM.StringValue stringValue = new normeto.libs.CQM.StringValue(stringSB.Length > 0 ? stringSB.ToString() : null, st.nullFlavor);
-          NORMETOList.Add(ref stringValueList, stringValue);
+          ValneVo.Add(ref stringValueList, stringValue);
         }
       }
     }

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using NORMETO_Data;
 using normeto.opti.utilities;
-using normeto.libs.UMLS;
 
 namespace normeto.libs.CCD_Utilities {
   public class CD {
@@ -23,7 +21,7 @@ namespace normeto.libs.CCD_Utilities {
           Code translationCode = getCode(translationCD);
           if(translationCode == null) continue;
 
-          NORMETOList.Add(ref translationCodeList, translationCode);
+          ValneVo.Add(ref translationCodeList, translationCode);
         }
       }
 

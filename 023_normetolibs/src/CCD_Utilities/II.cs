@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using NORMETO_Data;
 using normeto.opti.utilities;
 
 namespace normeto.libs.CCD_Utilities {
@@ -53,7 +52,7 @@ namespace normeto.libs.CCD_Utilities {
       List<CCD_SDTC.II> returnList = idArr.ToList();
 
       if(comparer != null) {
-        NORMETOList.Sort(ref returnList, comparer);
+        ValneVo.Sort(ref returnList, comparer);
       }
 
       return returnList;

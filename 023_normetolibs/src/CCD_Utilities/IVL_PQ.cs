@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using NORMETO_Data;
 using normeto.opti.utilities;
-using normeto.libs.UMLS;
 
 namespace normeto.libs.CCD_Utilities {
   public class IVL_PQ {
@@ -11,7 +9,7 @@ namespace normeto.libs.CCD_Utilities {
       if(ivlpq == null || String.IsNullOrEmpty(ivlpq.value) && String.IsNullOrEmpty(ivlpq.nullFlavor)) return;
 
       normeto.libs.CQM.NumericValue numericValue = new normeto.libs.CQM.NumericValue(ivlpq.value, ivlpq.unit, ivlpq.nullFlavor, tag: type);
-      NORMETOList.Add(ref numericValueList, numericValue);
+      ValneVo.Add(ref numericValueList, numericValue);
     }
   }
 }

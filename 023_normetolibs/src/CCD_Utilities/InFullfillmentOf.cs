@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using NORMETO_Data;
 using normeto.opti.utilities;
-using normeto.libs.UMLS;
 
 namespace normeto.libs.CCD_Utilities {
   public class InFullfillmentOf {
@@ -26,7 +24,7 @@ namespace normeto.libs.CCD_Utilities {
         if(String.IsNullOrEmpty(guid)) continue;
 
         normeto.libs.CQM.Fullfillment fullfillment = new normeto.libs.CQM.Fullfillment(guid);
-        NORMETOList.InsertIntoSortedList(ref fullfillmentList, fullfillment, normeto.libs.CQM.Fullfillment.CompareGuid());
+        ValneVo.InsertIntoSortedList(ref fullfillmentList, fullfillment, normeto.libs.CQM.Fullfillment.CompareGuid());
       }
 
       return fullfillmentList;

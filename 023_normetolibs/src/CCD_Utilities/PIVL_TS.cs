@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using NORMETO_Data;
 using normeto.opti.utilities;
-using normeto.libs.UMLS;
 
 namespace normeto.libs.CCD_Utilities {
   public class PIVL_TS {
@@ -17,7 +15,7 @@ namespace normeto.libs.CCD_Utilities {
       CCD_SDTC.PQ period = pivlts.period;
 
       normeto.libs.CQM.NumericValue numericValue = new normeto.libs.CQM.NumericValue(period.value, period.unit, period.nullFlavor, tag: "period");
-      NORMETOList.Add(ref numericValueList, numericValue);
+      ValneVo.Add(ref numericValueList, numericValue);
     }
   }
 }

@@ -8,14 +8,12 @@ using System.Windows.Forms;
 
 using normeto.libs;
 using normeto.opti.utilities;
-using normeto.opti.utilities.Control_Library;
 
 using PrineVex;
 using VelteRix;
 
-using ExportExcel;
 
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
@@ -49,7 +47,7 @@ namespace normeto.libs.CQM
 
             private bool init(ThreadWrapper bwWrap)
             {
-                if (ThreadWrapper.cancelled(bwWrap) || standColl == null || !NORMETOList.NotNullOrEmpty(standColl.list) || measureSettingsColl == null || !NORMETOList.NotNullOrEmpty(measureSettingsColl.list)) return false;
+                if (ThreadWrapper.cancelled(bwWrap) || standColl == null || !ValneVo.NotNullOrEmpty(standColl.list) || measureSettingsColl == null || !ValneVo.NotNullOrEmpty(measureSettingsColl.list)) return false;
                 foreach (CqmStandard stand in standColl.list)
                 {
                     if (ThreadWrapper.cancelled(bwWrap)) return false;
@@ -73,7 +71,7 @@ namespace normeto.libs.CQM
                         {
                             StatsCollection nextStatsCollTemp = BasicUtilities.clone(splitIndexStatsCollTemplate, true, true);
                             nextStatsCollTemp.splitIndex = i;
-                            NORMETOList.Add(ref statsCollSplitIndexSortedList, nextStatsCollTemp);
+                            ValneVo.Add(ref statsCollSplitIndexSortedList, nextStatsCollTemp);
                         }
 
                         List<DataCondition> dataCondList = null;
@@ -82,14 +80,14 @@ namespace normeto.libs.CQM
 
                         // Six portions are prepared. Stratification is not among them because
                         // stratum counts live inside each portion's collections.
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.NumeratorPortion; dataCondFound = NORMETOList.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); NORMETOList.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion; dataCondFound = NORMETOList.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); NORMETOList.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.PopulationCriteria; dataCondFound = NORMETOList.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); NORMETOList.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorPortion; dataCondFound = NORMETOList.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); NORMETOList.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion; dataCondFound = NORMETOList.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); NORMETOList.Add(ref dataCondList, dataCondFound);
-                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion; dataCondFound = NORMETOList.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); NORMETOList.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.NumeratorPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.PopulationCriteria; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
+                        dataCond = new DataCondition(); dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion; dataCondFound = ValneVo.SearchList_GetFirstMatching(dataCond, spec.dataConditionList, DataCondition.CompareCqmPortionType()); ValneVo.Add(ref dataCondList, dataCondFound);
 
-                        if (NORMETOList.NotNullOrEmpty(dataCondList))
+                        if (ValneVo.NotNullOrEmpty(dataCondList))
                         {
                             foreach (DataCondition cond in dataCondList)
                             {
@@ -126,13 +124,13 @@ namespace normeto.libs.CQM
                     // This runs in finally so the display list stays complete even when the totals
                     // throw. The clear comes after the totals because they read PatientProp and
                     // CalculatorSmall.
-                    if (NORMETOList.NotNullOrEmpty(patientResultAcctidSortedList))
+                    if (ValneVo.NotNullOrEmpty(patientResultAcctidSortedList))
                     {
                         foreach (PatientResult patResult in patientResultAcctidSortedList)
                         {
                             patResult.clearData_postCalculateMeasureResultTotals();
                             PatientResult_Smallest patResultS = patResult.convertToSmallest();
-                            NORMETOList.InsertIntoSortedList(ref this.patientResultAcctidSortedList, patResultS, PatientResult_Smallest.CompareAcctid());
+                            ValneVo.InsertIntoSortedList(ref this.patientResultAcctidSortedList, patResultS, PatientResult_Smallest.CompareAcctid());
                         }
                     }
                 }
@@ -146,9 +144,9 @@ namespace normeto.libs.CQM
             private void calculateMeasureResultTotals_patients_2(ThreadWrapper bwWrap, List<PatientResult> patientResultAcctidSortedList)
             {
                 if (ThreadWrapper.cancelled(bwWrap) ||
-                    standColl == null || !NORMETOList.NotNullOrEmpty(standColl.list) ||
-                    measureSettingsColl == null || !NORMETOList.NotNullOrEmpty(measureSettingsColl.list) ||
-                    !NORMETOList.NotNullOrEmpty(patientResultAcctidSortedList)) return;
+                    standColl == null || !ValneVo.NotNullOrEmpty(standColl.list) ||
+                    measureSettingsColl == null || !ValneVo.NotNullOrEmpty(measureSettingsColl.list) ||
+                    !ValneVo.NotNullOrEmpty(patientResultAcctidSortedList)) return;
 
                 // Portion counters. For each standard, the patient's small result is matched first
                 // by standard and then by measure type, measure and version. Each of the five
@@ -163,11 +161,11 @@ namespace normeto.libs.CQM
                     {
                         if (ThreadWrapper.cancelled(bwWrap)) return;
 
-                        if (stand.measureSettingsColl == null || !NORMETOList.NotNullOrEmpty(stand.measureSettingsColl.list)) continue;
+                        if (stand.measureSettingsColl == null || !ValneVo.NotNullOrEmpty(stand.measureSettingsColl.list)) continue;
 
                         CqmStandard_Small standSmall = new CqmStandard_Small();
                         standSmall.stand = stand.stand;
-                        CqmStandard_Small standSmallFound = NORMETOList.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard(), bwWrap);
+                        CqmStandard_Small standSmallFound = ValneVo.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard(), bwWrap);
                         if (standSmallFound == null) continue;
 
                         foreach (ClinicalQualityMeasureSpec measureSpec in stand.measureSettingsColl.list)
@@ -178,24 +176,24 @@ namespace normeto.libs.CQM
                             measureSpecSmall.measureType = measureSpec.measureType;
                             measureSpecSmall.measure = measureSpec.measure;
                             measureSpecSmall.version = measureSpec.version;
-                            ClinicalQualityMeasureSpec_Small measureSpecSmallFound = NORMETOList.SearchList_GetFirstMatching(measureSpecSmall, standSmallFound.measureSettingsColl.list, ClinicalQualityMeasureSpec_Small.CompareMeasureTypeAndMeasureAndVersion(), bwWrap);
+                            ClinicalQualityMeasureSpec_Small measureSpecSmallFound = ValneVo.SearchList_GetFirstMatching(measureSpecSmall, standSmallFound.measureSettingsColl.list, ClinicalQualityMeasureSpec_Small.CompareMeasureTypeAndMeasureAndVersion(), bwWrap);
                             if (measureSpecSmallFound == null) continue;
 
                             DataCondition_Small dataCond = new DataCondition_Small();
                             dataCond.cqmPortionType = MeasurePortion.NumeratorPortion;
-                            DataCondition_Small foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
+                            DataCondition_Small foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.numeratorCount++;
                             dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion;
-                            foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
+                            foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.numeratorExclusionCount++;
                             dataCond.cqmPortionType = MeasurePortion.DenominatorPortion;
-                            foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
+                            foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.denominatorCount++;
                             dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion;
-                            foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
+                            foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.denominatorExclusionCount++;
                             dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion;
-                            foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
+                            foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
                             if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value) measureSpec.denominatorExceptionCount++;
                         }
                     }
@@ -218,24 +216,24 @@ namespace normeto.libs.CQM
                         PatientDataContainer_ValvaRel patCont = (PatientDataContainer_ValvaRel)patientResult.CalculatorSmall.PatientDataCont;
                         if (patCont.ethnicitySi != null && !String.IsNullOrEmpty(patCont.ethnicitySi.Code))
                         {
-                            NORMETOList.InsertIntoSortedList(ref ethnicityList, patCont.ethnicitySi.Code, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref ethnicityList, patCont.ethnicitySi.Code, NORMETOString.CompareNormal());
                         }
 
-                        if (NORMETOList.NotNullOrEmpty(patCont.raceSiList))
+                        if (ValneVo.NotNullOrEmpty(patCont.raceSiList))
                         {
                             // Only the first race code counts, both here and when matching.
-                            NORMETOList.InsertIntoSortedList(ref raceList, patCont.raceSiList[0].Code, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref raceList, patCont.raceSiList[0].Code, NORMETOString.CompareNormal());
                         }
 
                         // Payer codes come from the patient's insurances, looked up by id. Blank
                         // codes are skipped.
                         List<Insurance> matchingInsList = Insurance.getListForIdList(patCont.insIdList, patientResult.CalculatorSmall.AppDataCont.getInsurances(false, false));
-                        if (NORMETOList.NotNullOrEmpty(matchingInsList))
+                        if (ValneVo.NotNullOrEmpty(matchingInsList))
                         {
                             foreach (Insurance ins in matchingInsList)
                             {
                                 if (String.IsNullOrEmpty(ins.hl7PayerTypeCode)) continue;
-                                NORMETOList.InsertIntoSortedList(ref payorList, ins.hl7PayerTypeCode, NORMETOString.CompareNormal());
+                                ValneVo.InsertIntoSortedList(ref payorList, ins.hl7PayerTypeCode, NORMETOString.CompareNormal());
                             }
                         }
                     }
@@ -246,30 +244,30 @@ namespace normeto.libs.CQM
                         // "12345-6789" gives "12345", while "K1A 0B1" gives "K1A 0" and is
                         // dropped.
                         String nextStr = NORMETOString.substring(patientResult.PatientProp.patient_zip, 0, 5);
-                        if (NORMETOString.containsOnlyNumeric(nextStr)) NORMETOList.InsertIntoSortedList(ref zipList, nextStr, NORMETOString.CompareNormal());
+                        if (NORMETOString.containsOnlyNumeric(nextStr)) ValneVo.InsertIntoSortedList(ref zipList, nextStr, NORMETOString.CompareNormal());
                     }
                 }
 
                 // Beginning and End facility stats. Their encounters are filled in by
                 // calculateMeasureResultTotals_patients_3.
                 List<Stats> irppSplitStatsSortedList = null;
-                NORMETOList.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Facility, StatOccurrenceType.Beginning), Stats.CompareAll());
-                NORMETOList.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Facility, StatOccurrenceType.End), Stats.CompareAll());
+                ValneVo.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Facility, StatOccurrenceType.Beginning), Stats.CompareAll());
+                ValneVo.InsertIntoSortedList(ref irppSplitStatsSortedList, new Stats(StatsType.Facility, StatOccurrenceType.End), Stats.CompareAll());
 
                 List<Stats> statsSortedList = null;
                 // Sex stats for "M" and "F" are always added; they are matched against
                 // patient_sex.ToString().
-                NORMETOList.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Sex, "M"), Stats.CompareAll());
-                NORMETOList.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Sex, "F"), Stats.CompareAll());
-                if (NORMETOList.NotNullOrEmpty(ethnicityList))
+                ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Sex, "M"), Stats.CompareAll());
+                ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Sex, "F"), Stats.CompareAll());
+                if (ValneVo.NotNullOrEmpty(ethnicityList))
                 {
-                    foreach (String code in ethnicityList) NORMETOList.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Ethnicity, code), Stats.CompareAll());
+                    foreach (String code in ethnicityList) ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Ethnicity, code), Stats.CompareAll());
                 }
-                if (NORMETOList.NotNullOrEmpty(raceList))
+                if (ValneVo.NotNullOrEmpty(raceList))
                 {
-                    foreach (String code in raceList) NORMETOList.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Race, code), Stats.CompareAll());
+                    foreach (String code in raceList) ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Race, code), Stats.CompareAll());
                 }
-                if (NORMETOList.NotNullOrEmpty(payorList))
+                if (ValneVo.NotNullOrEmpty(payorList))
                 {
                     List<String> modifiedList = null;
                     // For a MIPS submission, each payer code is collapsed to one of the letters A
@@ -283,23 +281,23 @@ namespace normeto.libs.CQM
                             if (code.Equals("1")) modCode = "A";
                             else if (code.Equals("2")) modCode = "B";
                             else if (code.Equals("311") || code.Equals("3221") || code.Equals("35") || code.Equals("349")) modCode = "D";
-                            NORMETOList.InsertIntoSortedList(ref modifiedList, modCode, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref modifiedList, modCode, NORMETOString.CompareNormal());
                         }
                     }
                     else modifiedList = payorList;
                     
-                    if (NORMETOList.NotNullOrEmpty(modifiedList))
+                    if (ValneVo.NotNullOrEmpty(modifiedList))
                     {
                         foreach (String code in modifiedList)
                         {
-                            NORMETOList.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Payor, code, mipsSubmissionType.HasValue), Stats.CompareAll());
+                            ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Payor, code, mipsSubmissionType.HasValue), Stats.CompareAll());
                         }
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(zipList))
+                if (ValneVo.NotNullOrEmpty(zipList))
                 {
-                    foreach (String zip in zipList) NORMETOList.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Zip, zip), Stats.CompareAll());
+                    foreach (String zip in zipList) ValneVo.InsertIntoSortedList(ref statsSortedList, new Stats(StatsType.Zip, zip), Stats.CompareAll());
                 }
 
                 // Adds the facility stats to each standard, then adds the demographic stats to
@@ -314,28 +312,28 @@ namespace normeto.libs.CQM
                         List<DataCondition> measurePortionList = null;
                         DataCondition dataCond = new DataCondition();
                         dataCond.cqmPortionType = MeasurePortion.Stratification;
-                        DataCondition foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        DataCondition foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         dataCond = new DataCondition();
                         dataCond.cqmPortionType = MeasurePortion.NumeratorPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
-                        NORMETOList.Add(ref measurePortionList, foundCond);
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        ValneVo.Add(ref measurePortionList, foundCond);
                         dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
-                        NORMETOList.Add(ref measurePortionList, foundCond);
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        ValneVo.Add(ref measurePortionList, foundCond);
                         dataCond.cqmPortionType = MeasurePortion.PopulationCriteria;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
-                        NORMETOList.Add(ref measurePortionList, foundCond);
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        ValneVo.Add(ref measurePortionList, foundCond);
                         dataCond.cqmPortionType = MeasurePortion.DenominatorPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
-                        NORMETOList.Add(ref measurePortionList, foundCond);
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        ValneVo.Add(ref measurePortionList, foundCond);
                         dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
-                        NORMETOList.Add(ref measurePortionList, foundCond);
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        ValneVo.Add(ref measurePortionList, foundCond);
                         dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
-                        NORMETOList.Add(ref measurePortionList, foundCond);
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        ValneVo.Add(ref measurePortionList, foundCond);
 
-                        if (NORMETOList.NotNullOrEmpty(measurePortionList))
+                        if (ValneVo.NotNullOrEmpty(measurePortionList))
                         {
                             foreach (DataCondition measurePortionCond in measurePortionList)
                             {
@@ -347,7 +345,7 @@ namespace normeto.libs.CQM
                                     if (ThreadWrapper.cancelled(bwWrap)) return;
                                     StatsCollection nextStatsCollTemp = new StatsCollection();
                                     nextStatsCollTemp.splitIndex = i;
-                                    nextStatsCollTemp = NORMETOList.SearchList_GetFirstMatching(nextStatsCollTemp, measurePortionCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
+                                    nextStatsCollTemp = ValneVo.SearchList_GetFirstMatching(nextStatsCollTemp, measurePortionCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
                                     nextStatsCollTemp.add(statsSortedList);
                                 }
                             }
@@ -369,26 +367,26 @@ namespace normeto.libs.CQM
                     {
                         DataCondition dataCond = new DataCondition();
                         dataCond.cqmPortionType = MeasurePortion.Stratification;
-                        DataCondition foundCond_strat = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        DataCondition foundCond_strat = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
 
                         dataCond = new DataCondition();
                         dataCond.cqmPortionType = MeasurePortion.NumeratorPortion;
-                        DataCondition foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        DataCondition foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
                         dataCond.cqmPortionType = MeasurePortion.NumeratorExclusionPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
                         dataCond.cqmPortionType = MeasurePortion.PopulationCriteria;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
                         dataCond.cqmPortionType = MeasurePortion.DenominatorPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
                         dataCond.cqmPortionType = MeasurePortion.DenominatorExclusionPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
                         dataCond.cqmPortionType = MeasurePortion.DenominatorExceptionPortion;
-                        foundCond = NORMETOList.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
+                        foundCond = ValneVo.SearchList_GetFirstMatching(dataCond, measureSpec.dataConditionList, DataCondition.CompareCqmPortionType());
                         if (foundCond != null) calculateMeasureResultTotals_patients_4(stand, measureSpec, foundCond, foundCond_strat, patientResultAcctidSortedList, bwWrap);
                     }
                 }
@@ -401,15 +399,15 @@ namespace normeto.libs.CQM
             /// </summary>
             private void calculateMeasureResultTotals_patients_3(CqmStandard stand, List<PatientResult> patientResultList, ThreadWrapper bwWrap)
             {
-                if (ThreadWrapper.cancelled(bwWrap) || stand == null || stand.statsColl == null || !NORMETOList.NotNullOrEmpty(patientResultList)) return;
+                if (ThreadWrapper.cancelled(bwWrap) || stand == null || stand.statsColl == null || !ValneVo.NotNullOrEmpty(patientResultList)) return;
 
                 List<StatsType> requiredStatsTypeList = null;
                 // A standard without stats has nothing to fill.
-                if (!NORMETOList.NotNullOrEmpty(stand.statsColl.list)) return;
+                if (!ValneVo.NotNullOrEmpty(stand.statsColl.list)) return;
                 foreach (Stats stats in stand.statsColl.list)
                 {
                     if (ThreadWrapper.cancelled(bwWrap)) return;
-                    NORMETOList.AddValue(ref requiredStatsTypeList, stats.statsType);
+                    ValneVo.AddValue(ref requiredStatsTypeList, stats.statsType);
                 }
 
                 if (ThreadWrapper.cancelled(bwWrap)) return;
@@ -420,15 +418,15 @@ namespace normeto.libs.CQM
                     if (ThreadWrapper.cancelled(bwWrap) ||
                     patientResult.CalculatorSmall == null ||
                     patientResult.CalculatorSmall.cqmStandardColl == null ||
-                    !NORMETOList.NotNullOrEmpty(patientResult.CalculatorSmall.cqmStandardColl.list)) continue;
+                    !ValneVo.NotNullOrEmpty(patientResult.CalculatorSmall.cqmStandardColl.list)) continue;
 
                     CqmStandard_Small standSmall = new CqmStandard_Small();
                     standSmall.stand = stand.stand;
-                    CqmStandard_Small standSmallFound = NORMETOList.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard());
+                    CqmStandard_Small standSmallFound = ValneVo.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard());
                     // Patients with no data wrappers on this standard are skipped.
                     if (standSmallFound == null || standSmallFound.dataWrapListDataTypeIdSorted == null || standSmallFound.dataWrapListDataTypeIdSorted.Count <= 0) continue;
 
-                    if (NORMETOList.NotNullOrEmpty(requiredStatsTypeList))
+                    if (ValneVo.NotNullOrEmpty(requiredStatsTypeList))
                     {
                         foreach (StatsType statsType in requiredStatsTypeList)
                         {
@@ -441,7 +439,7 @@ namespace normeto.libs.CQM
                                 List<DataWrapper> matchingDataWrapList = null;
                                 calculateMeasureResultTotals_patients_3_1(stand, patientResult, DataType.Encounter, QrdaCat1EntryType.EncounterPerformed, ref matchingDataWrapList, DataWrapper.CompareStartDate(), bwWrap);
 
-                                if (NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                                if (ValneVo.NotNullOrEmpty(matchingDataWrapList))
                                 {
                                     // matchingDataWrapSortedList is kept in start date-time order
                                     // with at most two entries, the candidates for the first and
@@ -449,20 +447,20 @@ namespace normeto.libs.CQM
                                     // both ends are filled; before that it is simply inserted.
                                     // Every wrapper reaching this point must have startDate set,
                                     // since .Value throws otherwise.
-                                    DataWrapper posDataWrap = NORMETOList.getValueAtIndex(matchingDataWrapList, 0);
-                                    DataWrapper curDataWrap = NORMETOList.getValueAtIndex(matchingDataWrapSortedList, 0);
+                                    DataWrapper posDataWrap = ValneVo.getValueAtIndex(matchingDataWrapList, 0);
+                                    DataWrapper curDataWrap = ValneVo.getValueAtIndex(matchingDataWrapSortedList, 0);
                                     if (curDataWrap == null || posDataWrap.startDate.Value < curDataWrap.startDate.Value)
                                     {
-                                        if (curDataWrap != null && NORMETOList.getCount(matchingDataWrapSortedList) == 2) NORMETOList.RemoveAt(matchingDataWrapSortedList, 0);
-                                        NORMETOList.InsertIntoSortedList(ref matchingDataWrapSortedList, posDataWrap, DataWrapper.CompareStartDateTime());
+                                        if (curDataWrap != null && ValneVo.getCount(matchingDataWrapSortedList) == 2) ValneVo.RemoveAt(matchingDataWrapSortedList, 0);
+                                        ValneVo.InsertIntoSortedList(ref matchingDataWrapSortedList, posDataWrap, DataWrapper.CompareStartDateTime());
                                     }
 
-                                    posDataWrap = NORMETOList.getValueAtIndex(matchingDataWrapList, NORMETOList.getCount(matchingDataWrapList) - 1);
-                                    curDataWrap = NORMETOList.getValueAtIndex(matchingDataWrapSortedList, NORMETOList.getCount(matchingDataWrapSortedList) - 1);
+                                    posDataWrap = ValneVo.getValueAtIndex(matchingDataWrapList, ValneVo.getCount(matchingDataWrapList) - 1);
+                                    curDataWrap = ValneVo.getValueAtIndex(matchingDataWrapSortedList, ValneVo.getCount(matchingDataWrapSortedList) - 1);
                                     if (curDataWrap == null || posDataWrap.startDate.Value > curDataWrap.startDate.Value)
                                     {
-                                        if (curDataWrap != null && NORMETOList.getCount(matchingDataWrapSortedList) == 2) NORMETOList.RemoveAt(matchingDataWrapSortedList, NORMETOList.getCount(matchingDataWrapSortedList) - 1);
-                                        NORMETOList.InsertIntoSortedList(ref matchingDataWrapSortedList, posDataWrap, DataWrapper.CompareStartDateTime());
+                                        if (curDataWrap != null && ValneVo.getCount(matchingDataWrapSortedList) == 2) ValneVo.RemoveAt(matchingDataWrapSortedList, ValneVo.getCount(matchingDataWrapSortedList) - 1);
+                                        ValneVo.InsertIntoSortedList(ref matchingDataWrapSortedList, posDataWrap, DataWrapper.CompareStartDateTime());
                                     }
                                 }
                             }
@@ -476,21 +474,21 @@ namespace normeto.libs.CQM
                     if (ThreadWrapper.cancelled(bwWrap)) return;
                     if (stats.statsType.Equals(StatsType.Facility))
                     {
-                        if (!NORMETOList.NotNullOrEmpty(matchingDataWrapSortedList)) continue;
+                        if (!ValneVo.NotNullOrEmpty(matchingDataWrapSortedList)) continue;
 
                         // Stats without an occurrenceType are left alone.
                         if (stats.occurrenceType.HasValue)
                         {
                             if (stats.occurrenceType.Value.Equals(StatOccurrenceType.Beginning))
                             {
-                                DataWrapper posDataWrap = NORMETOList.getValueAtIndex(matchingDataWrapSortedList, 0);
+                                DataWrapper posDataWrap = ValneVo.getValueAtIndex(matchingDataWrapSortedList, 0);
                                 // Replaced only by an earlier start, so the value survives later
                                 // calls that bring later encounters.
                                 if (stats.dataWrap == null || posDataWrap.startDate.Value < stats.dataWrap.startDate.Value) stats.dataWrap = posDataWrap;
                             }
                             else if (stats.occurrenceType.Value.Equals(StatOccurrenceType.End))
                             {
-                                DataWrapper posDataWrap = NORMETOList.getValueAtIndex(matchingDataWrapSortedList, NORMETOList.getCount(matchingDataWrapSortedList) - 1);
+                                DataWrapper posDataWrap = ValneVo.getValueAtIndex(matchingDataWrapSortedList, ValneVo.getCount(matchingDataWrapSortedList) - 1);
                                 // Likewise, replaced only by a later start.
                                 if (stats.dataWrap == null || posDataWrap.startDate.Value > stats.dataWrap.startDate.Value) stats.dataWrap = posDataWrap;
                             }
@@ -511,12 +509,12 @@ namespace normeto.libs.CQM
                     patientResult == null ||
                     patientResult.CalculatorSmall == null ||
                     patientResult.CalculatorSmall.cqmStandardColl == null ||
-                    !NORMETOList.NotNullOrEmpty(patientResult.CalculatorSmall.cqmStandardColl.list)) return;
+                    !ValneVo.NotNullOrEmpty(patientResult.CalculatorSmall.cqmStandardColl.list)) return;
 
                 CqmStandard_Small standSmall = new CqmStandard_Small();
                 standSmall.stand = stand.stand;
-                CqmStandard_Small standSmallFound = NORMETOList.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard());
-                if (standSmallFound != null && standSmallFound.measureSettingsColl != null && NORMETOList.NotNullOrEmpty(standSmallFound.measureSettingsColl.list))
+                CqmStandard_Small standSmallFound = ValneVo.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard());
+                if (standSmallFound != null && standSmallFound.measureSettingsColl != null && ValneVo.NotNullOrEmpty(standSmallFound.measureSettingsColl.list))
                 {
                     foreach (ClinicalQualityMeasureSpec_Small measureSpec in standSmallFound.measureSettingsColl.list)
                     {
@@ -534,28 +532,28 @@ namespace normeto.libs.CQM
             /// </summary>
             private void calculateMeasureResultTotals_patients_3_1_1(List<DataCondition_Small> dataCondList, DataType dataType, QrdaCat1EntryType? qrdaCat1EntryType, ref List<DataWrapper> matchingDataWrapList, ThreadWrapper bwWrap)
             {
-                if (ThreadWrapper.cancelled(bwWrap) || !NORMETOList.NotNullOrEmpty(dataCondList)) return;
+                if (ThreadWrapper.cancelled(bwWrap) || !ValneVo.NotNullOrEmpty(dataCondList)) return;
                 foreach (DataCondition_Small dataCond in dataCondList)
                 {
                     if (ThreadWrapper.cancelled(bwWrap)) return;
-                    if (NORMETOList.NotNullOrEmpty(dataCond.dataWrapListDataTypeIdSorted) && (!qrdaCat1EntryType.HasValue || (qrdaCat1EntryType.HasValue && dataCond.entryType.HasValue && qrdaCat1EntryType.Value.Equals(dataCond.entryType.Value))))
+                    if (ValneVo.NotNullOrEmpty(dataCond.dataWrapListDataTypeIdSorted) && (!qrdaCat1EntryType.HasValue || (qrdaCat1EntryType.HasValue && dataCond.entryType.HasValue && qrdaCat1EntryType.Value.Equals(dataCond.entryType.Value))))
                     {
                         DataWrapper dataWrapSearch = new DataWrapper();
                         dataWrapSearch.dataType = dataType;
-                        List<DataWrapper> dataWrapFoundList = NORMETOList.SearchList_GetAllMatching(dataWrapSearch, dataCond.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                        List<DataWrapper> dataWrapFoundList = ValneVo.SearchList_GetAllMatching(dataWrapSearch, dataCond.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                         List<DataWrapper> dataWrapCloneList = null;
-                        if (NORMETOList.NotNullOrEmpty(dataWrapFoundList))
+                        if (ValneVo.NotNullOrEmpty(dataWrapFoundList))
                         {
-                            foreach (DataWrapper dataWrap in dataWrapFoundList) NORMETOList.Add(ref dataWrapCloneList, dataWrap.clone_custom_1());
+                            foreach (DataWrapper dataWrap in dataWrapFoundList) ValneVo.Add(ref dataWrapCloneList, dataWrap.clone_custom_1());
                         }
                         // Results are merged in data type and id order.
-                        NORMETOList.InsertListIntoSortedList(ref matchingDataWrapList, dataWrapCloneList, DataWrapper.CompareDataTypeAndId(), false);
+                        ValneVo.InsertListIntoSortedList(ref matchingDataWrapList, dataWrapCloneList, DataWrapper.CompareDataTypeAndId(), false);
                     }
-                    if (dataCond.subColl != null && NORMETOList.NotNullOrEmpty(dataCond.subColl.list))
+                    if (dataCond.subColl != null && ValneVo.NotNullOrEmpty(dataCond.subColl.list))
                     {
                         QrdaCat1EntryType? newEntryType = qrdaCat1EntryType;
                         if (qrdaCat1EntryType.HasValue && dataCond.entryType.HasValue && qrdaCat1EntryType.Value.Equals(dataCond.entryType.Value)) newEntryType = new Nullable<QrdaCat1EntryType>();
-                        calculateMeasureResultTotals_patients_3_1_1(NORMETOList.CastListToDerived<Logic_Small, DataCondition_Small>(dataCond.subColl.list), dataType, newEntryType, ref matchingDataWrapList, bwWrap);
+                        calculateMeasureResultTotals_patients_3_1_1(ValneVo.CastListToDerived<Logic_Small, DataCondition_Small>(dataCond.subColl.list), dataType, newEntryType, ref matchingDataWrapList, bwWrap);
                     }
                 }
             }
@@ -572,35 +570,35 @@ namespace normeto.libs.CQM
                     stand == null ||
                     measureSettings == null ||
                     measurePortionDataCond == null ||
-                    !NORMETOList.NotNullOrEmpty(patientResultList)) return;
+                    !ValneVo.NotNullOrEmpty(patientResultList)) return;
 
                 foreach (PatientResult patientResult in patientResultList)
                 {
                     if (ThreadWrapper.cancelled(bwWrap)) return;
-                    if (patientResult.CalculatorSmall == null || patientResult.CalculatorSmall.cqmStandardColl == null || !NORMETOList.NotNullOrEmpty(patientResult.CalculatorSmall.cqmStandardColl.list)) continue;
+                    if (patientResult.CalculatorSmall == null || patientResult.CalculatorSmall.cqmStandardColl == null || !ValneVo.NotNullOrEmpty(patientResult.CalculatorSmall.cqmStandardColl.list)) continue;
 
                     CqmStandard_Small standSmall = new CqmStandard_Small();
                     standSmall.stand = stand.stand;
-                    CqmStandard_Small standSmallFound = NORMETOList.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard());
-                    if (standSmallFound == null || standSmallFound.measureSettingsColl == null || !NORMETOList.NotNullOrEmpty(standSmallFound.measureSettingsColl.list)) continue;
+                    CqmStandard_Small standSmallFound = ValneVo.SearchList_GetFirstMatching(standSmall, patientResult.CalculatorSmall.cqmStandardColl.list, CqmStandard_Small.CompareStandard());
+                    if (standSmallFound == null || standSmallFound.measureSettingsColl == null || !ValneVo.NotNullOrEmpty(standSmallFound.measureSettingsColl.list)) continue;
 
                     ClinicalQualityMeasureSpec_Small measureSpecSmall = new ClinicalQualityMeasureSpec_Small();
                     measureSpecSmall.measureType = measureSettings.measureType;
                     measureSpecSmall.measure = measureSettings.measure;
                     measureSpecSmall.version = measureSettings.version;
-                    ClinicalQualityMeasureSpec_Small measureSpecSmallFound = NORMETOList.SearchList_GetFirstMatching(measureSpecSmall, standSmallFound.measureSettingsColl.list, ClinicalQualityMeasureSpec_Small.CompareMeasureTypeAndMeasureAndVersion());
+                    ClinicalQualityMeasureSpec_Small measureSpecSmallFound = ValneVo.SearchList_GetFirstMatching(measureSpecSmall, standSmallFound.measureSettingsColl.list, ClinicalQualityMeasureSpec_Small.CompareMeasureTypeAndMeasureAndVersion());
 
-                    if (measureSpecSmallFound == null || !NORMETOList.NotNullOrEmpty(measureSpecSmallFound.dataConditionList)) continue;
+                    if (measureSpecSmallFound == null || !ValneVo.NotNullOrEmpty(measureSpecSmallFound.dataConditionList)) continue;
 
                     DataCondition_Small dataCondToFind = new DataCondition_Small();
                     dataCondToFind.cqmPortionType = measurePortionDataCond.cqmPortionType;
-                    DataCondition_Small foundCond = NORMETOList.SearchList_GetFirstMatching(dataCondToFind, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
+                    DataCondition_Small foundCond = ValneVo.SearchList_GetFirstMatching(dataCondToFind, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
 
                     // A missing or false portion result skips the patient.
                     if (!(foundCond != null && foundCond.result.HasValue && foundCond.result.Value)) continue;
 
                     List<int> passingSplitIndexList = foundCond.passingPopulationCriteriaSplitIndexList;
-                    if (NORMETOList.NotNullOrEmpty(passingSplitIndexList))
+                    if (ValneVo.NotNullOrEmpty(passingSplitIndexList))
                     {
                         foreach (int multi_splitIndex in passingSplitIndexList)
                         {
@@ -608,7 +606,7 @@ namespace normeto.libs.CQM
 
                             StatsCollection statsCollSearch = new StatsCollection();
                             statsCollSearch.splitIndex = multi_splitIndex;
-                            StatsCollection statsCollFound = NORMETOList.SearchList_GetFirstMatching(statsCollSearch, measurePortionDataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
+                            StatsCollection statsCollFound = ValneVo.SearchList_GetFirstMatching(statsCollSearch, measurePortionDataCond.statsCollSplitIndexSortedList, StatsCollection.CompareSplitIndex());
 
                             // init made collections only for indexes 0 to
                             // PopulationCriteriaSplitCount - 1, so a passing index outside that
@@ -617,14 +615,14 @@ namespace normeto.libs.CQM
 
                             Result decodeSearch = new Result();
                             decodeSearch.stand = stand.stand.Value;
-                            Result decodeFound = NORMETOList.SearchList_GetFirstMatching(decodeSearch, foundCond.resultList, Result.CompareStandard());
+                            Result decodeFound = ValneVo.SearchList_GetFirstMatching(decodeSearch, foundCond.resultList, Result.CompareStandard());
                             // populationCount grows by the count stored in the patient's result
                             // for this standard, so one patient may add more than 1. Without such
                             // a result, only the acctid is recorded. count must be set, since
                             // .Value throws otherwise.
                             if (decodeFound != null) statsCollFound.populationCount += decodeFound.count.Value;
-                            NORMETOList.InsertIntoSortedList(ref statsCollFound.acctidList, patientResult.Acctid, NORMETOInt.CompareNormal());
-                            if (NORMETOList.NotNullOrEmpty(statsCollFound.list) && patientResult.CalculatorSmall.PatientDataCont != null)
+                            ValneVo.InsertIntoSortedList(ref statsCollFound.acctidList, patientResult.Acctid, NORMETOInt.CompareNormal());
+                            if (ValneVo.NotNullOrEmpty(statsCollFound.list) && patientResult.CalculatorSmall.PatientDataCont != null)
                             {
                                 foreach (Stats stats in statsCollFound.list)
                                 {
@@ -642,21 +640,21 @@ namespace normeto.libs.CQM
                                     }
                                     else if (stats.statsType.Equals(StatsType.Race))
                                     {
-                                        if (NORMETOList.NotNullOrEmpty(patientResult.CalculatorSmall.PatientDataCont.raceSiList) && string.Equals(patientResult.CalculatorSmall.PatientDataCont.raceSiList[0].Code, stats.targetStrValue)) match = true;
+                                        if (ValneVo.NotNullOrEmpty(patientResult.CalculatorSmall.PatientDataCont.raceSiList) && string.Equals(patientResult.CalculatorSmall.PatientDataCont.raceSiList[0].Code, stats.targetStrValue)) match = true;
                                     }
                                     else if (stats.statsType.Equals(StatsType.Payor))
                                     {
                                         List<Insurance> insList = Insurance.getListForIdList(patientResult.CalculatorSmall.PatientDataCont.insIdList, patientResult.CalculatorSmall.AppDataCont.getInsurances(false, false));
                                         // No insurances means no payer match, and continue moves
                                         // on to the next stat.
-                                        if (!NORMETOList.NotNullOrEmpty(insList)) continue;
-                                        List<Insurance> hl7PayerTypeCode_insList = NORMETOList.getNewList(insList);
+                                        if (!ValneVo.NotNullOrEmpty(insList)) continue;
+                                        List<Insurance> hl7PayerTypeCode_insList = ValneVo.getNewList(insList);
                                         // Before searching, the insurance list is sorted with the
                                         // same comparer the search uses.
-                                        NORMETOList.Sort(ref hl7PayerTypeCode_insList, Insurance.CompareHl7PayerTypeCode());
+                                        ValneVo.Sort(ref hl7PayerTypeCode_insList, Insurance.CompareHl7PayerTypeCode());
                                         Insurance insSearch = new Insurance();
                                         insSearch.hl7PayerTypeCode = stats.targetStrValue;
-                                        Insurance insFound = NORMETOList.SearchList_GetFirstMatching(insSearch, hl7PayerTypeCode_insList, Insurance.CompareHl7PayerTypeCode());
+                                        Insurance insFound = ValneVo.SearchList_GetFirstMatching(insSearch, hl7PayerTypeCode_insList, Insurance.CompareHl7PayerTypeCode());
 
                                         if (insFound != null) match = true;
                                     }
@@ -669,7 +667,7 @@ namespace normeto.libs.CQM
                                     if (match)
                                     {
                                         stats.populationCount++;
-                                        NORMETOList.InsertIntoSortedList(ref stats.acctidList, patientResult.Acctid, NORMETOInt.CompareNormal());
+                                        ValneVo.InsertIntoSortedList(ref stats.acctidList, patientResult.Acctid, NORMETOInt.CompareNormal());
                                     }
                                 }
                             }
@@ -678,12 +676,12 @@ namespace normeto.libs.CQM
                             {
                                 DataCondition_Small dataCondToFind_strat = new DataCondition_Small();
                                 dataCondToFind_strat.cqmPortionType = stratificationDataCond.cqmPortionType;
-                                foundCond = NORMETOList.SearchList_GetFirstMatching(dataCondToFind_strat, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
+                                foundCond = ValneVo.SearchList_GetFirstMatching(dataCondToFind_strat, measureSpecSmallFound.dataConditionList, DataCondition_Small.CompareCqmPortionType());
 
                                 if (foundCond != null && foundCond.result.HasValue && foundCond.result.Value)
                                 {
                                     List<int> stratifyPassingList = foundCond.passingStratificationSplitIndexList;
-                                    if (NORMETOList.NotNullOrEmpty(stratifyPassingList))
+                                    if (ValneVo.NotNullOrEmpty(stratifyPassingList))
                                     {
                                         foreach (int splitIndex in stratifyPassingList)
                                         {
@@ -695,9 +693,9 @@ namespace normeto.libs.CQM
                                             // throws.
                                             Stats statsToFind_stratify = new Stats(StatsType.Stratification, splitIndex);
                                             Stats statsFound_stratify = null;
-                                            statsFound_stratify = NORMETOList.SearchList_GetFirstMatching(statsToFind_stratify, statsCollFound.list, Stats.CompareAll());
+                                            statsFound_stratify = ValneVo.SearchList_GetFirstMatching(statsToFind_stratify, statsCollFound.list, Stats.CompareAll());
                                             statsFound_stratify.populationCount++;
-                                            NORMETOList.InsertIntoSortedList(ref statsFound_stratify.acctidList, patientResult.Acctid, NORMETOInt.CompareNormal());
+                                            ValneVo.InsertIntoSortedList(ref statsFound_stratify.acctidList, patientResult.Acctid, NORMETOInt.CompareNormal());
                                         }
                                     }
                                 }

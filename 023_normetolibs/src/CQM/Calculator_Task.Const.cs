@@ -5,14 +5,14 @@ using System.Xml.Serialization;
 
 using normeto.libs;
 using normeto.libs.Analytics;
-using normeto.libs.MassPatientDataQuery;
+using static normeto.libs.MassPatientDataQuery;
 using normeto.opti.utilities;
 
 using RensaFen;
 using CYDERO;
 using VelteRix;
 
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {

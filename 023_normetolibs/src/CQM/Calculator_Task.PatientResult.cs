@@ -8,9 +8,9 @@ using System.Text;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using normeto.libs;
-using normeto.libs.MassPatientDataQuery;
+using static normeto.libs.MassPatientDataQuery;
 using normeto.opti.utilities;
 
 using PrineVex;
@@ -131,11 +131,11 @@ namespace normeto.libs.CQM
                     dataTable.Columns.Add(patientResultCol);
                     dataTable.PrimaryKey = new DataColumn[] { acctidCol };
 
-                    if (NORMETOList.NotNullOrEmpty(list))
+                    if (ValneVo.NotNullOrEmpty(list))
                     {
                         if (progTrack != null)
                         {
-                            progTrack.TotalActions = NORMETOList.getCount(list);
+                            progTrack.TotalActions = ValneVo.getCount(list);
                             swCount = new Stopwatch();
                             swCount.Start();
                         }

@@ -2,8 +2,8 @@ using System.Collections.Concurrent;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 
-using EnumTypes_CQM;
-using normeto.libs.MassPatientDataQuery;
+using static normeto.libs.CQM.EnumTypes_CQM;
+using static normeto.libs.MassPatientDataQuery;
 using normeto.opti.utilities;
 
 namespace normeto.libs.CQM

@@ -11,9 +11,9 @@ using RensaFen;
 using CYDERO;
 using VelteRix;
 
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 using normeto.libs;
-using normeto.libs.MassPatientDataQuery;
+using static normeto.libs.MassPatientDataQuery;
 using normeto.opti.utilities;
 
 namespace normeto.libs.CQM
@@ -89,7 +89,7 @@ namespace normeto.libs.CQM
             private MassPatientDataQuery.Output massPatDataQuery_output; public MassPatientDataQuery.Output MassPatDataQuery_output { get { return massPatDataQuery_output; } set { massPatDataQuery_output = value; } }
 
             //QRDA Generate        
-            private NORMETOFile.File outputDirectory; public NORMETOFile.File OutputDirectory { get { return outputDirectory; } }
+            private RennoZa.File outputDirectory; public RennoZa.File OutputDirectory { get { return outputDirectory; } }
 
             private TaskComplete taskComplete; public TaskComplete TaskCompleteProp { get { return taskComplete; } set { taskComplete = value; } }
             private EnumTypes_CQM.CqmStandard cqmStandard; public EnumTypes_CQM.CqmStandard CqmStandard { get { return cqmStandard; } }
@@ -241,7 +241,7 @@ namespace normeto.libs.CQM
                             List<StatsType> demogStatTypeList,
                             Employee mainDocEmp,
                             CalculationResult calcResult,
-                            NORMETOFile.File outputDirectory,
+                            RennoZa.File outputDirectory,
                             bool async,
                             List<object> ctrlList,
                             TaskComplete taskComplete
@@ -282,7 +282,7 @@ namespace normeto.libs.CQM
                             Employee mainDocEmp,
                             List<int> acctidList,
                             int numberOfPatientsToPullAtATime,
-                            NORMETOFile.File outputDirectory,
+                            RennoZa.File outputDirectory,
                             bool async,
                             List<object> ctrlList,
                             TaskComplete taskComplete
@@ -321,7 +321,7 @@ namespace normeto.libs.CQM
                             bool andIgnoreDocSetForPat,
                             bool includeMedicalRecordsWithIgnoreMu,
                             DateTime nowDate,
-                            NORMETOFile.File outputDirectory,
+                            RennoZa.File outputDirectory,
                             bool async)
                                : base(taskAction_QueueBased, null, false, async, false, null)
             {

@@ -11,7 +11,7 @@ using normeto.opti.utilities;
 
 using VelteRix;
 
-using EnumTypes_CQM;
+using static normeto.libs.CQM.EnumTypes_CQM;
 
 namespace normeto.libs.CQM
 {
@@ -51,7 +51,7 @@ namespace normeto.libs.CQM
             // Only the first LoadingProgressCtrl in ctrlList is used. Without one, progress still
             // goes to the tracker and the log.
             LoadingProgressCtrl progCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+            if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
             {
                 foreach (object ctrl in taskData.ctrlList)
                 {
@@ -69,7 +69,7 @@ namespace normeto.libs.CQM
             bool paramError = false;
             // Both checks run before returning, so every missing parameter is recorded, not just
             // the first.
-            if (!taskData.AllPatients && !NORMETOList.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
+            if (!taskData.AllPatients && !ValneVo.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
             {
                 paramError = true;
                 logStr = "normeto.libs.CQM.CalculatorProcess.calculate():Error: No patients included";
@@ -106,19 +106,19 @@ namespace normeto.libs.CQM
             {
                 parentStand = new CqmStandard(EnumTypes_CQM.CqmStandard.CMS, new List<MeasureType>(new MeasureType[] { MeasureType.Ecqm, MeasureType.Cqm }), taskData.MeasureSettingsColl, taskData.ReportingPeriodProp);
                 parentStand.includeAllTriggered = true;
-                NORMETOList.Add(ref standList, parentStand);
+                ValneVo.Add(ref standList, parentStand);
             }
             else if (taskData.CqmStandard.Equals(EnumTypes_CQM.CqmStandard.MIPS))
             {
                 parentStand = MIPS.MIPS.getBaseCqmStandard(ref templateCloneCounter);
                 parentStand.reportingPeriod = taskData.ReportingPeriodProp;
                 parentStand.measureSettingsColl = taskData.MeasureSettingsColl.TemplateClone();
-                NORMETOList.Add(ref standList, parentStand);
+                ValneVo.Add(ref standList, parentStand);
                 CqmStandard aoaMoreStand = MIPS.MIPS.getCqmAoaMoreStandard(ref templateCloneCounter);
                 aoaMoreStand.reportingPeriod = taskData.ReportingPeriodProp;
                 aoaMoreStand.Parent = parentStand;
                 aoaMoreStand.measureSettingsColl = taskData.MeasureSettingsColl.TemplateClone();
-                NORMETOList.Add(ref standList, aoaMoreStand);
+                ValneVo.Add(ref standList, aoaMoreStand);
             }
             else throw new Exception();
             CqmStandardCollection standColl = new CqmStandardCollection(taskData.CqmVersion, parentStand, standList);
@@ -126,20 +126,20 @@ namespace normeto.libs.CQM
             // Selected doctors are reduced to an empid list sorted ascending. A cancel while
             // building it returns with nothing calculated.
             List<int> docEmpidSortedList = null;
-            if (NORMETOList.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList))
+            if (ValneVo.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList))
             {
                 foreach (Employee emp in taskData.SelectedDocEmpidSortedList)
                 {
                     if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
-                    NORMETOList.InsertIntoSortedList(ref docEmpidSortedList, emp.empid, NORMETOInt.CompareNormal(), taskData.threadWrap);
+                    ValneVo.InsertIntoSortedList(ref docEmpidSortedList, emp.empid, NORMETOInt.CompareNormal(), taskData.threadWrap);
                 }
             }
             // This second list adds 0 for records with no doctor set when
             // IncludeRecsWhereDocNotSet is on. It is used only for the acctid query below.
             // Per-patient containers get docEmpidSortedList without the 0, together with the flag
             // itself.
-            List<int> docEmpidSortedList_withNotSet = NORMETOList.getNewList(docEmpidSortedList);
-            if (taskData.IncludeRecsWhereDocNotSet) NORMETOList.InsertIntoSortedList(ref docEmpidSortedList_withNotSet, 0, NORMETOInt.CompareNormal(), -1);
+            List<int> docEmpidSortedList_withNotSet = ValneVo.getNewList(docEmpidSortedList);
+            if (taskData.IncludeRecsWhereDocNotSet) ValneVo.InsertIntoSortedList(ref docEmpidSortedList_withNotSet, 0, NORMETOInt.CompareNormal(), -1);
 
             // The shared app data is refreshed first so the clone handed to the workers reflects
             // current settings. Workers read appDataCont, not the Admin container.
@@ -159,9 +159,9 @@ namespace normeto.libs.CQM
                 MassPatientDataQuery.Output acctidOutput = PatientDataContainer_ValvaRel.run_massPatientDataQuery(MassPatientDataQuery.Input.RetrievalType.Acctid, MassPatientDataQuery.Input.RetrievalMethod.ReadRows, taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, null, taskData.ReportingPeriodProp.endDate, null, (int?)null, docEmpidSortedList_withNotSet, null, taskData.IncludeTestPatients, taskData.threadWrap);
                 if (acctidOutput != null) acctidList = acctidOutput.acctidList;
             }
-            else if (NORMETOList.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
+            else if (ValneVo.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
             {
-                foreach (Patient pat in taskData.SelectedPatAcctidSortedList) NORMETOList.InsertIntoSortedList(ref acctidList, pat.acctid, NORMETOInt.CompareNormal());
+                foreach (Patient pat in taskData.SelectedPatAcctidSortedList) ValneVo.InsertIntoSortedList(ref acctidList, pat.acctid, NORMETOInt.CompareNormal());
             }
             if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
@@ -179,7 +179,7 @@ namespace normeto.libs.CQM
                 return;
             }
 
-            if (NORMETOList.NotNullOrEmpty(acctidList))
+            if (ValneVo.NotNullOrEmpty(acctidList))
             {
                 // Both tasks are disposed at the end of this block, after both have been stopped
                 // and drained below.
@@ -215,18 +215,18 @@ namespace normeto.libs.CQM
                     // acctids with a pull size of 100 give batches of 100, 100 and 50. The pull
                     // size must be at least 1, otherwise nothing is removed and the loop never
                     // ends.
-                    List<int> remainingAcctidList = NORMETOList.getNewList(acctidList);
+                    List<int> remainingAcctidList = ValneVo.getNewList(acctidList);
                     int processedCount = 0;
                     // The body runs at least once, which holds here because acctidList is known to
                     // be non-empty.
                     do
                     {
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
-                        List<int> pullAcctidList = NORMETOList.GetRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
-                        NORMETOList.RemoveRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
+                        List<int> pullAcctidList = ValneVo.GetRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
+                        ValneVo.RemoveRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
-                        processedCount += NORMETOList.getCount(pullAcctidList);
+                        processedCount += ValneVo.getCount(pullAcctidList);
                         logStr = "normeto.libs.CQM.CalculatorProcess.calculate(): retrieving and calculating patient data, " + processedCount.ToString() + " of " + acctidList.Count.ToString();
                         progTrack.addLog(logStr);
                         logStr = "normeto.libs.CQM.CalculatorProcess.calculate(): queue size: " + calcTask.CurrentTotalQueueCount.ToString();
@@ -237,7 +237,7 @@ namespace normeto.libs.CQM
                         MassPatientDataQuery.Output dataOutput = PatientDataContainer_ValvaRel.run_massPatientDataQuery(MassPatientDataQuery.Input.RetrievalType.AllData, MassPatientDataQuery.Input.RetrievalMethod.FillDataTable, taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, null, taskData.ReportingPeriodProp.endDate, null, pullAcctidList, null, null, taskData.IncludeTestPatients, taskData.threadWrap);
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
-                        if (NORMETOList.NotNullOrEmpty(pullAcctidList))
+                        if (ValneVo.NotNullOrEmpty(pullAcctidList))
                         {
                             foreach (int acctid in pullAcctidList)
                             {
@@ -247,20 +247,20 @@ namespace normeto.libs.CQM
                                 calcTask.enqueueTask_queueBased(calcTaskData, new CalculatePatient_QueueItem(acctid, retrievalCont), false);
                             }
                         }
-                        progTrack.incrementAction(NORMETOList.getCount(pullAcctidList));
+                        progTrack.incrementAction(ValneVo.getCount(pullAcctidList));
 
                         // Back-pressure: wait until the calculation queue and then the totals
                         // queue signal ready (or cancel fires) before pulling the next batch, so
                         // neither queue grows without bound.
                         List<WaitHandle> waitHandleList = null;
-                        NORMETOList.Add(ref waitHandleList, cancelHandle);
-                        NORMETOList.Add(ref waitHandleList, calcQueueReadyHandle);
+                        ValneVo.Add(ref waitHandleList, cancelHandle);
+                        ValneVo.Add(ref waitHandleList, calcQueueReadyHandle);
                         NORMETOWaitHandle.WaitAny(waitHandleList);
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
                         waitHandleList = null;
-                        NORMETOList.Add(ref waitHandleList, cancelHandle);
-                        NORMETOList.Add(ref waitHandleList, totalQueueReadyHandle);
+                        ValneVo.Add(ref waitHandleList, cancelHandle);
+                        ValneVo.Add(ref waitHandleList, totalQueueReadyHandle);
                         NORMETOWaitHandle.WaitAny(waitHandleList);
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
@@ -276,7 +276,7 @@ namespace normeto.libs.CQM
                             taskData.errorTracker.combineFromOther(totalTaskData.errorTracker);
                             return;
                         }
-                    } while (NORMETOList.NotNullOrEmpty(remainingAcctidList));
+                    } while (ValneVo.NotNullOrEmpty(remainingAcctidList));
 
                     // Order matters. calcTask is stopped and drained first because its workers are
                     // still enqueuing into totalTask. Only after the last calculation has finished
@@ -307,8 +307,8 @@ namespace normeto.libs.CQM
             NORMETOLog.printToLog(logStr);
             // PatientResultAcctidSortedList stays in acctid order, and a separate list sorted by
             // name feeds the display table.
-            List<PatientResult_Smallest> patResultNameSortedList = NORMETOList.getNewList(calcResult.PatientResultAcctidSortedList);
-            NORMETOList.Sort(ref patResultNameSortedList, PatientResult_Smallest.CompareName());
+            List<PatientResult_Smallest> patResultNameSortedList = ValneVo.getNewList(calcResult.PatientResultAcctidSortedList);
+            ValneVo.Sort(ref patResultNameSortedList, PatientResult_Smallest.CompareName());
             taskData.PatientResultDT = PatientResult_Smallest.getDataTableForList(patResultNameSortedList, ref taskData.errorTracker, progTrack, taskData.threadWrap);
 
             logStr = "normeto.libs.CQM.CalculatorProcess.calculate(): complete";
@@ -343,7 +343,7 @@ namespace normeto.libs.CQM
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, logStr, true);
                 NORMETOLog.printToLog(logStr, Color.DarkRed);
             }
-            if (taskData.CqmStandColl == null || !NORMETOList.NotNullOrEmpty(taskData.CqmStandColl.list))
+            if (taskData.CqmStandColl == null || !ValneVo.NotNullOrEmpty(taskData.CqmStandColl.list))
             {
                 paramError = true;
                 logStr = "normeto.libs.CQM.CalculatorProcess.calculate_patient():Error: CqmStandColl is null or CqmStandColl.list is null or empty";
@@ -357,7 +357,7 @@ namespace normeto.libs.CQM
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, logStr, true);
                 NORMETOLog.printToLog(logStr, Color.DarkRed);
             }
-            if (taskData.MeasureSettingsColl == null || !NORMETOList.NotNullOrEmpty(taskData.MeasureSettingsColl.list))
+            if (taskData.MeasureSettingsColl == null || !ValneVo.NotNullOrEmpty(taskData.MeasureSettingsColl.list))
             {
                 paramError = true;
                 logStr = "normeto.libs.CQM.CalculatorProcess.calculate_patient():Error: MeasureSettingsColl is null or MeasureSettingsColl.list is null or empty";
@@ -498,7 +498,7 @@ namespace normeto.libs.CQM
             if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
             LoadingProgressCtrl progCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+            if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
             {
                 foreach (object ctrl in taskData.ctrlList)
                 {
@@ -515,7 +515,7 @@ namespace normeto.libs.CQM
 
             bool directoryExists = false;
             bool paramError = false;
-            if (taskData.CalcResult == null || taskData.CalcResult.MeasureSettingsColl == null || !NORMETOList.NotNullOrEmpty(taskData.CalcResult.MeasureSettingsColl.list))
+            if (taskData.CalcResult == null || taskData.CalcResult.MeasureSettingsColl == null || !ValneVo.NotNullOrEmpty(taskData.CalcResult.MeasureSettingsColl.list))
             {
                 paramError = true;
                 logStr = "normeto.libs.CQM.CalculatorProcess.generateQrdaCat3Ccd():Error: Calculation result is missing or empty";
@@ -552,7 +552,7 @@ namespace normeto.libs.CQM
 
             Company comp = NORMETOAdmin.Admin.getComp();
             List<NORMETOLocation> locList = NORMETOAdmin.Admin.AppDataCont.getLocations(false, false);
-            NORMETOLocation loc = NORMETOList.SearchList_GetFirstMatching(new NORMETOLocation(NORMETOAdmin.Admin.locid), locList, NORMETOLocation.CompareLocid());
+            NORMETOLocation loc = ValneVo.SearchList_GetFirstMatching(new NORMETOLocation(NORMETOAdmin.Admin.locid), locList, NORMETOLocation.CompareLocid());
             ccdWrapper_qrdaCat3_CuresAct_2022 ccdWrap = new ccdWrapper_qrdaCat3_CuresAct_2022(comp, loc, taskData.MainDocEmp, taskData.Npi, taskData.Tin, taskData.MipsSubmissionType, taskData.DemogStatTypeList, taskData.CalcResult);
             ccdWrap.init();
 
@@ -569,7 +569,7 @@ namespace normeto.libs.CQM
             ClinicalQualityMeasureMips.SubmissionType submissionType = ClinicalQualityMeasureMips.SubmissionType.None;
             if (taskData.MipsSubmissionType.HasValue) submissionType = taskData.MipsSubmissionType.Value;
             List<ClinicalQualityMeasureType> measureList = null;
-            foreach (ClinicalQualityMeasureSpec spec in taskData.CalcResult.MeasureSettingsColl.list) NORMETOList.Add(ref measureList, spec.measure.Value);
+            foreach (ClinicalQualityMeasureSpec spec in taskData.CalcResult.MeasureSettingsColl.list) ValneVo.Add(ref measureList, spec.measure.Value);
 
             CQM_Report_Run_Data runData = new CQM_Report_Run_Data(taskData.CqmStandard, taskData.CqmVersion, submissionType, measureList);
             // The second prompt, with 2 as its last argument, runs only when the first one returns
@@ -600,7 +600,7 @@ namespace normeto.libs.CQM
             if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
             LoadingProgressCtrl progCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+            if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
             {
                 foreach (object ctrl in taskData.ctrlList)
                 {
@@ -617,7 +617,7 @@ namespace normeto.libs.CQM
 
             bool directoryExists = false;
             bool paramError = false;
-            if (!NORMETOList.NotNullOrEmpty(taskData.AcctidList))
+            if (!ValneVo.NotNullOrEmpty(taskData.AcctidList))
             {
                 paramError = true;
                 logStr = "normeto.libs.CQM.CalculatorProcess.generateQrdaCat1Ccds():Error: AcctidList is null or empty";
@@ -631,7 +631,7 @@ namespace normeto.libs.CQM
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, logStr, true);
                 NORMETOLog.printToLog(logStr, Color.DarkRed);
             }
-            if (taskData.MeasureSettingsColl == null || !NORMETOList.NotNullOrEmpty(taskData.MeasureSettingsColl.list))
+            if (taskData.MeasureSettingsColl == null || !ValneVo.NotNullOrEmpty(taskData.MeasureSettingsColl.list))
             {
                 paramError = true;
                 logStr = "normeto.libs.CQM.CalculatorProcess.generateQrdaCat1Ccds():Error: MeasureSettingsColl is null or MeasureSettingsColl.list is null or empty";
@@ -677,19 +677,19 @@ namespace normeto.libs.CQM
             {
                 parentStand = new CqmStandard(EnumTypes_CQM.CqmStandard.CMS, new List<MeasureType>(new MeasureType[] { MeasureType.Ecqm, MeasureType.Cqm }), taskData.MeasureSettingsColl, taskData.ReportingPeriodProp);
                 parentStand.includeAllTriggered = true;
-                NORMETOList.Add(ref standList, parentStand);
+                ValneVo.Add(ref standList, parentStand);
             }
             else if (taskData.CqmStandard.Equals(EnumTypes_CQM.CqmStandard.MIPS))
             {
                 parentStand = MIPS.MIPS.getBaseCqmStandard(ref templateCloneCounter);
                 parentStand.reportingPeriod = taskData.ReportingPeriodProp;
                 parentStand.measureSettingsColl = taskData.MeasureSettingsColl.TemplateClone();
-                NORMETOList.Add(ref standList, parentStand);
+                ValneVo.Add(ref standList, parentStand);
                 CqmStandard aoaMoreStand = MIPS.MIPS.getCqmAoaMoreStandard(ref templateCloneCounter);
                 aoaMoreStand.reportingPeriod = taskData.ReportingPeriodProp;
                 aoaMoreStand.Parent = parentStand;
                 aoaMoreStand.measureSettingsColl = taskData.MeasureSettingsColl.TemplateClone();
-                NORMETOList.Add(ref standList, aoaMoreStand);
+                ValneVo.Add(ref standList, aoaMoreStand);
             }
             else throw new Exception();
             CqmStandardCollection standColl = new CqmStandardCollection(taskData.CqmVersion, parentStand, standList);
@@ -698,16 +698,16 @@ namespace normeto.libs.CQM
             // IncludeRecsWhereDocNotSet, so here the doctor list stays null and no 0 entry is
             // added.
             List<int> docEmpidSortedList = null;
-            if (NORMETOList.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList))
+            if (ValneVo.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList))
             {
                 foreach (Employee emp in taskData.SelectedDocEmpidSortedList)
                 {
                     if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
-                    NORMETOList.InsertIntoSortedList(ref docEmpidSortedList, emp.empid, NORMETOInt.CompareNormal(), taskData.threadWrap);
+                    ValneVo.InsertIntoSortedList(ref docEmpidSortedList, emp.empid, NORMETOInt.CompareNormal(), taskData.threadWrap);
                 }
             }
-            List<int> docEmpidSortedList_withNotSet = NORMETOList.getNewList(docEmpidSortedList);
-            if (taskData.IncludeRecsWhereDocNotSet) NORMETOList.InsertIntoSortedList(ref docEmpidSortedList_withNotSet, 0, NORMETOInt.CompareNormal(), -1);
+            List<int> docEmpidSortedList_withNotSet = ValneVo.getNewList(docEmpidSortedList);
+            if (taskData.IncludeRecsWhereDocNotSet) ValneVo.InsertIntoSortedList(ref docEmpidSortedList_withNotSet, 0, NORMETOInt.CompareNormal(), -1);
 
             NORMETOAdmin.Admin.AppDataCont.refreshAll(true);
             AppDataContainer_ValvaRel appDataCont = NORMETOAdmin.Admin.AppDataCont.clone(true);
@@ -715,7 +715,7 @@ namespace normeto.libs.CQM
 
             // One timestamp serves the whole run, so all files from a run share the same suffix.
             DateTime nowDate = NORMETOClock.getNow();
-            if (NORMETOList.NotNullOrEmpty(taskData.AcctidList))
+            if (ValneVo.NotNullOrEmpty(taskData.AcctidList))
             {
                 using (Calculator_Task patientTask = new Calculator_Task(true))
                 {
@@ -730,16 +730,16 @@ namespace normeto.libs.CQM
                     taskData.threadWrap.cancelWaitHandle = cancelHandle;
                     progTrack.TotalActions = taskData.AcctidList.Count;
 
-                    List<int> remainingAcctidList = NORMETOList.getNewList(taskData.AcctidList);
+                    List<int> remainingAcctidList = ValneVo.getNewList(taskData.AcctidList);
                     int processedCount = 0;
                     do
                     {
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
-                        List<int> pullAcctidList = NORMETOList.GetRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
-                        NORMETOList.RemoveRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
+                        List<int> pullAcctidList = ValneVo.GetRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
+                        ValneVo.RemoveRange(remainingAcctidList, 0, taskData.NumberOfPatientsToPullAtATime);
                         if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
-                        processedCount += NORMETOList.getCount(pullAcctidList);
+                        processedCount += ValneVo.getCount(pullAcctidList);
                         logStr = "normeto.libs.CQM.CalculatorProcess.generateQrdaCat1Ccds(): retrieving patient data, calulating, and generating messages, " + processedCount.ToString() + " of " + taskData.AcctidList.Count.ToString();
                         progTrack.addLog(logStr);
                         logStr = "normeto.libs.CQM.CalculatorProcess.generateQrdaCat1Ccds(): queue size: " + patientTask.CurrentTotalQueueCount.ToString();
@@ -748,7 +748,7 @@ namespace normeto.libs.CQM
                         // Here the doctor filter, including any 0 entry, goes into the data query
                         // itself.
                         MassPatientDataQuery.Output dataOutput = PatientDataContainer_ValvaRel.run_massPatientDataQuery(MassPatientDataQuery.Input.RetrievalType.AllData, MassPatientDataQuery.Input.RetrievalMethod.FillDataTable, taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, null, taskData.ReportingPeriodProp.endDate, null, pullAcctidList, null, docEmpidSortedList_withNotSet, taskData.IncludeTestPatients, taskData.threadWrap);
-                        if (NORMETOList.NotNullOrEmpty(pullAcctidList))
+                        if (ValneVo.NotNullOrEmpty(pullAcctidList))
                         {
                             foreach (int acctid in pullAcctidList)
                             {
@@ -756,11 +756,11 @@ namespace normeto.libs.CQM
                                 patientTask.enqueueTask_queueBased(patientTaskData, new CalculatePatient_QueueItem(acctid, retrievalCont), false);
                             }
                         }
-                        progTrack.incrementAction(NORMETOList.getCount(pullAcctidList));
+                        progTrack.incrementAction(ValneVo.getCount(pullAcctidList));
 
                         List<WaitHandle> waitHandleList = null;
-                        NORMETOList.Add(ref waitHandleList, cancelHandle);
-                        NORMETOList.Add(ref waitHandleList, queueReadyHandle);
+                        ValneVo.Add(ref waitHandleList, cancelHandle);
+                        ValneVo.Add(ref waitHandleList, queueReadyHandle);
                         // Only cancel and this queue's ready handle are waited on, because there
                         // is no second queue.
                         NORMETOWaitHandle.WaitAny(waitHandleList);
@@ -769,7 +769,7 @@ namespace normeto.libs.CQM
                             taskData.errorTracker.combineFromOther(patientTaskData.errorTracker);
                             return;
                         }
-                    } while (NORMETOList.NotNullOrEmpty(remainingAcctidList));
+                    } while (ValneVo.NotNullOrEmpty(remainingAcctidList));
 
                     // Stop, then drain, then merge the workers' errors into the outer tracker.
                     patientTask.stop_queueBased(false);

@@ -132,23 +132,23 @@ namespace normeto.libs.CQM {
       // An Acctid retrieval joins on MedComps and invoices. Only AllData adds the MedComp, EHR
       // file, appointment and invoice tables to Patients; any other type retrieves Patients alone.
       if (retrievalType.Equals(MassPatientDataQuery.Input.RetrievalType.Acctid)) {
-        NORMETOList.Add<MassPatientDataQuery.Input.JoinOnTable>(ref joinOnTableList, 
+        ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref joinOnTableList, 
           MassPatientDataQuery.Input.JoinOnTable.Mcs);
-        NORMETOList.Add<MassPatientDataQuery.Input.JoinOnTable>(ref joinOnTableList, 
+        ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref joinOnTableList, 
           MassPatientDataQuery.Input.JoinOnTable.Invoice);
       }
 
       List<MassPatientDataQuery.Input.RetrievalTable> retrievalTableList = null;
-      NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
+      ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
         MassPatientDataQuery.Input.RetrievalTable.Patients);
       if (retrievalType.Equals(MassPatientDataQuery.Input.RetrievalType.AllData)) {
-        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
+        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
           MassPatientDataQuery.Input.RetrievalTable.Mcs);
-        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
+        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
           MassPatientDataQuery.Input.RetrievalTable.EhrFile);
-        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
+        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
           MassPatientDataQuery.Input.RetrievalTable.Appts);
-        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
+        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
           MassPatientDataQuery.Input.RetrievalTable.Invoice);
       }
 
@@ -180,20 +180,20 @@ namespace normeto.libs.CQM {
       List<MassPatientDataQuery.Output> outputList = null;
       MassPatientDataQuery.Output output = null;
       massPatientDataQuery.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input1, out output);
-      NORMETOList.Add<MassPatientDataQuery.Output>(ref outputList, output);
+      ValneVo.Add<MassPatientDataQuery.Output>(ref outputList, output);
 
 
       // AllData makes a second query on a fresh query object. It retrieves only TransData, joined
       // on Invoice, with the same dates and id filters, and its output is merged with the first.
       if (retrievalType.Equals(MassPatientDataQuery.Input.RetrievalType.AllData)) {
         joinOnTableList = null;
-        NORMETOList.Add<MassPatientDataQuery.Input.JoinOnTable>(ref joinOnTableList,
+        ValneVo.Add<MassPatientDataQuery.Input.JoinOnTable>(ref joinOnTableList,
           MassPatientDataQuery.Input.JoinOnTable.Invoice);
 
 
 
         retrievalTableList = null;
-        NORMETOList.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
+        ValneVo.Add<MassPatientDataQuery.Input.RetrievalTable>(ref retrievalTableList,
           MassPatientDataQuery.Input.RetrievalTable.TransData);
 
 
@@ -222,7 +222,7 @@ namespace normeto.libs.CQM {
 
 
         massPatientDataQuery.getPatientRecordsWhereTheyHadEncounter_MultiCommand(input1, out output);
-        NORMETOList.Add<MassPatientDataQuery.Output>(ref outputList, output);
+        ValneVo.Add<MassPatientDataQuery.Output>(ref outputList, output);
       }
 
 
@@ -356,14 +356,14 @@ namespace normeto.libs.CQM {
 
         // This must run before MedComp.getValues, because logAddWrapper1 from this call is passed
         // into it.
-        mcs_mrp_list = normeto.libs.NORMETOAdmin.Admin.getMedCompProblems(acctid, null, null, true, NORMETOList.ToArray<MedComp>(mcs_dateTimeSorted_list), 
+        mcs_mrp_list = normeto.libs.NORMETOAdmin.Admin.getMedCompProblems(acctid, null, null, true, ValneVo.ToArray<MedComp>(mcs_dateTimeSorted_list), 
           true, appDataCont, out logAddWrapper1);
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
 
         // Newest-first copy of the MedComp list; the demographic lookup below reads this order.
-        mcs_dateTimeDescSorted_list = NORMETOList.getNewList<MedComp>(mcs_dateTimeSorted_list);
-        NORMETOList.reverse<MedComp>(mcs_dateTimeDescSorted_list);
+        mcs_dateTimeDescSorted_list = ValneVo.getNewList<MedComp>(mcs_dateTimeSorted_list);
+        ValneVo.reverse<MedComp>(mcs_dateTimeDescSorted_list);
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
 
@@ -376,12 +376,12 @@ namespace normeto.libs.CQM {
           out logAddWrapper2);
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
-        appt_empidAndDateTimeSorted_list = NORMETOList.getNewList<Schedule>(appt_dateTimeSorted_list);
-        NORMETOList.Sort<Schedule>(ref appt_empidAndDateTimeSorted_list,
+        appt_empidAndDateTimeSorted_list = ValneVo.getNewList<Schedule>(appt_dateTimeSorted_list);
+        ValneVo.Sort<Schedule>(ref appt_empidAndDateTimeSorted_list,
           Schedule.CompareEmpidAndDateTime());
 
-        inv_empidAndDateTimeSorted_list = NORMETOList.getNewList<Invoice>(inv_dateTimeSorted_list);
-        NORMETOList.Sort<Invoice>(ref inv_empidAndDateTimeSorted_list,
+        inv_empidAndDateTimeSorted_list = ValneVo.getNewList<Invoice>(inv_dateTimeSorted_list);
+        ValneVo.Sort<Invoice>(ref inv_empidAndDateTimeSorted_list,
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
@@ -391,7 +391,7 @@ namespace normeto.libs.CQM {
         // Owning empids must be set before the split by misc and before the empid sorts below. The
         // empid-and-date lists order by file.empid, so running them first would sort on stale
         // values.
-        if (NORMETOList.NotNullOrEmpty<File>(ehrFile_miscAndDateTimeSorted_list)) {
+        if (ValneVo.NotNullOrEmpty<File>(ehrFile_miscAndDateTimeSorted_list)) {
           foreach (File file in ehrFile_miscAndDateTimeSorted_list) {
             if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
@@ -405,98 +405,98 @@ namespace normeto.libs.CQM {
         // only the misc value.
         File matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.MedHist;
-        ehrFile_medHist_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_medHist_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Prob;
-        ehrFile_prob_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_prob_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Proc;
-        ehrFile_proc_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_proc_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         // A second copy of the procedure files is re-sorted by empid and then date for per-doctor
         // lookups; the date-sorted list keeps its order.
-        ehrFile_proc_empidAndDateTimeSorted_list = NORMETOList.getNewList<File>(ehrFile_proc_dateTimeSorted_list);
-        NORMETOList.Sort<File>(ref ehrFile_proc_empidAndDateTimeSorted_list,
+        ehrFile_proc_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(ehrFile_proc_dateTimeSorted_list);
+        ValneVo.Sort<File>(ref ehrFile_proc_empidAndDateTimeSorted_list,
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Intervention;
-        ehrFile_intervention_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_intervention_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
-        ehrFile_intervention_empidAndDateTimeSorted_list = NORMETOList.getNewList<File>(
+        ehrFile_intervention_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
           ehrFile_intervention_dateTimeSorted_list);
-        NORMETOList.Sort<File>(ref ehrFile_intervention_empidAndDateTimeSorted_list,
+        ValneVo.Sort<File>(ref ehrFile_intervention_empidAndDateTimeSorted_list,
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.LabTest;
-        ehrFile_labTest_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_labTest_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
-        ehrFile_labTest_empidAndDateTimeSorted_list = NORMETOList.getNewList<File>(
+        ehrFile_labTest_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
           ehrFile_labTest_dateTimeSorted_list);
-        NORMETOList.Sort<File>(ref ehrFile_labTest_empidAndDateTimeSorted_list,
+        ValneVo.Sort<File>(ref ehrFile_labTest_empidAndDateTimeSorted_list,
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.LabResult;
-        ehrFile_labResult_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_labResult_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
-        ehrFile_labResult_empidAndDateTimeSorted_list = NORMETOList.getNewList<File>(
+        ehrFile_labResult_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
           ehrFile_labResult_dateTimeSorted_list);
-        NORMETOList.Sort<File>(ref ehrFile_labResult_empidAndDateTimeSorted_list, 
+        ValneVo.Sort<File>(ref ehrFile_labResult_empidAndDateTimeSorted_list, 
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.SmokingStatus;
-        ehrFile_smokingStatus_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_smokingStatus_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
 
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Allergy;
-        ehrFile_allergy_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_allergy_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.DiagnosticStudy;
-        ehrFile_diagnosticStudy_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_diagnosticStudy_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
-        ehrFile_diagnosticStudy_empidAndDateTimeSorted_list = NORMETOList.getNewList<File>(
+        ehrFile_diagnosticStudy_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
           ehrFile_diagnosticStudy_dateTimeSorted_list);
-        NORMETOList.Sort<File>(ref ehrFile_diagnosticStudy_empidAndDateTimeSorted_list,
+        ValneVo.Sort<File>(ref ehrFile_diagnosticStudy_empidAndDateTimeSorted_list,
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Immunization;
-        ehrFile_immunization_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_immunization_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
-        ehrFile_immunization_empidAndDateTimeSorted_list = NORMETOList.getNewList<File>(
+        ehrFile_immunization_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
           ehrFile_immunization_dateTimeSorted_list);
-        NORMETOList.Sort<File>(ref ehrFile_immunization_empidAndDateTimeSorted_list, 
+        ValneVo.Sort<File>(ref ehrFile_immunization_empidAndDateTimeSorted_list, 
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
         matchingFile = new File();
         matchingFile.misc = (int)NORMETOAdmin.File_MiscValues.Device;
-        ehrFile_device_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching<File>(
+        ehrFile_device_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching<File>(
           matchingFile, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
-        ehrFile_device_empidAndDateTimeSorted_list = NORMETOList.getNewList<File>(
+        ehrFile_device_empidAndDateTimeSorted_list = ValneVo.getNewList<File>(
           ehrFile_device_dateTimeSorted_list);
-        NORMETOList.Sort<File>(ref ehrFile_device_empidAndDateTimeSorted_list, 
+        ValneVo.Sort<File>(ref ehrFile_device_empidAndDateTimeSorted_list, 
           NORMETOObject.CompareEmpidAndDateTime());
         if (ThreadWrapper.cancelled(bwWrap)) { return; }
 
@@ -519,37 +519,37 @@ namespace normeto.libs.CQM {
           return null; }
 
         List<int> empidToCheckList = null;
-        if (NORMETOList.NotNullOrEmpty<MedComp>(this.mcs_dateTimeSorted_list)) {
+        if (ValneVo.NotNullOrEmpty<MedComp>(this.mcs_dateTimeSorted_list)) {
           foreach (MedComp mc in this.mcs_dateTimeSorted_list) {
             if (mc.empid < 1) { continue; }
 
-            NORMETOList.InsertIntoSortedList<int>(ref empidToCheckList, mc.empid, NORMETOInt.CompareNormal());
+            ValneVo.InsertIntoSortedList<int>(ref empidToCheckList, mc.empid, NORMETOInt.CompareNormal());
           }
         }
-        if (NORMETOList.NotNullOrEmpty<Schedule>(this.appt_dateTimeSorted_list)) {
+        if (ValneVo.NotNullOrEmpty<Schedule>(this.appt_dateTimeSorted_list)) {
           foreach (Schedule appt in this.appt_dateTimeSorted_list) {
             if (appt.empid < 1) { continue; }
 
-            NORMETOList.InsertIntoSortedList<int>(ref empidToCheckList, appt.empid, NORMETOInt.CompareNormal());
+            ValneVo.InsertIntoSortedList<int>(ref empidToCheckList, appt.empid, NORMETOInt.CompareNormal());
           }
         }
-        if (NORMETOList.NotNullOrEmpty<Invoice>(this.inv_dateTimeSorted_list)) {
+        if (ValneVo.NotNullOrEmpty<Invoice>(this.inv_dateTimeSorted_list)) {
           foreach (Invoice inv in this.inv_dateTimeSorted_list) {
             if (inv.empid < 1) { continue; }
 
-            NORMETOList.InsertIntoSortedList<int>(ref empidToCheckList, inv.empid, NORMETOInt.CompareNormal());
+            ValneVo.InsertIntoSortedList<int>(ref empidToCheckList, inv.empid, NORMETOInt.CompareNormal());
           }
         }
 
         int primaryDrEmpid = patient.getPrimaryDrEmpid();
         if (primaryDrEmpid > 0) {
-          NORMETOList.InsertIntoSortedList<int>(ref empidToCheckList, primaryDrEmpid, NORMETOInt.CompareNormal());
+          ValneVo.InsertIntoSortedList<int>(ref empidToCheckList, primaryDrEmpid, NORMETOInt.CompareNormal());
         }
 
 
         List<Employee> globalEmpList = appDataCont.getEmployees(false, false);
 
-        if (NORMETOList.NotNullOrEmpty<int>(empidToCheckList)) {
+        if (ValneVo.NotNullOrEmpty<int>(empidToCheckList)) {
           // The loop walks backwards so that RemoveAt does not shift entries still waiting to be
           // checked.
           for (int i = empidToCheckList.Count - 1; i >= 0; i--) {
@@ -557,7 +557,7 @@ namespace normeto.libs.CQM {
 
             Employee matchingEmp = new Employee();
             matchingEmp.empid = empid;
-            Employee actualEmp = NORMETOList.SearchList_GetFirstMatching<Employee>(matchingEmp, globalEmpList, Employee.CompareEmpid());
+            Employee actualEmp = ValneVo.SearchList_GetFirstMatching<Employee>(matchingEmp, globalEmpList, Employee.CompareEmpid());
             // An empid with no matching employee falls through to removal, the same as a
             // non-doctor or an invalid NPI.
             if (actualEmp == null) {
@@ -567,7 +567,7 @@ namespace normeto.libs.CQM {
               continue;
             }
 
-            NORMETOList.RemoveAt<int>(empidToCheckList, i);
+            ValneVo.RemoveAt<int>(empidToCheckList, i);
           }
         }
 
@@ -590,7 +590,7 @@ namespace normeto.libs.CQM {
         TimeSpan? apptSpan = null;
         if (apptObject != null) {
           apptSpan = DateTimeHelpers.GetDifference(file.date.Value, apptObject.date.Value);
-          NORMETOList.Add<TimeSpan>(ref timespanList, apptSpan.Value);
+          ValneVo.Add<TimeSpan>(ref timespanList, apptSpan.Value);
         }
 
 
@@ -598,7 +598,7 @@ namespace normeto.libs.CQM {
         TimeSpan? mcSpan = null;
         if (mcObject != null) {
           mcSpan = DateTimeHelpers.GetDifference(file.date.Value, mcObject.date.Value);
-          NORMETOList.Add<TimeSpan>(ref timespanList, mcSpan.Value);
+          ValneVo.Add<TimeSpan>(ref timespanList, mcSpan.Value);
         }
 
 
@@ -606,18 +606,18 @@ namespace normeto.libs.CQM {
         TimeSpan? billingSpan = null;
         if (billingObject != null) {
           billingSpan = DateTimeHelpers.GetDifference(file.date.Value, billingObject.date.Value);
-          NORMETOList.Add<TimeSpan>(ref timespanList, billingSpan.Value);
+          ValneVo.Add<TimeSpan>(ref timespanList, billingSpan.Value);
         }
 
 
         NORMETOObject matchingObject = null;
-        if (NORMETOList.NotNullOrEmpty<TimeSpan>(timespanList)) {
-          NORMETOList.Sort<TimeSpan>(ref timespanList);
+        if (ValneVo.NotNullOrEmpty<TimeSpan>(timespanList)) {
+          ValneVo.Sort<TimeSpan>(ref timespanList);
 
           // The lookup spans are sorted ascending, and the value at the last index is the one
           // compared below. When two spans are equal, the appointment wins over the MedComp, which
           // wins over the invoice, because of the order of the checks.
-          TimeSpan? minSpan = NORMETOList.getValueAtIndex<TimeSpan>(timespanList, timespanList.Count - 1);
+          TimeSpan? minSpan = ValneVo.getValueAtIndex<TimeSpan>(timespanList, timespanList.Count - 1);
           if (minSpan != null) {
             if (minSpan == apptSpan) { matchingObject = apptObject; }
             else if (minSpan == mcSpan) { matchingObject = mcObject; }

@@ -24,7 +24,7 @@ namespace normeto.libs.CQM
 
 				// Compares by day only. A same-day record linked to a doctor is returned at once,
 				// before any time differences are weighed.
-				T rec_matchingDate = NORMETOList.SearchList_GetFirstMatching(searchFor, dateTimeSortedList, NORMETOObject.CompareDateDay(), false, ref firstMatchIndex);
+				T rec_matchingDate = ValneVo.SearchList_GetFirstMatching(searchFor, dateTimeSortedList, NORMETOObject.CompareDateDay(), false, ref firstMatchIndex);
 				if(recordEmpidSetToDoc(rec_matchingDate))
 					return rec_matchingDate;
 
@@ -32,7 +32,7 @@ namespace normeto.libs.CQM
 				// on other days.
 				if(!firstMatchIndex.HasValue) return null;
 
-				T rec = NORMETOList.getValueAtIndex(dateTimeSortedList, firstMatchIndex.Value);
+				T rec = ValneVo.getValueAtIndex(dateTimeSortedList, firstMatchIndex.Value);
 				if(!recordEmpidSetToDoc(rec)) rec = null;
 
 				int prevIndex = firstMatchIndex.Value - 1;
@@ -42,7 +42,7 @@ namespace normeto.libs.CQM
 				// record is found; done is never set.
 				do
 				{
-					prevDay_first_rec = NORMETOList.getValueAtIndex(dateTimeSortedList, prevIndex);
+					prevDay_first_rec = ValneVo.getValueAtIndex(dateTimeSortedList, prevIndex);
 					if(prevDay_first_rec == null) { break; }  // no more records
 					if(recordEmpidSetToDoc(prevDay_first_rec)) { break; }  // found a record
 					prevDay_first_rec = null;  // clear it
@@ -54,7 +54,7 @@ namespace normeto.libs.CQM
 				T nextDay_first_rec = null;
 				do
 				{
-					nextDay_first_rec = NORMETOList.getValueAtIndex(dateTimeSortedList, nextIndex);
+					nextDay_first_rec = ValneVo.getValueAtIndex(dateTimeSortedList, nextIndex);
 					if(nextDay_first_rec == null) { break; }  // no more records
 					if(recordEmpidSetToDoc(nextDay_first_rec)) { break; }  // found a record
 					nextDay_first_rec = null;  // clear it
@@ -95,7 +95,7 @@ namespace normeto.libs.CQM
 				// Employee list is fetched and searched on every call, once per record checked in
 				// the scans above.
 				List<Employee> allEmps = appDataCont.getEmployees(false, false);
-				Employee emp = NORMETOList.SearchList_GetFirstMatching(searchFor, allEmps, Employee.CompareEmpid());
+				Employee emp = ValneVo.SearchList_GetFirstMatching(searchFor, allEmps, Employee.CompareEmpid());
 
 				if(emp == null || !emp.doctor)
 					return false;
@@ -115,30 +115,30 @@ namespace normeto.libs.CQM
 
 				Patient patient_searchFor = new Patient();
 				patient_searchFor.acctid = this.acctid;
-				this.patient = NORMETOList.SearchList_GetFirstMatching(patient_searchFor, massPatDataQuery_output.output_patient_acctidSorted_list, NORMETOObject.CompareAcctid());
+				this.patient = ValneVo.SearchList_GetFirstMatching(patient_searchFor, massPatDataQuery_output.output_patient_acctidSorted_list, NORMETOObject.CompareAcctid());
 				// Removed after copying so later patients search shorter lists and cannot pick up
 				// these rows.
-				NORMETOList.RemoveAllMatching(patient_searchFor, massPatDataQuery_output.output_patient_acctidSorted_list, NORMETOObject.CompareAcctid());
+				ValneVo.RemoveAllMatching(patient_searchFor, massPatDataQuery_output.output_patient_acctidSorted_list, NORMETOObject.CompareAcctid());
 
 				MedComp mc_searchDefault = new MedComp();
 				mc_searchDefault.acctid = this.acctid;
-				this.mcs_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching(mc_searchDefault, massPatDataQuery_output.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareAcctid());
-				NORMETOList.RemoveAllMatching(mc_searchDefault, massPatDataQuery_output.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				this.mcs_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching(mc_searchDefault, massPatDataQuery_output.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				ValneVo.RemoveAllMatching(mc_searchDefault, massPatDataQuery_output.output_mcs_acctidAndStartDateTimeSorted_list, NORMETOObject.CompareAcctid());
 
 				File ehrFile_miscAndDateTimeSorted_searchDefault = new File();
 				ehrFile_miscAndDateTimeSorted_searchDefault.acctid = this.acctid;
-				this.ehrFile_miscAndDateTimeSorted_list = NORMETOList.SearchList_GetAllMatching(ehrFile_miscAndDateTimeSorted_searchDefault, massPatDataQuery_output.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
-				NORMETOList.RemoveAllMatching(ehrFile_miscAndDateTimeSorted_searchDefault, massPatDataQuery_output.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				this.ehrFile_miscAndDateTimeSorted_list = ValneVo.SearchList_GetAllMatching(ehrFile_miscAndDateTimeSorted_searchDefault, massPatDataQuery_output.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				ValneVo.RemoveAllMatching(ehrFile_miscAndDateTimeSorted_searchDefault, massPatDataQuery_output.output_ehrFile_acctidAndMiscAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
 
 				Schedule appt_searchDefault = new Schedule();
 				appt_searchDefault.acctid = this.acctid;
-				this.appt_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching(appt_searchDefault, massPatDataQuery_output.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
-				NORMETOList.RemoveAllMatching(appt_searchDefault, massPatDataQuery_output.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				this.appt_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching(appt_searchDefault, massPatDataQuery_output.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				ValneVo.RemoveAllMatching(appt_searchDefault, massPatDataQuery_output.output_appt_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
 
 				Invoice inv_searchDefault = new Invoice();
 				inv_searchDefault.acctid = this.acctid;
-				this.inv_dateTimeSorted_list = NORMETOList.SearchList_GetAllMatching(inv_searchDefault, massPatDataQuery_output.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
-				NORMETOList.RemoveAllMatching(inv_searchDefault, massPatDataQuery_output.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				this.inv_dateTimeSorted_list = ValneVo.SearchList_GetAllMatching(inv_searchDefault, massPatDataQuery_output.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
+				ValneVo.RemoveAllMatching(inv_searchDefault, massPatDataQuery_output.output_inv_acctidAndDateTimeSorted_list, NORMETOObject.CompareAcctid());
 
 				//set to null, since no longer need
 				massPatDataQuery_output.output_transData_invoiceIdAndTransIdSorted_list = null;

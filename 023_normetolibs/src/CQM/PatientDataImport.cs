@@ -36,7 +36,7 @@ namespace normeto.libs.CQM
         private long? id;
 
         private bool selected;
-        private normeto.opti.utilities.NORMETOFile.File sourceFile;
+        private normeto.opti.utilities.RennoZa.File sourceFile;
 
         private String sourcePatientName;
         private string sourcePatientGenderCode;
@@ -86,7 +86,7 @@ namespace normeto.libs.CQM
 
         public long? Id { get { return id; } set { id = value; } }
         public bool Selected { get { return selected; } set { selected = value; } }
-        public normeto.opti.utilities.NORMETOFile.File SourceFile { get { return sourceFile; } }
+        public normeto.opti.utilities.RennoZa.File SourceFile { get { return sourceFile; } }
         public string FilePath
         {
             get
@@ -181,7 +181,7 @@ namespace normeto.libs.CQM
         /// <summary>
         /// Counts all items; ItemsSelectedCount counts only those selected at the last import.
         /// </summary>
-        public long ItemsCount { get { return NORMETOList.getCount(dataWrapList); } }
+        public long ItemsCount { get { return ValneVo.getCount(dataWrapList); } }
         public bool CreatedNewPatient { get { return createdNewPatient; } set { createdNewPatient = value; } }
         public long ItemsSelectedCount { get { return itemsSelectedCount; } }
         public long ItemsImportedCount { get { return itemsImportedCount; } }
@@ -195,7 +195,7 @@ namespace normeto.libs.CQM
         /// <summary>
         /// Each file-based instance gets a new id; the parameterless constructor leaves it null.
         /// </summary>
-        public PatientDataImport(normeto.opti.utilities.NORMETOFile.File sourceFile)
+        public PatientDataImport(normeto.opti.utilities.RennoZa.File sourceFile)
         {
             id = getNextId();
             this.sourceFile = sourceFile;
@@ -220,7 +220,7 @@ namespace normeto.libs.CQM
 
         public static void setSelected(List<PatientDataImport> list, bool value)
         {
-            if(!NORMETOList.NotNullOrEmpty(list)) return;
+            if(!ValneVo.NotNullOrEmpty(list)) return;
 
             foreach(PatientDataImport pdi in list) pdi.Selected = value;
         }
@@ -289,7 +289,7 @@ namespace normeto.libs.CQM
         /// </summary>
         public bool matchtoExistingPatient()
         {
-            if(createNewPatient || !NORMETOList.NotNullOrEmpty(dataWrapList))
+            if(createNewPatient || !ValneVo.NotNullOrEmpty(dataWrapList))
             {
                 destPatientAcctid = null;
                 destPatient = null;
@@ -320,7 +320,7 @@ namespace normeto.libs.CQM
             searchDw.dataType = EnumTypes_CQM.DataType.lastname;
 
             // Only the first item of each data type counts for matching.
-            dw = lastNameDw = NORMETOList.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = lastNameDw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
             // The name is shown as "Last, First", e.g. "Doe, Jane". With only a first name it is
             // just "Jane".
@@ -334,7 +334,7 @@ namespace normeto.libs.CQM
             searchDw = new DataWrapper_ValvaRel();
             searchDw.dataType = EnumTypes_CQM.DataType.firstname;
 
-            dw = firstNameDw = NORMETOList.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = firstNameDw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.data != null && dw.data is String && !string.Equals((string)dw.data, String.Empty))
             {
@@ -353,7 +353,7 @@ namespace normeto.libs.CQM
             searchDw = new DataWrapper_ValvaRel();
             searchDw.dataType = EnumTypes_CQM.DataType.gender;
 
-            dw = NORMETOList.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.data != null && dw.data is String && !string.Equals((string)dw.data, String.Empty))
             {
@@ -367,7 +367,7 @@ namespace normeto.libs.CQM
             searchDw = new DataWrapper_ValvaRel();
             searchDw.dataType = EnumTypes_CQM.DataType.dob;
 
-            dw = NORMETOList.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
             // Only a boxed DateTime counts. A date held as text is ignored and blocks matching
             // below.
@@ -383,7 +383,7 @@ namespace normeto.libs.CQM
             searchDw = new DataWrapper_ValvaRel();
             searchDw.dataType = EnumTypes_CQM.DataType.address;
 
-            dw = NORMETOList.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(searchDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.data != null && dw.data is String && !string.Equals((string)dw.data, String.Empty))
                 address = (string)dw.data;
@@ -564,7 +564,7 @@ namespace normeto.libs.CQM
 
             // First Name
             tmpDw.dataType = EnumTypes_CQM.DataType.firstname;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
             
             // Every demographic field follows one pattern. Only a selected, non-empty item counts,
             // and an equal value marks it duplicate. A different value overwrites the patient
@@ -583,7 +583,7 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
@@ -592,7 +592,7 @@ namespace normeto.libs.CQM
 
             // Last Name
             tmpDw.dataType = EnumTypes_CQM.DataType.lastname;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -605,7 +605,7 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
@@ -617,7 +617,7 @@ namespace normeto.libs.CQM
 
             // Gender
             tmpDw.dataType = EnumTypes_CQM.DataType.gender;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -636,7 +636,7 @@ namespace normeto.libs.CQM
                         dw.Imported = true;
                         modified = true;
 
-                        NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                        ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                     }
                     else NORMETOErrorTracker.addStr(ref dw.errorTracker, "Invalid patient gender code", true);
                 }
@@ -647,7 +647,7 @@ namespace normeto.libs.CQM
 
             // DoB and Time
             tmpDw.dataType = EnumTypes_CQM.DataType.dob;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             // The date of birth feeds two fields, birthday and birthTime, and each is compared on
             // its own. One item can therefore end with both Imported and IsDuplicate set, e.g. a
@@ -671,7 +671,7 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
 
@@ -693,7 +693,7 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
@@ -705,12 +705,12 @@ namespace normeto.libs.CQM
             // All address items are joined in file order with ", ". "12 Main St" and "Apt 4" give
             // "12 Main St, Apt 4". The whole string is compared with patient_address1, and any
             // difference marks every joined item Imported.
-            matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
 
             StringBuilder addressSb = new StringBuilder();
 
-            if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+            if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
             {
                 // Walks from the end so RemoveAt does not shift an unvisited item into the slot
                 // just checked.
@@ -726,7 +726,7 @@ namespace normeto.libs.CQM
 
                 addressSb = new StringBuilder();
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     String singleAddress = null;
                     foreach(DataWrapper aDw in matchingDataWrapList)
@@ -748,20 +748,20 @@ namespace normeto.libs.CQM
                 {
                     patient.patient_address1 = addressSb.ToString();
 
-                    if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                    if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                     {
                         foreach(DataWrapper aDw in matchingDataWrapList)
                         {
                             aDw.Imported = true;
                             modified = true;
 
-                            NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, aDw, DataWrapper.CompareDataTypeAndId());
+                            ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, aDw, DataWrapper.CompareDataTypeAndId());
                         }
                     }
                 }
                 else
                 {
-                    if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                    if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                     {
                         foreach(DataWrapper aDw in matchingDataWrapList)
                         {
@@ -779,7 +779,7 @@ namespace normeto.libs.CQM
 
 
             tmpDw.dataType = EnumTypes_CQM.DataType.city;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -792,14 +792,14 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
 
 
             tmpDw.dataType = EnumTypes_CQM.DataType.state;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -812,14 +812,14 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
 
 
             tmpDw.dataType = EnumTypes_CQM.DataType.postalcode;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -832,14 +832,14 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
 
 
             tmpDw.dataType = EnumTypes_CQM.DataType.country;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -859,7 +859,7 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
@@ -869,7 +869,7 @@ namespace normeto.libs.CQM
 
             // Home Phone
             tmpDw.dataType = EnumTypes_CQM.DataType.phone;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
             
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -889,7 +889,7 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
@@ -897,7 +897,7 @@ namespace normeto.libs.CQM
 
             // Work Phone
             tmpDw.dataType = EnumTypes_CQM.DataType.workPhone;
-            dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+            dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
             if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
             {
@@ -914,7 +914,7 @@ namespace normeto.libs.CQM
                     dw.Imported = true;
                     modified = true;
 
-                    NORMETOList.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
+                    ValneVo.InsertIntoSortedList(ref matchingImportedDataWrapList, dw, DataWrapper.CompareDataTypeAndId());
                 }
                 else dw.IsDuplicate = true;
             }
@@ -1026,7 +1026,7 @@ namespace normeto.libs.CQM
             // message. The else branch below, which holds all remaining sections, is skipped.
             if(patientCreateUpdateFail)
             {
-                if(NORMETOList.NotNullOrEmpty(matchingImportedDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingImportedDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel importedDw in matchingImportedDataWrapList)
                     {
@@ -1063,14 +1063,14 @@ namespace normeto.libs.CQM
             
                 List<DataWrapper> dwListForAdd = null;
                 tmpDw.dataType = EnumTypes_CQM.DataType.race;
-                dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
                 {
                     dwValue = (string)dw.data;
 
                     // Race must be a code from the known race list; anything else is an error on
                     // the item.
-                    si = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(new SelectableItem(dwValue), SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                    si = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(new SelectableItem(dwValue), SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
 
                     if(si != null)
                     {
@@ -1081,35 +1081,35 @@ namespace normeto.libs.CQM
                             // Only the first returned FieldWrapper is checked.
                             List<FieldWrapper> raceMedComp_fwList = NORMETOAdmin.Admin.getMedCompValues(destPatientAcctid.Value, "mcs", null, dateRangeEnd, 0, null, new List<int>(new int[] { -29 }), "r", null, false, true, null, out alAddWrap);
 
-                            if(NORMETOList.NotNullOrEmpty(raceMedComp_fwList))
+                            if(ValneVo.NotNullOrEmpty(raceMedComp_fwList))
                             {
                                 FieldWrapper raceMedComp_fw = raceMedComp_fwList[0];
                                 List<Code> raceMedComp_CodeList = raceMedComp_fw.getCodeList();
 
                                 // Sorted with the same comparer the lookup on the next lines uses.
-                                normeto.opti.utilities.NORMETOList.Sort(ref raceMedComp_CodeList, Code.CompareCode());
+                                normeto.opti.utilities.ValneVo.Sort(ref raceMedComp_CodeList, Code.CompareCode());
 
                                 Code raceMedComp_code = new Code(dwValue);
-                                if(normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(raceMedComp_code, raceMedComp_CodeList, Code.CompareCode()) == null)
-                                    NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                                if(normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(raceMedComp_code, raceMedComp_CodeList, Code.CompareCode()) == null)
+                                    ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                                 else dw.IsDuplicate = true;
                             }
-                            else NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                            else ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                         }
-                        else NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                        else ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                     }
                     else NORMETOErrorTracker.addStr(ref dw.errorTracker, "invalid patient race code", true);
                 }
 
                 tmpDw.dataType = EnumTypes_CQM.DataType.ethnicity;
-                dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
                 {
                     dwValue = (string)dw.data;
 
                     SelectableItem ethnicitySi = new SelectableItem(dwValue);
 
-                    si = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(ethnicitySi, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                    si = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(ethnicitySi, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
 
                     if(si != null)
                     {
@@ -1117,27 +1117,27 @@ namespace normeto.libs.CQM
                         {
                             List<FieldWrapper> ethMedComp_fwList = NORMETOAdmin.Admin.getMedCompValues(destPatientAcctid.Value, "mcs", null, dateRangeEnd, 0, null, new List<int>(new int[] { -30 }), "r", null, false, true, null, out alAddWrap);
 
-                            if(NORMETOList.NotNullOrEmpty(ethMedComp_fwList))
+                            if(ValneVo.NotNullOrEmpty(ethMedComp_fwList))
                             {
                                 FieldWrapper ethMedComp_fw = ethMedComp_fwList[0];
                                 List<Code> ethMedComp_CodeList = ethMedComp_fw.getCodeList();
 
-                                normeto.opti.utilities.NORMETOList.Sort(ref ethMedComp_CodeList, Code.CompareCode());
+                                normeto.opti.utilities.ValneVo.Sort(ref ethMedComp_CodeList, Code.CompareCode());
 
                                 Code ethMedComp_code = new Code(dwValue);
-                                if(normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(ethMedComp_code, ethMedComp_CodeList, Code.CompareCode()) == null)
-                                    NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                                if(normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(ethMedComp_code, ethMedComp_CodeList, Code.CompareCode()) == null)
+                                    ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                                 else dw.IsDuplicate = true;
                             }
-                            else NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                            else ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                         }
-                        else NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                        else ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                     }
                     else NORMETOErrorTracker.addStr(ref dw.errorTracker, "invalid patient ethnicity code", true);
                 }
 
                 tmpDw.dataType = EnumTypes_CQM.DataType.language;
-                dw = NORMETOList.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                dw = ValneVo.SearchList_GetFirstMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
                 if(dw != null && dw.Selected && dw.data != null && dw.data is string && !string.IsNullOrEmpty((string)dw.data))
                 {
                     dwValue = (string)dw.data;
@@ -1151,7 +1151,7 @@ namespace normeto.libs.CQM
                     {
                         SelectableItem langSi = new SelectableItem(dwValue);
 
-                        si = NORMETOList.SearchList_GetFirstMatching(langSi, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
+                        si = ValneVo.SearchList_GetFirstMatching(langSi, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
 
                         if(si != null) langValue = si.Code;
                     }
@@ -1166,21 +1166,21 @@ namespace normeto.libs.CQM
                         {
                             List<FieldWrapper> langMedComp_fwList = NORMETOAdmin.Admin.getMedCompValues(destPatientAcctid.Value, "mcs", null, dateRangeEnd, 0, null, new List<int>(new int[] { -44 }), "r", null, false, true, null, out alAddWrap);
 
-                            if(NORMETOList.NotNullOrEmpty(langMedComp_fwList))
+                            if(ValneVo.NotNullOrEmpty(langMedComp_fwList))
                             {
                                 FieldWrapper langMedComp_fw = langMedComp_fwList[0];
                                 List<Code> langMedComp_CodeList = langMedComp_fw.getCodeList();
 
-                                normeto.opti.utilities.NORMETOList.Sort(ref langMedComp_CodeList, Code.CompareCode());
+                                normeto.opti.utilities.ValneVo.Sort(ref langMedComp_CodeList, Code.CompareCode());
 
                                 Code langMedComp_code = new Code(langValue);
-                                if(normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(langMedComp_code, langMedComp_CodeList, Code.CompareCode()) == null)
-                                    NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                                if(normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(langMedComp_code, langMedComp_CodeList, Code.CompareCode()) == null)
+                                    ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                                 else dw.IsDuplicate = true;
                             }
-                            else NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                            else ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                         }
-                        else NORMETOList.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
+                        else ValneVo.InsertIntoSortedList(ref dwListForAdd, dw, DataWrapper.CompareDataTypeAndId());
                     }
                     else NORMETOErrorTracker.addStr(ref dw.errorTracker, "invalid patient language code", true);
                 }
@@ -1188,7 +1188,7 @@ namespace normeto.libs.CQM
                 // A fresh collection for each import, so visit records are never shared between
                 // patients.
                 mcDwColl = new MedComp_DataWrap_Collection();
-                if(NORMETOList.NotNullOrEmpty(dwListForAdd))
+                if(ValneVo.NotNullOrEmpty(dwListForAdd))
                 {
                     // Race, ethnicity and language all go into one visit record chosen for today's
                     // date. patient.acctid is set by now, also for a new patient.
@@ -1205,7 +1205,7 @@ namespace normeto.libs.CQM
                             // above. An empty CodeStr skips the item, which then keeps no status.
                             if(aDw == null || string.IsNullOrEmpty(aDw.Code.CodeStr)) continue;
 
-                            si = NORMETOList.SearchList_GetFirstMatching(new SelectableItem(aDw.Code.CodeStr), SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                            si = ValneVo.SearchList_GetFirstMatching(new SelectableItem(aDw.Code.CodeStr), SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                             if(si == null) continue;
 
 
@@ -1215,7 +1215,7 @@ namespace normeto.libs.CQM
                             // The code is appended to the list already on the record. Duplicates
                             // were filtered above for existing patients only.
                             List<Code> mcCodeList = bestMc.getCodeListForFid(-29);
-                            normeto.opti.utilities.NORMETOList.Add(ref mcCodeList, maxiCode);
+                            normeto.opti.utilities.ValneVo.Add(ref mcCodeList, maxiCode);
                             bestMc.writeCodes(-29, mcCodeList);
 
                             bestMcChanged = true;
@@ -1227,7 +1227,7 @@ namespace normeto.libs.CQM
 
                             SelectableItem ethnicitySi = new SelectableItem(aDw.Code.CodeStr);
 
-                            si = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(ethnicitySi, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                            si = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(ethnicitySi, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                             if(si == null) continue;
 
 
@@ -1235,7 +1235,7 @@ namespace normeto.libs.CQM
                             if(maxiCode == null) continue;
 
                             List<Code> mcCodeList = bestMc.getCodeListForFid(-30);
-                            normeto.opti.utilities.NORMETOList.Add(ref mcCodeList, maxiCode);
+                            normeto.opti.utilities.ValneVo.Add(ref mcCodeList, maxiCode);
                             bestMc.writeCodes(-30, mcCodeList);
 
                             bestMcChanged = true;
@@ -1253,7 +1253,7 @@ namespace normeto.libs.CQM
 
                             SelectableItem langSi = new SelectableItem(langCodeStr);
 
-                            si = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(langSi, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
+                            si = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(langSi, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
                             if(si == null) continue;
 
 
@@ -1261,7 +1261,7 @@ namespace normeto.libs.CQM
                             if(maxiCode == null) continue;
 
                             List<Code> mcCodeList = bestMc.getCodeListForFid(-44);
-                            normeto.opti.utilities.NORMETOList.Add(ref mcCodeList, maxiCode);
+                            normeto.opti.utilities.ValneVo.Add(ref mcCodeList, maxiCode);
                             bestMc.writeCodes(-44, mcCodeList);
 
                             bestMcChanged = true;
@@ -1283,14 +1283,14 @@ namespace normeto.libs.CQM
                 List<DataWrapper> matchingDataWrapList2 = null;
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.procedure;
-                matchingDataWrapList2 = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
-                NORMETOList.InsertListIntoSortedList(ref matchingDataWrapList, matchingDataWrapList2, DataWrapper.CompareDataTypeAndId(), false);
+                matchingDataWrapList2 = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                ValneVo.InsertListIntoSortedList(ref matchingDataWrapList, matchingDataWrapList2, DataWrapper.CompareDataTypeAndId(), false);
 
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.encounter;
 
-                matchingDataWrapList2 = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
-                NORMETOList.InsertListIntoSortedList(ref matchingDataWrapList, matchingDataWrapList2, DataWrapper.CompareDataTypeAndId(), false);
+                matchingDataWrapList2 = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                ValneVo.InsertListIntoSortedList(ref matchingDataWrapList, matchingDataWrapList2, DataWrapper.CompareDataTypeAndId(), false);
 
                 importProcedures(dataCont, procWrap.ImportDocEmpid, matchingDataWrapList);
 
@@ -1305,15 +1305,15 @@ namespace normeto.libs.CQM
 
                 tmpDw.dataType = EnumTypes_CQM.DataType.problemdiagnosis;
 
-                NORMETOList.AddRange(ref matchingDataWrapList, NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType()));
+                ValneVo.AddRange(ref matchingDataWrapList, ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType()));
 
                 tmpDw.dataType = EnumTypes_CQM.DataType.symptom;
 
-                NORMETOList.AddRange(ref matchingDataWrapList, NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType()));
+                ValneVo.AddRange(ref matchingDataWrapList, ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType()));
 
                 // Problems take both diagnosis and symptom items. An item without a code or start
                 // date is skipped.
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -1328,8 +1328,8 @@ namespace normeto.libs.CQM
                                 prob_Wrap_list = getProblemList(patient.acctid);
                                 pulledAllProblemData = true;
 
-                                prob_Wrap_startDateSortedList = NORMETOList.getNewList(prob_Wrap_list);
-                                NORMETOList.Sort(ref prob_Wrap_startDateSortedList, problemWrapper.CompareEffectiveStartDateAndCode());
+                                prob_Wrap_startDateSortedList = ValneVo.getNewList(prob_Wrap_list);
+                                ValneVo.Sort(ref prob_Wrap_startDateSortedList, problemWrapper.CompareEffectiveStartDateAndCode());
                             }
                         }
 
@@ -1340,7 +1340,7 @@ namespace normeto.libs.CQM
 
                         // Every imported problem gets the same status, looked up by a fixed code
                         // in the problem status list.
-                        SelectableItem statusSi = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("55561003"), SelectableItem.getProblemStatusCodeSortedList(), SelectableItem.CompareCode());
+                        SelectableItem statusSi = ValneVo.SearchList_GetFirstMatching(new SelectableItem("55561003"), SelectableItem.getProblemStatusCodeSortedList(), SelectableItem.CompareCode());
 
                         SelectableItem dxTypeSi = null;
 
@@ -1359,12 +1359,12 @@ namespace normeto.libs.CQM
 
                         bool addTranslationOnly = false;
 
-                        if(NORMETOList.NotNullOrEmpty(prob_Wrap_startDateSortedList))
+                        if(ValneVo.NotNullOrEmpty(prob_Wrap_startDateSortedList))
                         {
                             // Candidates share the effective start date; Equals2 then decides
                             // whether one is the same problem.
-                            List<problemWrapper> dateProbList = NORMETOList.SearchList_GetAllMatching(prob_Wrap_new, prob_Wrap_startDateSortedList, problemWrapper.CompareEffectiveStartDate());
-                            if(NORMETOList.NotNullOrEmpty(dateProbList))
+                            List<problemWrapper> dateProbList = ValneVo.SearchList_GetAllMatching(prob_Wrap_new, prob_Wrap_startDateSortedList, problemWrapper.CompareEffectiveStartDate());
+                            if(ValneVo.NotNullOrEmpty(dateProbList))
                             {
                                 foreach(problemWrapper dateProb_Wrap in dateProbList)
                                 {
@@ -1377,11 +1377,11 @@ namespace normeto.libs.CQM
                                         // lacks, the code is replaced by the imported one, the
                                         // translations are merged, and the problem is saved. The
                                         // item still counts as duplicate.
-                                        if(NORMETOList.OtherListContainsItemMainListNotContains(prob_Wrap_match.Problem.TranslationCodeList, prob_Wrap_new.Problem.TranslationCodeList))
+                                        if(ValneVo.OtherListContainsItemMainListNotContains(prob_Wrap_match.Problem.TranslationCodeList, prob_Wrap_new.Problem.TranslationCodeList))
                                         {
                                             prob_Wrap_match.Problem.code = prob_Wrap_new.Problem.code;
-                                            List<Code> tempCodeList = NORMETOList.getNewList(prob_Wrap_match.Problem.TranslationCodeList);
-                                            NORMETOList.AddValuesFromOther(ref tempCodeList, prob_Wrap_new.Problem.TranslationCodeList);
+                                            List<Code> tempCodeList = ValneVo.getNewList(prob_Wrap_match.Problem.TranslationCodeList);
+                                            ValneVo.AddValuesFromOther(ref tempCodeList, prob_Wrap_new.Problem.TranslationCodeList);
                                             prob_Wrap_match.Problem.TranslationCodeList = tempCodeList;
 
                                             addTranslationOnly = true;
@@ -1402,10 +1402,10 @@ namespace normeto.libs.CQM
                         else
                         {
                             prob_Wrap_new.save(true);
-                            NORMETOList.Add(ref prob_Wrap_list, prob_Wrap_new);
+                            ValneVo.Add(ref prob_Wrap_list, prob_Wrap_new);
                             // Added to both lists so a second identical item in the same file is
                             // found as a duplicate.
-                            NORMETOList.InsertIntoSortedList(ref prob_Wrap_startDateSortedList, prob_Wrap_new, problemWrapper.CompareEffectiveStartDateAndCode());
+                            ValneVo.InsertIntoSortedList(ref prob_Wrap_startDateSortedList, prob_Wrap_new, problemWrapper.CompareEffectiveStartDateAndCode());
 
                             matchingDw.Imported = true;
                         }
@@ -1425,9 +1425,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.medication;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -1446,8 +1446,8 @@ namespace normeto.libs.CQM
                                 orderWrap_list = getMedicationList(patient.acctid);
                                 pullAllMedData = true;
 
-                                orderWrap_RxCodeStartDateSortedList = NORMETOList.getNewList(orderWrap_list);
-                                NORMETOList.Sort(ref orderWrap_RxCodeStartDateSortedList, orderWrapper.CompareStartDateAndRxCode());
+                                orderWrap_RxCodeStartDateSortedList = ValneVo.getNewList(orderWrap_list);
+                                ValneVo.Sort(ref orderWrap_RxCodeStartDateSortedList, orderWrapper.CompareStartDateAndRxCode());
                             }
                         }
 
@@ -1466,9 +1466,9 @@ namespace normeto.libs.CQM
 
                         List<MedOrderSIG> directionList = new List<MedOrderSIG>();
                         MedOrderSIG directions = new MedOrderSIG();
-                        NORMETOList.Add(ref directionList, directions);
+                        ValneVo.Add(ref directionList, directions);
 
-                        if(NORMETOList.NotNullOrEmpty(matchingDw.numericValueList))
+                        if(ValneVo.NotNullOrEmpty(matchingDw.numericValueList))
                         {
                             foreach(NumericValue nv in matchingDw.numericValueList)
                             {
@@ -1495,7 +1495,7 @@ namespace normeto.libs.CQM
                                     directions.PeriodicAmount.Units = nv.Unit;
                                     directions.PeriodicAmount.Value = dose;
 
-                                    NORMETOList.Add(ref directionList, null);
+                                    ValneVo.Add(ref directionList, null);
                                 }
                             }
                         }
@@ -1505,14 +1505,14 @@ namespace normeto.libs.CQM
 
                         List<DataWrapper> medRecInterventionCodeList = null;
 
-                        if(NORMETOList.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
+                        if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                         {
                             DataWrapper reasonCodeDw = new DataWrapper();
                             reasonCodeDw.dataType = EnumTypes_CQM.DataType.reason;
 
-                            List<DataWrapper> searchList = NORMETOList.SearchList_GetAllMatching(reasonCodeDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            List<DataWrapper> searchList = ValneVo.SearchList_GetAllMatching(reasonCodeDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
-                            if(NORMETOList.NotNullOrEmpty(searchList))
+                            if(ValneVo.NotNullOrEmpty(searchList))
                             {
                                 // Each reason is tried against the reason-done list first, and
                                 // against the reason-not-done list only if that fails. Reasons
@@ -1526,17 +1526,17 @@ namespace normeto.libs.CQM
 
                                     if(resultCode == null)
                                     {
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null) mo.ReasonDoneCode = resultCode.CodeStr;
                                     }
 
                                     if(resultCode == null)
                                     {
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null) mo.ReasonNotDoneCode = resultCode.CodeStr;
                                     }
 
-                                    if(resultCode != null) NORMETOList.InsertIntoSortedList(ref medRecInterventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
+                                    if(resultCode != null) ValneVo.InsertIntoSortedList(ref medRecInterventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
                                 }
                             }
                         }
@@ -1554,19 +1554,19 @@ namespace normeto.libs.CQM
 
                         // Every imported order gets the same status, looked up by a fixed code in
                         // the medication status list.
-                        bo.Status = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("55561003"), SelectableItem.getMedstatusCodeSortedList(), SelectableItem.CompareCode()).Code;
+                        bo.Status = ValneVo.SearchList_GetFirstMatching(new SelectableItem("55561003"), SelectableItem.getMedstatusCodeSortedList(), SelectableItem.CompareCode()).Code;
 
 
                         orderWrapper orderWrap_new = new orderWrapper(7, bo, patient.acctid);
 
                         orderWrapper orderWrap_match = null;
 
-                        if(NORMETOList.NotNullOrEmpty(orderWrap_RxCodeStartDateSortedList))
+                        if(ValneVo.NotNullOrEmpty(orderWrap_RxCodeStartDateSortedList))
                         {
                             // Candidates share start date and RxCode; MedicationOrder.Equals2 then
                             // decides.
-                            List<orderWrapper> dateOrderList = NORMETOList.SearchList_GetAllMatching(orderWrap_new, orderWrap_RxCodeStartDateSortedList, orderWrapper.CompareStartDateAndRxCode());
-                            if(NORMETOList.NotNullOrEmpty(dateOrderList))
+                            List<orderWrapper> dateOrderList = ValneVo.SearchList_GetAllMatching(orderWrap_new, orderWrap_RxCodeStartDateSortedList, orderWrapper.CompareStartDateAndRxCode());
+                            if(ValneVo.NotNullOrEmpty(dateOrderList))
                             {
                                 foreach(orderWrapper dateOrder_Wrap in dateOrderList)
                                 {
@@ -1589,7 +1589,7 @@ namespace normeto.libs.CQM
                         {
                             matchingDw.IsDuplicate = true;
 
-                            if(NORMETOList.NotNullOrEmpty(medRecInterventionCodeList))
+                            if(ValneVo.NotNullOrEmpty(medRecInterventionCodeList))
                             {
                                 foreach(DataWrapper medRecInterventionCodeDw in medRecInterventionCodeList)
                                     medRecInterventionCodeDw.IsDuplicate = true;
@@ -1601,7 +1601,7 @@ namespace normeto.libs.CQM
 
                             matchingDw.Imported = true;
 
-                            if(NORMETOList.NotNullOrEmpty(medRecInterventionCodeList))
+                            if(ValneVo.NotNullOrEmpty(medRecInterventionCodeList))
                             {
                                 foreach(DataWrapper medRecInterventionCodeDw in medRecInterventionCodeList)
                                     medRecInterventionCodeDw.Imported = true;
@@ -1616,12 +1616,12 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.medication_order;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
                 // Medication orders are stored in the visit record's drug list rather than as
                 // separate orders. Duplicates are therefore looked for only in the record for the
                 // item's date.
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -1640,9 +1640,9 @@ namespace normeto.libs.CQM
 
                         List<MedOrderSIG> directionList = new List<MedOrderSIG>();
                         MedOrderSIG directions = new MedOrderSIG();
-                        NORMETOList.Add(ref directionList, directions);
+                        ValneVo.Add(ref directionList, directions);
 
-                        if(NORMETOList.NotNullOrEmpty(matchingDw.numericValueList))
+                        if(ValneVo.NotNullOrEmpty(matchingDw.numericValueList))
                         {
                             foreach(NumericValue nv in matchingDw.numericValueList)
                             {
@@ -1666,7 +1666,7 @@ namespace normeto.libs.CQM
                                     directions.PeriodicAmount.Units = nv.Unit;
                                     directions.PeriodicAmount.Value = dose;
 
-                                    NORMETOList.Add(ref directionList, null);
+                                    ValneVo.Add(ref directionList, null);
                                 }
                             }
                         }
@@ -1676,14 +1676,14 @@ namespace normeto.libs.CQM
 
                         List<DataWrapper> medRecInterventionCodeList = null;
 
-                        if(NORMETOList.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
+                        if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                         {
                             DataWrapper reasonCodeDw = new DataWrapper();
                             reasonCodeDw.dataType = EnumTypes_CQM.DataType.reason;
 
-                            List<DataWrapper> searchList = NORMETOList.SearchList_GetAllMatching(reasonCodeDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            List<DataWrapper> searchList = ValneVo.SearchList_GetAllMatching(reasonCodeDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
-                            if(NORMETOList.NotNullOrEmpty(searchList))
+                            if(ValneVo.NotNullOrEmpty(searchList))
                             {
                                 foreach(DataWrapper searchDw in searchList)
                                 {
@@ -1693,17 +1693,17 @@ namespace normeto.libs.CQM
 
                                     if(resultCode == null)
                                     {
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null) mo.ReasonDoneCode = resultCode.CodeStr;
                                     }
 
                                     if(resultCode == null)
                                     {
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null) mo.ReasonNotDoneCode = resultCode.CodeStr;
                                     }
 
-                                    if(resultCode != null) NORMETOList.InsertIntoSortedList(ref medRecInterventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
+                                    if(resultCode != null) ValneVo.InsertIntoSortedList(ref medRecInterventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
                                 }
                             }
                         }
@@ -1718,7 +1718,7 @@ namespace normeto.libs.CQM
                         else
                             bo.EndDate = DateTime.MinValue;
 
-                        bo.Status = NORMETOList.SearchList_GetFirstMatching(new SelectableItem("55561003"), SelectableItem.getMedstatusCodeSortedList(), SelectableItem.CompareCode()).Code;
+                        bo.Status = ValneVo.SearchList_GetFirstMatching(new SelectableItem("55561003"), SelectableItem.getMedstatusCodeSortedList(), SelectableItem.CompareCode()).Code;
 
 
                         MedComp_DataWrap mcDw = getBestMedCompForDataWrap(patient.acctid, newPatient, procWrap.ImportDocEmpid, matchingDw, ref mcDwColl);
@@ -1730,10 +1730,10 @@ namespace normeto.libs.CQM
 
                         BasicOrder match_bo = null;
 
-                        if(NORMETOList.NotNullOrEmpty(mrDrugList))
+                        if(ValneVo.NotNullOrEmpty(mrDrugList))
                         {
-                            List<BasicOrder> dateOrderList = NORMETOList.SearchList_GetAllMatching(bo, mrDrugList, BasicOrder.CompareStartDateAndRxCode());
-                            if(NORMETOList.NotNullOrEmpty(dateOrderList))
+                            List<BasicOrder> dateOrderList = ValneVo.SearchList_GetAllMatching(bo, mrDrugList, BasicOrder.CompareStartDateAndRxCode());
+                            if(ValneVo.NotNullOrEmpty(dateOrderList))
                             {
                                 foreach(BasicOrder dateOrder_Wrap in dateOrderList)
                                 {
@@ -1755,7 +1755,7 @@ namespace normeto.libs.CQM
                         {
                             matchingDw.IsDuplicate = true;
 
-                            if(NORMETOList.NotNullOrEmpty(medRecInterventionCodeList))
+                            if(ValneVo.NotNullOrEmpty(medRecInterventionCodeList))
                             {
                                 foreach(DataWrapper medRecInterventionCodeDw in medRecInterventionCodeList)
                                     medRecInterventionCodeDw.IsDuplicate = true;
@@ -1770,13 +1770,13 @@ namespace normeto.libs.CQM
                             // The drug list is serialized back into the record's xml under
                             // "drug_med_xml". The record itself is saved with the others at the
                             // end.
-                            NORMETOList.Add(ref mrDrugList, bo);
+                            ValneVo.Add(ref mrDrugList, bo);
                             mc.drugs = mrDrugList;
                             mc.xml = CNIcomponent.updateXML(mc.xml, "drug_med_xml", NORMETOAdmin.Serialize(mc.drugs));
 
                             mcDw.Modified = true;
 
-                            if(NORMETOList.NotNullOrEmpty(medRecInterventionCodeList))
+                            if(ValneVo.NotNullOrEmpty(medRecInterventionCodeList))
                             {
                                 foreach(DataWrapper medRecInterventionCodeDw in medRecInterventionCodeList)
                                     medRecInterventionCodeDw.Imported = true;
@@ -1801,9 +1801,9 @@ namespace normeto.libs.CQM
                 // set.
                 tmpDw.dataType = EnumTypes_CQM.DataType.treatment;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -1864,7 +1864,7 @@ namespace normeto.libs.CQM
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
                             // A reason on a BMI item is stored as a code in field -177.
-                            DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -177, SelectableItem.getPatientReasonRefusedCodeSortedList(), reasonDw);
@@ -1879,9 +1879,9 @@ namespace normeto.libs.CQM
 
                 tmpDw.dataType = EnumTypes_CQM.DataType.screening;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -1929,10 +1929,10 @@ namespace normeto.libs.CQM
                             }
 
 
-                            if(NORMETOList.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
+                            if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                             {
                                 tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                                DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
                                     setMedCompFieldCode(mcDw, -176, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw);
@@ -1967,10 +1967,10 @@ namespace normeto.libs.CQM
                             }
 
 
-                            if(NORMETOList.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
+                            if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                             {
                                 tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                                DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
                                     setMedCompFieldCode(mcDw, -175, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw);
@@ -1990,17 +1990,17 @@ namespace normeto.libs.CQM
                             {
                                 SelectableItem valueSi = new SelectableItem(matchingDw.ValueCode.CodeStr);
 
-                                if(NORMETOList.SearchList_GetFirstMatching(valueSi, SelectableItem.getMacularEdemaFindingsPresentCodeSortedList(), SelectableItem.CompareCode()) != null)
+                                if(ValneVo.SearchList_GetFirstMatching(valueSi, SelectableItem.getMacularEdemaFindingsPresentCodeSortedList(), SelectableItem.CompareCode()) != null)
                                 {
                                     setMedCompFieldValueCode(mcDw, -171, SelectableItem.getMacularEdemaFindingsPresentCodeSortedList(), matchingDw);
                                     setMedCompFieldStartAndEndDate(mcDw, -171, matchingDw);
                                 }
-                                else if(NORMETOList.SearchList_GetFirstMatching(valueSi, SelectableItem.getMacularEdemaFindingsAbsentCodeSortedList(), SelectableItem.CompareCode()) != null)
+                                else if(ValneVo.SearchList_GetFirstMatching(valueSi, SelectableItem.getMacularEdemaFindingsAbsentCodeSortedList(), SelectableItem.CompareCode()) != null)
                                 {
                                     setMedCompFieldValueCode(mcDw, -179, SelectableItem.getMacularEdemaFindingsAbsentCodeSortedList(), matchingDw);
                                     setMedCompFieldStartAndEndDate(mcDw, -179, matchingDw);
                                 }
-                                else if(NORMETOList.SearchList_GetFirstMatching(valueSi, SelectableItem.getSeverityOfRetinopathyCodeSortedList(), SelectableItem.CompareCode()) != null)
+                                else if(ValneVo.SearchList_GetFirstMatching(valueSi, SelectableItem.getSeverityOfRetinopathyCodeSortedList(), SelectableItem.CompareCode()) != null)
                                 {
                                     setMedCompFieldValueCode(mcDw, -35, SelectableItem.getSeverityOfRetinopathyCodeSortedList(), matchingDw);
                                     setMedCompFieldStartAndEndDate(mcDw, -35, matchingDw);
@@ -2009,12 +2009,12 @@ namespace normeto.libs.CQM
 
                             // Nested items are checked one by one, so a nested finding can
                             // overwrite the field set from ValueCode above.
-                            if(NORMETOList.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
+                            if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                             {
                                 DataWrapper reasonDw = null;
 
                                 tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                                reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
                                     setMedCompFieldCode(mcDw, -148, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw);
@@ -2022,7 +2022,7 @@ namespace normeto.libs.CQM
                                 }
 
                                 tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingPresent;
-                                reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
                                     setMedCompFieldValueCode(mcDw, -171, SelectableItem.getMacularEdemaFindingsPresentCodeSortedList(), reasonDw);
@@ -2030,7 +2030,7 @@ namespace normeto.libs.CQM
                                 }
 
                                 tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingAbsent;
-                                reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
                                     setMedCompFieldValueCode(mcDw, -179, SelectableItem.getMacularEdemaFindingsAbsentCodeSortedList(), reasonDw);
@@ -2038,7 +2038,7 @@ namespace normeto.libs.CQM
                                 }
 
                                 tmpDw.dataType = EnumTypes_CQM.DataType.levelOfSeverityOfRetinopathyFinding;
-                                reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw != null)
                                 {
                                     setMedCompFieldValueCode(mcDw, -35, SelectableItem.getSeverityOfRetinopathyCodeSortedList(), reasonDw);
@@ -2055,9 +2055,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_use_screening;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -2081,7 +2081,7 @@ namespace normeto.libs.CQM
 
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                            DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -146, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw);
@@ -2095,9 +2095,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_use_assessment;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -2118,7 +2118,7 @@ namespace normeto.libs.CQM
 
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_user;
-                            DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -147, SelectableItem.getTobaccoUserCodeSortedList(), reasonDw);
@@ -2126,7 +2126,7 @@ namespace normeto.libs.CQM
                             }
 
                             tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_non_user;
-                            reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -145, SelectableItem.getTobaccoNonUserCodeSortedList(), reasonDw);
@@ -2134,7 +2134,7 @@ namespace normeto.libs.CQM
                             }
 
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                            reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -146, SelectableItem.getMedicalReasonCodeSortedList(), reasonDw);
@@ -2155,9 +2155,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.intervention;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -2186,7 +2186,7 @@ namespace normeto.libs.CQM
                             || CodeRangeCollection.codeInRange(dataCont.CounselingForNutritionCodeRangeColl, matchingDw.Code)
                             || CodeRangeCollection.codeInRange(dataCont.CounselingForPhysicalActivityCodeRangeColl, matchingDw.Code)))
                             || (!string.IsNullOrEmpty(matchingDw.Code.CodeStr)
-                                && NORMETOList.SearchList_GetFirstMatching(matchingDw.Code, ValueSet.getInterventionCodeSortedList(), Code.CompareCode()) != null))
+                                && ValneVo.SearchList_GetFirstMatching(matchingDw.Code, ValueSet.getInterventionCodeSortedList(), Code.CompareCode()) != null))
                         {
                             // pullAllEADone and the two lists are shared with the counseling
                             // section below. Both sections dedupe against one set of stored
@@ -2196,8 +2196,8 @@ namespace normeto.libs.CQM
                                 intv_Wrap_list = getInterventionList(patient.acctid);
                                 pullAllEADone = true;
 
-                                intv_Wrap_startDateSortedList = NORMETOList.getNewList(intv_Wrap_list);
-                                NORMETOList.Sort(ref intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
+                                intv_Wrap_startDateSortedList = ValneVo.getNewList(intv_Wrap_list);
+                                ValneVo.Sort(ref intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
                             }
 
 
@@ -2214,14 +2214,14 @@ namespace normeto.libs.CQM
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
 
-                            List<DataWrapper> matchingSubDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            List<DataWrapper> matchingSubDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
                             List<DataWrapper> interventionCodeList = null;
 
                             DataWrapper reasonDoneCodeIntvDw = null;
                             DataWrapper reasonNotDoneCodeIntvDw = null;
 
-                            if(NORMETOList.NotNullOrEmpty(matchingSubDataWrapList))
+                            if(ValneVo.NotNullOrEmpty(matchingSubDataWrapList))
                             {
                                 foreach(DataWrapper searchDw in matchingSubDataWrapList)
                                 {
@@ -2231,7 +2231,7 @@ namespace normeto.libs.CQM
 
                                     if(resultCode == null)
                                     {
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null)
                                         {
                                             mrIntervention.reasonDoneCode = resultCode.CodeStr;
@@ -2245,7 +2245,7 @@ namespace normeto.libs.CQM
                                         // list, whether or not the not-done list holds it.
                                         matchingDw.boolValue = false;
 
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null)
                                         {
                                             mrIntervention.reasonNotDoneCode = resultCode.CodeStr;
@@ -2253,7 +2253,7 @@ namespace normeto.libs.CQM
                                         }
                                     }
 
-                                    if(resultCode != null) NORMETOList.InsertIntoSortedList(ref interventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
+                                    if(resultCode != null) ValneVo.InsertIntoSortedList(ref interventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
                                 }
                             }
 
@@ -2265,12 +2265,12 @@ namespace normeto.libs.CQM
                             bool addReasonDone = false;
                             bool addReasonNotDone = false;
 
-                            if(NORMETOList.NotNullOrEmpty(intv_Wrap_startDateSortedList))
+                            if(ValneVo.NotNullOrEmpty(intv_Wrap_startDateSortedList))
                             {
                                 // Candidates share start date, code and nullFlavor; Equals then
                                 // decides.
-                                List<interventionWrapper> dateIntvList = NORMETOList.SearchList_GetAllMatching(intv_Wrap_new, intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
-                                if(NORMETOList.NotNullOrEmpty(dateIntvList))
+                                List<interventionWrapper> dateIntvList = ValneVo.SearchList_GetAllMatching(intv_Wrap_new, intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
+                                if(ValneVo.NotNullOrEmpty(dateIntvList))
                                 {
                                     foreach(interventionWrapper dateIntv_Wrap in dateIntvList)
                                     {
@@ -2326,10 +2326,10 @@ namespace normeto.libs.CQM
 
                                             // Translation codes the stored record lacks are merged
                                             // in, which also calls for a save.
-                                            if(NORMETOList.OtherListContainsItemMainListNotContains(foundIntv_Wrap.Intervention.TranslationCodeList, intv_Wrap_new.Intervention.TranslationCodeList))
+                                            if(ValneVo.OtherListContainsItemMainListNotContains(foundIntv_Wrap.Intervention.TranslationCodeList, intv_Wrap_new.Intervention.TranslationCodeList))
                                             {
                                                 List<Code> tempCodeList = foundIntv_Wrap.Intervention.TranslationCodeList;
-                                                NORMETOList.AddValuesFromOther(ref tempCodeList, intv_Wrap_new.Intervention.TranslationCodeList);
+                                                ValneVo.AddValuesFromOther(ref tempCodeList, intv_Wrap_new.Intervention.TranslationCodeList);
                                                 foundIntv_Wrap.Intervention.TranslationCodeList = tempCodeList;
 
                                                 isUpdated = true;
@@ -2347,7 +2347,7 @@ namespace normeto.libs.CQM
                             {
                                 matchingDw.IsDuplicate = true;
 
-                                if(NORMETOList.NotNullOrEmpty(interventionCodeList))
+                                if(ValneVo.NotNullOrEmpty(interventionCodeList))
                                 {
                                     foreach(DataWrapper intvCodeDw in interventionCodeList)
                                     {
@@ -2377,12 +2377,12 @@ namespace normeto.libs.CQM
                                 // Added to both lists so a later identical item, here or in the
                                 // counseling section, counts as a duplicate.
                                 intv_Wrap_new.save(true);
-                                NORMETOList.Add(ref intv_Wrap_list, intv_Wrap_new);
-                                NORMETOList.InsertIntoSortedList(ref intv_Wrap_startDateSortedList, intv_Wrap_new, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
+                                ValneVo.Add(ref intv_Wrap_list, intv_Wrap_new);
+                                ValneVo.InsertIntoSortedList(ref intv_Wrap_startDateSortedList, intv_Wrap_new, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
 
                                 matchingDw.Imported = true;
 
-                                if(NORMETOList.NotNullOrEmpty(interventionCodeList))
+                                if(ValneVo.NotNullOrEmpty(interventionCodeList))
                                 {
                                     foreach(DataWrapper intvCodeDw in interventionCodeList)
                                     {
@@ -2400,9 +2400,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.counseling_notdone;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -2420,7 +2420,7 @@ namespace normeto.libs.CQM
 
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                            DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 // Same date, so this resolves to the visit record found just
@@ -2450,15 +2450,15 @@ namespace normeto.libs.CQM
                             || CodeRangeCollection.codeInRange(dataCont.CounselingForNutritionCodeRangeColl, matchingDw.Code)
                             || CodeRangeCollection.codeInRange(dataCont.CounselingForPhysicalActivityCodeRangeColl, matchingDw.Code)))
                             || (!string.IsNullOrEmpty(matchingDw.Code.CodeStr)
-                                && NORMETOList.SearchList_GetFirstMatching(matchingDw.Code, ValueSet.getInterventionCodeSortedList(), Code.CompareCode()) != null))
+                                && ValneVo.SearchList_GetFirstMatching(matchingDw.Code, ValueSet.getInterventionCodeSortedList(), Code.CompareCode()) != null))
                         {
                             if(!newPatient && !pullAllEADone)
                             {
                                 intv_Wrap_list = getInterventionList(patient.acctid);
                                 pullAllEADone = true;
 
-                                intv_Wrap_startDateSortedList = NORMETOList.getNewList(intv_Wrap_list);
-                                NORMETOList.Sort(ref intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
+                                intv_Wrap_startDateSortedList = ValneVo.getNewList(intv_Wrap_list);
+                                ValneVo.Sort(ref intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
                             }
 
 
@@ -2474,14 +2474,14 @@ namespace normeto.libs.CQM
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
 
-                            List<DataWrapper> matchingSubDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            List<DataWrapper> matchingSubDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
                             List<DataWrapper> interventionCodeList = null;
 
                             DataWrapper reasonDoneCodeIntvDw = null;
                             DataWrapper reasonNotDoneCodeIntvDw = null;
 
-                            if(NORMETOList.NotNullOrEmpty(matchingSubDataWrapList))
+                            if(ValneVo.NotNullOrEmpty(matchingSubDataWrapList))
                             {
                                 foreach(DataWrapper searchDw in matchingSubDataWrapList)
                                 {
@@ -2491,7 +2491,7 @@ namespace normeto.libs.CQM
 
                                     if(resultCode == null)
                                     {
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getInterventionReasonDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null)
                                         {
                                             mrIntervention.reasonDoneCode = resultCode.CodeStr;
@@ -2503,7 +2503,7 @@ namespace normeto.libs.CQM
                                     {
                                         matchingDw.boolValue = false;
 
-                                        resultCode = NORMETOList.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
+                                        resultCode = ValneVo.SearchList_GetFirstMatching(searchDw.Code, ValueSet.getMedicalOrOtherReasonNotDoneCodeSortedList(), Code.CompareCode());
                                         if(resultCode != null)
                                         {
                                             mrIntervention.reasonNotDoneCode = resultCode.CodeStr;
@@ -2511,7 +2511,7 @@ namespace normeto.libs.CQM
                                         }
                                     }
 
-                                    if(resultCode != null) NORMETOList.InsertIntoSortedList(ref interventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
+                                    if(resultCode != null) ValneVo.InsertIntoSortedList(ref interventionCodeList, searchDw, DataWrapper.CompareDataTypeAndId());
                                 }
                             }
 
@@ -2523,10 +2523,10 @@ namespace normeto.libs.CQM
                             bool addReasonDone = false;
                             bool addReasonNotDone = false;
 
-                            if(NORMETOList.NotNullOrEmpty(intv_Wrap_startDateSortedList))
+                            if(ValneVo.NotNullOrEmpty(intv_Wrap_startDateSortedList))
                             {
-                                List<interventionWrapper> dateIntvList = NORMETOList.SearchList_GetAllMatching(intv_Wrap_new, intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
-                                if(NORMETOList.NotNullOrEmpty(dateIntvList))
+                                List<interventionWrapper> dateIntvList = ValneVo.SearchList_GetAllMatching(intv_Wrap_new, intv_Wrap_startDateSortedList, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
+                                if(ValneVo.NotNullOrEmpty(dateIntvList))
                                 {
                                     foreach(interventionWrapper dateIntv_Wrap in dateIntvList)
                                     {
@@ -2571,10 +2571,10 @@ namespace normeto.libs.CQM
                                                 }
                                             }
 
-                                            if(NORMETOList.OtherListContainsItemMainListNotContains(foundIntv_Wrap.Intervention.TranslationCodeList, intv_Wrap_new.Intervention.TranslationCodeList))
+                                            if(ValneVo.OtherListContainsItemMainListNotContains(foundIntv_Wrap.Intervention.TranslationCodeList, intv_Wrap_new.Intervention.TranslationCodeList))
                                             {
                                                 List<Code> tempCodeList = foundIntv_Wrap.Intervention.TranslationCodeList;
-                                                NORMETOList.AddValuesFromOther(ref tempCodeList, intv_Wrap_new.Intervention.TranslationCodeList);
+                                                ValneVo.AddValuesFromOther(ref tempCodeList, intv_Wrap_new.Intervention.TranslationCodeList);
                                                 foundIntv_Wrap.Intervention.TranslationCodeList = tempCodeList;
 
                                                 isUpdated = true;
@@ -2590,7 +2590,7 @@ namespace normeto.libs.CQM
                             {
                                 matchingDw.IsDuplicate = true;
 
-                                if(NORMETOList.NotNullOrEmpty(interventionCodeList))
+                                if(ValneVo.NotNullOrEmpty(interventionCodeList))
                                 {
                                     foreach(DataWrapper intvCodeDw in interventionCodeList)
                                     {
@@ -2618,12 +2618,12 @@ namespace normeto.libs.CQM
                             else
                             {
                                 intv_Wrap_new.save(true);
-                                NORMETOList.Add(ref intv_Wrap_list, intv_Wrap_new);
-                                NORMETOList.InsertIntoSortedList(ref intv_Wrap_startDateSortedList, intv_Wrap_new, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
+                                ValneVo.Add(ref intv_Wrap_list, intv_Wrap_new);
+                                ValneVo.InsertIntoSortedList(ref intv_Wrap_startDateSortedList, intv_Wrap_new, interventionWrapper.CompareEffectiveStartDateAndCodeAndNullflavor());
 
                                 matchingDw.Imported = true;
 
-                                if(NORMETOList.NotNullOrEmpty(interventionCodeList))
+                                if(ValneVo.NotNullOrEmpty(interventionCodeList))
                                 {
                                     foreach(DataWrapper intvCodeDw in interventionCodeList)
                                     {
@@ -2645,9 +2645,9 @@ namespace normeto.libs.CQM
                 // tmpDw here is whichever search key was last assigned; only dataType matters.
                 tmpDw.dataType = EnumTypes_CQM.DataType.device;
 
-                List<DataWrapper> device_dwList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                List<DataWrapper> device_dwList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(device_dwList))
+                if(ValneVo.NotNullOrEmpty(device_dwList))
                 {
                     // Stored devices are read once and shared with the device sets inside
                     // procedures. They are sorted by applied date and code, and separately by fid.
@@ -2656,11 +2656,11 @@ namespace normeto.libs.CQM
                         deviceWrapList = getDeviceList(patient.acctid);
                         pulledAllEhrFileDevices = true;
 
-                        deviceWrapAppliedDateAndCodeSortedList = NORMETOList.getNewList(deviceWrapList);
-                        NORMETOList.Sort(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
+                        deviceWrapAppliedDateAndCodeSortedList = ValneVo.getNewList(deviceWrapList);
+                        ValneVo.Sort(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
 
-                        deviceWrapFidSortedList = NORMETOList.getNewList(deviceWrapList);
-                        NORMETOList.Sort(ref deviceWrapFidSortedList, deviceWrapper.CompareFid());
+                        deviceWrapFidSortedList = ValneVo.getNewList(deviceWrapList);
+                        ValneVo.Sort(ref deviceWrapFidSortedList, deviceWrapper.CompareFid());
                     }
 
                     foreach(DataWrapper aDw in device_dwList)
@@ -2671,12 +2671,12 @@ namespace normeto.libs.CQM
 
                         deviceWrapper deviceWrap_new = new deviceWrapper(mrDevice, patient.acctid);
 
-                        List<deviceWrapper> dateDeviceWrapList = NORMETOList.SearchList_GetAllMatching(deviceWrap_new, deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
+                        List<deviceWrapper> dateDeviceWrapList = ValneVo.SearchList_GetAllMatching(deviceWrap_new, deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
 
                         deviceWrapper deviceWrap_match = null;
                         bool deviceWrap_UpdateTranslationCodeS = false;
 
-                        if(NORMETOList.NotNullOrEmpty(dateDeviceWrapList))
+                        if(ValneVo.NotNullOrEmpty(dateDeviceWrapList))
                         {
                             foreach(deviceWrapper dateDwId_DeviceWrap in dateDeviceWrapList)
                             {
@@ -2688,10 +2688,10 @@ namespace normeto.libs.CQM
                                 {
                                     deviceWrap_match = dateDwId_DeviceWrap;
 
-                                    if(NORMETOList.OtherListContainsItemMainListNotContains(deviceWrap_match.MrDevice.TranslationCodeList, deviceWrap_new.MrDevice.TranslationCodeList))
+                                    if(ValneVo.OtherListContainsItemMainListNotContains(deviceWrap_match.MrDevice.TranslationCodeList, deviceWrap_new.MrDevice.TranslationCodeList))
                                     {
                                         List<Code> tempCodeList = deviceWrap_match.MrDevice.TranslationCodeList;
-                                        NORMETOList.AddValuesFromOther(ref tempCodeList, deviceWrap_new.MrDevice.TranslationCodeList);
+                                        ValneVo.AddValuesFromOther(ref tempCodeList, deviceWrap_new.MrDevice.TranslationCodeList);
                                         deviceWrap_match.MrDevice.TranslationCodeList = tempCodeList;
 
                                         deviceWrap_UpdateTranslationCodeS = true;
@@ -2711,11 +2711,11 @@ namespace normeto.libs.CQM
                         else
                         {
                             deviceWrap_new.save();
-                            NORMETOList.Add(ref deviceWrapList, deviceWrap_new);
+                            ValneVo.Add(ref deviceWrapList, deviceWrap_new);
                             // Kept in both sorted lists so later items and procedure device links
                             // find it.
-                            NORMETOList.InsertIntoSortedList(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrap_new, deviceWrapper.CompareAppliedDateAndCode());
-                            NORMETOList.InsertIntoSortedList(ref deviceWrapFidSortedList, deviceWrap_new, deviceWrapper.CompareFid());
+                            ValneVo.InsertIntoSortedList(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrap_new, deviceWrapper.CompareAppliedDateAndCode());
+                            ValneVo.InsertIntoSortedList(ref deviceWrapFidSortedList, deviceWrap_new, deviceWrapper.CompareFid());
 
                             aDw.Imported = true;
                         }
@@ -2729,9 +2729,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.communication;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -2756,7 +2756,7 @@ namespace normeto.libs.CQM
 
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                            DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -186, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw);
@@ -2774,7 +2774,7 @@ namespace normeto.libs.CQM
 
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                            DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -182, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw);
@@ -2792,7 +2792,7 @@ namespace normeto.libs.CQM
 
                             tmpDw = new DataWrapper();
                             tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                            DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null)
                             {
                                 setMedCompFieldCode(mcDw, -183, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw);
@@ -2809,18 +2809,18 @@ namespace normeto.libs.CQM
 
                         // Nested findings are handled after the item's own code and may write the
                         // same fields again.
-                        if(NORMETOList.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
+                        if(ValneVo.NotNullOrEmpty(matchingDw.dataWrapListDataTypeIdSorted))
                         {
                             DataWrapper reasonDw = null;
                             tmpDw = new DataWrapper();
 
                             tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingAbsent;
-                            reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null)
                             {
                                 tmpDw = new DataWrapper();
                                 tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                                DataWrapper reasonDw2 = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                DataWrapper reasonDw2 = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw2 != null)
                                 {
                                     setMedCompFieldCode(mcDw, -186, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw2);
@@ -2843,12 +2843,12 @@ namespace normeto.libs.CQM
 
 
                             tmpDw.dataType = EnumTypes_CQM.DataType.macularEdemaFindingPresent;
-                            reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null)
                             { 
                                 tmpDw = new DataWrapper();
                                 tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                                DataWrapper reasonDw2 = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                DataWrapper reasonDw2 = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw2 != null)
                                 {
                                     setMedCompFieldCode(mcDw, -182, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw2);
@@ -2867,12 +2867,12 @@ namespace normeto.libs.CQM
 
 
                             tmpDw.dataType = EnumTypes_CQM.DataType.levelOfSeverityOfRetinopathyFinding;
-                            reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null)
                             {
                                 tmpDw = new DataWrapper();
                                 tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                                DataWrapper reasonDw2 = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                                DataWrapper reasonDw2 = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                                 if(reasonDw2 != null)
                                 {
                                     setMedCompFieldCode(mcDw, -183, SelectableItem.getMedicalAndPatientReasonCodeSortedList(), reasonDw2);
@@ -2891,7 +2891,7 @@ namespace normeto.libs.CQM
 
 
                             tmpDw.dataType = EnumTypes_CQM.DataType.consultantReport;
-                            reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                            reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                             if(reasonDw != null && reasonDw.Code != null && !string.IsNullOrEmpty(reasonDw.Code.CodeStr))
                             {
                                 setMedCompFieldCode(mcDw, -143, SelectableItem.getConsultationReportTypeCodeSortedList(), reasonDw); 
@@ -2911,9 +2911,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.tobacco_use;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -2946,9 +2946,9 @@ namespace normeto.libs.CQM
                 tmpDw = new DataWrapper_ValvaRel();
                 tmpDw.dataType = EnumTypes_CQM.DataType.payer;
 
-                matchingDataWrapList = NORMETOList.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
+                matchingDataWrapList = ValneVo.SearchList_GetAllMatching(tmpDw, dataWrapList, DataWrapper.CompareDataType());
 
-                if(NORMETOList.NotNullOrEmpty(matchingDataWrapList))
+                if(ValneVo.NotNullOrEmpty(matchingDataWrapList))
                 {
                     foreach(DataWrapper_ValvaRel matchingDw in matchingDataWrapList)
                     {
@@ -2968,7 +2968,7 @@ namespace normeto.libs.CQM
                         else if(insId > 0) insKey = new Insurance(insId);
 
                         // Looked up in the task's insurance list, not the database.
-                        if(insKey != null) ins = NORMETOList.SearchList_GetFirstMatching(insKey, procWrap.insuranceIdSortedList, Insurance.CompareId());
+                        if(insKey != null) ins = ValneVo.SearchList_GetFirstMatching(insKey, procWrap.insuranceIdSortedList, Insurance.CompareId());
 
                         bool updateIns = true;
                         if(ins != null) updateIns = !string.Equals(ins.hl7PayerTypeCode, matchingDw.ValueCode.CodeStr);
@@ -3004,7 +3004,7 @@ namespace normeto.libs.CQM
 
                                 if(NORMETOAdmin.Admin.createIns(ins) > 0)
                                 {
-                                    NORMETOList.InsertIntoSortedList(ref procWrap.insuranceIdSortedList, ins, Insurance.CompareId());
+                                    ValneVo.InsertIntoSortedList(ref procWrap.insuranceIdSortedList, ins, Insurance.CompareId());
 
                                     patientDw.PatientProp.setPatientInsValue(Patient.ifields.p_insid, 0, ins.insid.ToString());
 
@@ -3060,7 +3060,7 @@ namespace normeto.libs.CQM
                 // The patient is saved a second time only for insurance changes, with the stored
                 // record read fresh as the old version. A failure resets Imported on the insurance
                 // items only.
-                if(patientDw.Modified && NORMETOList.NotNullOrEmpty(patientDw.DataWrapIdSortedList))
+                if(patientDw.Modified && ValneVo.NotNullOrEmpty(patientDw.DataWrapIdSortedList))
                 {
                     Patient currentPatient = NORMETOAdmin.Admin.getPatient(patientDw.PatientProp.acctid, out alAddWrap);
 
@@ -3085,14 +3085,14 @@ namespace normeto.libs.CQM
                 }
 
                 // Done creating and saving MedComp wrappers, now save them
-                if(NORMETOList.NotNullOrEmpty(mcDwColl.McDataWrapStarDateTimeSortedList))
+                if(ValneVo.NotNullOrEmpty(mcDwColl.McDataWrapStarDateTimeSortedList))
                 {
                     // Visit records are saved once here, after all sections, so several items
                     // hitting one record cost one save. A record is skipped unless ForceSave is
                     // set or it was modified with items attached.
                     foreach(MedComp_DataWrap mcDw in mcDwColl.McDataWrapStarDateTimeSortedList)
                     {
-                        if(!mcDw.ForceSave && (!mcDw.Modified || !NORMETOList.NotNullOrEmpty(mcDw.DataWrapIdSortedList))) continue;
+                        if(!mcDw.ForceSave && (!mcDw.Modified || !ValneVo.NotNullOrEmpty(mcDw.DataWrapIdSortedList))) continue;
 
                         // A failed save resets Imported on every item attached to that record.
                         if(!NORMETOAdmin.Admin.updateMC(mcDw.Mc, true, true, false))
@@ -3131,7 +3131,7 @@ namespace normeto.libs.CQM
         /// </summary>
         private void importProcedures(DataContainer dataCont, int? importDocEmpid, List<DataWrapper> matchingDataWrapList)
         {
-            if(!NORMETOList.NotNullOrEmpty(matchingDataWrapList)) return;
+            if(!ValneVo.NotNullOrEmpty(matchingDataWrapList)) return;
 
             DataWrapper tmpDw = null;
 
@@ -3148,7 +3148,7 @@ namespace normeto.libs.CQM
 
                     tmpDw = new DataWrapper();
                     tmpDw.dataType = EnumTypes_CQM.DataType.reason;
-                    DataWrapper reasonDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                    DataWrapper reasonDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                     if(reasonDw != null)
                     {
                         // Same date, so this resolves to the record found above.
@@ -3170,8 +3170,8 @@ namespace normeto.libs.CQM
                             procedureWrapList = getProcedureList(patient.acctid);
                             pulledAllEhrFileProcedures = true;
 
-                            procedureWrapStartDateAndCodeSortedList = NORMETOList.getNewList(procedureWrapList);
-                            NORMETOList.Sort(ref procedureWrapStartDateAndCodeSortedList, procedureWrapper.CompareEffectiveStartDateAndCode());
+                            procedureWrapStartDateAndCodeSortedList = ValneVo.getNewList(procedureWrapList);
+                            ValneVo.Sort(ref procedureWrapStartDateAndCodeSortedList, procedureWrapper.CompareEffectiveStartDateAndCode());
                         }
                     }
 
@@ -3179,7 +3179,7 @@ namespace normeto.libs.CQM
                     tmpDw = new DataWrapper();
                     tmpDw.dataType = EnumTypes_CQM.DataType.deviceset;
 
-                    DataWrapper devDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                    DataWrapper devDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
 
                     deviceWrapper foundDeviceWrap = null;
 
@@ -3191,11 +3191,11 @@ namespace normeto.libs.CQM
                             deviceWrapList = getDeviceList(patient.acctid);
                             pulledAllEhrFileDevices = true;
 
-                            deviceWrapAppliedDateAndCodeSortedList = NORMETOList.getNewList(deviceWrapList);
-                            NORMETOList.Sort(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
+                            deviceWrapAppliedDateAndCodeSortedList = ValneVo.getNewList(deviceWrapList);
+                            ValneVo.Sort(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
 
-                            deviceWrapFidSortedList = NORMETOList.getNewList(deviceWrapList);
-                            NORMETOList.Sort(ref deviceWrapFidSortedList, deviceWrapper.CompareFid());
+                            deviceWrapFidSortedList = ValneVo.getNewList(deviceWrapList);
+                            ValneVo.Sort(ref deviceWrapFidSortedList, deviceWrapper.CompareFid());
                         }
 
 
@@ -3204,11 +3204,11 @@ namespace normeto.libs.CQM
 
                         deviceWrapper deviceWrap_new = new deviceWrapper(mrDevice, patient.acctid);
 
-                        List<deviceWrapper> dateDeviceWrapList = NORMETOList.SearchList_GetAllMatching(deviceWrap_new, deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
+                        List<deviceWrapper> dateDeviceWrapList = ValneVo.SearchList_GetAllMatching(deviceWrap_new, deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
 
                         bool deviceWrap_UpdateTranslationCodeS = false;
 
-                        if(NORMETOList.NotNullOrEmpty(dateDeviceWrapList))
+                        if(ValneVo.NotNullOrEmpty(dateDeviceWrapList))
                         {
                             foreach(deviceWrapper dateDwId_DeviceWrap in dateDeviceWrapList)
                             {
@@ -3217,10 +3217,10 @@ namespace normeto.libs.CQM
                                 {
                                     foundDeviceWrap = dateDwId_DeviceWrap;
 
-                                    if(NORMETOList.OtherListContainsItemMainListNotContains(foundDeviceWrap.MrDevice.TranslationCodeList, deviceWrap_new.MrDevice.TranslationCodeList))
+                                    if(ValneVo.OtherListContainsItemMainListNotContains(foundDeviceWrap.MrDevice.TranslationCodeList, deviceWrap_new.MrDevice.TranslationCodeList))
                                     {
                                         List<Code> tempCodeList = foundDeviceWrap.MrDevice.TranslationCodeList;
-                                        NORMETOList.AddValuesFromOther(ref tempCodeList, deviceWrap_new.MrDevice.TranslationCodeList);
+                                        ValneVo.AddValuesFromOther(ref tempCodeList, deviceWrap_new.MrDevice.TranslationCodeList);
                                         foundDeviceWrap.MrDevice.TranslationCodeList = tempCodeList;
 
                                         deviceWrap_UpdateTranslationCodeS = true;
@@ -3240,9 +3240,9 @@ namespace normeto.libs.CQM
                         else
                         {
                             deviceWrap_new.save();
-                            NORMETOList.Add(ref deviceWrapList, deviceWrap_new);
-                            NORMETOList.InsertIntoSortedList(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrap_new, deviceWrapper.CompareAppliedDateAndCode());
-                            NORMETOList.InsertIntoSortedList(ref deviceWrapFidSortedList, deviceWrap_new, deviceWrapper.CompareFid());
+                            ValneVo.Add(ref deviceWrapList, deviceWrap_new);
+                            ValneVo.InsertIntoSortedList(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrap_new, deviceWrapper.CompareAppliedDateAndCode());
+                            ValneVo.InsertIntoSortedList(ref deviceWrapFidSortedList, deviceWrap_new, deviceWrapper.CompareFid());
 
                             devDw.Imported = true;
 
@@ -3264,14 +3264,14 @@ namespace normeto.libs.CQM
                     tmpDw.dataType = EnumTypes_CQM.DataType.reason;
 
                     // Any reason code is stored as the reason-not-done, without a list check.
-                    DataWrapper resDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                    DataWrapper resDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                     if(resDw != null && resDw.Code != null && !string.IsNullOrEmpty(resDw.Code.CodeStr))
                         medRecProc.reasonNotDoneCode = resDw.Code.CodeStr;
 
 
                     tmpDw.dataType = EnumTypes_CQM.DataType.dischargeDisposition;
 
-                    DataWrapper disDwDw = NORMETOList.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
+                    DataWrapper disDwDw = ValneVo.SearchList_GetFirstMatching(tmpDw, matchingDw.dataWrapListDataTypeIdSorted, DataWrapper.CompareDataType());
                     if(disDwDw != null && disDwDw.Code != null && !string.IsNullOrEmpty(disDwDw.Code.CodeStr))
                         medRecProc.dischargeDispositionCode = disDwDw.Code.CodeStr;
 
@@ -3280,10 +3280,10 @@ namespace normeto.libs.CQM
 
                     bool addTranslationOnly = false;
 
-                    if(NORMETOList.NotNullOrEmpty(procedureWrapStartDateAndCodeSortedList))
+                    if(ValneVo.NotNullOrEmpty(procedureWrapStartDateAndCodeSortedList))
                     {
-                        List<procedureWrapper> dateProcedureList = NORMETOList.SearchList_GetAllMatching(procWrap_new, procedureWrapStartDateAndCodeSortedList, procedureWrapper.CompareEffectiveStartDateAndCode());
-                        if(NORMETOList.NotNullOrEmpty(dateProcedureList))
+                        List<procedureWrapper> dateProcedureList = ValneVo.SearchList_GetAllMatching(procWrap_new, procedureWrapStartDateAndCodeSortedList, procedureWrapper.CompareEffectiveStartDateAndCode());
+                        if(ValneVo.NotNullOrEmpty(dateProcedureList))
                         {
                             foreach(procedureWrapper dateProcWrap in dateProcedureList)
                             {
@@ -3300,16 +3300,16 @@ namespace normeto.libs.CQM
                                             deviceWrapList = getDeviceList(patient.acctid);
                                             pulledAllEhrFileDevices = true;
 
-                                            deviceWrapAppliedDateAndCodeSortedList = NORMETOList.getNewList(deviceWrapList);
-                                            NORMETOList.Sort(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
+                                            deviceWrapAppliedDateAndCodeSortedList = ValneVo.getNewList(deviceWrapList);
+                                            ValneVo.Sort(ref deviceWrapAppliedDateAndCodeSortedList, deviceWrapper.CompareAppliedDateAndCode());
 
-                                            deviceWrapFidSortedList = NORMETOList.getNewList(deviceWrapList);
-                                            NORMETOList.Sort(ref deviceWrapFidSortedList, deviceWrapper.CompareFid());
+                                            deviceWrapFidSortedList = ValneVo.getNewList(deviceWrapList);
+                                            ValneVo.Sort(ref deviceWrapFidSortedList, deviceWrapper.CompareFid());
                                         }
 
                                         deviceWrapper devWrapSearch = new deviceWrapper();
                                         devWrapSearch.fid = dateProcWrap.Procedure.deviceFid.Value;
-                                        deviceVar = NORMETOList.SearchList_GetFirstMatching(devWrapSearch, deviceWrapFidSortedList, deviceWrapper.CompareFid());
+                                        deviceVar = ValneVo.SearchList_GetFirstMatching(devWrapSearch, deviceWrapFidSortedList, deviceWrapper.CompareFid());
                                     }
 
                                     // When this item has a device set, a candidate with no device
@@ -3319,10 +3319,10 @@ namespace normeto.libs.CQM
 
                                     procWrap_match = dateProcWrap;
 
-                                    if(NORMETOList.OtherListContainsItemMainListNotContains(procWrap_match.Procedure.TranslationCodeList, procWrap_new.Procedure.TranslationCodeList))
+                                    if(ValneVo.OtherListContainsItemMainListNotContains(procWrap_match.Procedure.TranslationCodeList, procWrap_new.Procedure.TranslationCodeList))
                                     {
                                         List<Code> tempCodeList = procWrap_match.Procedure.TranslationCodeList;
-                                        NORMETOList.AddValuesFromOther(ref tempCodeList, procWrap_new.Procedure.TranslationCodeList);
+                                        ValneVo.AddValuesFromOther(ref tempCodeList, procWrap_new.Procedure.TranslationCodeList);
                                         procWrap_match.Procedure.TranslationCodeList = tempCodeList;
 
                                         addTranslationOnly = true;
@@ -3356,8 +3356,8 @@ namespace normeto.libs.CQM
                         if(foundDeviceWrap != null) procWrap_new.Procedure.deviceFid = foundDeviceWrap.fid;
 
                         procWrap_new.save(true);
-                        NORMETOList.Add(ref procedureWrapList, procWrap_new);
-                        NORMETOList.InsertIntoSortedList(ref procedureWrapStartDateAndCodeSortedList, procWrap_new, procedureWrapper.CompareEffectiveStartDateAndCode());
+                        ValneVo.Add(ref procedureWrapList, procWrap_new);
+                        ValneVo.InsertIntoSortedList(ref procedureWrapStartDateAndCodeSortedList, procWrap_new, procedureWrapper.CompareEffectiveStartDateAndCode());
 
                         matchingDw.Imported = true;
 
@@ -3415,7 +3415,7 @@ namespace normeto.libs.CQM
                 MedComp tMcKey = new MedComp(acctid, startDateTimeAt0, 0, null);
                 MedComp_DataWrap tMcDwKey = new MedComp_DataWrap(tMcKey);
 
-                foundMcDw = NORMETOList.SearchList_GetFirstMatching(tMcDwKey, mcDwColl.McDataWrapStarDateTimeSortedList, MedComp_DataWrap.CompareStartDate());
+                foundMcDw = ValneVo.SearchList_GetFirstMatching(tMcDwKey, mcDwColl.McDataWrapStarDateTimeSortedList, MedComp_DataWrap.CompareStartDate());
                 if(foundMcDw == null)
                 {
                     AuditLog_RecordAction.AddWrapper alAddWrap = null;
@@ -3450,7 +3450,7 @@ namespace normeto.libs.CQM
                 // The two lists in the collection are filled together, so a record taken from
                 // McStartDateTimeSortedList is expected to have a wrapper here with the same start
                 // time.
-                foundMcDw = NORMETOList.SearchList_GetFirstMatching(tMcDwKey, mcDwColl.McDataWrapStarDateTimeSortedList, MedComp_DataWrap.CompareStartDateTime());
+                foundMcDw = ValneVo.SearchList_GetFirstMatching(tMcDwKey, mcDwColl.McDataWrapStarDateTimeSortedList, MedComp_DataWrap.CompareStartDateTime());
             }
 
             if(foundMcDw == null)
@@ -3535,7 +3535,7 @@ namespace normeto.libs.CQM
             {
                 SelectableItem nullflavorSi = new SelectableItem(dataWrap.Code.nullFlavor);
 
-                SelectableItem newNullflavorSi = NORMETOList.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem newNullflavorSi = ValneVo.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 if(newNullflavorSi == null) return;
 
 
@@ -3550,7 +3550,7 @@ namespace normeto.libs.CQM
                 {
                     nullflavorSi = new SelectableItem(mcFi.NullflavorCode);
 
-                    mcFiNullflavorSi = NORMETOList.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                    mcFiNullflavorSi = ValneVo.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 }
 
                 if( mcFiNullflavorSi == null || !string.Equals(newNullflavorSi.Code, mcFiNullflavorSi.Code))
@@ -3586,7 +3586,7 @@ namespace normeto.libs.CQM
             {
                 SelectableItem aSi = new SelectableItem(dataWrap.Code.CodeStr);
 
-                SelectableItem newSi = NORMETOList.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
+                SelectableItem newSi = ValneVo.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
                 // A code not in the list leaves the field and the item untouched, and translation
                 // codes are not merged.
                 if(newSi == null) return;
@@ -3599,7 +3599,7 @@ namespace normeto.libs.CQM
                 {
                     aSi = new SelectableItem(mcCode);
 
-                    mcSi = NORMETOList.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
+                    mcSi = ValneVo.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
                 }
 
                 if(mcSi == null || !String.Equals(newSi.Code, mcSi.Code))
@@ -3618,7 +3618,7 @@ namespace normeto.libs.CQM
             {
                 SelectableItem nullflavorSi = new SelectableItem(dataWrap.Code.nullFlavor);
 
-                SelectableItem newNullflavorSi = NORMETOList.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem newNullflavorSi = ValneVo.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 if(newNullflavorSi == null) return;
 
 
@@ -3631,7 +3631,7 @@ namespace normeto.libs.CQM
                 {
                     nullflavorSi = new SelectableItem(mcFi.NullflavorCode);
 
-                    mcFiNullflavorSi = NORMETOList.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                    mcFiNullflavorSi = ValneVo.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 }
 
                 if( mcFiNullflavorSi == null || !string.Equals(newNullflavorSi.Code, mcFiNullflavorSi.Code))
@@ -3650,14 +3650,14 @@ namespace normeto.libs.CQM
 
             // Translation codes are merged whichever branch ran. This can mark an item duplicate
             // after a branch above flagged it Imported.
-            if(NORMETOList.NotNullOrEmpty(dataWrap.translationCodeList))
+            if(ValneVo.NotNullOrEmpty(dataWrap.translationCodeList))
             {
                 MedComp_FieldInfo mcFi = MedComp_FieldInfo_Collection.getMcFiForFid(mc.McFiColl, fid);
 
-                if(NORMETOList.OtherListContainsItemMainListNotContains(mcFi.TranslationCodeList, dataWrap.translationCodeList))
+                if(ValneVo.OtherListContainsItemMainListNotContains(mcFi.TranslationCodeList, dataWrap.translationCodeList))
                 {
                     List<Code> tempCodeList = mcFi.TranslationCodeList;
-                    NORMETOList.AddValuesFromOther(ref tempCodeList, dataWrap.translationCodeList);
+                    ValneVo.AddValuesFromOther(ref tempCodeList, dataWrap.translationCodeList);
                     mcFi.TranslationCodeList = tempCodeList;
 
                     mcFi.save();
@@ -3687,7 +3687,7 @@ namespace normeto.libs.CQM
             {
                 SelectableItem aSi = new SelectableItem(dataWrap.ValueCode.CodeStr);
 
-                SelectableItem newSi = NORMETOList.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
+                SelectableItem newSi = ValneVo.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
                 if(newSi == null) return;
 
 
@@ -3698,7 +3698,7 @@ namespace normeto.libs.CQM
                 {
                     aSi = new SelectableItem(mcValueCode);
 
-                    mcValueCodeSi = NORMETOList.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
+                    mcValueCodeSi = ValneVo.SearchList_GetFirstMatching(aSi, siCodeSortedList, SelectableItem.CompareCode());
                 }
 
                 if(mcValueCodeSi == null || !String.Equals(newSi.Code, mcValueCodeSi.Code))
@@ -3717,7 +3717,7 @@ namespace normeto.libs.CQM
             {
                 SelectableItem nullflavorSi = new SelectableItem(dataWrap.ValueCode.nullFlavor);
 
-                SelectableItem newNullflavorSi = NORMETOList.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                SelectableItem newNullflavorSi = ValneVo.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 if(newNullflavorSi == null) return;
 
 
@@ -3730,7 +3730,7 @@ namespace normeto.libs.CQM
                 {
                     nullflavorSi = new SelectableItem(mcFi.NullflavorCode);
 
-                    mcFiNullflavorSi = NORMETOList.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
+                    mcFiNullflavorSi = ValneVo.SearchList_GetFirstMatching(nullflavorSi, SelectableItem.getNullflavorCodeSortedList(), SelectableItem.CompareCode());
                 }
 
                 if( mcFiNullflavorSi == null || !string.Equals(newNullflavorSi.Code, mcFiNullflavorSi.Code))
@@ -3762,7 +3762,7 @@ namespace normeto.libs.CQM
             MedComp mc = mcDw.Mc;
 
 
-            if(NORMETOList.NotNullOrEmpty(dataWrap.numericValueList))
+            if(ValneVo.NotNullOrEmpty(dataWrap.numericValueList))
             {
                 foreach(NumericValue nv in dataWrap.numericValueList)
                 {
@@ -3833,7 +3833,7 @@ namespace normeto.libs.CQM
             MedComp mc = mcDw.Mc;
 
 
-            if(NORMETOList.NotNullOrEmpty(dataWrap.stringValueList))
+            if(ValneVo.NotNullOrEmpty(dataWrap.stringValueList))
             {
                 foreach(StringValue sv in dataWrap.stringValueList)
                 {
@@ -3961,7 +3961,7 @@ namespace normeto.libs.CQM
             dt.Columns.Add(pdiCol);
             dt.PrimaryKey = new DataColumn[] { idCol };
 
-            if(normeto.opti.utilities.NORMETOList.NotNullOrEmpty(list))
+            if(normeto.opti.utilities.ValneVo.NotNullOrEmpty(list))
             {
                 foreach(PatientDataImport pdi in list)
                 {
@@ -4038,7 +4038,7 @@ namespace normeto.libs.CQM
             {
                 if(dataWrap == null) return;
 
-                NORMETOList.InsertIntoSortedList(ref dataWrapIdSortedList, dataWrap, DataWrapper.CompareId());
+                ValneVo.InsertIntoSortedList(ref dataWrapIdSortedList, dataWrap, DataWrapper.CompareId());
             }
         }
 
@@ -4062,8 +4062,8 @@ namespace normeto.libs.CQM
             {
                 if(mcDw == null || mcDw.Mc == null) return;
 
-                NORMETOList.InsertIntoSortedList(ref mcDataWrapStarDateTimeSortedList, mcDw, MedComp_DataWrap.CompareStartDateTime());
-                NORMETOList.InsertIntoSortedList(ref mcStartDateTimeSortedList, mcDw.Mc, MedComp.CompareStartDateTime());
+                ValneVo.InsertIntoSortedList(ref mcDataWrapStarDateTimeSortedList, mcDw, MedComp_DataWrap.CompareStartDateTime());
+                ValneVo.InsertIntoSortedList(ref mcStartDateTimeSortedList, mcDw.Mc, MedComp.CompareStartDateTime());
             }
         }
 
@@ -4108,7 +4108,7 @@ namespace normeto.libs.CQM
             {
                 if(dataWrap == null) return;
 
-                NORMETOList.InsertIntoSortedList(ref dataWrapIdSortedList, dataWrap, DataWrapper.CompareId());
+                ValneVo.InsertIntoSortedList(ref dataWrapIdSortedList, dataWrap, DataWrapper.CompareId());
             }
 
             public static IComparer<MedComp_DataWrap> CompareStartDateTime()
@@ -4205,7 +4205,7 @@ namespace normeto.libs.CQM
 
                 // The first LoadingProgressCtrl in the control list shows progress. Without one,
                 // progress is only logged.
-                if(NORMETOList.NotNullOrEmpty((List<object>)procWrap.ctrlList))
+                if(ValneVo.NotNullOrEmpty((List<object>)procWrap.ctrlList))
                 {
                     foreach(object obj in (List<object>)procWrap.ctrlList)
                     {
@@ -4227,7 +4227,7 @@ namespace normeto.libs.CQM
 
                 bool hasError = false;
 
-                if(!NORMETOList.NotNullOrEmpty(procWrap.PatientDataImportList))
+                if(!ValneVo.NotNullOrEmpty(procWrap.PatientDataImportList))
                 {
                     hasError = true;
 
@@ -4266,7 +4266,7 @@ namespace normeto.libs.CQM
                     PatientDataImport pdi = procWrap.PatientDataImportList[i];
                     // The task list is replaced by clones. Counters and destinations from this run
                     // land on the clones, while item flags show through the shared item lists.
-                    NORMETOList.Add(ref patientDataImportList, pdi.clone());
+                    ValneVo.Add(ref patientDataImportList, pdi.clone());
 
 
                     progressTracker.incrementAction();

@@ -22,7 +22,7 @@ namespace normeto.libs.CQM
         /// <summary>
         /// Per-document state, set at the start of readQrda and cleared before each new document.
         /// </summary>
-        private NORMETOFile.File file;
+        private RennoZa.File file;
         private ZipEntry zipEntry;
         private CCD_SDTC.POCD_MT000040ClinicalDocument ccd;
         private ProgressTracker progressTracker;
@@ -36,7 +36,7 @@ namespace normeto.libs.CQM
 
         protected void setMembers
         (
-            NORMETOFile.File file,
+            RennoZa.File file,
             ZipEntry zipEntry,
             CCD_SDTC.POCD_MT000040ClinicalDocument ccd,
             ProgressTracker progressTracker,
@@ -63,7 +63,7 @@ namespace normeto.libs.CQM
 
         public PatientDataImport readQrda
         (
-            NORMETOFile.File file,
+            RennoZa.File file,
             ZipEntry zipEntry,
             CCD_SDTC.POCD_MT000040ClinicalDocument ccd,
             Task.TaskData procWrap
@@ -113,7 +113,7 @@ namespace normeto.libs.CQM
             read(ref lastId);
             // Every top-level wrapper starts out selected. Child wrappers held inside those
             // wrappers are not touched here.
-            if (NORMETOList.NotNullOrEmpty(dataWrapList))
+            if (ValneVo.NotNullOrEmpty(dataWrapList))
             {
                 foreach (DataWrapper_ValvaRel dataWrap in dataWrapList)
                 {
@@ -188,7 +188,7 @@ namespace normeto.libs.CQM
                                     if (!String.IsNullOrEmpty(str))
                                     {
                                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, streetAddressLine, str, EnumTypes_CQM.DataType.Address1, ref lastId);
-                                        NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                        ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
 
@@ -204,7 +204,7 @@ namespace normeto.libs.CQM
                                     if (!String.IsNullOrEmpty(str))
                                     {
                                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, city, str, EnumTypes_CQM.DataType.AddressCity, ref lastId);
-                                        NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                        ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
 
@@ -220,7 +220,7 @@ namespace normeto.libs.CQM
                                     if (!String.IsNullOrEmpty(str))
                                     {
                                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, state, str, EnumTypes_CQM.DataType.AddressState, ref lastId);
-                                        NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                        ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
 
@@ -236,7 +236,7 @@ namespace normeto.libs.CQM
                                     if (!String.IsNullOrEmpty(str))
                                     {
                                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, postalCode, str, EnumTypes_CQM.DataType.AddressPostalCode, ref lastId);
-                                        NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                        ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
 
@@ -252,7 +252,7 @@ namespace normeto.libs.CQM
                                     if (!String.IsNullOrEmpty(str))
                                     {
                                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, country, str, EnumTypes_CQM.DataType.AddressCountry, ref lastId);
-                                        NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                        ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                     }
                                 }
                                 
@@ -281,7 +281,7 @@ namespace normeto.libs.CQM
 
 						if (dataType == null) continue;
 						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, telecom, telecom.value, dataType, ref lastId);
-						NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 					}
                 }
                 
@@ -308,7 +308,7 @@ namespace normeto.libs.CQM
                                         if (!String.IsNullOrEmpty(str))
                                         {
                                             dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, given, str, EnumTypes_CQM.DataType.PersonFirstName, ref lastId);
-                                            NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                            ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                         }
                                     }
 
@@ -322,7 +322,7 @@ namespace normeto.libs.CQM
                                         if (!String.IsNullOrEmpty(str))
                                         {
                                             dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, family, str, EnumTypes_CQM.DataType.PersonLastName, ref lastId);
-                                            NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+                                            ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                                         }
                                     }
 
@@ -340,7 +340,7 @@ namespace normeto.libs.CQM
                         CCD_SDTC.CE gender = patient.administrativeGenderCode;
 						code = new Code(gender.code, gender.displayName, null, gender.codeSystem, gender.codeSystemName, gender.valueSet);
 						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, gender, gender.code, code, EnumTypes_CQM.DataType.PersonGender, ref lastId);
-						NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 
                     }
 
@@ -363,7 +363,7 @@ namespace normeto.libs.CQM
 						if (dt != null)
 						{
 							dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, birthTime, dt.Value, EnumTypes_CQM.DataType.PersonDOB, ref lastId);
-							NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+							ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 						}
                     }
 
@@ -373,7 +373,7 @@ namespace normeto.libs.CQM
                         CCD_SDTC.CE race = patient.raceCode;
 						code = new Code(race.code, race.displayName, null, race.codeSystem, race.codeSystemName, race.valueSet);
 						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, race, race.code, code, EnumTypes_CQM.DataType.PersonRace, ref lastId);
-						NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                     }
 
                     //// ethnicity
@@ -382,7 +382,7 @@ namespace normeto.libs.CQM
                         CCD_SDTC.CE ethnicity = patient.ethnicGroupCode;
 						code = new Code(ethnicity.code, ethnicity.displayName, null, ethnicity.codeSystem, ethnicity.codeSystemName, ethnicity.valueSet);
 						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, ethnicity, ethnicity.code, code, EnumTypes_CQM.DataType.PersonEthnicity, ref lastId);
-						NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
                     }
 
 					//// language
@@ -392,7 +392,7 @@ namespace normeto.libs.CQM
 						CCD_SDTC.CS language = patient.languageCommunication[0].languageCode;
 						code = new Code(language.code, language.displayName, null, language.codeSystem, language.codeSystemName, language.valueSet);
 						dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, language, language.code, code, EnumTypes_CQM.DataType.PersonLanguage, ref lastId);
-						NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+						ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 					}
                 }
             }
@@ -499,32 +499,32 @@ namespace normeto.libs.CQM
             // physical exam (Finding)
             templateId = new CCD_SDTC.II();
            	templateId.root = "2.16.840.1.113883.10.20.24.3.59";
-            if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readPhysicalExam(observation, ref lastId);            
+            if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readPhysicalExam(observation, ref lastId);            
             
 			// diagnostic study performed (Result)
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.18";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDiagnosticStudyPerformed(observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDiagnosticStudyPerformed(observation, ref lastId);
 						
 			// risk category assessment (diagnosis observation or finding or social history)
 			templateId = new CCD_SDTC.II();
            	templateId.root = "2.16.840.1.113883.10.20.24.3.69";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readRiskCategoryAssessment(observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readRiskCategoryAssessment(observation, ref lastId);
 
             // assessment (encounter diagnosis)
             templateId = new CCD_SDTC.II();
             templateId.root = "2.16.840.1.113883.10.20.24.3.144";
-            if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readAssessmentPerformed(observation, ref lastId);            
+            if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readAssessmentPerformed(observation, ref lastId);            
                       
 			// Patient Characteristic Wrap
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.103";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readPatientCharacteristic(observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readPatientCharacteristic(observation, ref lastId);
 
 			// Patient Characteristic Payer
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.55";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readPatientCharacteristicPayer(observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readPatientCharacteristicPayer(observation, ref lastId);
             
 			// Reason
 			templateId = new CCD_SDTC.II();			
@@ -532,23 +532,23 @@ namespace normeto.libs.CQM
 			// Reason, result and encounter-diagnosis readers need a parent wrapper. An observation
 			// reaching here from readEntry has a null parent, so these three return false at top
 			// level and only work inside an entryRelationship.
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readReason(parentDataWrap, observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readReason(parentDataWrap, observation, ref lastId);
 
 			// Result
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.22.4.2";
 			// Two different template roots both feed readResult with the same handling.
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readResult(parentDataWrap, observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readResult(parentDataWrap, observation, ref lastId);
 
 			// Result
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.87";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readResult(parentDataWrap, observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readResult(parentDataWrap, observation, ref lastId);
 
 			// Encounter Diagnosis
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.168";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readEncounterDiagnosis(parentDataWrap, observation, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readEncounterDiagnosis(parentDataWrap, observation, ref lastId);
 			
 			return false;
         }
@@ -564,7 +564,7 @@ namespace normeto.libs.CQM
             // device order
             templateId = new CCD_SDTC.II();
             templateId.root = "2.16.840.1.113883.10.20.24.3.9";
-            if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDeviceOrder(parentDataWrap, supply, ref lastId);
+            if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDeviceOrder(parentDataWrap, supply, ref lastId);
 
             return false;
         }
@@ -579,42 +579,42 @@ namespace normeto.libs.CQM
             // encounter
             templateId = new CCD_SDTC.II();
             templateId.root = "2.16.840.1.113883.10.20.24.3.133";
-            if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readEncounter(act, ref lastId);
+            if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readEncounter(act, ref lastId);
 
 			// diagnosis concern
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.137";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDiagnosisConcern(act, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDiagnosisConcern(act, ref lastId);
 
             // symptom concern
             templateId = new CCD_SDTC.II();
             templateId.root = "2.16.840.1.113883.10.20.24.3.138";
-            if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readSymptom(act, ref lastId);
+            if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readSymptom(act, ref lastId);
 
 			// intervention performed
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.32";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readInterventionPerformed(act, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readInterventionPerformed(act, ref lastId);
 
 			// intervention order
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.31";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readInterventionOrder(act, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readInterventionOrder(act, ref lastId);
 
 			// communication from provider to provider
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.4";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readCommunicationFromProviderToProvider(act, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readCommunicationFromProviderToProvider(act, ref lastId);
 
 			// communication performed
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.156";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readCommunicationPerformed(act, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readCommunicationPerformed(act, ref lastId);
 
 			// device order
 			templateId = new CCD_SDTC.II();
 			templateId.root = "2.16.840.1.113883.10.20.24.3.130";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDeviceOrderAct(act, ref lastId);
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDeviceOrderAct(act, ref lastId);
 
 			return false;
         }
@@ -640,7 +640,7 @@ namespace normeto.libs.CQM
 			CCD_Utilities.IVL_TS.getStartAndEndDates(procedure.effectiveTime, out startDate, out endDate);			
             
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, procedure, id, null, code, translationList, EnumTypes_CQM.DataType.Procedure, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			
             // Nested relationships are read before the device check, so their children are
             // inserted into the procedure wrapper before any device child.
@@ -652,7 +652,7 @@ namespace normeto.libs.CQM
             // device applied
             templateId = new CCD_SDTC.II();
             templateId.root = "2.16.840.1.113883.10.20.24.3.7";
-            if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDeviceApplied(dataWrap, procedure, ref lastId);
+            if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) return readDeviceApplied(dataWrap, procedure, ref lastId);
 			            
             return true;
         }
@@ -682,7 +682,7 @@ namespace normeto.libs.CQM
 			CCD_Utilities.TS.getDate(supply.author[0].time, out date);
 			
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, supply, id, null, code, translationList, EnumTypes_CQM.DataType.DeviceOrderCardio, date, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			return true;
 		}
         
@@ -710,8 +710,8 @@ namespace normeto.libs.CQM
 			CCD_Utilities.IVL_TS.getStartAndEndDates(procedure.effectiveTime, out startDate, out endDate);
 
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, procedure, id, null, code, translationList, EnumTypes_CQM.DataType.DeviceAppliedCardio, startDate, null, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-			NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+			ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
 
 			readEntryRelationshipArr(procedure.entryRelationship, dataWrap, ref lastId);
 			return true;
@@ -739,12 +739,12 @@ namespace normeto.libs.CQM
 			// The administered template is checked before the ordered template. If an entry
 			// carries both, it is read as administered.
 			templateId.root = "2.16.840.1.113883.10.20.24.3.41";
-			if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.ImmunizationAdministeredQrda;
+			if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.ImmunizationAdministeredQrda;
 			if (dataType == null)
 			{
 				templateId = new CCD_SDTC.II();
 				templateId.root = "2.16.840.1.113883.10.20.24.3.47";
-				if (NORMETOList.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.ImmunizationOrderedQrda;
+				if (ValneVo.SearchList_GetFirstMatching(templateId, templateIdList, CCD_Utilities.II.CompareRoot()) != null) dataType = EnumTypes_CQM.DataType.ImmunizationOrderedQrda;
 			}
 			if (dataType == null) return false;
 
@@ -766,7 +766,7 @@ namespace normeto.libs.CQM
 
             DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, substanceAdmin, id, null, code, translationList, dataType, startDate, endDate, ref lastId);
             dataWrap.numericValueList = numericValueList;
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 
 			readEntryRelationshipArr(substanceAdmin.entryRelationship, dataWrap, ref lastId);
 			return true;
@@ -797,7 +797,7 @@ namespace normeto.libs.CQM
             dataWrap.ValueCode = valueCode;
             dataWrap.translationValueCodeList = valueTranslationList;
             dataWrap.numericValueList = numericValueList;
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			
 			readEntryRelationshipArr(observation.entryRelationship, dataWrap, ref lastId);
 			return true;
@@ -832,7 +832,7 @@ namespace normeto.libs.CQM
             dataWrap.translationValueCodeList = valueTranslationList;
             dataWrap.numericValueList = numericValueList;
             dataWrap.stringValueList = stringValueList;
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			
 			readEntryRelationshipArr(observation.entryRelationship, dataWrap, ref lastId);
 			return true;
@@ -859,7 +859,7 @@ namespace normeto.libs.CQM
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.SocialHistoryValue, startDate, endDate, ref lastId);
             dataWrap.ValueCode = valueCode;
             dataWrap.translationValueCodeList = valueTranslationList;
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			
 			readEntryRelationshipArr(observation.entryRelationship, dataWrap, ref lastId);
 			return true;
@@ -886,7 +886,7 @@ namespace normeto.libs.CQM
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.EncounterDiagnosis, startDate, endDate, ref lastId);
             dataWrap.ValueCode = valueCode;
             dataWrap.translationValueCodeList = valueTranslationList;
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			
 			// Tobacco status is derived from the value code, not the observation code. A value in
 			// both the user and non-user ranges yields two children. These children have no id and
@@ -898,15 +898,15 @@ namespace normeto.libs.CQM
 				if (CodeRangeCollection.codeInRange(procWrap.DataContainer.TobaccoUserCodeRangeColl, valueCode, true, false, true))
 				{
 					DataWrapper_ValvaRel tobaccoUserDataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, valueCode, valueTranslationList, EnumTypes_CQM.DataType.TobaccoUser, startDate, null, ref lastId);
-                    NORMETOList.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, tobaccoUserDataWrap, DataWrapper.CompareDataTypeAndId());
-					NORMETOList.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, tobaccoUserDataWrap, DataWrapper.CompareId());
+                    ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, tobaccoUserDataWrap, DataWrapper.CompareDataTypeAndId());
+					ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, tobaccoUserDataWrap, DataWrapper.CompareId());
 				}
 
 				if (CodeRangeCollection.codeInRange(procWrap.DataContainer.TobaccoNonUserCodeRangeColl, valueCode, true, false, true))
 				{
                     DataWrapper_ValvaRel tobaccoNonUserDataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, valueCode, valueTranslationList, EnumTypes_CQM.DataType.TobaccoNonUser, startDate, null, ref lastId);
-					NORMETOList.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, tobaccoNonUserDataWrap, DataWrapper.CompareDataTypeAndId());
-					NORMETOList.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, tobaccoNonUserDataWrap, DataWrapper.CompareId());
+					ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, tobaccoNonUserDataWrap, DataWrapper.CompareDataTypeAndId());
+					ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, tobaccoNonUserDataWrap, DataWrapper.CompareId());
 				}
 			}
 
@@ -936,7 +936,7 @@ namespace normeto.libs.CQM
 			DataWrapper_ValvaRel dataWrap = null;
             dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.PatientCharacteristic, startDate, endDate, ref lastId);
 
-            NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());            
+            ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());            
             return true;
         }
 
@@ -966,7 +966,7 @@ namespace normeto.libs.CQM
             DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.PatientCharacteristicPayer, startDate, endDate, ref lastId);
             dataWrap.ValueCode = valueCode;
             dataWrap.translationValueCodeList = valueTranslationList;
-            NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());            
+            ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());            
 			return true;
 		}
 
@@ -997,8 +997,8 @@ namespace normeto.libs.CQM
 				{
 					if (parentDataWrap == null) return false;
 					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.OphthalmologicSymptomsPresent, parentDataWrap.startDate, null, ref lastId);
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
 					return true;
 				}
 
@@ -1006,8 +1006,8 @@ namespace normeto.libs.CQM
 				{
 					if (parentDataWrap == null) return false;
 					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.NoOphthalmologicSymptomsPresent, parentDataWrap.startDate, null, ref lastId);
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
 					return true;
 				}
 
@@ -1015,8 +1015,8 @@ namespace normeto.libs.CQM
 				{
 					if (parentDataWrap == null) return false;                    
 					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.SymptomDuringEye, parentDataWrap.startDate, null, ref lastId);
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());                    
 					return true;
 				}
 
@@ -1024,8 +1024,8 @@ namespace normeto.libs.CQM
 				{
 					if (parentDataWrap == null) return false;                    
 					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.ConsultationRequested, parentDataWrap.startDate, null, ref lastId);
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
 					return true;
 				}
 
@@ -1036,8 +1036,8 @@ namespace normeto.libs.CQM
 				{
 					if (parentDataWrap == null) return false;
 					dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, null, null, code, translationList, EnumTypes_CQM.DataType.Diagnosis, parentDataWrap.startDate, null, ref lastId);
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-					NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());					
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+					ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());					
 					return true;
 				}
 			}
@@ -1054,8 +1054,8 @@ namespace normeto.libs.CQM
 			}
 			
 			dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.Diagnosis, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-			NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());			
+			ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());			
             return true;
         }
 
@@ -1105,8 +1105,8 @@ namespace normeto.libs.CQM
                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.OphthalmologicSymptomsPresent, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
                         return true;
                     }
 
@@ -1116,8 +1116,8 @@ namespace normeto.libs.CQM
                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.NoOphthalmologicSymptomsPresent, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
                         return true;
                     }
 
@@ -1127,8 +1127,8 @@ namespace normeto.libs.CQM
                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.SymptomDuringEye, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
                         return true;
                     }
 
@@ -1138,8 +1138,8 @@ namespace normeto.libs.CQM
                         dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.ConsultationRequested, startDate, null, ref lastId);
                         dataWrap.ValueCode = valueCode;
                         dataWrap.translationValueCodeList = valueTranslationList;
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
-                        NORMETOList.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListDataTypeIdSorted, dataWrap, DataWrapper.CompareDataTypeAndId());
+                        ValneVo.InsertIntoSortedList(ref parentDataWrap.dataWrapListIdSorted, dataWrap, DataWrapper.CompareId());
                         return true;
                     }
                 }
@@ -1149,11 +1149,11 @@ namespace normeto.libs.CQM
             // parent accumulates values from all of its result observations in document order.
             List<NumericValue> numericValueList = null;
             CCD_Utilities.ANY.getNumericValues(observation.value, out numericValueList);
-            NORMETOList.AddRange(ref parentDataWrap.numericValueList, numericValueList);
+            ValneVo.AddRange(ref parentDataWrap.numericValueList, numericValueList);
             
             List<StringValue> stringValueList = null;
             CCD_Utilities.ANY.getStringValues(observation.value, out stringValueList);
-            NORMETOList.AddRange(ref parentDataWrap.stringValueList, stringValueList);
+            ValneVo.AddRange(ref parentDataWrap.stringValueList, stringValueList);
             return true;
         }
 
@@ -1183,7 +1183,7 @@ namespace normeto.libs.CQM
 			}
 			
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, observation, id, null, code, translationList, EnumTypes_CQM.DataType.DiagnosisActive, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 			return true;
 		}
 
@@ -1211,7 +1211,7 @@ namespace normeto.libs.CQM
 			CCD_Utilities.IVL_TS.getStartAndEndDates(encounter.effectiveTime, out startDate, out endDate);
 			
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.Encounter, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());
 
 
 			// stuff in relation to encounter
@@ -1223,8 +1223,8 @@ namespace normeto.libs.CQM
 				// and no translations, takes the encounter's start date and has no end date. It is
 				// added to both child lists.
 				DataWrapper_ValvaRel encounterSpecific = new DataWrapper_ValvaRel(patientDataImport, ccd, encounter, null, null, code, null, EnumTypes_CQM.DataType.DischargeDispositionCodeOrRecommendation, startDate, null, ref lastId);
-				NORMETOList.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, encounterSpecific, DataWrapper.CompareDataTypeAndId());
-				NORMETOList.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, encounterSpecific, DataWrapper.CompareId());
+				ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListDataTypeIdSorted, encounterSpecific, DataWrapper.CompareDataTypeAndId());
+				ValneVo.InsertIntoSortedList(ref dataWrap.dataWrapListIdSorted, encounterSpecific, DataWrapper.CompareId());
 			}
 			// Nested relationships are read from the inner encounter, not from the act, so any
 			// reasons, results or diagnoses attach to this encounter wrapper.
@@ -1255,7 +1255,7 @@ namespace normeto.libs.CQM
 			CCD_Utilities.IVL_TS.getStartAndEndDates(encounter.effectiveTime, out startDate, out endDate);
 
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.DiagnosisActive, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			return true;
         }
 
@@ -1281,7 +1281,7 @@ namespace normeto.libs.CQM
 			CCD_Utilities.IVL_TS.getStartAndEndDates(encounter.effectiveTime, out startDate, out endDate);
 
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.Symptom, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			return true;
         }
 
@@ -1313,7 +1313,7 @@ namespace normeto.libs.CQM
 			}
 
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.Intervention, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			readEntryRelationshipArr(act.entryRelationship, dataWrap, ref lastId);
 			return true;
 		}
@@ -1342,7 +1342,7 @@ namespace normeto.libs.CQM
 			}
 
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.InterventionOrder, startDate, endDate, ref lastId);
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			readEntryRelationshipArr(act.entryRelationship, dataWrap, ref lastId);
 			return true;
 		}
@@ -1367,7 +1367,7 @@ namespace normeto.libs.CQM
 			
 			DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, translationList, EnumTypes_CQM.DataType.CarePartnerType, startDate, endDate, ref lastId);
 			dataWrap.fullfillmentList = fullfillmentList;
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			readEntryRelationshipArr(act.entryRelationship, dataWrap, ref lastId);
 			return true;
 		}
@@ -1390,7 +1390,7 @@ namespace normeto.libs.CQM
 
             DataWrapper_ValvaRel dataWrap = new DataWrapper_ValvaRel(patientDataImport, ccd, act, id, null, code, null, EnumTypes_CQM.DataType.CarePartnerType, startDate, endDate, ref lastId);
 			dataWrap.fullfillmentList = fullfillmentList;
-			NORMETOList.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
+			ValneVo.InsertIntoSortedList(ref dataWrapList, dataWrap, DataWrapper.CompareDataTypeAndId());			
 			readEntryRelationshipArr(act.entryRelationship, dataWrap, ref lastId);
 			return true;
 		}
@@ -1420,8 +1420,8 @@ namespace normeto.libs.CQM
                 public TaskType TaskProp { get { return task; } }
 
 
-                private List<NORMETOFile.File> fileList;
-                public List<NORMETOFile.File> FileList { get { return fileList; } }
+                private List<RennoZa.File> fileList;
+                public List<RennoZa.File> FileList { get { return fileList; } }
 
 
                 private QrdaCat1Reader qrdaCat1Reader;
@@ -1459,7 +1459,7 @@ namespace normeto.libs.CQM
                 /// The task is identified by its type, file list and reader. The reader instance is
                 /// reused for every document in the list.
                 /// </summary>
-                public TaskData(TaskAction taskAction, TaskCompleted taskCompleted, bool async, TaskType task, List<NORMETOFile.File> fileList, QrdaCat1Reader qrdaCat1Reader, List<object> ctrlList)
+                public TaskData(TaskAction taskAction, TaskCompleted taskCompleted, bool async, TaskType task, List<RennoZa.File> fileList, QrdaCat1Reader qrdaCat1Reader, List<object> ctrlList)
                     : base(taskAction, taskCompleted, null, false, async, false, ctrlList, false)
                 {
                     this.async = async;
@@ -1490,7 +1490,7 @@ namespace normeto.libs.CQM
 				normeto.opti.utilities.LoadingProgressCtrl loadingProgressCtrl = null;
 				// The first LoadingProgressCtrl in the control list, if there is one, receives
 				// progress. Without one, the tracker still collects the log.
-				if (NORMETOList.NotNullOrEmpty(procWrap.ctrlList))
+				if (ValneVo.NotNullOrEmpty(procWrap.ctrlList))
 				{
 					foreach (object o in procWrap.ctrlList)
 					{
@@ -1504,7 +1504,7 @@ namespace normeto.libs.CQM
 				progressTracker.addLog(str);
 
 				bool invalid = false;
-				if (!NORMETOList.NotNullOrEmpty(procWrap.FileList))
+				if (!ValneVo.NotNullOrEmpty(procWrap.FileList))
 				{
 					invalid = true;
 					str = "normeto.libs.CQM.QrdaCat1Reader.Process.read():Error: No files included to import";
@@ -1544,7 +1544,7 @@ namespace normeto.libs.CQM
 					progressTracker.addLog(str);
 
 
-					NORMETOFile.File file = procWrap.FileList[i];
+					RennoZa.File file = procWrap.FileList[i];
 
 
                     // Each file advances progress exactly once: skipped entries increment and
@@ -1588,7 +1588,7 @@ namespace normeto.libs.CQM
 
 				// Matching runs only after every file has been parsed, so it sees the complete set
 				// of imported patients.
-				if (NORMETOList.NotNullOrEmpty(patientDataImportList))
+				if (ValneVo.NotNullOrEmpty(patientDataImportList))
 				{
 					progressTracker.TotalActions = patientDataImportList.Count;
 					str = "normeto.libs.CQM.QrdaCat1Reader.Process.read(): matching imported patients to existing patients";
@@ -1611,7 +1611,7 @@ namespace normeto.libs.CQM
             /// <summary>
             /// A zip is read entry by entry. An archive with no entries is logged and skipped.
             /// </summary>
-            private static void read_zip(TaskData data, NORMETOFile.File file, ref List<PatientDataImport> patientDataImportList)
+            private static void read_zip(TaskData data, RennoZa.File file, ref List<PatientDataImport> patientDataImportList)
             {
             	StringBuilder errStr = null;
             	bool invalid = false;
@@ -1645,7 +1645,7 @@ namespace normeto.libs.CQM
 
             	read_zip2(data, file, zip.Entries.ToList<ZipEntry>(), ref patientDataImportList);
             }
-            private static void read_zip2(TaskData data, NORMETOFile.File file, List<ZipEntry> zipEntryList, ref List<PatientDataImport> patientDataImportList)
+            private static void read_zip2(TaskData data, RennoZa.File file, List<ZipEntry> zipEntryList, ref List<PatientDataImport> patientDataImportList)
             {
             	StringBuilder errStr = null;
             	bool invalid = false;
@@ -1657,7 +1657,7 @@ namespace normeto.libs.CQM
 					NORMETOErrorTracker.addStr(ref data.errorTracker, errStr.ToString(), true);
                     NORMETOLog.printToLog(errStr.ToString(), Color.DarkRed);
             	}
-            	if (!NORMETOList.NotNullOrEmpty(zipEntryList))
+            	if (!ValneVo.NotNullOrEmpty(zipEntryList))
             	{
             		invalid = true;
             		errStr = new StringBuilder();
@@ -1700,7 +1700,7 @@ namespace normeto.libs.CQM
 					}
 				}
             }
-            private static void read_xml(TaskData data, NORMETOFile.File file, ref List<PatientDataImport> patientDataImportList)
+            private static void read_xml(TaskData data, RennoZa.File file, ref List<PatientDataImport> patientDataImportList)
             {
             	StringBuilder errStr = null;
             	bool invalid = false;
@@ -1748,7 +1748,7 @@ namespace normeto.libs.CQM
             /// import list. A document that fails to deserialize, or deserializes to null, is
             /// logged and adds nothing.
             /// </summary>
-            private static void read_deserializeXml(TaskData data, NORMETOFile.File file, ZipEntry zipEntry, TextReader textReader, ref List<PatientDataImport> patientDataImportList)
+            private static void read_deserializeXml(TaskData data, RennoZa.File file, ZipEntry zipEntry, TextReader textReader, ref List<PatientDataImport> patientDataImportList)
             {
                 StringBuilder errStr = null;
                 if (textReader == null || file == null) return;
@@ -1816,7 +1816,7 @@ namespace normeto.libs.CQM
                 PatientDataImport	patientDataImport = data.QrdaCat1ReaderProp.readQrda(file, zipEntry, ccd, data);
                 // Imports are kept sorted by PatientDataImport id as they are added, whatever
                 // order the files arrive in.
-                NORMETOList.InsertIntoSortedList(ref patientDataImportList, patientDataImport, normeto.libs.CQM.PatientDataImport.CompareId());
+                ValneVo.InsertIntoSortedList(ref patientDataImportList, patientDataImport, normeto.libs.CQM.PatientDataImport.CompareId());
             }            
             
 			/// <summary>

@@ -1,5 +1,4 @@
-using NORMETOAdmin;
-using normeto.opti.service;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -68,7 +67,7 @@ namespace normeto.libs.CareTeam
             List<FieldWrapper> fieldWrappers = MedComp.getValues(null, new List<MedComp> { medcomp },
                   null, new List<int> { (int)MedComp.Area.CareTeam }, null, null, true, true, out unusedAddWrapper);
 
-            if (NORMETOList.NotNullOrEmpty(fieldWrappers))
+            if (ValneVo.NotNullOrEmpty(fieldWrappers))
             {
                 foreach (FieldWrapper fw in fieldWrappers)
                 {
@@ -78,52 +77,52 @@ namespace normeto.libs.CareTeam
                     DataTable dt = null;
                     Utilities.loadDataTable(fw.value, ref dt, false);
 
-                    if (NORMETODataTable.NotNullOrEmpty(dt))
+                    if (EvvoNixTable.NotNullOrEmpty(dt))
                     {
                         foreach (DataRow dr in dt.Rows)
                         {
                             CareTeamMember ctm = new CareTeamMember();
 
-                            string employeeString = NORMETODataRow.getStringValueForColumn(dr, "Employee");
+                            string employeeString = EvvoNixRow.getStringValueForColumn(dr, "Employee");
                             int empid = 0;
                             // Only a positive integer id is looked up, and only among employees
                             // that are neither deleted nor locked.
                             if (!string.IsNullOrEmpty(employeeString))
                                 if (int.TryParse(employeeString, out empid))
                                     if (empid > 0)
-                                        ctm.employee = NORMETOList.SearchList_GetFirstMatching(
+                                        ctm.employee = ValneVo.SearchList_GetFirstMatching(
                                             new Employee(empid),
                                             Admin.AppDataCont.getEmployeesAll(deleted: false, showLockedUser: false),
                                         NORMETOObject.CompareEmpid());
 
                             // Every member built from the same field gets that field's date.
                             ctm.date = fw.date.Value;
-                            ctm.firstName = NORMETODataRow.getStringValueForColumn(dr, "First");
-                            ctm.lastName = NORMETODataRow.getStringValueForColumn(dr, "Last");
-                            ctm.middleName = NORMETODataRow.getStringValueForColumn(dr, "Middle");
-                            ctm.title = NORMETODataRow.getStringValueForColumn(dr, "Title");
+                            ctm.firstName = EvvoNixRow.getStringValueForColumn(dr, "First");
+                            ctm.lastName = EvvoNixRow.getStringValueForColumn(dr, "Last");
+                            ctm.middleName = EvvoNixRow.getStringValueForColumn(dr, "Middle");
+                            ctm.title = EvvoNixRow.getStringValueForColumn(dr, "Title");
 
-                            string dataEntererString = NORMETODataRow.getStringValueForColumn(dr, "DataEnterer");
+                            string dataEntererString = EvvoNixRow.getStringValueForColumn(dr, "DataEnterer");
                             // Only "true" in any letter case sets the flag. Empty or any other
                             // text leaves it false.
                             ctm.isDataEnterer = string.Equals(dataEntererString, "true", StringComparison.InvariantCultureIgnoreCase);
 
-                            string participationFunctionCode = NORMETODataRow.getStringValueForColumn(dr, "ParticipationFunction");
+                            string participationFunctionCode = EvvoNixRow.getStringValueForColumn(dr, "ParticipationFunction");
                             // An empty code leaves the item null without a lookup.
                             if (!string.IsNullOrEmpty(participationFunctionCode))
-                                ctm.participationFunctionSI = NORMETOList.SearchList_GetFirstMatching(
+                                ctm.participationFunctionSI = ValneVo.SearchList_GetFirstMatching(
                                     new SelectableItem(participationFunctionCode, null),
                                     SelectableItem.getParticipationFunctionCodeSortedList(),
                                     SelectableItem.CompareCode());
 
-                            string taxonomyCode = NORMETODataRow.getStringValueForColumn(dr, "Taxonomy");
+                            string taxonomyCode = EvvoNixRow.getStringValueForColumn(dr, "Taxonomy");
                             if (!string.IsNullOrEmpty(taxonomyCode))
-                                ctm.taxonomySI = NORMETOList.SearchList_GetFirstMatching(
+                                ctm.taxonomySI = ValneVo.SearchList_GetFirstMatching(
                                     new SelectableItem(taxonomyCode, null),
                                     SelectableItem.getHealthCareProviderTaxonomyCodeSortedList(),
                                     SelectableItem.CompareCode());
 
-                            NORMETOList.Add(ref ret, ctm);
+                            ValneVo.Add(ref ret, ctm);
                         }
                     }
                 }

@@ -70,10 +70,10 @@ namespace normeto.libs.DatabaseCorrection
 
                 // Columns are looked up by name in SqlColumnListStatic, so these names must match
                 // the names declared there.
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col);
 
-                SqlColumn col2 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ver_num"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col2 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ver_num"), SqlColumnListStatic, SqlColumn.CompareName());
                 colColl.setColumn(col2);
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
@@ -115,12 +115,12 @@ namespace normeto.libs.DatabaseCorrection
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)correctionType), SqlQueryCondition.Operator.EqualTo));
 
                 if (greaterThanOrEqualToVersionNumber.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ver_num"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ver_num"), SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, greaterThanOrEqualToVersionNumber.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
 
@@ -128,7 +128,7 @@ namespace normeto.libs.DatabaseCorrection
                 if (output == null || output.rowValColl == null || !output.rowValColl.ready())
                     return 0;
 
-                RowValue row = NORMETOList.getValueAtIndex(output.rowValColl.rowValueList, 0);
+                RowValue row = ValneVo.getValueAtIndex(output.rowValColl.rowValueList, 0);
                 if (!row.ready())
                     return 0;
 
@@ -288,7 +288,7 @@ namespace normeto.libs.DatabaseCorrection
                             new SqlColumn("ver_num", SqlColumn.DataType.Int32)
                         }));
 
-                        NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                        ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                     }
                     return sqlColumnList;
                 }
@@ -334,14 +334,14 @@ namespace normeto.libs.DatabaseCorrection
                 sqlActionType.Equals(SqlHandler.SqlActionType.Insert) ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, correctionTypeInt)));
             }
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ver_num"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ver_num"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, correctionVersionNumber)));
             }
         }

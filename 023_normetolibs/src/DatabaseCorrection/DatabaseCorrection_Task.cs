@@ -252,7 +252,7 @@ namespace normeto.libs.DatabaseCorrection
                 data = new DatabaseCorrectionData();
 
             List<DatabaseCorrectionValue_XmlSerializable> corList = DatabaseCorrectionCollection.List();
-            if (!NORMETOList.NotNullOrEmpty(corList))
+            if (!ValneVo.NotNullOrEmpty(corList))
                 return true;
 
             // Set to true when a single correction fails; the method returns its negation.
@@ -260,7 +260,7 @@ namespace normeto.libs.DatabaseCorrection
 
             foreach (DatabaseCorrectionValue_XmlSerializable corValue in corList)
             {
-                DatabaseCorrectionValue_XmlSerializable xmlValue = NORMETOList.SearchList_GetFirstMatching(corValue, data.list, DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
+                DatabaseCorrectionValue_XmlSerializable xmlValue = ValneVo.SearchList_GetFirstMatching(corValue, data.list, DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
                 // A correction missing from the stored data starts at version 0, so any required
                 // version of 1 or more runs it.
                 if(xmlValue == null)
@@ -281,7 +281,7 @@ namespace normeto.libs.DatabaseCorrection
 
                 // The version is recorded only after the correction succeeded.
                 xmlValue.correctionVersionNumber = corValue.correctionVersionNumber;
-                NORMETOList.ReplaceMatching(ref data.list, xmlValue, DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
+                ValneVo.ReplaceMatching(ref data.list, xmlValue, DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
                     
                 DatabaseCorrectionValue value = DatabaseCorrectionValue.convertFromXmlSerializable(xmlValue);
                 // The applied version is also written to the database_correction_log table.
@@ -326,7 +326,7 @@ namespace normeto.libs.DatabaseCorrection
                             co.fpid = dbR.GetInt32(1);
                             co.xml = dbR.GetString(2);
 
-                            NORMETOList.Add(ref list, co);
+                            ValneVo.Add(ref list, co);
                         } while (dbR.Read());                        
                     }
                     else
@@ -334,7 +334,7 @@ namespace normeto.libs.DatabaseCorrection
                         break;
                     }
                     
-                    if (!NORMETOList.NotNullOrEmpty(list))
+                    if (!ValneVo.NotNullOrEmpty(list))
                         break;
 
                     foreach (ContactOrder co in list)
@@ -418,8 +418,8 @@ namespace normeto.libs.DatabaseCorrection
                         // Each known correction with its required version. Raising a number reruns
                         // that correction wherever the stored version is lower, for example stored
                         // 1 with required 2.
-                        NORMETOList.InsertIntoSortedList(ref list, new DatabaseCorrectionValue_XmlSerializable(DatabaseCorrectionValue.CorrectionType.contorders_dispensedDate_moveXmlValueToColumn, 1), DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
-                        NORMETOList.InsertIntoSortedList(ref list, new DatabaseCorrectionValue_XmlSerializable(DatabaseCorrectionValue.CorrectionType.contorders_reorderDate_setToNullForXmlValue, 1), DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
+                        ValneVo.InsertIntoSortedList(ref list, new DatabaseCorrectionValue_XmlSerializable(DatabaseCorrectionValue.CorrectionType.contorders_dispensedDate_moveXmlValueToColumn, 1), DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
+                        ValneVo.InsertIntoSortedList(ref list, new DatabaseCorrectionValue_XmlSerializable(DatabaseCorrectionValue.CorrectionType.contorders_reorderDate_setToNullForXmlValue, 1), DatabaseCorrectionValue_XmlSerializable.CompareCorrectionType());
 
                         list_isInit = true;
                     }

@@ -74,12 +74,12 @@ namespace normeto.libs.DirectMail
 				// mailboxes.
 				foreach (MailAddress ma in mail.To) {
 					List<MailBox> mailBoxList = ma.GetMailboxes();
-					if (NORMETOList.NotNullOrEmpty(mailBoxList)) {
+					if (ValneVo.NotNullOrEmpty(mailBoxList)) {
 						foreach (MailBox mb in mailBoxList) {
 							if (string.IsNullOrEmpty(mb.Address)) continue;
 							// Addresses are inserted in sorted order, and mailboxes with an empty
 							// address are skipped.
-							NORMETOList.InsertIntoSortedList<string>(ref this.toAddressList, mb.Address, NORMETOString.CompareNormal());
+							ValneVo.InsertIntoSortedList<string>(ref this.toAddressList, mb.Address, NORMETOString.CompareNormal());
 						}
 					}
 				}
@@ -95,7 +95,7 @@ namespace normeto.libs.DirectMail
 			this.date = mail.Date;
 			if (mail.Attachments != null && mail.Attachments.Count > 0) {
 				foreach (MimeData attachment in mail.Attachments)
-					NORMETOList.AddRange<DirectMail_Base_MessageAttachment_Identifier>(ref this.attachmentIdentList, DirectMail_Base_MessageAttachment_Identifier.generateFrom(attachment));
+					ValneVo.AddRange<DirectMail_Base_MessageAttachment_Identifier>(ref this.attachmentIdentList, DirectMail_Base_MessageAttachment_Identifier.generateFrom(attachment));
 			}
 			// ToList must run before RemoveAttachments below, so the caller still gets the
 			// attachment data.
@@ -204,7 +204,7 @@ namespace normeto.libs.DirectMail
 							}));
 							// Sorted with the same name comparer that getDerivedSqlValues uses to
 							// find columns.
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -249,14 +249,14 @@ namespace normeto.libs.DirectMail
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select)) {
 				// Select queries get a forced index: Index_4 when the id is not part of the query,
 				// primary otherwise.
-				if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Index_4)), null);
-				else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Primary)), null);
+				if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Index_4)), null);
+				else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)), null);
 			}
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-				derivedColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("directmail_id"), this.SqlColumnList, SqlColumn.CompareName());
+				derivedColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("directmail_id"), this.SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(derivedColumn, this.directmail_id)));
 
-				derivedColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uid"), this.SqlColumnList, SqlColumn.CompareName());
+				derivedColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("uid"), this.SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(derivedColumn, this.uid)));
 			}
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert)) { // only set this on insert because message resources can be huge!
@@ -268,7 +268,7 @@ namespace normeto.libs.DirectMail
 					if (!string.IsNullOrEmpty(messageResourceText))
 						messageResourceData = CNIGZip.Zip(messageResourceText);
 				}
-				derivedColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_resource_data"), this.SqlColumnList, SqlColumn.CompareName());
+				derivedColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_resource_data"), this.SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(derivedColumn, messageResourceData)));
 			}
 
@@ -350,10 +350,10 @@ namespace normeto.libs.DirectMail
 			public override string TableName_Message_UserAction {get{ return "directmail_message_user_action";}}
 			public override string TableName_Message_Reference {get{ return "directmail_message_reference";}}
 			public override string ColumnName_DirectMailId {get{ return "directmail_id";}}
-			public override string TableIndexName_Primary {get{ return NORMETOEnum.GetEnumDescription(Indexes.Primary);}}
-			public override string TableIndexName_Index1 {get{ return NORMETOEnum.GetEnumDescription(Indexes.Index_1);}}
-			public override string TableIndexName_Index2 {get{ return NORMETOEnum.GetEnumDescription(Indexes.Index_2);}}
-			public override string TableIndexName_Index3 {get{ return NORMETOEnum.GetEnumDescription(Indexes.Index_3);}}
+			public override string TableIndexName_Primary {get{ return MeldeVo.GetEnumDescription(Indexes.Primary);}}
+			public override string TableIndexName_Index1 {get{ return MeldeVo.GetEnumDescription(Indexes.Index_1);}}
+			public override string TableIndexName_Index2 {get{ return MeldeVo.GetEnumDescription(Indexes.Index_2);}}
+			public override string TableIndexName_Index3 {get{ return MeldeVo.GetEnumDescription(Indexes.Index_3);}}
 		}
 
 		/// <summary>
@@ -369,10 +369,10 @@ namespace normeto.libs.DirectMail
 			public override string TableName_Message_ToAddress {get{ return "directmail_message_to_address";}}
 			public override string TableName_Message_UserAction {get{ return "directmail_message_user_action";}}
 			public override string ColumnName_DirectMailId {get{ return "directmail_id";}}
-			public override string TableIndexName_Primary {get{ return NORMETOEnum.GetEnumDescription(Indexes.Primary);}}
-			public override string TableIndexName_Index1 {get{ return NORMETOEnum.GetEnumDescription(Indexes.Index_1);}}
-			public override string TableIndexName_Index2 {get{ return NORMETOEnum.GetEnumDescription(Indexes.Index_2);}}
-			public override string TableIndexName_Index3 {get{ return NORMETOEnum.GetEnumDescription(Indexes.Index_3);}}
+			public override string TableIndexName_Primary {get{ return MeldeVo.GetEnumDescription(Indexes.Primary);}}
+			public override string TableIndexName_Index1 {get{ return MeldeVo.GetEnumDescription(Indexes.Index_1);}}
+			public override string TableIndexName_Index2 {get{ return MeldeVo.GetEnumDescription(Indexes.Index_2);}}
+			public override string TableIndexName_Index3 {get{ return MeldeVo.GetEnumDescription(Indexes.Index_3);}}
 		}
 	}
 }

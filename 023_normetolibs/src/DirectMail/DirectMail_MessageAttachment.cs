@@ -47,7 +47,7 @@ namespace normeto.libs.DirectMail
 		/// part has both a file name and data, because such parts are skipped.
 		/// </summary>
 		public static List<DirectMail_MessageAttachment> generateFrom(DirectMail_Message directmail_msg, List<MimeData> attachmentResourceList) {
-			if (!(directmail_msg != null && directmail_msg.id != null) || !NORMETOList.NotNullOrEmpty<MimeData>(attachmentResourceList)) return null;
+			if (!(directmail_msg != null && directmail_msg.id != null) || !ValneVo.NotNullOrEmpty<MimeData>(attachmentResourceList)) return null;
 			List<DirectMail_MessageAttachment> directmail_msg_attachmentList = null;
 			foreach (MimeData attachmentResource in attachmentResourceList) {
 				if (!string.IsNullOrEmpty(attachmentResource.FileName) && NORMETOArray.NotNullOrEmpty<byte>(attachmentResource.Data)) {
@@ -62,7 +62,7 @@ namespace normeto.libs.DirectMail
 				    directmail_msg_attachment.sizeInBytes = NORMETOArray.getLength<byte>(attachmentResource.Data, false);
 				    directmail_msg_attachment.fileData = attachmentResource.Data;
 
-				    NORMETOList.Add<DirectMail_MessageAttachment>(ref directmail_msg_attachmentList, directmail_msg_attachment);
+				    ValneVo.Add<DirectMail_MessageAttachment>(ref directmail_msg_attachmentList, directmail_msg_attachment);
 				}
 			}
 			return directmail_msg_attachmentList;
@@ -73,7 +73,7 @@ namespace normeto.libs.DirectMail
 		/// empty list.
 		/// </summary>
 		public static List<Attachment> generateFrom(List<DirectMail_MessageAttachment> messageAttachmentList) {
-			if (!NORMETOList.NotNullOrEmpty<DirectMail_MessageAttachment>(messageAttachmentList)) return null;
+			if (!ValneVo.NotNullOrEmpty<DirectMail_MessageAttachment>(messageAttachmentList)) return null;
 			List<Attachment> attachmentList = null;
 			foreach (DirectMail_MessageAttachment messageAttachment in messageAttachmentList) {
 				string mimeType = null;
@@ -94,7 +94,7 @@ namespace normeto.libs.DirectMail
 				// application/octet-stream.
 				if (string.IsNullOrEmpty(mimeType)) mimeType = "application/octet-stream";
 				Attachment attachment = new Attachment(BasicUtilities.convertByteArrToStream(messageAttachment.fileData), messageAttachment.fileName, mimeType);
-				NORMETOList.Add<Attachment>(ref attachmentList, attachment);
+				ValneVo.Add<Attachment>(ref attachmentList, attachment);
 			}
 			return attachmentList;
 		}
@@ -201,7 +201,7 @@ namespace normeto.libs.DirectMail
 							}));
 							// Sorted with the same name comparer that getDerivedSqlValues uses to
 							// find columns.
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -228,7 +228,7 @@ namespace normeto.libs.DirectMail
 			// directmail_id is written on insert and update only.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
 				SqlColumn derivedColumn = null;
-				derivedColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("directmail_id"), this.SqlColumnList, SqlColumn.CompareName());
+				derivedColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("directmail_id"), this.SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(derivedColumn, this.directmail_id)));
 			}
 

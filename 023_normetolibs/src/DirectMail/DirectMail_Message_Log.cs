@@ -119,7 +119,7 @@ namespace normeto.libs.DirectMail
 						if (!sqlColumnList_isInit) {
 							sqlColumnList = new List<SqlColumn>();
 							sqlColumnList.AddRange(DirectMail_Base_Message_Log.SqlColumnListStatic);
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}

@@ -134,7 +134,7 @@ namespace normeto.libs.DirectMail
 
                             // Sorted by name with the same comparer that lookups such as
                             // getDerivedSqlValues pass to SearchList_GetFirstMatching.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is filled and sorted, so the
                             // unlocked path never returns a list that is only partly built.
                             sqlColumnList_isInit = true;
@@ -174,7 +174,7 @@ namespace normeto.libs.DirectMail
             {
                 // Only an insert sends directmail_id as a derived value; other actions leave the
                 // column to the base.
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("directmail_id"), SqlColumnList, SqlColumn.CompareName());
+                sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("directmail_id"), SqlColumnList, SqlColumn.CompareName());
                 
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn, directMail_id)));
             }

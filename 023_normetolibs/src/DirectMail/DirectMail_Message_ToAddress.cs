@@ -39,7 +39,7 @@ namespace normeto.libs.DirectMail
         {
           // A To entry can be a group, so it is expanded into its separate mailboxes.
           var mailboxes = address.GetMailboxes();
-          if (NORMETOList.NotNullOrEmpty(mailboxes))
+          if (ValneVo.NotNullOrEmpty(mailboxes))
           {
             foreach (var mbox in mailboxes)
             {
@@ -51,14 +51,14 @@ namespace normeto.libs.DirectMail
 
               // The list is kept sorted with CompareNormal, so rows come out in that order rather
               // than header order.
-              NORMETOList.InsertIntoSortedList(ref list, mbox.Address, NORMETOString.CompareNormal());
+              ValneVo.InsertIntoSortedList(ref list, mbox.Address, NORMETOString.CompareNormal());
             }
           }
         }
       }
 
       // Every mailbox was blank, which also gives null.
-      if (!NORMETOList.NotNullOrEmpty(list))
+      if (!ValneVo.NotNullOrEmpty(list))
       {
         return null;
       }
@@ -87,7 +87,7 @@ namespace normeto.libs.DirectMail
         nliEntry.message_id = msg.id.Value;
         nliEntry.toAddress = td;
 
-        NORMETOList.Add(ref rlist, nliEntry);
+        ValneVo.Add(ref rlist, nliEntry);
       }
 
       return rlist;

@@ -13,10 +13,6 @@ using normeto.libs.Sync;
 using normeto.libs.MU;
 using normeto.libs.DirectMail_Base;
 using ICSharpCode.SharpZipLib.Zip;
-using NORMETO_String;
-using NORMETO_Reflection;
-using NORMETO_Enum;
-using WeltaNor;
 using VelteRix;
 using Limilabs.Mail;
 
@@ -349,7 +345,7 @@ namespace normeto.libs.DirectMail
 			LoadingProgressCtrl loadingCtrl = null;
 			// The first LoadingProgressCtrl in ctrlList, if any, receives the progress log.
 			// Without one, the tracker gets null.
-			if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+			if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 			{
 				foreach (object obj in (List<object>)taskData.ctrlList)
 				{
@@ -398,7 +394,7 @@ namespace normeto.libs.DirectMail
 					else if (NORMETOEmail.testEmailAddressIsValid(smtpSettings.fromEmail)) emailAddress = smtpSettings.fromEmail;
 				}
 			}
-			NORMETOList.InsertIntoSortedList<string>(ref addressList, emailAddress, NORMETOString.CompareNormal());
+			ValneVo.InsertIntoSortedList<string>(ref addressList, emailAddress, NORMETOString.CompareNormal());
 
 			DirectMail_Message.ObjSqlHandler onlineMsgSqlHn = new DirectMail_Message.ObjSqlHandler();
 			// The same single-address list is passed as both the from filter and the to filter.
@@ -490,7 +486,7 @@ namespace normeto.libs.DirectMail
             if( ThreadWrapper.cancelled( taskData.threadWrap ) ) return;
 
             LoadingProgressCtrl loadingCtrl = null;
-            if( NORMETOList.NotNullOrEmpty( taskData.ctrlList ) )
+            if( ValneVo.NotNullOrEmpty( taskData.ctrlList ) )
             {
                 foreach( object obj in (List<object>)taskData.ctrlList )
                 {
@@ -563,7 +559,7 @@ namespace normeto.libs.DirectMail
 			if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
 			LoadingProgressCtrl loadingCtrl = null;
-			if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+			if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 			{
 				foreach (object obj in (List<object>)taskData.ctrlList)
 				{
@@ -612,7 +608,7 @@ namespace normeto.libs.DirectMail
 							continue;
 						}
 
-						if (NORMETOList.NotNullOrEmpty(mimeDataList))
+						if (ValneVo.NotNullOrEmpty(mimeDataList))
 						{
 							foreach (Limilabs.Mail.MIME.MimeData mimeData in mimeDataList)
 							{
@@ -653,7 +649,7 @@ namespace normeto.libs.DirectMail
 
 						List<DirectMail_Message_ToAddress> locMsgToAddrList = DirectMail_Message_ToAddress.generateFrom(locMsg, msg.mail);
 
-						if (NORMETOList.NotNullOrEmpty(locMsgToAddrList))
+						if (ValneVo.NotNullOrEmpty(locMsgToAddrList))
 						{
 							foreach (DirectMail_Message_ToAddress locMsgToAddr in locMsgToAddrList)
 							{
@@ -670,7 +666,7 @@ namespace normeto.libs.DirectMail
 
 						List<DirectMail_MessageAttachment> locMsgAttachList = DirectMail_MessageAttachment.generateFrom(locMsg, mimeDataList);
 
-						if (NORMETOList.NotNullOrEmpty(locMsgAttachList))
+						if (ValneVo.NotNullOrEmpty(locMsgAttachList))
 						{
 							foreach (DirectMail_MessageAttachment locMsgAttach in locMsgAttachList)
 							{
@@ -687,7 +683,7 @@ namespace normeto.libs.DirectMail
 
 						List<DirectMail_MessageAttachment_Data> locMsgAttachDataList = DirectMail_Base_MessageAttachment_Data.generateFrom<DirectMail_MessageAttachment, DirectMail_MessageAttachment_Data>(locMsgAttachList);
 
-						if (NORMETOList.NotNullOrEmpty(locMsgAttachDataList))
+						if (ValneVo.NotNullOrEmpty(locMsgAttachDataList))
 						{
 							foreach (DirectMail_MessageAttachment_Data locMsgAttachData in locMsgAttachDataList)
 							{
@@ -702,7 +698,7 @@ namespace normeto.libs.DirectMail
 							}
 						}
 
-						if (NORMETOList.NotNullOrEmpty(locMsgAttachList))
+						if (ValneVo.NotNullOrEmpty(locMsgAttachList))
 						{
 							foreach (DirectMail_MessageAttachment locMsgAttach in locMsgAttachList)
 							{
@@ -767,7 +763,7 @@ namespace normeto.libs.DirectMail
 			if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
 			LoadingProgressCtrl loadingCtrl = null;
-			if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+			if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 			{
 				foreach (object obj in (List<object>)taskData.ctrlList)
 				{
@@ -812,17 +808,17 @@ namespace normeto.libs.DirectMail
 			DirectMail_MessageAttachment.ObjSqlHandler locMsgAttachSqlHn = new DirectMail_MessageAttachment.ObjSqlHandler();
 			DirectMail_MessageAttachment_Data.ObjSqlHandler locMsgAttachDataSqlHn = new DirectMail_MessageAttachment_Data.ObjSqlHandler();
 			
-			SqlColumn messageIdSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+			SqlColumn messageIdSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 				new SqlColumn("id"),
 				DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 
 			MeaningfulUse_Record_SecureEmail.ObjectSqlHandler mu_secureEmailSqlHn = new MeaningfulUse_Record_SecureEmail.ObjectSqlHandler();
 			
-			SqlColumn msgDeliveryConfirmedSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+			SqlColumn msgDeliveryConfirmedSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 				new SqlColumn( "delivery_confirmed" ),
 				DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName() );
 
-			SqlColumn msgMsgRefListDataSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+			SqlColumn msgMsgRefListDataSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
 				new SqlColumn( "message_reference_list_data" ),
 				DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName() );
 
@@ -886,7 +882,7 @@ namespace normeto.libs.DirectMail
 						NORMETOErrorTracker.addStr(ref taskData.errorTracker, strB.ToString(), true);
 						return;
 					}
-					str = NORMETOStackTrace.getTypeAndMethodStr(true) + "found " + NORMETOList.getCount(uidList).ToString() + " unretrieved messages";
+					str = NORMETOStackTrace.getTypeAndMethodStr(true) + "found " + ValneVo.getCount(uidList).ToString() + " unretrieved messages";
 					progressTracker.addLog(str);
 					NORMETOLog.printToLog(str);
 
@@ -979,11 +975,11 @@ namespace normeto.libs.DirectMail
 										DirectMail_Message tmpMsg = new DirectMail_Message();
 										tmpMsg.id = msgRef.message_id;
 										tmpMsg.sourceTableNumber = msgRef.message_tableNumber.Value;
-										NORMETOList.InsertIntoSortedList<DirectMail_Message>( ref msgList, tmpMsg, NORMETOObject.CompareId() );
+										ValneVo.InsertIntoSortedList<DirectMail_Message>( ref msgList, tmpMsg, NORMETOObject.CompareId() );
 									}
 								}
 
-								if( NORMETOList.NotNullOrEmpty( msgList ) )
+								if( ValneVo.NotNullOrEmpty( msgList ) )
 								{
 									// The list is walked backwards so that RemoveAt does not shift
 									// the items still to be checked. Messages that fail to load
@@ -998,11 +994,11 @@ namespace normeto.libs.DirectMail
 										sqlColCollForSelect2.setColumn( msgDeliveryConfirmedSqlCol );
 										sqlColCollForSelect2.setColumn( msgMsgRefListDataSqlCol );
 										
-										if( !msg2.sqlSelect<DirectMail_Message>( sqlColCollForSelect2, null ) ) NORMETOList.RemoveAt<DirectMail_Message>( msgList, i );
+										if( !msg2.sqlSelect<DirectMail_Message>( sqlColCollForSelect2, null ) ) ValneVo.RemoveAt<DirectMail_Message>( msgList, i );
 									}
 								}
 
-								if( NORMETOList.NotNullOrEmpty( msgList ) )
+								if( ValneVo.NotNullOrEmpty( msgList ) )
 								{
 									foreach( DirectMail_Message msg2 in msgList )
 									{
@@ -1012,7 +1008,7 @@ namespace normeto.libs.DirectMail
 										// Only the first reference with this directmail id is
 										// changed. Other recipients of the same message keep their
 										// status.
-										DirectMail_Message_Reference refFound = NORMETOList.SearchList_GetFirstMatching<DirectMail_Message_Reference>(
+										DirectMail_Message_Reference refFound = ValneVo.SearchList_GetFirstMatching<DirectMail_Message_Reference>(
 											refLookup,
 											msg2.referenceList,
 											DirectMail_Base_Message_Reference.CompareDirectmailId() );
@@ -1065,7 +1061,7 @@ namespace normeto.libs.DirectMail
 								continue;
 							}
 
-							if (NORMETOList.NotNullOrEmpty(mimeDataList))
+							if (ValneVo.NotNullOrEmpty(mimeDataList))
 							{
 								foreach (Limilabs.Mail.MIME.MimeData mimeData in mimeDataList)
 								{
@@ -1110,7 +1106,7 @@ namespace normeto.libs.DirectMail
 
 							List<DirectMail_Message_ToAddress> locMsgToAddrList = DirectMail_Message_ToAddress.generateFrom(locMsg, msg);
 
-							if (NORMETOList.NotNullOrEmpty(locMsgToAddrList))
+							if (ValneVo.NotNullOrEmpty(locMsgToAddrList))
 							{
 								foreach (DirectMail_Message_ToAddress locMsgToAddr in locMsgToAddrList)
 								{
@@ -1127,7 +1123,7 @@ namespace normeto.libs.DirectMail
 
 							List<DirectMail_MessageAttachment> locMsgAttachList = DirectMail_MessageAttachment.generateFrom(locMsg, mimeDataList);
 
-							if (NORMETOList.NotNullOrEmpty(locMsgAttachList))
+							if (ValneVo.NotNullOrEmpty(locMsgAttachList))
 							{
 								foreach (DirectMail_MessageAttachment locMsgAttach in locMsgAttachList)
 								{
@@ -1144,7 +1140,7 @@ namespace normeto.libs.DirectMail
 
 							List<DirectMail_MessageAttachment_Data> locMsgAttachDataList = DirectMail_Base_MessageAttachment_Data.generateFrom<DirectMail_MessageAttachment, DirectMail_MessageAttachment_Data>(locMsgAttachList);
 
-							if( NORMETOList.NotNullOrEmpty( locMsgAttachDataList ) )
+							if( ValneVo.NotNullOrEmpty( locMsgAttachDataList ) )
 							{
 								foreach (DirectMail_MessageAttachment_Data locMsgAttachData in locMsgAttachDataList)
 								{
@@ -1159,7 +1155,7 @@ namespace normeto.libs.DirectMail
 								}
 							}
 
-							if (NORMETOList.NotNullOrEmpty(locMsgAttachList))
+							if (ValneVo.NotNullOrEmpty(locMsgAttachList))
 							{
 								foreach (DirectMail_MessageAttachment locMsgAttach in locMsgAttachList)
 								{
@@ -1477,7 +1473,7 @@ namespace normeto.libs.DirectMail
 			if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
 			LoadingProgressCtrl loadingCtrl = null;
-			if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+			if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 			{
 				foreach (object obj in (List<object>)taskData.ctrlList)
 				{
@@ -1505,7 +1501,7 @@ namespace normeto.libs.DirectMail
 			if( NORMETOObjectListContainer_Base<DirectMail_Message>.NotNullOrEmpty(msgListCont) )
 			{
 				List<int> acctidList = msgListCont.getUniqueAcctidList();
-				if( NORMETOList.NotNullOrEmpty( acctidList ) )
+				if( ValneVo.NotNullOrEmpty( acctidList ) )
 				{
 					List<int> acctidListToSel = null;
 					// Only accounts not already in the cache are queried. Since the cache stays on
@@ -1515,27 +1511,27 @@ namespace normeto.libs.DirectMail
 						Patient patLookup = new Patient();
 						patLookup.acctid = acctid;
 						//only insert acctid to look up if this acctid does not yet exist and is valid
-						if( NORMETOList.SearchList_GetFirstMatching<Patient>( patLookup, taskData.patAcctidSortedList, Patient.CompareAcctid() ) == null ) NORMETOList.InsertIntoSortedList<int>( ref acctidListToSel, acctid, NORMETOInt.CompareNormal() );
+						if( ValneVo.SearchList_GetFirstMatching<Patient>( patLookup, taskData.patAcctidSortedList, Patient.CompareAcctid() ) == null ) ValneVo.InsertIntoSortedList<int>( ref acctidListToSel, acctid, NORMETOInt.CompareNormal() );
 					}
 
-					if( NORMETOList.NotNullOrEmpty( acctidListToSel ) )
+					if( ValneVo.NotNullOrEmpty( acctidListToSel ) )
 					{
 						Patient.ListContainer patListCont = new Patient.ListContainer( true );
 						// Only the account id and the three name columns are selected. Other
 						// Patient fields stay unset in the cache.
 						SqlColumnCollection sqlColColl = new SqlColumnCollection();
-						SqlColumn sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "acctid" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
+						SqlColumn sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "acctid" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
 						sqlColColl.setColumn( sqlCol );
-						sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "patient_last_name" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
+						sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "patient_last_name" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
 						sqlColColl.setColumn( sqlCol );
-						sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "patient_first_name" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
+						sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "patient_first_name" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
 						sqlColColl.setColumn( sqlCol );
-						sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "patient_middle_name" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
+						sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "patient_middle_name" ), Patient.SqlColumnListStatic, SqlColumn.CompareName() );
 						sqlColColl.setColumn( sqlCol );
 						patListCont.select( sqlColColl, acctidListToSel, data.threadWrap );
 
 						// The new patients are merged into the cache and kept in account id order.
-						NORMETOList.InsertListIntoSortedList<Patient>( ref taskData.patAcctidSortedList, patListCont.list, Patient.CompareAcctid(), false );
+						ValneVo.InsertListIntoSortedList<Patient>( ref taskData.patAcctidSortedList, patListCont.list, Patient.CompareAcctid(), false );
 					}
 				}
 			}
@@ -1569,7 +1565,7 @@ namespace normeto.libs.DirectMail
 			if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
 			LoadingProgressCtrl loadingCtrl = null;
-			if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+			if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 			{
 				foreach (object obj in (List<object>)taskData.ctrlList)
 				{
@@ -1607,8 +1603,8 @@ namespace normeto.libs.DirectMail
 				return;
 			}
 
-			if (NORMETOList.NotNullOrEmpty(taskData.MessageAttachmentList))
-			if (NORMETOList.NotNullOrEmpty(taskData.MessageAttachmentList))
+			if (ValneVo.NotNullOrEmpty(taskData.MessageAttachmentList))
+			if (ValneVo.NotNullOrEmpty(taskData.MessageAttachmentList))
 			{
 				foreach (DirectMail_MessageAttachment messageAttachment in taskData.MessageAttachmentList)
 				{
@@ -1674,7 +1670,7 @@ namespace normeto.libs.DirectMail
 				
 				// The attachments are built again for each send and disposed of after it, so each
 				// send gets attachments no earlier send has used.
-				System.Net.Mail.Attachment[] attachments = NORMETOList.ToArray<System.Net.Mail.Attachment>(DirectMail_MessageAttachment.generateFrom(taskData.MessageAttachmentList));
+				System.Net.Mail.Attachment[] attachments = ValneVo.ToArray<System.Net.Mail.Attachment>(DirectMail_MessageAttachment.generateFrom(taskData.MessageAttachmentList));
 
 				// A failed send stops here. Recipients earlier in the list have already been sent,
 				// but no database row records them.
@@ -1686,7 +1682,7 @@ namespace normeto.libs.DirectMail
 					NORMETOErrorTracker.addStr(ref taskData.errorTracker, strB.ToString(), true);
 					return;
 				}
-				NORMETOList.Add<SentMessage>(ref sentMessages, new SentMessage(toAddress, messageId));
+				ValneVo.Add<SentMessage>(ref sentMessages, new SentMessage(toAddress, messageId));
 				
 				BasicUtilities.Dispose<System.Net.Mail.Attachment>(attachments);
 			}
@@ -1711,7 +1707,7 @@ namespace normeto.libs.DirectMail
 
 			// The attached-care-document flag is set only for messages linked to a patient
 			// account.
-			if( taskData.Message.acctid > 0 && NORMETOList.NotNullOrEmpty( taskData.MessageAttachmentList ) )
+			if( taskData.Message.acctid > 0 && ValneVo.NotNullOrEmpty( taskData.MessageAttachmentList ) )
 			{
 				foreach( DirectMail_MessageAttachment msgAttachment in taskData.MessageAttachmentList )
 				{
@@ -1730,34 +1726,34 @@ namespace normeto.libs.DirectMail
 				sqlQueryColl_forUpdate = new SqlQueryConditionCollection();
 				sqlQueryColl_forUpdate.disableAutoColumn = true;
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("date"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, taskData.Message.date.Value)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_draft"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_draft"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, taskData.Message.isDraft)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_sent"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_sent"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, taskData.Message.isSent)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, taskData.Message.complete)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("directmail_id"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("directmail_id"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, taskData.Message.directmail_id)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_resource_data"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_resource_data"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString(taskData.Message.mail)))));
 				
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn( "is_request_for_soc_ccd" ), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn( "is_request_for_soc_ccd" ), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, taskData.Message.isRequestForSummaryofCareCcd)));
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn( "soc_ccd_is_attached" ), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn( "soc_ccd_is_attached" ), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, taskData.Message.summaryOfCareCcdIsAttached)));
 
 				sqlQueryColl_whereUpdate = new SqlQueryConditionCollection();
 				sqlQueryColl_whereUpdate.disableAutoColumn = true;
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 				sqlQueryColl_whereUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, (long)taskData.Message.id)));
 
 				if (!taskData.Message.sqlUpdate<DirectMail_Message>(sqlQueryColl_forUpdate, sqlQueryColl_whereUpdate, false, false))
@@ -1786,7 +1782,7 @@ namespace normeto.libs.DirectMail
 			foreach (SentMessage sentMsg in sentMessages)
 			{
 				DirectMail_Message_Reference msgRef = new DirectMail_Message_Reference( taskData.Message.sourceTableNumber, taskData.Message.id, sentMsg.messageId, sentMsg.toAddress, DirectMail_Base_Message_Reference.DeliveryStatusType.Delivered );
-				NORMETOList.InsertIntoSortedList<DirectMail_Message_Reference>( ref taskData.Message.referenceList, msgRef, DirectMail_Base_Message_Reference.CompareDirectmailId() );
+				ValneVo.InsertIntoSortedList<DirectMail_Message_Reference>( ref taskData.Message.referenceList, msgRef, DirectMail_Base_Message_Reference.CompareDirectmailId() );
 				if( !msgRef.sqlInsert<DirectMail_Message_Reference>( true ) )
 				{
 					strB = new StringBuilder();
@@ -1802,13 +1798,13 @@ namespace normeto.libs.DirectMail
 			sqlQueryColl_forUpdate = new SqlQueryConditionCollection();
 			sqlQueryColl_forUpdate.disableAutoColumn = true;
 
-			sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_reference_list_data"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+			sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_reference_list_data"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 			sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString(taskData.Message.referenceList)))));
 
 			sqlQueryColl_whereUpdate = new SqlQueryConditionCollection();
 			sqlQueryColl_whereUpdate.disableAutoColumn = true;
 
-			sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
+			sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Message.SqlColumnListStatic, SqlColumn.CompareName());
 			sqlQueryColl_whereUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, (long)taskData.Message.id)));
 
 			if (!taskData.Message.sqlUpdate<DirectMail_Message>(sqlQueryColl_forUpdate, sqlQueryColl_whereUpdate, false, false))
@@ -1820,7 +1816,7 @@ namespace normeto.libs.DirectMail
 				return;
 			}
 
-			if (NORMETOList.NotNullOrEmpty(taskData.MessageAttachmentList))
+			if (ValneVo.NotNullOrEmpty(taskData.MessageAttachmentList))
 			{
 				foreach (DirectMail_MessageAttachment messageAttachment in taskData.MessageAttachmentList)
 				{
@@ -1836,19 +1832,19 @@ namespace normeto.libs.DirectMail
 						sqlQueryColl_forUpdate = new SqlQueryConditionCollection();
 						sqlQueryColl_forUpdate.disableAutoColumn = true;
 
-						sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
 						sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, (long)messageAttachment.message_tableNumber)));
 
-						sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
 						sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, (long)messageAttachment.message_id)));
 
-						sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
 						sqlQueryColl_forUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, messageAttachment.complete)));
 
 						sqlQueryColl_whereUpdate = new SqlQueryConditionCollection();
 						sqlQueryColl_whereUpdate.disableAutoColumn = true;
 
-						sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+						sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
 						sqlQueryColl_whereUpdate.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, (long)messageAttachment.id)));
 
 						if( !messageAttachment.sqlUpdate<DirectMail_MessageAttachment>( sqlQueryColl_forUpdate, sqlQueryColl_whereUpdate, false, false ) )
@@ -1874,7 +1870,7 @@ namespace normeto.libs.DirectMail
 						List<DirectMail_MessageAttachment_Data> msgAttachDataList = DirectMail_Base_MessageAttachment_Data.generateFrom<DirectMail_MessageAttachment, DirectMail_MessageAttachment_Data>(messageAttachment);
 						// A new attachment with no data rows is an error, and the send stops with
 						// the message already recorded as sent.
-						if (!NORMETOList.NotNullOrEmpty(msgAttachDataList))
+						if (!ValneVo.NotNullOrEmpty(msgAttachDataList))
 						{
 							strB = new StringBuilder();
 							strB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to generate MessageAttachment Data for Message Attachments");
@@ -1898,7 +1894,7 @@ namespace normeto.libs.DirectMail
 						}
 					}
 				}
-			} //if (NORMETOList.NotNullOrEmpty(taskData.MessageAttachmentList))
+			} //if (ValneVo.NotNullOrEmpty(taskData.MessageAttachmentList))
 
 			// Compliance records are written only for messages linked to a patient account, one
 			// record per recipient reference for each flag that is set.
@@ -1958,7 +1954,7 @@ namespace normeto.libs.DirectMail
 			if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
 			LoadingProgressCtrl loadingCtrl = null;
-			if( NORMETOList.NotNullOrEmpty( taskData.ctrlList ) )
+			if( ValneVo.NotNullOrEmpty( taskData.ctrlList ) )
 			{
 				foreach( object obj in (List<object>)taskData.ctrlList )
 				{
@@ -1995,7 +1991,7 @@ namespace normeto.libs.DirectMail
 			if (ThreadWrapper.cancelled(taskData.threadWrap)) return;
 
 			LoadingProgressCtrl loadingCtrl = null;
-			if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+			if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
 			{
 				foreach (object obj in (List<object>)taskData.ctrlList)
 				{
@@ -2046,12 +2042,12 @@ namespace normeto.libs.DirectMail
 				// Both views hold the same contacts, one sorted by email address and one by fax
 				// number, for lookups in either form.
 				taskData.contact_emailSorted_list.Clear();
-				NORMETOList.AddRange<DirectMail_Contact>(ref taskData.contact_emailSorted_list, taskData.ContactListCont.list);
-				NORMETOList.Sort<DirectMail_Contact>(ref taskData.contact_emailSorted_list, DirectMail_Contact.CompareEmailAddress());
+				ValneVo.AddRange<DirectMail_Contact>(ref taskData.contact_emailSorted_list, taskData.ContactListCont.list);
+				ValneVo.Sort<DirectMail_Contact>(ref taskData.contact_emailSorted_list, DirectMail_Contact.CompareEmailAddress());
 
 				taskData.contact_faxSorted_list.Clear();
-				NORMETOList.AddRange<DirectMail_Contact>(ref taskData.contact_faxSorted_list, taskData.ContactListCont.list);
-				NORMETOList.Sort<DirectMail_Contact>(ref taskData.contact_faxSorted_list, DirectMail_Contact.CompareFaxNumber());
+				ValneVo.AddRange<DirectMail_Contact>(ref taskData.contact_faxSorted_list, taskData.ContactListCont.list);
+				ValneVo.Sort<DirectMail_Contact>(ref taskData.contact_faxSorted_list, DirectMail_Contact.CompareFaxNumber());
 			}
 		}
 		/// <summary>

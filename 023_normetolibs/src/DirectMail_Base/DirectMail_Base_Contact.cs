@@ -142,10 +142,10 @@ namespace normeto.libs.DirectMail_Base
                                 );
 
                                 //**** Need to sort before using RemoveAllMatching function
-                                NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                                ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                                 //remove the xml column from this list
-                                NORMETOList.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
+                                ValneVo.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
 
                                 // Set only after sorting and removal, so the unlocked fast path
                                 // above never returns a half-built list.
@@ -233,31 +233,31 @@ namespace normeto.libs.DirectMail_Base
                       || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) 
                       || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email_address"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email_address"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.email_address)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fax_number"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fax_number"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.fax_number)));
                 }
 
                 if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) 
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_name"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_name"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.last_name)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("first_name"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("first_name"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.first_name)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("middle_name"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("middle_name"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.middle_name)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("prefix_name"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("prefix_name"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.prefix_name)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("suffix_name"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("suffix_name"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.suffix_name)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("company_name"), this.SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("company_name"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.company_name)));
                 }
             }
@@ -279,16 +279,16 @@ namespace normeto.libs.DirectMail_Base
                     SqlColumn col = null;
 
                     colColl = new SqlColumnCollection();	//only select "id"
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
                     colColl.setColumn(col);
 
 
                     condColl = new SqlQueryConditionCollection();           //where create datetime of this obj and insert guid of this obj
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.createdDateTime)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sqlInsertGuid)));
                 }
                 #endregion
@@ -559,7 +559,7 @@ namespace normeto.libs.DirectMail_Base
             if (dt == null) return;
             dt.Rows.Clear();
 
-            if (!NORMETOList.NotNullOrEmpty(addressList)) return;
+            if (!ValneVo.NotNullOrEmpty(addressList)) return;
 
             DataRow row = null;
             Contact_Small contactSmall = null;
@@ -576,7 +576,7 @@ namespace normeto.libs.DirectMail_Base
                 contactSmall.address = address;
                 // A temporary entry takes priority over a saved one with the same address. Its row
                 // gets a ContactDesc but no ContactId or ContactObj.
-                Contact_Small contactSmallFound = NORMETOList.SearchList_GetFirstMatching<Contact_Small>(contactSmall, contactSmallList, Contact_Small.CompareAddress());
+                Contact_Small contactSmallFound = ValneVo.SearchList_GetFirstMatching<Contact_Small>(contactSmall, contactSmallList, Contact_Small.CompareAddress());
                 if (contactSmallFound != null)
                 {
                     row = dt.NewRow();
@@ -597,14 +597,14 @@ namespace normeto.libs.DirectMail_Base
                     // two lists are searched with these comparers, and their names say they are
                     // sorted by them.
                     if (isEmailAddress(address))
-                        contactObj = NORMETOList.SearchList_GetFirstMatching<T>(contactEmail, contact_emailSorted_list, CompareEmailAddress());
+                        contactObj = ValneVo.SearchList_GetFirstMatching<T>(contactEmail, contact_emailSorted_list, CompareEmailAddress());
                     else if (isFaxNumber(address))
                     {
                         // A fresh probe is needed because the e-mail probe carries the address in
                         // email_address, while the fax comparer reads only the fax number.
                         contactEmail = new T();
                         contactEmail.fax_number = address;
-                        contactObj = NORMETOList.SearchList_GetFirstMatching<T>(contactEmail, contact_faxSorted_list, CompareFaxNumber());
+                        contactObj = ValneVo.SearchList_GetFirstMatching<T>(contactEmail, contact_faxSorted_list, CompareFaxNumber());
                     }
 
                     // An unmatched fax address stays in fax_number, and any other unmatched
@@ -644,8 +644,8 @@ namespace normeto.libs.DirectMail_Base
             for (int r = dt.Rows.Count - 1; r >= 0; r--)
             {
                 DataRow row = dt.Rows[r];
-                string address = NORMETODataRow.getStringValueForColumn(row, "Address");
-                string description = NORMETODataRow.getStringValueForColumn(row, "ContactDesc");
+                string address = EvvoNixRow.getStringValueForColumn(row, "Address");
+                string description = EvvoNixRow.getStringValueForColumn(row, "ContactDesc");
 
                 // A row matched to an unsaved entry gets an empty Description. It therefore fails
                 // this test again and is re-resolved on every refresh.
@@ -669,12 +669,12 @@ namespace normeto.libs.DirectMail_Base
 
                     contactEmail.email_address = address;
                     if (isEmailAddress(address))
-                        contactObj = NORMETOList.SearchList_GetFirstMatching<T>(contactEmail, contact_emailSorted_list, CompareEmailAddress());
+                        contactObj = ValneVo.SearchList_GetFirstMatching<T>(contactEmail, contact_emailSorted_list, CompareEmailAddress());
                     else if (isFaxNumber(address))
                     {
                         contactEmail = new T();
                         contactEmail.fax_number = address;
-                        contactObj = NORMETOList.SearchList_GetFirstMatching<T>(contactEmail, contact_faxSorted_list, CompareFaxNumber());
+                        contactObj = ValneVo.SearchList_GetFirstMatching<T>(contactEmail, contact_faxSorted_list, CompareFaxNumber());
                     }
 
                     if (contactObj == null) contactObj = contactEmail;            //preserve contactEmail to contactObj if No match found
@@ -784,12 +784,12 @@ namespace normeto.libs.DirectMail_Base
 
                 // The shared column list goes through getNewList rather than being handed over
                 // directly.
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(DirectMail_Base_Contact.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(DirectMail_Base_Contact.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
                 if (lastModifiedDate_greaterThanOrEqualTo != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), DirectMail_Base_Contact.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), DirectMail_Base_Contact.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, lastModifiedDate_greaterThanOrEqualTo.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
 

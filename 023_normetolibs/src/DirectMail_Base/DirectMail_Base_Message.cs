@@ -218,8 +218,8 @@ namespace normeto.libs.DirectMail_Base
             else if (!Object.Equals(a.attachmentImported                            , b.attachmentImported                           )) return false;
             else if (!Object.Equals(a.fromAddressContactSmall                       , b.fromAddressContactSmall                      )) return false;
             else if (!String.Equals(a.fromAddress                                   , b.fromAddress                                  )) return false;
-            else if (!NORMETOList.ListEquals(a.toAddressContactSmallList, b.toAddressContactSmallList)) return false;
-            else if (!NORMETOList.ListEquals(a.toAddressList, b.toAddressList)) return false;
+            else if (!ValneVo.ListEquals(a.toAddressContactSmallList, b.toAddressContactSmallList)) return false;
+            else if (!ValneVo.ListEquals(a.toAddressList, b.toAddressList)) return false;
             else if (!String.Equals(a.subject                                       , b.subject                                      )) return false;
             else if (!String.Equals(a.patientId                                     , b.patientId                                    )) return false;
             else if (!String.Equals(a.patientFirstName                              , b.patientFirstName                             )) return false;
@@ -229,7 +229,7 @@ namespace normeto.libs.DirectMail_Base
             else if (!Object.Equals(a.patientBirthDate                              , b.patientBirthDate                             )) return false;
             else if (!String.Equals(a.patientZip                                    , b.patientZip                                   )) return false;
             else if (!Object.Equals(a.complete                                      , b.complete                                     )) return false;
-            else if (!NORMETOList.ListEquals(a.attachmentIdentList                      , b.attachmentIdentList                          )) return false;
+            else if (!ValneVo.ListEquals(a.attachmentIdentList                      , b.attachmentIdentList                          )) return false;
             else if (!Object.Equals(a.isRequestForSummaryofCareCcd                  , b.isRequestForSummaryofCareCcd                 )) return false;
             else if (!Object.Equals(a.summaryOfCareCcdIsAttached                    , b.summaryOfCareCcdIsAttached                   )) return false;
             else if (!Object.Equals(a.deliveryConfirmed                             , b.deliveryConfirmed                            )) return false;
@@ -295,7 +295,7 @@ namespace normeto.libs.DirectMail_Base
                                 new SqlColumn("delivery_confirmed"           , SqlColumn.DataType.Bool),
                             }));
 
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -337,7 +337,7 @@ namespace normeto.libs.DirectMail_Base
                                 new SqlColumn("stat_scan_result_count_summ_of_eps_note"  , SqlColumn.DataType.Int32),
                             }));
 
-                            NORMETOList.Sort<SqlColumn>(ref sqlTempColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlTempColumnList, SqlColumn.CompareName());
                             sqlTempColumnList_isInit = true;
                         }
                     }
@@ -390,77 +390,77 @@ namespace normeto.libs.DirectMail_Base
             {
                 SqlColumn column = null;
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)this.origApp)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.date)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.complete)));
             }
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
                 SqlColumn column = null;
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.acctid)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.creatingEmpid)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_address"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_address"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.fromAddress)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("to_address"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("to_address"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, NORMETOString.getStrFromList(this.toAddressList, ","))));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_id"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientId)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_draft"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_draft"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.isDraft)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_sent"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_sent"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.isSent)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("attachment_imported"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("attachment_imported"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.attachmentImported)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("subject"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("subject"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.subject)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("body"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("body"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.body)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientFirstName)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientMiddleName)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientLastName)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_gender"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_gender"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientGender)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_birth_date"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_birth_date"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientBirthDate)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_zip"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_zip"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.patientZip)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_ident_data"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_ident_data"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<List<DirectMail_Base_MessageAttachment_Identifier>>(this.attachmentIdentList, null)))));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_request_for_soc_ccd"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_request_for_soc_ccd"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.isRequestForSummaryofCareCcd)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("soc_ccd_is_attached"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("soc_ccd_is_attached"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.summaryOfCareCcdIsAttached)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("delivery_confirmed"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("delivery_confirmed"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.deliveryConfirmed)));
             }
         }
@@ -473,19 +473,19 @@ namespace normeto.libs.DirectMail_Base
 
             SqlColumn column = null;
 
-            column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
+            column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnList, SqlColumn.CompareName());
             colColl.setColumn(column);
 
-            column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName());
+            column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.sqlInsertGuid)));
 
-            column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
+            column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)this.origApp)));
 
-            column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+            column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.date)));
 
-            column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+            column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(column, this.complete)));
         }
         #endregion sql list stuff
@@ -563,7 +563,7 @@ namespace normeto.libs.DirectMail_Base
 
                 bool result = false;
 
-                var selectColumns = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(this.SqlColumnList));
+                var selectColumns = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(this.SqlColumnList));
 
                 StringBuilder queryBuilder = null;
                 foreach (var tableIdent_message in tableIdents_message)
@@ -576,7 +576,7 @@ namespace normeto.libs.DirectMail_Base
                     queryBuilder.Append(" from ").Append(tableIdent_message.getTableNameRaw()).Append(" as ").Append(tableIdent_message.alias);
 
                     string forceIndexName = this.TableIndexName_Index3;
-                    if (NORMETOList.NotNullOrEmpty(fromAddressList) && !String.IsNullOrEmpty(this.TableIndexName_Index2)) forceIndexName = this.TableIndexName_Index2;
+                    if (ValneVo.NotNullOrEmpty(fromAddressList) && !String.IsNullOrEmpty(this.TableIndexName_Index2)) forceIndexName = this.TableIndexName_Index2;
                     if (!String.IsNullOrEmpty(forceIndexName))
                         queryBuilder.Append(" force index (").Append(forceIndexName).Append(")");
 
@@ -588,13 +588,13 @@ namespace normeto.libs.DirectMail_Base
                         foreach (var tableIdent_message_toAddress in tableIdents_message_toAddress)
                         {
                             queryBuilder.Append(" left join ").Append(tableIdent_message_toAddress.getTableNameRaw()).Append(" as ").Append(tableIdent_message_toAddress.alias)
-                                        .Append(" force index (").Append(NORMETOEnum.GetEnumDescription(DirectMail_Base_Message_ToAddress.Indexes.Index_1)).Append(")")
+                                        .Append(" force index (").Append(MeldeVo.GetEnumDescription(DirectMail_Base_Message_ToAddress.Indexes.Index_1)).Append(")")
                                         .Append(" on ("             )
                                           .Append(tableIdent_message_toAddress.alias).Append(".message_id = ").Append(tableIdent_message.alias).Append(".id")
                                          .Append(" and ").Append(tableIdent_message_toAddress.alias).Append(".message_table_number = ").Append(tableIdent_message.tableNumber.Value)
                                          .Append(" and ").Append(tableIdent_message_toAddress.alias).Append(".complete = 1")
                                         ;
-                            if (NORMETOList.NotNullOrEmpty(toAddressList))
+                            if (ValneVo.NotNullOrEmpty(toAddressList))
                             {
                                 queryBuilder.Append(" and (");
                                 for (int i = 0; i < toAddressList.Count; ++i)
@@ -611,8 +611,8 @@ namespace normeto.libs.DirectMail_Base
                         {
                             queryBuilder.Append(" left join ").Append(tableIdent_message_userAction.getTableNameRaw()).Append(" as ").Append(tableIdent_message_userAction.alias);
                             var indexName = DirectMail_Base_Message_User_Action.Indexes.Primary;
-                            if (!userAction_empid.HasValue && !NORMETOList.NotNullOrEmpty(userAction_directAddressList)) indexName = DirectMail_Base_Message_User_Action.Indexes.Index_1;
-                            queryBuilder.Append(" force index (").Append(NORMETOEnum.GetEnumDescription(indexName)).Append(")");
+                            if (!userAction_empid.HasValue && !ValneVo.NotNullOrEmpty(userAction_directAddressList)) indexName = DirectMail_Base_Message_User_Action.Indexes.Index_1;
+                            queryBuilder.Append(" force index (").Append(MeldeVo.GetEnumDescription(indexName)).Append(")");
                             queryBuilder.Append(" on ("             )
                                           .Append(tableIdent_message_userAction.alias).Append(".message_id = ").Append(tableIdent_message.alias).Append(".id")
                                          .Append(" and ").Append(tableIdent_message_userAction.alias).Append(".message_table_number = ").Append(tableIdent_message.tableNumber.Value)
@@ -626,7 +626,7 @@ namespace normeto.libs.DirectMail_Base
                                              .Append(" or ").Append(tableIdent_message_userAction.alias).Append(".direct_address = ''")
                                             .Append(")")
                                             ;
-                            } else if (NORMETOList.NotNullOrEmpty(userAction_directAddressList)) {
+                            } else if (ValneVo.NotNullOrEmpty(userAction_directAddressList)) {
 
                                 queryBuilder.Append(" and ").Append(tableIdent_message_userAction.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.Direct_Address)
                                             .Append(" and ").Append(tableIdent_message_userAction.alias).Append(".empid = 0")
@@ -654,8 +654,8 @@ namespace normeto.libs.DirectMail_Base
                             {
                                 queryBuilder.Append(" left join ").Append(tableIdent_message_userAction_unread.getTableNameRaw()).Append(" as ").Append(tableIdent_message_userAction_unread.alias);
                                 var indexName = DirectMail_Base_Message_User_Action.Indexes.Primary;
-                                if (!userAction_empid.HasValue && !NORMETOList.NotNullOrEmpty(userAction_directAddressList)) indexName = DirectMail_Base_Message_User_Action.Indexes.Index_1;
-                                queryBuilder.Append(" force index (").Append(NORMETOEnum.GetEnumDescription(indexName)).Append(")");
+                                if (!userAction_empid.HasValue && !ValneVo.NotNullOrEmpty(userAction_directAddressList)) indexName = DirectMail_Base_Message_User_Action.Indexes.Index_1;
+                                queryBuilder.Append(" force index (").Append(MeldeVo.GetEnumDescription(indexName)).Append(")");
                                 queryBuilder.Append(" on ("             )
                                               .Append(tableIdent_message_userAction_unread.alias).Append(".message_id = ").Append(tableIdent_message.alias).Append(".id")
                                              .Append(" and ").Append(tableIdent_message_userAction_unread.alias).Append(".message_table_number = ").Append(tableIdent_message.tableNumber.Value)
@@ -669,7 +669,7 @@ namespace normeto.libs.DirectMail_Base
                                                  .Append(" or ").Append(tableIdent_message_userAction_unread.alias).Append(".direct_address = ''")
                                                 .Append(")")
                                                 ;
-                                } else if (NORMETOList.NotNullOrEmpty(userAction_directAddressList)) {
+                                } else if (ValneVo.NotNullOrEmpty(userAction_directAddressList)) {
 
                                     queryBuilder.Append(" and ").Append(tableIdent_message_userAction_unread.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.Direct_Address)
                                                 .Append(" and ").Append(tableIdent_message_userAction_unread.alias).Append(".empid = 0")
@@ -705,7 +705,7 @@ namespace normeto.libs.DirectMail_Base
                     bool isSent = !searchMode.Equals(MessageSearchMode.Draft);
                     queryBuilder.Append(" and ").Append(tableIdent_message.alias).Append(".is_sent = ").Append(DataBean.validateBool(isSent));
 
-                    if (NORMETOList.NotNullOrEmpty(fromAddressList))
+                    if (ValneVo.NotNullOrEmpty(fromAddressList))
                     {
                         queryBuilder.Append(" and (");
                         for (int i = 0; i < fromAddressList.Count; ++i)
@@ -800,14 +800,14 @@ namespace normeto.libs.DirectMail_Base
             {
                 SqlColumn column = null;
 
-                SqlColumnCollection selectColumns = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(DirectMail_Base_Message.SqlColumnListStatic));
+                SqlColumnCollection selectColumns = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(DirectMail_Base_Message.SqlColumnListStatic));
 
                 SqlQueryConditionCollection queryConds = new SqlQueryConditionCollection();
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("originating_application"), DirectMail_Base_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("originating_application"), DirectMail_Base_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)originatingApplication)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("stat_scan_performed_version_num"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("stat_scan_performed_version_num"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, lessThan_statScanPerformedVersionNumber), SqlQueryCondition.Operator.LessThan));
 
                 return base.sqlSelect(
@@ -931,13 +931,13 @@ namespace normeto.libs.DirectMail_Base
                     foreach (var tableIdent_message_toAddress in tableIdents_message_toAddress)
                     {
                         queryBuilder.Append(" left join ").Append(tableIdent_message_toAddress.getTableNameRaw()).Append(" as ").Append(tableIdent_message_toAddress.alias)
-                                    .Append(" force index (").Append(NORMETOEnum.GetEnumDescription(DirectMail_Base_Message_ToAddress.Indexes.Index_1)).Append(")")
+                                    .Append(" force index (").Append(MeldeVo.GetEnumDescription(DirectMail_Base_Message_ToAddress.Indexes.Index_1)).Append(")")
                                     .Append(" on ("             )
                                       .Append(tableIdent_message_toAddress.alias).Append(".message_id = ").Append(tableIdent_message.alias).Append(".id")
                                      .Append(" and ").Append(tableIdent_message_toAddress.alias).Append(".message_table_number = ").Append(tableIdent_message.tableNumber.Value)
                                      .Append(" and ").Append(tableIdent_message_toAddress.alias).Append(".complete = 1")
                                     ;
-                        if (NORMETOList.NotNullOrEmpty(toAddressList))
+                        if (ValneVo.NotNullOrEmpty(toAddressList))
                         {
                             queryBuilder.Append(" and (");
                             for (int i = 0; i < toAddressList.Count; ++i)
@@ -954,8 +954,8 @@ namespace normeto.libs.DirectMail_Base
                     {
                         queryBuilder.Append(" left join ").Append(tableIdent_message_userAction.getTableNameRaw()).Append(" as ").Append(tableIdent_message_userAction.alias);
                         var indexName = DirectMail_Base_Message_User_Action.Indexes.Primary;
-                        if (!unreadOrDeleted_empid.HasValue && !NORMETOList.NotNullOrEmpty(unreadOrDeleted_directAddressList)) indexName = DirectMail_Base_Message_User_Action.Indexes.Index_1;
-                        queryBuilder.Append(" force index (").Append(NORMETOEnum.GetEnumDescription(indexName)).Append(")");
+                        if (!unreadOrDeleted_empid.HasValue && !ValneVo.NotNullOrEmpty(unreadOrDeleted_directAddressList)) indexName = DirectMail_Base_Message_User_Action.Indexes.Index_1;
+                        queryBuilder.Append(" force index (").Append(MeldeVo.GetEnumDescription(indexName)).Append(")");
                         queryBuilder.Append(" on ("             )
                                       .Append(tableIdent_message_userAction.alias).Append(".message_id = ").Append(tableIdent_message.alias).Append(".id")
                                      .Append(" and ").Append(tableIdent_message_userAction.alias).Append(".message_table_number = ").Append(tableIdent_message.tableNumber.Value)
@@ -969,7 +969,7 @@ namespace normeto.libs.DirectMail_Base
                                          .Append(" or ").Append(tableIdent_message_userAction.alias).Append(".direct_address = ''")
                                         .Append(")")
                                         ;
-                        } else if (NORMETOList.NotNullOrEmpty(unreadOrDeleted_directAddressList)) {
+                        } else if (ValneVo.NotNullOrEmpty(unreadOrDeleted_directAddressList)) {
 
                             queryBuilder.Append(" and ").Append(tableIdent_message_userAction.alias).Append(".user_type = ").Append((int)DirectMail_Base_Message_User_Action.UserType.Direct_Address)
                                         .Append(" and ").Append(tableIdent_message_userAction.alias).Append(".empid = 0")
@@ -1036,7 +1036,7 @@ namespace normeto.libs.DirectMail_Base
                         {
                             continue;
                         }
-                        NORMETOList.InsertIntoSortedList<string>(ref result, (string)rowValue.colValueList[0].value, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList<string>(ref result, (string)rowValue.colValueList[0].value, NORMETOString.CompareNormal());
                     }
                 }
                 return result;
@@ -1054,13 +1054,13 @@ namespace normeto.libs.DirectMail_Base
 
                 SqlColumn column = null;
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)originatingApplication)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn(this.ColumnName_DirectMailId), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn(this.ColumnName_DirectMailId), SqlColumnList, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, directmail_id)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, complete)));
 
                 SqlQueryOutput queryResult = this.select(selectColumns, queryConds, bwWrap);
@@ -1071,7 +1071,7 @@ namespace normeto.libs.DirectMail_Base
                     return 0;
                 }
 
-                RowValue rowValue = NORMETOList.getValueAtIndex(queryResult.rowValColl.rowValueList, 0);
+                RowValue rowValue = ValneVo.getValueAtIndex(queryResult.rowValColl.rowValueList, 0);
                 if (!rowValue.ready())
                 {
                     return 0;
@@ -1094,20 +1094,20 @@ namespace normeto.libs.DirectMail_Base
 
                 SqlColumn column = null;
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("originating_application"), SqlColumnList, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, (int)originatingApplication)));
 
-                column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("stat_scan_performed_version_num"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("stat_scan_performed_version_num"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, statScanPerformedVersionNumber), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
 
                 if (startDate.HasValue)
                 {
-                    column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+                    column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
                     queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, startDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo));
                 }
                 if (endDate.HasValue)
                 {
-                    column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
+                    column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), SqlColumnList, SqlColumn.CompareName());
                     queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, endDate.Value), SqlQueryCondition.Operator.LessThanOrEqualTo));
                 }
 
@@ -1119,7 +1119,7 @@ namespace normeto.libs.DirectMail_Base
                     return;
                 }
 
-                RowValue rowValue = NORMETOList.getValueAtIndex(queryResult.rowValColl.rowValueList, 0);
+                RowValue rowValue = ValneVo.getValueAtIndex(queryResult.rowValColl.rowValueList, 0);
                 if (!rowValue.ready())
                 {
                     return;
@@ -1147,7 +1147,7 @@ namespace normeto.libs.DirectMail_Base
                     }
                 }
 
-                SqlColumnCollection selectColumns = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(this.SqlColumnList));
+                SqlColumnCollection selectColumns = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(this.SqlColumnList));
 
                 StringBuilder queryBuilder = null;
                 long total_count = 0L;
@@ -1223,30 +1223,30 @@ namespace normeto.libs.DirectMail_Base
             public bool update_complete_true(List<T> list, ThreadWrapper bwWrap, ref NORMETOErrorTracker errorTracker)
             {
 
-                if (!NORMETOList.NotNullOrEmpty(list))
+                if (!ValneVo.NotNullOrEmpty(list))
                     return true;
 
                 StringBuilder errorStrBuilder = null;
 
                 SqlQueryConditionCollection queryConds = new SqlQueryConditionCollection();
                 SqlColumn column = null;
-                column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
+                column = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
                 queryConds.setColumn(new SqlQueryCondition(new SqlColumnValue(column, true)));
 
-                SqlColumn qref_col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn qref_col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), this.SqlColumnList, SqlColumn.CompareName());
 
 
                 List<long> indexedSourceTableNumbers = null;
                 foreach (var item in list)
                 {
-                    NORMETOList.InsertIntoSortedList(ref indexedSourceTableNumbers, item.sourceTableNumber, NORMETOLong.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref indexedSourceTableNumbers, item.sourceTableNumber, NORMETOLong.CompareNormal());
                 }
-                if (!NORMETOList.NotNullOrEmpty(indexedSourceTableNumbers))
+                if (!ValneVo.NotNullOrEmpty(indexedSourceTableNumbers))
                     return false;
 
                 //sort first
-                List<T> listCopy = NORMETOList.getNewList<T>(list);
-                NORMETOList.Sort<T>(ref listCopy, NORMETOObject.CompareSourceTable());
+                List<T> listCopy = ValneVo.getNewList<T>(list);
+                ValneVo.Sort<T>(ref listCopy, NORMETOObject.CompareSourceTable());
 
                 foreach (var sourceTable_result in indexedSourceTableNumbers)
                 {
@@ -1254,8 +1254,8 @@ namespace normeto.libs.DirectMail_Base
                     //get matching
                     T matchingItem = new T();
                     matchingItem.sourceTableNumber = sourceTable_result;
-                    List<T> matchingList = NORMETOList.SearchList_GetAllMatching<T>(matchingItem, listCopy, NORMETOObject.CompareSourceTable());
-                    if (!NORMETOList.NotNullOrEmpty(matchingList))
+                    List<T> matchingList = ValneVo.SearchList_GetAllMatching<T>(matchingItem, listCopy, NORMETOObject.CompareSourceTable());
+                    if (!ValneVo.NotNullOrEmpty(matchingList))
                     {
                         errorStrBuilder = new StringBuilder();
                         errorStrBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("matchingList is null or empty");
@@ -1276,7 +1276,7 @@ namespace normeto.libs.DirectMail_Base
                             NORMETOErrorTracker.addStr(ref errorTracker, errorStrBuilder.ToString(), true);
                             return false;
                         }
-                        NORMETOList.InsertIntoSortedList(ref indexedMessageIds, cast.id.Value, NORMETOLong.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref indexedMessageIds, cast.id.Value, NORMETOLong.CompareNormal());
                     }
 
                     SqlQueryConditionCollection innerQueryConds = new SqlQueryConditionCollection();

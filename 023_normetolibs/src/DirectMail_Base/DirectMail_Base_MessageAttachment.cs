@@ -9,7 +9,7 @@ using normeto.opti.aims;
 using normeto.opti.cooldoc;
 using normeto.opti.topconrdx;
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs.DirectMail_Base {
     [Serializable]
@@ -249,7 +249,7 @@ namespace normeto.libs.DirectMail_Base {
                                 new SqlColumn("complete", SqlColumn.DataType.Bool),
                             });
 
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is fully built and sorted. Any
                             // caller that passes the unlocked check at the top therefore gets a
                             // complete list.
@@ -273,17 +273,17 @@ namespace normeto.libs.DirectMail_Base {
             public bool select(long message_tableNumber, long message_id) {
                 SqlColumn col = null;
 
-                SqlColumnCollection columnCol = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(DirectMail_Base_MessageAttachment.SqlColumnListStatic));
+                SqlColumnCollection columnCol = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(DirectMail_Base_MessageAttachment.SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
-                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Index_1)));
+                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Index_1)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_tableNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_id)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
                 return this.sqlSelect(null, columnCol, queryCondColl, false);
@@ -299,26 +299,26 @@ namespace normeto.libs.DirectMail_Base {
 
                 SqlColumn col = null;
 
-                SqlColumnCollection columnCol = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(DirectMail_Base_MessageAttachment.SqlColumnListStatic));
+                SqlColumnCollection columnCol = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(DirectMail_Base_MessageAttachment.SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
-                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Primary)));
+                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Primary)));
 
                 for(int i=0; i<msgList.Count; i++) {
                     DirectMail_Base_Message msg = msgList[i];
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                     // The attachment's message_table_number is matched against the message's
                     // sourceTableNumber. The pair {i, n} puts the condition at position n inside
                     // group i.
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, msg.sourceTableNumber), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
                                             SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { i, 0 });
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                     // Throws InvalidOperationException if a message has no id.
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, msg.id.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
                                             SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { i, 1 });
 
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
                                             SqlQueryCondition.ConjunctionOperator.Or, new List<int?> { i, 2 });
                 }
@@ -344,10 +344,10 @@ namespace normeto.libs.DirectMail_Base {
                 StringBuilder errStrBldr = null;
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
-                SqlColumn id_col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn id_col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Base_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
 
                 //list of tableNumbers
                 List<long> sourceTableNums = null;
@@ -355,16 +355,16 @@ namespace normeto.libs.DirectMail_Base {
                     // Each row lives in the table named by its base sourceTableNumber, not
                     // message_tableNumber. So the rows are grouped by that value, and update()
                     // below is sent to that table.
-                    NORMETOList.InsertIntoSortedList(ref sourceTableNums, item.sourceTableNumber, null, NORMETOLong.CompareNormal(), false, -1, bwWrap);
+                    ValneVo.InsertIntoSortedList(ref sourceTableNums, item.sourceTableNumber, null, NORMETOLong.CompareNormal(), false, -1, bwWrap);
                 }
                 // This returns false only when no table number was gathered from a non-empty list.
                 if(!sourceTableNums.NotNullOrEmpty()) return false;
 
                 //create a sorted copy of list, sorted by sourceTable
-                List<T> listCopy = NORMETOList.getNewList<T>(list);
+                List<T> listCopy = ValneVo.getNewList<T>(list);
                 // The copy is sorted with the same comparer that the group lookup below uses. The
                 // caller's list keeps its order.
-                NORMETOList.Sort(ref listCopy, DirectMail_Base_MessageAttachment.CompareSourceTable(), bwWrap);
+                ValneVo.Sort(ref listCopy, DirectMail_Base_MessageAttachment.CompareSourceTable(), bwWrap);
 
 
                 //run through list of tableNumbers
@@ -375,7 +375,7 @@ namespace normeto.libs.DirectMail_Base {
                     item.sourceTableNumber = tableNum;
 
                     //binary search to find items that match tableNumber
-                    List<T> matchingList = NORMETOList.SearchList_GetAllMatching(item, listCopy, DirectMail_Base_MessageAttachment.CompareSourceTable(), bwWrap);
+                    List<T> matchingList = ValneVo.SearchList_GetAllMatching(item, listCopy, DirectMail_Base_MessageAttachment.CompareSourceTable(), bwWrap);
                     if(!matchingList.NotNullOrEmpty()) {
                         errStrBldr = new StringBuilder();
                         errStrBldr.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("matchingList is null or empty");
@@ -396,13 +396,13 @@ namespace normeto.libs.DirectMail_Base {
                             NORMETOErrorTracker.addStr(ref errorTracker, errStrBldr.ToString(), true);
                             return false;
                         }
-                        NORMETOList.InsertIntoSortedList(ref idsCollection, matchingItem.id.Value, NORMETOLong.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref idsCollection, matchingItem.id.Value, NORMETOLong.CompareNormal());
                     }
 
 
                     //setup queryCondColl for updating
                     SqlQueryConditionCollection myCondColl = new SqlQueryConditionCollection();
-                    myCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Primary)));
+                    myCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Primary)));
 
                     List<object> idColList = ListUtil.convertListToListOfObject<object>(idsCollection);
                     myCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(id_col, idColList), SqlQueryCondition.Operator.In));
@@ -456,36 +456,36 @@ namespace normeto.libs.DirectMail_Base {
 
             if(sqlActionType.Equals(SqlHandler.SqlActionType.Select)) {
                 if(idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex,
-                                                                                NORMETOEnum.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Index_2)));
+                                                                                MeldeVo.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Index_2)));
                 else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex,
-                                                                   NORMETOEnum.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Primary)));
+                                                                   MeldeVo.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Primary)));
             }
 
             // The non-short-circuit & gives the same result as && here, since both sides are plain
             // bools.
             if((sqlActionType.Equals(SqlHandler.SqlActionType.Select) & idNotIncluded) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
                 SqlColumn col = null;
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.message_tableNumber)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.message_id)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.complete)));
             }
 
             if(sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
                 SqlColumn col = null;
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.fileName)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("size_in_bytes"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("size_in_bytes"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sizeInBytes)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_created_datetime"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_created_datetime"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.fileCreatedDateTime)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_title"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_title"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.documentTitle)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_description"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_description"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.documentDescription)));
             }
         }
@@ -498,20 +498,20 @@ namespace normeto.libs.DirectMail_Base {
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl) {
             SqlColumn col = null;
             colColl = new SqlColumnCollection();
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(col);
 
             condColl = new SqlQueryConditionCollection();
-            condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Index_2)));
+            condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(DirectMail_Base_MessageAttachment.Indexes.Index_2)));
 
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sqlInsertGuid)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.message_tableNumber)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.message_id)));
 
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.complete)));
         }
 

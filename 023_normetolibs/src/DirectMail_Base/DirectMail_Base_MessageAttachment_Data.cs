@@ -4,8 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using DORSAREN;
 using VelteRix;
-using WeltaNor;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 
@@ -52,10 +51,10 @@ namespace normeto.libs.DirectMail_Base
             // becomes one row whose orderId is its index. With a piece size of N and a zipped
             // length of 2N+5, this gives three rows with orderId 0, 1 and 2, holding N, N and 5
             // bytes.
-            List<byte[]> fileDataSplit = NORMETOArray.split(zippedFileData, NORMETOFile.maxFilePieceSize);
+            List<byte[]> fileDataSplit = NORMETOArray.split(zippedFileData, RennoZa.maxFilePieceSize);
             // When the split yields nothing, one row is still produced: orderId 0 with a
             // zero-length array. The attachment then always has at least one chunk row.
-            if (!NORMETOList.NotNullOrEmpty(fileDataSplit))
+            if (!ValneVo.NotNullOrEmpty(fileDataSplit))
             {
                 byte[] tmpData = new byte[0];
                 U tmpSjcAttach = new U();
@@ -66,7 +65,7 @@ namespace normeto.libs.DirectMail_Base
                 tmpSjcAttach.orderId = 0;
                 tmpSjcAttach.sizeInBytes = tmpData.Length;
                 tmpSjcAttach.fileData = tmpData;
-                NORMETOList.Add(ref retList, tmpSjcAttach);
+                ValneVo.Add(ref retList, tmpSjcAttach);
                 return retList;
             }
             for (int i = 0; i < fileDataSplit.Count; i++)
@@ -78,7 +77,7 @@ namespace normeto.libs.DirectMail_Base
                 tmpSjcAttach.orderId = i;
                 tmpSjcAttach.sizeInBytes = tmpData.Length;
                 tmpSjcAttach.fileData = tmpData;
-                NORMETOList.Add(ref retList, tmpSjcAttach);
+                ValneVo.Add(ref retList, tmpSjcAttach);
             }
             return retList;
         }
@@ -88,7 +87,7 @@ namespace normeto.libs.DirectMail_Base
         {
             // Attachments without an id or without file data are skipped. When every attachment is
             // skipped, retList is never created and null is returned.
-            if (!NORMETOList.NotNullOrEmpty(msgAttachmentList)) return null;
+            if (!ValneVo.NotNullOrEmpty(msgAttachmentList)) return null;
             List<U> retList = null;
             foreach (T msgAttachment in msgAttachmentList)
             {
@@ -96,8 +95,8 @@ namespace normeto.libs.DirectMail_Base
                     || !NORMETOArray.NotNullOrEmpty(msgAttachment.fileData))
                 { continue; }
                 byte[] zippedFileData = CNIGZip.Zip(NORMETOAdmin.ByteArrayToStr(msgAttachment.fileData));
-                List<byte[]> fileDataSplit = NORMETOArray.split(zippedFileData, NORMETOFile.maxFilePieceSize);
-                if (!NORMETOList.NotNullOrEmpty(fileDataSplit))
+                List<byte[]> fileDataSplit = NORMETOArray.split(zippedFileData, RennoZa.maxFilePieceSize);
+                if (!ValneVo.NotNullOrEmpty(fileDataSplit))
                 {
                     byte[] tmpData = new byte[0];
                     U tmpSjcAttach = new U();
@@ -106,7 +105,7 @@ namespace normeto.libs.DirectMail_Base
                     tmpSjcAttach.orderId = 0;
                     tmpSjcAttach.sizeInBytes = tmpData.Length;
                     tmpSjcAttach.fileData = tmpData;
-                    NORMETOList.Add(ref retList, tmpSjcAttach);
+                    ValneVo.Add(ref retList, tmpSjcAttach);
                     continue;
                 }
                 for (int i = 0; i < fileDataSplit.Count; i++)
@@ -118,7 +117,7 @@ namespace normeto.libs.DirectMail_Base
                     tmpSjcAttach.orderId = i;
                     tmpSjcAttach.sizeInBytes = tmpData.Length;
                     tmpSjcAttach.fileData = tmpData;
-                    NORMETOList.Add(ref retList, tmpSjcAttach);
+                    ValneVo.Add(ref retList, tmpSjcAttach);
                 }
             }
             return retList;
@@ -132,7 +131,7 @@ namespace normeto.libs.DirectMail_Base
         {
             fileData = null;
             StringBuilder errorStrB = null;
-            if (!NORMETOList.NotNullOrEmpty(msgAttachmentDataList))
+            if (!ValneVo.NotNullOrEmpty(msgAttachmentDataList))
             {
                 errorStrB = new StringBuilder();
                 errorStrB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("msgAttachmentDataList is null or empty");
@@ -143,10 +142,10 @@ namespace normeto.libs.DirectMail_Base
             // pieces in list order. The list must therefore hold the chunks of a single
             // attachment; chunks from two attachments would be interleaved by orderId into one
             // broken stream.
-            NORMETOList.Sort(ref msgAttachmentDataList, DirectMail_Base_MessageAttachment_Data.CompareOrderId());
+            ValneVo.Sort(ref msgAttachmentDataList, DirectMail_Base_MessageAttachment_Data.CompareOrderId());
             List<byte[]> zippedFileDataSplit = null;
             foreach (T data in msgAttachmentDataList)
-            { NORMETOList.Add(ref zippedFileDataSplit, data.fileData); }
+            { ValneVo.Add(ref zippedFileDataSplit, data.fileData); }
             byte[] zippedFileData = NORMETOArray.merge(zippedFileDataSplit);
             // A null merge result is treated as empty input. Together with the null check after
             // UnZip, a successful call always hands back a non-null array, possibly of length
@@ -165,7 +164,7 @@ namespace normeto.libs.DirectMail_Base
             where T : DirectMail_Base_MessageAttachment_Data
         {
             StringBuilder errorStrB = null;
-            if (!NORMETOList.NotNullOrEmpty(msgAttachmentDataList))
+            if (!ValneVo.NotNullOrEmpty(msgAttachmentDataList))
             {
                 errorStrB = new StringBuilder();
                 errorStrB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("msgAttachmentDataList is null or empty");
@@ -194,7 +193,7 @@ namespace normeto.libs.DirectMail_Base
                 NORMETOErrorTracker.addStr(ref errorTracker, errorStrB.ToString(), true);
                 return false;
             }
-            if (!NORMETOFile.saveFile(filePath, byteArr, ref errorTracker, null, true))
+            if (!RennoZa.saveFile(filePath, byteArr, ref errorTracker, null, true))
             {
                 errorStrB = new StringBuilder();
                 errorStrB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("Failed to save file data to file");
@@ -297,7 +296,7 @@ namespace normeto.libs.DirectMail_Base
                             );
                             // The columns are sorted with CompareName, the same comparer every
                             // SearchList_GetFirstMatching lookup in this class uses.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is fully built and sorted, so
                             // threads that skip the lock never get a half-filled list.
                             sqlColumnList_isInit = true;
@@ -348,7 +347,7 @@ namespace normeto.libs.DirectMail_Base
 
             // Select queries are forced onto the index named by Indexes.Primary.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select))
-                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Primary)));
+                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)));
             
             // file_data is left out of Select conditions, so a select never filters on blob
             // contents; only Insert and Update write it. Other action types add no column values
@@ -358,15 +357,15 @@ namespace normeto.libs.DirectMail_Base
                 || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
                 SqlColumn tmp;
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, messageAttachment_tableNumber)));
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, messageAttachment_id)));
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("order_id"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("order_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, orderId)));
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("size_in_bytes"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("size_in_bytes"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, sizeInBytes)));
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, complete)));
             }
 
@@ -374,7 +373,7 @@ namespace normeto.libs.DirectMail_Base
                 || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
                 SqlColumn tmp;
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("file_data"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("file_data"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, fileData)));
             }
         }
@@ -499,22 +498,22 @@ namespace normeto.libs.DirectMail_Base
             public bool select(Int64 messageAttachment_tableNumber, Int64 messageAttachment_id)
             {
                 SqlColumn tmpSqlColumn = null;
-                SqlColumnCollection sqlColumnCollection = new SqlColumnCollection(NORMETOList.getNewList(DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic));
+                SqlColumnCollection sqlColumnCollection = new SqlColumnCollection(ValneVo.getNewList(DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic));
                 SqlQueryConditionCollection sqlQueryCondColl = new SqlQueryConditionCollection();
-                sqlQueryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Primary)));
-                tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
+                sqlQueryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)));
+                tmpSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn, messageAttachment_tableNumber)));
-                tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
+                tmpSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn, messageAttachment_id)));
                 return sqlSelect(null, sqlColumnCollection, sqlQueryCondColl, false);
             }
             public bool select(List<DirectMail_Base_MessageAttachment> attachmentList)
             {
-                if (!NORMETOList.NotNullOrEmpty(attachmentList)) return false;
+                if (!ValneVo.NotNullOrEmpty(attachmentList)) return false;
                 SqlColumn tmpSqlColumn = null;
-                SqlColumnCollection sqlColumnCollection = new SqlColumnCollection(NORMETOList.getNewList(DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic));
+                SqlColumnCollection sqlColumnCollection = new SqlColumnCollection(ValneVo.getNewList(DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic));
                 SqlQueryConditionCollection sqlQueryCondColl = new SqlQueryConditionCollection();
-                sqlQueryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Primary)));
+                sqlQueryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)));
                 // Each attachment forms group i. Inside a group, table number (position 0) and id
                 // (position 1) are joined with AND, and the groups are joined with OR. Two
                 // attachments give (table = A AND id = 1) OR (table = B AND id = 2). Every
@@ -522,14 +521,14 @@ namespace normeto.libs.DirectMail_Base
                 for (int i = 0; i < attachmentList.Count; i++)
                 {
                     DirectMail_Base_MessageAttachment attach = attachmentList[i];
-                    tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
+                    tmpSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(
                         new SqlQueryCondition(
                             new SqlColumnValue(tmpSqlColumn, attach.sourceTableNumber), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
                             SqlQueryCondition.ConjunctionOperator.Or,
                             new List<int?>(new int?[] { i, 0 })
                         );
-                    tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
+                    tmpSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
                     sqlQueryCondColl.setColumn(
                         new SqlQueryCondition(
                             new SqlColumnValue(tmpSqlColumn, attach.id.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And),
@@ -560,7 +559,7 @@ namespace normeto.libs.DirectMail_Base
                 where U : DirectMail_Base_MessageAttachment, new()
             {
                 // An empty or null list counts as success, since there is nothing to mark.
-                if (!NORMETOList.NotNullOrEmpty(list)) return true;
+                if (!ValneVo.NotNullOrEmpty(list)) return true;
                 StringBuilder errorStrB = null;
 
                 if (attachment == null)
@@ -579,22 +578,22 @@ namespace normeto.libs.DirectMail_Base
                 }
 
                 SqlQueryConditionCollection sqlQueryCondColl = new SqlQueryConditionCollection();
-                SqlColumn tmpSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn tmpSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
                 // This collection is the SET part (complete = true), and sqlQueryCondColl02 below
                 // is the WHERE part.
                 sqlQueryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn, true)));
 
-                SqlColumn tmpSqlColumn01 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn tmpSqlColumn02 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn tmpSqlColumn01 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_table_number"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn tmpSqlColumn02 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_attachment_id"), DirectMail_Base_MessageAttachment_Data.SqlColumnListStatic, SqlColumn.CompareName());
 
                 List<Int64> sourceTableNumberList = null;
-                foreach (T data in list) NORMETOList.InsertIntoSortedList<Int64>(ref sourceTableNumberList, data.sourceTableNumber, null, NORMETOLong.CompareNormal(), false, -1, bwWrap);
+                foreach (T data in list) ValneVo.InsertIntoSortedList<Int64>(ref sourceTableNumberList, data.sourceTableNumber, null, NORMETOLong.CompareNormal(), false, -1, bwWrap);
                 // Returns false without logging when no table numbers could be collected.
-                if (!NORMETOList.NotNullOrEmpty(sourceTableNumberList)) return false;
+                if (!ValneVo.NotNullOrEmpty(sourceTableNumberList)) return false;
 
                 // A sorted copy is searched so the caller's list keeps its order.
-                List<T> tmpDataList = NORMETOList.getNewList(list);
-                NORMETOList.Sort(ref tmpDataList, NORMETOObject.CompareSourceTable(), bwWrap);
+                List<T> tmpDataList = ValneVo.getNewList(list);
+                ValneVo.Sort(ref tmpDataList, NORMETOObject.CompareSourceTable(), bwWrap);
 
                 // One update is run per source table number found in the data rows. The WHERE part
                 // always uses the attachment's own table number and id, not values from the rows,
@@ -603,10 +602,10 @@ namespace normeto.libs.DirectMail_Base
                 {
                     T tmpData = new T();
                     tmpData.sourceTableNumber = sourceTableNumber;
-                    List<T> matchingList = NORMETOList.SearchList_GetAllMatching<T>(tmpData, tmpDataList, NORMETOObject.CompareSourceTable(), bwWrap);
+                    List<T> matchingList = ValneVo.SearchList_GetAllMatching<T>(tmpData, tmpDataList, NORMETOObject.CompareSourceTable(), bwWrap);
                     // matchingList is used only as an existence check for rows with this source
                     // table number; its contents are not read.
-                    if (!NORMETOList.NotNullOrEmpty(matchingList))
+                    if (!ValneVo.NotNullOrEmpty(matchingList))
                     {
                         errorStrB = new StringBuilder();
                         errorStrB.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("matchingList is null or empty");
@@ -614,7 +613,7 @@ namespace normeto.libs.DirectMail_Base
                         return false;
                     }
                     SqlQueryConditionCollection sqlQueryCondColl02 = new SqlQueryConditionCollection();
-                    sqlQueryCondColl02.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(DirectMail_Base_MessageAttachment_Data.Indexes.Primary)));
+                    sqlQueryCondColl02.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(DirectMail_Base_MessageAttachment_Data.Indexes.Primary)));
                     sqlQueryCondColl02.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn01, attachment.sourceTableNumber)));
                     sqlQueryCondColl02.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpSqlColumn02, attachment.id.Value)));
                     // If one table fails, the method returns at once. Updates already done for

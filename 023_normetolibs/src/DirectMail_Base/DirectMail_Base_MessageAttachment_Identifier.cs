@@ -26,7 +26,7 @@ namespace normeto.libs.DirectMail_Base
             DirectMail_Base_MessageAttachment_Identifier attc = new DirectMail_Base_MessageAttachment_Identifier();
             attc.fileName = attachmentResource.FileName;
             attc.sizeInBytes = NORMETOArray.getLength<byte>(attachmentResource.Data, false);
-            NORMETOList.Add<DirectMail_Base_MessageAttachment_Identifier>(ref generatedObj, attc);
+            ValneVo.Add<DirectMail_Base_MessageAttachment_Identifier>(ref generatedObj, attc);
             return generatedObj;
         }
 
@@ -61,7 +61,7 @@ namespace normeto.libs.DirectMail_Base
                 attc.fileName = attachmentResource.NativeFileName;
                 attc.documentType = attachmentResource.DocumentType;
                 attc.sizeInBytes = NORMETOArray.getLength<byte>(attachmentResource.NativeFileBytes, false);
-                NORMETOList.Add<DirectMail_Base_MessageAttachment_Identifier>(ref generatedObj, attc);
+                ValneVo.Add<DirectMail_Base_MessageAttachment_Identifier>(ref generatedObj, attc);
             }
             if (!string.IsNullOrEmpty(attachmentResource.PdfFileName) && NORMETOArray.NotNullOrEmpty<byte>(attachmentResource.PdfFileBytes))
             {
@@ -69,7 +69,7 @@ namespace normeto.libs.DirectMail_Base
                 attc.fileName = attachmentResource.PdfFileName;
                 attc.documentType = attachmentResource.DocumentType;
                 attc.sizeInBytes = attachmentResource.PdfFileBytes.Length;
-                NORMETOList.Add<DirectMail_Base_MessageAttachment_Identifier>(ref generatedObj, attc);
+                ValneVo.Add<DirectMail_Base_MessageAttachment_Identifier>(ref generatedObj, attc);
             }
             return generatedObj;
         }

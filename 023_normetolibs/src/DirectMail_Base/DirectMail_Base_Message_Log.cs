@@ -128,7 +128,7 @@ namespace normeto.libs.DirectMail_Base
 								new SqlColumn("acctid", SqlColumn.DataType.Int32),
 								new SqlColumn("log_message", SqlColumn.DataType.String)
 							}));
-							NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -186,15 +186,15 @@ namespace normeto.libs.DirectMail_Base
 			// update sends none of them, and id and created_datetime are never sent from here.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
 			{
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_tableNumber)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_id)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, acctid)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("log_message"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("log_message"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, log_message)));
 			}
 		} //end getDerivedSqlValues()
@@ -218,11 +218,11 @@ namespace normeto.libs.DirectMail_Base
 			public bool select(long message_tableNumber, long message_id)
 			{
 				SqlColumn col = null;
-				SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(DirectMail_Base_Message_Log.SqlColumnListStatic));
+				SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(DirectMail_Base_Message_Log.SqlColumnListStatic));
 				SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), DirectMail_Base_Message_Log.SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), DirectMail_Base_Message_Log.SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_tableNumber)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), DirectMail_Base_Message_Log.SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), DirectMail_Base_Message_Log.SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_id)));
 				return sqlSelect(null, colColl, queryCondColl, false);
 			}

@@ -138,20 +138,20 @@ namespace normeto.libs.DirectMail_Base
         {
             // A null or empty input leaves all three lists as they were. Entries are added to
             // whatever the caller passed in, each list kept in CompareNormal order.
-            if (NORMETOList.NotNullOrEmpty(list))
+            if (ValneVo.NotNullOrEmpty(list))
             {
                 foreach (DirectMail_Base_Message_Reference lp in list)
                 {
                     // None and Sent both count as pending. Delivered is the only delivered state.
                     // Failure, and any number outside the enum, lands in the failure list.
                     if (lp.delivery_status.Equals(DeliveryStatusType.None) || lp.delivery_status.Equals(DeliveryStatusType.Sent))
-                        NORMETOList.InsertIntoSortedList<string>(ref pendingAddressList, lp.to_address, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList<string>(ref pendingAddressList, lp.to_address, NORMETOString.CompareNormal());
 
                     else if (lp.delivery_status.Equals(DeliveryStatusType.Delivered))
-                        NORMETOList.InsertIntoSortedList<string>(ref deliveredAddressList, lp.to_address, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList<string>(ref deliveredAddressList, lp.to_address, NORMETOString.CompareNormal());
 
                     else
-                        NORMETOList.InsertIntoSortedList<string>(ref failureAddressList, lp.to_address, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList<string>(ref failureAddressList, lp.to_address, NORMETOString.CompareNormal());
                 }
             }
         }
@@ -197,7 +197,7 @@ namespace normeto.libs.DirectMail_Base
 
                             // Sorted by name with CompareName, the same comparer every column
                             // lookup below uses.
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             DirectMail_Base_Message_Reference.sqlColumnList_isInit = true;
                         }
                     }
@@ -266,19 +266,19 @@ namespace normeto.libs.DirectMail_Base
             // status. Any other action adds nothing.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+                matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, this.message_tableNumber)));
 
-                matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), this.SqlColumnList, SqlColumn.CompareName());
+                matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, this.message_id)));
 
-                matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("to_address"), this.SqlColumnList, SqlColumn.CompareName());
+                matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("to_address"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, this.to_address)));
             }
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), this.SqlColumnList, SqlColumn.CompareName());
+                matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), this.SqlColumnList, SqlColumn.CompareName());
                 // Stored as its Int32 number to match the column's Int32 type. Enum values must
                 // stay as numbered or stored rows change meaning.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, (Int32)this.delivery_status)));
@@ -309,31 +309,31 @@ namespace normeto.libs.DirectMail_Base
             {
                 SqlColumn matchColumn = null;
                 // The select gets its own copy of the column list rather than the shared one.
-                SqlColumnCollection cols = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(this.SqlColumnList));
+                SqlColumnCollection cols = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(this.SqlColumnList));
 
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
                 if (message_tableNumber.HasValue)
                 {
-                    matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+                    matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, message_tableNumber.Value)));
                 }
 
                 if (message_id.HasValue)
                 {
-                    matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), this.SqlColumnList, SqlColumn.CompareName());
+                    matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, message_id.Value)));
                 }
 
                 if (!String.IsNullOrEmpty(directMail_id))
                 {
-                    matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn(ColumnName_DirectMailId), this.SqlColumnList, SqlColumn.CompareName());
+                    matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn(ColumnName_DirectMailId), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, directMail_id)));
                 }
 
                 if (!String.IsNullOrEmpty(to_address))
                 {
-                    matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("to_address"), this.SqlColumnList, SqlColumn.CompareName());
+                    matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("to_address"), this.SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, to_address)));
                 }
 
@@ -363,14 +363,14 @@ namespace normeto.libs.DirectMail_Base
                 SqlQueryConditionCollection setClauseColl = new SqlQueryConditionCollection();
                 SqlColumn matchColumn = null;
 
-                matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), this.SqlColumnList, SqlColumn.CompareName());
+                matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), this.SqlColumnList, SqlColumn.CompareName());
                 setClauseColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, (Int32)deliveryStatus)));
 
-                matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("to_address"), this.SqlColumnList, SqlColumn.CompareName());
+                matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("to_address"), this.SqlColumnList, SqlColumn.CompareName());
                 setClauseColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, toAddress)));
 
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
-                matchColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn(ColumnName_DirectMailId), this.SqlColumnList, SqlColumn.CompareName());
+                matchColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn(ColumnName_DirectMailId), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(matchColumn, directmailId), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 
                 return update(null, setClauseColl, queryCondColl);

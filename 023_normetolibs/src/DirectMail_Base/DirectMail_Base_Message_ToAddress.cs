@@ -125,7 +125,7 @@ namespace normeto.libs.DirectMail_Base
 							}));
 							// The list is sorted with the same name comparer that every column
 							// lookup in this class uses.
-							NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -188,7 +188,7 @@ namespace normeto.libs.DirectMail_Base
 			{
 				// The index is named by its Description text, which must match the index name in
 				// the database.
-				queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Index_1)));
+				queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Index_1)));
 			}
 			// All four columns are supplied for select, insert and update; any other action type
 			// adds nothing.
@@ -197,13 +197,13 @@ namespace normeto.libs.DirectMail_Base
 			)
 			{
 				SqlColumn col = null;
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_tableNumber)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_id)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, complete)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("to_address"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("to_address"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, toAddress)));
 			}
 		} //end getDerivedSqlValues()
@@ -223,7 +223,7 @@ namespace normeto.libs.DirectMail_Base
 			public bool select(bool forRefresh)
 			{
 				// No conditions are given, so every row is selected.
-				SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(DirectMail_Base_Message_ToAddress.SqlColumnListStatic));
+				SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(DirectMail_Base_Message_ToAddress.SqlColumnListStatic));
 				SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 				return sqlSelect(null, colColl, queryCondColl, forRefresh);
 			}
@@ -251,7 +251,7 @@ namespace normeto.libs.DirectMail_Base
 			/// </summary>
 			public bool update_complete_true<U>(U message, List<T> list, ThreadWrapper bwWrap, ref NORMETOErrorTracker errorTracker) where U : DirectMail_Base_Message, new()
 			{
-				if (!NORMETOList.NotNullOrEmpty(list)) return true;
+				if (!ValneVo.NotNullOrEmpty(list)) return true;
 				System.Text.StringBuilder sb_et = null;
 				if (message == null)
 				{
@@ -270,25 +270,25 @@ namespace normeto.libs.DirectMail_Base
 
 				SqlQueryConditionCollection queryCondColl_set = new SqlQueryConditionCollection();
 				SqlColumn col = null;
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl_set.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
-				SqlColumn col_message_tableNumber = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
-				SqlColumn col_message_id = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn col_message_tableNumber = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn col_message_id = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
 
 				List<long> sourceTableList = null;
 				// Collects the source table numbers of the given items; one update is issued per
 				// entry.
-				foreach (T s in list) NORMETOList.InsertIntoSortedList(ref sourceTableList, s.sourceTableNumber, null, NORMETOLong.CompareNormal(), false, -(1), bwWrap);
-				if (!NORMETOList.NotNullOrEmpty(sourceTableList)) return false;
-				List<T> list_cl = NORMETOList.getNewList(list);
+				foreach (T s in list) ValneVo.InsertIntoSortedList(ref sourceTableList, s.sourceTableNumber, null, NORMETOLong.CompareNormal(), false, -(1), bwWrap);
+				if (!ValneVo.NotNullOrEmpty(sourceTableList)) return false;
+				List<T> list_cl = ValneVo.getNewList(list);
 				// Sorting by source table lets CompareSourceTable find every item of table st.
-				NORMETOList.Sort(ref list_cl, CompareSourceTable(), bwWrap);
+				ValneVo.Sort(ref list_cl, CompareSourceTable(), bwWrap);
 				foreach (long st in sourceTableList)
 				{
 					T obj = new T();
 					obj.sourceTableNumber = st;
-					List<T> matchingList = NORMETOList.SearchList_GetAllMatching(obj, list_cl, CompareSourceTable(), bwWrap);
-					if (!NORMETOList.NotNullOrEmpty(matchingList))
+					List<T> matchingList = ValneVo.SearchList_GetAllMatching(obj, list_cl, CompareSourceTable(), bwWrap);
+					if (!ValneVo.NotNullOrEmpty(matchingList))
 					{
 						sb_et = new System.Text.StringBuilder();
 						sb_et.Append(VelteRix.NORMETOStackTrace.getTypeAndMethodStr()).Append("matchingList is null or empty");
@@ -299,7 +299,7 @@ namespace normeto.libs.DirectMail_Base
 					// row of that message in table st is therefore set complete, whether or not it
 					// is in list.
 					SqlQueryConditionCollection queryCondColl_where2 = new SqlQueryConditionCollection();
-					queryCondColl_where2.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Primary)));
+					queryCondColl_where2.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)));
 					queryCondColl_where2.setColumn(new SqlQueryCondition(new SqlColumnValue(col_message_tableNumber, message.sourceTableNumber)));
 					queryCondColl_where2.setColumn(new SqlQueryCondition(new SqlColumnValue(col_message_id, message.id.Value)));
 					if (!update(st, queryCondColl_set, queryCondColl_where2))

@@ -176,7 +176,7 @@ namespace normeto.libs.DirectMail_Base
 
                             // Sorted with the same name comparer that every column lookup in this
                             // file passes in.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -234,7 +234,7 @@ namespace normeto.libs.DirectMail_Base
 
             // Select queries are pinned to the index whose Description is "primary".
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select))
-                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Primary)));
+                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)));
 
             // Select, insert and update all get all six columns as conditions. Any other action
             // type adds nothing here.
@@ -242,22 +242,22 @@ namespace normeto.libs.DirectMail_Base
             {
                 SqlColumn col = null;
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_tableNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_id)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("direct_address"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("direct_address"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, directAddress)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)actionType)));
             }
         }
@@ -288,7 +288,7 @@ namespace normeto.libs.DirectMail_Base
             {
                 // Uses a list built by getNewList instead of passing the shared static list
                 // itself.
-                SqlColumnCollection selectCols = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+                SqlColumnCollection selectCols = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
                 // No where conditions are added here.
                 SqlQueryConditionCollection whereSqlQueryCondColl = new SqlQueryConditionCollection();
 
@@ -324,7 +324,7 @@ namespace normeto.libs.DirectMail_Base
                 // No output, no rows or a not-ready result all give 0 rather than throwing.
                 if (sqlQueryOutput == null || sqlQueryOutput.rowValColl == null || !sqlQueryOutput.rowValColl.ready()) return 0;
 
-                RowValue rowVal = NORMETOList.getValueAtIndex<RowValue>(sqlQueryOutput.rowValColl.rowValueList, 0);
+                RowValue rowVal = ValneVo.getValueAtIndex<RowValue>(sqlQueryOutput.rowValColl.rowValueList, 0);
 
                 if (!rowVal.ready()) return 0;
 
@@ -347,29 +347,29 @@ namespace normeto.libs.DirectMail_Base
                 SqlQueryConditionCollection deleteCondColl = new SqlQueryConditionCollection();
                 SqlColumn col = null;
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
                 deleteCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_tableNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
                 deleteCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, message_id)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
                 deleteCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
                 deleteCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)actionType)));
 
-                if (NORMETOList.NotNullOrEmpty(empidList))
+                if (ValneVo.NotNullOrEmpty(empidList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnListStatic, SqlColumn.CompareName());
                     // Converted to a list of object so it can be passed as the value of an In
                     // condition.
                     List<Object> queryValueList = ListUtil.convertListToListOfObject<Object>(empidList);
                     deleteCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, queryValueList), SqlQueryCondition.Operator.In));
                 }
-                if (NORMETOList.NotNullOrEmpty(directAddressList))
+                if (ValneVo.NotNullOrEmpty(directAddressList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("direct_address"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("direct_address"), SqlColumnListStatic, SqlColumn.CompareName());
 
                     List<Object> queryValueList = ListUtil.convertListToListOfObject<Object>(directAddressList);
                     deleteCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, queryValueList), SqlQueryCondition.Operator.In));

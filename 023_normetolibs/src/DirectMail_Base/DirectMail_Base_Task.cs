@@ -61,7 +61,7 @@ namespace normeto.libs.DirectMail_Base
             success = false;
             // A caller that already holds the data rows can pass them in and skip the database
             // select. The batch scan does this for every attachment it has already loaded.
-            if (NORMETOList.NotNullOrEmpty(taskData.MessageAttachmentDataList))
+            if (ValneVo.NotNullOrEmpty(taskData.MessageAttachmentDataList))
             {
                 messageAttachmentDataList = taskData.MessageAttachmentDataList;
                 success = true;
@@ -321,7 +321,7 @@ namespace normeto.libs.DirectMail_Base
                 else
                     throw new Exception();
 
-                if (!NORMETOList.NotNullOrEmpty(directMailList))
+                if (!ValneVo.NotNullOrEmpty(directMailList))
                 {
                     break;
                 }
@@ -361,9 +361,9 @@ namespace normeto.libs.DirectMail_Base
                 // Each list is sorted on the key it is later matched on. The data comparer extends
                 // the attachment key with an order id, so the rows of one attachment come out
                 // grouped in that order.
-                NORMETOList.Sort<DirectMail_Base_Message>(ref directMailList, NORMETOObject.CompareId());
-                NORMETOList.Sort<DirectMail_Base_MessageAttachment>(ref directMailMessageAttachmentList, DirectMail_Base_MessageAttachment.CompareMsgTableNumberAndId());
-                NORMETOList.Sort<DirectMail_Base_MessageAttachment_Data>(ref directMailMessageAttachmentDataList, DirectMail_Base_MessageAttachment_Data.CompareMsgAttachTableNumberAndIdAndOrderId());
+                ValneVo.Sort<DirectMail_Base_Message>(ref directMailList, NORMETOObject.CompareId());
+                ValneVo.Sort<DirectMail_Base_MessageAttachment>(ref directMailMessageAttachmentList, DirectMail_Base_MessageAttachment.CompareMsgTableNumberAndId());
+                ValneVo.Sort<DirectMail_Base_MessageAttachment_Data>(ref directMailMessageAttachmentDataList, DirectMail_Base_MessageAttachment_Data.CompareMsgAttachTableNumberAndIdAndOrderId());
 
                 for(int i_directMail = 0; i_directMail < directMailList.Count; i_directMail++)
                 {
@@ -378,15 +378,15 @@ namespace normeto.libs.DirectMail_Base
 
                     // When either list is empty, no lookups run and the message is saved with zero
                     // counts.
-                    if (NORMETOList.NotNullOrEmpty(directMailMessageAttachmentList) && NORMETOList.NotNullOrEmpty(directMailMessageAttachmentDataList))
+                    if (ValneVo.NotNullOrEmpty(directMailMessageAttachmentList) && ValneVo.NotNullOrEmpty(directMailMessageAttachmentDataList))
                     {
                         DirectMail_Base_MessageAttachment dmma_search = new DirectMail_Base_MessageAttachment();
                         dmma_search.message_tableNumber = directMail.sourceTableNumber;
                         dmma_search.message_id = directMail.id.Value;
                         // This picks this message's attachments by source table number plus id.
                         // The id alone is not enough to match.
-                        List<DirectMail_Base_MessageAttachment> dmma_filteredList = NORMETOList.SearchList_GetAllMatching<DirectMail_Base_MessageAttachment>(dmma_search, directMailMessageAttachmentList, DirectMail_Base_MessageAttachment.CompareMsgTableNumberAndId());
-                        if (NORMETOList.NotNullOrEmpty(dmma_filteredList))
+                        List<DirectMail_Base_MessageAttachment> dmma_filteredList = ValneVo.SearchList_GetAllMatching<DirectMail_Base_MessageAttachment>(dmma_search, directMailMessageAttachmentList, DirectMail_Base_MessageAttachment.CompareMsgTableNumberAndId());
+                        if (ValneVo.NotNullOrEmpty(dmma_filteredList))
                         {
                             for(int i_dmma_filtered = 0; i_dmma_filtered < dmma_filteredList.Count; i_dmma_filtered++)
                             {
@@ -395,8 +395,8 @@ namespace normeto.libs.DirectMail_Base
                                 DirectMail_Base_MessageAttachment_Data dmma_data_search = new DirectMail_Base_MessageAttachment_Data();
                                 dmma_data_search.messageAttachment_tableNumber = dmma_oneOfMany.sourceTableNumber;
                                 dmma_data_search.messageAttachment_id = dmma_oneOfMany.id.Value;
-                                List<DirectMail_Base_MessageAttachment_Data> dmma_data_filteredList = NORMETOList.SearchList_GetAllMatching<DirectMail_Base_MessageAttachment_Data>(dmma_data_search, directMailMessageAttachmentDataList, DirectMail_Base_MessageAttachment_Data.CompareMsgAttachTableNumberAndId());
-                                if (!NORMETOList.NotNullOrEmpty(dmma_data_filteredList))
+                                List<DirectMail_Base_MessageAttachment_Data> dmma_data_filteredList = ValneVo.SearchList_GetAllMatching<DirectMail_Base_MessageAttachment_Data>(dmma_data_search, directMailMessageAttachmentDataList, DirectMail_Base_MessageAttachment_Data.CompareMsgAttachTableNumberAndId());
+                                if (!ValneVo.NotNullOrEmpty(dmma_data_filteredList))
                                 {
                                     continue;
                                 }
@@ -440,8 +440,8 @@ namespace normeto.libs.DirectMail_Base
                                     // base64 in another XML is counted as well. The extracted list
                                     // is null when the attachment is not ".xml" or could not be
                                     // parsed.
-                                    NORMETOList.Add<DirectMail_Base_MessageAttachment>(ref msgAttachList_all, dmma_oneOfMany);
-                                    NORMETOList.AddRange<DirectMail_Base_MessageAttachment>(ref msgAttachList_all, attachmentParsingTaskData.newMessageAttachmentList);
+                                    ValneVo.Add<DirectMail_Base_MessageAttachment>(ref msgAttachList_all, dmma_oneOfMany);
+                                    ValneVo.AddRange<DirectMail_Base_MessageAttachment>(ref msgAttachList_all, attachmentParsingTaskData.newMessageAttachmentList);
                                     foreach (DirectMail_Base_MessageAttachment dmma_new_one in msgAttachList_all)
                                     {
                                         string msgAttachBytesStr = BasicUtilities.ByteArrayToStr(dmma_new_one.fileData);
@@ -504,20 +504,20 @@ namespace normeto.libs.DirectMail_Base
 
                     setCls = new SqlQueryConditionCollection();
                     setCls.disableAutoColumn = true;
-                    tempSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("stat_scan_performed_version_num"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
+                    tempSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("stat_scan_performed_version_num"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
                     // The version written is the literal 1, the same value set on the object
                     // above. Both must change together.
                     setCls.setColumn(new SqlQueryCondition(new SqlColumnValue(tempSqlCol, 1)));
-                    tempSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("stat_scan_result_count_ccda"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
+                    tempSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("stat_scan_result_count_ccda"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
                     setCls.setColumn(new SqlQueryCondition(new SqlColumnValue(tempSqlCol, directMail.statScanResultCount_ccda)));
-                    tempSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("stat_scan_result_count_summ_of_eps_note"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
+                    tempSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("stat_scan_result_count_summ_of_eps_note"), DirectMail_Base_Message.SqlTempColumnListStatic, SqlColumn.CompareName());
                     setCls.setColumn(new SqlQueryCondition(new SqlColumnValue(tempSqlCol, directMail.statScanResultCount_summarizationOfEpisodeNote)));
 
                     whereCls = new SqlQueryConditionCollection();
                     whereCls.disableAutoColumn = true;
                     // The WHERE clause matches on id alone. The source table number is not part of
                     // it.
-                    tempSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Base_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                    tempSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), DirectMail_Base_Message.SqlColumnListStatic, SqlColumn.CompareName());
                     whereCls.setColumn(new SqlQueryCondition(new SqlColumnValue(tempSqlCol, directMail.id.Value)));
 
                     bool sqlSuccess = false;
@@ -535,7 +535,7 @@ namespace normeto.libs.DirectMail_Base
                         sqlSuccess = dm.sqlUpdate<Kno2_Message>(setCls, whereCls);
                     }
                 }
-            } while (NORMETOList.NotNullOrEmpty(directMailList));
+            } while (ValneVo.NotNullOrEmpty(directMailList));
         }
 
         /// <summary>

@@ -103,27 +103,27 @@ namespace normeto.libs.FHIR_Server
             // Only the five server settings are read from the company row.
             var sqlColumns = new SqlColumnCollection();
             sqlColumns.setColumn(
-                NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                 new SqlColumn("fhir_server_enabled_remote"),
                 Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
             sqlColumns.setColumn(
-                NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                 new SqlColumn("fhir_server_organization_id"),
                 Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
             sqlColumns.setColumn(
-                NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                 new SqlColumn("fhir_server_tenant_id"),
                 Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
             sqlColumns.setColumn(
-                NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                 new SqlColumn("fhir_server_api_user_username"),
                 Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
             sqlColumns.setColumn(
-                NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                 new SqlColumn("fhir_server_api_user_password"),
                 Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
@@ -266,7 +266,7 @@ namespace normeto.libs.FHIR_Server
             List<String> tmpNameList = null;
             // The list starts as null and is passed by ref, so the returned list is whatever the
             // insert builds holding only "Patient".
-            NORMETOList.InsertIntoSortedList(ref tmpNameList, "Patient", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList(ref tmpNameList, "Patient", NORMETOString.CompareNormal());
             return tmpNameList;
         }
         /// <summary>
@@ -293,7 +293,7 @@ namespace normeto.libs.FHIR_Server
             }
 
             // Only the first action in the list is processed. It must carry a patient account id.
-            if (!NORMETOList.NotNullOrEmpty(saWrap.saList))
+            if (!ValneVo.NotNullOrEmpty(saWrap.saList))
             {
                 NORMETOLog.printToLog(NORMETOStackTrace.getTypeAndMethodStr() + "saWrap.saList is empty");
                 return false;
@@ -331,24 +331,24 @@ namespace normeto.libs.FHIR_Server
                 SqlColumn sqlColumn = null;
                 SqlColumnCollection sqlColumns = null;
 
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                sqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("locid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlColumns = new SqlColumnCollection();
                 sqlColumns.setColumn(sqlColumn);
 
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                sqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("empid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlColumns.setColumn(sqlColumn);
 
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                sqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("acctid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlColumns.setColumn(sqlColumn);
 
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                sqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("medical_record_date"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlColumns.setColumn(sqlColumn);
 
-                sqlColumn = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(
+                sqlColumn = ValneVo.SearchList_GetFirstMatching<SqlColumn>(
                     new SqlColumn("mr_start_time"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlColumns.setColumn(sqlColumn);
                 
@@ -381,7 +381,7 @@ namespace normeto.libs.FHIR_Server
                             continue;
 
                         tmpEmp.empid = mc.empid;
-                        var emp = NORMETOList.SearchList_GetFirstMatching<Employee>(tmpEmp, empList, NORMETOObject.CompareEmpid());
+                        var emp = ValneVo.SearchList_GetFirstMatching<Employee>(tmpEmp, empList, NORMETOObject.CompareEmpid());
 
                         if (emp == null ||
                             !emp.active ||
@@ -402,9 +402,9 @@ namespace normeto.libs.FHIR_Server
                     Patient.ListContainer patCont = new Patient.ListContainer(true);
 
                     sqlColumns = new SqlColumnCollection();
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                     sqlColumns.setColumn(sqlColumn);
-                    sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("xml"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                    sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                     sqlColumns.setColumn(sqlColumn);
 
                     if (patCont.select(sqlColumns, sa.patientAcctid.Value, null, false, null))
@@ -413,7 +413,7 @@ namespace normeto.libs.FHIR_Server
 
                         if (tmpEmp.empid > 0)
                         {
-                            var emp = NORMETOList.SearchList_GetFirstMatching<Employee>(tmpEmp, empList, NORMETOObject.CompareEmpid());
+                            var emp = ValneVo.SearchList_GetFirstMatching<Employee>(tmpEmp, empList, NORMETOObject.CompareEmpid());
 
                             if (emp != null &&
                                 emp.active &&
@@ -430,7 +430,7 @@ namespace normeto.libs.FHIR_Server
                 if (provider == null ||
                     !provider.validNpi())
                 {
-                    if (NORMETOList.NotNullOrEmpty(empList))
+                    if (ValneVo.NotNullOrEmpty(empList))
                     {
                         foreach (Employee emp in empList)
                         {
@@ -696,7 +696,7 @@ namespace normeto.libs.FHIR_Server
 
             // Nothing is sent without an action, either single or in the list.
             if (saWrap == null ||
-                (saWrap.sa == null && !NORMETOList.NotNullOrEmpty(saWrap.saList)))
+                (saWrap.sa == null && !ValneVo.NotNullOrEmpty(saWrap.saList)))
                 return false;
 
             HL7ServiceAction sa = null;

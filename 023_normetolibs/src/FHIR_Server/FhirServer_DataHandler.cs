@@ -1,13 +1,10 @@
 using System;
 using System.Diagnostics;
 
-using NORMETO_Data;
 using VelteRix;
 using ElteVel;
-using WeltaNor;
 
-using normeto.libs.DB.Logic.Representational;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 
 namespace normeto.libs.FHIR_Server {

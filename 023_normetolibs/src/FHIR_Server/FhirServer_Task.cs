@@ -118,7 +118,7 @@ namespace normeto.libs.FHIR_Server
             if (ThreadWrapper.cancelled(d.threadWrap)) return;
 
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(d.ctrlList))
+            if (ValneVo.NotNullOrEmpty(d.ctrlList))
             {
                 foreach (object item in d.ctrlList)
                 {
@@ -230,7 +230,7 @@ namespace normeto.libs.FHIR_Server
                 newFhirServerUserLocal.sent_email = false;
                 SqlColumn fhirServerUserLocal_sent_email_SqlColumn = null;
                 SqlQueryConditionCollection fhirServerUserLocal_SqlConditions = new SqlQueryConditionCollection();
-                fhirServerUserLocal_sent_email_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_email"),
+                fhirServerUserLocal_sent_email_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_email"),
                     FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
                 fhirServerUserLocal_SqlConditions.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(fhirServerUserLocal_sent_email_SqlColumn, newFhirServerUserLocal.sent_email)));
@@ -292,7 +292,7 @@ namespace normeto.libs.FHIR_Server
             if (ThreadWrapper.cancelled(d.threadWrap)) return;
 
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(d.ctrlList))
+            if (ValneVo.NotNullOrEmpty(d.ctrlList))
             {
                 foreach (object item in d.ctrlList)
                 {
@@ -421,7 +421,7 @@ namespace normeto.libs.FHIR_Server
                 SqlColumn fhirServerUserLocal_sent_email_SqlColumn = null;
                 SqlQueryConditionCollection fhirServerUserLocal_SqlConditions = new SqlQueryConditionCollection();
                 fhirServerUserLocal_SqlConditions.disableAutoColumn = true;
-                fhirServerUserLocal_sent_email_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_email"),
+                fhirServerUserLocal_sent_email_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_email"),
                     FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
                 fhirServerUserLocal_SqlConditions.setColumn(new SqlQueryCondition(
                     new SqlColumnValue(fhirServerUserLocal_sent_email_SqlColumn, fhirServerUserLocal.sent_email)));
@@ -479,7 +479,7 @@ namespace normeto.libs.FHIR_Server
                 int locid = -1;
                 MedComp.ListContainer medCompListContainer = new MedComp.ListContainer(true);
                 SqlColumnCollection medical_record_sqlCollection = new SqlColumnCollection();
-                medical_record_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),
+                medical_record_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),
                     MedComp.SqlColumnListStatic, SqlColumn.CompareName());
                 medical_record_sqlCollection.setColumn(medical_record_SqlColumn);
 
@@ -499,7 +499,7 @@ namespace normeto.libs.FHIR_Server
                 {
                     Patient.ListContainer patientListContainer = new Patient.ListContainer(true);
                     SqlColumnCollection patient_sqlCollection = new SqlColumnCollection();
-                    medical_record_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"),
+                    medical_record_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"),
                         Patient.SqlColumnListStatic, SqlColumn.CompareName());
                     patient_sqlCollection.setColumn(medical_record_SqlColumn);
 
@@ -538,7 +538,7 @@ namespace normeto.libs.FHIR_Server
                     fhirServerUserLocal.sent_email = true;
                     SqlColumn fhirServerUserLocal_sent_email_SqlColumn = null;
                     SqlQueryConditionCollection fhirServerUserLocal_SqlConditions = new SqlQueryConditionCollection();
-                    fhirServerUserLocal_sent_email_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_email"),
+                    fhirServerUserLocal_sent_email_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_email"),
                         FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
                     fhirServerUserLocal_SqlConditions.setColumn(new SqlQueryCondition(
                         new SqlColumnValue(fhirServerUserLocal_sent_email_SqlColumn, fhirServerUserLocal.sent_email)));
@@ -571,7 +571,7 @@ namespace normeto.libs.FHIR_Server
             if (ThreadWrapper.cancelled(d.threadWrap)) return;
 
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(d.ctrlList))
+            if (ValneVo.NotNullOrEmpty(d.ctrlList))
             {
                 foreach (object item in d.ctrlList)
                 {
@@ -685,7 +685,7 @@ namespace normeto.libs.FHIR_Server
             if (ThreadWrapper.cancelled(d.threadWrap)) return;
 
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(d.ctrlList))
+            if (ValneVo.NotNullOrEmpty(d.ctrlList))
             {
                 foreach (object item in d.ctrlList)
                 {
@@ -831,7 +831,7 @@ namespace normeto.libs.FHIR_Server
             if (ThreadWrapper.cancelled(d.threadWrap)) return;
 
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(d.ctrlList))
+            if (ValneVo.NotNullOrEmpty(d.ctrlList))
             {
                 foreach (object item in d.ctrlList)
                 {
@@ -941,11 +941,11 @@ namespace normeto.libs.FHIR_Server
             d.fhirServerUserLocal.date = NORMETOClock.getNow();
             SqlQueryConditionCollection fhirServerUserLocal_WhereClause = new SqlQueryConditionCollection();
             SqlColumn fhirServerUserLocal_column = null;
-            fhirServerUserLocal_column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("email"),
+            fhirServerUserLocal_column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("email"),
                 FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
             fhirServerUserLocal_WhereClause.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(fhirServerUserLocal_column, d.fhirServerUserLocal.email)));
-            fhirServerUserLocal_column = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"),
+            fhirServerUserLocal_column = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"),
                 FhirServer_User_Local.SqlColumnListStatic, SqlColumn.CompareName());
             fhirServerUserLocal_WhereClause.setColumn(new SqlQueryCondition(
                 new SqlColumnValue(fhirServerUserLocal_column, d.fhirServerUserLocal.date)));
@@ -973,7 +973,7 @@ namespace normeto.libs.FHIR_Server
             if (ThreadWrapper.cancelled(d.threadWrap)) return;
 
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(d.ctrlList))
+            if (ValneVo.NotNullOrEmpty(d.ctrlList))
             {
                 foreach (object item in d.ctrlList)
                 {
@@ -1004,15 +1004,15 @@ namespace normeto.libs.FHIR_Server
             MedComp.ListContainer medCompListContainer = new MedComp.ListContainer(true);
             SqlColumn medComp_SqlColumn = null;
             SqlColumnCollection medComp_SqlColumns = new SqlColumnCollection();
-            medComp_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("locid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
+            medComp_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("locid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
             medComp_SqlColumns.setColumn(medComp_SqlColumn);
-            medComp_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
+            medComp_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
             medComp_SqlColumns.setColumn(medComp_SqlColumn);
-            medComp_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
+            medComp_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
             medComp_SqlColumns.setColumn(medComp_SqlColumn);
-            medComp_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
+            medComp_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("medical_record_date"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
             medComp_SqlColumns.setColumn(medComp_SqlColumn);
-            medComp_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
+            medComp_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("mr_start_time"), MedComp.SqlColumnListStatic, SqlColumn.CompareName());
             medComp_SqlColumns.setColumn(medComp_SqlColumn);
 
             Employee emp = new Employee();
@@ -1026,7 +1026,7 @@ namespace normeto.libs.FHIR_Server
                     if (mc.empid < 1)
                         continue;
                     emp.empid = mc.empid;
-                    Employee dr = NORMETOList.SearchList_GetFirstMatching(emp, employees, NORMETOObject.CompareEmpid());
+                    Employee dr = ValneVo.SearchList_GetFirstMatching(emp, employees, NORMETOObject.CompareEmpid());
                     if (dr == null || !dr.active || !dr.doctor)
                         continue;
                     doctor = dr;
@@ -1038,9 +1038,9 @@ namespace normeto.libs.FHIR_Server
             {
                 Patient.ListContainer patientListContainer = new Patient.ListContainer(true);
                 SqlColumnCollection patient_SqlCollection = new SqlColumnCollection();
-                medComp_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                medComp_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 patient_SqlCollection.setColumn(medComp_SqlColumn);
-                medComp_SqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("xml"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                medComp_SqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("xml"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 patient_SqlCollection.setColumn(medComp_SqlColumn);
 
                 if (patientListContainer.select(
@@ -1053,7 +1053,7 @@ namespace normeto.libs.FHIR_Server
                     emp.empid = patientListContainer.list[0].getPrimaryDrEmpid();
                     if (emp.empid > 0)
                     {
-                        Employee dr = NORMETOList.SearchList_GetFirstMatching(emp, employees, NORMETOObject.CompareEmpid());
+                        Employee dr = ValneVo.SearchList_GetFirstMatching(emp, employees, NORMETOObject.CompareEmpid());
                         if (dr != null && dr.active && dr.doctor)
                             doctor = dr;
                     }
@@ -1063,7 +1063,7 @@ namespace normeto.libs.FHIR_Server
             if (doctor == null || !doctor.validNpi())
             {
                 //look for doctor with valid NPI
-                if (NORMETOList.NotNullOrEmpty(employees))
+                if (ValneVo.NotNullOrEmpty(employees))
                 {
                     foreach (Employee dr in employees)
                     {

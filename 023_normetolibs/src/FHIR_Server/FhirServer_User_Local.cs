@@ -198,12 +198,12 @@ namespace normeto.libs.FHIR_Server
                                 new SqlColumn("sent_email", SqlColumn.DataType.Bool),
                                 new SqlColumn("datet", SqlColumn.DataType.DateTime)});
 
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // Drops base columns named id, insert_guid and xml, so this table's
                             // column list never selects, writes or matches them.
-                            NORMETOList.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
-                            NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
-                            NORMETOList.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -265,10 +265,10 @@ namespace normeto.libs.FHIR_Server
             if (queryCondColl == null) queryCondColl = new SqlQueryConditionCollection();
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, userType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, userId)));
 
            }
@@ -285,15 +285,15 @@ namespace normeto.libs.FHIR_Server
             if (queryCondColl == null) queryCondColl = new SqlQueryConditionCollection();
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("datet"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("datet"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, date)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("username"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, username)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("email"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, email)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_email"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_email"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sent_email)));
             }
         }
@@ -326,18 +326,18 @@ namespace normeto.libs.FHIR_Server
                 // both arguments null no condition is added.
                 if (userId.HasValue && userId.Value < 1) throw new Exception();
                 SqlColumn col = null;
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
                 if (userType.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType.Value)));
                 }
 
                 if (userId.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, userId.Value)));
                 }
 
@@ -346,20 +346,20 @@ namespace normeto.libs.FHIR_Server
             public Boolean select(UserType? userType, List<int> userIdList, ThreadWrapper bwWrap)
             {
                 SqlColumn col = null;
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
                 if (userType.HasValue)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType.Value)));
                 }
 
                 // A null or empty list adds no user_id condition at all, rather than matching
                 // nothing. Unlike the single-id overload, there is no check here for ids below 1.
-                if (NORMETOList.NotNullOrEmpty(userIdList))
+                if (ValneVo.NotNullOrEmpty(userIdList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnListStatic, SqlColumn.CompareName());
                     // The In operator takes its values as a list of objects, so the ints are
                     // converted first.
                     List<object> values = ListUtil.convertListToListOfObject<object>(userIdList);
@@ -390,10 +390,10 @@ namespace normeto.libs.FHIR_Server
                 SqlColumn col = null;
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_type"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)userType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("user_id"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, userId)));
 
                 int affectedRows = 0;

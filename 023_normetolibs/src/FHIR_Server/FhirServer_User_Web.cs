@@ -9,7 +9,7 @@ using System.CodeDom;
 using NorroZo;
 using normeto.libs;
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs.FHIR_Server
 {
@@ -71,10 +71,10 @@ namespace normeto.libs.FHIR_Server
                             sqlColumnList.AddRange(tmpColList);
 
                             //Sort sqlColumnList.
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 
                             //Remove sqlColumn "xml", as it is not supposed to actually be in the MSSQL Table.
-                            NORMETOList.RemoveAllMatching<SqlColumn>(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching<SqlColumn>(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -222,12 +222,12 @@ namespace normeto.libs.FHIR_Server
             public bool select(int? gartelixId, ThreadWrapper bwWrap)
             {
                 SqlColumn col = null;
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
                 if (gartelixId != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"),
+                    col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"),
                         SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId.Value)));
                 }
@@ -264,14 +264,14 @@ namespace normeto.libs.FHIR_Server
                 //Select
 
                 //Id
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), this.SqlColumnList, SqlColumn.CompareName());
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.id.Value)));
                 idNotIncluded = false;
             }
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"),
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"),
                     this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.gartelix_id)));
             }
@@ -320,26 +320,26 @@ namespace normeto.libs.FHIR_Server
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_id"),
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("user_id"),
                     this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.user_id)));
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"),
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("username"),
                     this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.username)));
             }
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"),
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("password"),
                     this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.password)));
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email"),
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("email"),
                     this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.email)));
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("name"),
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("name"),
                     this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.name)));
-                sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("notes"),
+                sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("notes"),
                     this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.notes)));
             }
@@ -352,18 +352,18 @@ namespace normeto.libs.FHIR_Server
             //Columns
             colColl = new SqlColumnCollection();
             //Id
-            sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
+            sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(sqlColumn_tmp);
-            sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
+            sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("created_datetime"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(sqlColumn_tmp);
-            sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
+            sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(sqlColumn_tmp);
 
             //Conditions
             condColl = new SqlQueryConditionCollection();
-            sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
+            sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.gartelix_id)));
-            sqlColumn_tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
+            sqlColumn_tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), FhirServer_User_Web.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColumn_tmp, this.sqlInsertGuid)));
         }
 

@@ -1,8 +1,8 @@
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using CYDERO;
 using VelteRix;
 using normeto.libs.Import;
-using EyecareLeadersSystem;
+using static normeto.libs.EyecareLeadersSystem;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
@@ -90,7 +90,7 @@ namespace normeto.libs.HL7
 
             // Each section checks dataObj's runtime type. A mismatch returns false before that
             // section writes anything, though earlier sections may already have written.
-            if (NORMETOList.Contains(dataTypeList, Import.DataType.Location))
+            if (ValneVo.Contains(dataTypeList, Import.DataType.Location))
             {
                 if (!(dataObj is LocationDataWrapper))
                 {
@@ -139,7 +139,7 @@ namespace normeto.libs.HL7
                 }
             }
 
-            if (NORMETOList.Contains(dataTypeList, Import.DataType.Employee))
+            if (ValneVo.Contains(dataTypeList, Import.DataType.Employee))
             {
                 if (!(dataObj is EmployeeDataWrapper))
                 {
@@ -189,7 +189,7 @@ namespace normeto.libs.HL7
                 }
             }
 
-            if (NORMETOList.Contains(dataTypeList, Import.DataType.Patient))
+            if (ValneVo.Contains(dataTypeList, Import.DataType.Patient))
             {
                 if (!(dataObj is PatientDataWrapper))
                 {
@@ -258,7 +258,7 @@ namespace normeto.libs.HL7
                         if (!String.IsNullOrEmpty(npiStrNumOnly) || (!String.IsNullOrEmpty(empLastNameAlphaOnly) && !String.IsNullOrEmpty(empFirstNameAlphaOnly)))
                         {
                             List<Employee> empArr = Admin.AppDataCont.getEmployees(false, false);
-                            if (NORMETOList.NotNullOrEmpty(empArr))
+                            if (ValneVo.NotNullOrEmpty(empArr))
                             {
                                 foreach (Employee emp in empArr)
                                 {
@@ -430,7 +430,7 @@ namespace normeto.libs.HL7
 
                                 SelectableItem dummyRace = new SelectableItem();
                                 ((SelectableObject)dummyRace).Code = code;
-                                SelectableItem matchingRace = NORMETOList.SearchList_GetFirstMatching(dummyRace, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
+                                SelectableItem matchingRace = ValneVo.SearchList_GetFirstMatching(dummyRace, SelectableItem.getRaceCodeSortedList(), SelectableItem.CompareCode());
                                 // When the code is not in the race list, nothing is written and
                                 // the stored race stays. Key -29 holds the display text and "-29r"
                                 // holds the code.
@@ -461,7 +461,7 @@ namespace normeto.libs.HL7
 
                                 SelectableItem dummyEthnicity = new SelectableItem();
                                 ((SelectableObject)dummyEthnicity).Code = codeWebCare;
-                                SelectableItem matchingEthnicity = NORMETOList.SearchList_GetFirstMatching(dummyEthnicity, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
+                                SelectableItem matchingEthnicity = ValneVo.SearchList_GetFirstMatching(dummyEthnicity, SelectableItem.getEthnicityCodeSortedList(), SelectableItem.CompareCode());
                                 if (matchingEthnicity != null)
                                 {
                                     set.xml = CNIcomponent.updateXML(set.xml, ((int)-30).ToString(), matchingEthnicity.Text);
@@ -496,7 +496,7 @@ namespace normeto.libs.HL7
                                 {
                                     SelectableItem dummyLang = new SelectableItem();
                                     ((SelectableObject)dummyLang).Code = codeCcd;
-                                    SelectableItem matchingLang = NORMETOList.SearchList_GetFirstMatching(dummyLang, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
+                                    SelectableItem matchingLang = ValneVo.SearchList_GetFirstMatching(dummyLang, SelectableItem.getLanguageCodeSortedList(), SelectableItem.CompareCode());
                                     if (matchingLang != null)
                                     {
                                         set.xml = CNIcomponent.updateXML(set.xml, ((int)-44).ToString(), matchingLang.Text);
@@ -518,7 +518,7 @@ namespace normeto.libs.HL7
                     if (patDataWrap.authUser_dt != null)
                     {
                         List<int> segIndexList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.GuardianInfo); //for GT1
-                        if (NORMETOList.NotNullOrEmpty(segIndexList))
+                        if (ValneVo.NotNullOrEmpty(segIndexList))
                         {
                             foreach (int segIndex in segIndexList)
                             {
@@ -537,7 +537,7 @@ namespace normeto.libs.HL7
                                 }
 
                                 DataRow ii_dr = null;
-                                if (NORMETODataTable.NotNullOrEmpty(patDataWrap.authUser_dt))
+                                if (EvvoNixTable.NotNullOrEmpty(patDataWrap.authUser_dt))
                                 {
                                     // Rows match on exact, case-sensitive First and Last. The scan
                                     // does not stop at a hit, so with duplicate names the last
@@ -546,7 +546,7 @@ namespace normeto.libs.HL7
                                     {
                                         DataRow arr_dr = patDataWrap.authUser_dt.Rows[i];
 
-                                        if (String.Equals(NORMETODataRow.getStringValueForColumn(arr_dr, "First"), firstAlphaStr) && String.Equals(NORMETODataRow.getStringValueForColumn(arr_dr, "Last"), lastAlphaStr))
+                                        if (String.Equals(EvvoNixRow.getStringValueForColumn(arr_dr, "First"), firstAlphaStr) && String.Equals(EvvoNixRow.getStringValueForColumn(arr_dr, "Last"), lastAlphaStr))
                                         {
                                             ii_dr = arr_dr;
                                         }
@@ -571,23 +571,23 @@ namespace normeto.libs.HL7
                                 // save, while a field missing from the message is compared as null
                                 // and replaces stored text.
                                 String strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.GuardianName, (int)HL7SegmentHeader.NymField.SecondOrFurtherGivenName }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Middle"), strOne)) { ii_dr["Middle"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Middle"), strOne)) { ii_dr["Middle"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Address, (int)HL7SegmentHeader.AddrField.Street }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Address1"), strOne)) { ii_dr["Address1"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Address1"), strOne)) { ii_dr["Address1"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Address, (int)HL7SegmentHeader.AddrField.OtherDesignation }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Address2"), strOne)) { ii_dr["Address2"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Address2"), strOne)) { ii_dr["Address2"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Address, (int)HL7SegmentHeader.AddrField.City }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "City"), strOne)) { ii_dr["City"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "City"), strOne)) { ii_dr["City"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Address, (int)HL7SegmentHeader.AddrField.StateOrProvice }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "State"), strOne)) { ii_dr["State"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "State"), strOne)) { ii_dr["State"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Address, (int)HL7SegmentHeader.AddrField.Zip }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Zip"), strOne)) { ii_dr["Zip"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Zip"), strOne)) { ii_dr["Zip"] = strOne; patDataWrap.authUser_save = true; }
                                 // Phone and Phone2 are read as the whole field, not a component,
                                 // unlike the patient's own phones.
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Phone }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Phone"), strOne)) { ii_dr["Phone"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Phone"), strOne)) { ii_dr["Phone"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.GuardianInfo, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Phone2 }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Phone2"), strOne)) { ii_dr["Phone2"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Phone2"), strOne)) { ii_dr["Phone2"] = strOne; patDataWrap.authUser_save = true; }
                             }
                         }
                     }
@@ -597,7 +597,7 @@ namespace normeto.libs.HL7
                         // NK1 runs after GT1 against the same table. A person listed in both ends
                         // with the NK1 value in every column that differs.
                         List<int> segIndexList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.NextOfKin); //for NK1
-                        if (NORMETOList.NotNullOrEmpty(segIndexList))
+                        if (ValneVo.NotNullOrEmpty(segIndexList))
                         {
                             foreach (int segIndex in segIndexList)
                             {
@@ -616,13 +616,13 @@ namespace normeto.libs.HL7
                                 }
 
                                 DataRow ii_dr = null;
-                                if (NORMETODataTable.NotNullOrEmpty(patDataWrap.authUser_dt))
+                                if (EvvoNixTable.NotNullOrEmpty(patDataWrap.authUser_dt))
                                 {
                                     for (int i = 0; i < patDataWrap.authUser_dt.Rows.Count; i++)
                                     {
                                         DataRow arr_dr = patDataWrap.authUser_dt.Rows[i];
 
-                                        if (String.Equals(NORMETODataRow.getStringValueForColumn(arr_dr, "First"), firstAlphaStr) && String.Equals(NORMETODataRow.getStringValueForColumn(arr_dr, "Last"), lastAlphaStr))
+                                        if (String.Equals(EvvoNixRow.getStringValueForColumn(arr_dr, "First"), firstAlphaStr) && String.Equals(EvvoNixRow.getStringValueForColumn(arr_dr, "Last"), lastAlphaStr))
                                         {
                                             ii_dr = arr_dr;
                                         }
@@ -641,23 +641,23 @@ namespace normeto.libs.HL7
                                 ii_dr["First"] = firstAlphaStr;
 
                                 String strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.NameNk1, (int)HL7SegmentHeader.NymField.SecondOrFurtherGivenName }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Middle"), strOne)) { ii_dr["Middle"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Middle"), strOne)) { ii_dr["Middle"] = strOne; patDataWrap.authUser_save = true; }
                                 // The NK1 address comes from its NameAddress field, not from the
                                 // Address field used for GT1.
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.NameAddress, (int)HL7SegmentHeader.AddrField.Street }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Address1"), strOne)) { ii_dr["Address1"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Address1"), strOne)) { ii_dr["Address1"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.NameAddress, (int)HL7SegmentHeader.AddrField.OtherDesignation }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Address2"), strOne)) { ii_dr["Address2"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Address2"), strOne)) { ii_dr["Address2"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.NameAddress, (int)HL7SegmentHeader.AddrField.City }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "City"), strOne)) { ii_dr["City"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "City"), strOne)) { ii_dr["City"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.NameAddress, (int)HL7SegmentHeader.AddrField.StateOrProvice }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "State"), strOne)) { ii_dr["State"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "State"), strOne)) { ii_dr["State"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.NameAddress, (int)HL7SegmentHeader.AddrField.Zip }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Zip"), strOne)) { ii_dr["Zip"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Zip"), strOne)) { ii_dr["Zip"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Phone }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Phone"), strOne)) { ii_dr["Phone"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Phone"), strOne)) { ii_dr["Phone"] = strOne; patDataWrap.authUser_save = true; }
                                 strOne = hl7Msg.getFieldValue_bySegIndex(HL7SegmentType.SegmentType.NextOfKin, segIndex, new int?[] { (int)HL7SegmentHeader.Field.Phone2 }, null);
-                                if (!String.Equals(NORMETODataRow.getStringValueForColumn(ii_dr, "Phone2"), strOne)) { ii_dr["Phone2"] = strOne; patDataWrap.authUser_save = true; }
+                                if (!String.Equals(EvvoNixRow.getStringValueForColumn(ii_dr, "Phone2"), strOne)) { ii_dr["Phone2"] = strOne; patDataWrap.authUser_save = true; }
                             }
                         }
                     }
@@ -666,7 +666,7 @@ namespace normeto.libs.HL7
                     // plans are only looked up in patDataWrap.insDataWrapColl, never created here,
                     // so that collection must already hold them.
                     List<int> insSegIndexList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.InsuranceInfo);
-                    if (NORMETOList.NotNullOrEmpty(insSegIndexList))
+                    if (ValneVo.NotNullOrEmpty(insSegIndexList))
                     {
                         // Both arrays follow IN1 order, not set ID. A segment skipped before its
                         // lookup leaves its entry null.
@@ -702,7 +702,7 @@ namespace normeto.libs.HL7
                             }
 
                             InsuranceDataWrapper dummyInsDataWrap = new InsuranceDataWrapper(null, companyIdStr);
-                            InsuranceDataWrapper insDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyInsDataWrap, patDataWrap.insDataWrapColl.insDataWrapList, InsuranceDataWrapper.CompareIdStr());
+                            InsuranceDataWrapper insDataWrap = ValneVo.SearchList_GetFirstMatching(dummyInsDataWrap, patDataWrap.insDataWrapColl.insDataWrapList, InsuranceDataWrapper.CompareIdStr());
                             // Stored before the null check, so an unmatched company leaves a null
                             // entry in insDataWrapArr.
                             patDataWrap.insDataWrapArr[i] = insDataWrap;
@@ -744,7 +744,7 @@ namespace normeto.libs.HL7
                             if (!String.IsNullOrEmpty(planIdStr))
                             {
                                 InsurancePlanDataWrapper dummyInsPlanDataWrap = new InsurancePlanDataWrapper(null, planIdStr, null);
-                                insPlanDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyInsPlanDataWrap, insDataWrap.planDataWrapList, InsurancePlanDataWrapper.CompareIdStr());
+                                insPlanDataWrap = ValneVo.SearchList_GetFirstMatching(dummyInsPlanDataWrap, insDataWrap.planDataWrapList, InsurancePlanDataWrapper.CompareIdStr());
                                 patDataWrap.insPlanDataWrapArr[i] = insPlanDataWrap;
 
                                 if (insPlanDataWrap != null)
@@ -785,7 +785,7 @@ namespace normeto.libs.HL7
                             if (setIndexInt32 >= 1) setIndexForSet = setIndexInt32 - 1;
 
                             // Records which patient insurance slots point at this company.
-                            NORMETOList.Add(ref insDataWrap.patInsIndexList, setIndexForSet.Value);
+                            ValneVo.Add(ref insDataWrap.patInsIndexList, setIndexForSet.Value);
 
                             String latestValueStr = insDataWrap.ins.insid.ToString();
                             String oldValueStr = patDataWrap.pat.getPatientInsValue(Patient.ifields.insid, setIndexForSet.Value);
@@ -960,7 +960,7 @@ namespace normeto.libs.HL7
                     List<int> z02SegList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.RxOd);
                     List<int> z03SegList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.RxOs);
 
-                    if (NORMETOList.NotNullOrEmpty(z01SegList))
+                    if (ValneVo.NotNullOrEmpty(z01SegList))
                     {
                         for (int i = 0; i < z01SegList.Count; i++)
                         {
@@ -1042,11 +1042,11 @@ namespace normeto.libs.HL7
                                     String rx_xml1 = CNIcomponent.getStrFromXML(set.xml, "CL");
                                     String rx_xml2 = CNIcomponent.getStrFromXML(rx_xml1, "CL" + j.ToString());
                                     RxTracker rxTracker_new = new RxTracker(j, CNIcomponent.getStrFromXML(rx_xml2, "ID"), !String.IsNullOrEmpty(rx_xml2));
-                                    NORMETOList.Add(ref clListForCreation, rxTracker_new);
+                                    ValneVo.Add(ref clListForCreation, rxTracker_new);
                                 }
 
-                                List<RxTracker> clListForSearch = NORMETOList.getNewList(clListForCreation);
-                                NORMETOList.Sort(ref clListForSearch, RxTracker.ComparePrescriptionId());
+                                List<RxTracker> clListForSearch = ValneVo.getNewList(clListForCreation);
+                                ValneVo.Sort(ref clListForSearch, RxTracker.ComparePrescriptionId());
 
                                 // Takes the first free slot. With all three used, slot 0 is
                                 // overwritten. Example: CL0 and CL1 filled and CL2 empty gives
@@ -1070,7 +1070,7 @@ namespace normeto.libs.HL7
                                     // A stored ID matching the incoming one takes precedence over
                                     // the free slot. Sending prescription "A" again rewrites the
                                     // slot already holding "A" instead of filling another one.
-                                    RxTracker match = NORMETOList.SearchList_GetFirstMatching(dummy, clListForSearch, RxTracker.ComparePrescriptionId());
+                                    RxTracker match = ValneVo.SearchList_GetFirstMatching(dummy, clListForSearch, RxTracker.ComparePrescriptionId());
                                     if (match != null) rxTracker = match;
                                 }
                                 if (!String.Equals(prescriptionIdStr, rxTracker.prescriptionId))
@@ -1080,7 +1080,7 @@ namespace normeto.libs.HL7
                                     // The search list must stay ordered by prescription ID because
                                     // lookups use ComparePrescriptionId on it. After a tracker's
                                     // ID changes, the list is sorted again.
-                                    NORMETOList.Sort(ref clListForSearch, RxTracker.ComparePrescriptionId());
+                                    ValneVo.Sort(ref clListForSearch, RxTracker.ComparePrescriptionId());
                                 }
                                 rxTracker.populated = true;
 
@@ -1159,7 +1159,7 @@ namespace normeto.libs.HL7
                                 int? eyeSegIndex = null;
                                 // Eye rows are looked up from the index just after this Z01, so
                                 // they have to follow their Z01 in the message.
-                                int eyeSegIndexIndex = NORMETOList.SearchList_GetFirstMatching(segIndex + 1, z02SegList, NORMETOInt.CompareNormal(), false, ref eyeSegIndex, -1);
+                                int eyeSegIndexIndex = ValneVo.SearchList_GetFirstMatching(segIndex + 1, z02SegList, NORMETOInt.CompareNormal(), false, ref eyeSegIndex, -1);
                                 if (eyeSegIndexIndex != -1 && eyeSegIndex.HasValue)
                                 {
                                     //for od and os
@@ -1178,10 +1178,10 @@ namespace normeto.libs.HL7
                                             }
                                         }
 
-                                        NORMETOList.Add(ref eyeSegGroupList, z02SegList[j]);
+                                        ValneVo.Add(ref eyeSegGroupList, z02SegList[j]);
                                     }
 
-                                    if (NORMETOList.NotNullOrEmpty(eyeSegGroupList))
+                                    if (ValneVo.NotNullOrEmpty(eyeSegGroupList))
                                     {
                                         for (int j = 0; j < eyeSegGroupList.Count; j++)
                                         {
@@ -1511,11 +1511,11 @@ namespace normeto.libs.HL7
                                     // key "-1". The tracker reads the ID from that key, and the
                                     // end of this branch writes it there.
                                     RxTracker rxTracker_new = new RxTracker(j, CNIcomponent.getStrFromXML(rx_xml2, "-1"), !String.IsNullOrEmpty(rx_xml2));
-                                    NORMETOList.Add(ref spListForCreation, rxTracker_new);
+                                    ValneVo.Add(ref spListForCreation, rxTracker_new);
                                 }
 
-                                List<RxTracker> spListForSearch = NORMETOList.getNewList(spListForCreation);
-                                NORMETOList.Sort(ref spListForSearch, RxTracker.ComparePrescriptionId());
+                                List<RxTracker> spListForSearch = ValneVo.getNewList(spListForCreation);
+                                ValneVo.Sort(ref spListForSearch, RxTracker.ComparePrescriptionId());
 
                                 for (int j = 0; j < spListForCreation.Count; j++)
                                 {
@@ -1536,14 +1536,14 @@ namespace normeto.libs.HL7
                                 {
                                     RxTracker dummy = new RxTracker();
                                     dummy.prescriptionId = prescriptionIdStr;
-                                    RxTracker match = NORMETOList.SearchList_GetFirstMatching(dummy, spListForSearch, RxTracker.ComparePrescriptionId());
+                                    RxTracker match = ValneVo.SearchList_GetFirstMatching(dummy, spListForSearch, RxTracker.ComparePrescriptionId());
                                     if (match != null) rxTracker = match;
                                 }
                                 if (!String.Equals(prescriptionIdStr, rxTracker.prescriptionId))
                                 {
                                     rxTracker.prescriptionId = prescriptionIdStr;
 
-                                    NORMETOList.Sort(ref spListForSearch, RxTracker.ComparePrescriptionId());
+                                    ValneVo.Sort(ref spListForSearch, RxTracker.ComparePrescriptionId());
                                 }
 
                                 // The spectacle branch differs from the contact-lens branch here.
@@ -1616,7 +1616,7 @@ namespace normeto.libs.HL7
                                 }
 
                                 int? eyeSegIndex = null;
-                                int eyeSegIndexIndex = NORMETOList.SearchList_GetFirstMatching(segIndex + 1, z03SegList, NORMETOInt.CompareNormal(), false, ref eyeSegIndex, -1);
+                                int eyeSegIndexIndex = ValneVo.SearchList_GetFirstMatching(segIndex + 1, z03SegList, NORMETOInt.CompareNormal(), false, ref eyeSegIndex, -1);
                                 if (eyeSegIndexIndex != -1 && eyeSegIndex.HasValue)
                                 {
                                     //for od and os
@@ -1631,10 +1631,10 @@ namespace normeto.libs.HL7
                                             }
                                         }
 
-                                        NORMETOList.Add(ref eyeSegGroupList, z03SegList[j]);
+                                        ValneVo.Add(ref eyeSegGroupList, z03SegList[j]);
                                     }
 
-                                    if (NORMETOList.NotNullOrEmpty(eyeSegGroupList))
+                                    if (ValneVo.NotNullOrEmpty(eyeSegGroupList))
                                     {
                                         for (int j = 0; j < eyeSegGroupList.Count; j++)
                                         {
@@ -1801,7 +1801,7 @@ namespace normeto.libs.HL7
             // Appointments need the same PatientDataWrapper as the Patient section, with a
             // patient, and only SIU_S12 is handled. The sub-message type drives create, update or
             // delete for EClinicalWorksXMI7.
-            if (NORMETOList.Contains(dataTypeList, Import.DataType.Appointment))
+            if (ValneVo.Contains(dataTypeList, Import.DataType.Appointment))
             {
                 if (!(dataObj is PatientDataWrapper))
                 {
@@ -1830,7 +1830,7 @@ namespace normeto.libs.HL7
                 if (hl7Msg.msgType.Equals(HL7Message.MessageType.SIU_S12))
                 {
                     List<int> segIndexList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.Appointment);
-                    if (NORMETOList.NotNullOrEmpty(segIndexList))
+                    if (ValneVo.NotNullOrEmpty(segIndexList))
                     {
                         for (int i = 0; i < segIndexList.Count; i++)
                         {
@@ -1848,7 +1848,7 @@ namespace normeto.libs.HL7
                             }
 
                             AppointmentDataWrapper dummyApptDataWrap = new AppointmentDataWrapper(null, idStr);
-                            AppointmentDataWrapper currApptDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyApptDataWrap, patDataWrap.apptDataWrapColl.apptDataWrapList, AppointmentDataWrapper.CompareIdStr());
+                            AppointmentDataWrapper currApptDataWrap = ValneVo.SearchList_GetFirstMatching(dummyApptDataWrap, patDataWrap.apptDataWrapColl.apptDataWrapList, AppointmentDataWrapper.CompareIdStr());
                             // Appointments are matched by ID. A new one gets an empty Schedule, is
                             // flagged for saving, and is inserted in ID order so CompareIdStr
                             // lookups keep working.
@@ -1858,7 +1858,7 @@ namespace normeto.libs.HL7
                                 currApptDataWrap.Appt = new Schedule();
 
                                 currApptDataWrap.shouldSave = true;
-                                NORMETOList.InsertIntoSortedList(ref patDataWrap.apptDataWrapColl.apptDataWrapList, currApptDataWrap, AppointmentDataWrapper.CompareIdStr());
+                                ValneVo.InsertIntoSortedList(ref patDataWrap.apptDataWrapColl.apptDataWrapList, currApptDataWrap, AppointmentDataWrapper.CompareIdStr());
                             }
 
                             ///////////////////////////
@@ -2045,7 +2045,7 @@ namespace normeto.libs.HL7
                     if (importMethod.Equals(Import.ImportMethod.EyecareLeadersXiMedicalWare))
                     {
                         List<int> screSegIndexList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.Resource);
-                        if (NORMETOList.NotNullOrEmpty(screSegIndexList))
+                        if (ValneVo.NotNullOrEmpty(screSegIndexList))
                         {
                             for (int i = 0; i < screSegIndexList.Count; i++)
                             {
@@ -2062,14 +2062,14 @@ namespace normeto.libs.HL7
                                 }
 
                                 AppointmentDataWrapper dummyApptDataWrap = new AppointmentDataWrapper(null, idStr);
-                                AppointmentDataWrapper currApptDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyApptDataWrap, patDataWrap.apptDataWrapColl.apptDataWrapList, AppointmentDataWrapper.CompareIdStr());
+                                AppointmentDataWrapper currApptDataWrap = ValneVo.SearchList_GetFirstMatching(dummyApptDataWrap, patDataWrap.apptDataWrapColl.apptDataWrapList, AppointmentDataWrapper.CompareIdStr());
                                 if (currApptDataWrap == null)
                                 {
                                     currApptDataWrap = new AppointmentDataWrapper(patDataWrap.apptDataWrapColl, idStr);
                                     currApptDataWrap.Appt = new Schedule();
 
                                     currApptDataWrap.shouldSave = true;
-                                    NORMETOList.InsertIntoSortedList(ref patDataWrap.apptDataWrapColl.apptDataWrapList, currApptDataWrap, AppointmentDataWrapper.CompareIdStr());
+                                    ValneVo.InsertIntoSortedList(ref patDataWrap.apptDataWrapColl.apptDataWrapList, currApptDataWrap, AppointmentDataWrapper.CompareIdStr());
                                 }
 
                                 if (currApptDataWrap.appt.eclImwApptData == null) currApptDataWrap.appt.eclImwApptData = new AppointmentData();
@@ -2116,7 +2116,7 @@ namespace normeto.libs.HL7
                     else if (importMethod.Equals(Import.ImportMethod.EClinicalWorksXMI7))
                     {
                         List<int> rgwSegIndexList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.Appointment);
-                        if (NORMETOList.NotNullOrEmpty(rgwSegIndexList))
+                        if (ValneVo.NotNullOrEmpty(rgwSegIndexList))
                         {
                             // Only the first appointment segment, and the first wrapper in the
                             // list, are used for EClinicalWorksXMI7. With no wrapper nothing
@@ -2125,7 +2125,7 @@ namespace normeto.libs.HL7
 
                             if (patDataWrap.apptDataWrapColl == null) patDataWrap.apptDataWrapColl = new AppointmentDataWrapperCollection(Import.Mode.Import); //Import Only
 
-                            AppointmentDataWrapper currApptDataWrap = NORMETOList.getValueAtIndex(patDataWrap.apptDataWrapColl.apptDataWrapList, 0); //at this point we ignore errors, so this could be null, that's fine
+                            AppointmentDataWrapper currApptDataWrap = ValneVo.getValueAtIndex(patDataWrap.apptDataWrapColl.apptDataWrapList, 0); //at this point we ignore errors, so this could be null, that's fine
                             if (currApptDataWrap == null)
                             {
                                 //do nothing
@@ -2175,7 +2175,7 @@ namespace normeto.libs.HL7
             // Insurance runs in two modes against the same collection. GetIds creates missing
             // company and plan wrappers, and Import fills them and treats a missing one as fatal,
             // so a GetIds pass over the message must come first.
-            if (NORMETOList.Contains(dataTypeList, Import.DataType.Insurance))
+            if (ValneVo.Contains(dataTypeList, Import.DataType.Insurance))
             {
                 if (!(dataObj is InsuranceDataWrapperCollection))
                 {
@@ -2198,7 +2198,7 @@ namespace normeto.libs.HL7
                 //MSGTYPE_SIU
                 //////////////  
                 List<int> insSegIndexList = hl7Msg.getSegmentIndexes(HL7SegmentType.SegmentType.InsuranceInfo);
-                if (NORMETOList.NotNullOrEmpty(insSegIndexList))
+                if (ValneVo.NotNullOrEmpty(insSegIndexList))
                 {
                     for (int i = 0; i < insSegIndexList.Count; i++)
                     {
@@ -2228,7 +2228,7 @@ namespace normeto.libs.HL7
                             }
 
                             InsuranceDataWrapper dummyInsDataWrap = new InsuranceDataWrapper(null, companyIdStr);
-                            InsuranceDataWrapper currInsDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyInsDataWrap, insDataWrapColl.insDataWrapList, InsuranceDataWrapper.CompareIdStr());
+                            InsuranceDataWrapper currInsDataWrap = ValneVo.SearchList_GetFirstMatching(dummyInsDataWrap, insDataWrapColl.insDataWrapList, InsuranceDataWrapper.CompareIdStr());
                             // New wrappers are inserted in ID order so later CompareIdStr lookups
                             // find them, including a repeat of the same company within this
                             // message.
@@ -2237,20 +2237,20 @@ namespace normeto.libs.HL7
                                 currInsDataWrap = new InsuranceDataWrapper(insDataWrapColl, companyIdStr);
 
                                 currInsDataWrap.shouldSave = true;
-                                NORMETOList.InsertIntoSortedList(ref insDataWrapColl.insDataWrapList, currInsDataWrap, InsuranceDataWrapper.CompareIdStr());
+                                ValneVo.InsertIntoSortedList(ref insDataWrapColl.insDataWrapList, currInsDataWrap, InsuranceDataWrapper.CompareIdStr());
                             }
 
                             InsurancePlanDataWrapper currInsPlanDataWrap = null;
                             if (!String.IsNullOrEmpty(planIdStr))
                             {
                                 InsurancePlanDataWrapper dummyInsPlanDataWrap = new InsurancePlanDataWrapper(null, planIdStr, null);
-                                currInsPlanDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyInsPlanDataWrap, currInsDataWrap.planDataWrapList, InsurancePlanDataWrapper.CompareIdStr());
+                                currInsPlanDataWrap = ValneVo.SearchList_GetFirstMatching(dummyInsPlanDataWrap, currInsDataWrap.planDataWrapList, InsurancePlanDataWrapper.CompareIdStr());
                                 if (currInsPlanDataWrap == null)
                                 {
                                     currInsPlanDataWrap = new InsurancePlanDataWrapper(currInsDataWrap, planIdStr, null);
 
                                     currInsPlanDataWrap.shouldSave = true;
-                                    NORMETOList.InsertIntoSortedList(ref currInsDataWrap.planDataWrapList, currInsPlanDataWrap, InsurancePlanDataWrapper.CompareIdStr());
+                                    ValneVo.InsertIntoSortedList(ref currInsDataWrap.planDataWrapList, currInsPlanDataWrap, InsurancePlanDataWrapper.CompareIdStr());
                                 }
                             }
 
@@ -2339,7 +2339,7 @@ namespace normeto.libs.HL7
                             }
 
                             InsuranceDataWrapper dummyInsDataWrap = new InsuranceDataWrapper(null, companyIdStr);
-                            InsuranceDataWrapper currInsDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyInsDataWrap, insDataWrapColl.insDataWrapList, InsuranceDataWrapper.CompareIdStr());
+                            InsuranceDataWrapper currInsDataWrap = ValneVo.SearchList_GetFirstMatching(dummyInsDataWrap, insDataWrapColl.insDataWrapList, InsuranceDataWrapper.CompareIdStr());
                             // In Import mode a missing company or plan is fatal, since only a
                             // GetIds pass creates them.
                             if (currInsDataWrap == null)
@@ -2355,7 +2355,7 @@ namespace normeto.libs.HL7
                             if (!String.IsNullOrEmpty(planIdStr))
                             {
                                 InsurancePlanDataWrapper dummyInsPlanDataWrap = new InsurancePlanDataWrapper(null, planIdStr, null);
-                                currInsPlanDataWrap = NORMETOList.SearchList_GetFirstMatching(dummyInsPlanDataWrap, currInsDataWrap.planDataWrapList, InsurancePlanDataWrapper.CompareIdStr());
+                                currInsPlanDataWrap = ValneVo.SearchList_GetFirstMatching(dummyInsPlanDataWrap, currInsDataWrap.planDataWrapList, InsurancePlanDataWrapper.CompareIdStr());
                                 if (currInsPlanDataWrap == null)
                                 {
                                     sb = new StringBuilder();

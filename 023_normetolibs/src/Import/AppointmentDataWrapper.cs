@@ -4,11 +4,7 @@ using System.Data.SqlClient;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using System.ComponentModel;
-using NORMETO_DataHandling;
-using NORMETO_DataHandling.data_extensions;
-using NORMETO_Struct;
 using normeto.opti.utilities;
-using NORMETO_Typed;
 using ElteVel;
 
 namespace normeto.libs.Import
@@ -510,7 +506,7 @@ namespace normeto.libs.Import
             // appointment appears once. For an insert, schedid is read after sqlInsert.
             CrystalDataIdentifier apptIdent = new CrystalDataIdentifier(Import.CrystalDataType.Appointment,
                 null, appt.acctid, null, appt.schedid, null);
-            NORMETOList.ReplaceMatching(ref crystalDataIdentList, apptIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+            ValneVo.ReplaceMatching(ref crystalDataIdentList, apptIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
         }
 
         /// <summary>

@@ -1,9 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Collections.Generic;
-using NORMETO_Struct;
 using normeto.opti.utilities;
-using NORMETO_Typed;
 
 namespace normeto.libs.Import
 {
@@ -47,7 +45,7 @@ namespace normeto.libs.Import
             }
 
             // A null or empty list does nothing.
-            if (!NORMETOList.NotNullOrEmpty(this.apptDataWrapList))
+            if (!ValneVo.NotNullOrEmpty(this.apptDataWrapList))
                 return;
 
             // Appointments are matched in list order. The matcher returns nothing, so only an
@@ -62,7 +60,7 @@ namespace normeto.libs.Import
         #region "Save" method
         public void save()
         {
-            if (!NORMETOList.NotNullOrEmpty(this.apptDataWrapList))
+            if (!ValneVo.NotNullOrEmpty(this.apptDataWrapList))
                 return;
 
             foreach (AppointmentDataWrapper apptDataWrap in this.apptDataWrapList)

@@ -6,7 +6,6 @@ namespace normeto.libs.Import
 
     using normeto.opti.utilities;
     using normeto.opti.aims;
-    using normeto.opti.admin;
 
     /// <summary>
     /// Wraps one employee for import. Save writes it when changed and records its identifier.
@@ -114,7 +113,7 @@ namespace normeto.libs.Import
             crystalDataIdent = new CrystalDataIdentifier(CrystalDataType.Employee, null, Emp.empid, null, null, null);
             // The employee id sits in the PatId slot with table number and id null. Under this
             // comparer it therefore matches any earlier Employee entry in the list.
-            NORMETOList.ReplaceMatching(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+            ValneVo.ReplaceMatching(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
 
             return true;
         }

@@ -1,9 +1,6 @@
-using normeto.libs.Location;
-using normeto.libs.People;
 using normeto.libs.RX;
 using normeto.opti.cooldoc;
 using NORMETO.VSP;
-using normeto.webcam2;
 using normeto.libs;
 using normeto.opti.aims;
 using normeto.opti.allscript;
@@ -202,7 +199,7 @@ namespace normeto.libs.Import
 
                 // Progress is set up before this check, so an empty list still initialises the
                 // control.
-                if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.locDataWrapList)) { return; }
+                if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.locDataWrapList)) { return; }
                 
                 // Criteria
                 WordsMatching.SimilarityUtility.GetCriteriaValue dgGetCriteriaValue
@@ -214,7 +211,7 @@ namespace normeto.libs.Import
                         if ((arg == null) || String.IsNullOrEmpty(arg.key)) { return null; }
                         List<string> kwordsList = normeto.opti.utilities.NORMETOString.Split(arg.key, new string[] { "-" },
                             StringSplitOptions.RemoveEmptyEntries);
-                        if (normeto.opti.utilities.NORMETOList.getCount(kwordsList) != 2) { return null; }
+                        if (normeto.opti.utilities.ValneVo.getCount(kwordsList) != 2) { return null; }
 
                         long tableNumber = -1; bool isFirstKeyValid = long.TryParse(kwordsList[0], out tableNumber);
                         if (!isFirstKeyValid) { return null; }
@@ -252,25 +249,25 @@ namespace normeto.libs.Import
                 SqlQueryConditionCollection sqlConds = null;
 
                 sqlCols = new SqlColumnCollection();
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("locid"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("name"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("company_name"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("phone_number"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("address"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("email"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("settings"), NORMETOLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
                 
@@ -286,7 +283,7 @@ namespace normeto.libs.Import
                 List<NORMETOLocation> existingLocationsSorted = null;
                 // Sorted by locid because getScoreSortedList uses CompareLocid. The same sorted
                 // list is reused for every import location.
-                normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref existingLocationsSorted, existingLocations.list, NORMETOLocation.CompareLocid(), false);
+                normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref existingLocationsSorted, existingLocations.list, NORMETOLocation.CompareLocid(), false);
                 
                 foreach (LocationDataWrapper locDataWrap in taskData.locDataWrapList)
                 {
@@ -309,13 +306,13 @@ namespace normeto.libs.Import
                     {
                         // A copy is sorted by external id, so existingLocationsSorted keeps locid
                         // order for the next wrapper.
-                        List<NORMETOLocation> externalIdSortedList = normeto.opti.utilities.NORMETOList.getNewList(existingLocationsSorted);
-                        normeto.opti.utilities.NORMETOList.Sort(ref externalIdSortedList, NORMETOLocation.CompareMi7Hl7LocationId());
+                        List<NORMETOLocation> externalIdSortedList = normeto.opti.utilities.ValneVo.getNewList(existingLocationsSorted);
+                        normeto.opti.utilities.ValneVo.Sort(ref externalIdSortedList, NORMETOLocation.CompareMi7Hl7LocationId());
                         // Every row with the same external id is returned, but only the first is
                         // used.
-                        locDataWrap.locMatching_externalId_list = normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching(
+                        locDataWrap.locMatching_externalId_list = normeto.opti.utilities.ValneVo.SearchList_GetAllMatching(
                             locDataWrap.location, externalIdSortedList, NORMETOLocation.CompareMi7Hl7LocationId());
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(locDataWrap.locMatching_externalId_list))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(locDataWrap.locMatching_externalId_list))
                         {
                             errorStr = new StringBuilder();
                             errorStr.Append("Import location (" + locDataWrap.location.name + ") auto-matched with existing location ("
@@ -391,7 +388,7 @@ namespace normeto.libs.Import
                     ctrl.initFromProgressTracker(progTrack, taskData.threadWrap);
                 }
 
-                if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.doctorDataWrapList)) { return; }
+                if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.doctorDataWrapList)) { return; }
 
                 // Criteria
                 WordsMatching.SimilarityUtility.GetCriteriaValue dgGetCriteriaValue
@@ -400,7 +397,7 @@ namespace normeto.libs.Import
                         if ((arg == null) || String.IsNullOrEmpty(arg.key)) { return null; }
                         List<string> kwordsList = normeto.opti.utilities.NORMETOString.Split(arg.key, new string[] { "-" },
                             StringSplitOptions.RemoveEmptyEntries);
-                        if (normeto.opti.utilities.NORMETOList.getCount(kwordsList) != 2) { return null; }
+                        if (normeto.opti.utilities.ValneVo.getCount(kwordsList) != 2) { return null; }
 
                         long tableNumber = -1; bool isFirstKeyValid = long.TryParse(kwordsList[0], out tableNumber);
                         if (!isFirstKeyValid) { return null; }
@@ -436,16 +433,16 @@ namespace normeto.libs.Import
                 SqlQueryConditionCollection sqlConds = null;
 
                 sqlCols = new SqlColumnCollection();
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("empid"), Employee.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("xml"), Employee.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("active"), Employee.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("last_updated"), Employee.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
                 if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7))
@@ -457,7 +454,7 @@ namespace normeto.libs.Import
                 Employee.ListContainer existingDoctors = new Employee.ListContainer();
                 existingDoctors.sqlSelect(null, sqlCols, sqlConds, false, taskData.threadWrap);
                 List<Employee> existingDoctorsSorted = null;
-                normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref existingDoctorsSorted, 
+                normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref existingDoctorsSorted, 
                     existingDoctors.list, Employee.CompareEmpid(), false);
 
                 foreach (EmployeeDataWrapper empDataWrap in taskData.doctorDataWrapList)
@@ -479,12 +476,12 @@ namespace normeto.libs.Import
                     {
                         // A copy is sorted by provider id, so the empid order is kept for the next
                         // wrapper.
-                        List<Employee> externalIdSortedList = normeto.opti.utilities.NORMETOList.getNewList(existingDoctorsSorted);
-                        normeto.opti.utilities.NORMETOList.Sort(ref externalIdSortedList, Employee.CompareMi7Hl7ProviderId());
-                        empDataWrap.empMatching_externalId_list = normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching(
+                        List<Employee> externalIdSortedList = normeto.opti.utilities.ValneVo.getNewList(existingDoctorsSorted);
+                        normeto.opti.utilities.ValneVo.Sort(ref externalIdSortedList, Employee.CompareMi7Hl7ProviderId());
+                        empDataWrap.empMatching_externalId_list = normeto.opti.utilities.ValneVo.SearchList_GetAllMatching(
                             empDataWrap.emp, externalIdSortedList, Employee.CompareMi7Hl7ProviderId());
 
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(empDataWrap.empMatching_externalId_list))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(empDataWrap.empMatching_externalId_list))
                         {
                             errorStr = new StringBuilder();
                             errorStr.Append("Import doctor (" + empDataWrap.emp.getProName() + ") auto-matched with existing doctor ("
@@ -551,7 +548,7 @@ namespace normeto.libs.Import
 					ctrl.initFromProgressTracker(progTrack, taskData.threadWrap);
 				}
 
-				if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.patDataWrapList)) { return; }
+				if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.patDataWrapList)) { return; }
                 
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
                 // Criteria
@@ -561,7 +558,7 @@ namespace normeto.libs.Import
                         if ((arg == null) || String.IsNullOrEmpty(arg.key)) { return null; }
                         List<string> kwordsList = normeto.opti.utilities.NORMETOString.Split(arg.key, new string[] { "-" },
                             StringSplitOptions.RemoveEmptyEntries);
-                        if (normeto.opti.utilities.NORMETOList.getCount(kwordsList) != 2) { return null; }
+                        if (normeto.opti.utilities.ValneVo.getCount(kwordsList) != 2) { return null; }
 
                         long tableNumber = -1; bool isFirstKeyValid = long.TryParse(kwordsList[0], out tableNumber);
                         if (!isFirstKeyValid) { return null; }
@@ -597,55 +594,55 @@ namespace normeto.libs.Import
                 SqlQueryConditionCollection sqlConds = null;
 
                 sqlCols = new SqlColumnCollection();
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("acctid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_address1"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_address2"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_city"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_state"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_zip"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_sex"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_suffix"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_title"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_home_phone"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_work_phone"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("patient_nickname"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("birthday"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("xml"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
                 if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7))
@@ -678,7 +675,7 @@ namespace normeto.libs.Import
                             sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(new SqlColumn("mi7_hl7_patient_id", SqlColumn.DataType.String), patDataWrap.pat.Mi7Hl7PatientId)));
                         searchedPatients = new Patient.ListContainer();
                         searchedPatients.sqlSelect(null, sqlCols, sqlConds, false, taskData.threadWrap);
-                        normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref existingPatientsSorted, searchedPatients.list, Patient.CompareAcctid(), false);
+                        normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref existingPatientsSorted, searchedPatients.list, Patient.CompareAcctid(), false);
                     }
 
 					// If there were any previously select matches where those matches could not be found,
@@ -686,16 +683,16 @@ namespace normeto.libs.Import
                     List<int> selectedAcctidSortedList = null;
                     // Earlier selections are reduced to acctids and reloaded from the database, so
                     // the selected list holds only rows that still exist.
-                    if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(patDataWrap.patSelected_acctidSorted_list))
+                    if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(patDataWrap.patSelected_acctidSorted_list))
                     {
                         foreach (Patient patObj in patDataWrap.patSelected_acctidSorted_list)
-							normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref selectedAcctidSortedList, patObj.acctid, normeto.opti.utilities.NORMETOInt.CompareNormal());
+							normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref selectedAcctidSortedList, patObj.acctid, normeto.opti.utilities.NORMETOInt.CompareNormal());
                     }
                     // Cleared even when there is nothing to reload, so stale objects never survive
                     // a rerun.
                     patDataWrap.patSelected_acctidSorted_list = null;
                     
-					if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(selectedAcctidSortedList))
+					if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(selectedAcctidSortedList))
 					{
                         searchedPatients = new Patient.ListContainer();
                         searchedPatients.select(sqlCols, selectedAcctidSortedList, data.threadWrap);
@@ -703,7 +700,7 @@ namespace normeto.libs.Import
                         patDataWrap.patSelected_acctidSorted_list = searchedPatients.list;
                         // Earlier picks join the candidates, so they are scored even if the name
                         // search would not find them.
-                        normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref existingPatientsSorted,
+                        normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref existingPatientsSorted,
                             searchedPatients.list, Patient.CompareAcctid(), false);
 					}
 
@@ -713,7 +710,7 @@ namespace normeto.libs.Import
                     // birthday, allowing for misspelling.
                     searchedPatients.selectNameMisspellMatching(sqlCols,
                         patDataWrap.pat.patient_first_name, patDataWrap.pat.patient_last_name, patDataWrap.pat.birthday, false, taskData.threadWrap);
-                    normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref existingPatientsSorted, searchedPatients.list, Patient.CompareAcctid(), false);
+                    normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref existingPatientsSorted, searchedPatients.list, Patient.CompareAcctid(), false);
                     
                     // Calculate similarity
                     WordsMatching.SimilarityUtility.SimilarityScoreValuePairCollection<Patient> scoreCtrl
@@ -729,12 +726,12 @@ namespace normeto.libs.Import
                     {
                         // A copy is sorted by external id, so the acctid order is kept for
                         // scoring.
-                        List<Patient> externalIdSortedList = normeto.opti.utilities.NORMETOList.getNewList(existingPatientsSorted);
-                        normeto.opti.utilities.NORMETOList.Sort(ref externalIdSortedList, Patient.CompareMi7Hl7PatientId());
-                        patDataWrap.patMatching_externalId_list = normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching(
+                        List<Patient> externalIdSortedList = normeto.opti.utilities.ValneVo.getNewList(existingPatientsSorted);
+                        normeto.opti.utilities.ValneVo.Sort(ref externalIdSortedList, Patient.CompareMi7Hl7PatientId());
+                        patDataWrap.patMatching_externalId_list = normeto.opti.utilities.ValneVo.SearchList_GetAllMatching(
                             patDataWrap.pat, externalIdSortedList, Patient.CompareMi7Hl7PatientId());
 
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(patDataWrap.patMatching_externalId_list))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(patDataWrap.patMatching_externalId_list))
                         {
                             errorStr = new StringBuilder();
                             errorStr.Append("Import patient (" + patDataWrap.pat.getName(out alAddWrap) + ") auto-matched with existing patient ("
@@ -829,7 +826,7 @@ namespace normeto.libs.Import
                     ctrl.initFromProgressTracker(progTrack, taskData.threadWrap);
                 }
 
-                if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.insDataWrapList)) { return; }
+                if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.insDataWrapList)) { return; }
 
                 SqlColumn sqlColUtility = null;
                 SqlColumnCollection sqlCols = null;
@@ -837,13 +834,13 @@ namespace normeto.libs.Import
 
                 sqlCols = new SqlColumnCollection();
                 sqlCols.disableAutoColumn = true;
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("insid"), Insurance.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("xml"), Insurance.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("insdeleted"), Insurance.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
                 if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7))
@@ -857,17 +854,17 @@ namespace normeto.libs.Import
                 Insurance.ListContainer existingInsurances = new Insurance.ListContainer();
                 existingInsurances.sqlSelect(null, sqlCols, sqlConds, false, taskData.threadWrap);
                 List<Insurance> existingInsurancesSorted = null;
-                normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref existingInsurancesSorted, existingInsurances.list, Insurance.CompareId(), false);
+                normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref existingInsurancesSorted, existingInsurances.list, Insurance.CompareId(), false);
                 // Rows with an empty PlanName are insurance companies. Rows with a PlanName are
                 // plans and are removed here; getMatchingInsurancePlans keeps the opposite set.
                 // The loop runs backwards so RemoveAt does not shift indices not yet visited.
-                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(existingInsurancesSorted))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(existingInsurancesSorted))
                 {
                     for (int insuranceI = (existingInsurancesSorted.Count - 1); insuranceI >= 0; insuranceI--)
                     {
                         Insurance ins = existingInsurancesSorted[insuranceI];
                         if (String.IsNullOrEmpty(ins.PlanName)) { continue; }
-                        normeto.opti.utilities.NORMETOList.RemoveAt(existingInsurancesSorted, insuranceI);
+                        normeto.opti.utilities.ValneVo.RemoveAt(existingInsurancesSorted, insuranceI);
                     }
                 }
 
@@ -878,7 +875,7 @@ namespace normeto.libs.Import
                         if ((arg == null) || String.IsNullOrEmpty(arg.key)) { return null; }
                         List<string> keywordList = normeto.opti.utilities.NORMETOString.Split(arg.key, new string[] { "-" },
                             StringSplitOptions.RemoveEmptyEntries);
-                        if (normeto.opti.utilities.NORMETOList.getCount(keywordList) != 2) { return null; }
+                        if (normeto.opti.utilities.ValneVo.getCount(keywordList) != 2) { return null; }
 
                         long tableNumber = -1; bool isFirstKeyValid = long.TryParse(keywordList[0], out tableNumber);
                         if (!isFirstKeyValid) { return null; }
@@ -924,12 +921,12 @@ namespace normeto.libs.Import
                     if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7)
                         && (!String.IsNullOrEmpty(insDataWrap.ins.Mi7InsCompId)))
                     {
-                        List<Insurance> externalIdSortedList = normeto.opti.utilities.NORMETOList.getNewList(existingInsurancesSorted);
-                        normeto.opti.utilities.NORMETOList.Sort(ref externalIdSortedList, Insurance.CompareMi7InsCompId());
-                        insDataWrap.insMatching_externalId_list = normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching(
+                        List<Insurance> externalIdSortedList = normeto.opti.utilities.ValneVo.getNewList(existingInsurancesSorted);
+                        normeto.opti.utilities.ValneVo.Sort(ref externalIdSortedList, Insurance.CompareMi7InsCompId());
+                        insDataWrap.insMatching_externalId_list = normeto.opti.utilities.ValneVo.SearchList_GetAllMatching(
                             insDataWrap.ins, externalIdSortedList, Insurance.CompareMi7InsCompId());
 
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(insDataWrap.insMatching_externalId_list))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(insDataWrap.insMatching_externalId_list))
                         {
                             errorStr = new StringBuilder();
                             errorStr.Append("Import insurance (" + insDataWrap.tempId.ToString() + " - "
@@ -984,7 +981,7 @@ namespace normeto.libs.Import
                         // now a plan, or no longer exists, counts as not found.
                         Insurance insSearch = new Insurance();
                         insSearch.insid = insDataWrap.userImportMatchInsid.Value;
-                        Insurance foundInsurance = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(insSearch, existingInsurancesSorted, NORMETOObject.CompareId());
+                        Insurance foundInsurance = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(insSearch, existingInsurancesSorted, NORMETOObject.CompareId());
                         if (foundInsurance != null)
                         {
                             errorStr = new StringBuilder();
@@ -1044,7 +1041,7 @@ namespace normeto.libs.Import
                     ctrl.initFromProgressTracker(progTrack, taskData.threadWrap);
                 }
 
-                if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.insPlanDataWrapList)) { return; }
+                if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.insPlanDataWrapList)) { return; }
 
                 SqlColumn sqlColUtility = null;
                 SqlColumnCollection sqlCols = null;
@@ -1052,13 +1049,13 @@ namespace normeto.libs.Import
 
                 sqlCols = new SqlColumnCollection();
                 sqlCols.disableAutoColumn = true;
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("insid"), Insurance.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("xml"), Insurance.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
-                sqlColUtility = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(
+                sqlColUtility = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(
                     new SqlColumn("insdeleted"), Insurance.SqlColumnListStatic, SqlColumn.CompareName());
                 sqlCols.setColumn(sqlColUtility);
                 if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7))
@@ -1072,16 +1069,16 @@ namespace normeto.libs.Import
                 Insurance.ListContainer existingInsurancePlans = new Insurance.ListContainer();
                 existingInsurancePlans.sqlSelect(null, sqlCols, sqlConds, false, taskData.threadWrap);
                 List<Insurance> existingInsurancePlansSorted = null;
-                normeto.opti.utilities.NORMETOList.InsertListIntoSortedList(ref existingInsurancePlansSorted, existingInsurancePlans.list, Insurance.CompareId(), false);
+                normeto.opti.utilities.ValneVo.InsertListIntoSortedList(ref existingInsurancePlansSorted, existingInsurancePlans.list, Insurance.CompareId(), false);
                 // This keeps only rows with a PlanName, the inverse of the filter in
                 // getMatchingInsurances.
-                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(existingInsurancePlansSorted))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(existingInsurancePlansSorted))
                 {
                     for (int insPlanI = (existingInsurancePlansSorted.Count - 1); insPlanI >= 0; insPlanI--)
                     {
                         Insurance insPlan = existingInsurancePlansSorted[insPlanI];
                         if (!String.IsNullOrEmpty(insPlan.PlanName)) { continue; }
-                        normeto.opti.utilities.NORMETOList.RemoveAt(existingInsurancePlansSorted, insPlanI);
+                        normeto.opti.utilities.ValneVo.RemoveAt(existingInsurancePlansSorted, insPlanI);
                     }
                 }
 
@@ -1092,7 +1089,7 @@ namespace normeto.libs.Import
                         if ((arg == null) || String.IsNullOrEmpty(arg.key)) { return null; }
                         List<string> kwordsList = normeto.opti.utilities.NORMETOString.Split(arg.key, new string[] { "-" },
                             StringSplitOptions.RemoveEmptyEntries);
-                        if (normeto.opti.utilities.NORMETOList.getCount(kwordsList) != 2) { return null; }
+                        if (normeto.opti.utilities.ValneVo.getCount(kwordsList) != 2) { return null; }
 
                         long tableNumber = -1; bool isFirstKeyValid = long.TryParse(kwordsList[0], out tableNumber);
                         if (!isFirstKeyValid) { return null; }
@@ -1150,13 +1147,13 @@ namespace normeto.libs.Import
                     // insid. If the parent is unmatched (to be created new), the list stays null,
                     // so the plan can match neither by similarity nor by external id and falls
                     // through to create-new.
-                    if (importParentInsuranceInsid.HasValue && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(existingInsurancePlansSorted))
+                    if (importParentInsuranceInsid.HasValue && normeto.opti.utilities.ValneVo.NotNullOrEmpty(existingInsurancePlansSorted))
                     {
                         for (int insPlanI = (existingInsurancePlansSorted.Count - 1); insPlanI >= 0; insPlanI--)
                         {
                             Insurance insPlan = existingInsurancePlansSorted[insPlanI];
                             if (!insPlan.ParentId.Equals(importParentInsuranceInsid.Value)) { continue; }
-                            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref existingInsurancePlanWithSameParentList, insPlan, Insurance.CompareId());
+                            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref existingInsurancePlanWithSameParentList, insPlan, Insurance.CompareId());
                         }
                     }
 
@@ -1178,12 +1175,12 @@ namespace normeto.libs.Import
                         && (!String.IsNullOrEmpty(insPlanDataWrap.insPlan.Mi7InsCompId)
                         && (!String.IsNullOrEmpty(insPlanDataWrap.insPlan.Mi7InsPlanId))))
                     {
-                        List<Insurance> externalIdSortedList = normeto.opti.utilities.NORMETOList.getNewList(existingInsurancePlanWithSameParentList);
-                        normeto.opti.utilities.NORMETOList.Sort(ref externalIdSortedList, Insurance.CompareMi7InsCompIdAndPlanId());
-                        insPlanDataWrap.insPlanMatching_externalId_list = normeto.opti.utilities.NORMETOList.SearchList_GetAllMatching(
+                        List<Insurance> externalIdSortedList = normeto.opti.utilities.ValneVo.getNewList(existingInsurancePlanWithSameParentList);
+                        normeto.opti.utilities.ValneVo.Sort(ref externalIdSortedList, Insurance.CompareMi7InsCompIdAndPlanId());
+                        insPlanDataWrap.insPlanMatching_externalId_list = normeto.opti.utilities.ValneVo.SearchList_GetAllMatching(
                             insPlanDataWrap.insPlan, externalIdSortedList, Insurance.CompareMi7InsCompIdAndPlanId());
 
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(insPlanDataWrap.insPlanMatching_externalId_list))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(insPlanDataWrap.insPlanMatching_externalId_list))
                         {
                             errorStr = new StringBuilder();
                             errorStr.Append("Import insurance plan (" + insPlanDataWrap.parentInsDataWrap.tempId.ToString() + "-"
@@ -1241,7 +1238,7 @@ namespace normeto.libs.Import
                         insPlanSearch.insid = insPlanDataWrap.userImportMatchInsid.Value;
                         // The search is within the same-parent list, so a manual plan under a
                         // different parent counts as not found.
-                        Insurance foundInsurancePlan = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(insPlanSearch, existingInsurancePlanWithSameParentList, NORMETOObject.CompareId());
+                        Insurance foundInsurancePlan = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(insPlanSearch, existingInsurancePlanWithSameParentList, NORMETOObject.CompareId());
                         if (foundInsurancePlan != null)
                         {
                             errorStr = new StringBuilder();
@@ -1312,7 +1309,7 @@ namespace normeto.libs.Import
                 // are used to match up existing objects to the new objects
                 if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7))
                 {
-                    if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.locDataWrapList))
+                    if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.locDataWrapList))
                     {
                         SqlQueryConditionCollection mi7WhereReplaceSqlCond;
                         SqlQueryConditionCollection sqlConds;
@@ -1325,7 +1322,7 @@ namespace normeto.libs.Import
 
                             // This skips locations with no user selection and those already
                             // holding the selected locid.
-                            if ((!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(locDataWrap.locSelected_locidSorted_list))
+                            if ((!normeto.opti.utilities.ValneVo.NotNullOrEmpty(locDataWrap.locSelected_locidSorted_list))
                                 || locDataWrap.location.locid.Equals(locDataWrap.locSelected_locidSorted_list[0].locid)) { continue; }
 
                             mi7WhereReplaceSqlCond = new SqlQueryConditionCollection();
@@ -1350,7 +1347,7 @@ namespace normeto.libs.Import
                         }
                     }
 
-                    if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.doctorDataWrapList))
+                    if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.doctorDataWrapList))
                     {
                         SqlQueryConditionCollection mi7WhereReplaceSqlCond;
                         SqlQueryConditionCollection sqlConds;
@@ -1363,7 +1360,7 @@ namespace normeto.libs.Import
 
                             // This skips doctors with no selection and those already holding the
                             // selected empid.
-                            if ((!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(empDataWrap.empSelected_empidSorted_list))
+                            if ((!normeto.opti.utilities.ValneVo.NotNullOrEmpty(empDataWrap.empSelected_empidSorted_list))
                                 || empDataWrap.Emp.empid.Equals(empDataWrap.empSelected_empidSorted_list[0].empid)) { continue; }
 
                             mi7WhereReplaceSqlCond = new SqlQueryConditionCollection();
@@ -1387,7 +1384,7 @@ namespace normeto.libs.Import
                     }
                 }
 
-                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.insDataWrapList))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.insDataWrapList))
                 {
                     // List of all insurances that need to have the ids assigned
                     List<int> idsAssignList = null;
@@ -1396,17 +1393,17 @@ namespace normeto.libs.Import
                         // Auto match over user match. Plan ids go into the same list because plans
                         // are Insurance rows too, so one select loads both.
                         if (insDataWrap.autoImportMatchInsid.HasValue)
-                            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref idsAssignList, insDataWrap.autoImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
+                            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref idsAssignList, insDataWrap.autoImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
                         else if (insDataWrap.userImportMatchInsid.HasValue)
-                            normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref idsAssignList, insDataWrap.userImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(insDataWrap.planDataWrapList))
+                            normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref idsAssignList, insDataWrap.userImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(insDataWrap.planDataWrapList))
                         {
                             foreach (InsurancePlanDataWrapper insPlanDataWrap in insDataWrap.planDataWrapList)
                             {
                                 if (insPlanDataWrap.autoImportMatchInsid.HasValue)
-                                    normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref idsAssignList, insPlanDataWrap.autoImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
+                                    normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref idsAssignList, insPlanDataWrap.autoImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
                                 else if (insPlanDataWrap.userImportMatchInsid.HasValue)
-                                    normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref idsAssignList, insPlanDataWrap.userImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
+                                    normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref idsAssignList, insPlanDataWrap.userImportMatchInsid.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
                             }
                         }
                     }
@@ -1415,11 +1412,11 @@ namespace normeto.libs.Import
                     Insurance.ListContainer existingIns = null;
                     // existingIns stays null only when no wrapper has a match. In that case the
                     // search branch below, which needs insid, is never reached.
-                    if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(idsAssignList))
+                    if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(idsAssignList))
                     {
                         existingIns = new Insurance.ListContainer();
 
-                        SqlColumnCollection sqlCols = new SqlColumnCollection(normeto.opti.utilities.NORMETOList.getNewList(Insurance.SqlColumnListStatic));
+                        SqlColumnCollection sqlCols = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList(Insurance.SqlColumnListStatic));
                         if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7))
                         {
                             sqlCols.setColumn(new SqlColumn("mi7_ins_comp_id", SqlColumn.DataType.String));
@@ -1528,9 +1525,9 @@ namespace normeto.libs.Import
                             existingInsDataWrap.idStr = existingIns_found.Mi7InsCompId;
                         DataWrapperPair<InsuranceDataWrapper> insPairData
                             = new DataWrapperPair<InsuranceDataWrapper>(insDataWrap, existingInsDataWrap);
-                        normeto.opti.utilities.NORMETOList.Add(ref taskData.insDataWrapPairList, insPairData);
+                        normeto.opti.utilities.ValneVo.Add(ref taskData.insDataWrapPairList, insPairData);
 
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(insDataWrap.planDataWrapList))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(insDataWrap.planDataWrapList))
                         {
                             foreach (InsurancePlanDataWrapper insPlanDataWrap in insDataWrap.planDataWrapList)
                             {
@@ -1626,13 +1623,13 @@ namespace normeto.libs.Import
                                     existingInsPlanDataWrap.idStr = existingIns_found.Mi7InsPlanId;
                                 DataWrapperPair<InsurancePlanDataWrapper> insPlanPairData
                                     = new DataWrapperPair<InsurancePlanDataWrapper>(insPlanDataWrap, existingInsPlanDataWrap);
-                                normeto.opti.utilities.NORMETOList.Add(ref taskData.insPlanDataWrapPairList, insPlanPairData);
+                                normeto.opti.utilities.ValneVo.Add(ref taskData.insPlanDataWrapPairList, insPlanPairData);
                             }
                         }
                     }
                 }
 
-                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.patDataWrapList))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.patDataWrapList))
                 {
                     List<int> idsAssignList = null;
                     foreach (PatientDataWrapper patDataWrap in taskData.patDataWrapList)
@@ -1654,7 +1651,7 @@ namespace normeto.libs.Import
                                     insPlanIdStr = insDataWrap.ins.insid.ToString();
                                 // One import insurance can back several of the patient's insurance
                                 // slots; patInsIndexList holds their indexes.
-                                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(insDataWrap.patInsIndexList))
+                                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(insDataWrap.patInsIndexList))
                                 {
                                     foreach (int patInsIndex in insDataWrap.patInsIndexList)
                                     {
@@ -1675,7 +1672,7 @@ namespace normeto.libs.Import
 
                         // The rx objects are parsed for each medcomp before the _save lists are
                         // taken and setMedCompRxes runs.
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(patDataWrap.MedCompRxDateSortedList))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(patDataWrap.MedCompRxDateSortedList))
                         {
                             foreach (MedComp mc in patDataWrap.MedCompRxDateSortedList)
                             {
@@ -1690,7 +1687,7 @@ namespace normeto.libs.Import
                         int? move = null;
                         if (patDataWrap.autoImportMatchAcctid.HasValue) move = (int) patDataWrap.autoImportMatchAcctid.Value;
                         else if (patDataWrap.userImportMatchAcctid.HasValue) move = (int) patDataWrap.userImportMatchAcctid.Value;
-                        if (move.HasValue) normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref idsAssignList, move.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
+                        if (move.HasValue) normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref idsAssignList, move.Value, normeto.opti.utilities.NORMETOInt.CompareNormal());
                     }
                     
                     Patient.ListContainer existingPat = null;
@@ -1699,13 +1696,13 @@ namespace normeto.libs.Import
                     // Patients, medcomps and rx medcomps are loaded by the same acctid list. The
                     // medcomps are sorted by acctid, then start time, so search_getAllMatching by
                     // acctid returns them in date order.
-                    if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(idsAssignList))
+                    if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(idsAssignList))
                     {
                         existingPat = new Patient.ListContainer(true);
                         existingMedComp = new MedComp.ListContainer(true, "mcs");
                         existingMedCompRx = new MedComp.ListContainer(true, "mcrx");
 
-                        SqlColumnCollection sqlCols = new SqlColumnCollection(normeto.opti.utilities.NORMETOList.getNewList(Patient.SqlColumnListStatic));
+                        SqlColumnCollection sqlCols = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList(Patient.SqlColumnListStatic));
                         if (taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7))
                             sqlCols.setColumn(new SqlColumn("mi7_hl7_patient_id", SqlColumn.DataType.String));
                         existingPat.select(sqlCols, idsAssignList, data.threadWrap);
@@ -1842,30 +1839,30 @@ namespace normeto.libs.Import
                         }
                         existingPatDataWrap.setMedCompRxes(false);
 
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(existingPatDataWrap.MedCompRxDateSortedList_save)
-                            && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(patDataWrap.MedCompRxDateSortedList_save))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(existingPatDataWrap.MedCompRxDateSortedList_save)
+                            && normeto.opti.utilities.ValneVo.NotNullOrEmpty(patDataWrap.MedCompRxDateSortedList_save))
                         {
                             foreach (MedComp existingMc in existingPatDataWrap.MedCompRxDateSortedList_save)
                             {
                                 // Medcomps are paired by start date, using the first import
                                 // medcomp on the same date. When there is none, or the xml is
                                 // already identical, nothing is merged.
-                                MedComp importMc = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(existingMc, patDataWrap.MedCompRxDateSortedList_save, MedComp.CompareStartDate());
+                                MedComp importMc = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(existingMc, patDataWrap.MedCompRxDateSortedList_save, MedComp.CompareStartDate());
                                 if ((importMc == null) || (String.Equals(existingMc.xml, importMc.xml)))
                                 {
                                     continue;
                                 }
 
                                 // Combine the spectacle rx
-                                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(existingMc.SpectacleRXes)
-                                    && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(importMc.SpectacleRXes))
+                                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(existingMc.SpectacleRXes)
+                                    && normeto.opti.utilities.ValneVo.NotNullOrEmpty(importMc.SpectacleRXes))
                                 {
                                     // Reorganizes the spectacleRXes to reduce the chances of fields mapping to a different location
                                     // and instead remapping just what is missing to its previous position
 
-                                    List<SpectacleRX> newSpecRxs = normeto.opti.utilities.NORMETOList.getNewList(importMc.SpectacleRXes);
-                                    List<SpectacleRX> sortedOldSpecRxs = normeto.opti.utilities.NORMETOList.getNewList(importMc.SpectacleRXes);
-                                    normeto.opti.utilities.NORMETOList.Sort(ref sortedOldSpecRxs, SpectacleRX.CompareId());
+                                    List<SpectacleRX> newSpecRxs = normeto.opti.utilities.ValneVo.getNewList(importMc.SpectacleRXes);
+                                    List<SpectacleRX> sortedOldSpecRxs = normeto.opti.utilities.ValneVo.getNewList(importMc.SpectacleRXes);
+                                    normeto.opti.utilities.ValneVo.Sort(ref sortedOldSpecRxs, SpectacleRX.CompareId());
                                     SpectacleRX[] specRxIndexTracker = new SpectacleRX[3];
                                     bool[] specRxIndexTrackerTriedReset = new bool[] { false, false, false };
                                     bool doReordering = false;
@@ -1877,7 +1874,7 @@ namespace normeto.libs.Import
                                         SpectacleRX specRx = existingMc.SpectacleRXes[specRxI];
                                         if (String.IsNullOrEmpty(specRx.Id)
                                             || specRx.isEmpty()) { continue; }
-                                        SpectacleRX foundSpecRx = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(specRx, sortedOldSpecRxs, SpectacleRX.CompareId());
+                                        SpectacleRX foundSpecRx = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(specRx, sortedOldSpecRxs, SpectacleRX.CompareId());
                                         if (foundSpecRx == null) { continue; }
                                         int? tempSpecRxI = null;
                                         for (int tempSpecRxI2 = 0; tempSpecRxI2 < 3 && tempSpecRxI2 < newSpecRxs.Count; tempSpecRxI2++)
@@ -1903,7 +1900,7 @@ namespace normeto.libs.Import
                                             if (tempSpecRx == null) { continue; }
                                             if ((specRxI + 1 < 3) && (specRxI == (newSpecRxs.Count) - 1))
                                             {
-                                                normeto.opti.utilities.NORMETOList.Add(ref newSpecRxs, tempSpecRx);
+                                                normeto.opti.utilities.ValneVo.Add(ref newSpecRxs, tempSpecRx);
                                                 specRxIndexTrackerTriedReset[specRxI + 1] = true;
                                                 continue;
                                             }
@@ -1925,16 +1922,16 @@ namespace normeto.libs.Import
                                 }
 
                                 // Combine the contact lens rx
-                                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(existingMc.ContactLensRXes)
-                                    && normeto.opti.utilities.NORMETOList.NotNullOrEmpty(importMc.ContactLensRXes))
+                                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(existingMc.ContactLensRXes)
+                                    && normeto.opti.utilities.ValneVo.NotNullOrEmpty(importMc.ContactLensRXes))
                                 {
                                     // Reorganizes the contactLensRX to reduce the chances of fields mapping to a different location
                                     // and instead remapping just what is missing to its previous position
                                     // Similair algorithm in Spec RX combination
 
-                                    List<ContactLensRX> newLensRxs = normeto.opti.utilities.NORMETOList.getNewList(importMc.ContactLensRXes);
-                                    List<ContactLensRX> sortedOldLensRxs = normeto.opti.utilities.NORMETOList.getNewList(importMc.ContactLensRXes);
-                                    normeto.opti.utilities.NORMETOList.Sort(ref sortedOldLensRxs, ContactLensRX.CompareId());
+                                    List<ContactLensRX> newLensRxs = normeto.opti.utilities.ValneVo.getNewList(importMc.ContactLensRXes);
+                                    List<ContactLensRX> sortedOldLensRxs = normeto.opti.utilities.ValneVo.getNewList(importMc.ContactLensRXes);
+                                    normeto.opti.utilities.ValneVo.Sort(ref sortedOldLensRxs, ContactLensRX.CompareId());
                                     ContactLensRX[] lensRxIndexTracker = new ContactLensRX[3];
                                     bool[] lensRxIndexTrackerTriedReset = new bool[] { false, false, false };
                                     bool doReordering = false;
@@ -1944,7 +1941,7 @@ namespace normeto.libs.Import
                                     {
                                         ContactLensRX lensRx = existingMc.ContactLensRXes[lensRxI];
                                         if (String.IsNullOrEmpty(lensRx.Id) || lensRx.isEmpty()) { continue; }
-                                        ContactLensRX foundLensRx = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(lensRx, sortedOldLensRxs, ContactLensRX.CompareId());
+                                        ContactLensRX foundLensRx = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(lensRx, sortedOldLensRxs, ContactLensRX.CompareId());
                                         if (foundLensRx == null) { continue; }
                                         int? tempLensRxI = null;
                                         for (int tempLensRxI2 = 0; tempLensRxI2 < 3 && tempLensRxI2 < newLensRxs.Count; tempLensRxI2++)
@@ -1970,7 +1967,7 @@ namespace normeto.libs.Import
                                             if (tempLensRx == null) { continue; }
                                             if ((lensRxI + 1 < 3) && (lensRxI == (newLensRxs.Count) - 1))
                                             {
-                                                normeto.opti.utilities.NORMETOList.Add(ref newLensRxs, tempLensRx);
+                                                normeto.opti.utilities.ValneVo.Add(ref newLensRxs, tempLensRx);
                                                 lensRxIndexTrackerTriedReset[lensRxI + 1] = true;
                                                 continue;
                                             }
@@ -1995,7 +1992,7 @@ namespace normeto.libs.Import
                         DataWrapperPair<PatientDataWrapper> patPairData
                             = new DataWrapperPair<PatientDataWrapper>(patDataWrap, existingPatDataWrap);
                         // A pair is added for both matched and newly created patients.
-                        normeto.opti.utilities.NORMETOList.Add(ref taskData.patDataWrapPairList, patPairData);
+                        normeto.opti.utilities.ValneVo.Add(ref taskData.patDataWrapPairList, patPairData);
 
                         // The lock checks only add warnings to errorTracker; the import still
                         // continues and the pair is kept.
@@ -2009,13 +2006,13 @@ namespace normeto.libs.Import
                 }
 
                 
-                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.apptDataWrapList))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.apptDataWrapList))
                 {
                     // Appointments are handled only for the MI7 method; any other method throws.
                     if (!taskData.importMethod.Equals(ImportMethod.EClinicalWorksXMI7)) { throw new Exception(); }
                     // Without a location or doctor list, the failure is logged and no appointment
                     // pairs are made.
-                    if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.locDataWrapList))
+                    if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.locDataWrapList))
                     {
                         errorStr = new StringBuilder();
                         errorStr.Append("Failed to assign location to appointment.");
@@ -2023,7 +2020,7 @@ namespace normeto.libs.Import
                         normeto.opti.utilities.NORMETOLog.printToLog( errorStr.ToString());
                         progTrack.addLog(errorStr.ToString());
                     }
-                    else if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.doctorDataWrapList))
+                    else if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.doctorDataWrapList))
                     {
                         errorStr = new StringBuilder();
                         errorStr.Append("Failed to assign employee to appointment");
@@ -2040,16 +2037,16 @@ namespace normeto.libs.Import
                             // Only appointments with an MI7 id are looked up. The others are
                             // paired with a blank Schedule below.
                             if (!String.IsNullOrEmpty(apptDataWrap.appt.mi7Hl7ApptId))
-                                normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref idsAssignList, apptDataWrap.appt.mi7Hl7ApptId, normeto.opti.utilities.NORMETOString.CompareNormal());
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref idsAssignList, apptDataWrap.appt.mi7Hl7ApptId, normeto.opti.utilities.NORMETOString.CompareNormal());
                         }
 
                         // Declaration and creation of the list container
                         Schedule.ListContainer existingScheds = null;
-                        if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(idsAssignList))
+                        if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(idsAssignList))
                         {
                             existingScheds = new Schedule.ListContainer();
 
-                            SqlColumnCollection sqlCols = new SqlColumnCollection(normeto.opti.utilities.NORMETOList.getNewList(Schedule.SqlColumnListStatic));
+                            SqlColumnCollection sqlCols = new SqlColumnCollection(normeto.opti.utilities.ValneVo.getNewList(Schedule.SqlColumnListStatic));
                             sqlCols.setColumn(new SqlColumn("mi7_hl7_appt_id", SqlColumn.DataType.String));
                             sqlCols.setColumn(new SqlColumn("mi7_appt_type_desc", SqlColumn.DataType.String));
                             sqlCols.setColumn(new SqlColumn("mi7_appt_type_code", SqlColumn.DataType.String));
@@ -2068,11 +2065,11 @@ namespace normeto.libs.Import
                             // follows the same rule.
                             int locid = 0;
                             if (taskData.locDataWrapList[0].Location.locid > 0) locid = taskData.locDataWrapList[0].Location.locid;
-                            else if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.locDataWrapList[0].locMatching_externalId_list))
+                            else if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.locDataWrapList[0].locMatching_externalId_list))
                                 locid = taskData.locDataWrapList[0].locMatching_externalId_list[0].locid;
                             int empid = 0;
                             if (taskData.doctorDataWrapList[0].Emp.empid > 0) empid = taskData.doctorDataWrapList[0].Emp.empid;
-                            else if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(taskData.doctorDataWrapList[0].empMatching_externalId_list))
+                            else if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(taskData.doctorDataWrapList[0].empMatching_externalId_list))
                                 empid = taskData.doctorDataWrapList[0].empMatching_externalId_list[0].empid;
 
                             apptDataWrap.Appt.locid = locid;
@@ -2097,7 +2094,7 @@ namespace normeto.libs.Import
                             
                             DataWrapperPair<AppointmentDataWrapper> dataPair
                                 = new DataWrapperPair<AppointmentDataWrapper>(apptDataWrap, existingApptDataWrap);
-                            normeto.opti.utilities.NORMETOList.Add(ref taskData.apptDataWrapPairList, dataPair);
+                            normeto.opti.utilities.ValneVo.Add(ref taskData.apptDataWrapPairList, dataPair);
                         }
                     }
                 }

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using NORMETO_DataHandling;
-using NORMETO_DataHandling.data_extensions;
-using NORMETO_Struct;
 using normeto.opti.utilities;
-using NORMETO_Typed;
 
 namespace normeto.libs.Import
 {

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using NORMETO_DataHandling;
-using NORMETO_DataHandling.data_extensions;
 using normeto.opti.utilities;
 
 namespace normeto.libs.Import
@@ -59,7 +57,7 @@ namespace normeto.libs.Import
             }
 
             // A null or empty list counts as success with nothing done.
-            if (!NORMETOList.NotNullOrEmpty(this.insDataWrapList))
+            if (!ValneVo.NotNullOrEmpty(this.insDataWrapList))
                 return true;
 
             foreach (InsuranceDataWrapper insDataWrap in this.insDataWrapList)
@@ -74,7 +72,7 @@ namespace normeto.libs.Import
                 if (!insDataWrap.save(null, ref errorTracker))
                     return false;
                 
-                if (NORMETOList.NotNullOrEmpty(insDataWrap.planDataWrapList))
+                if (ValneVo.NotNullOrEmpty(insDataWrap.planDataWrapList))
                 {
                     foreach (InsurancePlanDataWrapper insPlanDataWrap in insDataWrap.planDataWrapList)
                     {
@@ -97,13 +95,13 @@ namespace normeto.libs.Import
         /// </summary>
         public bool save(ref NORMETOErrorTracker errorTracker)
         {
-            if (!NORMETOList.NotNullOrEmpty(this.insDataWrapList))
+            if (!ValneVo.NotNullOrEmpty(this.insDataWrapList))
                 return true;
 
             foreach (InsuranceDataWrapper insDataWrap in this.insDataWrapList)
             {
                 insDataWrap.save(null, ref errorTracker);
-                if (NORMETOList.NotNullOrEmpty(insDataWrap.planDataWrapList))
+                if (ValneVo.NotNullOrEmpty(insDataWrap.planDataWrapList))
                 {
                     foreach (InsurancePlanDataWrapper insPlanDataWrap in insDataWrap.planDataWrapList)
                     {

@@ -1,11 +1,8 @@
 using System.Text;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using NORMETO_DataHandling;
-using NORMETO_Struct;
 using normeto.opti.utilities;
 using System;
-using NORMETO_Typed;
 
 namespace normeto.libs.Import
 {

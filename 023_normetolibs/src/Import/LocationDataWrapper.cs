@@ -6,7 +6,6 @@ namespace normeto.libs.Import
 
     using normeto.opti.utilities;
     using normeto.opti.aims;
-    using normeto.opti.admin;
 
     /// <summary>
     /// Wraps one location for import. Save writes it when changed and records its identifier.
@@ -113,7 +112,7 @@ namespace normeto.libs.Import
             crystalDataIdent = new CrystalDataIdentifier(CrystalDataType.Location, null, Location.locid, null, null, null);
             // The location id sits in the PatId slot with table number and id null. Under this
             // comparer it therefore matches any earlier Location entry in the list.
-            NORMETOList.ReplaceMatching(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+            ValneVo.ReplaceMatching(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
 
             return true;
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NORMETO_DataHandling;
 using normeto.opti.utilities;
 
 namespace normeto.libs.Import

@@ -7,7 +7,6 @@ namespace normeto.libs.Import
     using System.Text;
 
     using normeto.opti.utilities;
-    using normeto.opti.admin;
     using normeto.libs.RX;
 
     /// <summary>
@@ -126,10 +125,10 @@ namespace normeto.libs.Import
 
             // search for MedComp using specific date and time
             medComp.startDateTime = dateTime;
-            MedComp matchingMedComp = NORMETOList.SearchList_GetFirstMatching<MedComp>(medComp, medCompDateSortedList, MedComp.CompareStartDateTime());
+            MedComp matchingMedComp = ValneVo.SearchList_GetFirstMatching<MedComp>(medComp, medCompDateSortedList, MedComp.CompareStartDateTime());
             // try to search for MedComp using date only
             if (matchingMedComp == null)
-                matchingMedComp = NORMETOList.SearchList_GetFirstMatching<MedComp>(medComp, medCompDateSortedList, MedComp.CompareStartDate());
+                matchingMedComp = ValneVo.SearchList_GetFirstMatching<MedComp>(medComp, medCompDateSortedList, MedComp.CompareStartDate());
             // search all MedCompes for patient and that match the specific date
             if (matchingMedComp == null && this.acctid > 0)
             {
@@ -139,19 +138,19 @@ namespace normeto.libs.Import
                 listCont.sort(MedComp.CompareStartDateTime(), false);
                 matchingMedComp = listCont.search_getFirstMatching(medComp, MedComp.CompareStartDateTime());
                 // When the query result has no exact time match, its last sorted entry is used.
-                if (matchingMedComp == null && NORMETOList.NotNullOrEmpty(listCont.list))
-                    matchingMedComp = NORMETOList.getValueAtIndex(listCont.list, listCont.list.Count - 1);
+                if (matchingMedComp == null && ValneVo.NotNullOrEmpty(listCont.list))
+                    matchingMedComp = ValneVo.getValueAtIndex(listCont.list, listCont.list.Count - 1);
                 // Query results are merged into the cache so later calls for the same date need no
                 // query.
                 if (MedComp.ListContainer.NotNullOrEmpty(listCont))
-                    NORMETOList.InsertListIntoSortedList(ref medCompDateSortedList, listCont.list, MedComp.CompareStartDateTime());
+                    ValneVo.InsertListIntoSortedList(ref medCompDateSortedList, listCont.list, MedComp.CompareStartDateTime());
             }
             if (matchingMedComp == null)
             {
                 // A new entry is cached too, so a second call with the same dateTime returns this
                 // same object.
                 matchingMedComp = new MedComp(this.acctid, dateTime, 0);
-                NORMETOList.InsertIntoSortedList(ref medCompDateSortedList, matchingMedComp, MedComp.CompareStartDateTime());
+                ValneVo.InsertIntoSortedList(ref medCompDateSortedList, matchingMedComp, MedComp.CompareStartDateTime());
             }
             // Exams keep an assigned doctor (empid 1 or more); prescriptions always take the
             // attending doctor. For example, empid 5 stays for "mcs" but becomes the attending
@@ -159,7 +158,7 @@ namespace normeto.libs.Import
             if (this.attendingDoctor_emp != null && (matchingMedComp.empid < 1 || string.Equals(tableName, "mcrx")))
                 matchingMedComp.empid = this.attendingDoctor_emp.empid;
             // insert modified MedComp into save list
-            NORMETOList.InsertIntoSortedList(ref medCompDateSortedList_save, matchingMedComp, MedComp.CompareStartDateTime());
+            ValneVo.InsertIntoSortedList(ref medCompDateSortedList_save, matchingMedComp, MedComp.CompareStartDateTime());
             return matchingMedComp;
         }
 
@@ -243,7 +242,7 @@ namespace normeto.libs.Import
             // The patient identifier is recorded even when pat_save is false and nothing was
             // written.
             crystalDataIdent = new CrystalDataIdentifier(CrystalDataType.Patient, null, this.pat.acctid, null, null, null);
-            NORMETOList.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+            ValneVo.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
 
             // authorization
             if (this.authUser_save)
@@ -263,13 +262,13 @@ namespace normeto.libs.Import
             }
 
             // MedComps
-            if (NORMETOList.NotNullOrEmpty(this.medCompDateSortedList_save))
+            if (ValneVo.NotNullOrEmpty(this.medCompDateSortedList_save))
             {
                 foreach (MedComp medCompSave in this.medCompDateSortedList_save)
                 {
                     MedComp medCompExist = null;
                     if (patData_exist != null)
-                        medCompExist = NORMETOList.SearchList_GetFirstMatching(medCompSave, patData_exist.medCompDateSortedList_save, MedComp.CompareStartDateTime());
+                        medCompExist = ValneVo.SearchList_GetFirstMatching(medCompSave, patData_exist.medCompDateSortedList_save, MedComp.CompareStartDateTime());
                     // An entry is written when no existing entry shares its start date-time, or
                     // when the matching one differs.
                     if ((medCompExist == null) || (!object.Equals(medCompSave, medCompExist)))
@@ -284,13 +283,13 @@ namespace normeto.libs.Import
                         // Only written entries get an identifier, and the id is read after
                         // updateMC.
                         crystalDataIdent = new CrystalDataIdentifier(CrystalDataType.MedComp, null, pat.acctid, null, medCompSave.id, medCompSave.startDateTime);
-                        NORMETOList.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+                        ValneVo.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
                     }
                 }
             }
 
             // MedCompRXes (new imported MedCompRXes)
-            if (patData_new != null && NORMETOList.NotNullOrEmpty(patData_new.medCompRxDateSortedList_save))
+            if (patData_new != null && ValneVo.NotNullOrEmpty(patData_new.medCompRxDateSortedList_save))
             {
                 // Rx detail is filled on the new and existing lists before the comparisons below.
                 foreach (MedComp medCompRx in patData_new.medCompRxDateSortedList_save)
@@ -301,7 +300,7 @@ namespace normeto.libs.Import
             }
 
             // MedCompRXes (existing storage MedCompRXes)
-            if (patData_exist != null && NORMETOList.NotNullOrEmpty(patData_exist.medCompRxDateSortedList_save))
+            if (patData_exist != null && ValneVo.NotNullOrEmpty(patData_exist.medCompRxDateSortedList_save))
             {
                 foreach (MedComp medCompRx in patData_exist.medCompRxDateSortedList_save)
                 {
@@ -311,7 +310,7 @@ namespace normeto.libs.Import
             }
 
             // update storage MedCompRXes
-            if (NORMETOList.NotNullOrEmpty(this.medCompRxDateSortedList_save))
+            if (ValneVo.NotNullOrEmpty(this.medCompRxDateSortedList_save))
             {
                 foreach (MedComp medCompRxUpdate in this.medCompRxDateSortedList_save)
                 {
@@ -319,7 +318,7 @@ namespace normeto.libs.Import
                     medCompRxUpdate.setContactLensRXes();
                     MedComp medCompRxExist = null;
                     if (patData_exist != null)
-                        medCompRxExist = NORMETOList.SearchList_GetFirstMatching(medCompRxUpdate, patData_exist.medCompRxDateSortedList_save, MedComp.CompareStartDateTime());
+                        medCompRxExist = ValneVo.SearchList_GetFirstMatching(medCompRxUpdate, patData_exist.medCompRxDateSortedList_save, MedComp.CompareStartDateTime());
                     // An entry is written when no existing entry shares its start date-time, or
                     // when the matching one differs.
                     if ((medCompRxExist == null) || (!object.Equals(medCompRxUpdate, medCompRxExist)))
@@ -332,7 +331,7 @@ namespace normeto.libs.Import
                             return false;
                         }
                         crystalDataIdent = new CrystalDataIdentifier(CrystalDataType.MedCompRx, null, pat.acctid, null, medCompRxUpdate.id, medCompRxUpdate.startDateTime);
-                        NORMETOList.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+                        ValneVo.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
                     }
                 }
             }
@@ -340,14 +339,14 @@ namespace normeto.libs.Import
             if (newData != null)
             {
                 // add new MedComps
-                if (NORMETOList.NotNullOrEmpty(patData_new.medCompDateSortedList_save))
+                if (ValneVo.NotNullOrEmpty(patData_new.medCompDateSortedList_save))
                 {
                     foreach (MedComp newMedComp in patData_new.medCompDateSortedList_save)
                     {
                         // The owner is set to this patient before the match, so the new entry
                         // joins this account.
                         newMedComp.acctid = pat.acctid;
-                        MedComp medCompExist = NORMETOList.SearchList_GetFirstMatching<MedComp>(newMedComp
+                        MedComp medCompExist = ValneVo.SearchList_GetFirstMatching<MedComp>(newMedComp
                             , medCompDateSortedList_save, MedComp.CompareStartDateTime());
                         // Entries whose start date-time is already in this wrapper's save list
                         // were written above and are skipped.
@@ -361,19 +360,19 @@ namespace normeto.libs.Import
                                 return false;
                             }
                             crystalDataIdent = new CrystalDataIdentifier(CrystalDataType.MedComp, null, pat.acctid, null, newMedComp.id, newMedComp.startDateTime);
-                            NORMETOList.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+                            ValneVo.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
                         }
                     }
                 }
                 // add new MedCompRxes
-                if (NORMETOList.NotNullOrEmpty(patData_new.medCompRxDateSortedList_save))
+                if (ValneVo.NotNullOrEmpty(patData_new.medCompRxDateSortedList_save))
                 {
                     foreach (MedComp newMedCompRx in patData_new.medCompRxDateSortedList_save)
                     {
                         // The owner is set to this patient before the match, so the new entry
                         // joins this account.
                         newMedCompRx.acctid = pat.acctid;
-                        MedComp medCompRxExist = NORMETOList.SearchList_GetFirstMatching<MedComp>(newMedCompRx
+                        MedComp medCompRxExist = ValneVo.SearchList_GetFirstMatching<MedComp>(newMedCompRx
                             , medCompRxDateSortedList_save, MedComp.CompareStartDateTime());
                         if (medCompRxExist == null)
                         {
@@ -385,7 +384,7 @@ namespace normeto.libs.Import
                                 return false;
                             }
                             crystalDataIdent = new CrystalDataIdentifier(CrystalDataType.MedCompRx, null, pat.acctid, null, newMedCompRx.id, newMedCompRx.startDateTime);
-                            NORMETOList.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
+                            ValneVo.ReplaceMatching<CrystalDataIdentifier>(ref importIdentList, crystalDataIdent, CrystalDataIdentifier.CompareDataTypeAndTableNumberAndId());
                         }
                     }
                 }
@@ -420,7 +419,7 @@ namespace normeto.libs.Import
             // empty list is not reloaded.
             if (this.medCompRxDateSortedList_save == null & canRetrieveFromDb)
                 this.MedCompRxDateSortedList_save = NORMETOAdmin.Admin.getMedCompRX(this.pat.acctid, out auditLogAddWrap).ToList();
-            if (NORMETOList.NotNullOrEmpty(this.MedCompRxDateSortedList_save))
+            if (ValneVo.NotNullOrEmpty(this.MedCompRxDateSortedList_save))
             {
                 foreach (MedComp medCompRx in this.MedCompRxDateSortedList_save)
                 {

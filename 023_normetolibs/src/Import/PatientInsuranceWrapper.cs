@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NORMETO_DataHandling;
 using normeto.opti.utilities;
-using NORMETO_Struct;
-using NORMETO_Typed;
 using normeto.libs.RX;
 
 namespace normeto.libs.Import

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using QueryBuilder;
 
 
 namespace normeto.libs.Inventory

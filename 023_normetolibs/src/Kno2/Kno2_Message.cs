@@ -118,7 +118,7 @@ namespace normeto.libs.Kno2
 
          //---To
          List<string> splitedToList = NORMETOString.Split(messageResource.ToAddress, new string[] { "; ", ", ", ";", "," }, StringSplitOptions.RemoveEmptyEntries);
-         if (NORMETOList.NotNullOrEmpty(splitedToList)) {
+         if (ValneVo.NotNullOrEmpty(splitedToList)) {
             foreach (string toItem in splitedToList) {
                var toStr = toItem;
                if (!NORMETOString.containsOnlyNumeric(NORMETOString.getAlphaNumericStr(toStr, false, false))) { } //---Not phone number
@@ -131,7 +131,7 @@ namespace normeto.libs.Kno2
                // Recipients are kept in sorted order rather than the order received. They are
                // added to whatever the list already holds, and nothing here clears it first, so
                // calling copyFrom twice accumulates addresses.
-               NORMETOList.InsertIntoSortedList(ref this.toAddressList, toStr, NORMETOString.CompareNormal());
+               ValneVo.InsertIntoSortedList(ref this.toAddressList, toStr, NORMETOString.CompareNormal());
             }
          }
 
@@ -163,12 +163,12 @@ namespace normeto.libs.Kno2
             this.patientZip = messageResource.Patient.Zip;
          }
 
-         if (NORMETOList.NotNullOrEmpty(messageResource.Attachments))
+         if (ValneVo.NotNullOrEmpty(messageResource.Attachments))
          {
             // Identifiers are appended to the existing list in the same way, so repeated calls
             // accumulate entries.
             foreach (AttachmentResource attachmentResource in messageResource.Attachments)
-               NORMETOList.AddRange(ref this.attachmentIdentList, DirectMail_Base_MessageAttachment_Identifier.generateFrom(attachmentResource));
+               ValneVo.AddRange(ref this.attachmentIdentList, DirectMail_Base_MessageAttachment_Identifier.generateFrom(attachmentResource));
          }
 
          // The attachment identifiers are generated above from the attachments as received, before
@@ -176,7 +176,7 @@ namespace normeto.libs.Kno2
          // held in messageResource has its bytes removed. That keeps file content out of the
          // zipped blob written to message_resource_data.
          this.messageResource = BasicUtilities.clone(messageResource, true, true);         
-         if (NORMETOList.NotNullOrEmpty(this.messageResource.Attachments))
+         if (ValneVo.NotNullOrEmpty(this.messageResource.Attachments))
          {
             foreach (AttachmentResource attachmentResource in this.messageResource.Attachments)
             {
@@ -275,7 +275,7 @@ namespace normeto.libs.Kno2
 
          if (!String.Equals(a.messageType, b.messageType)) return false;         
 
-         if (!NORMETOList.ListEquals(a.attachmentIdentList, b.attachmentIdentList)) return false;
+         if (!ValneVo.ListEquals(a.attachmentIdentList, b.attachmentIdentList)) return false;
 
          return DirectMail_Base_Message.Equals((DirectMail_Base_Message)a, (DirectMail_Base_Message)b);      
       }
@@ -334,7 +334,7 @@ namespace normeto.libs.Kno2
                      // The combined base and own columns are sorted by name with the same comparer
                      // that the lookups in getDerivedSqlValues use. The flag is set last, after
                      // the list is filled.
-                     NORMETOList.Sort(ref Kno2_Message.sqlColumnList, SqlColumn.CompareName());
+                     ValneVo.Sort(ref Kno2_Message.sqlColumnList, SqlColumn.CompareName());
                      Kno2_Message.sqlColumnList_isInit = true;
                   }
                }
@@ -403,38 +403,38 @@ namespace normeto.libs.Kno2
          {
             // When the id is not part of the query, Select forces the index named by Index_4's
             // description; otherwise it forces the primary index.
-            if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_4)), null);
-            else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Primary)), null);
+            if (idNotIncluded) queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_4)), null);
+            else queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Primary)), null);
          }
 
          if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
          {
             SqlColumn thisColumn = null;
 
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, this.directmail_id)));
 
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_status"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_status"), this.SqlColumnList, SqlColumn.CompareName());
             // Enums are written as their integer values to match the Int32 columns and the
             // unboxing casts in setMemberFromSqlValue.
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, (int)this.messageStatus)));
 
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("processed_type"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("processed_type"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, (int)this.processedType)));
             
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("priority"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("priority"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, (int)this.priority)));
             
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("comments"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("comments"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, this.comments)));
               
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("reason_for_disclosure"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("reason_for_disclosure"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, this.reasonForDisclosure)));
             
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_type"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_type"), this.SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, this.messageType)));
 
-            thisColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_resource_data"), this.SqlColumnList, SqlColumn.CompareName());
+            thisColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_resource_data"), this.SqlColumnList, SqlColumn.CompareName());
             // This is the only blob written here. The stored resource already has its attachment
             // bytes removed by copyFrom.
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(thisColumn, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<MessageResource>(this.messageResource)))));
@@ -449,7 +449,7 @@ namespace normeto.libs.Kno2
          colColl = new SqlColumnCollection();
          condColl = new SqlQueryConditionCollection();
          // Id lookups always force Index_4, the same index a Select without the id uses.
-         condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_4)), null);
+         condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_4)), null);
          base.getSqlSelectIdColumnInfo(ref colColl, ref condColl);
       }
 
@@ -563,7 +563,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Primary);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Primary);
             }
          }
 
@@ -571,7 +571,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_1);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_1);
             }
          }
 
@@ -579,7 +579,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_2);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_2);
             }
          }
 
@@ -587,7 +587,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_3);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_3);
             }
          }         
 
@@ -653,7 +653,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Primary);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Primary);
             }
          }
 
@@ -661,7 +661,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_1);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_1);
             }
          }
 
@@ -669,7 +669,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_2);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_2);
             }
          }
 
@@ -677,7 +677,7 @@ namespace normeto.libs.Kno2
          {
             get
             {
-               return NORMETOEnum.GetEnumDescription(Kno2_Message.Indexes.Index_3);
+               return MeldeVo.GetEnumDescription(Kno2_Message.Indexes.Index_3);
             }
          }         
 

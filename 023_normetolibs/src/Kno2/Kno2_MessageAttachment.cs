@@ -41,12 +41,12 @@ namespace normeto.libs.Kno2
             // returns without a query.
             if (e.PropertyName.Equals("DocumentType"))
             {
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_type"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_type"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.documentType)));
             }
             else if (e.PropertyName.Equals("ConfidentialityStr"))
             {
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("confidentiality"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("confidentiality"), this.SqlColumnList, SqlColumn.CompareName());
                 // Confidentiality is written as its Int32 value, the same form getDerivedSqlValues
                 // writes and setMemberFromSqlValue casts back.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (Int32)this.confidentiality)));
@@ -65,7 +65,7 @@ namespace normeto.libs.Kno2
             // the PDF. A row is made only when that file has both a name and bytes. Both rows
             // share the same directmail_id and key. Returns null when the message is unsaved, the
             // list is empty or no file qualifies.
-            if (kno2_msg == null || !kno2_msg.id.HasValue || !NORMETOList.NotNullOrEmpty(attachmentResourceList))
+            if (kno2_msg == null || !kno2_msg.id.HasValue || !ValneVo.NotNullOrEmpty(attachmentResourceList))
                 return null;
 
             List<Kno2_MessageAttachment> kno2_attachments = null;
@@ -102,7 +102,7 @@ namespace normeto.libs.Kno2
                         kno2_attachment.confidentiality = attachmentResource.AttachmentMeta.Confidentiality;
                     }
 
-                    NORMETOList.Add<Kno2_MessageAttachment>(ref kno2_attachments, kno2_attachment);
+                    ValneVo.Add<Kno2_MessageAttachment>(ref kno2_attachments, kno2_attachment);
                 }
 
                 // "PDF" fileData/fileName
@@ -132,7 +132,7 @@ namespace normeto.libs.Kno2
                         kno2_attachment.confidentiality = attachmentResource.AttachmentMeta.Confidentiality;
                     }
 
-                    NORMETOList.Add<Kno2_MessageAttachment>(ref kno2_attachments, kno2_attachment);
+                    ValneVo.Add<Kno2_MessageAttachment>(ref kno2_attachments, kno2_attachment);
                 }
             }
 
@@ -144,7 +144,7 @@ namespace normeto.libs.Kno2
             // Maps stored attachments to Kno2_Message_Attachment_ValvaRel entries. Key, sender
             // organization and the service record are not carried over. Returns null for a null or
             // empty list.
-            if (!NORMETOList.NotNullOrEmpty(messageAttachmentList)) return null;
+            if (!ValneVo.NotNullOrEmpty(messageAttachmentList)) return null;
 
             List<ZenviBex.Kno2_Message_Attachment_ValvaRel> messageAttachments = null;
             foreach (Kno2_MessageAttachment indvMessageAttachment in messageAttachmentList)
@@ -169,7 +169,7 @@ namespace normeto.libs.Kno2
                 // The byte array itself is shared, not copied.
                 messageAttachment.fileData = indvMessageAttachment.fileData;
 
-                NORMETOList.Add<ZenviBex.Kno2_Message_Attachment_ValvaRel>(ref messageAttachments, messageAttachment);
+                ValneVo.Add<ZenviBex.Kno2_Message_Attachment_ValvaRel>(ref messageAttachments, messageAttachment);
             }
 
             return messageAttachments;
@@ -361,7 +361,7 @@ namespace normeto.libs.Kno2
                                 new SqlColumn("attachment_resource_data", SqlColumn.DataType.LongBlob)
                             }));
 
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
                             // Set only after the list is filled and sorted.
                             sqlColumnList_isInit = true;
                         }
@@ -408,21 +408,21 @@ namespace normeto.libs.Kno2
             {
                 SqlColumn col = null;
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("kno2_id"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("kno2_id"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.directmail_id)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("key_str"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("key_str"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.key)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_type"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("document_type"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.documentType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_type"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_type"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (Int32)this.fileType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("confidentiality"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("confidentiality"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (Int32)this.confidentiality)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sender_organization_id"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sender_organization_id"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.senderOrganizationId)));
 
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("attachment_resource_data"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("attachment_resource_data"), this.SqlColumnList, SqlColumn.CompareName());
                 // The service record is binary-serialized to a string, then zipped, to fill the
                 // LongBlob column.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString(this.attachmentResource)))));

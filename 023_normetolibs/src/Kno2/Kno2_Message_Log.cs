@@ -2,13 +2,8 @@ using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using VelteRix;
-using NORMETO_Enum;
 using normeto.libs.DirectMail_Base;
 using static normeto.libs.DirectMail_Base.EnumTypes_DirectMail_Base;
-using DataUtils;
-using Data.DA;
-using Components;
-using normeto.opti.uts.vdefrerence;
 using normeto.opti.utilities;
 
 namespace normeto.libs.Kno2
@@ -117,7 +112,7 @@ namespace normeto.libs.Kno2
                             sqlColumnList.AddRange(DirectMail_Base_Message_Log.SqlColumnListStatic);
                             // The columns are sorted by name once. Every instance then shares this
                             // single sorted list through SqlColumnList.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }

@@ -45,7 +45,7 @@ namespace normeto.libs.Kno2
             //               Split on semicolon or comma.
 
             List<string> toAddresses = NORMETOString.Split(msgResource.ToAddress, new string[] { "; ", ", ", ";", "," }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(toAddresses))
+            if (!ValneVo.NotNullOrEmpty(toAddresses))
                 return null;
 
             // The list stays null until the first Add, so the result is never an empty list.
@@ -79,7 +79,7 @@ namespace normeto.libs.Kno2
                 curr_message_reference.message_tableNumber = kno2_msg.sourceTableNumber;
                 curr_message_reference.message_id = kno2_msg.id.Value;
                 curr_message_reference.to_address = toAddress_final;
-                NORMETOList.Add(ref contCol_message_reference, curr_message_reference);
+                ValneVo.Add(ref contCol_message_reference, curr_message_reference);
             }
 
             return contCol_message_reference;
@@ -206,7 +206,7 @@ namespace normeto.libs.Kno2
                             });
                             // The list is sorted with the same name comparer that the column
                             // lookups below use.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is fully built and sorted. A
                             // reader that sees a true flag skips the lock, so setting it earlier
                             // would expose a partial list.
@@ -260,19 +260,19 @@ namespace normeto.libs.Kno2
             {
                 // kno2_id is written only on Insert, so an Update never changes the stored Kno2
                 // id.
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), SqlColumnList, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, directMail_id)));
             }
 
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pinged_last_datetime"), SqlColumnList, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pinged_last_datetime"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, pinged_last_datetime)));
 
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pinged_count"), SqlColumnList, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pinged_count"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, pinged_count)));
 
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_delivery_status_data"), SqlColumnList, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_delivery_status_data"), SqlColumnList, SqlColumn.CompareName());
                 // The status is serialized, then zipped. setMemberFromSqlValue undoes these steps
                 // in the opposite order.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString<MessageDeliveryStatus>(messageDeliveryStatus)))));
@@ -313,9 +313,9 @@ namespace normeto.libs.Kno2
             public bool selectUndelivered()
             {
                 SqlColumn curr_sqlColumn = null;
-                SqlColumnCollection sqlColl_cols = new SqlColumnCollection(NORMETOList.getNewList(Kno2_Message_Reference.SqlColumnListStatic));
+                SqlColumnCollection sqlColl_cols = new SqlColumnCollection(ValneVo.getNewList(Kno2_Message_Reference.SqlColumnListStatic));
                 SqlQueryConditionCollection sqlQCondCol_filter = new SqlQueryConditionCollection();
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
                 // Rows qualify when delivery_status is 0 or 1 and pinged_count is at most 5. The
                 // two delivery_status tests carry Or and share the leading 0 in their position
                 // lists, which groups them together ahead of the And with the ping limit.
@@ -325,7 +325,7 @@ namespace normeto.libs.Kno2
                 sqlQCondCol_filter.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, 1), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.Or),
                                              SqlQueryCondition.ConjunctionOperator.And,
                                              new List<int?> { 0, 1 });
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pinged_count"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pinged_count"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
                 // LessThanOrEqualTo means a reference already pinged 5 times is still selected. It
                 // drops out only at 6.
                 sqlQCondCol_filter.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, 5), SqlQueryCondition.Operator.LessThanOrEqualTo));

@@ -29,7 +29,7 @@ namespace normeto.libs.Kno2
             // Semicolons and commas are both accepted as separators, with or without a following
             // space; empty pieces are dropped.
             List<string> tmpStrList = NORMETOString.Split(msgResource.ToAddress, new string[] { "; ", ", ", ";", "," }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(tmpStrList)) return null;
+            if (!ValneVo.NotNullOrEmpty(tmpStrList)) return null;
 
             // Stays null until the first Add, which takes it by ref.
             List<Kno2_Message_ToAddress> kno_ToAddresses = null;
@@ -51,7 +51,7 @@ namespace normeto.libs.Kno2
                 kno_toAddress.message_id = msg.id.Value;
                 kno_toAddress.toAddress = toAddress;
 
-                NORMETOList.Add<Kno2_Message_ToAddress>(ref kno_ToAddresses, kno_toAddress);
+                ValneVo.Add<Kno2_Message_ToAddress>(ref kno_ToAddresses, kno_toAddress);
             }
 
             return kno_ToAddresses;

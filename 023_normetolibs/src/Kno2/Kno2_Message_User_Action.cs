@@ -25,7 +25,7 @@ namespace normeto.libs.Kno2
                 return null;
 
             List<string> toAddresses = NORMETOString.Split(msgResource.ToAddress, new string[] { "; ", ", ", ";", "," }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(toAddresses))
+            if (!ValneVo.NotNullOrEmpty(toAddresses))
                 return null;
 
             // The list stays null until the first Add. Duplicate addresses give duplicate actions.
@@ -39,7 +39,7 @@ namespace normeto.libs.Kno2
                 // entry such as "1-555-0100" stays as written here but is stored as "5550100" in
                 // the matching message reference.
                 curr_message_user_action.directAddress = toAddress;
-                NORMETOList.Add(ref contCol_message_user_action, curr_message_user_action);
+                ValneVo.Add(ref contCol_message_user_action, curr_message_user_action);
             }
 
             return contCol_message_user_action;

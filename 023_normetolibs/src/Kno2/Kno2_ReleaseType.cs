@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using Kno2.ApiTestClient.Core.Resources;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
@@ -135,7 +135,7 @@ namespace normeto.libs.Kno2
             foreach (Releasetype kno2RelType in kno2ReleaseTypeRoot.releaseTypes)
             {
                 Kno2_ReleaseType curr_obj = convertFromKno2(kno2RelType);
-                NORMETOList.InsertIntoSortedList(ref curr_col, curr_obj, CompareKno2Id());
+                ValneVo.InsertIntoSortedList(ref curr_col, curr_obj, CompareKno2Id());
             }
 
             return curr_col;
@@ -194,12 +194,12 @@ namespace normeto.libs.Kno2
                                 new SqlColumn("name", SqlColumn.DataType.String),
                                 new SqlColumn("classification_code", SqlColumn.DataType.String)
                             });
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // The base id, insert_guid and xml columns are removed after sorting.
                             // This table has none of them, and rows are identified by kno2_id.
-                            NORMETOList.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
-                            NORMETOList.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
-                            NORMETOList.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("id"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("insert_guid"), sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(new SqlColumn("xml"), sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -254,11 +254,11 @@ namespace normeto.libs.Kno2
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
                 //  We should never need access this as we just replicate kno2's xml as our database.
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("name"), SqlColumnList, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, name)));
 
                 //  We should never need access this as we just replicate kno2's xml as our database.
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("classification_code"), SqlColumnList, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("classification_code"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, classification_code)));
             }
 
@@ -266,7 +266,7 @@ namespace normeto.libs.Kno2
             {
                 // kno2_id is set only on Insert, so an Update cannot move a row to another Kno2
                 // id.
-                curr_sqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), SqlColumnList, SqlColumn.CompareName());
+                curr_sqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(curr_sqlColumn, kno2_id)));
             }
         }
@@ -305,7 +305,7 @@ namespace normeto.libs.Kno2
             /// </summary>
             public bool select()
             {
-                SqlColumnCollection sqlColl_cols = new SqlColumnCollection(NORMETOList.getNewList(Kno2_ReleaseType.SqlColumnListStatic));
+                SqlColumnCollection sqlColl_cols = new SqlColumnCollection(ValneVo.getNewList(Kno2_ReleaseType.SqlColumnListStatic));
                 SqlQueryConditionCollection sqlQCondCol_filter = new SqlQueryConditionCollection();
 
                 return sqlSelect(null, sqlColl_cols, sqlQCondCol_filter, false);

@@ -89,7 +89,7 @@ namespace normeto.libs.Kno2
             private object contactRolodexList_lockObj;
             /// <summary>
             /// Public fields rather than properties, because the task methods pass them by ref to
-            /// NORMETOList helpers and a property cannot be passed by ref.
+            /// ValneVo helpers and a property cannot be passed by ref.
             /// </summary>
             public List<Kno2_Contact> contactRolodexList;
             private object contactExtendedList_lockObj;
@@ -308,7 +308,7 @@ namespace normeto.libs.Kno2
             LoadingProgressCtrl loadingProgressCtrl = null;
             // The first LoadingProgressCtrl in ctrlList receives progress. If there is none, the
             // tracker gets null.
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -333,7 +333,7 @@ namespace normeto.libs.Kno2
                     NORMETOAdmin.Admin.currentEmp.kno2_enabledForUser &&
                     !NORMETOAdmin.Admin.currentEmp.kno2_dontShowNotification)
                     ||
-                    !NORMETOList.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
+                    !ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
                 ) return;
             #endregion
 
@@ -353,7 +353,7 @@ namespace normeto.libs.Kno2
             // Builds a sorted list of the employee's addresses. The guard above ensures there is
             // at least one.
             foreach (Kno2_Address kno2Address in NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList)
-                NORMETOList.InsertIntoSortedList(ref directAddressList, kno2Address.Address, NORMETOString.CompareNormal());
+                ValneVo.InsertIntoSortedList(ref directAddressList, kno2Address.Address, NORMETOString.CompareNormal());
             #endregion
 
             #region Get Unread Message Count
@@ -381,7 +381,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -495,7 +495,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -613,7 +613,7 @@ namespace normeto.libs.Kno2
                     NORMETOErrorTracker.addStr(ref data2.errorTracker, errMsg.ToString(), true);
                     return;
                 }
-                if (!NORMETOList.NotNullOrEmpty(messageResourceList_temp))
+                if (!ValneVo.NotNullOrEmpty(messageResourceList_temp))
                 {
                     errMsg = new StringBuilder();
                     errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("No more new messages to retrieve from Kno2");
@@ -667,7 +667,7 @@ namespace normeto.libs.Kno2
                             new List<API_MessageResource>(new API_MessageResource[] { messageResource }),
                             ref data2.errorTracker
                         );
-                        NORMETOList.RemoveAt(messageResourceList_temp, j);
+                        ValneVo.RemoveAt(messageResourceList_temp, j);
                         continue;
                     }
                     #endregion
@@ -704,14 +704,14 @@ namespace normeto.libs.Kno2
                             new List<API_MessageResource>(new API_MessageResource[] { messageResource }),
                             ref data2.errorTracker
                         );
-                        NORMETOList.RemoveAt(messageResourceList_temp, j);
+                        ValneVo.RemoveAt(messageResourceList_temp, j);
                         continue;
                     }
                     #endregion
 
                     #region ToAddresses
                     List<Kno2_Message_ToAddress> messageToAddressList = Kno2_Message_ToAddress.generateFrom(message, messageResource);
-                    if (NORMETOList.NotNullOrEmpty(messageToAddressList))
+                    if (ValneVo.NotNullOrEmpty(messageToAddressList))
                     {
                         foreach (Kno2_Message_ToAddress messageToAddress in messageToAddressList)
                         {
@@ -729,7 +729,7 @@ namespace normeto.libs.Kno2
 
                     #region Attachments
                     List<Kno2_MessageAttachment> messageAttachmentList = Kno2_MessageAttachment.generateFrom(message, messageResource.Attachments);
-                    if (NORMETOList.NotNullOrEmpty(messageAttachmentList))
+                    if (ValneVo.NotNullOrEmpty(messageAttachmentList))
                     {
                         foreach (Kno2_MessageAttachment messageAttachment in messageAttachmentList)
                         {
@@ -747,7 +747,7 @@ namespace normeto.libs.Kno2
 
                     #region Attachment Data
                     List<Kno2_MessageAttachment_Data> messageAttachmentDataList = DirectMail_Base_MessageAttachment_Data.generateFrom<Kno2_MessageAttachment, Kno2_MessageAttachment_Data>(messageAttachmentList);
-                    if (NORMETOList.NotNullOrEmpty(messageAttachmentDataList))
+                    if (ValneVo.NotNullOrEmpty(messageAttachmentDataList))
                     {
                         foreach (Kno2_MessageAttachment_Data messageAttachmentData in messageAttachmentDataList)
                         {
@@ -768,7 +768,7 @@ namespace normeto.libs.Kno2
                     // attachments, then recipient addresses, and the message row last. A failure
                     // or cancel at any earlier step returns before the message row is flagged.
                     // Rows already inserted for it stay in the database.
-                    if (NORMETOList.NotNullOrEmpty(messageAttachmentList))
+                    if (ValneVo.NotNullOrEmpty(messageAttachmentList))
                     {
                         foreach (Kno2_MessageAttachment messageAttachment in messageAttachmentList)
                         {
@@ -858,7 +858,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -894,7 +894,7 @@ namespace normeto.libs.Kno2
             if (NORMETOObjectListContainer_Base<Kno2_Message>.NotNullOrEmpty(msgListCont))
             {
                 List<int> uniqueAcctidList = msgListCont.getUniqueAcctidList();
-                if (NORMETOList.NotNullOrEmpty<int>(uniqueAcctidList))
+                if (ValneVo.NotNullOrEmpty<int>(uniqueAcctidList))
                 {
                     #region Purge uniqueAcctidList of entries that we already find in data2.patAcctidSortedList
                     List<int> sortedAcctidList_notFound = null;
@@ -905,12 +905,12 @@ namespace normeto.libs.Kno2
                         searchPat.acctid = acctid;
                         // Lookups and inserts here use Patient.CompareAcctid, so
                         // patAcctidSortedList must stay sorted by acctid.
-                        if (NORMETOList.SearchList_GetFirstMatching(searchPat, data2.patAcctidSortedList, Patient.CompareAcctid()) == null)
-                            NORMETOList.InsertIntoSortedList(ref sortedAcctidList_notFound, acctid, NORMETOInt.CompareNormal());
+                        if (ValneVo.SearchList_GetFirstMatching(searchPat, data2.patAcctidSortedList, Patient.CompareAcctid()) == null)
+                            ValneVo.InsertIntoSortedList(ref sortedAcctidList_notFound, acctid, NORMETOInt.CompareNormal());
                     }
                     #endregion
 
-                    if (NORMETOList.NotNullOrEmpty(sortedAcctidList_notFound))
+                    if (ValneVo.NotNullOrEmpty(sortedAcctidList_notFound))
                     {
                         #region Retrieve information for patients not already in data2.patAcctidSortedList
                         // Only acctid and the three name columns are selected, so patients added
@@ -918,19 +918,19 @@ namespace normeto.libs.Kno2
                         Patient.ListContainer patListCont_all = new Patient.ListContainer(true);
                         SqlColumnCollection selectColCollection = new SqlColumnCollection();
                         SqlColumn col;
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("acctid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("acctid"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                         selectColCollection.setColumn(col);
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_last_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                         selectColCollection.setColumn(col);
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_first_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                         selectColCollection.setColumn(col);
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("patient_middle_name"), Patient.SqlColumnListStatic, SqlColumn.CompareName());
                         selectColCollection.setColumn(col);
                         patListCont_all.select(selectColCollection, sortedAcctidList_notFound, data.threadWrap);
                         #endregion
 
                         #region Insert Unique Patients
-                        NORMETOList.InsertListIntoSortedList(ref data2.patAcctidSortedList, patListCont_all.list, Patient.CompareAcctid(), false);
+                        ValneVo.InsertListIntoSortedList(ref data2.patAcctidSortedList, patListCont_all.list, Patient.CompareAcctid(), false);
                         #endregion
 
                     }
@@ -959,7 +959,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -1032,7 +1032,7 @@ namespace normeto.libs.Kno2
             #region For each MessageAttachment without fileData, populate fileData
             // Attachments that arrive without file bytes are loaded from their stored data rows.
             // Such an attachment must already have an id, because id.Value throws otherwise.
-            if (NORMETOList.NotNullOrEmpty(data2.MessageAttachmentList))
+            if (ValneVo.NotNullOrEmpty(data2.MessageAttachmentList))
             {
                 foreach (Kno2_MessageAttachment messageAttachment in data2.MessageAttachmentList)
                 {
@@ -1107,7 +1107,7 @@ namespace normeto.libs.Kno2
             // File bytes are removed from the stored copy of the resource, so
             // message_resource_data holds metadata only. The attachment content is kept in the
             // attachment data rows.
-            if (NORMETOList.NotNullOrEmpty(data2.Message.messageResource.Attachments))
+            if (ValneVo.NotNullOrEmpty(data2.Message.messageResource.Attachments))
             {
                 foreach (API_AttachmentResource attachmentResource in data2.Message.messageResource.Attachments)
                 {
@@ -1132,7 +1132,7 @@ namespace normeto.libs.Kno2
             #region Check if Summary of Care CCD is included
             // The summary-of-care flag is raised only when the message is linked to a patient
             // (acctid > 0) and at least one attachment is marked isSocCcd.
-            if (data2.Message.acctid > 0 && NORMETOList.NotNullOrEmpty(data2.MessageAttachmentList))
+            if (data2.Message.acctid > 0 && ValneVo.NotNullOrEmpty(data2.MessageAttachmentList))
             {
                 foreach (Kno2_MessageAttachment messageAttachment in data2.MessageAttachmentList)
                 {
@@ -1151,28 +1151,28 @@ namespace normeto.libs.Kno2
                 #region Store
                 colCond = new SqlQueryConditionCollection();
                 colCond.disableAutoColumn = true;
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("date"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("date"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.date.Value)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_draft"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_draft"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.isDraft)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_sent"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_sent"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.isSent)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.complete)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("kno2_id"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.directmail_id)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_resource_data"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_resource_data"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 // The resource is binary-serialized and then gzipped. Readers must unzip and
                 // deserialize in the reverse order.
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString(data2.Message.messageResource)))));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_request_for_soc_ccd"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_request_for_soc_ccd"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.isRequestForSummaryofCareCcd)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("soc_ccd_is_attached"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("soc_ccd_is_attached"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.summaryOfCareCcdIsAttached)));
 
                 rowCond = new SqlQueryConditionCollection();
                 rowCond.disableAutoColumn = true;
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
                 rowCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.id.Value)));
 
                 if (!data2.Message.sqlUpdate<Kno2_Message>(colCond, rowCond, parentInclusive: false, logEntry: false))
@@ -1207,7 +1207,7 @@ namespace normeto.libs.Kno2
             foreach (API_MessageResource messageResource_sendReport in messageResourceList_sendReport)
             {
                 Kno2_Message_Reference reference = new Kno2_Message_Reference(data2.Message.sourceTableNumber, data2.Message.id, messageResource_sendReport.Id, messageResource_sendReport.ToAddress);
-                NORMETOList.InsertIntoSortedList(ref data2.Message.referenceList, reference, DirectMail_Base_Message_Reference.CompareDirectmailId());
+                ValneVo.InsertIntoSortedList(ref data2.Message.referenceList, reference, DirectMail_Base_Message_Reference.CompareDirectmailId());
                 if (!reference.sqlInsert<Kno2_Message_Reference>(true))
                 {
                     errMsg = new StringBuilder();
@@ -1223,12 +1223,12 @@ namespace normeto.libs.Kno2
             // reads and rewrites this column.
             colCond = new SqlQueryConditionCollection();
             colCond.disableAutoColumn = true;
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_reference_list_data"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_reference_list_data"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
             colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, CNIGZip.Zip(NORMETOAdmin.BinarySerializeToString(data2.Message.referenceList)))));
 
             rowCond = new SqlQueryConditionCollection();
             rowCond.disableAutoColumn = true;
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
             // id.Value throws if the insert above left the message id unset.
             rowCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, data2.Message.id.Value)));
 
@@ -1243,7 +1243,7 @@ namespace normeto.libs.Kno2
             #endregion
 
             #region Store Attachment Inclusions in database
-            if (NORMETOList.NotNullOrEmpty(data2.MessageAttachmentList))
+            if (ValneVo.NotNullOrEmpty(data2.MessageAttachmentList))
             {
                 foreach (Kno2_MessageAttachment messageAttachment in data2.MessageAttachmentList)
                 {
@@ -1258,16 +1258,16 @@ namespace normeto.libs.Kno2
                         #region Update
                         colCond = new SqlQueryConditionCollection();
                         colCond.disableAutoColumn = true;
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                         colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, messageAttachment.message_tableNumber.Value)));
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                         colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, messageAttachment.message_id.Value)));
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                         colCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, messageAttachment.complete)));
 
                         rowCond = new SqlQueryConditionCollection();
                         rowCond.disableAutoColumn = true;
-                        col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
+                        col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), Kno2_MessageAttachment.SqlColumnListStatic, SqlColumn.CompareName());
                         rowCond.setColumn(new SqlQueryCondition(new SqlColumnValue(col, messageAttachment.id.Value)));
 
                         if (!messageAttachment.sqlUpdate<Kno2_MessageAttachment>(colCond, rowCond, parentInclusive: false, logEntry: false))
@@ -1296,7 +1296,7 @@ namespace normeto.libs.Kno2
                         // instead flags completion afterwards. An attachment that yields no data
                         // rows stops the task.
                         List<Kno2_MessageAttachment_Data> messageAttachmentDataList = DirectMail_Base_MessageAttachment_Data.generateFrom<Kno2_MessageAttachment, Kno2_MessageAttachment_Data>(messageAttachment);
-                        if (!NORMETOList.NotNullOrEmpty(messageAttachmentDataList))
+                        if (!ValneVo.NotNullOrEmpty(messageAttachmentDataList))
                         {
                             errMsg = new StringBuilder();
                             errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("failed to generate Kno2 MessageAttachment Data for Message Attachments");
@@ -1432,7 +1432,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -1472,7 +1472,7 @@ namespace normeto.libs.Kno2
                 NORMETOErrorTracker.addStr(ref data2.errorTracker, errMsg.ToString(), true);
                 return;
             }
-            else if (!NORMETOList.NotNullOrEmpty(data2.Message.referenceList))
+            else if (!ValneVo.NotNullOrEmpty(data2.Message.referenceList))
             {
                 errMsg = new StringBuilder();
                 errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("data2.Message.referenceList is null or empty");
@@ -1605,12 +1605,12 @@ namespace normeto.libs.Kno2
                 else if (currentUpper.Contains(NORMETOString.ToUpper("delivered")))
                 {
                     reference.delivery_status = DirectMail_Base_Message_Reference.DeliveryStatusType.Delivered;
-                    NORMETOList.Add(ref outgoingReferenceList_changed_delivered, reference);
+                    ValneVo.Add(ref outgoingReferenceList_changed_delivered, reference);
                 }
                 else if (currentUpper.Contains(NORMETOString.ToUpper("fail")) || currentUpper.Contains(NORMETOString.ToUpper("undelivered")))
                 {
                     reference.delivery_status = DirectMail_Base_Message_Reference.DeliveryStatusType.Failure;
-                    NORMETOList.Add(ref outgoingReferenceList_changed_failureToDeliver, reference);
+                    ValneVo.Add(ref outgoingReferenceList_changed_failureToDeliver, reference);
                 }
                 else
                 {
@@ -1624,20 +1624,20 @@ namespace normeto.libs.Kno2
                 reference.pinged_count++;
                 // Despite its name, this list receives every reference whose status was
                 // recognised, whatever that status is. It drives all the database writes below.
-                NORMETOList.Add(ref outgoingReferenceList_changed_notDelivered, reference);
+                ValneVo.Add(ref outgoingReferenceList_changed_notDelivered, reference);
                 #endregion
             }
             #endregion
 
             #region If no messageReference updated, we're done
             // Nothing is written when no reference got a recognised status.
-            if (!NORMETOList.NotNullOrEmpty(outgoingReferenceList_changed_notDelivered)) return;
+            if (!ValneVo.NotNullOrEmpty(outgoingReferenceList_changed_notDelivered)) return;
             #endregion
 
             #region Generate Sql Columns
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("soc_ccd_is_attached"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn col2 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("delivery_confirmed"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn col3 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_reference_list_data"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("soc_ccd_is_attached"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col2 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("delivery_confirmed"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col3 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_reference_list_data"), Kno2_Message.SqlColumnListStatic, SqlColumn.CompareName());
             #endregion
 
             #region Attempt to retrieve most recent Message Reference data from database table
@@ -1663,7 +1663,7 @@ namespace normeto.libs.Kno2
             #region Update dataMessageReferenceList with outgoingMessageReferenceList_changed
             // Changed references replace the entries with the same directmail id. Entries not
             // checked in this run are kept as stored.
-            NORMETOList.ReplaceMatching(ref data2.Message.referenceList, outgoingReferenceList_changed_notDelivered, DirectMail_Base_Message_Reference.CompareDirectmailId());
+            ValneVo.ReplaceMatching(ref data2.Message.referenceList, outgoingReferenceList_changed_notDelivered, DirectMail_Base_Message_Reference.CompareDirectmailId());
             #endregion
 
             #region Params
@@ -1678,7 +1678,7 @@ namespace normeto.libs.Kno2
             // delivery_confirmed only ever moves from false to true here. It is written when at
             // least one reference was delivered and the message was not yet confirmed. A message
             // with one delivered and one failed reference still becomes confirmed.
-            if (NORMETOList.NotNullOrEmpty(outgoingReferenceList_changed_delivered) && !data2.Message.deliveryConfirmed)
+            if (ValneVo.NotNullOrEmpty(outgoingReferenceList_changed_delivered) && !data2.Message.deliveryConfirmed)
             {
                 data2.Message.deliveryConfirmed = true;
                 condition = new SqlQueryCondition(new SqlColumnValue(col2, data2.Message.deliveryConfirmed));
@@ -1701,9 +1701,9 @@ namespace normeto.libs.Kno2
             #endregion
 
             #region Generate Sql Columns Again
-            SqlColumn col4 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn col5 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pinged_last_datetime"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
-            SqlColumn col6 = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pinged_count"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col4 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("delivery_status"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col5 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pinged_last_datetime"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col6 = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pinged_count"), Kno2_Message_Reference.SqlColumnListStatic, SqlColumn.CompareName());
             #endregion
 
             #region Update table Kno2_MessageReference
@@ -1741,21 +1741,21 @@ namespace normeto.libs.Kno2
             // ones set it false, matched by directmail id.
             if (data2.Message.summaryOfCareCcdIsAttached)
             {
-                if (NORMETOList.NotNullOrEmpty(outgoingReferenceList_changed_delivered))
+                if (ValneVo.NotNullOrEmpty(outgoingReferenceList_changed_delivered))
                 {
                     List<string> directmail_idList = null;
                     foreach (Kno2_Message_Reference reference in outgoingReferenceList_changed_delivered)
-                        NORMETOList.InsertIntoSortedList(ref directmail_idList, reference.directMail_id, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref directmail_idList, reference.directMail_id, NORMETOString.CompareNormal());
 
                     MU.MeaningfulUse_Record_SecureEmail.ObjectSqlHandler secureEmailSqlHandler = new MU.MeaningfulUse_Record_SecureEmail.ObjectSqlHandler();
                     secureEmailSqlHandler.update_receiptReceived_matchMessageId(directmail_idList, receiptReceived: true);
                 }
 
-                if (NORMETOList.NotNullOrEmpty(outgoingReferenceList_changed_failureToDeliver))
+                if (ValneVo.NotNullOrEmpty(outgoingReferenceList_changed_failureToDeliver))
                 {
                     List<string> directmail_idList = null;
                     foreach (Kno2_Message_Reference reference in outgoingReferenceList_changed_failureToDeliver)
-                        NORMETOList.InsertIntoSortedList(ref directmail_idList, reference.directMail_id, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref directmail_idList, reference.directMail_id, NORMETOString.CompareNormal());
 
                     MU.MeaningfulUse_Record_SecureEmail.ObjectSqlHandler secureEmailSqlHandler = new MU.MeaningfulUse_Record_SecureEmail.ObjectSqlHandler();
                     secureEmailSqlHandler.update_receiptReceived_matchMessageId(directmail_idList, receiptReceived: false);
@@ -1783,7 +1783,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -1880,13 +1880,13 @@ namespace normeto.libs.Kno2
                 // msgList stays sorted by CompareId, so each reference either joins a message
                 // already collected or starts a new one. References for messages 5, 5 and 8 give
                 // two messages, and the first of them holds two references.
-                Kno2_Message msg = NORMETOList.SearchList_GetFirstMatching(search, msgList, NORMETOObject.CompareId());
+                Kno2_Message msg = ValneVo.SearchList_GetFirstMatching(search, msgList, NORMETOObject.CompareId());
                 if (msg == null)
-                    NORMETOList.InsertIntoSortedList(ref msgList, search, NORMETOObject.CompareId());
+                    ValneVo.InsertIntoSortedList(ref msgList, search, NORMETOObject.CompareId());
                 else search = msg;
-                NORMETOList.InsertIntoSortedList(ref search.referenceList, reference, DirectMail_Base_Message_Reference.CompareDirectmailId());
+                ValneVo.InsertIntoSortedList(ref search.referenceList, reference, DirectMail_Base_Message_Reference.CompareDirectmailId());
             }
-            if (!NORMETOList.NotNullOrEmpty(msgList)) return;
+            if (!ValneVo.NotNullOrEmpty(msgList)) return;
             #endregion
 
             #region For each message, start a task to check delivery status via thread
@@ -1932,7 +1932,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -2007,7 +2007,7 @@ namespace normeto.libs.Kno2
             #endregion
 
             #region Check if MsgList is null
-            if (!NORMETOList.NotNullOrEmpty(data2.MsgList))
+            if (!ValneVo.NotNullOrEmpty(data2.MsgList))
             {
                 errMsg = new StringBuilder();
                 errMsg.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("no messages included to check delivery status for");
@@ -2185,7 +2185,7 @@ namespace normeto.libs.Kno2
                     if (localResult != null) continue;
 
                     apiResult.sqlInsert<Kno2_ReleaseType>(true);
-                    NORMETOList.InsertIntoSortedList(ref localReleaseTypeListCont.list, apiResult, Kno2_ReleaseType.CompareKno2Id());
+                    ValneVo.InsertIntoSortedList(ref localReleaseTypeListCont.list, apiResult, Kno2_ReleaseType.CompareKno2Id());
                     #endregion
                 }
                 #endregion
@@ -2307,7 +2307,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -2358,7 +2358,7 @@ namespace normeto.libs.Kno2
 
             #region ctrlList
             LoadingProgressCtrl loadingProgressCtrl = null;
-            if (NORMETOList.NotNullOrEmpty((List<object>)data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty((List<object>)data2.ctrlList))
             {
                 foreach (object ctrl in (List<object>)data2.ctrlList)
                 {
@@ -2666,16 +2666,16 @@ namespace normeto.libs.Kno2
                             // They are cleared and refilled in place, so readers must hold the
                             // matching lock object.
                             data2.contactExtendedList.Clear();
-                            NORMETOList.InsertListIntoSortedList(ref data2.contactExtendedList, data2.ContactListCont.list, NORMETOObject.CompareId(), false);
-                            NORMETOList.InsertListIntoSortedList(ref data2.contactExtendedList, data2.contactRolodexList, NORMETOObject.CompareId(), false);
+                            ValneVo.InsertListIntoSortedList(ref data2.contactExtendedList, data2.ContactListCont.list, NORMETOObject.CompareId(), false);
+                            ValneVo.InsertListIntoSortedList(ref data2.contactExtendedList, data2.contactRolodexList, NORMETOObject.CompareId(), false);
 
                             data2.contact_emailSorted_list.Clear();
-                            NORMETOList.AddRange(ref data2.contact_emailSorted_list, data2.contactExtendedList);
-                            NORMETOList.Sort(ref data2.contact_emailSorted_list, DirectMail_Base_Contact.CompareEmailAddress());
+                            ValneVo.AddRange(ref data2.contact_emailSorted_list, data2.contactExtendedList);
+                            ValneVo.Sort(ref data2.contact_emailSorted_list, DirectMail_Base_Contact.CompareEmailAddress());
 
                             data2.contact_faxSorted_list.Clear();
-                            NORMETOList.AddRange(ref data2.contact_faxSorted_list, data2.contactExtendedList);
-                            NORMETOList.Sort(ref data2.contact_faxSorted_list, DirectMail_Base_Contact.CompareFaxNumber());
+                            ValneVo.AddRange(ref data2.contact_faxSorted_list, data2.contactExtendedList);
+                            ValneVo.Sort(ref data2.contact_faxSorted_list, DirectMail_Base_Contact.CompareFaxNumber());
                             #endregion
                         }
                         #endregion
@@ -2689,15 +2689,15 @@ namespace normeto.libs.Kno2
                     {
                         #region Update contactExtendedList
                         data2.contactExtendedList.Clear();
-                        NORMETOList.InsertListIntoSortedList(ref data2.contactExtendedList, data2.ContactListCont.list, NORMETOObject.CompareId(), false);
+                        ValneVo.InsertListIntoSortedList(ref data2.contactExtendedList, data2.ContactListCont.list, NORMETOObject.CompareId(), false);
 
                         data2.contact_emailSorted_list.Clear();
-                        NORMETOList.AddRange(ref data2.contact_emailSorted_list, data2.contactExtendedList);
-                        NORMETOList.Sort(ref data2.contact_emailSorted_list, DirectMail_Base_Contact.CompareEmailAddress());
+                        ValneVo.AddRange(ref data2.contact_emailSorted_list, data2.contactExtendedList);
+                        ValneVo.Sort(ref data2.contact_emailSorted_list, DirectMail_Base_Contact.CompareEmailAddress());
 
                         data2.contact_faxSorted_list.Clear();
-                        NORMETOList.AddRange(ref data2.contact_faxSorted_list, data2.contactExtendedList);
-                        NORMETOList.Sort(ref data2.contact_faxSorted_list, DirectMail_Base_Contact.CompareFaxNumber());
+                        ValneVo.AddRange(ref data2.contact_faxSorted_list, data2.contactExtendedList);
+                        ValneVo.Sort(ref data2.contact_faxSorted_list, DirectMail_Base_Contact.CompareFaxNumber());
                         #endregion
                     }
                 }

@@ -5,7 +5,6 @@ using normeto.opti.topconrdx;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
-using QueryBuilder;
 using System;
 using System.Linq;
 using System.ComponentModel;
@@ -336,14 +335,14 @@ namespace normeto.libs.License
                     gartelixid = NORMETOAdmin.Admin.AppDataCont.getRALNEDORUpdates(true, false).gartelixid;
 
                 SqlColumnCollection queryColumns = new SqlColumnCollection();
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("license_type"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("business_sector"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_enabled_remote"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_organization_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_tenant_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_api_user_username"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
-                queryColumns.setColumn(NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_api_user_password"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("license_type"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("business_sector"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_enabled_remote"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_organization_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_tenant_id"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_api_user_username"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
+                queryColumns.setColumn(ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("fhir_server_api_user_password"), Company_Web.SqlColumnListStatic, SqlColumn.CompareName()));
 
                 Company_Web.ListContainer list = new Company_Web.ListContainer();
                 if (!list.select(queryColumns, gartelixid))

@@ -1,6 +1,6 @@
 using normeto.libs.CQM;
 using normeto.opti.utilities;
-using PrineVex.EnumTypes;
+using static PrineVex.EnumTypes;
 using System;
 using System.Collections.Generic;
 using static normeto.libs.CQM.EnumTypes_CQM;
@@ -102,7 +102,7 @@ namespace normeto.libs.MIPS
                                         dataType: DataType.Encounter,
                                         lastId: ref lastId
                                     );
-                        NORMETOList.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
+                        ValneVo.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
                         dataCondSub.entryType = QrdaCat1EntryType.EncounterPerformed;
                         dataCondSub.logicalOperator = LogicalOperator.And;
                         // Only this sub-condition restricts the code system and carries an
@@ -111,7 +111,7 @@ namespace normeto.libs.MIPS
                         dataCondSub.requiredCodeSystemName = "CPT";
                         dataCondSub.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
                         dataCondSub.standOverrideValueSetColl.add(new StandardOverrideValueSet(cqmStandardNativeObject: EnumTypes_CQM.CqmStandard.StandarChanges_From2015To2016, valueSetOid: "2.16.840.1.113883.3.6167.1.4.99"));
-                        // Starts as null and is filled by NORMETOList.Add through ref. The
+                        // Starts as null and is filled by ValneVo.Add through ref. The
                         // resulting list feeds the code range collection for the
                         // encounter-performed condition.
                         List<Code> codeList = null;
@@ -121,54 +121,54 @@ namespace normeto.libs.MIPS
                         // CPT. The list covers eye exams 92002 to 92014, office visits 99201 to
                         // 99215, and nursing facility care 99304 to 99310.
                         code = new Code(code: "92002", displayName: "Ophthalmological services: medical examination and evaluation with initiation of diagnostic and treatment program; intermediate, new patient", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "92004", displayName: "Ophthalmological services: medical examination and evaluation with initiation of diagnostic and treatment program; comprehensive, new patient, 1 or more visits", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "92012", displayName: "Ophthalmological services: medical examination and evaluation, with initiation or continuation of diagnostic and treatment program; intermediate, established patient", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "92014", displayName: "Ophthalmological services: medical examination and evaluation, with initiation or continuation of diagnostic and treatment program; comprehensive, established patient, 1 or more visits", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99201", displayName: "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are self limited or minor. Typically, 10 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99202", displayName: "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of low to moderate severity. Typically, 20 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99203", displayName: "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of moderate severity. Typically, 30 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99204", displayName: "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of moderate to high severity. Typically, 45 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99205", displayName: "Office or other outpatient visit for the evaluation and management of a new patient... Usually, the presenting problem(s) are of moderate to high severity. Typically, 60 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99211", displayName: "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are minimal. Typically, 5 minutes are spent performing or supervising these services.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99212", displayName: "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are self limited or minor. Typically, 10 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99213", displayName: "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are of low to moderate severity. Typically, 15 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99214", displayName: "Office or other outpatient visit for the evaluation and management of an established patient… Usually, the presenting problem(s) are of moderate to high severity. Typically, 25 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99215", displayName: "Office or other outpatient visit for the evaluation and management of an established patient... Usually, the presenting problem(s) are of moderate to high severity. Typically, 40 minutes are spent face-to-face with the patient and/or family.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99304", displayName: "Initial nursing facility care, per day, for the evaluation and management of a patient... Usually, the problem(s) requiring admission are of low severity. Typically, 25 minutes are spent at the bedside and on the patient's facility floor or unit.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99305", displayName: "Initial nursing facility care, per day, for the evaluation and management of a patient... Usually, the problem(s) requiring admission are of moderate severity. Typically, 35 minutes are spent at the bedside and on the patient's facility floor or unit.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99306", displayName: "Initial nursing facility care, per day, for the evaluation and management of a patient… Usually, the problem(s) requiring admission are of high severity. Typically, 45 minutes are spent at the bedside and on the patient's facility floor or unit.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99307", displayName: "Subsequent nursing facility care, per day, for the evaluation and management of a patient... Usually, the patient is stable, recovering, or improving. Typically, 10 minutes are spent at the bedside and on the patient's facility floor or unit.", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99308", displayName: "Subsequent nursing facility care, per day, for the evaluation and management of a patient... Usually, the patient is responding inadequately to therapy or has developed a minor complication. Typically, 15 minutes are spent at the bedside and on the patien", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99309", displayName: "Subsequent nursing facility care, per day, for the evaluation and management of a patient... Usually, the patient has developed a significant complication or a significant new problem. Typically, 25 minutes are spent at the bedside and on the patient's fa", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
                         code = new Code(code: "99310", displayName: "Subsequent nursing facility care, per day, for the evaluation and management of a patient... The patient may be unstable or may have developed a significant new problem requiring immediate physician attention. Typically, 35 minutes are spent at the bedsid", codeSystem: "2.16.840.1.113883.6.12", codeSystemName: "CPT4");
-                        NORMETOList.Add(ref codeList, code);
+                        ValneVo.Add(ref codeList, code);
 
                         CodeRangeCollection CodeRangeColl = new CodeRangeCollection();
                         CodeRangeColl.addCodes(codeList);
                         // Sorting by start code makes the range order independent of the order the
                         // codes were added. For example, 92002 sorts ahead of 99201 even if it had
                         // been added after it.
-                        NORMETOList.Sort(ref CodeRangeColl.codeRangeList, CodeRange.CompareStartCodeCode());
+                        ValneVo.Sort(ref CodeRangeColl.codeRangeList, CodeRange.CompareStartCodeCode());
                         // The collection is assigned only after sorting, so the condition never
                         // holds an unsorted range list.
                         dataCondSub.CodeRangeColl = CodeRangeColl;
@@ -178,7 +178,7 @@ namespace normeto.libs.MIPS
                                         dataType: DataType.Encounter,
                                         lastId: ref lastId
                                     );
-                        NORMETOList.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
+                        ValneVo.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
                         // This condition has no code list of its own. Only the value set override
                         // defines what an active encounter matches.
                         dataCondSub.entryType = QrdaCat1EntryType.EncounterActive;
@@ -191,7 +191,7 @@ namespace normeto.libs.MIPS
                                         dataType: DataType.Procedure,
                                         lastId: ref lastId
                                     );
-                        NORMETOList.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
+                        ValneVo.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
                         dataCondSub.entryType = QrdaCat1EntryType.ProcedurePerformed;
                         dataCondSub.logicalOperator = LogicalOperator.And;
                         dataCondSub.standOverrideValueSetColl = new StandardOverrideCollection<StandardOverrideValueSet>();
@@ -202,7 +202,7 @@ namespace normeto.libs.MIPS
                                         dataType: DataType.CommunicationPerformed,
                                         lastId: ref lastId
                                     );
-                        NORMETOList.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
+                        ValneVo.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
                         dataCondSub.entryType = QrdaCat1EntryType.CommunicationPerformedFromProviderToProvider;
                         dataCondSub.logicalOperator = LogicalOperator.And;
                         // Here boolValueTarget is true, so this condition targets a true value.
@@ -216,7 +216,7 @@ namespace normeto.libs.MIPS
                                         dataType: DataType.ReferralStatus,
                                         lastId: ref lastId
                                     );
-                        NORMETOList.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
+                        ValneVo.Add(ref cqmAoaMoreStandard.includeAllDataCond.subColl.list, dataCondSub);
                         dataCondSub.entryType = QrdaCat1EntryType.CommunicationPerformedFromProviderToPatient;
                         dataCondSub.logicalOperator = LogicalOperator.And;
                         dataCondSub.boolValueTarget = true;

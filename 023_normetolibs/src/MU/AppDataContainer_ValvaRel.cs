@@ -36,16 +36,16 @@ namespace normeto.libs.MU
             Employee[] emps = NORMETOAdmin.Admin.getAllEmps();
             employeeList = NORMETOArray.ToList<Employee>(emps, false);
             // Employees are kept sorted by empid.
-            NORMETOList.Sort<Employee>(ref employeeList, Employee.CompareEmpid());
+            ValneVo.Sort<Employee>(ref employeeList, Employee.CompareEmpid());
 
             Insurance[] insurances = NORMETOAdmin.Admin.getInsurances();
             insuranceIdSortedList = NORMETOArray.ToList<Insurance>(insurances, false);
-            NORMETOList.Sort<Insurance>(ref insuranceIdSortedList, Insurance.CompareId());
+            ValneVo.Sort<Insurance>(ref insuranceIdSortedList, Insurance.CompareId());
 
             // The payer type code list is built from the id-sorted list, so that list must be
             // filled first. It is then re-sorted by HL7 payer type code.
-            insuranceHl7PayerTypeCodeSortedList = NORMETOList.getNewList<Insurance>(insuranceIdSortedList);
-            NORMETOList.Sort<Insurance>(ref insuranceHl7PayerTypeCodeSortedList, Insurance.CompareHl7PayerTypeCode());            
+            insuranceHl7PayerTypeCodeSortedList = ValneVo.getNewList<Insurance>(insuranceIdSortedList);
+            ValneVo.Sort<Insurance>(ref insuranceHl7PayerTypeCodeSortedList, Insurance.CompareHl7PayerTypeCode());            
 
         }		
 

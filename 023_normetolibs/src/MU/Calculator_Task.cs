@@ -72,7 +72,7 @@ namespace normeto.libs.MU
             // Only the first LoadingProgressCtrl in ctrlList is attached to progress; other
             // controls are ignored. With none present, the tracker still collects log lines but
             // drives no control.
-            if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+            if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
                 foreach (object ctrl in taskData.ctrlList)
                     if (!(ctrl is LoadingProgressCtrl))
                         continue;
@@ -92,35 +92,35 @@ namespace normeto.libs.MU
             // selection is accepted, and the groups that consult AllPatients fetch their acctids
             // from the database instead.
             if (!taskData.AllPatients &&
-                !NORMETOList.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
+                !ValneVo.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: No patients included";
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, msg,true);
                 NORMETOLog.printToLog(msg, System.Drawing.Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty( taskData.SelectedLocationLocidSortedList))
+            if (!ValneVo.NotNullOrEmpty( taskData.SelectedLocationLocidSortedList))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: No locations included";
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, msg, true);
                 NORMETOLog.printToLog(msg, System.Drawing.Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList ))
+            if (!ValneVo.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList ))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: No doctors included";
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, msg,true);
                 NORMETOLog.printToLog(msg, System.Drawing.Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty(taskData.IncentiveProgramList))
+            if (!ValneVo.NotNullOrEmpty(taskData.IncentiveProgramList))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: No incentive programs included";
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, msg, true);
                 NORMETOLog.printToLog(msg, System.Drawing.Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty(taskData.MeasureSpecList ))
+            if (!ValneVo.NotNullOrEmpty(taskData.MeasureSpecList ))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: No measures included";
@@ -149,22 +149,22 @@ namespace normeto.libs.MU
             {
                 // convert locations to LocationEntities
                 List<normeto.libs.MU.Entity.Location> locationList = null;
-                if (NORMETOList.NotNullOrEmpty(taskData.SelectedLocationLocidSortedList ))
+                if (ValneVo.NotNullOrEmpty(taskData.SelectedLocationLocidSortedList ))
                     foreach (normeto.libs.NORMETOLocation location in taskData.SelectedLocationLocidSortedList )
                     {
                         normeto.libs.MU.Entity.Location locationEntity = new normeto.libs.MU.Entity.Location(location.locid );
                         // Location and provider entities are built from bare ids in selection
                         // order. Results from all workers accumulate into these same instances
                         // through entityColl.
-                        NORMETOList.Add<normeto.libs.MU.Entity.Location>(ref locationList, locationEntity);
+                        ValneVo.Add<normeto.libs.MU.Entity.Location>(ref locationList, locationEntity);
                     }
                 // convert docs to provider entities
                 List<normeto.libs.MU.Entity.Provider> providerList = null;
-                if (NORMETOList.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList) )
+                if (ValneVo.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList) )
                     foreach (normeto.libs.Employee doc in taskData.SelectedDocEmpidSortedList )
                     {
                         normeto.libs.MU.Entity.Provider providerEntity = new normeto.libs.MU.Entity.Provider( doc.empid);
-                        NORMETOList.Add<normeto.libs.MU.Entity.Provider>(ref providerList, providerEntity);
+                        ValneVo.Add<normeto.libs.MU.Entity.Provider>(ref providerList, providerEntity);
                     }
                 // create entity collection
                 EntityCollection entityColl = new EntityCollection(locationList, providerList, taskData.IncentiveProgramList, taskData.MeasureSpecList );
@@ -176,7 +176,7 @@ namespace normeto.libs.MU
 
                 // create sorted list of locations
                 List<int> locidSortedList = null;
-                if (NORMETOList.NotNullOrEmpty(taskData.SelectedLocationLocidSortedList ))
+                if (ValneVo.NotNullOrEmpty(taskData.SelectedLocationLocidSortedList ))
                     foreach (normeto.libs.NORMETOLocation location in taskData.SelectedLocationLocidSortedList )
                     {
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -184,21 +184,21 @@ namespace normeto.libs.MU
                         // Each id is inserted into a sorted list, so the order of the selection
                         // list does not matter. Workers receive these sorted lists through their
                         // TaskData.
-                        NORMETOList.InsertIntoSortedList<int>(ref locidSortedList, location.locid, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref locidSortedList, location.locid, NORMETOInt.CompareNormal());
                     }
                 // create sorted list of docs
                 List<int> docEmpidSortedList = null;
-                if (NORMETOList.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList))
+                if (ValneVo.NotNullOrEmpty(taskData.SelectedDocEmpidSortedList))
                     foreach (normeto.libs.Employee doc in taskData.SelectedDocEmpidSortedList )
                     {
                         if (ThreadWrapper.cancelled(taskData.threadWrap))
                             return;
-                        NORMETOList.InsertIntoSortedList<int>(ref docEmpidSortedList, doc.empid, NORMETOInt.CompareNormal(), taskData.threadWrap);
+                        ValneVo.InsertIntoSortedList<int>(ref docEmpidSortedList, doc.empid, NORMETOInt.CompareNormal(), taskData.threadWrap);
                     }
 
                 // Every database query below receives empidList, not docEmpidSortedList; the
                 // sorted list itself goes to the worker TaskData.
-                List<int> empidList = NORMETOList.getNewList<int>(docEmpidSortedList);
+                List<int> empidList = ValneVo.getNewList<int>(docEmpidSortedList);
 
                 // SET UP Application Data Connections
                 AppDataContainer_ValvaRel appDataCont = new AppDataContainer_ValvaRel(true);
@@ -210,9 +210,9 @@ namespace normeto.libs.MU
                     // AllPatients. When AllPatients is true and nothing is selected, this list
                     // stays null.
                     List<int> patientAcctidSortedList = null;
-                    if (NORMETOList.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList ))
+                    if (ValneVo.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList ))
                         foreach (normeto.libs.Patient patient in taskData.SelectedPatAcctidSortedList )
-                            NORMETOList.InsertIntoSortedList<int>(ref patientAcctidSortedList, patient.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref patientAcctidSortedList, patient.acctid, NORMETOInt.CompareNormal());
 
                     // Workers in this group evaluate only the e-prescribing measures. Each group
                     // below filters MeasureSpecList the same way, so a patient found in several
@@ -240,11 +240,11 @@ namespace normeto.libs.MU
                     List<DataWrapper> dataWrapList_noPatAssoc = null;
                     // Skipped entirely when the query returned no prescriptions; no queue is
                     // started for this group then.
-                    if (massPatDataQuery != null && NORMETOList.NotNullOrEmpty(massPatDataQuery.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list))
+                    if (massPatDataQuery != null && ValneVo.NotNullOrEmpty(massPatDataQuery.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list))
                     {
                         List<string> temp = null;
                         foreach (MeaningfulUseMeasureSpec spec in measureSpecList)
-                            NORMETOList.Add<string>(ref temp, NORMETOEnum.GetEnumDescription(spec.MeasureTypeProp.Value));
+                            ValneVo.Add<string>(ref temp, MeldeVo.GetEnumDescription(spec.MeasureTypeProp.Value));
                         msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "calculating data for following measures: " + NORMETOString.getStrFromList<string>(temp, ", ", false, false, null);
                         progTrack.addLog(msg);
 
@@ -254,9 +254,9 @@ namespace normeto.libs.MU
                         // It therefore collects every prescription not tied to a patient, whatever
                         // its date.
                         prescriptionSearch.acctid = 0;
-                        List<MeaningfulUse_Record_EprescribePrescription> prescriptionsNoPatient = NORMETOList.SearchList_GetAllMatching<MeaningfulUse_Record_EprescribePrescription>(prescriptionSearch,
+                        List<MeaningfulUse_Record_EprescribePrescription> prescriptionsNoPatient = ValneVo.SearchList_GetAllMatching<MeaningfulUse_Record_EprescribePrescription>(prescriptionSearch,
                             massPatDataQuery.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list, (IComparer<MeaningfulUse_Record_EprescribePrescription>)NORMETOObject.CompareAcctid());
-                        if (NORMETOList.NotNullOrEmpty(prescriptionsNoPatient))
+                        if (ValneVo.NotNullOrEmpty(prescriptionsNoPatient))
                             foreach (MeaningfulUse_Record_EprescribePrescription prescription in prescriptionsNoPatient)
                             {
                                 // A prescription counts as controlled only when controlSchedule
@@ -267,7 +267,7 @@ namespace normeto.libs.MU
                                 EPrescribe_Prescription ePrescribePrescription = new EPrescribe_Prescription(prescription.controlSchedule.HasValue && prescription.controlSchedule.Value > 0, true,
                                     prescription.transmissionMethodEnum.Equals(MeaningfulUse_Record_EprescribePrescription.TransmissionMethodEnum.Sent), true);
                                 DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.EPrescribePrescription, ePrescribePrescription, prescription.acctid, prescription.locid, prescription.empid, prescription.rxDate, null);
-                                NORMETOList.Add<DataWrapper>(ref dataWrapList_noPatAssoc, dataWrap);
+                                ValneVo.Add<DataWrapper>(ref dataWrapList_noPatAssoc, dataWrap);
                             }
 
                         // seed with actions with no patients assoc
@@ -278,10 +278,10 @@ namespace normeto.libs.MU
                         // not once per patient. The work list is built from prescription acctids,
                         // not from the selected patients, so a selected patient without
                         // prescriptions gets no queue item in this group.
-                        if (NORMETOList.NotNullOrEmpty(dataWrapList_noPatAssoc))
-                            NORMETOList.InsertIntoSortedList<int>(ref acctidList, 0, null, NORMETOInt.CompareNormal(), false, -1, taskData.threadWrap);
+                        if (ValneVo.NotNullOrEmpty(dataWrapList_noPatAssoc))
+                            ValneVo.InsertIntoSortedList<int>(ref acctidList, 0, null, NORMETOInt.CompareNormal(), false, -1, taskData.threadWrap);
                         foreach (MeaningfulUse_Record_EprescribePrescription prescription in massPatDataQuery.output_muRecEprescribePrescription_acctidAndDateTimeSorted_list)
-                            NORMETOList.InsertIntoSortedList<int>(ref acctidList, prescription.acctid, null, NORMETOInt.CompareNormal(), false, -1, taskData.threadWrap);
+                            ValneVo.InsertIntoSortedList<int>(ref acctidList, prescription.acctid, null, NORMETOInt.CompareNormal(), false, -1, taskData.threadWrap);
 
                         //start calc proc
                         using (Calculator_Task calcPatientProc = new Calculator_Task(true))
@@ -322,7 +322,7 @@ namespace normeto.libs.MU
                             progTrack.TotalActions = acctidList.Count;
 
                             // List<int> that will be added to process queue
-                            List<int> acctidList_chunk = NORMETOList.getNewList<int>(acctidList);
+                            List<int> acctidList_chunk = ValneVo.getNewList<int>(acctidList);
                             int progressCtr = 0;
                             do
                             {
@@ -331,14 +331,14 @@ namespace normeto.libs.MU
                                     return;
 
                                 // pull taskData.NumberOfPatientsToPullAtATime from the acctidList
-                                List<int> acctidList_ = NORMETOList.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                List<int> acctidList_ = ValneVo.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
                                 // GetRange above and RemoveRange here take the same count from the
                                 // front of acctidList_chunk, so each batch is removed exactly as
                                 // it was copied. Example: 2,500 acctids pulled 1,000 at a time
                                 // leave 1,500, then 500, then nothing, so the loop ends after the
                                 // third pass. NumberOfPatientsToPullAtATime must be positive; with
                                 // zero nothing is removed and the do-while never empties the list.
-                                NORMETOList.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                ValneVo.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
 
                                 // direct choice to stop execution
                                 if (ThreadWrapper.cancelled(taskData.threadWrap))
@@ -347,7 +347,7 @@ namespace normeto.libs.MU
                                 // Running total of patients handed to the queue, used only for the
                                 // log line. For example, the second of three passes over 2,500
                                 // acctids logs 2000 of 2500.
-                                progressCtr += NORMETOList.getCount<int>(acctidList_);
+                                progressCtr += ValneVo.getCount<int>(acctidList_);
                                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "retrieving and calculating patient data, " + progressCtr + " of " + acctidList.Count;
                                 progTrack.addLog(msg);
                                 // Logged before this batch is enqueued, so it shows how far the
@@ -360,17 +360,17 @@ namespace normeto.libs.MU
                                     return;
 
                                 // enqueue works
-                                if (NORMETOList.NotNullOrEmpty(acctidList_))
+                                if (ValneVo.NotNullOrEmpty(acctidList_))
                                     foreach (int acctid in acctidList_)
                                         calcPatientProc.enqueueTask_queueBased( calcPatientData, new CalculatePatient_QueueItem(acctid, massPatDataQuery, (acctid == 0 ? dataWrapList_noPatAssoc : null)));
 
                                 //end retrieval report
-                                progTrack.incrementAction(NORMETOList.getCount<int>(acctidList_));
+                                progTrack.incrementAction(ValneVo.getCount<int>(acctidList_));
 
                                 // now wait until the queue will add more items; dequeuing occurs automatically
                                 List<WaitHandle> waitHandleList = null;
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
                                 // Blocks until the queue signals it will take more work or the
                                 // cancel event is set. This keeps retrieval from running
                                 // arbitrarily far ahead of the workers. Waking up does not by
@@ -389,7 +389,7 @@ namespace normeto.libs.MU
                                     taskData.errorTracker.combineFromOther(calcPatientData.errorTracker);
                                     return;
                                 }
-                            } while (NORMETOList.NotNullOrEmpty(acctidList_chunk));
+                            } while (ValneVo.NotNullOrEmpty(acctidList_chunk));
 
                             // Stop comes only after the last batch is enqueued. waitUntilComplete
                             // then blocks until the queued workers finish, so the merge below
@@ -440,12 +440,12 @@ namespace normeto.libs.MU
                         if (massPatDataQuery != null)
                             acctids = massPatDataQuery.acctidList;
                     }
-                    else if (NORMETOList.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
+                    else if (ValneVo.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
                         foreach (normeto.libs.Patient patient in taskData.SelectedPatAcctidSortedList)
-                            NORMETOList.InsertIntoSortedList<int>(ref acctids, patient.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref acctids, patient.acctid, NORMETOInt.CompareNormal());
 
                     // if patients were found
-                    if (NORMETOList.NotNullOrEmpty(acctids))
+                    if (ValneVo.NotNullOrEmpty(acctids))
                     {
                         // Same measure set as the group condition above, so workers here never
                         // evaluate measures from other groups.
@@ -461,7 +461,7 @@ namespace normeto.libs.MU
 
                         List<string> temp = null;
                         foreach (MeaningfulUseMeasureSpec spec in measureSpecList)
-                            NORMETOList.Add<string>(ref temp, NORMETOEnum.GetEnumDescription(spec.MeasureTypeProp.Value));
+                            ValneVo.Add<string>(ref temp, MeldeVo.GetEnumDescription(spec.MeasureTypeProp.Value));
                         msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "calculating data for following measures: " + NORMETOString.getStrFromList<string>(temp, ", ", false, false, null);
                         progTrack.addLog(msg);
                         // build mass data query
@@ -574,7 +574,7 @@ namespace normeto.libs.MU
                             progTrack.TotalActions = acctids.Count;
 
                             // List<int> that will be added to process queue
-                            List<int> acctidList_chunk = NORMETOList.getNewList<int>(acctids);
+                            List<int> acctidList_chunk = ValneVo.getNewList<int>(acctids);
                             int progressCtr = 0;
                             do
                             {
@@ -583,17 +583,17 @@ namespace normeto.libs.MU
                                     return;
 
                                 // pull taskData.NumberOfPatientsToPullAtATime from the acctidList
-                                List<int> acctidList_ = NORMETOList.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                List<int> acctidList_ = ValneVo.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
                                 // Same batching rule as the e-prescribing group: the same count is
                                 // taken and removed, and the batch size must be positive.
-                                NORMETOList.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                ValneVo.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
 
                                 // direct choice to stop execution
                                 if (ThreadWrapper.cancelled(taskData.threadWrap))
                                     return;
 
                                 // RETRIEVE...
-                                progressCtr += NORMETOList.getCount<int>(acctidList_);
+                                progressCtr += ValneVo.getCount<int>(acctidList_);
                                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "retrieving and calculating patient data, " + progressCtr + " of " + acctids.Count;
                                 progTrack.addLog(msg);
                                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "queue size: " + calcPatientProc.CurrentTotalQueueCount;
@@ -620,15 +620,15 @@ namespace normeto.libs.MU
                                     // named columns removed. The static list is left as it is for
                                     // other callers, and this extra query returns only the
                                     // remaining columns.
-                                    List<normeto.libs.SqlColumn> sqlColumns = NORMETOList.getNewList<normeto.libs.SqlColumn>(normeto.libs.MedComp.SqlColumnListStatic);
-                                    NORMETOList.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("xml"), sqlColumns, normeto.libs.SqlColumn.CompareName());
-                                    NORMETOList.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("complete"), sqlColumns, normeto.libs.SqlColumn.CompareName());
-                                    NORMETOList.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("last_updated"), sqlColumns, normeto.libs.SqlColumn.CompareName());
-                                    NORMETOList.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("insert_guid"), sqlColumns, normeto.libs.SqlColumn.CompareName());
-                                    NORMETOList.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("created_datetime"), sqlColumns, normeto.libs.SqlColumn.CompareName());
+                                    List<normeto.libs.SqlColumn> sqlColumns = ValneVo.getNewList<normeto.libs.SqlColumn>(normeto.libs.MedComp.SqlColumnListStatic);
+                                    ValneVo.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("xml"), sqlColumns, normeto.libs.SqlColumn.CompareName());
+                                    ValneVo.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("complete"), sqlColumns, normeto.libs.SqlColumn.CompareName());
+                                    ValneVo.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("last_updated"), sqlColumns, normeto.libs.SqlColumn.CompareName());
+                                    ValneVo.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("insert_guid"), sqlColumns, normeto.libs.SqlColumn.CompareName());
+                                    ValneVo.RemoveAllMatching<normeto.libs.SqlColumn>(new normeto.libs.SqlColumn("created_datetime"), sqlColumns, normeto.libs.SqlColumn.CompareName());
                                     SqlColumnCollection colList_sqlCol = new SqlColumnCollection("mcs", sqlColumns);
                                     List<SqlColumnCollection> colList_sqlCol_list = null;
-                                    NORMETOList.InsertIntoSortedList<SqlColumnCollection>(ref colList_sqlCol_list, colList_sqlCol, SqlColumnCollection.CompareIdentifier());
+                                    ValneVo.InsertIntoSortedList<SqlColumnCollection>(ref colList_sqlCol_list, colList_sqlCol, SqlColumnCollection.CompareIdentifier());
 
                                     // This second mcs query passes different date arguments from
                                     // the main one, with several end positions null. The mcs rows
@@ -706,17 +706,17 @@ namespace normeto.libs.MU
                                     return;
 
                                 // enqueue works
-                                if (NORMETOList.NotNullOrEmpty(acctidList_))
+                                if (ValneVo.NotNullOrEmpty(acctidList_))
                                     foreach (int acctid in acctidList_)
                                         calcPatientProc.enqueueTask_queueBased(calcPatientData, new CalculatePatient_QueueItem(acctid, massPatDataQuery, null));
 
                                 //end retrieval report
-                                progTrack.incrementAction(NORMETOList.getCount<int>(acctidList_));
+                                progTrack.incrementAction(ValneVo.getCount<int>(acctidList_));
 
                                 // now wait until the queue will add more items; dequeuing occurs automatically
                                 List<WaitHandle> waitHandleList = null;
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
                                 // Same throttle as the e-prescribing group: retrieval of the next
                                 // batch waits for the queue or for cancel.
                                 NORMETOWaitHandle.WaitAny(waitHandleList);
@@ -727,7 +727,7 @@ namespace normeto.libs.MU
                                     taskData.errorTracker.combineFromOther(calcPatientData.errorTracker);
                                     return;
                                 }
-                            } while (NORMETOList.NotNullOrEmpty(acctidList_chunk));                            
+                            } while (ValneVo.NotNullOrEmpty(acctidList_chunk));                            
 
                             // Stopped only after the last batch, then drained before errors are
                             // merged.
@@ -775,12 +775,12 @@ namespace normeto.libs.MU
                         if (massPatDataQuery != null)
                             patientAcctidSortedList = massPatDataQuery.acctidList;
                     }
-                    else if (NORMETOList.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
+                    else if (ValneVo.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
                         foreach (normeto.libs.Patient patient in taskData.SelectedPatAcctidSortedList)
-                            NORMETOList.InsertIntoSortedList<int>(ref patientAcctidSortedList, patient.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref patientAcctidSortedList, patient.acctid, NORMETOInt.CompareNormal());
 
                     // if patients were found
-                    if (NORMETOList.NotNullOrEmpty(patientAcctidSortedList))
+                    if (ValneVo.NotNullOrEmpty(patientAcctidSortedList))
                     {
                         // Only the portal login and view measures run in this group's workers.
                         List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.PatientLoggedIntoOnlinePatientPortal ||
@@ -788,7 +788,7 @@ namespace normeto.libs.MU
 
                         List<string> temp = null;
                         foreach (MeaningfulUseMeasureSpec spec in measureSpecList)
-                            NORMETOList.Add<string>(ref temp, NORMETOEnum.GetEnumDescription(spec.MeasureTypeProp.Value));
+                            ValneVo.Add<string>(ref temp, MeldeVo.GetEnumDescription(spec.MeasureTypeProp.Value));
                         msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "calculating data for following measures: " + NORMETOString.getStrFromList<string>(temp, ", ", false, false, null);
                         progTrack.addLog(msg);
                         // build mass data query
@@ -821,7 +821,7 @@ namespace normeto.libs.MU
                             progTrack.TotalActions = patientAcctidSortedList.Count;
 
                             // List<int> that will be added to process queue
-                            List<int> acctidList_chunk = NORMETOList.getNewList<int>(patientAcctidSortedList);
+                            List<int> acctidList_chunk = ValneVo.getNewList<int>(patientAcctidSortedList);
                             int progressCtr = 0;
                             do
                             {
@@ -830,17 +830,17 @@ namespace normeto.libs.MU
                                     return;
 
                                 // pull taskData.NumberOfPatientsToPullAtATime from the acctidList
-                                List<int> acctidList_ = NORMETOList.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                List<int> acctidList_ = ValneVo.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
                                 // Same batching rule: same count taken and removed, batch size
                                 // positive.
-                                NORMETOList.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                ValneVo.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
 
                                 // direct choice to stop execution
                                 if (ThreadWrapper.cancelled(taskData.threadWrap))
                                     return;
 
                                 // RETRIEVE...
-                                progressCtr += NORMETOList.getCount<int>(acctidList_);
+                                progressCtr += ValneVo.getCount<int>(acctidList_);
                                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "retrieving and calculating patient data, " + progressCtr + " of " + patientAcctidSortedList.Count;
                                 progTrack.addLog(msg);
                                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "queue size: " + calcPatientProc.CurrentTotalQueueCount;
@@ -861,17 +861,17 @@ namespace normeto.libs.MU
                                     return;
 
                                 // enqueue works
-                                if (NORMETOList.NotNullOrEmpty(acctidList_))
+                                if (ValneVo.NotNullOrEmpty(acctidList_))
                                     foreach (int acctid in acctidList_)
                                         calcPatientProc.enqueueTask_queueBased(calcPatientData, new CalculatePatient_QueueItem(acctid, massPatDataQuery, null));
 
                                 //end retrieval report
-                                progTrack.incrementAction(NORMETOList.getCount<int>(acctidList_));
+                                progTrack.incrementAction(ValneVo.getCount<int>(acctidList_));
 
                                 // now wait until the queue will add more items; dequeuing occurs automatically
                                 List<WaitHandle> waitHandleList = null;
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
                                 NORMETOWaitHandle.WaitAny(waitHandleList);
 
                                 // exit if a fatal error occurred
@@ -880,7 +880,7 @@ namespace normeto.libs.MU
                                     taskData.errorTracker.combineFromOther(calcPatientData.errorTracker);
                                     return;
                                 }
-                            } while (NORMETOList.NotNullOrEmpty(acctidList_chunk));
+                            } while (ValneVo.NotNullOrEmpty(acctidList_chunk));
 
                             calcPatientProc.stop_queueBased(false);
                             calcPatientProc.waitUntilComplete<TaskData>(taskData, true, progTrack);
@@ -920,7 +920,7 @@ namespace normeto.libs.MU
                             acctids = massPatDataQuery.acctidList;
                         // The portal list is fetched only when the database returned patients;
                         // otherwise portalAcctids stays null and no portal rows are added.
-                        if (NORMETOList.NotNullOrEmpty(acctids))
+                        if (ValneVo.NotNullOrEmpty(acctids))
                         {
                             normeto.libs.PatientLog_Web.ObjSqlHandler objSqlHandler = new normeto.libs.PatientLog_Web.ObjSqlHandler();
                             // This call and the per-batch select below pass the same numeric list,
@@ -929,21 +929,21 @@ namespace normeto.libs.MU
                                 new List<int>() { 2, 3, 4, 5 }, 1, taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, taskData.threadWrap);
                         }
                     }
-                    else if (NORMETOList.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
+                    else if (ValneVo.NotNullOrEmpty(taskData.SelectedPatAcctidSortedList))
                         foreach (normeto.libs.Patient patient in taskData.SelectedPatAcctidSortedList)
                         {
-                            NORMETOList.InsertIntoSortedList<int>(ref acctids, patient.acctid, NORMETOInt.CompareNormal());
-                            NORMETOList.InsertIntoSortedList<int>(ref portalAcctids, patient.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref acctids, patient.acctid, NORMETOInt.CompareNormal());
+                            ValneVo.InsertIntoSortedList<int>(ref portalAcctids, patient.acctid, NORMETOInt.CompareNormal());
                         }
 
                     // if patients were found
-                    if (NORMETOList.NotNullOrEmpty(acctids))
+                    if (ValneVo.NotNullOrEmpty(acctids))
                     {
                         List<MeaningfulUseMeasureSpec> measureSpecList = taskData.MeasureSpecList.Where(m => m.MeasureTypeProp.Value == EnumTypes.MeasureType.ViewDownloadOrTransmit).ToList();
 
                         List<string> temp = null;
                         foreach (MeaningfulUseMeasureSpec spec in measureSpecList)
-                            NORMETOList.Add<string>(ref temp, NORMETOEnum.GetEnumDescription(spec.MeasureTypeProp.Value));
+                            ValneVo.Add<string>(ref temp, MeldeVo.GetEnumDescription(spec.MeasureTypeProp.Value));
                         msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "calculating data for following measures: " + NORMETOString.getStrFromList<string>(temp, ", ", false, false, null);
                         progTrack.addLog(msg);
                         // build mass data query
@@ -979,7 +979,7 @@ namespace normeto.libs.MU
                             progTrack.TotalActions = acctids.Count;
 
                             // List<int> that will be added to process queue
-                            List<int> acctidList_chunk = NORMETOList.getNewList<int>(acctids);
+                            List<int> acctidList_chunk = ValneVo.getNewList<int>(acctids);
                             int progressCtr = 0;
                             do
                             {
@@ -988,17 +988,17 @@ namespace normeto.libs.MU
                                     return;
 
                                 // pull taskData.NumberOfPatientsToPullAtATime from the acctidList
-                                List<int> acctidList_ = NORMETOList.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                List<int> acctidList_ = ValneVo.GetRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
                                 // Same batching rule: same count taken and removed, batch size
                                 // positive.
-                                NORMETOList.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                                ValneVo.RemoveRange<int>(acctidList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
 
                                 // direct choice to stop execution
                                 if (ThreadWrapper.cancelled(taskData.threadWrap))
                                     return;
 
                                 // RETRIEVE...
-                                progressCtr += NORMETOList.getCount<int>(acctidList_);
+                                progressCtr += ValneVo.getCount<int>(acctidList_);
                                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "retrieving and calculating patient data, " + progressCtr + " of " + acctids.Count;
                                 progTrack.addLog(msg);
                                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "queue size: " + calcPatientProc.CurrentTotalQueueCount;
@@ -1011,7 +1011,7 @@ namespace normeto.libs.MU
                                     taskData.ReportingPeriodProp.startDate, taskData.ReportingPeriodProp.endDate, null,
                                         acctidList_, null, empidList,
                                     taskData.IncludeTestPatients, taskData.threadWrap);
-                                if (NORMETOList.NotNullOrEmpty(portalAcctids))
+                                if (ValneVo.NotNullOrEmpty(portalAcctids))
                                 {
                                     // Intersects the portal acctids with the current batch, so
                                     // portal log rows are fetched only for batch patients present
@@ -1037,17 +1037,17 @@ namespace normeto.libs.MU
                                     return;
 
                                 // enqueue works
-                                if (NORMETOList.NotNullOrEmpty(acctidList_))
+                                if (ValneVo.NotNullOrEmpty(acctidList_))
                                     foreach (int acctid in acctidList_)
                                         calcPatientProc.enqueueTask_queueBased(calcPatientData, new CalculatePatient_QueueItem(acctid, massPatDataQuery, null));
 
                                 //end retrieval report
-                                progTrack.incrementAction(NORMETOList.getCount<int>(acctidList_));
+                                progTrack.incrementAction(ValneVo.getCount<int>(acctidList_));
 
                                 // now wait until the queue will add more items; dequeuing occurs automatically
                                 List<WaitHandle> waitHandleList = null;
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
-                                NORMETOList.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
+                                ValneVo.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
                                 NORMETOWaitHandle.WaitAny(waitHandleList);
 
                                 // exit if a fatal error occurred
@@ -1056,7 +1056,7 @@ namespace normeto.libs.MU
                                     taskData.errorTracker.combineFromOther(calcPatientData.errorTracker);
                                     return;
                                 }
-                            } while (NORMETOList.NotNullOrEmpty(acctidList_chunk));
+                            } while (ValneVo.NotNullOrEmpty(acctidList_chunk));
 
                             // Stopped only after the last batch, then drained before errors are
                             // merged.
@@ -1096,14 +1096,14 @@ namespace normeto.libs.MU
             bool criticalError = false;
             // Each item repeats this validation, so a bad worker TaskData records the same error
             // once for every queued patient.
-            if (!NORMETOList.NotNullOrEmpty(taskData.DocEmpidSortedList))
+            if (!ValneVo.NotNullOrEmpty(taskData.DocEmpidSortedList))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: DocEmpidSortedList is null or empty";
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, msg, true);
                 NORMETOLog.printToLog(msg, System.Drawing.Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty(taskData.LocidSortedList))
+            if (!ValneVo.NotNullOrEmpty(taskData.LocidSortedList))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: LocidSortedList is null or empty";
@@ -1124,7 +1124,7 @@ namespace normeto.libs.MU
                 NORMETOErrorTracker.addStr(ref taskData.errorTracker, msg, true);
                 NORMETOLog.printToLog(msg, System.Drawing.Color.DarkRed);
             }
-            if (!NORMETOList.NotNullOrEmpty(taskData.MeasureSpecList))
+            if (!ValneVo.NotNullOrEmpty(taskData.MeasureSpecList))
             {
                 criticalError = true;
                 msg = NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: MeasureSpecList is null or empty";
@@ -1164,7 +1164,7 @@ namespace normeto.libs.MU
                             taskData.AppDataCont, taskData.ReportingPeriodProp, taskData.ccdUploadActionOwnerBasedOnDocInClosestPrevMedrec, taskData.threadWrap, true, out emrNeedsExport);
                 // A one-element list, combined below with the unassociated prescriptions, which
                 // are non-null only on the acctid-0 item.
-                NORMETOList.Add<PatientDataContainer_ValvaRel>(ref patDataCont_list, patDataCont);
+                ValneVo.Add<PatientDataContainer_ValvaRel>(ref patDataCont_list, patDataCont);
 
                 if (ThreadWrapper.cancelled(taskData.threadWrap))
                     return;
@@ -1213,7 +1213,7 @@ namespace normeto.libs.MU
 
             // BEGIN...
             LoadingProgressCtrl loadCtrl = null;
-            if (NORMETOList.NotNullOrEmpty(taskData.ctrlList))
+            if (ValneVo.NotNullOrEmpty(taskData.ctrlList))
                 foreach (object ctrl in taskData.ctrlList)
                     if (!(ctrl is LoadingProgressCtrl))
                         continue;
@@ -1332,7 +1332,7 @@ namespace normeto.libs.MU
                 IEnumerable<normeto.libs.MU.Entity.Patient> entityPatientFiltered = null;
                 // Index 0 holds a single entity, so at most one of these branches applies. An
                 // entity with no patients leaves the filter null, and the method returns below.
-                if (locationInput_ != null && NORMETOList.NotNullOrEmpty(locationInput_.patientList))
+                if (locationInput_ != null && ValneVo.NotNullOrEmpty(locationInput_.patientList))
                 {
                     // Without a portion, a patient qualifies when either the numerator or the
                     // denominator count is above zero for the chosen measure and program.
@@ -1344,9 +1344,9 @@ namespace normeto.libs.MU
                         entityPatientFiltered = locationInput_.patientList.Where(
                             p => p.result != null &&
                                 p.result.measureResultColl != null &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list) &&
                                 p.result.measureResultColl.list.Any(m => m.measureType.Equals(measureResultInput_.measureType)) &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
                                     incentiveProgramMeasureResultList.Any(i => i.incentiveProgram.Equals(icMeasureResultInput_.incentiveProgram)) &&
                                 (p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
@@ -1359,9 +1359,9 @@ namespace normeto.libs.MU
                         entityPatientFiltered = locationInput_.patientList.Where(
                             p => p.result != null &&
                                 p.result.measureResultColl != null &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list) &&
                                 p.result.measureResultColl.list.Any(m => m.measureType.Equals(measureResultInput_.measureType)) &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
                                     incentiveProgramMeasureResultList.Any(i => i.incentiveProgram.Equals(icMeasureResultInput_.incentiveProgram)) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
@@ -1372,16 +1372,16 @@ namespace normeto.libs.MU
                         entityPatientFiltered = locationInput_.patientList.Where(
                             p => p.result != null &&
                                 p.result.measureResultColl != null &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list) &&
                                 p.result.measureResultColl.list.Any(m => m.measureType.Equals(measureResultInput_.measureType)) &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
                                     incentiveProgramMeasureResultList.Any(i => i.incentiveProgram.Equals(icMeasureResultInput_.incentiveProgram)) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
                                     incentiveProgramMeasureResultList.First(i => i.incentiveProgram.Equals(icMeasureResultInput_.incentiveProgram)).denominatorCount > 0);
                     }
                 }
-                else if (providerInput_ != null && NORMETOList.NotNullOrEmpty(providerInput_.patientList))
+                else if (providerInput_ != null && ValneVo.NotNullOrEmpty(providerInput_.patientList))
                 {
                     // Same three filters as the location branch, applied to the provider's
                     // patients.
@@ -1390,9 +1390,9 @@ namespace normeto.libs.MU
                         entityPatientFiltered = providerInput_.patientList.Where(
                             p => p.result != null &&
                                 p.result.measureResultColl != null &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list) &&
                                 p.result.measureResultColl.list.Any(m => m.measureType.Equals(measureResultInput_.measureType)) &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
                                     incentiveProgramMeasureResultList.Any(i => i.incentiveProgram.Equals(icMeasureResultInput_.incentiveProgram)) &&
                                 (p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
@@ -1405,9 +1405,9 @@ namespace normeto.libs.MU
                         entityPatientFiltered = providerInput_.patientList.Where(
                             p => p.result != null &&
                                 p.result.measureResultColl != null &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list) &&
                                 p.result.measureResultColl.list.Any(m => m.measureType.Equals(measureResultInput_.measureType)) &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
                                     incentiveProgramMeasureResultList.Any(i => i.incentiveProgram.Equals(icMeasureResultInput_.incentiveProgram)) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
@@ -1418,9 +1418,9 @@ namespace normeto.libs.MU
                         entityPatientFiltered = providerInput_.patientList.Where(
                             p => p.result != null &&
                                 p.result.measureResultColl != null &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list) &&
                                 p.result.measureResultColl.list.Any(m => m.measureType.Equals(measureResultInput_.measureType)) &&
-                                NORMETOList.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
+                                ValneVo.NotNullOrEmpty(p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).incentiveProgramMeasureResultList) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
                                     incentiveProgramMeasureResultList.Any(i => i.incentiveProgram.Equals(icMeasureResultInput_.incentiveProgram)) &&
                                 p.result.measureResultColl.list.First(m => m.measureType.Equals(measureResultInput_.measureType)).
@@ -1451,29 +1451,29 @@ namespace normeto.libs.MU
                 SqlColumnCollection colList_patients_sqlCol = new SqlColumnCollection("patients", (string)null);
                 SqlColumn sqlColTemp = null; SqlColumn sqlColTemp2 = null;
                 sqlColTemp = new SqlColumn("acctid");
-                sqlColTemp2 = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp,normeto.libs.Patient.SqlColumnListStatic,SqlColumn.CompareName());
-                NORMETOList.Add<SqlColumn>(ref colList_patients_sqlCol.colList,sqlColTemp2);
+                sqlColTemp2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp,normeto.libs.Patient.SqlColumnListStatic,SqlColumn.CompareName());
+                ValneVo.Add<SqlColumn>(ref colList_patients_sqlCol.colList,sqlColTemp2);
                 sqlColTemp = new SqlColumn("patient_last_name");
-                sqlColTemp2 = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
-                NORMETOList.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
+                sqlColTemp2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                ValneVo.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
                 sqlColTemp = new SqlColumn("patient_first_name");
-                sqlColTemp2 = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
-                NORMETOList.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
+                sqlColTemp2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                ValneVo.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
                 sqlColTemp = new SqlColumn("patient_middle_name");
-                sqlColTemp2 = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
-                NORMETOList.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
+                sqlColTemp2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                ValneVo.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
                 sqlColTemp = new SqlColumn("birthday");
-                sqlColTemp2 = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
-                NORMETOList.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
+                sqlColTemp2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                ValneVo.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
                 sqlColTemp = new SqlColumn("patient_sex");
-                sqlColTemp2 = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
-                NORMETOList.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
+                sqlColTemp2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                ValneVo.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
                 sqlColTemp = new SqlColumn("xml");
-                sqlColTemp2 = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
-                NORMETOList.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
+                sqlColTemp2 = ValneVo.SearchList_GetFirstMatching<SqlColumn>(sqlColTemp, normeto.libs.Patient.SqlColumnListStatic, SqlColumn.CompareName());
+                ValneVo.Add<SqlColumn>(ref colList_patients_sqlCol.colList, sqlColTemp2);
 
                 // PROCESS...
-                if (NORMETOList.NotNullOrEmpty(acctidSortedList))
+                if (ValneVo.NotNullOrEmpty(acctidSortedList))
                 {
                     using (Calculator_Task calcPatientProc = new Calculator_Task(true))
                     {
@@ -1498,7 +1498,7 @@ namespace normeto.libs.MU
                         progTrack.TotalActions = acctidSortedList.Count;
 
                         // List<int> that will be added to process queue
-                        List<int> acctidSortedList_chunk = NORMETOList.getNewList<int>(acctidSortedList);
+                        List<int> acctidSortedList_chunk = ValneVo.getNewList<int>(acctidSortedList);
                         int progressCtr = 0;
                         do
                         {
@@ -1507,17 +1507,17 @@ namespace normeto.libs.MU
                                 return;
 
                             // pull taskData.NumberOfPatientsToPullAtATime from the acctidList
-                            List<int> acctidList_ = NORMETOList.GetRange<int>(acctidSortedList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                            List<int> acctidList_ = ValneVo.GetRange<int>(acctidSortedList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
                             // Same batching rule as calculate_patients: the same count is taken
                             // and removed, and the batch size must be positive.
-                            NORMETOList.RemoveRange<int>(acctidSortedList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
+                            ValneVo.RemoveRange<int>(acctidSortedList_chunk, 0, taskData.NumberOfPatientsToPullAtATime);
 
                             // direct choice to stop execution
                             if (ThreadWrapper.cancelled(taskData.threadWrap))
                                 return;
 
                             // RETRIEVE...
-                            progressCtr += NORMETOList.getCount<int>(acctidList_);
+                            progressCtr += ValneVo.getCount<int>(acctidList_);
 
                             // retrieve master list of Patients
                             MassPatientDataQuery.Input massPatDataQuery_patient_input = new MassPatientDataQuery.Input(MassPatientDataQuery.Input.RetrievalType.AllData,
@@ -1537,17 +1537,17 @@ namespace normeto.libs.MU
                                 return;
 
                             // enqueue works
-                            if (NORMETOList.NotNullOrEmpty(acctidList_))
+                            if (ValneVo.NotNullOrEmpty(acctidList_))
                                 foreach (int _acctid in acctidList_)
                                     calcPatientProc.enqueueTask_queueBased(calcPatientData, new CalculatePatient_QueueItem(_acctid, massPatDataQuery_patient_output, null));
 
                             //end retrieval report
-                            progTrack.incrementAction(NORMETOList.getCount<int>(acctidList_));
+                            progTrack.incrementAction(ValneVo.getCount<int>(acctidList_));
 
                             // now wait until the queue will add more items; dequeuing occurs automatically
                             List<WaitHandle> waitHandleList = null;
-                            NORMETOList.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
-                            NORMETOList.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
+                            ValneVo.Add<WaitHandle>(ref waitHandleList, queueCanceledResetEvent);
+                            ValneVo.Add<WaitHandle>(ref waitHandleList, queueWillAddActionsWaitHandle);
                             // Same throttle as calculate_patients: the next batch waits for the
                             // queue or for cancel.
                             NORMETOWaitHandle.WaitAny(waitHandleList);
@@ -1558,7 +1558,7 @@ namespace normeto.libs.MU
                                 taskData.errorTracker.combineFromOther(calcPatientData.errorTracker);
                                 return;
                             }
-                        } while (NORMETOList.NotNullOrEmpty(acctidSortedList_chunk));
+                        } while (ValneVo.NotNullOrEmpty(acctidSortedList_chunk));
 
                         calcPatientProc.stop_queueBased(false);
                         // Waits for all identification workers, so the list is complete before it
@@ -1631,7 +1631,7 @@ namespace normeto.libs.MU
                 normeto.libs.Patient patient = null;
                 // Linear search over the batch's patient rows; each item looks up only its own
                 // acctid.
-                if (NORMETOList.NotNullOrEmpty(massPatDataQuery_output.output_patient_acctidSorted_list))
+                if (ValneVo.NotNullOrEmpty(massPatDataQuery_output.output_patient_acctidSorted_list))
                     patient = massPatDataQuery_output.output_patient_acctidSorted_list.Where(p => p.acctid == acctid).FirstOrDefault();
 
                 // A patient missing from the batch output is recorded as an error and skipped;
@@ -1664,7 +1664,7 @@ namespace normeto.libs.MU
                 // that list object. The null check above guarantees there is something to lock on.
                 // Entries stay sorted by acctid whatever order the workers finish in.
                 lock (taskData.patientIdentList)
-                    NORMETOList.InsertIntoSortedList<PatientIdentification>(ref taskData.patientIdentList,
+                    ValneVo.InsertIntoSortedList<PatientIdentification>(ref taskData.patientIdentList,
                         patientIdent, PatientIdentification.CompareAcctid());
             }
         }

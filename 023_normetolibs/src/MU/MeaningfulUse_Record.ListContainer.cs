@@ -45,41 +45,41 @@ namespace normeto.libs.MU
             {
                 // Columns come from a fresh copy of the shared static list, so the query never
                 // holds the shared list itself.
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(MeaningfulUse_Record.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(MeaningfulUse_Record.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 if (locid.HasValue)
                 {
-                    SqlColumn locidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn locidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol, locid.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (empid.HasValue)
                 {
-                    SqlColumn empidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn empidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol, empid.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (acctid.HasValue)
                 {
-                    SqlColumn acctidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn acctidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctidCol, acctid.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (!string.IsNullOrEmpty(messageId))
                 {
-                    SqlColumn messageIdCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn messageIdCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(messageIdCol, messageId), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (dataType.HasValue)
                 {
-                    SqlColumn dataTypeCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dataTypeCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dataTypeCol, (int)dataType.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (startDate.HasValue)
                 {
-                    SqlColumn dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dateCol, startDate), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
                 if (endDate.HasValue)
                 {
-                    SqlColumn dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dateCol, endDate), SqlQueryCondition.Operator.LessThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
 
@@ -102,16 +102,16 @@ namespace normeto.libs.MU
                 ,ThreadWrapper       bwWrap
             )
             {
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(MeaningfulUse_Record.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(MeaningfulUse_Record.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 // This is the group index. It advances only for a non-empty list, so the groups
                 // are numbered 0, 1, 2 with no gaps whichever lists are missing.
                 int orIdCounter = -1;
 
-                if (NORMETOList.NotNullOrEmpty<int>(locidList))
+                if (ValneVo.NotNullOrEmpty<int>(locidList))
                 {
                     orIdCounter++;
-                    SqlColumn locidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn locidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     for (int i = 0; i < locidList.Count; i++)
                     {
                         int locid = locidList[i];
@@ -122,11 +122,11 @@ namespace normeto.libs.MU
                                             , SqlQueryCondition.ConjunctionOperator.And
                                             , new List<int?>(new int?[] { orIdCounter, i }));
                     }
-                }//End if (NORMETOList.NotNullOrEmpty<int>(locidList))
-                if (NORMETOList.NotNullOrEmpty<int>(empidList))
+                }//End if (ValneVo.NotNullOrEmpty<int>(locidList))
+                if (ValneVo.NotNullOrEmpty<int>(empidList))
                 {
                     orIdCounter++;
-                    SqlColumn empidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn empidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     for (int i = 0; i < empidList.Count; i++)
                     {
                         int empid = empidList[i];
@@ -134,11 +134,11 @@ namespace normeto.libs.MU
                                             , SqlQueryCondition.ConjunctionOperator.And
                                             , new List<int?>(new int?[] { orIdCounter, i }));
                     }
-                }//End if (NORMETOList.NotNullOrEmpty<int>(empidList))
-                if (NORMETOList.NotNullOrEmpty<int>(acctidList))
+                }//End if (ValneVo.NotNullOrEmpty<int>(empidList))
+                if (ValneVo.NotNullOrEmpty<int>(acctidList))
                 {
                     orIdCounter++;
-                    SqlColumn acctidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn acctidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     for (int i = 0; i < acctidList.Count; i++)
                     {
                         int acctid = acctidList[i];
@@ -146,11 +146,11 @@ namespace normeto.libs.MU
                                             , SqlQueryCondition.ConjunctionOperator.And
                                             , new List<int?>(new int?[] { orIdCounter, i }));
                     }
-                }//End if (NORMETOList.NotNullOrEmpty<int>(acctidList))
-                if (NORMETOList.NotNullOrEmpty<DataType>(dataTypeList))
+                }//End if (ValneVo.NotNullOrEmpty<int>(acctidList))
+                if (ValneVo.NotNullOrEmpty<DataType>(dataTypeList))
                 {
                     orIdCounter++;
-                    SqlColumn dataTypeCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dataTypeCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     for (int i = 0; i < dataTypeList.Count; i++)
                     {
                         DataType dataType = dataTypeList[i];
@@ -158,16 +158,16 @@ namespace normeto.libs.MU
                                             , SqlQueryCondition.ConjunctionOperator.And
                                             , new List<int?>(new int?[] { orIdCounter, i }));
                     }
-                }//End if (NORMETOList.NotNullOrEmpty<DataType>(dataTypeList))
+                }//End if (ValneVo.NotNullOrEmpty<DataType>(dataTypeList))
                 // The date bounds stay outside the Or groups and are always joined by And.
                 if (startDate.HasValue)
                 {
-                    SqlColumn dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dateCol, startDate), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
                 if (endDate.HasValue)
                 {
-                    SqlColumn dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dateCol, endDate), SqlQueryCondition.Operator.LessThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
 

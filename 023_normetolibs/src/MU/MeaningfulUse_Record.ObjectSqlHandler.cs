@@ -50,37 +50,37 @@ namespace normeto.libs.MU
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
                 if (locid.HasValue)
                 {
-                    SqlColumn locidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn locidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(locidCol, locid.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (empid.HasValue)
                 {
-                    SqlColumn empidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn empidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(empidCol, empid.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (acctid.HasValue)
                 {
-                    SqlColumn acctidCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn acctidCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(acctidCol, acctid.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (!string.IsNullOrEmpty(messageId))
                 {
-                    SqlColumn messageIdCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn messageIdCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(messageIdCol, messageId), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (dataType.HasValue)
                 {
-                    SqlColumn dataTypeCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dataTypeCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dataTypeCol, (int)dataType.Value), SqlQueryCondition.Operator.EqualTo));
                 }
                 if (startDate.HasValue)
                 {
-                    SqlColumn dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dateCol, startDate), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
                 if (endDate.HasValue)
                 {
-                    SqlColumn dateCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
+                    SqlColumn dateCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), MeaningfulUse_Record.SqlColumnListStatic, SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(dateCol, endDate), SqlQueryCondition.Operator.LessThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And));
                 }
 
@@ -91,7 +91,7 @@ namespace normeto.libs.MU
                     return (0);
 
                 // Only the first column of the first row is read, and it is unboxed as int.
-                RowValue rowVal = NORMETOList.getValueAtIndex<RowValue>(output.rowValColl.rowValueList, 0);
+                RowValue rowVal = ValneVo.getValueAtIndex<RowValue>(output.rowValColl.rowValueList, 0);
                 if (!rowVal.ready())
                     return (0);
                 else

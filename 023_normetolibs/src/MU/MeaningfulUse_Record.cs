@@ -156,7 +156,7 @@ namespace normeto.libs.MU
                             }));
 
                             //Sort
-                            NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 
                             //init is done
                             sqlColumnList_isInit = true;
@@ -202,15 +202,15 @@ namespace normeto.libs.MU
                 SqlColumn currSqlCol;
 
                 //Locid
-                currSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
+                currSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("locid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(currSqlCol, locid)));
 
                 //Empid
-                currSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+                currSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(currSqlCol, empid)));
 
                 //Acctid
-                currSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
+                currSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("acctid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(currSqlCol, acctid)));
             }//End if (addId || (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded))
         }
@@ -227,17 +227,17 @@ namespace normeto.libs.MU
                 SqlColumn currSqlCol;
 
                 //Date
-                currSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), SqlColumnList, SqlColumn.CompareName());
+                currSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("event_datetime"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(currSqlCol, date)));
 
                 //Data Type
-                currSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), SqlColumnList, SqlColumn.CompareName());
+                currSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_type"), SqlColumnList, SqlColumn.CompareName());
                 // dataType is written as the enum's integer value, the same form
                 // setMemberFromSqlValue reads back.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(currSqlCol, (int)dataType)));
 
                 //Message Id
-                currSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
+                currSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("message_id"), SqlColumnList, SqlColumn.CompareName());
                 // messageId may be null and is written as it is.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(currSqlCol, messageId)));
             }//End if (addId || (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded))

@@ -378,7 +378,7 @@ namespace normeto.libs.MU
 						    // Sorting by name merges base and derived columns into one order.
 						    // Every column lookup in this class searches with
 						    // SqlColumn.CompareName.
-						    NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+						    ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 
                             // The flag is set last, after the list is filled and sorted.
                             sqlColumnList_isInit = true;
@@ -468,31 +468,31 @@ namespace normeto.libs.MU
             // values. dest_file_deleted_datetime is not added here;
             // update_fileDeletedDate_matchFileId below sets it.
             if(sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update) || ( sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded )){
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_file_table_type"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_file_table_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, sourceFileTableType)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_file_id"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_file_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, sourceFileId)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_file_table_number"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("source_file_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, sourceFileTableNumber)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_type"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, destFileTableType)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_id"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, destFileId)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_number"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, destFileTableNumber)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_health_info"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_health_info"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, isHealthInformation)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_edu_rsrc"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_edu_rsrc"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, isEducationResource)));
 
-                tmp = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("edu_rsrc_identified_datetime"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("edu_rsrc_identified_datetime"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, educationResourceIdentifiedDate)));
             }
         }
@@ -582,7 +582,7 @@ namespace normeto.libs.MU
                     return false;
 
                 SqlQueryConditionCollection queryColumnsToBeUpdatedCollection = new SqlQueryConditionCollection();
-                SqlColumn sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_deleted_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_deleted_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
                 // With no date given, the text now() is passed as the column value instead of a
                 // DateTime.
                 if(destFileDeletedDate != null)
@@ -595,12 +595,12 @@ namespace normeto.libs.MU
                 // destination table type, id and table number are marked.
                 SqlQueryConditionCollection queryColumnValueToMatchCollection = new SqlQueryConditionCollection();
                 sqlCol = null;
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_type"), SqlColumnListStatic, SqlColumn.CompareName());
                 // The enum is cast to int to match the Int32 column.
                 queryColumnValueToMatchCollection.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, (int)destFileTableTypeEnum), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_id"), SqlColumnListStatic, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_id"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryColumnValueToMatchCollection.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, destFileId), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
-                sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+                sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("dest_file_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryColumnValueToMatchCollection.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, destFileTableNumber), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
 
                 return update(null, queryColumnsToBeUpdatedCollection, queryColumnValueToMatchCollection);

@@ -106,7 +106,7 @@ namespace normeto.libs.MU
 
                             // Sorted by name with the same comparer that later column lookups pass
                             // in.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -142,7 +142,7 @@ namespace normeto.libs.MU
             // filters on it only when idNotIncluded is set.
             if ((sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) || sqlActionType.Equals(SqlHandler.SqlActionType.Select) & idNotIncluded)
             {
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receipt_received"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receipt_received"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, receiptReceived)));
             }
         }
@@ -159,9 +159,9 @@ namespace normeto.libs.MU
             public bool update_receiptReceived_matchMessageId(List<string> messageIdList, bool receiptReceived = true)
             {
                 // A null or empty list returns false, and nothing is sent to the database.
-                if (!NORMETOList.NotNullOrEmpty(messageIdList)) return false;
+                if (!ValneVo.NotNullOrEmpty(messageIdList)) return false;
                 SqlQueryConditionCollection queryCondColl_forSetColumn = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receipt_received"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receipt_received"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl_forSetColumn.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
                 SqlQueryConditionCollection queryCondColl_forWhereClause = new SqlQueryConditionCollection();
@@ -169,10 +169,10 @@ namespace normeto.libs.MU
                 // Goes from -1 to 0 below, so every message id lands in condition group 0.
                 int conjGroup = -1;
 
-                if (NORMETOList.NotNullOrEmpty(messageIdList))
+                if (ValneVo.NotNullOrEmpty(messageIdList))
                 {
                     conjGroup++;
-                    colMessageId = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
+                    colMessageId = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), SqlColumnListStatic, SqlColumn.CompareName());
                     for (int i = 0; i < messageIdList.Count; i++)
                     {
                         string messageId = messageIdList[i];
@@ -183,7 +183,7 @@ namespace normeto.libs.MU
                     }
                 }
 
-                SqlColumn colReceiptReceived = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receipt_received"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn colReceiptReceived = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receipt_received"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl_forWhereClause.setColumn(new SqlQueryCondition(new SqlColumnValue(colReceiptReceived, receiptReceived), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
 
                 return update(null, queryCondColl_forSetColumn, queryCondColl_forWhereClause);

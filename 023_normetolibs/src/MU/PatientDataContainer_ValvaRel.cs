@@ -4,7 +4,6 @@ using System.Linq;
 using normeto.opti.utilities;
 using normeto.libs;
 using System.Drawing;
-using NORMETO_CQM.QRDA;
 using System.Security.AccessControl;
 
 namespace normeto.libs.MU
@@ -208,10 +207,10 @@ namespace normeto.libs.MU
                 bool okayToAddZero = true;
                 if (!andIgnoreDocSetForPat)
                 {
-                    okayToAddZero = PatientProp != null && PatientProp.getPrimaryDrEmpid() > 0 && NORMETOList.SearchList_GetFirstMatching(PatientProp.getPrimaryDrEmpid(), docEmpidSortedList, NORMETOInt.CompareNormal(), 0) > 0;
+                    okayToAddZero = PatientProp != null && PatientProp.getPrimaryDrEmpid() > 0 && ValneVo.SearchList_GetFirstMatching(PatientProp.getPrimaryDrEmpid(), docEmpidSortedList, NORMETOInt.CompareNormal(), 0) > 0;
                 }
                 if (okayToAddZero)
-                    NORMETOList.InsertIntoSortedList(ref docEmpidSortedList, 0, null, NORMETOInt.CompareNormal(), false, -1, bwWrap);
+                    ValneVo.InsertIntoSortedList(ref docEmpidSortedList, 0, null, NORMETOInt.CompareNormal(), false, -1, bwWrap);
 
                 // Appointments, invoices and lab files are narrowed to the listed doctors,
                 // including 0 when it was added, and merged into date-ordered lists. The same-day
@@ -220,15 +219,15 @@ namespace normeto.libs.MU
                 {
                     Schedule appt_bsFieldsObj = new Schedule();
                     appt_bsFieldsObj.empid = dempid;
-                    NORMETOList.InsertListIntoSortedList(ref appt_dateTimeSorted_list, NORMETOList.SearchList_GetAllMatching(appt_bsFieldsObj, patDataRetrievalCont.appt_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpid()), Schedule.CompareDateTime(), true);
+                    ValneVo.InsertListIntoSortedList(ref appt_dateTimeSorted_list, ValneVo.SearchList_GetAllMatching(appt_bsFieldsObj, patDataRetrievalCont.appt_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpid()), Schedule.CompareDateTime(), true);
 
                     Invoice inv_bsFieldsObj = new Invoice();
                     inv_bsFieldsObj.empid = dempid;
-                    NORMETOList.InsertListIntoSortedList(ref inv_dateTimeSorted_list, NORMETOList.SearchList_GetAllMatching(inv_bsFieldsObj, patDataRetrievalCont.inv_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpid()), NORMETOObject.CompareDate(), true);
+                    ValneVo.InsertListIntoSortedList(ref inv_dateTimeSorted_list, ValneVo.SearchList_GetAllMatching(inv_bsFieldsObj, patDataRetrievalCont.inv_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpid()), NORMETOObject.CompareDate(), true);
 
                     File ehrFile_labTest_bsFieldsObj = new File();
                     ehrFile_labTest_bsFieldsObj.empid = dempid;
-                    NORMETOList.InsertListIntoSortedList(ref ehrFile_labTest_dateTimeSorted_list, NORMETOList.SearchList_GetAllMatching(ehrFile_labTest_bsFieldsObj, patDataRetrievalCont.ehrFile_labTest_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpid()), NORMETOObject.CompareDate(), true);
+                    ValneVo.InsertListIntoSortedList(ref ehrFile_labTest_dateTimeSorted_list, ValneVo.SearchList_GetAllMatching(ehrFile_labTest_bsFieldsObj, patDataRetrievalCont.ehrFile_labTest_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpid()), NORMETOObject.CompareDate(), true);
                 }
             }
             else
@@ -279,7 +278,7 @@ namespace normeto.libs.MU
                                     muRecEprescribePrescription.locid,
                                     muRecEprescribePrescription.empid,
                                     muRecEprescribePrescription.rxDate);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
                     }
@@ -392,8 +391,8 @@ namespace normeto.libs.MU
                                 appt_rngFieldsObj.date = new DateTime(medComp.startDateTime.Value.Year, medComp.startDateTime.Value.Month, medComp.startDateTime.Value.Day);
 
                                 List<Schedule> appointmentList = SearchList_GetAllMatching<Schedule>(appt_rngFieldsObj, appt_dateTimeSorted_list, NORMETOObject.CompareDateDay());
-                                NORMETOList.Sort(ref appointmentList, Schedule.CompareDateTimeDuration());
-                                Schedule appointment = NORMETOList.getValueAtIndex(appointmentList, ((NORMETOList.getCount(appointmentList)) - 1));
+                                ValneVo.Sort(ref appointmentList, Schedule.CompareDateTimeDuration());
+                                Schedule appointment = ValneVo.getValueAtIndex(appointmentList, ((ValneVo.getCount(appointmentList)) - 1));
 
                                 // Start and end default to the record's start. The record's end
                                 // replaces the end when present. A same-day appointment with a
@@ -420,8 +419,8 @@ namespace normeto.libs.MU
                                 // not the appointment's, so the later grouping by doctor and
                                 // location follows the medical record.
                                 DataWrapper encounterDataWrap = new DataWrapper(EnumTypes.DataType.Encounter, encounter, medComp.acctid, medComp.locid, medComp.empid, encounter_startDT, encounter_endDT);
-                                NORMETOList.Add(ref dataWrapListIdSorted, encounterDataWrap);
-                                NORMETOList.Add(ref encounterDataWrapList, encounterDataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, encounterDataWrap);
+                                ValneVo.Add(ref encounterDataWrapList, encounterDataWrap);
 
                                 normeto.libs.AuditLog_RecordAction.AddWrapper auditLogWrap_addRx = null;
                                 // One medication-administration entry per drug order on the
@@ -437,7 +436,7 @@ namespace normeto.libs.MU
                                         DataWrapper medAdmin = new DataWrapper(EnumTypes.DataType.MedicationAdministration, null, medComp.acctid, medComp.locid, medComp.empid, medComp.startDateTime, null);
                                         medAdmin.boolValue = true;
 
-                                        NORMETOList.Add(ref dataWrapListIdSorted, medAdmin);
+                                        ValneVo.Add(ref dataWrapListIdSorted, medAdmin);
                                     }
                                 }
                             }
@@ -628,8 +627,8 @@ namespace normeto.libs.MU
                                     // summary with no incorporated record is not removed, so it
                                     // can also mark later encounters as received, because the
                                     // received filter accepts any earlier summary in the period.
-                                    NORMETOList.RemoveReferences(muRecList_summOfCare, muRecSummOfCare_fltrDateTimeList);
-                                    NORMETOList.RemoveReferences(muRecSecureEmail_recdSummOfCare_List, muRecList_recdSummOfCare_fltrDateTimeList);
+                                    ValneVo.RemoveReferences(muRecList_summOfCare, muRecSummOfCare_fltrDateTimeList);
+                                    ValneVo.RemoveReferences(muRecSecureEmail_recdSummOfCare_List, muRecList_recdSummOfCare_fltrDateTimeList);
                                 }
 
                                 if (NotNullOrEmpty<MeaningfulUse_Record_SecureEmail>(muRecSummCare_sent_fltrDateTimeList))
@@ -637,7 +636,7 @@ namespace normeto.libs.MU
                                     encounter.summaryOfCareRequested = true;
                                     // Sent requests are removed the same way, whether or not an
                                     // incorporated record was found.
-                                    NORMETOList.RemoveReferences(muRecSecureEmail_sentSummOfCare_List, muRecSummCare_sent_fltrDateTimeList);
+                                    ValneVo.RemoveReferences(muRecSecureEmail_sentSummOfCare_List, muRecSummCare_sent_fltrDateTimeList);
                                 }
                             }
                         }
@@ -677,8 +676,8 @@ namespace normeto.libs.MU
                     // Lists ordered by message id, date and id, so reconciliations can be looked
                     // up by the message id of the email they answer. A matched record is removed
                     // from this list and from the date-ordered list.
-                    List<MeaningfulUse_Record> muRecSummOfCare_dateTimeAndIdSortedList = NORMETOList.getNewList(muRecList_summOfCare);
-                    NORMETOList.Sort(ref muRecSummOfCare_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
+                    List<MeaningfulUse_Record> muRecSummOfCare_dateTimeAndIdSortedList = ValneVo.getNewList(muRecList_summOfCare);
+                    ValneVo.Sort(ref muRecSummOfCare_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                     muRec_busy = new MeaningfulUse_Record();
                     muRec_busy.empid = docEmpid;
@@ -686,8 +685,8 @@ namespace normeto.libs.MU
                     muRec_busy.dataType = MeaningfulUse_Record.DataType.MedicationReconciliation;
                     List<MeaningfulUse_Record> muRecList_medRecon = SearchList_GetAllMatching<MeaningfulUse_Record>(muRec_busy, patDataRetrievalCont.muRec_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataType());
 
-                    List<MeaningfulUse_Record> muRecMedRecon_dateTimeAndIdSortedList = NORMETOList.getNewList(muRecList_medRecon);
-                    NORMETOList.Sort(ref muRecMedRecon_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
+                    List<MeaningfulUse_Record> muRecMedRecon_dateTimeAndIdSortedList = ValneVo.getNewList(muRecList_medRecon);
+                    ValneVo.Sort(ref muRecMedRecon_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                     muRec_busy = new MeaningfulUse_Record();
                     muRec_busy.empid = docEmpid;
@@ -695,8 +694,8 @@ namespace normeto.libs.MU
                     muRec_busy.dataType = MeaningfulUse_Record.DataType.MedicationAllergyReconciliation;
                     List<MeaningfulUse_Record> muRecList_allergyAlert = SearchList_GetAllMatching<MeaningfulUse_Record>(muRec_busy, patDataRetrievalCont.muRec_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataType());
 
-                    List<MeaningfulUse_Record> muRecAllergyAlert_dateTimeAndIdSortedList = NORMETOList.getNewList(muRecList_allergyAlert);
-                    NORMETOList.Sort(ref muRecAllergyAlert_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
+                    List<MeaningfulUse_Record> muRecAllergyAlert_dateTimeAndIdSortedList = ValneVo.getNewList(muRecList_allergyAlert);
+                    ValneVo.Sort(ref muRecAllergyAlert_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                     muRec_busy = new MeaningfulUse_Record();
                     muRec_busy.empid = docEmpid;
@@ -704,8 +703,8 @@ namespace normeto.libs.MU
                     muRec_busy.dataType = MeaningfulUse_Record.DataType.ProblemListReconciliation;
                     List<MeaningfulUse_Record> muRecList_problemList = SearchList_GetAllMatching<MeaningfulUse_Record>(muRec_busy, patDataRetrievalCont.muRec_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataType());
 
-                    List<MeaningfulUse_Record> muRecProblemListTask_dateTimeAndIdSortedList = NORMETOList.getNewList(muRecList_problemList);
-                    NORMETOList.Sort(ref muRecProblemListTask_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
+                    List<MeaningfulUse_Record> muRecProblemListTask_dateTimeAndIdSortedList = ValneVo.getNewList(muRecList_problemList);
+                    ValneVo.Sort(ref muRecProblemListTask_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                     List<DataWrapper> encounterDataWrapList_empidAndLocid = null;
                     if (DorsaNex.CNIIEnumberable.NotNullOrEmpty<DataWrapper>(encounterDataWrapList_empid))
@@ -715,7 +714,7 @@ namespace normeto.libs.MU
                     // This doctor and location's encounters in start order, which the position
                     // search below relies on. When there are none, every received summary for the
                     // pair gets no encounter.
-                    NORMETOList.Sort(ref encounterDataWrapList_empidAndLocid, DataWrapper.CompareStartDateTime());
+                    ValneVo.Sort(ref encounterDataWrapList_empidAndLocid, DataWrapper.CompareStartDateTime());
 
 
                     // Walked from the last element back, so within this doctor and location the
@@ -742,18 +741,18 @@ namespace normeto.libs.MU
                         // skips its encounter link or its reconciliation matching, and the entry
                         // then keeps whatever fields were already set on it.
                         DataWrapper electSummCareRec_dataWrap = new DataWrapper(EnumTypes.DataType.ElectronicSummaryOfCareRecord_Received, electSumCareRec, muRec_curr.acctid, muRec_curr.locid, muRec_curr.empid, muRec_curr.date);
-                        NORMETOList.Add(ref dataWrapListIdSorted, electSummCareRec_dataWrap);
+                        ValneVo.Add(ref dataWrapListIdSorted, electSummCareRec_dataWrap);
 
                         DataWrapper encounterDataWrap = null;
                         Encounter encounter = null;
-                        if (NORMETOList.NotNullOrEmpty(encounterDataWrapList_empidAndLocid))
+                        if (ValneVo.NotNullOrEmpty(encounterDataWrapList_empidAndLocid))
                         {
                             DataWrapper dataWrap_busy = new DataWrapper();
                             dataWrap_busy.startDate = muRec_curr.date;
                             int? encounterDataWrapListMatchingIdx = null;
                             // No position from the search means this received summary gets no
                             // encounter, and its reconciliation matching is skipped.
-                            NORMETOList.SearchList_GetFirstMatching(dataWrap_busy, encounterDataWrapList_empidAndLocid, DataWrapper.CompareStartDateTime(), false, ref encounterDataWrapListMatchingIdx);
+                            ValneVo.SearchList_GetFirstMatching(dataWrap_busy, encounterDataWrapList_empidAndLocid, DataWrapper.CompareStartDateTime(), false, ref encounterDataWrapListMatchingIdx);
                             if (!encounterDataWrapListMatchingIdx.HasValue)
                                 continue;
 
@@ -864,10 +863,10 @@ namespace normeto.libs.MU
                             muRec_busy.messageId = muRec_curr.messageId;
 
                             List<MeaningfulUse_Record> muRecMedRecon_matchingMessageIdAndDateTimeList = SearchList_GetAllMatching<MeaningfulUse_Record>(muRec_busy, muRecMedRecon_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageId());
-                            if (NORMETOList.NotNullOrEmpty(muRecMedRecon_matchingMessageIdAndDateTimeList))
+                            if (ValneVo.NotNullOrEmpty(muRecMedRecon_matchingMessageIdAndDateTimeList))
                                 muRecMedRecon_tempMedReconList = muRecMedRecon_matchingMessageIdAndDateTimeList;
                         }
-                        if (NORMETOList.NotNullOrEmpty(muRecMedRecon_tempMedReconList))
+                        if (ValneVo.NotNullOrEmpty(muRecMedRecon_tempMedReconList))
                         {
                             muRec_busy = new MeaningfulUse_Record();
                             // The search starts from the linked encounter's start, or from the
@@ -877,7 +876,7 @@ namespace normeto.libs.MU
                             else muRec_busy.date = muRec_curr.date.Value;
 
                             int? medRecon_curr_index = null;
-                            NORMETOList.SearchList_GetFirstMatching(muRec_busy, muRecMedRecon_tempMedReconList, NORMETOObject.CompareDate(), false, ref medRecon_curr_index);
+                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecMedRecon_tempMedReconList, NORMETOObject.CompareDate(), false, ref medRecon_curr_index);
 
                             if (medRecon_curr_index == null)
                                 continue;
@@ -955,8 +954,8 @@ namespace normeto.libs.MU
                                 // list and the message-id list, so it is credited to one received
                                 // summary only. Records with the same date and id are removed
                                 // together.
-                                NORMETOList.RemoveAllMatching(muRecMedRecon_curr, muRecList_medRecon, NORMETOObject.CompareDateTimeAndId());
-                                NORMETOList.RemoveAllMatching(muRecMedRecon_curr, muRecMedRecon_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
+                                ValneVo.RemoveAllMatching(muRecMedRecon_curr, muRecList_medRecon, NORMETOObject.CompareDateTimeAndId());
+                                ValneVo.RemoveAllMatching(muRecMedRecon_curr, muRecMedRecon_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                                 electSumCareRec.medicationReconciliation = true;
                                 electSumCareRec.medicationReconciliation_date = muRecMedRecon_curr.date;
@@ -973,10 +972,10 @@ namespace normeto.libs.MU
                             muRec_busy.messageId = muRec_curr.messageId;
 
                             List<MeaningfulUse_Record> muRecAllergyAlert_matchingMessageIdAndDateTimeList = SearchList_GetAllMatching<MeaningfulUse_Record>(muRec_busy, muRecAllergyAlert_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageId());
-                            if (NORMETOList.NotNullOrEmpty(muRecAllergyAlert_matchingMessageIdAndDateTimeList))
+                            if (ValneVo.NotNullOrEmpty(muRecAllergyAlert_matchingMessageIdAndDateTimeList))
                                 muRecAllergyAlert_tempAllergyListList = muRecAllergyAlert_matchingMessageIdAndDateTimeList;
                         }
-                        if (NORMETOList.NotNullOrEmpty(muRecAllergyAlert_tempAllergyListList))
+                        if (ValneVo.NotNullOrEmpty(muRecAllergyAlert_tempAllergyListList))
                         {
                             muRec_busy = new MeaningfulUse_Record();
                             if (encounter != null)
@@ -984,7 +983,7 @@ namespace normeto.libs.MU
                             else muRec_busy.date = muRec_curr.date.Value;
 
                             int? medAllergy_curr_index = null;
-                            NORMETOList.SearchList_GetFirstMatching(muRec_busy, muRecAllergyAlert_tempAllergyListList, NORMETOObject.CompareDate(), false, ref medAllergy_curr_index);
+                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecAllergyAlert_tempAllergyListList, NORMETOObject.CompareDate(), false, ref medAllergy_curr_index);
 
                             if (medAllergy_curr_index == null)
                                 continue;
@@ -1058,8 +1057,8 @@ namespace normeto.libs.MU
                                 muRecAllergyAlert_curr = medAlert_currMatching;
                                 // Removed from both lists so it is credited to one received
                                 // summary only.
-                                NORMETOList.RemoveAllMatching(muRecAllergyAlert_curr, muRecList_allergyAlert, NORMETOObject.CompareDateTimeAndId());
-                                NORMETOList.RemoveAllMatching(muRecAllergyAlert_curr, muRecAllergyAlert_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
+                                ValneVo.RemoveAllMatching(muRecAllergyAlert_curr, muRecList_allergyAlert, NORMETOObject.CompareDateTimeAndId());
+                                ValneVo.RemoveAllMatching(muRecAllergyAlert_curr, muRecAllergyAlert_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                                 electSumCareRec.allergyReconciliation = true;
                                 electSumCareRec.allergyReconciliation_date = muRecAllergyAlert_curr.date;
@@ -1076,10 +1075,10 @@ namespace normeto.libs.MU
                             muRec_busy.messageId = muRec_curr.messageId;
 
                             List<MeaningfulUse_Record> muRecProblemList_matchingMessageIdAndDateTimeList = SearchList_GetAllMatching<MeaningfulUse_Record>(muRec_busy, muRecProblemListTask_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageId());
-                            if (NORMETOList.NotNullOrEmpty(muRecProblemList_matchingMessageIdAndDateTimeList))
+                            if (ValneVo.NotNullOrEmpty(muRecProblemList_matchingMessageIdAndDateTimeList))
                                 muRecProblemList_tempProblemListList = muRecProblemList_matchingMessageIdAndDateTimeList;
                         }
-                        if (NORMETOList.NotNullOrEmpty(muRecProblemList_tempProblemListList))
+                        if (ValneVo.NotNullOrEmpty(muRecProblemList_tempProblemListList))
                         {
                             muRec_busy = new MeaningfulUse_Record();
                             if (encounter != null)
@@ -1087,7 +1086,7 @@ namespace normeto.libs.MU
                             else muRec_busy.date = muRec_curr.date.Value;
 
                             int? problemListTask_curr_index = null;
-                            NORMETOList.SearchList_GetFirstMatching(muRec_busy, muRecProblemList_tempProblemListList, NORMETOObject.CompareDate(), false, ref problemListTask_curr_index);
+                            ValneVo.SearchList_GetFirstMatching(muRec_busy, muRecProblemList_tempProblemListList, NORMETOObject.CompareDate(), false, ref problemListTask_curr_index);
 
                             if (problemListTask_curr_index == null)
                                 continue;
@@ -1160,8 +1159,8 @@ namespace normeto.libs.MU
                                 muRecProblemList_curr = probListTask_currMatching;
                                 // Removed from both lists so it is credited to one received
                                 // summary only.
-                                NORMETOList.RemoveAllMatching(muRecProblemList_curr, muRecList_problemList, NORMETOObject.CompareDateTimeAndId());
-                                NORMETOList.RemoveAllMatching(muRecProblemList_curr, muRecProblemListTask_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
+                                ValneVo.RemoveAllMatching(muRecProblemList_curr, muRecList_problemList, NORMETOObject.CompareDateTimeAndId());
+                                ValneVo.RemoveAllMatching(muRecProblemList_curr, muRecProblemListTask_dateTimeAndIdSortedList, MeaningfulUse_Record.CompareMessageIdAndDateTimeAndId());
 
                                 electSumCareRec.problemReconciliation = true;
                                 electSumCareRec.problemReconciliation_date = muRecProblemList_curr.date;
@@ -1175,17 +1174,17 @@ namespace normeto.libs.MU
             #region Portal Account status
             // Credential history entries are account-level with no doctor or location set. The
             // flag records whether access was gained.
-            if (NORMETOList.NotNullOrEmpty(patDataRetrievalCont.patPortalCredentialLog_dateTimeSorted_list))
+            if (ValneVo.NotNullOrEmpty(patDataRetrievalCont.patPortalCredentialLog_dateTimeSorted_list))
             {
                 foreach (PatientPortal_CredentialHistory_Log patPortalCredentialLog in patDataRetrievalCont.patPortalCredentialLog_dateTimeSorted_list)
                 {
                     PatientPortalAndApiAccess ppaaa_cond = new PatientPortalAndApiAccess(patPortalCredentialLog.userType, patPortalCredentialLog.refid);
                     DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.PatientPortalAccessStatus, ppaaa_cond, patPortalCredentialLog.acctid, null, null, patPortalCredentialLog.date);
                     dataWrap.boolValue = patPortalCredentialLog.gainedAccess;
-                    NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                    ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(patDataRetrievalCont.fileUsersLocal_dateTimeSorted_list))
+            if (ValneVo.NotNullOrEmpty(patDataRetrievalCont.fileUsersLocal_dateTimeSorted_list))
             {
                 foreach (FileUsers_Local fileUsersLocal in patDataRetrievalCont.fileUsersLocal_dateTimeSorted_list)
                 {
@@ -1196,7 +1195,7 @@ namespace normeto.libs.MU
 
                     dataWrap.boolValue = true;
 
-                    NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                    ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                 }
             }
             #endregion
@@ -1236,7 +1235,7 @@ namespace normeto.libs.MU
 
                             mcs_bsFieldsObj.startDateTime = encounter_startDT_muRecFile;
                             int? drlocid_Idx = null;
-                            NORMETOList.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, ref drlocid_Idx);
+                            ValneVo.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, ref drlocid_Idx);
 
                             if (!drlocid_Idx.HasValue)
                                 continue;
@@ -1388,7 +1387,7 @@ namespace normeto.libs.MU
                         muRecFile_busy.locid = locid;
                         muRecFile_busy.dataType = MeaningfulUse_Record.DataType.ProviderGavePatientOrAuthRepAccessToData;
                         List<MeaningfulUse_Record_File> muRecFileList_handouts = SearchList_GetAllMatching<MeaningfulUse_Record_File>(muRecFile_busy, patDataRetrievalCont.muRecFile_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataType());
-                        if (NORMETOList.NotNullOrEmpty(muRecFileList_handouts))
+                        if (ValneVo.NotNullOrEmpty(muRecFileList_handouts))
                         {
                             foreach (MeaningfulUse_Record_File muRec_handout in muRecFileList_handouts)
                             {
@@ -1397,7 +1396,7 @@ namespace normeto.libs.MU
                                     // The health-information entry runs from the handout date to
                                     // the date the file was deleted.
                                     DataWrapper dataWrap = new DataWrapper(EnumTypes.DataType.CommonAvenueStyle_PatientHealthInfoAcessOrTransmit, null, muRec_handout.acctid, muRec_handout.locid, muRec_handout.empid, muRec_handout.date, muRec_handout.destFileDeletedDate);
-                                    NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                    ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                                 }
 
                                 if (muRec_handout.isEducationResource)
@@ -1416,7 +1415,7 @@ namespace normeto.libs.MU
                                     if (muRec_handout.educationResourceIdentifiedDate.HasValue)
                                         dataWrap.mainStartDate = muRec_handout.educationResourceIdentifiedDate;
                                     else dataWrap.mainStartDate = muRec_handout.date;
-                                    NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                    ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                                 }
                             }
                         }
@@ -1426,7 +1425,7 @@ namespace normeto.libs.MU
             #endregion
 
             #region patFile
-            if (NORMETOList.NotNullOrEmpty(patDataRetrievalCont.patFile_empidAndLocidAndDateTimeSorted_list))
+            if (ValneVo.NotNullOrEmpty(patDataRetrievalCont.patFile_empidAndLocidAndDateTimeSorted_list))
             {
                 foreach (int docEmpid in docEmpidSortedList)
                 {
@@ -1436,7 +1435,7 @@ namespace normeto.libs.MU
                         patFile_busy.empid = docEmpid;
                         patFile_busy.locid = locid;
                         List<normeto.libs.PatFile> patFileList = SearchList_GetAllMatching<normeto.libs.PatFile>(patFile_busy, patDataRetrievalCont.patFile_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocid());
-                        if (NORMETOList.NotNullOrEmpty(patFileList))
+                        if (ValneVo.NotNullOrEmpty(patFileList))
                         {
                             foreach (normeto.libs.PatFile patFile in patFileList)
                             {
@@ -1454,7 +1453,7 @@ namespace normeto.libs.MU
                                     dataWrap.mainStartDate = patFile.identifiedAsPatientSpecificEducationResourceDate;
                                 else if (patFile.uploadedForPatientDate.HasValue)
                                     dataWrap.mainStartDate = patFile.uploadedForPatientDate;
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
                     }
@@ -1463,9 +1462,9 @@ namespace normeto.libs.MU
             #endregion
 
             #region Web Edching and Attaching Records
-            if (NORMETOList.NotNullOrEmpty(patDataRetrievalCont.patientLogPatientPortal_empidAndLocidAndDateTimeSorted_list))
+            if (ValneVo.NotNullOrEmpty(patDataRetrievalCont.patientLogPatientPortal_empidAndLocidAndDateTimeSorted_list))
             {
-                if (NORMETOList.NotNullOrEmpty(patDataRetrievalCont.mcs_dateTimeSorted_list))
+                if (ValneVo.NotNullOrEmpty(patDataRetrievalCont.mcs_dateTimeSorted_list))
                 {
                     foreach (PatientLog_Web patientLogPatientPortal in patDataRetrievalCont.patientLogPatientPortal_empidAndLocidAndDateTimeSorted_list)
                     {
@@ -1492,7 +1491,7 @@ namespace normeto.libs.MU
                         // Same rule as for handouts: the medical record needs a location above 0
                         // and must start at or before the log's date, and the smallest gap wins.
                         // Only the location is taken; the log's doctor is left as it is.
-                        NORMETOList.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, ref insertionIdx);
+                        ValneVo.SearchList_GetFirstMatching(mcs_bsFieldsObj, patDataRetrievalCont.mcs_dateTimeSorted_list, MedComp.CompareStartDateTime(), false, ref insertionIdx);
 
                         if (!insertionIdx.HasValue)
                             continue;
@@ -1578,7 +1577,7 @@ namespace normeto.libs.MU
                                     continue;
 
                                 DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_WebBasedSummOfCareEdchdAndAtchd, null, patientLogPatientPortal.acctid, patientLogPatientPortal.locid, patientLogPatientPortal.empid, patientLogPatientPortal.date);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
                     }
@@ -1606,7 +1605,7 @@ namespace normeto.libs.MU
                         foreach (MeaningfulUse_Record muRec_secMessHelper in muRecSecMessingHelperList)
                         {
                             DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessagingHelper, null, muRec_secMessHelper.acctid, muRec_secMessHelper.locid, muRec_secMessHelper.empid, muRec_secMessHelper.date);
-                            NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                            ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                         }
                     }
                 }
@@ -1641,7 +1640,7 @@ namespace normeto.libs.MU
                                     false
                                 );
                                 DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, secMess_cond, muRec_secXmitToPat.acctid, muRec_secXmitToPat.locid, muRec_secXmitToPat.empid, muRec_secXmitToPat.date);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
 
@@ -1662,7 +1661,7 @@ namespace normeto.libs.MU
                                     true
                                 );
                                 DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, secMess_cond, muRec_secReplyToPat.acctid, muRec_secReplyToPat.locid, muRec_secReplyToPat.empid, muRec_secReplyToPat.date);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
 
@@ -1683,7 +1682,7 @@ namespace normeto.libs.MU
                                     false
                                 );
                                 DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, secMess_cond, muRec_secXmitAndIncludePatInXmitToProv.acctid, muRec_secXmitAndIncludePatInXmitToProv.locid, muRec_secXmitAndIncludePatInXmitToProv.empid, muRec_secXmitAndIncludePatInXmitToProv.date);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
                     }
@@ -1717,7 +1716,7 @@ namespace normeto.libs.MU
                                     false
                                 );
                                 DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_SecureMessaging, null, remdr.acctid, remdr.locid, remdr.empid, remdr.msgDateTime);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
                     }
@@ -1742,7 +1741,7 @@ namespace normeto.libs.MU
                             foreach (MeaningfulUse_Record muRec_pgHealthData in muRecHealthGenData)
                             {
                                 DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_MinnHIN_PatientHealthDataGeneration, null, muRec_pgHealthData.acctid, muRec_pgHealthData.locid, muRec_pgHealthData.empid, muRec_pgHealthData.date);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
                     }
@@ -1769,7 +1768,7 @@ namespace normeto.libs.MU
                                 // record condition.
                                 ElectronicSummaryOfCareRecord elecSumOfCareRec_cond = new ElectronicSummaryOfCareRecord(muRecSecureEmail_xmitd.receiptReceived);
                                 DataWrapper dataWrap = new DataWrapper(normeto.libs.EnumTypes.DataType.CommonAvenueStyle_ElectSummOfCareHNTransmitted, elecSumOfCareRec_cond, muRecSecureEmail_xmitd.acctid, muRecSecureEmail_xmitd.locid, muRecSecureEmail_xmitd.empid, muRecSecureEmail_xmitd.date);
-                                NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                                ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                             }
                         }
                     }
@@ -1821,7 +1820,7 @@ namespace normeto.libs.MU
                             // Entries carry location 0 and are flagged true.
                             DataWrapper dataWrap = new DataWrapper(dt_cond, null, ehrFile_labTest.acctid, 0, ehrFile_labTest.empid, ehrFile_labTest.date);
                             dataWrap.boolValue = true;
-                            NORMETOList.Add(ref dataWrapListIdSorted, dataWrap);
+                            ValneVo.Add(ref dataWrapListIdSorted, dataWrap);
                         }
                     }
                 }
@@ -1934,13 +1933,13 @@ namespace normeto.libs.MU
             curr_dt = new DateTime(curr_dt.Year, curr_dt.Month, curr_dt.Day, 0, 0, 0, 0);
             // The patients table is always added to the requested tables, whatever the caller
             // passed.
-            normeto.opti.utilities.NORMETOList.AddValue(ref retrievalTableList, MassPatientDataQuery.Input.RetrievalTable.Patients); 
+            normeto.opti.utilities.ValneVo.AddValue(ref retrievalTableList, MassPatientDataQuery.Input.RetrievalTable.Patients); 
 
             // Retrieval by account needs at least one join table.
-            if (retrievalType.Equals(MassPatientDataQuery.Input.RetrievalType.Acctid) && normeto.opti.utilities.NORMETOList.getCount(joinOnTableList) <= 0)
+            if (retrievalType.Equals(MassPatientDataQuery.Input.RetrievalType.Acctid) && normeto.opti.utilities.ValneVo.getCount(joinOnTableList) <= 0)
                 throw new System.Exception();
 
-            if (retrievalType.Equals(MassPatientDataQuery.Input.RetrievalType.AllData) && normeto.opti.utilities.NORMETOList.getCount(retrievalTableList) <= 0)
+            if (retrievalType.Equals(MassPatientDataQuery.Input.RetrievalType.AllData) && normeto.opti.utilities.ValneVo.getCount(retrievalTableList) <= 0)
                 throw new System.Exception();
 
             MassPatientDataQuery massPatDataQuery_busy = new MassPatientDataQuery();
@@ -2053,11 +2052,11 @@ namespace normeto.libs.MU
                 if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap))
                     return;
 
-                appt_empidAndDateTimeSorted_list = NORMETOList.getNewList<normeto.libs.Schedule>(appt_dateTimeSorted_list);
-                NORMETOList.Sort(ref appt_empidAndDateTimeSorted_list, Schedule.CompareEmpidAndDateTime());
+                appt_empidAndDateTimeSorted_list = ValneVo.getNewList<normeto.libs.Schedule>(appt_dateTimeSorted_list);
+                ValneVo.Sort(ref appt_empidAndDateTimeSorted_list, Schedule.CompareEmpidAndDateTime());
 
-                inv_empidAndDateTimeSorted_list = NORMETOList.getNewList<normeto.libs.Invoice>(inv_dateTimeSorted_list);
-                NORMETOList.Sort(ref inv_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndDateTime());
+                inv_empidAndDateTimeSorted_list = ValneVo.getNewList<normeto.libs.Invoice>(inv_dateTimeSorted_list);
+                ValneVo.Sort(ref inv_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndDateTime());
 
                 if (normeto.opti.utilities.ThreadWrapper.cancelled(bwWrap))
                     return;
@@ -2086,38 +2085,38 @@ namespace normeto.libs.MU
                 ehrFile_labTest_busy.misc = 3;
                 ehrFile_labTest_dateTimeSorted_list = SearchList_GetAllMatching<File>(ehrFile_labTest_busy, ehrFile_miscAndDateTimeSorted_list, File.CompareMisc());
 
-                ehrFile_labTest_empidAndDateTimeSorted_list = NORMETOList.getNewList(ehrFile_labTest_dateTimeSorted_list);
-                NORMETOList.Sort(ref ehrFile_labTest_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndDateTime());
+                ehrFile_labTest_empidAndDateTimeSorted_list = ValneVo.getNewList(ehrFile_labTest_dateTimeSorted_list);
+                ValneVo.Sort(ref ehrFile_labTest_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndDateTime());
 
                 // Ordering by doctor, or by doctor and location, keeps each doctor's records
                 // together in date order. The first-record check for new patients in init2 relies
                 // on that.
-                mcs_empidAndDateTimeSorted_list = NORMETOList.getNewList(mcs_dateTimeSorted_list);
-                NORMETOList.Sort(ref mcs_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndDateTime());
+                mcs_empidAndDateTimeSorted_list = ValneVo.getNewList(mcs_dateTimeSorted_list);
+                ValneVo.Sort(ref mcs_empidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndDateTime());
 
-                mcs_empidAndLocidAndDateTimeSorted_list = NORMETOList.getNewList(mcs_dateTimeSorted_list);
-                NORMETOList.Sort(ref mcs_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
+                mcs_empidAndLocidAndDateTimeSorted_list = ValneVo.getNewList(mcs_dateTimeSorted_list);
+                ValneVo.Sort(ref mcs_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
 
-                patFile_empidAndLocidAndDateTimeSorted_list = NORMETOList.getNewList(patFile_dateTimeSorted_list);
-                NORMETOList.Sort(ref patFile_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
+                patFile_empidAndLocidAndDateTimeSorted_list = ValneVo.getNewList(patFile_dateTimeSorted_list);
+                ValneVo.Sort(ref patFile_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
 
-                muRec_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list = NORMETOList.getNewList(muRec_dateTimeSorted_list);
-                NORMETOList.Sort(ref muRec_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataTypeAndDateTimeAndId());
+                muRec_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list = ValneVo.getNewList(muRec_dateTimeSorted_list);
+                ValneVo.Sort(ref muRec_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataTypeAndDateTimeAndId());
 
-                muRecFile_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list = NORMETOList.getNewList(muRecFile_dateTimeSorted_list);
-                NORMETOList.Sort(ref muRecFile_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataTypeAndDateTimeAndId());
+                muRecFile_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list = ValneVo.getNewList(muRecFile_dateTimeSorted_list);
+                ValneVo.Sort(ref muRecFile_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataTypeAndDateTimeAndId());
 
-                muRecSecureEmail_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list = NORMETOList.getNewList(muRecSecureEmail_dateTimeSorted_list);
-                NORMETOList.Sort(ref muRecSecureEmail_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataTypeAndDateTimeAndId());
+                muRecSecureEmail_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list = ValneVo.getNewList(muRecSecureEmail_dateTimeSorted_list);
+                ValneVo.Sort(ref muRecSecureEmail_empidAndLocidAndDataTypeAndDateTimeAndIdSorted_list, MeaningfulUse_Record.CompareEmpidAndLocidAndDataTypeAndDateTimeAndId());
 
-                muRecEprescribePrescription_empidAndLocidAndDateTimeSorted_list = NORMETOList.getNewList(muRecEprescribePrescription_dateTimeSorted_list);
-                NORMETOList.Sort(ref muRecEprescribePrescription_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
+                muRecEprescribePrescription_empidAndLocidAndDateTimeSorted_list = ValneVo.getNewList(muRecEprescribePrescription_dateTimeSorted_list);
+                ValneVo.Sort(ref muRecEprescribePrescription_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
 
-                reminder_empidAndLocidAndDateTimeSorted_list = NORMETOList.getNewList(reminder_dateTimeSorted_list);
-                NORMETOList.Sort(ref reminder_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
+                reminder_empidAndLocidAndDateTimeSorted_list = ValneVo.getNewList(reminder_dateTimeSorted_list);
+                ValneVo.Sort(ref reminder_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
 
-                patientLogPatientPortal_empidAndLocidAndDateTimeSorted_list = NORMETOList.getNewList(patientLogPatientPortal_dateTimeSorted_list);
-                NORMETOList.Sort(ref patientLogPatientPortal_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
+                patientLogPatientPortal_empidAndLocidAndDateTimeSorted_list = ValneVo.getNewList(patientLogPatientPortal_dateTimeSorted_list);
+                ValneVo.Sort(ref patientLogPatientPortal_empidAndLocidAndDateTimeSorted_list, NORMETOObject.CompareEmpidAndLocidAndDateTime());
             }
 
             /// <summary>
@@ -2144,7 +2143,7 @@ namespace normeto.libs.MU
                     {
                         if (mc.empid < 1 || (!includeMedicalRecordsWithIgnoreMu && CNIcomponent.getBoolFromXML(mc.xml, ((int)MedRecFieldRef.eIgnoreForMU).ToString())))
                             continue;
-                        normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref docEmpidList, mc.empid, NORMETOInt.CompareNormal());
+                        normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref docEmpidList, mc.empid, NORMETOInt.CompareNormal());
                     }
                 }
                 if (NotNullOrEmpty<Schedule>(appt_dateTimeSorted_list))
@@ -2153,7 +2152,7 @@ namespace normeto.libs.MU
                     {
                         if (appt.empid < 1)
                             continue;
-                        normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref docEmpidList, appt.empid, NORMETOInt.CompareNormal());
+                        normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref docEmpidList, appt.empid, NORMETOInt.CompareNormal());
                     }
                 }
                 if (NotNullOrEmpty<Invoice>(inv_dateTimeSorted_list))
@@ -2162,16 +2161,16 @@ namespace normeto.libs.MU
                     {
                         if (inv.empid < 1)
                             continue;
-                        normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref docEmpidList, inv.empid, NORMETOInt.CompareNormal());
+                        normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref docEmpidList, inv.empid, NORMETOInt.CompareNormal());
                     }
                 }
 
                 int patPrimaryDrEmpid = 0;
                 patPrimaryDrEmpid = patient.getPrimaryDrEmpid();
                 if (patPrimaryDrEmpid > 0)
-                    normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref docEmpidList, patPrimaryDrEmpid, NORMETOInt.CompareNormal());
+                    normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref docEmpidList, patPrimaryDrEmpid, NORMETOInt.CompareNormal());
 
-                if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty<int>(docEmpidList))
+                if (normeto.opti.utilities.ValneVo.NotNullOrEmpty<int>(docEmpidList))
                 {
                     // Walked backwards so RemoveAt does not shift entries that are still to be
                     // checked.
@@ -2180,7 +2179,7 @@ namespace normeto.libs.MU
                         int empid = docEmpidList[i];
                         Employee busyEmp = new Employee();
                         busyEmp.empid = empid;
-                        Employee matchingEmp = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(busyEmp, appDataCont.employeeList, Employee.CompareEmpid());
+                        Employee matchingEmp = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(busyEmp, appDataCont.employeeList, Employee.CompareEmpid());
                         if
                         (
                             matchingEmp == null ||
@@ -2188,7 +2187,7 @@ namespace normeto.libs.MU
                             !NORMETO_String.NpiValidator.validate(matchingEmp.npi)
                         )
                         {
-                            normeto.opti.utilities.NORMETOList.RemoveAt(docEmpidList, i);
+                            normeto.opti.utilities.ValneVo.RemoveAt(docEmpidList, i);
                         }
                     }
                 }
@@ -2235,16 +2234,16 @@ namespace normeto.libs.MU
 
                 List<TimeSpan> timeSpanList = null;
                 if (timeSpan_appt_match.HasValue)
-                    NORMETOList.Add(ref timeSpanList, timeSpan_appt_match.Value);
+                    ValneVo.Add(ref timeSpanList, timeSpan_appt_match.Value);
                 if (timeSpan_mc_match.HasValue)
-                    NORMETOList.Add(ref timeSpanList, timeSpan_mc_match.Value);
+                    ValneVo.Add(ref timeSpanList, timeSpan_mc_match.Value);
                 if (timeSpan_inv_match.HasValue)
-                    NORMETOList.Add(ref timeSpanList, timeSpan_inv_match.Value);
+                    ValneVo.Add(ref timeSpanList, timeSpan_inv_match.Value);
 
-                if (NORMETOList.NotNullOrEmpty(timeSpanList))
+                if (ValneVo.NotNullOrEmpty(timeSpanList))
                 {
-                    NORMETOList.Sort(ref timeSpanList);
-                    TimeSpan? nearestTimeSpan = NORMETOList.getValueAtIndex(timeSpanList, (timeSpanList.Count - 1));
+                    ValneVo.Sort(ref timeSpanList);
+                    TimeSpan? nearestTimeSpan = ValneVo.getValueAtIndex(timeSpanList, (timeSpanList.Count - 1));
                     if (nearestTimeSpan != null)
                     {
                         // When gaps are equal, the appointment is preferred, then the medical
@@ -2292,14 +2291,14 @@ namespace normeto.libs.MU
                 T srchObj = new T();
                 srchObj.date = file.date;
                 int? dateTimeSortedList_matchingIdx = null;
-                T dateTimeSortedList_match = NORMETOList.SearchList_GetFirstMatching(srchObj, dateTimeSortedList, normeto.libs.NORMETOObject.CompareDateDay(), false, ref dateTimeSortedList_matchingIdx);
+                T dateTimeSortedList_match = ValneVo.SearchList_GetFirstMatching(srchObj, dateTimeSortedList, normeto.libs.NORMETOObject.CompareDateDay(), false, ref dateTimeSortedList_matchingIdx);
 
                 if (recordEmpidSetToDoc(dateTimeSortedList_match))
                     return dateTimeSortedList_match;
                 if (!dateTimeSortedList_matchingIdx.HasValue)
                     return default(T);
 
-                T dateTimeSortedList_preMatch = NORMETOList.getValueAtIndex(dateTimeSortedList, dateTimeSortedList_matchingIdx.Value);
+                T dateTimeSortedList_preMatch = ValneVo.getValueAtIndex(dateTimeSortedList, dateTimeSortedList_matchingIdx.Value);
                 if (!recordEmpidSetToDoc(dateTimeSortedList_preMatch))
                     dateTimeSortedList_preMatch = default(T);
 
@@ -2311,7 +2310,7 @@ namespace normeto.libs.MU
                 T dateTimeSortedList_before = default(T);
                 do
                 {
-                    dateTimeSortedList_before = NORMETOList.getValueAtIndex(dateTimeSortedList, searchIdx_prev);
+                    dateTimeSortedList_before = ValneVo.getValueAtIndex(dateTimeSortedList, searchIdx_prev);
                     if (dateTimeSortedList_before == null)
                     {
                         break;
@@ -2329,7 +2328,7 @@ namespace normeto.libs.MU
                 T dateTimeSortedList_after = default(T);
                 do
                 {
-                    dateTimeSortedList_after = NORMETOList.getValueAtIndex(dateTimeSortedList, searchIdx_next);
+                    dateTimeSortedList_after = ValneVo.getValueAtIndex(dateTimeSortedList, searchIdx_next);
                     if (dateTimeSortedList_after == null)
                     {
                         break;
@@ -2381,7 +2380,7 @@ namespace normeto.libs.MU
                 
                 Employee emp_busy = new Employee();
                 emp_busy.empid = rec.empid;
-                Employee emp_preMatch = normeto.opti.utilities.NORMETOList.SearchList_GetFirstMatching(emp_busy, appDataCont.employeeList, Employee.CompareEmpid());
+                Employee emp_preMatch = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(emp_busy, appDataCont.employeeList, Employee.CompareEmpid());
                 if (emp_preMatch == null || !emp_preMatch.doctor)
                     return false;
                 return true;
@@ -2403,7 +2402,7 @@ namespace normeto.libs.MU
                 }
                 normeto.libs.Patient pat_busy = new normeto.libs.Patient();
                 pat_busy.acctid = acctid;
-                patient = NORMETOList.SearchList_GetFirstMatching(pat_busy, massPatDataQuery_output.output_patient_acctidSorted_list, NORMETOObject.CompareAcctid());
+                patient = ValneVo.SearchList_GetFirstMatching(pat_busy, massPatDataQuery_output.output_patient_acctidSorted_list, NORMETOObject.CompareAcctid());
 
                 normeto.libs.MedComp mc_busy = new normeto.libs.MedComp();
                 mc_busy.acctid = acctid;

@@ -1,6 +1,4 @@
-using NORMETO.UI.Utilities;
 using normeto.opti.utilities;
-using opti.utilities;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -192,7 +190,7 @@ namespace normeto.libs.Messaging
             List<RALNEDORMessageEntity> fromEntityList = null;
             if (parentMessageViewer.selRalnedorMsg.generateSendingEntity() != null)
             {
-                NORMETOList.Add(ref fromEntityList, parentMessageViewer.selRalnedorMsg.generateSendingEntity());
+                ValneVo.Add(ref fromEntityList, parentMessageViewer.selRalnedorMsg.generateSendingEntity());
             }
 
             fromTB.Text = RALNEDORMessageEntity.printListOf(fromEntityList);
@@ -204,7 +202,7 @@ namespace normeto.libs.Messaging
                 RALNEDORMessage replyMsgCopy = (RALNEDORMessage)replyMsg.MakeCopy<RALNEDORMessage>(true, true);
 
                 List<RALNEDORMessageEntity> receivingList = null;
-                NORMETOList.Add(ref receivingList, replyMsgCopy.generateSendingEntity());
+                ValneVo.Add(ref receivingList, replyMsgCopy.generateSendingEntity());
                 // The sender of the replied-to message becomes a To recipient of the reply.
                 RALNEDORMessageEntity.setListOf(receivingList, RALNEDORMessageEntity.SendingType.To, false);
 
@@ -248,7 +246,7 @@ namespace normeto.libs.Messaging
                                     // appears in the sender list, or when it was a BCC recipient
                                     // and the current user is not a master admin. Ordinary users
                                     // therefore never carry BCC names into a reply.
-                                    bool removeEntity = NORMETOList.SearchList_GetFirstMatching(entityItem, receivingList, RALNEDORMessageEntity.CompareEmpid()) != null || entityItem.empid == admEmpid ||
+                                    bool removeEntity = ValneVo.SearchList_GetFirstMatching(entityItem, receivingList, RALNEDORMessageEntity.CompareEmpid()) != null || entityItem.empid == admEmpid ||
                                         (entityItem.sendingType == RALNEDORMessageEntity.SendingType.BlindCarbonCopy && !NORMETOAdmin.Admin.getEmployee(admEmpid).master_admin);
                                     if (removeEntity)
                                     {
@@ -257,7 +255,7 @@ namespace normeto.libs.Messaging
                                 }
                                 else if (entityItem.entityType.Equals(RALNEDORMessageEntity.EntityType.Machine))
                                 {
-                                    bool removeEntity = NORMETOList.SearchList_GetFirstMatching(entityItem, receivingList, RALNEDORMessageEntity.CompareComputerName()) != null || entityItem.computerName == admCompName ||
+                                    bool removeEntity = ValneVo.SearchList_GetFirstMatching(entityItem, receivingList, RALNEDORMessageEntity.CompareComputerName()) != null || entityItem.computerName == admCompName ||
                                         (entityItem.sendingType == RALNEDORMessageEntity.SendingType.BlindCarbonCopy && !NORMETOAdmin.Admin.getEmployee(admEmpid).master_admin);
                                     if (removeEntity)
                                     {
@@ -315,7 +313,7 @@ namespace normeto.libs.Messaging
             List<RALNEDORMessageEntity> fromEntityList = null;
             if (parentMessageViewer.selRalnedorMsg.generateSendingEntity() != null)
             {
-                NORMETOList.Add(ref fromEntityList, parentMessageViewer.selRalnedorMsg.generateSendingEntity());
+                ValneVo.Add(ref fromEntityList, parentMessageViewer.selRalnedorMsg.generateSendingEntity());
             }
             fromTB.Text = RALNEDORMessageEntity.printListOf(fromEntityList);
             setReceivingEmpTBs(parentMessageViewer.selRalnedorMsg);
@@ -417,7 +415,7 @@ namespace normeto.libs.Messaging
                     parentMessageViewer.selRalnedorMsg.sentDate = NORMETOClock.getNow();
 
                     updateConditionCollection = new SqlQueryConditionCollection();
-                    SqlColumn targetSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.Mail), SqlColumn.CompareName());
+                    SqlColumn targetSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.Mail), SqlColumn.CompareName());
                     updateConditionCollection.setColumn(new SqlQueryCondition(new SqlColumnValue(targetSqlColumn, parentMessageViewer.selRalnedorMsg.sentDate.Value)));
                 }
 
@@ -533,7 +531,7 @@ namespace normeto.libs.Messaging
             // employee and/or machine. Anyone else sees none.
             if (messageRules.isFromMeOrMyMachine)
             {
-                genericEntityList = NORMETOList.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.BlindCarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
+                genericEntityList = ValneVo.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.BlindCarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
                 bccTB.Text = RALNEDORMessageEntity.printListOf(genericEntityList);
             }
             else if (messageRules.isToMeBcc || messageRules.isToMyMachineBcc)
@@ -554,10 +552,10 @@ namespace normeto.libs.Messaging
                 bccTB.Text = string.Empty;
             }
 
-            genericEntityList = NORMETOList.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.To), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
+            genericEntityList = ValneVo.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.To), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
             toTB.Text = RALNEDORMessageEntity.printListOf(genericEntityList);
 
-            genericEntityList = NORMETOList.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.CarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
+            genericEntityList = ValneVo.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.CarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
             ccTB.Text = RALNEDORMessageEntity.printListOf(genericEntityList);
         }
 
@@ -720,9 +718,9 @@ namespace normeto.libs.Messaging
                 string admCompName = NORMETOAdmin.getHostName(true);
                 if (admEmpid > 0)
                 {
-                    NORMETOList.Add(ref defaultEmpidList, admEmpid);
+                    ValneVo.Add(ref defaultEmpidList, admEmpid);
                 }
-                NORMETOList.Add(ref defaultCompNameList, admCompName);
+                ValneVo.Add(ref defaultCompNameList, admCompName);
             }
 
             // The picker is read-only when the message cannot be edited. Its result arrives in
@@ -847,13 +845,13 @@ namespace normeto.libs.Messaging
             List<RALNEDORMessageEntity> receivingEntityList = parentMessageViewer.selRalnedorMsg.generateReceivingEntityList();
 
             List<RALNEDORMessageEntity> genericEntityList = null;
-            genericEntityList = NORMETOList.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.To), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
+            genericEntityList = ValneVo.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.To), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
             toTB.Text = RALNEDORMessageEntity.printListOf(genericEntityList);
 
-            genericEntityList = NORMETOList.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.CarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
+            genericEntityList = ValneVo.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.CarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
             ccTB.Text = RALNEDORMessageEntity.printListOf(genericEntityList);
 
-            genericEntityList = NORMETOList.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.BlindCarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
+            genericEntityList = ValneVo.SearchList_GetAllMatching(new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.BlindCarbonCopy), receivingEntityList, RALNEDORMessageEntity.CompareSendingType());
             bccTB.Text = RALNEDORMessageEntity.printListOf(genericEntityList);
         }
         #endregion Employee Selection

@@ -139,7 +139,7 @@ namespace normeto.libs.Messaging {
                 // prompts if any change other than EditedEntities is present. For example,
                 // [EditedEntities] alone gives false, and [EditedEntities, EditedUrgency] gives
                 // true.
-                if (!((NORMETOList.NotNullOrEmpty(typeList)) && (!isRead)) || (!NORMETOStringBuilder.isReady(userNotesSb, true))) {
+                if (!((ValneVo.NotNullOrEmpty(typeList)) && (!isRead)) || (!NORMETOStringBuilder.isReady(userNotesSb, true))) {
                     return false;
                 }
                 else if ((!((!(typeList.Contains(Type.NewEntities))) && (!(typeList.Contains(Type.RemovedEntities))) && (!(typeList.Contains(Type.EditedUrgency))) && (!(typeList.Contains(Type.EditedSubject))))) || typeList.Contains(Type.EditedNotes)) {
@@ -230,7 +230,7 @@ namespace normeto.libs.Messaging {
                                 new SqlColumn("receiving_computer_name_bcc_list", SqlColumn.DataType.String),
                             }));
 
-                            NORMETOList.Sort(ref sqlColumnList_mail, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList_mail, SqlColumn.CompareName());
                             // The flag is set only after the list is filled and sorted, so a
                             // thread that sees it as true never gets a partial list.
                             sqlColumnList_mail_isInit = true;
@@ -262,7 +262,7 @@ namespace normeto.libs.Messaging {
                                 new SqlColumn("sent_datetime", SqlColumn.DataType.DateTime),
                             }));
 
-                            NORMETOList.Sort(ref sqlColumnList_im, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList_im, SqlColumn.CompareName());
                             sqlColumnList_im_isInit = true;
                         }
                     }
@@ -311,7 +311,7 @@ namespace normeto.libs.Messaging {
         /// <summary>
         /// Two nulls compare equal. isDraft, changes, lastModifiedDate and the per-viewer flags are
         /// not compared, so messages differing only in those count as equal. Recipient lists
-        /// compare through NORMETOList.ListEquals, and the remaining fields through the base
+        /// compare through ValneVo.ListEquals, and the remaining fields through the base
         /// object.
         /// </summary>
         public static bool Equals(RALNEDORMessage a, RALNEDORMessage b) {
@@ -345,22 +345,22 @@ namespace normeto.libs.Messaging {
             if (!object.Equals(a.fromComputerName, b.fromComputerName)) {
                 return false;
             }
-            if (!NORMETOList.ListEquals(a.receivingEmpids, b.receivingEmpids)) {
+            if (!ValneVo.ListEquals(a.receivingEmpids, b.receivingEmpids)) {
                 return false;
             }
-            if (!NORMETOList.ListEquals(a.receivingEmpids_cc, b.receivingEmpids_cc)) {
+            if (!ValneVo.ListEquals(a.receivingEmpids_cc, b.receivingEmpids_cc)) {
                 return false;
             }
-            if (!NORMETOList.ListEquals(a.receivingEmpids_bcc, b.receivingEmpids_bcc)) {
+            if (!ValneVo.ListEquals(a.receivingEmpids_bcc, b.receivingEmpids_bcc)) {
                 return false;
             }
-            if (!NORMETOList.ListEquals(a.receivingCompNames, b.receivingCompNames)) {
+            if (!ValneVo.ListEquals(a.receivingCompNames, b.receivingCompNames)) {
                 return false;
             }
-            if (!NORMETOList.ListEquals(a.receivingCompNames_cc, b.receivingCompNames_cc)) {
+            if (!ValneVo.ListEquals(a.receivingCompNames_cc, b.receivingCompNames_cc)) {
                 return false;
             }
-            if (!NORMETOList.ListEquals(a.receivingCompNames_bcc, b.receivingCompNames_bcc)) {
+            if (!ValneVo.ListEquals(a.receivingCompNames_bcc, b.receivingCompNames_bcc)) {
                 return false;
             }
             if (!string.Equals(a.notes, b.notes)) {
@@ -645,20 +645,20 @@ namespace normeto.libs.Messaging {
                     (sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
                 ) {
                 if (threadTableNumber.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, threadTableNumber.Value)));
                 }
                 if (threadId.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, threadId.Value)));
                 }
 
                 // getting from entity columns
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_entity_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_entity_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)fromEntityType)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_empid"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_empid"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fromEmpid)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_computer_name"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_computer_name"), SqlColumnList, SqlColumn.CompareName());
                 // A null computer name is passed through convertWhereNullIsEmpty here and in
                 // getSqlSelectIdColumnInfo, so the value written and the value later matched go
                 // through the same conversion.
@@ -666,10 +666,10 @@ namespace normeto.libs.Messaging {
 
                 // getting from creating columns
                 if (creatingEmpid.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, creatingEmpid.Value)));
                 }
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, creatingComputer)));
             }
 
@@ -678,32 +678,32 @@ namespace normeto.libs.Messaging {
                 (sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             ) {
                 // getting subject/notes field columns
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, notes)));
 
                 // Only the mail table has is_draft, urgency and the recipient list columns. IM
                 // messages store just the sender, creator, notes and sent date.
                 if (threadType.Equals(RALNEDORMessageThread.ThreadType.Mail)) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_draft"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_draft"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, isDraft)));
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("urgency"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("urgency"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, urgency)));
 
                     // set the receivingEmp/CompNames into column lists
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receiving_empid_list"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receiving_empid_list"), SqlColumnList, SqlColumn.CompareName());
                     // Recipients are stored as one comma-joined string per list.
                     // setMemberFromSqlValue splits them on "," again, so a computer name that
                     // contains a comma would not read back as one entry.
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(receivingEmpids, ",", true, false, null))));
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receiving_empid_cc_list"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receiving_empid_cc_list"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(receivingEmpids_cc, ",", true, false, null))));
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receiving_empid_bcc_list"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receiving_empid_bcc_list"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(receivingEmpids_bcc, ",", true, false, null))));
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receiving_computer_name_list"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receiving_computer_name_list"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(receivingCompNames, ",", true, false, null))));
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receiving_computer_name_cc_list"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receiving_computer_name_cc_list"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(receivingCompNames_cc, ",", true, false, null))));
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receiving_computer_name_bcc_list"), SqlColumnList, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receiving_computer_name_bcc_list"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(receivingCompNames_bcc, ",", true, false, null))));
                 }
             }
@@ -729,39 +729,39 @@ namespace normeto.libs.Messaging {
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl) {
             SqlColumn col = null;
             colColl = new SqlColumnCollection();
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             colColl.setColumn(col);
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             colColl.setColumn(col);
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             colColl.setColumn(col);
             condColl = new SqlQueryConditionCollection();
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
 
             // comparing creating columns
             if (creatingEmpid.HasValue) {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, creatingEmpid)));
             }
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, creatingComputer)));
 
             // comparing from entity columns
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_entity_type"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_entity_type"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)fromEntityType)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_empid"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_empid"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fromEmpid)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_computer_name"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_computer_name"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.convertWhereNullIsEmpty(fromComputerName))));
 
             // comparing thread table/id columns
             if (threadTableNumber.HasValue) {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, threadTableNumber.Value)));
             }
             if (threadId.HasValue) {
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnListStatic(threadType), SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, threadId.Value)));
             }
         }
@@ -819,11 +819,11 @@ namespace normeto.libs.Messaging {
                     if (!string.IsNullOrEmpty(str1)) {
                         strList = NORMETOString.Split(str1, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     }
-                    if (NORMETOList.NotNullOrEmpty(strList)) {
+                    if (ValneVo.NotNullOrEmpty(strList)) {
                         foreach (string str2 in strList) {
                             int myInt = 0;
                             if (int.TryParse(str2, out myInt) && myInt > 0) {
-                                NORMETOList.InsertIntoSortedList(ref receivingEmpids, myInt, NORMETOInt.CompareNormal());
+                                ValneVo.InsertIntoSortedList(ref receivingEmpids, myInt, NORMETOInt.CompareNormal());
                             }
                         }
                     }
@@ -834,11 +834,11 @@ namespace normeto.libs.Messaging {
                     if (!string.IsNullOrEmpty(str1)) {
                         strList = NORMETOString.Split(str1, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     }
-                    if (NORMETOList.NotNullOrEmpty(strList)) {
+                    if (ValneVo.NotNullOrEmpty(strList)) {
                         foreach (string str2 in strList) {
                             int myInt = 0;
                             if (int.TryParse(str2, out myInt) && myInt > 0) {
-                                NORMETOList.InsertIntoSortedList(ref receivingEmpids_cc, myInt, NORMETOInt.CompareNormal());
+                                ValneVo.InsertIntoSortedList(ref receivingEmpids_cc, myInt, NORMETOInt.CompareNormal());
                             }
                         }
                     }
@@ -849,11 +849,11 @@ namespace normeto.libs.Messaging {
                     if (!string.IsNullOrEmpty(str1)) {
                         strList = NORMETOString.Split(str1, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     }
-                    if (NORMETOList.NotNullOrEmpty(strList)) {
+                    if (ValneVo.NotNullOrEmpty(strList)) {
                         foreach (string str2 in strList) {
                             int myInt = 0;
                             if (int.TryParse(str2, out myInt) && myInt > 0) {
-                                NORMETOList.InsertIntoSortedList(ref receivingEmpids_bcc, myInt, NORMETOInt.CompareNormal());
+                                ValneVo.InsertIntoSortedList(ref receivingEmpids_bcc, myInt, NORMETOInt.CompareNormal());
                             }
                         }
                     }
@@ -865,9 +865,9 @@ namespace normeto.libs.Messaging {
                         strList = NORMETOString.Split(str1, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     }
                     // Computer names are taken as split, with no validation or trimming.
-                    if (NORMETOList.NotNullOrEmpty(strList)) {
+                    if (ValneVo.NotNullOrEmpty(strList)) {
                         foreach (string str2 in strList) {
-                            NORMETOList.InsertIntoSortedList(ref receivingCompNames, str2, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref receivingCompNames, str2, NORMETOString.CompareNormal());
                         }
                     }
                     break;
@@ -877,9 +877,9 @@ namespace normeto.libs.Messaging {
                     if (!string.IsNullOrEmpty(str1)) {
                         strList = NORMETOString.Split(str1, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     }
-                    if (NORMETOList.NotNullOrEmpty(strList)) {
+                    if (ValneVo.NotNullOrEmpty(strList)) {
                         foreach (string str2 in strList) {
-                            NORMETOList.InsertIntoSortedList(ref receivingCompNames_cc, str2, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref receivingCompNames_cc, str2, NORMETOString.CompareNormal());
                         }
                     }
                     break;
@@ -889,9 +889,9 @@ namespace normeto.libs.Messaging {
                     if (!string.IsNullOrEmpty(str1)) {
                         strList = NORMETOString.Split(str1, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     }
-                    if (NORMETOList.NotNullOrEmpty(strList)) {
+                    if (ValneVo.NotNullOrEmpty(strList)) {
                         foreach (string str2 in strList) {
-                            NORMETOList.InsertIntoSortedList(ref receivingCompNames_bcc, str2, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref receivingCompNames_bcc, str2, NORMETOString.CompareNormal());
                         }
                     }
                     break;
@@ -928,10 +928,10 @@ namespace normeto.libs.Messaging {
             string computer = NORMETOAdmin.getHostName(true);
             List<int> empidList = null;
             if (empid.HasValue) {
-                NORMETOList.Add(ref empidList, empid.Value);
+                ValneVo.Add(ref empidList, empid.Value);
             }
             List<string> computerList = null;
-            NORMETOList.Add(ref computerList, computer);
+            ValneVo.Add(ref computerList, computer);
             RALNEDORMessage_User_Action.ObjSqlHandler ralnedorMsgSqlHandler = new RALNEDORMessage_User_Action.ObjSqlHandler(ralnedorMsg.threadType);
             // The lookup key is sourceTableNumber plus id. The delete goes to the action table
             // matching this message's threadType.
@@ -962,40 +962,40 @@ namespace normeto.libs.Messaging {
         /// </summary>
         public List<RALNEDORMessageEntity> generateReceivingEntityList() {
             List<RALNEDORMessageEntity> receivingList = null;
-            if (NORMETOList.NotNullOrEmpty(receivingEmpids)) {
+            if (ValneVo.NotNullOrEmpty(receivingEmpids)) {
                 foreach (int empid in receivingEmpids) {
                     RALNEDORMessageEntity ralnedorMsgEntity = new RALNEDORMessageEntity(empid, RALNEDORMessageEntity.SendingType.To);
-                    NORMETOList.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
+                    ValneVo.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(receivingEmpids_cc)) {
+            if (ValneVo.NotNullOrEmpty(receivingEmpids_cc)) {
                 foreach (int empid in receivingEmpids_cc) {
                     RALNEDORMessageEntity ralnedorMsgEntity = new RALNEDORMessageEntity(empid, RALNEDORMessageEntity.SendingType.CarbonCopy);
-                    NORMETOList.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
+                    ValneVo.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(receivingEmpids_bcc)) {
+            if (ValneVo.NotNullOrEmpty(receivingEmpids_bcc)) {
                 foreach (int empid in receivingEmpids_bcc) {
                     RALNEDORMessageEntity ralnedorMsgEntity = new RALNEDORMessageEntity(empid, RALNEDORMessageEntity.SendingType.BlindCarbonCopy);
-                    NORMETOList.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
+                    ValneVo.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(receivingCompNames)) {
+            if (ValneVo.NotNullOrEmpty(receivingCompNames)) {
                 foreach (string compName in receivingCompNames) {
                     RALNEDORMessageEntity ralnedorMsgEntity = new RALNEDORMessageEntity(compName, RALNEDORMessageEntity.SendingType.To);
-                    NORMETOList.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
+                    ValneVo.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(receivingCompNames_cc)) {
+            if (ValneVo.NotNullOrEmpty(receivingCompNames_cc)) {
                 foreach (string compName in receivingCompNames_cc) {
                     RALNEDORMessageEntity ralnedorMsgEntity = new RALNEDORMessageEntity(compName, RALNEDORMessageEntity.SendingType.CarbonCopy);
-                    NORMETOList.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
+                    ValneVo.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(receivingCompNames_bcc)) {
+            if (ValneVo.NotNullOrEmpty(receivingCompNames_bcc)) {
                 foreach (string compName in receivingCompNames_bcc) {
                     RALNEDORMessageEntity ralnedorMsgEntity = new RALNEDORMessageEntity(compName, RALNEDORMessageEntity.SendingType.BlindCarbonCopy);
-                    NORMETOList.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
+                    ValneVo.InsertIntoSortedList<RALNEDORMessageEntity>(ref receivingList, ralnedorMsgEntity, RALNEDORMessageEntity.CompareSendingType(), true);
                 }
             }
             return receivingList;
@@ -1065,7 +1065,7 @@ namespace normeto.libs.Messaging {
                 receivingCompNames_cc = null;
                 receivingCompNames_bcc = null;
             }
-            if (!NORMETOList.NotNullOrEmpty(entityList)) {
+            if (!ValneVo.NotNullOrEmpty(entityList)) {
                 return;
             }
             foreach (RALNEDORMessageEntity ralnedorMsgEntity in entityList) {
@@ -1083,19 +1083,19 @@ namespace normeto.libs.Messaging {
                         // list removes the same value from the other two, so later entries win.
                         // For example, empid 7 given first as To and then as Cc ends up only in
                         // receivingEmpids_cc.
-                        NORMETOList.InsertIntoSortedList(ref receivingEmpids, ralnedorMsgEntity.empid.Value, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_cc, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_bcc, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingEmpids, ralnedorMsgEntity.empid.Value, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_cc, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_bcc, NORMETOInt.CompareNormal());
                     }
                     else if (ralnedorMsgEntity.sendingType.Equals(RALNEDORMessageEntity.SendingType.CarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingEmpids_cc, ralnedorMsgEntity.empid.Value, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_bcc, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingEmpids_cc, ralnedorMsgEntity.empid.Value, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_bcc, NORMETOInt.CompareNormal());
                     }
                     else if (ralnedorMsgEntity.sendingType.Equals(RALNEDORMessageEntity.SendingType.BlindCarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingEmpids_bcc, ralnedorMsgEntity.empid.Value, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_cc, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingEmpids_bcc, ralnedorMsgEntity.empid.Value, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.empid.Value, receivingEmpids_cc, NORMETOInt.CompareNormal());
                     }
                 }
                 else if (ralnedorMsgEntity.entityType.Equals(RALNEDORMessageEntity.EntityType.Machine)) {
@@ -1106,19 +1106,19 @@ namespace normeto.libs.Messaging {
                     if (ralnedorMsgEntity.sendingType.Equals(RALNEDORMessageEntity.SendingType.None) ||
                         ralnedorMsgEntity.sendingType.Equals(RALNEDORMessageEntity.SendingType.To)
                         ) {
-                        NORMETOList.InsertIntoSortedList(ref receivingCompNames, ralnedorMsgEntity.computerName, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_cc, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_bcc, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingCompNames, ralnedorMsgEntity.computerName, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_cc, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_bcc, NORMETOString.CompareNormal());
                     }
                     else if (ralnedorMsgEntity.sendingType.Equals(RALNEDORMessageEntity.SendingType.CarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingCompNames_cc, ralnedorMsgEntity.computerName, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_bcc, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingCompNames_cc, ralnedorMsgEntity.computerName, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_bcc, NORMETOString.CompareNormal());
                     }
                     else if (ralnedorMsgEntity.sendingType.Equals(RALNEDORMessageEntity.SendingType.BlindCarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingCompNames_bcc, ralnedorMsgEntity.computerName, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_cc, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingCompNames_bcc, ralnedorMsgEntity.computerName, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(ralnedorMsgEntity.computerName, receivingCompNames_cc, NORMETOString.CompareNormal());
                     }
                 }
             }
@@ -1130,54 +1130,54 @@ namespace normeto.libs.Messaging {
         /// </summary>
         public void updateReceivingEntities(List<Employee> selEmpList, List<Computer> selCompList, RALNEDORMessageEntity.SendingType sendingType) {
             if (sendingType.Equals(RALNEDORMessageEntity.SendingType.To)) {
-                NORMETOList.Clear(receivingEmpids);
-                NORMETOList.Clear(receivingCompNames);
+                ValneVo.Clear(receivingEmpids);
+                ValneVo.Clear(receivingCompNames);
             }
             else if (sendingType.Equals(RALNEDORMessageEntity.SendingType.CarbonCopy)) {
-                NORMETOList.Clear(receivingEmpids_cc);
-                NORMETOList.Clear(receivingCompNames_cc);
+                ValneVo.Clear(receivingEmpids_cc);
+                ValneVo.Clear(receivingCompNames_cc);
             }
             else if (sendingType.Equals(RALNEDORMessageEntity.SendingType.BlindCarbonCopy)) {
-                NORMETOList.Clear(receivingEmpids_bcc);
-                NORMETOList.Clear(receivingCompNames_bcc);
+                ValneVo.Clear(receivingEmpids_bcc);
+                ValneVo.Clear(receivingCompNames_bcc);
             }
-            if (NORMETOList.NotNullOrEmpty(selEmpList)) {
+            if (ValneVo.NotNullOrEmpty(selEmpList)) {
                 foreach (Employee e in selEmpList) {
                     if (sendingType.Equals(RALNEDORMessageEntity.SendingType.To)) {
                         // The same move-between-slots rule as setReceiving applies: a selected
                         // employee or computer is dropped from the other two slots.
-                        NORMETOList.InsertIntoSortedList(ref receivingEmpids, e.empid, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(e.empid, receivingEmpids_cc, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(e.empid, receivingEmpids_bcc, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingEmpids, e.empid, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(e.empid, receivingEmpids_cc, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(e.empid, receivingEmpids_bcc, NORMETOInt.CompareNormal());
                     }
                     else if (sendingType.Equals(RALNEDORMessageEntity.SendingType.CarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingEmpids_cc, e.empid, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(e.empid, receivingEmpids, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(e.empid, receivingEmpids_bcc, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingEmpids_cc, e.empid, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(e.empid, receivingEmpids, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(e.empid, receivingEmpids_bcc, NORMETOInt.CompareNormal());
                     }
                     else if (sendingType.Equals(RALNEDORMessageEntity.SendingType.BlindCarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingEmpids_bcc, e.empid, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(e.empid, receivingEmpids, NORMETOInt.CompareNormal());
-                        NORMETOList.RemoveAllMatching(e.empid, receivingEmpids_cc, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingEmpids_bcc, e.empid, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(e.empid, receivingEmpids, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(e.empid, receivingEmpids_cc, NORMETOInt.CompareNormal());
                     }
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(selCompList)) {
+            if (ValneVo.NotNullOrEmpty(selCompList)) {
                 foreach (Computer m in selCompList) {
                     if (sendingType.Equals(RALNEDORMessageEntity.SendingType.To)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingCompNames, m.name, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(m.name, receivingCompNames_cc, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(m.name, receivingCompNames_bcc, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingCompNames, m.name, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(m.name, receivingCompNames_cc, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(m.name, receivingCompNames_bcc, NORMETOString.CompareNormal());
                     }
                     else if (sendingType.Equals(RALNEDORMessageEntity.SendingType.CarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingCompNames_cc, m.name, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(m.name, receivingCompNames, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(m.name, receivingCompNames_bcc, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingCompNames_cc, m.name, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(m.name, receivingCompNames, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(m.name, receivingCompNames_bcc, NORMETOString.CompareNormal());
                     }
                     else if (sendingType.Equals(RALNEDORMessageEntity.SendingType.BlindCarbonCopy)) {
-                        NORMETOList.InsertIntoSortedList(ref receivingCompNames_bcc, m.name, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(m.name, receivingCompNames, NORMETOString.CompareNormal());
-                        NORMETOList.RemoveAllMatching(m.name, receivingCompNames_cc, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref receivingCompNames_bcc, m.name, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(m.name, receivingCompNames, NORMETOString.CompareNormal());
+                        ValneVo.RemoveAllMatching(m.name, receivingCompNames_cc, NORMETOString.CompareNormal());
                     }
                 }
             }
@@ -1214,7 +1214,7 @@ namespace normeto.libs.Messaging {
                     strSb.Append(", ");
                 }
                 strSb.Append("From: ");
-                Employee emp = NORMETOList.SearchList_GetFirstMatching(new Employee(fromEmpid), empList, Employee.CompareEmpid());
+                Employee emp = ValneVo.SearchList_GetFirstMatching(new Employee(fromEmpid), empList, Employee.CompareEmpid());
                 if (emp != null) {
                     strSb.Append(emp.getProName());
                 }
@@ -1223,11 +1223,11 @@ namespace normeto.libs.Messaging {
                 }
             }
             List<RALNEDORMessageEntity> receivingList = this.generateReceivingEntityList();
-            if (NORMETOList.NotNullOrEmpty(receivingList)) {
+            if (ValneVo.NotNullOrEmpty(receivingList)) {
                 RALNEDORMessageRules ralnedorMsgRules = RALNEDORMessageRules.getRALNEDORMessageRules(this.threadType, null, this, null);
                 List<RALNEDORMessageEntity> selList = null;
                 string printStr = null;
-                selList = NORMETOList.SearchList_GetAllMatching(
+                selList = ValneVo.SearchList_GetAllMatching(
                     new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.To),
                     receivingList,
                     RALNEDORMessageEntity.CompareSendingType());
@@ -1238,7 +1238,7 @@ namespace normeto.libs.Messaging {
                     }
                     strSb.Append("To: ").Append(printStr);
                 }
-                selList = NORMETOList.SearchList_GetAllMatching(
+                selList = ValneVo.SearchList_GetAllMatching(
                     new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.CarbonCopy),
                     receivingList,
                     RALNEDORMessageEntity.CompareSendingType());
@@ -1257,7 +1257,7 @@ namespace normeto.libs.Messaging {
                 // shown, and only if they are themselves a bcc recipient, so other blind
                 // recipients never appear in the list text.
                 if (ralnedorMsgRules.isFromMeOrMyMachine) {
-                    selList = NORMETOList.SearchList_GetAllMatching(
+                    selList = ValneVo.SearchList_GetAllMatching(
                         new RALNEDORMessageEntity(RALNEDORMessageEntity.SendingType.BlindCarbonCopy),
                         receivingList,
                         RALNEDORMessageEntity.CompareSendingType());

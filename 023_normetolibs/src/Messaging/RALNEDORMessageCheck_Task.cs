@@ -99,10 +99,10 @@ namespace normeto.libs.Messaging
                 // The combined lists merge the from and to values into one sorted list each.
                 // Example: fromEmpid 12 and toEmpid 5 give bothEmpids [12], empids [5], and both
                 // values in empidsAndFunctionalRoles.
-                NORMETOList.InsertListIntoSortedList<int>(ref empidsAndFunctionalRoles, bothEmpids, NORMETOInt.CompareNormal(), false);
-                NORMETOList.InsertListIntoSortedList<int>(ref empidsAndFunctionalRoles, empids, NORMETOInt.CompareNormal(), false);
-                NORMETOList.InsertListIntoSortedList<string>(ref compNamesAndFunctionalRoles, bothCompNames, NORMETOString.CompareNormal(), false);
-                NORMETOList.InsertListIntoSortedList<string>(ref compNamesAndFunctionalRoles, compNames, NORMETOString.CompareNormal(), false);
+                ValneVo.InsertListIntoSortedList<int>(ref empidsAndFunctionalRoles, bothEmpids, NORMETOInt.CompareNormal(), false);
+                ValneVo.InsertListIntoSortedList<int>(ref empidsAndFunctionalRoles, empids, NORMETOInt.CompareNormal(), false);
+                ValneVo.InsertListIntoSortedList<string>(ref compNamesAndFunctionalRoles, bothCompNames, NORMETOString.CompareNormal(), false);
+                ValneVo.InsertListIntoSortedList<string>(ref compNamesAndFunctionalRoles, compNames, NORMETOString.CompareNormal(), false);
                 isDraft = task_data.filter.isDraft;
                 unreadOnly = task_data.filter.unreadOnly;
                 bool unreadIgnoreDate = task_data.filter.unreadIgnoreDate;
@@ -124,7 +124,7 @@ namespace normeto.libs.Messaging
             {
                 searchMode = RALNEDORMessageList.MessageSearchMode.Draft;
             }
-            else if (NORMETOList.NotNullOrEmpty<int>(bothEmpids) || NORMETOList.NotNullOrEmpty<string>(bothCompNames))
+            else if (ValneVo.NotNullOrEmpty<int>(bothEmpids) || ValneVo.NotNullOrEmpty<string>(bothCompNames))
             {
                 searchMode = RALNEDORMessageList.MessageSearchMode.Sent;
             }
@@ -154,7 +154,7 @@ namespace normeto.libs.Messaging
             }
             LoadingProgressCtrl ctrl = null;
             // ctrl is the first LoadingProgressCtrl in ctrlList and stays null when there is none.
-            if (NORMETOList.NotNullOrEmpty<object>(task_data.ctrlList))
+            if (ValneVo.NotNullOrEmpty<object>(task_data.ctrlList))
             {
                 foreach (object obj in task_data.ctrlList)
                 {
@@ -264,7 +264,7 @@ namespace normeto.libs.Messaging
                     return;
                 }
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty<object>(task_data.ctrlList))
+                if (ValneVo.NotNullOrEmpty<object>(task_data.ctrlList))
                 {
                     foreach (object obj in task_data.ctrlList)
                     {
@@ -341,13 +341,13 @@ namespace normeto.libs.Messaging
                                 // no receiving entities, or empty notes are not copied. They are
                                 // only flagged as ported, so the select above stops returning
                                 // them.
-                                if ((!(NORMETOList.NotNullOrEmpty<int>(msge.FromEmpids) || NORMETOList.NotNullOrEmpty<string>(msge.FromCompNames))
-                                     || (!(NORMETOList.NotNullOrEmpty<int>(msge.ReceivingEmpids) || NORMETOList.NotNullOrEmpty<string>(msge.ReceivingCompNames)) || !NORMETOList.NotNullOrEmpty<Messaging_v1.RALNEDORMessageEntity>(msge.receivingEntities)))
+                                if ((!(ValneVo.NotNullOrEmpty<int>(msge.FromEmpids) || ValneVo.NotNullOrEmpty<string>(msge.FromCompNames))
+                                     || (!(ValneVo.NotNullOrEmpty<int>(msge.ReceivingEmpids) || ValneVo.NotNullOrEmpty<string>(msge.ReceivingCompNames)) || !ValneVo.NotNullOrEmpty<Messaging_v1.RALNEDORMessageEntity>(msge.receivingEntities)))
                                     || String.IsNullOrEmpty(msge.notes))
                                 {
                                     sqlConds = new SqlQueryConditionCollection();
                                     sqlConds.disableAutoColumn = true;
-                                    sqlColFound = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
+                                    sqlColFound = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
                                     sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColFound, 1)));
                                     msge.sqlUpdate<Messaging_v1.RALNEDORMessage>(sqlConds, null, false, false);
                                 }
@@ -364,7 +364,7 @@ namespace normeto.libs.Messaging
                                     // An employee sender wins over a machine sender when both
                                     // lists are filled. The validity check above ensures that at
                                     // least one of them is present.
-                                    if (NORMETOList.NotNullOrEmpty<int>(msge.FromEmpids))
+                                    if (ValneVo.NotNullOrEmpty<int>(msge.FromEmpids))
                                     {
                                         newMsge.fromEntityType = RALNEDORMessageEntity.EntityType.Employee;
                                         // The creator is preferred as sender only when there are
@@ -380,11 +380,11 @@ namespace normeto.libs.Messaging
                                             // Searching a sorted copy leaves FromEmpids in its
                                             // stored order, so index 0 below still means the first
                                             // listed sender.
-                                            List<int> tmpList = NORMETOList.getNewList<int>(msge.FromEmpids);
-                                            NORMETOList.Sort<int>(ref tmpList, NORMETOInt.CompareNormal());
+                                            List<int> tmpList = ValneVo.getNewList<int>(msge.FromEmpids);
+                                            ValneVo.Sort<int>(ref tmpList, NORMETOInt.CompareNormal());
                                             // -1 is the not-found value. creatingEmpid is at least
                                             // 1 here, so it cannot be taken for a match.
-                                            if (NORMETOList.SearchList_GetFirstMatching<int>(msge.creatingEmpid.Value, tmpList, NORMETOInt.CompareNormal(), -1) != -1)
+                                            if (ValneVo.SearchList_GetFirstMatching<int>(msge.creatingEmpid.Value, tmpList, NORMETOInt.CompareNormal(), -1) != -1)
                                             {
                                                 newMsge.fromEmpid = msge.creatingEmpid.Value;
                                             }
@@ -394,7 +394,7 @@ namespace normeto.libs.Messaging
                                             }
                                         }
                                     }
-                                    else if (NORMETOList.NotNullOrEmpty<string>(msge.FromCompNames))
+                                    else if (ValneVo.NotNullOrEmpty<string>(msge.FromCompNames))
                                     {
                                         newMsge.fromEntityType = RALNEDORMessageEntity.EntityType.Machine;
                                         // Machine senders follow the same rule. With several names
@@ -407,11 +407,11 @@ namespace normeto.libs.Messaging
                                         }
                                         else
                                         {
-                                            List<string> tmpList = NORMETOList.getNewList<string>(msge.FromCompNames);
-                                            NORMETOList.Sort<string>(ref tmpList, NORMETOString.CompareNormal());
+                                            List<string> tmpList = ValneVo.getNewList<string>(msge.FromCompNames);
+                                            ValneVo.Sort<string>(ref tmpList, NORMETOString.CompareNormal());
                                             // This overload returns null when the name is not in
                                             // the list.
-                                            if (NORMETOList.SearchList_GetFirstMatching<string>(msge.creatingComputer, tmpList, NORMETOString.CompareNormal()) != null)
+                                            if (ValneVo.SearchList_GetFirstMatching<string>(msge.creatingComputer, tmpList, NORMETOString.CompareNormal()) != null)
                                             {
                                                 newMsge.fromComputerName = NORMETOString.ToUpper(msge.creatingComputer);
                                             }
@@ -464,15 +464,15 @@ namespace normeto.libs.Messaging
                                             { continue; }
                                             if (recEnt.sendingType.Equals(Messaging_v1.RALNEDORMessageEntity.SendingType.To))
                                             {
-                                                NORMETOList.InsertIntoSortedList<int>(ref newMsge.receivingEmpids, recEnt.empid.Value, NORMETOInt.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<int>(ref newMsge.receivingEmpids, recEnt.empid.Value, NORMETOInt.CompareNormal());
                                             }
                                             else if (recEnt.sendingType.Equals(Messaging_v1.RALNEDORMessageEntity.SendingType.CarbonCopy))
                                             {
-                                                NORMETOList.InsertIntoSortedList<int>(ref newMsge.receivingEmpids_cc, recEnt.empid.Value, NORMETOInt.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<int>(ref newMsge.receivingEmpids_cc, recEnt.empid.Value, NORMETOInt.CompareNormal());
                                             }
                                             else if (recEnt.sendingType.Equals(Messaging_v1.RALNEDORMessageEntity.SendingType.BlindCarbonCopy))
                                             {
-                                                NORMETOList.InsertIntoSortedList<int>(ref newMsge.receivingEmpids_bcc, recEnt.empid.Value, NORMETOInt.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<int>(ref newMsge.receivingEmpids_bcc, recEnt.empid.Value, NORMETOInt.CompareNormal());
                                             }
                                         }
                                         else if (recEnt.entityType.Equals(Messaging_v1.RALNEDORMessageEntity.EntityType.Machine))
@@ -481,15 +481,15 @@ namespace normeto.libs.Messaging
                                             { continue; }
                                             if (recEnt.sendingType.Equals(Messaging_v1.RALNEDORMessageEntity.SendingType.To))
                                             {
-                                                NORMETOList.InsertIntoSortedList<string>(ref newMsge.receivingCompNames, NORMETOString.ToUpper(recEnt.computerName), NORMETOString.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<string>(ref newMsge.receivingCompNames, NORMETOString.ToUpper(recEnt.computerName), NORMETOString.CompareNormal());
                                             }
                                             else if (recEnt.sendingType.Equals(Messaging_v1.RALNEDORMessageEntity.SendingType.CarbonCopy))
                                             {
-                                                NORMETOList.InsertIntoSortedList<string>(ref newMsge.receivingCompNames_cc, NORMETOString.ToUpper(recEnt.computerName), NORMETOString.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<string>(ref newMsge.receivingCompNames_cc, NORMETOString.ToUpper(recEnt.computerName), NORMETOString.CompareNormal());
                                             }
                                             else if (recEnt.sendingType.Equals(Messaging_v1.RALNEDORMessageEntity.SendingType.BlindCarbonCopy))
                                             {
-                                                NORMETOList.InsertIntoSortedList<string>(ref newMsge.receivingCompNames_bcc, NORMETOString.ToUpper(recEnt.computerName), NORMETOString.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<string>(ref newMsge.receivingCompNames_bcc, NORMETOString.ToUpper(recEnt.computerName), NORMETOString.CompareNormal());
                                             }
                                         }
                                     }
@@ -532,7 +532,7 @@ namespace normeto.libs.Messaging
                                     newMsge.lastModifiedDate = now;
                                     newMsge.lastModifiedDateTime = now;
                                     sqlConds = new SqlQueryConditionCollection();
-                                    sqlColFound = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.InstantMessage), SqlColumn.CompareName());
+                                    sqlColFound = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.InstantMessage), SqlColumn.CompareName());
                                     sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColFound, newMsge.sentDate)));
                                     if (!newMsge.sqlInsert<RALNEDORMessage>(sqlConds, false))
                                     {
@@ -555,18 +555,18 @@ namespace normeto.libs.Messaging
                                             if (!entFound.empid.HasValue)
                                             { continue; }
                                             RALNEDORMessage_Message_Member mmFound = new RALNEDORMessage_Message_Member(newMsge.sourceTableNumber, newMsge.id.Value, entFound.empid.Value);
-                                            NORMETOList.Add<RALNEDORMessage_Message_Member>(ref msgMembers, mmFound);
+                                            ValneVo.Add<RALNEDORMessage_Message_Member>(ref msgMembers, mmFound);
                                             // An entity that is both unread and deleted gets two
                                             // user actions, one of each type.
                                             if (!entFound.readMsg)
                                             {
                                                 RALNEDORMessage_User_Action uaFound = new RALNEDORMessage_User_Action(RALNEDORMessageThread.ThreadType.Mail, newMsge.sourceTableNumber, newMsge.id.Value, entFound.empid.Value, RALNEDORMessage_User_Action.ActionType.Unread);
-                                                NORMETOList.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
+                                                ValneVo.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
                                             }
                                             if (entFound.isDeleted)
                                             {
                                                 RALNEDORMessage_User_Action uaFound = new RALNEDORMessage_User_Action(RALNEDORMessageThread.ThreadType.Mail, newMsge.sourceTableNumber, newMsge.id.Value, entFound.empid.Value, RALNEDORMessage_User_Action.ActionType.Deleted);
-                                                NORMETOList.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
+                                                ValneVo.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
                                             }
                                         }
                                         else if (entFound.entityType.Equals(Messaging_v1.RALNEDORMessageEntity.EntityType.Machine))
@@ -574,24 +574,24 @@ namespace normeto.libs.Messaging
                                             if (String.IsNullOrEmpty(entFound.computerName))
                                             { continue; }
                                             RALNEDORMessage_Message_Member mmFound = new RALNEDORMessage_Message_Member(newMsge.sourceTableNumber, newMsge.id.Value, NORMETOString.ToUpper(entFound.computerName));
-                                            NORMETOList.Add<RALNEDORMessage_Message_Member>(ref msgMembers, mmFound);
+                                            ValneVo.Add<RALNEDORMessage_Message_Member>(ref msgMembers, mmFound);
                                             if (!entFound.readMsg)
                                             {
                                                 RALNEDORMessage_User_Action uaFound = new RALNEDORMessage_User_Action(RALNEDORMessageThread.ThreadType.Mail, newMsge.sourceTableNumber, newMsge.id.Value, NORMETOString.ToUpper(entFound.computerName), RALNEDORMessage_User_Action.ActionType.Unread);
-                                                NORMETOList.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
+                                                ValneVo.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
                                             }
                                             if (entFound.isDeleted)
                                             {
                                                 RALNEDORMessage_User_Action uaFound = new RALNEDORMessage_User_Action(RALNEDORMessageThread.ThreadType.Mail, newMsge.sourceTableNumber, newMsge.id.Value, NORMETOString.ToUpper(entFound.computerName), RALNEDORMessage_User_Action.ActionType.Deleted);
-                                                NORMETOList.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
+                                                ValneVo.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
                                             }
                                         }
                                     }
                                     // User actions are inserted before members. If either insert
                                     // fails, the run ends with the V1 message still unflagged.
-                                    if (NORMETOList.NotNullOrEmpty<RALNEDORMessage_User_Action>(userActions))
+                                    if (ValneVo.NotNullOrEmpty<RALNEDORMessage_User_Action>(userActions))
                                     {
-                                        if (!NORMETOObject.sqlInsertMultiple<RALNEDORMessage_User_Action>(NORMETOList.ToArray<RALNEDORMessage_User_Action>(userActions), NORMETOAdmin.DataViewType.None, false))
+                                        if (!NORMETOObject.sqlInsertMultiple<RALNEDORMessage_User_Action>(ValneVo.ToArray<RALNEDORMessage_User_Action>(userActions), NORMETOAdmin.DataViewType.None, false))
                                         {
                                             sb = new StringBuilder();
                                             sb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("failed to insert V2 Mail UserActions");
@@ -600,9 +600,9 @@ namespace normeto.libs.Messaging
                                             return;
                                         }
                                     }
-                                    if (NORMETOList.NotNullOrEmpty<RALNEDORMessage_Message_Member>(msgMembers))
+                                    if (ValneVo.NotNullOrEmpty<RALNEDORMessage_Message_Member>(msgMembers))
                                     {
-                                        if (!NORMETOObject.sqlInsertMultiple<RALNEDORMessage_Message_Member>(NORMETOList.ToArray<RALNEDORMessage_Message_Member>(msgMembers), NORMETOAdmin.DataViewType.None, false))
+                                        if (!NORMETOObject.sqlInsertMultiple<RALNEDORMessage_Message_Member>(ValneVo.ToArray<RALNEDORMessage_Message_Member>(msgMembers), NORMETOAdmin.DataViewType.None, false))
                                         {
                                             sb = new StringBuilder();
                                             sb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("failed to insert V2 Mail MessageMembers");
@@ -616,7 +616,7 @@ namespace normeto.libs.Messaging
                                     // written is not flagged here.
                                     sqlConds = new SqlQueryConditionCollection();
                                     sqlConds.disableAutoColumn = true;
-                                    sqlColFound = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
+                                    sqlColFound = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
                                     sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColFound, 1)));
                                     if (!msge.sqlUpdate<Messaging_v1.RALNEDORMessage>(sqlConds, null, false, false))
                                     {
@@ -734,8 +734,8 @@ namespace normeto.libs.Messaging
                                 // Sorting by id ports the messages in id order. It also makes
                                 // thisMsgs[0], the lowest id, the message that supplies a new
                                 // thread's creator.
-                                NORMETOList.Sort<Messaging_v1.RALNEDORMessage>(ref thisMsgs, NORMETOObject.CompareId());
-                                if (NORMETOList.NotNullOrEmpty<Messaging_v1.RALNEDORMessage>(thisMsgs))
+                                ValneVo.Sort<Messaging_v1.RALNEDORMessage>(ref thisMsgs, NORMETOObject.CompareId());
+                                if (ValneVo.NotNullOrEmpty<Messaging_v1.RALNEDORMessage>(thisMsgs))
                                 {
                                     // The participants of every message in the thread, senders and
                                     // receivers alike, are merged into one sorted set of empids
@@ -754,20 +754,20 @@ namespace normeto.libs.Messaging
                                             return;
                                         }
                                         Messaging_v1.RALNEDORMessage msgeFound = thisMsgs[i_msg];
-                                        NORMETOList.InsertListIntoSortedList<int>(ref empidsFound, msgeFound.FromEmpids, NORMETOInt.CompareNormal(), false);
-                                        NORMETOList.InsertListIntoSortedList<int>(ref empidsFound, msgeFound.ReceivingEmpids, NORMETOInt.CompareNormal(), false);
-                                        if (NORMETOList.NotNullOrEmpty<String>(msgeFound.FromCompNames))
+                                        ValneVo.InsertListIntoSortedList<int>(ref empidsFound, msgeFound.FromEmpids, NORMETOInt.CompareNormal(), false);
+                                        ValneVo.InsertListIntoSortedList<int>(ref empidsFound, msgeFound.ReceivingEmpids, NORMETOInt.CompareNormal(), false);
+                                        if (ValneVo.NotNullOrEmpty<String>(msgeFound.FromCompNames))
                                         {
                                             for (int i_fromCompName = 0; i_fromCompName < msgeFound.FromCompNames.Count; i_fromCompName++)
                                             {
-                                                NORMETOList.InsertIntoSortedList<string>(ref compNamesFound, NORMETOString.ToUpper(msgeFound.FromCompNames[i_fromCompName]), NORMETOString.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<string>(ref compNamesFound, NORMETOString.ToUpper(msgeFound.FromCompNames[i_fromCompName]), NORMETOString.CompareNormal());
                                             }
                                         }
-                                        if (NORMETOList.NotNullOrEmpty<String>(msgeFound.ReceivingCompNames))
+                                        if (ValneVo.NotNullOrEmpty<String>(msgeFound.ReceivingCompNames))
                                         {
                                             for (int i_receivingCompName = 0; i_receivingCompName < msgeFound.ReceivingCompNames.Count; i_receivingCompName++)
                                             {
-                                                NORMETOList.InsertIntoSortedList<string>(ref compNamesFound, NORMETOString.ToUpper(msgeFound.ReceivingCompNames[i_receivingCompName]), NORMETOString.CompareNormal());
+                                                ValneVo.InsertIntoSortedList<string>(ref compNamesFound, NORMETOString.ToUpper(msgeFound.ReceivingCompNames[i_receivingCompName]), NORMETOString.CompareNormal());
                                             }
                                         }
                                     }
@@ -808,9 +808,9 @@ namespace normeto.libs.Messaging
                                         newThreadList = newCont.getNewList();
                                         NORMETOObjectRefresh<RALNEDORMessageThread> refreshObj = new NORMETOObjectRefresh<RALNEDORMessageThread>(newCont.list);
                                         threadCont.refreshFromUtdList(refreshObj, now);
-                                        if (NORMETOList.NotNullOrEmpty<RALNEDORMessageThread>(newThreadList) && NORMETOList.NotNullOrEmpty<RALNEDORMessageThread>(origThreadList))
+                                        if (ValneVo.NotNullOrEmpty<RALNEDORMessageThread>(newThreadList) && ValneVo.NotNullOrEmpty<RALNEDORMessageThread>(origThreadList))
                                         {
-                                            NORMETOList.Sort<RALNEDORMessageThread>(ref origThreadList, NORMETOObject.CompareId());
+                                            ValneVo.Sort<RALNEDORMessageThread>(ref origThreadList, NORMETOObject.CompareId());
                                             // The loop walks backwards so that RemoveAt does not
                                             // shift entries still to be checked. Afterwards,
                                             // newThreadList holds only threads whose id was not
@@ -818,9 +818,9 @@ namespace normeto.libs.Messaging
                                             for (int i = newThreadList.Count - 1; i >= 0; i--)
                                             {
                                                 RALNEDORMessageThread mRest = newThreadList[i];
-                                                if (NORMETOList.SearchList_GetFirstMatching<RALNEDORMessageThread>(mRest, origThreadList, NORMETOObject.CompareId()) != null)
+                                                if (ValneVo.SearchList_GetFirstMatching<RALNEDORMessageThread>(mRest, origThreadList, NORMETOObject.CompareId()) != null)
                                                 {
-                                                    NORMETOList.RemoveAt<RALNEDORMessageThread>(newThreadList, i);
+                                                    ValneVo.RemoveAt<RALNEDORMessageThread>(newThreadList, i);
                                                 }
                                             }
                                         }
@@ -972,13 +972,13 @@ namespace normeto.libs.Messaging
                                             // sender, receiving empids or computer names,
                                             // receiving entities and non-empty notes to be copied;
                                             // otherwise it is only flagged.
-                                            if (!((NORMETOList.NotNullOrEmpty<int>(msgeFound.FromEmpids) || NORMETOList.NotNullOrEmpty<string>(msgeFound.FromCompNames))
-                                                     && (NORMETOList.NotNullOrEmpty<int>(msgeFound.ReceivingEmpids) || NORMETOList.NotNullOrEmpty<string>(msgeFound.ReceivingCompNames)) && NORMETOList.NotNullOrEmpty<Messaging_v1.RALNEDORMessageEntity>(msgeFound.receivingEntities))
+                                            if (!((ValneVo.NotNullOrEmpty<int>(msgeFound.FromEmpids) || ValneVo.NotNullOrEmpty<string>(msgeFound.FromCompNames))
+                                                     && (ValneVo.NotNullOrEmpty<int>(msgeFound.ReceivingEmpids) || ValneVo.NotNullOrEmpty<string>(msgeFound.ReceivingCompNames)) && ValneVo.NotNullOrEmpty<Messaging_v1.RALNEDORMessageEntity>(msgeFound.receivingEntities))
                                                  || String.IsNullOrEmpty(msgeFound.notes))
                                             {
                                                 sqlConds = new SqlQueryConditionCollection();
                                                 sqlConds.disableAutoColumn = true;
-                                                sqlColFound = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
+                                                sqlColFound = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
                                                 sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColFound, 1)));
                                                 if (!msgeFound.sqlUpdate<Messaging_v1.RALNEDORMessage>(sqlConds, null, false, false))
                                                 {
@@ -1002,12 +1002,12 @@ namespace normeto.libs.Messaging
                                                 // Unlike mail, the IM sender is always the first
                                                 // listed empid or computer name, and creatingEmpid
                                                 // plays no part.
-                                                if (NORMETOList.NotNullOrEmpty<int>(msgeFound.FromEmpids))
+                                                if (ValneVo.NotNullOrEmpty<int>(msgeFound.FromEmpids))
                                                 {
                                                     newMsge.fromEntityType = RALNEDORMessageEntity.EntityType.Employee;
                                                     newMsge.fromEmpid = msgeFound.FromEmpids[0];
                                                 }
-                                                else if (NORMETOList.NotNullOrEmpty<string>(msgeFound.FromCompNames))
+                                                else if (ValneVo.NotNullOrEmpty<string>(msgeFound.FromCompNames))
                                                 {
                                                     newMsge.fromEntityType = RALNEDORMessageEntity.EntityType.Machine;
                                                     newMsge.fromComputerName = NORMETOString.ToUpper(msgeFound.FromCompNames[0]);
@@ -1041,7 +1041,7 @@ namespace normeto.libs.Messaging
                                                 newMsge.createdDateTime = now2;
                                                 newMsge.lastModifiedDate = now2;
                                                 sqlConds = new SqlQueryConditionCollection();
-                                                sqlColFound = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.InstantMessage), SqlColumn.CompareName());
+                                                sqlColFound = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("sent_datetime"), RALNEDORMessage.SqlColumnListStatic(RALNEDORMessageThread.ThreadType.InstantMessage), SqlColumn.CompareName());
                                                 sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColFound, newMsge.sentDate)));
                                                 if (ThreadWrapper.cancelled(task_data.threadWrap))
                                                 {
@@ -1072,7 +1072,7 @@ namespace normeto.libs.Messaging
                                                         if (!entFound.readMsg)
                                                         {
                                                             RALNEDORMessage_User_Action uaFound = new RALNEDORMessage_User_Action(RALNEDORMessageThread.ThreadType.InstantMessage, newMsge.sourceTableNumber, newMsge.id.Value, entFound.empid.Value, RALNEDORMessage_User_Action.ActionType.Unread);
-                                                            NORMETOList.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
+                                                            ValneVo.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
                                                         }
                                                     }
                                                     else if (entFound.entityType.Equals(Messaging_v1.RALNEDORMessageEntity.EntityType.Machine))
@@ -1082,13 +1082,13 @@ namespace normeto.libs.Messaging
                                                         if (!entFound.readMsg)
                                                         {
                                                             RALNEDORMessage_User_Action uaFound = new RALNEDORMessage_User_Action(RALNEDORMessageThread.ThreadType.InstantMessage, newMsge.sourceTableNumber, newMsge.id.Value, NORMETOString.ToUpper(entFound.computerName), RALNEDORMessage_User_Action.ActionType.Unread);
-                                                            NORMETOList.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
+                                                            ValneVo.Add<RALNEDORMessage_User_Action>(ref userActions, uaFound);
                                                         }
                                                     }
                                                 }
-                                                if (NORMETOList.NotNullOrEmpty<RALNEDORMessage_User_Action>(userActions))
+                                                if (ValneVo.NotNullOrEmpty<RALNEDORMessage_User_Action>(userActions))
                                                 {
-                                                    if (!NORMETOObject.sqlInsertMultiple<RALNEDORMessage_User_Action>(NORMETOList.ToArray<RALNEDORMessage_User_Action>(userActions), NORMETOAdmin.DataViewType.None, false))
+                                                    if (!NORMETOObject.sqlInsertMultiple<RALNEDORMessage_User_Action>(ValneVo.ToArray<RALNEDORMessage_User_Action>(userActions), NORMETOAdmin.DataViewType.None, false))
                                                     {
                                                         sb = new StringBuilder();
                                                         sb.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("failed to insert IM UserActions");
@@ -1099,7 +1099,7 @@ namespace normeto.libs.Messaging
                                                 }
                                                 sqlConds = new SqlQueryConditionCollection();
                                                 sqlConds.disableAutoColumn = true;
-                                                sqlColFound = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
+                                                sqlColFound = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
                                                 sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColFound, 1)));
                                                 if (!msgeFound.sqlUpdate<Messaging_v1.RALNEDORMessage>(sqlConds, null, false, false))
                                                 {
@@ -1128,7 +1128,7 @@ namespace normeto.libs.Messaging
                                 sqlConds = null;
                                 sqlConds = new SqlQueryConditionCollection();
                                 sqlConds.disableAutoColumn = true;
-                                sqlColFound = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessageThread.SqlColumnListStatic, SqlColumn.CompareName());
+                                sqlColFound = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ported_to_version"), Messaging_v1.RALNEDORMessageThread.SqlColumnListStatic, SqlColumn.CompareName());
                                 sqlConds.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlColFound, 1)));
                                 if (!msgeThread.sqlUpdate<Messaging_v1.RALNEDORMessageThread>(sqlConds, null, false, false))
                                 {

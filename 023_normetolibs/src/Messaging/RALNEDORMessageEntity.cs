@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using normeto.opti.uts;
 using normeto.opti.utilities;
-using normeto.webcam2;
 
 namespace normeto.libs.Messaging
 {
@@ -155,7 +154,7 @@ namespace normeto.libs.Messaging
 
 		public static void setListOf(List<RALNEDORMessageEntity> ralnedorMsgEntList, SendingType? sendingType, bool read)
 		{
-			if(!NORMETOList.NotNullOrEmpty(ralnedorMsgEntList)) return;
+			if(!ValneVo.NotNullOrEmpty(ralnedorMsgEntList)) return;
 
 			foreach(RALNEDORMessageEntity ralnedorMsgEnt in ralnedorMsgEntList)
 			{
@@ -168,7 +167,7 @@ namespace normeto.libs.Messaging
 		public static List<int> getListOfEmpids(List<RALNEDORMessageEntity> ralnedorMsgEntityList)
 		{
 			// This returns null, not an empty list, both for empty input and when nothing matches.
-			if(!NORMETOList.NotNullOrEmpty(ralnedorMsgEntityList)) return null;
+			if(!ValneVo.NotNullOrEmpty(ralnedorMsgEntityList)) return null;
 
 			List<int> aList = new List<int>();
 			foreach(RALNEDORMessageEntity ralnedorMsgEntity in ralnedorMsgEntityList)
@@ -181,14 +180,14 @@ namespace normeto.libs.Messaging
 				aList.Add(ralnedorMsgEntity.empid.Value);
 			}
 
-			if(!NORMETOList.NotNullOrEmpty(aList)) return null;
+			if(!ValneVo.NotNullOrEmpty(aList)) return null;
 
 			return aList;
 		}
 
 		public static List<string> getListOfComputerNames(List<RALNEDORMessageEntity> ralnedorMsgEntityList)
 		{
-			if(!NORMETOList.NotNullOrEmpty(ralnedorMsgEntityList)) return null;
+			if(!ValneVo.NotNullOrEmpty(ralnedorMsgEntityList)) return null;
 
 			List<string> aList = new List<string>();
 			foreach(RALNEDORMessageEntity ralnedorMsgEntity in ralnedorMsgEntityList)
@@ -200,7 +199,7 @@ namespace normeto.libs.Messaging
 				aList.Add(ralnedorMsgEntity.computerName);
 			}
 
-			if(!NORMETOList.NotNullOrEmpty(aList)) return null;
+			if(!ValneVo.NotNullOrEmpty(aList)) return null;
 
 			return aList;
 		}
@@ -213,13 +212,13 @@ namespace normeto.libs.Messaging
 		public static string printListOf(List<RALNEDORMessageEntity> ralnedorMsgEntityList, EntityType? entityType)
 		{
 			List<Employee> emps = NORMETOAdmin.Admin.AppDataCont.getEmployeesAll(false, false);
-			if(!NORMETOList.NotNullOrEmpty(ralnedorMsgEntityList))
+			if(!ValneVo.NotNullOrEmpty(ralnedorMsgEntityList))
 				return string.Empty;
 
 			StringBuilder sb = new StringBuilder();
 
 			// The list is sorted with the same empid comparer the search below uses.
-			NORMETOList.Sort(ref emps, Employee.CompareEmpid());
+			ValneVo.Sort(ref emps, Employee.CompareEmpid());
 			// The flag records whether anything has been written yet, so ", " only goes between
 			// names, as in "a, b".
 			bool flag = false;
@@ -239,7 +238,7 @@ namespace normeto.libs.Messaging
 						if(!ralnedorMsgEntity.empid.HasValue)
 							break;
 
-						Employee findEmp = NORMETOList.SearchList_GetFirstMatching(new Employee(ralnedorMsgEntity.empid.Value, null, true), emps, Employee.CompareEmpid(), false);
+						Employee findEmp = ValneVo.SearchList_GetFirstMatching(new Employee(ralnedorMsgEntity.empid.Value, null, true), emps, Employee.CompareEmpid(), false);
 
 						if(flag)
 							sb.Append(", ");

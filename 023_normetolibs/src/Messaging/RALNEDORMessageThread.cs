@@ -240,22 +240,22 @@ namespace normeto.libs.Messaging
                     if (member.entityType.Equals(RALNEDORMessageEntity.EntityType.Employee))
                     {
                         if (member.empid < 1
-                            || !NORMETOList.InsertIntoSortedList(ref empidList, member.empid, NORMETOInt.CompareNormal()))
+                            || !ValneVo.InsertIntoSortedList(ref empidList, member.empid, NORMETOInt.CompareNormal()))
                         {
                             continue;
                         }
 
-                        NORMETOList.Add(ref memberList, (object)member.empid);
+                        ValneVo.Add(ref memberList, (object)member.empid);
                     }
                     else if (member.entityType.Equals(RALNEDORMessageEntity.EntityType.Machine))
                     {
                         if (string.IsNullOrEmpty(member.computerName)
-                            || !NORMETOList.InsertIntoSortedList(ref compList, member.computerName, NORMETOString.CompareIgnoreCase()))
+                            || !ValneVo.InsertIntoSortedList(ref compList, member.computerName, NORMETOString.CompareIgnoreCase()))
                         {
                             continue;
                         }
 
-                        NORMETOList.Add(ref memberList, (object)member.computerName);
+                        ValneVo.Add(ref memberList, (object)member.computerName);
                     }
                 }
 
@@ -304,14 +304,14 @@ namespace normeto.libs.Messaging
 
                         Employee search = Employee.createLevel1();
                         search.empid = member.empid;
-                        Employee emp = NORMETOList.SearchList_GetFirstMatching(search, empList, Employee.CompareEmpid());
+                        Employee emp = ValneVo.SearchList_GetFirstMatching(search, empList, Employee.CompareEmpid());
                         name = emp != null ? emp.getProName() : member.empid.ToString();
                     }
 
                     if (string.IsNullOrEmpty(name))
                         continue;
 
-                    NORMETOList.InsertIntoSortedList(ref memberList, name, NORMETOString.CompareNormal(), false);
+                    ValneVo.InsertIntoSortedList(ref memberList, name, NORMETOString.CompareNormal(), false);
                 }
 
                 return NORMETOString.getStrFromList(memberList, ", ", false, false, null);
@@ -599,7 +599,7 @@ namespace normeto.libs.Messaging
                         NORMETOObjectId searchObjId = new NORMETOObjectId(tableIndex, 0, null);
 
                         //grab tables with same tableIndex
-                        List<NORMETOObjectId> sameTableList = NORMETOList.SearchList_GetAllMatching(searchObjId, idList, NORMETOObjectId.CompareTableIndex());
+                        List<NORMETOObjectId> sameTableList = ValneVo.SearchList_GetAllMatching(searchObjId, idList, NORMETOObjectId.CompareTableIndex());
                         if (!sameTableList.NotNullOrEmpty())
                             continue;
 
@@ -1175,7 +1175,7 @@ namespace normeto.libs.Messaging
                 // The empty path is the tree root and shows the single root thread.
                 if (treePath.IsEmpty())
                 {
-                    NORMETOList.Add(ref list, (object)rootMsgThread);
+                    ValneVo.Add(ref list, (object)rootMsgThread);
                 }
                 else
                 {
@@ -1194,7 +1194,7 @@ namespace normeto.libs.Messaging
                             if (!thread.msgList.NotNullOrEmpty())
                                 return null;
 
-                            NORMETOList.AddRange(ref outList, thread.msgList.list.convertListToListOfObject());
+                            ValneVo.AddRange(ref outList, thread.msgList.list.convertListToListOfObject());
                         }
                         return outList;
                     }

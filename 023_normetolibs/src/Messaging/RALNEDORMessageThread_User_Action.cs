@@ -1,11 +1,6 @@
 using normeto.opti.allscript;
-using normeto.opti.cqm;
-using normeto.opti.hl7;
-using normeto.opti.hl7.v231.Action;
-using normeto.opti.hl7.v231.EndPoint;
 using normeto.opti.topconrdx;
 using normeto.opti.utilities;
-using normeto.opti.utilities.CloudDevelopment;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -139,7 +134,7 @@ namespace normeto.libs.Messaging
             }
 
             List<string> emailAddrList = null;
-            if (!NORMETOList.NotNullOrEmpty(emailAddrList))
+            if (!ValneVo.NotNullOrEmpty(emailAddrList))
                 return null;
 
             List<RALNEDORMessageThread_User_Action> ret = null;
@@ -151,7 +146,7 @@ namespace normeto.libs.Messaging
                 newRecord.thread_tableNumber = msg.sourceTableNumber;
                 newRecord.thread_id = msg.id.Value;
 
-                NORMETOList.Add(ref ret, newRecord);
+                ValneVo.Add(ref ret, newRecord);
             }
 
             return ret;
@@ -299,7 +294,7 @@ namespace normeto.libs.Messaging
                             );
                             // Sorted by name so lookups with SqlColumn.CompareName can match; this
                             // one list is shared by every instance.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -346,7 +341,7 @@ namespace normeto.libs.Messaging
             // IMPORTANT: make sure you have a fallback for when your 'where' statements are not filled in.
             // MySQL: FORCE INDEX (PrimaryKeyName)
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select))
-                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, NORMETOEnum.GetEnumDescription(Indexes.Primary)));
+                queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.ForceIndex, MeldeVo.GetEnumDescription(Indexes.Primary)));
 
             if (!(
                 sqlActionType.Equals(SqlHandler.SqlActionType.Select) ||
@@ -362,18 +357,18 @@ namespace normeto.libs.Messaging
 
             SqlColumn boundCol = null;
 
-            boundCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), SqlColumnList, SqlColumn.CompareName());
+            boundCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(boundCol, this.thread_tableNumber)));
 
-            boundCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnList, SqlColumn.CompareName());
+            boundCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(boundCol, this.thread_id)));
 
-            boundCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("entity_type"), SqlColumnList, SqlColumn.CompareName());
+            boundCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("entity_type"), SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(boundCol, (int)this.entityType)));
 
             // empid is not declared in this class; its column is bound here, but when reading back
             // it falls to the default branch below and is set by the base handler.
-            boundCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
+            boundCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(boundCol, this.empid)));
 
             // A null name is replaced by an empty string on the instance itself, so a later Equals
@@ -381,10 +376,10 @@ namespace normeto.libs.Messaging
             // empty as different.
             if (this.computerName == null)
                 this.computerName = string.Empty;
-            boundCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
+            boundCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(boundCol, this.computerName)));
 
-            boundCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
+            boundCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
             queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(boundCol, (int)this.actionType)));
 
             #endregion
@@ -447,7 +442,7 @@ namespace normeto.libs.Messaging
             /// </summary>
             public bool select(bool forRefresh)
             {
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(RALNEDORMessageThread_User_Action.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(RALNEDORMessageThread_User_Action.SqlColumnListStatic));
                 SqlQueryConditionCollection colCond = new SqlQueryConditionCollection();
 
                 return sqlSelect(null, colColl, colCond, forRefresh);
@@ -491,7 +486,7 @@ namespace normeto.libs.Messaging
                     return 0;
                 }
 
-                var row = NORMETOList.getValueAtIndex(retSqlQueryOut.rowValColl.rowValueList, 0);
+                var row = ValneVo.getValueAtIndex(retSqlQueryOut.rowValColl.rowValueList, 0);
                 if (!row.ready())
                     return 0;
                 // The count column is declared Int32, so its value is unboxed as int.

@@ -583,7 +583,7 @@ namespace normeto.libs.Messaging
             if (!cancelled && !cancelledByUser && !error)
             {
                 mailMsgList = procWrap.mailMsgList.list;
-                NORMETOList.Sort(ref mailMsgList, RALNEDORMessage.CompareSentDate(), true);
+                ValneVo.Sort(ref mailMsgList, RALNEDORMessage.CompareSentDate(), true);
                 reloadMsgLV(true);
             }
             UIHelper.UIThreadInvokeSync(this, delegate
@@ -702,7 +702,7 @@ namespace normeto.libs.Messaging
             }
             foreach(RALNEDORMessage ralnedorMsg in threadMsgList)
             {
-                RALNEDORMessage oldRalnedorMsg = NORMETOList.SearchList_GetFirstMatching(ralnedorMsg, threadMsgLv_loadedMsgList, NORMETOObject.CompareId());
+                RALNEDORMessage oldRalnedorMsg = ValneVo.SearchList_GetFirstMatching(ralnedorMsg, threadMsgLv_loadedMsgList, NORMETOObject.CompareId());
                 // A message equal to the copy already shown is skipped, so unchanged rows keep
                 // their position and selection.
                 if (oldRalnedorMsg != null && ralnedorMsg.Equals(oldRalnedorMsg))
@@ -763,7 +763,7 @@ namespace normeto.libs.Messaging
                 // Records what was drawn, so the next call can tell unchanged messages from
                 // updated ones.
                 if (oldRalnedorMsg == null || !object.ReferenceEquals(ralnedorMsg, oldRalnedorMsg))
-                    NORMETOList.ReplaceMatching(ref threadMsgLv_loadedMsgList, ralnedorMsg, NORMETOObject.CompareId());
+                    ValneVo.ReplaceMatching(ref threadMsgLv_loadedMsgList, ralnedorMsg, NORMETOObject.CompareId());
             }
             threadMsgLV.SelectedIndexChanged += threadMsgLV_SelectedIndexChanged;
         }
@@ -801,7 +801,7 @@ namespace normeto.libs.Messaging
             RALNEDORMessage_User_Action tempUnread = null;
             bool readMsg = false;
 
-            if (NORMETOList.NotNullOrEmpty(selRalnedorMsg.receivingEmpids))
+            if (ValneVo.NotNullOrEmpty(selRalnedorMsg.receivingEmpids))
             {
                 foreach (int empid in selRalnedorMsg.receivingEmpids)
                 {
@@ -811,7 +811,7 @@ namespace normeto.libs.Messaging
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(selRalnedorMsg.receivingEmpids_cc))
+            if (ValneVo.NotNullOrEmpty(selRalnedorMsg.receivingEmpids_cc))
             {
                 foreach (int empid in selRalnedorMsg.receivingEmpids_cc)
                 {
@@ -821,7 +821,7 @@ namespace normeto.libs.Messaging
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(selRalnedorMsg.receivingEmpids_bcc))
+            if (ValneVo.NotNullOrEmpty(selRalnedorMsg.receivingEmpids_bcc))
             {
                 foreach (int empid in selRalnedorMsg.receivingEmpids_bcc)
                 {
@@ -831,7 +831,7 @@ namespace normeto.libs.Messaging
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(selRalnedorMsg.receivingCompNames))
+            if (ValneVo.NotNullOrEmpty(selRalnedorMsg.receivingCompNames))
             {
                 foreach (string compName in selRalnedorMsg.receivingCompNames)
                 {
@@ -841,7 +841,7 @@ namespace normeto.libs.Messaging
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(selRalnedorMsg.receivingCompNames_cc))
+            if (ValneVo.NotNullOrEmpty(selRalnedorMsg.receivingCompNames_cc))
             {
                 foreach (string compName in selRalnedorMsg.receivingCompNames_cc)
                 {
@@ -851,7 +851,7 @@ namespace normeto.libs.Messaging
                 }
             }
 
-            if (NORMETOList.NotNullOrEmpty(selRalnedorMsg.receivingCompNames_bcc))
+            if (ValneVo.NotNullOrEmpty(selRalnedorMsg.receivingCompNames_bcc))
             {
                 foreach (string compName in selRalnedorMsg.receivingCompNames_bcc)
                 {
@@ -874,13 +874,13 @@ namespace normeto.libs.Messaging
             List<Employee> tempEmpList = null;
             lock (RALNEDORMessageDataHandler.DataHandler.empList_lockObj)
             {
-                tempEmpList = NORMETOList.getNewList(RALNEDORMessageDataHandler.DataHandler.EmpList);
+                tempEmpList = ValneVo.getNewList(RALNEDORMessageDataHandler.DataHandler.EmpList);
             }
-            NORMETOList.Sort(ref tempEmpList, Employee.CompareEmpid());
+            ValneVo.Sort(ref tempEmpList, Employee.CompareEmpid());
             bool found = false;
             if (empid != null)
             {
-                Employee tempEmp = NORMETOList.SearchList_GetFirstMatching(new Employee(empid.Value), tempEmpList, Employee.CompareEmpid());
+                Employee tempEmp = ValneVo.SearchList_GetFirstMatching(new Employee(empid.Value), tempEmpList, Employee.CompareEmpid());
                 if (tempEmp != null)
                 {
                     found = true;
@@ -922,31 +922,31 @@ namespace normeto.libs.Messaging
             {
                 msgLv.Items.Clear();
             });
-            NORMETOList.Sort(ref checkedMsgIdList, NORMETOLong.CompareNormal());
+            ValneVo.Sort(ref checkedMsgIdList, NORMETOLong.CompareNormal());
 
             // Resetting shows the first page. Example: 250 messages give 0..99, 40 give 0..39, and
             // none gives 0..-1, so GetRange is asked for 0 items.
             if (resetDisplayRange)
             {
                 mailMsgList_displayedStartIndex = 0;
-                int count = NORMETOList.getCount(mailMsgList);
+                int count = ValneVo.getCount(mailMsgList);
                 if (count >= maxMsgDisplayCount)
                     mailMsgList_displayedEndIndex = maxMsgDisplayCount - 1;
                 else
                     mailMsgList_displayedEndIndex = count - 1;
             }
-            List<RALNEDORMessage> ralnedorMsgsList = NORMETOList.GetRange(mailMsgList, mailMsgList_displayedStartIndex, mailMsgList_displayedEndIndex - mailMsgList_displayedStartIndex + 1);
-            if (NORMETOList.NotNullOrEmpty(ralnedorMsgsList))
+            List<RALNEDORMessage> ralnedorMsgsList = ValneVo.GetRange(mailMsgList, mailMsgList_displayedStartIndex, mailMsgList_displayedEndIndex - mailMsgList_displayedStartIndex + 1);
+            if (ValneVo.NotNullOrEmpty(ralnedorMsgsList))
             {
                 for (int i = 0; i < ralnedorMsgsList.Count; i++)
                 {
                     RALNEDORMessage ralnedorMsg = ralnedorMsgsList[i];
                     ListViewItem lvi = getMsgLvi(ralnedorMsg, checkedMsgIdList);
-                    NORMETOList.Add(ref lviList, lvi);
+                    ValneVo.Add(ref lviList, lvi);
                 }
             }
             refreshMsgDisplayRangeUi();
-            if (NORMETOList.NotNullOrEmpty(lviList))
+            if (ValneVo.NotNullOrEmpty(lviList))
             {
                 UIHelper.UIThreadInvokeSync(this, delegate
                 {
@@ -969,7 +969,7 @@ namespace normeto.libs.Messaging
         private void refreshMsgDisplayRangeUi()
         {
             StringBuilder sb = new StringBuilder();
-            int mailMsgList_count = NORMETOList.getCount(mailMsgList);
+            int mailMsgList_count = ValneVo.getCount(mailMsgList);
             if (mailMsgList_count == 0)
                 sb.Append("No messages matching filter");
             else
@@ -996,7 +996,7 @@ namespace normeto.libs.Messaging
             bool shouldCheck = false;
             if (ralnedorMsg.id.HasValue)
             {
-                long checkOne = NORMETOList.SearchList_GetFirstMatching(ralnedorMsg.id.Value, checkedMsgIds, NORMETOLong.CompareNormal());
+                long checkOne = ValneVo.SearchList_GetFirstMatching(ralnedorMsg.id.Value, checkedMsgIds, NORMETOLong.CompareNormal());
                 if (checkOne > 0)
                     shouldCheck = true;
             }
@@ -1015,7 +1015,7 @@ namespace normeto.libs.Messaging
             lviStrs[0] = dateTime1.ToString("yyyy/MM/dd hh:mmtt");
             List<RALNEDORMessageEntity> ralnedorMsgEntSendingList = null;
             if (ralnedorMsg.generateSendingEntity() != null)
-                NORMETOList.Add(ref ralnedorMsgEntSendingList, ralnedorMsg.generateSendingEntity());
+                ValneVo.Add(ref ralnedorMsgEntSendingList, ralnedorMsg.generateSendingEntity());
             lviStrs[1] = RALNEDORMessageEntity.printListOf(ralnedorMsgEntSendingList);
             List<RALNEDORMessageEntity> ralnedorMsgEntReceivingList = ralnedorMsg.generateReceivingEntityList();
             // A viewer who is neither a master admin nor the sender sees only their own BCC entry.
@@ -1101,7 +1101,7 @@ namespace normeto.libs.Messaging
                     checkedMsgList.Add((RALNEDORMessage)lvi.Tag);
                 }
             });
-            if (NORMETOList.NotNullOrEmpty(checkedMsgList))
+            if (ValneVo.NotNullOrEmpty(checkedMsgList))
                 return checkedMsgList;
             return null;
         }
@@ -1137,7 +1137,7 @@ namespace normeto.libs.Messaging
                     checkedMsgIdList.Add(ralnedorMsg.id.Value);
                 }
             });
-            if (NORMETOList.NotNullOrEmpty(checkedMsgIdList))
+            if (ValneVo.NotNullOrEmpty(checkedMsgIdList))
                 return checkedMsgIdList;
             return null;
         }
@@ -1148,7 +1148,7 @@ namespace normeto.libs.Messaging
         /// </summary>
         private void setMessagesTpUi(List<RALNEDORMessage> ralnedorMsgList)
         {
-            bool listReady = NORMETOList.NotNullOrEmpty(ralnedorMsgList);
+            bool listReady = ValneVo.NotNullOrEmpty(ralnedorMsgList);
             bool oneRALNEDORMsg = false;
             if (listReady)
                 oneRALNEDORMsg = (ralnedorMsgList.Count == 1);
@@ -1229,7 +1229,7 @@ namespace normeto.libs.Messaging
         private void deleteMsgBtn_Click(object sender, EventArgs e)
         {
             List<RALNEDORMessage> checkedMsgList = getCheckedRALNEDORMessagesInMsgLV();
-            if (!NORMETOList.NotNullOrEmpty(checkedMsgList))
+            if (!ValneVo.NotNullOrEmpty(checkedMsgList))
                 return;
 
             bool anyChanges = false;
@@ -1261,7 +1261,7 @@ namespace normeto.libs.Messaging
             if (msgLv.Items.Count < 1 || myEmpid < 1)
                 return;
             List<RALNEDORMessage> checkedMsgList = getCheckedRALNEDORMessagesInMsgLV();
-            if (!NORMETOList.NotNullOrEmpty(checkedMsgList))
+            if (!ValneVo.NotNullOrEmpty(checkedMsgList))
                 return;
             bool success = false;
             RALNEDORMessage_User_Action tempAction = null;
@@ -1285,7 +1285,7 @@ namespace normeto.libs.Messaging
             if (msgLv.Items.Count < 1 || string.IsNullOrEmpty(machine_name))
                 return;
             List<RALNEDORMessage> checkedMsgList = getCheckedRALNEDORMessagesInMsgLV();
-            if (!NORMETOList.NotNullOrEmpty(checkedMsgList))
+            if (!ValneVo.NotNullOrEmpty(checkedMsgList))
                 return;
             bool success = false;
             RALNEDORMessage_User_Action tempAction = null;
@@ -1312,7 +1312,7 @@ namespace normeto.libs.Messaging
             if (msgLv.Items.Count < 1 || ((myEmpid < 1 && string.IsNullOrEmpty(machine_name))))
                 return;
             List<RALNEDORMessage> checkedMsgList = getCheckedRALNEDORMessagesInMsgLV();
-            if (!NORMETOList.NotNullOrEmpty(checkedMsgList))
+            if (!ValneVo.NotNullOrEmpty(checkedMsgList))
                 return;
             List<RALNEDORMessage_User_Action> ralnedorMsgUsrActDeleteList = null;
             bool success = false;
@@ -1335,9 +1335,9 @@ namespace normeto.libs.Messaging
                         throw new Exception();
                     }
                 }
-                NORMETOList.InsertIntoSortedList(ref ralnedorMsgUsrActDeleteList, tempAction, RALNEDORMessage_User_Action.CompareMessageTableNumberAndMessageIdAndEntityTypeAndEmpidAndComputerName());
+                ValneVo.InsertIntoSortedList(ref ralnedorMsgUsrActDeleteList, tempAction, RALNEDORMessage_User_Action.CompareMessageTableNumberAndMessageIdAndEntityTypeAndEmpidAndComputerName());
             }
-            if (!NORMETOList.NotNullOrEmpty(ralnedorMsgUsrActDeleteList))
+            if (!ValneVo.NotNullOrEmpty(ralnedorMsgUsrActDeleteList))
                 return;
             RALNEDORMessage_User_Action.ObjSqlHandler handler = new RALNEDORMessage_User_Action.ObjSqlHandler(RALNEDORMessageThread.ThreadType.Mail);
             handler.delete(ralnedorMsgUsrActDeleteList);
@@ -1511,7 +1511,7 @@ namespace normeto.libs.Messaging
         {
             if (mailMsgList_displayedStartIndex == 0)
                 return;
-            int mailMsgList_count = NORMETOList.getCount(mailMsgList);
+            int mailMsgList_count = ValneVo.getCount(mailMsgList);
             if (mailMsgList_displayedStartIndex - maxMsgDisplayCount >= 0)
                 mailMsgList_displayedStartIndex -= maxMsgDisplayCount;
             else
@@ -1528,7 +1528,7 @@ namespace normeto.libs.Messaging
         /// </summary>
         private void forwardBtn_Click(object sender, EventArgs e)
         {
-            int mailMsgList_count = NORMETOList.getCount(mailMsgList);
+            int mailMsgList_count = ValneVo.getCount(mailMsgList);
             if (mailMsgList_displayedEndIndex >= mailMsgList_count - 1)
                 return;
             mailMsgList_displayedStartIndex += maxMsgDisplayCount;

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Xml.Serialization;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using normeto.opti.utilities;
-using NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using VelteRix;
 
 namespace normeto.libs.Messaging
@@ -269,7 +269,7 @@ namespace normeto.libs.Messaging
                                 new SqlColumn("last_modified_datetime", SqlColumn.DataType.DateTime)
                             });
 
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             // Set only after the list is built and sorted.
                             sqlColumnList_isInit = true;
@@ -373,16 +373,16 @@ namespace normeto.libs.Messaging
             {
                 SqlColumn col = null;
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread_tableNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread_id)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("entity_type"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("entity_type"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)entityType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, empid)));
 
                 // A null name is written back to this object as an empty string. After a select,
@@ -390,7 +390,7 @@ namespace normeto.libs.Messaging
                 // empty-string conditions used by delete and select.
                 if (computerName == null)
                     computerName = string.Empty;
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
             }
         }
@@ -561,7 +561,7 @@ namespace normeto.libs.Messaging
                 bool success = false;
                 RALNEDORMessage_Thread_Member member = null;
 
-                if (NORMETOList.NotNullOrEmpty(empidList))
+                if (ValneVo.NotNullOrEmpty(empidList))
                 {
                     foreach (int empid in empidList)
                     {
@@ -581,7 +581,7 @@ namespace normeto.libs.Messaging
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(computerNameList))
+                if (ValneVo.NotNullOrEmpty(computerNameList))
                 {
                     foreach (string computerName in computerNameList)
                     {
@@ -608,7 +608,7 @@ namespace normeto.libs.Messaging
             {
                 System.Collections.Generic.List<int> empidList = null;
 
-                if (NORMETOList.NotNullOrEmpty(list))
+                if (ValneVo.NotNullOrEmpty(list))
                 {
                     foreach (RALNEDORMessage_Thread_Member member in list)
                     {
@@ -619,7 +619,7 @@ namespace normeto.libs.Messaging
 
                         // An empid of 0 passes the constructor check in add2 but is never returned
                         // here.
-                        NORMETOList.InsertIntoSortedList(ref empidList, member.empid, NORMETOInt.CompareNormal(), autoIdIfApplicable: false);
+                        ValneVo.InsertIntoSortedList(ref empidList, member.empid, NORMETOInt.CompareNormal(), autoIdIfApplicable: false);
                     }
                 }
 
@@ -633,7 +633,7 @@ namespace normeto.libs.Messaging
             {
                 System.Collections.Generic.List<string> computerNameList = null;
 
-                if (NORMETOList.NotNullOrEmpty(list))
+                if (ValneVo.NotNullOrEmpty(list))
                 {
                     foreach (RALNEDORMessage_Thread_Member member in list)
                     {
@@ -642,7 +642,7 @@ namespace normeto.libs.Messaging
                         else if (string.IsNullOrEmpty(member.computerName))
                             continue;
 
-                        NORMETOList.InsertIntoSortedList(ref computerNameList, member.computerName, NORMETOString.CompareNormal(), autoIdIfApplicable: false);
+                        ValneVo.InsertIntoSortedList(ref computerNameList, member.computerName, NORMETOString.CompareNormal(), autoIdIfApplicable: false);
                     }
                 }
 
@@ -658,7 +658,7 @@ namespace normeto.libs.Messaging
             /// </summary>
             public string getMemberStr(int? currEmpid, string currComputerName)
             {
-                if (!NORMETOList.NotNullOrEmpty(list))
+                if (!ValneVo.NotNullOrEmpty(list))
                     return string.Empty;
 
                 // Fetched once per call rather than once per member.
@@ -682,14 +682,14 @@ namespace normeto.libs.Messaging
 
                         Employee emp = new Employee();
                         emp.empid = member.empid;
-                        Employee match = NORMETOList.SearchList_GetFirstMatching(emp, aTPMEmpList, Employee.CompareEmpid());
+                        Employee match = ValneVo.SearchList_GetFirstMatching(emp, aTPMEmpList, Employee.CompareEmpid());
                         mStr = (match != null) ? match.getProName() : member.empid.ToString();
                     }
 
                     if (string.IsNullOrEmpty(mStr))
                         continue;
 
-                    NORMETOList.InsertIntoSortedList(ref nameList, mStr, NORMETOString.CompareNormal(), autoIdIfApplicable: false);
+                    ValneVo.InsertIntoSortedList(ref nameList, mStr, NORMETOString.CompareNormal(), autoIdIfApplicable: false);
                 }
 
                 return NORMETOString.getStrFromList(nameList, ", ");
@@ -702,7 +702,7 @@ namespace normeto.libs.Messaging
             /// </summary>
             public int getMemberCount(int? currEmpid, string currComputerName)
             {
-                if (!NORMETOList.NotNullOrEmpty(list))
+                if (!ValneVo.NotNullOrEmpty(list))
                     return 0;
 
                 int count = 0;
@@ -737,12 +737,12 @@ namespace normeto.libs.Messaging
             public bool select(RALNEDORMessageThread.ThreadType? threadType, System.Collections.Generic.List<RALNEDORMessageThread> threadList, DateTime? threadList_lastModDate, System.Collections.Generic.List<RALNEDORMessageThread> threadList2, System.Collections.Generic.List<RALNEDORMessage_Thread_Member> ignoreList, bool forRefresh)
             {
                 SqlColumn col = null;
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(RALNEDORMessage_Thread_Member.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(RALNEDORMessage_Thread_Member.SqlColumnListStatic));
 
                 // With an ignore list, the select runs once per member table. Each ignored member
                 // is matched only against the table it came from, using CompareSourceTable on
                 // sourceTableNumber.
-                if (NORMETOList.NotNullOrEmpty(ignoreList))
+                if (ValneVo.NotNullOrEmpty(ignoreList))
                 {
                     List<SqlTableIdentifier> idList = SqlHandler.getTableIdentifiers((new RALNEDORMessage_Thread_Member()).TableName);
                     bool success = false;
@@ -751,7 +751,7 @@ namespace normeto.libs.Messaging
                     {
                         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
-                        if (NORMETOList.NotNullOrEmpty(threadList))
+                        if (ValneVo.NotNullOrEmpty(threadList))
                         {
                             for (int t = 0; t < threadList.Count; t++)
                             {
@@ -759,7 +759,7 @@ namespace normeto.libs.Messaging
                                 if (!thread.id.HasValue)
                                     continue;
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 // Index paths in this branch start with an extra 0 compared with
                                 // the branch below. That keeps the thread filter under branch 0
                                 // and leaves branch 1 free for the ignore list. For example, the
@@ -767,18 +767,18 @@ namespace normeto.libs.Messaging
                                 // {0,0,0,3,1}.
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.sourceTableNumber), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 0, 0, 0, t, 0 }));
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.id.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 0, 0, 0, t, 1 }));
                             }
 
                             if (threadList_lastModDate.HasValue)
                             {
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, threadList_lastModDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 0, 0, 1 }));
                             }
                         }
 
-                        if (NORMETOList.NotNullOrEmpty(threadList2))
+                        if (ValneVo.NotNullOrEmpty(threadList2))
                         {
                             condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ConjunctionOperator.Or, true, 1), new System.Collections.Generic.List<int?>(new int?[] { 0, 1 }));
 
@@ -788,18 +788,18 @@ namespace normeto.libs.Messaging
                                 if (!thread.id.HasValue)
                                     continue;
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.sourceTableNumber), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 0, 2, t, 0 }));
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.id.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 0, 2, t, 1 }));
                             }
                         }
 
                         RALNEDORMessage_Thread_Member ignoreCond = new RALNEDORMessage_Thread_Member();
                         ignoreCond.sourceTableNumber = id.tableNumber.Value;
-                        System.Collections.Generic.List<RALNEDORMessage_Thread_Member> matchList = NORMETOList.SearchList_GetAllMatching(ignoreCond, ignoreList, NORMETOObject.CompareSourceTable());
-                        if (NORMETOList.NotNullOrEmpty(matchList))
+                        System.Collections.Generic.List<RALNEDORMessage_Thread_Member> matchList = ValneVo.SearchList_GetAllMatching(ignoreCond, ignoreList, NORMETOObject.CompareSourceTable());
+                        if (ValneVo.NotNullOrEmpty(matchList))
                         {
                             // Branch 1 is negated, so a row matching all five key columns of any
                             // ignored member from this table is left out.
@@ -809,16 +809,16 @@ namespace normeto.libs.Messaging
                             {
                                 var match = matchList[m];
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, match.thread_tableNumber.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 1, m, 0 }));
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, match.thread_id.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 1, m, 1 }));
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("entity_type"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("entity_type"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)match.entityType), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 1, m, 2 }));
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, match.empid), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 1, m, 3 }));
 
                                 // A null name is matched as an empty string. getDerivedSqlValues
@@ -827,7 +827,7 @@ namespace normeto.libs.Messaging
                                 if (match.computerName != null)
                                     computerName = match.computerName;
 
-                                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 1, m, 4 }));
                             }
                         }
@@ -846,7 +846,7 @@ namespace normeto.libs.Messaging
                     // same thread branches, just without the extra leading 0 in each index path.
                     SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
-                    if (NORMETOList.NotNullOrEmpty(threadList))
+                    if (ValneVo.NotNullOrEmpty(threadList))
                     {
                         for (int t = 0; t < threadList.Count; t++)
                         {
@@ -854,21 +854,21 @@ namespace normeto.libs.Messaging
                             if (!thread.id.HasValue)
                                 continue;
 
-                            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.sourceTableNumber), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 0, 0, t, 0 }));
 
-                            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.id.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 0, 0, t, 1 }));
                         }
 
                         if (threadList_lastModDate.HasValue)
                         {
-                            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, threadList_lastModDate.Value), SqlQueryCondition.Operator.GreaterThanOrEqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.And, new System.Collections.Generic.List<int?>(new int?[] { 0, 1 }));
                         }
                     }
 
-                    if (NORMETOList.NotNullOrEmpty(threadList2))
+                    if (ValneVo.NotNullOrEmpty(threadList2))
                     {
                         condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ConjunctionOperator.Or, true, 1), new System.Collections.Generic.List<int?>(new int?[] { 1 }));
 
@@ -878,10 +878,10 @@ namespace normeto.libs.Messaging
                             if (!thread.id.HasValue)
                                 continue;
 
-                            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.sourceTableNumber), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 2, t, 0 }));
 
-                            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, thread.id.Value), SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And, null), SqlQueryCondition.ConjunctionOperator.Or, new System.Collections.Generic.List<int?>(new int?[] { 2, t, 1 }));
                         }
                     }
@@ -919,22 +919,22 @@ namespace normeto.libs.Messaging
             public int delete(long thread_tableNumber, long thread_id, System.Collections.Generic.List<int> empidList, System.Collections.Generic.List<string> compNameList)
             {
                 if (!(thread_tableNumber >= 0L && thread_id >= 1L) ||
-                    (!NORMETOList.NotNullOrEmpty(empidList) && !NORMETOList.NotNullOrEmpty(compNameList)))
+                    (!ValneVo.NotNullOrEmpty(empidList) && !ValneVo.NotNullOrEmpty(compNameList)))
                     return 0;
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                SqlColumn thread_tableNumberCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn thread_idCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn entity_typeCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("entity_type"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn empidCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("empid"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn compNameCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn thread_tableNumberCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn thread_idCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn entity_typeCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("entity_type"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn empidCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("empid"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn compNameCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                 int i = 0;
                 // condIndex carries over from the employee loop into the machine loop, so every
                 // member gets its own Or group of five AND conditions. Two empids and one computer
                 // name give groups 0, 1 and 2.
                 int condIndex = 0;
 
-                if (NORMETOList.NotNullOrEmpty(empidList))
+                if (ValneVo.NotNullOrEmpty(empidList))
                 {
                     for (i = 0; i < empidList.Count; i++)
                     {
@@ -952,7 +952,7 @@ namespace normeto.libs.Messaging
                     }
                 }
 
-                if (NORMETOList.NotNullOrEmpty(compNameList))
+                if (ValneVo.NotNullOrEmpty(compNameList))
                 {
                     for (i = 0; i < compNameList.Count; i++)
                     {
@@ -985,7 +985,7 @@ namespace normeto.libs.Messaging
             /// </summary>
             public bool update_complete_true(RALNEDORMessage message, System.Collections.Generic.List<RALNEDORMessage_Thread_Member> list, ThreadWrapper bwWrap, ref NORMETOErrorTracker errorTracker)
             {
-                if (!NORMETOList.NotNullOrEmpty(list))
+                if (!ValneVo.NotNullOrEmpty(list))
                     return true;
 
                 StringBuilder strBuilder = null;
@@ -1006,34 +1006,34 @@ namespace normeto.libs.Messaging
                 }
 
                 SqlQueryConditionCollection setCondColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
                 setCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
-                SqlColumn message_tableNumberCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
-                SqlColumn message_idCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("message_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn message_tableNumberCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_table_number"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn message_idCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("message_id"), RALNEDORMessage_Thread_Member.SqlColumnListStatic, SqlColumn.CompareName());
 
                 System.Collections.Generic.List<long> tableNumberList = null;
                 foreach (RALNEDORMessage_Thread_Member member in list)
-                    NORMETOList.InsertIntoSortedList(ref tableNumberList, member.sourceTableNumber, autoIdIfApplicable: false, compar: NORMETOLong.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref tableNumberList, member.sourceTableNumber, autoIdIfApplicable: false, compar: NORMETOLong.CompareNormal());
 
                 // Reached only if collecting the table numbers produced nothing from a non-empty
                 // list.
-                if (!NORMETOList.NotNullOrEmpty(tableNumberList))
+                if (!ValneVo.NotNullOrEmpty(tableNumberList))
                     return false;
 
                 // Sorts a copy so the caller's list keeps its order. The per-table search then
                 // runs on a list sorted by the same comparer it searches with.
-                System.Collections.Generic.List<RALNEDORMessage_Thread_Member> newSortedList = NORMETOList.getNewList(list);
-                NORMETOList.Sort(ref newSortedList, NORMETOObject.CompareSourceTable(), bwWrap);
+                System.Collections.Generic.List<RALNEDORMessage_Thread_Member> newSortedList = ValneVo.getNewList(list);
+                ValneVo.Sort(ref newSortedList, NORMETOObject.CompareSourceTable(), bwWrap);
 
                 foreach (long tableNumber in tableNumberList)
                 {
                     RALNEDORMessage_Thread_Member member = new RALNEDORMessage_Thread_Member();
                     member.sourceTableNumber = tableNumber;
 
-                    System.Collections.Generic.List<RALNEDORMessage_Thread_Member> matchingList = NORMETOList.SearchList_GetAllMatching(member, newSortedList, NORMETOObject.CompareSourceTable(), bwWrap);
+                    System.Collections.Generic.List<RALNEDORMessage_Thread_Member> matchingList = ValneVo.SearchList_GetAllMatching(member, newSortedList, NORMETOObject.CompareSourceTable(), bwWrap);
 
-                    if (!NORMETOList.NotNullOrEmpty(matchingList))
+                    if (!ValneVo.NotNullOrEmpty(matchingList))
                     {
                         strBuilder = new StringBuilder();
                         strBuilder.Append(NORMETOStackTrace.getTypeAndMethodStr(true)).Append("matchingList is null or empty");

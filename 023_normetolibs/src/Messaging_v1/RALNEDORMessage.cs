@@ -5,10 +5,6 @@ using System.Xml.Serialization;
 
 using normeto.opti.utilities;
 
-using weltanor;
-using NORMETO_LogNamespace;
-using opti.reflection;
-using opti.threading;
 
 namespace normeto.libs.Messaging_v1
 {
@@ -31,7 +27,7 @@ namespace normeto.libs.Messaging_v1
             // An explicit fromEmpids list wins only when it has items. When it is null or empty,
             // the ids are derived from fromEntities. The other three list properties follow the
             // same rule.
-            get { return (NORMETOList.NotNullOrEmpty(fromEmpids) ? fromEmpids : RALNEDORMessageEntity.getListOfEmpids(fromEntities)); }
+            get { return (ValneVo.NotNullOrEmpty(fromEmpids) ? fromEmpids : RALNEDORMessageEntity.getListOfEmpids(fromEntities)); }
         }
         [XmlIgnore]
         public List<int> fromEmpids = null;
@@ -39,7 +35,7 @@ namespace normeto.libs.Messaging_v1
         [XmlIgnore]
         public List<string> FromCompNames
         {
-            get { return (NORMETOList.NotNullOrEmpty(fromCompNames) ? fromCompNames : RALNEDORMessageEntity.getListOfComputerNames(fromEntities)); }
+            get { return (ValneVo.NotNullOrEmpty(fromCompNames) ? fromCompNames : RALNEDORMessageEntity.getListOfComputerNames(fromEntities)); }
         }
         [XmlIgnore]
         public List<string> fromCompNames = null;
@@ -49,7 +45,7 @@ namespace normeto.libs.Messaging_v1
         [XmlIgnore]
         public List<int> ReceivingEmpids
         {
-            get { return (NORMETOList.NotNullOrEmpty(receivingEmpids) ? receivingEmpids : RALNEDORMessageEntity.getListOfEmpids(receivingEntities)); }
+            get { return (ValneVo.NotNullOrEmpty(receivingEmpids) ? receivingEmpids : RALNEDORMessageEntity.getListOfEmpids(receivingEntities)); }
         }
         [XmlIgnore]
         public List<int> receivingEmpids = null;
@@ -57,7 +53,7 @@ namespace normeto.libs.Messaging_v1
         [XmlIgnore]
         public List<string> ReceivingCompNames
         {
-            get { return (NORMETOList.NotNullOrEmpty(receivingCompNames) ? receivingCompNames : RALNEDORMessageEntity.getListOfComputerNames(receivingEntities)); }
+            get { return (ValneVo.NotNullOrEmpty(receivingCompNames) ? receivingCompNames : RALNEDORMessageEntity.getListOfComputerNames(receivingEntities)); }
         }
         [XmlIgnore]
         public List<string> receivingCompNames = null;
@@ -151,7 +147,7 @@ namespace normeto.libs.Messaging_v1
                                 new SqlColumn("last_modified_date", SqlColumn.DataType.DateTime),
                                 new SqlColumn("ported_to_version", SqlColumn.DataType.Int32),
 							});
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -201,7 +197,7 @@ namespace normeto.libs.Messaging_v1
                                 new SqlColumn("receiving_empids", SqlColumn.DataType.String),
                                 new SqlColumn("deleted_empids", SqlColumn.DataType.String),
 							});
-							NORMETOList.Sort(ref sqlTempColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlTempColumnList, SqlColumn.CompareName());
 
                             sqlTempColumnList_isInit = true;
                         }
@@ -291,21 +287,21 @@ namespace normeto.libs.Messaging_v1
             if (!string.Equals(a.creatingComputer, b.creatingComputer))
                 return false;
             
-            if (!NORMETOList.ListEquals(a.fromEntities, b.fromEntities))
+            if (!ValneVo.ListEquals(a.fromEntities, b.fromEntities))
                 return false;
             // The property lists fall back to the entity lists. Two messages with equal entities
             // can therefore still differ here if only one of them has explicit id or name lists
             // set.
-            if (!NORMETOList.ListEquals(a.FromEmpids, b.FromEmpids))
+            if (!ValneVo.ListEquals(a.FromEmpids, b.FromEmpids))
                 return false;
-            if (!NORMETOList.ListEquals(a.FromCompNames, b.FromCompNames))
+            if (!ValneVo.ListEquals(a.FromCompNames, b.FromCompNames))
                 return false;
 
-            if (!NORMETOList.ListEquals(a.receivingEntities, b.receivingEntities))
+            if (!ValneVo.ListEquals(a.receivingEntities, b.receivingEntities))
                 return false;
-            if (!NORMETOList.ListEquals(a.ReceivingEmpids, b.ReceivingEmpids))
+            if (!ValneVo.ListEquals(a.ReceivingEmpids, b.ReceivingEmpids))
                 return false;
-            if (!NORMETOList.ListEquals(a.ReceivingCompNames, b.ReceivingCompNames))
+            if (!ValneVo.ListEquals(a.ReceivingCompNames, b.ReceivingCompNames))
                 return false;
 
             if (!string.Equals(a.notes, b.notes))
@@ -397,22 +393,22 @@ namespace normeto.libs.Messaging_v1
             {
                 if(threadId.HasValue)
                 {
-                    localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnList, SqlColumn.CompareName());
+                    localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, threadId.Value)));
                 }
                 if(creatingEmpid.HasValue)
                 {
-                    localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnList, SqlColumn.CompareName());
+                    localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, creatingEmpid.Value)));
                 }
                 
                 if (!string.IsNullOrEmpty(creatingComputer))
                 {
-                    localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnList, SqlColumn.CompareName());
+                    localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnList, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, creatingComputer)));
                 }
                 
-                localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_type"), SqlColumnList, SqlColumn.CompareName());
+                localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_type"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, (int)threadType)));
             }
 
@@ -420,22 +416,22 @@ namespace normeto.libs.Messaging_v1
             // built from receivingEntities with the Deleted purpose, not from a separate list.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("is_draft"), SqlColumnList, SqlColumn.CompareName());
+                localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("is_draft"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, isDraft)));
 
-                localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("urgency"), SqlColumnList, SqlColumn.CompareName());
+                localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("urgency"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, urgency)));
                 
-                localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
+                localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("notes"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, notes)));
                 
-                localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("from_empids"), SqlTempColumnListStatic, SqlColumn.CompareName());
+                localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("from_empids"), SqlTempColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, RALNEDORMessageEntity.getStringForEntities(this.fromEntities, RALNEDORMessageEntity.EntityListPurpose.From))));
                 
-                localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("receiving_empids"), SqlTempColumnListStatic, SqlColumn.CompareName());
+                localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("receiving_empids"), SqlTempColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, RALNEDORMessageEntity.getStringForEntities(this.receivingEntities, RALNEDORMessageEntity.EntityListPurpose.Receiving))));
 
-                localColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("deleted_empids"), SqlTempColumnListStatic, SqlColumn.CompareName());
+                localColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("deleted_empids"), SqlTempColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localColumn, RALNEDORMessageEntity.getStringForEntities(this.receivingEntities, RALNEDORMessageEntity.EntityListPurpose.Deleted))));
             }
         }
@@ -456,7 +452,7 @@ namespace normeto.libs.Messaging_v1
                 lastModifiedDate = null;
             }
             
-            if(!NORMETOList.NotNullOrEmpty(colValNameSortedList))
+            if(!ValneVo.NotNullOrEmpty(colValNameSortedList))
             {
             }
         }
@@ -473,25 +469,25 @@ namespace normeto.libs.Messaging_v1
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
         {
             colColl = new SqlColumnCollection();
-            SqlColumn localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(localSqlColumn);
-            localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+            localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(localSqlColumn);
-            localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+            localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(localSqlColumn);
 
             condColl = new SqlQueryConditionCollection();
-            localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+            localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localSqlColumn, sqlInsertGuid)));
-            localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnListStatic, SqlColumn.CompareName());
+            localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_empid"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localSqlColumn, creatingEmpid)));
-            localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnListStatic, SqlColumn.CompareName());
+            localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("creating_computer"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localSqlColumn, creatingComputer)));
-            localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_type"), SqlColumnListStatic, SqlColumn.CompareName());
+            localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_type"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localSqlColumn, (int)threadType)));
             if(threadId.HasValue)
             {
-                localSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnListStatic, SqlColumn.CompareName());
+                localSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(localSqlColumn, threadId.Value)));
             }
         }
@@ -606,7 +602,7 @@ namespace normeto.libs.Messaging_v1
                     continue;
                 retList.Add(i);
             }
-            if (NORMETOList.NotNullOrEmpty(retList))
+            if (ValneVo.NotNullOrEmpty(retList))
                 return retList;
 
             return null;
@@ -635,7 +631,7 @@ namespace normeto.libs.Messaging_v1
                 strArr[j] = CNIcomponent.removeXML(strArr[j], "ur");
                 retList.Add(strArr[j].Replace("CN:", ""));
             }
-            if (NORMETOList.NotNullOrEmpty(retList))
+            if (ValneVo.NotNullOrEmpty(retList))
                 return retList;
 
             return null;
@@ -650,11 +646,11 @@ namespace normeto.libs.Messaging_v1
         /// </summary>
         public static string getStringForEntities(List<int> empidList, List<string> compList)
         {
-            if (!NORMETOList.NotNullOrEmpty(empidList) && !NORMETOList.NotNullOrEmpty(compList))
+            if (!ValneVo.NotNullOrEmpty(empidList) && !ValneVo.NotNullOrEmpty(compList))
                 return string.Empty;
 
             System.Text.StringBuilder strBuilder = new System.Text.StringBuilder();
-            if (NORMETOList.NotNullOrEmpty(empidList))
+            if (ValneVo.NotNullOrEmpty(empidList))
             {
                 for (int i = 0; i < empidList.Count; i++)
                 {
@@ -663,7 +659,7 @@ namespace normeto.libs.Messaging_v1
                     strBuilder.Append(",").Append(empidList[i].ToString());
                 }
             }
-            if (NORMETOList.NotNullOrEmpty(compList))
+            if (ValneVo.NotNullOrEmpty(compList))
             {
                 for (int i = 0; i < compList.Count; i++)
                 {
@@ -816,22 +812,22 @@ namespace normeto.libs.Messaging_v1
             SqlQueryConditionCollection localWhereConditionColl;
             SqlColumn threadTypeSqlColumn;
 
-            localSelectColumnColl = new SqlColumnCollection(NORMETOList.getNewList(RALNEDORMessage.SqlColumnListStatic));
+            localSelectColumnColl = new SqlColumnCollection(ValneVo.getNewList(RALNEDORMessage.SqlColumnListStatic));
 
             localWhereConditionColl = new SqlQueryConditionCollection();
 
             threadTypeSqlColumn = null;
             if (threadType != null && threadType.HasValue)
             {
-                threadTypeSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_type"), RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
+                threadTypeSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_type"), RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
                 localWhereConditionColl.setColumn(new SqlQueryCondition(
                                                 new SqlColumnValue(threadTypeSqlColumn, (int)threadType.Value),
                                                 SqlQueryCondition.Operator.EqualTo,
                                                 SqlQueryCondition.ConjunctionOperator.And));
             }
 
-            SqlColumn threadIdSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
-            if (NORMETOList.NotNullOrEmpty(threadList))
+            SqlColumn threadIdSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("thread_id"), RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
+            if (ValneVo.NotNullOrEmpty(threadList))
             {
                 for(int i = 0; i < threadList.Count; i++)
                 {
@@ -851,7 +847,7 @@ namespace normeto.libs.Messaging_v1
             // threadTypeSqlColumn variable is reused here to hold the ported_to_version column.
             if(lessThanPortedToVersionNumber.HasValue)
             {
-                threadTypeSqlColumn = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ported_to_version"), RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
+                threadTypeSqlColumn = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ported_to_version"), RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
                 localWhereConditionColl.setColumn(new SqlQueryCondition(
                                                 new SqlColumnValue(threadTypeSqlColumn, lessThanPortedToVersionNumber.Value),
                                                 SqlQueryCondition.Operator.LessThan,

@@ -104,7 +104,7 @@ namespace normeto.libs.Messaging_v1
         {
             // A null or empty input returns null rather than an empty list, so callers must check
             // for null.
-            if (!NORMETOList.NotNullOrEmpty(ralnedorMsgEntityList))
+            if (!ValneVo.NotNullOrEmpty(ralnedorMsgEntityList))
                 return null;
 
             List<int> empidsList = new List<int>();
@@ -119,7 +119,7 @@ namespace normeto.libs.Messaging_v1
             }
 
             // If no entity qualified, the result is also null, not an empty list.
-            if (!NORMETOList.NotNullOrEmpty(empidsList))
+            if (!ValneVo.NotNullOrEmpty(empidsList))
                 return null;
 
             return empidsList;
@@ -135,7 +135,7 @@ namespace normeto.libs.Messaging_v1
         /// <returns>List of EntityMachinee(s) out of the given list.</returns>
         public static List<String> getListOfComputerNames(List<RALNEDORMessageEntity> ralnedorMsgEntityList)
         {
-            if (!NORMETOList.NotNullOrEmpty(ralnedorMsgEntityList))
+            if (!ValneVo.NotNullOrEmpty(ralnedorMsgEntityList))
                 return null;
 
             List<String> computerNamesList = new List<string>();
@@ -150,7 +150,7 @@ namespace normeto.libs.Messaging_v1
                 computerNamesList.Add(NORMETOString.ToUpper(ralnedorMsgEntity.computerName));
             }
 
-            if (!NORMETOList.NotNullOrEmpty(computerNamesList))
+            if (!ValneVo.NotNullOrEmpty(computerNamesList))
                 return null;
 
             return computerNamesList;
@@ -191,7 +191,7 @@ namespace normeto.libs.Messaging_v1
         public static string getStringForEntities(List<RALNEDORMessageEntity> entityList, EntityListPurpose purpose)
         {
             // A null or empty list gives the empty string, not null, unlike the getListOf methods.
-            if (!NORMETOList.NotNullOrEmpty(entityList))
+            if (!ValneVo.NotNullOrEmpty(entityList))
                 return string.Empty;
 
             StringBuilder sb = new StringBuilder();

@@ -99,7 +99,7 @@ namespace normeto.libs.Messaging_v1
                                 new SqlColumn("ported_to_version", SqlColumn.DataType.Int32)
                             });
                             // Sorted by name, the same comparer every column lookup here uses.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             sqlColumnList_isInit = true;
                         }
@@ -150,8 +150,8 @@ namespace normeto.libs.Messaging_v1
             // Equality covers the type, both remove lists and the ported version, plus the base
             // fields. The message list and the receiving lists do not take part.
             if (!Equals(a.type, b.type)) return false;
-            if (!NORMETOList.ListEquals(a.removeEmpidList, b.removeEmpidList)) return false;
-            if (!NORMETOList.ListEquals(a.removeCompNameList, b.removeCompNameList)) return false;
+            if (!ValneVo.ListEquals(a.removeEmpidList, b.removeEmpidList)) return false;
+            if (!ValneVo.ListEquals(a.removeCompNameList, b.removeCompNameList)) return false;
             if (!Equals(a.portedToVersionNumber, b.portedToVersionNumber)) return false;
 
             return NORMETOObject.Equals(a, b);
@@ -193,7 +193,7 @@ namespace normeto.libs.Messaging_v1
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
             {
-                var col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnList,
+                var col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(
                     new SqlQueryCondition(
@@ -205,7 +205,7 @@ namespace normeto.libs.Messaging_v1
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                var col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("remove_list"), SqlColumnList,
+                var col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("remove_list"), SqlColumnList,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(
                     new SqlQueryCondition(
@@ -223,20 +223,20 @@ namespace normeto.libs.Messaging_v1
             ref SqlQueryConditionCollection condColl)
         {
             colColl = new SqlColumnCollection();
-            var col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic,
+            var col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic,
                 SqlColumn.CompareName());
             colColl.setColumn(col);
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic,
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic,
                 SqlColumn.CompareName());
             colColl.setColumn(col);
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic,
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("last_modified_datetime"), SqlColumnListStatic,
                 SqlColumn.CompareName());
             colColl.setColumn(col);
 
             condColl = new SqlQueryConditionCollection();
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic,
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic,
                 SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
         }
@@ -286,14 +286,14 @@ namespace normeto.libs.Messaging_v1
         /// </summary>
         public bool select(RALNEDORMessageThread.Type? type, int? lessThanPortedToVersionNumber, int? limit)
         {
-            SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(RALNEDORMessageThread.SqlColumnListStatic));
+            SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(RALNEDORMessageThread.SqlColumnListStatic));
             SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
 
             SqlColumn sqlCol = null;
             // Without a type, no type condition is added.
             if (type != null)
             {
-                sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("type"), RALNEDORMessageThread.SqlColumnListStatic,
+                sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("type"), RALNEDORMessageThread.SqlColumnListStatic,
                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(sqlCol, (int)type.Value),
                     SqlQueryCondition.Operator.EqualTo, SqlQueryCondition.ConjunctionOperator.And));
@@ -304,7 +304,7 @@ namespace normeto.libs.Messaging_v1
             // And.
             if (lessThanPortedToVersionNumber != null)
             {
-                sqlCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("ported_to_version"),
+                sqlCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("ported_to_version"),
                     RALNEDORMessage.SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl.setColumn(
                     new SqlQueryCondition(new SqlColumnValue(sqlCol, lessThanPortedToVersionNumber.Value),

@@ -7,7 +7,6 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 
-using NORMETO_Enum;
 using normeto.opti.utilities;
 using normeto.libs.Update;
 
@@ -52,7 +51,7 @@ namespace normeto.libs.QuickBooks
             #region Loading Progress Bar Initialize
             LoadingProgressCtrl loadingProgressCtrl = null;
 
-            if (NORMETOList.NotNullOrEmpty(data2.ctrlList))
+            if (ValneVo.NotNullOrEmpty(data2.ctrlList))
             {
                 foreach (object item in data2.ctrlList)
                 {
@@ -76,11 +75,11 @@ namespace normeto.libs.QuickBooks
                         loadingProgressForm = new LoadingProgressForm();
                         loadingProgressCtrl = loadingProgressForm.LoadingProgressCtrlProp;
                         loadingProgressForm.Show();
-                        NORMETOList.Add(ref data2.ctrlList, loadingProgressForm);
+                        ValneVo.Add(ref data2.ctrlList, loadingProgressForm);
                     }
                     )
                 );
-                NORMETOList.Add(ref data2.ctrlList, loadingProgressCtrl);
+                ValneVo.Add(ref data2.ctrlList, loadingProgressCtrl);
             }
 
             ProgressTracker progressTracker = new ProgressTracker(loadingProgressCtrl, steps);

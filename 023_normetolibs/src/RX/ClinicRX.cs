@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using normeto.opti.utilities.AbstractionClasses;
 
 namespace normeto.libs.RX
 {

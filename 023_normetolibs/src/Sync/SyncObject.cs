@@ -1,5 +1,4 @@
 namespace normeto.libs.Sync {
-    using normeto.opti.NORMETOAdmin;
     using System;
     using System.Xml.Serialization;
     using normeto.opti.utilities;

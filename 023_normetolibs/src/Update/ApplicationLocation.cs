@@ -1,5 +1,5 @@
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -78,7 +78,7 @@ namespace normeto.libs.Update
                     }));
                             // Sort by the same name comparer that every column lookup in this
                             // class passes to SearchList_GetFirstMatching.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             // Set the flag only after the list is complete and sorted. A thread
                             // that passes the unlocked check then never sees a partly built list.
                             sqlColumnList_isInit = true;
@@ -271,15 +271,15 @@ namespace normeto.libs.Update
             /// </summary>
             public bool select(String computerName, RensaFen.Application appType, RensaFen.WindowsApplicationType winAppType, ThreadWrapper bwWrap)
             {
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(ApplicationLocation.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(ApplicationLocation.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)winAppType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 // Order by version_number descending, so the first returned row holds the highest
                 // stored version for this key.
                 condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>(new SqlColumn[] { col }), "desc", 0));
@@ -293,13 +293,13 @@ namespace normeto.libs.Update
             /// </summary>
             public bool select(RensaFen.Application appType, RensaFen.WindowsApplicationType winAppType, ThreadWrapper bwWrap)
             {
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(ApplicationLocation.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(ApplicationLocation.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)winAppType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>(new SqlColumn[] { col }), "desc", 0));
 
                 return this.sqlSelect(null, colColl, condColl, true, 1, false, bwWrap);
@@ -358,25 +358,25 @@ namespace normeto.libs.Update
                 sqlActionType.Equals(SqlHandler.SqlActionType.Insert) ||
                 sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), this.SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.computerName)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.appType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.winAppType)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.version)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionNumber)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_other"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_other"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionOther)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("path"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("path"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.path)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_name"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_name"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.exeFileName)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_extension"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.exeFileExtension)));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("service_name"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("service_name"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.serviceName)));
             }
         }
@@ -388,28 +388,28 @@ namespace normeto.libs.Update
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
         {
             colColl = new SqlColumnCollection();
-            SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(col);
             condColl = new SqlQueryConditionCollection();
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.computerName)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.appType)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("win_app_type"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.winAppType)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.version)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionNumber)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_other"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_other"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionOther)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("path"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("path"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.path)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.exeFileName)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_extension"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("exe_file_extension"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.exeFileExtension)));
-            col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("service_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("service_name"), ApplicationLocation.SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.serviceName)));
         }
 

@@ -1,8 +1,6 @@
 using normeto.opti.utilities;
-using HIESystem;
+using static normeto.libs.HIESystem;
 using Newtonsoft.Json;
-using ProcessSSH;
-using QueryBuilder;
 using SqlKata.Compilers;
 using System;
 using System.Collections.Generic;
@@ -47,10 +45,10 @@ namespace normeto.libs.Update
 				// cast does no range check.
 				List<HIE> e = null;
 
-				if (NORMETOList.NotNullOrEmpty(enabledHieTypeList))
+				if (ValneVo.NotNullOrEmpty(enabledHieTypeList))
 				{
 					foreach (var ehtl in enabledHieTypeList)
-						NORMETOList.Add<HIE>(ref e, (HIE)ehtl);
+						ValneVo.Add<HIE>(ref e, (HIE)ehtl);
 				}
 
 				return e;
@@ -63,10 +61,10 @@ namespace normeto.libs.Update
 			{
 				List<HIE> e = null;
 
-				if (NORMETOList.NotNullOrEmpty(disabledHieTypeList))
+				if (ValneVo.NotNullOrEmpty(disabledHieTypeList))
 				{
 					foreach (var ehtl in disabledHieTypeList)
-						NORMETOList.Add<HIE>(ref e, (HIE)ehtl);
+						ValneVo.Add<HIE>(ref e, (HIE)ehtl);
 				}
 
 				return e;
@@ -181,8 +179,8 @@ namespace normeto.libs.Update
 			if (!object.Equals(a.gartelixId, b.gartelixId)) return false;
 			else if (!string.Equals(a.computerName, b.computerName)) return false;
 			else if (!string.Equals(a.logText, b.logText)) return false;
-			else if (!NORMETOList.ListEquals(a.enabledHieTypeList, b.enabledHieTypeList)) return false;
-			else if (!NORMETOList.ListEquals(a.disabledHieTypeList, b.disabledHieTypeList)) return false;
+			else if (!ValneVo.ListEquals(a.enabledHieTypeList, b.enabledHieTypeList)) return false;
+			else if (!ValneVo.ListEquals(a.disabledHieTypeList, b.disabledHieTypeList)) return false;
 			else if (!object.Equals(a.hieServiceActionNotCompleteCount, b.hieServiceActionNotCompleteCount)) return false;
 			else if (!object.Equals(a.hieServiceActionCompleteCount, b.hieServiceActionCompleteCount)) return false;
 			else if (!object.Equals(a.hieServiceActionNotUploadCompleteCount, b.hieServiceActionNotUploadCompleteCount)) return false;
@@ -239,14 +237,14 @@ namespace normeto.libs.Update
 							// The list is sorted by name before the base id and insert_guid
 							// columns are removed. All later lookups go by name through
 							// CompareName.
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 
 							//Remove list contributors where not necessary:
 							SqlColumn toRemove = new SqlColumn("id");
-							NORMETOList.RemoveAllMatching(toRemove, sqlColumnList, SqlColumn.CompareName());
+							ValneVo.RemoveAllMatching(toRemove, sqlColumnList, SqlColumn.CompareName());
 
 							toRemove = new SqlColumn("insert_guid");
-							NORMETOList.RemoveAllMatching(toRemove, sqlColumnList, SqlColumn.CompareName());
+							ValneVo.RemoveAllMatching(toRemove, sqlColumnList, SqlColumn.CompareName());
 
 							sqlColumnList_isInit = true;
 						}
@@ -303,7 +301,7 @@ namespace normeto.libs.Update
 						List<string> strList = NORMETOString.Split((string)colVal.value, new string[] { ",", }, StringSplitOptions.RemoveEmptyEntries);
 
 
-						if (NORMETOList.NotNullOrEmpty(strList))
+						if (ValneVo.NotNullOrEmpty(strList))
 						{
 							foreach (string str in strList)
 							{
@@ -315,7 +313,7 @@ namespace normeto.libs.Update
 								if (!Int32.TryParse(str, out i) || i < 1)
 									continue;
 
-								NORMETOList.InsertIntoSortedList(ref enabledHieTypeList, i, NORMETOInt.CompareNormal());
+								ValneVo.InsertIntoSortedList(ref enabledHieTypeList, i, NORMETOInt.CompareNormal());
 							}
 						}
 					}
@@ -327,7 +325,7 @@ namespace normeto.libs.Update
 						List<string> strList = NORMETOString.Split((string)colVal.value, new string[] { ",", }, StringSplitOptions.RemoveEmptyEntries);
 
 
-						if (NORMETOList.NotNullOrEmpty(strList))
+						if (ValneVo.NotNullOrEmpty(strList))
 						{
 							foreach (string str in strList)
 							{
@@ -335,7 +333,7 @@ namespace normeto.libs.Update
 								if (!Int32.TryParse(str, out i) || i < 1)
 									continue;
 
-								NORMETOList.InsertIntoSortedList(ref disabledHieTypeList, i, NORMETOInt.CompareNormal());
+								ValneVo.InsertIntoSortedList(ref disabledHieTypeList, i, NORMETOInt.CompareNormal());
 							}
 						}
 					}
@@ -375,34 +373,34 @@ namespace normeto.libs.Update
 			// the row.
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Select) & idNotIncluded || sqlActionType.Equals(SqlHandler.SqlActionType.Insert))
 			{
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId)));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
 			}
 
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("log_text"), SqlColumnList, SqlColumn.CompareName());
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("log_text"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.logText)));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("enabled_hie_type_list"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("enabled_hie_type_list"), SqlColumnList, SqlColumn.CompareName());
 				// This string is what the LIKE '%,N,%' filters in ListContainer.select and
 				// ObjSqlHandler search. Whatever wrapping the two true flags give it has to keep
 				// every value between commas for those filters to match.
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(enabledHieTypeList, ",", true, true))));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("disabled_hie_type_list"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("disabled_hie_type_list"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, NORMETOString.getStrFromList(disabledHieTypeList, ",", true, true))));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_not_complete_count"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_not_complete_count"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.hieServiceActionNotCompleteCount)));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_complete_count"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_complete_count"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.hieServiceActionCompleteCount)));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_not_upload_complete_count"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_not_upload_complete_count"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.hieServiceActionNotUploadCompleteCount)));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_upload_complete_count"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_upload_complete_count"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.hieServiceActionUploadCompleteCount)));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_last_last_modified_date"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("hie_service_action_last_last_modified_date"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.hieServiceActionLastLastModifiedDate)));
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ini_file_hl7service_enabled"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("ini_file_hl7service_enabled"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.iniFileHl7ServiceEnabled)));
 			}
 		}
@@ -410,13 +408,13 @@ namespace normeto.libs.Update
 		public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl)
 		{
 			colColl = new SqlColumnCollection();
-			SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+			SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
 			colColl.setColumn(col);
 
 			condColl = new SqlQueryConditionCollection();
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId)));
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
 		}
 
@@ -525,7 +523,7 @@ namespace normeto.libs.Update
 			public bool select(int? gartelixId, string computerName, ThreadWrapper bwWrap)
 			{
 				//Result columns:
-				SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(CompanyStatusLog.SqlColumnListStatic));
+				SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(CompanyStatusLog.SqlColumnListStatic));
 
 				//Conditions:
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
@@ -535,13 +533,13 @@ namespace normeto.libs.Update
 				// A null argument leaves out that condition. Both null selects every row.
 				if (gartelixId.HasValue)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId.Value)));
 				}
 
 				if (computerName != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
 					condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
 				}
 
@@ -556,11 +554,11 @@ namespace normeto.libs.Update
 
 				SqlTableIdentifier tableId = new SqlTableIdentifier(tableName, true);
 
-				SqlColumn gartelixIdCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
-				SqlColumn computerNameCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
-				SqlColumn lastModifiedDateTimeCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
-				SqlColumn enabledHieTypeListCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("enabled_hie_type_list"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
-				SqlColumn disabledHieTypeListCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("disabled_hie_type_list"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn gartelixIdCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn computerNameCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("computer_name"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn lastModifiedDateTimeCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("last_modified_datetime"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn enabledHieTypeListCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("enabled_hie_type_list"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn disabledHieTypeListCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("disabled_hie_type_list"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
 				
 				//Get SQL string:
 				SqlTableIdentifier secondTableId = new SqlTableIdentifier(tableName, true);
@@ -690,7 +688,7 @@ namespace normeto.libs.Update
 
 				List<HIESystem.HIESystem> hieSystemList = HIESystem.HIESystem.AllHieSystemsList;
 
-				if (NORMETOList.NotNullOrEmpty(hieSystemList))
+				if (ValneVo.NotNullOrEmpty(hieSystemList))
 				{
 					foreach (var hieSystem in hieSystemList)
 					{
@@ -718,19 +716,19 @@ namespace normeto.libs.Update
 							out hl7ServiceList
 							);
 
-						if (NORMETOList.NotNullOrEmpty(hl7ServiceList))
+						if (ValneVo.NotNullOrEmpty(hl7ServiceList))
 						{
 							// Only the first matching service is looked at. A system with no
 							// matching service row lands in neither list, so enabled plus disabled
 							// may not cover every system.
-							HL7Service hl7Service = NORMETOList.getValueAtIndex(hl7ServiceList, 0);
+							HL7Service hl7Service = ValneVo.getValueAtIndex(hl7ServiceList, 0);
 
 							if (hl7Service != null)
 							{
 								if (hl7Service.Active)
-									NORMETOList.InsertIntoSortedList(ref enabledList, (int)hieSystem.Hie.Value, NORMETOInt.CompareNormal());
+									ValneVo.InsertIntoSortedList(ref enabledList, (int)hieSystem.Hie.Value, NORMETOInt.CompareNormal());
 								else
-									NORMETOList.InsertIntoSortedList(ref disabledList, (int)hieSystem.Hie.Value, NORMETOInt.CompareNormal());
+									ValneVo.InsertIntoSortedList(ref disabledList, (int)hieSystem.Hie.Value, NORMETOInt.CompareNormal());
 							}
 						}
 					}
@@ -802,7 +800,7 @@ namespace normeto.libs.Update
 
 				SqlColumnCollection retColCollQ1 = new SqlColumnCollection();
 
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("gartelix_id"), CompanyStatusLog.SqlColumnListStatic, SqlColumn.CompareName());
 				retColCollQ1.setColumn(col);
 
 
@@ -858,7 +856,7 @@ namespace normeto.libs.Update
 						if (!rowVal.ready() || rowVal.colValueList[0].value == null || !(rowVal.colValueList[0].value is int))
 							continue;
 
-						NORMETOList.InsertIntoSortedList(ref retVal, (int)rowVal.colValueList[0].value, NORMETOInt.CompareNormal());
+						ValneVo.InsertIntoSortedList(ref retVal, (int)rowVal.colValueList[0].value, NORMETOInt.CompareNormal());
 					}
 
 					return retVal;

@@ -10,15 +10,11 @@ using System.Web;
 using System.Diagnostics;
 
 using normeto.opti.utilities;
-using DORSAREN.ScreenControl;
-using normeto.opti.utilities.Email;
 using System.Drawing;
 using System.Xml.Serialization;
 
 
-using DORSAREN.MsgBox;
 using System.Data.SqlClient;
-using DORSAREN.Controls;
 using System.Management;
 
 namespace normeto.libs.Update
@@ -41,7 +37,7 @@ namespace normeto.libs.Update
                 private List<UpdateApplicationInfo> updateAppInfoList;
                 private bool forceUpdate;
                 private string outputPath;
-                private List<NORMETOFile.File> fileList;
+                private List<RennoZa.File> fileList;
                 private UpdateLocalHistory updateLocalHistory;
                 private UpdateWebHistory updateWebHistory;
                 private bool deleteAllExistingFiles;
@@ -87,7 +83,7 @@ namespace normeto.libs.Update
                 {
                     get { return this.outputPath; }
                 }
-                public List<NORMETOFile.File> FileList
+                public List<RennoZa.File> FileList
                 {
                     get { return this.fileList; }
                     set { this.fileList = value; }
@@ -182,7 +178,7 @@ namespace normeto.libs.Update
                 //download
                 public TaskData(NORMETOTaskData.TaskAction taskAction, NORMETOTaskData.TaskCompleted taskCompleted,
                     bool async, Task.TaskType task,
-                    UpdateInfo updateInfo, List<NORMETOFile.File> fileList, string outputPath,
+                    UpdateInfo updateInfo, List<RennoZa.File> fileList, string outputPath,
                     List<object> ctrlList)
                     : base(taskAction, taskCompleted, null, false, false, false, ctrlList, false)
                 {
@@ -196,7 +192,7 @@ namespace normeto.libs.Update
                 //replace
                 public TaskData(NORMETOTaskData.TaskAction taskAction, NORMETOTaskData.TaskCompleted taskCompleted,
                     bool async, Task.TaskType task,
-                    ReplaceFileMode replaceFileMode, UpdateApplicationInfo updateAppInfo, List<NORMETOFile.File> fileList,
+                    ReplaceFileMode replaceFileMode, UpdateApplicationInfo updateAppInfo, List<RennoZa.File> fileList,
                     List<object> ctrlList)
                     : base(taskAction, taskCompleted, null, false, false, false, ctrlList, false)
                 {
@@ -327,7 +323,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -398,7 +394,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -425,7 +421,7 @@ namespace normeto.libs.Update
                     NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                 }
-                if (!NORMETOList.NotNullOrEmpty(wrap.UpdateFileList))
+                if (!ValneVo.NotNullOrEmpty(wrap.UpdateFileList))
                 {
                     error = true;
 
@@ -507,9 +503,9 @@ namespace normeto.libs.Update
                         pTracker.addLog(logStr);
 
                         //for each object, 1 entry to update sync for the object itself and 1 entry for each updateFilePiece
-                        int totalActionCount = NORMETOList.getCount(wrap.UpdateFileList);
+                        int totalActionCount = ValneVo.getCount(wrap.UpdateFileList);
                         foreach (UpdateFile uFile in wrap.UpdateFileList)
-                            totalActionCount += NORMETOList.getCount(uFile.updateFilePieceList);
+                            totalActionCount += ValneVo.getCount(uFile.updateFilePieceList);
                         pTracker.TotalActions = totalActionCount;
 
                         for (int x = 0; x < wrap.UpdateFileList.Count; x++)
@@ -586,7 +582,7 @@ namespace normeto.libs.Update
                             }
                             pTracker.incrementAction();
 
-                            if (NORMETOList.NotNullOrEmpty<UpdateFilePiece>(updateFile.updateFilePieceList))
+                            if (ValneVo.NotNullOrEmpty<UpdateFilePiece>(updateFile.updateFilePieceList))
                             {
                                 for (int y = 0; y < updateFile.updateFilePieceList.Count; y++)
                                 {
@@ -641,7 +637,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -672,10 +668,10 @@ namespace normeto.libs.Update
                 List<UpdateApplicationInfo> updateAppInfoList = null;
                 
                 if (wrap.UpdateAppInfoList == null)
-                    updateAppInfoList = NORMETOList.getNewList(UpdateApplicationInfo.UpdaterAppInfoList());
+                    updateAppInfoList = ValneVo.getNewList(UpdateApplicationInfo.UpdaterAppInfoList());
                 else
                     updateAppInfoList = wrap.UpdateAppInfoList;
-                if (!NORMETOList.NotNullOrEmpty<UpdateApplicationInfo>(updateAppInfoList))
+                if (!ValneVo.NotNullOrEmpty<UpdateApplicationInfo>(updateAppInfoList))
                     return;
 
                 foreach (UpdateApplicationInfo updateAppInfo in updateAppInfoList)
@@ -688,8 +684,8 @@ namespace normeto.libs.Update
                     //re-send web history that previously failed to be recorded
                     updateApps_correctWebHistory(wrap, updateAppInfo, wrap.threadWrap);
                 }
-                List<UpdateApplicationInfo> failedUpdateAppInfoList = NORMETOList.getNewList<UpdateApplicationInfo>(updateAppInfoList);
-                for (int cnt = NORMETOList.getCount(updateAppInfoList) - 1; cnt >= 0; cnt--)
+                List<UpdateApplicationInfo> failedUpdateAppInfoList = ValneVo.getNewList<UpdateApplicationInfo>(updateAppInfoList);
+                for (int cnt = ValneVo.getCount(updateAppInfoList) - 1; cnt >= 0; cnt--)
                 {
                     if (ThreadWrapper.cancelled(wrap.threadWrap))
                         return;
@@ -697,16 +693,16 @@ namespace normeto.libs.Update
                     UpdateApplicationInfo updateAppInfo = updateAppInfoList[cnt];
                     if (updateAppInfo.AppLoc == null || updateAppInfo.UpdateInfoProp == null)
                     {
-                        NORMETOList.RemoveAt(updateAppInfoList, cnt);
+                        ValneVo.RemoveAt(updateAppInfoList, cnt);
                         continue;
                     }
                 }
-                if (!NORMETOList.NotNullOrEmpty<UpdateApplicationInfo>(updateAppInfoList))
+                if (!ValneVo.NotNullOrEmpty<UpdateApplicationInfo>(updateAppInfoList))
                 {
-                    if(NORMETOList.getCount<UpdateApplicationInfo>(failedUpdateAppInfoList) == 1
+                    if(ValneVo.getCount<UpdateApplicationInfo>(failedUpdateAppInfoList) == 1
                         && failedUpdateAppInfoList[0].AppLoc != null)
                     {
-                        logStr = NORMETOEnum.GetEnumDescription(failedUpdateAppInfoList[0].AppLoc.appType) + " ";
+                        logStr = MeldeVo.GetEnumDescription(failedUpdateAppInfoList[0].AppLoc.appType) + " ";
                         if(!wrap.ForceUpdate)
                             logStr += "doesn't have any updates.";
                         else
@@ -842,7 +838,7 @@ namespace normeto.libs.Update
 
                     NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "creating temp output path");
                     string outputPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdateSync.defaultUpdateOuputDirectoryName);
-                    if (!NORMETOFile.delete(outputPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                    if (!RennoZa.delete(outputPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                     {
                         logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to delete existing temp output folder for " + updateAppInfo.UpdateInfoProp.ToString() + ", continuing";
                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -850,7 +846,7 @@ namespace normeto.libs.Update
                         UpdateWebHistory.updateApps_Failed(updateWebHistory, updateLocalHistory, wrap.errorTracker);
                         continue;
                     }
-                    else if (!NORMETOFile.createDirectory(outputPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                    else if (!RennoZa.createDirectory(outputPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                     {
                         logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to create temp output folder for " + updateAppInfo.UpdateInfoProp.ToString() + ", continuing";
                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -863,22 +859,22 @@ namespace normeto.libs.Update
                         return;
 
                     //retrieve list of existing files in the install folder for later comparison with update files to avoid re-downloading files that have not changed
-                    List<NORMETOFile.File> existingfileFolderList = null;
+                    List<RennoZa.File> existingfileFolderList = null;
                     if (!updateAppInfo.ApplicationProp.Equals(RensaFen.Application.Crystal))
                     {
                         if (updateAppInfo.AppLoc != null && !string.IsNullOrEmpty(updateAppInfo.AppLoc.path) && Directory.Exists(updateAppInfo.AppLoc.path))
                         {
                             NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "getting list of existing files in install folder");
-                            NORMETOFile.Task task = new NORMETOFile.Task();
-                            NORMETOFile.Task.TaskData taskData = new NORMETOFile.Task.TaskData(NORMETOFile.Task.getFileListFromPath, null, false, NORMETOFile.Task.TaskType.GetFileListFromPath,
+                            RennoZa.Task task = new RennoZa.Task();
+                            RennoZa.Task.TaskData taskData = new RennoZa.Task.TaskData(RennoZa.Task.getFileListFromPath, null, false, RennoZa.Task.TaskType.GetFileListFromPath,
                                 updateAppInfo.AppLoc.path, wrap.ctrlList);
                             taskData.calculateMd5 = true; //ensures the MD5 data is calculated, so we can check if the file contents are different from the update
                             task.runTask(taskData, wrap.threadWrap);
 
                             existingfileFolderList = taskData.fileFolderList;
-                            if (NORMETOList.NotNullOrEmpty<NORMETOFile.File>(existingfileFolderList))
+                            if (ValneVo.NotNullOrEmpty<RennoZa.File>(existingfileFolderList))
                             {
-                                foreach (NORMETOFile.File file in existingfileFolderList)
+                                foreach (RennoZa.File file in existingfileFolderList)
                                 {
                                     file.relativePath = System.IO.Path.GetDirectoryName(file.fullPath);
                                     file.relativePath = file.relativePath.Replace(updateAppInfo.AppLoc.path, String.Empty);
@@ -926,7 +922,7 @@ namespace normeto.libs.Update
                         return;
 
                     //replace
-                    if (NORMETOList.NotNullOrEmpty<NORMETOFile.File>(updaterTaskData.FileList))
+                    if (ValneVo.NotNullOrEmpty<RennoZa.File>(updaterTaskData.FileList))
                     {
                         NORMETOLog.printToLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "replacing app files with downloaded update files");
                         updaterTaskData = new Task.TaskData(replaceFiles, taskCompleted, false, Task.TaskType.ReplaceFiles, ReplaceFileMode.Update, updateAppInfo,
@@ -1082,7 +1078,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -1149,14 +1145,14 @@ namespace normeto.libs.Update
                         return;
 
                     List<SqlColumn> sqlcList = new List<SqlColumn>();
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_zipped"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
-                    NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("md5_hash"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_zipped"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
+                    ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("md5_hash"), UpdateFile.SqlColumnListStatic, SqlColumn.CompareName()));
 
                     SqlColumnCollection columnCollection = new SqlColumnCollection(sqlcList);
 
@@ -1186,14 +1182,14 @@ namespace normeto.libs.Update
                     NORMETOLog.printToLog(logStr);
                     
                     //skip downloading update files whose contents match the existing files
-                    if (NORMETOList.NotNullOrEmpty<NORMETOFile.File>(wrap.FileList))
+                    if (ValneVo.NotNullOrEmpty<RennoZa.File>(wrap.FileList))
                     {
                         logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "comparing existing files to update files to avoid downloading them again";
                         pTracker.addLog(logStr);
                         NORMETOLog.printToLog(logStr);
 
-                        List<NORMETOFile.File> fileFolderList2 = NORMETOList.getNewList<NORMETOFile.File>(wrap.FileList);
-                        NORMETOList.Sort<NORMETOFile.File>(ref fileFolderList2, NORMETOFile.FileBase.CompareRelativePathAndNameAndExtension());
+                        List<RennoZa.File> fileFolderList2 = ValneVo.getNewList<RennoZa.File>(wrap.FileList);
+                        ValneVo.Sort<RennoZa.File>(ref fileFolderList2, RennoZa.FileBase.CompareRelativePathAndNameAndExtension());
 
                         for (int indexCnt = updateFileList.list.Count - 1; indexCnt >= 0; indexCnt--)
                         {
@@ -1207,18 +1203,18 @@ namespace normeto.libs.Update
                                 && uFile.actionType.Equals(UpdateFile.ActionType.Add)
                                 && !string.IsNullOrEmpty(uFile.md5Hash))
                             {
-                                NORMETOFile.File tempFile = new NORMETOFile.File();
+                                RennoZa.File tempFile = new RennoZa.File();
                                 tempFile.relativePath = uFile.relativePath;
                                 tempFile.name = uFile.fileName;
                                 tempFile.extension = uFile.fileExtension;
 
-                                NORMETOFile.File existingFile = NORMETOList.SearchList_GetFirstMatching<NORMETOFile.File>(tempFile, fileFolderList2, NORMETOFile.FileBase.CompareRelativePathAndNameAndExtension());
+                                RennoZa.File existingFile = ValneVo.SearchList_GetFirstMatching<RennoZa.File>(tempFile, fileFolderList2, RennoZa.FileBase.CompareRelativePathAndNameAndExtension());
                                 if (existingFile != null 
                                     && (!existingFile.isDirectory.HasValue || !existingFile.isDirectory.Value)
                                     && !string.IsNullOrEmpty(existingFile.md5Hash)
                                     && string.Equals(existingFile.md5Hash, uFile.md5Hash))
                                 {
-                                    NORMETOList.RemoveAt<UpdateFile>(updateFileList.list, indexCnt);
+                                    ValneVo.RemoveAt<UpdateFile>(updateFileList.list, indexCnt);
                                 }
                             }
                         }
@@ -1229,7 +1225,7 @@ namespace normeto.libs.Update
                     pTracker.addLog(logStr);
                     NORMETOLog.printToLog(logStr);
 
-                    List<NORMETOFile.File> fileList = null;
+                    List<RennoZa.File> fileList = null;
                     if (NORMETOObjectListContainer_Base<UpdateFile>.NotNullOrEmpty(updateFileList))
                     {
                         for (int x = 0; x < updateFileList.list.Count; x++)
@@ -1247,10 +1243,10 @@ namespace normeto.libs.Update
                                 NORMETOLog.printToLog(logStr);
 
                                 sqlcList = new List<SqlColumn>();
-                                NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
-                                NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("order_id"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
-                                NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
-                                NORMETOList.Add<SqlColumn>(ref sqlcList, NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
+                                ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
+                                ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("order_id"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
+                                ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
+                                ValneVo.Add<SqlColumn>(ref sqlcList, ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data"), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName()));
                                 columnCollection = new SqlColumnCollection(sqlcList);
 
                                 UpdateFilePiece.ListContainer updateFilePieceList = new UpdateFilePiece.ListContainer(wrap.UpdateInfo.DbLoc, wrap.UpdateInfo.ExternalDb);
@@ -1268,7 +1264,7 @@ namespace normeto.libs.Update
 
                             //directories do not have file pieces and are only added to the file list for the replace process,
                             //all other files have pieces which are saved and merged into contiguous files
-                            NORMETOFile.File file = null;
+                            RennoZa.File file = null;
                             file = updateFile.convertToFile(false, false, false, false, null, ref wrap.errorTracker, wrap.threadWrap, out wasZipped);
                             if (!wasZipped)
                             {
@@ -1280,10 +1276,10 @@ namespace normeto.libs.Update
 
                             if (!updateFile.isDirectory.Value)
                             {
-                                NORMETOFile.File fileForPieceList = null;
-                                if (file.zip != null && NORMETOList.NotNullOrEmpty(file.zip.pieceList))
+                                RennoZa.File fileForPieceList = null;
+                                if (file.zip != null && ValneVo.NotNullOrEmpty(file.zip.pieceList))
                                     fileForPieceList = file.zip;
-                                else if (NORMETOList.NotNullOrEmpty(file.pieceList))
+                                else if (ValneVo.NotNullOrEmpty(file.pieceList))
                                     fileForPieceList = file;
                                 else
                                 {
@@ -1293,7 +1289,7 @@ namespace normeto.libs.Update
                                     return;
                                 }
 
-                                foreach (NORMETOFile.FilePiece filePiece in fileForPieceList.pieceList)
+                                foreach (RennoZa.FilePiece filePiece in fileForPieceList.pieceList)
                                 {
                                     if ((filePiece.originalObj == null) || !(filePiece.originalObj is UpdateFilePiece))
                                     {
@@ -1306,7 +1302,7 @@ namespace normeto.libs.Update
                                     //add relative path to the output path
                                     if (!string.IsNullOrEmpty(filePiece.relativePath))
                                     {
-                                        if (!NORMETOFile.addRelativePath(wrap.OutputPath, filePiece.relativePath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                                        if (!RennoZa.addRelativePath(wrap.OutputPath, filePiece.relativePath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                                         {
                                             logStr = "normeto.libs.Update.UpdateSync.Process.downloadFiles():Error: failed to create relativePath (" + filePiece.relativePath + ") at path (" + wrap.OutputPath + "), stopping";
                                             NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -1317,9 +1313,9 @@ namespace normeto.libs.Update
 
                                     filePiece.fullPath = null;
                                     List<string> pathList = null;
-                                    NORMETOList.Add(ref pathList, wrap.OutputPath);
-                                    NORMETOList.Add(ref pathList, filePiece.relativePath);
-                                    NORMETOList.Add(ref pathList, updateFile.fileName + "_fp" + filePiece.orderId.Value + ".cpmfp");
+                                    ValneVo.Add(ref pathList, wrap.OutputPath);
+                                    ValneVo.Add(ref pathList, filePiece.relativePath);
+                                    ValneVo.Add(ref pathList, updateFile.fileName + "_fp" + filePiece.orderId.Value + ".cpmfp");
                                     filePiece.fullPath = Path.Combine(pathList.ToArray());
 
                                     if (!isPathInside(wrap.OutputPath, filePiece.fullPath))
@@ -1330,7 +1326,7 @@ namespace normeto.libs.Update
                                         return;
                                     }
 
-                                    if (!NORMETOFile.saveFile(filePiece.fullPath, filePiece.data, ref wrap.errorTracker, wrap.threadWrap, true))
+                                    if (!RennoZa.saveFile(filePiece.fullPath, filePiece.data, ref wrap.errorTracker, wrap.threadWrap, true))
                                     {
                                         logStr = "normeto.libs.Update.UpdateSync.Process.downloadFiles():Error: failed to save data from filePiece from " + filePiece + ", stopping";
                                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -1343,11 +1339,11 @@ namespace normeto.libs.Update
                                 }
 
                                 //merge piece(s)
-                                NORMETOFile.Task.TaskData taskData = new NORMETOFile.Task.TaskData(NORMETOFile.Task.merge, NORMETOFile.Task.taskCompleted, false, NORMETOFile.Task.TaskType.Merge,
+                                RennoZa.Task.TaskData taskData = new RennoZa.Task.TaskData(RennoZa.Task.merge, RennoZa.Task.taskCompleted, false, RennoZa.Task.TaskType.Merge,
                                     true, wrap.OutputPath,
-                                    NORMETOFile.maxFilePieceSize, updateFile.isZipped.Value, new List<NORMETOFile.File>(new[] { file }), null);
+                                    RennoZa.maxFilePieceSize, updateFile.isZipped.Value, new List<RennoZa.File>(new[] { file }), null);
                                 taskData.errorTracker = wrap.errorTracker;
-                                NORMETOFile.Task task2 = new NORMETOFile.Task();
+                                RennoZa.Task task2 = new RennoZa.Task();
                                 task2.runTask(taskData, wrap.threadWrap);
 
                                 //free data from memory
@@ -1365,7 +1361,7 @@ namespace normeto.libs.Update
 
                             //add the file or directory to the list of files to replace
                             if (fileList == null)
-                                fileList = new List<NORMETOFile.File>();
+                                fileList = new List<RennoZa.File>();
                             fileList.Add(file);
 
                             pTracker.incrementAction();
@@ -1394,7 +1390,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -1420,7 +1416,7 @@ namespace normeto.libs.Update
                     NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                 }
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(wrap.FileList))
+                if (!ValneVo.NotNullOrEmpty<RennoZa.File>(wrap.FileList))
                 {
                     error = true;
 
@@ -1532,7 +1528,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -1543,14 +1539,14 @@ namespace normeto.libs.Update
                         break;
                     }
                 }
-                ProgressTracker pTracker = new ProgressTracker(ctrl, NORMETOList.getCount(wrap.FileList) + 1);
+                ProgressTracker pTracker = new ProgressTracker(ctrl, ValneVo.getCount(wrap.FileList) + 1);
                 if (ctrl != null)
                     ctrl.initFromProgressTracker(pTracker, wrap.threadWrap);
                 pTracker.addLog(logStr);
 
                 //wrap parameter validation
                 bool error = false;
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(wrap.FileList))
+                if (!ValneVo.NotNullOrEmpty<RennoZa.File>(wrap.FileList))
                 {
                     error = true;
 
@@ -1579,7 +1575,7 @@ namespace normeto.libs.Update
                         if (ThreadWrapper.cancelled(wrap.threadWrap))
                             return;
 
-                        NORMETOFile.File file = wrap.FileList[x];
+                        RennoZa.File file = wrap.FileList[x];
 
                         logStr = "normeto.libs.Update.UpdateSync.Process.updateGarteLix(): uploading file->fullPath: " + file.fullPath + ", " + (x + 1).ToString() + " of " + wrap.FileList.Count.ToString();
                         pTracker.addLog(logStr);
@@ -1650,7 +1646,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -1661,7 +1657,7 @@ namespace normeto.libs.Update
                         break;
                     }
                 }
-                ProgressTracker pTracker = new ProgressTracker(ctrl, NORMETOList.getCount(wrap.FileList));
+                ProgressTracker pTracker = new ProgressTracker(ctrl, ValneVo.getCount(wrap.FileList));
                 if (ctrl != null)
                     ctrl.initFromProgressTracker(pTracker, wrap.threadWrap);
                 pTracker.addLog(logStr);
@@ -1691,7 +1687,7 @@ namespace normeto.libs.Update
                         logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "deleting temporary files (1)";
                         NORMETOLog.printToLog(logStr);
 
-                        NORMETOFile.delete(tempOutputPath, false, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                        RennoZa.delete(tempOutputPath, false, 60000, ref wrap.errorTracker, wrap.threadWrap);
                     }
 
                     //clean up the update file pieces, but not if the error is critical
@@ -1700,9 +1696,9 @@ namespace normeto.libs.Update
                         logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "deleting temporary files (2)";
                         NORMETOLog.printToLog(logStr);
 
-                        List<NORMETOFile.File> fileFolderList = null;
-                        NORMETOFile.File.getListForPath(garteLixDirectory, defaultGarteLixInternalUpdateFileName + "*" + defaultUpdateFilePieceFileExtension, true, false, false, ref fileFolderList, ref wrap.errorTracker, wrap.threadWrap, false);
-                        NORMETOFile.File.deleteList(fileFolderList, ref wrap.errorTracker, wrap.threadWrap);
+                        List<RennoZa.File> fileFolderList = null;
+                        RennoZa.File.getListForPath(garteLixDirectory, defaultGarteLixInternalUpdateFileName + "*" + defaultUpdateFilePieceFileExtension, true, false, false, ref fileFolderList, ref wrap.errorTracker, wrap.threadWrap, false);
+                        RennoZa.File.deleteList(fileFolderList, ref wrap.errorTracker, wrap.threadWrap);
                     }
 
                     wrap.Success = !criticalError;
@@ -1722,10 +1718,10 @@ namespace normeto.libs.Update
                 //set up the base zip file for the merge
                 logStr = null;
                 bool found = false;
-                NORMETOFile.File baseFile = new NORMETOFile.File(null, false, false, false, false, ref data.errorTracker, ref found, false);
+                RennoZa.File baseFile = new RennoZa.File(null, false, false, false, false, ref data.errorTracker, ref found, false);
                 if (data.errorTracker != null && data.errorTracker.ContainsFatalError)
                 {
-                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to init NORMETOFile.File for non-existent zip file, ending";
+                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to init RennoZa.File for non-existent zip file, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                     criticalError = true;
@@ -1739,7 +1735,7 @@ namespace normeto.libs.Update
                 //get the file pieces for the current version
                 logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "retrieving FilePiece List of RALNEDOR internal update files";
                 NORMETOLog.printToLog(logStr);
-                List<NORMETOFile.FilePiece> filePieceList = NORMETOFile.FilePiece.getListForPath(garteLixDirectory,
+                List<RennoZa.FilePiece> filePieceList = RennoZa.FilePiece.getListForPath(garteLixDirectory,
                     defaultGarteLixInternalUpdateFileName + //cpmiu
                         defaultUpdateFilePieceVersionNumberDelimiter + RensaFen.getAppInfo().VersionNumber.Value.ToString() + //_vn#
                         defaultUpdateFilePieceFilePieceDelimiter + "*" + //_fp
@@ -1749,13 +1745,13 @@ namespace normeto.libs.Update
                     baseFile, ref data.errorTracker);
                 if (data.errorTracker != null && data.errorTracker.ContainsFatalError)
                 {
-                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to get list of NORMETOFile.FilePiece, ending";
+                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to get list of RennoZa.FilePiece, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                     criticalError = true;
                     return;
                 }
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.FilePiece>(filePieceList))
+                if (!ValneVo.NotNullOrEmpty<RennoZa.FilePiece>(filePieceList))
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "filePieceList is empty, ending";
                     NORMETOLog.printToLog(logStr);
@@ -1764,7 +1760,7 @@ namespace normeto.libs.Update
 
                 //get total size of pieces
                 long totalSize = 0;
-                foreach (NORMETOFile.FilePiece filePiece in filePieceList)
+                foreach (RennoZa.FilePiece filePiece in filePieceList)
                 {
                     if (!filePiece.size.HasValue)
                         continue;
@@ -1776,7 +1772,7 @@ namespace normeto.libs.Update
                 string outputPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdateSync.defaultUpdateOuputDirectory2Name);
                 logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "delete existing temp output folder";
                 NORMETOLog.printToLog(logStr);
-                if (!NORMETOFile.delete(outputPath, true, 60000, ref data.errorTracker, data.threadWrap))
+                if (!RennoZa.delete(outputPath, true, 60000, ref data.errorTracker, data.threadWrap))
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to delete existing temp output folder, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
@@ -1786,7 +1782,7 @@ namespace normeto.libs.Update
                 }
                 logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "create new temp output folder";
                 NORMETOLog.printToLog(logStr);
-                if (!NORMETOFile.createDirectory(outputPath, true, 60000, ref data.errorTracker, data.threadWrap))
+                if (!RennoZa.createDirectory(outputPath, true, 60000, ref data.errorTracker, data.threadWrap))
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to create temp output folder, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
@@ -1797,10 +1793,10 @@ namespace normeto.libs.Update
                 tempOutputPath = outputPath;
 
                 //merge the pieces into the original zip file
-                NORMETOFile.Task task = new NORMETOFile.Task();
-                NORMETOFile.Task.TaskData taskData = new NORMETOFile.Task.TaskData(NORMETOFile.Task.merge, NORMETOFile.Task.taskCompleted, false, NORMETOFile.Task.TaskType.Merge,
+                RennoZa.Task task = new RennoZa.Task();
+                RennoZa.Task.TaskData taskData = new RennoZa.Task.TaskData(RennoZa.Task.merge, RennoZa.Task.taskCompleted, false, RennoZa.Task.TaskType.Merge,
                     false, tempOutputPath,
-                    NORMETOFile.maxFilePieceSize, true, new List<NORMETOFile.File>(new[] { baseFile }), null);
+                    RennoZa.maxFilePieceSize, true, new List<RennoZa.File>(new[] { baseFile }), null);
                 taskData.errorTracker = data.errorTracker;
                 logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "merging RALNEDOR internal update file pieces into one file";
                 NORMETOLog.printToLog(logStr);
@@ -1818,7 +1814,7 @@ namespace normeto.libs.Update
                 baseFile.refresh(true, true, true, false, ref data.errorTracker, ref found, false);
                 if (!found)
                 {
-                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to refresh NORMETOFile.File for zip file where it exists, ending";
+                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to refresh RennoZa.File for zip file where it exists, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                     criticalError = true;
@@ -1827,10 +1823,10 @@ namespace normeto.libs.Update
 
                 //create the folder variable for decompression
                 string directoryFileName = Path.Combine(baseFile.path, baseFile.name);
-                NORMETOFile.File directory = new NORMETOFile.File(directoryFileName, true, false, false, false, ref data.errorTracker, ref found, false);
+                RennoZa.File directory = new RennoZa.File(directoryFileName, true, false, false, false, ref data.errorTracker, ref found, false);
                 if (data.errorTracker != null && data.errorTracker.ContainsFatalError)
                 {
-                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to init NORMETOFile.File for non-existent directory, ending";
+                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to init RennoZa.File for non-existent directory, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                     criticalError = true;
@@ -1879,7 +1875,7 @@ namespace normeto.libs.Update
                 directory.refresh(true, true, true, false, ref data.errorTracker, ref found, false);
                 if (!found)
                 {
-                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to refresh NORMETOFile.File for unzipped directory, ending";
+                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to refresh RennoZa.File for unzipped directory, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                     criticalError = true;
@@ -1897,13 +1893,13 @@ namespace normeto.libs.Update
 
                 if (!directory.initSubList(ref data.errorTracker, data.threadWrap))
                 {
-                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to retrieve sub NORMETOFile.File list for unzipped directory, ending";
+                    logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to retrieve sub RennoZa.File list for unzipped directory, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                     criticalError = true;
                     return;
                 }
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(directory.subList))
+                if (!ValneVo.NotNullOrEmpty<RennoZa.File>(directory.subList))
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: directory at " + directory.fullPath + " is empty, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
@@ -1915,7 +1911,7 @@ namespace normeto.libs.Update
                 //copy over the files and folders
                 logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "copy copying files and folders from temp directory to main directory";
                 NORMETOLog.printToLog(logStr);
-                if (!NORMETOFile.File.copyList(directory.subList, garteLixDirectory, ref data.errorTracker, data.threadWrap))
+                if (!RennoZa.File.copyList(directory.subList, garteLixDirectory, ref data.errorTracker, data.threadWrap))
                 {
                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed copy files/directories from directory.subList, ending";
                     NORMETOErrorTracker.addStr(ref data.errorTracker, logStr, true);
@@ -1941,9 +1937,9 @@ namespace normeto.libs.Update
                 string errorStr = null;
 
                 //get all file pieces from the base directory
-                List<NORMETOFile.File> fileList = null;
+                List<RennoZa.File> fileList = null;
                 string searchStr = "*" + defaultUpdateFilePieceFileExtension;
-                NORMETOFile.File.getListForPath(AppDomain.CurrentDomain.BaseDirectory, searchStr, true, true, false, ref fileList, ref wrap.errorTracker, wrap.threadWrap, false);
+                RennoZa.File.getListForPath(AppDomain.CurrentDomain.BaseDirectory, searchStr, true, true, false, ref fileList, ref wrap.errorTracker, wrap.threadWrap, false);
                 if ((wrap.errorTracker != null) && wrap.errorTracker.ContainsFatalError)
                 {
                     errorStr = "normeto.libs.Update.UpdateSync.Process.gartelixInternalupdate_postBuild_fileRename():Error: failed to get list of matching files";
@@ -1951,38 +1947,38 @@ namespace normeto.libs.Update
                     NORMETOLog.printToLog(errorStr, Color.DarkRed);
                     return;
                 }
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(fileList))
+                if (!ValneVo.NotNullOrEmpty<RennoZa.File>(fileList))
                     return;
 
                 //collect the version numbers of the pieces, deleting pieces with invalid names
                 List<int> versionNumList = null;
                 for (int x = fileList.Count - 1; x >= 0; x--)
                 {
-                    NORMETOFile.File fileTemp = fileList[x];
+                    RennoZa.File fileTemp = fileList[x];
                     try
                     {
                         string fileName = fileTemp.name;
                         int indexOfVersionNumRelative = fileName.IndexOf(defaultUpdateFilePieceVersionNumberDelimiter);
                         if (indexOfVersionNumRelative < 0)
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
 
                         int indexOfFilePiece = fileName.IndexOf(defaultUpdateFilePieceFilePieceDelimiter);
                         if (indexOfFilePiece < 0)
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
 
                         int versionNumAbsolute = indexOfVersionNumRelative + 3;
                         if (versionNumAbsolute >= indexOfFilePiece)
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
                         int versionNumLength = indexOfFilePiece - versionNumAbsolute;
@@ -1991,66 +1987,66 @@ namespace normeto.libs.Update
                         int versionNum = 0;
                         if (!int.TryParse(versionNumStr, out versionNum))
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
 
                         if (versionNum < 1)
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
 
-                        NORMETOList.InsertIntoSortedList<int>(ref versionNumList, versionNum, NORMETOInt.CompareNormal());
+                        ValneVo.InsertIntoSortedList<int>(ref versionNumList, versionNum, NORMETOInt.CompareNormal());
                     }
                     catch (Exception ex)
                     {
                         try
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                         }
                         catch (Exception ex2) { }
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(fileList) || !NORMETOList.NotNullOrEmpty<int>(versionNumList))
+                if (!ValneVo.NotNullOrEmpty<RennoZa.File>(fileList) || !ValneVo.NotNullOrEmpty<int>(versionNumList))
                     return;
 
                 //find max versionNum and remove files below it
                 int versionNumMax = versionNumList[versionNumList.Count - 1];
 
-                if (NORMETOList.getCount(versionNumList) > 1)
+                if (ValneVo.getCount(versionNumList) > 1)
                 {
                     for (int x = fileList.Count - 1; x >= 0; x--)
                     {
-                        NORMETOFile.File fileTemp = fileList[x];
+                        RennoZa.File fileTemp = fileList[x];
                         try
                         {
                             string fileName = fileTemp.name;
                             int indexOfVersionNumRelative = fileName.IndexOf(defaultUpdateFilePieceVersionNumberDelimiter);
                             if (indexOfVersionNumRelative < 0)
                             {
-                                NORMETOList.RemoveAt(fileList, x);
-                                NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                                ValneVo.RemoveAt(fileList, x);
+                                RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                                 continue;
                             }
 
                             int indexOfFilePiece = fileName.IndexOf(defaultUpdateFilePieceFilePieceDelimiter);
                             if (indexOfFilePiece < 0)
                             {
-                                NORMETOList.RemoveAt(fileList, x);
-                                NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                                ValneVo.RemoveAt(fileList, x);
+                                RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                                 continue;
                             }
 
                             int versionNumAbsolute = indexOfVersionNumRelative + 3;
                             if (versionNumAbsolute >= indexOfFilePiece)
                             {
-                                NORMETOList.RemoveAt(fileList, x);
-                                NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                                ValneVo.RemoveAt(fileList, x);
+                                RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                                 continue;
                             }
                             int versionNumLength = indexOfFilePiece - versionNumAbsolute;
@@ -2059,34 +2055,34 @@ namespace normeto.libs.Update
                             int versionNum = 0;
                             if (!int.TryParse(versionNumStr, out versionNum))
                             {
-                                NORMETOList.RemoveAt(fileList, x);
-                                NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                                ValneVo.RemoveAt(fileList, x);
+                                RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                                 continue;
                             }
 
                             if (versionNum == versionNumMax)
                                 continue;
 
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                         }
                         catch (Exception ex)
                         {
                             try
                             {
-                                NORMETOList.RemoveAt(fileList, x);
-                                NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                                ValneVo.RemoveAt(fileList, x);
+                                RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             }
                             catch (Exception ex2) { }
                         }
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(fileList) || versionNumMax == RensaFen.garteLixVersionNumber)
+                if (!ValneVo.NotNullOrEmpty<RennoZa.File>(fileList) || versionNumMax == RensaFen.garteLixVersionNumber)
                     return;
                 for (int x = fileList.Count - 1; x >= 0; x--)
                 {
-                    NORMETOFile.File fileTemp = fileList[x];
+                    RennoZa.File fileTemp = fileList[x];
                     try
                     {
                         //rename the version number of each remaining file to the current version
@@ -2094,24 +2090,24 @@ namespace normeto.libs.Update
                         int indexOfVersionNumRelative = fileName.IndexOf(defaultUpdateFilePieceVersionNumberDelimiter);
                         if (indexOfVersionNumRelative < 0)
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
 
                         int indexOfFilePiece = fileName.IndexOf(defaultUpdateFilePieceFilePieceDelimiter);
                         if (indexOfFilePiece < 0)
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
 
                         int versionNumAbsolute = indexOfVersionNumRelative + 3;
                         if (versionNumAbsolute >= indexOfFilePiece)
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                             continue;
                         }
                         int versionNumLength = indexOfFilePiece - versionNumAbsolute;
@@ -2123,17 +2119,17 @@ namespace normeto.libs.Update
                         fileName = fileName.Remove(versionNumAbsolute, versionNumLength);
                         fileName = fileName.Insert(versionNumAbsolute, RensaFen.garteLixVersionNumber.ToString());
 
-                        NORMETOFile.copyFile(fileTemp.fullPath,
+                        RennoZa.copyFile(fileTemp.fullPath,
                             Path.Combine(fileTemp.path, fileName + fileTemp.extension),
                             true, 60000, ref wrap.errorTracker, wrap.threadWrap);
-                        NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                        RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                     }
                     catch (Exception ex)
                     {
                         try
                         {
-                            NORMETOList.RemoveAt(fileList, x);
-                            NORMETOFile.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            ValneVo.RemoveAt(fileList, x);
+                            RennoZa.delete(fileTemp.fullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                         }
                         catch (Exception ex2) { }
                     }
@@ -2155,7 +2151,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -2166,7 +2162,7 @@ namespace normeto.libs.Update
                         break;
                     }
                 }
-                ProgressTracker pTracker = new ProgressTracker(ctrl, NORMETOList.getCount(wrap.FileList));
+                ProgressTracker pTracker = new ProgressTracker(ctrl, ValneVo.getCount(wrap.FileList));
                 if (ctrl != null)
                     ctrl.initFromProgressTracker(pTracker, wrap.threadWrap);
                 pTracker.addLog(logStr);
@@ -2192,11 +2188,11 @@ namespace normeto.libs.Update
                     string baseDirectory = AppDomain.CurrentDomain.BaseDirectory;
                     string deploymentFileFullPath = Path.Combine(baseDirectory, RensaFen.ralnedorDeploymentFileName);
 
-                    NORMETOFile.File zipFile = new NORMETOFile.File(deploymentFileFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                    RennoZa.File zipFile = new RennoZa.File(deploymentFileFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
                     if (!error_local)
                     {
                         deploymentFileFullPath = Path.Combine(baseDirectory, RensaFen.ralnedorDeploymentFileName2);
-                        zipFile = new NORMETOFile.File(deploymentFileFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                        zipFile = new RennoZa.File(deploymentFileFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
                     }
                     if (!error_local
                         || zipFile == null || !zipFile.size.HasValue)
@@ -2258,15 +2254,15 @@ namespace normeto.libs.Update
                     }
 
                     //retrieve the INI files from this machine
-                    NORMETOFile.File insightIniFile = null;
-                    NORMETOFile.File dbinfoIniFile = null;
+                    RennoZa.File insightIniFile = null;
+                    RennoZa.File dbinfoIniFile = null;
 
                     logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService(): retrieving INI file(s) from machine";
                     NORMETOLog.printToLog(logStr);
                     pTracker.addLog(logStr);
-                    NORMETOFile.Task.TaskData ralnedorTaskData = new NORMETOFile.Task.TaskData(NORMETOFile.Task.getIniFiles, NORMETOFile.Task.taskCompleted, false, NORMETOFile.Task.TaskType.GetIniFiles,
+                    RennoZa.Task.TaskData ralnedorTaskData = new RennoZa.Task.TaskData(RennoZa.Task.getIniFiles, RennoZa.Task.taskCompleted, false, RennoZa.Task.TaskType.GetIniFiles,
                         wrap.ctrlList);
-                    NORMETOFile.Task task2 = new NORMETOFile.Task();
+                    RennoZa.Task task2 = new RennoZa.Task();
                     task2.runTask(ralnedorTaskData, wrap.threadWrap);
                     if (ralnedorTaskData.Success)
                     {
@@ -2288,7 +2284,7 @@ namespace normeto.libs.Update
                     if (insightIniFile == null)
                     {
                         string insightIniFullPath = Path.Combine(baseDirectory, RensaFen.insightIniFileName);
-                        NORMETOFile.File insightIniFile2 = new NORMETOFile.File(insightIniFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File insightIniFile2 = new RennoZa.File(insightIniFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService(): failed to find insight INI file (" + RensaFen.insightIniFileName + ") at " + insightIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2298,7 +2294,7 @@ namespace normeto.libs.Update
                         }
 
                         string dbInfoIniFullPath = Path.Combine(baseDirectory, RensaFen.dbinfoIniFileName);
-                        NORMETOFile.File dbinfoIniFile2 = new NORMETOFile.File(dbInfoIniFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File dbinfoIniFile2 = new RennoZa.File(dbInfoIniFullPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to find dbinfo INI file (" + RensaFen.dbinfoIniFileName + ") at " + dbInfoIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2318,7 +2314,7 @@ namespace normeto.libs.Update
 
                     string autoOutputPathFull = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UpdateSync.defaultUpdateOuputDirectory3Name);
 
-                    if (!NORMETOFile.delete(autoOutputPathFull, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                    if (!RennoZa.delete(autoOutputPathFull, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                     {
                         logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to delete existing temp output folder";
                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2327,7 +2323,7 @@ namespace normeto.libs.Update
                         UpdateWebHistory.updateApps_Failed(updateWebHistory, updateLocalHistory, wrap.errorTracker);
                         return;
                     }
-                    else if (!NORMETOFile.createDirectory(autoOutputPathFull, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                    else if (!RennoZa.createDirectory(autoOutputPathFull, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                     {
                         logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to create temp output folder";
                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2355,7 +2351,7 @@ namespace normeto.libs.Update
 
                     //format the file paths - deployment dir and update service files within
                     string deploymentDirStr = Path.Combine(tempOutputPath, RensaFen.ralnedorDeploymentDirectoryName);
-                    NORMETOFile.File deploymentDir = new NORMETOFile.File(deploymentDirStr, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                    RennoZa.File deploymentDir = new RennoZa.File(deploymentDirStr, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
 
                     if (!error_local)
                     {
@@ -2378,9 +2374,9 @@ namespace normeto.libs.Update
                         return;
                     }
 
-                    List<NORMETOFile.File> fileFolderList = null;
-                    NORMETOFile.File.getListForPath(servicePathStr, null, false, false, false, ref fileFolderList, ref wrap.errorTracker, wrap.threadWrap, false);
-                    if (!NORMETOList.NotNullOrEmpty(fileFolderList))
+                    List<RennoZa.File> fileFolderList = null;
+                    RennoZa.File.getListForPath(servicePathStr, null, false, false, false, ref fileFolderList, ref wrap.errorTracker, wrap.threadWrap, false);
+                    if (!ValneVo.NotNullOrEmpty(fileFolderList))
                     {
                         logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed find files in UpdaterService install directory at " + servicePathStr + " after unzipping" + deploymentFileFullPath;
                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2394,7 +2390,7 @@ namespace normeto.libs.Update
                     if (insightIniFile == null)
                     {
                         string insightIniFullPath = Path.Combine(deploymentDirStr, RensaFen.insightIniFileName);
-                        NORMETOFile.File insightIniFile2 = new NORMETOFile.File(insightIniFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File insightIniFile2 = new RennoZa.File(insightIniFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to find backup insight INI file (" + RensaFen.insightIniFileName + ") at " + insightIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2406,7 +2402,7 @@ namespace normeto.libs.Update
                         }
 
                         string dbInfoIniFullPath = Path.Combine(deploymentDirStr, RensaFen.dbinfoIniFileName);
-                        NORMETOFile.File dbinfoIniFile2 = new NORMETOFile.File(dbInfoIniFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
+                        RennoZa.File dbinfoIniFile2 = new RennoZa.File(dbInfoIniFullPath, true, true, true, false, ref wrap.errorTracker, ref error_local, false);
                         if (!error_local)
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to find backup dbinfo INI file (" + RensaFen.dbinfoIniFileName + ") at " + dbInfoIniFullPath + " after unzipping" + deploymentFileFullPath;
@@ -2461,7 +2457,7 @@ namespace normeto.libs.Update
                     }
 
                     string updaterServiceInstallPath = Path.Combine(serviceInstallFullPath, RensaFen.updaterServiceInstallDirectoryName);
-                    if (!NORMETOFile.createDirectory(serviceInstallPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                    if (!RennoZa.createDirectory(serviceInstallPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                     {
                         logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to create service install path (" + serviceInstallPath + ")";
                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2470,7 +2466,7 @@ namespace normeto.libs.Update
                         UpdateWebHistory.updateApps_Failed(updateWebHistory, updateLocalHistory, wrap.errorTracker);
                         return;
                     }
-                    if (!NORMETOFile.createDirectory(serviceInstallFullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                    if (!RennoZa.createDirectory(serviceInstallFullPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                     {
                         logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to create service install path (" + serviceInstallFullPath + ")";
                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2484,7 +2480,7 @@ namespace normeto.libs.Update
                     UpdateApplicationInfo updaterInfo = UpdateApplicationInfo.UpdaterServiceUpdateAppInfo();
                     if (updaterInfo.AppLoc == null)
                     {
-                        if (!NORMETOFile.createDirectory(updaterServiceInstallPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                        if (!RennoZa.createDirectory(updaterServiceInstallPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                         {
                             logStr = "normeto.libs.Update.UpdateSync.Process.updateUpdaterService():Error: failed to create UpdaterService install path (" + updaterServiceInstallPath + ")";
                             NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2580,7 +2576,7 @@ namespace normeto.libs.Update
                     pTracker.addLog(logStr);
                     NORMETOLog.printToLog(logStr);
 
-                    NORMETOFile.File temp = new NORMETOFile.File(tempOutputPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
+                    RennoZa.File temp = new RennoZa.File(tempOutputPath, true, true, false, false, ref wrap.errorTracker, ref error_local, false);
                     if (error_local)
                     {
                         if (temp.delete(ref wrap.errorTracker, wrap.threadWrap))
@@ -2661,7 +2657,7 @@ namespace normeto.libs.Update
                     return;
 
                 LoadingProgressCtrl ctrl = null;
-                if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 {
                     foreach (object ctrlObj in wrap.ctrlList)
                     {
@@ -2672,7 +2668,7 @@ namespace normeto.libs.Update
                         break;
                     }
                 }
-                ProgressTracker pTracker = new ProgressTracker(ctrl, NORMETOList.getCount(wrap.FileList));
+                ProgressTracker pTracker = new ProgressTracker(ctrl, ValneVo.getCount(wrap.FileList));
                 if (ctrl != null)
                     ctrl.initFromProgressTracker(pTracker, wrap.threadWrap);
                 pTracker.addLog(logStr);
@@ -2695,7 +2691,7 @@ namespace normeto.libs.Update
                     NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
                     NORMETOLog.printToLog(logStr, Color.DarkRed);
                 }
-                if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(wrap.FileList))
+                if (!ValneVo.NotNullOrEmpty<RennoZa.File>(wrap.FileList))
                 {
                     error = true;
 
@@ -2723,7 +2719,7 @@ namespace normeto.libs.Update
                         string destPathRootFinal = wrap.UpdateAppInfo.AppLoc.path;
                         try
                         {
-                            NORMETOFile.createDirectory(destPathRootFinal, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                            RennoZa.createDirectory(destPathRootFinal, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                         }
                         catch (Exception ex)
                         {
@@ -2738,7 +2734,7 @@ namespace normeto.libs.Update
                             if (ThreadWrapper.cancelled(wrap.threadWrap))
                                 return;
 
-                            NORMETOFile.File file = wrap.FileList[x];
+                            RennoZa.File file = wrap.FileList[x];
 
                             logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "replacing existing with file->fullPath: " + file.fullPath + ", " + (x + 1).ToString() + " of " + wrap.FileList.Count.ToString();
                             pTracker.addLog(logStr);
@@ -2777,7 +2773,7 @@ namespace normeto.libs.Update
 
                             if (!string.IsNullOrEmpty(updateFile.relativePath))
                             {
-                                if (!NORMETOFile.addRelativePath(destPath, updateFile.relativePath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                                if (!RennoZa.addRelativePath(destPath, updateFile.relativePath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                                 {
                                     logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to create relative path";
                                     NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2813,7 +2809,7 @@ namespace normeto.libs.Update
                                 {
                                     try
                                     {
-                                        NORMETOFile.createDirectory(destPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
+                                        RennoZa.createDirectory(destPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap);
                                     }
                                     catch (Exception ex)
                                     {
@@ -2829,7 +2825,7 @@ namespace normeto.libs.Update
                                     try
                                     {
                                         //302523
-                                        NORMETOFile.delete(destPath, new int?(updateService_copyOrDeleteFile_retryCount), true, 600000, ref wrap.errorTracker, wrap.threadWrap);
+                                        RennoZa.delete(destPath, new int?(updateService_copyOrDeleteFile_retryCount), true, 600000, ref wrap.errorTracker, wrap.threadWrap);
                                     }
                                     catch (Exception ex)
                                     {
@@ -2852,7 +2848,7 @@ namespace normeto.libs.Update
                                 {
                                     //302523
                                     //inject retry count variable for special handling of this case
-                                    if (!NORMETOFile.copyFile(file.fullPath, destPath, new int?(updateService_copyOrDeleteFile_retryCount), true, 600000, ref wrap.errorTracker, wrap.threadWrap))
+                                    if (!RennoZa.copyFile(file.fullPath, destPath, new int?(updateService_copyOrDeleteFile_retryCount), true, 600000, ref wrap.errorTracker, wrap.threadWrap))
                                     {
                                         logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: failed to copy file to destPath: " + destPath + ", File: " + (x + 1).ToString() + " of " + wrap.FileList.Count.ToString() + ", stopping";
                                         NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -2881,7 +2877,7 @@ namespace normeto.libs.Update
                                         {
                                             //302523
                                             //inject retry count variable for special handling of this case
-                                            NORMETOFile.delete(destPath, new int?(updateService_copyOrDeleteFile_retryCount), true, 600000, ref wrap.errorTracker, wrap.threadWrap);
+                                            RennoZa.delete(destPath, new int?(updateService_copyOrDeleteFile_retryCount), true, 600000, ref wrap.errorTracker, wrap.threadWrap);
                                         }
                                         catch (Exception ex)
                                         {
@@ -2900,7 +2896,7 @@ namespace normeto.libs.Update
                     else if (wrap.ReplaceFileModeProp.Equals(Task.ReplaceFileMode.Install))
                     {
                         string destPathRootFinal = wrap.UpdateAppInfo.AppLoc.path;
-                        if (!NORMETOFile.File.copyList(wrap.FileList, destPathRootFinal, ref wrap.errorTracker, wrap.threadWrap))
+                        if (!RennoZa.File.copyList(wrap.FileList, destPathRootFinal, ref wrap.errorTracker, wrap.threadWrap))
                         {
                             logStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "failed to copy files and folders to destPath: " + destPathRootFinal;
                             NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);

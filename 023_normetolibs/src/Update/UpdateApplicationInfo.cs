@@ -53,8 +53,8 @@ namespace normeto.libs.Update {
       if (!updaterAppInfoList_isInit) {
         lock (updaterAppInfoList_lockObj) {
           if (!updaterAppInfoList_isInit) {
-            NORMETOList.Add(ref updaterAppInfoList, GartelixAppUpdateAppInfo());                
-            NORMETOList.Add(ref updaterAppInfoList, Hl7LocalServiceUpdateAppInfo());
+            ValneVo.Add(ref updaterAppInfoList, GartelixAppUpdateAppInfo());                
+            ValneVo.Add(ref updaterAppInfoList, Hl7LocalServiceUpdateAppInfo());
             updaterAppInfoList_isInit = true;
           }
         }
@@ -68,10 +68,10 @@ namespace normeto.libs.Update {
       if (!installerAppInfoList_isInit) {
         lock (installerAppInfoList_lockObj) {
           if (!installerAppInfoList_isInit) {            
-            NORMETOList.Add(ref installerAppInfoList, GartelixAppUpdateAppInfo());
-            NORMETOList.Add(ref installerAppInfoList, Hl7LocalServiceUpdateAppInfo());
-            NORMETOList.Add(ref installerAppInfoList, UpdaterServiceUpdateAppInfo());
-            NORMETOList.Add(ref installerAppInfoList, MonitorServiceUpdateAppInfo());
+            ValneVo.Add(ref installerAppInfoList, GartelixAppUpdateAppInfo());
+            ValneVo.Add(ref installerAppInfoList, Hl7LocalServiceUpdateAppInfo());
+            ValneVo.Add(ref installerAppInfoList, UpdaterServiceUpdateAppInfo());
+            ValneVo.Add(ref installerAppInfoList, MonitorServiceUpdateAppInfo());
             installerAppInfoList_isInit = true;
           }
         }
@@ -439,7 +439,7 @@ namespace normeto.libs.Update {
         if (delete && !string.IsNullOrEmpty(exePath)) {
           string exeDir = Path.GetDirectoryName(exePath);
           if (!string.IsNullOrEmpty(exeDir))
-            NORMETOFile.delete(exeDir, true, 60000, ref errorTracker);
+            RennoZa.delete(exeDir, true, 60000, ref errorTracker);
         }
         return rc;
       }

@@ -8,13 +8,10 @@ using System.Data;
 using System.Drawing;
 using System.Xml.Serialization;
 
-using NORMETO_CQM;
 using MySql.Data.MySqlClient;
-using normeto.libs.SqlHandler;
+using static normeto.libs.SqlHandler;
 using normeto.libs.Interface;
 using normeto.opti.utilities;
-using normeto.libs.Tasks;
-using normeto.libs.Parse;
 
 
 namespace normeto.libs.Update
@@ -121,7 +118,7 @@ namespace normeto.libs.Update
                 new SqlColumn("file_last_modified_date", SqlColumn.DataType.DateTime),
                 new SqlColumn("is_zipped", SqlColumn.DataType.Bool),
                 new SqlColumn("md5_hash", SqlColumn.DataType.String)});
-              NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+              ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
               // The flag is set only after the list is filled and sorted. Setting it earlier would
               // let a reader passing the unlocked test above return a half-built list.
               sqlColumnList_isInit = true;
@@ -392,31 +389,31 @@ namespace normeto.libs.Update
         sqlActionType.Equals(normeto.libs.SqlHandler.SqlActionType.Update))
       {
         // the name value pairs to select, insert, or update
-        SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"), SqlColumnList, SqlColumn.CompareName());
+        SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.infoTableNumber)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.infoId)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
         // The enum is stored by its ordinal: Add is 0 and Delete is 1. Reordering ActionType
         // changes the meaning of rows already stored.
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (Int32)this.actionType)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.isDirectory)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.relativePath)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.fileName)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.fileExtension)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, dataSizeInBytes)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_created_date"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_created_date"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fileCreatedDT)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_last_modified_date"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_last_modified_date"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fileLastModifiedDT)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_zipped"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_zipped"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.isZipped)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("md5_hash"), SqlColumnList, SqlColumn.CompareName());
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("md5_hash"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.md5Hash)));
       }
       #endregion
@@ -426,7 +423,7 @@ namespace normeto.libs.Update
       // field-based selects match rows whatever their active state.
       if (sqlActionType.Equals(normeto.libs.SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(normeto.libs.SqlHandler.SqlActionType.Update))
       {
-        SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
+        SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
         queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active)));
       }
       #endregion
@@ -440,37 +437,37 @@ namespace normeto.libs.Update
     {
       // get the id
       colColl = new SqlColumnCollection();
-      SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
+      SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
         SqlColumnListStatic, SqlColumn.CompareName());
       colColl.setColumn(col);
 
       // get condition
       condColl = new SqlQueryConditionCollection();
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (Int32)this.actionType)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.isDirectory)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.relativePath)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.fileName)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.fileExtension)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, dataSizeInBytes)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_created_date"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_created_date"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fileCreatedDT)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_last_modified_date"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_last_modified_date"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fileLastModifiedDT)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_zipped"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_zipped"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.isZipped)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
-      col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("md5_hash"), SqlColumnListStatic, SqlColumn.CompareName());
+      col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("md5_hash"), SqlColumnListStatic, SqlColumn.CompareName());
       condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.md5Hash)));
     }
     #endregion
@@ -480,7 +477,7 @@ namespace normeto.libs.Update
     /// </summary>
     public void clearData()
     {
-      if (NORMETOList.NotNullOrEmpty<UpdateFilePiece>(updateFilePieceList))
+      if (ValneVo.NotNullOrEmpty<UpdateFilePiece>(updateFilePieceList))
       {
         foreach (UpdateFilePiece piece in updateFilePieceList)
         {
@@ -494,7 +491,7 @@ namespace normeto.libs.Update
     /// null with success false and logs nothing. A failure at item a stops the loop and returns
     /// items 0 to a-1 with success false. A cancel returns null.
     /// </summary>
-    public static List<NORMETOFile.File> convertListToFile(
+    public static List<RennoZa.File> convertListToFile(
       List<UpdateFile> list,
       Boolean fullPathRequired,
       Boolean exists, Boolean mustExist, Boolean getData,
@@ -509,18 +506,18 @@ namespace normeto.libs.Update
 
       String msg = null;
 
-      if (!NORMETOList.NotNullOrEmpty<UpdateFile>(list)) { success = false; return null; }
+      if (!ValneVo.NotNullOrEmpty<UpdateFile>(list)) { success = false; return null; }
 
       #endregion
 
-      List<NORMETOFile.File> fileList = null;
+      List<RennoZa.File> fileList = null;
       Boolean res = false;
 
       for (int a = 0; a < list.Count; a++)
       {
         if (ThreadWrapper.cancelled(bwWrap)) { success = false; return null; }
 
-        NORMETOFile.File convertedFile = list[a].convertToFile(fullPathRequired, exists, mustExist, getData,
+        RennoZa.File convertedFile = list[a].convertToFile(fullPathRequired, exists, mustExist, getData,
           progTrack, ref errorTracker, bwWrap, out res);
         if (!res)
         {
@@ -532,7 +529,7 @@ namespace normeto.libs.Update
           break;
         }
 
-        NORMETOList.Add<NORMETOFile.File>(ref fileList, convertedFile);
+        ValneVo.Add<RennoZa.File>(ref fileList, convertedFile);
 
         msg = "Converted UpdateFile[" + (a + 1).ToString() + "] of " + list.Count.ToString() + " to File";
         ProgressTracker.addLog(progTrack, msg);
@@ -544,7 +541,7 @@ namespace normeto.libs.Update
 
       return fileList;
     }
-    public NORMETOFile.File convertToFile(
+    public RennoZa.File convertToFile(
       Boolean fullPathRequired,
       Boolean exists, Boolean mustExist, Boolean getData,
       ProgressTracker progTrack,
@@ -572,15 +569,15 @@ namespace normeto.libs.Update
       String lookFor = null;
 
       List<String> pathStrList = null;
-      NORMETOList.Add<String>(ref pathStrList, path);
-      NORMETOList.Add<String>(ref pathStrList, builder.ToString());
+      ValneVo.Add<String>(ref pathStrList, path);
+      ValneVo.Add<String>(ref pathStrList, builder.ToString());
       lookFor = System.IO.Path.Combine(pathStrList.ToArray());
 
-      NORMETOFile.File convertedFile = null;
+      RennoZa.File convertedFile = null;
       // convertedFile always points at the most recently built File. It starts as the plain file
       // and is replaced by the zip below when isZipped is set, so the piece list at the end
       // attaches to the zip for zipped records and to the plain file otherwise.
-      NORMETOFile.File file = convertedFile = new NORMETOFile.File(lookFor,
+      RennoZa.File file = convertedFile = new RennoZa.File(lookFor,
           fullPathRequired, exists, mustExist, getData, ref errorTracker, ref success, false);
       // On failure success is already false from the constructor, and null is returned.
       if (!success)
@@ -616,10 +613,10 @@ namespace normeto.libs.Update
         lookFor = null;
 
         pathStrList = null;
-        NORMETOList.Add<String>(ref pathStrList, path);
-        NORMETOList.Add<String>(ref pathStrList, zipBuilder.ToString());
+        ValneVo.Add<String>(ref pathStrList, path);
+        ValneVo.Add<String>(ref pathStrList, zipBuilder.ToString());
         lookFor = System.IO.Path.Combine(pathStrList.ToArray());
-        file.zip = convertedFile = new NORMETOFile.File(lookFor,
+        file.zip = convertedFile = new RennoZa.File(lookFor,
           fullPathRequired, exists, mustExist, getData, ref errorTracker, ref success, false);
 
         if (!success)
@@ -644,9 +641,9 @@ namespace normeto.libs.Update
 
       if (ThreadWrapper.cancelled(bwWrap)) { success = false; return null; }
 
-      if (NORMETOList.NotNullOrEmpty<UpdateFilePiece>(updateFilePieceList))
+      if (ValneVo.NotNullOrEmpty<UpdateFilePiece>(updateFilePieceList))
       {
-        List<NORMETOFile.FilePiece> filePieceList =
+        List<RennoZa.FilePiece> filePieceList =
           UpdateFilePiece.convertListToFilePiece(updateFilePieceList, this, file, progTrack,
             ref errorTracker, bwWrap, out success);
         if (!success)
@@ -669,7 +666,7 @@ namespace normeto.libs.Update
     /// failed item ends the loop with the items converted so far returned.
     /// </summary>
     public static List<UpdateFile> convertListFromFile(
-      List<NORMETOFile.File> fileList, ProgressTracker progTrack,
+      List<RennoZa.File> fileList, ProgressTracker progTrack,
       ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap,
       out Boolean success)
     {
@@ -677,7 +674,7 @@ namespace normeto.libs.Update
       if (ThreadWrapper.cancelled(bwWrap)) { success = false; return null; }
 
       String msg = null;
-      if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(fileList))
+      if (!ValneVo.NotNullOrEmpty<RennoZa.File>(fileList))
       {
         msg = "normeto.libs.Update.UpdateFile->convertListFromFile(...):Error: fileList is null or empty";
         NORMETOErrorTracker.addStr(errorTracker, msg, true);
@@ -693,7 +690,7 @@ namespace normeto.libs.Update
       {
         if (ThreadWrapper.cancelled(bwWrap)) { success = false; return null; }
 
-        NORMETOFile.File file = fileList[a];
+        RennoZa.File file = fileList[a];
         UpdateFile updateFile = convertFromFile(file, progTrack, ref errorTracker, bwWrap, out res);
         if (!res)
         {
@@ -705,7 +702,7 @@ namespace normeto.libs.Update
           // list.
           break;
         }
-        NORMETOList.Add<UpdateFile>(ref list, updateFile);
+        ValneVo.Add<UpdateFile>(ref list, updateFile);
 
         msg = "normeto.libs.Update.UpdateFile->convertListFromFile(...): Converted File[" + (a + 1).ToString() +
           "] of " + fileList.Count.ToString() + " to UpdateFile";
@@ -717,7 +714,7 @@ namespace normeto.libs.Update
       }
       return list;
     }
-    public static UpdateFile convertFromFile(NORMETOFile.File file,
+    public static UpdateFile convertFromFile(RennoZa.File file,
       ProgressTracker progTrack,
       ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap,
       out Boolean success)
@@ -764,17 +761,17 @@ namespace normeto.libs.Update
       // isZipped is recomputed from the File. It is true only for a known non-directory whose zip
       // has at least one piece. A null isDirectory gives false, and so does a zip with no pieces.
       updateFile.isZipped = (file.isDirectory.HasValue && !file.isDirectory.Value && file.zip != null &&
-        NORMETOList.NotNullOrEmpty<NORMETOFile.FilePiece>(file.zip.pieceList));
+        ValneVo.NotNullOrEmpty<RennoZa.FilePiece>(file.zip.pieceList));
 
       if (file.isDirectory.HasValue && !file.isDirectory.Value)
       {
         // The hash is refreshed only when the full path exists on disk. Otherwise the md5Hash
         // already on the original object is kept.
         if (!String.IsNullOrEmpty(file.fullPath) && System.IO.File.Exists(file.fullPath))
-          updateFile.md5Hash = NORMETOFile.calculateMd5Checksum(file.fullPath);
+          updateFile.md5Hash = RennoZa.calculateMd5Checksum(file.fullPath);
         // Zip pieces take precedence over the plain file's pieces. If neither list has pieces,
         // updateFilePieceList is left as it was, not cleared.
-        if (file.zip != null && NORMETOList.NotNullOrEmpty<NORMETOFile.FilePiece>(file.zip.pieceList))
+        if (file.zip != null && ValneVo.NotNullOrEmpty<RennoZa.FilePiece>(file.zip.pieceList))
         {
           updateFile.updateFilePieceList = UpdateFilePiece.convertListFromFilePiece(file.zip.pieceList, updateFile,
             progTrack, ref errorTracker, bwWrap, out success);
@@ -786,7 +783,7 @@ namespace normeto.libs.Update
             return null;
           }
         }
-        else if (NORMETOList.NotNullOrEmpty<NORMETOFile.FilePiece>(file.pieceList))
+        else if (ValneVo.NotNullOrEmpty<RennoZa.FilePiece>(file.pieceList))
         {
           updateFile.updateFilePieceList = UpdateFilePiece.convertListFromFilePiece(file.pieceList, updateFile,
             progTrack, ref errorTracker, bwWrap, out success);
@@ -842,43 +839,43 @@ namespace normeto.libs.Update
         ThreadWrapper bwWrap)
       {
         SqlColumnCollection colColl =
-          new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+          new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
         SqlColumn col = null;
         if (id.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("id"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id.Value)));
         }
         if (infoTableNumber.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber.Value)));
         }
         if (infoId.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId.Value)));
         }
         if (active.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active.Value)));
         }
         if (actionType.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("action_type"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)actionType.Value)));
         }
         if (isDirectory.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, isDirectory.Value)));
         }
@@ -898,17 +895,17 @@ namespace normeto.libs.Update
         ThreadWrapper bwWrap)
       {
         if (colColl == null)
-          colColl = new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+          colColl = new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
         // get the column to query
-        SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
+        SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
@@ -926,26 +923,26 @@ namespace normeto.libs.Update
 
         // get columns to select
         SqlColumnCollection colColl =
-          new SqlColumnCollection(NORMETOList.getNewList<SqlColumn>(SqlColumnListStatic));
+          new SqlColumnCollection(ValneVo.getNewList<SqlColumn>(SqlColumnListStatic));
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
         // get the column to query
-        SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
+        SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, isDirectory)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("relative_path"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, relativePath)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_name"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fileName)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("file_extension"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, fileExtension)));
 
@@ -959,7 +956,7 @@ namespace normeto.libs.Update
       {
 
         SqlColumnCollection colColl = new SqlColumnCollection();
-        SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"),
+        SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("data_size_in_bytes"),
           SqlColumnListStatic, SqlColumn.CompareName());
 
         // get columns to select
@@ -968,16 +965,16 @@ namespace normeto.libs.Update
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
         // get the column to query
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("is_directory"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
           SqlColumnListStatic, SqlColumn.CompareName());
         // only query active files
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
@@ -1090,20 +1087,20 @@ namespace normeto.libs.Update
       public Boolean updateActive(Int64? infoTableNumber, Int64? infoId, Boolean? active)
       {
         SqlQueryConditionCollection fieldColl = new SqlQueryConditionCollection();
-        SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
+        SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"),
           SqlColumnListStatic, SqlColumn.CompareName());
         fieldColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active)));
 
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
         if (infoTableNumber.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber)));
         }
         if (infoId.HasValue)
         {
-          col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
+          col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
             SqlColumnListStatic, SqlColumn.CompareName());
           condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId)));
         }
@@ -1118,10 +1115,10 @@ namespace normeto.libs.Update
       {
         SqlColumn col = null;
         SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_table_number"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber)));
-        col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
+        col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("info_id"),
           SqlColumnListStatic, SqlColumn.CompareName());
         condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId)));
 
@@ -1163,7 +1160,7 @@ namespace normeto.libs.Update
         #region initialize method-level members
         // get the LoadingProgressCtrl from the list of controls, if any
         LoadingProgressCtrl loadingBar = null;
-        if (NORMETOList.NotNullOrEmpty<object>((List<object>)procWrap.ctrlList))
+        if (ValneVo.NotNullOrEmpty<object>((List<object>)procWrap.ctrlList))
           foreach (object ctrl in procWrap.ctrlList)
             if (ctrl is LoadingProgressCtrl)
             {
@@ -1172,7 +1169,7 @@ namespace normeto.libs.Update
             }
 
         // count total actions to do
-        Int32 actionsToDo = NORMETOList.getCount<UpdateFile>(procWrap.UpdateFileList);
+        Int32 actionsToDo = ValneVo.getCount<UpdateFile>(procWrap.UpdateFileList);
 
         // initialize the progress tracker to track progress
         ProgressTracker progTrack = new ProgressTracker(loadingBar, actionsToDo);
@@ -1185,7 +1182,7 @@ namespace normeto.libs.Update
 
         // if any parameters are missing or invalid, error and stop
         Boolean missingParams = false;
-        if (!NORMETOList.NotNullOrEmpty<UpdateFile>(procWrap.UpdateFileList))
+        if (!ValneVo.NotNullOrEmpty<UpdateFile>(procWrap.UpdateFileList))
         {
           missingParams = true;
           msg = "normeto.libs.Update.UpdateFile.Process.convertToFile():Error: No UpdateFile(s) included to convert";
@@ -1238,7 +1235,7 @@ namespace normeto.libs.Update
         #region initialize method-level members
         // get the LoadingProgressCtrl from the list of controls, if any
         LoadingProgressCtrl loadingBar = null;
-        if (NORMETOList.NotNullOrEmpty<object>((List<object>)procWrap.ctrlList))
+        if (ValneVo.NotNullOrEmpty<object>((List<object>)procWrap.ctrlList))
           foreach (object ctrl in procWrap.ctrlList)
             if (ctrl is LoadingProgressCtrl)
             {
@@ -1247,15 +1244,15 @@ namespace normeto.libs.Update
             }
 
         // count total actions to do
-        Int32 actionsToDo = NORMETOList.getCount<NORMETOFile.File>(procWrap.FileList);
+        Int32 actionsToDo = ValneVo.getCount<RennoZa.File>(procWrap.FileList);
         // The total is one action per File plus the pieces in each File's own pieceList. Zip piece
         // lists are not added to it.
-        if (NORMETOList.NotNullOrEmpty<NORMETOFile.File>(procWrap.FileList))
-          foreach (NORMETOFile.File file in procWrap.FileList)
+        if (ValneVo.NotNullOrEmpty<RennoZa.File>(procWrap.FileList))
+          foreach (RennoZa.File file in procWrap.FileList)
           {
             // A cancel during counting returns before the progress tracker exists.
             if (ThreadWrapper.cancelled(procWrap.threadWrap)) return;
-            actionsToDo += NORMETOList.getCount<NORMETOFile.FilePiece>(file.pieceList);
+            actionsToDo += ValneVo.getCount<RennoZa.FilePiece>(file.pieceList);
           }
 
         // initialize the progress tracker to track progress
@@ -1267,7 +1264,7 @@ namespace normeto.libs.Update
 
         // if any parameters are missing or invalid, error and stop
         Boolean missingParams = false;
-        if (!NORMETOList.NotNullOrEmpty<NORMETOFile.File>(procWrap.FileList))
+        if (!ValneVo.NotNullOrEmpty<RennoZa.File>(procWrap.FileList))
         {
           missingParams = true;
           msg = "normeto.libs.Update.UpdateFile.Process.convertFromFile():Error: No File(s) included to convert";
@@ -1334,7 +1331,7 @@ namespace normeto.libs.Update
         /// Set only by the constructors; TaskProp exposes it read-only.
         /// </summary>
         UpdateFile.Task.TaskType task;
-        List<NORMETOFile.File> fileList;
+        List<RennoZa.File> fileList;
         List<UpdateFile> updateFileList;
         #endregion
 
@@ -1343,7 +1340,7 @@ namespace normeto.libs.Update
         {
           get { return task; }
         }
-        public List<NORMETOFile.File> FileList
+        public List<RennoZa.File> FileList
         {
           set { fileList = value; }
           get { return fileList; }
@@ -1377,7 +1374,7 @@ namespace normeto.libs.Update
           NORMETOTaskData.TaskAction taskAction,
           NORMETOTaskData.TaskCompleted taskCompleted,
           Boolean async, UpdateFile.Task.TaskType task,
-          List<NORMETOFile.File> fileList,
+          List<RennoZa.File> fileList,
           List<object> ctrlList) :
           base(taskAction, taskCompleted, null, false, false, false, ctrlList, false)
         {

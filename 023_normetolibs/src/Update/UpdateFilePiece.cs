@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 
 using normeto.opti.utilities;
-using normeto.libs.SqlHandler;
-using NORMETO_SSH_DB;
+using static normeto.libs.SqlHandler;
+using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs.Update {
 
@@ -104,7 +104,7 @@ namespace normeto.libs.Update {
 							// that every column lookup in this class uses. There is no "path"
 							// column, so the path field is never written to or read from the
 							// table.
-							NORMETOList.Sort<SqlColumn>( ref sqlColumnList, SqlColumn.CompareName() );
+							ValneVo.Sort<SqlColumn>( ref sqlColumnList, SqlColumn.CompareName() );
 							sqlColumnList_isInit = true;
 						}
 					}
@@ -349,23 +349,23 @@ namespace normeto.libs.Update {
 		public override void getDerivedSqlValues( SqlActionType sqlActionType, ref SqlQueryConditionCollection queryCondColl, bool forceAll, bool idNotIncluded ) {
 			if( queryCondColl == null ) queryCondColl = new SqlQueryConditionCollection();
 			if( ( sqlActionType.Equals( SqlActionType.Select ) & idNotIncluded ) || sqlActionType.Equals( SqlActionType.Insert ) || sqlActionType.Equals( SqlActionType.Update ) ) {
-				SqlColumn column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), SqlColumnList, SqlColumn.CompareName() );
+				SqlColumn column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileTableNumber ) ) );
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), SqlColumnList, SqlColumn.CompareName() );
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileId ) ) );
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "order_id" ), SqlColumnList, SqlColumn.CompareName() );
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "order_id" ), SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.orderId ) ) );
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data_size_in_bytes" ), SqlColumnList, SqlColumn.CompareName() );
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data_size_in_bytes" ), SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.dataSizeInBytes ) ) );
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_created_date" ), SqlColumnList, SqlColumn.CompareName() );
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_created_date" ), SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileCreatedDT ) ) );
-				column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_last_modified_date" ), SqlColumnList, SqlColumn.CompareName() );
+				column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_last_modified_date" ), SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileLastModifiedDT ) ) );
 			}
 			// The blob is sent only on Insert and Update. It is never used as a Select condition,
 			// so a lookup does not depend on comparing large binary values.
 			if( sqlActionType.Equals( SqlActionType.Insert ) || sqlActionType.Equals( SqlActionType.Update ) ) {
-				SqlColumn column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), SqlColumnList, SqlColumn.CompareName() );
+				SqlColumn column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.data ) ) );
 			}
 		}
@@ -377,22 +377,22 @@ namespace normeto.libs.Update {
 		/// </summary>
 		public override void getSqlSelectIdColumnInfo( ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl ) {
 			colColl = new SqlColumnCollection();
-			SqlColumn column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			SqlColumn column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			colColl.setColumn( column );
 			condColl = new SqlQueryConditionCollection();
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileTableNumber ) ) );
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileId ) ) );
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "order_id" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "order_id" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.orderId ) ) );
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data_size_in_bytes" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data_size_in_bytes" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.dataSizeInBytes ) ) );
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_created_date" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_created_date" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileCreatedDT ) ) );
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_last_modified_date" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_last_modified_date" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.fileLastModifiedDT ) ) );
-			column = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "insert_guid" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			column = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "insert_guid" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( column, this.sqlInsertGuid ) ) );
 		}
 
@@ -405,7 +405,7 @@ namespace normeto.libs.Update {
 			// Loads only the data column for this item's id. It fills in data for a piece that was
 			// selected without its blob.
 			SqlColumnCollection sqlColColl = new SqlColumnCollection();
-			SqlColumn sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			SqlColumn sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			sqlColColl.setColumn( sqlCol );
 			return this.sqlSelect<UpdateFilePiece>( sqlColColl );
 		}
@@ -427,11 +427,11 @@ namespace normeto.libs.Update {
 		/// Converts the pieces in list order and stops at the first piece that fails. Cancellation
 		/// returns null. A null or empty input list is treated as an error, not as an empty result.
 		/// </summary>
-		public static List<UpdateFilePiece> convertListFromFilePiece( List<NORMETOFile.FilePiece> filePieceList, UpdateFile parentUpdateFile, ProgressTracker progTrack, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap, out bool success ) {
+		public static List<UpdateFilePiece> convertListFromFilePiece( List<RennoZa.FilePiece> filePieceList, UpdateFile parentUpdateFile, ProgressTracker progTrack, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap, out bool success ) {
 			success = true;
 			if( ThreadWrapper.cancelled( bwWrap ) ) { success = false; return null; }
 			string logstr;
-			if( !NORMETOList.NotNullOrEmpty<NORMETOFile.FilePiece>( filePieceList ) ) {
+			if( !ValneVo.NotNullOrEmpty<RennoZa.FilePiece>( filePieceList ) ) {
 				logstr = "normeto.libs.Update.UpdateFilePiece->convertListFromFilePiece(...):Error: filePieceList is null or empty";
 				NORMETOErrorTracker.addStr( errorTracker, logstr, true );
 				NORMETOLog.printToLog( logstr, System.Drawing.Color.DarkRed );
@@ -445,7 +445,7 @@ namespace normeto.libs.Update {
 			for( int i = 0; i < filePieceList.Count; i++ ) {
 				if( ThreadWrapper.cancelled( bwWrap ) ) { success = false; return null; }
 
-				NORMETOFile.FilePiece filePiece = (NORMETOFile.FilePiece)filePieceList[i];
+				RennoZa.FilePiece filePiece = (RennoZa.FilePiece)filePieceList[i];
 
 				UpdateFilePiece updateFilePiece = convertFromFilePiece( filePiece, parentUpdateFile, ref errorTracker, out subActionSuccess );
 				if( !subActionSuccess ) {
@@ -455,7 +455,7 @@ namespace normeto.libs.Update {
 					success = false;
 					break;
 				}
-				NORMETOList.Add( ref updateFilePieceList, updateFilePiece );
+				ValneVo.Add( ref updateFilePieceList, updateFilePiece );
 				logstr = "Converted FilePiece["+(i+1)+"] of "+filePieceList.Count+" to UpdateFilePiece";
 				ProgressTracker.addLog( progTrack, logstr );
 				NORMETOLog.printToLog( logstr, System.Drawing.Color.DarkGreen );
@@ -473,7 +473,7 @@ namespace normeto.libs.Update {
 		/// keeps the database location chosen by its constructor and fileId stays null.
 		/// fileTableNumber is not set here in either case.
 		/// </summary>
-		public static UpdateFilePiece convertFromFilePiece( NORMETOFile.FilePiece filePiece, UpdateFile parentUpdateFile, ref NORMETOErrorTracker errorTracker, out bool success ) {
+		public static UpdateFilePiece convertFromFilePiece( RennoZa.FilePiece filePiece, UpdateFile parentUpdateFile, ref NORMETOErrorTracker errorTracker, out bool success ) {
 			success = true;
 			if( filePiece == null ) {
 				string logstr = "normeto.libs.Update.UpdateFile->convertFromFilePiece(...):Error: filePiece is null";
@@ -503,11 +503,11 @@ namespace normeto.libs.Update {
 		/// Mirrors convertListFromFilePiece in the other direction. Cancellation returns null,
 		/// empty input is an error, and the first failure stops the loop and leaves a partial list.
 		/// </summary>
-		public static List<NORMETOFile.FilePiece> convertListToFilePiece( List<UpdateFilePiece> updateFilePieceList, UpdateFile parentUpdateFile, NORMETOFile.File parentFile, ProgressTracker progTrack, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap, out bool success ) {
+		public static List<RennoZa.FilePiece> convertListToFilePiece( List<UpdateFilePiece> updateFilePieceList, UpdateFile parentUpdateFile, RennoZa.File parentFile, ProgressTracker progTrack, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap, out bool success ) {
 			success = true;
 			if( ThreadWrapper.cancelled( bwWrap ) ) { success = false; return null; }
 			string logstr;
-			if( !NORMETOList.NotNullOrEmpty<UpdateFilePiece>( updateFilePieceList ) ) {
+			if( !ValneVo.NotNullOrEmpty<UpdateFilePiece>( updateFilePieceList ) ) {
 				logstr = "normeto.libs.Update.UpdateFilePiece->convertListToFilePiece(...):Error: filePieceList is null or empty";
 				NORMETOErrorTracker.addStr( errorTracker, logstr, true );
 				NORMETOLog.printToLog( logstr, System.Drawing.Color.DarkRed );
@@ -517,13 +517,13 @@ namespace normeto.libs.Update {
 
 
 			bool subActionSuccess = false;
-			List<NORMETOFile.FilePiece> filePieceList = null;
+			List<RennoZa.FilePiece> filePieceList = null;
 			for( int i = 0; i < updateFilePieceList.Count; i++ ) {
 				if( ThreadWrapper.cancelled( bwWrap ) ) { success = false; return null; }
 
 				UpdateFilePiece updateFilePiece = updateFilePieceList[i];
 
-				NORMETOFile.FilePiece filePiece = convertToFilePiece( updateFilePiece, parentUpdateFile, parentFile, ref errorTracker, out subActionSuccess );
+				RennoZa.FilePiece filePiece = convertToFilePiece( updateFilePiece, parentUpdateFile, parentFile, ref errorTracker, out subActionSuccess );
 				if( !subActionSuccess ) {
 					logstr = "normeto.libs.Update.UpdateFile->convertListToFilePiece(...):Error: failed to convert list[" + i + "]";
 					NORMETOErrorTracker.addStr( errorTracker, logstr, true );
@@ -531,7 +531,7 @@ namespace normeto.libs.Update {
 					success = false;
 					break;
 				}
-				NORMETOList.Add<NORMETOFile.FilePiece>( ref filePieceList, filePiece );
+				ValneVo.Add<RennoZa.FilePiece>( ref filePieceList, filePiece );
 				logstr = "Converted FilePiece[" + ( i + 1 ) + "] of " + updateFilePieceList.Count + " to UpdateFilePiece";
 				ProgressTracker.addLog( progTrack, logstr );
 				NORMETOLog.printToLog( logstr, System.Drawing.Color.DarkGreen );
@@ -542,7 +542,7 @@ namespace normeto.libs.Update {
 		}
 
 
-		public static NORMETOFile.FilePiece convertToFilePiece( UpdateFilePiece updateFilePiece, UpdateFile parentUpdateFile, NORMETOFile.File parentFile, ref NORMETOErrorTracker errorTracker, out bool success ) {
+		public static RennoZa.FilePiece convertToFilePiece( UpdateFilePiece updateFilePiece, UpdateFile parentUpdateFile, RennoZa.File parentFile, ref NORMETOErrorTracker errorTracker, out bool success ) {
 			success = true;
 			string logstr;
 			if( updateFilePiece == null ) {
@@ -554,7 +554,7 @@ namespace normeto.libs.Update {
 			}
 			// Precondition: orderId must have a value, because .Value throws
 			// InvalidOperationException when it is null.
-			NORMETOFile.FilePiece filePiece = new NORMETOFile.FilePiece( parentFile, null, updateFilePiece.orderId.Value, false, false, false, false, ref errorTracker, ref success );
+			RennoZa.FilePiece filePiece = new RennoZa.FilePiece( parentFile, null, updateFilePiece.orderId.Value, false, false, false, false, ref errorTracker, ref success );
 			filePiece.name = null;
 			filePiece.parentFile = parentFile;
 			filePiece.orderId = updateFilePiece.orderId;
@@ -623,11 +623,11 @@ namespace normeto.libs.Update {
 				// A new list is built so the "data" column can be removed from it. Removing it
 				// from SqlColumnListStatic itself would drop the blob from every later query in
 				// the process.
-				List<SqlColumn> sqlColList = NORMETOList.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic );
+				List<SqlColumn> sqlColList = ValneVo.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic );
 				if( !getData ) {
 					int? remIdx = null;
-					SqlColumn tmpSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, ref remIdx );
-					if( tmpSqlCol != null && remIdx != null ) NORMETOList.RemoveAt<SqlColumn>( sqlColList, remIdx.Value );
+					SqlColumn tmpSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, ref remIdx );
+					if( tmpSqlCol != null && remIdx != null ) ValneVo.RemoveAt<SqlColumn>( sqlColList, remIdx.Value );
 				}
 				SqlColumnCollection colColl = new SqlColumnCollection( sqlColList );
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
@@ -636,19 +636,19 @@ namespace normeto.libs.Update {
 				#region Set SQL condition values
 
 				if( id.HasValue ) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 					condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, id.Value ) ) );
 				}
 				if( fileTableNumber.HasValue ) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 					condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileTableNumber.Value ) ) );
 				}
 				if( fileId.HasValue ) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 					condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileId.Value ) ) );
 				}
 				if( orderId.HasValue ) {
-					sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "order_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+					sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "order_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 					condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, orderId.Value ) ) );
 				}
 
@@ -661,11 +661,11 @@ namespace normeto.libs.Update {
 			//	created to allow the use of IS NULL in the query. 
 			public bool selectWithNullable( long? fileTableNumber, long? fileId, bool getData, ThreadWrapper bwWrap ) {
 				// Unlike select, both arguments become conditions even when they are null.
-				List<SqlColumn> sqlColList = NORMETOList.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic );
+				List<SqlColumn> sqlColList = ValneVo.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic );
 				if( !getData ) {
 					int? remIdx = null;
-					SqlColumn tmpSqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, ref remIdx );
-					if( tmpSqlCol != null && remIdx != null ) NORMETOList.RemoveAt<SqlColumn>( sqlColList, remIdx.Value );
+					SqlColumn tmpSqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "data" ), sqlColList, SqlColumn.CompareName(), false, ref remIdx );
+					if( tmpSqlCol != null && remIdx != null ) ValneVo.RemoveAt<SqlColumn>( sqlColList, remIdx.Value );
 				}
 				SqlColumnCollection colColl = new SqlColumnCollection( sqlColList );
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
@@ -673,10 +673,10 @@ namespace normeto.libs.Update {
 
 				#region Set SQL condition values
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileTableNumber ) ) );
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileId ) ) );
 
 				#endregion
@@ -688,15 +688,15 @@ namespace normeto.libs.Update {
 			/// A null colColl means every column, including the data blob, is selected.
 			/// </summary>
 			public bool selectWithNullable( SqlColumnCollection colColl, long? fileTableNumber, long? fileId, ThreadWrapper bwWrap ) {
-				if( colColl == null ) colColl = new SqlColumnCollection( NORMETOList.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic ) );
+				if( colColl == null ) colColl = new SqlColumnCollection( ValneVo.getNewList<SqlColumn>( UpdateFilePiece.SqlColumnListStatic ) );
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 				SqlColumn sqlCol = null;
 
 				#region Set SQL condition values
 
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileTableNumber ) ) );
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileId ) ) );
 
 				#endregion
@@ -745,9 +745,9 @@ namespace normeto.libs.Update {
 			/// </summary>
 			public bool deleteForFile( long fileTableNumber, long fileId, out int rowsAffected ) {
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-				SqlColumn sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+				SqlColumn sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_table_number" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileTableNumber ) ) );
-				sqlCol = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
+				sqlCol = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "file_id" ), UpdateFilePiece.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( sqlCol, fileId ) ) );
 				return delete( fileTableNumber, condColl, out rowsAffected );
 			}

@@ -40,7 +40,7 @@ namespace normeto.libs.Update {
 
 							// Sorted with the same CompareName comparer that every column lookup
 							// in this class uses.
-							NORMETOList.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort<SqlColumn>(ref sqlColumnList, SqlColumn.CompareName());
 
 							sqlColumnList_isInit = true;
 						}
@@ -178,17 +178,17 @@ namespace normeto.libs.Update {
 			// app_type is sent on Select only when no id is supplied, so a select without an id is
 			// filtered by app type. On Insert and Update it is always written.
 			if( (sqlActionType.Equals( SqlHandler.SqlActionType.Select ) && idNotIncluded) || sqlActionType.Equals( SqlHandler.SqlActionType.Insert ) || sqlActionType.Equals( SqlHandler.SqlActionType.Update ) ) {
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), this.SqlColumnList, SqlColumn.CompareName() );
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), this.SqlColumnList, SqlColumn.CompareName() );
 
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, (int)appType ) ) );
 			}
 			// active and description are written only on Insert and Update and never become Select
 			// filters here.
 			if( sqlActionType.Equals( SqlHandler.SqlActionType.Insert ) || sqlActionType.Equals( SqlHandler.SqlActionType.Update ) ) {
-				SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "active" ), this.SqlColumnList, SqlColumn.CompareName() );
+				SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "active" ), this.SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, active ) ) );
 
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "description" ), this.SqlColumnList, SqlColumn.CompareName() );
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "description" ), this.SqlColumnList, SqlColumn.CompareName() );
 				queryCondColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, description ) ) );
 			}
 		}
@@ -200,14 +200,14 @@ namespace normeto.libs.Update {
 			// insert GUID, so that pair must pick out a single row.
 			colColl = new SqlColumnCollection();
 
-			SqlColumn col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			SqlColumn col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			colColl.setColumn( col );
 
 			condColl = new SqlQueryConditionCollection();
 
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, (int)this.appType ) ) );
-			col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "insert_guid" ), SqlColumnListStatic, SqlColumn.CompareName() );
+			col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "insert_guid" ), SqlColumnListStatic, SqlColumn.CompareName() );
 			condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, this.sqlInsertGuid ) ) );
 		}
 
@@ -299,20 +299,20 @@ namespace normeto.libs.Update {
 
 			// Server functions
 			public bool select(long? id, RensaFen.Application? appType, bool? active, ThreadWrapper bwWrap) {
-				SqlColumnCollection colColl = new SqlColumnCollection( NORMETOList.getNewList<SqlColumn>( UpdateGroup.SqlColumnListStatic ) );
+				SqlColumnCollection colColl = new SqlColumnCollection( ValneVo.getNewList<SqlColumn>( UpdateGroup.SqlColumnListStatic ) );
 
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 				SqlColumn col = null;
 				if( id.HasValue ) {
-					col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
+					col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
 					condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, id.Value ) ) );
 				}
 				if( appType.HasValue ) {
-					col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
+					col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
 					condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, (int)appType.Value ) ) );
 				}
 				if( active.HasValue ) {
-					col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "active" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
+					col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "active" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
 					condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, active.Value ) ) );
 				}
 				return this.sqlSelect( null, colColl, condColl, false, bwWrap );
@@ -322,15 +322,15 @@ namespace normeto.libs.Update {
 			/// and app type match.
 			/// </summary>
 			public bool select( RensaFen.Application appType, long sourceTableNumber, long id, ThreadWrapper bwWrap ) {
-				SqlColumnCollection colColl = new SqlColumnCollection( NORMETOList.getNewList<SqlColumn>( UpdateGroup.SqlColumnListStatic ) );
+				SqlColumnCollection colColl = new SqlColumnCollection( ValneVo.getNewList<SqlColumn>( UpdateGroup.SqlColumnListStatic ) );
 
 				SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 				SqlColumn col = null;
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "app_type" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, (int)appType ) ) );
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "id" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, id ) ) );
-				col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "active" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
+				col = ValneVo.SearchList_GetFirstMatching<SqlColumn>( new SqlColumn( "active" ), UpdateGroup.SqlColumnListStatic, SqlColumn.CompareName() );
 				condColl.setColumn( new SqlQueryCondition( new SqlColumnValue( col, true ) ) );
 
 				return this.sqlSelect( sourceTableNumber, colColl, condColl, true, 1, false, bwWrap );

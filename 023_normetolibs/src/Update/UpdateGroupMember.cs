@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 
 using normeto.opti.utilities;
-using QueryBuilder;
-using WeltaNor;
 
 namespace normeto.libs.Update
 {
@@ -69,7 +67,7 @@ namespace normeto.libs.Update
 										}));
 							// The list is sorted by the same name comparer that every lookup below
 							// passes to SearchList_GetFirstMatching.
-							NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+							ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
 							sqlColumnList_isInit = true;
 						}
@@ -161,7 +159,7 @@ namespace normeto.libs.Update
 			/// </summary>
 			public List<int> getCpmidList()
 			{
-				if (!NORMETOList.NotNullOrEmpty(list))
+				if (!ValneVo.NotNullOrEmpty(list))
 					return null;
 
 				List<int> newList = null;
@@ -169,7 +167,7 @@ namespace normeto.libs.Update
 				{
 					if (obj.gartelixId == null)
 						continue;
-					NORMETOList.InsertIntoSortedList(ref newList, obj.gartelixId.Value, NORMETOInt.CompareNormal(), false);
+					ValneVo.InsertIntoSortedList(ref newList, obj.gartelixId.Value, NORMETOInt.CompareNormal(), false);
 				}
 
 				return newList;
@@ -197,7 +195,7 @@ namespace normeto.libs.Update
 				, bool? active
 				, ThreadWrapper bwWrap = null)
 			{
-				var colColl = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
+				var colColl = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
 
 				var queryCondColl = new SqlQueryConditionCollection();
 
@@ -205,22 +203,22 @@ namespace normeto.libs.Update
 
 				if (id != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id.Value)));
 				}
 				if (groupTableNumber != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupTableNumber.Value)));
 				}
 				if (groupId != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupId.Value)));
 				}
-				if (NORMETOList.NotNullOrEmpty(gartelixIdList))
+				if (ValneVo.NotNullOrEmpty(gartelixIdList))
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
 					var objList = ListUtil.convertListToListOfObject<object>(gartelixIdList);
 					// Ids are converted to a list of objects so they can be used as the values of
 					// an In condition.
@@ -228,7 +226,7 @@ namespace normeto.libs.Update
 				}
 				if (active != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active.Value)));
 				}
 
@@ -244,25 +242,25 @@ namespace normeto.libs.Update
 				, DateTime? createdDT
 				, ThreadWrapper bwWrap = null)
 			{
-				var colColl = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic));
+				var colColl = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic));
 
 				var queryCondColl = new SqlQueryConditionCollection();
 				SqlColumn col = null;
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId)));
 				if (createdDT != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
 					// Strictly earlier than createdDT, so a row created at exactly that time is
 					// excluded.
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, createdDT.Value), SqlQueryCondition.Operator.LessThan));
 				}
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnListStatic, SqlColumn.CompareName());
 				// Only active rows are considered.
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("created_datetime"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy
 					, new List<SqlColumn>(new[]
 						{
@@ -314,14 +312,14 @@ namespace normeto.libs.Update
 				var colColl = new SqlQueryConditionCollection();
 				SqlColumn col = null;
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
 				colColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
 			
 				var queryCondColl = new SqlQueryConditionCollection();
 
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, updateGroup_sourceTableNumber)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, updateGroup_id)));
 
 				return update(null, colColl, queryCondColl);
@@ -337,10 +335,10 @@ namespace normeto.libs.Update
 				SqlColumn col = null;
 				if (appType != null)
 				{
-					col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
+					col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
 					queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType.Value)));
 				}
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, cpmid)));
 
 				return this.delete(null, queryCondColl, out rowsAffected);
@@ -589,20 +587,20 @@ namespace normeto.libs.Update
 				|| sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
 				SqlColumn col = null;
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupTableNumber)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupId)));
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId)));
 			}
 			if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert)
 				|| sqlActionType.Equals(SqlHandler.SqlActionType.Update))
 			{
 				SqlColumn col = null;
-				col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
+				col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("active"), SqlColumnList, SqlColumn.CompareName());
 				queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active)));
 			}
 
@@ -618,20 +616,20 @@ namespace normeto.libs.Update
 			SqlColumn col;
 
 			colColl = new SqlColumnCollection();
-			col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
 			colColl.setColumn(col);
 
 			condColl = new SqlQueryConditionCollection();
-			col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-			col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupTableNumber)));
-			col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_id"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupId)));
-			col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId)));
 
-			col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+			col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
 			condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, sqlInsertGuid)));
 		}
 

@@ -1,7 +1,5 @@
 using normeto.opti.utilities;
-using normeto.opti.utilities.Cloud_AWS;
-using normeto.opti.utilities.SqlHandler;
-using normeto.opti.utilities.Task;
+using static normeto.opti.utilities.Task;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -61,7 +59,7 @@ namespace normeto.libs.Update
                         // Sorted by name with the same comparer every lookup in this class passes
                         // to SearchList_GetFirstMatching. Adding a column without keeping this
                         // sort would leave the list out of step with those lookups.
-                        NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                        ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                         // The flag must stay the last step, after the list is filled and sorted.
                         // Setting it earlier would let a thread outside the lock read a half-built
@@ -217,17 +215,17 @@ namespace normeto.libs.Update
                 SqlColumn col;
 
                 // Matching Info
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"           ), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("app_type"           ), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int  )appType              )));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("group_table_number"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("group_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col,         groupTableNumber     )));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("group_id"           ), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("group_id"           ), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col,         groupId              )));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version"            ), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version"            ), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string)version              )));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"     ), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_number"     ), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col,         versionNumber        )));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_other"      ), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("version_other"      ), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string)versionOther         )));
             }
 
@@ -239,9 +237,9 @@ namespace normeto.libs.Update
                 SqlColumn col;
 
                 // Basic Info
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"            ), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("active"            ), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active                       )));
-                col = NORMETOList.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("description"       ), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching<SqlColumn>(new SqlColumn("description"       ), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string)description         )));
             }
         }
@@ -254,19 +252,19 @@ namespace normeto.libs.Update
         {
             colColl = new SqlColumnCollection();
             SqlColumn col;
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"                    ), SqlColumnListStatic, SqlColumn.CompareName());
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"                    ), SqlColumnListStatic, SqlColumn.CompareName());
                  colColl.setColumn(col);
                                                               
             condColl = new SqlQueryConditionCollection();
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int    )appType              ))); 
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_table_number"    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (long?   )groupTableNumber     ))); 
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_id"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (long?   )groupId              ))); 
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"               ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string  )version              ))); 
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"        ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (long?   )versionNumber        ))); 
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_other"         ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string  )versionOther         ))); 
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int    )appType              ))); 
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_table_number"    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (long?   )groupTableNumber     ))); 
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_id"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (long?   )groupId              ))); 
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"               ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string  )version              ))); 
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"        ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (long?   )versionNumber        ))); 
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_other"         ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string  )versionOther         ))); 
                  // insert_guid tells apart rows whose matching columns are all equal, such as two
                  // inserts of the same version.
-                 col  = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"           ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string  )sqlInsertGuid        )));
+                 col  = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"           ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (string  )sqlInsertGuid        )));
         }
 
         public class ListContainer            : NORMETOObjectListContainer<UpdateInfo>
@@ -295,19 +293,19 @@ namespace normeto.libs.Update
                 ThreadWrapper bwWrap = null)
             {
                 // A new list from getNewList is handed over instead of the shared static list.
-                SqlColumnCollection      colColl = new SqlColumnCollection(NORMETOList.getNewList(SqlColumnListStatic      ));
+                SqlColumnCollection      colColl = new SqlColumnCollection(ValneVo.getNewList(SqlColumnListStatic      ));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
                 SqlColumn col = null;
                 
                 // Matching info
-                if (id.HasValue                          ) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"                    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id                          .Value))); }
-                if (appType.HasValue                     ) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int )appType             .Value))); }
-                if (groupTableNumber.HasValue            ) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_table_number"    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupTableNumber      .Value))); }
-                if (groupId.HasValue                     ) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_id"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupId                   .Value))); }
-                if (active.HasValue                      ) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("active"                ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active                    .Value))); }
-                if (version       != null                ) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"               ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, version                            ))); }
-                if (versionNumber.HasValue               ) { col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"        ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber              .Value))); }
+                if (id.HasValue                          ) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"                    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id                          .Value))); }
+                if (appType.HasValue                     ) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int )appType             .Value))); }
+                if (groupTableNumber.HasValue            ) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_table_number"    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupTableNumber      .Value))); }
+                if (groupId.HasValue                     ) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_id"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupId                   .Value))); }
+                if (active.HasValue                      ) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("active"                ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, active                    .Value))); }
+                if (version       != null                ) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"               ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, version                            ))); }
+                if (versionNumber.HasValue               ) { col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"        ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber              .Value))); }
 
                 return sqlSelect(null, colColl, condColl, false, bwWrap);
             }
@@ -322,23 +320,23 @@ namespace normeto.libs.Update
                 Application appType, long? groupTableNumber, long? groupId, long? versionNumber,
                 ThreadWrapper bwWrap = null)
             {
-                SqlColumnCollection      colColl = new SqlColumnCollection      (NORMETOList.getNewList(SqlColumnListStatic      ));
+                SqlColumnCollection      colColl = new SqlColumnCollection      (ValneVo.getNewList(SqlColumnListStatic      ));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
                 SqlColumn col;
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int )appType             ))); 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_table_number"    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupTableNumber      ))); 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("group_id"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupId                   )));
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int )appType             ))); 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_table_number"    ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupTableNumber      ))); 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("group_id"              ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, groupId                   )));
                 if (versionNumber.HasValue)
                 {
                     // The bound is strictly greater-than, so the release the caller already has,
                     // at exactly versionNumber, is never returned.
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber), SqlQueryCondition.Operator.GreaterThan));
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber), SqlQueryCondition.Operator.GreaterThan));
                 }
                 // Inactive releases are always excluded here, whatever the caller passes.
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("active"                ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"        ), SqlColumnListStatic, SqlColumn.CompareName()); 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("active"                ), SqlColumnListStatic, SqlColumn.CompareName()); condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"        ), SqlColumnListStatic, SqlColumn.CompareName()); 
                             // Orders by version_number descending so the highest version comes
                             // first. Ordering uses only the numeric column; the version and
                             // version_other strings play no part.
@@ -451,7 +449,7 @@ namespace normeto.libs.Update
                 LoadingProgressCtrl ctrl = null;
                 // Uses the first LoadingProgressCtrl in ctrlList. With none, ctrl stays null and
                 // the tracker is still built without a control.
-                if (NORMETOList.NotNullOrEmpty(d.ctrlList))
+                if (ValneVo.NotNullOrEmpty(d.ctrlList))
                 foreach (object obj in d.ctrlList)
                 {
                     if (!(obj is LoadingProgressCtrl)) continue;

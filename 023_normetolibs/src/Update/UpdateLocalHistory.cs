@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using normeto.libs.HL7.MessageBuilders;
 using normeto.libs.Kno2;
 using normeto.opti.utilities;
-using normeto.virtualsoftwarepractice.stc;
 
 namespace normeto.libs.Update {
     /// <summary>
@@ -231,7 +229,7 @@ namespace normeto.libs.Update {
                             });
 
                             //Sort the list by name
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 
                             //Set init condition
                             UpdateLocalHistory.sqlColumnList_isInit = true;
@@ -288,47 +286,47 @@ namespace normeto.libs.Update {
                 // These identifying values also form the select filter when no id is known.
                 // pre_uninstall is in neither this set nor the non-key set below, so inserts and
                 // updates built here never write it. It changes only through ObjectSqlHandler.
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_table_number"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webTableNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_id"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webId)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_info_table_number"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_info_table_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webInfoTableNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_info_id"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_info_id"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webInfoId)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnList, SqlColumn.CompareName());
                 // app_type is stored as the enum's Int32 value, matching the Int32 column declared
                 // in the column list. Renumbering RensaFen.Application would change the
                 // meaning of rows already stored.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, version)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_other"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_other"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionOther)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, error)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnList, SqlColumn.CompareName());
                 // actionType.Value throws InvalidOperationException when actionType is null, so it
                 // must be set before a Select without id, an Insert or an Update. Rows loaded
                 // through setMemberFromSqlValue always have it set, because a null or non-Int32
                 // action_type is read as None.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)actionType.Value)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("failed_updating_web"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("failed_updating_web"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, failedUpdatingWeb)));
 
             }
@@ -337,10 +335,10 @@ namespace normeto.libs.Update {
                 // complete and error_log are written on insert and update but are not used to find
                 // a record. Changing them therefore does not stop a select without id from
                 // matching the same row.
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.complete)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error_log"), SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error_log"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.errorLog)));
             }
 
@@ -353,34 +351,34 @@ namespace normeto.libs.Update {
         /// </summary>
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl) {
             colColl = new SqlColumnCollection();
-            SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(col);
 
             condColl = new SqlQueryConditionCollection();
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webTableNumber)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_id"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_id"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webId)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_info_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_info_table_number"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webInfoTableNumber)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_info_id"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_info_id"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webInfoId)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, version)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_other"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_other"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionOther)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"), SqlColumnList, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"), SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, error)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), SqlColumnListStatic, SqlColumn.CompareName());
             // As in getDerivedSqlValues, actionType must be non-null here or .Value throws.
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)actionType.Value)));
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sqlInsertGuid)));
         }
 
@@ -396,13 +394,13 @@ namespace normeto.libs.Update {
             /// </summary>
             public bool update_preUninstall_true(RensaFen.Application appType, string computerName) {
                 SqlQueryConditionCollection queryCondColl4Set = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl4Set.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
                 SqlQueryConditionCollection queryCondColl4Where = new SqlQueryConditionCollection();
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl4Where.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
                 // Each Or pair adds an Is-null alternative. Rows with a null computer_name are
                 // therefore marked for any computer name passed in, and rows whose pre_uninstall
                 // is null count as not yet marked. Rows already true are not matched, so only
@@ -417,7 +415,7 @@ namespace normeto.libs.Update {
                                                                      SqlQueryCondition.ConjunctionOperator.Or),
                                                SqlQueryCondition.ConjunctionOperator.And,
                                                new List<int?>() { 0, 2 });
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl4Where.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false),
                                                                      SqlQueryCondition.Operator.EqualTo,
                                                                      SqlQueryCondition.ConjunctionOperator.Or),
@@ -435,18 +433,18 @@ namespace normeto.libs.Update {
             }
             public bool update_preUninstall_false(RensaFen.Application appType, string computerName) {
                 SqlQueryConditionCollection queryCondColl4Set = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl4Set.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false)));
 
                 SqlQueryConditionCollection queryCondColl4Where = new SqlQueryConditionCollection();
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl4Where.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
                 // This matches computer_name by equality only, with no null alternative. Rows with
                 // a null computer_name that update_preUninstall_true set to true are therefore not
                 // cleared here. Only rows that are currently true are touched.
                 queryCondColl4Where.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), SqlColumnListStatic, SqlColumn.CompareName());
                 queryCondColl4Where.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
 
@@ -474,43 +472,43 @@ namespace normeto.libs.Update {
                                  ThreadWrapper bwWrap) {
 
                 //Instantiate list of all columns for this object
-                SqlColumnCollection cols = new SqlColumnCollection(NORMETOList.getNewList(UpdateLocalHistory.SqlColumnListStatic));
+                SqlColumnCollection cols = new SqlColumnCollection(ValneVo.getNewList(UpdateLocalHistory.SqlColumnListStatic));
                 SqlQueryConditionCollection conds = new SqlQueryConditionCollection();
                 SqlColumn col = null;
                 if (id.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id.Value)));
                 }
                 if (webTableNumber.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_table_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_table_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webTableNumber.Value)));
                 }
                 if (webId.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webId.Value)));
                 }
                 if (webInfoTableNumber.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_info_table_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_info_table_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webInfoTableNumber.Value)));
                 }
                 if (webInfoId.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("web_info_id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("web_info_id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, webInfoId.Value)));
                 }
                 if (appType.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType.Value)));
                 }
                 if (complete.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, complete.Value)));
                 }
                 if (version != null) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, version)));
                 }
                 if (versionNumber.HasValue) {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                     conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber.Value)));
                 }
                 return this.sqlSelect(null, cols, conds, false, bwWrap);
@@ -525,11 +523,11 @@ namespace normeto.libs.Update {
             public bool select(RensaFen.Application appType, ThreadWrapper bwWrap) {
 
                 //Instantiate list of all columns for this object
-                SqlColumnCollection cols = new SqlColumnCollection(NORMETOList.getNewList(UpdateLocalHistory.SqlColumnListStatic));
+                SqlColumnCollection cols = new SqlColumnCollection(ValneVo.getNewList(UpdateLocalHistory.SqlColumnListStatic));
                 SqlQueryConditionCollection conds = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                 conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                 conds.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>() { col }, "desc"));
 
                 return this.sqlSelect(null, cols, conds, true, 1, false, bwWrap);
@@ -544,12 +542,12 @@ namespace normeto.libs.Update {
             public bool select_lastForAppType(RensaFen.Application appType, ThreadWrapper bwWrap) {
 
                 //Instantiate list of all columns for this object
-                SqlColumnCollection cols = new SqlColumnCollection(NORMETOList.getNewList(UpdateLocalHistory.SqlColumnListStatic));
+                SqlColumnCollection cols = new SqlColumnCollection(ValneVo.getNewList(UpdateLocalHistory.SqlColumnListStatic));
                 SqlQueryConditionCollection conds = new SqlQueryConditionCollection();
                 SqlColumn col = null;
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                 conds.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), UpdateLocalHistory.SqlColumnListStatic, SqlColumn.CompareName());
                 conds.setColumn(new SqlQueryCondition(SqlQueryCondition.ParameterType.OrderBy, new List<SqlColumn>() { col }, "desc"));
 
                 return this.sqlSelect(null, cols, conds, true, 1, false, bwWrap);

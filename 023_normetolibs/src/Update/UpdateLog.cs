@@ -1,5 +1,5 @@
 using normeto.opti.utilities;
-using NORMETO_SSH_DB;
+using static normeto.libs.NORMETO_SSH_DB;
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
@@ -42,11 +42,11 @@ namespace normeto.libs.Update {
                             });
                             // Sorting by name happens before the "xml" column is removed, and
                             // lookups elsewhere match columns by name.
-                            NORMETOList.Sort(ref sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
                             SqlColumn tmp = new SqlColumn("xml");
                             // Any column named "xml" that the base list supplies is dropped, so
                             // this table never reads or writes one.
-                            NORMETOList.RemoveAllMatching(tmp, sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.RemoveAllMatching(tmp, sqlColumnList, SqlColumn.CompareName());
                             sqlColumnList_isInit = true;
                         }
                     }
@@ -138,31 +138,31 @@ namespace normeto.libs.Update {
             // Computer name and version act as a natural key: select filters on them only when no
             // id is given, while insert and update always write them.
             if ((sqlActionType.Equals(SqlHandler.SqlActionType.Select) && idNotIncluded) || sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-                SqlColumn tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, computerName)));
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, version)));
             }
             // The two flags are written on insert and update but never used as select conditions
             // here.
             if (sqlActionType.Equals(SqlHandler.SqlActionType.Insert) || sqlActionType.Equals(SqlHandler.SqlActionType.Update)) {
-                SqlColumn tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_update"), SqlColumnList, SqlColumn.CompareName());
+                SqlColumn tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_update"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, appUpdate)));
-                tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("db_update"), SqlColumnList, SqlColumn.CompareName());
+                tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("db_update"), SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, dbUpdate)));
             }
         }
         public override void getSqlSelectIdColumnInfo(ref SqlColumnCollection colColl, ref SqlQueryConditionCollection condColl) {
             // Both ref collections are replaced, so anything the caller put in them is discarded.
             colColl = new SqlColumnCollection();
-            SqlColumn tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
+            SqlColumn tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"), SqlColumnListStatic, SqlColumn.CompareName());
             colColl.setColumn(tmp);
             condColl = new SqlQueryConditionCollection();
-            tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
+            tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, computerName)));
-            tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnListStatic, SqlColumn.CompareName());
+            tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), SqlColumnListStatic, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, version)));
-            tmp = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
+            tmp = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), SqlColumnListStatic, SqlColumn.CompareName());
             // The insert guid tells apart rows that share a computer name and version, so the id
             // lookup matches one row.
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmp, sqlInsertGuid)));
@@ -178,19 +178,19 @@ namespace normeto.libs.Update {
                         , bool? appUpdate
                         , bool? dbUpdate
                         , ThreadWrapper bwWrap) {
-                SqlColumnCollection colColl = new SqlColumnCollection(NORMETOList.getNewList(UpdateLog.SqlColumnListStatic));
+                SqlColumnCollection colColl = new SqlColumnCollection(ValneVo.getNewList(UpdateLog.SqlColumnListStatic));
                 SqlQueryConditionCollection queryCondColl = new SqlQueryConditionCollection();
                 SqlColumn tmpCol;
                 if (!(version is null)) {
-                    tmpCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), UpdateLog.SqlColumnListStatic, SqlColumn.CompareName());
+                    tmpCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), UpdateLog.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpCol, version)));
                 }
                 if (!(appUpdate is null)) {
-                    tmpCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_update"), UpdateLog.SqlColumnListStatic, SqlColumn.CompareName());
+                    tmpCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_update"), UpdateLog.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpCol, appUpdate.Value)));
                 }
                 if (!(dbUpdate is null)) {
-                    tmpCol = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("db_update"), UpdateLog.SqlColumnListStatic, SqlColumn.CompareName());
+                    tmpCol = ValneVo.SearchList_GetFirstMatching(new SqlColumn("db_update"), UpdateLog.SqlColumnListStatic, SqlColumn.CompareName());
                     queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(tmpCol, dbUpdate.Value)));
                 }
                 return sqlSelect(null, colColl, queryCondColl, false, bwWrap);

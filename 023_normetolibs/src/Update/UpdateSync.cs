@@ -9,16 +9,12 @@ using System.Web;
 using System.Diagnostics;
 
 using normeto.opti.utilities;
-using DORSAREN.ScreenControl;
-using normeto.opti.utilities.Email;
 using System.Drawing;
 using System.Xml.Serialization;
 
 using System.ComponentModel;
 
-using DORSAREN.MsgBox;
 using System.Data.SqlClient;
-using DORSAREN.Controls;
 
 namespace normeto.libs.Update
 {
@@ -362,7 +358,7 @@ namespace normeto.libs.Update
 
         #endregion
 
-        public static bool copyIniFiles(String path, NORMETOFile.File insightIniFile, NORMETOFile.File dbinfoIniFile, NORMETOTaskData wrap)
+        public static bool copyIniFiles(String path, RennoZa.File insightIniFile, RennoZa.File dbinfoIniFile, NORMETOTaskData wrap)
         {
             String logStr = null;
             bool error = false;
@@ -406,7 +402,7 @@ namespace normeto.libs.Update
 
             //copy inifile to path with correct filename
             string outputInsightIniPath = Path.Combine(path, RensaFen.insightIniFileName);
-            if (!NORMETOFile.copyFile(insightIniFile.fullPath, outputInsightIniPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+            if (!RennoZa.copyFile(insightIniFile.fullPath, outputInsightIniPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
             {
                 logStr = "Process.install():Error: failed to copy " + RensaFen.insightIniFileName + " from " + insightIniFile.fullPath + " to " + outputInsightIniPath;
                 NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);
@@ -436,7 +432,7 @@ namespace normeto.libs.Update
             {
                 //copy inifile to path with correct filename
                 string outputDbInfoIniPath = Path.Combine(path, RensaFen.dbinfoIniFileName);
-                if (!NORMETOFile.copyFile(dbinfoIniFile.fullPath, outputDbInfoIniPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
+                if (!RennoZa.copyFile(dbinfoIniFile.fullPath, outputDbInfoIniPath, true, 60000, ref wrap.errorTracker, wrap.threadWrap))
                 {
                     logStr = "Process.install():Error: failed to copy " + RensaFen.dbinfoIniFileName + " from " + dbinfoIniFile.fullPath + " to " + outputDbInfoIniPath;
                     NORMETOErrorTracker.addStr(ref wrap.errorTracker, logStr, true);

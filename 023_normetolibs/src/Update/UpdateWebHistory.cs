@@ -444,7 +444,7 @@ namespace normeto.libs.Update
                             // CompareName. Its order is therefore by name, not the order the
                             // columns are declared here or in the table. Every lookup in this
                             // class uses the same CompareName comparer.
-                            NORMETOList.Sort(ref UpdateWebHistory.sqlColumnList, SqlColumn.CompareName());
+                            ValneVo.Sort(ref UpdateWebHistory.sqlColumnList, SqlColumn.CompareName());
                             // The flag is set only after the list is built and sorted. A caller
                             // that sees true outside the lock gets the finished list, and a second
                             // caller inside the lock skips the rebuild.
@@ -555,54 +555,54 @@ namespace normeto.libs.Update
                 || sqlActionType.Equals(SqlHandler.SqlActionType.Insert)
                 || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), 
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), 
                                                                     this.SqlColumnList, 
                                                                     SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.gartelixId)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.computerName)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 // appType is stored by its enum value as an int, so renumbering
                 // RensaFen.Application changes the meaning of rows already stored.
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.appType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_table_number"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_table_number"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.infoTableNumber)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_id"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_id"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.infoId)));
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.version)));
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionNumber)));
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_other"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_other"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionOther)));
                 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.error)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), 
                                                           this.SqlColumnList, 
                                                           SqlColumn.CompareName());
                 // actionType.Value throws InvalidOperationException when actionType is null. An
@@ -617,10 +617,10 @@ namespace normeto.libs.Update
                 || sqlActionType.Equals(SqlHandler.SqlActionType.Update))
             {
                 SqlColumn col = null;
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.complete)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error_log"), this.SqlColumnList, SqlColumn.CompareName());
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error_log"), this.SqlColumnList, SqlColumn.CompareName());
                 queryCondColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.errorLog)));
             }//end if
         }//end getDerivedSqlValues
@@ -636,56 +636,56 @@ namespace normeto.libs.Update
             // Only the id column is selected. The conditions use the identifying columns from
             // getDerivedSqlValues, minus complete and error_log, plus insert_guid.
             colColl = new SqlColumnCollection();
-            SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"),
+            SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"),
                                                                 UpdateWebHistory.SqlColumnListStatic,
                                                                 SqlColumn.CompareName());
             colColl.setColumn(col);
 
             condColl = new SqlQueryConditionCollection();
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.gartelixId)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.computerName)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)this.appType)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_table_number"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_table_number"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.infoTableNumber)));
             
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_id"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_id"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.infoId)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.version)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionNumber)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_other"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_other"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.versionOther)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"), SqlColumnList, SqlColumn.CompareName());
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"), SqlColumnList, SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.error)));
 
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             // Same rule as in getDerivedSqlValues: a null actionType throws here, before any query
@@ -695,7 +695,7 @@ namespace normeto.libs.Update
             // insert_guid tells apart rows whose other identifying values are identical, so the id
             // lookup finds the row inserted by this instance. complete and error_log are not
             // matched, so later changes to them do not affect this lookup.
-            col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), 
+            col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("insert_guid"), 
                                                       UpdateWebHistory.SqlColumnListStatic, 
                                                       SqlColumn.CompareName());
             condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, this.sqlInsertGuid)));
@@ -759,23 +759,23 @@ namespace normeto.libs.Update
                                                  string computerName)
             {
                 SqlQueryConditionCollection colColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
                                                                     UpdateWebHistory.SqlColumnListStatic,
                                                                     SqlColumn.CompareName());
                 colColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
                                                           UpdateWebHistory.SqlColumnListStatic,
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"),
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"),
                                                           UpdateWebHistory.SqlColumnListStatic,
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
                                                           UpdateWebHistory.SqlColumnListStatic, 
                                                           SqlColumn.CompareName());
                 // Groups 0 and 1 are AND'd. Group 0 matches computer_name = computerName or
@@ -795,7 +795,7 @@ namespace normeto.libs.Update
                                                          SqlQueryCondition.ConjunctionOperator.And, 
                                                          new List<int?> { 0, 2 });
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
                                                           UpdateWebHistory.SqlColumnListStatic,
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false), 
@@ -828,23 +828,23 @@ namespace normeto.libs.Update
                                                   string computerName)
             {
                 SqlQueryConditionCollection colColl = new SqlQueryConditionCollection();
-                SqlColumn col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
+                SqlColumn col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
                                                                     UpdateWebHistory.SqlColumnListStatic,
                                                                     SqlColumn.CompareName());
                 colColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false)));
 
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"), 
                                                           UpdateWebHistory.SqlColumnListStatic, 
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, gartelixId)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"), 
                                                           UpdateWebHistory.SqlColumnListStatic, 
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("computer_name"), 
                                                           UpdateWebHistory.SqlColumnListStatic, 
                                                           SqlColumn.CompareName());
                 // Here computer_name must equal computerName exactly and pre_uninstall must be
@@ -852,7 +852,7 @@ namespace normeto.libs.Update
                 // matched, so they keep pre_uninstall set after this call.
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, computerName)));
 
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), 
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"), 
                                                           UpdateWebHistory.SqlColumnListStatic, 
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
@@ -1114,14 +1114,14 @@ namespace normeto.libs.Update
             {
                 // Every column is selected so each returned entry is fully populated.
                 SqlColumnCollection colColl =
-                    new SqlColumnCollection(NORMETOList.getNewList(UpdateWebHistory.SqlColumnListStatic));
+                    new SqlColumnCollection(ValneVo.getNewList(UpdateWebHistory.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
                 SqlColumn col = null;
 
                 if(id != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("id"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("id"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, id.Value)));
@@ -1129,9 +1129,9 @@ namespace normeto.libs.Update
 
                 // A null or empty list adds no gartelix_id filter, so rows from every site are
                 // considered.
-                if(NORMETOList.NotNullOrEmpty(gartelixIdList))
+                if(ValneVo.NotNullOrEmpty(gartelixIdList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     List<object> gartelixIdList_obj = 
@@ -1142,7 +1142,7 @@ namespace normeto.libs.Update
 
                 if(appType != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType.Value)));
@@ -1150,7 +1150,7 @@ namespace normeto.libs.Update
 
                 if(infoTableNumber != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_table_number"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_table_number"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber.Value)));
@@ -1158,7 +1158,7 @@ namespace normeto.libs.Update
 
                 if(infoId != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_id"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_id"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId.Value)));
@@ -1171,12 +1171,12 @@ namespace normeto.libs.Update
                 // back from either call.
                 if(pass)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"), 
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"), 
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, null), 
@@ -1192,7 +1192,7 @@ namespace normeto.libs.Update
                 }
                 else
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false), 
@@ -1201,7 +1201,7 @@ namespace normeto.libs.Update
                                        SqlQueryCondition.ConjunctionOperator.And,
                                        new List<int?> { 0, 1 });
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"), 
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"), 
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true), 
@@ -1214,7 +1214,7 @@ namespace normeto.libs.Update
                 // Only null skips the filter. An empty string still filters on version = "".
                 if(version != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, version)));
@@ -1222,14 +1222,14 @@ namespace normeto.libs.Update
 
                 if(versionNumber != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber.Value)));
                 }
 
                 // Exclude pre-uninstallations.
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
                                                           UpdateWebHistory.SqlColumnListStatic,
                                                           SqlColumn.CompareName());
                 // pre_uninstall != true alone would drop rows where the column is NULL, because a
@@ -1247,7 +1247,7 @@ namespace normeto.libs.Update
                                                          new List<int?> { 1, 2 });
 
                 // Exclude uninstallations.
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"),
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"),
                                                           UpdateWebHistory.SqlColumnListStatic,
                                                           SqlColumn.CompareName());
                 // Group 2 keeps every row whose action_type is not Uninstall, including rows with
@@ -1331,7 +1331,7 @@ namespace normeto.libs.Update
                                ThreadWrapper bwWrap)
             {
                 SqlColumnCollection colColl =
-                    new SqlColumnCollection(NORMETOList.getNewList(UpdateWebHistory.SqlColumnListStatic));
+                    new SqlColumnCollection(ValneVo.getNewList(UpdateWebHistory.SqlColumnListStatic));
                 SqlQueryConditionCollection condColl = new SqlQueryConditionCollection();
 
                 SqlColumn col = null;
@@ -1341,9 +1341,9 @@ namespace normeto.libs.Update
                 // A null or empty list adds no gartelix_id filter, so every site is searched.
                 // There is no computer_name filter either, so rows from all computers of a site
                 // are returned.
-                if(NORMETOList.NotNullOrEmpty(gartelixIdList))
+                if(ValneVo.NotNullOrEmpty(gartelixIdList))
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     List<object> gartelixIdList_obj = 
@@ -1354,7 +1354,7 @@ namespace normeto.libs.Update
 
                 if(appType != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("app_type"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("app_type"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)appType.Value)));
@@ -1362,7 +1362,7 @@ namespace normeto.libs.Update
 
                 if(infoTableNumber != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_table_number"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_table_number"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoTableNumber.Value)));
@@ -1370,7 +1370,7 @@ namespace normeto.libs.Update
 
                 if(infoId != null)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("info_id"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("info_id"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, infoId.Value)));
@@ -1380,12 +1380,12 @@ namespace normeto.libs.Update
                 // not true is returned by neither setting of pass.
                 if(pass)
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true)));
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, null), 
@@ -1402,7 +1402,7 @@ namespace normeto.libs.Update
                 }
                 else
                 {
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("complete"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("complete"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, false), 
@@ -1411,7 +1411,7 @@ namespace normeto.libs.Update
                                                              SqlQueryCondition.ConjunctionOperator.And,
                                                              new List<int?> { 0, 1 });
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("error"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("error"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true), 
@@ -1429,14 +1429,14 @@ namespace normeto.libs.Update
                     SqlQueryCondition.Operator op = SqlQueryCondition.Operator.EqualTo;
                     if(versionNumberOperator != null) { op = versionNumberOperator.Value; }
 
-                    col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"),
+                    col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"),
                                                               UpdateWebHistory.SqlColumnListStatic,
                                                               SqlColumn.CompareName());
                     condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, versionNumber.Value), op));
                 }
 
                 // Exclude pre-uninstallations.
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("pre_uninstall"),
                                                           UpdateWebHistory.SqlColumnListStatic,
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, true), 
@@ -1451,7 +1451,7 @@ namespace normeto.libs.Update
                                                          new List<int?> { 1, 2 });
 
                 // Exclude uninstallations.
-                col = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("action_type"),
+                col = ValneVo.SearchList_GetFirstMatching(new SqlColumn("action_type"),
                                                           UpdateWebHistory.SqlColumnListStatic,
                                                           SqlColumn.CompareName());
                 condColl.setColumn(new SqlQueryCondition(new SqlColumnValue(col, (int)ActionType.Uninstall), 
@@ -1468,10 +1468,10 @@ namespace normeto.libs.Update
                 // If grouping with max gartelix_id and version_numer needed, don't return all entry information.
                 if(groupByCpmidAndVersionNumber)
                 {
-                    col_cpmid = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
+                    col_cpmid = ValneVo.SearchList_GetFirstMatching(new SqlColumn("gartelix_id"),
                                                                     UpdateWebHistory.SqlColumnListStatic,
                                                                     SqlColumn.CompareName());
-                    col_versionNumber = NORMETOList.SearchList_GetFirstMatching(new SqlColumn("version_number"),
+                    col_versionNumber = ValneVo.SearchList_GetFirstMatching(new SqlColumn("version_number"),
                                                                             UpdateWebHistory.SqlColumnListStatic,
                                                                             SqlColumn.CompareName());
 

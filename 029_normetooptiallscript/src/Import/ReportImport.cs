@@ -77,7 +77,7 @@ namespace normeto.opti.allscript.Import
             List<Prescription> prescList = null;
             try
             {
-                if (!opti.utilities.NORMETODataTable.NotNullOrEmpty(dt))
+                if (!opti.utilities.EvvoNixTable.NotNullOrEmpty(dt))
                     return null;
 
                 for (int rowIndex = 0; rowIndex < dt.Rows.Count; rowIndex++)
@@ -86,32 +86,32 @@ namespace normeto.opti.allscript.Import
 
                     // Rows whose provider message starts with "No Prescriptions" carry no
                     // prescription and are skipped without logging an error.
-                    String providerMessage = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Provider Message");
+                    String providerMessage = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Provider Message");
                     if (!String.IsNullOrEmpty(providerMessage) && providerMessage.StartsWith("No Prescriptions"))
                         continue;
 
-                    String providerName = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Provider Name");
-                    String createdDate = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Created");
-                    String rxDate = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Rx Date");
-                    String patientName = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Patient Name");
-                    String medication = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Medication");
+                    String providerName = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Provider Name");
+                    String createdDate = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Created");
+                    String rxDate = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Rx Date");
+                    String patientName = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Patient Name");
+                    String medication = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Medication");
 
                     // reqColList starts null and gathers the names of every missing required
                     // field, so one message reports all of them at once.
                     List<String> reqColList = null;
                     if (String.IsNullOrEmpty(providerName))
-                        opti.utilities.NORMETOList.Add<String>(ref reqColList, "Provider Name");
+                        opti.utilities.ValneVo.Add<String>(ref reqColList, "Provider Name");
                     // The source column is "Created", but the message uses the label "Created
                     // Date".
                     if (String.IsNullOrEmpty(createdDate))
-                        opti.utilities.NORMETOList.Add<String>(ref reqColList, "Created Date");
+                        opti.utilities.ValneVo.Add<String>(ref reqColList, "Created Date");
                     if (String.IsNullOrEmpty(rxDate))
-                        opti.utilities.NORMETOList.Add<String>(ref reqColList, "Rx Date");
+                        opti.utilities.ValneVo.Add<String>(ref reqColList, "Rx Date");
                     if (String.IsNullOrEmpty(patientName))
-                        opti.utilities.NORMETOList.Add<String>(ref reqColList, "Patient Name");
+                        opti.utilities.ValneVo.Add<String>(ref reqColList, "Patient Name");
                     if (String.IsNullOrEmpty(medication))
-                        opti.utilities.NORMETOList.Add<String>(ref reqColList, "Medication");
-                    if (opti.utilities.NORMETOList.NotNullOrEmpty<String>(reqColList))
+                        opti.utilities.ValneVo.Add<String>(ref reqColList, "Medication");
+                    if (opti.utilities.ValneVo.NotNullOrEmpty<String>(reqColList))
                     {
                         StringBuilder sb = new StringBuilder();
                         sb.Append("Prescription in the file ").Append(importFilePath);
@@ -127,14 +127,14 @@ namespace normeto.opti.allscript.Import
 
                     // Optional fields are read only once the required ones are present. They may
                     // be empty.
-                    String sig = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "SIG");
-                    String quantity = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Quantity");
-                    String refillQuantity = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Refill Quantity");
-                    String rxAction = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Rx Action");
-                    String siteName = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Site Name");
-                    String transmissionMethod = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Transmission Method");
-                    String formularyStatusCode = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Formulary Status Code");
-                    String rxSchedUsed = opti.utilities.NORMETODataRow.getStringValueForColumn(dr, "Rx Schedule Used");
+                    String sig = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "SIG");
+                    String quantity = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Quantity");
+                    String refillQuantity = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Refill Quantity");
+                    String rxAction = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Rx Action");
+                    String siteName = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Site Name");
+                    String transmissionMethod = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Transmission Method");
+                    String formularyStatusCode = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Formulary Status Code");
+                    String rxSchedUsed = opti.utilities.EvvoNixRow.getStringValueForColumn(dr, "Rx Schedule Used");
 
                     // The stored row index is the zero-based table index, unlike the 1-based
                     // number in the messages.
@@ -146,7 +146,7 @@ namespace normeto.opti.allscript.Import
                                                             formularyStatusCode, rxSchedUsed,
                                                             importFilePath, rowIndex);
 
-                    opti.utilities.NORMETOList.Add<Prescription>(ref prescList, presc);
+                    opti.utilities.ValneVo.Add<Prescription>(ref prescList, presc);
                 }
             }
             catch (Exception ex)

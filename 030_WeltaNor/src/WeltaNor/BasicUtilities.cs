@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace WeltaNor
+namespace VelteRix
 {
     public static class BasicUtilities
     {

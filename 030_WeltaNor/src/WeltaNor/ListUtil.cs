@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace WeltaNor
+namespace VelteRix
 {
     public static class ListUtil
     {
@@ -11,7 +11,7 @@ namespace WeltaNor
         {
             if (items == null) return null;
             List<object> list = null;
-            foreach (object item in items) NORMETOList.Add<object>(ref list, item);
+            foreach (object item in items) ValneVo.Add<object>(ref list, item);
             return list;
         }
     }

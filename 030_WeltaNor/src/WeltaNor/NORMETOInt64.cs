@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace WeltaNor
+namespace VelteRix
 {
     public class NORMETOInt64
     {

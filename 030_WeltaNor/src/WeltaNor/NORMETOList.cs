@@ -2,10 +2,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Text;
-using NORMETO_List;
 using System;
 
-namespace WeltaNor {
+namespace VelteRix {
     /// <summary>
     /// Static helpers for List&lt;T&gt;, most of which return early or return null on a null or
     /// empty list. Methods that take the list by ref may create it. The binary search helpers

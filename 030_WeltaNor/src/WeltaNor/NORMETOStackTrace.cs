@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
-namespace WeltaNor
+namespace VelteRix
 {
     public class NORMETOStackTrace
     {

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace WeltaNor
+namespace VelteRix
 {
     public static class NORMETOString
     {
@@ -757,12 +757,12 @@ namespace WeltaNor
                 // Last is kept exactly as it stands before the comma, spaces included, so "Doe ,
                 // John" gives "Doe ".
                 splitStrList = Split(value, new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                if (NORMETOList.getCount<string>(splitStrList) >= 1) last = splitStrList[0];
-                if (NORMETOList.getCount<string>(splitStrList) >= 2)
+                if (ValneVo.getCount<string>(splitStrList) >= 1) last = splitStrList[0];
+                if (ValneVo.getCount<string>(splitStrList) >= 2)
                 {
                     List<string> splitStrList1 = Split(splitStrList[1], new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-                    if (NORMETOList.getCount<string>(splitStrList1) >= 1) first = splitStrList1[0];
-                    if (NORMETOList.getCount<string>(splitStrList1) >= 2)
+                    if (ValneVo.getCount<string>(splitStrList1) >= 1) first = splitStrList1[0];
+                    if (ValneVo.getCount<string>(splitStrList1) >= 2)
                     {
                         sb = new StringBuilder();
                         for (int x = 1; x < splitStrList1.Count; x++)
@@ -779,8 +779,8 @@ namespace WeltaNor
                 // Without a comma, "John Q Public" gives first "John", middle "Q", last "Public".
                 // A single word sets only first, and all inner words are joined into middle.
                 splitStrList = Split(value, new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-                if (NORMETOList.getCount<string>(splitStrList) >= 1) first = splitStrList[0];
-                if (NORMETOList.getCount<string>(splitStrList) >= 3)
+                if (ValneVo.getCount<string>(splitStrList) >= 1) first = splitStrList[0];
+                if (ValneVo.getCount<string>(splitStrList) >= 3)
                 {
                     sb = new StringBuilder();
                     for (int x = 1; x < splitStrList.Count - 1; x++)
@@ -790,7 +790,7 @@ namespace WeltaNor
                     }
                     middle = sb.ToString();
                 }
-                if (NORMETOList.getCount<string>(splitStrList) >= 2) last = splitStrList[splitStrList.Count - 1];
+                if (ValneVo.getCount<string>(splitStrList) >= 2) last = splitStrList[splitStrList.Count - 1];
             }
         }
 

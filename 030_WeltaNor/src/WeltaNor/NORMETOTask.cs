@@ -1,7 +1,5 @@
-using NORMETO.Evtano;
 using normeto.opti.utilities;
-using NORMETO_System;
-using NORMETO_System_Exception;
+using static VelteRix.NORMETO_System_Exception;
 using ElteVel;
 using System;
 using System.Collections;
@@ -11,7 +9,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 
-namespace WeltaNor
+namespace VelteRix
 {
 	/// <summary>
 	/// Runs NORMETOTaskData jobs inline or on an NORMETOThreadPool. In queue mode it starts a fixed
@@ -117,7 +115,7 @@ namespace WeltaNor
 				// have already finished but are still listed.
 				lock (runningTaskDataList_lockObj)
 				{
-					if (NORMETOList.NotNullOrEmpty(runningTaskDataList))
+					if (ValneVo.NotNullOrEmpty(runningTaskDataList))
 					{
 						foreach (NORMETOTaskData taskData in runningTaskDataList)
 							ThreadWrapper.cancel(taskData.threadWrap, false);
@@ -143,7 +141,7 @@ namespace WeltaNor
 
 				lock (runningTaskDataList_lockObj)
 				{
-					NORMETOList.Add(ref runningTaskDataList, data);
+					ValneVo.Add(ref runningTaskDataList, data);
 				}
 				run(data);
 				// Unlike the thread-pool path, an exception thrown by taskCompleted here reaches
@@ -173,7 +171,7 @@ namespace WeltaNor
 
                 lock (runningTaskDataList_lockObj)
 				{
-					NORMETOList.Add(ref runningTaskDataList, data);
+					ValneVo.Add(ref runningTaskDataList, data);
                 }
 
 				Interlocked.Increment(ref totalTaskCount);
@@ -188,9 +186,9 @@ namespace WeltaNor
 				if (waitForResult)
 				{
 					List<WaitHandle> waitHandleList = null;
-					NORMETOList.Add(ref waitHandleList, threadWrap.waitForResult_waitHandle);
+					ValneVo.Add(ref waitHandleList, threadWrap.waitForResult_waitHandle);
 					if (threadWrap.parentThreadBwWrap != null)
-						NORMETOList.Add(ref waitHandleList, threadWrap.parentThreadBwWrap.cancelWaitHandle);
+						ValneVo.Add(ref waitHandleList, threadWrap.parentThreadBwWrap.cancelWaitHandle);
 					NORMETOWaitHandle.WaitAny(waitHandleList);
 				}
 			}
@@ -383,8 +381,8 @@ namespace WeltaNor
 				waitForResult)
 			{
 				List<WaitHandle> waitHandleList = null;
-				NORMETOList.Add(ref waitHandleList, item.waitForResult_waitHandle);
-				NORMETOList.Add(ref waitHandleList, cancelWaitHandle);
+				ValneVo.Add(ref waitHandleList, item.waitForResult_waitHandle);
+				ValneVo.Add(ref waitHandleList, cancelWaitHandle);
 				NORMETOWaitHandle.WaitAny(waitHandleList);
 			}
 		}
@@ -453,7 +451,7 @@ namespace WeltaNor
 				{
 					lock (runningTaskDataList_lockObj)
                     {
-						NORMETOList.RemoveReference(runningTaskDataList, wrap);
+						ValneVo.RemoveReference(runningTaskDataList, wrap);
 					}
 				}
 			}
@@ -604,10 +602,10 @@ namespace WeltaNor
 				List<NORMETOTaskData> runningTaskDatas_copy = null;
 				lock (runningTaskDataList_lockObj)
 				{
-					runningTaskDatas_copy = NORMETOList.getNewList(runningTaskDataList);
+					runningTaskDatas_copy = ValneVo.getNewList(runningTaskDataList);
 				}
 
-				if (!NORMETOList.NotNullOrEmpty(runningTaskDatas_copy))
+				if (!ValneVo.NotNullOrEmpty(runningTaskDatas_copy))
 					return false;
 				for (int i = 0; i < runningTaskDatas_copy.Count; i++)
 				{
@@ -634,7 +632,7 @@ namespace WeltaNor
 			List<NORMETOTaskData> runningTaskDatas_copy = null;
 			lock (runningTaskDataList_lockObj)
 			{
-				runningTaskDatas_copy = NORMETOList.getNewList(runningTaskDataList);
+				runningTaskDatas_copy = ValneVo.getNewList(runningTaskDataList);
 			}
 
 			for (int i = 0; i < runningTaskDatas_copy.Count; i++)
@@ -715,7 +713,7 @@ namespace WeltaNor
 							NORMETOTaskData runningData = runningTaskDataArr[q];
 
 							ThreadWrapper.cancel(runningData.threadWrap, false);
-							NORMETOList.Add(ref threadWrapsList, runningData.threadWrap);
+							ValneVo.Add(ref threadWrapsList, runningData.threadWrap);
 						}
 					}
 				}
@@ -723,12 +721,12 @@ namespace WeltaNor
 				{
 					lock (runningTaskDataList_lockObj)
 					{
-						if (NORMETOList.NotNullOrEmpty(runningTaskDataList))
+						if (ValneVo.NotNullOrEmpty(runningTaskDataList))
 						{
 							foreach (NORMETOTaskData taskData in runningTaskDataList)
 							{
 								ThreadWrapper.cancel(taskData.threadWrap, false);
-								NORMETOList.Add(ref threadWrapsList, taskData.threadWrap);
+								ValneVo.Add(ref threadWrapsList, taskData.threadWrap);
 							}
 						}
 					}

@@ -1,11 +1,9 @@
-using NORMETO.Evtano;
 using normeto.opti.utilities;
-using NORMETO_System;
 using ElteVel;
 using System;
 using System.Collections.Generic;
 
-namespace WeltaNor
+namespace VelteRix
 {
 	/// <summary>
 	/// Settings and callbacks for one job. In queue mode, each worker runs its own shallow clone of

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-namespace WeltaNor
+namespace VelteRix
 {
     /// <summary>
     /// Each worker thread owns one wrapper with its own queue and lock. Once a task is queued on a
@@ -93,7 +93,7 @@ namespace WeltaNor
         {
             lock (this.waitHandleList_lockObj)
             {
-                NORMETOList.Add(ref this.waitHandleList, waitHandle);
+                ValneVo.Add(ref this.waitHandleList, waitHandle);
             }
         }
         
@@ -120,9 +120,9 @@ namespace WeltaNor
                     // addWaitHandle is not blocked meanwhile.
                     lock (this.waitHandleList_lockObj)
                     {
-                        waitHandleList = NORMETOList.getNewList(this.waitHandleList);
+                        waitHandleList = ValneVo.getNewList(this.waitHandleList);
                     }
-                    if(NORMETOList.NotNullOrEmpty(waitHandleList))
+                    if(ValneVo.NotNullOrEmpty(waitHandleList))
                     {
                         foreach(ManualResetEvent waitHandle in waitHandleList)
                         {
@@ -246,7 +246,7 @@ namespace WeltaNor
             lock (this.runningThreadIdList)
             {
                 // The search returns -1 when the id is absent.
-                return !(NORMETOList.SearchList_GetFirstMatching<int>(threadId, this.runningThreadIdList, NORMETOInt.CompareNormal()) == -1);
+                return !(ValneVo.SearchList_GetFirstMatching<int>(threadId, this.runningThreadIdList, NORMETOInt.CompareNormal()) == -1);
             }
         }
 
@@ -258,7 +258,7 @@ namespace WeltaNor
                 // task. The list is kept sorted for the search.
                 lock (this.runningThreadIdList)
                 {
-                    NORMETOList.InsertIntoSortedList<int>(ref this.runningThreadIdList, Thread.CurrentThread.ManagedThreadId, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<int>(ref this.runningThreadIdList, Thread.CurrentThread.ManagedThreadId, NORMETOInt.CompareNormal());
                 }
                 
                 ThreadWrapper threadWrap = null;
@@ -339,14 +339,14 @@ namespace WeltaNor
                     {
                         lock (this.threadWrapList)
                         {
-                            NORMETOList.RemoveReference(this.threadWrapList, threadWrap);
+                            ValneVo.RemoveReference(this.threadWrapList, threadWrap);
                         }
                     }
                     // Dropping the id keeps threadIsInThisPool false for a thread that has left
                     // the loop.
                     lock (this.runningThreadIdList)
                     {
-                        NORMETOList.RemoveAllMatching<int>(Thread.CurrentThread.ManagedThreadId, this.runningThreadIdList, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching<int>(Thread.CurrentThread.ManagedThreadId, this.runningThreadIdList, NORMETOInt.CompareNormal());
                     }
                 }
             }
@@ -386,7 +386,7 @@ namespace WeltaNor
                             if (getWaitHandles && this.enable_threadQueueCountDown)
                             {
                                 if (threadWrap.countDown != null)
-                                    NORMETOList.Add(ref waitHandleList, threadWrap.countDown.done);
+                                    ValneVo.Add(ref waitHandleList, threadWrap.countDown.done);
                             }
                             lock (threadWrap.signalEnqueue_lockObj)
                             {
@@ -413,7 +413,7 @@ namespace WeltaNor
                     // threads from removing entries during the loop.
                     lock (this.threadWrapList)
                     {
-                        if (NORMETOList.NotNullOrEmpty<ThreadWrapper>(this.threadWrapList))
+                        if (ValneVo.NotNullOrEmpty<ThreadWrapper>(this.threadWrapList))
                         {
                             for (int i = 0; i < this.threadWrapList.Count; i++)
                             {
@@ -421,7 +421,7 @@ namespace WeltaNor
                                 if (getWaitHandles && this.enable_threadQueueCountDown)
                                 {
                                     if (threadWrap.countDown != null)
-                                        NORMETOList.Add(ref waitHandleList , threadWrap.countDown.done);
+                                        ValneVo.Add(ref waitHandleList , threadWrap.countDown.done);
                                 }
                                 lock (threadWrap.signalEnqueue_lockObj)
                                 {

@@ -1,11 +1,10 @@
-using NORMETO_List;
 using normeto.opti.utilities;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
 
-namespace WeltaNor
+namespace VelteRix
 {
     /// <summary>
     /// Turns an exception and its chain of inner exceptions into multi-line text for logs and error
@@ -43,7 +42,7 @@ namespace WeltaNor
                     // The separators match the CRLF plus three-space indent that the runtime puts
                     // before each "at" frame line, so each frame becomes one entry.
                     List<string> strList = NORMETOString.Split(ex.StackTrace, new string[] { "\r\n   ", "   ", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (NORMETOList.NotNullOrEmpty(strList))
+                    if (ValneVo.NotNullOrEmpty(strList))
                     {
                         for (int i = 0; i < strList.Count; i++)
                         {
@@ -83,7 +82,7 @@ namespace WeltaNor
                                 sb.Append("CallingStackTrace:");
                                 sb.Append("\r\n");
                                 strList = NORMETOString.Split(callingStackTrace.ToString(), new string[] { "\r\n   ", "   ", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                                if (NORMETOList.NotNullOrEmpty(strList))
+                                if (ValneVo.NotNullOrEmpty(strList))
                                 {
                                     for (int i = 0; i < strList.Count; i++)
                                     {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace WeltaNor
+namespace VelteRix
 {
     /// <summary>
     /// Not synchronized. Items equal to default(T) are never stored, so Count counts only real

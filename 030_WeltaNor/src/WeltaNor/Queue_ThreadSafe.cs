@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace WeltaNor
+namespace VelteRix
 {
     /// <summary>
     /// Same behavior as Queue_Custom, with queue and counter changes made under lockObj.

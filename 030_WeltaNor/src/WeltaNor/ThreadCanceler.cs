@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace WeltaNor
+namespace VelteRix
 {
     public class ThreadCanceler
     {
@@ -30,15 +30,15 @@ namespace WeltaNor
             try
             {
                 List<CountDown> cdList = null;
-                if (!NORMETOList.NotNullOrEmpty<ThreadWrapper>(bwWrapList)) return;
+                if (!ValneVo.NotNullOrEmpty<ThreadWrapper>(bwWrapList)) return;
                 // Every wrapper is signalled before any wait starts, so the jobs stop together.
                 // The total wait is then that of the slowest job, not the sum of all.
                 foreach (ThreadWrapper tw in bwWrapList)
                 {
-                    NORMETOList.AddReference<CountDown>(ref cdList, tw.countDown);
+                    ValneVo.AddReference<CountDown>(ref cdList, tw.countDown);
                     tw.cancel(false);
                 }
-                if (NORMETOList.NotNullOrEmpty<CountDown>(cdList))
+                if (ValneVo.NotNullOrEmpty<CountDown>(cdList))
                 {
                     foreach (CountDown cd in cdList) cd.Wait();
                 }

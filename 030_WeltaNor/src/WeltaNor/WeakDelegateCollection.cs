@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace WeltaNor
+namespace VelteRix
 {
     /// <summary>
     /// Calls each stored target and MethodInfo by reflection. Add and Invoke need the list, which

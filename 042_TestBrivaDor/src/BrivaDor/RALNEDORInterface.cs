@@ -31,9 +31,9 @@ namespace BrivaDor
 
                 // The access is written to the audit log before the demographics are copied into
                 // the notes.
-                AuditLog_RecordAction.convertAndAdd(wrapper, CNIAdmin.DataActionType.SchedulerPatientAccess, "Copying Patient Demographics to Appointment notes", new List<CNIAdmin.SubDataType>()
+                AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.SchedulerPatientAccess, "Copying Patient Demographics to Appointment notes", new List<NORMETOAdmin.SubDataType>()
                 {
-                    CNIAdmin.SubDataType.EntireRecord
+                    NORMETOAdmin.SubDataType.EntireRecord
                 }, null);
 
                 String extra = "";
@@ -46,10 +46,10 @@ namespace BrivaDor
                 // drops surrounding whitespace from this header before the caller's text follows
                 // on a new line.
                 notes = (p.getName(ref wrapper) + "\r\n"
-                    + "Cell:" + CNIAdmin.displayPh(p.getValue("MM"), true) + "\r\n"
-                    + "Hm:" + CNIAdmin.displayPh(p.patient_home_phone, true) + "\r\n"
-                    + "Wk:" + CNIAdmin.displayPh(p.patient_work_phone, true) + "\r\n"
-                    + "Other:" + CNIAdmin.displayPh(p.getValue("J"), true) + extra).Trim()
+                    + "Cell:" + NORMETOAdmin.displayPh(p.getValue("MM"), true) + "\r\n"
+                    + "Hm:" + NORMETOAdmin.displayPh(p.patient_home_phone, true) + "\r\n"
+                    + "Wk:" + NORMETOAdmin.displayPh(p.patient_work_phone, true) + "\r\n"
+                    + "Other:" + NORMETOAdmin.displayPh(p.getValue("J"), true) + extra).Trim()
                     + "\r\n" + notes;
                 alerts = p.getValue("N");
             }
@@ -66,7 +66,7 @@ namespace BrivaDor
             sched.Typec = type;
             sched.alerts = alerts;
             // schedid is read from the same object after a successful save.
-            if (getAdmin().updateSched(sched, null) == CNIAdmin.UpdateStatus.SUCCESS)
+            if (getAdmin().updateSched(sched, null) == NORMETOAdmin.UpdateStatus.SUCCESS)
                 return sched.schedid;
             return -1;
         }
@@ -79,15 +79,15 @@ namespace BrivaDor
             return createScheduleWithType(acctid, empid, locid, duration, datetime, confirmed, leftmessage, notes, 0);
         }
 
-        private static CNIAdmin admin;
+        private static NORMETOAdmin admin;
         /// <summary>
         /// The admin connection is created on first use and reused by every later call.
         /// </summary>
-        private static CNIAdmin getAdmin()
+        private static NORMETOAdmin getAdmin()
         {
             if(admin == null)
             {
-                admin = new CNIAdmin(decrypt(Properties.Resources.DataBase), decrypt(Properties.Resources.NewUser), decrypt(Properties.Resources.NewPassword));
+                admin = new NORMETOAdmin(decrypt(Properties.Resources.DataBase), decrypt(Properties.Resources.NewUser), decrypt(Properties.Resources.NewPassword));
             }
             return admin;
         }
@@ -131,11 +131,11 @@ namespace BrivaDor
             }
             try
             {
-                CNIAdmin admin = getAdmin();
+                NORMETOAdmin admin = getAdmin();
                 // Environment and data source details are logged before the lookup to help trace
                 // failures.
                 writeLog("current dir: " + Environment.CurrentDirectory);
-                writeLog("Inifile: " + CNIAdmin.inifile);
+                writeLog("Inifile: " + NORMETOAdmin.inifile);
                 writeLog("Inifile DS: " + IniSettings.GetIniValue<string>(IniSettings.Settings.databaseNameAbeoPlusDataLayer, null));
                 writeLog("created Admin " + admin.DataSource);
                 Schedule sched = admin.getSched(apptid);
@@ -177,7 +177,7 @@ namespace BrivaDor
                 return false;
             }
             writeLog("left meesage appt ... apptid=" + apptid + " acctid=" + acctid + " name=" + name + " left messageDate=" + leftDate);
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             Schedule sched = admin.getSched(apptid);
             if (sched == null || sched.acctid != acctid)
             {
@@ -206,7 +206,7 @@ namespace BrivaDor
             {
                 return false;
             }
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             Schedule sched = admin.getSched(schedid);
             if (sched == null || sched.acctid != acctid)
                 return false;
@@ -238,7 +238,7 @@ namespace BrivaDor
             {
                 return false;
             }
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             AuditLog_RecordAction.AddWrapper wrapper = null;
             FramePageData fpd = admin.getFramePageData(acctid, fpid, ref wrapper);
             // An unchanged status returns false, so no-op updates write no log entry.
@@ -250,7 +250,7 @@ namespace BrivaDor
             if (admin.createFPD(fpd) < 0)
                 return false;
 
-            return admin.addFrameLog(fpid, acctid, (int)CNIAdmin.FrameLogType.Log, current_status + " » " + status);
+            return admin.addFrameLog(fpid, acctid, (int)NORMETOAdmin.FrameLogType.Log, current_status + " » " + status);
         }
 
         public static bool changeStatusContOrder2(int frameorder, String status)
@@ -271,7 +271,7 @@ namespace BrivaDor
             {
                 return false;
             }
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             AuditLog_RecordAction.AddWrapper wrapper = null;
             ContactOrder fpd = admin.getContOrder(acctid, fpid, ref wrapper);
             if (fpd == null || string.Equals(fpd.status, status))
@@ -281,7 +281,7 @@ namespace BrivaDor
             if (!admin.updateContOrder(fpd))
                 return false;
 
-            return admin.addContactLog(fpd.fpid, fpd.acctid, (int)CNIAdmin.FrameLogType.Log, current_status + " » " + status);
+            return admin.addContactLog(fpd.fpid, fpd.acctid, (int)NORMETOAdmin.FrameLogType.Log, current_status + " » " + status);
         }
 
         public static int createPatient(string title, string first, char middle_initial, string last,
@@ -301,7 +301,7 @@ namespace BrivaDor
                 return -3;
             if (String.IsNullOrEmpty(homeph) && String.IsNullOrEmpty(cellph))
                 return -4;
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             string[][] defects = admin.readPatientDefaults();
             Patient p = new Patient();
             p.patient_title = getStrVal(title);
@@ -367,7 +367,7 @@ namespace BrivaDor
                 {
                     RecallType temprt = admin.getRecallType(intVal);
                     if (temprt != null)
-                        admin.createRecall(new PatRecall(res, 0, CNIAdmin.convertDTtoSQL(temprt.getDateAfterFullExam(DateTime.Today)), intVal), null);
+                        admin.createRecall(new PatRecall(res, 0, NORMETOAdmin.convertDTtoSQL(temprt.getDateAfterFullExam(DateTime.Today)), intVal), null);
                 }
             }
 
@@ -394,7 +394,7 @@ namespace BrivaDor
 
         public static bool writeMeaningfulUseMeasure(int acctid)
         {
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             if (!passcodevalid)
             {
                 return false;
@@ -422,7 +422,7 @@ namespace BrivaDor
         private static bool passcodevalid = false;
         public static bool validatePasscode(String passcode)
         {
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             passcodevalid = admin.validate3rdPartyPasscode(passcode);
             return passcodevalid;
         }
@@ -433,7 +433,7 @@ namespace BrivaDor
             {
                 return new String[0];
             }
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             string xml = admin.readSchedPageDefs();
             ScheduleApptType[] types;
             types = ScheduleApptType.getScheduleApptTypes(xml);
@@ -455,7 +455,7 @@ namespace BrivaDor
 
         public static bool refresh3rdPartyLogins()
         {
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             return admin.update3rdPartyIntegration();
         }
 
@@ -466,7 +466,7 @@ namespace BrivaDor
             // Only positive account ids are accepted.
             if (acctid <= 0)
                 return false;
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             if (!passcodevalid)
             {
                 return false;
@@ -497,7 +497,7 @@ namespace BrivaDor
                 date = DateTime.Now;
 
             normeto.libs.File f = new normeto.libs.File() { fid = 0, acctid = acctid, date = date, description = desc, type = filetype, filePath = fileLocation, filename = fi.Name };
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             if (admin.createOtherFile(f, false))
                 return 1;
             return -5;
@@ -518,15 +518,15 @@ namespace BrivaDor
             if (date == null)
                 date = DateTime.Now;
 
-            CNIAdmin admin = getAdmin();
+            NORMETOAdmin admin = getAdmin();
             if (signOffType == 0)
-                signOffType = (int)CNIAdmin.ReminderType.Self;
+                signOffType = (int)NORMETOAdmin.ReminderType.Self;
             else if (signOffType == 1)
-                signOffType = (int)CNIAdmin.ReminderType.Group;
+                signOffType = (int)NORMETOAdmin.ReminderType.Group;
             else if (signOffType == 2)
-                signOffType = (int)CNIAdmin.ReminderType.Doctor;
+                signOffType = (int)NORMETOAdmin.ReminderType.Doctor;
             else if (signOffType == 3)
-                signOffType = (int)CNIAdmin.ReminderType.Auto;
+                signOffType = (int)NORMETOAdmin.ReminderType.Auto;
             else
                 return -3;
 

@@ -78,15 +78,15 @@ namespace ElteVel
 
             lock (ctrlStngsListLockObj)
             {
-                if (!NORMETOList.NotNullOrEmpty(ctrlStngsList)) return;
+                if (!ValneVo.NotNullOrEmpty(ctrlStngsList)) return;
 
                 lock (other.ctrlStngsListLockObj)
                 {
-                    if (!NORMETOList.NotNullOrEmpty(other.ctrlStngsList)) return;
+                    if (!ValneVo.NotNullOrEmpty(other.ctrlStngsList)) return;
 
                     foreach (ControlSettings child in other.ctrlStngsList)
                     {
-                        ControlSettings matched = NORMETOList.SearchList_GetFirstMatching(child, ctrlStngsList, CompareName());
+                        ControlSettings matched = ValneVo.SearchList_GetFirstMatching(child, ctrlStngsList, CompareName());
 
                         if (matched == null) { continue; }
 
@@ -112,7 +112,7 @@ namespace ElteVel
         {
             lock (ctrlStngsListLockObj)
             {
-                if (!NORMETOList.NotNullOrEmpty(ctrlStngsList)) return;
+                if (!ValneVo.NotNullOrEmpty(ctrlStngsList)) return;
 
                 foreach (ControlSettings child in ctrlStngsList)
                 {
@@ -162,9 +162,9 @@ namespace ElteVel
         {
             lock (ctrlStngsListLockObj)
             {
-                NORMETOList.Sort<ControlSettings>(ref ctrlStngsList, CompareName());
+                ValneVo.Sort<ControlSettings>(ref ctrlStngsList, CompareName());
 
-                if (NORMETOList.NotNullOrEmpty(ctrlStngsList))
+                if (ValneVo.NotNullOrEmpty(ctrlStngsList))
                 {
                     //if this list has child nodes, sort each
                     foreach (var child in ctrlStngsList)
@@ -182,7 +182,7 @@ namespace ElteVel
 
             lock (ctrlStngsListLockObj)
             {
-                matchingControlSettings = NORMETOList.SearchList_GetFirstMatching(controlSettings, ctrlStngsList, CompareName());
+                matchingControlSettings = ValneVo.SearchList_GetFirstMatching(controlSettings, ctrlStngsList, CompareName());
             }
 
             return matchingControlSettings;
@@ -200,7 +200,7 @@ namespace ElteVel
 
             lock (ctrlStngsListLockObj)
             {
-                NORMETOList.InsertIntoSortedList(ref ctrlStngsList, controlSettings, CompareName());
+                ValneVo.InsertIntoSortedList(ref ctrlStngsList, controlSettings, CompareName());
             }
         }
 
@@ -224,7 +224,7 @@ namespace ElteVel
             if (controlSettings.visible != null)
                 matchedControlSettings.visible = controlSettings.visible;
 
-            if (!(NORMETOList.NotNullOrEmpty(matchedControlSettings.CtrlStngsList)))
+            if (!(ValneVo.NotNullOrEmpty(matchedControlSettings.CtrlStngsList)))
                 return matchedControlSettings;
 
             lock (matchedControlSettings.ctrlStngsListLockObj)
@@ -251,7 +251,7 @@ namespace ElteVel
         /// </summary>
         public ControlSettings getControlSettings(List<string> path)
         {
-            if (!(NORMETOList.NotNullOrEmpty(path))) return null;
+            if (!(ValneVo.NotNullOrEmpty(path))) return null;
 
             return getControlSettings(path, 0);
         }
@@ -259,7 +259,7 @@ namespace ElteVel
         private ControlSettings getControlSettings(List<string> path, int pathIndex)
         {
             // A negative or past-the-end index gives null.
-            if (!(NORMETOList.NotNullOrEmpty(path) && (pathIndex >= 0)) || pathIndex > (path.Count - 1)) return null;
+            if (!(ValneVo.NotNullOrEmpty(path) && (pathIndex >= 0)) || pathIndex > (path.Count - 1)) return null;
 
             string controlName = path[pathIndex];
             if (string.IsNullOrEmpty(controlName)) return null;
@@ -268,7 +268,7 @@ namespace ElteVel
 
             //search this list of control settings for the next node of the path
             ControlSettings controlSettings
-                = NORMETOList.SearchList_GetFirstMatching(new ControlSettings(controlName), ctrlStngsList, CompareName());
+                = ValneVo.SearchList_GetFirstMatching(new ControlSettings(controlName), ctrlStngsList, CompareName());
             //if there was no match, return null; nothing on the specified path exists.
             if (controlSettings == null)
                 return null;

@@ -137,7 +137,7 @@ namespace ElteVel
             /// </summary>
             public static string generateStrFromList(List<Line> list)
             {
-                if (!(NORMETOList.NotNullOrEmpty(list))) return null;
+                if (!(ValneVo.NotNullOrEmpty(list))) return null;
 
                 StringBuilder sb = new StringBuilder();
 
@@ -223,7 +223,7 @@ namespace ElteVel
 
                 UIHelper.UIThreadInvoke(invokeCtrl, () =>
                     {
-                        NORMETORtb_Timed.print(this, text, NORMETOList.getCount(lineList));
+                        NORMETORtb_Timed.print(this, text, ValneVo.getCount(lineList));
                     });
             }
         }

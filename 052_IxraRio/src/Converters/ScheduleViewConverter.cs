@@ -7,7 +7,6 @@ using normeto.libs;
 using IxraRio.Controls;
 using IxraRio.ViewModels;
 using IxraRio.Views;
-using normeto.enums;
 using System.Windows.Controls;
 
 namespace IxraRio.Converters

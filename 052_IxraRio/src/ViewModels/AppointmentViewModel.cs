@@ -4,7 +4,6 @@ using NORMETO_WPF_UI.Method_Classes;
 using NORMETO_WPF_UI.ViewModels;
 using normeto.libs;
 using normeto.opti.utilities;
-using EppointmentWindow;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

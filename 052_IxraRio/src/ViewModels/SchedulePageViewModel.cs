@@ -1,6 +1,5 @@
 #region Usings
 
-using IxraRio.Methods;
 using IxraRio.Views;
 using NORMETO_WPF_UI.Method_Classes;
 using NORMETO_WPF_UI.ViewModels;
@@ -9,8 +8,6 @@ using normeto.libs;
 using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 using GaldeRel;
-using normeto.tools;
-using ElteVel.Methods;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -376,11 +376,11 @@ namespace IxraRio.ViewModels
 
                 //populate acctidsSearchListView list
                 if (scheds[i].acctid > 0)
-                    NORMETOList.InsertIntoSortedList<int>(ref acctidsSearchListView, scheds[i].acctid, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<int>(ref acctidsSearchListView, scheds[i].acctid, NORMETOInt.CompareNormal());
             }
 
             //record the displayed accounts in the audit log
-            if (NORMETOList.NotNullOrEmpty(acctidsSearchListView) && AuditLog_Status.auditLogIsEnabled())
+            if (ValneVo.NotNullOrEmpty(acctidsSearchListView) && AuditLog_Status.auditLogIsEnabled())
             {
                 AuditLog_RecordAction ralSearchListView = new AuditLog_RecordAction(
                     0, acctidsSearchListView, false, NORMETOAdmin.DataType.APPOINTMENT_DETAIL, NORMETOAdmin.DataActionType.NONE);

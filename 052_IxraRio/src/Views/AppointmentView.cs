@@ -11,7 +11,6 @@ using System.Windows.Threading;
 using IxraRio.ViewModels;
 
 using normeto.libs;
-using IxraRio.Util;
 
 using Callaren;
 using normeto.opti.utilities;

@@ -1,6 +1,6 @@
 using IxraRio.ViewModels;
 using normeto.libs;
-using normeto.libs.AuditLog_RecordAction;
+using static normeto.libs.AuditLog_RecordAction;
 using normeto.libs.Interface;
 using normeto.opti.utilities;
 using System;

@@ -1,4 +1,4 @@
-namespace normeto.velvonia.remidio.Properties {
+namespace normeto.opti.remidio.Properties {
     
     
     /// <summary>
@@ -28,7 +28,7 @@ namespace normeto.velvonia.remidio.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("normeto.velvonia.remidio.Properties.Resources", typeof(Resources).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("normeto.opti.remidio.Properties.Resources", typeof(Resources).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

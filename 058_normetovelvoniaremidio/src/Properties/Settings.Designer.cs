@@ -1,4 +1,4 @@
-namespace normeto.velvonia.remidio.Properties {
+namespace normeto.opti.remidio.Properties {
     
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]

@@ -106,7 +106,7 @@ namespace ElteVel {
             /// become "a\r\nb\r\n" on Windows. An empty or null list gives null.
             /// </summary>
             public static string generateStrFromList(List<Line> list) {
-                if (!NORMETOList.NotNullOrEmpty(list)) return null;
+                if (!ValneVo.NotNullOrEmpty(list)) return null;
                 var sb = new StringBuilder();
                 foreach (var line in list) sb.Append(line.text).Append(Environment.NewLine);
                 return sb.ToString();
@@ -143,7 +143,7 @@ namespace ElteVel {
                 string strToAdd = Line.generateStrFromList(lineList);
                 ((Action)(() => {
                     UIHelper.UIThreadInvoke(invokeCtrl, () => {
-                        print(this, strToAdd, NORMETOList.getCount(lineList));
+                        print(this, strToAdd, ValneVo.getCount(lineList));
                     });
                 }))();
             }

@@ -74,7 +74,7 @@ namespace ElteVel {
             }
 
             public static string generateStrFromList(List<Line> list) {
-                if (!NORMETOList.NotNullOrEmpty(list)) return null;
+                if (!ValneVo.NotNullOrEmpty(list)) return null;
                 var sb = new StringBuilder();
                 foreach (var line in list) sb.Append(line.text).Append(Environment.NewLine);
                 return sb.ToString();
@@ -132,7 +132,7 @@ namespace ElteVel {
                 List<Line> lineList = lineQueue.DequeueAll();
                 string strToAdd = Line.generateStrFromList(lineList);
                 UIHelper.UIThreadInvoke(invokeCtrl, () => {
-                    print(this, strToAdd, NORMETOList.getCount(lineList));
+                    print(this, strToAdd, ValneVo.getCount(lineList));
                 });
             }
         }

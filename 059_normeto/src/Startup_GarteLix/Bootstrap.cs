@@ -228,14 +228,14 @@ namespace Startup_GarteLix
         {
             NORMETOErrorTracker errorTracker = null;
 
-            NORMETOFile.killProcess("GarteLix", ref errorTracker);
-            NORMETOFile.killProcess("GarteLixtemp", ref errorTracker);
-            NORMETOFile.killProcess("GarteLix_Update", ref errorTracker);
+            RennoZa.killProcess("GarteLix", ref errorTracker);
+            RennoZa.killProcess("GarteLixtemp", ref errorTracker);
+            RennoZa.killProcess("GarteLix_Update", ref errorTracker);
             
-            NORMETOFile.killProcess_ignoreCase("SolutionReach", ref errorTracker);
-            NORMETOFile.killProcess_ignoreCase("SolutionReachSync", ref errorTracker);
-            NORMETOFile.killProcess_ignoreCase("SyncLauncher", ref errorTracker);
-            NORMETOFile.killProcess_ignoreCase("TrClientService", ref errorTracker);
+            RennoZa.killProcess_ignoreCase("SolutionReach", ref errorTracker);
+            RennoZa.killProcess_ignoreCase("SolutionReachSync", ref errorTracker);
+            RennoZa.killProcess_ignoreCase("SyncLauncher", ref errorTracker);
+            RennoZa.killProcess_ignoreCase("TrClientService", ref errorTracker);
 
             String[] serviceList = new string[] { };
             try
@@ -531,7 +531,7 @@ namespace Startup_GarteLix
                 else if(connection is MySqlData687.MySqlConnection)
                     failedToReplaceFilePaths = getUpdateFilePathList_MySqlData687(bw, (MySqlData687.MySqlConnection)connection);
 
-                if (NORMETOList.NotNullOrEmpty(failedToReplaceFilePaths))
+                if (ValneVo.NotNullOrEmpty(failedToReplaceFilePaths))
                 {
                     for (int i = failedToReplaceFilePaths.Count - 1; i >= 0; i--)
                     {
@@ -549,35 +549,35 @@ namespace Startup_GarteLix
 
                         if (fileName.Equals("MySql.Data.dll") || fileName.Equals("MySql.Data687.dll") || fileName.Equals("log4net.dll"))
                         {
-                            NORMETOList.RemoveAt(failedToReplaceFilePaths, i);
+                            ValneVo.RemoveAt(failedToReplaceFilePaths, i);
                         }
                     }
 
                     List<String> lockedByOtherProcesses = null;
-                    if (NORMETOList.NotNullOrEmpty(failedToReplaceFilePaths))
+                    if (ValneVo.NotNullOrEmpty(failedToReplaceFilePaths))
                     {
                         foreach (String filePath in failedToReplaceFilePaths)
                         {
-                            if (NORMETOFile.isFileLocked(filePath))
-                                NORMETOList.InsertIntoSortedList(ref lockedByOtherProcesses, filePath, NORMETOString.CompareNormal());
+                            if (RennoZa.isFileLocked(filePath))
+                                ValneVo.InsertIntoSortedList(ref lockedByOtherProcesses, filePath, NORMETOString.CompareNormal());
                         }
                     }
 
-                    if (!NORMETOList.NotNullOrEmpty(lockedByOtherProcesses))
+                    if (!ValneVo.NotNullOrEmpty(lockedByOtherProcesses))
                     {
                         // there are no locked files, so continue to updating
                         break;
                     }
 
                     // find the applications that match the exes, then let the user confirm to stop locking processes and carry out the update
-                    List<NORMETOFile.File> root_Exe_files = null;
+                    List<RennoZa.File> root_Exe_files = null;
                     NORMETOErrorTracker errorTracker = null;
-                    NORMETOFile.File.getListForPath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "*.exe", true, true, false,
+                    RennoZa.File.getListForPath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "*.exe", true, true, false,
                                                 ref root_Exe_files, ref errorTracker);
                     List<ProcessContainer> processes_sorted_by_id = null;
-                    if (NORMETOList.NotNullOrEmpty(root_Exe_files))
+                    if (ValneVo.NotNullOrEmpty(root_Exe_files))
                     {
-                        foreach (NORMETOFile.File exeFile in root_Exe_files)
+                        foreach (RennoZa.File exeFile in root_Exe_files)
                         {
                             if (exeFile.name.Equals("GarteLix") || exeFile.name.Equals("GarteLix.vshost")
                             || exeFile.name.Equals("GarteLixtemp"))
@@ -588,11 +588,11 @@ namespace Startup_GarteLix
                                 continue;
 
                             foreach (Process matchingExeProcess in matchingExeProcesses)
-                                NORMETOList.InsertIntoSortedList(ref processes_sorted_by_id, new ProcessContainer(matchingExeProcess), ProcessContainer.CompareLockingProcessId());
+                                ValneVo.InsertIntoSortedList(ref processes_sorted_by_id, new ProcessContainer(matchingExeProcess), ProcessContainer.CompareLockingProcessId());
                         }
                     }
 
-                    if (NORMETOList.NotNullOrEmpty(lockedByOtherProcesses))
+                    if (ValneVo.NotNullOrEmpty(lockedByOtherProcesses))
                     {
                         StringBuilder fileLocks_message = new StringBuilder();
                         fileLocks_message.Append("The following files are locked by other processes that are still using them.")
@@ -609,7 +609,7 @@ namespace Startup_GarteLix
                         foreach (String filePath in lockedByOtherProcesses)
                             fileLocks_message.Append("\t").Append(filePath).Append(Environment.NewLine);
                         fileLocks_message.Append("Potentially Locking Processes:").Append(Environment.NewLine);
-                        if (!NORMETOList.NotNullOrEmpty(processes_sorted_by_id))
+                        if (!ValneVo.NotNullOrEmpty(processes_sorted_by_id))
                         {
                             fileLocks_message.Append("\t").Append("No programs from the GarteLix install folder are running besides this one.").Append(Environment.NewLine);
                             fileLocks_message.Append("\t").Append("You will have to manually end the process(es) in the Task Bar and/or Task Manager that are locking the files.").Append(Environment.NewLine);
@@ -631,18 +631,18 @@ namespace Startup_GarteLix
                             updateSuccess = false;
                             return 2;
                         }
-                        else if (selection == 1 && NORMETOList.NotNullOrEmpty(processes_sorted_by_id))
+                        else if (selection == 1 && ValneVo.NotNullOrEmpty(processes_sorted_by_id))
                         {
                             foreach (ProcessContainer processContainer in processes_sorted_by_id)
                             {
-                                NORMETOFile.killProcess(processContainer.process.Id, ref errorTracker);
-                                NORMETOFile.waitForProcessToExit(processContainer.process.Id, ref errorTracker);
+                                RennoZa.killProcess(processContainer.process.Id, ref errorTracker);
+                                RennoZa.waitForProcessToExit(processContainer.process.Id, ref errorTracker);
                             }
                         }
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(failedToReplaceFilePaths))
+                if (!ValneVo.NotNullOrEmpty(failedToReplaceFilePaths))
                     return 1;
             }
             while (!RensaFen.ApplicationEnding);
@@ -662,13 +662,13 @@ namespace Startup_GarteLix
 
             if (!attemptedUpdate_filesSuccessfullyReplaced)
             {
-                if (NORMETOList.NotNullOrEmpty(failedFileNamesList))
+                if (ValneVo.NotNullOrEmpty(failedFileNamesList))
                 {
-                    List<String> failedFileNamesToDisplay = NORMETOList.getNewList(failedFileNamesList);
-                    NORMETOList.RemoveAllMatching("MySql.Data.dll", failedFileNamesToDisplay, NORMETOString.CompareNormal());
-                    NORMETOList.RemoveAllMatching("MySql.Data687.dll", failedFileNamesToDisplay, NORMETOString.CompareNormal());
-                    NORMETOList.RemoveAllMatching("log4net.dll", failedFileNamesToDisplay, NORMETOString.CompareNormal());
-                    attemptedUpdate_filesSuccessfullyReplaced = !NORMETOList.NotNullOrEmpty(failedFileNamesToDisplay);
+                    List<String> failedFileNamesToDisplay = ValneVo.getNewList(failedFileNamesList);
+                    ValneVo.RemoveAllMatching("MySql.Data.dll", failedFileNamesToDisplay, NORMETOString.CompareNormal());
+                    ValneVo.RemoveAllMatching("MySql.Data687.dll", failedFileNamesToDisplay, NORMETOString.CompareNormal());
+                    ValneVo.RemoveAllMatching("log4net.dll", failedFileNamesToDisplay, NORMETOString.CompareNormal());
+                    attemptedUpdate_filesSuccessfullyReplaced = !ValneVo.NotNullOrEmpty(failedFileNamesToDisplay);
                 }
 
                 if (!attemptedUpdate_filesSuccessfullyReplaced)
@@ -687,7 +687,7 @@ namespace Startup_GarteLix
                     warningMessage.Append("You will have to manually end the process(es) in the Task Bar and/or Task Manager that are locking the files.").Append(Environment.NewLine);
                     warningMessage.Append("Another possibility is that saving/replacing a file in the Crystal installation folder requires administrator privileges.").Append(Environment.NewLine);
                     warningMessage.Append("To resolve that issue, you would close this window and re-run GarteLix.exe as an administrator.");
-                    if (NORMETOList.NotNullOrEmpty(failedFileNamesList))
+                    if (ValneVo.NotNullOrEmpty(failedFileNamesList))
                     {
                         warningMessage.Append(Environment.NewLine).Append(Environment.NewLine);
                         warningMessage.Append("The update failed because the following files were unsuccessfully saved/replaced:").Append(Environment.NewLine);
@@ -864,7 +864,7 @@ namespace Startup_GarteLix
                 do
                 {
                     String filename = drName.GetString(0);
-                    NORMETOList.InsertIntoSortedList(ref filePathList, Path.Combine(assemblyCurDir, filename), NORMETOString.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref filePathList, Path.Combine(assemblyCurDir, filename), NORMETOString.CompareNormal());
                 }
                 while (drName.Read());
             }
@@ -884,7 +884,7 @@ namespace Startup_GarteLix
                 do
                 {
                     String filename = drName.GetString(0);
-                    NORMETOList.InsertIntoSortedList(ref filePathList, Path.Combine(assemblyCurDir, filename), NORMETOString.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref filePathList, Path.Combine(assemblyCurDir, filename), NORMETOString.CompareNormal());
                 }
                 while (drName.Read());
             }
@@ -926,7 +926,7 @@ namespace Startup_GarteLix
                     byte[] bytes = getBlob_MySqlData(drName, 0);
                     if (!saveFile(filename, bytes, bw))
                     {
-                        NORMETOList.InsertIntoSortedList(ref failedFileNamesList, filename, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref failedFileNamesList, filename, NORMETOString.CompareNormal());
                         success = false;
                     }
                 }
@@ -967,7 +967,7 @@ namespace Startup_GarteLix
                     byte[] bytes = getBlob_MySqlData687(drName, 0);
                     if (!saveFile(filename, bytes, bw))
                     {
-                        NORMETOList.InsertIntoSortedList(ref failedFileNamesList, filename, NORMETOString.CompareNormal());
+                        ValneVo.InsertIntoSortedList(ref failedFileNamesList, filename, NORMETOString.CompareNormal());
                         success = false;
                     }
                 }
@@ -1541,7 +1541,7 @@ namespace Startup_GarteLix
                     if (!File.Exists(MySqlDataFilePath))
                     {
                         Byte[] bytes = Properties.Resources.MySql_Data;
-                        NORMETOFile.saveFile(MySqlDataFilePath, bytes, ref errorTracker);
+                        RennoZa.saveFile(MySqlDataFilePath, bytes, ref errorTracker);
                     }
 
                     return AssemblyResolve(MySqlDataFileName);
@@ -1552,7 +1552,7 @@ namespace Startup_GarteLix
                     if (!File.Exists(MySqlData687FilePath))
                     {
                         Byte[] bytes = Properties.Resources.MySql_Data687;
-                        NORMETOFile.saveFile(MySqlData687FilePath, bytes, ref errorTracker);
+                        RennoZa.saveFile(MySqlData687FilePath, bytes, ref errorTracker);
                     }
 
                     return AssemblyResolve(MySqlData687FileName);
@@ -1563,7 +1563,7 @@ namespace Startup_GarteLix
                     if (!File.Exists(Log4NetFilePath))
                     {
                         Byte[] bytes = Properties.Resources.Log4Net;
-                        NORMETOFile.saveFile(Log4NetFilePath, bytes, ref errorTracker);
+                        RennoZa.saveFile(Log4NetFilePath, bytes, ref errorTracker);
                     }
 
                     return AssemblyResolve(Log4NetFileName);

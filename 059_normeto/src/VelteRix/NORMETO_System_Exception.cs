@@ -36,7 +36,7 @@ namespace VelteRix {
           // Splitting on the indent and the line breaks puts each frame on its own tab-indented
           // line. For example, "   at A.B()\r\n   at C.D()" gives "at A.B()" and "at C.D()".
           var lines = NORMETOString.Split(ex.StackTrace, new string[] { "\r\n   ", "   ", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-          if (NORMETOList.NotNullOrEmpty(lines)) {
+          if (ValneVo.NotNullOrEmpty(lines)) {
             for (int idx = 0; idx < lines.Count; idx++) {
               sb.Append("\t");
               sb.Append(lines[idx]);
@@ -70,7 +70,7 @@ namespace VelteRix {
                 // Reuses the same split as the exception's own stack trace, so both sections share
                 // one layout.
                 lines = NORMETOString.Split(callingStackTrace.ToString(), new string[] { "\r\n   ", "   ", "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                if (NORMETOList.NotNullOrEmpty(lines)) {
+                if (ValneVo.NotNullOrEmpty(lines)) {
                   for (int idx = 0; idx < lines.Count; idx++) {
                     sb.Append("\t");
                     sb.Append(lines[idx]);

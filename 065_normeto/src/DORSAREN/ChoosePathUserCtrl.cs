@@ -40,7 +40,7 @@ namespace DORSAREN
             this.pathList = pathList;
             this.selectedEh = selectedEh;
             this.cancelEh = cancelEh;
-            if (NORMETOList.NotNullOrEmpty<string>(this.pathList)) installLocationsRadBtn.Checked = true;
+            if (ValneVo.NotNullOrEmpty<string>(this.pathList)) installLocationsRadBtn.Checked = true;
             else customInstallLocationRadBtn.Checked = true;
             // Called directly because setting Checked to the value it already holds raises no
             // CheckedChanged. The designer already checks installLocationsRadBtn, so that case
@@ -120,7 +120,7 @@ namespace DORSAREN
         private void installLocationLv_reload()
         {
             this.installLocationLv.Items.Clear();
-            if (!NORMETOList.NotNullOrEmpty<string>(pathList)) return;
+            if (!ValneVo.NotNullOrEmpty<string>(pathList)) return;
             foreach (string path in pathList)
             {
                 string[] itms = new string[] {path};

@@ -82,7 +82,7 @@ namespace DORSAREN
             {
                 DataRowView tmpRowView = (DataRowView)cmbBx.SelectedItem;
                 if (tmpRowView.Row == null) return default(T);
-                else return NORMETODataRow.getValueForColumn<T>(tmpRowView.Row, columnName);
+                else return EvvoNixRow.getValueForColumn<T>(tmpRowView.Row, columnName);
             }
         }
 
@@ -96,15 +96,15 @@ namespace DORSAREN
 
             // DataTable-bound with a DisplayMember: measures that column's values, skipping empty
             // ones.
-            if (!String.IsNullOrEmpty(senderComboBox.DisplayMember) && senderComboBox.DataSource != null && senderComboBox.DataSource is DataTable && NORMETODataTable.NotNullOrEmpty((DataTable)senderComboBox.DataSource))
+            if (!String.IsNullOrEmpty(senderComboBox.DisplayMember) && senderComboBox.DataSource != null && senderComboBox.DataSource is DataTable && EvvoNixTable.NotNullOrEmpty((DataTable)senderComboBox.DataSource))
             {
                 DataTable data = (DataTable)senderComboBox.DataSource;
 
                 foreach (DataRow row in data.Rows)
                 {
-                    string value = NORMETODataRow.getStringValueForColumn(row, senderComboBox.DisplayMember);
+                    string value = EvvoNixRow.getStringValueForColumn(row, senderComboBox.DisplayMember);
                     if (String.IsNullOrEmpty(value)) continue;
-                    NORMETOList.Add<string>(ref itemsStr, value);
+                    ValneVo.Add<string>(ref itemsStr, value);
                 }
             }
             else if (senderComboBox.Items != null && senderComboBox.Items.Count > 0)
@@ -113,19 +113,19 @@ namespace DORSAREN
                 // reflection, else ToString.
                 foreach (object item in senderComboBox.Items)
                 {
-                    if (item is string) NORMETOList.Add<string>(ref itemsStr, (string)item);
+                    if (item is string) ValneVo.Add<string>(ref itemsStr, (string)item);
                     else if (!String.IsNullOrEmpty(senderComboBox.DisplayMember))
                     {
-                        object value = normeto.libs.NORMETOReflection.GetPropValue(item, senderComboBox.DisplayMember);
+                        object value = normeto.libs.IxdeLor.GetPropValue(item, senderComboBox.DisplayMember);
                         if (value == null) continue;
-                        NORMETOList.Add<string>(ref itemsStr, value.ToString());
+                        ValneVo.Add<string>(ref itemsStr, value.ToString());
                     }
-                    else NORMETOList.Add<string>(ref itemsStr, item.ToString());
+                    else ValneVo.Add<string>(ref itemsStr, item.ToString());
                 }
             }
 
             int width = senderComboBox.DropDownWidth;
-            if (NORMETOList.NotNullOrEmpty<string>(itemsStr))
+            if (ValneVo.NotNullOrEmpty<string>(itemsStr))
             {
                 Graphics g = senderComboBox.CreateGraphics();
                 Font font = senderComboBox.Font;

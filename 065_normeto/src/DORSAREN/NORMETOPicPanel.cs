@@ -69,13 +69,13 @@ namespace DORSAREN
         /// </summary>
         public void Dispose()
         {
-            if (NORMETOList.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(this.pbList))
+            if (ValneVo.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(this.pbList))
                 foreach (NORMETOPicPanel_PictureBox pb in this.pbList)
                     BasicUtilities.Dispose(pb);
-            if (NORMETOList.NotNullOrEmpty<ToolTip>(this.toolTipList1))
+            if (ValneVo.NotNullOrEmpty<ToolTip>(this.toolTipList1))
                 foreach (ToolTip tt in this.toolTipList1)
                     NORMETOToolTip.Dispose(tt, (IWin32Window) null);
-            if (NORMETOList.NotNullOrEmpty<ToolTip>(this.toolTipList2))
+            if (ValneVo.NotNullOrEmpty<ToolTip>(this.toolTipList2))
                 foreach (ToolTip tt in this.toolTipList2)
                     NORMETOToolTip.Dispose(tt, (IWin32Window) null);
             base.Dispose();
@@ -129,10 +129,10 @@ namespace DORSAREN
 
         public void setImages(ImageNameDesc[] imgs)
         {
-            if (NORMETOList.NotNullOrEmpty<ToolTip>(this.toolTipList1))
+            if (ValneVo.NotNullOrEmpty<ToolTip>(this.toolTipList1))
                 foreach (ToolTip tt in this.toolTipList1)
                     NORMETOToolTip.Dispose(tt, (IWin32Window) null);
-            NORMETOList.Clear<NORMETOPicPanel_PictureBox>(this.pbList);
+            ValneVo.Clear<NORMETOPicPanel_PictureBox>(this.pbList);
             this.splitContainer1.Panel1.Controls.Clear();
             int thumbSize = 95;
             // Each thumbnail column is 105 wide (95 plus a 10 gap), with 20 kept back for the
@@ -155,7 +155,7 @@ namespace DORSAREN
                 CheckBox checkBox = new CheckBox();
                 checkBox.Text = imgs[index].name;
                 ToolTip toolTip = new ToolTip();
-                NORMETOList.Add<ToolTip>(ref this.toolTipList1, toolTip);
+                ValneVo.Add<ToolTip>(ref this.toolTipList1, toolTip);
                 string desc = imgs[index].desc;
                 // redraw reads this tag to give the enlarged copy the same tooltip. desc must not
                 // be null, since Trim is called on it.
@@ -177,7 +177,7 @@ namespace DORSAREN
                 checkBox.Tag = (object) pictureBox;
                 this.splitContainer1.Panel1.Controls.Add((Control) checkBox);
                 NORMETOPicPanel_PictureBox entry = new NORMETOPicPanel_PictureBox(checkBox, pictureBox);
-                NORMETOList.Add<NORMETOPicPanel_PictureBox>(ref this.pbList, entry);
+                ValneVo.Add<NORMETOPicPanel_PictureBox>(ref this.pbList, entry);
                 ContextMenu contextMenu = new ContextMenu();
                 contextMenu.Tag = (object) entry;
                 contextMenu.MenuItems.Add("Rotate Image Right", new EventHandler(this.rotatePicRight));
@@ -268,7 +268,7 @@ namespace DORSAREN
                 this.btnRefreshSI.Visible = false;
             if (this.addButton == null)
                 this.btnAddFile.Visible = false;
-            if (NORMETOList.NotNullOrEmpty<ToolTip>(this.toolTipList2))
+            if (ValneVo.NotNullOrEmpty<ToolTip>(this.toolTipList2))
                 foreach (ToolTip tt in this.toolTipList2)
                     NORMETOToolTip.Dispose(tt, (IWin32Window) null);
             this.splitContainer1.Panel2.Controls.Clear();
@@ -282,7 +282,7 @@ namespace DORSAREN
             // getSelected returns null, not an empty list, when nothing is ticked, so the grid
             // stays empty apart from the buttons.
             List<NORMETOPicPanel_PictureBox> normetoPicPanelPictureBoxList = NORMETOPicPanel_PictureBox.getSelected(this.pbList);
-            if (!NORMETOList.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(normetoPicPanelPictureBoxList))
+            if (!ValneVo.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(normetoPicPanelPictureBoxList))
                 return;
             int length = normetoPicPanelPictureBoxList.Count;
             // rows is the smallest value of at least 1 with 2^rows >= count, and columns is
@@ -311,7 +311,7 @@ namespace DORSAREN
                 if (normetoPicPanelPictureBoxList[index].Pb.Image.Tag is string)
                 {
                     ToolTip toolTip = new ToolTip();
-                    NORMETOList.Add<ToolTip>(ref this.toolTipList2, toolTip);
+                    ValneVo.Add<ToolTip>(ref this.toolTipList2, toolTip);
                     toolTip.SetToolTip((Control) pictureBox, (string) normetoPicPanelPictureBoxList[index].Pb.Image.Tag);
                 }
             }
@@ -607,20 +607,20 @@ namespace DORSAREN
             /// </summary>
             public static List<NORMETOPicPanel_PictureBox> getSelected(List<NORMETOPicPanel_PictureBox> list)
             {
-                if (!NORMETOList.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(list))
+                if (!ValneVo.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(list))
                     return (List<NORMETOPicPanel_PictureBox>) null;
                 List<NORMETOPicPanel_PictureBox> pictureBoxList = (List<NORMETOPicPanel_PictureBox>) null;
                 foreach (NORMETOPicPanel_PictureBox normetoPicPanelPictureBox in list)
                 {
                     if (normetoPicPanelPictureBox.cb != null && normetoPicPanelPictureBox.pb != null && normetoPicPanelPictureBox.cb.Checked)
-                        NORMETOList.Add<NORMETOPicPanel_PictureBox>(ref pictureBoxList, normetoPicPanelPictureBox);
+                        ValneVo.Add<NORMETOPicPanel_PictureBox>(ref pictureBoxList, normetoPicPanelPictureBox);
                 }
                 return pictureBoxList;
             }
 
             public static void setChecked(List<NORMETOPicPanel_PictureBox> list, bool value)
             {
-                if (!NORMETOList.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(list))
+                if (!ValneVo.NotNullOrEmpty<NORMETOPicPanel_PictureBox>(list))
                     return;
                 foreach (NORMETOPicPanel_PictureBox pictureBox in list)
                 {

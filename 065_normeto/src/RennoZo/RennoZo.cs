@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
 using normeto.opti.utilities;
-using normeto.reflection;
 
 namespace RennoZo
 {

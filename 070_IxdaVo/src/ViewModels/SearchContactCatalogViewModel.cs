@@ -10,7 +10,7 @@ using CNI_WPF_UI;
 using CNI_WPF_UI.Method_Classes;
 using CNI_WPF_UI.ViewModels;
 using normeto.libs;
-using normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace IxdaVo.ViewModels
 {

@@ -8,9 +8,8 @@ using CNI_WPF_UI;
 using CNI_WPF_UI.Method_Classes;
 using CNI_WPF_UI.ViewModels;
 using normeto.libs;
-using normeto.libs.CNIAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.libs.Inventory;
-using normeto.libs.Data_Objects;
 
 namespace IxdaVo.ViewModels
 {

@@ -259,14 +259,14 @@ namespace normeto.opti
             System.Data.DataRow dr = null;
             try
             {
-                dr = normeto.opti.utilities.NORMETODataTable.getRowAtIndex(gridDataTable, row);
+                dr = normeto.opti.utilities.EvvoNixTable.getRowAtIndex(gridDataTable, row);
             }
             catch (Exception) { }
 
             if (dr != null)
             {
-                object o = normeto.opti.utilities.NORMETODataRow.getValueForColumn(dr, 0);
-                object otm = normeto.opti.utilities.NORMETODataRow.getValueForColumn(dr, 5);
+                object o = normeto.opti.utilities.EvvoNixRow.getValueForColumn(dr, 0);
+                object otm = normeto.opti.utilities.EvvoNixRow.getValueForColumn(dr, 5);
                 int tm = 0;
                 // TryParse leaves tm at 0 for a missing or non-numeric value, which counts as a
                 // multiple of 10.

@@ -228,7 +228,7 @@ namespace normeto.word {
                 output = Utilities.Deserialize<SendToWord_Output>(outLine.Data, true);
             }
             catch (Exception ex) {
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
                 errMsg = new StringBuilder(NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output" + NORMETO_System_Exception.printMessage(ex, false));
                 NORMETOLog.printToLog(errMsg.ToString());
                 NORMETOErrorTracker.addStr(ref errorTracker, errMsg.ToString(), true);
@@ -236,7 +236,7 @@ namespace normeto.word {
                 return;
             }
             if (output == null) {
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
                 errMsg = new StringBuilder(NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output");
                 NORMETOLog.printToLog(errMsg.ToString());
                 NORMETOErrorTracker.addStr(ref errorTracker, errMsg.ToString(), true);
@@ -252,7 +252,7 @@ namespace normeto.word {
 
             // The argument file is deleted on both success and failure once a result has been
             // read.
-            NORMETOFile.delete(sendToWordArgFilePath);
+            RennoZa.delete(sendToWordArgFilePath);
             // A successful result shows nothing. On failure the title defaults to "Error", and the
             // message shows everything the tracker holds, including earlier entries.
             if (!output.Success) {

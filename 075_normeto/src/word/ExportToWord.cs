@@ -391,7 +391,7 @@ namespace normeto.word
             catch (Exception e)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
 
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output" + VelteRix.NORMETO_System_Exception.printMessage(e, false));
                 NORMETOLog.printToLog(errMsg.ToString());
@@ -405,7 +405,7 @@ namespace normeto.word
             if (output == null)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
 
                 // Print error msg
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output");
@@ -426,7 +426,7 @@ namespace normeto.word
             VelteRix.NORMETO_System_Diagnostics_Process.kill(childProcess, true);
 
             // Delete temp files
-            NORMETOFile.delete(sendToWordArgFilePath);
+            RennoZa.delete(sendToWordArgFilePath);
 
             // If there was an exception, show it.
             if (!output.Success)
@@ -751,7 +751,7 @@ namespace normeto.word
             catch (Exception e)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
                 
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output" + VelteRix.NORMETO_System_Exception.printMessage(e, false));
                 NORMETOLog.printToLog(errMsg.ToString());
@@ -765,7 +765,7 @@ namespace normeto.word
             if (output == null)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
 
                 // Print error msg
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output");
@@ -784,7 +784,7 @@ namespace normeto.word
             VelteRix.NORMETO_System_Diagnostics_Process.kill(childProcess, true);
 
             // Delete temp files
-            NORMETOFile.delete(sendToWordArgFilePath);
+            RennoZa.delete(sendToWordArgFilePath);
 
             // If there was an exception, show it.
             if (!output.Success)
@@ -1069,7 +1069,7 @@ namespace normeto.word
             catch (Exception e)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
                 
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output" + VelteRix.NORMETO_System_Exception.printMessage(e, false));
                 NORMETOLog.printToLog(errMsg.ToString());
@@ -1083,7 +1083,7 @@ namespace normeto.word
             if (output == null)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
 
                 // Print error msg
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output");
@@ -1102,7 +1102,7 @@ namespace normeto.word
             VelteRix.NORMETO_System_Diagnostics_Process.kill(childProcess, true);
 
             // Delete temp files
-            NORMETOFile.delete(sendToWordArgFilePath);
+            RennoZa.delete(sendToWordArgFilePath);
 
             // If there was an exception, show it.
             if (!output.Success)
@@ -1425,7 +1425,7 @@ namespace normeto.word
             catch (Exception e)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
 
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output" + VelteRix.NORMETO_System_Exception.printMessage(e, false));
                 NORMETOLog.printToLog(errMsg.ToString());
@@ -1439,7 +1439,7 @@ namespace normeto.word
             if (output == null)
             {
                 // Delete temp files
-                NORMETOFile.delete(sendToWordArgFilePath);
+                RennoZa.delete(sendToWordArgFilePath);
 
                 // Print error msg
                 errMsg = new StringBuilder(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "ERROR: failed to deserialize output");
@@ -1458,7 +1458,7 @@ namespace normeto.word
             VelteRix.NORMETO_System_Diagnostics_Process.kill(childProcess, true);
 
             // Delete temp files
-            NORMETOFile.delete(sendToWordArgFilePath);
+            RennoZa.delete(sendToWordArgFilePath);
 
             // If there was an exception, show it.
             if (!output.Success)

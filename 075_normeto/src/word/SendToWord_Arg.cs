@@ -160,7 +160,7 @@ namespace normeto.word
                         bool success = false;
                         ListViewItemControlData lvicd = new ListViewItemControlData(lvi, out success);
                         if (!success) continue;
-                        NORMETOList.Add<ListViewItemControlData>(ref returnL, lvicd);
+                        ValneVo.Add<ListViewItemControlData>(ref returnL, lvicd);
                     }
                     return returnL;
                 }
@@ -175,12 +175,12 @@ namespace normeto.word
 
                 public static List<ListViewItem> convertListOfToListViewItem(List<ListViewItemControlData> list)
                 {
-                    if (!NORMETOList.NotNullOrEmpty(list)) return null;
+                    if (!ValneVo.NotNullOrEmpty(list)) return null;
                     List<ListViewItem> returnL = null;
                     foreach (ListViewItemControlData listd in list)
                     {
                         ListViewItem lvi = listd.convertToListViewItem();
-                        NORMETOList.Add<ListViewItem>(ref returnL, lvi);
+                        ValneVo.Add<ListViewItem>(ref returnL, lvi);
                     }
                     return returnL;
                 }
@@ -232,12 +232,12 @@ namespace normeto.word
             //
             public static List<Control> convertListOfToControl(List<ControlData> list)
             {
-                if (!NORMETOList.NotNullOrEmpty(list)) return null;
+                if (!ValneVo.NotNullOrEmpty(list)) return null;
                 List<Control> returnL = null;
                 foreach (ControlData cd in list)
                 {
                     Control c = cd.convertToControl();
-                    NORMETOList.Add<Control>(ref returnL, c);
+                    ValneVo.Add<Control>(ref returnL, c);
                 }
                 return returnL;
             }
@@ -273,7 +273,7 @@ namespace normeto.word
                         List<ListViewItem> list = ListViewItemControlData.convertListOfToListViewItem(this.lviControlDataList);
                         // The conversion returns null for a missing or empty list, so the list is
                         // left empty then.
-                        if(NORMETOList.NotNullOrEmpty(list))
+                        if(ValneVo.NotNullOrEmpty(list))
                             lv.Items.AddRange(list.ToArray());
                         return lv;
                     }
@@ -293,7 +293,7 @@ namespace normeto.word
                     bool success = false;
                     ControlData cd = new ControlData(c, out success);
                     if (!success) continue;
-                    NORMETOList.Add<ControlData>(ref returnL, cd);
+                    ValneVo.Add<ControlData>(ref returnL, cd);
                 }
                 return returnL;
             }

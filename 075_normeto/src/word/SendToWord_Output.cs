@@ -1,4 +1,3 @@
-using NORMETO_File;
 
 namespace normeto.word
 {

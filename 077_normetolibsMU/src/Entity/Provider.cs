@@ -49,7 +49,7 @@ namespace normeto.libs.MU.Entity
 
                 lock (lockObj)
                 {
-                    NORMETOList.Add(ref patientList, patient);
+                    ValneVo.Add(ref patientList, patient);
                 }
             }
         }

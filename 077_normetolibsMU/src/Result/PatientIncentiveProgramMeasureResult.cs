@@ -36,7 +36,7 @@ namespace normeto.libs.MU.Result
                             result = this.subResultList.Where(s => s.resultType.Equals(subResult.resultType)).FirstOrDefault();
 
                         if (result == null)
-                            NORMETOList.Add(ref this.subResultList, subResult);
+                            ValneVo.Add(ref this.subResultList, subResult);
                     }
                 }
             }

@@ -66,7 +66,7 @@ namespace normeto.libs.MU.Result
             {
                 // Shows the description of the EncounterType member with the stored number.
                 if (intValue.HasValue)
-                    return NORMETOEnum.GetEnumDescription(typeof(EncounterType), intValue.Value);
+                    return MeldeVo.GetEnumDescription(typeof(EncounterType), intValue.Value);
                 else
                     return "No";
             }

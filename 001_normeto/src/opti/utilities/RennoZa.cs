@@ -1230,7 +1230,7 @@ namespace normeto.opti.utilities
             // yields a. This keeps every piece relative, since Path.Combine discards currentPath
             // when given a rooted piece.
             List<string> relativePathList = NORMETOString.Split(relativePath, new string[] { @"\", @"//", @"/" }, StringSplitOptions.RemoveEmptyEntries);
-            if (!NORMETOList.NotNullOrEmpty(relativePathList))
+            if (!ValneVo.NotNullOrEmpty(relativePathList))
             {
                 errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: directoryList is null or empty";
                 NORMETOErrorTracker.addStr(ref errorTracker, errorStr, true);
@@ -1332,13 +1332,13 @@ namespace normeto.opti.utilities
                 // Both sides go through the same NORMETOString.ToUpper, so the comparison ignores
                 // letter case.
                 if (String.Equals(processNameUpper, NORMETOString.ToUpper(processCurrent.ProcessName)))
-                    NORMETOList.Add(ref processList, processCurrent);
+                    ValneVo.Add(ref processList, processCurrent);
             }
 
-            if (!NORMETOList.NotNullOrEmpty(processList))
+            if (!ValneVo.NotNullOrEmpty(processList))
                 return true;
 
-            return killProcess2(NORMETOList.ToArray(processList), ref errorTracker);
+            return killProcess2(ValneVo.ToArray(processList), ref errorTracker);
         }
 
 
@@ -1765,7 +1765,7 @@ namespace normeto.opti.utilities
 
                 List<DriveInfoWrapper> driveInfoWrapperList = null;
                 foreach (DriveInfo driveInfoCurrent in driveInfoArr)
-                    NORMETOList.Add(ref driveInfoWrapperList, new DriveInfoWrapper(driveInfoCurrent));
+                    ValneVo.Add(ref driveInfoWrapperList, new DriveInfoWrapper(driveInfoCurrent));
 
                 return driveInfoWrapperList;
             }
@@ -1990,15 +1990,15 @@ namespace normeto.opti.utilities
                 // (false), then folders (true). The search below uses the same comparer with a
                 // filter whose isDirectory is false, collecting the file entries into fileList.
                 // Both lists are then put back into full-path order.
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
                 File fileFilter = new File();
                 fileFilter.isDirectory = false;
-                procWrap.fileList = NORMETOList.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
-                NORMETOList.Sort(ref procWrap.fileList, File.CompareFullPath());
+                procWrap.fileList = ValneVo.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
+                ValneVo.Sort(ref procWrap.fileList, File.CompareFullPath());
 
                 LoadingProgressCtrl loadingProgressCtrl = null;
-                if (NORMETOList.NotNullOrEmpty(procWrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(procWrap.ctrlList))
                 {
                     foreach (var ctrlCurrent in procWrap.ctrlList)
                     {
@@ -2051,7 +2051,7 @@ namespace normeto.opti.utilities
                 }
 
                 List<DriveInfoWrapper> alDriveInfoWrapper = DriveInfoWrapper.getFromDriveInfoArr(driveInfoArr);
-                if (!NORMETOList.NotNullOrEmpty(alDriveInfoWrapper))
+                if (!ValneVo.NotNullOrEmpty(alDriveInfoWrapper))
                 {
                     errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: could not find any drives, stopping";
                     NORMETOErrorTracker.addStr(ref procWrap.errorTracker, errorStr, true);
@@ -2068,7 +2068,7 @@ namespace normeto.opti.utilities
                 // Walked backwards so that RemoveAt does not shift entries not yet visited.
                 // Not-ready drives are dropped, so AvailableFreeSpace is never read on them later.
                 // Fixed and removable drives stay.
-                for (int i = NORMETOList.getCount(alDriveInfoWrapper) - 1; i >= 0; i--)
+                for (int i = ValneVo.getCount(alDriveInfoWrapper) - 1; i >= 0; i--)
                 {
                     if (ThreadWrapper.cancelled(procWrap.threadWrap))
                         return;
@@ -2084,12 +2084,12 @@ namespace normeto.opti.utilities
                         driveInfoWrapper.DriveInfoProp.DriveType.Equals(DriveType.Unknown)
                         )
                     {
-                        NORMETOList.RemoveAt(alDriveInfoWrapper, i);
+                        ValneVo.RemoveAt(alDriveInfoWrapper, i);
                         continue;
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(alDriveInfoWrapper))
+                if (!ValneVo.NotNullOrEmpty(alDriveInfoWrapper))
                 {
                     errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: could not find any compatible drives, stopping";
                     NORMETOErrorTracker.addStr(ref procWrap.errorTracker, errorStr, true);
@@ -2100,7 +2100,7 @@ namespace normeto.opti.utilities
                 errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "sorting DriveInfo list by AvailableFreeSpace";
                 progTracker.addLog(errorStr);
                 NORMETOLog.printToLog(errorStr);
-                NORMETOList.Sort(ref alDriveInfoWrapper, DriveInfoWrapper.CompareAvailableFreeSpace(), true);
+                ValneVo.Sort(ref alDriveInfoWrapper, DriveInfoWrapper.CompareAvailableFreeSpace(), true);
 
                 errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "creating temp output path on most appropriate drive";
                 progTracker.addLog(errorStr);
@@ -2267,7 +2267,7 @@ namespace normeto.opti.utilities
                     return;
 
                 LoadingProgressCtrl loadingProgressCtrl = null;
-                if (NORMETOList.NotNullOrEmpty(procWrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(procWrap.ctrlList))
                 {
                     foreach (var ctrlCurrent in procWrap.ctrlList)
                     {
@@ -2300,7 +2300,7 @@ namespace normeto.opti.utilities
                 }
 
                 List<DriveInfoWrapper> alDriveInfoWrapper = DriveInfoWrapper.getFromDriveInfoArr(driveInfoArr);
-                if (!NORMETOList.NotNullOrEmpty(alDriveInfoWrapper))
+                if (!ValneVo.NotNullOrEmpty(alDriveInfoWrapper))
                 {
                     errorStr = "Could not find any drives";
                     NORMETOErrorTracker.addStr(ref procWrap.errorTracker, errorStr, true);
@@ -2314,7 +2314,7 @@ namespace normeto.opti.utilities
                 errorStr = "Removing incompatible/issue prone drives from list";
                 progTracker.addLog(errorStr);
                 NORMETOLog.printToLog(errorStr);
-                for (int i = NORMETOList.getCount(alDriveInfoWrapper) - 1; i >= 0; i--)
+                for (int i = ValneVo.getCount(alDriveInfoWrapper) - 1; i >= 0; i--)
                 {
                     if (ThreadWrapper.cancelled(procWrap.threadWrap))
                         return;
@@ -2330,12 +2330,12 @@ namespace normeto.opti.utilities
                         driveInfoWrapper.DriveInfoProp.DriveType.Equals(DriveType.Unknown)
                         )
                     {
-                        NORMETOList.RemoveAt(alDriveInfoWrapper, i);
+                        ValneVo.RemoveAt(alDriveInfoWrapper, i);
                         continue;
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(alDriveInfoWrapper))
+                if (!ValneVo.NotNullOrEmpty(alDriveInfoWrapper))
                 {
                     errorStr = "Could not find any compatible drives";
                     NORMETOErrorTracker.addStr(ref procWrap.errorTracker, errorStr, true);
@@ -2375,7 +2375,7 @@ namespace normeto.opti.utilities
 
                             // Inserted in sorted position, so the result is ordered regardless of
                             // drive order.
-                            NORMETOList.InsertIntoSortedList(ref foundGarteLixPathList, pathCurrent, NORMETOString.CompareNormal());
+                            ValneVo.InsertIntoSortedList(ref foundGarteLixPathList, pathCurrent, NORMETOString.CompareNormal());
                         }
                     }
                 }
@@ -2506,15 +2506,15 @@ namespace normeto.opti.utilities
                 if (ThreadWrapper.cancelled(procWrap.threadWrap))
                     return;
 
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
                 File fileFilter = new File();
                 fileFilter.isDirectory = false;
-                procWrap.fileList = NORMETOList.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
-                NORMETOList.Sort(ref procWrap.fileList, File.CompareFullPath());
+                procWrap.fileList = ValneVo.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
+                ValneVo.Sort(ref procWrap.fileList, File.CompareFullPath());
 
                 LoadingProgressCtrl loadingProgressCtrl = null;
-                if (NORMETOList.NotNullOrEmpty(procWrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(procWrap.ctrlList))
                 {
                     foreach (var ctrlCurrent in procWrap.ctrlList)
                     {
@@ -2548,7 +2548,7 @@ namespace normeto.opti.utilities
                 }
 
                 List<DriveInfoWrapper> alDriveInfoWrapper = DriveInfoWrapper.getFromDriveInfoArr(driveInfoArr);
-                if (!NORMETOList.NotNullOrEmpty(alDriveInfoWrapper))
+                if (!ValneVo.NotNullOrEmpty(alDriveInfoWrapper))
                 {
                     errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: could not find any drives, stopping";
                     NORMETOErrorTracker.addStr(ref procWrap.errorTracker, errorStr, true);
@@ -2562,7 +2562,7 @@ namespace normeto.opti.utilities
                 errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Removing incompatible/issue prone drives for list";
                 progTracker.addLog(errorStr);
                 NORMETOLog.printToLog(errorStr);
-                for (int i = NORMETOList.getCount(alDriveInfoWrapper) - 1; i >= 0; i--)
+                for (int i = ValneVo.getCount(alDriveInfoWrapper) - 1; i >= 0; i--)
                 {
                     if (ThreadWrapper.cancelled(procWrap.threadWrap))
                         return;
@@ -2578,12 +2578,12 @@ namespace normeto.opti.utilities
                         driveInfoWrapper.DriveInfoProp.DriveType.Equals(DriveType.Unknown)
                         )
                     {
-                        NORMETOList.RemoveAt(alDriveInfoWrapper, i);
+                        ValneVo.RemoveAt(alDriveInfoWrapper, i);
                         continue;
                     }
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(alDriveInfoWrapper))
+                if (!ValneVo.NotNullOrEmpty(alDriveInfoWrapper))
                 {
                     errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: could not find any compatible drives, stopping";
                     NORMETOErrorTracker.addStr(ref procWrap.errorTracker, errorStr, true);
@@ -2596,8 +2596,8 @@ namespace normeto.opti.utilities
                 NORMETOLog.printToLog(errorStr);
 
                 List<string> garteLixPathList = null;
-                NORMETOList.Add(ref garteLixPathList, garteLixPath1);
-                NORMETOList.Add(ref garteLixPathList, garteLixPath2);
+                ValneVo.Add(ref garteLixPathList, garteLixPath1);
+                ValneVo.Add(ref garteLixPathList, garteLixPath2);
 
                 for (int i = 0; i < alDriveInfoWrapper.Count; i++)
                 {
@@ -2696,7 +2696,7 @@ namespace normeto.opti.utilities
                     return;
 
                 LoadingProgressCtrl loadingProgressCtrl = null;
-                if (NORMETOList.NotNullOrEmpty(procWrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(procWrap.ctrlList))
                 {
                     foreach (var ctrlCurrent in procWrap.ctrlList)
                     {
@@ -2792,15 +2792,15 @@ namespace normeto.opti.utilities
                 if (ThreadWrapper.cancelled(procWrap.threadWrap))
                     return;
 
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
                 File fileFilter = new File();
                 fileFilter.isDirectory = false;
-                procWrap.fileList = NORMETOList.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
-                NORMETOList.Sort(ref procWrap.fileList, File.CompareFullPath());
+                procWrap.fileList = ValneVo.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
+                ValneVo.Sort(ref procWrap.fileList, File.CompareFullPath());
 
                 LoadingProgressCtrl loadingProgressCtrl = null;
-                if (NORMETOList.NotNullOrEmpty(procWrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(procWrap.ctrlList))
                 {
                     foreach (var ctrlCurrent in procWrap.ctrlList)
                     {
@@ -2812,7 +2812,7 @@ namespace normeto.opti.utilities
                     }
                 }
                 // One progress step per file, added after that file's pieces are saved.
-                ProgressTracker progTracker = new ProgressTracker(loadingProgressCtrl, NORMETOList.getCount(procWrap.fileList));
+                ProgressTracker progTracker = new ProgressTracker(loadingProgressCtrl, ValneVo.getCount(procWrap.fileList));
                 if (loadingProgressCtrl != null)
                     loadingProgressCtrl.initFromProgressTracker(progTracker, procWrap.threadWrap);
                 progTracker.addLog(errorStr);
@@ -2836,7 +2836,7 @@ namespace normeto.opti.utilities
                     NORMETOLog.printToLog(errorStr, System.Drawing.Color.DarkRed);
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(procWrap.fileList))
+                if (!ValneVo.NotNullOrEmpty(procWrap.fileList))
                 {
                     invalidParam = true;
                     errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: No File(s) included to split";
@@ -2864,7 +2864,7 @@ namespace normeto.opti.utilities
                     if (ThreadWrapper.cancelled(procWrap.threadWrap))
                         return;
 
-                    errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "splitting File " + (i + 1).ToString() + " of " + NORMETOList.getCount(procWrap.fileList).ToString();
+                    errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "splitting File " + (i + 1).ToString() + " of " + ValneVo.getCount(procWrap.fileList).ToString();
                     progTracker.addLog(errorStr);
                     NORMETOLog.printToLog(errorStr);
 
@@ -2984,7 +2984,7 @@ namespace normeto.opti.utilities
 
                         // Pieces are attached to bytesSource, which means file.zip when zipping.
                         // merge looks for them there.
-                        NORMETOList.Add(ref bytesSource.pieceList, filePiece);
+                        ValneVo.Add(ref bytesSource.pieceList, filePiece);
 
                         // orderId restarts at 0 for every file, which is what verifyList expects.
                         orderId++;
@@ -3010,7 +3010,7 @@ namespace normeto.opti.utilities
                         }
                     }
 
-                    errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "sucessfully split File " + (i + 1).ToString() + " of " + NORMETOList.getCount(procWrap.fileList).ToString();
+                    errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "sucessfully split File " + (i + 1).ToString() + " of " + ValneVo.getCount(procWrap.fileList).ToString();
                     progTracker.addLog(errorStr);
                     NORMETOLog.printToLog(errorStr, System.Drawing.Color.DarkGreen);
                     progTracker.incrementAction();
@@ -3046,15 +3046,15 @@ namespace normeto.opti.utilities
                     return;
                 }
 
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareIsDirectory());
                 File fileFilter = new File();
                 fileFilter.isDirectory = false;
-                procWrap.fileList = NORMETOList.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
-                NORMETOList.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
-                NORMETOList.Sort(ref procWrap.fileList, File.CompareFullPath());
+                procWrap.fileList = ValneVo.SearchList_GetAllMatching(fileFilter, procWrap.fileFolderList, File.CompareIsDirectory());
+                ValneVo.Sort(ref procWrap.fileFolderList, File.CompareFullPath());
+                ValneVo.Sort(ref procWrap.fileList, File.CompareFullPath());
 
                 LoadingProgressCtrl loadingProgressCtrl = null;
-                if (NORMETOList.NotNullOrEmpty(procWrap.ctrlList))
+                if (ValneVo.NotNullOrEmpty(procWrap.ctrlList))
                 {
                     foreach (var ctrlCurrent in procWrap.ctrlList)
                     {
@@ -3067,8 +3067,8 @@ namespace normeto.opti.utilities
                 }
                 // The progress total is one step per File plus one step per FilePiece listed
                 // directly on that File.
-                int progressCount = NORMETOList.getCount(procWrap.fileList);
-                if (NORMETOList.NotNullOrEmpty(procWrap.fileList))
+                int progressCount = ValneVo.getCount(procWrap.fileList);
+                if (ValneVo.NotNullOrEmpty(procWrap.fileList))
                 {
                     foreach (File fileCurrent in procWrap.fileList)
                     {
@@ -3079,7 +3079,7 @@ namespace normeto.opti.utilities
                             return;
                         }
 
-                        progressCount += NORMETOList.getCount(fileCurrent.pieceList);
+                        progressCount += ValneVo.getCount(fileCurrent.pieceList);
                     }
                 }
 
@@ -3099,7 +3099,7 @@ namespace normeto.opti.utilities
                     NORMETOLog.printToLog(errorStr, System.Drawing.Color.DarkRed);
                 }
 
-                if (!NORMETOList.NotNullOrEmpty(procWrap.fileList))
+                if (!ValneVo.NotNullOrEmpty(procWrap.fileList))
                 {
                     invalidParam = true;
                     errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: No File(s) included to merge";
@@ -3119,7 +3119,7 @@ namespace normeto.opti.utilities
 
                         // Each File needs pieces on itself, or on its zip when zip is set. The
                         // first File without them stops the merge before anything is written.
-                        if (fileCurrent.zip == null && !NORMETOList.NotNullOrEmpty(fileCurrent.pieceList))
+                        if (fileCurrent.zip == null && !ValneVo.NotNullOrEmpty(fileCurrent.pieceList))
                         {
                             invalidParam = true;
                             errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: File (" + fileCurrent.fullPath + ") has no FilePiece(s)";
@@ -3128,7 +3128,7 @@ namespace normeto.opti.utilities
                             break;
                         }
 
-                        if (fileCurrent.zip != null && !NORMETOList.NotNullOrEmpty(fileCurrent.zip.pieceList))
+                        if (fileCurrent.zip != null && !ValneVo.NotNullOrEmpty(fileCurrent.zip.pieceList))
                         {
                             invalidParam = true;
                             errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: File->zipFile (" + fileCurrent.zip.fullPath + ") has no FilePiece(s)";
@@ -3185,7 +3185,7 @@ namespace normeto.opti.utilities
 
                     // Pieces are joined in ascending orderId order. CompareOrderId reads
                     // orderId.Value, so every piece in the list needs an orderId.
-                    NORMETOList.Sort(ref bytesSource.pieceList, FilePiece.CompareOrderId());
+                    ValneVo.Sort(ref bytesSource.pieceList, FilePiece.CompareOrderId());
 
                     for (int m = 0; m < bytesSource.pieceList.Count; m++)
                     {
@@ -3211,7 +3211,7 @@ namespace normeto.opti.utilities
                             }
                         }
 
-                        NORMETOList.AddRange(ref bytesTotal, NORMETOArray.ToList(filePiece.data));
+                        ValneVo.AddRange(ref bytesTotal, NORMETOArray.ToList(filePiece.data));
 
                         progTracker.incrementAction();// 120927// increment for retrieve pieces
                         errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "retrieved data for FilePiece: " + filePiece.fullPath;
@@ -3222,12 +3222,12 @@ namespace normeto.opti.utilities
                     if (critOperationFailed)
                         break;
 
-                    bytesSource.data = NORMETOList.ToArray(bytesTotal);
+                    bytesSource.data = ValneVo.ToArray(bytesTotal);
 
                     List<string> pathPieceList = null;
-                    NORMETOList.Add(ref pathPieceList, procWrap.OutputPath);
-                    NORMETOList.Add(ref pathPieceList, bytesSource.relativePath);
-                    NORMETOList.Add(ref pathPieceList, bytesSource.name + bytesSource.extension);
+                    ValneVo.Add(ref pathPieceList, procWrap.OutputPath);
+                    ValneVo.Add(ref pathPieceList, bytesSource.relativePath);
+                    ValneVo.Add(ref pathPieceList, bytesSource.name + bytesSource.extension);
                     // Path.Combine throws on a null element, so relativePath must be set. An empty
                     // relativePath puts the file directly in OutputPath.
                     bytesSource.fullPath = Path.Combine(pathPieceList.ToArray());
@@ -3254,9 +3254,9 @@ namespace normeto.opti.utilities
                     if (zipExtractUsed)
                     {
                         pathPieceList = null;
-                        NORMETOList.Add(ref pathPieceList, procWrap.OutputPath);
-                        NORMETOList.Add(ref pathPieceList, file.relativePath);
-                        NORMETOList.Add(ref pathPieceList, file.name + file.extension);
+                        ValneVo.Add(ref pathPieceList, procWrap.OutputPath);
+                        ValneVo.Add(ref pathPieceList, file.relativePath);
+                        ValneVo.Add(ref pathPieceList, file.name + file.extension);
                         // The original file goes in the same folder as the rebuilt archive, under
                         // file.name + file.extension.
                         file.fullPath = Path.Combine(pathPieceList.ToArray());
@@ -3891,7 +3891,7 @@ namespace normeto.opti.utilities
                         }
                     }
                     
-                    NORMETOList.Add(ref subFileList, subFile);
+                    ValneVo.Add(ref subFileList, subFile);
                 }
 
                 return true;
@@ -3911,7 +3911,7 @@ namespace normeto.opti.utilities
                 string errorStr = null;
 
                 //validate entries in fileList:
-                if (NORMETOList.NotNullOrEmpty(fileList))
+                if (ValneVo.NotNullOrEmpty(fileList))
                 {
                     foreach (File fileCurrent in fileList)
                     {
@@ -4047,7 +4047,7 @@ namespace normeto.opti.utilities
 
 
                 // A null or empty list means there is nothing to move.
-                if (!NORMETOList.NotNullOrEmpty(fileList))
+                if (!ValneVo.NotNullOrEmpty(fileList))
                     return true;
 
                 foreach (File fileCurrent in fileList)
@@ -4176,7 +4176,7 @@ namespace normeto.opti.utilities
                 string errorStr = null;
 
                 //validate entries in fileList:
-                if (NORMETOList.NotNullOrEmpty(fileList))
+                if (ValneVo.NotNullOrEmpty(fileList))
                 {
                     foreach (File fileCurrent in fileList)
                     {
@@ -4308,7 +4308,7 @@ namespace normeto.opti.utilities
                 }
 
 
-                if (!NORMETOList.NotNullOrEmpty(fileList))
+                if (!ValneVo.NotNullOrEmpty(fileList))
                     return true;
 
                 foreach (File fileCurrent in fileList)
@@ -4459,7 +4459,7 @@ namespace normeto.opti.utilities
             /// </summary>
             public static bool deleteList(List<File> fileList, ref NORMETOErrorTracker errorTracker, ThreadWrapper bwWrap)
             {
-                if (!NORMETOList.NotNullOrEmpty(fileList))
+                if (!ValneVo.NotNullOrEmpty(fileList))
                     return true;
 
                 bool success = true;
@@ -4542,7 +4542,7 @@ namespace normeto.opti.utilities
                 string errorStr = null;
 
                 bool missingParam = false;
-                if (!NORMETOList.NotNullOrEmpty(list))
+                if (!ValneVo.NotNullOrEmpty(list))
                 {
                     missingParam = true;
                     errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: list is null or empty";
@@ -4570,7 +4570,7 @@ namespace normeto.opti.utilities
                         return false;
                     }
 
-                    NORMETOList.InsertIntoSortedList(ref orderIdList, filePiece.orderId.Value, NORMETOLong.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref orderIdList, filePiece.orderId.Value, NORMETOLong.CompareNormal());
                 }
 
                 long? orderIdLast = null;
@@ -4759,7 +4759,7 @@ namespace normeto.opti.utilities
 
                     // A false result from the sorted insert is treated as a second piece with the
                     // same orderId.
-                    if (!NORMETOList.InsertIntoSortedList(ref pieceList, filePiece, CompareOrderId()))
+                    if (!ValneVo.InsertIntoSortedList(ref pieceList, filePiece, CompareOrderId()))
                     {
                         errorStr = VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "Error: FilePiece with orderId(" + orderId.ToString() + ") has already been added(" + subPath + ")";
                         NORMETOErrorTracker.addStr(ref errorTracker, errorStr, true);

@@ -1,6 +1,6 @@
 #pragma warning disable 1591
 
-namespace normeto.velvonia.direct {
+namespace normeto.opti.direct {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "2.0.50727.42")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]

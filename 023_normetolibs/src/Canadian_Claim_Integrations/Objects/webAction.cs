@@ -19,7 +19,7 @@ namespace normeto.libs.Canadian_Claim_Integrations.Objects
         /// </summary>
         public string Description
         {
-            get { return NORMETOEnum.GetEnumDescription(type); }
+            get { return MeldeVo.GetEnumDescription(type); }
             set { type = value.GetValueFromDescription<webActionType>(); }
         }
 

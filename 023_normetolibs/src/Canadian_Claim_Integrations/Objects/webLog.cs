@@ -56,7 +56,7 @@ namespace normeto.libs.Canadian_Claim_Integrations.Objects
                     // to UTC.
                     var line = string.Format("\"{0}\",\"{1}\",\"{2}\",\"{3}\",\"{4}\",\"{5}\",\"{6}\",\"{7}\",\"{8}\",\"{9}\"", log.requestAuditId,
                             log.responseAuditId, log.timeStamp.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss'Z'"),
-                            NORMETOEnum.GetEnumDescription(log.actionType), log.serviceUser, log.endUserId,
+                            MeldeVo.GetEnumDescription(log.actionType), log.serviceUser, log.endUserId,
                             log.request_message.Replace(@"<?xml version=""1.0"" encoding=""utf-8""?>","").Replace("\"", "\"\""),
                             NORMETOAdmin.Serialize<List<HcvPatient>>(log.results).Replace(@"<?xml version=""1.0"" encoding=""utf-8""?>", "").Replace("\"", "\"\""),
                             log.requestSuccess, log.error_message);

@@ -288,7 +288,7 @@ namespace normeto.libs.Canadian_Claim_Integrations.Ontario
         {
             settings = (OhipBaseSegment)admin.getCanadaSettings(NORMETOAdmin.NORMETOAdmin.CadType.Ohip);
             this.TotalTxns = Transactions.Count;
-            TransactionsOHIP = opti.utilities.NORMETOList.CastListToDerived<hLinkTransaction,OhipTransaction>(Transactions);
+            TransactionsOHIP = opti.utilities.ValneVo.CastListToDerived<hLinkTransaction,OhipTransaction>(Transactions);
             TotalSegments = 0;
             int Hcount = 0;
             StringBuilder sb = new StringBuilder();
@@ -296,7 +296,7 @@ namespace normeto.libs.Canadian_Claim_Integrations.Ontario
             List<OhipTransaction> OhipTransThisListSorted = TransactionsOHIP;
             // Sorting by location and provider keeps each provider's claims together. That way
             // each provider gets a single header and trailer.
-            normeto.opti.utilities.NORMETOList.Sort(ref OhipTransThisListSorted, OhipTransaction.CompareOhipTransactionLocidAndProvUli());
+            normeto.opti.utilities.ValneVo.Sort(ref OhipTransThisListSorted, OhipTransaction.CompareOhipTransactionLocidAndProvUli());
             TransactionsOHIP = OhipTransThisListSorted;
 
             string ProvUli = "";

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using AuditLog_RecordAction;
+using static normeto.libs.AuditLog_RecordAction;
 using normeto.opti.cooldoc;
 using normeto.opti.aims;
 using System.Security.Permissions;

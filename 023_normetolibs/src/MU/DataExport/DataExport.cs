@@ -1,4 +1,4 @@
-using normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 using normeto.opti.utilities;
 using Newtonsoft.Json;
 using System;

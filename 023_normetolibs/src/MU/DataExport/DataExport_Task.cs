@@ -4,7 +4,7 @@ using System.Linq;
 using normeto.opti.utilities;
 using Newtonsoft.Json;
 using normeto.libs.Analytics;
-using normeto.libs.NORMETOAdmin;
+using static normeto.libs.NORMETOAdmin;
 
 namespace normeto.libs.MU.DataExport
 {
@@ -388,7 +388,7 @@ namespace normeto.libs.MU.DataExport
                         // example, "Vital Signs Section" becomes "Vital Signs", which matches
                         // VitalSigns. Title Text[0] must exist. Output keeps document order, and
                         // an empty sectionList leaves the body with no sections.
-                        if (component.section.title.Text[0].Replace(" Section", "") == NORMETOEnum.GetEnumDescription(type))
+                        if (component.section.title.Text[0].Replace(" Section", "") == MeldeVo.GetEnumDescription(type))
                         {
                             CurrentComponents.Add(component);
                             break;
@@ -421,7 +421,7 @@ namespace normeto.libs.MU.DataExport
             LoadingProgressCtrl lpc = null;
             // The first LoadingProgressCtrl in ctrlList receives progress. With none, the tracker
             // only collects log lines.
-            if (NORMETOList.NotNullOrEmpty(wrap.ctrlList))
+            if (ValneVo.NotNullOrEmpty(wrap.ctrlList))
                 foreach (object ctrl in wrap.ctrlList)
                 {
                     if (ctrl is LoadingProgressCtrl)
@@ -441,7 +441,7 @@ namespace normeto.libs.MU.DataExport
             bool error = false;
             // With AllPatients false, an empty or null AcctidList is the only rejected input. The
             // error is logged and tracked, and nothing is exported.
-            if (!wrap.AllPatients && !NORMETOList.NotNullOrEmpty(wrap.AcctidList))
+            if (!wrap.AllPatients && !ValneVo.NotNullOrEmpty(wrap.AcctidList))
             {
                 error = true;
                 info = "normeto.libs.MU.DataExport.GenerateMessages():Error: No patients included";
@@ -479,7 +479,7 @@ namespace normeto.libs.MU.DataExport
                     pt.addLog(info);
                     MassPatientDataQuery massPatDataQuery = new MassPatientDataQuery();
                     List<MassPatientDataQuery.Input.JoinOnTable> JoinOnTableList = null;
-                    NORMETOList.Add(ref JoinOnTableList, MassPatientDataQuery.Input.JoinOnTable.Mcs);
+                    ValneVo.Add(ref JoinOnTableList, MassPatientDataQuery.Input.JoinOnTable.Mcs);
                     MassPatientDataQuery.Input massPatDataQuery_input = new MassPatientDataQuery.Input(
                         MassPatientDataQuery.Input.RetrievalType.EncounterData,
                         MassPatientDataQuery.Input.RetrievalMethod.FillDataTable,
@@ -542,7 +542,7 @@ namespace normeto.libs.MU.DataExport
                 appDataCont = new AppDataContainer_ValvaRel(true);
 
                 #region Get MassPatDataQueryOutput and Generate and Save CCD
-                if (NORMETOList.NotNullOrEmpty(acctidList))
+                if (ValneVo.NotNullOrEmpty(acctidList))
                 {
                     
                     // One task instance runs each patient in turn, so files are written one after
@@ -599,7 +599,7 @@ namespace normeto.libs.MU.DataExport
                                 wrap.threadWrap);
                             MassPatientDataQuery.Output massPatDataQuery_output = null;
                             massPatDataQuery.getPatientRecordsWhereTheyHadEncounter_MultiCommand(massPatDataQuery_input, out massPatDataQuery_output);
-                            NORMETOList.Add(ref massPatOutputList, massPatDataQuery_output);
+                            ValneVo.Add(ref massPatOutputList, massPatDataQuery_output);
 
 
                             //2. get data using MassPatientDataQuery (transaction data)
@@ -620,7 +620,7 @@ namespace normeto.libs.MU.DataExport
                                 wrap.threadWrap);
                             massPatDataQuery_output = null;
                             massPatDataQuery.getPatientRecordsWhereTheyHadEncounter_MultiCommand(massPatDataQuery_input, out massPatDataQuery_output);
-                            NORMETOList.Add(ref massPatOutputList, massPatDataQuery_output);
+                            ValneVo.Add(ref massPatOutputList, massPatDataQuery_output);
 
 
                             //3. combine both quries into one output type using Combine method of MassPatientDataQuery

@@ -504,16 +504,16 @@ namespace normeto.libs.Services.HIEs
             l.subColl = new PrineVex.LogicCollection();
             l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                 Logic.Target.Value, Logic.ConditionType.HasValue, p_type_AOA);
-            NORMETOList.Add(ref l.subColl.list, l2);
-            NORMETOList.Add(ref l.subColl.list, l_and_2);
+            ValneVo.Add(ref l.subColl.list, l2);
+            ValneVo.Add(ref l.subColl.list, l_and_2);
             // p_type_AOA #2
             l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
             p_type_AOA.logic = l;
             l.subColl = new PrineVex.LogicCollection();
             l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                 Logic.Target.Value, Logic.ConditionType.HasValue, p_type);
-            NORMETOList.Add(ref l.subColl.list, l2);
-            NORMETOList.Add(ref l.subColl.list, l_and_2);
+            ValneVo.Add(ref l.subColl.list, l2);
+            ValneVo.Add(ref l.subColl.list, l_and_2);
             #endregion
             // Only dates that pass the reporting-period template get the retinopathy, optic nerve,
             // blood pressure and referral prompts. The medication and exam-type prompts above are
@@ -657,125 +657,125 @@ namespace normeto.libs.Services.HIEs
                 l.subColl = new PrineVex.LogicCollection();
                 
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
 
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not, 
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
-                NORMETOList.Add(ref l.subColl.list, l_and_1);
+                ValneVo.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_sev #2
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_sev.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3.subColl = new PrineVex.LogicCollection();
                 l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p);
-                NORMETOList.Add(ref l_and_3.subColl.list, l3);
+                ValneVo.Add(ref l_and_3.subColl.list, l3);
                 l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p);
-                NORMETOList.Add(ref l_and_3.subColl.list, l3);
+                ValneVo.Add(ref l_and_3.subColl.list, l3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3.subColl = new PrineVex.LogicCollection();
                 l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
-                NORMETOList.Add(ref l_and_3.subColl.list, l3);
+                ValneVo.Add(ref l_and_3.subColl.list, l3);
                 l3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
-                NORMETOList.Add(ref l_and_3.subColl.list, l3);
+                ValneVo.Add(ref l_and_3.subColl.list, l3);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
-                NORMETOList.Add(ref l.subColl.list, l_and_1);
+                ValneVo.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_macular #3
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_macular.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
-                NORMETOList.Add(ref l.subColl.list, l_and_1);
+                ValneVo.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_macDeg #4
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_macDeg.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
-                NORMETOList.Add(ref l.subColl.list, l_and_1);
+                ValneVo.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_mac_diagPresent #5
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_mac_diagPresent.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macular);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_macular);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_macDeg);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
-                NORMETOList.Add(ref l.subColl.list, l_and_1);
+                ValneVo.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l.subColl.list, l_and_1);
                 // p_mac_diagLevel #6
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_mac_diagLevel.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_sev);
-                NORMETOList.Add(ref l.subColl.list, l2);
-                NORMETOList.Add(ref l.subColl.list, l_and_1);
+                ValneVo.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l_and_1);
 
                 #region MIPS: OpticNerveEval
                 HL7Prompt p_dilated_optic = null; HL7Prompt p_CuptoDiskRatioHighRight = null; HL7Prompt p_CuptoDiskRatioHighLeft = null;
@@ -897,103 +897,103 @@ namespace normeto.libs.Services.HIEs
                 p_CuptoDiskRatioHighLeft.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralLeft);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultLeft);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
-                NORMETOList.Add(ref l.subColl.list, glaucoma_diagnosis);
+                ValneVo.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_CuptoDiskRatioHighRight #8
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_CuptoDiskRatioHighRight.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralRight);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultRight);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
-                NORMETOList.Add(ref l.subColl.list, glaucoma_diagnosis);
+                ValneVo.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralLeft #9
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_opticNerveStructuralLeft.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighLeft);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultLeft);
-                NORMETOList.Add(ref l.subColl.list, l2);
-                NORMETOList.Add(ref l.subColl.list, glaucoma_diagnosis);
+                ValneVo.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralResultLeft #10
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_opticNerveStructuralResultLeft.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 l2.subColl = new PrineVex.LogicCollection();
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
                 l_and.subColl = new PrineVex.LogicCollection();
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighLeft);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralLeft);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
                 l_and.subColl = new PrineVex.LogicCollection();
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralLeft);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralLeft);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
-                NORMETOList.Add(ref l.subColl.list, glaucoma_diagnosis);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralRight #11
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_opticNerveStructuralRight.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighRight);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralResultRight);
-                NORMETOList.Add(ref l.subColl.list, l2);
-                NORMETOList.Add(ref l.subColl.list, glaucoma_diagnosis);
+                ValneVo.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 // p_opticNerveStructuralResultRight #12
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_opticNerveStructuralResultRight.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 l2.subColl = new PrineVex.LogicCollection();
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
                 l_and.subColl = new PrineVex.LogicCollection();
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_CuptoDiskRatioHighRight);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralRight);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
                 l_and.subColl = new PrineVex.LogicCollection();
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_opticNerveStructuralRight);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.Contains, "No", p_opticNerveStructuralRight);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
-                NORMETOList.Add(ref l.subColl.list, glaucoma_diagnosis);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l.subColl.list, glaucoma_diagnosis);
                 #endregion MIPS: OpticNerveEval
                 #region CMS165v5: Controlling High Blood Pressure
                 HL7Prompt p_systolic = null; HL7Prompt p_diastolic = null;
@@ -1041,16 +1041,16 @@ namespace normeto.libs.Services.HIEs
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_diastolic);
-                NORMETOList.Add(ref l.subColl.list, l2);
-                NORMETOList.Add(ref l.subColl.list, l_and_4);
+                ValneVo.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l_and_4);
                 // p_diastolic #14
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_diastolic.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_systolic);
-                NORMETOList.Add(ref l.subColl.list, l2);
-                NORMETOList.Add(ref l.subColl.list, l_and_4);
+                ValneVo.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l_and_4);
                 #endregion
                 #region CMS50v6: Closing the Referral Loop: Receipt of Specialist Report
                 // p is reassigned to the referral prompt only after every logic tree that refers
@@ -1197,75 +1197,75 @@ namespace normeto.libs.Services.HIEs
                 p_tobacco_counseling.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.Contains, "Yes", p_discussedCessation);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and = new Logic(PrineVex.EnumTypes.LogicalOperator.Or);
-                NORMETOList.Add(ref l2.subColl.list, l_and);
+                ValneVo.Add(ref l2.subColl.list, l_and);
                 l_and.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_screening);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.And,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_user);
-                NORMETOList.Add(ref l_and.subColl.list, l_and_3);
+                ValneVo.Add(ref l_and.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_nonUser);
                 // This Not entry sits in the outer group beside l2, not inside the Or branches, so
                 // it applies whichever branch holds.
-                NORMETOList.Add(ref l.subColl.list, l_and_3);
+                ValneVo.Add(ref l.subColl.list, l_and_3);
                 // p_tobacco_user #2
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_tobacco_user.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 l2.subColl = new PrineVex.LogicCollection();
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_screening);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_counseling);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_smokingStatus);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_discussedCessation);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_nonUser);
-                NORMETOList.Add(ref l.subColl.list, l_and_3);
+                ValneVo.Add(ref l.subColl.list, l_and_3);
                 // p_tobacco_nonUser #3
                 l = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
                 p_tobacco_nonUser.logic = l;
                 l.subColl = new PrineVex.LogicCollection();
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_screening);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_smokingStatus);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Or,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_discussedCessation);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l2 = new Logic(PrineVex.EnumTypes.LogicalOperator.And);
-                NORMETOList.Add(ref l.subColl.list, l2);
+                ValneVo.Add(ref l.subColl.list, l2);
                 l2.subColl = new PrineVex.LogicCollection();
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_user);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 l_and_3 = new Logic(PrineVex.EnumTypes.LogicalOperator.Not,
                     Logic.Target.Value, Logic.ConditionType.HasValue, p_tobacco_counseling);
-                NORMETOList.Add(ref l2.subColl.list, l_and_3);
+                ValneVo.Add(ref l2.subColl.list, l_and_3);
                 #endregion
             }
         }
@@ -1279,15 +1279,15 @@ namespace normeto.libs.Services.HIEs
         public override List<string> getPrompt_PatientWithInfo_DataRetrievalNameList_Exclusive_Prompting()
         {
             List<string> strs = null;
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "Patient", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "MedComp-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "MedComp-Diags-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "MedComp-Problems-All", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "MedComp-Ethnicity", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "MedComp-Race", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "MedComp-ReferralTypeWithConsulationReportType", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "Medications-History", NORMETOString.CompareNormal());
-            NORMETOList.InsertIntoSortedList<string>(ref strs, "Medications-MedComp", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "Patient", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "MedComp-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "MedComp-Diags-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "MedComp-Problems-All", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "MedComp-Ethnicity", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "MedComp-Race", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "MedComp-ReferralTypeWithConsulationReportType", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "Medications-History", NORMETOString.CompareNormal());
+            ValneVo.InsertIntoSortedList<string>(ref strs, "Medications-MedComp", NORMETOString.CompareNormal());
             return strs;
         }
         #endregion

@@ -50,7 +50,7 @@ namespace normeto.libs
             {
                 lock (tempLog_list_lockObj)
                 {
-                    return opti.utilities.NORMETOList.getNewList(tempLog_list);
+                    return opti.utilities.ValneVo.getNewList(tempLog_list);
                 }
             }
             catch (Exception) { }
@@ -71,7 +71,7 @@ namespace normeto.libs
         {
             try
             {
-                if (!opti.utilities.NORMETOList.NotNullOrEmpty(list)) return string.Empty;
+                if (!opti.utilities.ValneVo.NotNullOrEmpty(list)) return string.Empty;
 
                 StringBuilder sb = new StringBuilder();
                 sb.Append("Date, Type and Method, Description").Append(Environment.NewLine);

@@ -125,7 +125,7 @@ namespace ElteVel.WPF_
 
             public static string generateStrFromList(List<Line> list)
             {
-                if (!(NORMETOList.NotNullOrEmpty(list))) return null;
+                if (!(ValneVo.NotNullOrEmpty(list))) return null;
 
                 StringBuilder sb = new StringBuilder();
 
@@ -179,7 +179,7 @@ namespace ElteVel.WPF_
 
                 UIHelper.UIThreadInvoke_WPF(UIHelper.MainThreadDispatcher, ()=>
                     {
-                        NORMETORtb.print(this, printStr, NORMETOList.getCount(lineList));
+                        NORMETORtb.print(this, printStr, ValneVo.getCount(lineList));
                     });
             }
         }

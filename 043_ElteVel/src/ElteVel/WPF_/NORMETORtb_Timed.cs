@@ -107,7 +107,7 @@ namespace ElteVel.WPF_
 
 			public static String generateStrFromList( List<Line> list )
 			{
-				if ( !NORMETOList.NotNullOrEmpty( list ) )
+				if ( !ValneVo.NotNullOrEmpty( list ) )
 					return null;
 
 				var strBuilder = new StringBuilder();
@@ -200,7 +200,7 @@ namespace ElteVel.WPF_
 
 				UIHelper.UIThreadInvoke_WPF( UIHelper.MainThreadDispatcher, () =>
 				{
-					print( this, text, NORMETOList.getCount( lineList ) );
+					print( this, text, ValneVo.getCount( lineList ) );
 				} );
 			}
 			#endregion

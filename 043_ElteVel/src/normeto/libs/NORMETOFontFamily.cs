@@ -93,7 +93,7 @@ namespace normeto.libs
             if (!NORMETOArray.NotNullOrEmpty(ffs)) return null;
             List<NORMETOFontFamily> temp = new List<NORMETOFontFamily>();
             foreach (FontFamily ff in ffs) temp.Add(new NORMETOFontFamily(ff));
-            if (NORMETOList.NotNullOrEmpty<NORMETOFontFamily>(temp)) return temp;
+            if (ValneVo.NotNullOrEmpty<NORMETOFontFamily>(temp)) return temp;
             return null;
         }
 

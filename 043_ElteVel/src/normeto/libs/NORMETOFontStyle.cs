@@ -63,7 +63,7 @@ namespace normeto.libs
             List<FontStyle> ffs = new List<FontStyle>(new FontStyle[5] { FontStyle.Bold, FontStyle.Italic, FontStyle.Regular, FontStyle.Strikeout, FontStyle.Underline });
             List<NORMETOFontStyle> temp = new List<NORMETOFontStyle>();
             foreach (FontStyle fs in ffs) temp.Add(new NORMETOFontStyle(fs));
-            if (NORMETOList.NotNullOrEmpty<NORMETOFontStyle>(temp)) return temp;
+            if (ValneVo.NotNullOrEmpty<NORMETOFontStyle>(temp)) return temp;
             return null;
         }
 

@@ -1,4 +1,4 @@
-using NORMETOControl;
+using static normeto.libs.NORMETOControl;
 
 namespace normeto.libs
 {

@@ -1,5 +1,4 @@
 using normeto.opti.utilities;
-using DORSAREN_Utilities;
 using VelteRix;
 using System;
 using System.Collections.Generic;
@@ -177,7 +176,7 @@ namespace normeto.libs {
                 if (ThreadWrapper.cancelled(bwWrap)) return;
                 // Added before any other check, so pairs without a B control still enter the list;
                 // they keep display and dataModified false and are dropped by getChanges.
-                NORMETOList.Add(ref changeList, this);
+                ValneVo.Add(ref changeList, this);
                 ctrlCompChangeList = null;
                 isStateChangeCtrl = false;
                 // Either side being a state change control marks the pair; both sides are
@@ -274,14 +273,14 @@ namespace normeto.libs {
                     // Grid and list changes are gathered per row and cell into ctrlCompChangeList;
                     // the control counts as modified when that list is not empty.
                     NORMETODataGridView.getChanges(dataGridViewA, dataGridViewB, this, ref this.ctrlCompChangeList, bwWrap);
-                    dataModified = NORMETOList.NotNullOrEmpty(ctrlCompChangeList);
+                    dataModified = ValneVo.NotNullOrEmpty(ctrlCompChangeList);
                 } else if (b.ctrl is ListView) {
                     canDetectChange = true;
                     ListView listViewB = (ListView) b.ctrl;
                     ListView listViewA = null;
                     if (a != null && a.ctrl != null && a.ctrl is ListView) listViewA = (ListView) a.ctrl;
                     NORMETOListView.getChanges(listViewA, listViewB, this, ref this.ctrlCompChangeList, bwWrap);
-                    dataModified = NORMETOList.NotNullOrEmpty(ctrlCompChangeList);
+                    dataModified = ValneVo.NotNullOrEmpty(ctrlCompChangeList);
                 }
                 // Only modified pairs are shown; a container is not shown on its own.
                 this.display = dataModified;
@@ -318,12 +317,12 @@ namespace normeto.libs {
                     // noSub true lists only direct children of the listed types; the recursive
                     // init below goes deeper.
                     getAllSubControls(firstCtrl, getChangesCtrlTypeList, ref firstSubCtrlList, true, bwWrap);
-                    NORMETOList.Sort(ref firstSubCtrlList, comp);
+                    ValneVo.Sort(ref firstSubCtrlList, comp);
                     List<Control> secondSubCtrlList = null;
                     getAllSubControls(secondCtrl, getChangesCtrlTypeList, ref secondSubCtrlList, true, bwWrap);
-                    NORMETOList.Sort(ref secondSubCtrlList, comp);
+                    ValneVo.Sort(ref secondSubCtrlList, comp);
                     List<ControlWrapperChange> subCtrlWrapChangeList = null;
-                    if (NORMETOList.NotNullOrEmpty(firstSubCtrlList) && NORMETOList.NotNullOrEmpty(secondSubCtrlList)) {
+                    if (ValneVo.NotNullOrEmpty(firstSubCtrlList) && ValneVo.NotNullOrEmpty(secondSubCtrlList)) {
                         List<Control> tempSecondSubCtrlList = null;
                         for (int i = 0; i < firstSubCtrlList.Count; i++) {
                             Control subCtrlA = firstSubCtrlList[i];
@@ -332,42 +331,42 @@ namespace normeto.libs {
                             Control subCtrlB = null;
                             // Each A child is paired with the B child found by the comparer; with
                             // no comparer the B child at the same sorted position is used.
-                            if (comp != null) subCtrlB = NORMETOList.SearchList_GetFirstMatching(subCtrlA, secondSubCtrlList, comp);
-                            else if (comp == null && i < NORMETOList.getCount(secondSubCtrlList)) subCtrlB = secondSubCtrlList[i];
+                            if (comp != null) subCtrlB = ValneVo.SearchList_GetFirstMatching(subCtrlA, secondSubCtrlList, comp);
+                            else if (comp == null && i < ValneVo.getCount(secondSubCtrlList)) subCtrlB = secondSubCtrlList[i];
                             if (subCtrlB != null) {
                                 subCtrlBWrap = new NORMETOControl.ControlWrapper(b != null ? b.parentColl : null, parentBCtrlWrap, subCtrlB, null, ctrlBParentCtrl, ctrlBOriginalParentCtrl, null, null);
                                 // Matched B children are remembered by reference so the loop below
                                 // can add the unmatched ones.
-                                NORMETOList.Add(ref tempSecondSubCtrlList, subCtrlB);
+                                ValneVo.Add(ref tempSecondSubCtrlList, subCtrlB);
                             }
                             ControlWrapperChange subCtrlWrapChange = new NORMETOControl.ControlWrapperChange(subCtrlAWrap, subCtrlBWrap, null);
-                            NORMETOList.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
+                            ValneVo.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
                         }
                         // B children with no A partner become pairs with a null A and are judged
                         // as new values.
                         foreach (Control tempSubCtrl in secondSubCtrlList) {
-                            if (NORMETOList.ContainsReference(tempSecondSubCtrlList, tempSubCtrl)) continue;
+                            if (ValneVo.ContainsReference(tempSecondSubCtrlList, tempSubCtrl)) continue;
                             NORMETOControl.ControlWrapper tempSubCtrlWrap = new NORMETOControl.ControlWrapper(b != null ? b.parentColl : null, parentBCtrlWrap, tempSubCtrl, null, ctrlBParentCtrl, ctrlBOriginalParentCtrl, null, null);
                             NORMETOControl.ControlWrapperChange subCtrlWrapChange = new NORMETOControl.ControlWrapperChange(null, tempSubCtrlWrap, null);
-                            NORMETOList.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
+                            ValneVo.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
                         }
-                    } else if (NORMETOList.NotNullOrEmpty(firstSubCtrlList)) {
+                    } else if (ValneVo.NotNullOrEmpty(firstSubCtrlList)) {
                         foreach (Control tempSubCtrl in firstSubCtrlList) {
                             NORMETOControl.ControlWrapper subCtrlAWrap = new NORMETOControl.ControlWrapper(a != null ? a.parentColl : null, parentACtrlWrap, tempSubCtrl, null, ctrlAParentCtrl, ctrlAOriginalParentCtrl, null, null);
                             NORMETOControl.ControlWrapperChange subCtrlWrapChange = new NORMETOControl.ControlWrapperChange(subCtrlAWrap, null, null);
-                            NORMETOList.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
+                            ValneVo.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
                         }
-                    } else if (NORMETOList.NotNullOrEmpty(secondSubCtrlList)) {
+                    } else if (ValneVo.NotNullOrEmpty(secondSubCtrlList)) {
                         foreach (Control tempSubCtrl in secondSubCtrlList) {
                             NORMETOControl.ControlWrapper subCtrlBWrap = new NORMETOControl.ControlWrapper(b != null ? b.parentColl : null, parentBCtrlWrap, tempSubCtrl, null, ctrlBParentCtrl, ctrlBOriginalParentCtrl, null, null);
                             NORMETOControl.ControlWrapperChange subCtrlWrapChange = new NORMETOControl.ControlWrapperChange(null, subCtrlBWrap, null);
-                            NORMETOList.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
+                            ValneVo.Add(ref subCtrlWrapChangeList, subCtrlWrapChange);
                         }
                     }
                     // Children get the same outer parent wrappers and parent controls as this
                     // pair, not this pair itself, so every entry in one tree shares one
                     // parentCtrlWrap.
-                    if (NORMETOList.NotNullOrEmpty(subCtrlWrapChangeList)) {
+                    if (ValneVo.NotNullOrEmpty(subCtrlWrapChangeList)) {
                         foreach (ControlWrapperChange subCtrlWrapChange in subCtrlWrapChangeList) {
                             subCtrlWrapChange.init(true, parentACtrlWrap, parentBCtrlWrap, ctrlAParentCtrl, ctrlBParentCtrl, ctrlAOriginalParentCtrl, ctrlBOriginalParentCtrl, stateChangeCtrl, ref changeList, bwWrap);
                         }
@@ -828,7 +827,7 @@ namespace normeto.libs {
                         locationSB.Append("[").Append(parentCtrlWrap.index + 1).Append("]");
                     }
                     // Add the name of each group box and tab page up the parent chain to build the full location string
-                    if (NORMETOList.NotNullOrEmpty(parentControlList)) {
+                    if (ValneVo.NotNullOrEmpty(parentControlList)) {
                         // Indicates if at least one valid name has been added to the list 
                         // so that a '-' can be appended between appending the names if need be
                         bool firstAdded = false;
@@ -1115,9 +1114,9 @@ namespace normeto.libs {
                 public UserControl containingUserCtrl;
                 public List<ControlWrapper> ctrlWrapList;
                 public ControlWrapper currCtrlWrap;
-                public NORMETOReflection.DataVersionType dataVersionType;
+                public IxdeLor.DataVersionType dataVersionType;
                 public UISettings uiSettings;
-                public Collection(UserControl containingUserCtrl, NORMETOReflection.DataVersionType dataVersionType, UISettings uiSettings) {
+                public Collection(UserControl containingUserCtrl, IxdeLor.DataVersionType dataVersionType, UISettings uiSettings) {
                     this.containingUserCtrl = containingUserCtrl;
                     this.dataVersionType = dataVersionType;
                     this.uiSettings = uiSettings;
@@ -1128,14 +1127,14 @@ namespace normeto.libs {
                 /// list throws unless the worker is cancelled.
                 /// </summary>
                 public void setup(Control invokeCtrl, Control parent, ThreadWrapper bwWrap) {
-                    if ((containingUserCtrl == null || !NORMETOList.NotNullOrEmpty(ctrlWrapList)) && !ThreadWrapper.cancelled(bwWrap)) throw new Exception();
+                    if ((containingUserCtrl == null || !ValneVo.NotNullOrEmpty(ctrlWrapList)) && !ThreadWrapper.cancelled(bwWrap)) throw new Exception();
                     if (ThreadWrapper.cancelled(bwWrap)) return;
                     UIHelper.UIThreadInvokeSync(invokeCtrl, () => {
                         containingUserCtrl.Dock = DockStyle.Fill;
                         containingUserCtrl.AutoScroll = true;
                         parent.Controls.Add(containingUserCtrl);
                     });
-                    if (!NORMETOList.NotNullOrEmpty(ctrlWrapList)) return;
+                    if (!ValneVo.NotNullOrEmpty(ctrlWrapList)) return;
                     for (int i = 0; i < ctrlWrapList.Count; i++) {
                         ControlWrapper ctrlWrap = ctrlWrapList[i];
                         if (ctrlWrap.ctrl != null) {
@@ -1158,7 +1157,7 @@ namespace normeto.libs {
                     if (!(ctrlWrap != null && ctrlWrap.ctrl != null) || (containingUserCtrl.Controls.Count > 0 && containingUserCtrl.Controls[0] != ctrlWrap.ctrl)) containingUserCtrl.Controls.Clear();
                     if (!(ctrlWrap != null && ctrlWrap.ctrl != null) || (containingUserCtrl.Controls.Count > 0 && containingUserCtrl.Controls[0] == ctrlWrap.ctrl)) return;
                     currCtrlWrap = ctrlWrap;
-                    if (!NORMETOList.ContainsReference(ctrlWrapList, currCtrlWrap)) NORMETOList.Add(ref ctrlWrapList, currCtrlWrap);
+                    if (!ValneVo.ContainsReference(ctrlWrapList, currCtrlWrap)) ValneVo.Add(ref ctrlWrapList, currCtrlWrap);
                     currCtrlWrap.ctrl.Location = new Point(0, 0);
                     containingUserCtrl.Controls.Add(currCtrlWrap.ctrl);
                     Control ctrl = currCtrlWrap.ctrl;
@@ -1206,7 +1205,7 @@ namespace normeto.libs {
             if (offset == 0 || control == null || control.Parent == null || control.Parent.Controls == null || control.Parent.Controls.Count < 1) return;
             Rectangle controlRect = getControlRectangle(control);
             foreach (Control tempCtrl in control.Parent.Controls) {
-                if (tempCtrl == control || NORMETOList.Contains(ignoreControlList, tempCtrl)) continue;
+                if (tempCtrl == control || ValneVo.Contains(ignoreControlList, tempCtrl)) continue;
                 Rectangle tempRect = getControlRectangle(tempCtrl);
                 Rectangle intersectRect = Rectangle.Intersect(controlRect, tempRect);
                 bool containsIntersection = !(intersectRect.Equals(new Rectangle()));
@@ -1272,7 +1271,7 @@ namespace normeto.libs {
             foreach (Control subCtrl in ctrl.Controls) {
                 if (ThreadWrapper.cancelled(bwWrap)) return false;
                 bool addControl = true;
-                if (NORMETOList.NotNullOrEmpty(typeList)) {
+                if (ValneVo.NotNullOrEmpty(typeList)) {
                     addControl = false;
                     foreach (Type type in typeList) {
                         // IsAssignableFrom, so a base type in typeList matches its subclasses.
@@ -1284,12 +1283,12 @@ namespace normeto.libs {
                 if (addControl) ctrlList.Add(subCtrl);
                 if (!noSub) getAllSubControls(subCtrl, typeList, ref ctrlList, bwWrap);
             }
-            return NORMETOList.NotNullOrEmpty(ctrlList);
+            return ValneVo.NotNullOrEmpty(ctrlList);
         }
 
         // Readonly
         public static void setReadOnly(bool readOnly, List<Control> ctrlList) {
-            if (!NORMETOList.NotNullOrEmpty(ctrlList)) return;
+            if (!ValneVo.NotNullOrEmpty(ctrlList)) return;
             foreach (Control ctrl in ctrlList) {
                 if (ctrl is TextBox) {
                     TextBox textBox = (TextBox) ctrl;
@@ -1314,7 +1313,7 @@ namespace normeto.libs {
         /// matches UpDownBase before its own branch.
         /// </summary>
         public static void enable(bool enabled, bool? readOnly, List<Type> typeList, List<Control> ctrlList, ThreadWrapper bwWrap) {
-            if (!NORMETOList.NotNullOrEmpty(ctrlList) || !NORMETOList.NotNullOrEmpty(typeList)) return;
+            if (!ValneVo.NotNullOrEmpty(ctrlList) || !ValneVo.NotNullOrEmpty(typeList)) return;
             foreach (Control ctrl in ctrlList) {
                 if (ctrl is TextBoxBase && typeList.Contains(typeof(TextBoxBase))) {
                     TextBoxBase textBoxBase = (TextBoxBase) ctrl;
@@ -1490,7 +1489,7 @@ namespace normeto.libs {
         /// Parent to include it.
         /// </summary>
         public static bool isParentOf(List<Control> parentList, Control ctrl, Control parentStopCtrl) {
-            if (!(NORMETOList.NotNullOrEmpty(parentList) && ctrl != null && ctrl.Parent != null) || (parentStopCtrl != null && ctrl.Parent == parentStopCtrl)) return false;
+            if (!(ValneVo.NotNullOrEmpty(parentList) && ctrl != null && ctrl.Parent != null) || (parentStopCtrl != null && ctrl.Parent == parentStopCtrl)) return false;
             foreach (Control parent in parentList) if (parent == ctrl.Parent) return true;
             if (ctrl.Parent.Parent != null) return isParentOf(parentList, ctrl.Parent, parentStopCtrl);
             else return false;
@@ -1576,7 +1575,7 @@ namespace normeto.libs {
             if (ctrl == null || (stopParentCtrl != null && ctrl == stopParentCtrl)) return;
             // Recursing before adding puts the outermost ancestor first.
             getParentControlList2(ctrl.Parent, stopParentCtrl, ref parentCtrlList);
-            NORMETOList.Add(ref parentCtrlList, ctrl);
+            ValneVo.Add(ref parentCtrlList, ctrl);
         }
 
         /// <summary>
@@ -1585,7 +1584,7 @@ namespace normeto.libs {
         public static List<Control> getSubControlList(Control ctrl) {
             if (!(ctrl != null && ctrl.Controls != null) || ctrl.Controls.Count < 1) return null;
             List<Control> subCtrlList = null;
-            foreach (Control subCtrl in ctrl.Controls) NORMETOList.Add(ref subCtrlList, subCtrl);
+            foreach (Control subCtrl in ctrl.Controls) ValneVo.Add(ref subCtrlList, subCtrl);
             return subCtrlList;
         }
 
@@ -1667,11 +1666,11 @@ namespace normeto.libs {
                     // Neither tempCtrlA.Parent nor tempCtrlB.Parent is the parent of the other
                     List<Control> tempCtrlAParentList = getParentControlList(tempCtrlA, parentStopCtrl);
                     List<Control> tempCtrlBParentList = getParentControlList(tempCtrlB, parentStopCtrl);
-                    if (!(NORMETOList.NotNullOrEmpty(tempCtrlAParentList) && NORMETOList.NotNullOrEmpty(tempCtrlBParentList))) throw new Exception();
+                    if (!(ValneVo.NotNullOrEmpty(tempCtrlAParentList) && ValneVo.NotNullOrEmpty(tempCtrlBParentList))) throw new Exception();
                     // parentStopCtrl is put in front of both chains so they always agree at index
                     // 0; highestCtrl ends as the last index where the chains agree.
-                    NORMETOList.Insert(ref tempCtrlAParentList, parentStopCtrl, 0);
-                    NORMETOList.Insert(ref tempCtrlBParentList, parentStopCtrl, 0);
+                    ValneVo.Insert(ref tempCtrlAParentList, parentStopCtrl, 0);
+                    ValneVo.Insert(ref tempCtrlBParentList, parentStopCtrl, 0);
                     Control highestCtrl = null;
                     for (int i = 0; (i < tempCtrlAParentList.Count) && (i < tempCtrlBParentList.Count); i++) {
                         if (tempCtrlAParentList[i] == tempCtrlBParentList[i]) highestCtrl = tempCtrlBParentList[i];
@@ -1700,13 +1699,13 @@ namespace normeto.libs {
         public static Control getParentControlBetweenHigherParentAndChildControl(Control targetParentCtrl, Control childCtrl, Control stopParentCtrl) {
             if (!(targetParentCtrl != null && childCtrl != null && targetParentCtrl != childCtrl) || !isParentOf(targetParentCtrl, childCtrl, stopParentCtrl)) throw new Exception();
             List<Control> parentCtrlList = getParentControlList(childCtrl, targetParentCtrl);
-            if (!NORMETOList.NotNullOrEmpty(parentCtrlList)) throw new Exception();
+            if (!ValneVo.NotNullOrEmpty(parentCtrlList)) throw new Exception();
             return parentCtrlList[0];
         }
         public static void setAllDateTimePickersInControl(Control ctrl, DateTime dateTime) {
             List<Control> subCtrlList = null;
             getAllSubControls(ctrl, new List<Type>() { typeof(DateTimePicker) }, ref subCtrlList, null);
-            if (NORMETOList.NotNullOrEmpty(subCtrlList)) {
+            if (ValneVo.NotNullOrEmpty(subCtrlList)) {
                 foreach (Control subCtrl in subCtrlList) {
                     DateTimePicker dtp = (DateTimePicker) subCtrl;
                     dtp.Value = dateTime;
@@ -1755,16 +1754,16 @@ namespace normeto.libs {
             NORMETOControl.ControlWrapperChange ctrlWrapChange = new NORMETOControl.ControlWrapperChange(ctrlAWrap, ctrlBWrap, null);
             List<NORMETOControl.ControlWrapperChange> changeList = null;
             ctrlWrapChange.init(true, ctrlAParentCtrlWrap, ctrlBParentCtrlWrap, ctrlAParentCtrl, ctrlBParentCtrl, ctrlAOriginalParentCtrl, ctrlBOriginalParentCtrl, i_StateChangeCtrl, ref changeList, bwWrap);
-            if (NORMETOList.NotNullOrEmpty(changeList)) {
+            if (ValneVo.NotNullOrEmpty(changeList)) {
                 // Find all generated controlWrapperChange objects that are state change controls
                 List<ControlWrapperChange> generatedCtrlToAddWrapList = null;
                 foreach (ControlWrapperChange ctrlWrapChg in changeList) {
                     if (!ctrlWrapChg.isStateChangeCtrl) continue;
-                    NORMETOList.Add(ref generatedCtrlToAddWrapList, ctrlWrapChg);
+                    ValneVo.Add(ref generatedCtrlToAddWrapList, ctrlWrapChg);
                 }
                 // This first prune keeps entries that are shown, modified or tied to a state
                 // control, so the lookups below scan a shorter list.
-                if (NORMETOList.NotNullOrEmpty(generatedCtrlToAddWrapList)) {
+                if (ValneVo.NotNullOrEmpty(generatedCtrlToAddWrapList)) {
                     // Remove all generated controlWrapperChange objects that have no changes in them recording and are not display ctrls
                     for (int i = changeList.Count - 1; i >= 0; i--) {
                         ControlWrapperChange ctrlWrapChg = changeList[i];
@@ -1779,18 +1778,18 @@ namespace normeto.libs {
                         for (; a < changeList.Count; a++) {
                             ControlWrapperChange selectedCWW = changeList[a];
                             if ((generatedCtrlToAddWrap.a != null && generatedCtrlToAddWrap.a.ctrl != null && selectedCWW.a != null && selectedCWW.a.stateCtrl != null && selectedCWW.a.stateCtrl == generatedCtrlToAddWrap.a.ctrl) || (generatedCtrlToAddWrap.b != null && generatedCtrlToAddWrap.b.ctrl != null && selectedCWW.b != null && selectedCWW.b.stateCtrl != null && selectedCWW.b.stateCtrl == generatedCtrlToAddWrap.b.ctrl)) {
-                                NORMETOList.Add(ref ctrlWrapChangeAndParentWrapList, selectedCWW);
+                                ValneVo.Add(ref ctrlWrapChangeAndParentWrapList, selectedCWW);
                             }
                         }
-                        if (NORMETOList.NotNullOrEmpty(ctrlWrapChangeAndParentWrapList)) {
+                        if (ValneVo.NotNullOrEmpty(ctrlWrapChangeAndParentWrapList)) {
                             // Using ctrlWrapChangeAndParentWrapList[ctrlWrapChangeAndParentWrapList.Count - 1] because the last item in the list will
                             // always be the last ControlWrapper object on the same child tree as the generatedCtrlToAddWrap object
                             int? generatedCtrlToAddWrapInsertIndexInChangeList = null;
                             // The rescanned entries go into changeList at the index of the last
                             // matching entry.
-                            if (NORMETOList.ContainsReference(changeList, ctrlWrapChangeAndParentWrapList[ctrlWrapChangeAndParentWrapList.Count - 1], ref generatedCtrlToAddWrapInsertIndexInChangeList)) {
+                            if (ValneVo.ContainsReference(changeList, ctrlWrapChangeAndParentWrapList[ctrlWrapChangeAndParentWrapList.Count - 1], ref generatedCtrlToAddWrapInsertIndexInChangeList)) {
                                 List<NORMETOControl.ControlWrapperChange> clonedCtrlWrapChangeAndParentWrapList = null;
-                                for (int i = 0; i < ctrlWrapChangeAndParentWrapList.Count; i++) NORMETOList.Add(ref clonedCtrlWrapChangeAndParentWrapList, ctrlWrapChangeAndParentWrapList[i].clone());
+                                for (int i = 0; i < ctrlWrapChangeAndParentWrapList.Count; i++) ValneVo.Add(ref clonedCtrlWrapChangeAndParentWrapList, ctrlWrapChangeAndParentWrapList[i].clone());
                                 List<ControlWrapperChange> incrementedNewList = null;
                                 bool loop = false;
                                 // Each round clones the group, steps every state index by one and
@@ -1819,10 +1818,10 @@ namespace normeto.libs {
                                         // state change handler, so a rescan adds no nested entries
                                         // and marks nothing as a state change control.
                                         selectedClonedCtrlWrapChgParent.init(false, ctrlAParentCtrlWrap, ctrlBParentCtrlWrap, ctrlAParentCtrl, ctrlBParentCtrl, ctrlAOriginalParentCtrl, ctrlBOriginalParentCtrl, null, bwWrap);
-                                        NORMETOList.Add(ref incrementedNewList, selectedClonedCtrlWrapChgParent);
+                                        ValneVo.Add(ref incrementedNewList, selectedClonedCtrlWrapChgParent);
                                     }
                                 } while (loop == true);
-                                NORMETOList.InsertRange(ref changeList, incrementedNewList, generatedCtrlToAddWrapInsertIndexInChangeList.Value);
+                                ValneVo.InsertRange(ref changeList, incrementedNewList, generatedCtrlToAddWrapInsertIndexInChangeList.Value);
                             }
                         }
                     }
@@ -1835,7 +1834,7 @@ namespace normeto.libs {
                     changeList.RemoveAt(i);
                 }
             }
-            NORMETOList.AddRange(ref ctrlWrapChangeList, changeList);
+            ValneVo.AddRange(ref ctrlWrapChangeList, changeList);
         }
 
         /// <summary>
@@ -1846,16 +1845,16 @@ namespace normeto.libs {
         /// source, and grid and list component changes go through their own helpers.
         /// </summary>
         public static void translateChanges(Control targetA, Control targetB, NORMETOControl.ControlWrapper targetAParentCtrlWrap, NORMETOControl.ControlWrapper targetBParentCtrlWrap, List<ControlWrapperChange> sourceCtrlChangeWrapList, ref List<ControlWrapperChange> ctrlChangeWrapList, ThreadWrapper bwWrap) {
-            if (!NORMETOList.NotNullOrEmpty(sourceCtrlChangeWrapList)) return;
+            if (!ValneVo.NotNullOrEmpty(sourceCtrlChangeWrapList)) return;
             // TabControl is included so state controls can be looked up as well; this walk covers
             // all depths.
             List<Type> typeList = new List<Type>() { typeof(TextBoxBase), typeof(ComboBox), typeof(CheckBox), typeof(DateTimePicker), typeof(NumericUpDown), typeof(RadioButton), typeof(DataGridView), typeof(ListView), typeof(TabControl) };
             List<Control> targetASubCtrlList = null;
             getAllSubControls(targetA, typeList, ref targetASubCtrlList, bwWrap);
-            NORMETOList.Sort(ref targetASubCtrlList, ComparePath());
+            ValneVo.Sort(ref targetASubCtrlList, ComparePath());
             List<Control> targetBSubCtrlList = null;
             getAllSubControls(targetB, typeList, ref targetBSubCtrlList, bwWrap);
-            NORMETOList.Sort(ref targetBSubCtrlList, ComparePath());
+            ValneVo.Sort(ref targetBSubCtrlList, ComparePath());
             foreach (ControlWrapperChange sourceCtrlChangeWrap in sourceCtrlChangeWrapList) {
                 if (ThreadWrapper.cancelled(bwWrap)) return;
                 Control targetACtrl = null;
@@ -1866,9 +1865,9 @@ namespace normeto.libs {
                     }
                     if (sourceCtrlChangeWrap.a.ctrl != null) {
                         string pathStr = NORMETOControl.getPathString(sourceCtrlChangeWrap.a.ctrl);
-                        targetACtrl = NORMETOList.SearchList_GetFirstMatching(sourceCtrlChangeWrap.a.ctrl, targetASubCtrlList, ComparePath());
+                        targetACtrl = ValneVo.SearchList_GetFirstMatching(sourceCtrlChangeWrap.a.ctrl, targetASubCtrlList, ComparePath());
                     }
-                    if (sourceCtrlChangeWrap.a.stateCtrl != null) targetACtrlStateCtrl = NORMETOList.SearchList_GetFirstMatching(sourceCtrlChangeWrap.a.stateCtrl, targetASubCtrlList, ComparePath());
+                    if (sourceCtrlChangeWrap.a.stateCtrl != null) targetACtrlStateCtrl = ValneVo.SearchList_GetFirstMatching(sourceCtrlChangeWrap.a.stateCtrl, targetASubCtrlList, ComparePath());
                 }
                 NORMETOControl.ControlWrapper targetACtrlWrap = null;
                 if (targetACtrl != null) targetACtrlWrap = new NORMETOControl.ControlWrapper(targetAParentCtrlWrap != null ? targetAParentCtrlWrap.parentColl : null, targetAParentCtrlWrap, targetACtrl, null, targetA, null, null, null, targetACtrlStateCtrl, sourceCtrlChangeWrap.a.stateCtrlIndex, sourceCtrlChangeWrap.a.location, sourceCtrlChangeWrap.a.description);
@@ -1878,14 +1877,14 @@ namespace normeto.libs {
                     if (targetBParentCtrlWrap != null && targetBParentCtrlWrap.ctrl != null && getControlName(targetBParentCtrlWrap.ctrl) != null && sourceCtrlChangeWrap.b.parentCtrlWrap != null && sourceCtrlChangeWrap.b.parentCtrlWrap.ctrl != null && getControlName(sourceCtrlChangeWrap.b.parentCtrlWrap.ctrl) != null && !(getControlName(targetBParentCtrlWrap.ctrl).Equals(getControlName(sourceCtrlChangeWrap.b.parentCtrlWrap.ctrl)))) {
                         continue;
                     }
-                    if (sourceCtrlChangeWrap.b.ctrl != null) targetBCtrl = NORMETOList.SearchList_GetFirstMatching(sourceCtrlChangeWrap.b.ctrl, targetBSubCtrlList, ComparePath());
-                    if (sourceCtrlChangeWrap.b.stateCtrl != null) targetBCtrlStateCtrl = NORMETOList.SearchList_GetFirstMatching(sourceCtrlChangeWrap.b.stateCtrl, targetBSubCtrlList, ComparePath());
+                    if (sourceCtrlChangeWrap.b.ctrl != null) targetBCtrl = ValneVo.SearchList_GetFirstMatching(sourceCtrlChangeWrap.b.ctrl, targetBSubCtrlList, ComparePath());
+                    if (sourceCtrlChangeWrap.b.stateCtrl != null) targetBCtrlStateCtrl = ValneVo.SearchList_GetFirstMatching(sourceCtrlChangeWrap.b.stateCtrl, targetBSubCtrlList, ComparePath());
                 }
                 NORMETOControl.ControlWrapper targetBCtrlWrap = null;
                 if (targetBCtrl != null) targetBCtrlWrap = new NORMETOControl.ControlWrapper(targetBParentCtrlWrap != null ? targetBParentCtrlWrap.parentColl : null, targetBParentCtrlWrap, targetBCtrl, null, targetB, null, null, null, targetBCtrlStateCtrl, sourceCtrlChangeWrap.b.stateCtrlIndex, sourceCtrlChangeWrap.b.location, sourceCtrlChangeWrap.b.description);
                 if (targetBCtrlWrap == null) continue;
                 ControlWrapperChange targetChangeCtrlWrap = new NORMETOControl.ControlWrapperChange(targetACtrlWrap, targetBCtrlWrap, null, sourceCtrlChangeWrap.isStateChangeCtrl, sourceCtrlChangeWrap.canDetectChange, sourceCtrlChangeWrap.isParentTypeCtrl, sourceCtrlChangeWrap.dataModified, sourceCtrlChangeWrap.display);
-                if (NORMETOList.NotNullOrEmpty(sourceCtrlChangeWrap.ctrlCompChangeList)) {
+                if (ValneVo.NotNullOrEmpty(sourceCtrlChangeWrap.ctrlCompChangeList)) {
                     if (targetChangeCtrlWrap.b.ctrl is DataGridView) {
                         DataGridView targetADGV = null;
                         if (targetChangeCtrlWrap.a != null && targetChangeCtrlWrap.a.ctrl != null && targetChangeCtrlWrap.a.ctrl is DataGridView) targetADGV = (DataGridView) targetChangeCtrlWrap.a.ctrl;
@@ -1898,7 +1897,7 @@ namespace normeto.libs {
                         NORMETOListView.translateChanges(targetALV, targetBLV, targetChangeCtrlWrap, sourceCtrlChangeWrap.ctrlCompChangeList, out targetChangeCtrlWrap.ctrlCompChangeList, bwWrap);
                     }
                 }
-                NORMETOList.Add(ref ctrlChangeWrapList, targetChangeCtrlWrap);
+                ValneVo.Add(ref ctrlChangeWrapList, targetChangeCtrlWrap);
             }
         }
     }

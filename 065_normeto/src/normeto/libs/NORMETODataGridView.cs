@@ -83,7 +83,7 @@ namespace normeto.libs
 
                 // A non-empty columnName wins over the Description text of columnSpec.
                 if (!String.IsNullOrEmpty(dgvWrapCols[a].columnName)) column.HeaderText = dgvWrapCols[a].columnName;
-                else column.HeaderText = normeto.opti.utilities.NORMETOEnum.GetEnumDescription(dgvWrapCols[a].columnSpec);
+                else column.HeaderText = normeto.opti.utilities.MeldeVo.GetEnumDescription(dgvWrapCols[a].columnSpec);
                 // The column wrapper is kept on the column so that cells can later be found by
                 // ColumnSpec.
                 column.Tag = dgvWrapCols[a];
@@ -414,7 +414,7 @@ namespace normeto.libs
                             if (ThreadWrapper.cancelled(bwWrap)) return;
                             DataGridViewRow dgvRow2 = dgvA.Rows[b];
 
-                            if (NORMETOList.Contains(rowIndxsAtMaxChngs, b) || rowIsEmpty(dgvRow2, true)) continue;
+                            if (ValneVo.Contains(rowIndxsAtMaxChngs, b) || rowIsEmpty(dgvRow2, true)) continue;
 
                             // totChngs counts cells with equal values, so a higher count means a
                             // closer match, and an A row with no equal cell is never a candidate.
@@ -435,25 +435,25 @@ namespace normeto.libs
                                 // Keeps every A row that ties the best count, and a higher count
                                 // restarts the list. Example: counts 2, 3, 3, 1 for A rows 0 to 3
                                 // leave rows 1 and 2 at a best count of 3.
-                                if (NORMETOList.NotNullOrEmpty(rowIndxsAtMaxChngs2) && totChngsAtMax != null && totChngs >= totChngsAtMax)
+                                if (ValneVo.NotNullOrEmpty(rowIndxsAtMaxChngs2) && totChngsAtMax != null && totChngs >= totChngsAtMax)
                                 {
                                     if (totChngs > totChngsAtMax)
                                     {
-                                        NORMETOList.Clear(rowIndxsAtMaxChngs2);
+                                        ValneVo.Clear(rowIndxsAtMaxChngs2);
                                         totChngsAtMax = totChngs;
                                     }
 
-                                    NORMETOList.Add(ref rowIndxsAtMaxChngs2, b);
+                                    ValneVo.Add(ref rowIndxsAtMaxChngs2, b);
                                 }
-                                else if (!NORMETOList.NotNullOrEmpty(rowIndxsAtMaxChngs2) && totChngsAtMax == null)
+                                else if (!ValneVo.NotNullOrEmpty(rowIndxsAtMaxChngs2) && totChngsAtMax == null)
                                 {
                                     totChngsAtMax = totChngs;
-                                    NORMETOList.Add(ref rowIndxsAtMaxChngs2, b);
+                                    ValneVo.Add(ref rowIndxsAtMaxChngs2, b);
                                 }
                             }
                         }
 
-                        if (NORMETOList.NotNullOrEmpty(rowIndxsAtMaxChngs2) && totChngsAtMax != null)
+                        if (ValneVo.NotNullOrEmpty(rowIndxsAtMaxChngs2) && totChngsAtMax != null)
                         {
                             foundAtLeast1 = true;
                             int? rowIndxOfClosestChng;
@@ -464,7 +464,7 @@ namespace normeto.libs
                             // row's own index wins. Otherwise the walk stops at the first
                             // candidate past that index and keeps the earlier pick. Example: for B
                             // row 5, candidates 2, 5, 7 pick 5, and candidates 2, 7 pick 2.
-                            if (NORMETOList.getCount(rowIndxsAtMaxChngs2) > 1)
+                            if (ValneVo.getCount(rowIndxsAtMaxChngs2) > 1)
                             {
                                 foreach (int i in rowIndxsAtMaxChngs2)
                                 {
@@ -504,7 +504,7 @@ namespace normeto.libs
                             if (ThreadWrapper.cancelled(bwWrap)) return;
                             // Marks the A row as paired, so no later B row takes it and the
                             // removal pass skips it.
-                            NORMETOList.Add(ref rowIndxsAtMaxChngs, rowIndxOfClosestChng.Value);
+                            ValneVo.Add(ref rowIndxsAtMaxChngs, rowIndxOfClosestChng.Value);
 
                             NORMETOControl.ControlComponentChange ctrlCompChangeTmp = ctrlCompChange.clone();
                             // The row change is hidden; only its cell sub-changes are shown.
@@ -547,12 +547,12 @@ namespace normeto.libs
                                     ctrlCompChangeTmpSub.b.component = cellR;
                                     ctrlCompChangeTmpSub.b.componentType = NORMETOControl.ControlComponent.ComponentType.DataGridViewCell;
                                     ctrlCompChangeTmpSub.b.index = b;
-                                    NORMETOList.Add(ref ctrlCompChangeTmp.subCtrlCompChangeList, ctrlCompChangeTmpSub);
+                                    ValneVo.Add(ref ctrlCompChangeTmp.subCtrlCompChangeList, ctrlCompChangeTmpSub);
                                 }
                             }
 
                             // A paired row with no differing cell adds nothing.
-                            if (NORMETOList.NotNullOrEmpty(ctrlCompChangeTmp.subCtrlCompChangeList)) NORMETOList.Add(ref ctrlCompChangeList, ctrlCompChangeTmp);
+                            if (ValneVo.NotNullOrEmpty(ctrlCompChangeTmp.subCtrlCompChangeList)) ValneVo.Add(ref ctrlCompChangeList, ctrlCompChangeTmp);
                         }
                     }
                     // No A row shared an equal cell with this B row, or dgvA had no rows, so the
@@ -566,7 +566,7 @@ namespace normeto.libs
                         ctrlCompChangeTmpB.b.componentType = NORMETOControl.ControlComponent.ComponentType.DataGridViewRow;
                         ctrlCompChangeTmpB.b.index = a;
                         ctrlCompChangeTmpB.a = null;
-                        NORMETOList.Add(ref ctrlCompChangeList, ctrlCompChangeTmpB);
+                        ValneVo.Add(ref ctrlCompChangeList, ctrlCompChangeTmpB);
                     }
                 }
             }
@@ -579,7 +579,7 @@ namespace normeto.libs
                     if (ThreadWrapper.cancelled(bwWrap)) return;
                     DataGridViewRow dgvRow = dgvA.Rows[a];
 
-                    if (NORMETOList.Contains(rowIndxsAtMaxChngs, a) || rowIsEmpty(dgvRow, true)) continue;
+                    if (ValneVo.Contains(rowIndxsAtMaxChngs, a) || rowIsEmpty(dgvRow, true)) continue;
 
                     NORMETOControl.ControlComponentChange ctrlCompChangeTmpB = ctrlCompChange.clone();
                     ctrlCompChangeTmpB.hidden = false;
@@ -588,7 +588,7 @@ namespace normeto.libs
                     ctrlCompChangeTmpB.a.componentType = NORMETOControl.ControlComponent.ComponentType.DataGridViewRow;
                     ctrlCompChangeTmpB.a.index = a;
                     ctrlCompChangeTmpB.b = null;
-                    NORMETOList.Add(ref ctrlCompChangeList, ctrlCompChangeTmpB);
+                    ValneVo.Add(ref ctrlCompChangeList, ctrlCompChangeTmpB);
                 }
             }
         }
@@ -607,7 +607,7 @@ namespace normeto.libs
             ctrlCompChangeList = null;
             if (ThreadWrapper.cancelled(bwWrap)) return;
 
-            if (dgvB == null || !NORMETOList.NotNullOrEmpty(sourceCtrlCompChangeList)) return;
+            if (dgvB == null || !ValneVo.NotNullOrEmpty(sourceCtrlCompChangeList)) return;
 
             foreach (NORMETOControl.ControlComponentChange ctrlCompChange in sourceCtrlCompChangeList)
             {
@@ -680,7 +680,7 @@ namespace normeto.libs
                 // Passing this translated change as parent lets its cells link to the rebound
                 // rows.
                 translateChanges(dgvA, dgvB, parentCtrlWrapChange, ctrlCompChangeTmp, ctrlCompChange.subCtrlCompChangeList, out ctrlCompChangeTmp.subCtrlCompChangeList, bwWrap);
-                NORMETOList.Add(ref ctrlCompChangeList, ctrlCompChangeTmp);
+                ValneVo.Add(ref ctrlCompChangeList, ctrlCompChangeTmp);
             }
         }
 

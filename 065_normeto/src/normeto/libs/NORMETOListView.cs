@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using Export;
 using normeto.opti.utilities;
-using NORMETOControl;
+using static normeto.libs.NORMETOControl;
 
 namespace normeto.libs
 {
@@ -563,7 +563,7 @@ namespace normeto.libs
                             ListViewItem tmpLviA = lvA.Items[j];
                             // Each row of lvA can be paired only once. indexesUsedFromA grows as B
                             // rows are paired, so earlier B rows get first choice.
-                            if (NORMETOList.Contains(indexesUsedFromA, j) || listViewItemIsEmpty(tmpLviA)) continue;
+                            if (ValneVo.Contains(indexesUsedFromA, j) || listViewItemIsEmpty(tmpLviA)) continue;
                             int currentMatchingSubItems = 0;
                             // Cells are compared over lvA's column count, and a cell missing on
                             // either side counts as empty text. Example: A row ("x", "1") against
@@ -584,25 +584,25 @@ namespace normeto.libs
                                 // Keeps every candidate tied at the highest match count so far. A
                                 // higher count clears the earlier ones and a lower count is
                                 // ignored. Candidates arrive in ascending index order.
-                                if(NORMETOList.NotNullOrEmpty(indexes)
+                                if(ValneVo.NotNullOrEmpty(indexes)
                                     && (mostMatchingSubItems != null && currentMatchingSubItems >= mostMatchingSubItems))
                                 {
                                     if(currentMatchingSubItems > mostMatchingSubItems)
                                     {
-                                        NORMETOList.Clear(indexes);
+                                        ValneVo.Clear(indexes);
                                         mostMatchingSubItems = currentMatchingSubItems;
                                     }
-                                    NORMETOList.Add(ref indexes, j);
+                                    ValneVo.Add(ref indexes, j);
                                 }
-                                else if(!NORMETOList.NotNullOrEmpty(indexes) && mostMatchingSubItems == null)
+                                else if(!ValneVo.NotNullOrEmpty(indexes) && mostMatchingSubItems == null)
                                 {
                                     mostMatchingSubItems = currentMatchingSubItems;
-                                    NORMETOList.Add(ref indexes, j);
+                                    ValneVo.Add(ref indexes, j);
                                 }
                             }
                         }
                         // create component (add as child to parent)
-                        if(NORMETOList.NotNullOrEmpty(indexes) && mostMatchingSubItems != null)
+                        if(ValneVo.NotNullOrEmpty(indexes) && mostMatchingSubItems != null)
                         {
                             indexFromA = true;
                             int? indexA = null;
@@ -611,7 +611,7 @@ namespace normeto.libs
                             // With several tied candidates, this picks the one at B's own position
                             // if there is one, and otherwise the lowest index. Example: candidates
                             // 2, 5 and 7 give 5 for B row 5 and give 2 for B row 4.
-                            if(NORMETOList.getCount(indexes) > 1)
+                            if(ValneVo.getCount(indexes) > 1)
                             {
                                 foreach (int n in indexes)
                                 {
@@ -646,7 +646,7 @@ namespace normeto.libs
                                 }
                             }
                             else indexA = indexes[0];
-                            NORMETOList.Add(ref indexesUsedFromA, (int)indexA);
+                            ValneVo.Add(ref indexesUsedFromA, (int)indexA);
                             // clone parent
                             tmpCtrlCompChange = ctrlcompchangeParent.clone();
                             // assign parent values (array and current index)
@@ -698,11 +698,11 @@ namespace normeto.libs
                                     tmpCtrlCompChangeSubItem.b.component = new Point(j, i);
                                     tmpCtrlCompChangeSubItem.b.componentType = ControlComponent.ComponentType.ListViewSubItem;
                                     tmpCtrlCompChangeSubItem.b.index = j;
-                                    NORMETOList.Add(ref tmpCtrlCompChange.subCtrlCompChangeList, tmpCtrlCompChangeSubItem);
+                                    ValneVo.Add(ref tmpCtrlCompChange.subCtrlCompChangeList, tmpCtrlCompChangeSubItem);
                                 }
                             }
                             if (!tmpCtrlCompChange.hidden
-                                || NORMETOList.NotNullOrEmpty(tmpCtrlCompChange.subCtrlCompChangeList)) NORMETOList.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
+                                || ValneVo.NotNullOrEmpty(tmpCtrlCompChange.subCtrlCompChangeList)) ValneVo.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
                         }
                     }
                     // Reached when lvA has no rows or no A row shared a cell with this one. The
@@ -719,7 +719,7 @@ namespace normeto.libs
                         tmpCtrlCompChange.b.componentType = ControlComponent.ComponentType.ListViewItem;
                         tmpCtrlCompChange.b.index = i;
                         tmpCtrlCompChange.a = null;
-                        NORMETOList.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
+                        ValneVo.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
                     }
                 }
             }
@@ -733,7 +733,7 @@ namespace normeto.libs
                 {
                     if (ThreadWrapper.cancelled(bwWrap)) return;
                     ListViewItem tmpLviA = lvA.Items[j];
-                    if (NORMETOList.Contains(indexesUsedFromA, j) || listViewItemIsEmpty(tmpLviA)) continue;
+                    if (ValneVo.Contains(indexesUsedFromA, j) || listViewItemIsEmpty(tmpLviA)) continue;
                     // create component (add as child to parent)
                     // clone parent
                     ControlComponentChange tmpCtrlCompChange = ctrlcompchangeParent.clone();
@@ -744,7 +744,7 @@ namespace normeto.libs
                     tmpCtrlCompChange.a.componentType = ControlComponent.ComponentType.ListViewItem;
                     tmpCtrlCompChange.a.index = j;
                     tmpCtrlCompChange.b = null;
-                    NORMETOList.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
+                    ValneVo.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
                 }
             }
         }
@@ -763,7 +763,7 @@ namespace normeto.libs
         {
             ctrlCompChangeList = null;
             if (ThreadWrapper.cancelled(bwWrap)) return;
-            if (lvB == null || !NORMETOList.NotNullOrEmpty(sourceCtrlCompChangeList)) return;
+            if (lvB == null || !ValneVo.NotNullOrEmpty(sourceCtrlCompChangeList)) return;
             foreach (ControlComponentChange ctrlCompChange in sourceCtrlCompChangeList)
             {
                 if (ThreadWrapper.cancelled(bwWrap)) return;
@@ -851,7 +851,7 @@ namespace normeto.libs
                                 ctrlCompChange.subCtrlCompChangeList,
                                     out tmpCtrlCompChange.subCtrlCompChangeList,
                                         bwWrap);
-                NORMETOList.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
+                ValneVo.Add(ref ctrlCompChangeList, tmpCtrlCompChange);
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using normeto.opti.utilities;
-using DORSAREN_Utilities;
 
 namespace normeto.libs
 {
@@ -185,10 +184,10 @@ namespace normeto.libs
 
         public void clearItemList()
         {
-            NORMETOList.Clear<IUserListItem>(itemList);
+            ValneVo.Clear<IUserListItem>(itemList);
             // With a single shared list, one clear is enough.
             if (itemList != displayItemList)
-                NORMETOList.Clear<IUserListItem>(displayItemList);
+                ValneVo.Clear<IUserListItem>(displayItemList);
             reloadItemLV();
         }
 
@@ -209,7 +208,7 @@ namespace normeto.libs
                     {
                         bItemCheck = true;
                         foreach (ListViewItem lvi in itemLV.CheckedItems)
-                            NORMETOList.Add<ListViewItem>(ref lviList, lvi);
+                            ValneVo.Add<ListViewItem>(ref lviList, lvi);
                     }
                 } //end if check box items are not null
             } //else take highlighted items
@@ -218,7 +217,7 @@ namespace normeto.libs
                 if (itemLV.SelectedItems.Count > 0)
                 {
                     foreach (ListViewItem lvi in itemLV.SelectedItems)
-                        NORMETOList.Add<ListViewItem>(ref lviList, lvi);
+                        ValneVo.Add<ListViewItem>(ref lviList, lvi);
                 }
 
             List<IUserListItem> itemList = null;
@@ -226,7 +225,7 @@ namespace normeto.libs
             if (lviList.NotNullOrEmpty<ListViewItem>())
             {
                 foreach (ListViewItem lvi in lviList)
-                    NORMETOList.Add<IUserListItem>(ref itemList, getItemFromLVI(lvi));
+                    ValneVo.Add<IUserListItem>(ref itemList, getItemFromLVI(lvi));
             }
 
             return itemList;
@@ -256,7 +255,7 @@ namespace normeto.libs
             foreach (IUserListItem item in displayItemList)
             {
                 ListViewItem lvi = item.getListViewItem(uiSettings.columns, (List<object>)uiSettings.objList);
-                NORMETOList.Add<ListViewItem>(ref lviList, lvi);
+                ValneVo.Add<ListViewItem>(ref lviList, lvi);
             }
 
             UIHelper.UIThreadInvokeSync(this.Parent, new MethodInvoker(() =>
@@ -290,8 +289,8 @@ namespace normeto.libs
                 uiSettings.check(item, out outsideDelete);
                 if (outsideDelete)
                 {
-                    NORMETOList.RemoveReference<IUserListItem>(itemList, item);
-                    NORMETOList.RemoveReference<IUserListItem>(displayItemList, item);
+                    ValneVo.RemoveReference<IUserListItem>(itemList, item);
+                    ValneVo.RemoveReference<IUserListItem>(displayItemList, item);
                     reloadItemLV();
                 }
             }
@@ -310,9 +309,9 @@ namespace normeto.libs
             if (lvi == null) return;
             itemLV.Items.Remove(lvi);
             IUserListItem item = getItemFromLVI(lvi);
-            NORMETOList.Remove<IUserListItem>(itemList, item);
+            ValneVo.Remove<IUserListItem>(itemList, item);
             if (itemList != displayItemList)
-                NORMETOList.Remove<IUserListItem>(displayItemList, item);
+                ValneVo.Remove<IUserListItem>(displayItemList, item);
             if (uiSettings.delete != null)
                 uiSettings.delete(item);
         }
@@ -362,15 +361,15 @@ namespace normeto.libs
             //insert into list
             if (e.itemAction.Value.Equals(UserListItemEdit.ItemAction.Added))
             {
-                NORMETOList.Add<IUserListItem>(ref itemList, e.item);
+                ValneVo.Add<IUserListItem>(ref itemList, e.item);
                 if (itemList != displayItemList)
-                    NORMETOList.Add<IUserListItem>(ref displayItemList, e.item);
+                    ValneVo.Add<IUserListItem>(ref displayItemList, e.item);
             }
             else if (e.itemAction.Value.Equals(UserListItemEdit.ItemAction.Selected))
             {
-                NORMETOList.AddValuesFromOther<IUserListItem>(ref itemList, e.itemList);
+                ValneVo.AddValuesFromOther<IUserListItem>(ref itemList, e.itemList);
                 if (itemList != displayItemList)
-                    NORMETOList.AddValuesFromOther<IUserListItem>(ref displayItemList, e.itemList);
+                    ValneVo.AddValuesFromOther<IUserListItem>(ref displayItemList, e.itemList);
             }
             reloadItemLV();
             // Edited fires for Added, Edited and Deleted but not for None or Selected, with null

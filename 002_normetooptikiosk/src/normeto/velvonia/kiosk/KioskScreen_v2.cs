@@ -13,7 +13,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace normeto.velvonia.kiosk
+namespace normeto.opti.kiosk
 {
     public partial class KioskScreen_v2:Form
     {
@@ -260,7 +260,7 @@ namespace normeto.velvonia.kiosk
                             {
                                 // Base64 output holds only letters, digits, '+', '/' and '=', so
                                 // the JSON can sit inside the xml value without escaping.
-                                string compiledxml = Convert.ToBase64String(Encoding.ASCII.GetBytes(normeto.velvonia.utilities.Utilities.obj2json(medCompList[p])));
+                                string compiledxml = Convert.ToBase64String(Encoding.ASCII.GetBytes(normeto.opti.utilities.Utilities.obj2json(medCompList[p])));
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "medCompXML", compiledxml);
                             }
 
@@ -268,7 +268,7 @@ namespace normeto.velvonia.kiosk
                             if (authUserDT[p] != null)
                             {
                                 string toAdd = Convert.ToBase64String(Encoding.ASCII.GetBytes(
-                                    normeto.velvonia.utilities.Utilities.getDataTableDataString(authUserDT[p])));
+                                    normeto.opti.utilities.Utilities.getDataTableDataString(authUserDT[p])));
                                 patXMLextra = normeto.libs.CNIcomponent.updateXML(patXMLextra, "authUserXML", toAdd);
                             }
                             
@@ -296,7 +296,7 @@ namespace normeto.velvonia.kiosk
                                     // Names are 17 digits with the day first, so sorting the file
                                     // names as text does not sort them by time.
                                     File.WriteAllText(sharedFolderPath + @"\" + DateTime.Now.ToString("ddMMyyyyHHmmssfff") + ".kioskinfo",
-                                        normeto.libs.NORMETOAdmin.encrypt(normeto.velvonia.utilities.Utilities.obj2json(toStore))); // makes file named <dd><mm><yyyy><hh><mm><ss><fff>.kioskinfo
+                                        normeto.libs.NORMETOAdmin.encrypt(normeto.opti.utilities.Utilities.obj2json(toStore))); // makes file named <dd><mm><yyyy><hh><mm><ss><fff>.kioskinfo
                                 }
                                 else
                                 {
@@ -330,7 +330,7 @@ namespace normeto.velvonia.kiosk
 
                             if (authUserDT[p] != null)
                             {
-                                admin.set(ref err, normeto.libs.KioskAdminRequests.SET_PATIENTS_AUTH_USERS, currentPat.acctid, new string[] { normeto.velvonia.utilities.Utilities.getDataTableDataString(authUserDT[p]) });
+                                admin.set(ref err, normeto.libs.KioskAdminRequests.SET_PATIENTS_AUTH_USERS, currentPat.acctid, new string[] { normeto.opti.utilities.Utilities.getDataTableDataString(authUserDT[p]) });
                             }
 
                             // Every matching appointment is signed in, not only the first.

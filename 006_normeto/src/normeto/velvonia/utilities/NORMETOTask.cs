@@ -9,7 +9,7 @@ using System.Diagnostics;
 
 using VelteRix;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     public class NORMETOTask : IDisposable
     {
@@ -112,7 +112,7 @@ namespace normeto.velvonia.utilities
             {
                 lock (runningTaskDataList_lockObj)
                 {
-                    if(NORMETOList.NotNullOrEmpty(runningTaskDataList))
+                    if(ValneVo.NotNullOrEmpty(runningTaskDataList))
                     {
                         foreach (NORMETOTaskData runningTaskData in runningTaskDataList)
                             ThreadWrapper.cancel(runningTaskData.threadWrap, false);
@@ -136,7 +136,7 @@ namespace normeto.velvonia.utilities
                 data.threadWrap = threadWrap;
                 lock (runningTaskDataList_lockObj)
                 {
-                    NORMETOList.Add(ref runningTaskDataList, data);
+                    ValneVo.Add(ref runningTaskDataList, data);
                 }
 
                 this.run(data);
@@ -166,7 +166,7 @@ namespace normeto.velvonia.utilities
                 asyncThreadWrap.id = Interlocked.Increment(ref idCount);
                 lock (runningTaskDataList_lockObj)
                 {
-                    NORMETOList.Add(ref runningTaskDataList, data);
+                    ValneVo.Add(ref runningTaskDataList, data);
                 }
                 Interlocked.Increment(ref totalTaskCount);
 
@@ -188,11 +188,11 @@ namespace normeto.velvonia.utilities
                 if(waitForResult)
                 {
                     List<WaitHandle> waitHandleList = null;
-                    NORMETOList.Add(ref waitHandleList, asyncThreadWrap.waitForResult_waitHandle);
+                    ValneVo.Add(ref waitHandleList, asyncThreadWrap.waitForResult_waitHandle);
                     // The parent's cancel handle is waited on too, so cancelling the parent
                     // releases this wait.
                     if(asyncThreadWrap.parentThreadBwWrap != null)
-                        NORMETOList.Add(ref waitHandleList, asyncThreadWrap.parentThreadBwWrap.cancelWaitHandle);
+                        ValneVo.Add(ref waitHandleList, asyncThreadWrap.parentThreadBwWrap.cancelWaitHandle);
                     NORMETOWaitHandle.WaitAny(waitHandleList);
                 }
             }
@@ -386,8 +386,8 @@ namespace normeto.velvonia.utilities
             if(item != null && waitForResult)
             {
                 List<WaitHandle> waitHandleList = null;
-                NORMETOList.Add(ref waitHandleList, item.waitForResult_waitHandle);
-                NORMETOList.Add(ref waitHandleList, cancelWaitHandle);
+                ValneVo.Add(ref waitHandleList, item.waitForResult_waitHandle);
+                ValneVo.Add(ref waitHandleList, cancelWaitHandle);
 
                 NORMETOWaitHandle.WaitAny(waitHandleList);
             }
@@ -461,7 +461,7 @@ namespace normeto.velvonia.utilities
                 {
                     lock (runningTaskDataList_lockObj)
                     {
-                        NORMETOList.RemoveReference(runningTaskDataList, wrap);
+                        ValneVo.RemoveReference(runningTaskDataList, wrap);
                     }
                 }
             }
@@ -627,10 +627,10 @@ namespace normeto.velvonia.utilities
                 {
                     // The list is copied under the lock and scanned outside it, so runComplete on
                     // worker threads can still take the lock and remove entries.
-                    _runningTaskDataList = NORMETOList.getNewList(runningTaskDataList);
+                    _runningTaskDataList = ValneVo.getNewList(runningTaskDataList);
                 }
 
-                if (NORMETOList.NotNullOrEmpty(_runningTaskDataList) == false)
+                if (ValneVo.NotNullOrEmpty(_runningTaskDataList) == false)
                     return false;
 
                 int count = 0;
@@ -665,7 +665,7 @@ namespace normeto.velvonia.utilities
             {
                 // This waits on a copy outside the lock. Waiting while holding it would block
                 // runComplete in the tasks being waited for.
-                _runningTaskDataList = NORMETOList.getNewList(runningTaskDataList);
+                _runningTaskDataList = ValneVo.getNewList(runningTaskDataList);
             }
 
             for (int i = 0; i < _runningTaskDataList.Count; i++)
@@ -803,7 +803,7 @@ namespace normeto.velvonia.utilities
                             NORMETOTaskData currRunningTaskData = runningTaskDataArr[i];
 
                             ThreadWrapper.cancel(currRunningTaskData.threadWrap, false);
-                            NORMETOList.Add(ref wraps, currRunningTaskData.threadWrap);
+                            ValneVo.Add(ref wraps, currRunningTaskData.threadWrap);
                         }
                     }
                 }
@@ -811,12 +811,12 @@ namespace normeto.velvonia.utilities
                 {
                     lock (runningTaskDataList_lockObj)
                     {
-                        if (NORMETOList.NotNullOrEmpty(runningTaskDataList))
+                        if (ValneVo.NotNullOrEmpty(runningTaskDataList))
                         {
                             foreach (NORMETOTaskData runningTaskData in runningTaskDataList)
                             {
                                 ThreadWrapper.cancel(runningTaskData.threadWrap, false);
-                                NORMETOList.Add(ref wraps, runningTaskData.threadWrap);
+                                ValneVo.Add(ref wraps, runningTaskData.threadWrap);
                             }
                         }
                     }

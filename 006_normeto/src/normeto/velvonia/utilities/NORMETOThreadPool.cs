@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// Runs tasks on a fixed array of worker threads, one private queue per worker. Unless
@@ -173,7 +173,7 @@ namespace normeto.velvonia.utilities
             lock (waitHandleList_lockObj)
             {
                 // Handles added here are awaited on application exit before the pool stops.
-                NORMETOList.Add(ref waitHandleList, waitHandle);
+                ValneVo.Add(ref waitHandleList, waitHandle);
             }
         }
         #endregion #### addWaitHandle ####
@@ -202,9 +202,9 @@ namespace normeto.velvonia.utilities
             {
                 // The list is copied under the lock and waited on outside it, so addWaitHandle is
                 // not blocked during the waits.
-                waitHandleList_tmp = NORMETOList.getNewList(waitHandleList);
+                waitHandleList_tmp = ValneVo.getNewList(waitHandleList);
             }
-            if (NORMETOList.NotNullOrEmpty(waitHandleList_tmp))
+            if (ValneVo.NotNullOrEmpty(waitHandleList_tmp))
             {
                 NORMETOLog.printToLog((!String.IsNullOrEmpty(name) ? name + " - " : String.Empty) + NORMETOStackTrace.getTypeAndMethodStr(true) + "waiting on " + waitHandleList_tmp.Count.ToString() + " wait handles");
                 foreach (ManualResetEvent waitHandle in waitHandleList_tmp)
@@ -314,7 +314,7 @@ namespace normeto.velvonia.utilities
             lock (runningThreadIdList)
             {
                 // -1 is passed as the not-found result, and a match is any other index.
-                return !(NORMETOList.SearchList_GetFirstMatching(threadId, runningThreadIdList, NORMETOInt.CompareNormal(), -1) == -1);
+                return !(ValneVo.SearchList_GetFirstMatching(threadId, runningThreadIdList, NORMETOInt.CompareNormal(), -1) == -1);
             }
         }
         #endregion #### threadIsInThisThreadPool ####
@@ -329,7 +329,7 @@ namespace normeto.velvonia.utilities
                 // inside the pool.
                 lock (runningThreadIdList)
                 {
-                    NORMETOList.InsertIntoSortedList(ref runningThreadIdList, Thread.CurrentThread.ManagedThreadId, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList(ref runningThreadIdList, Thread.CurrentThread.ManagedThreadId, NORMETOInt.CompareNormal());
                 }
                 try
                 {
@@ -417,14 +417,14 @@ namespace normeto.velvonia.utilities
                     {
                         lock (threadWrapList)
                         {
-                            NORMETOList.RemoveReference(threadWrapList, threadWrap);
+                            ValneVo.RemoveReference(threadWrapList, threadWrap);
                         }
                     }
                     // Removes the id even after a failure, so a later thread that reuses the id is
                     // not taken as a pool thread.
                     lock (runningThreadIdList)
                     {
-                        NORMETOList.RemoveAllMatching(Thread.CurrentThread.ManagedThreadId, runningThreadIdList, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching(Thread.CurrentThread.ManagedThreadId, runningThreadIdList, NORMETOInt.CompareNormal());
                     }
                 }
             }
@@ -484,7 +484,7 @@ namespace normeto.velvonia.utilities
                         {
                             ThreadWrapper bw = threadWrapArr[i];
                             if (getWaitHandles && enable_threadQueueCountDown && bw.countDown != null)
-                                NORMETOList.Add(ref waitHandleList, bw.countDown.done);
+                                ValneVo.Add(ref waitHandleList, bw.countDown.done);
                             lock (bw.signalEnqueue_lockObj)
                             {
                                 // Forced stop drops pending tasks, so the stop item below is the
@@ -528,13 +528,13 @@ namespace normeto.velvonia.utilities
                     // list meanwhile, so it is locked while walked.
                     lock (threadWrapList)
                     {
-                        if (NORMETOList.NotNullOrEmpty(threadWrapList))
+                        if (ValneVo.NotNullOrEmpty(threadWrapList))
                         {
                             for (int i = 0; i < threadWrapList.Count; i++)
                             {
                                 ThreadWrapper bw = threadWrapList[i];
                                 if (getWaitHandles && enable_threadQueueCountDown && bw.countDown != null)
-                                    NORMETOList.Add(ref waitHandleList, bw.countDown.done);
+                                    ValneVo.Add(ref waitHandleList, bw.countDown.done);
                                 lock (bw.signalEnqueue_lockObj)
                                 {
                                     if (force)

@@ -1,10 +1,9 @@
-using normeto.velvonia.userInter;
 using VelteRix;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// Cancels a set of workers on a task thread, waits for their countdowns, then raises eh.
@@ -37,16 +36,16 @@ namespace normeto.velvonia.utilities
             try
             {
                 List<CountDown_ThreadSafe> countDownList = null;
-                if (!NORMETOList.NotNullOrEmpty(bwWrapList))
+                if (!ValneVo.NotNullOrEmpty(bwWrapList))
                     return;
                 // Every worker is cancelled before any wait, so they all wind down at the same
                 // time.
                 foreach (ThreadWrapper bwWrap in bwWrapList)
                 {
-                    NORMETOList.AddReference(ref countDownList, bwWrap.countDown);
+                    ValneVo.AddReference(ref countDownList, bwWrap.countDown);
                     bwWrap.cancel(false);
                 }
-                if (NORMETOList.NotNullOrEmpty(countDownList))
+                if (ValneVo.NotNullOrEmpty(countDownList))
                 {
                     foreach (CountDown_ThreadSafe countDown in countDownList)
                         countDown.Wait();

@@ -1,15 +1,12 @@
 using normeto.libs;
-using normeto.opti.abb;
 using normeto.opti.allscript;
 using normeto.opti.codesafe;
-using normeto.opti.e_dr;
 using normeto.opti.printing;
 using normeto.opti.utilities;
 using System;
 using System.IO;
 using System.Web;
 using System.Windows.Forms;
-using normeto.libs.Logging;
 using normeto.libs.Interfaces;
 
 namespace normeto.opti.easyappt {

@@ -24,7 +24,7 @@ namespace normeto.opti.utilities
 
         public int Count
         {
-            get { return NORMETOList.getCount(list); }
+            get { return ValneVo.getCount(list); }
         }
 
         /// <summary>
@@ -44,7 +44,7 @@ namespace normeto.opti.utilities
 
         public bool NotNullOrEmpty()
         {
-            return NORMETOList.NotNullOrEmpty(this.list);
+            return ValneVo.NotNullOrEmpty(this.list);
         }
 
         public void Clear()
@@ -59,18 +59,18 @@ namespace normeto.opti.utilities
         /// </summary>
         public T getAndRemoveFirst()
         {
-            T item = NORMETOList.getValueAtIndex(this.list, 0);
+            T item = ValneVo.getValueAtIndex(this.list, 0);
             if (item == null)
                 return item;
 
-            NORMETOList.RemoveAt(this.list, 0);
+            ValneVo.RemoveAt(this.list, 0);
             this.count_incomplete--;
             return item;
         }
 
         public bool Add(T item)
         {
-            bool value = NORMETOList.Add(ref this.list, item);
+            bool value = ValneVo.Add(ref this.list, item);
             if (value)
                 this.count_incomplete++;
             return value;
@@ -82,7 +82,7 @@ namespace normeto.opti.utilities
         /// </summary>
         public bool Insert(T item, int index)
         {
-            bool value = NORMETOList.Insert<T>(ref list, item, index);
+            bool value = ValneVo.Insert<T>(ref list, item, index);
             if (value)
                 this.count_incomplete++;
             return value;
@@ -101,7 +101,7 @@ namespace normeto.opti.utilities
             if (ThreadWrapper.cancelled(bwWrap) || item == null || comparer == null)
                 return false;
 
-            bool value = NORMETOList.InsertIntoSortedList(ref list, item, index, comparer, insertMatching, emptyValue, bwWrap);
+            bool value = ValneVo.InsertIntoSortedList(ref list, item, index, comparer, insertMatching, emptyValue, bwWrap);
             if (value)
                 this.count_incomplete++;
             return value;
@@ -115,7 +115,7 @@ namespace normeto.opti.utilities
             if (ThreadWrapper.cancelled(bwWrap) || searchCriteria == null || comparer == null)
                 return default(T);
 
-            return NORMETOList.SearchList_GetFirstMatching(searchCriteria, this.list, comparer, bwWrap);
+            return ValneVo.SearchList_GetFirstMatching(searchCriteria, this.list, comparer, bwWrap);
         }
 
         // Returns List matching search criteria
@@ -126,12 +126,12 @@ namespace normeto.opti.utilities
                 return null;
 
             // The overload used passes sorted as true, so no sort is done.
-            return NORMETOList.SearchList_GetAllMatching(searchCriteria, this.list, comparer, bwWrap);
+            return ValneVo.SearchList_GetAllMatching(searchCriteria, this.list, comparer, bwWrap);
         }
 
         public List<T> ToList()
         {
-            return NORMETOList.getNewList(this.list);
+            return ValneVo.getNewList(this.list);
         }
     }
 }

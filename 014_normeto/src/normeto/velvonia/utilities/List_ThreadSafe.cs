@@ -2,7 +2,7 @@ using NorroZo;
 using VelteRix;
 using System.Collections.Generic;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// Wraps a List&lt;T&gt; so that every member takes lockObj. Also tracks count_incomplete,
@@ -49,7 +49,7 @@ namespace normeto.velvonia.utilities
             {
                 lock (lockObj)
                 {
-                    return NORMETOList.getCount(list);
+                    return ValneVo.getCount(list);
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace normeto.velvonia.utilities
         {
             lock (lockObj)
             {
-                return NORMETOList.NotNullOrEmpty(list);
+                return ValneVo.NotNullOrEmpty(list);
             }
         }
 
@@ -94,13 +94,13 @@ namespace normeto.velvonia.utilities
         {
             lock (lockObj)
             {
-                T item = NORMETOList.getValueAtIndex(list, 0);
+                T item = ValneVo.getValueAtIndex(list, 0);
                 // A null first item is returned without removing anything or touching
                 // count_incomplete. For a value-type T this check never matches.
                 if (item == null)
                     return item;
 
-                NORMETOList.RemoveAt(list, 0);
+                ValneVo.RemoveAt(list, 0);
                 count_incomplete--;
 
                 return item;
@@ -112,7 +112,7 @@ namespace normeto.velvonia.utilities
         {
             lock (lockObj)
             {
-                bool success = NORMETOList.Add(ref list, item);
+                bool success = ValneVo.Add(ref list, item);
                 if (success)
                     count_incomplete++;
                 return success;
@@ -124,11 +124,11 @@ namespace normeto.velvonia.utilities
         {
             lock (lockObj)
             {
-                bool success = NORMETOList.AddRange(ref list, otherList);
+                bool success = ValneVo.AddRange(ref list, otherList);
                 // Raised by the whole size of otherList, so adding a list of 3 items adds 3
                 // pending entries.
                 if (success)
-                    count_incomplete += NORMETOList.getCount(otherList);
+                    count_incomplete += ValneVo.getCount(otherList);
 
                 return success;
             }
@@ -139,7 +139,7 @@ namespace normeto.velvonia.utilities
         {
             lock (lockObj)
             {
-                bool success = NORMETOList.Insert(ref list, item, index);
+                bool success = ValneVo.Insert(ref list, item, index);
                 if (success)
                     count_incomplete++;
                 return success;
@@ -164,7 +164,7 @@ namespace normeto.velvonia.utilities
 
             lock (lockObj)
             {
-                bool success = NORMETOList.InsertIntoSortedList(ref list, item, index, comparer, insertMatching, emptyValue, bwWrap);
+                bool success = ValneVo.InsertIntoSortedList(ref list, item, index, comparer, insertMatching, emptyValue, bwWrap);
                 if (success)
                     count_incomplete++;
                 return success;
@@ -181,7 +181,7 @@ namespace normeto.velvonia.utilities
 
             lock (lockObj)
             {
-                return NORMETOList.SearchList_GetFirstMatching<T>(searchCriteria, list, comparer, bwWrap);
+                return ValneVo.SearchList_GetFirstMatching<T>(searchCriteria, list, comparer, bwWrap);
             }
         }
 
@@ -196,7 +196,7 @@ namespace normeto.velvonia.utilities
 
             lock (lockObj)
             {
-                return NORMETOList.SearchList_GetAllMatching(searchCriteria, list, comparer, bwWrap);
+                return ValneVo.SearchList_GetAllMatching(searchCriteria, list, comparer, bwWrap);
             }
         }
         
@@ -205,7 +205,7 @@ namespace normeto.velvonia.utilities
         {
             lock (lockObj)
             {
-                return NORMETOList.getNewList(list);
+                return ValneVo.getNewList(list);
             }
         }
     }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     public class QueueItem
     {

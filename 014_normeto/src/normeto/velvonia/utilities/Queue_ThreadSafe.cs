@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// Bounded FIFO that drops its oldest items once maxSize is reached. Every change to the queue

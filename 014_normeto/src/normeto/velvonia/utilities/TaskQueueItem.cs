@@ -1,6 +1,6 @@
 using System;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
 public class TaskQueueItem : QueueItem, IDisposable
 {

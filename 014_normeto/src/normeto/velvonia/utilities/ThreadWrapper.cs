@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
 public class ThreadWrapper : IDisposable
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
 public class WeakDelegateCollection : IDisposable
 {

@@ -1,4 +1,3 @@
-using NORMETO_Enum;
 using VelteRix;
 using normeto.opti.allscript;
 using normeto.opti.cooldoc;
@@ -9,12 +8,10 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 
-using NORMETO_CQM;
 using normeto.libs.QuickBooks;
 using normeto.opti.uts;
 using normeto.opti.umls.restful;
 using normeto.opti.utilities;
-using NORMETO_SelectableItem;
 using normeto.libs.Update;
 
 using NORMETO_Interface;
@@ -354,7 +351,7 @@ namespace normeto.libs.Services.HIEs.MIPS
 
                 HL7Service upgradeFrom_Hl7Service = null;
                 bool createFromHl7Service = false;
-                if (NORMETOList.NotNullOrEmpty(list))
+                if (ValneVo.NotNullOrEmpty(list))
                 {
                     upgradeFrom_Hl7Service = list[0];
                     // An already active MIPS service means nothing is left to port, so the job

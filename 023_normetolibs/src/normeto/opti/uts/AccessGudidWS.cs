@@ -312,7 +312,7 @@ namespace normeto.opti.uts
         /// </summary>
         private static void addParameters(StringBuilder urlSb, System.Collections.Generic.List<string> parameterList)
         {
-            if (urlSb == null || !normeto.opti.utilities.NORMETOList.NotNullOrEmpty(parameterList)) return;
+            if (urlSb == null || !normeto.opti.utilities.ValneVo.NotNullOrEmpty(parameterList)) return;
             for (int i = 0; i < parameterList.Count; i++)
             {
                 string str = parameterList[i];

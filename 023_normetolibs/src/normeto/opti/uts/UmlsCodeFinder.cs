@@ -115,7 +115,7 @@ namespace normeto.opti.uts
         /// is not in that set, so it is searched only when asked for explicitly.
         /// </summary>
         private static List<normeto.libs.Code> searchUmls(SearchType searchType, string searchText, List<CodeSystems> codeSystems, List<string> restApi_versions) {
-            if (!normeto.opti.utilities.NORMETOList.NotNullOrEmpty(codeSystems) || normeto.opti.utilities.NORMETOList.Contains(codeSystems, CodeSystems.All)) {
+            if (!normeto.opti.utilities.ValneVo.NotNullOrEmpty(codeSystems) || normeto.opti.utilities.ValneVo.Contains(codeSystems, CodeSystems.All)) {
                 codeSystems = new List<CodeSystems>();
                 codeSystems.Add(CodeSystems.ICD10);
                 codeSystems.Add(CodeSystems.ICD9CM);
@@ -203,7 +203,7 @@ namespace normeto.opti.uts
                 break;
             }
 
-            if (normeto.opti.utilities.NORMETOList.NotNullOrEmpty(results))
+            if (normeto.opti.utilities.ValneVo.NotNullOrEmpty(results))
             {
                 for (int j = 0; j < results.Count; j++)
                 {
@@ -225,7 +225,7 @@ namespace normeto.opti.uts
 
                     // The result comes back ordered by code, then description, then system, not in
                     // the order the service returned.
-                    normeto.opti.utilities.NORMETOList.InsertIntoSortedList(ref codes, tempCode, normeto.libs.Code.CompareCodeAndDescAndSystem(), false);
+                    normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref codes, tempCode, normeto.libs.Code.CompareCodeAndDescAndSystem(), false);
                 }
             }
             return codes;

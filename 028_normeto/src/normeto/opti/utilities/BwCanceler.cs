@@ -47,14 +47,14 @@ namespace normeto.opti.utilities
                 // workers that take the same lock can still finish.
                 lock (lockObj)
                 {
-                    if (!NORMETOList.NotNullOrEmpty(bwWrapList)) return;
+                    if (!ValneVo.NotNullOrEmpty(bwWrapList)) return;
                     foreach (BwWrapper bwWrap in bwWrapList)
                     {
-                        NORMETOList.Add(ref whList, bwWrap.CompleteWaitHandle);
+                        ValneVo.Add(ref whList, bwWrap.CompleteWaitHandle);
                         bwWrap.cancel();
                     }
                 }
-                whArr = NORMETOList.ToArray(whList);
+                whArr = ValneVo.ToArray(whList);
                 // WaitAll blocks until every handle is signaled and accepts at most 64 handles. It
                 // runs on a pool thread because waiting on several handles is not supported on an
                 // STA thread such as the UI thread.

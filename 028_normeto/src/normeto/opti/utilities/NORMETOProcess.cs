@@ -109,7 +109,7 @@ namespace normeto.opti.utilities
             {
                 lock (subWaitHandleList_lockObj)
                 {
-                    return NORMETOList.ToArray(subWaitHandleList);
+                    return ValneVo.ToArray(subWaitHandleList);
                 }
             }
             set
@@ -195,7 +195,7 @@ namespace normeto.opti.utilities
             {
                 lock (this.lockObj)
                 {
-                    if (NORMETOList.NotNullOrEmpty(runningWrapList))
+                    if (ValneVo.NotNullOrEmpty(runningWrapList))
                     {
                         foreach (var runningWrap in runningWrapList) BwWrapper.cancel(runningWrap.bwWrap);
                     }
@@ -222,7 +222,7 @@ namespace normeto.opti.utilities
                 wrap.bwWrap = tempBwWrap;
                 lock (this.lockObj)
                 {
-                    NORMETOList.Add(ref runningWrapList, wrap);
+                    ValneVo.Add(ref runningWrapList, wrap);
                 }
                 run(wrap);
                 syncDone(wrap);
@@ -242,7 +242,7 @@ namespace normeto.opti.utilities
                 // that finishes immediately.
                 lock (subWaitHandleList_lockObj)
                 {
-                    NORMETOList.Add(ref subWaitHandleList, waitHandle);
+                    ValneVo.Add(ref subWaitHandleList, waitHandle);
                 }
                 // The id, running-list entry and total count are updated before starting, so the
                 // completion code always finds the item to remove.
@@ -250,7 +250,7 @@ namespace normeto.opti.utilities
                 {
                     bwWrap.Id = idCount;
                     idCount++;
-                    NORMETOList.Add(ref runningWrapList, wrap);
+                    ValneVo.Add(ref runningWrapList, wrap);
                     totalTaskCount++;
                 }
                 if (bwType.Equals(BwWrapper.Type.BackgroundWorker)) startBackgroundWorker(wrap);
@@ -281,12 +281,12 @@ namespace normeto.opti.utilities
             {
                 canceled = true;
                 List<BwWrapper> bwWrapList = null;
-                if (NORMETOList.NotNullOrEmpty(runningWrapList))
+                if (ValneVo.NotNullOrEmpty(runningWrapList))
                 {
                     foreach (var runningWrap in runningWrapList)
                     {
                         BwWrapper.cancel(runningWrap.bwWrap);
-                        NORMETOList.Add(ref bwWrapList, runningWrap.bwWrap);
+                        ValneVo.Add(ref bwWrapList, runningWrap.bwWrap);
                     }
                 }
                 if (eh != null)
@@ -307,9 +307,9 @@ namespace normeto.opti.utilities
             var isBusy = false;
             lock (lockObj)
             {
-                if (NORMETOList.NotNullOrEmpty(runningWrapList))
+                if (ValneVo.NotNullOrEmpty(runningWrapList))
                 {
-                    for (var i = 0; i < NORMETOList.getCount(runningWrapList); i++)
+                    for (var i = 0; i < ValneVo.getCount(runningWrapList); i++)
                     {
                         var wrap = runningWrapList[i].bwWrap;
                         if (wrap.type.Equals(BwWrapper.Type.Thread))
@@ -375,11 +375,11 @@ namespace normeto.opti.utilities
                             wrap.bwWrap.RunWorkerCompletedEventArgs = e;
                             // If removal fails, the throw skips the completed count, the keep list
                             // and both callbacks for this item.
-                            if (!NORMETOList.RemoveReference(runningWrapList, wrap))
+                            if (!ValneVo.RemoveReference(runningWrapList, wrap))
                                 throw new Exception(GetType() + ".bw_RunWorkerCompleted(...): failed to delete runningWrap from runningWrapList");
                         }
                         completedTaskCount++;
-                        if (keepCompleted) NORMETOList.Add(ref completeWrapList, wrap);
+                        if (keepCompleted) ValneVo.Add(ref completeWrapList, wrap);
                     }
                     syncDone(wrap);
                     syncDone2?.Invoke(wrap);
@@ -428,11 +428,11 @@ namespace normeto.opti.utilities
                 //delete
                 if (wrap.bwWrap != null)
                 {
-                    if (!NORMETOList.RemoveReference(runningWrapList, wrap))
+                    if (!ValneVo.RemoveReference(runningWrapList, wrap))
                         throw new Exception(GetType() + ".runComplete_thread(...): failed to delete runningWrap from runningWrapList");
                 }
                 completedTaskCount++;
-                if (keepCompleted) NORMETOList.Add(ref completeWrapList, wrap);
+                if (keepCompleted) ValneVo.Add(ref completeWrapList, wrap);
             }
         }
 
@@ -467,14 +467,14 @@ namespace normeto.opti.utilities
         {
             lock (lockObj)
             {
-                if (!NORMETOList.NotNullOrEmpty(runningWrapList)) return null;
+                if (!ValneVo.NotNullOrEmpty(runningWrapList)) return null;
             }
             List<NORMETOProcessWrapper> list = null;
             lock (lockObj)
             {
-                list = NORMETOList.getNewList(runningWrapList);
+                list = ValneVo.getNewList(runningWrapList);
             }
-            return NORMETOList.CastListToDerived<NORMETOProcessWrapper, T>(list);
+            return ValneVo.CastListToDerived<NORMETOProcessWrapper, T>(list);
         }
 
         #endregion
@@ -485,14 +485,14 @@ namespace normeto.opti.utilities
         {
             lock (lockObj)
             {
-                if (!NORMETOList.NotNullOrEmpty(completeWrapList)) return null;
+                if (!ValneVo.NotNullOrEmpty(completeWrapList)) return null;
             }
             List<NORMETOProcessWrapper> list = null;
             lock (lockObj)
             {
-                list = NORMETOList.getNewList(completeWrapList);
+                list = ValneVo.getNewList(completeWrapList);
             }
-            return NORMETOList.CastListToDerived<NORMETOProcessWrapper, T>(list);
+            return ValneVo.CastListToDerived<NORMETOProcessWrapper, T>(list);
         }
 
         /// <summary>
@@ -501,14 +501,14 @@ namespace normeto.opti.utilities
         /// </summary>
         public void deleteFromCompleteWrapList<T>(List<T> list) where T : NORMETOProcessWrapper
         {
-            if (!NORMETOList.NotNullOrEmpty(list)) return;
+            if (!ValneVo.NotNullOrEmpty(list)) return;
             foreach (var el in list)
             {
                 var complWrap = (NORMETOProcessWrapper) el;
                 lock (lockObj)
                 {
                     //delete
-                    if (!NORMETOList.RemoveReference(completeWrapList, complWrap))
+                    if (!ValneVo.RemoveReference(completeWrapList, complWrap))
                         throw new Exception(
                             GetType() + ".deleteFromCompleteWrapList(...): failed to delete completeWrap from completeWrapList");
                 }
@@ -543,7 +543,7 @@ namespace normeto.opti.utilities
                 //remove processes from wait list
                 lock (subWaitHandleList_lockObj)
                 {
-                    if (NORMETOList.NotNullOrEmpty(subWaitHandleList))
+                    if (ValneVo.NotNullOrEmpty(subWaitHandleList))
                     {
                         // Walking backwards keeps RemoveAt from skipping the next handle.
                         for (var i = subWaitHandleList.Count - 1; i >= 0; i--)
@@ -559,7 +559,7 @@ namespace normeto.opti.utilities
                 if (eachRunningDel != null)
                 {
                     var copy = getRunningWrapListClone<T>();
-                    if (NORMETOList.NotNullOrEmpty(copy))
+                    if (ValneVo.NotNullOrEmpty(copy))
                     {
                         foreach (var runningWrap in copy)
                         {
@@ -567,13 +567,13 @@ namespace normeto.opti.utilities
                             var returnEl = eachRunningDel(wrap, argList, runningWrap);
                             // Results from running and completed items share one list, which is
                             // handed to endDel.
-                            NORMETOList.Add(ref runningWrapRetList, returnEl);
+                            ValneVo.Add(ref runningWrapRetList, returnEl);
                         }
                     }
                 }
                 //get complete and read
                 var completeWrapList = getCompleteWrapListClone<T>();
-                if (NORMETOList.NotNullOrEmpty(completeWrapList))
+                if (ValneVo.NotNullOrEmpty(completeWrapList))
                 {
                     foreach (var complWrap in completeWrapList)
                     {
@@ -588,7 +588,7 @@ namespace normeto.opti.utilities
                         if (eachCompleteDel != null)
                         {
                             var returnEl = eachCompleteDel(wrap, argList, complWrap);
-                            NORMETOList.Add(ref runningWrapRetList, returnEl);
+                            ValneVo.Add(ref runningWrapRetList, returnEl);
                         }
                     }
                 }
@@ -629,7 +629,7 @@ namespace normeto.opti.utilities
                 var subWaitHandleListCount = 0;
                 lock (subWaitHandleList_lockObj)
                 {
-                    subWaitHandleListCount = NORMETOList.getCount(subWaitHandleList);
+                    subWaitHandleListCount = ValneVo.getCount(subWaitHandleList);
                 }
                 if (subWaitHandleListCount > 0)
                 {
@@ -667,7 +667,7 @@ namespace normeto.opti.utilities
                 //remove processes from wait list
                 lock (subWaitHandleList_lockObj)
                 {
-                    if (NORMETOList.NotNullOrEmpty(subWaitHandleList))
+                    if (ValneVo.NotNullOrEmpty(subWaitHandleList))
                     {
                         for (var i = subWaitHandleList.Count - 1; i >= 0; i--)
                         {
@@ -705,7 +705,7 @@ namespace normeto.opti.utilities
                 var subWaitHandleListCount = 0;
                 lock (subWaitHandleList_lockObj)
                 {
-                    subWaitHandleListCount = NORMETOList.getCount(subWaitHandleList);
+                    subWaitHandleListCount = ValneVo.getCount(subWaitHandleList);
                 }
                 if (subWaitHandleListCount > 0)
                 {
@@ -737,7 +737,7 @@ namespace normeto.opti.utilities
         {
             lock (lockObj)
             {
-                return NORMETOList.getCount(runningWrapList);
+                return ValneVo.getCount(runningWrapList);
             }
         }
 
@@ -749,7 +749,7 @@ namespace normeto.opti.utilities
         {
             lock (lockObj)
             {
-                return NORMETOList.getCount(completeWrapList);
+                return ValneVo.getCount(completeWrapList);
             }
         }
 

@@ -43,7 +43,7 @@ namespace normeto.opti.utilities
                         logLines = null;
                         lineCount = 0;
                     }
-                    NORMETOList.Add(ref logLines, text);
+                    ValneVo.Add(ref logLines, text);
                     lineCount++;
                 }
             }

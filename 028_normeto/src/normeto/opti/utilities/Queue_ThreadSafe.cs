@@ -43,7 +43,7 @@ namespace normeto.opti.utilities
         {
             // A null or empty list is ignored. One list is enqueued under one lock, so its items
             // stay contiguous.
-            if (!NORMETOList.NotNullOrEmpty(itemList)) return;
+            if (!ValneVo.NotNullOrEmpty(itemList)) return;
             lock (lockObj)
             {
                 foreach (var item in itemList) queue.Enqueue(item);

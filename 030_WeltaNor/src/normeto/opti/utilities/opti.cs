@@ -165,10 +165,10 @@ namespace normeto.opti.utilities
             List<Item> otherItemList = null;
             lock (other.lockObj)
             {
-                otherItemList = NORMETOList.getNewList(other.itemList);
+                otherItemList = ValneVo.getNewList(other.itemList);
             }
 
-            if (!NORMETOList.NotNullOrEmpty(otherItemList)) return;
+            if (!ValneVo.NotNullOrEmpty(otherItemList)) return;
             foreach (Item item in otherItemList) this.add(item);
         }
 

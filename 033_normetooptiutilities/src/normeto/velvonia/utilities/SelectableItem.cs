@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace normeto.velvonia.utilities {
+namespace normeto.opti.utilities {
 	public partial class SelectableItem : SelectableObject, ICloneable {
 
 		/// <summary>
@@ -16,9 +16,9 @@ namespace normeto.velvonia.utilities {
 					if (!medicalAndPatientReasonCodeSortedList_isInit) {
 						// The merged list holds the medical reasons, then the patient reasons,
 						// until the sort below reorders them by code.
-						NORMETOList.AddRange(ref medicalAndPatientReasonCodeSortedList, getMedicalReasonList());
-						NORMETOList.AddRange(ref medicalAndPatientReasonCodeSortedList, getPatientReasonList());
-						NORMETOList.Sort(ref medicalAndPatientReasonCodeSortedList, CompareCode());
+						ValneVo.AddRange(ref medicalAndPatientReasonCodeSortedList, getMedicalReasonList());
+						ValneVo.AddRange(ref medicalAndPatientReasonCodeSortedList, getPatientReasonList());
+						ValneVo.Sort(ref medicalAndPatientReasonCodeSortedList, CompareCode());
 						medicalAndPatientReasonCodeSortedList_isInit = true;
 					}
 				}
@@ -37,8 +37,8 @@ namespace normeto.velvonia.utilities {
 					if (!medicalAndPatientReasonTextSortedList_isInit) {
 						// Sorts the result of getNewList rather than the code-sorted cache, which
 						// other callers expect to stay in code order.
-						medicalAndPatientReasonTextSortedList = NORMETOList.getNewList(getMedicalAndPatientReasonCodeSortedList());
-						NORMETOList.Sort(ref medicalAndPatientReasonTextSortedList, CompareText());
+						medicalAndPatientReasonTextSortedList = ValneVo.getNewList(getMedicalAndPatientReasonCodeSortedList());
+						ValneVo.Sort(ref medicalAndPatientReasonTextSortedList, CompareText());
 						medicalAndPatientReasonTextSortedList_isInit = true;
 					}
 				}
@@ -54,7 +54,7 @@ namespace normeto.velvonia.utilities {
 			if (!medicalAndPatientReasonTextSortedArr_isInit) {
 				lock (medicalAndPatientReasonTextSortedArr_lockObj) {
 					if (!medicalAndPatientReasonTextSortedArr_isInit) {
-						medicalAndPatientReasonTextSortedArr = NORMETOList.ToArray(getMedicalAndPatientReasonTextSortedList());
+						medicalAndPatientReasonTextSortedArr = ValneVo.ToArray(getMedicalAndPatientReasonTextSortedList());
 						medicalAndPatientReasonTextSortedArr_isInit = true;
 					}
 				}
@@ -66,9 +66,9 @@ namespace normeto.velvonia.utilities {
 			if (!medicalReasonAndPatientDeclinedCodeSortedList_isInit) {
 				lock (medicalReasonAndPatientDeclinedCodeSortedList_lockObj) {
 					if (!medicalReasonAndPatientDeclinedCodeSortedList_isInit) {
-						NORMETOList.AddRange(ref medicalReasonAndPatientDeclinedCodeSortedList, getMedicalReasonList());
-						NORMETOList.AddRange(ref medicalReasonAndPatientDeclinedCodeSortedList, getPatientDeclinedList());
-						NORMETOList.Sort(ref medicalReasonAndPatientDeclinedCodeSortedList, CompareCode());
+						ValneVo.AddRange(ref medicalReasonAndPatientDeclinedCodeSortedList, getMedicalReasonList());
+						ValneVo.AddRange(ref medicalReasonAndPatientDeclinedCodeSortedList, getPatientDeclinedList());
+						ValneVo.Sort(ref medicalReasonAndPatientDeclinedCodeSortedList, CompareCode());
 						medicalReasonAndPatientDeclinedCodeSortedList_isInit = true;
 					}
 				}
@@ -80,8 +80,8 @@ namespace normeto.velvonia.utilities {
 			if (!medicalReasonAndPatientDeclinedTextSortedList_isInit) {
 				lock (medicalReasonAndPatientDeclinedTextSortedList_lockObj) {
 					if (!medicalReasonAndPatientDeclinedTextSortedList_isInit) {
-						medicalReasonAndPatientDeclinedTextSortedList = NORMETOList.getNewList(getMedicalReasonAndPatientDeclinedCodeSortedList());
-						NORMETOList.Sort(ref medicalReasonAndPatientDeclinedTextSortedList, CompareText());
+						medicalReasonAndPatientDeclinedTextSortedList = ValneVo.getNewList(getMedicalReasonAndPatientDeclinedCodeSortedList());
+						ValneVo.Sort(ref medicalReasonAndPatientDeclinedTextSortedList, CompareText());
 						medicalReasonAndPatientDeclinedTextSortedList_isInit = true;
 					}
 				}
@@ -93,7 +93,7 @@ namespace normeto.velvonia.utilities {
 			if (!medicalReasonAndPatientDeclinedTextSortedArr_isInit) {
 				lock (medicalReasonAndPatientDeclinedTextSortedArr_lockObj) {
 					if (!medicalReasonAndPatientDeclinedTextSortedArr_isInit) {
-						medicalReasonAndPatientDeclinedTextSortedArr = NORMETOList.ToArray(getMedicalReasonAndPatientDeclinedTextSortedList());
+						medicalReasonAndPatientDeclinedTextSortedArr = ValneVo.ToArray(getMedicalReasonAndPatientDeclinedTextSortedList());
 						medicalReasonAndPatientDeclinedTextSortedArr_isInit = true;
 					}
 				}
@@ -134,8 +134,8 @@ namespace normeto.velvonia.utilities {
 			if (!patientReasonRefusedCodeSortedList_isInit) {
 				lock (patientReasonRefusedCodeSortedList_lockObj) {
 					if (!patientReasonRefusedCodeSortedList_isInit) {
-						patientReasonRefusedCodeSortedList = NORMETOList.getNewList(getPatientReasonRefusedList());
-						NORMETOList.Sort(ref patientReasonRefusedCodeSortedList, CompareCode());
+						patientReasonRefusedCodeSortedList = ValneVo.getNewList(getPatientReasonRefusedList());
+						ValneVo.Sort(ref patientReasonRefusedCodeSortedList, CompareCode());
 						patientReasonRefusedCodeSortedList_isInit = true;
 					}
 				}
@@ -147,8 +147,8 @@ namespace normeto.velvonia.utilities {
 			if (!patientReasonRefusedDescSortedList_isInit) {
 				lock (patientReasonRefusedDescSortedList_lockObj) {
 					if (!patientReasonRefusedDescSortedList_isInit) {
-						patientReasonRefusedDescSortedList = NORMETOList.getNewList(getPatientReasonRefusedList());
-						NORMETOList.Sort(ref patientReasonRefusedDescSortedList, CompareText());
+						patientReasonRefusedDescSortedList = ValneVo.getNewList(getPatientReasonRefusedList());
+						ValneVo.Sort(ref patientReasonRefusedDescSortedList, CompareText());
 						patientReasonRefusedDescSortedList_isInit = true;
 					}
 				}
@@ -160,7 +160,7 @@ namespace normeto.velvonia.utilities {
 			if (!patientReasonRefusedDescSortedArr_isInit) {
 				lock (patientReasonRefusedDescSortedArr_lockObj) {
 					if (!patientReasonRefusedDescSortedArr_isInit) {
-						patientReasonRefusedDescSortedArr = NORMETOList.ToArray(getPatientReasonRefusedDescSortedList());
+						patientReasonRefusedDescSortedArr = ValneVo.ToArray(getPatientReasonRefusedDescSortedList());
 						patientReasonRefusedDescSortedArr_isInit = true;
 					}
 				}
@@ -211,8 +211,8 @@ namespace normeto.velvonia.utilities {
 			if (!negativeFindingCodeSortedList_isInit) {
 				lock (negativeFindingCodeSortedList_lockObj) {
 					if (!negativeFindingCodeSortedList_isInit) {
-						negativeFindingCodeSortedList = NORMETOList.getNewList(getNegativeFindingList());
-						NORMETOList.Sort(ref negativeFindingCodeSortedList, CompareCode());
+						negativeFindingCodeSortedList = ValneVo.getNewList(getNegativeFindingList());
+						ValneVo.Sort(ref negativeFindingCodeSortedList, CompareCode());
 						negativeFindingCodeSortedList_isInit = true;
 					}
 				}
@@ -224,8 +224,8 @@ namespace normeto.velvonia.utilities {
 			if (!negativeFindingDescSortedList_isInit) {
 				lock (negativeFindingDescSortedList_lockObj) {
 					if (!negativeFindingDescSortedList_isInit) {
-						negativeFindingDescSortedList = NORMETOList.getNewList(getNegativeFindingList());
-						NORMETOList.Sort(ref negativeFindingDescSortedList, CompareText());
+						negativeFindingDescSortedList = ValneVo.getNewList(getNegativeFindingList());
+						ValneVo.Sort(ref negativeFindingDescSortedList, CompareText());
 						negativeFindingDescSortedList_isInit = true;
 					}
 				}
@@ -237,7 +237,7 @@ namespace normeto.velvonia.utilities {
 			if (!negativeFindingDescSortedArr_isInit) {
 				lock (negativeFindingDescSortedArr_lockObj) {
 					if (!negativeFindingDescSortedArr_isInit) {
-						negativeFindingDescSortedArr = NORMETOList.ToArray(getNegativeFindingDescSortedList());
+						negativeFindingDescSortedArr = ValneVo.ToArray(getNegativeFindingDescSortedList());
 						negativeFindingDescSortedArr_isInit = true;
 					}
 				}
@@ -263,8 +263,8 @@ namespace normeto.velvonia.utilities {
 			if (!payerTypeCodeSortedList_isInit) {
 				lock (payerTypeCodeSortedList_lockObj) {
 					if (!payerTypeCodeSortedList_isInit) {
-						payerTypeCodeSortedList = NORMETOList.getNewList(getPayerTypeList());
-						NORMETOList.Sort(ref payerTypeCodeSortedList, CompareCode());
+						payerTypeCodeSortedList = ValneVo.getNewList(getPayerTypeList());
+						ValneVo.Sort(ref payerTypeCodeSortedList, CompareCode());
 						payerTypeCodeSortedList_isInit = true;
 					}
 				}
@@ -276,8 +276,8 @@ namespace normeto.velvonia.utilities {
 			if (!payerTypeDescSortedList_isInit) {
 				lock (payerTypeDescSortedList_lockObj) {
 					if (!payerTypeDescSortedList_isInit) {
-						payerTypeDescSortedList = NORMETOList.getNewList(getPayerTypeList());
-						NORMETOList.Sort(ref payerTypeDescSortedList, CompareText());
+						payerTypeDescSortedList = ValneVo.getNewList(getPayerTypeList());
+						ValneVo.Sort(ref payerTypeDescSortedList, CompareText());
 						payerTypeDescSortedList_isInit = true;
 					}
 				}
@@ -302,7 +302,7 @@ namespace normeto.velvonia.utilities {
 							new SelectableItem("C", "Private Health Insurance"),
 							new SelectableItem("D", "Other"),
 						};
-						NORMETOList.Sort(ref cmsPayerGroupingCodeSortedList, CompareCode());
+						ValneVo.Sort(ref cmsPayerGroupingCodeSortedList, CompareCode());
 						cmsPayerGroupingCodeSortedList_isInit = true;
 					}
 				}
@@ -331,7 +331,7 @@ namespace normeto.velvonia.utilities {
 						// Built from a single read of obvovikAnswer. Later reads of the property
 						// return new arrays that are not tied to this list.
 						obvovikAnswerCodeSortedList = NORMETOArray.ToList(obvovikAnswer, false);
-						NORMETOList.Sort(ref obvovikAnswerCodeSortedList, CompareCode());
+						ValneVo.Sort(ref obvovikAnswerCodeSortedList, CompareCode());
 						obvovikAnswerCodeSortedList_isInit = true;
 					}
 				}
@@ -363,7 +363,7 @@ namespace normeto.velvonia.utilities {
 				lock (obvovikQuestionsCodeSortedList_lockObj) {
 					if (!obvovikQuestionsCodeSortedList_isInit) {
 						obvovikQuestionsCodeSortedList = NORMETOArray.ToList(obvovikQuestions, false);
-						NORMETOList.Sort(ref obvovikQuestionsCodeSortedList, CompareCode());
+						ValneVo.Sort(ref obvovikQuestionsCodeSortedList, CompareCode());
 						obvovikQuestionsCodeSortedList_isInit = true;
 					}
 				}
@@ -401,7 +401,7 @@ namespace normeto.velvonia.utilities {
 						// Sorting by code drops the declared order, which puts UNKNOWN and OTHER
 						// last. They may end up among the other entries.
 						obvovikEthnicityCodeSortedList = NORMETOArray.ToList(obvovikEthnicity, false);
-						NORMETOList.Sort(ref obvovikEthnicityCodeSortedList, CompareCode());
+						ValneVo.Sort(ref obvovikEthnicityCodeSortedList, CompareCode());
 						obvovikEthnicityCodeSortedList_isInit = true;
 					}
 				}

@@ -171,7 +171,7 @@ namespace normeto.opti.utilities
 
             if (mode.Equals(Mode.SelectSingleOption))
             {
-                if (NORMETOList.NotNullOrEmpty(scanError.optionRadioBtnList))
+                if (ValneVo.NotNullOrEmpty(scanError.optionRadioBtnList))
                 {
                     for (int i = 0; i < scanError.optionRadioBtnList.Count; i++)
                     {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Text;
 using System.Threading;
 using VelteRix;
-using normeto.thread;
 
 
 namespace normeto.opti.utilities {
@@ -74,7 +73,7 @@ namespace normeto.opti.utilities {
 			// Every task already in the list is cancelled before the new one is added.
 			if(cancelOther) {
 				lock(runningTaskDataList_lockObj) {
-					if(NORMETOList.NotNullOrEmpty(runningTaskDataList)) {
+					if(ValneVo.NotNullOrEmpty(runningTaskDataList)) {
 						foreach(var taskData in runningTaskDataList) {
 							ThreadWrapper.cancel(taskData.threadWrap, false);
 						}
@@ -94,7 +93,7 @@ namespace normeto.opti.utilities {
         }
         data.threadWrap = t;
         lock(runningTaskDataList_lockObj) {
-          NORMETOList.Add(ref runningTaskDataList, data);
+          ValneVo.Add(ref runningTaskDataList, data);
         }
         run(data);
 				if(data.taskCompleted != null) {
@@ -116,7 +115,7 @@ namespace normeto.opti.utilities {
 				data.threadWrap = t;
         t.id = Interlocked.Increment(ref idCount);
         lock(runningTaskDataList_lockObj) {
-          NORMETOList.Add(ref runningTaskDataList, data);
+          ValneVo.Add(ref runningTaskDataList, data);
         }
 				Interlocked.Increment(ref totalTaskCount);
         TaskQueueItem tqi = new TaskQueueItem();
@@ -134,8 +133,8 @@ namespace normeto.opti.utilities {
 				// whichever comes first.
 				if(waitForResult) {
 					List<WaitHandle> waitHandleList = null;
-					NORMETOList.Add(ref waitHandleList, t.waitForResult_waitHandle);
-					if(t.parentThreadBwWrap != null) { NORMETOList.Add(ref waitHandleList, t.parentThreadBwWrap.cancelWaitHandle); }
+					ValneVo.Add(ref waitHandleList, t.waitForResult_waitHandle);
+					if(t.parentThreadBwWrap != null) { ValneVo.Add(ref waitHandleList, t.parentThreadBwWrap.cancelWaitHandle); }
 					NORMETOWaitHandle.WaitAny(waitHandleList);
 				}
       }
@@ -279,8 +278,8 @@ namespace normeto.opti.utilities {
 			// Waits for this item to be processed or for the instance-wide cancel handle.
 			if(item != null & waitForResult) {
 				List<WaitHandle> waitHandleList = null;
-				NORMETOList.Add(ref waitHandleList, item.waitForResult_waitHandle);
-				NORMETOList.Add(ref waitHandleList, cancelWaitHandle);
+				ValneVo.Add(ref waitHandleList, item.waitForResult_waitHandle);
+				ValneVo.Add(ref waitHandleList, cancelWaitHandle);
 				NORMETOWaitHandle.WaitAny(waitHandleList);
 			}
     }
@@ -321,7 +320,7 @@ namespace normeto.opti.utilities {
         Interlocked.Increment(ref completedTaskCount);
 				if(wrap.threadWrap != null) {
 					lock(runningTaskDataList_lockObj) {
-						NORMETOList.RemoveReference(runningTaskDataList, wrap);
+						ValneVo.RemoveReference(runningTaskDataList, wrap);
 					}
 				}
 			}
@@ -429,9 +428,9 @@ namespace normeto.opti.utilities {
 			} else {
 				List<NORMETOTaskData> newRunningTaskDataList = null;
 				lock(runningTaskDataList_lockObj) {																	//Like QT automatic reentrant, the same thread can access the resource inside.
-					newRunningTaskDataList = NORMETOList.getNewList(runningTaskDataList);
+					newRunningTaskDataList = ValneVo.getNewList(runningTaskDataList);
 				}
-				if(!NORMETOList.NotNullOrEmpty(newRunningTaskDataList)) { return false; }
+				if(!ValneVo.NotNullOrEmpty(newRunningTaskDataList)) { return false; }
 				for(int i = 0; i < newRunningTaskDataList.Count; i++) {
 					NORMETOTaskData data = newRunningTaskDataList[i];
 					ThreadWrapper wrap = data.threadWrap;
@@ -450,7 +449,7 @@ namespace normeto.opti.utilities {
     public void waitUntilComplete() {
       List<NORMETOTaskData> runningTaskDataList_copy = null;
       lock(runningTaskDataList_lockObj) {
-				runningTaskDataList_copy = NORMETOList.getNewList(runningTaskDataList);		//Copy to avoid collection modified exception, 'runningTaskDataList' may get modified during iteration.
+				runningTaskDataList_copy = ValneVo.getNewList(runningTaskDataList);		//Copy to avoid collection modified exception, 'runningTaskDataList' may get modified during iteration.
       }
       // Tasks without a result handle are not waited on.
       for(int i = 0; i < runningTaskDataList_copy.Count; i++) {
@@ -530,15 +529,15 @@ namespace normeto.opti.utilities {
 						for(int i = 0; i < runningTaskDataArr.Length; i++) {
 							NORMETOTaskData data = runningTaskDataArr[i];
 							ThreadWrapper.cancel(data.threadWrap, false);
-							NORMETOList.Add(ref threadWrapList, data.threadWrap);
+							ValneVo.Add(ref threadWrapList, data.threadWrap);
 						}
 					}
 				} else {
 					lock(runningTaskDataList_lockObj) {
-						if(NORMETOList.NotNullOrEmpty(runningTaskDataList)) {
+						if(ValneVo.NotNullOrEmpty(runningTaskDataList)) {
 							foreach(var taskData in runningTaskDataList) {
 								ThreadWrapper.cancel(taskData.threadWrap, false);
-								NORMETOList.Add(ref threadWrapList, taskData.threadWrap);
+								ValneVo.Add(ref threadWrapList, taskData.threadWrap);
 							}
 						}
 					}

@@ -162,7 +162,7 @@ namespace normeto.opti.utilities
         {
             lock(waitHandleList_lockObj)
             {
-                NORMETOList.Add<System.Threading.ManualResetEvent>(ref waitHandleList, waitHandle);
+                ValneVo.Add<System.Threading.ManualResetEvent>(ref waitHandleList, waitHandle);
             }
         }
         bool CurrentDomain_ProcessExit_started = false;
@@ -184,9 +184,9 @@ namespace normeto.opti.utilities
             {
                 // Copied under the lock so the waits below do not hold it and addWaitHandle
                 // callers are not blocked.
-                waitHandleList_copy = NORMETOList.getNewList<System.Threading.ManualResetEvent>(waitHandleList);
+                waitHandleList_copy = ValneVo.getNewList<System.Threading.ManualResetEvent>(waitHandleList);
             }
-            if(NORMETOList.NotNullOrEmpty<System.Threading.ManualResetEvent>(waitHandleList_copy))
+            if(ValneVo.NotNullOrEmpty<System.Threading.ManualResetEvent>(waitHandleList_copy))
             {
                 NORMETOLog.printToLog((!string.IsNullOrEmpty(name) ? name + " - " : string.Empty) + VelteRix.NORMETOStackTrace.getTypeAndMethodStr(true) + "waiting on " + waitHandleList_copy.Count.ToString() + " wait handles");
                 foreach (System.Threading.ManualResetEvent wh in waitHandleList_copy)
@@ -297,7 +297,7 @@ namespace normeto.opti.utilities
         {
             lock(runningThreadIdList)
             {
-                return (NORMETOList.SearchList_GetFirstMatching<int>(threadId, runningThreadIdList, NORMETOInt.CompareNormal(), -1) == -1) ? false : true;
+                return (ValneVo.SearchList_GetFirstMatching<int>(threadId, runningThreadIdList, NORMETOInt.CompareNormal(), -1) == -1) ? false : true;
             }
         }
         /// <summary>
@@ -310,7 +310,7 @@ namespace normeto.opti.utilities
             {
                 lock (runningThreadIdList)
                 {
-                    NORMETOList.InsertIntoSortedList<int>(ref runningThreadIdList, System.Threading.Thread.CurrentThread.ManagedThreadId, NORMETOInt.CompareNormal());
+                    ValneVo.InsertIntoSortedList<int>(ref runningThreadIdList, System.Threading.Thread.CurrentThread.ManagedThreadId, NORMETOInt.CompareNormal());
                 }
                 ThreadWrapper threadWrap = null;
                 try
@@ -388,12 +388,12 @@ namespace normeto.opti.utilities
                     {
                         lock(threadWrapList)
                         {
-                            NORMETOList.RemoveReference<ThreadWrapper>(threadWrapList, threadWrap);
+                            ValneVo.RemoveReference<ThreadWrapper>(threadWrapList, threadWrap);
                         }
                     }
                     lock (runningThreadIdList)
                     {
-                        NORMETOList.RemoveAllMatching<int>(System.Threading.Thread.CurrentThread.ManagedThreadId, runningThreadIdList, NORMETOInt.CompareNormal());
+                        ValneVo.RemoveAllMatching<int>(System.Threading.Thread.CurrentThread.ManagedThreadId, runningThreadIdList, NORMETOInt.CompareNormal());
                     }
                 }
             }
@@ -444,7 +444,7 @@ namespace normeto.opti.utilities
                             ThreadWrapper threadWrap = threadWrapArr[i];
                             if (getWaitHandles && enable_threadQueueCountDown && threadWrap.countDown != null)
                             {
-                                NORMETOList.Add<System.Threading.WaitHandle>(ref waitHandleList, threadWrap.countDown.done);
+                                ValneVo.Add<System.Threading.WaitHandle>(ref waitHandleList, threadWrap.countDown.done);
                             }
                             lock (threadWrap.signalEnqueue_lockObj)
                             {
@@ -488,14 +488,14 @@ namespace normeto.opti.utilities
                     // when they exit.
                     lock (threadWrapList)
                     {
-                        if (NORMETOList.NotNullOrEmpty<ThreadWrapper>(threadWrapList))
+                        if (ValneVo.NotNullOrEmpty<ThreadWrapper>(threadWrapList))
                         {
                             for (int i = 0; i < threadWrapList.Count; i++)
                             {
                                 ThreadWrapper threadWrap = threadWrapList[i];
                                 if (getWaitHandles && enable_threadQueueCountDown && threadWrap.countDown != null)
                                 {
-                                    NORMETOList.Add<System.Threading.WaitHandle>(ref waitHandleList, threadWrap.countDown.done);
+                                    ValneVo.Add<System.Threading.WaitHandle>(ref waitHandleList, threadWrap.countDown.done);
                                 }
                                 lock (threadWrap.signalEnqueue_lockObj)
                                 {

@@ -39,15 +39,15 @@ namespace normeto.opti.utilities
             {
                 List<CountDown_ThreadSafe> countDownWaitList = null;
                 // A null or empty list returns without raising eh.
-                if (!NORMETOList.NotNullOrEmpty<ThreadWrapper>(bwWrapList)) return;
+                if (!ValneVo.NotNullOrEmpty<ThreadWrapper>(bwWrapList)) return;
                 foreach (ThreadWrapper bwWrap in bwWrapList)
                 {
-                    NORMETOList.AddReference<CountDown_ThreadSafe>(ref countDownWaitList, bwWrap.countDown);
+                    ValneVo.AddReference<CountDown_ThreadSafe>(ref countDownWaitList, bwWrap.countDown);
                     // Every worker is told to cancel before any wait begins, so they wind down
                     // together.
                     bwWrap.cancel(false);
                 }
-                if(NORMETOList.NotNullOrEmpty<CountDown_ThreadSafe>(countDownWaitList))
+                if(ValneVo.NotNullOrEmpty<CountDown_ThreadSafe>(countDownWaitList))
                 {
                     foreach(CountDown_ThreadSafe cds in countDownWaitList)
                     {

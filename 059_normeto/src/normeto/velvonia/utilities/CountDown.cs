@@ -3,7 +3,7 @@ using System.Threading;
 
 using VelteRix;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     public class CountDown : IDisposable
     {

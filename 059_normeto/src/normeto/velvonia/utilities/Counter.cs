@@ -1,4 +1,4 @@
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     public class Counter
     {

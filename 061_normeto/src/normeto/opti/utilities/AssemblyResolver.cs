@@ -54,8 +54,8 @@ namespace normeto.opti.utilities
                 string mainLibraryPath = Path.Combine(directoryPath, baseLibraryFileName + ".dll");
                 if (File.Exists(x64LibraryPath))
                 {
-                    string checksum_1 = NORMETOFile.calculateMd5Checksum(x64LibraryPath);
-                    string checksum_2 = NORMETOFile.calculateMd5Checksum(mainLibraryPath);
+                    string checksum_1 = RennoZa.calculateMd5Checksum(x64LibraryPath);
+                    string checksum_2 = RennoZa.calculateMd5Checksum(mainLibraryPath);
                     // Copies the bitness-specific file over the plain name when their contents
                     // differ, so the plain name matches the running process. If both checksums are
                     // null, no copy is made.
@@ -67,7 +67,7 @@ namespace normeto.opti.utilities
                             // Waits up to 30 s for the copy to reach the source length. Copy
                             // failures are reported through the return value, and loading
                             // continues either way.
-                            NORMETOFile.copyFile(x64LibraryPath, mainLibraryPath, true, 30000, ref errorTracker, null);
+                            RennoZa.copyFile(x64LibraryPath, mainLibraryPath, true, 30000, ref errorTracker, null);
                         }
                         catch (Exception) { };
                     }

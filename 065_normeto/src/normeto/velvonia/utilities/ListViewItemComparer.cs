@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// Orders ListView items by one column. Font comes first unless ignored, then a date, then a

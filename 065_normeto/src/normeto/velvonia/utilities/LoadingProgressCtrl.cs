@@ -1,9 +1,8 @@
 using System;
 using System.Windows.Forms;
-using DORSAREN_Utilities;
 using VelteRix;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// Shows a progress bar, a percent label, a keyboard-read-only log and a Cancel button. The
@@ -186,7 +185,7 @@ namespace normeto.velvonia.utilities
             this.loadingProgressBar = new System.Windows.Forms.ProgressBar();
             this.loadingLbl = new System.Windows.Forms.Label();
             this.percentCompleteLbl = new System.Windows.Forms.Label();
-            this.logRtb = new normeto.velvonia.utilities.NORMETORichTextBox();
+            this.logRtb = new normeto.opti.utilities.NORMETORichTextBox();
             this.cancelBtn = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     public class LoadingProgressForm : Form
     {
@@ -72,7 +72,7 @@ namespace normeto.velvonia.utilities
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LoadingProgressForm));
-            this.loadingProgressCtrl = new normeto.velvonia.utilities.LoadingProgressCtrl();
+            this.loadingProgressCtrl = new normeto.opti.utilities.LoadingProgressCtrl();
             this.SuspendLayout();
             // 
             // loadingProgressCtrl

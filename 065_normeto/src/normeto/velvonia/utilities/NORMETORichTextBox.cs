@@ -3,9 +3,8 @@ using System.Windows.Forms;
 using System.Drawing.Printing;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using DORSAREN_Utilities;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// RichTextBox hosted on the RichEdit50W window class, with Print overloads that render a

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     public class NORMETORichTextBox2 : RichTextBox
     {

@@ -1,4 +1,4 @@
-namespace normeto.velvonia.utilities
+namespace normeto.opti.utilities
 {
     /// <summary>
     /// Counts completed actions against a total and forwards each change to an optional progress
