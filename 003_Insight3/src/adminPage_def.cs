@@ -117,7 +117,6 @@ namespace Insight3
 		private Button buttonRefreshEyefinityList;
 		private Panel panelShowVSPSupportButtons;
 		private IContainer components = null;
-		public static string[][] page_values;
 		public adminPage_def(NORMETOAdmin _admin)
 		{
 			normeto.libs.TempLog.addToList(new normeto.libs.TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));

@@ -3084,5 +3084,128 @@ namespace Insight3
 			saveBatchToLoc,
 			visionweb
 		}
+
+        public CLOrderSettings divset;
+
+        public HCFA_data[] batches;
+
+        private Button button13;
+
+        private RadioButton radioDiv;
+
+        private void batchDivOrders()
+        {
+            List<CLRequest> list = new List<CLRequest>();
+            List<List<int>> list2 = new List<List<int>>();
+            for (int i = 0; i < this.listView4.Items.Count; i++)
+            {
+                int num3 = int.Parse(this.listView4.Items[i].SubItems[4].Text);
+                bool flag = false;
+                CLRequest req = this.reqs[num3];
+                for (int j = 0; j < list.Count; j++)
+                {
+                    if (this.DIVcheckAddressAndAddItemsIfFound(list[j], list2[j], req))
+                    {
+                        flag = true;
+                        break;
+                    }
+                }
+                if (!flag)
+                {
+                    list.Add(req);
+                    List<int> list3 = new List<int>();
+                    list3.Add(req.reqid);
+                    list2.Add(list3);
+                }
+            }
+
+            StringBuilder builder = new StringBuilder();
+            for (int k = 0; k < list.Count; k++)
+            {
+                try
+                {
+                    // req is the same CLRequest instance held in reqs, so reassigning its xml
+                    // below also changes the in-memory request until reqs is reloaded.
+                    CLRequest req = list[k];
+                    admin.createCLOrderLog(MedComp.CatalogTypes.Divinity, list[k].xml);
+                    SoftLensOrder service = new SoftLensOrder();
+                    CreateOrderRequest order = NORMETOAdmin.Deserialize<CreateOrderRequest>(req.xml);
+                    // The order number is cleared before sending so the stored value is not
+                    // submitted. On success, the number the service returns is written back into
+                    // the request xml.
+                    order.SoftLensOrder.OrderNumber = "";
+                        CreateOrderResponse resp = service.Create(order);
+                    string response = Utilities.Serialize(resp);
+                    string divid = null;
+                    if ((resp.SoftLensOrder != null) && !string.IsNullOrEmpty(resp.SoftLensOrder.OrderNumber))
+                        divid = resp.SoftLensOrder.OrderNumber;
+                    // Success needs both status 200 and a non-empty returned order number. A 200
+                    // without a number is reported as an error and leaves the requests in the
+                    // batch.
+                    if ((resp.StatusCode == 200) && (divid != null))
+                    {
+                        order.SoftLensOrder.OrderNumber = divid;
+                        req.xml = Utilities.Serialize(order);
+                        for (int m = 0; m < list2[k].Count; m++)
+                        {
+                            this.admin.createCLresp(list2[k][m], divid, "", "SUCCESS", response, this.getLocationID(), CLProduct.ProductType.DivinityOptical);
+                            this.admin.updateCLBatch(list2[k][m], req.xml, CLProduct.ProductType.DivinityOptical);
+                            this.admin.removeFromCLBatch(list2[k][m], CLProduct.ProductType.DivinityOptical);
+                        }
+                    }
+                    else
+                        CustomMessageBox.ShowBox("Error sending data", "Error: " + resp.StatusCode.ToString() + ":" + resp.Message);
+                    // The response is shown for every group, whether it succeeded or not.
+                    new treeview(new string[][]{
+                    new string[]{response,"Message"},
+                    new string[]{response,"SoftLensOrder"}
+                });
+                }
+                catch (Exception exception)
+                {
+                    MessageBox.Show(new StringBuilder().Append("Error:").Append(exception).ToString());
+                }
+            }
+            this.RefreshCL(null, null);
+        }
+
+        private bool EDrCheckAddressAndAddItemsIfFound(CLRequest listr, List<int> reqids, CLRequest req)
+        {
+            edrBatch reqitem = NORMETOAdmin.Deserialize<edrBatch>(req.xml);
+            int reqid = req.reqid;
+            edrBatch ogpMsg = NORMETOAdmin.Deserialize<edrBatch>(listr.xml);
+            if (this.CheckAddr(ogpMsg.order[0].package.shipTo, reqitem.order[0].package.shipTo) && (ogpMsg.order[0].package.requestedShipMethod == reqitem.order[0].package.requestedShipMethod))
+            {
+                List<edrBatchOrderPackageOrderLine> temlinepts = new List<edrBatchOrderPackageOrderLine>();
+
+                if (ogpMsg.order[0].package.orderLine != null)
+                {
+                    temlinepts.AddRange(ogpMsg.order[0].package.orderLine);
+                }
+                if (reqitem.order[0].package.orderLine != null)
+                {
+                    temlinepts.AddRange(reqitem.order[0].package.orderLine);
+                }
+                ogpMsg.order[0].package.orderLine = temlinepts.ToArray();
+                // poLineId is renumbered as text "1".."n" over the combined lines.
+                for (int i = 0; i < ogpMsg.order[0].package.orderLine.Length; i++)
+                    ogpMsg.order[0].package.orderLine[i].poLineId = (i + 1).ToString();
+                listr.xml = NORMETOAdmin.Serialize<edrBatch>(ogpMsg);
+                reqids.Add(reqid);
+                return true;
+            }
+            return false;
+        }
+
+        private void radioDiv_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.radioDiv.Checked)
+                this.RefreshCL();
+        }
+
+        private void button13_Click(object sender, EventArgs e)
+        {
+            EDRBatch_static.download(true);
+        }
 	}
 }

@@ -2287,5 +2287,7 @@ namespace Insight3
                 NORMETOAdmin.Admin.setLocs(cmbLocation, false, false, 1, false);
         }
         #endregion Methods
+
+        private DataGridViewComboBoxColumn dtColPatients;
     }
 }

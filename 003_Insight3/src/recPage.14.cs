@@ -29,7 +29,7 @@ namespace Insight3
 
 	using C = normeto.libs.Ctlr;
 
-	public partial class recPage : mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
+	public partial class recPage : Callaren.mainPage_win, normeto.libs.I_AuditLog_Control, NORMETO_Interface.IRecPage
 	{
 		private Employee[] allemps
 		{

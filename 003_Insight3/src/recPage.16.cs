@@ -13,7 +13,7 @@ namespace Insight3
 	using System.Linq;
 	using CNI_Interface;
 
-    public partial class recPage : mainPage_win, I_AuditLog_Control, IRecPage
+    public partial class recPage : Callaren.mainPage_win, I_AuditLog_Control, IRecPage
 	{
 		public static void genPers(object sender, System.EventArgs e)
 		{

@@ -107,40 +107,8 @@ namespace Insight3
         private int lastStartX;
         private int lastStartY;
 
-        private NORMETOCheckBox mcsCompleteCB;
-        private Panel quickKeyPanel;
-        private Button btnQKAlerts;
-        private Button btnQKRX;
-        private Button btnQKProc;
-        private Button btnQKObs;
-        private Button btnQKExtern;
-        private Button btnQKDrug;
-        private Button btnQKDiag;
-        private Button btnQKTask;
-        private Panel quickPanel2;
-        private CheckBox chkSummaryTab;
-        private Button btnVertexCalc;
-        private Button clearSP;
-        private Button btnClearCL;
-        private RadioButton useEdr;
-        private RadioButton useDiv;
-        private RadioButton clrxGasPerm;
-        private RadioButton oldclrxGasPerm;
-        private Button ImportCLRX1;
-        private Button ImportSPRX1;
-        private Button button12;
-        private DateTimePicker mrEndDateTimePicker;
-        private Label mrStartDateTimeLbl;
-        private Label mrEndDateTimeLbl;
-        private CheckBox mrEndDateTimeCB;
-        private ToolStripMenuItem hidePanelsToolStripMenuItem;
-        private Button btnQKOff;
         private bool useCodeSafe;
-        private RadioButton clrxScleral;
         private int acctid;
-        private System.Windows.Forms.CheckBox checkBox3;
-        private CLOrderPanel clOrderPanel1;
-        private RadioButton useCLX;
 
         /// <summary>
         /// Static, so one value is shared by every recPage in the process. Null is a third state
@@ -155,10 +123,6 @@ namespace Insight3
         private readonly string vwPass;
         #endregion field-dec
 
-        private Label label14;
-        private Button btnQKEmail;
-        private TextBox txtPageTimer;
-        private Button btnNotes;
 
         #region variables
 
@@ -169,10 +133,6 @@ namespace Insight3
 
         private String[][] allergyF9s;
 
-        private Button alphaBold;
-        private Button alphaColor;
-        private Button alphaItalic;
-        private NumericUpDown alphaSize;
 
         /// <summary>
         /// These start as empty strings, not null, so instance methods such as Contains can be
@@ -189,35 +149,10 @@ namespace Insight3
         /// </summary>
         private static bool ascend;
 
-        private Button backColor;
 
         private Billing[] billing;
 
-        private Button btnClRename;
-        private Button btnCreateMedRec;
-        private Button btnSearchInven;
-        private Button btnSpRename;
 
-        private Button button1;
-        private Button button10;
-        private Button button11;
-        private Button btnAddAddendum;
-        private Button button13;
-        private Button btnShiftF8;
-        private Button editBtn;
-        private Button button16;
-        private Button button17;
-        private Button clOrder;
-        private Button button2;
-        private Button button21;
-        private Button button22;
-        private Button button3;
-        private Button button4;
-        private Button button5;
-        private Button button6;
-        private Button button7;
-        private Button button8;
-        private Button button9;
 
         private static System.Drawing.Color c2;
 
@@ -231,8 +166,6 @@ namespace Insight3
         /// </summary>
         private static bool changing;
         private bool changing_bill = false;
-        private CheckBox checkBox1;
-        private CheckBox checkBox2;
         private EventHandler checkDrugAllergyInterHandler;
         private string[][] clmans;
         private string[][] clmats;
@@ -243,20 +176,9 @@ namespace Insight3
 
         private List<TextBox> clod;
         private List<TextBox> clos;
-        private RadioButton clrxRadioBi;
-        private RadioButton clrxRadioMulti;
-        private RadioButton clrxRadioMultiToric;
-        private RadioButton clrxRadioSph;
-        private RadioButton clrxRadioToric;
         private string[][] clseries;
 
         private ContextMenu cm;
-        private ColumnHeader columnHeader1;
-        private ColumnHeader columnHeader2;
-        private ColumnHeader columnHeader3;
-        private ColumnHeader columnHeader4;
-        private ComboBox providerCmbBx;
-        private ComboBox comboBox2;
         private Company company;
 
         private System.ComponentModel.IContainer components;
@@ -318,7 +240,6 @@ namespace Insight3
         /// Nullable DateTime, so null means no date and is kept apart from any real date.
         /// </summary>
         private DateTime? editDate;
-        private Button editRecsHelp;
         public String editSPxml;
         private MenuItem EHR_SettingsMI;
         private string EmailAttachment;
@@ -333,7 +254,6 @@ namespace Insight3
         /// may touch controls directly. A tick is delayed while that thread is busy.
         /// </summary>
         private System.Windows.Forms.Timer everyMin;
-        private Label exampleColor;
         private MenuItem externalData;
 
         private MenuItem clinicalNotesMi;
@@ -349,17 +269,11 @@ namespace Insight3
         private String field_data_enter;
 
         private Field[] fields;
-        private ComboBox fontFamily;
 
         /// <summary>
         /// Static like focusItem. Every open page reads and writes the same GroupBox reference.
         /// </summary>
         private static GroupBox gb;
-        private GroupBox gbCLrx;
-        private GroupBox gbSPrx;
-        private Panel gbUseCLRX;
-        private Button Import_CL;
-        private Button Import_SP;
 
         private List<MenuItem> importMachsMI;
 
@@ -367,32 +281,6 @@ namespace Insight3
 
         private Insurance[] ins;
 
-        private Label label1;
-        private Label label10;
-        private Label label11;
-        private Label label12;
-        private Label label13;
-        private Label label2;
-        private Label label213;
-        private Label label214;
-        private Label label215;
-        private Label label216;
-        private Label label217;
-        private Label label218;
-        private Label label219;
-        private Label label220;
-        private Label label221;
-        private Label label222;
-        private Label label223;
-        private Label label23;
-        private Label label3;
-        private Label label30;
-        private Label label4;
-        private Label label5;
-        private Label label6;
-        private Label label7;
-        private Label label8;
-        private Label label9;
 
         private int lastclindex1;
         private int lastclindex2;
@@ -400,7 +288,6 @@ namespace Insight3
         private List<Control> linkAL;
 
         private List<MachineFieldsMemory> listMachineFieldsMemory;
-        private ListViewRFP listView2;
 
         /// <summary>
         /// The @ prefix is needed because lock is a C# keyword. The field is an ordinary bool.
@@ -410,7 +297,6 @@ namespace Insight3
         /// Static, with the same sharing across every recPage instance.
         /// </summary>
         private static bool mass_move;
-        private ComboBox mrCmbBx;
         private MenuItem menuItem13;
         private MenuItem menuItem14;
         private MenuItem menuItem15;
@@ -428,8 +314,6 @@ namespace Insight3
         private MenuItem menuItem31;
         private RecTabPage[] names;
 
-        private Button NewAppointment;
-        private Button NextAppointment;
         private bool noSave;
         private int numMachines;
         private int oempid;
@@ -438,43 +322,13 @@ namespace Insight3
         private MedComp_FieldInfo_Collection oMcFiColl;
         private int oPrevTabIndex;
         private int old_index;
-        private RadioButton oldclrxBi;
-        private RadioButton oldclrxMulti;
-        private RadioButton oldclrxMultiToric;
-        private RadioButton oldclrxSph;
-        private RadioButton oldclrxToric;
         private string oldeditCLxml;
 
         private normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapMcrxOld;
         private string oldeditSPxml;
 
-        private GroupBox oldgbCL;
-        private GroupBox oldgbSP;
-        private TabControl oldtc_CL;
-        private TabControl oldtc_SP;
         private bool onTop;
 
-        private TextBox op_0;
-        private TextBox op_1;
-        private TextBox op_10;
-        private TextBox op_11;
-        private TextBox op_12;
-        private TextBox op_13;
-        private TextBox op_14;
-        private TextBox op_15;
-        private TextBox op_16;
-        private TextBox op_17;
-        private TextBox op_18;
-        private TextBox op_19;
-        private TextBox op_2;
-        private TextBox op_20;
-        private TextBox op_3;
-        private TextBox op_4;
-        private TextBox op_5;
-        private TextBox op_6;
-        private TextBox op_7;
-        private TextBox op_8;
-        private TextBox op_9;
         private string original_ccr;
         /// <summary>
         /// Static Point fields are shared by all instances. Each write replaces the value every
@@ -483,33 +337,17 @@ namespace Insight3
         private static Point p;
         private static Point p2;
         private FieldPage[] pages;
-        private Panel panel1;
-        private Panel panel2;
-        private Panel panel3;
-        private Panel panel4;
-        private Panel panel5;
-        private Panel panel6;
         private Patient pat;
         /// <summary>
         /// Static counter shared across every recPage instance in the process.
         /// </summary>
         private static int pop_up;
-        private Button PreviousAppointment;
 
         private System.Windows.Forms.MenuItem printToPDFMI;
         private MenuItem printToXPSMI;
         private MenuItem printToPDFHideBlanksMI;
         private MenuItem printToPDFHideBlanksARRAMI;
 
-        private RadioButton radioButton1;
-        private RadioButton radioButton2;
-        private RadioButton radioButton3;
-        private RadioButton radioButton7;
-        private RadioButton radioButton8;
-        private RadioButton radioButton9;
-        private RadioButton rbDrawMode;
-        private RadioButton rbSelectMode;
-        private Button resetTab;
         private bool rfp_changed;
         private recPage_edit rpe;
         private recPage_pres_view rppv;
@@ -520,57 +358,11 @@ namespace Insight3
         private MenuItem selectAllMI;
         private bool show_warning_title;
 
-        private TextBox sp_0;
-        private TextBox sp_1;
-        private TextBox sp_10;
-        private TextBox sp_11;
-        private TextBox sp_12;
-        private TextBox sp_13;
-        private TextBox sp_14;
-        private TextBox sp_15;
-        private TextBox sp_16;
-        private TextBox sp_17;
-        private TextBox sp_18;
-        private TextBox sp_19;
-        private TextBox sp_2;
-        private TextBox sp_20;
-        private TextBox sp_3;
-        private TextBox sp_4;
-        private TextBox sp_5;
-        private TextBox sp_6;
-        private TextBox sp_7;
-        private TextBox sp_8;
-        private TextBox sp_9;
         private string[][] spnotes;
 
         private List<TextBox> spod;
         private List<TextBox> spos;
-        private Button tabBackColor;
-        private TabControl tabControl1;
-        private TabControl tabControl2;
-        private TabPage tabPage1;
-        private TabPage tabPage10;
-        private TabPage tabPage11;
-        private TabPage tabPage12;
-        private TabPage tabPage13;
-        private TabPage tabPage14;
-        private TabPage tabPage2;
-        private TabPage tabPage22;
-        private TabPage tabPage23;
-        private TabPage tabPage3;
-        private TabPage tabPage4;
-        private TabPage tabPage5;
-        private TabPage tabPage6;
-        private TabPage tabPage7;
-        private TabPage tabPage8;
-        private TabControl tcCL;
 
-        public TabControl tcSP;
-        private TextBox textBox1;
-        private TextBox textBox2;
-        private RadioButton radioButton4;
-        private RadioButton radioButton5;
-        private TextBox mrStartDateTimeTB;
         /// <summary>
         /// Static and shared like changing, so it is not a per-page guard.
         /// </summary>
@@ -579,26 +371,13 @@ namespace Insight3
         private string todayDisplayRX;
         private int todayEmpid;
         private string todayTemplateid;
-        private Label top_name;
 
-        private TabPage tp_arra;
 
         private TabPage tp_drug;
-        private TabPage tp_pers;
         private bool updating_med;
-        private RadioButton useABBConcise;
-        private RadioButton useCrystalRX;
         private bool useInventoryForF9s;
         private String userguiid;
 
-        private RadioButton useWIS;
-        private Button reOrderAll;
-        private RadioButton useOGP;
-        private System.Windows.Forms.ContextMenuStrip cmReOrderAll;
-        private System.Windows.Forms.ToolStripMenuItem lineUpFieldsMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem reOrderPageMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem enableGridMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem enableSnapMenuItem;
         private bool waiting_on_prompt = false;
         private List<Billing> currentBillList;
         private List<DiagCode> currentDiagList;
@@ -662,12 +441,7 @@ namespace Insight3
 
         private string sdefs = "";
 
-        /// <summary>
-        /// Nullable bool, so null stays distinct from a stored false.
-        /// </summary>
-        private bool? _rdxinstalled;
 
-        private string _rdxfolder;
 
         private Employee[] _allemps;
 

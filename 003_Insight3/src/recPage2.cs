@@ -19,46 +19,6 @@ namespace Insight3
     {
         #region Member Variables
 
-        private RadioButton useEdr;
-        private RadioButton useDiv;
-        private DateTimePicker mrEndDateTimePicker;
-        private CheckBox mrEndDateTimeCB;
-        private int acctid;
-        private RadioButton useCLX;
-        private Button btnSearchInven;
-        private EventHandler checkDrugAllergyInterHandler;
-        private ComboBox comboBox2;
-        private Company company;
-        private MedComp[] comps;
-        private MedComp[] compsRX;
-        private int currentCLtab;
-        private string drug_med_xml;
-        private int drugnum;
-        public string editCLxml;
-        private DateTime? editDate;
-        public string editSPxml;
-        private int empid;
-        private Field[] fields;
-        private RecTabPage[] names;
-        private bool noSave;
-        private int oempid;
-        private bool onTop;
-        private Panel panel1;
-        private Panel panel2;
-        private Patient pat;
-        private TabControl tabControl1;
-        public TabControl tcSP;
-        private TextBox textBox1;
-        private TextBox mrStartDateTimeTB;
-        private TabPage tp_drug;
-        private bool updating_med;
-        private RadioButton useABBConcise;
-        private RadioButton useCrystalRX;
-        private RadioButton useWIS;
-        private RadioButton useOGP;
-        private bool page_loaded = false;
-        private UploadInfo[] uploadInfo;
-        private int uploadStatus;
 
         #endregion Member Variables
 

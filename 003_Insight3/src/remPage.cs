@@ -2115,5 +2115,25 @@ namespace Insight3
         {
             _calendarDroppedDown = true;
         }
+
+        public static void test() {
+            System.Threading.Thread.Sleep(2000);
+            UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate() {
+                NORMETOAdmin.Admin.loadMainPage(new loadMainEventArgs(Utilities.mwtype.PATIENT, 648459));
+            })
+           );
+        }
+
+        /// <summary>
+        /// The employee label and Clear link follow the combo's vertical position and its
+        /// visibility.
+        /// </summary>
+        private void linkLabelAssignEmp_VisibleChanged(object sender, EventArgs e) {
+            this.lblEmployee.Visible = !this.linkLabelAssignEmp.Visible;
+            this.lblEmployee.Location = new Point(this.lblEmployee.Location.X, this.comboEmployee.Location.Y);
+            this.comboEmployee.Visible = !this.linkLabelAssignEmp.Visible;
+            this.linkLabelClear2.Visible = !this.linkLabelAssignEmp.Visible;
+            this.linkLabelClear2.Location = new Point(this.linkLabelClear2.Location.X, this.comboEmployee.Location.Y);
+        }
     }
 }

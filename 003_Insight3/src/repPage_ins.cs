@@ -2059,5 +2059,7 @@ namespace Insight3
                 this.insBalHelpArr = insBalHelpArr;
             }
         }
+
+		public Insurance[] @in;
     }
 }

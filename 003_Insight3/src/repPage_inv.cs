@@ -3044,5 +3044,10 @@ namespace Insight3 {
                 this.makeVisible = makeVisible;
             }
         }
+
+		private string getFrameInfo(Frame f)
+		{
+			return f.manufacturer + ": " + f.collection + ": " + f.name + ": " + f.color;
+		}
     }
 }

@@ -3142,5 +3142,153 @@ namespace Insight3 {
            }
        }
  
+
+        private CheckBox checkBox4;
+
+        private const string TEXT_NONE = "NONE";
+
+        private void checkBox4_CheckedChanged(object sender, System.EventArgs e) {
+            // The columns and the dashboard range are set up only on the first call; later calls
+            // keep the range moved by the arrow buttons.
+            if (lvDashBoard.Columns.Count == 0) {
+                lvDashBoard.Columns.Add("Category", 200);
+                lvDashBoard.Columns.Add("", 150, HorizontalAlignment.Right);
+                lvDashBoard.Columns.Add("", 150, HorizontalAlignment.Right);
+                lvDashBoard.Columns.Add("% Year Growth", 100, HorizontalAlignment.Right);
+                dashsdate = sday;
+                dashedate = eday;
+            }
+
+            lvDashBoard.Columns[1].Text = NORMETOAdmin.displayDate(dashsdate) + "-" + NORMETOAdmin.displayDate(dashedate);
+            lvDashBoard.Columns[2].Text = "Last Year " + NORMETOAdmin.displayDate(dashsdate.Value.AddYears(-1)) + "-" + NORMETOAdmin.displayDate(dashedate.Value.AddYears(-1));
+            Schedule[] s = null;
+            Schedule[] SYcvs = null;
+            // The report's own appointments are reused when the dashboard range equals the report
+            // range. Any other range, and the year before, is loaded again.
+            if (dashsdate.Value == sday.Value && dashedate.Value == eday) s = schedArr;
+            else {
+                AuditLog_RecordAction.AddWrapper alTest = null;
+                s = admin.getAllScheds(dashsdate, dashedate, 0, 0, ref alTest);
+            }
+            AuditLog_RecordAction.AddWrapper alTest2 = null;
+            SYcvs = admin.getAllScheds(dashsdate.Value.AddYears(-1), dashedate.Value.AddYears(-1), 0, 0, ref alTest2);
+            List<int> iempids = new List<int>();
+            iempids.AddRange(this.getEmployeeID());
+            int locid = this.getLocationID();
+            if (checkBox4.Checked) {
+                lvDashBoard.Items.Clear();
+                if (CrystalGUI.currentVersion == CrystalGUI.Version.DMV) {
+                    int[] vals = new int[Enum.GetNames(typeof(VWFields)).Length];
+                    int[] vals2 = new int[vals.Length];
+                    OrderItemsVW(s, vals);
+                    OrderItemsVW(SYcvs, vals2);
+                    setDashItem(lvDashBoard, "EG (New/Existing)", vals[(int)VWFields.EG], vals2[(int)VWFields.EG], false);
+                    setDashItem(lvDashBoard, "CL (New/Existing)", vals[(int)VWFields.CL], vals2[(int)VWFields.CL], false);
+                    setDashItem(lvDashBoard, "Other (ALL Other Appts w/ Patient)", vals[(int)VWFields.Other], vals2[(int)VWFields.Other], false);
+                    setDashItem(lvDashBoard, "% New Patients ((EG New+CL New)/Total Exams)", vals[(int)VWFields.NewPat], vals[(int)VWFields.CL] + vals[(int)VWFields.EG], vals2[(int)VWFields.NewPat], vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG], false);
+                    setDashItem(lvDashBoard, "% CL Patients ((CL New+Ex)/Total Exams)", vals[(int)VWFields.CL], vals[(int)VWFields.CL] + vals[(int)VWFields.EG], vals2[(int)VWFields.CL], vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG], false);
+                    setDashItem(lvDashBoard, "% Online Booked (Online/Total Exams)", vals[(int)VWFields.Online], vals[(int)VWFields.CL] + vals[(int)VWFields.EG], vals2[(int)VWFields.Online], vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG], false);
+                    setDashItem(lvDashBoard, "% Exams Same Day (Booked Same Day/Total Exams)", vals[(int)VWFields.SameDay], vals[(int)VWFields.CL] + vals[(int)VWFields.EG], vals2[(int)VWFields.SameDay], vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG], false);
+                    setDashItem(lvDashBoard, "% Walk-Ins (Same Day-Online/Total Exams)", vals[(int)VWFields.SameDay] - vals[(int)VWFields.Online], vals[(int)VWFields.CL] + vals[(int)VWFields.EG], vals2[(int)VWFields.SameDay] - vals2[(int)VWFields.Online], vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG], false);
+                    setDashItem(lvDashBoard, "% No Show & Canceled (Missed/(Total Exams + Missed))", vals[(int)VWFields.NoShow], vals[(int)VWFields.CL] + vals[(int)VWFields.EG] + vals[(int)VWFields.NoShow], vals2[(int)VWFields.NoShow], vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG] + vals2[(int)VWFields.NoShow], false);
+                    setDashItem(lvDashBoard, "% Year Out confirmed (Scheduled from Last Year/ Total exams)", vals[(int)VWFields.YearOut], vals[(int)VWFields.CL] + vals[(int)VWFields.EG], vals2[(int)VWFields.YearOut], vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG], false);
+                    // The current column counts patients with a visit from 9 to 15 months after
+                    // the range. The last-year column uses -3 to +3 months, the same offsets
+                    // relative to the range a year back. For sday Jan 1, the windows start Oct 1
+                    // of the same year and Oct 1 of the year before. Both use sday and eday, not
+                    // the dashboard dates.
+                    setDashItem(lvDashBoard, "% Year Out (Scheduled for Next Year/ Total exams)", getNumYearOut(s, sday.Value.AddMonths(9), eday.Value.AddMonths(15), locid, iempids), vals[(int)VWFields.CL] + vals[(int)VWFields.EG], getNumYearOut(SYcvs, sday.Value.AddMonths(-3), eday.Value.AddMonths(3), locid, iempids), vals2[(int)VWFields.CL] + vals2[(int)VWFields.EG], false);
+                } else {
+                    int[] vals = new int[this.schedApptTypes.Length + 1];
+                    int[] vals2 = new int[vals.Length];
+                    int count, count2, newcount, newcount2, onlinecount, onlinecount2, sdcount, sdcount2, walkcount, walkcount2, noshowcount, noshowcount2, lycount, lycount2, nycount, nycount2, patcount, patcount2;
+                    OrderItems(s, vals, out count, out newcount, out onlinecount, out sdcount, out walkcount, out noshowcount, out lycount, out nycount, out patcount);
+                    OrderItems(SYcvs, vals2, out count2, out newcount2, out onlinecount2, out sdcount2, out walkcount2, out noshowcount2, out lycount2, out nycount2, out patcount2);
+                    for (int i = 0; i < vals.Length; i++) {
+                        string text;
+                        if (i == 0) {
+                            text = "NONE";
+                        } else {
+                            text = schedApptTypes[i - 1].text;
+                        }
+                        setDashItem(lvDashBoard, text, vals[i], vals2[i], true);
+                    }
+                    setDashItem(lvDashBoard, "ALL Appointments", count, count2, false);
+                    setDashItem(lvDashBoard, "Online Appointments", onlinecount, onlinecount2, true);
+                    setDashItem(lvDashBoard, "% Online", onlinecount, count, onlinecount2, count2, true);
+                    setDashItem(lvDashBoard, "Same Day", sdcount, sdcount2, false);
+                    setDashItem(lvDashBoard, "Walk-Ins", walkcount, walkcount2, false);
+                    setDashItem(lvDashBoard, "No Shows and Cancels", noshowcount, noshowcount2, false);
+                    setDashItem(lvDashBoard, "Year Out", lycount, lycount2, false);
+                    setDashItem(lvDashBoard, "% Year Out", lycount, count, lycount2, count2, false);
+
+                    setDashItem(lvDashBoard, "% Scheduled next year", getNumYearOut(s, dashsdate, dashedate, locid, iempids), patcount, getNumYearOut(SYcvs, dashsdate, dashedate, locid, iempids), patcount2, false);
+                    // put the dashboard on top, and hide/show/refresh things
+                    lvDashBoard.BringToFront();
+                    lvDashBoard.Visible = btnForwardDash.Visible = btnBackDash.Visible = true;
+                    SendMSWordButt.Visible = button5.Visible = button6.Visible =
+                        FourPatCareButt.Visible = button9.Visible = printLabelsButt.Visible = button3.Visible =
+                        checkReminder.Visible = button4.Visible = button10.Visible = panel1.Visible = chkEmpBook.Visible = lvBook2.Visible = false;
+
+                    // Totals are added after the rows so they cover every category shown.
+                    Utilities.generateTotals(lvDashBoard);
+                }
+            } else {
+                button3_Click(null, null);
+            }
+        }
+
+        private void checkBox5_CheckedChanged(object sender, EventArgs e) {
+            if (chkEmpBook.Checked) {
+                // The booking list is built once and reused on later toggles. The Totals row
+                // covers every appointment with acctid of 2 or more.
+                if (lvBooking.Items.Count == 0) {
+                    List<BookCat> bc = new List<BookCat>();
+                    List<Schedule> totals = new List<Schedule>();
+                    for (int i = 0; i < this.schedArr.Length; i++) {
+                        // Templates and non-patients (acctid 0 and 1) are left out of the booking
+                        // statistics.
+                        if (this.schedArr[i].acctid < 2) continue;
+                        totals.Add(schedArr[i]);
+                        int bkid = getBookingAgent(schedArr[i]);
+                        bool found = false;
+                        foreach (BookCat b in bc)
+                            if (b.bookempid == bkid) {
+                                found = true;
+                                b.addSchedule(schedArr[i]);
+                            }
+                        if (!found)
+                            bc.Add(new BookCat(bkid, schedArr[i]));
+                    }
+
+                    foreach (BookCat b in bc) {
+                        string name = getEmpName(b.bookempid);
+                       
+                        string[] referrals = b.getReferrals();
+                        lvBooking.Items.Add(BookCat.getBookLVItem(name, b.scs));
+                        // Per-referral rows appear only when the booking employee has more than
+                        // one referral value.
+                        if (referrals.Length > 1) {
+                            foreach (string r in referrals) {
+                                string rn = r;
+                                // A referral with a comma as its second character is shown without
+                                // its first two characters, so "3,Web" shows as "Web".
+                                if (!string.IsNullOrEmpty(rn) && rn.Length > 2 && rn[1] == ',')
+                                    rn = r.Substring(2);
+                                lvBooking.Items.Add(BookCat.getBookLVItem("     " + name + " - " + rn, b.getScheds(r)));
+                            }
+                        }
+                    }
+                    lvBooking.Items.Add(BookCat.getBookLVItem("Totals", totals));
+                }
+                lvBooking.Visible = true;
+                lvBooking.BringToFront();
+                SendMSWordButt.Visible = button5.Visible = button6.Visible =
+                        FourPatCareButt.Visible = button9.Visible = printLabelsButt.Visible = button3.Visible =
+                        checkReminder.Visible = button4.Visible = button10.Visible = panel1.Visible = checkBox4.Visible = lvBook2.Visible = false;
+            } else {
+                button3_Click(null, null);
+            }
+        }
     }
 }

@@ -697,5 +697,7 @@ namespace Insight3 {
         private System.ComponentModel.IContainer components = null;
         private Button refreshBtn;
         private CheckBox checkBox1;
+
+	private Frame_Log[] logs;
     }
 }

@@ -1335,5 +1335,7 @@ namespace Insight3 {
             Appied = 6,
             Purchase = 7
         }
+
+		public Employee[] doctors;
     }
 }

@@ -1111,5 +1111,119 @@ namespace Insight3 {
         }
         #endregion
         #endregion
+
+        private normeto.libs.VSPUser vspUser;
+
+        /// <summary>
+        /// Days a stored eligibility result is reused before VSP is queried again. The constructor
+        /// also shows this number to the user.
+        /// </summary>
+        private int searchForBenefitsEverySoManyDays = 14;
+
+        private List<MemberBenefit> eligibleBenefits(Patient p, int index, int locid, out List<AddWrapper> alAddWrapList)
+        {
+            alAddWrapList = null;
+            List<MemberBenefit> memberBenefits = new List<MemberBenefit>();
+
+            // Stored eligibility counts as fresh when its transactionDate is after today minus the
+            // window. With a 14-day window, on the 20th a record from the 7th is reused, and one
+            // from the 6th triggers a new VSP query.
+            DateTime searchDate = DateTime.Today.AddDays(-searchForBenefitsEverySoManyDays);
+            bool newSearch = true;
+
+            AddWrapper cwapEligibility = null;
+            List<MemberBenefit> existing = admin.getEligibility(p.acctid, null, null, true, ref cwapEligibility);
+            foreach (MemberBenefit mb in existing)
+                if (mb.transactionDate > searchDate) { newSearch = false; break; }
+            if (newSearch)
+            {
+                AuditLog_RecordAction all = new AuditLog_RecordAction(p.acctid, null, false, null, null, "patients", 0, null, NORMETOAdmin.DataType.PATIENT, NORMETOAdmin.DataViewType.NONE,
+                    NORMETOAdmin.DataActionType.ELIGIBILITY_CHECK, false, null, null, null);
+                all.subDataTypeList = new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.DEMO });
+                all.description = "Patient Demographics";
+                ValneVo.Add(ref alAddWrapList, new AuditLog_RecordAction.AddWrapper(all));
+
+                // Same slot letter as in doReloadWork, so index 1 reads the group ID from key
+                // "bc".
+                char c = (char)(97 + index);
+
+                string memberID = p.getVspId(index);
+                // The VSP ID is preferred, and the general member ID is used when it is empty.
+                if (String.IsNullOrEmpty(memberID)) memberID = p.getMemberID(index);
+
+                string patientName = p.getName(false, true, ref cwapEligibility);
+                // A missing birthday is sent as DateTime.MinValue.
+                DateTime birthday = p.birthday.GetValueOrDefault();
+
+                string patientGroupID = p.getValue(c + "c");
+                string patientGroupName = "";
+
+                string patientRelation = Utils.convertToVSPRelation(p.getPatientRelation(index));
+                // Y for students, otherwise an empty string.
+                string isStudent = patientRelation.Equals("Student", StringComparison.InvariantCultureIgnoreCase) ? "Y" : String.Empty;
+
+                //do the new Eligibility
+                string user = vspUser.getUser(locid);
+                string password = vspUser.getPassword(locid);
+                string officeID = vspUser.getOfficeID(locid);
+                string officePhone = vspUser.getOfficePh(locid);
+
+                string this_vendorID = admin.vendorID;
+                string this_vendorPass = admin.vendorPass;
+
+                Eligibility el = new Eligibility(user, password, this_vendorID, this_vendorPass);
+                List<MemberBenefit> result = queryVSP(el, patientGroupID, patientGroupName, memberID, officePhone,
+                    officeID, birthday, patientName, patientRelation, isStudent);
+                // Each new result is saved so later runs inside the cache window can skip the VSP
+                // query.
+                foreach (MemberBenefit eli in result)
+                {
+                    admin.saveEligibility(eli, p.acctid);
+                    memberBenefits.Add(eli);
+                }
+            }
+            else
+            {
+                // Reuses the first stored record for this patient instead of querying VSP.
+                MemberBenefit mb = admin.getEligibilityAllData(existing[0].Id, ref alAddWrapList);
+                memberBenefits.Add(mb);
+            }
+            return memberBenefits;
+        }
+
+        private List<MemberBenefit> queryVSP(Eligibility eligibility, string patientGroupID, string patientGroupName, string memberID, string officePhone,
+            string officeID, DateTime birthday, string patientName, string patientRelation, string isStudent)
+        {
+            List<MemberBenefit> memberBenefits = new List<MemberBenefit>();
+            MemberBenefit result = eligibility.checkEligibility(patientGroupID, patientGroupName, memberID, officePhone,
+                    officeID, birthday, patientName, patientRelation, isStudent);
+            // A null result yields an empty list. A result without errors is used as is.
+            if (result == null) return memberBenefits;
+            if (result.Errors == null)
+            {
+                memberBenefits.Add(result);
+                return memberBenefits;
+            }
+            IEnumerator errorEnum = result.Errors.GetEnumerator();
+            while (errorEnum.MoveNext())
+            {
+                Error error = (Error)errorEnum.Current;
+                // For error code 3023, each group listed in the result is queried again by its own
+                // ID and name. Only error-free replies are kept. Any other error leaves the list
+                // empty.
+                if (error.ErrorCode == "3023")
+                {
+                    foreach (Group group in result.Groups)
+                    {
+                        MemberBenefit result2 = eligibility.checkEligibility(group.GroupId, group.GroupName, memberID, officePhone,
+                            officeID, birthday, patientName, patientRelation, isStudent);
+                        if (result2 != null && result2.Errors == null) memberBenefits.Add(result2);
+                    }
+                }
+            }
+            return memberBenefits;
+        }
+
+        private ComboBox comboBox2;
     }
 }

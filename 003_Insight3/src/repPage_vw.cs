@@ -657,5 +657,12 @@ namespace Insight3
             cmbLocation.Enabled = true;
             button3.Enabled = true;
         }
+
+		private void comboBox1_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			clear();
+			ascend = false;
+			columnClick(null, new ColumnClickEventArgs(0));
+		}
 	}
 }

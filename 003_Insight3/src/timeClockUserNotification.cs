@@ -20,6 +20,7 @@ namespace Insight3
 
         private int locid;
         private EmpTimeClock.ListContainer etcTodayListCont;
+        private normeto.libs.EmpTimeClock.ListContainer etcListCont;
         private MainPage.UserStatus userStatus;
         private Employee currEmp;
         private CustomMessageBox customMsgBox;

@@ -435,7 +435,7 @@ namespace Callaren
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(BillingAdd));
-            this.addGB = new normeto.libs.CNIGroupBox();
+            this.addGB = new normeto.libs.NORMETOGroupBox();
             this.closeBtn = new System.Windows.Forms.Button();
             this.modDescCmbBx = new System.Windows.Forms.ComboBox();
             this.modCodeCmbBx = new System.Windows.Forms.ComboBox();
@@ -626,7 +626,7 @@ namespace Callaren
 
         }
 
-        private normeto.libs.CNIGroupBox addGB;
+        private normeto.libs.NORMETOGroupBox addGB;
         private System.Windows.Forms.Button closeBtn;
         private System.Windows.Forms.ComboBox modDescCmbBx;
         private System.Windows.Forms.ComboBox modCodeCmbBx;

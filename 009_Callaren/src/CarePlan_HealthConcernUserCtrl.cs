@@ -49,7 +49,7 @@ namespace Callaren {
 
             procCodeUserCtrl.TitleLblText = "Code:";
             // Code lookups are limited to these two code systems.
-            procCodeUserCtrl.setUmlsCodeSystems(new List<UmlsCodeFinder.CodeSystems>(new UmlsCodeFinder.CodeSystems[] { UmlsCodeFinder.CodeSystems.Snodent, UmlsCodeFinder.CodeSystems.SnoMedCt }));
+            procCodeUserCtrl.setUmlsCodeSystems(new List<UmlsCodeFinder.CodeSystems>(new UmlsCodeFinder.CodeSystems[] { UmlsCodeFinder.CodeSystems.Snodent, UmlsCodeFinder.CodeSystems.SNOMED_CT }));
 
             if (this.r != null) load(this.r);
         }

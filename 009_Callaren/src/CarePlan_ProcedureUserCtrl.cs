@@ -37,7 +37,7 @@ namespace Callaren {
 
             procCodeUserCtrl.TitleLblText = "Code:";
             // Code lookups are limited to SNOMED CT and ICD-10.
-            procCodeUserCtrl.setUmlsCodeSystems(new List<UmlsCodeFinder.CodeSystems> { UmlsCodeFinder.CodeSystems.SNOMEDCT, UmlsCodeFinder.CodeSystems.ICD10 });
+            procCodeUserCtrl.setUmlsCodeSystems(new List<UmlsCodeFinder.CodeSystems> { UmlsCodeFinder.CodeSystems.SNOMED_CT, UmlsCodeFinder.CodeSystems.ICD10 });
 
             if (r != null) load(r);
         }

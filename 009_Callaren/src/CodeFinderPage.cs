@@ -357,7 +357,7 @@ namespace Callaren
                                 foreach (UmlsCodeFinder.CodeSystems codeSystem in this.umlsCodeSystems)
                                 {
                                     bool flag = false;
-                                    if (codeSystem.Equals(UmlsCodeFinder.CodeSystems.RX_NORM))
+                                    if (codeSystem.Equals(UmlsCodeFinder.CodeSystems.RXNORM))
                                         flag = true;
 
                                     if (flag)

@@ -101,7 +101,7 @@ namespace Callaren
             AddWrapper aw = null;
             if (!readOnly)
             {
-                resultList = deviceWrapper.DataHandler.DataHandlerProp.getDeviceList(acctid, true, ref aw);
+                resultList = deviceWrapper.DataHandler.DataHandlerProp.getDeviceList(acctid, true, out aw);
                 // Records a Display audit entry; read-only grids do not log one.
                 convertAndAdd(aw, DataActionType.Display, "Displaying Device in grid");
             }

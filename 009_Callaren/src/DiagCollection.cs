@@ -119,7 +119,7 @@ namespace Callaren
 
             // The string lists are rebuilt from DiagList and sorted so the combo boxes show them
             // in order.
-            DiagCode.getStrings(ValneVo.ToArray<DiagCode>(DiagList), ref diagCodeStrList, ref diagDescStrList);
+            DiagCode.getStrings(ValneVo.ToArray<DiagCode>(DiagList), out diagCodeStrList, out diagDescStrList);
 
             ValneVo.Sort<string>(ref diagCodeStrList, NORMETOString.CompareNormal());
             ValneVo.Sort<string>(ref diagDescStrList, NORMETOString.CompareNormal());

@@ -128,7 +128,7 @@ namespace Callaren {
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
 
             if (!this.readOnly) {
-                diagnosticStudyWrapList = diagnosticStudyWrapper.DataHandler.DataHandlerProp.getDiagnosticStudyList(this.acctid, true, ref auditWrapper);
+                diagnosticStudyWrapList = diagnosticStudyWrapper.DataHandler.DataHandlerProp.getDiagnosticStudyList(this.acctid, true, out auditWrapper);
                 // The read is audited only when the list comes from the data handler; a list
                 // handed in for read-only display is not logged here.
                 AuditLog_RecordAction.convertAndAdd(auditWrapper, NORMETOAdmin.DataActionType.Read, "Displaying Diagnostic Study in grid", null, null);

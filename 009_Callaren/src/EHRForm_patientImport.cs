@@ -93,7 +93,7 @@ namespace Callaren
                 {
 
                     AuditLog_RecordAction.AddWrapper alAddWrap2 = null;
-                    patCurr = new PatientWithInfo(admin.getPatient(acctid, ref alAddWrap2), "current");
+                    patCurr = new PatientWithInfo(admin.getPatient(acctid, out alAddWrap2), "current");
                 }
             }
             catch (Exception)
@@ -322,11 +322,11 @@ namespace Callaren
                     {
                         // Each fetch is logged as a view through the same audit wrapper, once per
                         // list.
-                        diags = admin.getMedRecDiags(pat.acctid, true, true, null, ref alAddWrap);
+                        diags = admin.getMedRecDiags(pat.acctid, true, true, null, out alAddWrap);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
-                        meds = admin.getMedications(pat.acctid, true, true, true, true, false, ref alAddWrap);
+                        meds = admin.getMedications(pat.acctid, true, true, true, true, false, out alAddWrap);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
-                        alrgs = admin.getAllergies(pat.acctid, true, ref alAddWrap);
+                        alrgs = admin.getAllergies(pat.acctid, true, out alAddWrap);
                         AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
                     }
 
@@ -1011,7 +1011,7 @@ namespace Callaren
             int acctid = Int32.Parse((string)sender);
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
 
-            Patient newSearchPatient = admin.getPatient(acctid, ref alAddWrap);
+            Patient newSearchPatient = admin.getPatient(acctid, out alAddWrap);
             if (newSearchPatient != null)
             {
                 // Adding the patient to searchedPats keeps them listed across later reloads,
@@ -1029,7 +1029,7 @@ namespace Callaren
         {
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
 
-            Patient newSearchPatient = admin.getPatient(acctid, ref alAddWrap);
+            Patient newSearchPatient = admin.getPatient(acctid, out alAddWrap);
             if (newSearchPatient != null)
             {
                 

@@ -566,7 +566,7 @@ namespace Callaren {
             // Uses the local patient name when one is found. Otherwise it falls back to acctid,
             // but only when acctid is positive, and else leaves the text empty. A sex of ' ' is
             // treated as not set.
-            if (isbPatient != null) ecpName = isbPatient.getName(ref ecpAlraaw);
+            if (isbPatient != null) ecpName = isbPatient.getName(out ecpAlraaw);
             if (!String.IsNullOrEmpty(ecpName)) msgPatSb.Append(ecpName);
             else if (hl7Rec.acctid > 0) msgPatSb.Append(hl7Rec.acctid);
             if (isbPatient != null) {

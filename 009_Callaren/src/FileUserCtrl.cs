@@ -29,7 +29,7 @@ namespace Callaren
         {
             // Open is enabled only when there are data bytes and a filename. Because of this, the
             // click handler can use fileData.file without a null check.
-            if (fileData != null && CNIArray.NotNullOrEmpty(fileData.data) && fileData.file != null && !string.IsNullOrEmpty(fileData.file.filename))
+            if (fileData != null && NORMETOArray.NotNullOrEmpty(fileData.data) && fileData.file != null && !string.IsNullOrEmpty(fileData.file.filename))
             {
                 containedFileOpenBtn.Enabled = true;
                 containedFileStatusLbl.Text = "Set";

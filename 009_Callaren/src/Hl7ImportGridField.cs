@@ -566,7 +566,7 @@ namespace Callaren
                 string name = "None";
                 if (scw.pat != null)
                 {
-                    name = scw.pat.getName(ref aw);
+                    name = scw.pat.getName(out aw);
 
                     if (string.IsNullOrEmpty(name))
                         name = "Name Unknown";
@@ -667,7 +667,7 @@ namespace Callaren
             dcName = getSortColumnName(dcName);
 
 
-            if (!EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
+            if (!EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable))
                 return;
 
             reloadGridUi();
@@ -697,7 +697,7 @@ namespace Callaren
             if (e.Column == null || e.Row == null)
                 return;
 
-            if (string.IsNullOrEmpty(e.Column.ColumnName) || !CNIArray.NotNullOrEmpty(e.Row.ItemArray))
+            if (string.IsNullOrEmpty(e.Column.ColumnName) || !NORMETOArray.NotNullOrEmpty(e.Row.ItemArray))
                 return;
 
             SchedConfWrap scw = getSchedConfWrap(e.Row);
@@ -885,7 +885,7 @@ namespace Callaren
 
 
             // When the sort reports no change, nothing is recoloured.
-            if (!EvvoNixTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
+            if (!EvvoNixTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable))
                 return;
 
             // Not sure why we need to stop event handlers from being triggered here.. but some of the datarows were getting screwed up after a sort.

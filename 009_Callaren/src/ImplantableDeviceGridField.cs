@@ -150,7 +150,7 @@ namespace Callaren
                     normeto.libs.AuditLog_RecordAction.AddWrapper log = null;
                     // If no file comes back, wrap stays null and the dialog falls through to
                     // adding a new device.
-                    File file = NORMETOAdmin.Admin.getEHRFile(fid, ref log);
+                    File file = NORMETOAdmin.Admin.getEHRFile(fid, out log);
                     if (file != null)
                     {
                         MedRecImplantableDevice skin = 
@@ -204,9 +204,9 @@ namespace Callaren
             this.myTable.Rows.Clear();
 
             normeto.libs.AuditLog_RecordAction.AddWrapper log = null;
-            var wrappers = implantableDeviceWrapper.DataHandler.DataHandlerProp.getImplantableDeviceList(acctid, true, ref log);
+            var wrappers = implantableDeviceWrapper.DataHandler.DataHandlerProp.getImplantableDeviceList(acctid, true, out log);
             // Records in the audit log that these records were displayed.
-            AuditLog_RecordAction.convertAndAdd2(log, NORMETOAdmin.DataActionType.VIEW, "Displaying", "in Grid");
+            AuditLog_RecordAction.convertAndAdd2(log, NORMETOAdmin.DataActionType.View, "Displaying", "in Grid");
             
             if (ValneVo.NotNullOrEmpty(wrappers))
             {
@@ -250,7 +250,7 @@ namespace Callaren
                                 // parts. Example: terms (Name "A", Def "B") and (Name "C", Def "")
                                 // give "A - B - C".
                                 StringBuilder gmdnSb = new StringBuilder();
-                                if (CNIArray.NotNullOrEmpty(wrap.MrImplantableDevice.implantableDevice.lookupResult.gmdnTerms))
+                                if (NORMETOArray.NotNullOrEmpty(wrap.MrImplantableDevice.implantableDevice.lookupResult.gmdnTerms))
                                 {
                                     for (int i = 0; i < wrap.MrImplantableDevice.implantableDevice.lookupResult.gmdnTerms.Length; ++i)
                                     {

@@ -574,7 +574,7 @@ namespace Callaren
 
 				if (scw.pat != null)
 				{
-					pName = scw.pat.getName(ref awwwww4);
+					pName = scw.pat.getName(out awwwww4);
 					if (string.IsNullOrEmpty(pName)) { pName = "Name Unknown"; }
 				}
 				
@@ -666,7 +666,7 @@ namespace Callaren
 		public void sort(string dcName)
 		{
 			dcName = getSortColumnName(dcName);
-			if (EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable) == false) { return; }
+			if (EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable) == false) { return; }
 			reloadGridUi();
 		}
 
@@ -896,7 +896,7 @@ namespace Callaren
 		{
 			string colName = Columns[e.ColumnIndex].DataPropertyName;
 			colName = getSortColumnName(colName);
-			if (EvvoNixTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable) == false) { return; }
+			if (EvvoNixTable.sort(myTable, colName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable) == false) { return; }
 			
 			//sort the list the new sorted way and update the row colors
 			myTable.ColumnChanged -= myTable_ColumnChanged;

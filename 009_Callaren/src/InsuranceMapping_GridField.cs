@@ -533,7 +533,7 @@ namespace Callaren
 				string patName = "None";
 				if (sc.pat != null)
 				{
-					patName = sc.pat.getName(ref awPat);
+					patName = sc.pat.getName(out awPat);
 					if (String.IsNullOrEmpty(patName))
 					{
 						patName = "Name Unknown";
@@ -630,7 +630,7 @@ namespace Callaren
 		{
 			dcName = getSortColumnName(dcName);
 			if (!EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType,
-				ref myTable_lastSortColumnName, ref myTable))
+				ref myTable_lastSortColumnName, out myTable))
 			{
 				return;
 			}
@@ -655,7 +655,7 @@ namespace Callaren
 			{
 				return;
 			}
-			if (!CNIArray.NotNullOrEmpty(e.Row.ItemArray))
+			if (!NORMETOArray.NotNullOrEmpty(e.Row.ItemArray))
 			{
 				return;
 			}
@@ -849,7 +849,7 @@ namespace Callaren
 			current = getSortColumnName(current);
 
 			if (!EvvoNixTable.sort(this.myTable, current, ref this.myTable_lastSortType,
-				ref this.myTable_lastSortColumnName, ref this.myTable))
+				ref this.myTable_lastSortColumnName, out this.myTable))
 			{
 				return;
 			}

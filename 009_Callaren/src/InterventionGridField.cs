@@ -149,7 +149,7 @@ namespace Callaren {
             // Read-only grids show the list passed to the constructor. Otherwise the list is
             // loaded for acctid and the request is written to the audit log.
             if (!readOnly) {
-                recs = interventionWrapper.DataHandler.DataHandlerProp.getInterventionList(acctid, true, ref addAWrapper);
+                recs = interventionWrapper.DataHandler.DataHandlerProp.getInterventionList(acctid, true, out addAWrapper);
                 AuditLog_RecordAction.convertAndAdd(addAWrapper, NORMETOAdmin.DataActionType.Request, "Displaying Procedure in grid", null, null);
             }
             else

@@ -64,8 +64,8 @@ namespace Callaren
 			{
 				// The record starts with DataType.none; the subtype checks below fill in type,
 				// table and description.
-				AuditLog_RecordAction br = new AuditLog_RecordAction(itemizedGroup.acctid, null, false, itemizedGroup.id, null, null, itemizedGroup.sourceTableNumber, null, NORMETOAdmin.DataType.none,
-					NORMETOAdmin.DataViewType.none, NORMETOAdmin.DataActionType.View);
+				AuditLog_RecordAction br = new AuditLog_RecordAction(itemizedGroup.acctid, null, false, itemizedGroup.id, null, null, itemizedGroup.sourceTableNumber, null, NORMETOAdmin.DataType.None,
+					NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View);
 				if(itemizedGroup is OrderGroup)
 				{
 					br.dataType = NORMETOAdmin.DataType.OrderGroup;
@@ -432,12 +432,12 @@ namespace Callaren
 				if(uiSettings.dataType.Equals(Settings.DataType.Order))
 				{
 					AuditLog_RecordAction.AddWrapper arw = null;
-					ehrFileArr = NORMETOAdmin.Admin.getEHRFiles(uiSettings.acctid, 3, ref arw);
+					ehrFileArr = NORMETOAdmin.Admin.getEHRFiles(uiSettings.acctid, 3, out arw);
 					if(!readOnly)
 						AuditLog_RecordAction.convertAndAdd(arw, NORMETOAdmin.DataActionType.View, "Displaying Lab Orders in list");
 
 					//load file data into memory
-					if(CNIArray.NotNullOrEmpty(ehrFileArr))
+					if(NORMETOArray.NotNullOrEmpty(ehrFileArr))
 					{
 						for(int i = 0; i < ehrFileArr.Length; i++)
 						{
@@ -454,12 +454,12 @@ namespace Callaren
 				{
 					AuditLog_RecordAction.AddWrapper arw = null;
 					//not specifying any values because we will only be showing labresults.
-					ehrFileArr = NORMETOAdmin.Admin.getEHRFiles(uiSettings.acctid, 1, ref arw);
+					ehrFileArr = NORMETOAdmin.Admin.getEHRFiles(uiSettings.acctid, 1, out arw);
 					if(!readOnly)
 						AuditLog_RecordAction.convertAndAdd(arw, NORMETOAdmin.DataActionType.View, "Displaying Lab Results in list");
 
 					//load file data into memory
-					if(CNIArray.NotNullOrEmpty(ehrFileArr))
+					if(NORMETOArray.NotNullOrEmpty(ehrFileArr))
 					{
 						for(int i = 0; i < ehrFileArr.Length; i++)
 						{
@@ -470,7 +470,7 @@ namespace Callaren
 						}
 					}
 				}
-				list = CNIArray.ToList(ehrFileArr);
+				list = NORMETOArray.ToList(ehrFileArr);
 				if(ValneVo.NotNullOrEmpty(list))
 				{
 					// Files whose data did not deserialize keep a null obj and are dropped here.
@@ -511,18 +511,18 @@ namespace Callaren
 					errTracker.addStr("Please add items to this group.", true);
 				else
 				{
-					ItemInfo.ItemType itemType = ItemInfo.ItemType.none;
+					ItemInfo.ItemType itemType = ItemInfo.ItemType.None;
 					if(uiSettings.dataType.Equals(Settings.DataType.Order))
 					{
 						if(itemizedGroup == null)
 							itemizedGroup = new OrderGroup();
-						itemType = ItemInfo.ItemType.order;
+						itemType = ItemInfo.ItemType.Order;
 					}
 					else if(uiSettings.dataType.Equals(Settings.DataType.Result))
 					{
 						if(itemizedGroup == null)
 							itemizedGroup = new ResultGroup();
-						itemType = ItemInfo.ItemType.result;
+						itemType = ItemInfo.ItemType.Result;
 					}
 					itemizedGroup.acctid = acctid;
 					itemizedGroup.orderName = nameTB.Text;
@@ -639,7 +639,7 @@ namespace Callaren
 			Patient patient = null;
 			List<AuditLog_RecordAction.AddWrapper> arwList = null;
 			// If the patient lookup fails, the current account id and patient text stay unchanged.
-			if(!NORMETOAdmin.Admin.patientSelectName(ref patient, acctid, ref arwList))
+			if(!NORMETOAdmin.Admin.patientSelectName(out patient, acctid, out arwList))
 				return;
 			if(!readOnly)
 				AuditLog_RecordAction.convertAndAdd(arwList, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }));
@@ -648,7 +648,7 @@ namespace Callaren
 			this.acctid = itemListCtrlItemEdit.editFormSettings.acctid = acctid;
 			AuditLog_RecordAction.AddWrapper arw = null;
 			// For acctid 1234 this shows "(1234) " followed by the patient's name.
-			patientTB.Text = new StringBuilder("(").Append(acctid.ToString()).Append(") ").Append(patient.getName(ref arw)).ToString();
+			patientTB.Text = new StringBuilder("(").Append(acctid.ToString()).Append(") ").Append(patient.getName(out arw)).ToString();
 		}
 
 		private void associatedGroupsLV_DoubleClick(object sender, EventArgs e)
@@ -688,7 +688,7 @@ namespace Callaren
 			AuditLog_RecordAction.AddWrapper arw = null;
 			// Copy and view are both logged on the same wrapper before the file opens, whatever
 			// the readOnly setting.
-			byte[] fileData = NORMETOAdmin.Admin.getPatFile(file, ref arw);
+			byte[] fileData = NORMETOAdmin.Admin.getPatFile(file, out arw);
 			AuditLog_RecordAction.convertAndAdd2(arw, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
 
 			AuditLog_RecordAction.convertAndAdd2(arw, NORMETOAdmin.DataActionType.View, "Opening");

@@ -8,7 +8,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 using normeto.opti.uts;
 using VelteRix;
-using static Callaren.AbeoLibsExtend;
+using RepPageProviderAdd_ALC = Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC;
 using File = normeto.libs.File;
 using Note = normeto.libs.Note;
 

@@ -48,7 +48,7 @@ namespace Callaren
                 {
                     empList = new List<Employee>();
                     Employee[] empArr = NORMETOAdmin.Admin.getAllEmps();
-                    List<Employee> empList_L = CNIArray.ToList<Employee>(empArr, false);
+                    List<Employee> empList_L = NORMETOArray.ToList<Employee>(empArr, false);
                     ValneVo.AddRange<Employee>(ref empList, empList_L);
                 }
                 return empList;
@@ -454,9 +454,9 @@ namespace Callaren
                 return;
 
             AuditLog_RecordAction.AddWrapper addWrapper = null;
-            byte[] fileContents = NORMETOAdmin.Admin.getPatFile(containedFile, ref addWrapper);
+            byte[] fileContents = NORMETOAdmin.Admin.getPatFile(containedFile, out addWrapper);
 
-            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.COPY, "Copying", "for viewing");
+            AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.Copy, "Copying", "for viewing");
             AuditLog_RecordAction.convertAndAdd2(addWrapper, NORMETOAdmin.DataActionType.DOWNLOAD, "Opening", null);
             File.executeFile(containedFile.filename, fileContents, null);
         }

@@ -208,7 +208,7 @@ namespace Callaren
             if(currentTrans == null)
             {
                 currentTrans = new MHSALTransaction();
-                currentTrans.TransID = admin.getCanadaTransNumber(normeto.libs.NORMETOAdmin.CadType.Manitoba);
+                currentTrans.TransID = admin.getCanadaTransNumber(normeto.libs.NORMETOAdmin.CadType.Mhsal);
                 currentTrans.ActionCode = "Add";
                 currentTrans.SubmitterPrefix = submitterPrefix;
 
@@ -337,7 +337,7 @@ namespace Callaren
 
         private void MhsalClaim_Closing(object sender, FormClosingEventArgs e)
         {
-            if (!admin.checkCanadaTransExistsByTransID(normeto.libs.NORMETOAdmin.CadType.Manitoba, currentTrans.TransID))
+            if (!admin.checkCanadaTransExistsByTransID(normeto.libs.NORMETOAdmin.CadType.Mhsal, currentTrans.TransID))
             {
                 // Answering Yes runs the full save path, including field verification.
                 DialogResult result = MessageBox.Show("Would you like to save this Claim?", "Claim Has Not Been Saved", MessageBoxButtons.YesNo);
@@ -349,7 +349,7 @@ namespace Callaren
                 // This branch runs only for a transaction already stored. A new number is drawn
                 // and TransID is parsed back from ClaimNum, so ClaimNum must be all digits and fit
                 // in an int, or int.Parse throws.
-                currentTrans.ClaimNum = MhsalBaseSegment.generateClaimNum(admin.getCanadaTransNumber(normeto.libs.NORMETOAdmin.CadType.Manitoba).ToString());;
+                currentTrans.ClaimNum = MhsalBaseSegment.generateClaimNum(admin.getCanadaTransNumber(normeto.libs.NORMETOAdmin.CadType.Mhsal).ToString());;
                 currentTrans.TransID = int.Parse(currentTrans.ClaimNum);
             }
         }
@@ -461,7 +461,7 @@ namespace Callaren
             normeto.libs.AuditLog_RecordAction.AddWrapper wrapper = null;
             // Acctid is used as the patient id.
             int patientId = currentTrans.Acctid;
-            normeto.libs.Patient p = admin.getPatient(patientId, ref wrapper);
+            normeto.libs.Patient p = admin.getPatient(patientId, out wrapper);
             if (p == null)
             {
                 System.Windows.Forms.MessageBox.Show("Invoice/Patient not found.");
@@ -502,7 +502,7 @@ namespace Callaren
             if (txtVcChanged)
             {
                 normeto.libs.AuditLog_RecordAction.AddWrapper wrapper = null;
-                normeto.libs.Patient p = admin.getPatient(currentTrans.Acctid, ref wrapper);
+                normeto.libs.Patient p = admin.getPatient(currentTrans.Acctid, out wrapper);
                 // The registration number shown is written into the patient's XML under "ac", and
                 // the record is saved.
                 p.xml = normeto.libs.CNIcomponent.updateXML(p.xml, "ac", txtRegistrationNum.Text);
@@ -524,7 +524,7 @@ namespace Callaren
             // This reverses the constructor's mapping, so index 2 is stored as Status value 3.
             // With nothing selected (-1), this stores 0.
             currentTrans.Status = (normeto.libs.hLinkTransaction.TransStatus)(comboStatus.SelectedIndex + 1);
-            if (!admin.saveCanadaTrans(normeto.libs.NORMETOAdmin.CadType.Manitoba, currentTrans, currentTrans.BaseSegmentMHSAL.Locid))
+            if (!admin.saveCanadaTrans(normeto.libs.NORMETOAdmin.CadType.Mhsal, currentTrans, currentTrans.BaseSegmentMHSAL.Locid))
             {
                 return false;
             }

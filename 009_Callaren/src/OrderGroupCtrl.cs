@@ -53,7 +53,7 @@ namespace Callaren
             orderGroupLoad();
             // After a send, the collected error text is shown as the sending report before the UI
             // is re-enabled.
-            if (wrap.task.Equals(ItemizedGroup_TaskData.TaskType.SEND)) {
+            if (wrap.task.Equals(ItemizedGroup_TaskData.TaskType.Send)) {
                 UIHelper.UIThreadInvokeSync(this.Parent, new MethodInvoker(delegate {
                     CustomMessageBox.ShowBox("Order Sending Report", ((NORMETOTaskData)wrap).errorTracker.ErrorMsg, false);
                 }));
@@ -226,7 +226,7 @@ namespace Callaren
                                                             AbeoLibsExtend.ItemizedGroup.Process.taskCompleted,
                                                             uiSettings.acctid,
                                                             ItemizedGroup_TaskData.DataType.ORDER,
-                                                            ItemizedGroup_TaskData.TaskType.SEND,
+                                                            ItemizedGroup_TaskData.TaskType.Send,
                                                             (ItemizedGroup.Lab)orderGroupLabCmbBx.SelectedValue,
                                                             processOrderContainer,
                                                             null,

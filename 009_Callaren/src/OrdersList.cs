@@ -102,7 +102,7 @@ namespace Callaren
 
       AuditLog_RecordAction.AddWrapper addWrap=null;
       // listOrders fills addWrap with the records read, so each refresh is logged once as a read.
-      var list = orderWrapper.listOrders(acctid, provider,ref addWrap);
+      var list = orderWrapper.listOrders(acctid, provider,out addWrap);
       AuditLog_RecordAction.convertAndAdd2(addWrap,NORMETOAdmin.DataActionType.read,"Displaying", "in list");
       for (int i = 0; i < list.Count; i++)
       {

@@ -458,7 +458,7 @@ namespace Callaren {
 				// has no name.
 				string patName = "None";
 				if (scw.pat != null) {
-					patName = scw.pat.getName(ref logWrap);
+					patName = scw.pat.getName(out logWrap);
 					if (String.IsNullOrEmpty(patName))
 						patName = "Name Unknown";
 				}
@@ -532,7 +532,7 @@ namespace Callaren {
 
 		public void sort(string dcName) {
 			dcName = getSortColumnName(dcName);
-			bool success = EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable);
+			bool success = EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable);
 			if (!success)
 				return; //do nothing... no new table - no sort..
 
@@ -550,7 +550,7 @@ namespace Callaren {
 		private void myTable_ColumnChanged(object sender, DataColumnChangeEventArgs e) {
 			if (e.Column == null || e.Row == null)
 				return;
-			if (String.IsNullOrEmpty(e.Column.ColumnName) || !CNIArray.NotNullOrEmpty(e.Row.ItemArray))
+			if (String.IsNullOrEmpty(e.Column.ColumnName) || !NORMETOArray.NotNullOrEmpty(e.Row.ItemArray))
 				return;
 
 			SchedConfWrap scw = getSchedConfWrap(e.Row);
@@ -732,7 +732,7 @@ namespace Callaren {
 
 			// A false result means no sorted table was produced, so the styles are left as they
 			// are.
-			bool success = EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable);
+			bool success = EvvoNixTable.sort(this.myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable);
 			if (!success)
 				return; //do nothing... no new table - no sort..
 			

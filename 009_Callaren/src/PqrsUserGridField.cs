@@ -112,7 +112,7 @@ namespace Callaren
                 // getRowValues would reject the row and the row would take no part in the AND/OR
                 // propagation.
                 if (tempCodeRange.logicalOp == null)
-                    tempCodeRange.logicalOp = new LogicalOperator(LogicalOperator.Operator.NONE);
+                    tempCodeRange.logicalOp = new LogicalOperator(LogicalOperator.Operator.None);
                 rowArr[3] = tempCodeRange.logicalOp.ToString();
 
                 DataGridViewRow row = new DataGridViewRow();
@@ -199,7 +199,7 @@ namespace Callaren
                             bool amountMismatch = false;
                             // originalCode is overwritten with whatever addExternalBill returns,
                             // which may be null.
-                            tempRange.startCode.originalCode = admin.addExternalBill(tempRange.startCode, ref amountMismatch);
+                            tempRange.startCode.originalCode = admin.addExternalBill(tempRange.startCode, out amountMismatch);
                             if (amountMismatch && tempRange.startCode.originalCode != null)
                             {
                                 // The active-only cache and the cache that includes inactive codes
@@ -283,7 +283,7 @@ namespace Callaren
             DataGridViewCheckBoxCell enabledCell1 = null;
             bool enabled1 = false;
             CodeRange codeRange1 = null;
-            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.NONE;
+            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.None;
             bool success = this.getRowValues(currRowIndex, ref enabledCell1, ref enabled1, ref codeRange1, ref logOpType1);
             if (success)
             {
@@ -307,7 +307,7 @@ namespace Callaren
             DataGridViewCheckBoxCell enabledCell1 = null;
             bool enabled1 = false;
             CodeRange codeRange1 = null;
-            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.NONE;
+            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.None;
             bool success = this.getRowValues(currRowIndex, ref enabledCell1, ref enabled1, ref codeRange1, ref logOpType1);
             if (!success)
                 return;
@@ -316,18 +316,18 @@ namespace Callaren
             {
                 // After an AND row, an AND neighbour above follows its state and an OR neighbour
                 // is cleared. A NONE row stops the upward walk without being changed.
-                if (lastOpType.Equals(LogicalOperator.Operator.AND))
+                if (lastOpType.Equals(LogicalOperator.Operator.And))
                 {
-                    if (logOpType1.Equals(LogicalOperator.Operator.AND))
+                    if (logOpType1.Equals(LogicalOperator.Operator.And))
                         enabledCell1.Value = lastEnabled;
-                    else if (logOpType1.Equals(LogicalOperator.Operator.OR))
+                    else if (logOpType1.Equals(LogicalOperator.Operator.Or))
                         enabledCell1.Value = false;
                     else
                         return;
                 }
-                else if (lastOpType.Equals(LogicalOperator.Operator.OR))
+                else if (lastOpType.Equals(LogicalOperator.Operator.Or))
                 {
-                    if (logOpType1.Equals(LogicalOperator.Operator.AND))
+                    if (logOpType1.Equals(LogicalOperator.Operator.And))
                     {
                         // The AND row follows only if some row from here downward is checked;
                         // otherwise it is cleared.
@@ -336,16 +336,16 @@ namespace Callaren
                         else
                             enabledCell1.Value = false;
                     }
-                    else if (logOpType1.Equals(LogicalOperator.Operator.OR))
+                    else if (logOpType1.Equals(LogicalOperator.Operator.Or))
                         enabledCell1.Value = false;
                     else
                         return;
                 }
-                else if (lastOpType.Equals(LogicalOperator.Operator.NONE))
+                else if (lastOpType.Equals(LogicalOperator.Operator.None))
                 {
-                    if (logOpType1.Equals(LogicalOperator.Operator.AND))
+                    if (logOpType1.Equals(LogicalOperator.Operator.And))
                         enabledCell1.Value = lastEnabled;
-                    else if (logOpType1.Equals(LogicalOperator.Operator.OR))
+                    else if (logOpType1.Equals(LogicalOperator.Operator.Or))
                     {
                         // After a NONE row, an OR neighbour above is cleared only when the origin
                         // is checked or a row below is checked; otherwise it keeps its value.
@@ -363,11 +363,11 @@ namespace Callaren
             {
                 // Going down, a NONE row takes the previous value after AND, or false after OR,
                 // and ends the walk. After a NONE row nothing is changed and the walk continues.
-                if (lastOpType.Equals(LogicalOperator.Operator.AND))
+                if (lastOpType.Equals(LogicalOperator.Operator.And))
                 {
-                    if (logOpType1.Equals(LogicalOperator.Operator.AND))
+                    if (logOpType1.Equals(LogicalOperator.Operator.And))
                         enabledCell1.Value = lastEnabled;
-                    else if (logOpType1.Equals(LogicalOperator.Operator.OR))
+                    else if (logOpType1.Equals(LogicalOperator.Operator.Or))
                     {
                         if (this.selectedInOpSeq(Direction.Up, currRowIndex))
                             enabledCell1.Value = lastEnabled;
@@ -378,14 +378,14 @@ namespace Callaren
                         return;
                     }
                 }
-                else if (lastOpType.Equals(LogicalOperator.Operator.OR))
+                else if (lastOpType.Equals(LogicalOperator.Operator.Or))
                 {
-                    if (logOpType1.Equals(LogicalOperator.Operator.AND))
+                    if (logOpType1.Equals(LogicalOperator.Operator.And))
                     {
                         if (this.selectedInOpSeq(Direction.Up, currRowIndex))
                             enabledCell1.Value = false;
                     }
-                    else if (logOpType1.Equals(LogicalOperator.Operator.OR))
+                    else if (logOpType1.Equals(LogicalOperator.Operator.Or))
                         enabledCell1.Value = false;
                     else
                     {
@@ -420,7 +420,7 @@ namespace Callaren
             DataGridViewCheckBoxCell enabledCell1 = null;
             bool enabled1 = false;
             CodeRange codeRange1 = null;
-            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.NONE;
+            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.None;
             bool success = this.getRowValues(currRowIndex, ref enabledCell1, ref enabled1, ref codeRange1, ref logOpType1);
             if (!success)
                 return false;
@@ -441,7 +441,7 @@ namespace Callaren
                             return false;
                     }
                 }
-                else if (logOpType1.Equals(LogicalOperator.Operator.NONE))
+                else if (logOpType1.Equals(LogicalOperator.Operator.None))
                     return (bool)enabledCell1.Value;
             }
             else if (direction.Equals(Direction.Up))
@@ -494,7 +494,7 @@ namespace Callaren
             DataGridViewCheckBoxCell enabledCell1 = null;
             bool enabled1 = false;
             CodeRange codeRange1 = null;
-            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.NONE;
+            LogicalOperator.Operator logOpType1 = LogicalOperator.Operator.None;
             bool init = false;
 
             if (logOpType == null)
@@ -522,7 +522,7 @@ namespace Callaren
             DataGridViewCheckBoxCell enabledCell2 = null;
             bool enabled2 = false;
             CodeRange codeRange2 = null;
-            LogicalOperator.Operator logOpType2 = LogicalOperator.Operator.NONE;
+            LogicalOperator.Operator logOpType2 = LogicalOperator.Operator.None;
             bool success2 = this.getRowValues(lowerRow.Index, ref enabledCell2, ref enabled2, ref codeRange2, ref logOpType2);
             if (success2)
             {
@@ -578,7 +578,7 @@ namespace Callaren
                         if (codeRange.logicalOp.opType.HasValue)
                             logOpType = codeRange.logicalOp.opType.Value;
                         else
-                            logOpType = LogicalOperator.Operator.NONE;
+                            logOpType = LogicalOperator.Operator.None;
 
                         return true;
                     }
@@ -627,7 +627,7 @@ namespace Callaren
                     }
                 }
                 if (currCellLogOpType == null)
-                    currCellLogOpType = LogicalOperator.Operator.NONE;
+                    currCellLogOpType = LogicalOperator.Operator.None;
 
                 if (i != originIndex)
                 {
@@ -636,11 +636,11 @@ namespace Callaren
                     {
                             if (i == 0)
                             {
-                                if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.AND))
+                                if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.And))
                                 {
                                     enabledCell.Value = false;
                                 }
-                                else if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.OR))
+                                else if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.Or))
                                 {
                                     enabledCell.Value = false;
                                 }
@@ -648,28 +648,28 @@ namespace Callaren
                             else
                             {
 
-                                if (prevCellLogOpType.Value.Equals(LogicalOperator.Operator.AND))
+                                if (prevCellLogOpType.Value.Equals(LogicalOperator.Operator.And))
                                 {
-                                    if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.AND))
+                                    if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.And))
                                     {
                                         if (originEnabled)
                                             enabledCell.Value = true;
                                         else
                                             enabledCell.Value = false;
                                     }
-                                    else if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.OR))
+                                    else if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.Or))
                                         enabledCell.Value = false;
                                 }
-                                else if (prevCellLogOpType.Value.Equals(LogicalOperator.Operator.OR))
+                                else if (prevCellLogOpType.Value.Equals(LogicalOperator.Operator.Or))
                                 {
-                                    if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.AND))
+                                    if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.And))
                                     {
                                         if (originEnabled)
                                             enabledCell.Value = true;
                                         else
                                             enabledCell.Value = false;
                                     }
-                                    else if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.OR))
+                                    else if (currCellLogOpType.Value.Equals(LogicalOperator.Operator.Or))
                                         enabledCell.Value = false;
                                 }
                             }

@@ -285,7 +285,7 @@ namespace Callaren
          {
             // The cell position is passed as (column, row). codeSet_Target reads X as the column
             // and Y as the row.
-            CodeFinderPage codeFind = new CodeFinderPage(codeSet_Target, CodeType.Type.DIAGNOSIS, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED, UmlsCodeFinder.CodeSystems.ICD10PCS, UmlsCodeFinder.CodeSystems.ICD10CM }, new Point(e.ColumnIndex, e.RowIndex));
+            CodeFinderPage codeFind = new CodeFinderPage(codeSet_Target, CodeType.Type.Diagnosis, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED, UmlsCodeFinder.CodeSystems.ICD10PCS, UmlsCodeFinder.CodeSystems.ICD10CM }, new Point(e.ColumnIndex, e.RowIndex));
             codeFind.ShowDialog();
          }
          else if (this.Columns[e.ColumnIndex].Name.Equals("Set Translation Codes"))
@@ -324,7 +324,7 @@ namespace Callaren
             if (problemData.TranslationCodeList == null)
                problemData.TranslationCodeList = new List<Code>();
 
-            CodeListPage codePage = new CodeListPage("Translation Codes", problemData.TranslationCodeList, null, new List<CodeType.Type>() { CodeType.Type.DIAGNOSIS }, null, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED, UmlsCodeFinder.CodeSystems.ICD10PCS, UmlsCodeFinder.CodeSystems.ICD10CM });
+            CodeListPage codePage = new CodeListPage("Translation Codes", problemData.TranslationCodeList, null, new List<CodeType.Type>() { CodeType.Type.Diagnosis }, null, new List<UmlsCodeFinder.CodeSystems>() { UmlsCodeFinder.CodeSystems.SNOMED, UmlsCodeFinder.CodeSystems.ICD10PCS, UmlsCodeFinder.CodeSystems.ICD10CM });
             codePage.ShowDialog();
             if (codePage.Saved)
             {

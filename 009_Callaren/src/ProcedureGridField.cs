@@ -171,13 +171,13 @@ namespace Callaren
             {
                 // Only the editable grid reads the store, and each such read is written to the
                 // audit log as a search.
-                plist = procedureWrapper.DataHandler.DataHandlerProp.getProcedureList(this.acctid, true, ref wrapper);
+                plist = procedureWrapper.DataHandler.DataHandlerProp.getProcedureList(this.acctid, true, out wrapper);
                 AuditLog_RecordAction.convertAndAdd(wrapper, NORMETOAdmin.DataActionType.SEARCH, "Displaying Procedure in grid", null, null);
             }
             else plist = this.procWrapList;
             // The device lists are reloaded on every call. They are rebound to the combo columns
             // before any row is added, so the stored fids have items to match.
-            implantableDeviceWrapList = implantableDeviceWrapper.DataHandler.DataHandlerProp.getImplantableDeviceList(this.acctid, true, ref wrapper);
+            implantableDeviceWrapList = implantableDeviceWrapper.DataHandler.DataHandlerProp.getImplantableDeviceList(this.acctid, true, out wrapper);
             implantableDeviceWrapDT = implantableDeviceWrapper.getDT(implantableDeviceWrapList, true, "None");
             if(implantableDeviceSdgvc != null && implantableDeviceSdgvc.dc != null && implantableDeviceSdgvc.dc is DataGridViewComboBoxColumn)
             {
@@ -187,7 +187,7 @@ namespace Callaren
                 ibd.ValueMember = "Fid";
                 ibd.ValueType = typeof(int);
             }
-            deviceWrapList = deviceWrapper.DataHandler.DataHandlerProp.getDeviceList(this.acctid, true, ref wrapper);
+            deviceWrapList = deviceWrapper.DataHandler.DataHandlerProp.getDeviceList(this.acctid, true, out wrapper);
             deviceWrapDT = deviceWrapper.getDT(deviceWrapList, true, "None");
             if(deviceSdgvc != null && deviceSdgvc.dc != null && deviceSdgvc.dc is DataGridViewComboBoxColumn)
             {

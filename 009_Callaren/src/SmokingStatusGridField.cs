@@ -91,11 +91,11 @@ namespace Callaren
 				AuditLog_RecordAction.AddWrapper auditLogWrapper = null;
 				smokingStatuses = smokingStatusWrapper.DataHandler.DataHandlerProp.getSmokingStatusList(acctid, true, out auditLogWrapper);
 				AuditLog_RecordAction.convertAndAdd(
-					auditLogWrapper, NORMETOAdmin.DataActionType.view, "Displaying Smoking Status in grid", null, null);
+					auditLogWrapper, NORMETOAdmin.DataActionType.View, "Displaying Smoking Status in grid", null, null);
 			}
 			else {
 				if (!readOnly && ValneVo.NotNullOrEmpty(this.smokingStatusWrapList) && AuditLog_Status.auditLogIsEnabled()) {
-					AuditLog_RecordAction auditLogAction = new AuditLog_RecordAction(this.acctid, null, false, null, null, "ehr_file", 0, NORMETOAdmin.DataType.smokingStatus, NORMETOAdmin.DataActionType.view);
+					AuditLog_RecordAction auditLogAction = new AuditLog_RecordAction(this.acctid, null, false, null, null, "ehr_file", 0, NORMETOAdmin.DataType.SmokingStatus, NORMETOAdmin.DataActionType.View);
 					auditLogAction.description = "Displaying Smoking Status in grid";
 					AuditLog_RecordAction.add(auditLogAction);
 				}
@@ -214,7 +214,7 @@ namespace Callaren
 
 			// Only rows with a positive FID have a stored record to remove.
 			if (fid > 0) {
-				NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.smokingStatus);
+				NORMETOAdmin.Admin.removeEHRFile(fid, NORMETOAdmin.DataViewType.SmokingStatus);
 			}
 		}
 		/// <summary>

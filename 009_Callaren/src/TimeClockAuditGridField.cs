@@ -705,7 +705,7 @@ namespace Callaren
         public void sort(string dcName)
         {
             dcName = getSortColumnName(dcName);
-            if (!EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, ref myTable))
+            if (!EvvoNixTable.sort(myTable, dcName, ref myTable_lastSortType, ref myTable_lastSortColumnName, out myTable))
                 return;
             reloadGridUi();
         }
@@ -733,7 +733,7 @@ namespace Callaren
             if (e.Column == null || e.Row == null)
                 return;
 
-            if (string.IsNullOrEmpty(e.Column.ColumnName) || !CNIArray.NotNullOrEmpty(e.Row.ItemArray))
+            if (string.IsNullOrEmpty(e.Column.ColumnName) || !NORMETOArray.NotNullOrEmpty(e.Row.ItemArray))
                 return;
 
             AuditWrapper scw = getTimeClockAuditWrap(e.Row);
@@ -910,7 +910,7 @@ namespace Callaren
             name = getSortColumnName(name);
 
             bool sortSucceeded = EvvoNixTable.sort(myTable, name, ref myTable_lastSortType,
-                ref myTable_lastSortColumnName, ref myTable);
+                ref myTable_lastSortColumnName, out myTable);
 
             if (!sortSucceeded)
                 return;

@@ -623,19 +623,19 @@ namespace Callaren
             // the text.
             if (normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.DONT_AUTO_CHECK_CLXML_TEXTBOXES)) return;
             Control ctb = (Control)sender;
-            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.SPHERE, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
+            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.Sphere, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
         }
         private static void ctb_Leave_Cylinder(object sender, EventArgs e)
         {
             if (normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.DONT_AUTO_CHECK_CLXML_TEXTBOXES)) return;
             Control ctb = (Control)sender;
-            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.CYLINDER, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
+            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.Cylinder, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
         }
         private static void ctb_Leave_Axis(object sender, EventArgs e)
         {
             if (normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.DONT_AUTO_CHECK_CLXML_TEXTBOXES)) return;
             Control ctb = (Control)sender;
-            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.AXIS, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
+            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.Axis, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
         }
         private static void ctb_Leave_Add(object sender, EventArgs e)
         {
@@ -645,13 +645,13 @@ namespace Callaren
             // Add is reformatted only when its text without dots parses as an integer. "+2.50"
             // becomes "+250" and passes, while blank text or "2,50" is left as typed.
             if (Int32.TryParse(ctb.Text.Replace(".", ""), out i))
-                ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.ADD, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
+                ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.Add, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
         }
         private static void ctb_Leave_Decimal(object sender, EventArgs e)
         {
             if (normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.DONT_AUTO_CHECK_CLXML_TEXTBOXES)) return;
             Control ctb = (Control)sender;
-            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.DECIMAL, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
+            ctb.Text = normeto.libs.MedComp.getFieldTypeData(normeto.libs.MedComp.textFieldType.Decimal, ctb.Text, normeto.libs.IniSettings.GetIniValue<bool>(normeto.libs.IniSettings.Settings.AUTO_TOPMOST_BELOW_ZERO));
         }
 
         /// <summary>
@@ -1165,7 +1165,7 @@ namespace Callaren
             pvals[22] = pat.getEmailAddress();
             pvals[23] = pat.getGuarantorSex();
             pvals[24] = pat.getGuarantorBirthday();
-            if (!ignoreCellphone) pvals[25] = pat.getValue(normeto.libs.Patient.pfields.CELL_PHONE);
+            if (!ignoreCellphone) pvals[25] = pat.getValue(normeto.libs.Patient.pfields.cellPhone);
             return pvals;
         }
 

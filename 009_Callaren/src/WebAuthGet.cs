@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using normeto.libs;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using System.ComponentModel;
 using VelteRix;
 using System.Web;
@@ -22,7 +23,7 @@ namespace Callaren
 
             
             AuditLog_RecordAction.AddWrapper ad = null;
-            p = admin.getPatient(acctid,ref ad);
+            p = admin.getPatient(acctid,out ad);
             this.admin = admin;
             InitializeComponent();
             CrystalGUI.updateGUIcolors(this);
@@ -192,7 +193,7 @@ namespace Callaren
                     // A fresh copy of the same account is loaded and passed to updatePatient
                     // alongside the edited record p.
                     AuditLog_RecordAction.AddWrapper ad = null;
-                    Patient pat = admin.getPatient(p.acctid, ref ad);
+                    Patient pat = admin.getPatient(p.acctid, out ad);
                     bool up = admin.updatePatient(p, pat, true);
                     if (up)
                     {
@@ -288,7 +289,7 @@ namespace Callaren
 
 
                         AuditLog_RecordAction.AddWrapper ad = null;
-                        Patient pat = admin.getPatient(p.acctid, ref ad);
+                        Patient pat = admin.getPatient(p.acctid, out ad);
                         bool up = admin.updatePatient(p, pat, true);
                         if (!up)
                         {

@@ -102,7 +102,7 @@ namespace Callaren
            }
 
             AuditLog_RecordAction.AddWrapper aw = null;
-            Text = $"Add File To {admin.getPatientName(acctid, ref aw)}";
+            Text = $"Add File To {admin.getPatientName(acctid, out aw)}";
             AuditLog_RecordAction.convertAndAdd2(aw, normeto.libs.NORMETOAdmin.DataActionType.READ,  "Displaying",  "in Form Title Bar");
 
             deleteLocalCopyFileCB.Checked = !admin.getComp().saveLocal;
@@ -276,7 +276,7 @@ namespace Callaren
 
                             // attempt must leave both empids set; a null .Value throws and lands
                             // in the outer catch.
-                            if (admin.uploadWebFiles(null, acctid, path, file.description, inserted, copySenderEmpid.Value, doctorEmpid.Value, ref wfStatus))
+                            if (admin.uploadWebFiles(null, acctid, path, file.description, inserted, copySenderEmpid.Value, doctorEmpid.Value, out wfStatus))
                             {
                                 // The record is marked uploaded only after uploadWebFiles
                                 // succeeds, and it uses the same timestamp.

@@ -131,7 +131,7 @@ namespace Callaren
         /// </summary>
         void bw_DoWork(object sender, DoWorkEventArgs e)
         {
-            hcfaPrintList = CNIArray.ToList<HCFA_print>(NORMETOAdmin.Admin.getHCFA_print(invoiceid, ref alAddWrapHcfaPrintList), false);
+            hcfaPrintList = NORMETOArray.ToList<HCFA_print>(NORMETOAdmin.Admin.getHCFA_print(invoiceid, out alAddWrapHcfaPrintList), false);
         }
         /// <summary>
         /// Raised on the UI thread, so the list view can be rebuilt here.

@@ -34,7 +34,7 @@ namespace Callaren {
 			InitializeComponent();
 			bgroups=NORMETOAdmin.Admin.readBillGroupDefaults();
 			string[] groups=Billing.getBillGroups(bgroups);
-			if(CNIArray.NotNullOrEmpty(groups)) {
+			if(NORMETOArray.NotNullOrEmpty(groups)) {
 				// Entries are read as "id,name": the combo shows the text after the first comma,
 				// or the whole entry when there is no comma.
 				foreach(string s in bgroups) {

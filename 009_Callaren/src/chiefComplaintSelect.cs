@@ -63,7 +63,7 @@ namespace Callaren {
 			if (lvi.Tag is DataRow == false) return;
 			DataRow dr = (DataRow)lvi.Tag;
 
-			if (CNIArray.NotNullOrEmpty(requiredColumns)) {
+			if (NORMETOArray.NotNullOrEmpty(requiredColumns)) {
 				for (int a = 0; a < requiredColumns.Length; a++) {
 					bool isFound = true;
 					// A DataRow gives DBNull rather than null for a missing value, and its

@@ -405,7 +405,7 @@ namespace Callaren
 
         #region designer
 
-        private CNIGroupBox addGB;
+        private NORMETOGroupBox addGB;
         private System.Windows.Forms.Button closeBtn;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.ComboBox descCmbBx;
@@ -417,7 +417,7 @@ namespace Callaren
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DiagAdd));
-            this.addGB = new CNIGroupBox();
+            this.addGB = new NORMETOGroupBox();
             this.closeBtn = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
             this.descCmbBx = new System.Windows.Forms.ComboBox();

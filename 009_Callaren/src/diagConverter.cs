@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using VelteRix;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 
 namespace Callaren {
 	public partial class diagConverter : Form {

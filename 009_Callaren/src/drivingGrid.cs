@@ -55,7 +55,7 @@ namespace Callaren
             AuditLog_RecordAction.AddWrapper wrap = null;
             AuditLog_RecordAction.AddWrapper wrap1 = null, wrap2 = null;
 
-            Invoice[] invs = NORMETOAdmin.Admin.getInvoices(acctid, null, true, ref wrap, ref wrap1, ref wrap2);
+            Invoice[] invs = NORMETOAdmin.Admin.getInvoices(acctid, null, true, out wrap, out wrap1, out wrap2);
 
 
             string apptTypcStr = NORMETOAdmin.Admin.getINIData(NORMETOAdmin.INI_FID_Types.ScheduleApptType);
@@ -96,7 +96,7 @@ namespace Callaren
             }
 
             AuditLog_RecordAction.AddWrapper wrap5 = null;
-            Schedule[] scheds = NORMETOAdmin.Admin.getScheds(acctid, ref wrap5);
+            Schedule[] scheds = NORMETOAdmin.Admin.getScheds(acctid, out wrap5);
 
             for (int i = 0; i < scheds.Length; i++)
             {

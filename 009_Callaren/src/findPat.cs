@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using VelteRix;
 using normeto.libs;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using static normeto.libs.NORMETOAdmin;
 
 
@@ -949,7 +950,7 @@ namespace Callaren
 
             // The audit entry covers only positive account ids. It is built only when the first
             // array element is present.
-            if (CNIArray.NotNullOrEmpty(p) && p[0] != null)
+            if (NORMETOArray.NotNullOrEmpty(p) && p[0] != null)
             {
                 List<int> acctids = null;
 

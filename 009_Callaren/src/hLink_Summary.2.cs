@@ -10,6 +10,7 @@ using System.Drawing.Drawing2D;
 
 using normeto.libs;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using form = System.Windows.Forms.Form;
 using utilities = normeto.opti.utilities;
 using abeo = DORSAREN.Utilities;
@@ -41,7 +42,7 @@ namespace Callaren
             hLinkBatch batch = batches[i];
             // Only hLink limits regeneration to refused batches; other claim types regenerate a
             // batch in any status.
-            if (curType == NORMETOAdmin.CadType.hLink && batch.Status != hLinkBatch.BatchStatus.Rejected)
+            if (curType == NORMETOAdmin.CadType.Hlink && batch.Status != hLinkBatch.BatchStatus.Rejected)
             {
                 string msg = "Batches can only be regenerated if they are Refused.";
                 if (batch.Status == hLinkBatch.BatchStatus.PartialAccept)
@@ -96,7 +97,7 @@ namespace Callaren
             t.Id = 0;
             t.Status = hLinkTransaction.TransStatus.Pending;
             
-            if (curType == NORMETOAdmin.CadType.hLink)
+            if (curType == NORMETOAdmin.CadType.Hlink)
             {
                 hLinkClaimForm f = new hLinkClaimForm(admin, 0, new EventHandler(addTransToLV), selections, t);
                 if (f.ShowDialog().Equals(DialogResult.OK))
@@ -108,7 +109,7 @@ namespace Callaren
                     if (int.TryParse(origTrans.BaseSegment.ChartNumber, out cn))
                     {
                         List<AuditLog_RecordAction.AddWrapper> list_away_aw = null;
-                        Invoice invoice = NORMETOAdmin.Admin.getInvoiceWithTrans(cn, ref list_away_aw);
+                        Invoice invoice = NORMETOAdmin.Admin.getInvoiceWithTrans(cn, out list_away_aw);
                         if (invoice != null)
                         {
                             foreach (Trans tr in invoice.trans)
@@ -126,7 +127,7 @@ namespace Callaren
                     }
                 }
             }
-            else if (curType == NORMETOAdmin.CadType.OHIP)
+            else if (curType == NORMETOAdmin.CadType.Ohip)
             {
                 // The OHIP form opens modeless, so no invoice relinking happens on this path. The
                 // cast needs the clone to be an OhipTransaction.
@@ -355,7 +356,7 @@ namespace Callaren
             // already present, so callers process all of them again.
             for (int i = 0; i < strArray.Length; i++)
             {
-                if (!File.Exists(NORMETOAdmin.rootDir + "\\hLink\\results\\" + strArray[i]))
+                if (!System.IO.File.Exists(NORMETOAdmin.rootDir + "\\hLink\\results\\" + strArray[i]))
                 {
                     unchecked_yn = true;
                     break;
@@ -647,7 +648,7 @@ namespace Callaren
                         // the lowercase type name is removed only when it points at this claim.
                         // The copy taken first is passed to updateInvoice with the changed
                         // invoice, and the change is written to the audit log.
-                        if (curType != NORMETOAdmin.CadType.hLink)  
+                        if (curType != NORMETOAdmin.CadType.Hlink)  
                         {
                             if (inv.getCadID(curType) == transactions[ind].Id)
                             {
@@ -773,12 +774,12 @@ namespace Callaren
                 // The root name is the type name in upper case plus "Batch", so OHIP gives
                 // "OHIPBatch". hLink keeps its mixed case as "hLinkBatch".
                 string rootstring = Enum.GetName(typeof(NORMETOAdmin.CadType), curType).ToUpper() + "Batch";
-                if (curType == NORMETOAdmin.CadType.hLink) rootstring = "hLinkBatch";
+                if (curType == NORMETOAdmin.CadType.Hlink) rootstring = "hLinkBatch";
                 treeview f = new treeview(NORMETOAdmin.XmlSerializeToString(batch), rootstring);
             }
             else
             {
-                if (curType != NORMETOAdmin.CadType.hLink)
+                if (curType != NORMETOAdmin.CadType.Hlink)
                     displayBatch(batch);
                 else
                 {
@@ -812,7 +813,7 @@ namespace Callaren
             // types look up the provider number for the claim type.
             if (comboBox.SelectedIndex == 0) return null;
             string empstrLocal = "";
-            if (curType == NORMETOAdmin.CadType.hLink)
+            if (curType == NORMETOAdmin.CadType.Hlink)
             {
                 if (comboBox.SelectedItem is Employee) empstrLocal = ((Employee)comboBox.SelectedItem).npi;
             }

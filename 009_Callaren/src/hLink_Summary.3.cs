@@ -208,16 +208,16 @@ namespace Callaren
 				if (curType != (NORMETOAdmin.CadType)ComboCadType.SelectedItem)
 				{
 					setType();
-					if (curType == NORMETOAdmin.CadType.Alberta)
+					if (curType == NORMETOAdmin.CadType.Hlink)
 						block_enable_Settings(true, true, true);
-					else if (curType == NORMETOAdmin.CadType.Ontario)
+					else if (curType == NORMETOAdmin.CadType.Ohip)
 					{
 						block_enable_Settings(true, false, true);
 						CadTabControl.Controls.Add(tbDirectAccess);
 					}
-					else if (curType == NORMETOAdmin.CadType.Manitoba)
+					else if (curType == NORMETOAdmin.CadType.Mhsal)
 						block_enable_Settings(true, false, false);
-					if (curType != NORMETOAdmin.CadType.Ontario)
+					if (curType != NORMETOAdmin.CadType.Ohip)
 						CadTabControl.Controls.Remove(tbDirectAccess);
 					transactions = admin.getCanadaTrans(curType, locid, hLinkTransaction.TransStatus.Un_Batched, true);
 					batchNumber = admin.getCanadaBatchNumber();
@@ -238,7 +238,7 @@ namespace Callaren
 			}
 			// In multi-location Ontario, the settings block opens only once a real location is
 			// picked. Location 0 leaves just the web login fields.
-			if (admin.multiLocation && curType == NORMETOAdmin.CadType.Ontario) { //if multi-location
+			if (admin.multiLocation && curType == NORMETOAdmin.CadType.Ohip) { //if multi-location
 				if (locid != 0) {
 					block_enable_Settings(true, false, true);
 					labelMultiAllow.Visible = false;
@@ -336,7 +336,7 @@ namespace Callaren
 			txtboxHcvVersionCode.Leave -= HcvCodeLeaveEvent;
 			txtProviderULI.Leave -= checkProviderULIevent;
 
-			if (curType == NORMETOAdmin.CadType.Alberta)
+			if (curType == NORMETOAdmin.CadType.Hlink)
 			{
 				btnImportResult.Visible = true;
 				chkboxHlinkAutoRemit.Visible = true;
@@ -352,7 +352,7 @@ namespace Callaren
 				label10.Text = "FTP Password";
 				checkProviderULIevent = hLinkClaimForm.checkDigitOnLeave;
 			}
-			else if (curType == NORMETOAdmin.CadType.Ontario)
+			else if (curType == NORMETOAdmin.CadType.Ohip)
 			{
 				btnImportErrorReport.Visible = true;
 				btnBatchandSave.Visible = true;
@@ -369,7 +369,7 @@ namespace Callaren
 				HcvCodeLeaveEvent = OHIPClaimForm.checkVersionCode;
 				checkProviderULIevent = OHIPClaimForm.checkProviderULIOnLeave;
 			}
-			else if (curType == NORMETOAdmin.CadType.Manitoba)
+			else if (curType == NORMETOAdmin.CadType.Mhsal)
 			{
 				label3.Visible = comboFacilityNumber.Visible = true;
 				btnBatchandSave.Visible = true;

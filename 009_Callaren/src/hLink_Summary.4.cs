@@ -13,7 +13,7 @@ namespace Callaren {
 		private void btnHcvValidate_Click(object sender, EventArgs e) {
 			// Only the Ontario HealthLink type sends anything. For any other type, clicking does
 			// nothing.
-			if (curType == NORMETOAdmin.CadType.OntarioHealthLink) {
+			if (curType == NORMETOAdmin.CadType.Ohip) {
 			   List<hcvRequest> hcvList = new List<hcvRequest>();
 			   foreach (DataGridViewRow row in gridHCV.Rows) {
 				   hcvRequest requestLine = new hcvRequest();

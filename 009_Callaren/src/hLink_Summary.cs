@@ -21,20 +21,20 @@ namespace Callaren
             hLinkTransaction transaction = this.getSelectedTrans();
             if (transaction == null)
                 return;
-            if (this.curType == NORMETOAdmin.CadType.hLink)
+            if (this.curType == NORMETOAdmin.CadType.Hlink)
             {
                 hLinkTransaction trans = transaction.Clone();
                 hLinkClaimForm hLinkClaimForm = new hLinkClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, trans);
                 hLinkClaimForm.Show();
             }
-            if (this.curType == NORMETOAdmin.CadType.OHIP)
+            if (this.curType == NORMETOAdmin.CadType.Ohip)
             {
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction OhipTransaction = (normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction)transaction;
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction ohipTransaction = OhipTransaction.Clone();
                 OHIPClaimForm OHIPClaimForm = new OHIPClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, ohipTransaction);
                 OHIPClaimForm.Show();
             }
-            if (this.curType == NORMETOAdmin.CadType.MHSAL)
+            if (this.curType == NORMETOAdmin.CadType.Mhsal)
             {
                 normeto.libs.Canadian_Claim_Integrations.Manitoba.MHSALTransaction MHSALTransaction = (normeto.libs.Canadian_Claim_Integrations.Manitoba.MHSALTransaction)transaction;
                 var mhsalTransaction = (normeto.libs.Canadian_Claim_Integrations.Manitoba.MHSALTransaction)transaction.Clone();
@@ -112,7 +112,7 @@ namespace Callaren
             transaction2.CreateDate = DateTime.Now;
             transaction2.Status = hLinkTransaction.TransStatus.Incomplete;
             transaction2.ActionCode = "Change";
-            if (this.curType == NORMETOAdmin.CadType.hLink)
+            if (this.curType == NORMETOAdmin.CadType.Hlink)
             {
                 hLinkClaimForm hLinkClaimForm = new hLinkClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, transaction2);
                 hLinkClaimForm.Show();
@@ -120,7 +120,7 @@ namespace Callaren
             else
             {
                 // Types other than H-Link and OHIP open no form.
-                if (this.curType != NORMETOAdmin.CadType.OHIP)
+                if (this.curType != NORMETOAdmin.CadType.Ohip)
                     return;
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction OhipTransaction = (normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction)transaction2;
                 OHIPClaimForm OHIPClaimForm = new OHIPClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, OhipTransaction);
@@ -149,11 +149,11 @@ namespace Callaren
                 transaction2.ActionCode = action;
                 transaction2.CreateDate = DateTime.Now;
                 transaction2.Status = hLinkTransaction.TransStatus.Incomplete;
-                if (this.curType == NORMETOAdmin.CadType.hLink)
+                if (this.curType == NORMETOAdmin.CadType.Hlink)
                     new hLinkClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, transaction2).Show();
                 // An H-Link claim also reaches this check and returns here; only OHIP opens the
                 // OHIP form.
-                if (this.curType != NORMETOAdmin.CadType.OHIP)
+                if (this.curType != NORMETOAdmin.CadType.Ohip)
                     return;
                 normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction OhipTransaction = (normeto.libs.Canadian_Claim_Integrations.Ontario.OhipTransaction)transaction2;
                 new OHIPClaimForm(this.admin, 0L, (System.EventHandler)this.addTransToLV, this.selections, OhipTransaction).Show();
@@ -174,7 +174,7 @@ namespace Callaren
                 this.Cursor = Cursors.WaitCursor;
                 List<long> longList = new List<long>();
                 hLinkBatch batch = (hLinkBatch)null;
-                if (this.curType == NORMETOAdmin.CadType.hLink)
+                if (this.curType == NORMETOAdmin.CadType.Hlink)
                 {
                     // An empty prefix box falls back to the saved submitter prefix.
                     if (this.txtSubPrefix.Text == "")
@@ -182,7 +182,7 @@ namespace Callaren
                     else
                         batch = new hLinkBatch(this.txtSubPrefix.Text);
                 }
-                if (this.curType == NORMETOAdmin.CadType.OHIP)
+                if (this.curType == NORMETOAdmin.CadType.Ohip)
                 {
                     if (this.txtSubPrefix.Text == "")
                         batch = (hLinkBatch)new normeto.libs.Canadian_Claim_Integrations.Ontario.OhipBatch(this.settings.SubmitterPrefix);
@@ -268,11 +268,11 @@ namespace Callaren
                 List<long> longList = new List<long>();
                 hLinkBatch batch = (hLinkBatch)null;
                 // The prefix box is used as typed here, with no fallback to the saved prefix.
-                if (this.curType == NORMETOAdmin.CadType.hLink)
+                if (this.curType == NORMETOAdmin.CadType.Hlink)
                     batch = new hLinkBatch(this.txtSubPrefix.Text);
-                if (this.curType == NORMETOAdmin.CadType.OHIP)
+                if (this.curType == NORMETOAdmin.CadType.Ohip)
                     batch = (hLinkBatch)new normeto.libs.Canadian_Claim_Integrations.Ontario.OhipBatch(this.txtSubPrefix.Text);
-                if (this.curType == NORMETOAdmin.CadType.MHSAL)
+                if (this.curType == NORMETOAdmin.CadType.Mhsal)
                     batch = (hLinkBatch)new normeto.libs.Canadian_Claim_Integrations.Manitoba.MhsalBatch(this.txtSubPrefix.Text);
                 hLinkBatch hLinkBatch1 = batch;
                 long num1 = this.batchNumber;
@@ -340,7 +340,7 @@ namespace Callaren
             SaveFileDialog saveFileDialog = new SaveFileDialog();
             String path = "";
             String str = "";
-            if (this.curType == NORMETOAdmin.CadType.hLink)
+            if (this.curType == NORMETOAdmin.CadType.Hlink)
             {
                 saveFileDialog.Filter = "Zip File(*.zip)|*.zip";
                 if (saveFileDialog.ShowDialog() != DialogResult.OK)
@@ -350,7 +350,7 @@ namespace Callaren
                 // is zipped into the chosen name and then deleted.
                 path = saveFileDialog.FileName.Substring(0, saveFileDialog.FileName.LastIndexOf(".")) + ".txt";
             }
-            if (this.curType == NORMETOAdmin.CadType.OHIP || this.curType == NORMETOAdmin.CadType.MHSAL)
+            if (this.curType == NORMETOAdmin.CadType.Ohip || this.curType == NORMETOAdmin.CadType.Mhsal)
             {
                 // OHIP and MHSAL batches are always saved only, never zipped or sent, whatever the
                 // caller passed.
@@ -363,9 +363,9 @@ namespace Callaren
                 path = "H" + hLink_Summary.getMonthChar().ToString();
                 if (!String.IsNullOrEmpty(OhipBaseSegment.MXml))
                     OhipBaseSegment.get_Mxml(this.locid);
-                if (this.curType == NORMETOAdmin.CadType.OHIP)
+                if (this.curType == NORMETOAdmin.CadType.Ohip)
                     str = OhipBatch.getBatchStringOHIP(this.admin);
-                if (this.curType == NORMETOAdmin.CadType.MHSAL)
+                if (this.curType == NORMETOAdmin.CadType.Mhsal)
                     str = ((normeto.libs.Canadian_Claim_Integrations.Manitoba.MhsalBatch)OhipBatch).getBatchStringMHSAL(this.admin);
                 // With no facility in the settings, the settings' ULI is used. Otherwise the first
                 // claim's facility is used, or its ULI when that is empty. Both callers only get
@@ -399,7 +399,7 @@ namespace Callaren
                 if (!local)
                 {
                     NORMETOAdmin.zipFiles(new String[] { path }, saveFileDialog.FileName, (String)null, (BackgroundWorker)null);
-                    File.Delete(path);
+                    System.IO.File.Delete(path);
                     if (!this.sendBatch(saveFileDialog.FileName))
                     {
                         MessageBox.Show("Could not send batch.  Please try again later.");
@@ -584,7 +584,7 @@ namespace Callaren
                 DiagCode diagCode = this.admin.getDiagCode(codesList[index].Code);
                 if (diagCode == null)
                 {
-                    diagCode = new DiagCode(codesList[index].Code, codesList[index].Description, true, true, "", DiagCode.diagType.ICD9);
+                    diagCode = new DiagCode(codesList[index].Code, codesList[index].Description, true, true, "", DiagCode.diagType.icd9);
                     if (!this.admin.createDiagCode(diagCode))
                     {
                         // The heading is added only before the first failure.
@@ -847,8 +847,8 @@ namespace Callaren
                 if (!Directory.Exists(NORMETOAdmin.rootDir + "\\Canada_ClaimResults"))
                     Directory.CreateDirectory(NORMETOAdmin.rootDir + "\\Canada_ClaimResults");
                 String str = NORMETOAdmin.rootDir + "\\Canada_ClaimResults\\RemittanceInvoices_" + DateTime.Now.ToString("MM-dd-yyyy hh_mm_ss");
-                File.WriteAllText(str, stringBuilder.ToString());
-                File.Open(str, FileMode.Open);
+                System.IO.File.WriteAllText(str, stringBuilder.ToString());
+                System.IO.File.Open(str, FileMode.Open);
             }
         }
 

@@ -66,7 +66,7 @@ namespace Callaren
         {
             // A null record or a NONE type leaves the form with neither control, so nothing is
             // shown and no audit entry is written.
-            if (hl7Rec == null || hl7Rec.type.Equals(hl7_record.hl7_record_type.NONE)) return;
+            if (hl7Rec == null || hl7Rec.type.Equals(hl7_record.hl7_record_type.None)) return;
 
             // The view is audited before any content is filled in, and only while audit logging is
             // enabled.
@@ -76,34 +76,34 @@ namespace Callaren
                     hl7Rec.acctid, null, false, hl7Rec.id, null,
                     "hl7_record", 0,
                     null,
-                    NORMETOAdmin.DataType.HL7_RECORD, NORMETOAdmin.DataViewType.HISTORIC_RECORD, NORMETOAdmin.DataActionType.VIEW, false, null, null, null
+                    NORMETOAdmin.DataType.Hl7Record, NORMETOAdmin.DataViewType.HISTORIC_RECORD, NORMETOAdmin.DataActionType.View, false, null, null, null
                 );
                 rec_auditRec.description = "Displaying HL7 Record";
-                if (hl7Rec.type.Equals(hl7_record.hl7_record_type.IMMUNIZATION)) rec_auditRec.description += " (Immunization)";
-                else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.IMMUNIZATION_QUERY)) rec_auditRec.description += " (Immunization Query)";
+                if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization)) rec_auditRec.description += " (Immunization)";
+                else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization_Query)) rec_auditRec.description += " (Immunization Query)";
                 AuditLog_RecordAction.add(rec_auditRec);
             }
 
             hl7_message originalMsg = null;
             hl7_message resultMsg = null;
 
-            hl7_message.hl7_message_type originalMsgType = hl7_message.hl7_message_type.NONE;
-            hl7_message.hl7_message_type resultMsgType = hl7_message.hl7_message_type.NONE;
+            hl7_message.hl7_message_type originalMsgType = hl7_message.hl7_message_type.None;
+            hl7_message.hl7_message_type resultMsgType = hl7_message.hl7_message_type.None;
 
             hl7_record_viewer_interface rv_interface = null;
 
-            if (hl7Rec.type.Equals(hl7_record.hl7_record_type.IMMUNIZATION))
+            if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization))
             {
                 this.Controls.Add(this.standardCtrl);
                 rv_interface = this.standardCtrl;
             }
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.IMMUNIZATION_QUERY))
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization_Query))
             {
                 this.Controls.Add(this.immzQueryCtrl);
                 rv_interface = this.immzQueryCtrl;
             }
 
-            if (hl7Rec.type.Equals(hl7_record.hl7_record_type.IMMUNIZATION))
+            if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization))
             {
                 originalMsgType = hl7_message.hl7_message_type.VXU_V04;
                 resultMsgType = hl7_message.hl7_message_type.ACK;
@@ -111,7 +111,7 @@ namespace Callaren
                 rv_interface.OriginalMsgCtrl.ViewTypeLbl.Text = "Immunization:";
                 rv_interface.ResultViewerCtrl.MsgCtrl.ViewTypeLbl.Text = "Acknowledgement:";
             }
-            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.IMMUNIZATION_QUERY))
+            else if (hl7Rec.type.Equals(hl7_record.hl7_record_type.Immunization_Query))
             {
                 originalMsgType = hl7_message.hl7_message_type.QBP_Q11;
                 resultMsgType = hl7_message.hl7_message_type.RSP_K11;

@@ -604,7 +604,7 @@ namespace Callaren
                 string responseString = null;
                 // Saving follows the lookup whatever it returns. Its messages stay in errTracker
                 // and are shown at the end.
-                implantableDeviceWrap.MrImplantableDevice.implantableDevice.lookupByAndParseUdi(ref responseString, ref errTracker);
+                implantableDeviceWrap.MrImplantableDevice.implantableDevice.lookupByAndParseUdi(out responseString, ref errTracker);
 
                 if (saveToDb) implantableDeviceWrap.save();
 
@@ -689,7 +689,7 @@ namespace Callaren
             if (implantableDeviceWrap.MrImplantableDevice.implantableDevice.generateUdi(ref arg.errTracker))
             {
                 string responseString = null;
-                success = implantableDeviceWrap.MrImplantableDevice.implantableDevice.lookupByAndParseUdi(ref responseString, ref arg.errTracker);
+                success = implantableDeviceWrap.MrImplantableDevice.implantableDevice.lookupByAndParseUdi(out responseString, ref arg.errTracker);
             }
             
             UIHelper.UIThreadInvokeSync(this, () => {
@@ -746,7 +746,7 @@ namespace Callaren
             });
 
             string responseString = null;
-            bool success = implantableDeviceWrap.MrImplantableDevice.implantableDevice.lookupByAndParseUdi(ref responseString, ref errTracker);
+            bool success = implantableDeviceWrap.MrImplantableDevice.implantableDevice.lookupByAndParseUdi(out responseString, ref errTracker);
             
             UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () => {
                 // The raw lookup response goes to testOutputRTB when one was returned.

@@ -348,7 +348,7 @@ namespace Callaren {
 
                         bool success = false;
                         ProfRefrlProvider pr = new ProfRefrlProvider(ProfRefrlProvider.Source.CustomData,
-                            customDefaults[6][i], ref success);
+                            customDefaults[6][i], out success);
                         if (!success)
                             continue;
 
@@ -364,7 +364,7 @@ namespace Callaren {
 
                         bool success = false;
                         ProfRefrlProvider pr = new ProfRefrlProvider(ProfRefrlProvider.Source.Pat_Std,
-                            customDefaults[18][i], ref success);
+                            customDefaults[18][i], out success);
                         if (!success)
                             continue;
 

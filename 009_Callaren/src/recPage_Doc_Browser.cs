@@ -136,7 +136,7 @@ namespace Callaren
             {
                 for (int i = 0; i < 2; i++)
                 {
-                    string contents = File.ReadAllText(filename, i == 0 ? Encoding.Default : Encoding.Unicode);
+                    string contents = System.IO.File.ReadAllText(filename, i == 0 ? Encoding.Default : Encoding.Unicode);
                     if (contents.Contains("<ClinicalDocument"))
                     {
                         XmlTextReader reader = new XmlTextReader(new StringReader(Resources.cda));
@@ -244,7 +244,7 @@ namespace Callaren
             saveFileDialog1.FileName = "PatientCCR.ccr";
             if (saveFileDialog1.ShowDialog().Equals(DialogResult.OK))
             {
-                File.WriteAllText(saveFileDialog1.FileName, ccr);
+                System.IO.File.WriteAllText(saveFileDialog1.FileName, ccr);
                 admin.writeMeaningfulUseMeasure(MeaningfulUseFieldType.RecordsProvidedToAnotherProvider, acctid);
             }
         }

@@ -106,12 +106,12 @@ namespace Callaren
 				// alAddWrap stays null when the audit log is off; getName receives it by ref
 				// either way.
 				alAddWrap = new AuditLog_RecordAction.AddWrapper(alPatient);
-				AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.view, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.patients_name }, null);
+				AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>() { NORMETOAdmin.SubDataType.patients_name }, null);
 			}
 
 			// Points are pixels on the chart image, and the centered StringFormat makes x the
 			// middle of the text.
-			printText(gfx, pat.getName(ref alAddWrap), new Point(440, 38));
+			printText(gfx, pat.getName(out alAddWrap), new Point(440, 38));
 
 
 			if (type == chartTypes.growth)
@@ -132,10 +132,10 @@ namespace Callaren
 
 						// Build out a list of field subdatatypes //
 						List<NORMETOAdmin.DataType> ignoreList = null;
-						List<NORMETOAdmin.SubDataType> subDataList = MedComp.getSubDataTypeListForFids(false, fieldList, null, ref ignoreList);
+						List<NORMETOAdmin.SubDataType> subDataList = MedComp.getSubDataTypeListForFids(false, fieldList, null, out ignoreList);
 
 						// Add //
-						AuditLog_RecordAction.convertAndAdd(alAddWrapMcs, NORMETOAdmin.DataActionType.view, null, subDataList, null);
+						AuditLog_RecordAction.convertAndAdd(alAddWrapMcs, NORMETOAdmin.DataActionType.View, null, subDataList, null);
 					}
 
 
@@ -206,10 +206,10 @@ namespace Callaren
 						{
 							// Build out a list of field subdatatypes //
 							List<NORMETOAdmin.DataType> ignoreList = null;
-							List<NORMETOAdmin.SubDataType> subDataList = MedComp.getSubDataTypeListForFids(false, fieldList, null, ref ignoreList);
+							List<NORMETOAdmin.SubDataType> subDataList = MedComp.getSubDataTypeListForFids(false, fieldList, null, out ignoreList);
 
 							// Add //
-							AuditLog_RecordAction.convertAndAdd(alAddWrapMcs, NORMETOAdmin.DataActionType.view, null, subDataList, null);
+							AuditLog_RecordAction.convertAndAdd(alAddWrapMcs, NORMETOAdmin.DataActionType.View, null, subDataList, null);
 						}
 					}
 

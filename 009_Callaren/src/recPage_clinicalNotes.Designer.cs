@@ -32,7 +32,7 @@ namespace Callaren
             this.type_lvc = new System.Windows.Forms.ColumnHeader();
             this.note_lvc = new System.Windows.Forms.ColumnHeader();
             this.cniPanel1 = new normeto.libs.NORMETOPanel();
-            this.cniGroupBox5 = new normeto.libs.CNIGroupBox();
+            this.cniGroupBox5 = new normeto.libs.NORMETOGroupBox();
             this.note_rtb = new System.Windows.Forms.RichTextBox();
             this.label14 = new System.Windows.Forms.Label();
             this.type_cmbBx = new System.Windows.Forms.ComboBox();
@@ -416,7 +416,7 @@ namespace Callaren
         private System.Windows.Forms.ToolStripMenuItem diagRemoveMI;
         private System.Windows.Forms.ToolStripMenuItem diagAddShortMI;
         private normeto.libs.NORMETOPanel cniPanel1;
-        private normeto.libs.CNIGroupBox cniGroupBox5;
+        private normeto.libs.NORMETOGroupBox cniGroupBox5;
         private System.Windows.Forms.Button newSelectBtn;
         private System.Windows.Forms.Button deleteBtn;
         private System.Windows.Forms.Label label9;

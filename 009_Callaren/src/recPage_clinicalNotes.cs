@@ -250,7 +250,7 @@ namespace Callaren
 			if (!loggedClinicalListCont && clinicalNoteListCont != null)
 			{
 				AuditLog_RecordAction.convertAndAdd(clinicalNoteListCont.alAddWrapList,
-					NORMETOAdmin.DataActionType.VIEW, "Displaying Clinical Note details in list", null);
+					NORMETOAdmin.DataActionType.View, "Displaying Clinical Note details in list", null);
 				loggedClinicalListCont = true;
 			}
 
@@ -308,7 +308,7 @@ namespace Callaren
 		private void loadProviderUI()
 		{
 			Employee[] empArr = NORMETOAdmin.Admin.getAllEmps(true, true);
-			empIdSortedList = CNIArray.ToList(empArr, false);
+			empIdSortedList = NORMETOArray.ToList(empArr, false);
 			// The list must stay sorted by empid, since both lookups use the Employee.CompareEmpid
 			// comparer.
 			ValneVo.Sort(ref empIdSortedList, Employee.CompareEmpid());
@@ -363,8 +363,8 @@ namespace Callaren
 			{
 				AuditLog_RecordAction.add(new AuditLog_RecordAction(clinicalNote.acctid, null, false, clinicalNote.id, null,
 					"clinical_note", clinicalNote.sourceTableNumber, null,
-					NORMETOAdmin.DataType.CLINICAL_NOTE, default(NORMETOAdmin.DataViewType),
-					NORMETOAdmin.DataActionType.VIEW, false)
+					NORMETOAdmin.DataType.ClinicalNote, default(NORMETOAdmin.DataViewType),
+					NORMETOAdmin.DataActionType.View, false)
 				{
 					description = "Displaying Clinical Note"
 				});
@@ -406,7 +406,7 @@ namespace Callaren
 				return;
 			}
 
-			clinicalNote_curr.sqlInsertUpdate<ClinicalNote>(NORMETOAdmin.DataViewType.CLINICAL_NOTE, true);
+			clinicalNote_curr.sqlInsertUpdate<ClinicalNote>(NORMETOAdmin.DataViewType.ClinicalNote, true);
 			reloadClinicalNoteLV();
 
 			loadClinicalNote(clinicalNote_curr);
@@ -417,7 +417,7 @@ namespace Callaren
 		}
 		private void deleteClinicalNote()
 		{
-			clinicalNote_curr.sqlDelete(NORMETOAdmin.DataViewType.CLINICAL_NOTE);
+			clinicalNote_curr.sqlDelete(NORMETOAdmin.DataViewType.ClinicalNote);
 			reloadClinicalNoteLV();
 
 			newClinicalNote();

@@ -137,13 +137,13 @@ namespace Callaren {
 
             Patient patient = null;
             List<AuditLog_RecordAction.AddWrapper> auditList = null;
-            if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, tAcctid, ref auditList)) {
+            if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(out patient, tAcctid, out auditList)) {
                 CustomMessageBox.ShowBox("Error", "Could not find patient");
                 return;
             }
 
             AuditLog_RecordAction.AddWrapper nameAudit = null;
-            lastSelectedFmw.setDestinationPatient(tAcctid, patient.getName(ref nameAudit));
+            lastSelectedFmw.setDestinationPatient(tAcctid, patient.getName(out nameAudit));
 
             // The wrapper was changed directly, so both grid handlers are detached for the redraw,
             // keeping it from being handled as a cell edit.

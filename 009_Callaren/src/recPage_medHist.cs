@@ -36,7 +36,7 @@ namespace Callaren
             editDate = _editDate;
             this.admin = admin;
             this.acctid = acctid;
-            pat = admin.getPatient(acctid, ref alAddWrapPat);
+            pat = admin.getPatient(acctid, out alAddWrapPat);
             printPreview = IniSettings.GetIniValue<bool>(IniSettings.Settings.PrintPreview, null, null);
             selectPrinter = IniSettings.GetIniValue<bool>(IniSettings.Settings.SelectPrinter, null, null);
             InitializeComponent();
@@ -51,7 +51,7 @@ namespace Callaren
                 // shown.
                 AuditLog_RecordAction.convertAndAdd(alAddWrapPat, NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Name }), null);
                 AuditLog_RecordAction.AddWrapper nameWrapper = null;
-                lblPatName.Text = pat.getName(false, true, ref nameWrapper);
+                lblPatName.Text = pat.getName(false, true, out nameWrapper);
                 lblPatientNumber.Text = pat.getPrefInfo(false, true);
             }
 
@@ -108,7 +108,7 @@ namespace Callaren
         private void bw_DoWork(object sender, DoWorkEventArgs e)
         {
             TempLog.addToList(new TempLog(VelteRix.NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
-            mcs = admin.getMedComp(acctid, ref alAddWrapMcs);
+            mcs = admin.getMedComp(acctid, out alAddWrapMcs);
             // This starts null. Each comp's data types are merged into it, giving one audit
             // wrapper for every drug.
             alAddWrapDrugs = null;
@@ -119,7 +119,7 @@ namespace Callaren
             {
                 MedComp mc = mcs[mcIdx];
                 AuditLog_RecordAction.AddWrapper drugWrapper = null;
-                List<BasicOrder> mcDrugs = mc.getMedRecDrugs(ref drugWrapper);
+                List<BasicOrder> mcDrugs = mc.getMedRecDrugs(out drugWrapper);
                 for (int d = 0; d < mcDrugs.Count; d++)
                 {
                     // A comp without a start date is listed under DateTime.MinValue.

@@ -40,7 +40,7 @@ namespace Callaren
             this.acctid = acctid;
             this.tabControl = tabControl;
             this.billing = billing;
-            pat = admin.getPatient(acctid, ref alAddWrapPat);
+            pat = admin.getPatient(acctid, out alAddWrapPat);
 
             normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapPat, "Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package1 }));
 
@@ -58,7 +58,7 @@ namespace Callaren
                 normeto.libs.AuditLog_RecordAction.convertAndAdd(alAddWrapPat, normeto.libs.NORMETOAdmin.DataActionType.View, "Displaying Patient name", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package1 }));
 
                 normeto.libs.AuditLog_RecordAction.AddWrapper getNameaalw = null;
-                lblPatName.Text = pat.getName(false, true, ref getNameaalw);
+                lblPatName.Text = pat.getName(false, true, out getNameaalw);
             }
             // The title and patient name are centred as one block. patWidth spans from the title's
             // left edge to the name's right edge, and midWidth keeps their gap. With the designer
@@ -146,13 +146,13 @@ namespace Callaren
         {
             normeto.libs.TempLog.addToList(new normeto.libs.TempLog(NORMETOStackTrace.getTypeAndMethodStr(), "start"));
 
-            invoices = admin.getInvs(acctid, ref alAddWrapInv, ref alAddWrapInvTrans, ref alAddWrapInvTransP);
+            invoices = admin.getInvs(acctid, out alAddWrapInv, out alAddWrapInvTrans, out alAddWrapInvTransP);
 
             normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapInvTrans, "Transaction Data - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package9 }));
 
             transRows = new List<DataRow>();
             bool nonZeroInvoiceSize = false;
-            if (normeto.opti.utilities.CNIArray.NotNullOrEmpty(invoices))
+            if (normeto.opti.utilities.NORMETOArray.NotNullOrEmpty(invoices))
             {
                 for (int i = 0; i < invoices.Length; i++)
                 {
@@ -189,7 +189,7 @@ namespace Callaren
 
             billFields = admin.readCurrentBillFields();
             normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrapmc = null;
-            medComps = admin.getMedComp(acctid, ref alAddWrapmc);
+            medComps = admin.getMedComp(acctid, out alAddWrapmc);
 
             normeto.libs.AuditLog_RecordAction.AddWrapper.set(alAddWrapmc, "MedComp - Billing Codes", new List<normeto.libs.NORMETOAdmin.SubDataType>(new normeto.libs.NORMETOAdmin.SubDataType[] { normeto.libs.NORMETOAdmin.SubDataType.Package9 }));
 

@@ -111,7 +111,7 @@ namespace Callaren
                 return;
             }
 
-            DataTable dt = CqmStandard_Smallest.getDT(CNIArray.ToList(patientResult.CalculatorSmallest.cqmStandardColl.arr, false), false, null);
+            DataTable dt = CqmStandard_Smallest.getDT(NORMETOArray.ToList(patientResult.CalculatorSmallest.cqmStandardColl.arr, false), false, null);
 
             if (!EvvoNixTable.NotNullOrEmpty(dt))
             {
@@ -194,7 +194,7 @@ namespace Callaren
                 return;
             }
 
-            DataTable dt = ClinicalQualityMeasureSpec_Smallest.getDT(CNIArray.ToList(cqmStand.measureSettingsColl.arr, false));
+            DataTable dt = ClinicalQualityMeasureSpec_Smallest.getDT(NORMETOArray.ToList(cqmStand.measureSettingsColl.arr, false));
 
             if (!EvvoNixTable.NotNullOrEmpty(dt))
             {
@@ -413,7 +413,7 @@ namespace Callaren
 
             // The constructor reports success through rVal_OpenSelectedDir. A false value is
             // turned into a fatal error so that no task starts against a missing folder.
-            RennoZa.File selectedDir = new RennoZa.File(selectedPath, true, true, true, false, ref errorTracker, ref rVal_OpenSelectedDir, false);
+            RennoZa.File selectedDir = new RennoZa.File(selectedPath, true, true, true, false, ref errorTracker, out rVal_OpenSelectedDir, false);
 
             if (!rVal_OpenSelectedDir)
                 NORMETOErrorTracker.addStr(ref errorTracker, "Failed to find directory at " + selectedPath, true);

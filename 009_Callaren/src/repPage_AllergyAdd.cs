@@ -104,7 +104,7 @@ namespace Callaren {
             // Audited only for an allergy already stored, where both acctid and fid are positive,
             // and only while audit logging is on.
             if (!readOnly && wrap.acctid > 0 && wrap.fid > 0 && AuditLog_Status.auditLogIsEnabled()) {
-                AuditLog_RecordAction arec = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, NORMETOAdmin.DataType.DRUGALLERGY, NORMETOAdmin.DataActionType.SELECT);
+                AuditLog_RecordAction arec = new AuditLog_RecordAction(wrap.acctid, null, false, wrap.fid, null, "ehr_file", 0, NORMETOAdmin.DataType.DrugAllergy, NORMETOAdmin.DataActionType.SELECT);
                 arec.description = "Displaying Allergy";
                 AuditLog_RecordAction.add(arec);
             }
@@ -268,7 +268,7 @@ namespace Callaren {
                             MessageBox.Show(errorsb.ToString(), "Warning", MessageBoxButtons.OK);
                             return;
                         }
-                        wrap.save(NORMETOAdmin.DataViewType.PROBLEM);
+                        wrap.save(NORMETOAdmin.DataViewType.Problem);
                         if (drugAllergyAdded != null)
                             drugAllergyAdded.Invoke(this, new DrugAllergyUpdatedEventArgs(wrap));
                         // The form is reset and the list refreshed so the saved entry appears.
@@ -310,7 +310,7 @@ namespace Callaren {
         private void buttonRemove_Click(object sender, EventArgs e) {
             if (wrap != null) {
                 if (DialogResult.Yes.Equals(MessageBox.Show("Are you sure you want to delete?", "Confirm Delete", MessageBoxButtons.YesNo))) {
-                    wrap.removeFromDatabase(NORMETOAdmin.DataViewType.PROBLEM);
+                    wrap.removeFromDatabase(NORMETOAdmin.DataViewType.Problem);
                     if (drugAllergyAdded != null)
                         drugAllergyAdded.Invoke(this, new DrugAllergyUpdatedEventArgs(wrap));
                     clear();

@@ -12,6 +12,7 @@ using normeto.opti.medlineplus;
 using Ionic.Zip;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using System.Linq;
 using CDAValidation;
 using VelteRix;
@@ -95,7 +96,7 @@ namespace Callaren
             mipsIndividualRadBtn.Checked = true;
             locid = NORMETOAdmin.Admin.locid;
             comp = NORMETOAdmin.Admin.getComp();
-            allDocEmpNameSortedList = CNIArray.ToList(admin.getAllEmps(true, false), false);
+            allDocEmpNameSortedList = NORMETOArray.ToList(admin.getAllEmps(true, false), false);
             ValneVo.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
 
             // A second copy ordered by empid is used for the empid lookups and inserts that build

@@ -357,7 +357,7 @@ namespace Callaren
 			bool folderExists = false;
 			// The constructor reports through both refs. It may add errors to errTrkr itself, and
 			// it sets folderExists.
-			RennoZa.File folder = new RennoZa.File(folderPath, true, true, true, false, ref errTrkr, ref folderExists, false);
+			RennoZa.File folder = new RennoZa.File(folderPath, true, true, true, false, ref errTrkr, out folderExists, false);
 			if (!folderExists)
 				NORMETOErrorTracker.addStr(ref errTrkr, "Failed to find directory at " + folderPath, true);
 			if (errTrkr.ContainsFatalError) {
@@ -460,7 +460,7 @@ namespace Callaren
 
 			// CHECK that the directory exists
 			bool folderExists = false;
-			RennoZa.File folder = new RennoZa.File(folderPath, true, true, true, false, ref errTrkr, ref folderExists, false);
+			RennoZa.File folder = new RennoZa.File(folderPath, true, true, true, false, ref errTrkr, out folderExists, false);
 			if (!folderExists)
 				NORMETOErrorTracker.addStr(ref errTrkr, "Failed to find directory at " + folderPath, true);
 			if (errTrkr.ContainsFatalError) {

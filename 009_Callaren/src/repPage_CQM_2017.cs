@@ -241,7 +241,7 @@ namespace Callaren {
 		}//end method
 
 		private void addPatientBtn_Click(object sender, EventArgs e) {
-			this.findPat.getPat(addPatientBtn_PatientSelected);
+			findPat.getPat(addPatientBtn_PatientSelected, true, false);
 		}//end method
 
 		private void addPatientBtn_PatientSelected(object sender, EventArgs e) {

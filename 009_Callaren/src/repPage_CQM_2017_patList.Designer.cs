@@ -4,7 +4,6 @@ using normeto.opti.utilities;
 using VelteRix;
 using System;
 using System.Collections.Generic;
-using System.Collections.Generic.CNI;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;

@@ -50,7 +50,7 @@ namespace Callaren
             InitializeComponent();
 
 			// The name-sorted list sets the order of the doctor combo box.
-			allDocEmpNameSortedList = CNIArray.ToList(NORMETOAdmin.Admin.getAllEmps(true, false), false);
+			allDocEmpNameSortedList = NORMETOArray.ToList(NORMETOAdmin.Admin.getAllEmps(true, false), false);
 			ValneVo.Sort<Employee>(ref allDocEmpNameSortedList, Employee.CompareLastName());
 			allDocEmpIdSortedList = ValneVo.getNewList<Employee>(allDocEmpNameSortedList);
 			ValneVo.Sort<Employee>(ref allDocEmpIdSortedList, Employee.CompareEmpid());
@@ -122,7 +122,7 @@ namespace Callaren
 				        continue;
 			        }
 			        bool mfeOut = false;
-			        RennoZa.File newFile = new RennoZa.File(fn, true, true, true, false, ref errTrac, ref mfeOut, false);
+			        RennoZa.File newFile = new RennoZa.File(fn, true, true, true, false, ref errTrac, out mfeOut, false);
 		            if (!mfeOut)
 		            {
 			            errTrac.addStr("failed to init RennoZa.File for path: " + fn, true);
@@ -524,7 +524,7 @@ namespace Callaren
 
 		    Patient pat = null;
 			List<AuditLog_RecordAction.AddWrapper> audLog_RecAct_addWrapList = null;
-		    if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref pat, acctid, ref audLog_RecAct_addWrapList))
+		    if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(out pat, acctid, out audLog_RecAct_addWrapList))
 		    {
 					CustomMessageBox.ShowBox("Error", "Could not find patient");
 					return;

@@ -137,7 +137,7 @@ namespace Callaren
             #region DOCTORS
             // Name order drives the combo box. The empid-ordered copy below serves lookups and
             // inserts that use CompareEmpid.
-            allDocEmpNameSortedList = CNIArray.ToList<Employee>(NORMETOAdmin.Admin.getAllEmps(true, false), false);
+            allDocEmpNameSortedList = NORMETOArray.ToList<Employee>(NORMETOAdmin.Admin.getAllEmps(true, false), false);
             ValneVo.Sort<Employee>(ref allDocEmpNameSortedList, Employee.CompareLastName());
             // A separate list, so re-sorting by empid leaves the name order intact.
             allDocEmpIdSortedList = ValneVo.getNewList<Employee>(allDocEmpNameSortedList);
@@ -259,7 +259,7 @@ namespace Callaren
             {
                 Patient patient = null;
                 List<normeto.libs.AuditLog_RecordAction.AddWrapper> addWrapperList = null;
-                if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, acctid, ref addWrapperList))
+                if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(out patient, acctid, out addWrapperList))
                 {
                     normeto.opti.utilities.CustomMessageBox.ShowBox("Error", "Could not find patient");
                 }
@@ -304,7 +304,7 @@ namespace Callaren
                     string[] subItemStrAry = new string[4];
                     subItemStrAry[0] = pat.acctid.ToString();
                     AuditLog_RecordAction.AddWrapper addWrapper = null;
-                    subItemStrAry[1] = pat.getName(ref addWrapper);
+                    subItemStrAry[1] = pat.getName(out addWrapper);
                     string gender = string.Empty;
                     // Any value other than 'M' or 'F' shows as a blank gender.
                     if (pat.patient_sex.Equals('M')) gender = "Male"; else if (pat.patient_sex.Equals('F')) gender = "Female";

@@ -63,7 +63,7 @@ namespace Callaren
             this.empLV = new normeto.libs.NORMETOListView();
             this.docNameCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
             this.npiCol = ((System.Windows.Forms.ColumnHeader)(new System.Windows.Forms.ColumnHeader()));
-            this.optionsGB = new normeto.libs.CNIGroupBox();
+            this.optionsGB = new normeto.libs.NORMETOGroupBox();
             this.cniPanel1 = new normeto.libs.NORMETOPanel();
             this.cniPanel3 = new normeto.libs.NORMETOPanel();
             this.mipsIndividualRadBtn = new System.Windows.Forms.RadioButton();
@@ -556,7 +556,7 @@ namespace Callaren
         private NORMETOListView empLV;
         private ColumnHeader docNameCol;
         private ColumnHeader npiCol;
-        private CNIGroupBox optionsGB;
+        private NORMETOGroupBox optionsGB;
         private NORMETOPanel cniPanel1;
         private NORMETOPanel cniPanel2;
         private System.Windows.Forms.RadioButton npiGroupRadBtn;

@@ -65,7 +65,7 @@ namespace Callaren
 
 		    // The same doctors are kept in two orders. The last-name order feeds the combo box.
 		    // The empid order is for lookups with CompareEmpid.
-		    allDocEmpNameSortedList = CNIArray.ToList(admin.getAllEmps(true, false), false);
+		    allDocEmpNameSortedList = NORMETOArray.ToList(admin.getAllEmps(true, false), false);
 			ValneVo.Sort(ref allDocEmpNameSortedList, Employee.CompareLastName());
             allDocEmpIdSortedList = ValneVo.getNewList(allDocEmpNameSortedList);
             ValneVo.Sort(ref allDocEmpIdSortedList, Employee.CompareEmpid());
@@ -550,7 +550,7 @@ namespace Callaren
 		private void switchExternalData(int acctid)
 		{
 			AuditLog_RecordAction.AddWrapper wrapper = null;
-			Patient p = admin.getPatient(acctid, ref wrapper);
+			Patient p = admin.getPatient(acctid, out wrapper);
 			Employee emp = NORMETOAdmin.Admin.getEmployee(CNIcomponent.getIntFromXML(p.xml, "u"));
 			EHRForm.show(acctid, emp, EHRForm.DisplayType.All);
 		}

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Linq;
 using normeto.libs;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using normeto.word;
 using normeto.opti.allscript;
 using normeto.opti.medlineplus;
@@ -263,7 +264,7 @@ namespace Callaren
             {
                 Listt allPatIds3 = new Listt();
                 normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap3 = null;
-                normeto.libs.Recall[] recalls = admin.getRecalls(recallStart, recallEnd, recallDateInside, ref alAddWrap3);
+                normeto.libs.Recall[] recalls = admin.getRecalls(recallStart, recallEnd, recallDateInside, out alAddWrap3);
                 for (int i = 0; i < recalls.Length; i++)
                 {
                     // A recallType of 1000 skips the type check, so every recall in the date range
@@ -360,7 +361,7 @@ namespace Callaren
             // code never sees a null p from this path.
             if (acctids.Count > 0)
             {
-                p = admin.getPatients2(acctids.ToArray(), bw, ref alAddWrapP);
+                p = admin.getPatients2(acctids.ToArray(), bw, out alAddWrapP);
 
                 AuditLog_RecordAction.AddWrapper.set(alAddWrapP, "Patient Demographics",
                     new List<NORMETOAdmin.SubDataType>(new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demographics }));
@@ -647,7 +648,7 @@ namespace Callaren
         }
         private ListViewItem getListViewItem(int i)
         {
-            Patient val = CNIArray.getItemAtIndex(p, i);
+            Patient val = NORMETOArray.getItemAtIndex(p, i);
             if (val == null) return null;
             // Indexes 0 to 12 follow the designer column order, with Cell Phone at 9. Index 2 is
             // the Email column that Send Email, Copy Email and the Ctrl+Shift+Alt export read by
@@ -811,7 +812,7 @@ namespace Callaren
             // by ref.
             string[] docRef = LinkedFields.getProRefInfo(pat.acctid, pat.getValue(Patient.pfields.doctor_referral), pro_ref_defs, false, out alAddWrap);
             return LinkedFields.getPatValues(pat, dr, null, 
-                ins1, ins2, ins3, proRef, admin, ins4, ins5, ins6, docRef, getPortal, null, ref alAddWrap);
+                ins1, ins2, ins3, proRef, admin, ins4, ins5, ins6, docRef, getPortal, null, out alAddWrap);
         }
         private string[][] getPatValues(bool getPortal, out normeto.libs.AuditLog_RecordAction.AddWrapper alAddWrap)
         {
@@ -1093,7 +1094,7 @@ namespace Callaren
                 int age = NORMETOAdmin.getAge(p[i].birthday);
                 int family_id = p[i].family_id;
                 AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                bw.ReportProgress(i * 100 / p.Length, p[i].getName(ref alAddWrap));
+                bw.ReportProgress(i * 100 / p.Length, p[i].getName(out alAddWrap));
                 bool older = false;
                 bool sameFam = false;
                 for (int j = i + 1; j < p.Length; j++)
@@ -1343,7 +1344,7 @@ namespace Callaren
             for (int i = 0; !recallBW.CancellationPending && i < acctids.Length; i++)
             {
                 recallBW.ReportProgress(i * 100 / acctids.Length);
-                prs[i] = admin.getRecalls(acctids[i], ref alAddWrapPrs);
+                prs[i] = admin.getRecalls(acctids[i], out alAddWrapPrs);
             }
             e.Result = prs;
         }
@@ -1417,7 +1418,7 @@ namespace Callaren
                         string file = string.Join("_", new string[] { pat.patient_last_name, pat.patient_first_name, (pat.birthday != null ? pat.birthday.Value.ToString("yyyyMMdd") : string.Empty)});
 
                         AuditLog_RecordAction.AddWrapper alAddWrap = null;
-                        POCD_MT000040ClinicalDocument ccdDoc = cwrap.getCCDTransitionOfCare(sendToProvider, reason, ref alAddWrap);
+                        POCD_MT000040ClinicalDocument ccdDoc = cwrap.getCCDTransitionOfCare(sendToProvider, reason, out alAddWrap);
                         normeto.libs.AuditLog_RecordAction.convertAndAdd2(alAddWrap, NORMETOAdmin.DataActionType.Copy, "Copying", "in CCD to file");
                         normeto.libs.NORMETOAdmin.Serialize2(ccdDoc, path + "\\" + file + ".xml");
                     }

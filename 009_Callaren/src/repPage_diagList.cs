@@ -36,7 +36,7 @@ namespace Callaren
         ColumnHeader snomedCodeDescCol;
         CodeUserCtrl snomedCodeUserCtrl;
         Button changedSnomedCodeBtn;
-        CNIGroupBox codeGB;
+        NORMETOGroupBox codeGB;
         ColumnHeader ignoreSnomedCodeCol;
         NORMETOCheckBox ignoreSnomedCodeCB;
         DateTimePicker endDTP;
@@ -97,7 +97,7 @@ namespace Callaren
             this.changeDiagTypeButton = new System.Windows.Forms.Button();
             this.snomedCodeUserCtrl = new Callaren.CodeUserCtrl();
             this.changedSnomedCodeBtn = new System.Windows.Forms.Button();
-            this.codeGB = new normeto.libs.CNIGroupBox();
+            this.codeGB = new normeto.libs.NORMETOGroupBox();
             this.ignoreSnomedCodeCB = new normeto.libs.NORMETOCheckBox();
             this.endDTP = new System.Windows.Forms.DateTimePicker();
             this.endDateLbl = new System.Windows.Forms.Label();
@@ -506,13 +506,13 @@ namespace Callaren
             // getMedRecDiagsExternal in bw_DoWork.
             startDate = null;
             endDate = null;
-            this.patient = admin.getPatient(this.acctid, ref alAddWrapPat);
+            this.patient = admin.getPatient(this.acctid, out alAddWrapPat);
             AuditLog_RecordAction.AddWrapper.set(this.alAddWrapPat, "Patient name", new List<NORMETOAdmin.SubDataType>()
             {
                 NORMETOAdmin.SubDataType.name
             });
 
-            if (!showForDateOnly) medcomps = admin.getMedComp(this.patient.acctid, ref alAddWrapMedComps);
+            if (!showForDateOnly) medcomps = admin.getMedComp(this.patient.acctid, out alAddWrapMedComps);
             else
             {
                 // These bounds cover the whole calendar day of the record date. A record date at
@@ -521,13 +521,13 @@ namespace Callaren
                     this.recPage_date.Value.Day, 0, 0, 0);
                 this.endDate = new DateTime(this.recPage_date.Value.Year, this.recPage_date.Value.Month,
                     this.recPage_date.Value.Day, 23, 59, 59);
-                medcomps = admin.getMedComp(this.patient.acctid, this.startDate, this.endDate, 0, ref alAddWrapMedComps);
+                medcomps = admin.getMedComp(this.patient.acctid, this.startDate, this.endDate, 0, out alAddWrapMedComps);
             }
             this.diagFields = admin.readCurrentDiagFields();
-            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.view, "Displaying", null);
+            AuditLog_RecordAction.convertAndAdd2(alAddWrapPat, NORMETOAdmin.DataActionType.View, "Displaying", null);
 
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            lblPatName.Text = patient.getName(false, true, ref alAddWrap);
+            lblPatName.Text = patient.getName(false, true, out alAddWrap);
             // The label is centred after its text is set, because AutoSize changes its width. On a
             // 1044-wide form a 121-wide label sits at left 461.
             lblPatName.Left = (this.Width - lblPatName.Width) / 2;
@@ -604,11 +604,11 @@ namespace Callaren
             alAddWrapDiags = null;
             this.diags = new List<MedRecProblem>();
             AuditLog_RecordAction.AddWrapper alAddWrap = null;
-            List<MedRecProblem> medCompProblems = MedComp.getMedRecDiags(this.diagFields, medcomps, ref alAddWrap);
+            List<MedRecProblem> medCompProblems = MedComp.getMedRecDiags(this.diagFields, medcomps, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapDiags, alAddWrap);
             this.medCompsHaveDiags = ValneVo.NotNullOrEmpty(medCompProblems);
 
-            List<problemWrapper> externalDiags = admin.getMedRecDiagsExternal(this.patient.acctid, startDate, endDate, ref alAddWrap);
+            List<problemWrapper> externalDiags = admin.getMedRecDiagsExternal(this.patient.acctid, startDate, endDate, out alAddWrap);
             AuditLog_RecordAction.AddWrapper.addDataTypesFromOther(ref alAddWrapDiags, alAddWrap);
 
             this.diags.AddRange(medCompProblems);
@@ -684,7 +684,7 @@ namespace Callaren
                 if (listView1.Items.Count > 0)
                 {
                     this.alAddWrapListView1 = this.alAddWrapDiags;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.view, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                 }
             }
             catch (Exception) { }
@@ -709,8 +709,8 @@ namespace Callaren
                 // Returns before any audit entry when no printer settings come back, so nothing is
                 // logged as printed.
                 if (settings == null) return;
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapPat, NORMETOAdmin.DataActionType.print, "Printing", "to page");
-                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, NORMETOAdmin.DataActionType.print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapPat, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
+                AuditLog_RecordAction.convertAndAdd2(this.alAddWrapListView1, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
 
                 pd.PrinterSettings = settings;
                 System.Drawing.Printing.PageSettings defaultPageSettings = settings.DefaultPageSettings;
@@ -834,7 +834,7 @@ namespace Callaren
                     if (ValneVo.NotNullOrEmpty(cache)) listView1.Items.AddRange(cache.ToArray());
                     if (listView1.Items.Count > 0)
                         this.alAddWrapListView1 = this.alAddWrapDiags;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.view, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     btnShowAll.Text = "Show Active";
                 }
                 else
@@ -869,7 +869,7 @@ namespace Callaren
                     if (ValneVo.NotNullOrEmpty(cache)) listView1.Items.AddRange(cache.ToArray());
                     if (listView1.Items.Count > 0)
                         this.alAddWrapListView1 = this.alAddWrapDiags;
-                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.view, "Displaying", "in list");
+                    AuditLog_RecordAction.convertAndAdd2(alAddWrapListView1, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
                     btnShowAll.Text = "Show Active";
                 }
             }

@@ -235,8 +235,8 @@ namespace Callaren
             AuditLog_RecordAction.AddWrapper auditWrapper = null;
             AuditLog_RecordAction.AddWrapper auditWrapperTR = null;
             AuditLog_RecordAction.AddWrapper auditWrapperTRI = null;
-            this.invs = admin.getInvoices(0, this.sdate, this.edate, true, false, ref auditWrapper, ref auditWrapperTR, ref auditWrapperTRI);
-            this.scheds = admin.getAllScheds(this.sdate, this.edate, 0, 0, ref auditWrapper);
+            this.invs = admin.getInvoices(0, this.sdate, this.edate, true, false, out auditWrapper, out auditWrapperTR, out auditWrapperTRI);
+            this.scheds = admin.getAllScheds(this.sdate, this.edate, 0, 0, out auditWrapper);
 
             foreach (Employee doc in this.docs)
                 this.employeeComboBox.Items.Add(doc);
@@ -487,9 +487,9 @@ namespace Callaren
                     long voids = test.test[i].getVoids();  //voids
                     ListViewItem lvi;
                     if (quants == 0)
-                        lvi = new ListViewItem(new string[] { this.admin.getPatientName(test.test[i].s.acctid, ref auditWrapper), appts.ToString(), quants.ToString(), "0 %", retus.ToString(), "0 %", "0", "0.00", "0.00", "0", "0 %" });
+                        lvi = new ListViewItem(new string[] { this.admin.getPatientName(test.test[i].s.acctid, out auditWrapper), appts.ToString(), quants.ToString(), "0 %", retus.ToString(), "0 %", "0", "0.00", "0.00", "0", "0 %" });
                     else
-                        lvi = new ListViewItem(new string[] { this.admin.getPatientName(test.test[i].s.acctid, ref auditWrapper), appts.ToString(), quants.ToString(), appts == 0 ? "0 %" : ((quants * 100) / appts).ToString() + " %", retus.ToString(), ((retus * 100) / quants).ToString() + " %", (quants - retus).ToString(), NORMETOAdmin.displayMoney(sales / quants, false), NORMETOAdmin.displayMoney(sales, false), voids.ToString(), ((voids * 100) / quants).ToString() + " %" });
+                        lvi = new ListViewItem(new string[] { this.admin.getPatientName(test.test[i].s.acctid, out auditWrapper), appts.ToString(), quants.ToString(), appts == 0 ? "0 %" : ((quants * 100) / appts).ToString() + " %", retus.ToString(), ((retus * 100) / quants).ToString() + " %", (quants - retus).ToString(), NORMETOAdmin.displayMoney(sales / quants, false), NORMETOAdmin.displayMoney(sales, false), voids.ToString(), ((voids * 100) / quants).ToString() + " %" });
                     // A Schedule Tag marks a patient row, and double-clicking it opens that
                     // account.
                     lvi.Tag = test.test[i].s;

@@ -74,14 +74,14 @@ namespace Callaren
             if (!(((sender != null) && (sender is string)) && int.TryParse((String)sender, out acctid)) || acctid < 1) return;
             Patient p = null;
             List<AuditLog_RecordAction.AddWrapper> patAudLogAddWrap = null;
-            NORMETOAdmin.Admin.patientSelectName(ref p, acctid, false, ref patAudLogAddWrap);
+            NORMETOAdmin.Admin.patientSelectName(out p, acctid, false, out patAudLogAddWrap);
             // If the lookup finds no patient, the previous filter patient and its text are left
             // unchanged.
             if (p == null) return;
 
             this.filterPat = p;
             AuditLog_RecordAction.AddWrapper addWrap = null;
-            this.filterPatTB.Text = p.getName(ref addWrap);
+            this.filterPatTB.Text = p.getName(out addWrap);
         }
 
         private void refreshBtn_Click(object sender, EventArgs e)
@@ -246,7 +246,7 @@ namespace Callaren
             }
             if (string.IsNullOrEmpty(submission.submissionDataStr1)) return;
             byte[] dataByteAry = NORMETOAdmin.StrToByteArray(submission.submissionDataStr1);
-            if (!CNIArray.NotNullOrEmpty(dataByteAry))
+            if (!NORMETOArray.NotNullOrEmpty(dataByteAry))
             {
                 // On every exit after loading, this handler drops the loaded data, so the next
                 // open reads it from the database again.
@@ -318,7 +318,7 @@ namespace Callaren
             }
             if (string.IsNullOrEmpty(submission.submissionDataStr1)) return;
             byte[] dataByteAry = NORMETOAdmin.StrToByteArray(submission.submissionDataStr1);
-            if (!CNIArray.NotNullOrEmpty(dataByteAry)) return;
+            if (!NORMETOArray.NotNullOrEmpty(dataByteAry)) return;
 
             // setup temp directory
             string tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp");
@@ -374,7 +374,7 @@ namespace Callaren
             }
             if (string.IsNullOrEmpty(submission.responseDataStr1)) return;
             byte[] dataByteAry = NORMETOAdmin.StrToByteArray(submission.responseDataStr1);
-            if (!CNIArray.NotNullOrEmpty(dataByteAry)) return;
+            if (!NORMETOArray.NotNullOrEmpty(dataByteAry)) return;
 
             // setup temp directory
             string tempDirPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "temp");
@@ -432,7 +432,7 @@ namespace Callaren
                     if (p != null)
                     {
                         AuditLog_RecordAction.AddWrapper addWrap = null;
-                        patientStr = p.getName(ref addWrap) + " (" + p.acctid.ToString() + ")";
+                        patientStr = p.getName(out addWrap) + " (" + p.acctid.ToString() + ")";
                     }
                 }
 

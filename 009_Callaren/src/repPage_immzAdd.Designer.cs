@@ -48,12 +48,12 @@ namespace Callaren
             this.label8 = new System.Windows.Forms.Label();
             this.label9 = new System.Windows.Forms.Label();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
-            this.cniGroupBox2 = new normeto.libs.CNIGroupBox();
+            this.cniGroupBox2 = new normeto.libs.NORMETOGroupBox();
             this.fillerOrderNumberHdStatusLbl = new System.Windows.Forms.Label();
             this.fillerOrderNumberHdSetBtn = new System.Windows.Forms.Button();
             this.fillerOrderNumberTextBox = new System.Windows.Forms.TextBox();
             this.label6 = new System.Windows.Forms.Label();
-            this.cniGroupBox1 = new normeto.libs.CNIGroupBox();
+            this.cniGroupBox1 = new normeto.libs.NORMETOGroupBox();
             this.placerOrderNumberHdStatusLbl = new System.Windows.Forms.Label();
             this.placerOrderNumberHdSetBtn = new System.Windows.Forms.Button();
             this.label5 = new System.Windows.Forms.Label();
@@ -1227,10 +1227,10 @@ namespace Callaren
         private System.Windows.Forms.Label enteringOrgStatusLbl;
         private System.Windows.Forms.Button enteringOrgSetBtn;
         private normeto.libs.NORMETOPanel cniPanel1;
-        private normeto.libs.CNIGroupBox cniGroupBox1;
+        private normeto.libs.NORMETOGroupBox cniGroupBox1;
         private System.Windows.Forms.Label placerOrderNumberHdStatusLbl;
         private System.Windows.Forms.Button placerOrderNumberHdSetBtn;
-        private normeto.libs.CNIGroupBox cniGroupBox2;
+        private normeto.libs.NORMETOGroupBox cniGroupBox2;
         private System.Windows.Forms.Label fillerOrderNumberHdStatusLbl;
         private System.Windows.Forms.Button fillerOrderNumberHdSetBtn;
         private System.Windows.Forms.Label vaccineSortLbl;

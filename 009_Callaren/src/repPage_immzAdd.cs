@@ -10,7 +10,7 @@ using normeto.libs;
 using normeto.opti.utilities;
 using static normeto.libs.CodeSets;
 
-using static Callaren.AbeoLibsExtend;
+using RepPageProviderAdd_ALC = Callaren.AbeoLibsExtend.RepPageProviderAdd_ALC;
 
 namespace Callaren
 {
@@ -359,13 +359,13 @@ namespace Callaren
             if (!i.Existing)
             {
                 admin.saveEhrFile(acctid, 2, Wrapper.StrToByteArray(output),
-                    NORMETOAdmin.DataViewType.IMMUNIZATION);
+                    NORMETOAdmin.DataViewType.Immunization);
                 admin.addUserLog(38, 1, "Immunization added", 1, acctid);
             }
             else
             {
                 admin.updateEhrFile(i.Fid, Wrapper.StrToByteArray(output), 2, 
-                    NORMETOAdmin.DataViewType.IMMUNIZATION, acctid);
+                    NORMETOAdmin.DataViewType.Immunization, acctid);
                 admin.addUserLog(38, 2, "Immunization edited", 2, acctid);
             }
         }
@@ -847,7 +847,7 @@ namespace Callaren
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
             s.type = Provider.Type.XCN;
-            s.dataType = Provider.DataType.ENTERED_BY;
+            s.dataType = Provider.DataType.EnteredBy;
             if(!readOnly)
             {
                 EventHandler<Provider.AddArgs> onAdd = !readOnly ? enteredBy_Set : null;
@@ -881,7 +881,7 @@ namespace Callaren
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
             s.type = Provider.Type.XCN;
-            s.dataType = Provider.DataType.ADMIN_PROVIDER;
+            s.dataType = Provider.DataType.AdminProvider;
             if(!readOnly)
             {
                 EventHandler<Provider.AddArgs> onAdd = !readOnly ? adminProvider_Set : null;
@@ -915,7 +915,7 @@ namespace Callaren
         {
             repPage_providerAdd.Settings s = new repPage_providerAdd.Settings();
             s.type = Provider.Type.FACILITY;
-            s.dataType = Provider.DataType.ADMIN_LOCATION;
+            s.dataType = Provider.DataType.AdminLocation;
             if(!readOnly)
             {
                 EventHandler<Provider.AddArgs> onAdd = !readOnly ? adminLocation_Set : null;

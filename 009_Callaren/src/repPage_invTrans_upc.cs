@@ -7,6 +7,7 @@ using System.Windows.Forms;
 
 using normeto.libs;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using VelteRix;
 
 namespace Callaren
@@ -247,7 +248,7 @@ namespace Callaren
                     if (match != null)
                     {
                         AuditLog_RecordAction.AddWrapper auditWrapper = null;
-                        row["PatientName"] = match.getName(ref auditWrapper);
+                        row["PatientName"] = match.getName(out auditWrapper);
                     }
                 }
 
@@ -322,7 +323,7 @@ namespace Callaren
                     if (ValneVo.NotNullOrEmpty(allPatientAcctidsNoDups))
                     {
                         List<AuditLog_RecordAction.AddWrapper> auditWrapper = null;
-                        NORMETOAdmin.Admin.patientSelectName(ref this.patAcctidSortedList, allPatientAcctidsNoDups, ref auditWrapper);
+                        NORMETOAdmin.Admin.patientSelectName(out this.patAcctidSortedList, allPatientAcctidsNoDups, out auditWrapper);
                     }
                 }
             }

@@ -9,7 +9,6 @@ using ElteVel;
 using System.Drawing;
 using normeto.opti.utilities;
 using normeto.opti.uts;
-using static Callaren.AbeoLibsExtend;
 using static normeto.libs.NORMETOAdmin;
 using static normeto.libs.NORMETOControl;
 using static normeto.opti.uts.UmlsCodeFinder;
@@ -114,7 +113,7 @@ namespace Callaren
                 if (this.settings.codeType.Equals(Observation.CodeType.COMMON))
                 {
 
-                    List<SelectableItem> immzObs = CNIArray.ToList(SelectableItem.immzObservation);
+                    List<SelectableItem> immzObs = NORMETOArray.ToList(SelectableItem.immzObservation);
                     ValneVo.Sort(ref immzObs, SelectableItem.CompareText());
                     codeComboBox.Items.AddRange(ValneVo.ToArray(immzObs));
                 }

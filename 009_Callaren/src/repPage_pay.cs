@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using normeto.libs;
 using VelteRix;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using normeto.opti.allscript;
 
 namespace Callaren
@@ -276,7 +277,7 @@ namespace Callaren
 			{
 				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "start"));
 				AuditLog_RecordAction.AddWrapper addWrapper = null;
-				this.pays = this.admin.getTransP(this.sdate, this.edate, ref addWrapper);
+				this.pays = this.admin.getTransP(this.sdate, this.edate, out addWrapper);
 				this.emps = this.admin.getAllEmps();
 				TempLog.addToList(new TempLog(NORMETOStackTrace.getTypeAndMethodStr(false), "end"));
 			}
@@ -358,7 +359,7 @@ namespace Callaren
 
 			public virtual string getEmpName(int empid)
 			{
-				if (CNIArray.NotNullOrEmpty<Employee>(this.emps))
+				if (NORMETOArray.NotNullOrEmpty<Employee>(this.emps))
 				{
 					for (int i = 0; i < this.emps.Length; i++)
 					{
@@ -509,7 +510,7 @@ namespace Callaren
 						{
 							NORMETOAdmin.displayDate(current.day),
 							current.invoiceid.ToString(),
-							this.admin.getPatientName(current.acctid, ref addWrapper),
+							this.admin.getPatientName(current.acctid, out addWrapper),
 							current.getDesc(),
 							current.isMoney() ? NORMETOAdmin.displayMoney(-num, false) : "0.00",
 							repPage_pay.paymentHelp.isDisc(current) ? NORMETOAdmin.displayMoney(-num, false) : "0.00",
@@ -527,7 +528,7 @@ namespace Callaren
 						{
 							NORMETOAdmin.displayDate(this.dic[current2].day),
 							this.dic[current2].invoiceid.ToString(),
-							this.admin.getPatientName(this.dic[current2].acctid, ref addWrapper),
+							this.admin.getPatientName(this.dic[current2].acctid, out addWrapper),
 							this.dic[current2].getDesc(),
 							this.dic[current2].isMoney() ? NORMETOAdmin.displayMoney(tot, false) : "0.00",
 							repPage_pay.paymentHelp.isDisc(this.dic[current2]) ? NORMETOAdmin.displayMoney(tot, false) : "0.00",

@@ -195,7 +195,7 @@ namespace Callaren
             if (listInv.ContainsKey(invoiceid)) return listInv[invoiceid];
 
             List<AuditLog_RecordAction.AddWrapper> _al = new List<AuditLog_RecordAction.AddWrapper>();
-            Invoice inv = admin.getInvoiceWithTrans(invoiceid, ref _al);
+            Invoice inv = admin.getInvoiceWithTrans(invoiceid, out _al);
             listInv.Add(invoiceid, inv);
             return inv;
         }
@@ -250,7 +250,7 @@ namespace Callaren
 
                 // Without printer settings nothing is previewed or printed.
                 if (ps != null) {
-                    AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.print, "Printing", "to page");
+                    AuditLog_RecordAction.convertAndAdd2(al, NORMETOAdmin.DataActionType.Print, "Printing", "to page");
                     pd.PrinterSettings = ps;
                     pd.DefaultPageSettings = ps.DefaultPageSettings;
                     if (admin.getPrintPreview()) {

@@ -342,7 +342,7 @@ namespace Callaren {
                 }
                 else if (type == "Pro Ref" || type == "Prim Care") {
                     string xml = (string)item.Tag;
-                    fax = ProfessionalReferral.getField(ProfessionalReferral.proRefFields.fax, xml);
+                    fax = ProfessionalReferral.getField(ProfessionalReferral.proRefFields.Fax, xml);
                 }
                 else if (type == "Insurance") {
                     Insurance i = (Insurance)item.Tag;

@@ -273,7 +273,7 @@ namespace Callaren
 				diagCodes = admin.getAllDiagCodes(NORMETOAdmin.codeType,NORMETOAdmin.diagsearch.Diag,true,null);
 
 			if (!this.readOnly)
-				todayAppt = admin.getApptToday(acctid, ref alAddWrapTodayAppt);
+				todayAppt = admin.getApptToday(acctid, out alAddWrapTodayAppt);
 
 			if (!this.readOnly)
 			{
@@ -306,7 +306,7 @@ namespace Callaren
 				v = this.uiSettings.empList.ToArray ();
 			else
 				v = admin.getAllEmps();
-			if(CNIArray.NotNullOrEmpty(v))
+			if(NORMETOArray.NotNullOrEmpty(v))
 			{
 				for(int i=0; i<v.Length; i++)
 				{
@@ -377,7 +377,7 @@ namespace Callaren
 						pqrsPrompt.getResults(
 								this.admin,
 								this.pqrsMeasureCodesAdded_target,
-								this.admin.getPatient (this.acctid, ref alAddWrap)
+								this.admin.getPatient (this.acctid, out alAddWrap)
 								, this.getBillingCodes().ToArray()
 								, this.getDiagCodes().ToArray());
 					}
@@ -550,7 +550,7 @@ namespace Callaren
 				this.dgvDiags.RowsAdded+=new DataGridViewRowsAddedEventHandler(dgvDiags_RowsAdded);
 				this.dgvDiags.RowsRemoved+=new DataGridViewRowsRemovedEventHandler(dgvDiags_RowsRemoved);
 
-				if(CNIArray.NotNullOrEmpty(this.billingCodes))
+				if(NORMETOArray.NotNullOrEmpty(this.billingCodes))
 				{
 					for(int x=0; x<this.billingCodes.Length; x++)
 					{
@@ -558,7 +558,7 @@ namespace Callaren
 							this.lvBilling.Items.Add(new ListViewItem(new string[]{this.billingCodes[x].billid, this.billingCodes[x].description,x.ToString()}));
 					}
 				}
-				if(CNIArray.NotNullOrEmpty(this.diagCodes))
+				if(NORMETOArray.NotNullOrEmpty(this.diagCodes))
 				{
 					for(int i=0; i<this.diagCodes.Length; i++)
 					{
@@ -1008,7 +1008,7 @@ namespace Callaren
 
 		private Billing getBillFromProc (string code)
 		{
-			if (CNIArray.NotNullOrEmpty (this.billingCodes))
+			if (NORMETOArray.NotNullOrEmpty (this.billingCodes))
 			{
 				for (int count=0; count < this.billingCodes.Length; count++)
 				{
@@ -1024,7 +1024,7 @@ namespace Callaren
 		/// </summary>
 		private string getProcFromBillId (string billid)
 		{
-			if (CNIArray.NotNullOrEmpty (this.billingCodes))
+			if (NORMETOArray.NotNullOrEmpty (this.billingCodes))
 			{
 				for (int count=0; count < this.billingCodes.Length; count++)
 				{
@@ -1041,7 +1041,7 @@ namespace Callaren
 		/// </summary>
 		private int getQuantFromBillId (string billid)
 		{
-			if (CNIArray.NotNullOrEmpty (this.billingCodes))
+			if (NORMETOArray.NotNullOrEmpty (this.billingCodes))
 			{
 				for (int count=0; count < this.billingCodes.Length; count++)
 				{
@@ -1054,7 +1054,7 @@ namespace Callaren
 
 		private string getModFromBillId (string billid)
 		{
-			if (CNIArray.NotNullOrEmpty (this.billingCodes))
+			if (NORMETOArray.NotNullOrEmpty (this.billingCodes))
 			{
 				for (int count=0; count < this.billingCodes.Length; count++)
 				{
@@ -1068,7 +1068,7 @@ namespace Callaren
 	
 		private DiagCode getDiagFromCode(string code)
 		{
-			if(CNIArray.NotNullOrEmpty(this.diagCodes))
+			if(NORMETOArray.NotNullOrEmpty(this.diagCodes))
 			{
 				for (int count=0; count < this.diagCodes.Length; count++)
 				{
@@ -1369,12 +1369,12 @@ namespace Callaren
 		private void btnImportDiag_Click(object sender, System.EventArgs e)
 		{
 			AuditLog_RecordAction.AddWrapper alAddWrapImport = null;
-			Invoice invoice = admin.getLastInvoice(this.acctid, ref alAddWrapImport);
+			Invoice invoice = admin.getLastInvoice(this.acctid, out alAddWrapImport);
 
 			if (invoice != null && !String.IsNullOrEmpty(invoice.xml))
 			{
 				string[][] d = Rslip.getVals(invoice.xml);
-				if (CNIArray.NotNullOrEmpty (d) && CNIArray.NotNullOrEmpty (d [0]))
+				if (NORMETOArray.NotNullOrEmpty (d) && NORMETOArray.NotNullOrEmpty (d [0]))
 				{
 					AuditLog_RecordAction.convertAndAdd (alAddWrapImport, NORMETOAdmin.DataActionType.CopyDiag
 							, "Copying Diag Codes to Routing Slip", null, null);
@@ -1396,7 +1396,7 @@ namespace Callaren
 		{
 			string apptXML = todayAppt.writeXML();
 			string[][] t = Rslip.getVals(apptXML);
-			if (CNIArray.NotNullOrEmpty (t))
+			if (NORMETOArray.NotNullOrEmpty (t))
 			{
 				if (!this.readOnly)
 					AuditLog_RecordAction.convertAndAdd (this.alAddWrapTodayAppt, NORMETOAdmin.DataActionType.Open
@@ -1672,7 +1672,7 @@ namespace Callaren
 
 		private DiagCode getDiagCode(string code)
 		{
-			if(CNIArray.NotNullOrEmpty(diagCodes))
+			if(NORMETOArray.NotNullOrEmpty(diagCodes))
 			{
 				for (int count = 0; count < this.diagCodes.Length; count++)
 				{
@@ -1977,7 +1977,7 @@ namespace Callaren
 			{
 				AuditLog_RecordAction.AddWrapper alAddWrapRecalls = null;
 				if (this.recalls == null)
-					this.recalls = this.admin.getRecalls(acctid, ref alAddWrapRecalls);
+					this.recalls = this.admin.getRecalls(acctid, out alAddWrapRecalls);
 				if (this.types == null)
 					this.types = this.admin.getRecallTypes();
 				if(comboType.Items.Count < 1 && this.types.Length != 0)
@@ -1995,7 +1995,7 @@ namespace Callaren
 						this.comboType.SelectedIndex=0;
 				}
 
-				if (CNIArray.NotNullOrEmpty (this.recalls))
+				if (NORMETOArray.NotNullOrEmpty (this.recalls))
 				{
 					if (!this.readOnly)
 						AuditLog_RecordAction.convertAndAdd (alAddWrapRecalls, NORMETOAdmin.DataActionType.Open
@@ -2532,7 +2532,7 @@ namespace Callaren
 				pqrsPrompt.getResults(
 						this.admin,
 						this.pqrsMeasureCodesAdded_target,
-						this.admin.getPatient (this.acctid, ref alAddWrap)
+						this.admin.getPatient (this.acctid, out alAddWrap)
 						, this.getBillingCodes().ToArray()
 						, this.getDiagCodes().ToArray());
 			}
@@ -2669,10 +2669,10 @@ namespace Callaren
 			AuditLog_RecordAction.AddWrapper alAddWrap = null;
 			// Reading the patient name for the page is logged as a print. The date printed is the
 			// current date, not the slip's.
-			Patient p = this.admin.getPatient(this.acctid, ref alAddWrap);
+			Patient p = this.admin.getPatient(this.acctid, out alAddWrap);
 			AuditLog_RecordAction.convertAndAdd(alAddWrap, NORMETOAdmin.DataActionType.Print
 					, "Printing Patient name to page", new List<NORMETOAdmin.SubDataType>( new NORMETOAdmin.SubDataType[] { NORMETOAdmin.SubDataType.Demog}), null);
-			g1.DrawString(("Patient: " + (p != null ? p.getName(ref alAddWrap) : null) + "     Date:" + NORMETOAdmin.displayDate(DateTime.Now)), this.Font, Brushes.Black, 40, vertPos + 20);
+			g1.DrawString(("Patient: " + (p != null ? p.getName(out alAddWrap) : null) + "     Date:" + NORMETOAdmin.displayDate(DateTime.Now)), this.Font, Brushes.Black, 40, vertPos + 20);
 		}
 
 

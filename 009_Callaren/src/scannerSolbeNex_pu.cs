@@ -1,6 +1,7 @@
 using normeto.libs;
 using VelteRix;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -118,7 +119,7 @@ namespace Callaren
             {
                 // The path is concatenated directly, so it must end with a separator. The request
                 // file holds one line, either JPG or PDF.
-                using (StreamWriter outputFile = File.CreateText(this.path + this.fullFileName + ".req"))
+                using (StreamWriter outputFile = System.IO.File.CreateText(this.path + this.fullFileName + ".req"))
                 {
                     outputFile.WriteLine(format);
                 }
@@ -145,10 +146,10 @@ namespace Callaren
             if (this.fileType == SolbeNexFileType.JPG || (this.fileType == SolbeNexFileType.CHOOSE && this.radioJPG.Checked == true))
             {
                 fileExtention = "0.jpg";
-                if (File.Exists(this.path + this.fullFileName + "0.jpg"))
+                if (System.IO.File.Exists(this.path + this.fullFileName + "0.jpg"))
                 {
                     this.outputFilesPathes.Add(this.path + this.fullFileName + "0.jpg");
-                    if (File.Exists(this.path + this.fullFileName + "1.jpg"))
+                    if (System.IO.File.Exists(this.path + this.fullFileName + "1.jpg"))
                         this.outputFilesPathes.Add(this.path + this.fullFileName + "1.jpg");
 
                     this.timerWaitingForOutput.Stop();
@@ -160,7 +161,7 @@ namespace Callaren
             {
                 fileExtention = ".pdf";
 
-                if (File.Exists(this.path + this.fullFileName + ".pdf"))
+                if (System.IO.File.Exists(this.path + this.fullFileName + ".pdf"))
                 {
                     this.outputFilesPathes.Add(this.path + this.fullFileName + ".pdf");
 
@@ -176,11 +177,11 @@ namespace Callaren
 
             // A .txt file with the request's name is the client's error report. Its lines are
             // shown, and the result is Abort, so the caller's handler is not invoked.
-            if (File.Exists(this.path + this.fullFileName + ".txt"))
+            if (System.IO.File.Exists(this.path + this.fullFileName + ".txt"))
             {
                 this.timerWaitingForOutput.Stop();
 
-                string[] errorLines = File.ReadAllLines(this.path + this.fullFileName + ".txt");
+                string[] errorLines = System.IO.File.ReadAllLines(this.path + this.fullFileName + ".txt");
 
                 StringBuilder errorLinesSB = new StringBuilder();
                 foreach (var errorLine in errorLines)

@@ -74,7 +74,7 @@ public class show_files : System.Windows.Forms.Form {
 			AuditLog_RecordAction.AddWrapper wrap = null;
 			Text = new System.Text.StringBuilder().Append(admin.getPatientName(acctid, out wrap)).Append(" FILES").ToString();
 			if (!string.IsNullOrEmpty(text)) Text += " - " + text;
-			AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.view, "Displaying Patient name in Form Title Bar", null, null);
+			AuditLog_RecordAction.convertAndAdd(wrap, NORMETOAdmin.DataActionType.View, "Displaying Patient name in Form Title Bar", null, null);
 			
 			string[][] defaults = admin.readFilesDefaults();
 			// The tree view starts on only when row 2, column 1 of the defaults starts with "*".
@@ -129,7 +129,7 @@ public class show_files : System.Windows.Forms.Form {
 							// bytes, written to a local copy, and logged as save_local.
 							if (file.storeLocationOnly == 1) {
 								if (AuditLog_Status.auditLogIsEnabled()) {
-									AuditLog_RecordAction ara = new AuditLog_RecordAction(file.acctid, null, false, file.fid, null, File.getDataTable((File.splitTableType) file.misc), 0L, null, File.getFileDataDataType((File.splitTableType) file.misc), NORMETOAdmin.DataViewType.none, NORMETOAdmin.DataActionType.view, false, null, null, null);
+									AuditLog_RecordAction ara = new AuditLog_RecordAction(file.acctid, null, false, file.fid, null, File.getDataTable((File.splitTableType) file.misc), 0L, null, File.getFileDataDataType((File.splitTableType) file.misc), NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
 									ara.description = "Copying file for viewing";
 									AuditLog_RecordAction.add(ara);
 								}
@@ -217,7 +217,7 @@ public class show_files : System.Windows.Forms.Form {
 				temptwainname = tempfolder + "\\" + normeto.opti.utilities.Utilities.twain_filename + DateTime.Now.ToString("MM_dd_yyyy_HH_mm_ssff");
 					
 				normeto.libs.Twain.TwainHandler twainHandler = new normeto.libs.Twain.TwainHandler();
-				twainHandler.scan(normeto.libs.Twain.TwainHandler.ImageType.pdf, temptwainname, new EventHandler(twainScanAF), IniSettings.GetIniValue<bool>(IniSettings.Settings.Enable_Twain_Scan_Key), true);
+				twainHandler.scan(normeto.libs.Twain.TwainHandler.ImageType.PDF, temptwainname, new EventHandler(twainScanAF), IniSettings.GetIniValue<bool>(IniSettings.Settings.Enable_Twain_Scan_Key), true);
 			} else if (IniSettings.GetIniValue<bool>(IniSettings.Settings.Display_SolbeNexScanner)) {
 				new scannerSolbeNex_pu(IniSettings.GetIniValue<string>(IniSettings.Settings.SolbeNexPath), "File_Name", new EventHandler(handleSolbeNexScanForFile), SolbeNexFileType.PDF).ShowDialog();
 			}
@@ -429,7 +429,7 @@ public class show_files : System.Windows.Forms.Form {
                         
 				if (selectedFile.storeLocationOnly == 1) {
 					if (AuditLog_Status.auditLogIsEnabled()) {
-						AuditLog_RecordAction ara = new AuditLog_RecordAction(selectedFile.acctid, null, false, selectedFile.fid, null, File.getDataTable((File.splitTableType) selectedFile.misc), 0L, null, File.getFileDataDataType((File.splitTableType) selectedFile.misc), NORMETOAdmin.DataViewType.none, NORMETOAdmin.DataActionType.view, false, null, null, null);
+						AuditLog_RecordAction ara = new AuditLog_RecordAction(selectedFile.acctid, null, false, selectedFile.fid, null, File.getDataTable((File.splitTableType) selectedFile.misc), 0L, null, File.getFileDataDataType((File.splitTableType) selectedFile.misc), NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
 						ara.description = "Opening File";
 						AuditLog_RecordAction.add(ara);
 					}
@@ -444,7 +444,7 @@ public class show_files : System.Windows.Forms.Form {
 						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "for viewing");
 						// A single fetch is logged twice, once as the local copy and once as the
 						// view.
-						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.view, "Opening", null);
+						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.View, "Opening", null);
 					}
 					if (loadFile != null) {
 						string fileName = File.saveFile(selectedFile.filename, bytes);
@@ -490,7 +490,7 @@ public class show_files : System.Windows.Forms.Form {
 			AuditLog_RecordAction.AddWrapper wrap = null;
 			// Every reload records a view of the file list in the audit log.
 			File[] files = admin.getPatFiles(acctid, out wrap);
-			AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.view, "Displaying", "in list");
+			AuditLog_RecordAction.convertAndAdd2(wrap, NORMETOAdmin.DataActionType.View, "Displaying", "in list");
 			listView3.Items.Clear();
 			treeView1.Nodes.Clear();
 			for(int i=0; i<files.Length; i++)
@@ -529,7 +529,7 @@ public class show_files : System.Windows.Forms.Form {
 					string filename = selectedFile.filename;
 					if (selectedFile.storeLocationOnly == 1) {
 						if (AuditLog_Status.auditLogIsEnabled()) {
-							AuditLog_RecordAction ara = new AuditLog_RecordAction(selectedFile.acctid, null, false, selectedFile.fid, null, File.getDataTable((File.splitTableType) selectedFile.misc), 0L, null, File.getFileDataDataType((File.splitTableType) selectedFile.misc), NORMETOAdmin.DataViewType.none, NORMETOAdmin.DataActionType.view, false, null, null, null);
+							AuditLog_RecordAction ara = new AuditLog_RecordAction(selectedFile.acctid, null, false, selectedFile.fid, null, File.getDataTable((File.splitTableType) selectedFile.misc), 0L, null, File.getFileDataDataType((File.splitTableType) selectedFile.misc), NORMETOAdmin.DataViewType.None, NORMETOAdmin.DataActionType.View, false, null, null, null);
 							ara.description = "Opening File";
 							AuditLog_RecordAction.add(ara);
 						}
@@ -539,7 +539,7 @@ public class show_files : System.Windows.Forms.Form {
 						AuditLog_RecordAction.AddWrapper awrap = null;
 						byte[] bytes = admin.getPatFile(selectedFile, out awrap);
 						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.save_local, "Copying", "for viewing");
-						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.view, "Opening", null);
+						AuditLog_RecordAction.convertAndAdd2(awrap, NORMETOAdmin.DataActionType.View, "Opening", null);
 						if (loadFile != null) {
 							string fileName = File.saveFile(selectedFile.filename, bytes);
 							loadFile(fileName, null);

@@ -130,7 +130,7 @@ namespace Callaren
 
 		private void refresh(object sender, System.EventArgs e)
 		{
-			admin.getMedPerCorComs(acctid, ref alAddWrapMedPerCorComs, ref mcoms, ref pcoms, ref xcoms);
+			admin.getMedPerCorComs(acctid, out alAddWrapMedPerCorComs, out mcoms, out pcoms, out xcoms);
 
 			populateNotesListView(medNotesLV, mcoms);
 			populateNotesListView(personalNotesLV, pcoms);
@@ -167,7 +167,7 @@ namespace Callaren
 		private void printToFileBtn_Click(object sender, System.EventArgs e)
 		{
 			AuditLog_RecordAction.AddWrapper alAddWrapPatient = null;
-			Patient patient = admin.getPatient(acctid, ref alAddWrapPatient);
+			Patient patient = admin.getPatient(acctid, out alAddWrapPatient);
 			StringBuilder fileName = new StringBuilder(patient.patient_first_name) .Append("_") .Append(patient.patient_last_name);
 
 			// While one list is enlarged, only that list is exported. Otherwise all three lists go

@@ -186,7 +186,7 @@ namespace normeto.libs {
 
             public ObjectReflection(FieldInfo fieldInfo, string description, object obj,
                     ElteVel.UISettings uiSettings, out bool success)
-                : this(null, fieldInfo, description, obj, uiSettings, out success)
+                : this((ObjectField)null, fieldInfo, description, obj, uiSettings, out success)
             {
             }
 
@@ -1028,7 +1028,7 @@ namespace normeto.libs {
                     if (string.IsNullOrEmpty(this.description) == false) return this.description;
 
                     int? index = null;
-                    if (this.parentObjField != null && ValneVo.ContainsReference<ObjectField>(this.parentObjField.subObjFieldList, this, ref index)) return "[" + (index.Value + 1).ToString() + "]";
+                    if (this.parentObjField != null && ValneVo.ContainsReference<ObjectField>(this.parentObjField.subObjFieldList, this, out index)) return "[" + (index.Value + 1).ToString() + "]";
                     return null;
                 }
             }

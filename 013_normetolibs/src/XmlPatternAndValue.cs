@@ -769,7 +769,7 @@ namespace normeto.libs {
                         if (xmlPattValPost == null)
                             continue;
                         int? index = null;
-                        if (ValneVo.ContainsReference(xmlPattValPostList, xmlPattValPost, ref index))
+                        if (ValneVo.ContainsReference(xmlPattValPostList, xmlPattValPost, out index))
                             ValneVo.Add(ref indexList, (int)index);
                     }
                     //-Get objectsPost objects that have not already been used

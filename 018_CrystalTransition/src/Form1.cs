@@ -136,7 +136,7 @@ namespace Crystal_Transition
                 // The libraries go first, so a copy still holding them fails here before either
                 // executable is touched. The step is meant to pass when the file is absent, so
                 // RennoZa.delete is relied on to report success for a missing file.
-                if (RennoZa.delete(msdteditDllPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.delete(msdteditDllPath, true, 60000, ref wrap.errorTracker, null) == false)
                 {
                     sb = new StringBuilder();
                     sb.Append("Failed to delete " + msdteditDllFullName);
@@ -187,7 +187,7 @@ namespace Crystal_Transition
                 bool crystalExe1Exists = false;
                 // The result comes back through crystalExe1Exists. A missing file is recorded but
                 // does not return, so the second check still runs and both gaps reach the tracker.
-                RennoZa.File crystalExe1 = new RennoZa.File(crystalExePath, true, true, true, false, ref wrap.errorTracker, ref crystalExe1Exists);
+                RennoZa.File crystalExe1 = new RennoZa.File(crystalExePath, true, true, true, false, ref wrap.errorTracker, out crystalExe1Exists);
                 if (crystalExe1Exists == false)
                 {
                     msg = "Process.main(): Error: Crystal.exe is missing";
@@ -205,7 +205,7 @@ namespace Crystal_Transition
                 NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 bool crystalTempExe1Exists = false;
-                RennoZa.File crystalTempExe1 = new RennoZa.File(crystalTempExePath, true, true, true, false, ref wrap.errorTracker, ref crystalTempExe1Exists);
+                RennoZa.File crystalTempExe1 = new RennoZa.File(crystalTempExePath, true, true, true, false, ref wrap.errorTracker, out crystalTempExe1Exists);
                 if (crystalTempExe1Exists == false)
                 {
                     msg = "Process.main(): Error: Crystal_temp.exe is missing";
@@ -297,7 +297,7 @@ namespace Crystal_Transition
                 pt.addLog(msg);
                 // From here until the copy succeeds there is no Crystal.exe. If the copy fails,
                 // Crystal_temp.exe still holds the new build, because its deletion comes later.
-                if (RennoZa.delete(crystalExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.delete(crystalExePath, true, 60000, ref wrap.errorTracker, null) == false)
                 {
                     // Failed to delete Crystal.exe
                     sb = new StringBuilder();
@@ -323,7 +323,7 @@ namespace Crystal_Transition
                 NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
                 // The temp copy is deleted only after this copy has succeeded.
-                if (RennoZa.copyFile(crystalTempExePath, crystalExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.copyFile(crystalTempExePath, crystalExePath, true, 60000, ref wrap.errorTracker, null) == false)
                 {
                     // Failed to copy Crystal_temp.exe to Crystal.exe
                     sb = new StringBuilder();
@@ -352,7 +352,7 @@ namespace Crystal_Transition
                 // Crystal.exe.config stays as it is and the step still counts toward progress.
                 if (File.Exists(crystalTempExeConfigPath))
                 {
-                    if (RennoZa.copyFile(crystalTempExeConfigPath, crystalExeConfigPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                    if (RennoZa.copyFile(crystalTempExeConfigPath, crystalExeConfigPath, true, 60000, ref wrap.errorTracker, null) == false)
                     {
                         // Failed to copy Crystal_temp.exe.config to Crystal.exe.config
                         sb = new StringBuilder();
@@ -378,7 +378,7 @@ namespace Crystal_Transition
                 msg = "Process.main(): Deleting Crystal_temp.exe";
                 NORMETOLog.printToLog(msg);
                 pt.addLog(msg);
-                if (RennoZa.delete(crystalTempExePath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.delete(crystalTempExePath, true, 60000, ref wrap.errorTracker, null) == false)
                 {
                     // failed to delete Crystal_temp.exe
                     sb = new StringBuilder();
@@ -405,7 +405,7 @@ namespace Crystal_Transition
                 pt.addLog(msg);
                 // This runs without an existence test, so it depends on RennoZa.delete treating a
                 // missing file as success. Otherwise an update without a config would stop here.
-                if (RennoZa.delete(crystalTempExeConfigPath, true, 60000, ref wrap.errorTracker, wrap.bwWrap) == false)
+                if (RennoZa.delete(crystalTempExeConfigPath, true, 60000, ref wrap.errorTracker, null) == false)
                 {
                     // failed to delete Crystal_temp.exe.config
                     sb = new StringBuilder();

@@ -43,13 +43,23 @@ namespace CYDERO
         /// Only ADT, SIU and ZMS are ever produced by getMessageTypeFromStr. VXU, ORM, MDM and QRY
         /// are declared, but parsing maps them to None.
         /// </summary>
-        public enum MessageType { None = 0, ADT, VXU, ORM, MDM, QRY, ZMS, SIU }
+        public enum MessageType { None = 0, ADT, VXU, ORM, MDM, QRY, ZMS, SIU, DFT, ACK,
+            // the names with an event stand for the message type that carries the event
+            ADT_A01 = ADT, ADT_A08 = ADT, SIU_S12 = SIU, EHR_VXU = VXU }
 
         /// <summary>
         /// Each name joins the MSH.9.1 and MSH.9.2 values, e.g. "SIU" with "S12" gives SIU_S12. Any
         /// pair not listed in getSubMessageTypeFromStr gives None.
         /// </summary>
-        public enum SubMessageType { None = 0, ADT_A04, ADT_A08, ZMS_Z01, ZMS_Z02, SIU_S12, SIU_S13, SIU_S14, SIU_S15, SIU_S17 }
+        public enum SubMessageType { None = 0, ADT_A04, ADT_A08, ZMS_Z01, ZMS_Z02, SIU_S12, SIU_S13, SIU_S14, SIU_S15, SIU_S17,
+            SIU_S16, ADT_A15, ZMS_201, ZMS_104,
+            // other names of the same events
+            A15 = ADT_A15, ZMS201 = ZMS_201, ZMS104 = ZMS_104,
+            S12 = SIU_S12, S13 = SIU_S13, S14 = SIU_S14, S15 = SIU_S15, S16 = SIU_S16, S17 = SIU_S17,
+            Register_New_Patient = ADT_A04, Update_Patient_Data = ADT_A08,
+            New_Prescription = ZMS_Z01, Update_Prescription = ZMS_Z02,
+            Appt_Booking = SIU_S12, Appt_Rescheduling = SIU_S13, Appt_Modification = SIU_S14,
+            Appt_Cancellation = SIU_S15, Appointment_Deletion = SIU_S17 }
 
         /// <summary>
         /// The HL7 Message Type (MSH.9.1)
@@ -200,7 +210,7 @@ namespace CYDERO
         /// <param name="indexArr">The index array for navigating to the desired field</param>
         /// <param name="numArr">The number array for selecting the repeat occurence number of the case where the desired field is a repeating field</param>
         /// <returns>The string value of the field in the specified segment and at the specified indexes</returns>
-        public string getFieldValue(HL7SegmentType.SegmentType segmentType, int? segmentNum, int?[] indexArr, int?[] numArr)
+        public string getFieldValue(HL7SegmentType.SegmentType segmentType, int? segmentNum, int?[] indexArr, int?[] numArr = null)
         {
             // A non-string result, including null for a missing segment or field, is returned as
             // null.
@@ -511,6 +521,10 @@ namespace CYDERO
                 {
                     return SubMessageType.ADT_A08;
                 }
+                else if (subMessageTypeStr.Equals("A15"))
+                {
+                    return SubMessageType.ADT_A15;
+                }
             }
             else if (messageTypeStr.Equals("SIU"))
             { 
@@ -530,6 +544,10 @@ namespace CYDERO
                 {
                     return SubMessageType.SIU_S15;
                 }
+                else if (subMessageTypeStr.Equals("S16"))
+                {
+                    return SubMessageType.SIU_S16;
+                }
                 else if (subMessageTypeStr.Equals("S17"))
                 {
                     return SubMessageType.SIU_S17;
@@ -544,6 +562,14 @@ namespace CYDERO
                 else if (subMessageTypeStr.Equals("Z02"))
                 {
                     return SubMessageType.ZMS_Z02;
+                }
+                else if (subMessageTypeStr.Equals("201"))
+                {
+                    return SubMessageType.ZMS_201;
+                }
+                else if (subMessageTypeStr.Equals("104"))
+                {
+                    return SubMessageType.ZMS_104;
                 }
             }
             

@@ -48,6 +48,24 @@ namespace CYDERO
             Z03,
             MSA,
             AIP,
+            LOC,
+            STF,
+            // other names of the segments: by content, and in the lower case the message builder uses
+            MsgHeader = MSH,
+            PATIENT_DEMOGRAPHICS = PID,
+            Visit = PV1,
+            NextOfKin = NK1,
+            GuardianInfo = GT1,
+            InsuranceInfo = IN1,
+            Appointment = SCH,
+            Resource = AIP,
+            Location = LOC,
+            Practitioner = STF,
+            RxInfo = Z01,
+            RxOd = Z02,
+            RxOs = Z03,
+            msh = MSH, evn = EVN, pid = PID, pd1 = PD1, nk1 = NK1, pv1 = PV1, pv2 = PV2, dg1 = DG1,
+            obx = OBX, rxa = RXA, rxr = RXR, orc = ORC, obr = OBR, qrd = QRD, qrf = QRF, txa = TXA,
         }
 
         /** Enumerated segment type */
@@ -244,6 +262,10 @@ namespace CYDERO
                     return SegmentType.MSA;
                 case "AIP":
                     return SegmentType.AIP;
+                case "LOC":
+                    return SegmentType.LOC;
+                case "STF":
+                    return SegmentType.STF;
                 default:
                     return SegmentType.None;
             }

@@ -13,13 +13,13 @@ namespace normeto.libs
 {
   [Serializable()]
   [XmlRoot("AuditLog")]
-  public class AuditLog_RecordAction : AuditLog_Base
+  public partial class AuditLog_RecordAction : AuditLog_Base
   {
     /// <summary>
     /// Container that loads AuditLog_RecordAction rows, or rows of a derived type, by means of
     /// sqlSelect.
     /// </summary>
-    public class ListContainer<T> : NORMETOObjectListContainer<T> where T : AuditLog_RecordAction, new()
+    public partial class ListContainer<T> : NORMETOObjectListContainer<T> where T : AuditLog_RecordAction, new()
     {
       /// <summary>
       /// Builds the query from every filter that is set and runs it. A null value, an empty list or

@@ -35,19 +35,19 @@ namespace normeto.libs
             // ("BillId", "BillCode", "BillDesc", "ModCode", "ModDesc"). Renaming either breaks
             // reloadColumns, this_CellValueChanged and the row readers. In design mode the item
             // lists are null, so the designer never reads the billing collection.
-            serialDataGridViewColumn sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 100, "BillId", "Bill ID", !RensaFen.DesignMode() ? normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdStrList.ToArray() : null, true);
+            serialDataGridViewColumn sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 100, "BillId", "Bill ID", !RensaFen.DesignMode() ? BillingCollection.BillCollWithInactive.BillIdStrList.ToArray() : null, true);
             this.addserialDGVC(sDGVc);
 
-            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 100, "BillCode", "CPT", !RensaFen.DesignMode() ? normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillProcIdStrList.ToArray() : null, true);
+            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 100, "BillCode", "CPT", !RensaFen.DesignMode() ? BillingCollection.BillCollWithInactive.BillProcIdStrList.ToArray() : null, true);
             this.addserialDGVC(sDGVc);
 
-            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 275, "BillDesc", "Bill Description", !RensaFen.DesignMode() ? normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillDescStrList.ToArray() : null, true);
+            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 275, "BillDesc", "Bill Description", !RensaFen.DesignMode() ? BillingCollection.BillCollWithInactive.BillDescStrList.ToArray() : null, true);
             this.addserialDGVC(sDGVc);
 
-            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 100, "ModCode", "Modifier Code", !RensaFen.DesignMode() ? normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModCodeStrList.ToArray() : null, true);
+            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 100, "ModCode", "Modifier Code", !RensaFen.DesignMode() ? BillingCollection.BillCollWithInactive.ModCodeStrList.ToArray() : null, true);
             this.addserialDGVC(sDGVc);
 
-            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 275, "ModDesc", "Modifier Description", !RensaFen.DesignMode() ? normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModDescStrList.ToArray() : null, true);
+            sDGVc = new serialDataGridViewColumn(serialDataGridViewColumn.colType.DROPDOWN, 275, "ModDesc", "Modifier Description", !RensaFen.DesignMode() ? BillingCollection.BillCollWithInactive.ModDescStrList.ToArray() : null, true);
             this.addserialDGVC(sDGVc);
         }
 
@@ -170,7 +170,7 @@ namespace normeto.libs
             if (this.myTable.Rows.Count < 1)
                 return;
 
-            List<Billing> billCodes = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillProcidSortedList;
+            List<Billing> billCodes = BillingCollection.BillCollWithInactive.BillProcidSortedList;
 
             for (int i = this.myTable.Rows.Count - 1; i >= 0; i--)
             {
@@ -212,34 +212,34 @@ namespace normeto.libs
                         match = normeto.opti.utilities.NORMETOAdmin.Admin.addExternalBill(new Code(billid, procid, desc), out success);
                         if (success)
                         {
-                            lock (normeto.opti.utilities.BillingCollection.BillColl.instLockObj)
+                            lock (BillingCollection.BillColl.instLockObj)
                             {
                                 // InsertIntoSortedList takes the list by ref, so a missing list is
                                 // created first.
-                                if (normeto.opti.utilities.BillingCollection.BillColl.billIdSortedList == null)
-                                    normeto.opti.utilities.BillingCollection.BillColl.billIdSortedList = new List<Billing>();
+                                if (BillingCollection.BillColl.billIdSortedList == null)
+                                    BillingCollection.BillColl.billIdSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillColl.billIdSortedList, match, Billing.Billing_CompareBillid());
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref BillingCollection.BillColl.billIdSortedList, match, Billing.Billing_CompareBillid());
 
-                                if (normeto.opti.utilities.BillingCollection.BillColl.billProcidSortedList == null)
-                                    normeto.opti.utilities.BillingCollection.BillColl.billProcidSortedList = new List<Billing>();
+                                if (BillingCollection.BillColl.billProcidSortedList == null)
+                                    BillingCollection.BillColl.billProcidSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillColl.billProcidSortedList, match, Billing.Billing_CompareProcId());
-                                normeto.opti.utilities.BillingCollection.BillColl.reloadCodes(false);
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref BillingCollection.BillColl.billProcidSortedList, match, Billing.Billing_CompareProcId());
+                                BillingCollection.BillColl.reloadCodes(false);
                             }
 
-                            lock (normeto.opti.utilities.BillingCollection.BillCollWithInactive.instLockObj)
+                            lock (BillingCollection.BillCollWithInactive.instLockObj)
                             {
-                                if (normeto.opti.utilities.BillingCollection.BillCollWithInactive.billIdSortedList == null)
-                                    normeto.opti.utilities.BillingCollection.BillCollWithInactive.billIdSortedList = new List<Billing>();
+                                if (BillingCollection.BillCollWithInactive.billIdSortedList == null)
+                                    BillingCollection.BillCollWithInactive.billIdSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillCollWithInactive.billIdSortedList, match, Billing.Billing_CompareBillid());
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref BillingCollection.BillCollWithInactive.billIdSortedList, match, Billing.Billing_CompareBillid());
 
-                                if (normeto.opti.utilities.BillingCollection.BillCollWithInactive.billProcidSortedList == null)
-                                    normeto.opti.utilities.BillingCollection.BillCollWithInactive.billProcidSortedList = new List<Billing>();
+                                if (BillingCollection.BillCollWithInactive.billProcidSortedList == null)
+                                    BillingCollection.BillCollWithInactive.billProcidSortedList = new List<Billing>();
 
-                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref normeto.opti.utilities.BillingCollection.BillCollWithInactive.billProcidSortedList, match, Billing.Billing_CompareProcId());
-                                normeto.opti.utilities.BillingCollection.BillCollWithInactive.reloadCodes(false);
+                                normeto.opti.utilities.ValneVo.InsertIntoSortedList(ref BillingCollection.BillCollWithInactive.billProcidSortedList, match, Billing.Billing_CompareProcId());
+                                BillingCollection.BillCollWithInactive.reloadCodes(false);
                             }
 
                             // The dropdown lists are refreshed before the new code goes into the
@@ -309,7 +309,7 @@ namespace normeto.libs
                 {
                     bill = new Billing();
                     bill.billid = strVal;
-                    var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
+                    var coll = BillingCollection.BillCollWithInactive.BillIdSortedList;
                     // Every lookup first sorts the list by the same comparer it then searches
                     // with. Keep that pairing when changing a comparer.
                     ValneVo.Sort(ref coll, Billing.Billing_CompareBillid());
@@ -329,7 +329,7 @@ namespace normeto.libs
                 {
                     bill = new Billing();
                     bill.procid = strVal;
-                    var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
+                    var coll = BillingCollection.BillCollWithInactive.BillIdSortedList;
                     ValneVo.Sort(ref coll, Billing.Billing_CompareProcId());
 
                     match = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareProcId());
@@ -345,7 +345,7 @@ namespace normeto.libs
                 {
                     bill = new Billing();
                     bill.description = strVal;
-                    var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
+                    var coll = BillingCollection.BillCollWithInactive.BillIdSortedList;
                     ValneVo.Sort(ref coll, Billing.Billing_CompareDesc());
 
                     match = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(bill, coll, Billing.Billing_CompareDesc());
@@ -361,7 +361,7 @@ namespace normeto.libs
                 {
                     modifier = new Billing_Mod();
                     modifier.modifier = strVal;
-                    var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
+                    var coll = BillingCollection.BillCollWithInactive.ModList;
                     ValneVo.Sort(ref coll, Billing_Mod.ModCodeCompare());
 
                     modMatch = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(modifier, coll, Billing_Mod.ModCodeCompare());
@@ -378,7 +378,7 @@ namespace normeto.libs
                 {
                     modifier = new Billing_Mod();
                     modifier.description = strVal;
-                    var coll = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
+                    var coll = BillingCollection.BillCollWithInactive.ModList;
                     ValneVo.Sort(ref coll, Billing_Mod.ModDescCompare());
 
                     modMatch = normeto.opti.utilities.ValneVo.SearchList_GetFirstMatching(modifier, coll, Billing_Mod.ModDescCompare());
@@ -457,7 +457,7 @@ namespace normeto.libs
 
             this.Refresh();
 
-            List<Billing_Mod> modList = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
+            List<Billing_Mod> modList = BillingCollection.BillCollWithInactive.ModList;
 
             ValneVo.Sort(ref modList, Billing_Mod.ModCodeCompare());
 
@@ -546,8 +546,8 @@ namespace normeto.libs
             billWrapList = new List<BillingWrapper>();
 
             // The returned bills and modifiers are catalog objects, not the cell text.
-            List<Billing> billids = normeto.opti.utilities.BillingCollection.BillCollWithInactive.BillIdSortedList;
-            List<Billing_Mod> modList = normeto.opti.utilities.BillingCollection.BillCollWithInactive.ModList;
+            List<Billing> billids = BillingCollection.BillCollWithInactive.BillIdSortedList;
+            List<Billing_Mod> modList = BillingCollection.BillCollWithInactive.ModList;
 
             ValneVo.Sort(ref billids, Billing.Billing_CompareBillid());
             ValneVo.Sort(ref modList, Billing_Mod.ModCodeCompare());

@@ -7,10 +7,8 @@ using static normeto.libs.NORMETO_SSH_DB;
 
 namespace normeto.libs
 {
-    public class DataBean
+    public partial class DataBean
     {
-        private string mysqlversion;
-
         private static string escapeSqlValue(string value)
         {
             // A null value stays null, and concatenating null yields nothing between the quotes.

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 
 namespace normeto.libs {
-  public class DataBean {
+  public partial class DataBean {
 
     private void alterTable_cpmmessage_mail_message_member_v2(bool wait = true, DatabaseHandler tempDbHandler = null, bool closeTempDbHandler = false) {
       string table = "cpmmessage_mail_message_member_v2";

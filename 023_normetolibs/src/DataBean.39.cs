@@ -14,7 +14,7 @@ using MySqlConnecter;
 
 namespace normeto.libs
 {
-    public class DataBean
+    public partial class DataBean
     {
         public bool addRemLog(int remid, int acctid, int type, string notes, int empid)
         {

@@ -21,7 +21,7 @@ namespace normeto.libs {
     /// Read-only lookups of vision-plan insurance records. Every lookup writes an audit entry,
     /// including lookups that find nothing.
     /// </summary>
-    public class DataBean {
+    public partial class DataBean {
 
         /// <summary>
         /// Get the list of member authorizations for the given account and within the given date range.

@@ -13,7 +13,7 @@ using System.Text;
 
 namespace normeto.libs
 {
-    public class DataBean
+    public partial class DataBean
     {
 
         internal bool deleteHipaaDisclosure(HipaaDisclosure hipaaDisclosure)

@@ -6,6 +6,7 @@ using WelneVex;
 using normeto.libs.MU;
 using normeto.opti.cooldoc;
 using normeto.opti.aims;
+using static normeto.libs.MassPatientDataQuery.Input;
 
 namespace normeto.libs
 {

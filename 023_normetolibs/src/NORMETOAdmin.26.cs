@@ -34,18 +34,8 @@ using System.Net.NetworkInformation;
 
 namespace normeto.libs
 {
-    public class NORMETOAdmin : IAdmin
+    public partial class NORMETOAdmin : IAdmin
     {
-        /// <summary>
-        /// Every patient and forum method below forwards to this bean, so it must be set before any
-        /// of them is called. This class adds no checks of its own.
-        /// </summary>
-        private DataBean Data
-        {
-            get;
-            set;
-        }
-
         /// <summary>
         /// Both sits between the two single states, giving Active 0, Both 1 and Inactive 2. An
         /// ordered comparison therefore places Both between them.

@@ -928,13 +928,6 @@ namespace normeto.libs
             return this.Data.diagCodeExists(codeType, code);
         }
 
-        public enum diagsearch
-        {
-            search_selection,
-            search_billing,
-            search_rslip
-        }
-
         public DiagCode[] getAllDiagCodes(DiagCode.diagType codeType, NORMETOAdmin.diagsearch dsearch = diagsearch.search_rslip, bool includeBlank = true, BackgroundWorker bw = null)
         {
             List<DiagCode> dcs = this.Data.getAllDiagCodes(codeType, dsearch, bw);

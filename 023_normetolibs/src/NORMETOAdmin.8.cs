@@ -139,36 +139,6 @@ namespace normeto.libs
             return Help_Log.getHelpLog();
         }
 
-        /// <summary>
-        /// The member values are the fid keys passed to Data.getINIdata as int. Renaming a member
-        /// changes nothing, but changing a value reads a different setting.
-        /// </summary>
-        public enum INI_FID_Types
-        {
-            bcpda = -11,
-            bcpdascales = -9,    
-            bcstylename = 36,
-            bcpdasid = 125,
-            labEmail = 139,
-            patAlerts = 270, //Patient Alerts
-            patAlertTypes = 271, //Date,text,warning
-            pat_addr = 13,      //Patient Address
-            pat_address = 16,   //Patient Address
-            pat_summaryAlerts = 272, //Summary Alert Key
-            pat_summaryAlertShowLog = 273, //Summary Alert Show Log
-            pwd_failedlogins = 97,
-            pwd_daystochange = 79,
-            pwd_retiredays = 89,
-            pwd_strength = 69,
-            pwd_history = 99,
-            ntwrklic_expire = 183, //Network License Expire date
-            CdeskQrodDays = 213, //Number of days worked in cdesk and qrod for the cover page
-            refundLogins = 220, //Login who are able to do refunds
-            curccloc = 248, //Logged in CC location
-            widgetLabels = 363,
-            prevExamSummary = 35 //Key to get a test site table
-        }
-
         public string getINIData(INI_FID_Types fid)
         {
             // Defaults to useCbean false and no external database.

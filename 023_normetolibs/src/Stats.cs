@@ -84,6 +84,14 @@ namespace normeto.libs {
 			return;
 		}
 		
+		/// <summary>
+		/// Fills values from the subclass's members. This is an override point that does nothing
+		/// by default.
+		/// </summary>
+		public virtual void setValues(StatTypeInfo statTypeInfo) {
+			return;
+		}
+		
 		
 		//####################################################################################################		
 		public void setDefaultValues(StatTypeInfo statTypeInfo) {

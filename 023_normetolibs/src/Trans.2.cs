@@ -505,7 +505,7 @@ namespace normeto.libs
 			if(this.type == 10)
 			{
 				String[][] toReturn = {
-                                          {NORMETOAdmin.displayDate(this.day), "", CNIcomponent.getStrFromXML(desc, "a"), "", "", "", "", 
+                                          new String[] {NORMETOAdmin.displayDate(this.day), "", CNIcomponent.getStrFromXML(desc, "a"), "", "", "", "", 
                                             (row * 10).ToString(), "", (this.ins_bal == 0 ? "" : NORMETOAdmin.displayMoney(this.ins_bal, false)), (this.pat_bal == 0 ? "" : NORMETOAdmin.displayMoney(this.pat_bal, false))}
                                       };
                 return toReturn;
@@ -513,9 +513,9 @@ namespace normeto.libs
             else if (this.ins_bal != 0 && this.pat_bal != 0)
             {
                 String[][] toReturn = {
-                                        {NORMETOAdmin.displayDate(this.day), CNIcomponent.getStrFromXML(desc, "b"), 
+                                        new String[] {NORMETOAdmin.displayDate(this.day), CNIcomponent.getStrFromXML(desc, "b"), 
                                         (this.isVoided() ? "VOID " : "") + CNIcomponent.getStrFromXML(desc, "a"), "", this.insid.ToString(), NORMETOAdmin.displayMoney(this.ins_bal, false), "", (row*10).ToString(), null, null, null},
-                                        {NORMETOAdmin.displayDate(this.day), "", 
+                                        new String[] {NORMETOAdmin.displayDate(this.day), "", 
                                         (this.isVoided() ? "VOID " : "") + CNIcomponent.getStrFromXML(desc, "a"), "", "", NORMETOAdmin.displayMoney(this.pat_bal, false), "", (row*10+1).ToString(), "", NORMETOAdmin.displayMoney(this.ins_bal, false), NORMETOAdmin.displayMoney(this.pat_bal, false)}
                                       };
                 return toReturn;
@@ -523,7 +523,7 @@ namespace normeto.libs
             else
             {
                 String[][] toReturn = { 
-                                {NORMETOAdmin.displayDate(this.day), CNIcomponent.getStrFromXML(desc, "b"), 
+                                new String[] {NORMETOAdmin.displayDate(this.day), CNIcomponent.getStrFromXML(desc, "b"), 
                                 (this.isVoided() ? "VOID " : "") + CNIcomponent.getStrFromXML(desc, "a"), "", this.insid.ToString(), NORMETOAdmin.displayMoney(this.pat_bal + this.ins_bal, false), "", (row*10).ToString(), "", NORMETOAdmin.displayMoney(this.ins_bal, false), NORMETOAdmin.displayMoney(this.pat_bal, false)}
                                       };
                 return toReturn;

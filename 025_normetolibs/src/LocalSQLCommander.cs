@@ -576,7 +576,7 @@ namespace normeto.libs
 				endLine: null);
 			ValneVo.Add(ref dtList, data.ResultDT);
 
-			DataTable dt = dtList.mergeListOf();
+			DataTable dt = EvvoNixTable.mergeListOf(dtList);
 			if (!dt.NotNullOrEmpty())
 				return 0;
 
@@ -821,7 +821,7 @@ namespace normeto.libs
 			GarteLix_CQM_ValueSets_2021 = 6,
 
 			[Description("GarteLix_CQM_ValueSets_2022")]
-			GarteLix_CQM_ValueSets_2022 = 7,
+			GarteLix_CQM_ValueSets_2022 = 14,
 
 			[Description("GarteLix_FirstName")]
 			GarteLix_FirstName = 7,

@@ -465,21 +465,6 @@ namespace Insight3
             }
         }
 
-        /// <summary>
-        /// Sets the list item's hover text from the page type. A button of any other type gets no
-        /// tooltip text.
-        /// </summary>
-        private void addTipToListViewButton(KioskCustomButton kcb)
-        {
-            if (kcb is KioskPageJustText)
-                listViewCustomButtonsAdded.Items[kcb.index].ToolTipText = "Just Text";
-            else if (kcb is KioskPageJustImageAndText)
-                listViewCustomButtonsAdded.Items[kcb.index].ToolTipText = "Just an Image and Text";
-            else if (kcb is KioskPageJustLinks)
-                listViewCustomButtonsAdded.Items[kcb.index].ToolTipText = "Just Links";
-            else if (kcb is KioskPageSignInProcedure)
-                listViewCustomButtonsAdded.Items[kcb.index].ToolTipText = "Sign-In Procedure";
-        }
 
         /// <summary>
         /// Loads the company logo for the current location into the splash preview. Null or empty

@@ -74,86 +74,9 @@ namespace Insight3
 
         }
 
-        /// <summary>
-        /// This gets the login logo and puts it in the splash picture box
-        /// </summary>
-        private void loadCompLogoIntoPictureBox()
-        {
-
-            PictureBox addHere = pictureBoxSplash;
-            
-
-            //add the image for default login or splash
-            ConfigView saveThis = DAO.ConfigDao.getSaveSetup(LineView.KIOSK);
-            // FTP setups fetch the logo as PNG, then as BMP if that fails; other setups use the HQ
-            // logo.
-            if (saveThis != null && (saveThis.transportMethod == ConfigView.TransportMethods.FTP_LOCAL || saveThis.transportMethod == ConfigView.TransportMethods.FTP_WWW))
-            {
-                try
-                {
-                    using (Stream strm = EyeCarrot.ftpFile(admin.eye3Conn(Enums.IntegIDs.NONE, "Insight3.adminPage_integrations_kiosk.loadCompanyLogo()"), EyeCarrot.EntityType.CORPORATION, EyeCarrot.EntityNames.COMPANY, 1, EyeCarrot.FileTypes.IMAGE, EyeCarrot.Serroring.NONE, EyeCarrot.DownOrUp.CP_DOWN, 0, "logoBIG.png", true, false, true))
-                    {
-                        addHere.Image = new Bitmap(strm);
-                    }
-                }
-                catch (Exception ex)
-                {
-                    ex.eye3().CallStack = Environment.StackTrace;
-                    ex.eye3().GenerateMinidump();
-                    try
-                    {
-                        using (Stream strm = EyeCarrot.ftpFile(admin.eye3Conn(Enums.IntegIDs.NONE, "Insight3.adminPage_integrations_kiosk.loadCompanyLogo()"), EyeCarrot.EntityType.CORPORATION, EyeCarrot.EntityNames.COMPANY, 1, EyeCarrot.FileTypes.IMAGE, EyeCarrot.Serroring.NONE, EyeCarrot.DownOrUp.CP_DOWN, 0, "logoBIG.bmp", true, false, true))
-                        {
-                            addHere.Image = new Bitmap(strm);
-                        }
-                    }
-                    catch (Exception exx)
-                    {
-                        exx.eye3().CallStack = Environment.StackTrace;
-                        exx.eye3().GenerateMinidump();
-                        admin.methodCalledFrom = "Insight3.adminPage_integrations_kiosk.pictureCompanyLogoBIG_Load()";
-                        System.Windows.Forms.MessageBox.Show("Could not find company logo to display. This Line will be blank.  " + Environment.NewLine + Environment.NewLine + "This could be due to there being no available logo or your Internet connection is not on" + Environment.NewLine + Environment.NewLine + ex.Message, "No Logo Found", MessageBoxButtons.OK);
-                        // Both downloads failing leaves the splash box empty; the message shows
-                        // the first failure's text.
-                        addHere.Image = null; //no picture
-                    }
-                }
-            }
-            else
-            {
-                try
-                {
-                    addHere.Image = adminPage_settings_companyInfo_backups_2.getHqLogo();
-                }
-                catch (Exception lgex)
-                {
-                    // A failure here is recorded, and the picture keeps whatever it already had.
-                    lgex.eye3().GenerateMinidump();
-                }
-                // The first logo loaded is cached for the image presets, only while the cache is
-                // still empty.
-                if (adminPage_integrations_kioskEdit_imagePresets.cachedCorpImage == null) adminPage_integrations_kioskEdit_imagePresets.cachedCorpImage = addHere.Image;
-
-            }
-
-
-
-     
-        }
 
         #region loading helpers
 
-        /// <summary>
-        /// Linear lookup that returns null for a module not in moduleStrings.
-        /// </summary>
-        private string getModuleString(KioskSignInModules module)
-        {
-            for (int i = 0; i < moduleStrings.Length; i++)
-            {
-                if (moduleStrings[i].Key == module) return moduleStrings[i].Value;
-            }
-            return null;
-        }
 
         private string getModuleHelp(KioskSignInModules module)
         {

@@ -16,7 +16,7 @@ namespace Insight3
 	/// <summary>
 	/// Summary description for schedPage.
 	/// </summary>
-	public partial class schedPage : mainPage_win, ISchedPage
+	public partial class schedPage : Callaren.mainPage_win, ISchedPage
 	{
 
         #region event handling

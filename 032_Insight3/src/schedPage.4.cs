@@ -9,7 +9,7 @@ using normeto.libs.Interface;
 
 namespace Insight3
 {
-    public partial class schedPage : mainPage_win, ISchedPage
+    public partial class schedPage : Callaren.mainPage_win, ISchedPage
     {
         /// <summary>
         /// Patients are cached per acctid. Only the first fetch fills alAddWrap; later hits return

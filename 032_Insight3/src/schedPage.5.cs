@@ -11,7 +11,7 @@ using Callaren;
 
 namespace Insight3
 {
-    public partial class schedPage : Insight3.mainPage_win, normeto.libs.Interface.ISchedPage
+    public partial class schedPage : Callaren.mainPage_win, normeto.libs.Interface.ISchedPage
     {
         /// <summary>
         /// The weekly picker handler runs first, then reload, so the reload sees the new location's

@@ -3,6 +3,6 @@ using normeto.opti.utilities;
 using normeto.libs;
 
 namespace Insight3 {
-    public partial class schedPage : mainPage_win, normeto.libs.Interface.ISchedPage {
+    public partial class schedPage : Callaren.mainPage_win, normeto.libs.Interface.ISchedPage {
     }
 }

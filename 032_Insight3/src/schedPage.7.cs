@@ -18,7 +18,7 @@ namespace Insight3
     /// <summary>
     /// Summary description for schedPage.
     /// </summary>
-    public partial class schedPage : mainPage_win, ISchedPage
+    public partial class schedPage : Callaren.mainPage_win, ISchedPage
     {
         private static string[] cols = new string[]
             {"Sunday", "Monday", "Tuesday", "Wednesday", "Thursday", "Friday", "Saturday"};

@@ -29,7 +29,7 @@ using System.Windows.Markup;
  * *************************************************/
 
 namespace Insight3 {
-    public partial class schedPage : normeto.libs.mainPage_win, normeto.libs.Interface.ISchedPage {
+    public partial class schedPage : Callaren.mainPage_win, normeto.libs.Interface.ISchedPage {
         #region "field variable declarations"
         public MouseButtons _butt;
         public DataGrid _dg;
@@ -237,7 +237,6 @@ namespace Insight3 {
         private WPF_UI_Scheduler wpf_SchedPage;
         private Dictionary<int, Patient> patList = null;
         private Form form;
-        private bool calDateMouseDown;
         private bool displayLastAppts;
         #endregion
 

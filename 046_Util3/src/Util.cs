@@ -1,4 +1,3 @@
-using NORMETO;
 using normeto.opti.utilities;
 using System;
 using System.Collections;

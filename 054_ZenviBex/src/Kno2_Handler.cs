@@ -12,7 +12,6 @@ using Kno2.ApiTestClient.Core;
 using Kno2.ApiTestClient.Core.Resources;
 using Kno2.ApiTestClient.Core.Helpers;
 
-using DCO = normeto.opti.utilities.NORMETOVariant_DataContainerCopyOptions;
 
 using VelteRix;
 

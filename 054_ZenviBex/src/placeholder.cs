@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using normeto.opti.utilities;
-using Kno2.ApiTestClient.Core.ApiConfig;
+using static Kno2.ApiTestClient.Core.ApiConfig;
 using Kno2.ApiTestClient.Core.Resources;
 
 namespace ZenviBex

@@ -895,16 +895,17 @@ namespace normeto.opti.utilities
         }
 
         // Add an item.
-        public static void Add<T>(ref List<T> destList, T item)
+        public static bool Add<T>(ref List<T> destList, T item)
         {
             // Null items are skipped, and the list is created only on the first real add. Callers
             // that add nothing therefore get null back.
-            if (item == null) return;
+            if (item == null) return false;
 
             if (destList == null)
                 destList = new List<T>();
 
             destList.Add(item);
+            return true;
         }
 
         // Get sublist of object items that are of class T.
@@ -943,14 +944,15 @@ namespace normeto.opti.utilities
             }
         }
 
-        public static void AddRange<T>(ref List<T> destList, List<T> sourceList)
+        public static bool AddRange<T>(ref List<T> destList, List<T> sourceList)
         {
             if (destList == null)
                 destList = new List<T>();
 
-            if (!NotNullOrEmpty(sourceList)) return;
+            if (!NotNullOrEmpty(sourceList)) return false;
 
             destList.AddRange(sourceList);
+            return true;
         }
 
         public static void AddRange<T>(ref List<T> destList, T[] sourceArr)

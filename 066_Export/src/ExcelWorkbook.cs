@@ -503,7 +503,7 @@ namespace Export
         protected ICellStyle createHeaderStyle()
         {
             ICellStyle headerRowStyle = Workbook.CreateCellStyle();
-            headerRowStyle.BorderBottom = BorderStyle.Thin;
+            headerRowStyle.BorderBottom = NPOI.SS.UserModel.BorderStyle.Thin;
 
             IFont headerRowFont = Workbook.CreateFont();
             headerRowFont.Boldweight = (short)FontBoldWeight.Bold;

@@ -76,7 +76,7 @@ namespace normeto.libs.CQM
                     return result;  // return what we have so far.
                 }
 
-                var code = new Code(codeCode, codeDesc, codeSystemOid: codeSystemOid, codeSystemName: codeSystemName, valueSet: valueSetOid);
+                var code = new Code(codeCode, codeDesc, codeClass: null, codeSystem: codeSystemOid, codeSystemName: codeSystemName, valueSet: valueSetOid);
                 // Description is never left null on the codes this method returns.
                 code.Description = code.Description != null ? code.Description : string.Empty;
                 ValneVo.Add(ref result, code);
@@ -108,24 +108,24 @@ namespace normeto.libs.CQM
         {
             // Any value not matched below keeps the 2017 file, including a cast integer outside
             // 1..6.
-            LocalSQLCommander.FileName sqliteFile = LocalSQLCommander.FileName.cqmValueSet_v2017;
+            LocalSQLCommander.FileName sqliteFile = LocalSQLCommander.FileName.GarteLix_CQM_ValueSets_2017;
             if (version.Equals(Version.v2017)) {
-                sqliteFile = LocalSQLCommander.FileName.cqmValueSet_v2017;
+                sqliteFile = LocalSQLCommander.FileName.GarteLix_CQM_ValueSets_2017;
             }
             else if (version.Equals(Version.v2018)) {
-                sqliteFile = LocalSQLCommander.FileName.cqmValueSet_v2018;
+                sqliteFile = LocalSQLCommander.FileName.GarteLix_CQM_ValueSets_2018;
             }
             else if (version.Equals(Version.v2019)) {
-                sqliteFile = LocalSQLCommander.FileName.cqmValueSet_v2019;
+                sqliteFile = LocalSQLCommander.FileName.GarteLix_CQM_ValueSets_2019;
             }
             else if (version.Equals(Version.v2020)) {
-                sqliteFile = LocalSQLCommander.FileName.cqmValueSet_v2020;
+                sqliteFile = LocalSQLCommander.FileName.GarteLix_CQM_ValueSets_2020;
             }
             else if (version.Equals(Version.v2021)) {
-                sqliteFile = LocalSQLCommander.FileName.cqmValueSet_v2021;
+                sqliteFile = LocalSQLCommander.FileName.GarteLix_CQM_ValueSets_2021;
             }
             else if (version.Equals(Version.v2022)) {
-                sqliteFile = LocalSQLCommander.FileName.cqmValueSet_v2022;
+                sqliteFile = LocalSQLCommander.FileName.GarteLix_CQM_ValueSets_2022;
             }
 
             return sqliteFile;

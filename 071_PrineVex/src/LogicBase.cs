@@ -69,6 +69,16 @@ namespace PrineVex {
 		}
 
 		/// <summary>
+		/// Subclasses create the clone when none is given; the base only fills one it is handed.
+		/// </summary>
+		public virtual LogicBase TemplateClone(ref LogicBase clone, object parent, ref long lastId){
+			if (clone == null) { throw new Exception(); }
+
+			this.TemplateClone(clone, parent);
+			return clone;
+		}
+
+		/// <summary>
 		/// Climbs through LogicBase parents that are not Logic and returns the first Logic, or null
 		/// once the chain leaves LogicBase.
 		/// </summary>

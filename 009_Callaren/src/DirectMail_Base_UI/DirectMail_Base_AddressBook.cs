@@ -51,7 +51,7 @@ namespace Callaren.DirectMail_Base_UI
         private NORMETOListView contact_lv;
         private ColumnHeader name_col;
         private NORMETOPanel cniPanel1;
-        private CNIGroupBox contact_gb;
+        private NORMETOGroupBox contact_gb;
         private Button new_btn;
         private Button delete_btn;
         private NORMETOTextBox middleName_tb;
@@ -680,7 +680,7 @@ namespace Callaren.DirectMail_Base_UI
             this.emailAddress_col = new ColumnHeader();
             this.faxNumber_col = new ColumnHeader();
             this.cniPanel1 = new NORMETOPanel();
-            this.contact_gb = new CNIGroupBox();
+            this.contact_gb = new NORMETOGroupBox();
             this.suffixName_tb = new NORMETOTextBox();
             this.suffixName_lbl = new Label();
             this.prefixName_tb = new NORMETOTextBox();

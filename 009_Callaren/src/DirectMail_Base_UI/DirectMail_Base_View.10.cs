@@ -49,8 +49,8 @@ namespace Callaren.DirectMail_Base_UI {
             #region - Load message data into the Compose tab -
             if (msg == null) {
                 msg = null;             //Avoids a "use of unassigned local variable 'msg'" compiler error
-                if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) msg = new DirectMail.DirectMail_Message();
-                else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) msg = new Kno2_Message();
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) msg = new DirectMail.DirectMail_Message();
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) msg = new Kno2_Message();
 
                 msg.origApp = DirectMail_Base_Message.OriginatingApplication.InsightClient;
 
@@ -79,14 +79,14 @@ namespace Callaren.DirectMail_Base_UI {
                 log_btn.Visible = !msg.isDraft;
 
                 importAttachment_btn.Visible = !msg.isDraft && !readOnly;
-                subject_cmbBx.Visible = mode.Equals(DirectMail_Base_Message.Mode.KNO2) && msg.isDraft;
-                subject_tb.Visible = mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL) || (mode.Equals(DirectMail_Base_Message.Mode.KNO2) && !msg.isDraft);
+                subject_cmbBx.Visible = mode.Equals(DirectMail_Base_Message.Mode.Kno2) && msg.isDraft;
+                subject_tb.Visible = mode.Equals(DirectMail_Base_Message.Mode.DirectMail) || (mode.Equals(DirectMail_Base_Message.Mode.Kno2) && !msg.isDraft);
                 // Only a DirectMail draft has an editable subject; a Kno2 draft takes its subject
                 // from the release type chosen in subject_cmbBx.
-                subject_tb.ReadOnly = (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL) && !msg.isDraft) || mode.Equals(DirectMail_Base_Message.Mode.KNO2);
+                subject_tb.ReadOnly = (mode.Equals(DirectMail_Base_Message.Mode.DirectMail) && !msg.isDraft) || mode.Equals(DirectMail_Base_Message.Mode.Kno2);
                 composeTp_showHeaders_btn.Visible =
-                    composeTp_showHeaders_btn.Enabled = mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL) && !msg.isDraft && msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient);
-                refresh_releaseTypes_btn.Visible = mode.Equals(DirectMail_Base_Message.Mode.KNO2) && msg.isDraft && !readOnly;
+                    composeTp_showHeaders_btn.Enabled = mode.Equals(DirectMail_Base_Message.Mode.DirectMail) && !msg.isDraft && msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient);
+                refresh_releaseTypes_btn.Visible = mode.Equals(DirectMail_Base_Message.Mode.Kno2) && msg.isDraft && !readOnly;
                 composeTp_markAsUnread_btn.Visible = !msg.isDraft && msg.isSent && msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.XdmClient);
 
                 if (!msg.isDraft) {
@@ -101,8 +101,8 @@ namespace Callaren.DirectMail_Base_UI {
                     from_existingMsg_dgv.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                     to_existingMsg_dgv.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
                     
-                    if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) subject_tb.Text = (msg.subject != null ? msg.subject : string.Empty);
-                    else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                    if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) subject_tb.Text = (msg.subject != null ? msg.subject : string.Empty);
+                    else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                         Kno2_ReleaseType tmpRelType = new Kno2_ReleaseType();
                         tmpRelType.name = msg.subject;
                         // A Kno2 draft's subject is matched to a release type by name; with no
@@ -123,7 +123,7 @@ namespace Callaren.DirectMail_Base_UI {
                 body_rtb.Text = (msg.body != null ? msg.body : string.Empty);
                 // In Kno2 mode msg is expected to be a Kno2_Message, since this cast throws
                 // otherwise.
-                if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) isUrgent_cb.Checked = ((Kno2_Message)msg).priority.Equals(Priority.HIGH);
+                if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) isUrgent_cb.Checked = ((Kno2_Message)msg).priority.Equals(Priority.HIGH);
             });
 
             string patientStr = string.Empty;
@@ -134,14 +134,14 @@ namespace Callaren.DirectMail_Base_UI {
                     List<AddWrapper> auditLog_RecordAction_list = null;
                     // A missing patient is recorded as fatal but not shown yet; the dialog appears
                     // at the end, after the loading control is removed.
-                    if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref composeTp_selectedPatient, msg.acctid, ref auditLog_RecordAction_list))          //Load patient data dependently to avoid underlying processing
+                    if (!NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(out composeTp_selectedPatient, msg.acctid, out auditLog_RecordAction_list))          //Load patient data dependently to avoid underlying processing
                         NORMETOErrorTracker.addStr(ref errorTracker, "Could not find patient (acctid: " + msg.acctid + ")", true);
                 }
             }
             if (composeTp_selectedPatient != null) {
                 AddWrapper auditLog_Msg = null;
                 // For example, acctid 1234 gives "(1234) " followed by the patient's name.
-                patientStr = "(" + msg.acctid + ") " + composeTp_selectedPatient.getName(ref auditLog_Msg);
+                patientStr = "(" + msg.acctid + ") " + composeTp_selectedPatient.getName(out auditLog_Msg);
             }
             UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, (MethodInvoker)delegate {
                 patient_tb.Text = patientStr;
@@ -184,7 +184,7 @@ namespace Callaren.DirectMail_Base_UI {
                     ValneVo.Sort(ref toAddressList, NORMETOString.CompareNormal());
                     List<string> employeeAddressesToLog = null;
 
-                    if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+                    if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                         string checkAddress = null;
 
                         //Check IMAP credentials first
@@ -212,7 +212,7 @@ namespace Callaren.DirectMail_Base_UI {
                             if (tmpAddress != null) ValneVo.InsertIntoSortedList(ref employeeAddressesToLog, checkAddress, NORMETOString.CompareNormal());
                         }
 
-                    } else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                    } else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                         // Collects this employee's Kno2 integration addresses that appear among
                         // the message recipients.
                         List<Kno2_Address> kno2Address_eraseList = null;
@@ -234,8 +234,8 @@ namespace Callaren.DirectMail_Base_UI {
                         // address records which address received it. Rows are inserted every time
                         // the message is loaded this way.
                         DirectMail_Base_Message_User_Action addLog = null;
-                        if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) addLog = new DirectMail.DirectMail_Message_User_Action();
-                        else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) addLog = new Kno2_Message_User_Action();
+                        if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) addLog = new DirectMail.DirectMail_Message_User_Action();
+                        else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) addLog = new Kno2_Message_User_Action();
                         // sourceTableNumber and id together identify the message row the action
                         // belongs to.
                         addLog.message_tableNumber = msg.sourceTableNumber;
@@ -246,21 +246,21 @@ namespace Callaren.DirectMail_Base_UI {
                         addLog.empid = NORMETOAdmin.Admin.currentEmp.empid;
                         // The generic type has to match the concrete action class created for the
                         // mode.
-                        if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) addLog.sqlInsert<DirectMail.DirectMail_Message_User_Action>(true);
-                        else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) addLog.sqlInsert<Kno2_Message_User_Action>(true);
+                        if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) addLog.sqlInsert<DirectMail.DirectMail_Message_User_Action>(true);
+                        else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) addLog.sqlInsert<Kno2_Message_User_Action>(true);
 
                         foreach (string address in employeeAddressesToLog) {
                             addLog = null;
-                            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) addLog = new DirectMail.DirectMail_Message_User_Action();
-                            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) addLog = new Kno2_Message_User_Action();
+                            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) addLog = new DirectMail.DirectMail_Message_User_Action();
+                            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) addLog = new Kno2_Message_User_Action();
                             addLog.message_tableNumber = msg.sourceTableNumber;
                             addLog.message_id = msg.id.Value;
 
                             addLog.actionType = DirectMail_Base_Message_User_Action.ActionType.ReadMessage;
                             addLog.userType = DirectMail_Base_Message_User_Action.UserType.To;
                             addLog.directAddress = address;
-                            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) addLog.sqlInsert<DirectMail.DirectMail_Message_User_Action>(true);
-                            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) addLog.sqlInsert<Kno2_Message_User_Action>(true);
+                            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) addLog.sqlInsert<DirectMail.DirectMail_Message_User_Action>(true);
+                            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) addLog.sqlInsert<Kno2_Message_User_Action>(true);
                         }
                     }
                 }
@@ -330,13 +330,13 @@ namespace Callaren.DirectMail_Base_UI {
                 // rebuilt from the database rows plus those unsaved ones.
                 composeTp_messageAttachmentList_new.Clear();   //Clear the original contentAttachments list
 
-                if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {      //DirectMail
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {      //DirectMail
                     //Get list of saved message attachments that were created when the messages were saved through composeTpOnSubmit
                     DirectMail.DirectMail_MessageAttachment.ListContainer tmpAttachmentListContainer = new DirectMail.DirectMail_MessageAttachment.ListContainer();
                     tmpAttachmentListContainer.select(composeTp_message.sourceTableNumber, composeTp_message.id.Value);
                     savedAttachments = tmpAttachmentListContainer.getNewList().CastToType<DirectMail.DirectMail_MessageAttachment, DirectMail_Base_MessageAttachment>();
                 }
-                else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                     Kno2_MessageAttachment.ListContainer tmpAttachmentListContainer = new Kno2_MessageAttachment.ListContainer();
                     tmpAttachmentListContainer.select(composeTp_message.sourceTableNumber, composeTp_message.id.Value);
                     savedAttachments = tmpAttachmentListContainer.getNewList().CastToType<Kno2_MessageAttachment, DirectMail_Base_MessageAttachment>();
@@ -416,15 +416,15 @@ namespace Callaren.DirectMail_Base_UI {
             DirectMail_Base_Message msg = null;
             if (composeTp_message != null) msg = composeTp_message;
             else {
-                if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) msg = new DirectMail.DirectMail_Message();
-                else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) msg = new Kno2_Message();
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) msg = new DirectMail.DirectMail_Message();
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) msg = new Kno2_Message();
                 msg.origApp = DirectMail_Base_Message.OriginatingApplication.InsightClient;
             }
 
             //// Message Data
             #region - From -
-            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) msg.fromAddress = from_cmbBx.Text;
-            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) msg.fromAddress = ((Kno2_Address)from_cmbBx.SelectedItem).Address;
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) msg.fromAddress = from_cmbBx.Text;
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) msg.fromAddress = ((Kno2_Address)from_cmbBx.SelectedItem).Address;
             #endregion
             #region - To -
             List<string> toAddressList = null;
@@ -445,8 +445,8 @@ namespace Callaren.DirectMail_Base_UI {
             msg.toAddressContactSmallList = toAddressContactSmallList;
             #endregion
             #region - Subject and Body -
-            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) msg.subject = subject_tb.Text;
-            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) msg.subject = subject_tb.Text;
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                 // When no release type is selected, the Kno2 subject keeps whatever value msg
                 // already had.
                 if (subject_cmbBx.SelectedItem != null && subject_cmbBx.SelectedItem is Kno2_ReleaseType) msg.subject = ((Kno2_ReleaseType)subject_cmbBx.SelectedItem).name;

@@ -55,7 +55,7 @@ namespace Callaren.DirectMail_Base_UI
                 // The wrapper is passed by ref as null. Whatever getName sets in it is not used
                 // after this call.
                 AuditLog_RecordAction.AddWrapper _auditLogAddWrpr                   = null;
-                messageResource.PatientName                                         = composeTp_selectedPatient.getName(ref _auditLogAddWrpr);
+                messageResource.PatientName                                         = composeTp_selectedPatient.getName(out _auditLogAddWrpr);
                 messageResource.Patient                                             = new Kno2.ApiTestClient.Core.Resources.Patient();
                 // acctid is sent as its string form as the patient identifier.
                 messageResource.Patient.PatientId                                   = composeTp_selectedPatient.acctid.ToString();
@@ -106,7 +106,7 @@ namespace Callaren.DirectMail_Base_UI
                 DirectMail_Task                                                     _dmTask                         = new DirectMail_Task(true);
                 DirectMail_Task.TaskData                                            _dmTaskDt                       = new DirectMail_Task.TaskData(DirectMail_Task.retrieveContacts,
                                                                                                                             DirectMail_Task.taskCompleted,
-                                                                                                                            DirectMail_Task.Task.retrieveContacts,
+                                                                                                                            DirectMail_Task.Task.RetrieveContacts,
                                                                                                                             true,
                                                                                                                             DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                                                                                                                             DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
@@ -121,7 +121,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task                                                           kno2Task                        = new Kno2_Task(true);
                 Kno2_Task.TaskData                                                  kno2TaskDt                      = new Kno2_Task.TaskData(Kno2_Task.retrieveContacts,
                                                                                                                             Kno2_Task.taskCompleted,
-                                                                                                                            Kno2_Task.Task.retrieveContacts,
+                                                                                                                            Kno2_Task.Task.RetrieveContacts,
                                                                                                                             true,
                                                                                                                             Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                                                                                                                             Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
@@ -255,7 +255,7 @@ namespace Callaren.DirectMail_Base_UI
                 DirectMail_Task dmTask                                              = new DirectMail_Task(true);
                 DirectMail_Task.TaskData dmTaskData                                 = new DirectMail_Task.TaskData(DirectMail_Task.sendMessage,
                                                                                         DirectMail_Task.taskCompleted,
-                                                                                        DirectMail_Task.Task.sendMessage,
+                                                                                        DirectMail_Task.Task.SendMessage,
                                                                                         true,
                                                                                         (DirectMail_Message)message,
                                                                                         ValneVo.CastToType<DirectMail_Base_MessageAttachment, DirectMail_MessageAttachment>(NORMETOBindingListUtil.ToList(composeTp_messageAttachmentList)),
@@ -271,7 +271,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task kno2Task                                                  = new Kno2_Task(true);
                 Kno2_Task.TaskData kno2TaskData                                     = new Kno2_Task.TaskData(Kno2_Task.sendMessage,
                                                                                         Kno2_Task.taskCompleted,
-                                                                                        Kno2_Task.Task.sendMessage,
+                                                                                        Kno2_Task.Task.SendMessage,
                                                                                         true,
                                                                                         (Kno2_Message)message,
                                                                                         kno2_message,
@@ -319,7 +319,7 @@ namespace Callaren.DirectMail_Base_UI
                 DirectMail_Task.TaskData dmTaskData                                 = new DirectMail_Task.TaskData(
                                                                                           DirectMail_Task.retrieveContacts,
                                                                                           DirectMail_Task.taskCompleted,
-                                                                                          DirectMail_Task.Task.retrieveContacts,
+                                                                                          DirectMail_Task.Task.RetrieveContacts,
                                                                                           false,
                                                                                           DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                                                                                           DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
@@ -335,7 +335,7 @@ namespace Callaren.DirectMail_Base_UI
                 Kno2_Task.TaskData kno2TaskData                                     = new Kno2_Task.TaskData(
                                                                                           Kno2_Task.retrieveContacts,
                                                                                           Kno2_Task.taskCompleted,
-                                                                                          Kno2_Task.Task.retrieveContacts,
+                                                                                          Kno2_Task.Task.RetrieveContacts,
                                                                                           false,
                                                                                           Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
                                                                                           Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,

@@ -25,16 +25,16 @@ namespace Callaren.DirectMail_Base_UI
 
             // The rolodex button needs all of these: not read-only, KNO2 mode, an admin and
             // current employee present, and the employee's rolodex setting on.
-            rolodex_btn.Visible = !readOnly && mode.Equals(DirectMail_Base_Message.Mode.KNO2) && NORMETOAdmin.Admin != null && NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.kno2_includeRolodexContacts;
+            rolodex_btn.Visible = !readOnly && mode.Equals(DirectMail_Base_Message.Mode.Kno2) && NORMETOAdmin.Admin != null && NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.kno2_includeRolodexContacts;
 
-            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) Text = "Direct Mail";
-            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) Text = "Kno2";
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) Text = "Direct Mail";
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) Text = "Kno2";
 
-            isUrgent_cb.Visible = checkDelivieryStatus_cb.Visible = mode.Equals(DirectMail_Base_Message.Mode.KNO2);
+            isUrgent_cb.Visible = checkDelivieryStatus_cb.Visible = mode.Equals(DirectMail_Base_Message.Mode.Kno2);
             // This line alone sets the visibility of this button, after the read-only block above.
-            refresh_releaseTypes_btn.Visible = mode.Equals(DirectMail_Base_Message.Mode.KNO2) && !readOnly;
+            refresh_releaseTypes_btn.Visible = mode.Equals(DirectMail_Base_Message.Mode.Kno2) && !readOnly;
 
-            if (!mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+            if (!mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                 // The priority column is removed from the list, not hidden, so it cannot be shown
                 // again later in this mode.
                 priorityCol.ListView.Columns.Remove(priorityCol);
@@ -58,7 +58,7 @@ namespace Callaren.DirectMail_Base_UI
             // The sender address is the first valid one in this order: IMAP username, IMAP from
             // address, SMTP username, SMTP from address. If none is valid, the from box stays
             // empty.
-            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                 String email = null;
                 Email imapEmail = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(true);
                 if (imapEmail != null) {
@@ -74,7 +74,7 @@ namespace Callaren.DirectMail_Base_UI
                 }
                 if (!String.IsNullOrEmpty(email)) { from_cmbBx.Items.Add(email); from_cmbBx.SelectedItem = email; }
             }
-            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                 // The KNO2 sender list is bound only when a current employee exists and the list
                 // has entries.
                 if (NORMETOAdmin.Admin.currentEmp != null && NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList.NotNullOrEmpty()) {
@@ -122,7 +122,7 @@ namespace Callaren.DirectMail_Base_UI
             from_existingMsg_dgv.CellValueChanged -= addressDgv_CellValueChanged;
             to_existingMsg_dgv.CellValueChanged -= addressDgv_CellValueChanged;
             {
-                if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                 {
                     // In both modes the from grid and the to grid get the same table object. The
                     // row handlers attached to to_dgv_dt therefore also fire for rows in the from
@@ -130,7 +130,7 @@ namespace Callaren.DirectMail_Base_UI
                     from_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
                     to_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
                 }
-                else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
                     from_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
                     to_dgv_dt = DirectMail_Base_Contact.existingMessage_toOrFrom_dt;
@@ -159,7 +159,7 @@ namespace Callaren.DirectMail_Base_UI
 
         void refresh_addressDgv_contactList()
         {
-            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                 // load hands this same lock object to the contact retrieval task. Reading under it
                 // keeps this read from overlapping that task's use of the list.
                 lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj) {
@@ -169,7 +169,7 @@ namespace Callaren.DirectMail_Base_UI
                 // stays sorted by id.
                 contactList.InsertIntoSortedList<DirectMail_Base_Contact>(new normeto.libs.DirectMail.DirectMail_Contact(), NORMETOObject.CompareId<DirectMail_Base_Contact>());
             }
-            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                 lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj) {
                     contactList = Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList.getNewList().CastToType<Kno2_Contact, DirectMail_Base_Contact>();
                 }
@@ -180,17 +180,17 @@ namespace Callaren.DirectMail_Base_UI
 
 
         //main
-        public void displayView(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.NONE, DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.NONE, DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.NONE)
+        public void displayView(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.None, DirectMail_Base_Message.MessagesView_SubViewType subViewType = DirectMail_Base_Message.MessagesView_SubViewType.None, DirectMail_Base_Message.UnreadType unreadType = DirectMail_Base_Message.UnreadType.None)
         {
             // NONE returns without touching the UI.
-            if (viewType.Equals(DirectMail_Base_Message.ViewType.NONE)) return;
+            if (viewType.Equals(DirectMail_Base_Message.ViewType.None)) return;
 
             UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, () =>
             {
-                if (viewType.Equals(DirectMail_Base_Message.ViewType.MESSAGES))
+                if (viewType.Equals(DirectMail_Base_Message.ViewType.Messages))
                 {
                     tabCtrl.SelectedTab = messagesTp;
-                    if (!subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.NONE)) {
+                    if (!subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.None)) {
                         // Category handlers come off so that setting Checked here does not run
                         // category_radBtn_CheckedChanged. setCategoryUi is then called once
                         // directly, and the handlers are attached again at the end.
@@ -208,7 +208,7 @@ namespace Callaren.DirectMail_Base_UI
                         // The unread filter is applied only for the inbox or trash and only when
                         // an unread type is given. Otherwise the existing filter checkboxes are
                         // left alone.
-                        if (!unreadType.Equals(DirectMail_Base_Message.UnreadType.NONE) && (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.INBOX) || subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.TRASH))) {
+                        if (!unreadType.Equals(DirectMail_Base_Message.UnreadType.None) && (subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.INBOX) || subViewType.Equals(DirectMail_Base_Message.MessagesView_SubViewType.TRASH))) {
                             // Filter handlers come off so that unchecking both date bounds and
                             // setting the unread flags does not run their handlers. If the unread
                             // type is neither DIRECT nor EMP, the dates are still cleared but both
@@ -243,7 +243,7 @@ namespace Callaren.DirectMail_Base_UI
                         trash_radBtn.CheckedChanged += category_radBtn_CheckedChanged;
                     }
                 }
-                else if (viewType.Equals(DirectMail_Base_Message.ViewType.COMPOSE)) tabCtrl.SelectedTab = composeTp;
+                else if (viewType.Equals(DirectMail_Base_Message.ViewType.Compose)) tabCtrl.SelectedTab = composeTp;
             });
         }
 
@@ -252,8 +252,8 @@ namespace Callaren.DirectMail_Base_UI
         /// when an account id above zero is given and the patient was set successfully. The
         /// referral flag affects only the care summary attachment.
         /// </summary>
-        public void displayView2(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.NONE, int acctid = 0, bool attachSocCcd = false, bool attachSocCcd_referral = false, bool attachLastMedrec = false) {
-            if (viewType.Equals(DirectMail_Base_Message.ViewType.COMPOSE)) {
+        public void displayView2(DirectMail_Base_Message.ViewType viewType = DirectMail_Base_Message.ViewType.None, int acctid = 0, bool attachSocCcd = false, bool attachSocCcd_referral = false, bool attachLastMedrec = false) {
+            if (viewType.Equals(DirectMail_Base_Message.ViewType.Compose)) {
                 loadMessage(null, false);
                 if (acctid > 0) {
                     if (composeTp_setPatient(acctid))
@@ -277,7 +277,7 @@ namespace Callaren.DirectMail_Base_UI
             Controls.Add(loadingCtrl);
             loadingCtrl.BringToFront();
 
-            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
                 DirectMail_Task directMail_Task = new DirectMail_Task(true);
 
@@ -290,7 +290,7 @@ namespace Callaren.DirectMail_Base_UI
 
 
             }
-            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
                 //loadContacts
                 Kno2_Task kno2_Task = new Kno2_Task(true);
@@ -318,7 +318,7 @@ namespace Callaren.DirectMail_Base_UI
                 });
             }
 
-            if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
                 //loadReleaseTypes
                 Kno2_Task kno2_Task = new Kno2_Task(true);
@@ -333,7 +333,7 @@ namespace Callaren.DirectMail_Base_UI
         void load_3(NORMETOTaskData data) {
             LoadingProgressCtrl loadingCtrl = data.ctrlList.getFirstObjectOfType<LoadingProgressCtrl, Object>();
 
-            if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
                 // This cast holds only in KNO2 mode, where the data came from the release-type
                 // Kno2 task.
@@ -368,7 +368,7 @@ namespace Callaren.DirectMail_Base_UI
             Controls.Add(loadingCtrl);
             loadingCtrl.BringToFront();
 
-            if (mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
                 DirectMail_Task directMail_Task = new DirectMail_Task(true);
 
@@ -378,7 +378,7 @@ namespace Callaren.DirectMail_Base_UI
 
                 directMail_Task.runTask(taskData);
             }
-            else if (mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
                 //retrieveMessages
                 Kno2_Task kno2_Task = new Kno2_Task(true);
@@ -423,13 +423,13 @@ namespace Callaren.DirectMail_Base_UI
 
                 // The delivery status check runs only in KNO2 mode with the checkbox ticked.
                 // Messages then load after that check finishes; otherwise they load at once.
-                if (mode.Equals(DirectMail_Base_Message.Mode.KNO2) & checkDeliveryStatus)
+                if (mode.Equals(DirectMail_Base_Message.Mode.Kno2) & checkDeliveryStatus)
                 {
                     //Retrieve Past Sent Messages Delivery Status
                     Kno2_Task kno2_Task = new Kno2_Task(true);
 
                     Kno2_Task.TaskData taskData =
-                        new Kno2_Task.TaskData(Kno2_Task.checkPastSentMessagesDeliveryStatus, Kno2_Task.taskCompleted, Kno2_Task.Task.CHECK_PAST_SENT_MESSAGES_DELIVERY_STATUS, true
+                        new Kno2_Task.TaskData(Kno2_Task.checkPastSentMessagesDeliveryStatus, Kno2_Task.taskCompleted, Kno2_Task.Task.CheckPastSentMessagesDeliveryStatus, true
                         , checkDelivieryStatus_complete, new List<object>(new object[] { loadingCtrl }));
 
                     kno2_Task.runTask(taskData);

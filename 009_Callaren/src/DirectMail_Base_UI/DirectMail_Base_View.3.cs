@@ -129,7 +129,7 @@ namespace Callaren.DirectMail_Base_UI
             // only a valid address is taken, and it may remain null.
             String primaryAddress = null;
             Email imapSettings = null;
-            if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
                 imapSettings = DirectMail_DataHandler_AbeoLibs.MainDataHandler.ImapSettings(true);
                 if (imapSettings != null)
@@ -162,9 +162,9 @@ namespace Callaren.DirectMail_Base_UI
                 originatingApplication = DirectMail_Base_Message.OriginatingApplication.external;
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_nonTrash_orNull;
 
-                if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     ValneVo.Add(ref inboxMessage_recipientAddress_list, primaryAddress);
-                else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
                     if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                     {
@@ -179,9 +179,9 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     messageSearchMode = DirectMail_Base_Message.MessageSearchMode.inbox_toCcBcc_address_nonTrash_orNull;
 
-                    if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                    if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                         ValneVo.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, primaryAddress);
-                    else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                    else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     {
                         if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                         {
@@ -204,9 +204,9 @@ namespace Callaren.DirectMail_Base_UI
                 originatingApplication = DirectMail_Base_Message.OriginatingApplication.internal_noSend;
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.draft_nonTrash_orNull;
 
-                if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     ValneVo.Add(ref draftMessage_fromAddress_list, primaryAddress);
-                else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
                     if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                     {
@@ -222,9 +222,9 @@ namespace Callaren.DirectMail_Base_UI
                 // account they came from.
                 messageSearchMode = DirectMail_Base_Message.MessageSearchMode.sent_nonTrash;
 
-                if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     ValneVo.Add(ref draftMessage_fromAddress_list, primaryAddress);
-                else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
                     if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                     {
@@ -242,9 +242,9 @@ namespace Callaren.DirectMail_Base_UI
 
                 if (directAddress_only_cb_Checked)
                 {
-                    if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                    if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                         ValneVo.Add(ref inboxMessage_recipientAddress_nonCCBCC_list, primaryAddress);
-                    else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                    else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     {
                         if (NORMETOAdmin.Admin.currentEmp != null && ValneVo.NotNullOrEmpty(NORMETOAdmin.Admin.currentEmp.kno2Integration_addressList))
                         {
@@ -262,7 +262,7 @@ namespace Callaren.DirectMail_Base_UI
 
             #endregion
 
-            if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+            if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
             {
                 DirectMail_Task task = new DirectMail_Task(true);
                 DirectMail_Task.TaskData directMail_taskData = new DirectMail_Task.TaskData(
@@ -284,7 +284,7 @@ namespace Callaren.DirectMail_Base_UI
                      new List<Object>(new Object[] { loadingProgressCtrl }));
                 task.runTask(directMail_taskData);
             }
-            else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+            else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
             {
                 Kno2_Task task = new Kno2_Task(true);
                 Kno2_Task.TaskData kno2_taskData = new Kno2_Task.TaskData(
@@ -325,13 +325,13 @@ namespace Callaren.DirectMail_Base_UI
             }
             else
             {
-                if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                 {
                     // The cast must match the TaskData type loadMessages built for the same mode.
                     DirectMail_Task.TaskData directMail_taskData = (DirectMail_Task.TaskData)data;
                     directMail_msgListCont = directMail_taskData.MsgListCont;
                 }
-                else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
                     Kno2_Task.TaskData kno2_taskData = (Kno2_Task.TaskData)data;
                     kno2_msgListCont = kno2_taskData.MsgListCont;
@@ -360,7 +360,7 @@ namespace Callaren.DirectMail_Base_UI
             if (resetDisplayRange)
             {
                 msgList = null;
-                if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                 {
                     if (directMail_msgListCont != null)
                     {
@@ -372,7 +372,7 @@ namespace Callaren.DirectMail_Base_UI
                         ValneVo.reverse(msgList);
                     }
                 }
-                else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
                     if (kno2_msgListCont != null)
                     {
@@ -424,7 +424,7 @@ namespace Callaren.DirectMail_Base_UI
             String[] msgSubItemsStrArr = null;
             if (!sent_radBtn.Checked)
             {
-                if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     msgSubItemsStrArr = new String[8];
                 else
                     msgSubItemsStrArr = new String[7];
@@ -434,7 +434,7 @@ namespace Callaren.DirectMail_Base_UI
                 // Column count must match the writes below: date, subject, linked patient, message
                 // patient name, from, to, attachment count (7), plus priority for Kno2 (8), plus
                 // delivered, not delivered and pending for sent (10 or 11).
-                if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     msgSubItemsStrArr = new String[11];
                 else
                     msgSubItemsStrArr = new String[10];
@@ -469,7 +469,7 @@ namespace Callaren.DirectMail_Base_UI
             if (patient != null)
             {
                 AuditLog_RecordAction.AddWrapper addWrapper = null;
-                sb.Append(patient.getName(ref addWrapper)).Append(" (").Append(msg.acctid).Append(")");
+                sb.Append(patient.getName(out addWrapper)).Append(" (").Append(msg.acctid).Append(")");
             }
             else if (msg.acctid > 0)
                 sb.Append("(").Append(msg.acctid).Append(")");
@@ -510,9 +510,9 @@ namespace Callaren.DirectMail_Base_UI
                 List<String> pendingDeliveryAddressStrList = null;
                 // The two mode checks are separate ifs; in each mode only the matching cast runs,
                 // and the lists stay null otherwise.
-                if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                     ((DirectMail_Message)msg).getDeliveryStatusAddressLists(out deliveredAddressStrList, out notDeliveredAddressStrList, out pendingDeliveryAddressStrList);
-                if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                     ((Kno2_Message)msg).getDeliveryStatusAddressLists(out deliveredAddressStrList, out notDeliveredAddressStrList, out pendingDeliveryAddressStrList);
                 msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(deliveredAddressStrList, ", ");
                 msgSubItemsStrArr[i++] = NORMETOString.getStrFromList(notDeliveredAddressStrList, ", ");
@@ -561,7 +561,7 @@ namespace Callaren.DirectMail_Base_UI
 
                 // Contacts are loaded first; the message is opened in
                 // messages_lv_DoubleClick_complete once the task finishes.
-                if (mode.Equals(DirectMail_Base_Message.Mode.directMail))
+                if (mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
                 {
                     DirectMail_Task task = new DirectMail_Task(true);
                     DirectMail_Task.TaskData directMail_taskData = new DirectMail_Task.TaskData(
@@ -577,7 +577,7 @@ namespace Callaren.DirectMail_Base_UI
                          new List<Object>(new Object[] { loadingProgressCtrl }));
                     task.runTask(directMail_taskData);
                 }
-                else if (mode.Equals(DirectMail_Base_Message.Mode.kno2))
+                else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2))
                 {
                     Kno2_Task task = new Kno2_Task(true);
                     Kno2_Task.TaskData kno2_taskData = new Kno2_Task.TaskData(

@@ -55,14 +55,14 @@ namespace Callaren.DirectMail_Base_UI
 			{
 				if(msg != null)
 				{
-					if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+					if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
 					{
 						if(directMail_msgListCont != null) {
 							directMail_msgListCont.RemoveAllMatching(msg as DirectMail_Message, NORMETOObject.CompareId());
 							directMail_msgListCont.removeInSub(msg as DirectMail_Message);
 						}
 					}
-					else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+					else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 					{
 						if(kno2_msgListCont != null) {
 							kno2_msgListCont.RemoveAllMatching(msg as Kno2_Message, NORMETOObject.CompareId());
@@ -89,7 +89,7 @@ namespace Callaren.DirectMail_Base_UI
 				{
 					ContextMenu cm = new ContextMenu();
 
-					if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+					if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 						cm.MenuItems.Add(new MenuItem("Check Delivery Status of selected (1 to many)", checkDeliveryStatusOfSelectedMessages));
 
 					cm.MenuItems.Add(new MenuItem("Confirm Patient Summary of Care Available (1)", messages_lv_confirmPatientSummaryOfCareAvailable));
@@ -202,7 +202,7 @@ namespace Callaren.DirectMail_Base_UI
 			Patient patient = null;
 			List<AuditLog_RecordAction.AddWrapper> auditWrappers = null;
 			// The patient is loaded here so the name can appear in the failure message below.
-			if(NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(ref patient, msg.acctid, ref auditWrappers) == false) {
+			if(NORMETOAdmin.Admin.patientSelectNameGenderDateOfBirth(out patient, msg.acctid, out auditWrappers) == false) {
 				CustomMessageBox.ShowBox("Error", "Could not find patient, acctid: " + msg.acctid.ToString(), true);
 
 				return;
@@ -232,13 +232,13 @@ namespace Callaren.DirectMail_Base_UI
 	                                        user_id: user_id.Value,
 	                                        acctid: msg.acctid,
 	                                        value: msg.directmail_id,
-	                                        type: MeaningfulUse_Record.DataType.SUMMARY_OF_CARE_RECEIVED) < 1) {
+	                                        type: MeaningfulUse_Record.DataType.SummaryOfCareReceived) < 1) {
 					
 					// Create new
-					MeaningfulUse_Record_SecureEmail mu = new MeaningfulUse_Record_SecureEmail(loc_id.Value ,user_id.Value, msg.acctid, when, MeaningfulUse_Record.DataType.SUMMARY_OF_CARE_RECEIVED, msg.directmail_id, false);
+					MeaningfulUse_Record_SecureEmail mu = new MeaningfulUse_Record_SecureEmail(loc_id.Value ,user_id.Value, msg.acctid, when, MeaningfulUse_Record.DataType.SummaryOfCareReceived, msg.directmail_id, false);
 					// A failed insert only shows a message. Nothing is retried or rolled back.
 					if (mu.sqlInsert<MeaningfulUse_Record_SecureEmail>(true) == false) {
-						CustomMessageBox.ShowBox("Error", "Failed to create Meaningful Use record (Summary of Care Received) for patient: " + patient.getName(ref muAuditWrapper) + " (" + msg.acctid.ToString() + ")");
+						CustomMessageBox.ShowBox("Error", "Failed to create Meaningful Use record (Summary of Care Received) for patient: " + patient.getName(out muAuditWrapper) + " (" + msg.acctid.ToString() + ")");
 					}
 	            }
 			}
@@ -411,9 +411,9 @@ namespace Callaren.DirectMail_Base_UI
 				if(msg.origApp.Equals(DirectMail_Base_Message.OriginatingApplication.ACUITY) && msg.isDraft == false && msg.isSent == true)
 				{
 					DirectMail_Base_Message_User_Action dbmUa = null;
-					if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+					if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
 						dbmUa = new DirectMail_Message_User_Action();
-					else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+					else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 						dbmUa = new Kno2_Message_User_Action();
 
 					// The action is tied to the message by source table number and id, so both
@@ -424,9 +424,9 @@ namespace Callaren.DirectMail_Base_UI
 					dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.EMP;
 					dbmUa.empid = NORMETOAdmin.Admin.currentEmp.empid;
 
-					if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+					if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
 						dbmUa.sqlInsert<DirectMail_Message_User_Action>(true);
-					else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+					else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 						dbmUa.sqlInsert<Kno2_Message_User_Action>(true);
 				}
 			}
@@ -480,7 +480,7 @@ namespace Callaren.DirectMail_Base_UI
 
 					// we'll save our list of user-received direct addresses here
 					List<string> assignedDirectAddresses = null;
-					if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+					if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
 					{
 						// test provider settings first
 						string test_imapEmailAddress = null;
@@ -509,7 +509,7 @@ namespace Callaren.DirectMail_Base_UI
 						   ValneVo.SearchList_GetFirstMatching<string>(test_imapEmailAddress, copyToAddressList, NORMETOString.CompareNormal()) != null)
 							ValneVo.InsertIntoSortedList<string>(ref assignedDirectAddresses, test_imapEmailAddress, NORMETOString.CompareNormal());
 					}
-					else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+					else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 					{
 						// Only the current employee's Kno2 addresses that appear among the
 						// recipients count as receiving addresses.
@@ -537,21 +537,21 @@ namespace Callaren.DirectMail_Base_UI
 						foreach(string directAddress in assignedDirectAddresses)
 						{
 							DirectMail_Base_Message_User_Action dbmUa = null;
-							if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+							if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
 								dbmUa = new DirectMail_Message_User_Action();
-							else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+							else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 								dbmUa = new Kno2_Message_User_Action();
 							
 							dbmUa.message_tableNumber = msg.sourceTableNumber;
 							dbmUa.message_id = msg.id.Value;
 							dbmUa.actionType = DirectMail_Base_Message_User_Action.ActionType.HAVE_OPENED;
-							dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.DIRECT_ADDRESS;
+							dbmUa.userType = DirectMail_Base_Message_User_Action.UserType.Direct_Address;
 							dbmUa.directAddress = directAddress;
 						
 							
-							if(mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL))
+							if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
 								dbmUa.sqlInsert<DirectMail_Message_User_Action>(true);
-							else if(mode.Equals(DirectMail_Base_Message.Mode.KNO2))
+							else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 								dbmUa.sqlInsert<Kno2_Message_User_Action>(true);
 						}
 					}

@@ -116,10 +116,10 @@ namespace Callaren.DirectMail_Base_UI
                             DirectMail_Task.retrieveContacts,
                             DirectMail_Task.taskCompleted, DirectMail_Task.Task.contactListRetrieve,
                             block: true,
-                            mainDataHandlerContactListContLock: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj,
-                            mainDataHandlerContactListCont: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.ContactListCont,
-                            mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list,
-                            mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list,
+                            mainDataHandlerContactListContLock: DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
+                            mainDataHandlerContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
+                            mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
+                            mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
                             taskCompleteAdditionalFunctions: addressDgv_CellClick_complete,
                             cntrlList: new List<object>() { loadingProgressCtrl }
                             );
@@ -137,14 +137,14 @@ namespace Callaren.DirectMail_Base_UI
                             Kno2_Task.retrieveContacts,
                             Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.contactListRetrieve,
                             block: true,
-                            mainDataHandlerContactListContLock: Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj,
-                            mainDataHandlerContactListCont: Kno2_DataHandler_SolvatorLibs.MainDataHandler.ContactListCont,
-                            mainDataHandlerContactRolodexLock: Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactRolodexList_lockObj,
-                            mainDataHandlerContactRolodex: Kno2_DataHandler_SolvatorLibs.MainDataHandler.ContactRolodexList,
-                            mainDataHandlerContactExtendedLock: Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactExtendedList_lockObj,
-                            mainDataHandlerContactExtended: Kno2_DataHandler_SolvatorLibs.MainDataHandler.ContactExtendedList,
-                            mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list,
-                            mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list,
+                            mainDataHandlerContactListContLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
+                            mainDataHandlerContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
+                            mainDataHandlerContactRolodexLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj,
+                            mainDataHandlerContactRolodex: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList,
+                            mainDataHandlerContactExtendedLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj,
+                            mainDataHandlerContactExtended: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList,
+                            mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
+                            mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
                             taskCompleteAdditionalFunctions: addressDgv_CellClick_complete,
                             cntrlList: new List<object>() { loadingProgressCtrl }
                             );
@@ -247,10 +247,10 @@ namespace Callaren.DirectMail_Base_UI
                     // The sorted lists are read while holding the same lock object that is handed
                     // to the retrieve task, so this read does not interleave with a reload that
                     // takes that lock. The table fill afterwards runs outside the lock.
-                    lock (DirectMail_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj)
+                    lock (DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj)
                     {
-                        contact_emailSorted_list = ValneVo.getNewList(DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list);
-                        contact_faxSorted_list = ValneVo.getNewList(DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list);
+                        contact_emailSorted_list = ValneVo.getNewList(DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list);
+                        contact_faxSorted_list = ValneVo.getNewList(DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list);
                     }
                     if (clear)
                     {
@@ -283,10 +283,10 @@ namespace Callaren.DirectMail_Base_UI
                 {
                     List<Kno2_Contact> contact_emailSorted_list = null;
                     List<Kno2_Contact> contact_faxSorted_list = null;
-                    lock (Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj)
+                    lock (Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj)
                     {
-                        contact_emailSorted_list = ValneVo.getNewList(Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list);
-                        contact_faxSorted_list = ValneVo.getNewList(Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list);
+                        contact_emailSorted_list = ValneVo.getNewList(Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list);
+                        contact_faxSorted_list = ValneVo.getNewList(Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list);
                     }
                     if (clear)
                     {
@@ -394,10 +394,10 @@ namespace Callaren.DirectMail_Base_UI
                         DirectMail_Task.retrieveContacts,
                         DirectMail_Task.taskCompleted, DirectMail_Task.Task.contactListRetrieve,
                         block: true,
-                        mainDataHandlerContactListContLock: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj,
-                        mainDataHandlerContactListCont: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.ContactListCont,
-                        mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list,
-                        mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list,
+                        mainDataHandlerContactListContLock: DirectMail_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
+                        mainDataHandlerContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
+                        mainDataHandlerEmailPrefixSortedContactList: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
+                        mainDataHandlerfaxPrefixSortedContactListCont: DirectMail_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
                         taskCompleteAdditionalFunctions: addressBook_btn_Click_complete,
                         cntrlList: new List<object>() { loadingProgressCtrl }
                         );
@@ -413,14 +413,14 @@ namespace Callaren.DirectMail_Base_UI
                         Kno2_Task.retrieveContacts,
                         Kno2_Task.taskCompleted, normeto.libs.Kno2.Kno2_Task.Task.contactListRetrieve,
                         block: true,
-                        mainDataHandlerContactListContLock: Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactListCont_lockObj,
-                        mainDataHandlerContactListCont: Kno2_DataHandler_SolvatorLibs.MainDataHandler.ContactListCont,
-                        mainDataHandlerContactRolodexLock: Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactRolodexList_lockObj,
-                        mainDataHandlerContactRolodex: Kno2_DataHandler_SolvatorLibs.MainDataHandler.ContactRolodexList,
-                        mainDataHandlerContactExtendedLock: Kno2_DataHandler_SolvatorLibs.MainDataHandler.contactExtendedList_lockObj,
-                        mainDataHandlerContactExtended: Kno2_DataHandler_SolvatorLibs.MainDataHandler.ContactExtendedList,
-                        mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_emailSorted_list,
-                        mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_SolvatorLibs.MainDataHandler.Contact_faxSorted_list,
+                        mainDataHandlerContactListContLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactListCont_lockObj,
+                        mainDataHandlerContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactListCont,
+                        mainDataHandlerContactRolodexLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactRolodexList_lockObj,
+                        mainDataHandlerContactRolodex: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactRolodexList,
+                        mainDataHandlerContactExtendedLock: Kno2_DataHandler_AbeoLibs.MainDataHandler.contactExtendedList_lockObj,
+                        mainDataHandlerContactExtended: Kno2_DataHandler_AbeoLibs.MainDataHandler.ContactExtendedList,
+                        mainDataHandlerEmailPrefixSortedContactList: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_emailSorted_list,
+                        mainDataHandlerfaxPrefixSortedContactListCont: Kno2_DataHandler_AbeoLibs.MainDataHandler.Contact_faxSorted_list,
                         taskCompleteAdditionalFunctions: addressBook_btn_Click_complete,
                         cntrlList: new List<object>() { loadingProgressCtrl }
                         );

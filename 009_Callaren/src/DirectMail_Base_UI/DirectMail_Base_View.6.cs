@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Kno2.ApiTestClient.Core.Resources;
 using normeto.libs;
+using Patient = normeto.libs.Patient;
 using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
 using normeto.libs.Kno2;
@@ -110,7 +111,7 @@ namespace Callaren.DirectMail_Base_UI {
 			if(composeTp_selectedPatient != null) {
 				AuditLog_RecordAction.AddWrapper rsAwl_2 = null;
 				// e.g. acctid 1234 gives "(1234) " followed by what getName returns.
-				patientStr = "(" + composeTp_message.acctid + ") " + composeTp_selectedPatient.getName(ref rsAwl_2);
+				patientStr = "(" + composeTp_message.acctid + ") " + composeTp_selectedPatient.getName(out rsAwl_2);
 			}
 			//display patient info
 			UIHelper.UIThreadInvokeSync(NORMETOAdmin.mainPageCntrl, new MethodInvoker(delegate {
@@ -396,7 +397,7 @@ namespace Callaren.DirectMail_Base_UI {
 
 						// Fills attachment.fileData from the stored data rows so the bytes can be
 						// parsed as XML.
-						if(!DirectMail_Base_MessageAttachment_Data.getFileData<DirectMail_Base_MessageAttachment_Data>(fileDataList, ref attachment.fileData, ref error)) {
+						if(!DirectMail_Base_MessageAttachment_Data.getFileData<DirectMail_Base_MessageAttachment_Data>(fileDataList, out attachment.fileData, ref error)) {
 							StringBuilder logStrSb = new StringBuilder();
 							logStrSb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 								.Append("Failed to get file data for Message Attachment");
@@ -506,7 +507,7 @@ namespace Callaren.DirectMail_Base_UI {
 			if(diaResult.Equals(DialogResult.OK) && ValneVo.NotNullOrEmpty((IList)ofd.FileNames)) {
 				foreach(string filePath in ofd.FileNames) {
 					//fileExists 
-					if(!File.Exists(filePath)) {
+					if(!System.IO.File.Exists(filePath)) {
 						StringBuilder sb = new StringBuilder();
 						sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 							.Append("ERROR: file does not exist: " + filePath);
@@ -519,7 +520,7 @@ namespace Callaren.DirectMail_Base_UI {
 					string fileName = Path.GetFileName(filePath);
 					//get file data
 					byte[] fileData = null;
-					if(!RennoZa.getBytesFromFile(filePath, ref error, ref fileData)) {
+					if(!RennoZa.getBytesFromFile(filePath, ref error, out fileData)) {
 						StringBuilder sb = new StringBuilder();
 						sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 							.Append("ERROR: failed to retrieve data from file: " + filePath);
@@ -537,7 +538,7 @@ namespace Callaren.DirectMail_Base_UI {
 						return;
 					}
 					//get file's creation time
-					DateTime fileCreationTime = File.GetCreationTime(filePath);
+					DateTime fileCreationTime = System.IO.File.GetCreationTime(filePath);
 					//create message attachment
 					DirectMail_Base_MessageAttachment attachment = null;
 					// DirectMail attachments get no document type or confidentiality here. Kno2
@@ -607,7 +608,7 @@ namespace Callaren.DirectMail_Base_UI {
 				byte[] fileData = null;
 				// A failure returns at once. Files earlier in the list are already in
 				// composeTp_messageAttachmentList, but the grid is not reloaded.
-				if(!RennoZa.getBytesFromFile(filePath, ref error, ref fileData)) {
+				if(!RennoZa.getBytesFromFile(filePath, ref error, out fileData)) {
 					StringBuilder sb = new StringBuilder();
 					sb.Append(NORMETOStackTrace.getTypeAndMethodStr(true))
 					.Append("ERROR: failed to get data from file: " + filePath);
@@ -628,10 +629,10 @@ namespace Callaren.DirectMail_Base_UI {
 				// Unlike files from disk, Kno2 attachments taken from patient files are marked
 				// RESTRICTED_NORMAL.
 				if(mode.Equals(DirectMail_Base_Message.Mode.DirectMail))
-					attachment = DirectMail_MessageAttachment.generateFrom(fileName, fileData, new DateTime?(File.GetCreationTime(filePath)));
+					attachment = DirectMail_MessageAttachment.generateFrom(fileName, fileData, new DateTime?(System.IO.File.GetCreationTime(filePath)));
 				else if(mode.Equals(DirectMail_Base_Message.Mode.Kno2))
 					attachment = Kno2_MessageAttachment.generateFrom(fileName, fileData,
-						new DateTime?(File.GetCreationTime(filePath)), "Provider Note",
+						new DateTime?(System.IO.File.GetCreationTime(filePath)), "Provider Note",
 						Confidentiality.RESTRICTED_NORMAL);
 				if(attachment != null) composeTp_messageAttachmentList.Add(attachment);
 			}

@@ -14,6 +14,7 @@ using normeto.libs.DirectMail;
 using normeto.libs.DirectMail_Base;
 using normeto.libs.Kno2;
 using normeto.opti.utilities;
+using Utilities = normeto.opti.utilities.Utilities;
 using CNI_Interface;
 using VelteRix;
 using Kno2.ApiTestClient.Core.Meaningful_Use;
@@ -152,7 +153,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 
 			var auditActionWrapper = (AuditLog_RecordAction.AddWrapper) null;
 
-			var ccdWrapper = ccdWrapper_R21.Load(composeTp_message.acctid, Admin.getEmployee(composeTp_selectedPatient.getPrimaryDrEmpid()), ref auditActionWrapper);
+			var ccdWrapper = ccdWrapper_R21.Load(composeTp_message.acctid, Admin.getEmployee(composeTp_selectedPatient.getPrimaryDrEmpid()), out auditActionWrapper);
 			// The read is audit-logged before generation, so it is recorded even when generation
 			// then fails.
 			AuditLog_RecordAction.convertAndAdd2(auditActionWrapper, DataActionType.readOnly, "Copying", "in CCD to file");
@@ -375,7 +376,7 @@ public partial class DirectMail_Base_View : Form, IDirectMail_Base_View {
 
 			var fileName = Path.GetFileName(pdfPath);
 			// The whole PDF is read into memory and becomes the attachment content.
-			var pdfBytes = File.ReadAllBytes(pdfPath);
+			var pdfBytes = System.IO.File.ReadAllBytes(pdfPath);
 			DirectMail_Base_MessageAttachment attachment = null;
 			if (mode.Equals(DirectMail_Base_Message.Mode.Direct)) attachment = DirectMail_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate);
 			else if (mode.Equals(DirectMail_Base_Message.Mode.Kno2)) attachment = Kno2_MessageAttachment.generateFrom(fileName, pdfBytes, thisDate);

@@ -54,7 +54,7 @@ namespace Callaren.DirectMail_Base_UI {
                     // An attachment needs either inline bytes or an id to load its stored data.
                     // When fileData is empty, this check guarantees id has a value for the
                     // id.Value calls below.
-                    if (!messageAttachment.id.HasValue && !CNIArray.NotNullOrEmpty(messageAttachment.fileData)) {
+                    if (!messageAttachment.id.HasValue && !NORMETOArray.NotNullOrEmpty(messageAttachment.fileData)) {
                         StringBuilder error_msg = new StringBuilder();
                         error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: messageAttachment.id == null and messageAttachment.fileData is null or empty");
                         NORMETOLog.printToLog(error_msg.ToString());
@@ -64,16 +64,16 @@ namespace Callaren.DirectMail_Base_UI {
                     List<DirectMail_Base_MessageAttachment_Data> messageAttachment_dataList = null;
                     // Inline bytes take priority, and stored data is loaded by id only when
                     // fileData is null or empty.
-                    if (!CNIArray.NotNullOrEmpty(messageAttachment.fileData)) {
+                    if (!NORMETOArray.NotNullOrEmpty(messageAttachment.fileData)) {
                         bool selectOk = false;
                         // If mode is neither DIRECTMAIL nor KNO2, selectOk stays false and the
                         // error below is shown.
-                        if (this.mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+                        if (this.mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                             DirectMail_MessageAttachment_Data.ListContainer dmAttachment_dataContainer = new DirectMail_MessageAttachment_Data.ListContainer();
                             selectOk = dmAttachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
                             messageAttachment_dataList = ValneVo.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(dmAttachment_dataContainer.getNewList());
                         }
-                        else if (this.mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                        else if (this.mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                             Kno2_MessageAttachment_Data.ListContainer k2Attachment_dataContainer = new Kno2_MessageAttachment_Data.ListContainer();
                             selectOk = k2Attachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
                             messageAttachment_dataList = ValneVo.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(k2Attachment_dataContainer.getNewList());
@@ -161,11 +161,11 @@ namespace Callaren.DirectMail_Base_UI {
         private void importAttachment_cms_toPatientFiles_Click_patientFileAdded(object sender, EventArgs e) {
             if (composeTp_message == null || !composeTp_message.id.HasValue || composeTp_message.acctid < 1 || selected_messageAttachment == null || string.IsNullOrEmpty(selected_messageAttachment.fileName)) return;
             string subject = "added " + selected_messageAttachment.fileName + " to patient files";
-            if (this.mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+            if (this.mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                 DirectMail_Message_Log messageLog = new DirectMail_Message_Log(composeTp_message.sourceTableNumber, composeTp_message.id.Value, Admin.getCurrentEmpid(), composeTp_message.acctid, subject);
                 messageLog.sqlInsert<DirectMail_Message_Log>(true);
             }
-            else if (this.mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+            else if (this.mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                 Kno2_Message_Log messageLog = new Kno2_Message_Log(composeTp_message.sourceTableNumber, composeTp_message.id.Value, Admin.getCurrentEmpid(), composeTp_message.acctid, subject);
                 messageLog.sqlInsert<Kno2_Message_Log>(true);
             }
@@ -204,7 +204,7 @@ namespace Callaren.DirectMail_Base_UI {
                 DataGridViewRow row = attachments_dgv.SelectedRows[0];
                 if (row.DataBoundItem == null || !(row.DataBoundItem is DirectMail_Base_MessageAttachment)) return;
                 DirectMail_Base_MessageAttachment messageAttachment = (DirectMail_Base_MessageAttachment)row.DataBoundItem;
-                if (!messageAttachment.id.HasValue && !CNIArray.NotNullOrEmpty(messageAttachment.fileData)) {
+                if (!messageAttachment.id.HasValue && !NORMETOArray.NotNullOrEmpty(messageAttachment.fileData)) {
                     StringBuilder error_msg = new StringBuilder();
                     error_msg.Append(NORMETOStackTrace.getTypeAndMethodStr()).Append("ERROR: messageAttachment.id == null and messageAttachment.fileData is null or empty");
                     NORMETOLog.printToLog(error_msg.ToString());
@@ -212,14 +212,14 @@ namespace Callaren.DirectMail_Base_UI {
                     return;
                 }
                 List<DirectMail_Base_MessageAttachment_Data> messageAttachment_dataList = null;
-                if (!CNIArray.NotNullOrEmpty(messageAttachment.fileData)) {
+                if (!NORMETOArray.NotNullOrEmpty(messageAttachment.fileData)) {
                     bool selectOk = false;
-                    if (this.mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+                    if (this.mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                         DirectMail_MessageAttachment_Data.ListContainer dmAttachment_dataContainer = new DirectMail_MessageAttachment_Data.ListContainer();
                         selectOk = dmAttachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
                         messageAttachment_dataList = ValneVo.CastToType<DirectMail_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(dmAttachment_dataContainer.getNewList());
                     }
-                    else if (this.mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                    else if (this.mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                         Kno2_MessageAttachment_Data.ListContainer k2Attachment_dataContainer = new Kno2_MessageAttachment_Data.ListContainer();
                         selectOk = k2Attachment_dataContainer.select(messageAttachment.sourceTableNumber, messageAttachment.id.Value);
                         messageAttachment_dataList = ValneVo.CastToType<Kno2_MessageAttachment_Data, DirectMail_Base_MessageAttachment_Data>(k2Attachment_dataContainer.getNewList());
@@ -278,11 +278,11 @@ namespace Callaren.DirectMail_Base_UI {
                 }
                 else {
                     string subject = "importing " + messageAttachment.fileName + " as CCD";
-                    if (this.mode.Equals(DirectMail_Base_Message.Mode.DIRECTMAIL)) {
+                    if (this.mode.Equals(DirectMail_Base_Message.Mode.DirectMail)) {
                         DirectMail_Message_Log messageLog = new DirectMail_Message_Log(composeTp_message.sourceTableNumber, composeTp_message.id.Value, Admin.getCurrentEmpid(), composeTp_message.acctid, subject);
                         messageLog.sqlInsert<DirectMail_Message_Log>(true);
                     }
-                    else if (this.mode.Equals(DirectMail_Base_Message.Mode.KNO2)) {
+                    else if (this.mode.Equals(DirectMail_Base_Message.Mode.Kno2)) {
                         Kno2_Message_Log messageLog = new Kno2_Message_Log(composeTp_message.sourceTableNumber, composeTp_message.id.Value, Admin.getCurrentEmpid(), composeTp_message.acctid, subject);
                         messageLog.sqlInsert<Kno2_Message_Log>(true);
                     }
@@ -315,7 +315,7 @@ namespace Callaren.DirectMail_Base_UI {
                 Patient patient = null;
                 List<AuditLog_RecordAction.AddWrapper> errors_ofMinor = null;
                 // The patient is loaded so the failure message below can show the patient's name.
-                if (!Admin.patientSelectNameGenderDateOfBirth(ref patient, composeTp_message.acctid, out errors_ofMinor)) {
+                if (!Admin.patientSelectNameGenderDateOfBirth(out patient, composeTp_message.acctid, out errors_ofMinor)) {
                     CustomMessageBox.ShowBox("Error", "Could not find patient, acctid: " + composeTp_message.acctid); return;
                 }
                 int? doctorid = null, workgroupid = null;
@@ -331,18 +331,18 @@ namespace Callaren.DirectMail_Base_UI {
                 // A record is inserted only when none already exists for this doctor, workgroup,
                 // patient, message id and data type, so confirming twice adds nothing. Nothing is
                 // shown on success.
-                if (OSH.getCount(null, doctorid.Value, workgroupid.Value, composeTp_message.acctid, composeTp_message.directmail_id, MeaningfulUse_Record.DataType.SUMMARY_OF_CARE_RECEIVED, null) < 1) {
+                if (OSH.getCount(null, doctorid.Value, workgroupid.Value, composeTp_message.acctid, composeTp_message.directmail_id, MeaningfulUse_Record.DataType.SummaryOfCareReceived, null) < 1) {
                     MeaningfulUse_Record_SecureEmail muRec = new MeaningfulUse_Record_SecureEmail(
                         doctorid.Value,
                         workgroupid.Value,
                         composeTp_message.acctid,
                         date,
-                        MeaningfulUse_Record.DataType.SUMMARY_OF_CARE_RECEIVED,
+                        MeaningfulUse_Record.DataType.SummaryOfCareReceived,
                         composeTp_message.directmail_id,
                         false
                     );
                     if (!muRec.sqlInsert<MeaningfulUse_Record_SecureEmail>(true)) {
-                        CustomMessageBox.ShowBox("Error", "Failed to create Meaningful Use record (Summary of Care Received) for patient: " + patient.getName(ref err) + " (" + composeTp_message.acctid + ")");
+                        CustomMessageBox.ShowBox("Error", "Failed to create Meaningful Use record (Summary of Care Received) for patient: " + patient.getName(out err) + " (" + composeTp_message.acctid + ")");
                     }
                 }
             }

@@ -18,12 +18,6 @@ namespace Callaren.DirectMail_Base_UI
 {
     public partial class DirectMail_Base_View : Form, IDirectMail_Base_View
     {
-        /// <summary>
-        /// This selects the DirectMail or Kno2 table family. Every branch in this form checks only
-        /// those two values.
-        /// </summary>
-        private DirectMail_Base_Message.Mode mode;
-
         #region composeTp_status
 
         private void reload_log_lv()
@@ -126,7 +120,7 @@ namespace Callaren.DirectMail_Base_UI
                         log_lvItemStrBldr.Append(" - ");
                         if (!(patientMatch is null))
                         {
-                            log_lvItemStrBldr.Append(patientMatch.getName(ref auditLog_RecordActionAddWrapper)).Append(" ");
+                            log_lvItemStrBldr.Append(patientMatch.getName(out auditLog_RecordActionAddWrapper)).Append(" ");
                         }
                         log_lvItemStrBldr.Append("(").Append(log.acctid).Append(")");
                     }

@@ -416,7 +416,7 @@ namespace Callaren.DirectMail_Base_UI
                     subSelectionMode is DirectMail_Base_Message.SubSelectionMode_Attachment)
                 {
                     subSelectionMode_attachment = (DirectMail_Base_Message.SubSelectionMode_Attachment)subSelectionMode;
-                    if (subSelectionMode_attachment.Equals(DirectMail_Base_Message.SubSelectionMode_Attachment._CCD) &&
+                    if (subSelectionMode_attachment.Equals(DirectMail_Base_Message.SubSelectionMode_Attachment.CCD) &&
                         sub2SelectionMode != null && sub2SelectionMode is DirectMail_Base_Message.SubSelectionMode_Attachment_CCD)
                         subSelectionMode_attachment_ccd = (DirectMail_Base_Message.SubSelectionMode_Attachment_CCD)sub2SelectionMode;
                 }

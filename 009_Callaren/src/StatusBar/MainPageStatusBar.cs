@@ -490,7 +490,7 @@ namespace Callaren.StatusBar
                         showHieDataCompletionCtrls = true;
                     }
 
-                    bool allVerified = this.hl7PromptBundle.allVerified(ref patsNotVerifiedCount);
+                    bool allVerified = this.hl7PromptBundle.allVerified(out patsNotVerifiedCount);
 
                     // && binds tighter than ||, so this runs on the first bundle since startup or
                     // since a null bundle, and when the state goes from unverified to verified. It

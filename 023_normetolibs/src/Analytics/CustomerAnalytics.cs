@@ -46,7 +46,7 @@ namespace normeto.libs.Analytics
                             sqlColumnList = new List<SqlColumn>();
                             sqlColumnList.AddRange(NORMETOObject.SqlColumnBaseListStatic);
 
-                            sqlColumnList.AddRange(new List<SqlColumn>(new SqlColumn[] { 
+                            sqlColumnList.AddRange(new List<SqlColumn> { 
 
                                 { new SqlColumn("gartelixid") },
                                 { new SqlColumn("last_sync_datetime"                    , SqlColumn.DataType.DateTime) },
@@ -99,7 +99,7 @@ namespace normeto.libs.Analytics
                                 { new SqlColumn("eyecare_live_enabled"                  , SqlColumn.DataType.Bool) },
                                 { new SqlColumn("dbtb_info_anlt_coll_data"              , SqlColumn.DataType.LongBlob) },
                                 { new SqlColumn("table_status_dt_data"                  , SqlColumn.DataType.LongBlob) }
-                            }));
+                            });
 
                             ValneVo.Sort(ref sqlColumnList, SqlColumn.CompareName());
 

@@ -4,12 +4,138 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
 using System.Globalization;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
 
 
 namespace VelteRix
 {
     public static class BasicUtilities
     {
+        // Set at startup (RensaFen.setAppInfo) to the id of the UI thread.
+        public static int? mainThreadId;
+        public static bool IsMainThread
+        {
+            get { return mainThreadId.HasValue && System.Threading.Thread.CurrentThread.ManagedThreadId == mainThreadId.Value; }
+        }
+        // The whole stream from its current position.
+        public static byte[] convertStreamToByteArr(Stream stream)
+        {
+            if (stream == null) return null;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                stream.CopyTo(ms);
+                return ms.ToArray();
+            }
+        }
+        public static Stream convertByteArrToStream(byte[] byteArr)
+        {
+            if (byteArr == null) return null;
+            return new MemoryStream(byteArr);
+        }
+        public static string currency_symbol = "$";
+        /// <summary>
+        /// A copy of obj: through ICloneable_Custom (partial), ICloneable_Custom_HasParent
+        /// (parentArr, partial) or ICloneable where obj has one, else a member-wise copy. Strings
+        /// and values are returned as they are; null gives default(T).
+        /// </summary>
+        public static T clone<T>(T obj, bool partial = false, bool partialMembers = false, object[] parentArr = null)
+        {
+            if (obj == null) return default(T);
+            object o = obj;
+            if (o is string || o.GetType().IsValueType) return obj;
+            if (o is ICloneable_Custom) return (T)((ICloneable_Custom)o).Clone(partial || partialMembers);
+            if (o is ICloneable_Custom_HasParent) return (T)((ICloneable_Custom_HasParent)o).Clone(parentArr, partial || partialMembers);
+            if (o is ICloneable) return (T)((ICloneable)o).Clone();
+            MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
+            return (T)memberwiseClone.Invoke(o, null);
+        }
+        /// <summary>
+        /// A new list, in the same order, of clones of the items (see clone). Null gives null.
+        /// copyNullItems false leaves null items out.
+        /// </summary>
+        public static List<T> cloneList<T>(List<T> list, bool partial = false, bool copyNullItems = true, bool partialMembers = false, object[] parentArr = null)
+        {
+            if (list == null) return null;
+            List<T> cloned = new List<T>(list.Count);
+            foreach (T item in list)
+            {
+                if (item == null && !copyNullItems) continue;
+                cloned.Add(clone(item, partial, partialMembers, parentArr));
+            }
+            return cloned;
+        }
+        /// <summary>
+        /// The host's addresses; an address string gives itself. Null when none can be found.
+        /// </summary>
+        public static IPAddress[] getIpAddressesForHostName(string hostName)
+        {
+            if (string.IsNullOrEmpty(hostName)) return null;
+            IPAddress ip;
+            if (IPAddress.TryParse(hostName, out ip)) return new IPAddress[] { ip };
+            try
+            {
+                return Dns.GetHostAddresses(hostName);
+            }
+            catch (Exception) { return null; }
+        }
+        public static void writeStringToFile(string str, string filePath)
+        {
+            File.WriteAllText(filePath, str ?? string.Empty);
+        }
+        public static string ByteArrayToStr(byte[] byteArr)
+        {
+            if (byteArr == null) return null;
+            return Encoding.UTF8.GetString(byteArr);
+        }
+        /// <summary>
+        /// Disposes the control's sub-controls (deepest first), then the control.
+        /// </summary>
+        public static void Dispose_Control_DisposeSubControls(Control control)
+        {
+            if (control == null) return;
+            Control[] subControls = new Control[control.Controls.Count];
+            control.Controls.CopyTo(subControls, 0);
+            foreach (Control subControl in subControls)
+                Dispose_Control_DisposeSubControls(subControl);
+            Dispose(control);
+        }
+        public static void Dispose_MenuItem_DisposeSubControls(MenuItem menuItem)
+        {
+            if (menuItem == null) return;
+            MenuItem[] subItems = new MenuItem[menuItem.MenuItems.Count];
+            menuItem.MenuItems.CopyTo(subItems, 0);
+            foreach (MenuItem subItem in subItems)
+                Dispose_MenuItem_DisposeSubControls(subItem);
+            Dispose(menuItem);
+        }
+        /// <summary>
+        /// Dotted version strings compared part by part as numbers ("1.10" after "1.9"); a
+        /// missing part counts 0, a part that is not a number compares as text.
+        /// </summary>
+        public static int compareVersionStr(string a, string b)
+        {
+            if (a == null || b == null) return a == null ? (b == null ? 0 : -1) : 1;
+            string[] partsA = a.Split('.'), partsB = b.Split('.');
+            for (int i = 0; i < Math.Max(partsA.Length, partsB.Length); i++)
+            {
+                string pa = i < partsA.Length ? partsA[i].Trim() : "0", pb = i < partsB.Length ? partsB[i].Trim() : "0";
+                long na, nb;
+                int result = long.TryParse(pa, out na) && long.TryParse(pb, out nb) ? na.CompareTo(nb) : string.CompareOrdinal(pa, pb);
+                if (result != 0) return result;
+            }
+            return 0;
+        }
+        public static bool versionNumberGreaterThan(string version, string other)
+        {
+            return compareVersionStr(version, other) > 0;
+        }
+        public static IComparer<string> CompareVersionStr()
+        {
+            return Comparer<string>.Create(compareVersionStr);
+        }
         public static void Dispose_WaitHandle(System.Threading.WaitHandle waitHandle)
         {
             if (waitHandle == null) return;

@@ -34,14 +34,14 @@ namespace VelteRix
                 string typeName = callingMethodBase.ReflectedType.Name;
                 sb.Append(typeName + "." + methodName);
 
-                if (NORMETO_System.NORMETOInt.isReady(callCount, false))
+                if (normeto.opti.utilities.NORMETOInt.isReady(callCount, false))
                     if (callCount >= 0)
                         sb.Append("(").Append(callCount.ToString()).Append(")");
                 // The count is passed by ref so that repeated calls number themselves. Starting at
                 // 0 gives "Type.Method(0)", then "(1)".
                 callCount++;
 
-                if (NORMETO_System.NORMETOInt.isReady(deepness, true))
+                if (normeto.opti.utilities.NORMETOInt.isReady(deepness, true))
                 {
                     if (deepness.Value > 1)
                     {

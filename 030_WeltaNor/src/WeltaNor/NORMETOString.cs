@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace VelteRix
+namespace normeto.opti.utilities
 {
     public static class NORMETOString
     {

@@ -573,7 +573,7 @@ namespace Startup_GarteLix
                     List<RennoZa.File> root_Exe_files = null;
                     NORMETOErrorTracker errorTracker = null;
                     RennoZa.File.getListForPath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "*.exe", true, true, false,
-                                                ref root_Exe_files, ref errorTracker);
+                                                ref root_Exe_files, ref errorTracker, null);
                     List<ProcessContainer> processes_sorted_by_id = null;
                     if (ValneVo.NotNullOrEmpty(root_Exe_files))
                     {
@@ -1541,7 +1541,7 @@ namespace Startup_GarteLix
                     if (!File.Exists(MySqlDataFilePath))
                     {
                         Byte[] bytes = Properties.Resources.MySql_Data;
-                        RennoZa.saveFile(MySqlDataFilePath, bytes, ref errorTracker);
+                        RennoZa.saveFile(MySqlDataFilePath, bytes, ref errorTracker, null);
                     }
 
                     return AssemblyResolve(MySqlDataFileName);
@@ -1552,7 +1552,7 @@ namespace Startup_GarteLix
                     if (!File.Exists(MySqlData687FilePath))
                     {
                         Byte[] bytes = Properties.Resources.MySql_Data687;
-                        RennoZa.saveFile(MySqlData687FilePath, bytes, ref errorTracker);
+                        RennoZa.saveFile(MySqlData687FilePath, bytes, ref errorTracker, null);
                     }
 
                     return AssemblyResolve(MySqlData687FileName);
@@ -1563,7 +1563,7 @@ namespace Startup_GarteLix
                     if (!File.Exists(Log4NetFilePath))
                     {
                         Byte[] bytes = Properties.Resources.Log4Net;
-                        RennoZa.saveFile(Log4NetFilePath, bytes, ref errorTracker);
+                        RennoZa.saveFile(Log4NetFilePath, bytes, ref errorTracker, null);
                     }
 
                     return AssemblyResolve(Log4NetFileName);

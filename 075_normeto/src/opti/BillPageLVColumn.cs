@@ -6,7 +6,6 @@ using System.Drawing;
 using normeto.opti.utilities;
 using VPop = normeto.opti.utilities;
 using VColor = System.Drawing.Color;
-using System.Windows;
 
 namespace normeto.opti
 {

@@ -1787,7 +1787,7 @@ namespace normeto.libs {
                             int? generatedCtrlToAddWrapInsertIndexInChangeList = null;
                             // The rescanned entries go into changeList at the index of the last
                             // matching entry.
-                            if (ValneVo.ContainsReference(changeList, ctrlWrapChangeAndParentWrapList[ctrlWrapChangeAndParentWrapList.Count - 1], ref generatedCtrlToAddWrapInsertIndexInChangeList)) {
+                            if (ValneVo.ContainsReference(changeList, ctrlWrapChangeAndParentWrapList[ctrlWrapChangeAndParentWrapList.Count - 1], out generatedCtrlToAddWrapInsertIndexInChangeList)) {
                                 List<NORMETOControl.ControlWrapperChange> clonedCtrlWrapChangeAndParentWrapList = null;
                                 for (int i = 0; i < ctrlWrapChangeAndParentWrapList.Count; i++) ValneVo.Add(ref clonedCtrlWrapChangeAndParentWrapList, ctrlWrapChangeAndParentWrapList[i].clone());
                                 List<ControlWrapperChange> incrementedNewList = null;

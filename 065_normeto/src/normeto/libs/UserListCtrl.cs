@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using normeto.opti.utilities;
+using ElteVel;
 
 namespace normeto.libs
 {
@@ -69,7 +70,7 @@ namespace normeto.libs
         /// Column layout, display flags and the callbacks the control runs on insert, update,
         /// delete, check and sort.
         /// </summary>
-        public class Settings : DORSAREN_Utilities.UISettings
+        public class Settings : ElteVel.UISettings
         {
             public List<ColumnHeader> columns;
             public bool showCheckBoxes;

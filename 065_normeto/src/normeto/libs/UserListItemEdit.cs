@@ -28,8 +28,8 @@ namespace normeto.libs
         protected List<object> objList;
         protected UserListCtrl.Settings listCtrlSettings;
 
-        public DORSAREN_Utilities.UISettings parentFormSettings;
-        public DORSAREN_Utilities.UISettings editFormSettings;
+        public ElteVel.UISettings parentFormSettings;
+        public ElteVel.UISettings editFormSettings;
         public UserListItemEdit.ShowDialogEditForm2 showDialogEditForm2;
         protected abstract void showDialogEditForm();
 
@@ -54,13 +54,13 @@ namespace normeto.libs
         {
         }
 
-        public UserListItemEdit(UserListCtrl.Settings listCtrlSettings, DORSAREN_Utilities.UISettings editFormSettings)
+        public UserListItemEdit(UserListCtrl.Settings listCtrlSettings, ElteVel.UISettings editFormSettings)
             : this(listCtrlSettings, editFormSettings, null)
         {
         }
 
-        public UserListItemEdit(UserListCtrl.Settings listCtrlSettings, DORSAREN_Utilities.UISettings editFormSettings,
-            DORSAREN_Utilities.UISettings parentFormSettings)
+        public UserListItemEdit(UserListCtrl.Settings listCtrlSettings, ElteVel.UISettings editFormSettings,
+            ElteVel.UISettings parentFormSettings)
             : this()
         {
             this.listCtrlSettings = listCtrlSettings;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NorroZo;
 
 namespace normeto.opti.utilities
 {

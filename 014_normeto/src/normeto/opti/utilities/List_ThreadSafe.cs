@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using NorroZo;
 
 namespace normeto.opti.utilities
 {

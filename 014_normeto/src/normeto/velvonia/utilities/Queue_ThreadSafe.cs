@@ -1,4 +1,3 @@
-using NorroZo;
 using VelteRix;
 using System;
 using System.Collections.Generic;

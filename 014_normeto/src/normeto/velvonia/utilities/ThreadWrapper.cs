@@ -8,13 +8,17 @@ public class ThreadWrapper : IDisposable
     public enum Type
     {
         Synchronous,
-        Asynchronous
+        Asynchronous,
+        bw,
+        threadObj,
+        pool
     }
     public enum QueueType
     {
         Queue,
         RingBuffer,
-        ListThreadSafe
+        ListThreadSafe,
+        Queue_ThreadSafe = ListThreadSafe
     }
 
     public Type type;

@@ -73,7 +73,7 @@ public class WeakDelegateCollection : IDisposable
         }
     }
 
-    public void Invoke(object[] argArr)
+    public void Invoke(params object[] argArr)
     {
         List<WeakDelegate> toInvoke = null;
 

@@ -12,6 +12,30 @@ namespace normeto.opti.utilities
         ERROR = 2,
         FATAL = 1,
         OFF = 0,
+
+        // Other names the callers use, each on the step it stands for.
+        EVERYTHING = ALL,
+        VERBOSE = ALL,
+        Verbose = ALL,
+        TRACE = ALL,
+        Detailed = ALL,
+        Debug2 = ALL,
+        Debug3 = ALL,
+        Debug = DEBUG,
+        DiagInfo = DEBUG,
+        QUERY = DEBUG,
+        Claims_Data = DEBUG,
+        Informational = INFO,
+        Informative = INFO,
+        Info = INFO,
+        MESSAGE = INFO,
+        Claims = INFO,
+        normal = INFO,
+        ERRORS_AND_INFO = INFO,
+        Warning = WARN,
+        warn = WARN,
+        FORESEEABLE = WARN,
+        Error = ERROR,
     }
 
 }

@@ -580,10 +580,10 @@ namespace normeto.opti.utilities
                         if (BwWrapper.cancelled(wrap.bwWrap)) return;
                         if (complWrap.errorTracker != null && !string.IsNullOrEmpty(complWrap.errorTracker.ErrorMsg))
                         {
-                            NORMETOErrorTracker.addStr(ref wrap.errorTracker, complWrap.errorTracker.ErrorMsg, complWrap.errorTracker.ContainsErrors);
+                            NORMETOErrorTracker.addStr(ref wrap.errorTracker, complWrap.errorTracker.ErrorMsg, complWrap.errorTracker.ContainsFatalError);
                             // Returns at the first item flagged with errors, leaving it and later
                             // items in the completed list.
-                            if (complWrap.errorTracker.ContainsErrors) return;
+                            if (complWrap.errorTracker.ContainsFatalError) return;
                         }
                         if (eachCompleteDel != null)
                         {

@@ -190,7 +190,23 @@ namespace normeto.opti.utilities
                 Message,
                 Warning,
                 Error_NonFatal,
-                Error_Fatal
+                Error_Fatal,
+                Minor = Error_NonFatal,
+                Major = Error_Fatal,
+                // Other names the callers use.
+                _0_Notice = Message,
+                _1_Safe = Warning,
+                _2_Error = Error_NonFatal,
+                _3_Unsafe = Error_Fatal,
+                Normal = Message,
+                Info = Message,
+                NOTE = Message,
+                Success = Message,
+                WARNING = Warning,
+                Nonfatal = Error_NonFatal,
+                Error = Error_Fatal,
+                ERROR = Error_Fatal,
+                Fatal = Error_Fatal
             }
         }
     }

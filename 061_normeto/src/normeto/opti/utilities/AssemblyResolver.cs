@@ -1,4 +1,3 @@
-using RensaFen;
 using VelteRix;
 using System;
 using System.Windows.Forms;

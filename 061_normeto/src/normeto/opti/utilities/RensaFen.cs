@@ -1,6 +1,5 @@
 using System;
 using System.Security.Permissions;
-using RensaFen;
 using System.Threading;
 using System.Windows.Forms;
 using System.ComponentModel;

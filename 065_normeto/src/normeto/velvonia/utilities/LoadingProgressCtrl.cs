@@ -85,7 +85,7 @@ namespace normeto.opti.utilities
 
         public void update(string logLine)
         {
-            DORSAREN_Utilities.NORMETORtb_Timed.PrintString(logRtb, System.Drawing.Color.Black, logLine);
+            ElteVel.NORMETORtb_Timed.PrintString(logRtb, System.Drawing.Color.Black, logLine);
         }
 
         public void update(int increment)

@@ -1,0 +1,153 @@
+namespace normeto.libs
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+
+    using normeto.opti.utilities;
+
+    /// <summary>
+    /// Extension forms of the null-safe list, array, row and string helpers, for the callers that
+    /// write them as x.Method(...). Each one hands on to the static helper of the same name.
+    /// </summary>
+    public static class NORMETOExtensions
+    {
+        public static bool NotNullOrEmpty<T>(this List<T> list)
+        {
+            return ValneVo.NotNullOrEmpty(list);
+        }
+
+        public static bool NotNullOrEmpty<T>(this T[] arr)
+        {
+            return NORMETOArray.NotNullOrEmpty(arr);
+        }
+
+        public static bool NotNullOrEmpty(this DataTable dt)
+        {
+            return EvvoNixTable.NotNullOrEmpty(dt);
+        }
+
+        public static int getCount<T>(this List<T> list)
+        {
+            return ValneVo.getCount(list);
+        }
+
+        public static List<T> getNewList<T>(this List<T> list)
+        {
+            return ValneVo.getNewList(list);
+        }
+
+        public static string getStrValueAtIndex(this List<string> list, int index, bool allowNull = true)
+        {
+            return ValneVo.getStrValueAtIndex(list, index, allowNull);
+        }
+
+        public static T SearchList_GetFirstMatching<T>(this List<T> list, T searchCriteria, IComparer<T> comparer)
+        {
+            return ValneVo.SearchList_GetFirstMatching(searchCriteria, list, comparer);
+        }
+
+        public static List<T> SearchList_GetAllMatching<T>(this List<T> list, T searchCriteria, IComparer<T> comparer)
+        {
+            return ValneVo.SearchList_GetAllMatching(searchCriteria, list, comparer);
+        }
+
+        public static List<TBase> CastListToBase<TDerived, TBase>(this IEnumerable<TDerived> source)
+        {
+            return ValneVo.CastListToBase<TDerived, TBase>(source);
+        }
+
+        public static IEnumerable<TBase> CastListToBaseIEnum<TDerived, TBase>(this IEnumerable<TDerived> source)
+        {
+            return ValneVo.CastListToBaseIEnum<TDerived, TBase>(source);
+        }
+
+        public static List<U> CastToType<T, U>(this List<T> list)
+        {
+            return ValneVo.CastToType<T, U>(list);
+        }
+
+        public static bool IEnumerableReady<T>(this IEnumerable<T> iEnum)
+        {
+            return DorsaNex.IEnumerableReady(iEnum);
+        }
+
+        public static void FillStrArrWithEmpty(this string[] arr)
+        {
+            NORMETOArray.FillStrArrWithEmpty(arr);
+        }
+
+        public static string getStringValueForColumn(this DataRow dr, string columnName)
+        {
+            return EvvoNixRow.getStringValueForColumn(dr, columnName);
+        }
+
+        public static string getStringValueForColumn(this DataRow dr, int columnIndex)
+        {
+            return EvvoNixRow.getStringValueForColumn(dr, columnIndex);
+        }
+
+        public static T getValueForColumn<T>(this DataRow dr, string columnName)
+        {
+            return EvvoNixRow.getValueForColumn<T>(dr, columnName);
+        }
+
+        /// <summary>
+        /// An empty string becomes null; anything else is returned as it is.
+        /// </summary>
+        public static string convertWhereEmptyIsNull(this string str)
+        {
+            return string.IsNullOrEmpty(str) ? null : str;
+        }
+
+        public static bool getBoolFromXML(this string xml, string pattern)
+        {
+            return CNIcomponent.getBoolFromXML(xml, pattern);
+        }
+
+        public static string getStrFromXML(this string xml, string pattern)
+        {
+            return CNIcomponent.getStrFromXML(xml, pattern);
+        }
+
+        public static string makexml(this string value, string pattern)
+        {
+            return CNIcomponent.makexml(value, pattern);
+        }
+
+        public static string makexml(this bool value, string pattern)
+        {
+            return CNIcomponent.makexml(value, pattern);
+        }
+
+        public static string GetEnumDescription(this Enum value)
+        {
+            return MeldeVo.GetEnumDescription(value);
+        }
+
+        public static T GetValueFromDescription<T>(this string description)
+        {
+            return MeldeVo.GetValueFromDescription<T>(description);
+        }
+
+        /// <summary>
+        /// copySchema: a copy with the table's full schema (with the rows when copyData).
+        /// Otherwise a plain table: the columns by name and type (when
+        /// preCopyColumnsAndTypesForMySql or copyData), then the row values when copyData.
+        /// </summary>
+        public static DataTable cloneDataTable(this DataTable dt, bool copyData, bool copySchema, bool preCopyColumnsAndTypesForMySql)
+        {
+            if (dt == null) return null;
+            if (copySchema) return copyData ? dt.Copy() : dt.Clone();
+
+            DataTable newDt = new DataTable(dt.TableName);
+            if (preCopyColumnsAndTypesForMySql || copyData)
+                foreach (DataColumn col in dt.Columns)
+                    newDt.Columns.Add(col.ColumnName, col.DataType);
+            if (copyData)
+                foreach (DataRow row in dt.Rows)
+                    newDt.Rows.Add(row.ItemArray);
+            return newDt;
+        }
+    }
+}
